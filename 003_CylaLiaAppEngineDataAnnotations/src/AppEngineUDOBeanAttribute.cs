@@ -1,0 +1,19 @@
+using System;
+
+
+namespace CylaLia.AppEngine.DataAnnotations
+{
+    [AttributeUsage(AttributeTargets.Interface)]
+    public class AppEngineUDOBeanAttribute : Attribute
+    {
+        public string ObjectType;
+        public string TableName;
+        public string UDOVersion;
+        /// <summary>
+        /// Left null unless set, as are ObjectType, TableName and UDOVersion; Ignore defaults
+        /// false.
+        /// </summary>
+        public string ExludedHttpMethods;
+        public bool Ignore = false;
+    }
+}

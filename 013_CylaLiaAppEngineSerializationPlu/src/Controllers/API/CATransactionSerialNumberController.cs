@@ -1,0 +1,20 @@
+using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
+using System.Web.Http;
+using Model = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber;
+using Udo = CylaLia.Serialization.Objects.SerializationDocument.TransactionSerialNumber;
+
+namespace CylaLia.AppEngine.SerializationPlugin.Controllers.Api
+{
+    public class CATransactionSerialNumberController : AppEngineCore2Controller<Model.CATransactionSerialNumber,
+                                                                                Udo.ICATransactionSerialNumber,
+                                                                                string>
+    {
+        protected override string TableName => "@CT_SR_OCAS";
+
+        protected override string KeyName => "Code";
+
+        protected override string ObjectType => "CT_SR_CA_Doc_SN";
+
+        protected override CylaLia.AppEngine.Base.Infrastructure.Controllers.eUDOVersion UDOVersion => CylaLia.AppEngine.Base.Infrastructure.Controllers.eUDOVersion.U2;
+    }
+}

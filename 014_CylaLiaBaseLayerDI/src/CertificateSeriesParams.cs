@@ -1,0 +1,35 @@
+#pragma warning disable 1591
+
+using System;
+
+namespace CylaLia.BaseLayer.DI
+{
+    /// <summary>
+    /// The CertificateSeriesParams holds the sections and the serial number locations.
+    /// </summary>
+    [SAP]
+    public interface CertificateSeriesParams : IDisposable, IBaseSap
+    {
+        //Holds the documents line entry number.
+        int AbsEntry { get; set; }
+        //Holds the series code.
+        string Code { get; }
+
+        //Holds the serial number section.
+        int Section { get; }
+
+        //Holds the serial number location.
+        int Location { get; }
+
+        //Creates an XML file according to the XSD data schema for the object, which contains the values of the name attributes of the properties and methods.
+        void ToXMLFile(string bstrFileName);
+        //Creates an XML string according to the XSD data schema for the object, which contains the values of the name attributes of the properties and methods.
+        string ToXMLString();
+        //Returns the XSD data schema of the object.
+        string GetXMLSchema();
+        //Sets the object contents according to the XML file from which the data is loaded and according to the XSD data schema.
+        void FromXMLFile(string bstrFileName);
+        //Sets the object contents according to the XML string which contains the data and according to the XSD data schema.
+        void FromXMLString(string bstrXML);
+    }
+}

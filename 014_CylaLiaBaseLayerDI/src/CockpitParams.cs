@@ -1,0 +1,33 @@
+#pragma warning disable 1591
+using System;
+
+namespace CylaLia.BaseLayer.DI
+{
+    /// <summary>
+    /// The CockpitParams holds the cockpit file details.
+    /// </summary>
+    [SAP]
+    public interface CockpitParams : IDisposable, IBaseSap
+    {
+        /// <summary>
+        /// Represents the document line number.
+        /// </summary>
+        int AbsEntry { get; set; } // ABS_ID
+
+        /// <summary>
+        /// Gets the type of the cockpit.
+        /// </summary>
+        BoCockpitTypeEnum CockpitType { get; }
+
+        //Creates an XML file according to the XSD data schema for the object, which contains the values of the name attributes of the properties and methods.
+        void ToXMLFile(string bstrFileName);
+        //Creates an XML string according to the XSD data schema for the object, which contains the values of the name attributes of the properties and methods.
+        string ToXMLString();
+        //Returns the XSD data schema of the object.
+        string GetXMLSchema();
+        //Sets the object contents according to the XML file from which the data is loaded and according to the XSD data schema.
+        void FromXMLFile(string bstrFileName);
+        //Sets the object contents according to the XML string which contains the data and according to the XSD data schema.
+        void FromXMLString(string bstrXML);
+    }
+}

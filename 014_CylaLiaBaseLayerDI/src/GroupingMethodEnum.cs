@@ -1,0 +1,15 @@
+using System.Reflection.Emit;
+
+
+namespace CylaLia.BaseLayer.DI
+{
+    /// <summary>
+    /// Three grouping methods: per invoice, per dunning level, or per business partner.
+    /// </summary>
+    public enum GroupingMethodEnum
+    {
+        gmPerInvoice,
+        gmPerDunningLevel,
+        gmPerBP
+    }
+}

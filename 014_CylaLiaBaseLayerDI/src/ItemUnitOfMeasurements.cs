@@ -1,0 +1,59 @@
+using System;
+using PostSharp.Patterns.Diagnostics;
+namespace CylaLia.BaseLayer.DI
+{
+    /// <summary>
+    /// Line-cursor list of an item's units of measure with their dimensions; each measure has a
+    /// paired unit field.
+    /// </summary>
+    [Log]
+    [SAP]
+    public interface ItemUnitOfMeasurements : IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    {
+
+        #region Class attributes
+
+
+        int Count {get; }
+        CylaLia.BaseLayer.DI.ItemUoMTypeEnum UoMType {get; set; }
+        int UoMEntry {get; set; }
+        int DefaultBarcode {get; set; }
+        int DefaultPackage {get; set; }
+        /// <summary>
+        /// Length1Unit, Width1Unit and the other Unit fields hold the unit codes of the value
+        /// beside them.
+        /// </summary>
+        double Length1 {get; set; }
+        int Length1Unit {get; set; }
+        double Length2 {get; set; }
+        int Length2Unit {get; set; }
+        double Width1 {get; set; }
+        int Width1Unit {get; set; }
+        double Width2 {get; set; }
+        int Width2Unit {get; set; }
+        double Height1 {get; set; }
+        int Height1Unit {get; set; }
+        double Height2 {get; set; }
+        int Height2Unit {get; set; }
+        double Volume {get; set; }
+        int VolumeUnit {get; set; }
+        double Weight1 {get; set; }
+        int Weight1Unit {get; set; }
+        double Weight2 {get; set; }
+        int Weight2Unit {get; set; }
+        /// <summary>
+        /// Packages of the current unit of measure; they follow the line chosen with
+        /// SetCurrentLine.
+        /// </summary>
+        CylaLia.BaseLayer.DI.ItemUoMPackages Packages {get; }
+
+        #endregion
+        #region Class Functions
+
+
+        void SetCurrentLine(int LineNum);
+        void Add();
+        void Delete();
+        #endregion
+    }//class
+}//namespace

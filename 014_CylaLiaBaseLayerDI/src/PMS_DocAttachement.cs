@@ -1,0 +1,25 @@
+namespace CylaLia.BaseLayer.DI
+{
+    using System;
+    
+    
+    /// <summary>
+    /// A file attached to a subproject document; AbsEntry and LineId are read-only and are set when
+    /// the file is stored.
+    /// </summary>
+    [SAP]
+    public interface PMS_DocAttachement : System.IDisposable, IBaseSap
+    {
+        int AbsEntry { get; }
+        int LineId { get; }
+        string SourcePath { get; set; }
+        string FileName { get; set; }
+        string FileExtension { get; set; }
+        System.DateTime AttachementDate { get; set; }
+        void ToXMLFile(string bstrFileName);
+        string ToXMLString();
+        string GetXMLSchema();
+        void FromXMLFile(string bstrFileName);
+        void FromXMLString(string bstrXML);
+    }
+}

@@ -1,0 +1,19 @@
+namespace CylaLia.BaseLayer.DI
+{
+    using System;
+    
+    
+    /// <summary>
+    /// Key for fetching or removing a project document; only AbsEntry is carried.
+    /// </summary>
+    [SAP]
+    public interface PM_ProjectDocumentParams : System.IDisposable, IBaseSap
+    {
+        int AbsEntry { get; set; }
+        void ToXMLFile(string bstrFileName);
+        string ToXMLString();
+        string GetXMLSchema();
+        void FromXMLFile(string bstrFileName);
+        void FromXMLString(string bstrXML);
+    }
+}

@@ -1,0 +1,13 @@
+using CylaLia.Attributes;
+namespace CylaLia.BaseLayer.DI
+{
+    /// <summary>
+    /// Fixed values select the data interface.
+    /// </summary>
+    public enum PaymentBlocksServiceDataInterfaces
+    {
+        pbsPaymentBlock = 0,
+        pbsPaymentBlocksParams = 1,
+        pbsPaymentBlockParams = 2
+    }
+}

@@ -1,0 +1,12 @@
+namespace CylaLia.BaseLayer.DI
+{
+    /// <summary>
+    /// Values 0, 1 and 2 in declaration order.
+    /// </summary>
+    public enum PriceModeDocumentEnum
+    {
+        pmdNet,
+        pmdGross,
+        pmdNetAndGross
+    }
+}

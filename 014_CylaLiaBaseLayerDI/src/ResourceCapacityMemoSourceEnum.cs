@@ -1,0 +1,12 @@
+namespace CylaLia.BaseLayer.DI
+{
+	/// <summary>
+	/// Form that wrote the memo.
+	/// </summary>
+	public enum ResourceCapacityMemoSourceEnum
+	{
+		rcmsUnknown,
+		rcmsResourceCapacityForm,
+		rcmsSetDailyInternalCapacitiesForm
+	}
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace CylaLia.BaseLayer.DI
+{
+    /// <summary>
+    /// Key object for a property. Only Code is settable.
+    /// </summary>
+    [SAP]
+    public interface ResourcePropertyParams : System.IDisposable , IBaseSap
+    {
+        int Code { get; set; }
+        string Name { get; }
+        void ToXMLFile(string bstrFileName);
+        string ToXMLString();
+        string GetXMLSchema();
+        void FromXMLFile(string bstrFileName);
+        void FromXMLString(string bstrXML);
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+
+namespace CylaLia.BaseLayer.DI
+{
+	/// <summary>
+	/// Separate ship-to and bill-to address parts; each side is set on its own.
+	/// </summary>
+	[SAP]
+	public interface ServiceCallBPAddressComponents : IDisposable, IBaseSap
+	{
+		string ShipToStreet { get; set; }
+		string ShipToStreetNo { get; set; }
+		string ShipToBlock { get; set; }
+		string ShipToBuilding { get; set; }
+		string ShipToCity { get; set; }
+		string ShipToZipCode { get; set; }
+		string ShipToState { get; set; }
+		string ShipToCounty { get; set; }
+		string ShipToCountry { get; set; }
+		string ShipToAddressType { get; set; }
+		string ShipToAddress2 { get; set; }
+		string ShipToAddress3 { get; set; }
+		string ShipToGlobalLocationNumber { get; set; }
+		string BillToStreet { get; set; }
+		string BillToStreetNo { get; set; }
+		string BillToBlock { get; set; }
+		string BillToBuilding { get; set; }
+		string BillToCity { get; set; }
+		string BillToZipCode { get; set; }
+		string BillToState { get; set; }
+		string BillToCounty { get; set; }
+		string BillToCountry { get; set; }
+		string BillToAddressType { get; set; }
+		string BillToAddress2 { get; set; }
+		string BillToAddress3 { get; set; }
+		string BillToGlobalLocationNumber { get; set; }
+	}
+}

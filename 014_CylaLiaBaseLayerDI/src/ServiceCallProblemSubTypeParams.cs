@@ -1,0 +1,19 @@
+using System;
+
+namespace CylaLia.BaseLayer.DI
+{
+	/// <summary>
+	/// Key object: ID is settable, Name is read-only.
+	/// </summary>
+	[SAP]
+	public interface ServiceCallProblemSubTypeParams : IDisposable, IBaseSap
+	{
+		int ProblemSubTypeID { get; set; }
+		string Name { get; }
+		void ToXMLFile(string bstrFileName);
+		string ToXMLString();
+		string GetXMLSchema();
+		void FromXMLFile(string bstrFileName);
+		void FromXMLString(string bstrXML);
+	}
+}

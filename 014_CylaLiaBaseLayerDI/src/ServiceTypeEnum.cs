@@ -1,0 +1,11 @@
+namespace CylaLia.BaseLayer.DI
+{
+    //Defines case types for service BP type property.
+    public enum ServiceTypeEnum
+    {
+        //Sales case
+        srvcSales = 1,	
+        //Purchasing case
+        srvcPurchasing,
+    }
+}

@@ -1,0 +1,11 @@
+namespace CylaLia.BaseLayer.DI
+{
+    //Defines special depreciation maximum flags.
+    public enum SpecialDepreciationMaximumFlagEnum
+    {
+        //Percentage.
+        spmfPercentage, 
+        //Amount.
+        spmfAmount,
+    }
+}

@@ -1,0 +1,12 @@
+namespace CylaLia.BaseLayer.DI
+{
+    /// <summary>
+    /// Members are numbered from zero in order; do not reorder.
+    /// </summary>
+    public enum TaxWebSitesServiceDataInterfaces
+    {
+        twssTaxWebSite,
+        twssTaxWebSitesParams,
+        twssTaxWebSiteParams
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using CylaLia.Core.DI.Database;
+using CylaLia.Core.DI.SAP;
+using PostSharp.Patterns.Diagnostics;
+
+namespace CylaLia.BaseLayer.DI
+{
+    /// <summary>
+    /// Key object for a tracking note by number and CCD number.
+    /// </summary>
+    [SAP]
+    public interface TrackingNoteParams : IBaseSap, IDisposable
+    {
+        int TrackingNoteNumber { get; set; }
+
+        string CCDNumber { get; set; }
+
+        void ToXMLFile(string bstrFileName);
+
+        string ToXMLString();
+
+        string GetXMLSchema();
+
+        void FromXMLFile(string bstrFileName);
+
+        void FromXMLString(string bstrXML);
+    }
+}

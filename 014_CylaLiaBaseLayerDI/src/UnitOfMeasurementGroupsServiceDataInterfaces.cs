@@ -1,0 +1,12 @@
+namespace CylaLia.BaseLayer.DI
+{
+    /// <summary>
+    /// Selects the object type that GetDataInterface creates.
+    /// </summary>
+    public enum UnitOfMeasurementGroupsServiceDataInterfaces
+    {
+        uomgsUnitOfMeasurementGroup,
+        uomgsUnitOfMeasurementGroupParamsCollection,
+        uomgsUnitOfMeasurementGroupParams
+    }
+}

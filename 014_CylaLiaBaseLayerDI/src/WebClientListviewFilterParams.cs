@@ -1,0 +1,28 @@
+namespace CylaLia.BaseLayer.DI
+{
+    using System;
+
+    /// <summary>
+    /// Key-only object with the filter Guid for Get and Delete.
+    /// </summary>
+    [SAP()]
+    public interface WebClientListviewFilterParams : System.IDisposable, IBaseSap
+    {
+        
+        string Guid
+        {
+            get;
+            set;
+        }
+
+        void ToXMLFile(string bstrFileName);
+
+        string ToXMLString();
+
+        string GetXMLSchema();
+
+        void FromXMLFile(string bstrFileName);
+
+        void FromXMLString(string bstrXML);
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+
+namespace CylaLia.BaseLayer.DI
+{
+	/// <summary>
+	/// Saved web-client variant: one embedded-chart size entry. Disposable, so release it once it
+	/// has been read or written.
+	/// </summary>
+	[SAP]
+	public interface WebClientVariantEmbeddedChartSize : IDisposable, IBaseSap
+	{
+		#region Public properties
+
+		string Guid { get; set; }
+
+		/// <summary>
+		/// Order places this entry among its siblings in the owning collection.
+		/// </summary>
+		int Order { get; set; }
+
+		string ColumnName { get; set; }
+
+		#endregion
+
+		#region Public methods
+
+		/// <param name="bstrFileName">System.String</param>
+		void ToXMLFile(string bstrFileName);
+
+		/// <returns>System.String</returns>
+		string ToXMLString();
+
+		/// <returns>System.String</returns>
+		string GetXMLSchema();
+
+		/// <param name="bstrFileName">System.String</param>
+		void FromXMLFile(string bstrFileName);
+
+		/// <param name="bstrXML">System.String</param>
+		void FromXMLString(string bstrXML);
+
+		#endregion
+	}
+}

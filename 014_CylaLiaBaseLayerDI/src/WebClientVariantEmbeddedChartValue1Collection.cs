@@ -1,0 +1,44 @@
+using System;
+using System.Collections;
+
+namespace CylaLia.BaseLayer.DI
+{
+	/// <summary>
+	/// First-value entries of an embedded chart. Each item can be disposed on its own.
+	/// </summary>
+	[SAP]
+	public interface WebClientVariantEmbeddedChartValue1Collection : IDisposable, IBaseSap
+	{
+		#region Public properties
+
+		int Count { get; }
+
+		#endregion
+
+		#region Public methods
+
+		/// <returns>System.Collections.IEnumerator</returns>
+		IEnumerator GetEnumerator();
+
+		/// <param name="vtIndex">System.Object</param>
+		/// <returns>CylaLia.BaseLayer.DI.WebClientVariantEmbeddedChartValue1</returns>
+		WebClientVariantEmbeddedChartValue1 Item(object vtIndex);
+
+		/// <returns>CylaLia.BaseLayer.DI.WebClientVariantEmbeddedChartValue1</returns>
+		WebClientVariantEmbeddedChartValue1 Add();
+
+		/// <param name="bstrFileName">System.String</param>
+		void ToXMLFile(string bstrFileName);
+
+		/// <returns>System.String</returns>
+		string ToXMLString();
+
+		/// <returns>System.String</returns>
+		string GetXMLSchema();
+
+		/// <param name="vtIndex">System.Object</param>
+		void Remove(object vtIndex);
+
+		#endregion
+	}
+}

@@ -1,0 +1,25 @@
+using CylaLia.Core2.Beans;
+using CylaLia.Core2.Beans.Structures;
+using CylaLia.Core2.UDF.Data;
+using CylaLia.Core2.UDF;
+using CylaLia.Core2.Beans.InternalShema.Facade;
+using CylaLia.Core2.Beans.InternalShema.UDTRepresentation;
+using NLog;
+using PostSharp.Patterns.Diagnostics;
+
+
+namespace CylaLia.Core2.Beans
+{
+   [Log]
+   public abstract class CTAction:ICTAction
+    {
+      protected CTAction(){
+        
+      }
+      /// <summary>
+      /// Implementations must assign documentNumer on every return path, including when returning
+      /// false.
+      /// </summary>
+      public abstract bool DoAction(out object documentNumer);
+    }
+}

@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using CylaLia.BaseLayer.DI;
+using CylaLia.Core2.Beans.InternalSchema;
+using CylaLia.Core2.Beans.Structures;
+using PostSharp.Patterns.Diagnostics;
+using System.Linq.Expressions;
+using System.Xml.Linq;
+using UDFItem = CylaLia.Core2.Beans.Structures.UDFItem;
+using UDFItems = CylaLia.Core2.Beans.Structures.UDFItems;
+
+namespace CylaLia.Core2.Beans
+{
+    [Log("detailed")]
+    public abstract partial class UDOBean : IUDOBean, IDisposable, IAdvancedUDOBean
+    {
+
+        public bool ChangingFromUdo;
+
+        private string _token;
+
+        internal CoreInfo _info;
+
+        protected bool FirstLoad;
+
+        internal bool DIMode;
+
+        private RowAddedDelegate rowAddedHandler;
+
+        private RowDeleted_del rowDeletedHandler;
+
+        private BeforeRowDeleted_del beforeRowDeletedHandler;
+
+        internal Dictionary<string, List<string>> MatrixInformation;
+
+        internal List<Tuple<string, int>> RemovedLines;
+
+        protected bool HasRelation;
+
+        protected string[] RelationHeaderPrpertyList;
+
+        public Dictionary<string, ChildBeans> Childs;
+
+        public Dictionary<string, string> ChildDictionary;
+
+        protected SupporteMethod SupportedMethod;
+
+        public bool RaiseEvents;
+
+        public Dictionary<string, string> List_DynamicFields;
+
+        public List<UDSDeclaration> UDSDeclaration;
+
+        public string TableName;  
+
+        public string UDOCode;
+
+        public GeneralData SAPdata;
+
+        public GeneralDataParams SAPParams;
+
+        private FieldDictionary _FieldDictionary;
+
+        protected bool LoadedFromUI;
+
+        private GeneralDataParams addeddataParams;
+
+        protected string _Error;
+
+        protected bool InTransactionBeforeAddUpdate;
+
+        internal UDOInfo udoinformation;
+
+        public UDOTypes DocumentType;
+
+        protected IUDFItems _IUDFItems;
+
+        private PropertyChangedEventHandler propertyChangedHandler;
+
+        private PropertyChangingEventHandler propertyChangingHandler;
+
+        private XDocument Xdeclaration;
+
+        protected object addedKey;
+
+        internal string xml;
+
+        public string originalCode;
+
+        private long lastLogNumber;
+
+        public void SetChangingFromUdo(bool value)
+        {
+            ChangingFromUdo = value;
+            
+        }
+
+        /// <summary>
+        /// Indexer over the bean's fields by name. A name that is both a field and a child resolves
+        /// to the field, because the field dictionary is checked first.
+        /// </summary>
+        public object this[string propName]
+        {
+            get
+            {
+                if (FieldDictionary.ContainsKey(propName))
+                {
+                    return FieldDictionary[propName].Value;
+                }
+                else
+                {
+                    // For a child name, the getter returns that child collection's current row,
+                    // not the whole collection. ChildDictionary maps the given name to the key
+                    // used in Childs.
+                    if (ChildDictionary.ContainsKey(propName)) return Childs[ChildDictionary[propName]].CurrentChild;
+                    else throw new KeyNotFoundException();
+                }
+            }
+            // The setter reaches fields only. Child rows cannot be replaced through the indexer,
+            // and any unknown name throws KeyNotFoundException.
+            set
+            {
+                if (FieldDictionary.ContainsKey(propName))
+                {
+                    FieldRepresentation Elementik = FieldDictionary[propName];
+                    Elementik.Value = value;
+                }
+                else throw new KeyNotFoundException();
+            }
+        }
+
+    
+        public string Token {
+          
+            get
+            {              
+                return _token;
+            }
+            internal set { _token = value; }
+        }
+  
+#region key
+   /// <summary>
+   /// The record key comes from DocEntry for documents and from Code for every other UDO type.
+   /// </summary>
+   internal string GetKey()
+   {
+       string Result;
+        if (DocumentType == UDOTypes.Document) {
+            // The direct cast throws InvalidCastException if the stored value is not a string, and
+            // FieldDictionary throws if the bean has no DocEntry field. A null value comes back as
+            // null.
+            Result = (string)FieldDictionary["DocEntry"].Value;
+        }
+        else
+        {
+            // Same rules as DocEntry, applied to the Code field.
+            Result = (string)FieldDictionary["Code"].Value;
+        }
+        
+        return Result;
+   }
+#endregion key
+    }//EOC UDOBean
+}

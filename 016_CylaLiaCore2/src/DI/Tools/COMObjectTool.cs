@@ -1,0 +1,32 @@
+using System;
+using System.Runtime.InteropServices;
+using CylaLia.Core2.Core.LoggerManagement.Aspects;
+
+namespace CylaLia.Core2.DI.Tools
+{
+	
+	public class COMObjectTool
+	{
+		[LoggingSource]
+		public static void ReleaseCOMObject(object oObject)
+		{
+			try
+			{
+				if (oObject != null)
+				{
+					// Non-COM objects are passed through untouched, because ReleaseComObject would
+					// throw on them.
+					if (Marshal.IsComObject(oObject))
+					{
+						Marshal.ReleaseComObject(oObject);
+					}
+					oObject = null;
+				}
+			}
+			catch (Exception)
+			{
+				throw;
+			}
+		}
+	}
+}

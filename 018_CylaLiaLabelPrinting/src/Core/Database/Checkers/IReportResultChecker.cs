@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using CylaLia.LabelPrinting.Core;
+using CylaLia.LabelPrinting.Core.Database.DataTier.Views;
+using CylaLia.LabelPrinting.Core.Database.DataTier.TableRepresentation;
+using CylaLia.LabelPrinting.API.Services.DbServices;
+
+namespace CylaLia.LabelPrinting.Core.Database.Checkers
+{
+    public interface IReportResultChecker
+    {
+        /// <summary>
+        /// Builds report results; it also receives the request row.
+        /// </summary>
+        IList<Result> GeReporttResults(IDbService dbService, IList<ReportTemplatesViewTR> templates,
+            string printercode, int requestid, RequestTR requestTR);
+    }
+}

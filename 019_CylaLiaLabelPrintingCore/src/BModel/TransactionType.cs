@@ -1,0 +1,9 @@
+namespace CylaLia.LabelPrinting.Core.BModel
+{
+    public enum TransactionType
+    {
+        Add,
+        Update,
+        Delete
+    }
+}

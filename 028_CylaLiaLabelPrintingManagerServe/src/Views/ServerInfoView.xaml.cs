@@ -1,0 +1,34 @@
+using System.ComponentModel.Composition;
+using System.Windows;
+using System.Windows.Controls;
+using CylaLia.LabelPrinting.Manager.ServerInfo.ViewModels;
+
+namespace CylaLia.LabelPrinting.Manager.ServerInfo.Views
+{
+    [Export("ServerInfoView")]
+    public partial class ServerInfoView : UserControl
+    {
+        public ServerInfoView()
+        {
+            InitializeComponent();
+
+        }
+        /// <summary>
+        /// Set-only; MEF injects the view model after construction, and it becomes the DataContext
+        /// for bindings.
+        /// </summary>
+        [Import]
+        public ServerInfoViewModel ViewModel
+        {
+            set { this.DataContext = value; }
+        }
+
+        private void Restart_Click(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void SelectionChangedEvent(object sender, SelectionChangedEventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace CylaLia.LicenseServer.API.Exceptions
+{
+    internal class InvalidLicenseSignatureException : Exception
+    {
+        public InvalidLicenseSignatureException()
+        {
+        }
+
+        public InvalidLicenseSignatureException(string message)
+            : base(message)
+        { 
+        }
+    }
+}

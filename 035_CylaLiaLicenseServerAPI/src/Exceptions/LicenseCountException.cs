@@ -1,0 +1,16 @@
+using System;
+
+namespace CylaLia.LicenseServer.API.Exceptions
+{
+    internal class LicenseCountException : Exception
+    {
+        public LicenseCountException()
+        {
+        }
+
+        public LicenseCountException(string message) : base(message)
+        {
+      
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace CylaLia.Serialization.Queries.BaseQueries {
+    
+    internal class BaseQueiresMSSQL : BaseQueries {
+        
+        public BaseQueiresMSSQL() {
+        }
+    }
+}

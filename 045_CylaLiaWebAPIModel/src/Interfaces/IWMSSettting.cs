@@ -1,0 +1,7 @@
+namespace CylaLia.WebAPI.Model.Interfaces
+{
+    public interface IWMSSettting
+    {
+        bool ChoosePrinterEachTimeNewUserLogin { get; set; }
+    }
+}

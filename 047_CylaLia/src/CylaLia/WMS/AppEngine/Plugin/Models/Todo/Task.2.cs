@@ -1,0 +1,15 @@
+using CylaLia.AppEngine.Base.Infrastructure.Controllers;
+
+namespace CylaLia.WMS.AppEngine.Plugin.Models.Todo
+{
+    /// <summary>
+    /// Shares its name with System.Threading.Tasks.Task, so qualify one where both are imported.
+    /// </summary>
+    public class Task:AppEngineEntity
+    {
+        public Task()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Inline or custom parameter handling.
+/// </summary>
+public enum ParamType
+{
+    Inline,
+    Custom
+}

@@ -1,0 +1,16 @@
+using CylaLia.Core2.Interfaces;
+using System.Reflection;
+
+namespace CylaLia.AppEngine.Base.Infrastructure.Plugins
+{
+  public interface IPluginsRunTimeConfigurationRepository : IRuntimeConfigurationRepository<IPluginRuntimeConfig>
+  {
+    IPluginRuntimeConfig GetPluginByPrefix(string prefix);
+
+    IPluginRuntimeConfig GetPluginByAssembly(Assembly assembly);
+    /// <summary>
+    /// Combines lookup by module id with its per-company activation.
+    /// </summary>
+    bool IsPluginActiveforCompany(string pluginId, string companyID);
+  }
+}

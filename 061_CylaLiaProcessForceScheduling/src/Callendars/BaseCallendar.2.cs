@@ -1,0 +1,19 @@
+using CylaLia.ProcessForce.Scheduling.Exceptions;
+using PostSharp.Patterns.Diagnostics;
+
+namespace CylaLia.ProcessForce.Scheduling.Callendars
+{
+    /// <summary>
+    /// Calendar type with no behaviour of its own.
+    /// </summary>
+    public class BaseCallendar
+    {
+
+        LoggingSource detailedSource = Common.Logging.Logging.GetSource(typeof(Callendars.BaseCallendar));
+
+        public BaseCallendar()
+        {
+            
+        }
+    }
+}

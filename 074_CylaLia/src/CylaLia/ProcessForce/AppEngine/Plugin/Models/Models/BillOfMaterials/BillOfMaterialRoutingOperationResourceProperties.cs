@@ -1,0 +1,68 @@
+namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials
+{
+    using System;
+    using System.ComponentModel;
+    using System.ComponentModel.DataAnnotations;
+
+    using CylaLia.AppEngine.Base.Infrastructure.Controllers;
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
+
+    /// <summary>
+    /// Represents a child of the BillOfMaterialRoutingOperationResources. Bill Of Materials' Routing Operation Resource Properties
+    /// </summary>
+    // ReSharper disable InconsistentNaming
+    public class BillOfMaterialRoutingOperationResourceProperties : AppEngineUdo, ICloneable
+    {
+        #region []
+
+        public string U_OprCode { get; set; }
+
+        public string U_PrpCode { get; set; }
+
+        /// <summary>
+        /// The condition type decides whether the upper bound is used.
+        /// </summary>
+        public ConditionType? U_PrpConType { get; set; }
+
+        public double? U_PrpConValue { get; set; }
+
+        /// <summary>
+        /// Nullable upper bound for range conditions.
+        /// </summary>
+        public double? U_PrpConValueTo { get; set; }
+
+        public string U_UnitOfMeasure { get; set; }
+
+        public string U_WordCode { get; set; }
+
+        public string U_Remarks { get; set; }
+
+        /// <summary>
+        /// Key within the parent resource line.
+        /// </summary>
+        [ReadOnly(true)]
+        [Key]
+        public int U_LineNum { get; set; }
+
+        #endregion
+
+        #region C.O.R
+
+        object ICloneable.Clone()
+        {
+            return this.MemberwiseClone();
+        }
+
+        /// <summary>
+        /// Memberwise copy; all fields are values or strings.
+        /// </summary>
+        public new BillOfMaterialRoutingOperationResourceProperties Clone()
+        {
+            return (BillOfMaterialRoutingOperationResourceProperties)this.MemberwiseClone();
+        }
+
+        #endregion
+    }
+
+    // ReSharper restore InconsistentNaming
+}

@@ -1,0 +1,33 @@
+using System;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+using CylaLia.AppEngine.Base.Infrastructure.Controllers;
+using Enums = CylaLia.ProcessForce.AppEngine.Enums;
+
+namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BulkChangeScenario
+{
+	/// <summary>
+	/// One item filter row of a bulk change scenario.
+	/// </summary>
+	public class BulkChangeScenarioFilterItems : AppEngineUdo, ICloneable
+	{
+		public Enums.ManufacturingComponentType? U_ComponentType { get; set; }
+
+		public string U_ItemCode { get; set; }
+		/// <summary>
+		/// Line number is the key within the scenario and read-only to clients.
+		/// </summary>
+		[ReadOnly(true), Key]
+		public int U_LineNum { get; set; }
+		
+
+		object ICloneable.Clone()
+		{
+			return (BulkChangeScenarioFilterItems)this.MemberwiseClone();
+		}
+		public BulkChangeScenarioFilterItems Clone()
+		{
+			return (BulkChangeScenarioFilterItems)this.MemberwiseClone();
+		}
+	}
+}

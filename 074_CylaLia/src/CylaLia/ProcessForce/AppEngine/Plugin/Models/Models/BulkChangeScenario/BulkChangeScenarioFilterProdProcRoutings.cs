@@ -1,0 +1,29 @@
+using System;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+using CylaLia.AppEngine.Base.Infrastructure.Controllers;
+using Enums = CylaLia.ProcessForce.AppEngine.Enums;
+
+namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BulkChangeScenario
+{
+	/// <summary>
+	/// One routing filter row of a bulk change scenario.
+	/// </summary>
+	public class BulkChangeScenarioFilterProdProcRoutings : AppEngineUdo, ICloneable
+	{
+		public string U_RtgCode { get; set; }
+		/// <summary>
+		/// Line number is the key within the scenario and read-only to clients.
+		/// </summary>
+		[ReadOnly(true), Key]
+		public int U_LineNum { get; set; }
+		object ICloneable.Clone()
+		{
+			return (BulkChangeScenarioFilterProdProcRoutings)this.MemberwiseClone();
+		}
+		public BulkChangeScenarioFilterProdProcRoutings Clone()
+		{
+			return (BulkChangeScenarioFilterProdProcRoutings)this.MemberwiseClone();
+		}
+	}
+}

@@ -1,0 +1,53 @@
+using CylaLia.AppEngine.Base.Infrastructure.Controllers;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+using System.Web.OData.Builder;
+
+namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder
+{
+    /// <summary>
+    /// Task on an order route, keyed by U_LineNum, owning its checklists as a contained collection.
+    /// </summary>
+    public class RouteTask : AppEngineUdo, ICloneable
+    {
+        [ReadOnly(true)]
+        [Key]
+        public int U_LineNum { get; set; }
+
+        public int? U_Sequence { get; set; }
+
+        public string U_TaskCode { get; set; }
+
+        public string U_TaskName { get; set; }
+
+        public string U_Trade { get; set; }
+
+        public TimeSpan? U_EstimatedDuration { get; set; }
+
+        public int? U_PeopleRequired { get; set; }
+
+        public YesNoType? U_Done { get; set; }
+
+        /// <summary>
+        /// Contained checklists are addressed only through this task.
+        /// </summary>
+        [Contained]
+        public List<RouteChecklist> RouteChecklists { get; set; }
+
+        object ICloneable.Clone()
+        {
+            return MemberwiseClone();
+        }
+
+        /// <summary>
+        /// Shallow copy: the RouteChecklists list is shared with the original.
+        /// </summary>
+        public RouteTask Clone()
+        {
+            return (RouteTask)MemberwiseClone();
+        }
+    }
+}

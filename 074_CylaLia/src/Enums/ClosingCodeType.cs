@@ -1,0 +1,13 @@
+namespace Enums
+{
+    /// <summary>
+    /// Values start at 1; 0 is not a member.
+    /// </summary>
+    public enum ClosingCodeType
+    {
+        ActionCode = 1,
+        CauseCode = 2,
+        FailureCode = 3,
+        Problem = 4,
+    }
+}

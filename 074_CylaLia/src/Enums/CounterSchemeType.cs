@@ -1,0 +1,18 @@
+namespace Enums
+{
+    /// <summary>
+    /// Values start at 1; 0 is not a member.
+    /// </summary>
+    public enum CounterSchemeType
+    {
+        Occurrences = 1,
+
+        AfterTimePeriod = 2,
+
+        AfterSpecificDate = 3,
+
+        BeforeExpiryDate = 4,
+
+        BeforeInspectionDate = 5
+    }
+}

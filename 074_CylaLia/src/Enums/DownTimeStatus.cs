@@ -1,0 +1,13 @@
+namespace Enums
+{
+    /// <summary>
+    /// Values start at 1; 0 is not a member.
+    /// </summary>
+    public enum DownTimeStatus
+    {
+        Reported = 1,
+        InProgress = 2,
+        Working = 3,
+        Fixed = 4
+    }
+}

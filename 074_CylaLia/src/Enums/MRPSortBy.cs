@@ -1,0 +1,13 @@
+namespace Enums
+{
+    /// <summary>
+    /// Values start at 1; 0 is not a member.
+    /// </summary>
+    public enum MRPSortBy
+    {
+        AssemblySequence = 1,
+        ItemNumber = 2,
+        ItemDescription = 3,
+        ItemGroup = 4
+    }
+}

@@ -1,0 +1,10 @@
+namespace Enums
+{
+    /// <summary>
+    /// Only one member, with the value 1.
+    /// </summary>
+    public enum MRPVendorSelectionStrategy
+    {
+        DefaultVendor = 1
+    }
+}

@@ -1,0 +1,22 @@
+namespace Enums
+{
+    /// <summary>
+    /// Same values as OverheadSubtype.
+    /// </summary>
+    public enum OverheadSubtypeResourceCosting
+    {
+        Unknown = 1,
+
+        Fixed = 2,
+
+        FixedOther = 3,
+
+        Variable = 4,
+
+        VariableOther = 5,
+
+        FixedPercentage = 6,
+
+        VariablePercentage = 7
+    }
+}

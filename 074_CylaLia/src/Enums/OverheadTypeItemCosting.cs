@@ -1,0 +1,14 @@
+namespace Enums
+{
+    /// <summary>
+    /// Same values as OverheadTypeResourceCosting.
+    /// </summary>
+    public enum OverheadTypeItemCosting
+    {
+        Unknown = 1,
+
+        Fixed = 2,
+
+        Variable = 3
+    }
+}

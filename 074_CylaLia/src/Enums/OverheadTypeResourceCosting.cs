@@ -1,0 +1,14 @@
+namespace Enums
+{
+    /// <summary>
+    /// Same values as OverheadTypeItemCosting.
+    /// </summary>
+    public enum OverheadTypeResourceCosting
+    {
+        Unknown = 1,
+
+        Fixed = 2,
+
+        Variable = 3
+    }
+}

@@ -1,0 +1,12 @@
+namespace Enums
+{
+    /// <summary>
+    /// Values start at 1; 0 is not a member.
+    /// </summary>
+    public enum PickStatus
+    {
+        Open = 1,
+        Started = 2,
+        Closed = 3
+    }
+}

@@ -1,0 +1,11 @@
+namespace Enums
+{
+    /// <summary>
+    /// Values start at 1; 0 is not a member.
+    /// </summary>
+    public enum ProductionType
+    {
+        Internal = 1,
+        External = 2,
+    }
+}

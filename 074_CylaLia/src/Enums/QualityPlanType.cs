@@ -1,0 +1,12 @@
+namespace Enums
+{
+    /// <summary>
+    /// Values start at 1; 0 is not a member.
+    /// </summary>
+    public enum QualityPlanType
+    {
+        Single = 1,
+        Double = 2,
+        Multiple = 3
+    }
+}

@@ -1,0 +1,13 @@
+namespace Enums
+{
+    /// <summary>
+    /// The numbers differ from ResourceTimeType, so do not cast between the two.
+    /// </summary>
+    public enum RecordingTimeType
+    {
+        QueueTime = 1,
+        StockTime = 2,
+        RunTime = 3,
+        SetupTime = 4,
+    }
+}

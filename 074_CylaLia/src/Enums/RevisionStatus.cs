@@ -1,0 +1,13 @@
+namespace Enums
+{
+    /// <summary>
+    /// Same values as BulkChangeRevisionStatus, apart from All.
+    /// </summary>
+    public enum RevisionStatus
+    {
+        Active = 1,
+        BeingPhrasedOut = 2,
+        Engineering = 3,
+        Obsolete = 4,
+    }
+}

@@ -1,0 +1,99 @@
+using CylaLia.PDC.UI.Resources.Translations;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Collections;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.DataContainers;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Views;
+using CylaLia.PDC.Data.Queries;
+using CylaLia.PDC.Data.UDO;
+using CylaLia.PDC.Data.UDT.LaborReportingTableUDT;
+using CylaLia.PDC.ScannerViewModel.ViewModels;
+using CylaLia.PDC.UI.Utils;
+using CylaLia.PDC.Utils;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models;
+using System;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Threading;
+using NLog;
+
+namespace CylaLia.PDC.Data.Model
+{
+    public partial class AddEntryModel : INotifyPropertyChanged
+    {
+        public ObservableCollection<ResourceRecord> Resources { get; set; }
+
+
+
+        /// <summary>
+        /// Returns an empty string when the line may be completed, otherwise a translated reason.
+        /// Any exception comes back as its message, so callers see it as a validation failure.
+        /// </summary>
+        private string CustomViewSelectionAndValidation(int docEntry,int rscLineNum)
+        {
+            try
+            {
+                var query = QueryBase.GetQuery(Query.IsMORResourceToCompleteInCustomViewSelection, BaseModel.Configuration.IsHana)
+                    .Replace("@DocEntry", docEntry.ToString())
+                    .Replace("@LineNum", rscLineNum.ToString());
+
+                dynamic recordset = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(query).Result;
+                if (recordset.Count > 0)
+                {
+                    string status = (string)recordset.First.U_Status.Value;
+                    // Only started (ST) or released (RL) lines pass.
+                    if (!new[] { "ST", "RL" }.Contains(status))
+                        return Translations.TileValidationWrongStatus;
+
+                    if (!((string)recordset.First.U_Active.Value).Equals("Y", StringComparison.CurrentCultureIgnoreCase))
+                        return Translations.TileValidationResoruceRowNotActive;
+
+                    string issueType = (string)recordset.First.U_IssueType.Value;
+                    if (!issueType.Equals("M", StringComparison.CurrentCultureIgnoreCase))
+                        return Translations.TileValidationNotManualIssueType;
+
+                    return string.Empty;
+
+                }
+                else return Translations.TileValidationNoMOR;
+
+
+            }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
+        }
+
+        public async void ExecOpenWeightWizard(object param)
+        {
+            // The label request starts before the dialog is built, so it runs while the loading
+            // component is shown.
+            Task<string> labelTask = BaseModel.AppEngineClient.Commands.CallPluginCommandParametrizedAsync(PluginCommandNames.PreWizardCommand_GetDefaultLabelNumber, null);
+
+            string view = param as string;
+            AddEntryViewModel addEntryViewModel = new AddEntryViewModel();
+            addEntryViewModel.GetCorrectMachines();
+
+            WizardDialogBase2 wizardDialogBase2 = new WizardDialogBase2(200, 150, 8);
+            wizardDialogBase2.OnSaveEvent += (x, e) =>
+            {
+                // Saving closes the wizard by popping it from the dialog host.
+                Messenger.DialogHost().PopComponent();
+            };
+            wizardDialogBase2.ChangeComponentToLoading();
+            // The loading component is pushed before the await, so the dialog appears at once and
+            // is replaced after the label arrives.
+            Messenger.DialogHost().PushComponent(wizardDialogBase2);
+
+            addEntryViewModel.LabelNumberSuggestion = await labelTask;
+
+            this.WizardSavingEventActionHandler()(this, new AddEntryEventArgs(addEntryViewModel.MORresource, 0, null));
+            // Save is enabled only when the parameter equals "NotDefX".
+            wizardDialogBase2.SaveEventEnable = view.Equals("NotDefX");
+            wizardDialogBase2.ChangeComponent(addEntryViewModel.WizardView);
+        }
+    }
+}

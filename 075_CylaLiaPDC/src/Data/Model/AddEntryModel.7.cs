@@ -1,0 +1,117 @@
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
+using CylaLia.PDC.Models.Queries.QueryProviders;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.EmplResRel;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeZoneTempRegEntry;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Tresholds;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Types.Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.UDO;
+using NLog;
+using System;
+using System.ComponentModel;
+using System.Dynamic;
+using CylaLia.PDC.Settings;
+using CylaLia.PDC.UI.Styles;
+using System.Windows;
+using MessageBox = System.Windows.MessageBox;
+using CylaLia.PDC.UI.Resources.Translations;
+using CylaLia.PDC.User;
+using MahApps.Metro.Controls;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Types.Enums.OData;
+using CylaLia.PDC.Data.Model.Modeler;
+
+namespace CylaLia.PDC.Data.Model
+{
+    public partial class AddEntryModel : INotifyPropertyChanged
+    {
+        private static Logger logger = LogManager.GetCurrentClassLogger();
+
+        #region Events
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public void OnPropertyChanged(string name)
+        {
+            // The local copy keeps an unsubscribe between the null check and the call from
+            // invoking null.
+            PropertyChangedEventHandler handler = PropertyChanged;
+
+            if (handler != null)
+            {
+                handler(this, new PropertyChangedEventArgs(name));
+            }
+        }
+
+        #endregion
+
+        #region Methods
+
+        /// <summary>
+        /// Assigns resource line rscbaseLine of ManOrderDE to the employee by creating an open time
+        /// entry, and reports the outcome in a dialog.
+        /// </summary>
+        private void CreateTempEntryWithUser(EmplInfo empl, int rscbaseLine,int oprSequence)
+        {
+            // Any row here means this employee already holds an open entry on the same order and
+            // resource line, so nothing is created.
+            var cnt = BaseModel.AppEngineClient.Commands.GetQueryResult<object>($"SELECT \"Code\" FROM \"@CT_PF_OTRT\" WHERE \"U_BaseEntry\" = {ManOrderDE.DocEntry} AND \"U_RscLine\" = {rscbaseLine} AND \"U_Status\" = 'O' AND \"U_EmplID\" = {empl.EmplID}").Result;
+            if (cnt.Count == 0)
+            {
+                try
+                {
+                    // The placeholders are replaced as plain text, and the query text differs for
+                    // HANA databases.
+                    var query = QueryBase.GetQuery(Query.GetOpenResourceTimeTempEntries, (BaseModel.Configuration.IsHana)).Replace("@DocEntry", ManOrderDE.DocEntry.ToString()).Replace("@RscLine", rscbaseLine.ToString());
+                    cnt = BaseModel.AppEngineClient.Commands.GetQueryResult<object>(query).Result;
+                    if (cnt.Count > 0)
+                    {
+                        // Operation and resource fields come from the first open entry on the
+                        // line; the new entry opens today with status 'O'.
+                        var ttEntry = new TimeTempRegEntry()
+                        {
+                            U_BaseEntry = ManOrderDE.DocEntry,
+                            U_BaseNum = ManOrderDE.DocNum,
+                            U_DocDate = DateTime.Today,
+                            U_EmplID = empl.EmplID,
+                            U_Status = "O",
+
+                            U_OprCode = cnt.First.U_OprCode.Value,
+                            U_OprName = cnt.First.U_OprName.Value,
+                            U_OprSequence = Int32.Parse(cnt.First.U_OprSequence.Value),
+                            U_RscCode = cnt.First.U_RscCode.Value,
+
+                            U_RscLine = rscbaseLine
+                        };
+                        ttEntry = BaseModel.AppEngineClient.Commands.CreateTimeTempEntry(ttEntry).Result;
+                        MainWindow.GlobalWindow.ShowMessageDialog(string.Format(Translations.TaskAddedForUser, empl.Name), Translations.DocumentAdded);
+
+                    }
+                }
+                catch (Exception e)
+                {
+                    // Failures from either query, the integer parse or the create call end here
+                    // and are shown with their message.
+                    MainWindow.GlobalWindow.ShowMessageDialog(string.Format(Translations.DocumentNotAddedMessage, e.Message), Translations.DocumentNotAddedMessage);
+
+                }
+            }
+            else
+            {
+                MainWindow.GlobalWindow.ShowMessageDialog(string.Format(Translations.DocumentNotAddedMessage, Translations.TaskAlreadyAssigned), Translations.DocumentNotAddedTitle);
+            }
+
+        }
+        #endregion
+        #region Commands
+
+        public void ExecCancel(object param)
+        {
+            // Both add panels are hidden, whichever one was open.
+            Parent.AddMorVisible = false;
+            Parent.AddMorVisibleWithUser = false;
+
+        }
+        #endregion
+
+    }
+}

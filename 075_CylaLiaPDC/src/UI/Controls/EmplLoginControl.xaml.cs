@@ -1,0 +1,21 @@
+using System.Windows;
+using System.Windows.Controls;
+using CylaLia.PDC.UI.Bindings;
+
+namespace CylaLia.PDC.UI.Controls
+{
+    /// <summary>
+    /// Interaction logic for EmplLoginControl.xaml
+    /// </summary>
+    public partial class EmplLoginControl : UserControl
+    {
+        /// <summary>
+        /// Interaction logic lives in the XAML bindings. The constructor only builds the visual
+        /// tree.
+        /// </summary>
+        public EmplLoginControl()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace CylaLia.Core.DI.Tools
+{
+    public partial class ItemUtils
+    {
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace CylaLia.SAP.Common
+{
+    /// <summary>
+    /// Null input is ignored.
+    /// </summary>
+    class Memory
+    {
+        /// <summary>
+        /// Release COM Objects from memory
+        /// </summary>
+        public static void ReleaseCOMObject(object obj)
+        {
+            try
+            {
+                if (obj != null)
+                {
+                    Marshal.ReleaseComObject(obj);
+                    // This clears only the local parameter; the caller's variable still points at
+                    // the released wrapper.
+                    obj = null;
+                }
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+    }
+}

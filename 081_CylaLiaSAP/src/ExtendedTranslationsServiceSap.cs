@@ -1,0 +1,207 @@
+using System;
+using CylaLia.SAP.BaseCom;
+using SAPbobsCOM;
+using CylaLia.BaseLayer.DI;
+using CylaLia.SAP.Wrapper;
+using AspectLogger.Sap;
+namespace CylaLia.SAP
+{
+	[Wraps(WrapperType = typeof(SAPbobsCOM.ExtendedTranslationsService))]
+	internal class ExtendedTranslationsServiceSap : CylaLia.SAP.BaseCom.BaseCOMBridge, CylaLia.BaseLayer.DI.ExtendedTranslationsService, IDisposable,CylaLia.BaseLayer.IBaseSap 
+	{
+		private SAPbobsCOM.ExtendedTranslationsService extendedtranslationsservice;
+		private string token;
+
+
+		#region Constructors
+		[UsesLogger]
+		public ExtendedTranslationsServiceSap (SAPbobsCOM.ExtendedTranslationsService __extendedtranslationsservice)
+        {
+            extendedtranslationsservice = __extendedtranslationsservice;
+        }
+		#endregion
+		#region Properties
+		public SAPbobsCOM.ExtendedTranslationsService OriginalSapObject
+        {
+            get { return extendedtranslationsservice; }
+            [UsesLogger]
+			private set { extendedtranslationsservice = value; }
+        }
+		public string Token
+        {
+            get { return token; }
+            [UsesLogger]
+			set { token = value; }
+        }
+		#endregion
+		#region Methods
+		[UsesLogger]
+		public object GetDataInterface (CylaLia.BaseLayer.DI.ExtendedTranslationsServiceDataInterfaces enumMSDI)
+        {
+
+			
+			var _enumMSDI = Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.ExtendedTranslationsServiceDataInterfaces>(enumMSDI);
+
+			AddMethodInfo("GetDataInterface"
+#if ENABLE_OBJECT_VALIDATION
+			, OriginalSapObject
+#endif
+			);
+			var returnTmp = extendedtranslationsservice.GetDataInterface(_enumMSDI) ;
+			var returnValue = Wrapper.Wrapper.GetWrapper(returnTmp , this);
+			return returnValue;
+        }
+		[UsesLogger]
+		public object GetDataInterfaceFromXMLFile (string bstrFileName)
+        {
+
+			
+			AddMethodInfo("GetDataInterfaceFromXMLFile"
+#if ENABLE_OBJECT_VALIDATION
+			, null
+#endif
+			);
+			var returnTmp = extendedtranslationsservice.GetDataInterfaceFromXMLFile(bstrFileName) ;
+			var returnValue = Wrapper.Wrapper.GetWrapper(returnTmp , this);
+			return returnValue;
+        }
+		[UsesLogger]
+		public object GetDataInterfaceFromXMLString (string bstrXMLString)
+        {
+
+			
+			AddMethodInfo("GetDataInterfaceFromXMLString"
+#if ENABLE_OBJECT_VALIDATION
+			, null
+#endif
+			);
+			var returnTmp = extendedtranslationsservice.GetDataInterfaceFromXMLString(bstrXMLString) ;
+			var returnValue = Wrapper.Wrapper.GetWrapper(returnTmp , this);
+			return returnValue;
+        }
+		[UsesLogger]
+		public CylaLia.BaseLayer.DI.ExtendedTranslationParams AddExtendedTranslation (CylaLia.BaseLayer.DI.ExtendedTranslation pIExtendedTranslation)
+        {
+
+			
+			var _piextendedtranslation = (pIExtendedTranslation as ExtendedTranslationSap).OriginalSapObject;
+
+			AddMethodInfo("AddExtendedTranslation"
+#if ENABLE_OBJECT_VALIDATION
+			, null
+#endif
+			);
+			var returnTmp = extendedtranslationsservice.AddExtendedTranslation(_piextendedtranslation) ;
+			var returnValue =  Wrapper.Wrapper.GetWrapper(returnTmp , this);
+			disposables.Add(new DisposeDecriptor
+			{ BaseObject = returnValue, 
+				GetOriginSAPValueMethod = () =>
+				{
+					return extendedtranslationsservice.AddExtendedTranslation(_piextendedtranslation);
+				},
+				NameMethod = "AddExtendedTranslation"
+			});
+			Execute(OriginalSapObject, "AddExtendedTranslation");
+			return returnValue;
+        }
+		[UsesLogger]
+		public void UpdateExtendedTranslation (CylaLia.BaseLayer.DI.ExtendedTranslation pIExtendedTranslation)
+        {
+
+			
+			var _piextendedtranslation = (pIExtendedTranslation as ExtendedTranslationSap).OriginalSapObject;
+
+			AddMethodInfo("UpdateExtendedTranslation"
+#if ENABLE_OBJECT_VALIDATION
+			, OriginalSapObject
+#endif
+			);
+			extendedtranslationsservice.UpdateExtendedTranslation(_piextendedtranslation) ;
+			Execute(OriginalSapObject, "UpdateExtendedTranslation");
+        }
+		[UsesLogger]
+		public void DeleteExtendedTranslation (CylaLia.BaseLayer.DI.ExtendedTranslationParams pIExtendedTranslationParams)
+        {
+
+			
+			var _piextendedtranslationparams = (pIExtendedTranslationParams as ExtendedTranslationParamsSap).OriginalSapObject;
+
+			AddMethodInfo("DeleteExtendedTranslation"
+#if ENABLE_OBJECT_VALIDATION
+			, OriginalSapObject
+#endif
+			);
+			extendedtranslationsservice.DeleteExtendedTranslation(_piextendedtranslationparams) ;
+			Execute(OriginalSapObject, "DeleteExtendedTranslation");
+        }
+		[UsesLogger]
+		public CylaLia.BaseLayer.DI.ExtendedTranslation GetExtendedTranslation (CylaLia.BaseLayer.DI.ExtendedTranslationParams pIExtendedTranslationParams)
+        {
+
+			
+			var _piextendedtranslationparams = (pIExtendedTranslationParams as ExtendedTranslationParamsSap).OriginalSapObject;
+
+			AddMethodInfo("GetExtendedTranslation"
+#if ENABLE_OBJECT_VALIDATION
+			, OriginalSapObject
+#endif
+			);
+			var returnTmp = extendedtranslationsservice.GetExtendedTranslation(_piextendedtranslationparams) ;
+			var returnValue =  Wrapper.Wrapper.GetWrapper(returnTmp , this);
+			disposables.Add(new DisposeDecriptor
+			{ BaseObject = returnValue, 
+				GetOriginSAPValueMethod = () =>
+				{
+					return extendedtranslationsservice.GetExtendedTranslation(_piextendedtranslationparams);
+				},
+				NameMethod = "GetExtendedTranslation"
+			});
+			Execute(OriginalSapObject, "GetExtendedTranslation");
+			return returnValue;
+        }
+		[UsesLogger]
+		public CylaLia.BaseLayer.DI.ExtendedTranslationsParams GetExtendedTranslationList ()
+        {
+
+			
+			AddMethodInfo("GetExtendedTranslationList"
+#if ENABLE_OBJECT_VALIDATION
+			, OriginalSapObject
+#endif
+			);
+			var returnTmp = extendedtranslationsservice.GetExtendedTranslationList() ;
+			var returnValue =  Wrapper.Wrapper.GetWrapper(returnTmp , this);
+			disposables.Add(new DisposeDecriptor
+			{ BaseObject = returnValue, 
+				GetOriginSAPValueMethod = () =>
+				{
+					return extendedtranslationsservice.GetExtendedTranslationList();
+				},
+				NameMethod = "GetExtendedTranslationList"
+			});
+			Execute(OriginalSapObject, "GetExtendedTranslationList");
+			return returnValue;
+        }
+		#endregion
+
+		#region DisposeMethods
+		[UsesLogger]
+		public override void DisposeImp()
+		{
+				//release unmanaged resources
+			   	Common.Memory.ReleaseCOMObject (OriginalSapObject);
+			    OriginalSapObject = null;
+		}
+		[UsesLogger]
+		public override object GetOriginalSapObject()
+		{
+				return extendedtranslationsservice;
+		}
+		[UsesLogger]
+		public override void SetOriginalSapObject(object newObject)
+		{
+			    this.extendedtranslationsservice = (SAPbobsCOM.ExtendedTranslationsService)newObject;
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,35 @@
+using CylaLia.BaseLayer;
+using CylaLia.BaseLayer.DI;
+using CylaLia.BaseLayer.Enums;
+using CylaLia.SAP.BaseCom;
+using CylaLia.SAP.Common;
+using CylaLia.SAP.Interfaces.Common;
+using CylaLia.SAP.Interfaces.Common.StockManager;
+using CylaLia.SAP.Integration;
+using CylaLia.SAP.Wrapper;
+using CylaLia.SAP.Wrapper.Interfaces;
+using NLog;
+using SAPbobsCOM;
+using System;
+
+namespace CylaLia.SAP
+{
+    [Wraps(WrapperType = typeof(SAPbobsCOM.Resource))]
+    internal partial class ResourceSap : BaseCOMBridge, CylaLia.BaseLayer.DI.Resource, IDisposable, IBaseSap
+    {
+        private SAPbobsCOM.Resource resource;
+        /// <summary>
+        /// Returns the wrapped object itself, so changes made to it affect this wrapper.
+        /// </summary>
+        public override object GetOriginalSapObject()
+        {
+            return resource;
+        }
+        public override void SetOriginalSapObject(object newObject)
+        {
+            // The cast throws InvalidCastException for anything other than a SAPbobsCOM.Resource;
+            // a null argument passes through and clears the wrapped record.
+            resource = (SAPbobsCOM.Resource)newObject;
+        }
+    }
+}

@@ -1,0 +1,210 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CylaLia.WebAPI.Model.BusinessItem;
+using CylaLia.BaseLayer;
+using CylaLia.Configuration.Exceptions;
+using CylaLia.Connection;
+using CylaLia.WebAPI.Model.BusinessItemCharacteristicInStock;
+using CylaLia.WebAPI.Model.Enum;
+using CylaLia.Base.Translations;
+using CylaLia.WebAPI.Model.ItemIdentifier;
+using CylaLia.WebAPI.Model.Logic.BusinessItem;
+using CylaLia.WebAPI.Model.Logic.Link;
+using CylaLia.WebAPI.Model.Logic.StockTransaction;
+using CylaLia.WebAPI.Model.Logic.SubBusinessItem;
+using CylaLia.WebAPI.Model.SerialNumber;
+using CylaLia.WebAPI.Model.Logic.SerialNumber;
+using CylaLia.WebAPI.Model.Logic.StorageUnit;
+using CylaLia.WebAPI.Model.Logic.Warehouse;
+using CylaLia.WebAPI.Model.StockTransaction;
+using CylaLia.WebAPI.Model.SubBusinessItem;
+using CylaLia.WebAPI.Model.WMSTransactionType;
+using CylaLia.WebAPI.Model.AlwaysPrintLabel;
+using CylaLia.WebAPI.Model.Setting;
+using CylaLia.WebAPI.Model.Logic.Setting;
+
+using CylaLia.BaseLayer.Logging;
+using CylaLia.Configuration.Serialization.Printing.Models;
+
+using PrintingModels = CylaLia.Configuration.Serialization.Printing.Models;
+using System.Data.SqlClient;
+using CylaLia.WebAPI.Model.EntityFields;
+using CylaLia.AppEngine.SerializationPlugin.Models.Models.Event.Input.CommonEvent;
+using CylaLia.AppEngine.SerializationPlugin.Models.Models.Event.Output.CommonEvent;
+using CylaLia.AppEngine.SerializationPlugin.Models.Models.BusinessItem;
+using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTemplate;
+using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber;
+using CylaLia.AppEngine.SerializationPlugin.Models;
+using CylaLia.AppEngine.SerializationPlugin.Models.Models.BatchTransaction;
+using CylaLia.AppEngine.SerializationPlugin.Models.Models.SystemSettings;
+using CylaLia.AppEngine.SerializationPlugin.Models.Models.CompanySettings;
+using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumberComponent;
+using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy;
+using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationSets;
+using CylaLia.Core2.DI.Database;
+using CylaLia.WMS.API;
+using CylaLia.WMS.API.Http;
+using CylaLia.WMS.API.Serialization;
+using System.Text.RegularExpressions;
+using CylaLia.Base.Events;
+using CylaLia.Base.Serialization.Extensions;
+using CylaLia.Base.Model.Stock;
+using CylaLia.Base.Serialization.ItemIdentifiers;
+using CylaLia.Base.Serialization.SerializedItem;
+using CylaLia.Base.Serialization.SerializedItem.Sequence;
+using CylaLia.Base.Session;
+using CylaLia.Base.Strings.Extensions;
+using CylaLia.Base.Print.Exception;
+using CylaLia.Base.Utils;
+using CylaLia.Base.Utils.Exceptions;
+using CylaLia.LabelPrinting.WebApiClient;
+using CylaLia.WebAPI.Model.Enums;
+using NLog.Fluent;
+using NLog.LayoutRenderers;
+using WMSAPINLog = NLog;
+using CylaLia.License.Client.Base.Lic;
+using CylaLia.Base.Serialization.Printing;
+using CylaLia.Base.Print;
+using CylaLia.Core;
+using CylaLia.Core.Exceptions;
+using CylaLia.Licensing.Libs;
+using MessageBox = System.Windows.Forms.MessageBox;
+using ParamDirection = CylaLia.AppEngine.SerializationPlugin.Models.Enums.ParamDirection;
+using Exception = System.Exception;
+using Point = System.Drawing.Point;
+using DbException = CylaLia.Core2.Data.DbException;
+using Item = CylaLia.Core2.CTRecordsetField;
+using Size = System.Drawing.Size;
+using CylaLia.WebAPI.Model.API.Results;
+using CylaLia.Base.Serialization.Extensions.APISendingBody;
+using CylaLia.Base.Enums;
+using CylaLia.BaseLayer.Exceptions;
+using CylaLia.Base.Model.PickModel;
+using Group = CylaLia.WebAPI.Model.EntityFields.Group;
+using String = CylaLia.WMS.API.Serialization.Types.String;
+using Translator = CylaLia.Tools.Translations.Translator;
+using TransactionBinManagement = CylaLia.Base.Serialization.SerializedItem.TransactionBinManagement;
+
+
+namespace CylaLia.Base.Serialization
+{
+    public partial class SerializationDocument
+    {
+        /// <summary>
+        /// Removes the unit whose "SSCC" matches removeSSCC, and first the units chained under it
+        /// through "ParentSSCC". Codes are compared ignoring case.
+        /// </summary>
+        private void SSCCRemoveSUChild(SubBusinessItemContainers subContainers, string removeSSCC)
+        {
+            // Only the first child is followed. With two direct children, the second and its own
+            // descendants stay in the list. Every element must carry "ParentSSCC" in Properties,
+            // or the lookup fails before any match.
+            var subBusinessItemContainerToRemove =
+                subContainers.FirstOrDefault(prp => prp.Properties["ParentSSCC"].Equals(removeSSCC, StringComparison.InvariantCultureIgnoreCase));
+            if (subBusinessItemContainerToRemove != null)
+            {
+                // Recursion runs before the removal, so the deepest unit goes first. A chain of N
+                // nested units needs N stack frames. A child whose "ParentSSCC" points back to an
+                // ancestor recurses without end.
+                SSCCRemoveSUChild(subContainers, subBusinessItemContainerToRemove["SSCC"]);
+            }
+
+            // RemoveAll drops every entry with this SSCC, duplicates included. An unknown code
+            // leaves the list unchanged.
+            subContainers.RemoveAll(prp => prp.Properties["SSCC"].Equals(removeSSCC, StringComparison.InvariantCultureIgnoreCase));
+        }
+
+        /// <summary>
+        /// Counts outgoing serial-number rows already recorded for this line's document, item and
+        /// revision. Each row is one picked unit, so the count is the picked quantity, returned as
+        /// a double.
+        /// </summary>
+        public double GetAlreadyPickQtyLine(WMSConnection conn, BusinessItem parent)
+        {
+            var tempQuery = @"
+SELECT
+    COUNT(T0.""Code"")
+FROM 
+    ""@CT_SR_OSDS"" T0
+WHERE
+    T0.""U_Direction"" = {0}
+    AND T0.""U_BaseEntry"" = {1}
+    AND ""U_ItemCode"" = {2}
+    AND ""U_Revision"" = {3}
+";
+            // The values are passed through ParamBuilder.ParseParameter before being placed into
+            // the SQL text, rather than being inserted raw.
+            var query = string.Format(tempQuery,
+                ParamBuilder.ParseParameter("Out"),
+                ParamBuilder.ParseParameter(parent["DocEntry"]),
+                ParamBuilder.ParseParameter(parent["ItemCode"]),
+                ParamBuilder.ParseParameter(parent["RevisionCode"])
+            );
+            // COUNT returns 0 when there are no rows, so an unpicked line gives 0.
+            return conn.ExecuteScalar<int>(query);
+        }
+
+        /// <summary>
+        /// Uses the same filter as GetAlreadyPickQtyLine, so the number of items matches that count
+        /// when both queries succeed.
+        /// </summary>
+        private List<string> GetAlreadyPickLines(WMSConnection conn, BusinessItem parent)
+        {
+            var result = new List<string>();
+            var tempQuery = @"
+SELECT
+    T0.""U_SN""
+FROM 
+    ""@CT_SR_OSDS"" T0
+WHERE
+    T0.""U_Direction"" = {0}
+    AND T0.""U_BaseEntry"" = {1}
+    AND ""U_ItemCode"" = {2}
+    AND ""U_Revision"" = {3}
+";
+            var query = string.Format(tempQuery,
+                ParamBuilder.ParseParameter("Out"),
+                ParamBuilder.ParseParameter(parent["DocEntry"]),
+                ParamBuilder.ParseParameter(parent["ItemCode"]),
+                ParamBuilder.ParseParameter(parent["RevisionCode"])
+            );
+
+            var qm = new QueryManager();
+            qm.CommandText = query;
+            // A failed query is logged together with its SQL text and is not rethrown. The caller
+            // then gets the rows read before the failure, possibly none, and cannot tell this
+            // apart from a line with no picks.
+            try
+            {
+                using (var rs = qm.Execute(conn.Token))
+                {
+                    while (!rs.EoF)
+                    {
+                        result.Add(rs.Fields.Item(0).Value);
+                        rs.MoveNext();
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                Log.Error("Error while getting list with query - " + query);
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Reads the company setting that lets storage unit codes be changed. A missing, empty or
+        /// non-"True" value means the change is not allowed. The comparison ignores case, so "true"
+        /// also enables it.
+        /// </summary>
+        private bool PosibilityChangeSSCCCode(WMSConnection conn)
+        {
+            var value =
+                conn.ExecuteScalar<string>(
+                    "SELECT \"U_Value\" FROM \"@CT_WMS_OCCT\" WHERE \"U_Key\" = N'SerializationPossibilityChangeSSCCCode'");
+            return !string.IsNullOrEmpty(value) && value.Equals("True", StringComparison.InvariantCultureIgnoreCase);
+        }
+    }
+}

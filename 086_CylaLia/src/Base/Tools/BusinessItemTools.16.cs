@@ -1,0 +1,6 @@
+namespace CylaLia.Base.Tools
+{
+    public partial class BusinessItemTools
+    {
+    }
+}

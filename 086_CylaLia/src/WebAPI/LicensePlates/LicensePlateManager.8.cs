@@ -1,0 +1,6 @@
+namespace CylaLia.WebAPI.LicensePlates
+{
+    public partial class LicensePlateManager
+    {
+    }
+}

@@ -1,0 +1,16 @@
+namespace CylaLia.ProcessForce.API.Core
+{
+    using PostSharp.Patterns.Diagnostics;
+    using CylaLia.ProcessForce.API.UDO;
+    public static class UDOExtensions
+    {
+        /// <summary>
+        /// A bean that is not a ChildBeans becomes null after the cast and throws
+        /// NullReferenceException.
+        /// </summary>
+        public static bool IsRowFilled(this IUDOChildBean bean)
+        {
+            return (bean as ChildBeans).IsRowFilled();
+        }
+    }
+}

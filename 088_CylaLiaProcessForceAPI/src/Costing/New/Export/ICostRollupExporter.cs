@@ -1,0 +1,14 @@
+using CylaLia.Core.Exceptions;
+using CylaLia.ProcessForce.API.Procedures;
+
+namespace CylaLia.ProcessForce.API.Costing.New.Export
+{
+    /// <summary>
+    /// Call Initialize with the roll-up manager before Export.
+    /// </summary>
+    public interface ICostRollupExporter
+    {
+        void Initialize(RollUpManager manager);
+        Result Export();
+    }
+}

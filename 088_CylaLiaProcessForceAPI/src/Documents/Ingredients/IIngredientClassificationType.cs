@@ -1,0 +1,44 @@
+using System;
+using CylaLia.ProcessForce.API.Core;
+using CylaLia.AppEngine.DataAnnotations;
+
+namespace CylaLia.ProcessForce.API.Documents.Ingredients
+{
+    [AppEngineUDOBean(
+        Ignore = false,
+        ObjectType = "IngredientClassificationType",
+        ObjectCode = "CT_PF_IgdClassType",
+        TableName = "@CT_PF_OICT")]
+    public interface IIngredientClassificationType : IUDOBean
+    {
+        [AppEnginePropertyAttribute(IsMasterKey =true)]
+        string Code {get;}
+        string Name {get;}
+        int DocEntry {get;}
+        string Canceled {get;}
+        string Object {get;}
+        int LogInst {get;}
+        int UserSign {get;}
+        string Transfered {get;}
+        [AppEnginePropertyIgnore()]
+        DateTime CreateDate {get;}
+        [AppEnginePropertyIgnore()]
+        DateTime CreateTime {get;}
+        [AppEnginePropertyIgnore()]
+        DateTime UpdateDate {get;}
+        [AppEnginePropertyIgnore()]
+        DateTime UpdateTime {get;}
+        string DataSource {get;}
+        string U_PFVersion {get;set;}
+        string U_PFDBVersion {get;set;}
+        /// <summary>
+        /// U_Code is required and is the value GetByCode looks up.
+        /// </summary>
+        [AppEnginePropertyAttribute(Required = true)]
+        string U_Code {get;set;}
+        string U_Desc {get;set;}
+        string U_Remarks {get;set;}
+
+        int GetByCode(string code);
+    }
+}

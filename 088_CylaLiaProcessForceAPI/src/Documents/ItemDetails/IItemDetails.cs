@@ -1,0 +1,22 @@
+#define POSTSHARP
+using System;
+using CylaLia.ProcessForce.API.Core;
+using CylaLia.ProcessForce.API.Enumerators;
+
+namespace CylaLia.ProcessForce.API.Documents.ItemDetails
+{
+    /// <summary>
+    /// The implementation lets handlers for these events be added and removed from several threads
+    /// at once.
+    /// </summary>
+    public interface IItemDetails : IUDOBean
+    {
+        event EventHandler U_ConsumeChanged;
+        YesNoType U_Consume { get; set; }
+
+        event EventHandler U_InspDaysChanged;
+        int U_InspDays { get; set; }
+
+        event EventHandler U_ExpWarnChanged;
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+
+namespace CylaLia.ProcessForce.API.Documents.ItemDetails
+{
+    using CylaLia.ProcessForce.API.Core;
+    using Enumerators;
+    using Items;
+    using Items.Users;
+    using Resources;
+    using Resources.Users;
+    using CylaLia.Core.DI.Database;
+    using CylaLia.ProcessForce.API.Documents.Resources.Shortcuts;
+    using CylaLia.ProcessForce.API.Documents.Items.Shortcuts;
+
+    using CylaLia.Core.Logging;
+
+    using CylaLia.Core.DI.Documents;
+    using CylaLia.Core.DI;
+    using CylaLia.Core.DI.Collections;
+
+    using CylaLia.ProcessForce.API;
+    using CylaLia.ProcessForce.API.Utils;
+
+    partial class ItemDetails : UDOBean, IItemDetails
+    {
+
+        /// <summary>
+        /// Handlers are stored in eventHandlerSlot18, not in a field of this event, so only code
+        /// that invokes that slot reaches them.
+        /// </summary>
+        public event EventHandler U_AcptLowerQtyChanged {
+            add {
+                eventHandlerSlot18 += value;
+            }
+            remove {
+                eventHandlerSlot18 -= value;
+            }
+        }
+        /// <summary>
+        /// Uses eventHandlerSlot19; sharing a slot with the event above would deliver both
+        /// notifications to every subscriber.
+        /// </summary>
+        public event EventHandler U_ExpiryChanged {
+            add {
+                eventHandlerSlot19 += value;
+            }
+            remove {
+                eventHandlerSlot19 -= value;
+            }
+        }
+    
+
+        /// <summary>
+        /// Reads and writes the "U_AcptLowerQty" user field entry, so this key must match the field
+        /// name exactly.
+        /// </summary>
+        public YesNoType U_AcptLowerQty 
+            {
+                get { return this.FieldDictionary["U_AcptLowerQty"].Value; }
+                set { this.FieldDictionary["U_AcptLowerQty"].Value = value; }
+            }
+        public YesNoType U_Expiry 
+            { 
+                get { return this.FieldDictionary["U_Expiry"].Value; }
+                set { this.FieldDictionary["U_Expiry"].Value = value; }
+            }
+
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using CylaLia.ProcessForce.API.Core;
+using CylaLia.ProcessForce.API.Utility;
+
+namespace CylaLia.ProcessForce.API.Documents.ItemDetails.PreferredVendors
+{
+    internal partial class PreferredVendors : UDOBean, IPreferredVendors
+    {
+        /// <summary>
+        /// Nothing shown raises CodeChanged or NameChanged; the setters only write the field, so
+        /// subscribers rely on code elsewhere.
+        /// </summary>
+        public event EventHandler CodeChanged;
+        /// <summary>
+        /// Reads and writes go straight through the "Code" entry of FieldDictionary, so that key
+        /// must exist.
+        /// </summary>
+        public string Code { get => FieldDictionary["Code"].Value; set => FieldDictionary["Code"].Value = value; }
+        public event EventHandler NameChanged;
+        public string Name { get => FieldDictionary["Name"].Value; set => FieldDictionary["Name"].Value = value; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
+{
+    internal partial class MaintenanceOrderTools
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using CylaLia.ProcessForce.API.Documents.Common;
+using CylaLia.ProcessForce.API.Extensions;
+using CylaLia.ProcessForce.Infrastructure.Interfaces.Documents.Common;
+using CylaLia.ProcessForce.Infrastructure.Interfaces.Documents.PlantMaintenance.MeterReading;
+
+namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading
+{
+    /// <summary>
+    /// Holds the name of the child table that stores meter reading lines.
+    /// </summary>
+    class MeterReadingChild
+    {
+        public const string Inheritences = "CT_PF_MRD1";
+    }
+}

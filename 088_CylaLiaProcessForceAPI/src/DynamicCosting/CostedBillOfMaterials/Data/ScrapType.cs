@@ -1,0 +1,12 @@
+namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
+{
+    /// <summary>
+    /// 0 is Unknown, so a default value reads as Unknown.
+    /// </summary>
+    internal enum ScrapType
+    {
+        Unknown         = 0,
+        Technological   = 1,
+        Usefull         = 2        
+    }
+}

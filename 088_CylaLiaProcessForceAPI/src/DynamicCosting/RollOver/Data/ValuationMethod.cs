@@ -1,0 +1,14 @@
+namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver.Data
+{
+    /// <summary>
+    /// Numbers match the RollUp ValuationMethod.
+    /// </summary>
+    public enum ValuationMethod
+    {
+        Standard                = 0,
+        MovingAverage           = 1,
+        Fifo                    = 2,
+        BatchOrSerialNo         = 3,
+        Unknown                 = 4
+    }
+}

@@ -1,0 +1,6 @@
+namespace CylaLia.ProcessForce.API.DynamicCosting.RollUp
+{
+    internal partial class DynamicCostingDataManager
+    {
+    }
+}

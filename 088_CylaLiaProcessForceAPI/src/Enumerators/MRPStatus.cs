@@ -1,0 +1,19 @@
+using CylaLia.Core.DI.Attributes;
+
+namespace CylaLia.ProcessForce.API.Enumerators
+{
+    /// <summary>
+    /// Each number in the first array pairs by position with the code in the second, so 3 is stored
+    /// as "R"; keep both arrays in the same order.
+    /// </summary>
+    [EnumType(new int[] {1, 3, 4, 5, 6}, new[] {"N","R","C","F","E"}, 1)]
+    public enum MRPStatus
+    {
+        // Value 2 is not used, so these numbers cannot be treated as a contiguous range.
+        NotRunned = 1,
+        Running = 3,
+        Completed = 4,
+        Failure = 5,
+        RecommendationsFailure = 6,
+    }
+}

@@ -1,0 +1,15 @@
+using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Core.DI;
+using CylaLia.ProcessForce.API.Resources.Costing;
+using CylaLia.ProcessForce.API.Tools;
+using static CylaLia.ProcessForce.API.Tools.CodeDescriptionContainer;
+
+namespace CylaLia.ProcessForce.API.Queries.CostingQueries
+{
+    /// <summary>
+    /// Adds no members; every query comes from CostingBaseQueries.
+    /// </summary>
+    public class CostingSapHanaQueries : CostingBaseQueries, ICostingQueries
+    {
+    }
+}

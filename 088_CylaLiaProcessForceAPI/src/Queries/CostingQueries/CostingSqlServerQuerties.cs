@@ -1,0 +1,13 @@
+using CylaLia.ProcessForce.API.Core.DI;
+using CylaLia.ProcessForce.API.Tools;
+using static CylaLia.ProcessForce.API.Tools.CodeDescriptionContainer;
+
+namespace CylaLia.ProcessForce.API.Queries.CostingQueries
+{
+    /// <summary>
+    /// Adds no members; every query comes from CostingBaseQueries.
+    /// </summary>
+    public class CostingSqlServerQuerties : CostingBaseQueries, ICostingQueries
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.Ingredients;
+using PostSharp.Patterns.Diagnostics;
+
+namespace CylaLia.ProcessForce.API.Queries.Ingredients
+{
+    /// <summary>
+    /// Adds no members. It inherits the base query and logs methods of any visibility.
+    /// </summary>
+    [Log(AttributeExclude = true)]
+    [Log(AttributeExclude = false, AttributeTargetElements = MulticastTargets.Method, AttributeTargetMemberAttributes = MulticastAttributes.Assembly | MulticastAttributes.AnyVisibility)]
+    public class SQLIngredientsQueries : IngredientsBaseQuerties, IIngredientsQueries
+    {
+    }
+}

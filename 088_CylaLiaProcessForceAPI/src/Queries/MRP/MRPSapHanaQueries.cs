@@ -1,0 +1,16 @@
+using System.Diagnostics.CodeAnalysis;
+using CylaLia.Core.DI.Database;
+using PostSharp.Patterns.Diagnostics;
+using CylaLia.ProcessForce.API.Resources.MRP;
+namespace CylaLia.ProcessForce.API.Queries.MRP
+{
+  /// <summary>
+  /// Inherits every query from MRPBaseQueries unchanged; edits there also change the SQL Server
+  /// variant.
+  /// </summary>
+  [ExcludeFromCodeCoverage]
+  public class MRPSapHanaQueries : MRPBaseQueries, IMRPQueries
+  {
+
+  }
+}

@@ -1,0 +1,130 @@
+using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Queries.BaseClasses;
+using CylaLia.ProcessForce.API.Resources.BaseLayer;
+using CylaLia.ProcessForce.API.Resources.QualityControl;
+using CylaLia.ProcessForce.API.Utils;
+using PostSharp.Patterns.Diagnostics;
+using System;
+
+namespace CylaLia.ProcessForce.API.Queries.QualityControl
+{
+    /// <summary>
+    /// Each method builds a new QueryManager, loads its SQL text by resource key and binds
+    /// parameters by name, so no state is shared between calls.
+    /// </summary>
+    public class QualityControlBaseQueries
+    {
+        /// <summary>
+        /// The {0} and {1} placeholders in the log formats line up with the method arguments in
+        /// order, so adding or reordering parameters means updating these strings too.
+        /// </summary>
+        [LogMessage(SeverityTag = "Log", Format = "QualityControlBaseQueries GetTestPropertyReferenceCodes {0} , {1}.",
+            Exception = "BaseQueries GetTestPropertyReferenceCodes (errors loading) {0} , {1}.")]
+        public CTRecordset GetTestPropertyReferenceCodes(string token, string prpCode)
+        {
+            try
+            {
+                QueryManager queryManager = new QueryManager();
+                queryManager.CommandText = QueryResourceManager.GetResurce("GetTestPropertyReferenceCodes");
+                // Parameter names must match the placeholders in the resource query text; renaming
+                // either side stops the value from binding.
+                queryManager.AddParameter("PropertyCode", prpCode);
+                var resultQuery = queryManager.Execute(token);
+                return resultQuery;
+            }
+
+            catch (Exception)
+            {
+                // The bare throw rethrows with the original stack trace, so the LogMessage aspect
+                // records the failure and the caller still sees the first exception.
+                throw;
+            }
+        }
+
+        [LogMessage(SeverityTag = "Log", Format = "QualityControlBaseQueries BatchDetailsQualityControlReportQuery {0} , {1} , {2}.",
+            Exception = "BaseQueries BatchDetailsQualityControlReportQuery (errors loading) {0} , {1} , {2}.")]
+        public string BatchDetailsQualityControlReportQuery(string token, string itemCode , string DistNumber)
+        {
+            try
+            {
+                QueryManager queryManager = new QueryManager();
+                queryManager.CommandText = QueryResourceManager.GetResurce("BatchDetailsQualityControlReport");
+                queryManager.AddParameter("ItemCode", itemCode);
+                queryManager.AddParameter("DistNumber", DistNumber);
+                // GetPreparedSQL only builds the SQL text with ItemCode and DistNumber filled in;
+                // nothing runs here and no token is used, so the caller executes the returned
+                // string.
+                var resultQuery = queryManager.GetPreparedSQL();
+                return resultQuery;
+            }
+
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+
+        [LogMessage(SeverityTag = "Log", Format = "QualityControlBaseQueries GetTestProtocolTemplatesCodes {0}, {1}.",
+                    Exception = "BaseQueries GetTestProtocolTemplatesCodes (errors loading) {0}, {1}.")]
+        public CTRecordset GetTestProtocolTemplatesCodes(string Token, DateTime date)
+        {
+            try
+            {
+                QueryManager queryManager = new QueryManager();
+                queryManager.CommandText = QueryResourceManager.GetResurce("GetTestProtocolTemplatesCodes");
+                // The query takes the date as a DateTime and not as text, so template validity is
+                // compared against the date the caller passes in.
+                queryManager.AddParameter("date", date);
+                var resultQuery = queryManager.Execute(Token);
+                return resultQuery;
+            }
+
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+
+        [LogMessage(SeverityTag = "Log", Format = "QualityControlBaseQueries GetTestProtocolTemplatesCodesForPool {0}, {1}.",
+            Exception = "BaseQueries GetTestProtocolTemplatesCodesForPool (errors loading) {0}, {1}.")]
+        public CTRecordset GetTestProtocolTemplatesCodesForPool(string Token, DateTime date)
+        {
+            try
+            {
+                QueryManager queryManager = new QueryManager();
+                queryManager.CommandText = QueryResourceManager.GetResurce("GetTestProtocolTemplatesCodesForPool");
+                queryManager.AddParameter("date", date);
+                var resultQuery = queryManager.Execute(Token);
+                return resultQuery;
+            }
+
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+
+        [LogMessage(SeverityTag = "Log", Format = "QualityControlBaseQueries GetTestProtocolTemplatesCodesItemCodeForRetest {0}, {1}, {2}, {3}.",
+            Exception = "BaseQueries GetTestProtocolTemplatesCodesItemCodeForRetest (errors loading) {0}, {1}, {2}, {3}.")]
+        public CTRecordset GetTestProtocolTemplatesCodesItemCodeForRetest(string Token, DateTime date,string itemcode,string revision)
+        {
+            try
+            {
+                QueryManager queryManager = new QueryManager();
+                // The item code and revision are both bound, so templates are filtered to that
+                // exact item and revision pair.
+                queryManager.CommandText = QueryResourceManager.GetResurce("GetTestProtocolTemplatesCodesItemCodeForRetest");
+                queryManager.AddParameter("date", date);
+                queryManager.AddParameter("ItemCode", itemcode);
+                queryManager.AddParameter("Revision", revision);
+                var resultQuery = queryManager.Execute(Token);
+                return resultQuery;
+            }
+
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+    }
+}

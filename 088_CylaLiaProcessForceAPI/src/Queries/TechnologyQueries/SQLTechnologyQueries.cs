@@ -1,0 +1,16 @@
+using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Queries.Results;
+using CylaLia.ProcessForce.API.Resources.Technology;
+using PostSharp.Patterns.Diagnostics;
+
+namespace CylaLia.ProcessForce.API.Queries.TechnologyQueries
+{
+    /// <summary>
+    /// Inherits all queries from the base class. The Log aspect traces each call.
+    /// </summary>
+    [Log]
+    public class SQLTechnologyQueries : BaseTechnologyQueries, ITechnologyQueries
+    {
+        
+    }
+}

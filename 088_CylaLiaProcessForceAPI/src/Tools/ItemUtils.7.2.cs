@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CylaLia.Core.DI.Database;
+using CylaLia.Core.Exceptions;
+using CylaLia.Core.Translations;
+
+namespace CylaLia.ProcessForce.API.Tools
+{
+    public partial class ItemUtils : Core.DI.Tools.ItemUtils
+    {
+
+        /// <summary>
+        /// Returns one error per entry whose item code and revision pair is not found. Each error
+        /// carries that entry's own ErrorMessage, and an empty result means all pairs exist.
+        /// </summary>
+        public static Result ValidateItemAndRevisions(string token, IEnumerable<ItemRevisionInfo> colection)
+        {
+            // Empty input returns an empty result without running a query. The sequence is
+            // enumerated again below, so it must yield the same items each time.
+            if (!colection.Any()) return new Result();
+            var query = new QueryManager();
+            query.SimpleTableName = "@CT_PF_IDT1";
+            query.SetSimpleResultFields("U_ParentItemCode", "U_Code");
+            // Only the item code is filtered in SQL; the revision is matched in memory against
+            // every returned revision of those items.
+            query.SetSimpleWhereFields("U_ParentItemCode");
+            List<ItemRevisionInfo> validItem = new List<ItemRevisionInfo>();
+            using (var rs = query.ExecuteSimpleParameters(token, QueryManager.GenerateSqlInStatment(colection.Select(p => p.ItemCode))))
+                for (int i = 0; i < rs.RecordCount; i++)
+                {
+                    // Field indexes follow the result-field order set above: 0 is the parent item
+                    // code, 1 is the revision code.
+                    validItem.Add(new ItemRevisionInfo(rs.Fields.Item(0).Value, rs.Fields.Item(1).Value, ""));
+                    rs.MoveNext();
+                }
+
+
+            Result result = new Result();
+            foreach (var item in colection)
+            {
+                // The comparison is case-sensitive, and both codes must match on the same row.
+                if (!validItem.Any(p => 
+                    p.ItemCode.Equals(item.ItemCode, System.StringComparison.InvariantCulture) &&
+                    p.RevisionCode.Equals(item.RevisionCode, System.StringComparison.InvariantCulture)
+                ))
+                {
+                    result.Add(new Error((item.ErrorMessage)));
+                }
+            }
+
+            return result;
+        }
+
+        public static Result ValidateDistributionRules(string token, IEnumerable<string> distrulesList)
+        {
+            if (!distrulesList.Any()) return new Result();
+            var query = new QueryManager();
+            query.SimpleTableName = "OOCR";
+            query.SetSimpleResultFields("OcrCode");
+            List<string> validDistRules = new List<string>();
+            // Distinct keeps repeated codes out of the IN list.
+            using (var rs = query.ExecuteSimpleParameters(token, QueryManager.GenerateSqlInStatment(distrulesList.Distinct())))
+                for (int i = 0; i < rs.RecordCount; i++)
+                {
+                    validDistRules.Add(rs.Fields.Item(0).Value);
+                    rs.MoveNext();
+                }
+
+
+            Result result = new Result();
+            // Loops over the original list, so a missing code that appears twice gets two errors.
+            foreach (var item in distrulesList)
+            {
+                if (!validDistRules.Any(p => p.Equals(item, System.StringComparison.InvariantCulture)))
+                {
+                    result.Add(
+                        new Error(Translation.GetTranslatedMessage("CT_PF_DistributionRuleDoesNotExists", item))
+                    );
+                }
+            }
+
+            return result;
+        }
+
+        public static Result ValidateResources(string token, IEnumerable<string> resources)
+        {
+            if (!resources.Any()) return new Result();
+            var query = new QueryManager();
+            query.SimpleTableName = "@CT_PF_ORSC";
+            query.SetSimpleResultFields("U_RscCode");
+            List<string> validResources = new List<string>();
+            using (var rs = query.ExecuteSimpleParameters(token, QueryManager.GenerateSqlInStatment(resources.Distinct())))
+                for (int i = 0; i < rs.RecordCount; i++)
+                {
+                    validResources.Add(rs.Fields.Item(0).Value);
+                    rs.MoveNext();
+                }
+
+
+            Result result = new Result();
+            foreach (var item in resources)
+            {
+                if (!validResources.Any(p => p.Equals(item, System.StringComparison.InvariantCulture)))
+                {
+                    result.Add(
+                        new Error(Translation.GetTranslatedMessage("CT_PF_ResourceDoesNotExists", item))
+                    );
+                }
+            }
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using CylaLia.ProcessForce.API.Tools.MRP.Engine;
+
+namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
+{
+    public partial class BlanketPurchaseAgreementsLoder : ILoader
+    {
+        /// <summary>
+        /// Type code under which this loader's documents are stored and found.
+        /// </summary>
+        public string DocType { get => "PA"; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
+{
+    public class RecurringSalesTransactionsLoader
+    {
+    }
+}

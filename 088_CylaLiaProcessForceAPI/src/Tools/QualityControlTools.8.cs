@@ -1,0 +1,8 @@
+using ExcelLibrary.SpreadSheet;
+
+namespace CylaLia.ProcessForce.API.Tools
+{
+    internal partial class QualityControlTools
+    {
+    }
+}

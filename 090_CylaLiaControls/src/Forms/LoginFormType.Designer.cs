@@ -1,0 +1,9 @@
+namespace CylaLia.Controls.Forms
+{
+    public enum LoginFormType
+    {
+        Startup,
+        Logout,
+        Confirmation
+    }
+}

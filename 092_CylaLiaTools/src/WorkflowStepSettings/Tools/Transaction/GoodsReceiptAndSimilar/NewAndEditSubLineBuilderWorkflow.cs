@@ -1,0 +1,3 @@
+namespace CylaLia.Tools.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSimilar
+{
+}
