@@ -10,5 +10,6 @@ namespace CylaLia.AppEngine.DataAnnotations
     public class AppEngineQuery : Attribute
     {
         public bool Ignore = false;
+        public string QueryPath;
     }
 }

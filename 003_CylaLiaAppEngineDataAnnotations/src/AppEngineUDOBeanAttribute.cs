@@ -7,13 +7,14 @@ namespace CylaLia.AppEngine.DataAnnotations
     public class AppEngineUDOBeanAttribute : Attribute
     {
         public string ObjectType;
+        public string ObjectCode;
         public string TableName;
         public string UDOVersion;
         /// <summary>
         /// Left null unless set, as are ObjectType, TableName and UDOVersion; Ignore defaults
         /// false.
         /// </summary>
-        public string ExludedHttpMethods;
+        public string ExcludedHttpMethods;
         public bool Ignore = false;
     }
 }

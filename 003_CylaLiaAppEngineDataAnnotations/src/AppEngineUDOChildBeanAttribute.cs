@@ -10,5 +10,7 @@ namespace CylaLia.AppEngine.DataAnnotations
         /// Interface-only marker; Parent stays null unless given in the attribute usage.
         /// </summary>
         public string Parent = null;
+        public string ObjectCode;
+        public string TableName;
     }
 }

@@ -1,4 +1,4 @@
-using CylaLia.Proxy.Plugin.Interfaces.Models.Weight;
+using CylaLia.Gateway.Plugin.Interfaces.Models.Weight;
 using System.Collections.Generic;
 
 namespace CylaLia.Proxy.Plugin.Interfaces

@@ -114,10 +114,9 @@ namespace CylaLia.ConfigurationWMS
 
         private string GetPath()
         {
-            return Path.Combine(Path.Combine(
+            return Path.Combine(
                 Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                string.Format("CylaLia\\CylaLia WMS\\Server\\WMSServerConfiguration.json"))
-            );
+                "CylaLia", "CylaLia WMS", "Server", "WMSServerConfiguration.json");
         }
 
         private WMSConfiguration Load()
@@ -155,7 +154,7 @@ namespace CylaLia.ConfigurationWMS
         {
             _watcher = new FileSystemWatcher();
             // Strips the file name from the full path to get the folder the watcher observes.
-            _watcher.Path = GetPath().Replace("\\WMSServerConfiguration.json", "");
+            _watcher.Path = Path.GetDirectoryName(GetPath());
             _watcher.Filter = "WMSServerConfiguration.json";
             _watcher.NotifyFilter = NotifyFilters.LastWrite | NotifyFilters.FileName;
 

@@ -4,7 +4,7 @@ namespace CylaLia.AppEngine.Integration.SAP.Services.Users
     /// Serialized as JSON by UserManager; property names are the stored keys, so renaming one
     /// orphans existing entries.
     /// </summary>
-    public class Credensials
+    public class Credentials
     {
         public string ServerInsance { get; set; }
         public string Schema { get; set; }

@@ -35,7 +35,7 @@ namespace CylaLia.AppEngine.Integration.SAP.Services.Users
         /// Read-modify-write of the whole file: an entry matching instance, schema and user name
         /// gets its password replaced, otherwise the entry is appended.
         /// </summary>
-        public void SaveCredensials(Credensials credensials)
+        public void SaveCredentials(Credentials credensials)
         {
             var storedCredentials = ReadCredensials();
 
@@ -55,9 +55,9 @@ namespace CylaLia.AppEngine.Integration.SAP.Services.Users
             File.WriteAllText(FilePath, Encrypt((JsonConvert.SerializeObject(storedCredentials))));
         }
 
-        public List<Credensials> ReadCredensials()
+        public List<Credentials> ReadCredensials()
         {
-            var creds = new List<Credensials>();
+            var creds = new List<Credentials>();
             // A missing file is created holding an encrypted empty list, so the read below always
             // finds valid content.
             if (!File.Exists(FilePath))
@@ -71,20 +71,20 @@ namespace CylaLia.AppEngine.Integration.SAP.Services.Users
             // Windows user) overwrites the file with an empty list, discarding every stored entry.
             try
             {
-                var x = JsonConvert.DeserializeObject<List<Credensials>>(Decrypt(content));
+                var x = JsonConvert.DeserializeObject<List<Credentials>>(Decrypt(content));
                 return x;
             }
             catch (Exception)
             {
                 File.WriteAllText(FilePath, Encrypt(JsonConvert.SerializeObject(creds)));
-                return new List<Credensials>();
+                return new List<Credentials>();
             }
         }
 
         /// <summary>
         /// Returns null when no entry matches all three keys exactly (ordinal, case-sensitive).
         /// </summary>
-        public Credensials GetCredentials(string serverInstance, string schema, string userName)
+        public Credentials GetCredentials(string serverInstance, string schema, string userName)
         {
             var credentials = ReadCredensials();
             var credential = credentials.FirstOrDefault(c =>

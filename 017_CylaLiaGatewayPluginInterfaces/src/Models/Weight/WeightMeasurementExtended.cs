@@ -1,4 +1,4 @@
-namespace CylaLia.Proxy.Plugin.Interfaces.Models.Weight
+namespace CylaLia.Gateway.Plugin.Interfaces.Models.Weight
 {
     public class WeightMeasurementExtended : WeightMeasurement
     {

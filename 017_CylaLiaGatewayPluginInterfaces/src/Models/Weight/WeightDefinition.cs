@@ -1,6 +1,6 @@
 using System;
 
-namespace CylaLia.Proxy.Plugin.Interfaces.Models.Weight
+namespace CylaLia.Gateway.Plugin.Interfaces.Models.Weight
 {
     public class WeightDefinition : BaseProxyObject
     {

@@ -1,4 +1,4 @@
-namespace CylaLia.Proxy.Plugin.Interfaces.Models.Weight
+namespace CylaLia.Gateway.Plugin.Interfaces.Models.Weight
 {
     /// <summary>
     /// Commands a scale accepts; StartContinous and StopContinous switch live readings on and off.
