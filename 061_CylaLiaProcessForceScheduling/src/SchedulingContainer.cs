@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.Core.DI;
-using CylaLia.ProcessForce.Scheduling.PostSharpAspects;
+using PostSharp.Patterns.Diagnostics;
 using CylaLia.ProcessForce.Scheduling.Settings;
 using CylaLia.ProcessForce.Scheduling.Task;
 
@@ -53,7 +52,7 @@ namespace CylaLia.ProcessForce.Scheduling
             ManufacturingOrders = new List<IManufacturingEntity>();
         }
 
-        [Trace]
+        [Log]
         internal IBaseEntity GetEntity(IBaseTask pfTaskItem)
         {
             // First throws InvalidOperationException when no entity wraps the task; the match is

@@ -9,7 +9,7 @@ namespace CylaLia.ProcessForce.Scheduling.Actions
     /// type.
     /// </summary>
     [Serializable]
-    public class ParametersNotValidException : Exception
+    public partial class ParametersNotValidException : Exception
     {
         public ParametersNotValidException()
         {

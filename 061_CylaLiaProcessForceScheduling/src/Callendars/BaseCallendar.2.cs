@@ -6,7 +6,7 @@ namespace CylaLia.ProcessForce.Scheduling.Callendars
     /// <summary>
     /// Calendar type with no behaviour of its own.
     /// </summary>
-    public class BaseCallendar
+    partial class BaseCallendar
     {
 
         LoggingSource detailedSource = Common.Logging.Logging.GetSource(typeof(Callendars.BaseCallendar));

@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 namespace CylaLia.ProcessForce.Scheduling.Callendars
 {
     [Serializable]
-    class BaseCallendar
+    partial class BaseCallendar : IBaseCallendar
     {
         [XmlIgnore]
         public static string[] DayOfWeekTable = { "SUN", "MON", "TUE", "WED", "THU", "FRI", "SAT" };

@@ -8,7 +8,7 @@ using System.Linq;
 namespace CylaLia.ProcessForce.Scheduling.ChangeOver
 {
     [Log("extreeme")]
-    class StandardChangeOverResolver : IStandardChangeOverResolver
+    partial class StandardChangeOverResolver : IStandardChangeOverResolver
     {
         #region IChangeoverResolver
         public IChangeOverManager Manager

@@ -9,7 +9,7 @@ namespace CylaLia.ProcessForce.Scheduling.Exceptions
     /// Raised for invalid date parameters; the constructors only pass their arguments through to
     /// Exception.
     /// </summary>
-    public class InvaildDatesParametersException :Exception
+    public partial class InvaildDatesParametersException :Exception
     {
         public InvaildDatesParametersException() : base()
         {

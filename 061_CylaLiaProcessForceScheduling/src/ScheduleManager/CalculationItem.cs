@@ -32,5 +32,15 @@ namespace CylaLia.ProcessForce.Scheduling.ScheduleManager
         {
             get; set;
         }
+
+        /// <summary>
+        /// Puts the times held before the calculation back on the entity.
+        /// </summary>
+        public void Undo()
+        {
+            var times = Entity as Task.ITimes;
+            if (times != null)
+                Task.BaseTimes.CopyTimes(Before, ref times);
+        }
     }
 }

@@ -10,7 +10,7 @@ namespace CylaLia.ProcessForce.Scheduling.ScheduleManager
     /// <summary>
     /// Class for calculating paths - identify predecessors and successors
     /// </summary>
-    internal class PathRetriver : IPathRetriver
+    internal partial class PathRetriver : IPathRetriver
     {
         /// <summary>
         /// Names of operations along the path found by the last cycle search or path walk; replaced

@@ -10,7 +10,7 @@ using PostSharp.Patterns.Diagnostics;
 namespace CylaLia.ProcessForce.Scheduling.Actions.Impl
 {
     [Log("extreeme", AttributeTargetElements = MulticastTargets.Method, AttributeTargetMemberAttributes = MulticastAttributes.Public)]
-    class RescheduleTask : BaseAction
+    partial class RescheduleTask : BaseAction
     {
         public static string BASETASK = "baseTask";
         internal static string ORIGINALWORKEDQUANTITY = "BaseOriginalWorkedQty";

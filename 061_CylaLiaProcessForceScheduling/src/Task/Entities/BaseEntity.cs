@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 namespace CylaLia.ProcessForce.Scheduling.Task.Entities
 {
     [global::PostSharp.Patterns.Diagnostics.Log]
-    abstract class BaseEntity : Notifier.Notifier, Entities.IBaseEntity
+    abstract partial class BaseEntity : Notifier.Notifier, IBaseEntity
     {
         public abstract void Initialize();
 

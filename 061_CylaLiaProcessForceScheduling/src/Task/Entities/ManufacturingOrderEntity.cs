@@ -1,6 +1,4 @@
 using CylaLia.ProcessForce.Scheduling.Task.Entities;
-using CylaLia.ProcessForce.Scheduling.Task.Exchange;
-using CylaLia.ProcessForce.Scheduling.Task.Interfaces;
 using CylaLia.ProcessForce.Scheduling.Task.Notifier;
 using CylaLia.ProcessForce.Scheduling.Task.Realtions;
 using System.CodeDom;
@@ -10,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace CylaLia.ProcessForce.Scheduling.Task.Entities
 {
-    class ManufacturingOrderEntity : BaseEntity, IManufacturingEntity, INotifier
+    partial class ManufacturingOrderEntity : BaseEntity, IManufacturingEntity, INotifier
     {
         bool _buildPredacessorsAndSucessors = true;
 

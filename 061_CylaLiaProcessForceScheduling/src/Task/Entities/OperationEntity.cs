@@ -7,7 +7,7 @@ namespace CylaLia.ProcessForce.Scheduling.Task.Entities
     /// A scheduled operation linked to the operations before and after it, inside one manufacturing
     /// order.
     /// </summary>
-    internal class OperationEntity : BaseEntity, IOperationEntity
+    internal partial class OperationEntity : BaseEntity, IOperationEntity
     {
         private IManufacturingEntity _parent;
         private CylaLia.ProcessForce.Scheduling.Task.Realtions.IRelation _Predacessors;

@@ -12,7 +12,7 @@ namespace CylaLia.ProcessForce.Scheduling.Task.Entities
     /// The PostSharp Log aspect adds logging to this class's members.
     /// </summary>
     [Log]
-    internal class TaskEntity : BaseEntity, ITaskEntity
+    internal partial class TaskEntity : BaseEntity, ITaskEntity
     {
         private TimeSpan _ChangeOverEffort;
         private IOperationEntity _Operation;
@@ -327,7 +327,7 @@ namespace CylaLia.ProcessForce.Scheduling.Task.Entities
         #region Methods
 
         public override void Initialize()
-        { base.Initialize(); }
+        { }
 
         public override void CopyToData()
         {

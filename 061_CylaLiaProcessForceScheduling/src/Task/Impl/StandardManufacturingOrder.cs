@@ -1,10 +1,9 @@
-using CylaLia.ProcessForce.Scheduling.Interfaces;
 using System;
 using System.Collections.Generic;
 
 namespace CylaLia.ProcessForce.Scheduling.Task.Impl
 {
-    internal class StandardManufacturingOrder : IManufacturingOrderTask
+    internal partial class StandardManufacturingOrder : IManufacturingOrderTask
     {
         public int DocEntry { get; set; }
         public int DocNumber { get; set; }

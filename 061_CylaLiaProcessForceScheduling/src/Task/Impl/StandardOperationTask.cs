@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace CylaLia.ProcessForce.Scheduling.Task.Impl
 {
-    internal class StandardOperationTask : IOperationTask, IBaseTask
+    internal partial class StandardOperationTask : IOperationTask, IBaseTask
     {
         public StandardOperationTask()
         {

@@ -1,6 +1,4 @@
-using CylaLia.ProcessForce.Scheduling.Data;
 using CylaLia.ProcessForce.Scheduling.Informations;
-using CylaLia.ProcessForce.Scheduling.Interfaces;
 using CylaLia.ProcessForce.Scheduling.Settings;
 using System;
 
@@ -10,7 +8,7 @@ namespace CylaLia.ProcessForce.Scheduling.Task.Impl
     /// Holds one resource's queue, setup, run, stock and changeover timings within an operation,
     /// each phase with its own start, end, duration, effort and rate.
     /// </summary>
-    internal class StandardResourceTask : IResourceTask
+    internal partial class StandardResourceTask : IResourceTask
     {
         public double AlreadyWorkedQuantity { get; set; }
         public int BaseResourceLine { get; set; }

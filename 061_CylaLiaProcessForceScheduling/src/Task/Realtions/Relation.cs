@@ -72,7 +72,7 @@ namespace CylaLia.ProcessForce.Scheduling.Task.Realtions
                     dynamic oldValue = _Quantity;
 
                     _Quantity = refValue;
-                    Changed(this, nameof(Quantity), oldValue, refValue, CurrentChangeOptions);
+                    Changed(nameof(Quantity), oldValue, refValue, CurrentChangeOptions);
                 }
             }
         }
@@ -88,7 +88,7 @@ namespace CylaLia.ProcessForce.Scheduling.Task.Realtions
                     dynamic oldValue = _Relations;
 
                     _Relations = refValue;
-                    Changed(this, nameof(Relations), oldValue, refValue, CurrentChangeOptions);
+                    Changed(nameof(Relations), oldValue, refValue, CurrentChangeOptions);
                 }
             }
         }
@@ -106,7 +106,7 @@ namespace CylaLia.ProcessForce.Scheduling.Task.Realtions
                     dynamic oldValue = _TypeOfRelation;
 
                     _TypeOfRelation = refValue;
-                    Changed(this, nameof(TypeOfRelation), oldValue, refValue, CurrentChangeOptions);
+                    Changed(nameof(TypeOfRelation), oldValue, refValue, CurrentChangeOptions);
                 }
             }
         }
