@@ -142,7 +142,17 @@ namespace CylaLia.Scales.Radwag
         private void ReadCallback(IAsyncResult result)
         {
             var receiveBuffer = result.AsyncState as byte[];
-            int count = ns.EndRead(result);
+            int count;
+            try
+            {
+                count = ns.EndRead(result);
+            }
+            catch (Exception ex) when (ex is ObjectDisposedException || ex is System.IO.IOException)
+            {
+                // The connection was closed (Dispose): the read loop stops here instead of
+                // throwing on a thread-pool thread, which would end the process.
+                return;
+            }
 
             string sresponse = System.Text.Encoding.UTF8.GetString(receiveBuffer, 0, count);
             // Splitting on CR LF gives one entry per reply. A frame cut across two reads arrives

@@ -2,7 +2,6 @@
   using System.Collections.Generic;
   using System.Linq;
   using System.Xml.Serialization;
-  using CylaLia.WebAPI.Model.Exceptions;
 
   namespace CylaLia.WebAPI.Model.BusinessItem {
     /// <summary>

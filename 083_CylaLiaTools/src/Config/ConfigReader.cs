@@ -54,7 +54,7 @@ namespace CylaLia.Tools.Config
         {
             get
             {
-                return CylaLia.Tools.Desktop.Utils.ConfigurationFile;
+                return CylaLia.Tools.Utils.ConfigurationFile;
             }
         }
     }

@@ -1,5 +1,4 @@
     using System;
-using CylaLia.WebAPI.Model.Exceptions;
 
 namespace CylaLia.WebAPI.Model.BusinessItem.Base
 {

@@ -1,6 +1,5 @@
 using CylaLia.Tools.Config;
 using CylaLia.Tools.Desktop;
-using CylaLia.Tools.Desktop.Util;
 
 namespace CylaLia.Tools.Common.Tools
 {

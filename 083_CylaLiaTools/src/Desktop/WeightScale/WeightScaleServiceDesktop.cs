@@ -194,7 +194,7 @@ namespace CylaLia.Tools.Desktop.WeightScale
             {
                 if (Connected)
                 {
-                    _hubProxy.Invoke("SendControlInstruction", new object[] { WeightScaleSettings.Manager.WeightScaleId, ControlInstructions.Start });
+                    _hubProxy.Invoke("SendControlInstruction", new object[] { WeightScaleSettings.Manager.WeightScaleId, ControlInstructions.StartContinous });
                 }
             }
             catch (Exception e)
@@ -209,7 +209,7 @@ namespace CylaLia.Tools.Desktop.WeightScale
             {
                 if (Connected)
                 {
-                    _hubProxy.Invoke("SendControlInstruction", new object[] { WeightScaleSettings.Manager.WeightScaleId, ControlInstructions.Stop });
+                    _hubProxy.Invoke("SendControlInstruction", new object[] { WeightScaleSettings.Manager.WeightScaleId, ControlInstructions.StopContinous });
                 }
             }
             catch (Exception e)
