@@ -42,6 +42,15 @@ namespace CylaLia.LicenseServer.API
             }
         }
 
+        /// <summary>
+        /// What the clients call (LicenseService*Client.TestConnection); same answer as Test.
+        /// </summary>
+        [HttpGet]
+        public string TestConnection()
+        {
+            return Test();
+        }
+
         [HttpGet]
         public string Test()
         {

@@ -1,7 +1,6 @@
 using CylaLia.License.Client.Models;
 using CylaLia.License.Data.Tools.KeyManagers;
 using CylaLia.LicenseServer.API;
-using CylaLia.LicenseServer.API.Tools.Hardware;
 using NLog;
 using System;
 using System.Collections.Generic;
@@ -50,6 +49,15 @@ namespace CylaLia.LicenseServer.API
                 log.Error(e);
                 return "Error";
             }
+        }
+
+        /// <summary>
+        /// What the clients call (LicenseService*Client.TestConnection); same answer as Test.
+        /// </summary>
+        [HttpGet]
+        public string TestConnection()
+        {
+            return Test();
         }
 
         [HttpGet]

@@ -4,7 +4,8 @@ using System.Linq;
 using System.Windows;
 using System.IO;
 using System.Windows.Controls;
-using System.Data.SQLite;
+using SQLiteConnection = Mono.Data.Sqlite.SqliteConnection;
+using SQLiteCommand = Mono.Data.Sqlite.SqliteCommand;
 using System.Data.Common;
 using CylaLia.License.Client.Models;
 

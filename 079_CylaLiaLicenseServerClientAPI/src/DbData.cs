@@ -2,7 +2,7 @@ using CylaLia.License.Data;
 using CylaLia.License.Data.Models.DatabaseCredentials;
 using System;
 
-namespace CylaLia.LicenseServer.Client.API
+namespace CylaLia.License.Client
 {
     /// <summary>
     /// Holds database credentials as received from the server; UserName and Password stay null

@@ -3,7 +3,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
 
-namespace CylaLia.LicenseServer.Client.API
+namespace CylaLia.License.Client
 {
     public class LicenseServerClientBase
     {

@@ -1,14 +1,14 @@
-using CylaLia.License.Data;
+using CylaLia.License.Client.Models;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
-using System.Net.Http.Formatting;
+using CylaLia.License.Client.Helpers;
 using Newtonsoft.Json;
 using System.Net;
 using CylaLia.License.Data.Exceptions;
 
-namespace CylaLia.LicenseServer.Client.API
+namespace CylaLia.License.Client
 {
     /// <summary>
     /// Synchronous wrapper over the license REST API; every call blocks on .Result, so failures in

@@ -45,7 +45,7 @@ namespace PostSharp.Patterns.Diagnostics
     }
 
     [AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Interface
-        | AttributeTargets.Method | AttributeTargets.Constructor | AttributeTargets.Property | AttributeTargets.Event,
+        | AttributeTargets.Method | AttributeTargets.Constructor | AttributeTargets.Property | AttributeTargets.Event | AttributeTargets.Enum,
         AllowMultiple = true, Inherited = false)]
     public class LogAttribute : MulticastAttribute
     {

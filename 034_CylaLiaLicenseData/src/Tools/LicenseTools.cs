@@ -1,5 +1,4 @@
 using CylaLia.License.Client;
-using CylaLia.License.Client.Tools;
 using System;
 using System.Xml.Serialization;
 

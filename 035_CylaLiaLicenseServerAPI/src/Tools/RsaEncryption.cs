@@ -92,8 +92,8 @@ namespace CylaLia.LicenseServer.API.Tools
         {
             get
             {
-                string commonAppDataDir = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-                return Path.Combine(commonAppDataDir, "CylaLia", "License Server", "ServerData");
+                // The licence server's ServerData folder (FileManager names and creates it).
+                return CylaLia.License.Data.Tools.FileManager.ServerDataFolder;
             }
         }
         public string  PrivateKeyPath { get {

@@ -1,6 +1,5 @@
 using CylaLia.License.Client;
 using CylaLia.License.Client.Models;
-using CylaLia.License.Client.PluginBase;
 using CylaLia.ServiceManager.Core;
 using CylaLia.ServiceManager.Core.Tools;
 using CylaLia.ServiceManager.Localization;

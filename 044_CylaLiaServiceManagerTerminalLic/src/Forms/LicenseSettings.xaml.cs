@@ -12,7 +12,6 @@ using System.Net;
 using System.ServiceProcess;
 using System.Diagnostics;
 using CylaLia.ServiceManager.TerminalLicensing.Converters;
-using CylaLia.ServiceManager.TerminalLicensing.Implementation;
 
 namespace CylaLia.ServiceManager.TerminalLicensing.Forms
 {

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 using CylaLia.LabelPrinting.Drivers;
 using CylaLia.LabelsService.LabelsClientAPI;
 using NLog;
-using CylaLia.License.Data.Tools;
+using CylaLia.License.Client;
 using System.Text;
 
 namespace ProxyDriver

@@ -87,6 +87,11 @@ namespace CylaLia.License.Data.Tools.Hardware
         /// </summary>
         private static bool CheckIfVM()
         {
+            if (!IsWindows)
+            {
+                string vendor = (LinuxWmi("Win32_ComputerSystem.Manufacturer") ?? "").ToLower(), model = LinuxWmi("Win32_ComputerSystem.Model") ?? "";
+                return (vendor == "microsoft corporation" && model.ToUpperInvariant().Contains("VIRTUAL")) || vendor.Contains("vmware") || model == "VirtualBox";
+            }
 
             using (var searcher = new ManagementObjectSearcher("Select * from Win32_ComputerSystem"))
             {
@@ -110,6 +115,36 @@ namespace CylaLia.License.Data.Tools.Hardware
         }
 
         #endregion VM checking
+
+        #region Linux
+        /// <summary>
+        /// WMI exists only on Windows (Mono does not implement it). On Linux the same facts are read
+        /// from /sys/class/dmi/id and /proc/cpuinfo; null where Linux does not offer the fact (the C:
+        /// volume serial), so the callers take their own fallback.
+        /// </summary>
+        private static bool IsWindows { get { return Environment.OSVersion.Platform == PlatformID.Win32NT; } }
+
+        private static string LinuxWmi(string wmiClassProperty)
+        {
+            try
+            {
+                if (wmiClassProperty == "Win32_Processor.ProcessorId")
+                    return String.Join(" ", File.ReadLines("/proc/cpuinfo").TakeWhile(l => l.Trim() != "")
+                        .Where(l => new[] { "vendor_id", "cpu family", "model", "stepping" }.Contains(l.Split(':')[0].Trim())).Select(l => l.Split(':')[1].Trim()));
+                string file = wmiClassProperty == "Win32_ComputerSystem.Manufacturer" ? "sys_vendor"
+                    : wmiClassProperty == "Win32_ComputerSystem.Model" ? "product_name"
+                    : wmiClassProperty == "Win32_ComputerSystemProduct.UUID" ? "product_uuid"
+                    : wmiClassProperty == "Win32_BaseBoard.SerialNumber" ? "board_serial"
+                    : wmiClassProperty == "Win32_BIOS.SerialNumber" ? "product_serial" : null;
+                string value = file == null ? null : File.ReadAllText(Path.Combine("/sys/class/dmi/id", file)).Trim();
+                return String.IsNullOrEmpty(value) ? null : value;
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+        #endregion Linux
 
         #region Keys Helpers
         /// <summary>
@@ -203,12 +238,15 @@ namespace CylaLia.License.Data.Tools.Hardware
                 
                 // Only the C: volume is read, so the key follows that volume's serial rather than
                 // the physical disk.
+                if (IsWindows)
+                {
                 ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT VolumeSerialNumber FROM Win32_LogicalDisk WHERE DeviceID = 'C:'");
                 var item = searcher.Get().OfType<ManagementObject>().FirstOrDefault();
 
                 if (item != null)
                 {
                     return item.Properties["VolumeSerialNumber"].Value.ToString();
+                }
                 }
 
                 // Reached only when WMI returns no row for C:. The random file then becomes the
@@ -253,6 +291,14 @@ namespace CylaLia.License.Data.Tools.Hardware
                     }
                 }
 
+                if (!IsWindows)
+                {
+                    string fact = LinuxWmi("Win32_Processor.ProcessorId");
+                    if (!String.IsNullOrEmpty(fact))
+                        return fact;
+                }
+                else
+                {
                 ManagementObjectSearcher searcher = new ManagementObjectSearcher("Select ProcessorId FROM WIN32_Processor");
 
                 var item = searcher.Get().OfType<ManagementObject>().FirstOrDefault();
@@ -260,6 +306,7 @@ namespace CylaLia.License.Data.Tools.Hardware
                 if (item != null)
                 {
                     return item["ProcessorId"].ToString();
+                }
                 }
 
                 // The random fallback yields 16 hex characters from offset 3421 in the file.
@@ -285,6 +332,8 @@ namespace CylaLia.License.Data.Tools.Hardware
             try
             {
                 string UUID = string.Empty;
+                if (!IsWindows)
+                    return LinuxWmi("Win32_ComputerSystemProduct.UUID") ?? UUID;
                 ManagementClass systemMgmtClass = new ManagementClass("Win32_ComputerSystemProduct");
                 foreach (ManagementObject queryObj in systemMgmtClass.GetInstances())
                 {
@@ -375,6 +424,9 @@ namespace CylaLia.License.Data.Tools.Hardware
                     return ReadMotherboardID(fileWithCpuId);
                 }
 
+                if (!IsWindows)
+                    return LinuxWmi("Win32_BaseBoard.SerialNumber");
+
                 ManagementObjectSearcher searcher = new ManagementObjectSearcher("Select * FROM Win32_BaseBoard");
 
                 return searcher.Get().OfType<ManagementObject>().First().Properties["SerialNumber"].Value.ToString();
@@ -413,6 +465,14 @@ namespace CylaLia.License.Data.Tools.Hardware
                     }
                 }
 
+                if (!IsWindows)
+                {
+                    string fact = LinuxWmi("Win32_BaseBoard.SerialNumber");
+                    if (!String.IsNullOrEmpty(fact))
+                        return fact;
+                }
+                else
+                {
                 ManagementObjectSearcher searcher = new ManagementObjectSearcher("Select * FROM Win32_BaseBoard");
 
                 var item = searcher.Get().OfType<ManagementObject>().FirstOrDefault();
@@ -420,6 +480,7 @@ namespace CylaLia.License.Data.Tools.Hardware
                 if (item != null)
                 {
                     return item.Properties["SerialNumber"].Value.ToString();
+                }
                 }
 
                 // The random fallback yields 10 hex characters plus 'A', read from offset 1999.
@@ -465,6 +526,8 @@ namespace CylaLia.License.Data.Tools.Hardware
                     }
                 }
                 string strBiosNo = String.Empty;
+                if (!IsWindows)
+                    return LinuxWmi("Win32_BIOS.SerialNumber") ?? strBiosNo;
                 // Create managements objects class
                 var searcher = new ManagementObjectSearcher(" Select * From Win32_BIOS ");
                 foreach (var o in searcher.Get())

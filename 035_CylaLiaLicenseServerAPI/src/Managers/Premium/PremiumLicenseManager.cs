@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
-using CylaLia.License.Data.Managers;
 
 namespace CylaLia.LicenseServer.API.Managers.Premium
 {

@@ -1,10 +1,11 @@
 using CylaLia.LicenseServer.API.Managers.Plugin;
-using CylaLia.License.Data.Managers;
 using CylaLia.License.Data.Tools;
 using NLog;
 using System;
 using System.Collections.Generic;
-using System.Data.SQLite;
+using SQLiteConnection = Mono.Data.Sqlite.SqliteConnection;
+using SQLiteCommand = Mono.Data.Sqlite.SqliteCommand;
+using SQLiteDataReader = Mono.Data.Sqlite.SqliteDataReader;
 using System.IO;
 using CylaLia.License.Client.Models;
 namespace CylaLia.LicenseServer.API.Managers.WMS
@@ -20,10 +21,8 @@ namespace CylaLia.LicenseServer.API.Managers.WMS
         {
             get
             {
-                string commonAppData = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-                // Resolves under the machine-wide application data folder, so every account
-                // running the server shares one database.
-                return Path.Combine(commonAppData, "CylaLia", "License Server", "ServerData");
+                // The licence server's ServerData folder (FileManager names and creates it).
+                return CylaLia.License.Data.Tools.FileManager.ServerDataFolder;
             }
         }
 

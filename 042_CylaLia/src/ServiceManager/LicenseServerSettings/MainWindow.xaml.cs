@@ -1,7 +1,3 @@
-using CylaLia.License.Client.Service;
-using CylaLia.License.Data.DB;
-using CylaLia.License.Data.License;
-using CylaLia.License.Data.Logging;
 using CylaLia.ServiceManager.LicenseServerSettings.Forms;
 using CylaLia.ServiceManager.LicenseServerSettings.Properties;
 using CylaLia.ServiceManager.Localization;
@@ -15,8 +11,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using CylaLia.LicenseServer.API;
-using MahApps.Metro.Controls.Dialogs;
 using System.Dynamic;
 using Microsoft.Win32;
 
@@ -33,6 +27,7 @@ namespace CylaLia.ServiceManager.LicenseServerSettings
 
         public MainWindow()
         {
+            InitializeComponent();
             this.ShowInTaskbar = true;
             // Window.Icon needs an ImageSource, so the embedded System.Drawing.Icon goes through a
             // GDI bitmap handle to become a WPF bitmap source.

@@ -3,7 +3,7 @@ using System.Text;
 using System.Security.Cryptography;
 
 
-namespace CylaLia.License.Data.Tools
+namespace CylaLia.License.Client
 {
     public class CryptorEngine
     {

@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+
+namespace CylaLia.ServiceManager.Localization
+{
+    /// <summary>
+    /// A language read from an XML file of the form
+    /// &lt;Dictionary&gt;&lt;Value Id="uid" Text="..." Content="..." /&gt;&lt;/Dictionary&gt;, where each
+    /// attribute other than Id is the text of that property. The file is
+    /// Languages/&lt;languageName&gt;.xml: embedded in this assembly when embedded is true, otherwise
+    /// beside the running program.
+    /// </summary>
+    public class XmlLanguageDictionary : LanguageDictionary
+    {
+        internal static readonly XmlLanguageDictionary Empty = new XmlLanguageDictionary();
+
+        private readonly Dictionary<string, Dictionary<string, string>> values = new Dictionary<string, Dictionary<string, string>>();
+
+        private XmlLanguageDictionary() { }
+
+        public XmlLanguageDictionary(string languageName, bool embedded)
+        {
+            XDocument doc;
+            if (embedded)
+            {
+                var assembly = typeof(XmlLanguageDictionary).Assembly;
+                using (Stream stream = assembly.GetManifestResourceStream("CylaLia.ServiceManager.Localization.Languages." + languageName + ".xml"))
+                {
+                    if (stream == null)
+                        return;
+                    doc = XDocument.Load(stream);
+                }
+            }
+            else
+            {
+                string path = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "Languages", languageName + ".xml");
+                if (!File.Exists(path))
+                    return;
+                doc = XDocument.Load(path);
+            }
+
+            foreach (var element in doc.Root.Elements("Value"))
+            {
+                var id = (string)element.Attribute("Id");
+                if (id == null)
+                    continue;
+                values[id] = element.Attributes().Where(a => a.Name.LocalName != "Id")
+                    .ToDictionary(a => a.Name.LocalName, a => a.Value);
+            }
+        }
+
+        protected override object GetValue(string uid, string vid)
+        {
+            Dictionary<string, string> properties;
+            string text;
+            if (values.TryGetValue(uid, out properties) && properties.TryGetValue(vid, out text))
+                return text;
+            return null;
+        }
+    }
+}
