@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// Input for an account determination lookup. The result comes back as
     /// AdvancedGLAccountReturnParams.
     /// </summary>
-    [CylaLia.BaseLayer.DI.SAP]
+    [CylaLia.BaseLayer.SAP]
     public interface AdvancedGLAccountParams : IDisposable, IBaseSap
     {
 

@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Output of the lookup. It only carries AccountCode, and AccountCode is read-only.
     /// </summary>
-    [CylaLia.BaseLayer.DI.SAP]
+    [CylaLia.BaseLayer.SAP]
     public interface AdvancedGLAccountReturnParams : IDisposable, IBaseSap
     {
 

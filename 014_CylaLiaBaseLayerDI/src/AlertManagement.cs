@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
 	/// A scheduled alert. Code, Type and the last and next execution values are read-only, so
 	/// callers can set the schedule but not the run history.
 	/// </summary>
-	[CylaLia.BaseLayer.DI.SAP]
+	[CylaLia.BaseLayer.SAP]
 	public interface AlertManagement : IDisposable, IBaseSap
 	{
 		int Code

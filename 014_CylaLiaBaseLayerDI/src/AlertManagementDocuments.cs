@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Collection of document entries. It has no Remove, unlike AlternativeItems.
     /// </summary>
-    [CylaLia.BaseLayer.DI.SAP]
+    [CylaLia.BaseLayer.SAP]
     public interface AlertManagementDocuments : IDisposable
     ,IBaseSap
     {

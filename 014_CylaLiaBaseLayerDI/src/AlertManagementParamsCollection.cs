@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Returned by GetAlertManagementList. It can only be read, added to, and written out as XML.
     /// </summary>
-    [CylaLia.BaseLayer.DI.SAP]
+    [CylaLia.BaseLayer.SAP]
     public interface AlertManagementParamsCollection : IDisposable, IBaseSap
     {
 

@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// Per-user delivery choices for one alert. Code is assigned by the system, and the user is
     /// selected by setting UserCode.
     /// </summary>
-    [CylaLia.BaseLayer.DI.SAP]
+    [CylaLia.BaseLayer.SAP]
     public interface AlertManagementRecipient : IDisposable, IBaseSap
     {
 

@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// Service entry point for alerts. AddAlertManagement returns the key of the new record, and
     /// GetAlertManagement takes that key.
     /// </summary>
-    [CylaLia.BaseLayer.DI.SAP]
+    [CylaLia.BaseLayer.SAP]
     public interface AlertManagementService : IDisposable, IBaseSap
     {
 

@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// Record-style object, unlike the service-based types here. Add, Update and Remove return int
     /// status codes instead of throwing.
     /// </summary>
-    [CylaLia.BaseLayer.DI.SAP]
+    [CylaLia.BaseLayer.SAP]
     public interface AlternateCatNum : IDisposable, IBaseSap
     {
 

@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// Service for alternative items. AddItem returns the key object that GetItem and DeleteItem
     /// take.
     /// </summary>
-    [CylaLia.BaseLayer.DI.SAP]
+    [CylaLia.BaseLayer.SAP]
     public interface AlternativeItemsService : IDisposable, IBaseSap
     {
 

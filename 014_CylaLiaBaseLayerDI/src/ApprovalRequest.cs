@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// Every member is read-only, so a request cannot be changed through it. Decisions are added
     /// through ApprovalRequestDecisions.
     /// </summary>
-    [CylaLia.BaseLayer.DI.SAP]
+    [CylaLia.BaseLayer.SAP]
     public interface ApprovalRequest : IDisposable, IBaseSap
     {
 

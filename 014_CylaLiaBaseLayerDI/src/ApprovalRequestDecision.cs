@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// A writable decision. It carries credentials as plain strings, which are included in its XML
     /// output.
     /// </summary>
-    [CylaLia.BaseLayer.DI.SAP]
+    [CylaLia.BaseLayer.SAP]
     public interface ApprovalRequestDecision : IDisposable, IBaseSap
     {
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace CylaLia.BaseLayer.DI
 {
-    [CylaLia.BaseLayer.DI.SAP]
+    [CylaLia.BaseLayer.SAP]
     public interface ApprovalRequestDecisions : IDisposable, IBaseSap
     {
 

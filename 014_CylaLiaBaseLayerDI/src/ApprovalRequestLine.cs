@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// A read-only stage entry of a request, with per-user status and timestamps.
     /// </summary>
-    [CylaLia.BaseLayer.DI.SAP]
+    [CylaLia.BaseLayer.SAP]
     public interface ApprovalRequestLine : IDisposable, IBaseSap
     {
 

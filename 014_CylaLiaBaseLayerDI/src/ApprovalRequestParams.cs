@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Key object for a request. Only Code can be set; Remarks and Status are returned.
     /// </summary>
-    [CylaLia.BaseLayer.DI.SAP]
+    [CylaLia.BaseLayer.SAP]
     public interface ApprovalRequestParams : IDisposable, IBaseSap
     {
 

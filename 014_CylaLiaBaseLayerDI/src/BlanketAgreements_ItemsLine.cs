@@ -7,7 +7,7 @@ namespace CylaLia.BaseLayer.DI
     /// foreign currency.
     /// </summary>
     [SAP()]
-    public interface BlanketAgreements_ItemsLine: System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface BlanketAgreements_ItemsLine: System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
 	    int AgreementNo{ get; }
 	    int AgreementRowNumber{ get; }

@@ -8,7 +8,7 @@ namespace CylaLia.BaseLayer.DI
     /// key can be passed.
     /// </summary>
     [SAP()]
-    public interface BlanketAgreements_ItemsLines: System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface BlanketAgreements_ItemsLines: System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
 	    IEnumerator GetEnumerator();
 	    int Count{ get; }

@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// A wrapper whose binary content is carried as a string.
     /// </summary>
     [SAP()]
-    public interface Blob: System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface Blob: System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
 	    string Content{ get; set; }
 		void ToXMLFile(string bstrFileName);

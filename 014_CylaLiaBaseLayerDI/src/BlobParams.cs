@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// Points to one binary field: the table, the field, and key segments that pick the row.
     /// </summary>
     [SAP()]
-    public interface BlobParams: System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface BlobParams: System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
 	    /// <summary>
 	    /// Key segments must identify exactly one row of Table.

@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// One name and value pair of a row key in a binary table.
     /// </summary>
     [SAP()]
-    public interface BlobTableKeySegment: System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface BlobTableKeySegment: System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
 	    string Name{ get; set; }
 	    string Value{ get; set; }

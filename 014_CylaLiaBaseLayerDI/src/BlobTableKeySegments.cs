@@ -7,7 +7,7 @@ namespace CylaLia.BaseLayer.DI
     /// Ordered set of key segments. It has no Remove, so segments can only be added.
     /// </summary>
     [SAP()]
-    public interface BlobTableKeySegments: System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface BlobTableKeySegments: System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
 	    IEnumerator GetEnumerator();
 	    int Count{ get; }

@@ -40,5 +40,12 @@
             ln_Arabic = 32,
             ln_Ukrainian = 33,
             ln_TrdtnlChinese_Hk = 35,
+            ln_Chinese_Tradit = 36,
+            ln_Czech = 37,
+            ln_Japanese = 38,
+            ln_Korean = 39,
+            ln_Serbia = 40,
+            ln_Slovak = 41,
+            ln_Turkish = 42,
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Remoting;
-using CylaLia.BaseLayer.Extensions;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.BaseLayer.DI

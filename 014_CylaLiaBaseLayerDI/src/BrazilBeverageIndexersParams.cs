@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Runtime.Remoting;
-using CylaLia.BaseLayer.Extensions;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.BaseLayer.DI

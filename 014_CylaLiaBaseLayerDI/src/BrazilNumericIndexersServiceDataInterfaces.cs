@@ -1,4 +1,3 @@
-using CylaLia.BaseLayer.Extensions;
 using PostSharp.Patterns.Diagnostics;
 using System.Runtime.Remoting;
 

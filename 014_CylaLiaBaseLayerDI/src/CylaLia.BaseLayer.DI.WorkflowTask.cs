@@ -1,7 +1,6 @@
 namespace CylaLia.BaseLayer.DI
 {
 	using System;
-	using CylaLia.BaseLayer.DI.Serialization;
 
 	/// <summary>
 	/// Read-only view of one workflow task; every property has only a getter, so task content

@@ -2,7 +2,6 @@ namespace CylaLia.BaseLayer.DI
 {
 	using System;
 	using System.Collections;
-	using CylaLia.BaseLayer.DI.Serialization;
 
 	/// <summary>
 	/// Tasks returned by GetApprovalTaskList; Add appends a new empty task and returns it.

@@ -1,7 +1,6 @@
 namespace CylaLia.BaseLayer.DI
 {
 	using System;
-	using CylaLia.BaseLayer.DI.Serialization;
 
 	/// <summary>
 	/// Settable input for WorkflowTaskService.Complete; obtain one through GetDataInterface with

@@ -1,7 +1,6 @@
 namespace CylaLia.BaseLayer.DI
 {
 	using System;
-	using CylaLia.BaseLayer.DI.Serialization;
 
 	/// <summary>
 	/// Read-only business object attached to a task as input, tied back to it by TaskID.

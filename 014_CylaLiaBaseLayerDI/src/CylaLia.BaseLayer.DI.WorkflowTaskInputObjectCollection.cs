@@ -2,7 +2,6 @@ namespace CylaLia.BaseLayer.DI
 {
 	using System;
 	using System.Collections;
-	using CylaLia.BaseLayer.DI.Serialization;
 
 	/// <summary>
 	/// Input objects of one task; unlike a single input object, this collection can export XML but

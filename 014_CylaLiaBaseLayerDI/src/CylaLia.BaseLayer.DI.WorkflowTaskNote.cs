@@ -1,7 +1,6 @@
 namespace CylaLia.BaseLayer.DI
 {
 	using System;
-	using CylaLia.BaseLayer.DI.Serialization;
 
 	/// <summary>
 	/// Read-only note on a task, with its author and date.

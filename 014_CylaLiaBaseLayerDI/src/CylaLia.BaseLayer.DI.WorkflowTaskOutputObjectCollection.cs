@@ -2,7 +2,6 @@ namespace CylaLia.BaseLayer.DI
 {
 	using System;
 	using System.Collections;
-	using CylaLia.BaseLayer.DI.Serialization;
 
 	/// <summary>
 	/// Output objects of one task; this collection can export XML but not load it.

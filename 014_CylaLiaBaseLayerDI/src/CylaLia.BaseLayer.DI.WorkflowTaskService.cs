@@ -1,7 +1,6 @@
 namespace CylaLia.BaseLayer.DI
 {
 	using System;
-	using CylaLia.BaseLayer.DI.Serialization;
 
 	/// <summary>
 	/// Selects which parameter object GetDataInterface creates.

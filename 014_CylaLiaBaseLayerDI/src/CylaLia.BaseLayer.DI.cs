@@ -9,7 +9,7 @@ namespace CylaLia.BaseLayer.DI
     /// follow the same pattern.
     /// </summary>
     [SAP]
-    public interface ApprovalRequestsParams : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalRequestsParams : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -29,7 +29,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface ApprovalRequestsService : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalRequestsService : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         /// <summary>
         /// The result is untyped. Cast it to the type that the chosen enum member names, for
@@ -69,7 +69,7 @@ namespace CylaLia.BaseLayer.DI
         arsApprovalRequestParams = 2,
     }
     [SAP]
-    public interface ApprovalStage : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalStage : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         /// <summary>
         /// Read-only, so the code is assigned by the store and not by the caller. AddApprovalStage
@@ -96,7 +96,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface ApprovalStageApprover : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalStageApprover : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int UserID { get; set; }
         void ToXMLFile(string bstrFileName);
@@ -107,7 +107,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface ApprovalStageApprovers : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalStageApprovers : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -119,7 +119,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface ApprovalStageParams : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalStageParams : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         /// <summary>
         /// Code is settable and Name is read-only. This is the key object for Get and Remove, so
@@ -135,7 +135,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface ApprovalStages : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalStages : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -147,7 +147,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface ApprovalStagesParams : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalStagesParams : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -159,7 +159,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface ApprovalStagesService : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalStagesService : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         object GetDataInterface(ApprovalStagesServiceDataInterfaces enumMSDI);
         object GetDataInterfaceFromXMLFile(string bstrFileName);
@@ -187,7 +187,7 @@ namespace CylaLia.BaseLayer.DI
         assdiApprovalStage = 1,
     }
     [SAP]
-    public interface ApprovalTemplate : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalTemplate : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         /// <summary>
         /// Assigned by the store, like ApprovalStage.Code. AddApprovalTemplate returns it inside
@@ -239,7 +239,7 @@ namespace CylaLia.BaseLayer.DI
         atctVariancePercent = 12,
     }
     [SAP]
-    public interface ApprovalTemplateDocument : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalTemplateDocument : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         /// <summary>
         /// The numbers in ApprovalTemplatesDocumentTypeEnum are not contiguous. Store or compare
@@ -254,7 +254,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface ApprovalTemplateDocuments : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalTemplateDocuments : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -280,7 +280,7 @@ namespace CylaLia.BaseLayer.DI
         opcodeNotInRange = 8,
     }
     [SAP]
-    public interface ApprovalTemplateParams : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalTemplateParams : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Code { get; set; }
         string Name { get; }
@@ -292,7 +292,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface ApprovalTemplateQueries : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalTemplateQueries : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -304,7 +304,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface ApprovalTemplateQuery : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalTemplateQuery : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int QueryID { get; set; }
         void ToXMLFile(string bstrFileName);
@@ -315,7 +315,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface ApprovalTemplateStage : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalTemplateStage : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         /// <summary>
         /// A settable ordering key inside ApprovalTemplateStages. Nothing here stops two stages
@@ -336,7 +336,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface ApprovalTemplateStages : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalTemplateStages : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -348,7 +348,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface ApprovalTemplateTerm : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalTemplateTerm : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         /// <summary>
         /// ConditionType, OperationType and Value together form one term. Value is a string
@@ -369,7 +369,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface ApprovalTemplateTerms : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalTemplateTerms : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -381,7 +381,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface ApprovalTemplateUser : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalTemplateUser : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int UserID { get; set; }
         void ToXMLFile(string bstrFileName);
@@ -392,7 +392,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface ApprovalTemplateUsers : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalTemplateUsers : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -404,7 +404,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface ApprovalTemplates : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalTemplates : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -446,7 +446,7 @@ namespace CylaLia.BaseLayer.DI
         atdtInventoryCounting = 1470000065,
     }
     [SAP]
-    public interface ApprovalTemplatesParams : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalTemplatesParams : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -458,7 +458,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface ApprovalTemplatesService : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ApprovalTemplatesService : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         object GetDataInterface(ApprovalTemplatesServiceDataInterfaces enumMSDI);
         object GetDataInterfaceFromXMLFile(string bstrFileName);
@@ -489,7 +489,7 @@ namespace CylaLia.BaseLayer.DI
         atOthers = 1,
     }
     [SAP]
-    public interface AssetClass : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetClass : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         /// <summary>
         /// Unlike approval stages and templates, asset classes, groups and depreciation groups use
@@ -518,7 +518,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AssetClassCollection : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetClassCollection : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -530,7 +530,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AssetClassLine : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetClassLine : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         /// <summary>
         /// Code and LineNumber are read-only on a line, so lines are identified by values that the
@@ -557,7 +557,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AssetClassParams : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetClassParams : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         string Code { get; set; }
         string Description { get; }
@@ -569,7 +569,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AssetClassParamsCollection : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetClassParamsCollection : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -581,7 +581,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AssetClassesService : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetClassesService : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         object GetDataInterface(AssetClassesServiceDataInterfaces enumMSDI);
         object GetDataInterfaceFromXMLFile(string bstrFileName);
@@ -608,7 +608,7 @@ namespace CylaLia.BaseLayer.DI
         acsAssetClassParams = 2,
     }
     [SAP]
-    public interface AssetDepreciationGroup : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetDepreciationGroup : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         string Code { get; set; }
         string Description { get; set; }
@@ -624,7 +624,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AssetDepreciationGroupParams : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetDepreciationGroupParams : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         string Code { get; set; }
         string Description { get; }
@@ -636,7 +636,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AssetDepreciationGroupParamsCollection : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetDepreciationGroupParamsCollection : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -648,7 +648,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AssetDepreciationGroupsService : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetDepreciationGroupsService : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         object GetDataInterface(AssetDepreciationGroupsServiceDataInterfaces enumMSDI);
         object GetDataInterfaceFromXMLFile(string bstrFileName);
@@ -666,7 +666,7 @@ namespace CylaLia.BaseLayer.DI
         adgsAssetDepreciationGroupParams = 2,
     }
     [SAP]
-    public interface AssetDocument : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetDocument : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         /// <summary>
         /// DocEntry is read-only and assigned by the store, while DocNum and Series are settable.
@@ -729,7 +729,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AssetDocumentAreaJournal : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetDocumentAreaJournal : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int DocEntry { get; }
         int LineNumber { get; set; }
@@ -750,7 +750,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AssetDocumentAreaJournalCollection : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetDocumentAreaJournalCollection : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -762,7 +762,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AssetDocumentLine : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetDocumentLine : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int DocEntry { get; }
         int LineNumber { get; set; }
@@ -803,7 +803,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AssetDocumentLineCollection : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetDocumentLineCollection : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -815,7 +815,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AssetDocumentParams : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetDocumentParams : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         /// <summary>
         /// An int Code here, while classes and groups use string codes. This is the document key
@@ -836,7 +836,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AssetDocumentParamsCollection : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetDocumentParamsCollection : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -848,7 +848,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AssetDocumentService : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetDocumentService : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         object GetDataInterface(AssetDocumentServiceDataInterfaces enumMSDI);
         object GetDataInterfaceFromXMLFile(string bstrFileName);
@@ -891,7 +891,7 @@ namespace CylaLia.BaseLayer.DI
         adtAssetClassTransfer = 7,
     }
     [SAP]
-    public interface AssetGroup : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetGroup : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         string Code { get; set; }
         string Description { get; set; }
@@ -903,7 +903,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AssetGroupParams : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetGroupParams : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         string Code { get; set; }
         string Description { get; }
@@ -915,7 +915,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AssetGroupParamsCollection : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetGroupParamsCollection : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -927,7 +927,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AssetGroupsService : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AssetGroupsService : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         object GetDataInterface(AssetGroupsServiceDataInterfaces enumMSDI);
         object GetDataInterfaceFromXMLFile(string bstrFileName);
@@ -986,7 +986,7 @@ namespace CylaLia.BaseLayer.DI
         atAssetTypeLowValueAsset = 1,
     }
     [SAP]
-    public interface Attachment : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface Attachment : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         /// <summary>
         /// The only member is FileName. This older attachment type has no XML methods, unlike the
@@ -996,7 +996,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface Attachments : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface Attachments : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         /// <summary>
@@ -1015,7 +1015,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface Attachments2 : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface Attachments2 : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         /// <summary>
         /// Attachments2 follows a record pattern: it loads with GetByKey and saves with Add and
@@ -1079,7 +1079,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface Attachments2_Lines : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface Attachments2_Lines : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         /// <summary>
         /// The line properties below apply to the current line only. Call SetCurrentLine before
@@ -1148,7 +1148,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AttributeGroup : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AttributeGroup : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Code { get; }
         string Name { get; set; }
@@ -1165,7 +1165,7 @@ namespace CylaLia.BaseLayer.DI
     }
 
     [SAP]
-    public interface AttributeGroupCollection : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AttributeGroupCollection : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Count { get; }
         System.Collections.IEnumerator GetEnumerator();
@@ -1189,7 +1189,7 @@ namespace CylaLia.BaseLayer.DI
         agftQuantity = 5,
     }
     [SAP]
-    public interface AttributeGroupLine : System.IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface AttributeGroupLine : System.IDisposable, CylaLia.BaseLayer.IBaseSap
     {
         int Code { get; }
         int SortNumber { get; set; }

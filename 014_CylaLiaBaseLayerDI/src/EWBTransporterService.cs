@@ -1,5 +1,4 @@
 using System;
-using CylaLia.BaseLayer.Attributes;
 namespace CylaLia.BaseLayer.DI {
     /// <summary>
     /// Add returns a params key. Get and Delete take that key, while Update takes the full

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using CylaLia.BaseLayer.Attributes;
 
 namespace CylaLia.BaseLayer.DI {
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using CylaLia.BaseLayer.Attributes;
 
 namespace CylaLia.BaseLayer.DI {
     /// <summary>

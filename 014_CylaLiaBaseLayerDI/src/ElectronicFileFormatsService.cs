@@ -1,5 +1,4 @@
 using System;
-using CylaLia.BaseLayer.Attributes;
 namespace CylaLia.BaseLayer.DI {
     /// <summary>
     /// There is no update method, so formats can only be added, read, listed and deleted.

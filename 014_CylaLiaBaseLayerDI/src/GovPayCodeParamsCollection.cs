@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Reflection.Emit;
+using JetBrains.Annotations;
 
 
 namespace CylaLia.BaseLayer.DI

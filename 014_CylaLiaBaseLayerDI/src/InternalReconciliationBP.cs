@@ -1,5 +1,6 @@
 using System;
 using System.Reflection.Emit;
+using JetBrains.Annotations;
 
 
 namespace CylaLia.BaseLayer.DI

@@ -23,7 +23,7 @@ namespace CylaLia.BaseLayer.DI
     /// </summary>
     [Log]
     [SAP]
-    public interface InventoryPostingCopyOption : IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface InventoryPostingCopyOption : IDisposable, CylaLia.BaseLayer.IBaseSap
     {
 
         #region Class attributes

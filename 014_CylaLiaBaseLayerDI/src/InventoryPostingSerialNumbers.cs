@@ -8,7 +8,7 @@ namespace CylaLia.BaseLayer.DI
     /// </summary>
     [Log]
     [SAP]
-    public interface InventoryPostingSerialNumbers : IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface InventoryPostingSerialNumbers : IDisposable, CylaLia.BaseLayer.IBaseSap
     {
 
         #region Class attributes

@@ -18,7 +18,7 @@ namespace CylaLia.BaseLayer.DI
     /// </summary>
     [Log]
     [SAP]
-    public interface InventoryPostingsService : IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface InventoryPostingsService : IDisposable, CylaLia.BaseLayer.IBaseSap
     {
 
         #region Class Functions

@@ -7,7 +7,7 @@ namespace CylaLia.BaseLayer.DI
     /// </summary>
     [Log]
     [SAP]
-    public interface InvokeParams : IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface InvokeParams : IDisposable, CylaLia.BaseLayer.IBaseSap
     {
 
         #region Class attributes

@@ -7,7 +7,7 @@ namespace CylaLia.BaseLayer.DI
     /// </summary>
     [Log]
     [SAP]
-    public interface ItemIntrastatExtension : IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ItemIntrastatExtension : IDisposable, CylaLia.BaseLayer.IBaseSap
     {
 
         #region Class attributes

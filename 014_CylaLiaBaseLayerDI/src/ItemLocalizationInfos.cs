@@ -7,7 +7,7 @@ namespace CylaLia.BaseLayer.DI
     /// </summary>
     [Log]
     [SAP]
-    public interface ItemLocalizationInfos : IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ItemLocalizationInfos : IDisposable, CylaLia.BaseLayer.IBaseSap
     {
 
         #region Class attributes

@@ -7,7 +7,7 @@ namespace CylaLia.BaseLayer.DI
     /// </summary>
     [Log]
     [SAP]
-    public interface ItemProperties : IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ItemProperties : IDisposable, CylaLia.BaseLayer.IBaseSap
     {
 
         #region Class attributes

@@ -9,7 +9,7 @@ namespace CylaLia.BaseLayer.DI
     /// </summary>
     [Log]
     [SAP]
-    public interface ItemUoMPackages : IDisposable, CylaLia.BaseLayer.DI.IBaseSap
+    public interface ItemUoMPackages : IDisposable, CylaLia.BaseLayer.IBaseSap
     {
 
         #region Class attributes

@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreKPI_ItemLine
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreKPI_ItemLine", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreKPI_ItemLine", Version = "2.0")]
     public interface KPI_ItemLine : System.IDisposable, IBaseSap
     {
         /// <summary>

@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreKPI_ItemLines
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreKPI_ItemLines", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreKPI_ItemLines", Version = "2.0")]
     public interface KPI_ItemLines : System.IDisposable, IBaseSap
     {
         /// <summary>

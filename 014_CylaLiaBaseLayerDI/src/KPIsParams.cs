@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreKPIsParams
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreKPIsParams", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreKPIsParams", Version = "2.0")]
     public interface KPIsParams : System.IDisposable, IBaseSap
     {
         /// <summary>

@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreKPIsService
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreKPIsService", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreKPIsService", Version = "2.0")]
     public interface KPIsService : System.IDisposable, IBaseSap
     {
         /// <summary>

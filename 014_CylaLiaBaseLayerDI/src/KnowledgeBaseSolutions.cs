@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreKnowledgeBaseSolutions
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreKnowledgeBaseSolutions", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreKnowledgeBaseSolutions", Version = "2.0")]
     public interface KnowledgeBaseSolutions : System.IDisposable, IBaseSap
     {
         UserFields UserFields

@@ -64,7 +64,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLandedCost
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLandedCost", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLandedCost", Version = "2.0")]
     public interface LandedCost : System.IDisposable, IBaseSap
     {
         /// <summary>

@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLandedCostParams
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLandedCostParams", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLandedCostParams", Version = "2.0")]
     public interface LandedCostParams : System.IDisposable, IBaseSap
     {
         /// <summary>

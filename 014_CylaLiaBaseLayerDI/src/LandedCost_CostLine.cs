@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLandedCost_CostLine
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLandedCost_CostLine", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLandedCost_CostLine", Version = "2.0")]
     public interface LandedCost_CostLine : System.IDisposable, IBaseSap
     {
         /// <summary>

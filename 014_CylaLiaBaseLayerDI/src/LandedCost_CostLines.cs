@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLandedCost_CostLines
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLandedCost_CostLines", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLandedCost_CostLines", Version = "2.0")]
     public interface LandedCost_CostLines : System.IDisposable, IBaseSap
     {
         /// <summary>

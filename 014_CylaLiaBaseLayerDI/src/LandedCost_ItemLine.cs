@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLandedCost_ItemLine
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLandedCost_ItemLine", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLandedCost_ItemLine", Version = "2.0")]
     public interface LandedCost_ItemLine : System.IDisposable, IBaseSap
     {
         /// <summary>

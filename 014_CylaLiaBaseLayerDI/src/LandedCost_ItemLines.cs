@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLandedCost_ItemLines
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLandedCost_ItemLines", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLandedCost_ItemLines", Version = "2.0")]
     public interface LandedCost_ItemLines : System.IDisposable, IBaseSap
     {
         int Count

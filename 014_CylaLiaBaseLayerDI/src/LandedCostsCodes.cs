@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLandedCostsCodes
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLandedCostsCodes", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLandedCostsCodes", Version = "2.0")]
     public interface LandedCostsCodes : System.IDisposable, IBaseSap
     {
         /// <summary>

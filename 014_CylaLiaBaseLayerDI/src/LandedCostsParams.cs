@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLandedCostsParams
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLandedCostsParams", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLandedCostsParams", Version = "2.0")]
     public interface LandedCostsParams : System.IDisposable, IBaseSap
     {
         /// <summary>

@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLandedCostsService
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLandedCostsService", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLandedCostsService", Version = "2.0")]
     public interface LandedCostsService : System.IDisposable, IBaseSap
     {
         /// <summary>

@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLayer
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLayer", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLayer", Version = "2.0")]
     public interface Layer : System.IDisposable, IBaseSap
     {
         /// <summary>

@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLayers
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLayers", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLayers", Version = "2.0")]
     public interface Layers : System.IDisposable, IBaseSap
     {
         /// <summary>

@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLegalData
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLegalData", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLegalData", Version = "2.0")]
     public interface LegalData : System.IDisposable, IBaseSap
     {
         int DocEntry

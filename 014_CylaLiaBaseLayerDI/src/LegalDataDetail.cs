@@ -18,7 +18,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLegalDataDetail
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLegalDataDetail", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLegalDataDetail", Version = "2.0")]
     public interface LegalDataDetail : System.IDisposable, IBaseSap
     {
         int DocEntry

@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLegalDataDetailCollection
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLegalDataDetailCollection", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLegalDataDetailCollection", Version = "2.0")]
     public interface LegalDataDetailCollection : System.IDisposable, IBaseSap
     {
         /// <summary>

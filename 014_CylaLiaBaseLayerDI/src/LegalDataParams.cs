@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLegalDataParams
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLegalDataParams", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLegalDataParams", Version = "2.0")]
     public interface LegalDataParams : System.IDisposable, IBaseSap
     {
         /// <summary>

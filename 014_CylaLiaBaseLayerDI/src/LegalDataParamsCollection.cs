@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLegalDataParamsCollection
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLegalDataParamsCollection", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLegalDataParamsCollection", Version = "2.0")]
     public interface LegalDataParamsCollection : System.IDisposable, IBaseSap
     {
         /// <summary>

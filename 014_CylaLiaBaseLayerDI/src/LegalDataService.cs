@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLegalDataService
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLegalDataService", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLegalDataService", Version = "2.0")]
     public interface LegalDataService : System.IDisposable, IBaseSap
     {
         /// <summary>

@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLengthMeasures
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLengthMeasures", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLengthMeasures", Version = "2.0")]
     public interface LengthMeasures : System.IDisposable, IBaseSap
     {
         DataBrowser Browser

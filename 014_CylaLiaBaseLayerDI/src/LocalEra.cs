@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreLocalEra
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreLocalEra", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreLocalEra", Version = "2.0")]
     public interface LocalEra : System.IDisposable, IBaseSap
     {
         DataBrowser Browser

@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreMaterialGroup
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreMaterialGroup", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreMaterialGroup", Version = "2.0")]
     public interface MaterialGroup : System.IDisposable, IBaseSap
     {
 

@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreMaterialGroupParams
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreMaterialGroupParams", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreMaterialGroupParams", Version = "2.0")]
     public interface MaterialGroupParams : System.IDisposable, IBaseSap
     {
         /// <summary>

@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreMaterialGroupService
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreMaterialGroupService", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreMaterialGroupService", Version = "2.0")]
     public interface MaterialGroupsService : System.IDisposable, IBaseSap
     {
         /// <summary>

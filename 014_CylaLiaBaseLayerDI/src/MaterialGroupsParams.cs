@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreMaterialGroupsParams
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreMaterialGroupsParams", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreMaterialGroupsParams", Version = "2.0")]
     public interface MaterialGroupsParams : System.IDisposable, IBaseSap
     {
         /// <summary>

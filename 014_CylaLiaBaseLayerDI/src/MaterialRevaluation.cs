@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreMaterialRevaluation
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreMaterialRevaluation", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreMaterialRevaluation", Version = "2.0")]
     public interface MaterialRevaluation : System.IDisposable, IBaseSap
     {
         /// <summary>

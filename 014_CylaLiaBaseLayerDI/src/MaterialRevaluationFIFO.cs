@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreMaterialRevaluationFIFO
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreMaterialRevaluationFIFO", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreMaterialRevaluationFIFO", Version = "2.0")]
     public interface MaterialRevaluationFIFO : System.IDisposable, IBaseSap
     {
         /// <summary>

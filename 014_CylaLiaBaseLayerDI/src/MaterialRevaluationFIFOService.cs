@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreMaterialRevaluationFIFOService
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreMaterialRevaluationFIFOService", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreMaterialRevaluationFIFOService", Version = "2.0")]
     public interface MaterialRevaluationFIFOService : System.IDisposable, IBaseSap
     {
         /// <summary>

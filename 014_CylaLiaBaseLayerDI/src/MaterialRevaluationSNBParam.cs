@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreMaterialRevaluationSNBParam
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreMaterialRevaluationSNBParam", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreMaterialRevaluationSNBParam", Version = "2.0")]
     public interface MaterialRevaluationSNBParam : System.IDisposable, IBaseSap
     {
         /// <summary>

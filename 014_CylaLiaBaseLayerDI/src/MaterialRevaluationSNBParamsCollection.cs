@@ -6,7 +6,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreMaterialRevaluationSNBParamsCollection
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreMaterialRevaluationSNBParamsCollection", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreMaterialRevaluationSNBParamsCollection", Version = "2.0")]
     public interface MaterialRevaluationSNBParamsCollection : System.IDisposable, IBaseSap
     {
         /// <summary>

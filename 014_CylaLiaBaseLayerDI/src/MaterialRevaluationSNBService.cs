@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreMaterialRevaluationSNBService
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreMaterialRevaluationSNBService", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreMaterialRevaluationSNBService", Version = "2.0")]
     public interface MaterialRevaluationSNBService : System.IDisposable, IBaseSap
     {
         /// <summary>

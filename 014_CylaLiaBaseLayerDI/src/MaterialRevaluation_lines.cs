@@ -5,7 +5,7 @@ namespace CylaLia.BaseLayer.DI
     /// <summary>
     /// Soap wrapper for CylaLia.Core2.DI.ICoreMaterialRevaluation_lines
     /// </summary>
-    [Soap.SAP("CylaLia.Core2.DI.ICoreMaterialRevaluation_lines", Version = "2.0")]
+    [SAP("CylaLia.Core2.DI.ICoreMaterialRevaluation_lines", Version = "2.0")]
     public interface MaterialRevaluation_lines : System.IDisposable, IBaseSap
     {
         /// <summary>

@@ -1,4 +1,3 @@
-using CylaLia.Attributes;
 using System;
 using System.Collections;
 namespace CylaLia.BaseLayer.DI

@@ -1,5 +1,4 @@
 using System;
-using CylaLia.Attributes;
 using System.Collections;
 namespace CylaLia.BaseLayer.DI
 {

@@ -1,4 +1,3 @@
-using CylaLia.Attributes;
 namespace CylaLia.BaseLayer.DI
 {
     /// <summary>

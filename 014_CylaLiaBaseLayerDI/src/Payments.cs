@@ -1,5 +1,4 @@
 using System;
-using CylaLia.Attributes;
 
 namespace CylaLia.BaseLayer.DI
 {

@@ -1,4 +1,3 @@
-using CylaLia.Attributes;
 using System;
 namespace CylaLia.BaseLayer.DI
 {

@@ -1,4 +1,3 @@
-using CylaLia.BaseLayer.Helpers;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.BaseLayer.DI

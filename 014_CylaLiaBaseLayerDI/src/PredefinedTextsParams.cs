@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using CylaLia.BaseLayer.Helpers;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.BaseLayer.DI

@@ -1,5 +1,4 @@
 using System;
-using CylaLia.BaseLayer.Helpers;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.BaseLayer.DI
@@ -10,7 +9,7 @@ namespace CylaLia.BaseLayer.DI
     /// SetCurrentLine below Count before reading.
     /// </summary>
     [SAP]
-    public interface ProductTrees_Stages : Helpers.IBaseSap, IDisposable
+    public interface ProductTrees_Stages : IBaseSap, IDisposable
     {
         #region Properties
         /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using CylaLia.BaseLayer.Helpers;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.BaseLayer.DI

@@ -7,5 +7,7 @@ namespace CylaLia.BaseLayer.DI
         srvcSales = 1,	
         //Purchasing case
         srvcPurchasing,
+        //Sales and purchasing case
+        DATA_BOTH,
     }
 }

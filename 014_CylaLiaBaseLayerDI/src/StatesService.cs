@@ -1,6 +1,5 @@
 using System;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.BaseLayer.Core;
 using CylaLia.BaseLayer.Diagnostics;
 
 namespace CylaLia.BaseLayer.DI

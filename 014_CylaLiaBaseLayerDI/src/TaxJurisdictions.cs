@@ -1,6 +1,4 @@
 using System;
-using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.SAP;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.BaseLayer.DI

@@ -1,5 +1,3 @@
-using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.SAP;
 using PostSharp.Patterns.Diagnostics;
 using System;
 

@@ -105,7 +105,7 @@ namespace CylaLia.Core2
 
                     // Any server type other than dst_HANADB is recorded as MsSql, so DbType must
                     // be set before later data access relies on it.
-                    ConnectionHolder.DbType = ServerType == BoDataServerTypes.dst_HANADB ? DatabaseType.HANA : DatabaseType.MsSql;
+                    ConnectionHolder.DbType = ServerType == BoDataServerTypes.dst_HANADB ? DatabaseType.Hana : DatabaseType.SQL;
 
                     // Only when no licence server was set does the virtual GetCT_LicenceServer
                     // supply one; an empty result skips the licence link entirely.

@@ -66,7 +66,7 @@ namespace CylaLia.Core2
             }
         }
 
-        public static object GetUDO(string Token, string ObjectName)
+        public static dynamic GetUDO(string Token, string ObjectName)
         {
             object ret;
             CoreInfo info = Libraries.FirstOrDefault(p => p.ImplementObject(ObjectName));

@@ -3,14 +3,10 @@ using CylaLia.BaseLayer.Connection;
 using CylaLia.BaseLayer.DI;
 using CylaLia.Core2;
 using CylaLia.Core2.Connection;
-using CylaLia.Core2.DI.Compatybility.FieldCheck;
 using CylaLia.Core2.DI.Setup.UDO;
-using CylaLia.Core2.DI.Setup.UDO.Exceptions;
 using CylaLia.Core2.DI.Setup.UDO.Model;
 using CylaLia.Core2.Exceptions;
 using CylaLia.Serialization.Objects.SerializationDocument.DocumentMasterData;
-using CylaLia.ProcessForce.API.Functionality.ADD_ONS;
-using CylaLia.Core2.DI.Setup.UDO.Formattable;
 using System;
 using System.Reflection;
 using CylaLia.SAP;
@@ -45,7 +41,7 @@ namespace CylaLia.Serialization
             // The connection layer needs the database type set before connecting so queries use
             // HANA syntax.
             if (coreCompany.ServerType == BoDataServerTypes.dst_HANADB)
-                ConnectionHolder.DbType = DatabaseType.SAPHana;
+                ConnectionHolder.DbType = DatabaseType.Hana;
 
 
             Console.WriteLine("Connecting...");

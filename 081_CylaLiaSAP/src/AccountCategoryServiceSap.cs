@@ -2,7 +2,6 @@ namespace CylaLia.SAP
 {
   using CylaLia.SAP.BaseCom;
   using CylaLia.SAP.Common;
-  using CylaLia.SAP.Wrapper.Interfaces;
   using CylaLia.SAP.Wrapper;
 
   using CylaLia.BaseLayer.DI;

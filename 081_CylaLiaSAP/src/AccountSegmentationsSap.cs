@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using CylaLia.BaseLayer;
 using SAPbobsCOM;
 using CylaLia.SAP.Wrapper;
-using CylaLia.Core.Globalization;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.BaseLayer.Connection.Transactions;

@@ -1,4 +1,3 @@
-using CylaLia.BaseLayer.CustomExceptions;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 using System;

@@ -1,6 +1,5 @@
 using System;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Util;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;

@@ -114,5 +114,13 @@ namespace CylaLia.SAP
         }
         #region UserEvents
         #endregion
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Query;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;

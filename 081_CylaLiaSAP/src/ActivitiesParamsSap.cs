@@ -158,5 +158,13 @@ namespace CylaLia.SAP
         }
 
         #endregion BaseSap
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

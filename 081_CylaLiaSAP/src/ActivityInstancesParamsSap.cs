@@ -134,5 +134,13 @@ public override object GetOriginalSapObject() => this.activityinstancesparams;
         /// compile time.
         /// </summary>
         public override void SetOriginalSapObject(object newObject) => this.activityinstancesparams = (dynamic)newObject;
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
     }
 }

@@ -8,7 +8,7 @@ using PostSharp.Patterns.Diagnostics;
 namespace CylaLia.SAP
 {
     [Wraps(WrapperType = typeof(SAPbobsCOM.ActivityParams))]
-    [NLogLoggingAspect(UserFriendlyName = "CylaLia.SAP", DetailedDebugEnabled = true, DetailedWarningEnabled = true, DetailedIdentifier = "detailed")]
+    [Log]
     internal class ActivityParamsSap : BaseCOMBridge, ActivityParams, IBaseSap
     {
         #region Private fields

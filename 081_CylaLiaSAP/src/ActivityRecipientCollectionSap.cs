@@ -108,5 +108,13 @@ namespace CylaLia.SAP
             activityrecipientcollection = (SAPbobsCOM.ActivityRecipientCollection)newObject;
         }
         #endregion
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -1,7 +1,5 @@
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Mapping;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.StaticObjects;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 using System;

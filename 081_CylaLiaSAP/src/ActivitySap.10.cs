@@ -15,25 +15,25 @@ namespace CylaLia.SAP
         public BoYesNoEnum Friday
         {
             // LogDetailed logs only the input, at Warning level; output and exit go unlogged.
-            [LogDetailed(OutputLevel=LogLevel.None,InputLevel=LogLevel.Warning, ExitLevel = LogLevel.None)]
+            [Log]
             get { return Wrapper.Wrapper.ConvertEnum<BoYesNoEnum>(this.activity.Friday); }
-            [LogDetailed(OutputLevel = LogLevel.None, InputLevel = LogLevel.Warning, ExitLevel = LogLevel.None)]
+            [Log]
             set { this.activity.Friday = Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.BoYesNoEnum>(value); }
         }
 
         public BoYesNoEnum Saturday
         {
-            [LogDetailed( OutputLevel=LogLevel.None,InputLevel=LogLevel.Warning, ExitLevel = LogLevel.None)]
+            [Log]
             get { return Wrapper.Wrapper.ConvertEnum<BoYesNoEnum>(this.activity.Saturday); }
-            [LogDetailed(OutputLevel = LogLevel.None, InputLevel = LogLevel.Warning, ExitLevel = LogLevel.None)]
+            [Log]
             set { this.activity.Saturday = Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.BoYesNoEnum>(value); }
         }
 
         public RepeatOptionEnum RepeatOption
         {
-            [LogDetailed(OutputLevel=LogLevel.None,InputLevel=LogLevel.Warning,ExitLevel = LogLevel.None)]
+            [Log]
             get { return  Wrapper.Wrapper.ConvertEnum<RepeatOptionEnum>(activity.RepeatOption); }
-            [LogDetailed(OutputLevel=LogLevel.None,InputLevel=LogLevel.Warning, ExitLevel = LogLevel.None)]
+            [Log]
             set { this.activity.RepeatOption = Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.RepeatOptionEnum>(value); }
 
         }
@@ -58,18 +58,18 @@ namespace CylaLia.SAP
         /// The getter has no LogDetailed attribute, so reads are not logged; only the setter is.
         /// </summary>
         public string AddressName { get { return activity.AddressName; }
-            [LogDetailed(OutputLevel=LogLevel.None,InputLevel=LogLevel.Warning, ExitLevel = LogLevel.None)]
+            [Log]
             set { activity.AddressName=value; } }
 
         public BoAddressType AddressType
         {
-            [LogDetailed(OutputLevel=LogLevel.None,InputLevel=LogLevel.Warning, ExitLevel = LogLevel.None)]
+            [Log]
             get
             {
                 // The ERP value is converted to the add-on's enum before it is returned.
                 return (Wrapper.Wrapper.ConvertEnum<BoAddressType>(activity.AddressType));
             }
-            [LogDetailed( OutputLevel=LogLevel.None,InputLevel=LogLevel.Warning, ExitLevel = LogLevel.None)]
+            [Log]
             set { this.activity.AddressType = Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.BoAddressType>(value); }
         }
         #endregion properties

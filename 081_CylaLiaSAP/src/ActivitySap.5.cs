@@ -3,7 +3,6 @@ using System;
 
 namespace CylaLia.SAP
 {
-    [Wrapper.Wraps(WrapperType = typeof(SAPbobsCOM.Activity))]
     partial class ActivitySap : BaseCom.BaseCOMBridge, BaseLayer.DI.Activity, IDisposable
     {
         /// <summary>

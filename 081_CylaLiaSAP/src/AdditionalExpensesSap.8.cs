@@ -46,20 +46,6 @@ namespace CylaLia.SAP
         }
 
         /// <summary>
-        /// Gets the by key.
-        /// </summary>
-        /// <param name="ExpnsCode">The expns code.</param>
-        /// <returns></returns>
-        public bool GetByKey(int ExpnsCode)
-        {
-            // Returns false rather than throwing when no expense has this code; Execute still runs
-            // afterwards.
-            var retVal = additionalexpenses.GetByKey(ExpnsCode);
-            Execute(OriginalSapObject, "GetByKey");
-            return retVal;
-        }
-
-        /// <summary>
         /// Updates this instance.
         /// </summary>
         /// <returns></returns>

@@ -1,8 +1,6 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.HelperFunctions;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Wrapper.Comparator;
 using System;
 
 namespace CylaLia.SAP

@@ -15,12 +15,12 @@ namespace CylaLia.SAP
         public BoYesNoEnum BlockPostingDateEditing
         {
             // [Trace] on each accessor logs every read and write separately for diagnostics.
-            [Trace]
+            [Log(LogLevel.Trace)]
             get
             {
                 return Wrapper.Wrapper.ConvertEnum<BoYesNoEnum>(admininfo.BlockPostingDateEditing);
             }
-            [Trace]
+            [Log(LogLevel.Trace)]
             set
             {
                 admininfo.BlockPostingDateEditing = Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.BoYesNoEnum>(value);
@@ -33,12 +33,12 @@ namespace CylaLia.SAP
         /// </summary>
         public string DefaultWarehouse
         {
-            [Trace]
+            [Log(LogLevel.Trace)]
             get
             {
                 return admininfo.DefaultWarehouse;
             }
-            [Trace]
+            [Log(LogLevel.Trace)]
             set
             {
                 admininfo.DefaultWarehouse = value;
@@ -48,12 +48,12 @@ namespace CylaLia.SAP
 
         public BoYesNoEnum BlockTaxDate
         {
-            [Trace]
+            [Log(LogLevel.Trace)]
             get
             {
                 return Wrapper.Wrapper.ConvertEnum<BoYesNoEnum>(admininfo.BlockTaxDate);
             }
-            [Trace]
+            [Log(LogLevel.Trace)]
             set
             {
                 admininfo.BlockTaxDate = Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.BoYesNoEnum>(value);
@@ -61,12 +61,12 @@ namespace CylaLia.SAP
         }
         public string TaxDefinitionforVatitem
         {
-            [Trace]
+            [Log(LogLevel.Trace)]
             get
             {
                 return admininfo.TaxDefinitionforVatitem;
             }
-            [Trace]
+            [Log(LogLevel.Trace)]
             set
             {
                 admininfo.TaxDefinitionforVatitem = value;
@@ -74,12 +74,12 @@ namespace CylaLia.SAP
         }
         public string TaxDefinitionforVatservice
         {
-            [Trace]
+            [Log(LogLevel.Trace)]
             get
             {
                 return admininfo.TaxDefinitionforVatservice;
             }
-            [Trace]
+            [Log(LogLevel.Trace)]
             set
             {
                 admininfo.TaxDefinitionforVatservice = value;

@@ -1,7 +1,6 @@
 using CylaLia.BaseLayer.DI;
 
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Company;
 using CylaLia.SAP.Wrapper;
  
 

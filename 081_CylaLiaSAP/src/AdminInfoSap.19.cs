@@ -1,9 +1,6 @@
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Exceptions;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.DI.UI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Extensions;
 using CylaLia.SAP.Wrapper;
 
 using PostSharp.Patterns.Diagnostics;

@@ -1,7 +1,5 @@
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Logging;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Service;
 using CylaLia.SAP.Wrapper;
 
 using PostSharp.Patterns.Diagnostics;

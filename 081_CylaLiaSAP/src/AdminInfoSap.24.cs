@@ -1,5 +1,4 @@
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 

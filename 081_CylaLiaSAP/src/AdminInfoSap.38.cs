@@ -1,6 +1,5 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Exceptions;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 namespace CylaLia.SAP

@@ -1,4 +1,3 @@
-using SAPbobsCOM;
 
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;

@@ -2,11 +2,11 @@ using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using PostSharp.Patterns.CylaLiaAspects;
 using SAPbobsCOM;
 using AdminInfo = CylaLia.BaseLayer.DI.AdminInfo;
 using BoYesNoEnum = CylaLia.BaseLayer.DI.BoYesNoEnum;
 using DisplayBatchQtyUoMByEnum = CylaLia.BaseLayer.DI.DisplayBatchQtyUoMByEnum;
+using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP
 {
@@ -20,7 +20,7 @@ namespace CylaLia.SAP
         {
             // Only setters carry [Detailed], so every write to these settings is logged while
             // reads stay unlogged.
-            [Detailed]
+            [Log]
             set
             {
                 admininfo.Series = value;
@@ -33,7 +33,7 @@ namespace CylaLia.SAP
 
         public string Account
         {
-            [Detailed]
+            [Log]
             set
             {
                 admininfo.Account = value;
@@ -46,7 +46,7 @@ namespace CylaLia.SAP
 
         public BoYesNoEnum EnableMultipleSchedulings
         {
-            [Detailed]
+            [Log]
             set
             {
                 // The add-on and the DI API define their own BoYesNoEnum types, so the value is
@@ -61,7 +61,7 @@ namespace CylaLia.SAP
 
         public DisplayBatchQtyUoMByEnum DisplayBatchQtyUoMBy
         {
-            [Detailed]
+            [Log]
             set
             {
                 // Writes pass straight to the wrapped DI object, so any range checking happens
@@ -76,7 +76,7 @@ namespace CylaLia.SAP
 
         public int NumberOfCharInMonth
         {
-            [Detailed]
+            [Log]
             set
             {
                 admininfo.NumberOfCharInMonth = value;

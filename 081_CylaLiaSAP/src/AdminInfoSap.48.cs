@@ -1,5 +1,4 @@
 using System;
-using SAPbobsCOM;
 using CylaLia.SAP.BaseCom;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;

@@ -3,7 +3,6 @@ using CylaLia.SAP.Common;
 
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Exceptions;
 namespace CylaLia.SAP
 {
     using PostSharp.Patterns.Diagnostics;

@@ -1,9 +1,7 @@
 using System;
 
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Extensions;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Extensions;
 using CylaLia.SAP.Wrapper;
 
 using PostSharp.Patterns.Diagnostics;

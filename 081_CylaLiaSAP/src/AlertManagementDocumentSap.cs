@@ -2,7 +2,6 @@ using System;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.XMLReaderWriter;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
 using PostSharp.Patterns.Diagnostics;

@@ -87,5 +87,13 @@ namespace CylaLia.SAP
 		public override void SetOriginalSapObject(object newObject) {
 			alertmanagementdocuments = (SAPbobsCOM.AlertManagementDocuments) newObject;
 		}
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
     }
 }

@@ -108,6 +108,14 @@ namespace CylaLia.SAP
             // recipients added through Add.
             get { return alertmanagementrecipients.Count; }
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 
 }

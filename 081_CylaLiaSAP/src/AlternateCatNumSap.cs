@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.Connection.Transactions;
 using CylaLia.SAP.Wrapper;
 
 namespace CylaLia.SAP

@@ -77,5 +77,13 @@ namespace CylaLia.SAP
 
         public override void SetOriginalSapObject(object newObject) => alternativeitems = (dynamic)newObject;
         private string token;
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

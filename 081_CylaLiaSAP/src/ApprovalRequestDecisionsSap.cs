@@ -104,5 +104,13 @@ namespace CylaLia.SAP
             // throws there rather than at compile time.
             approvalrequestdecisions = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

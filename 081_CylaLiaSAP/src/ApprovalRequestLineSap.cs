@@ -1,6 +1,5 @@
 using CylaLia.BaseLayer.DI;
 using PostSharp.Patterns.Diagnostics;
-using PostSharp.Patterns.Common;
 
 using SAPbobsCOM;
 namespace CylaLia.SAP

@@ -1,5 +1,4 @@
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Core.Exceptions;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
@@ -119,6 +118,14 @@ namespace CylaLia.SAP
             // The dynamic cast defers the type check to run time; an object that is not an
             // ApprovalRequestsParams fails here with a binder exception.
             this.approvalrequestsparams = (dynamic)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
 }
  } 

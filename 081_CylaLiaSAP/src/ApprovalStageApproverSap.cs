@@ -1,5 +1,4 @@
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Exceptions;
 using System;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;

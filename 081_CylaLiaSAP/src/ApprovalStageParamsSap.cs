@@ -1,7 +1,6 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.CT;
 using CylaLia.SAP.Wrapper;
 using System;
 using System.Linq;

@@ -3,7 +3,6 @@ using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.Helpers;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 

@@ -3,7 +3,6 @@ using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
-using SAPbobsCOM;  
 using System;
  
 namespace CylaLia.SAP
@@ -117,6 +116,14 @@ namespace CylaLia.SAP
 				{
         // The dynamic cast throws at run time if newObject is not an ApprovalStagesParams.
         this.approvalstagesparams = (dynamic)newObject;
+					}
+
+					/// <summary>
+					/// Enumeration is not supported; callers iterate with Count and Item.
+					/// </summary>
+					public System.Collections.IEnumerator GetEnumerator()
+					{
+						throw new System.NotSupportedException();
 					}
 				}
 }

@@ -32,7 +32,7 @@ namespace CylaLia.SAP
             // The local function is stored in the descriptor, so vtIndex is captured and replayed
             // on rebuild.
             object getItem() => approvalstages.Item(vtIndex);
-            dynamic wrapper = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.ApprovalStage>(getItem(), this);
+            dynamic wrapper = Wrapper.Wrapper.GetWrapper(getItem(), this);
             disposables.Add(new DisposeDecriptor() { BaseObject = wrapper, GetOriginSAPValueMethod = getItem, NameMethod = "Item" });
             Execute(OriginalSapObject, "Item");
             return wrapper;
@@ -44,7 +44,7 @@ namespace CylaLia.SAP
             // Rebuilding through this getter calls Add again, which appends another stage rather
             // than re-reading this one.
             object addStage() => approvalstages.Add();
-            dynamic wrapper = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.ApprovalStage>(addStage(), this);
+            dynamic wrapper = Wrapper.Wrapper.GetWrapper(addStage(), this);
             disposables.Add(new DisposeDecriptor() { BaseObject = wrapper, GetOriginSAPValueMethod = addStage, NameMethod = "Add" });
             Execute(OriginalSapObject, "Add");
             return wrapper;
@@ -86,6 +86,14 @@ namespace CylaLia.SAP
             // Cast through dynamic so a mismatched object fails at runtime instead of compile
             // time.
             this.approvalstages = (dynamic)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

@@ -1,6 +1,5 @@
 using CylaLia.SAP.Common;
 using System;
-using CylaLia.BaseLayer.Commands;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;

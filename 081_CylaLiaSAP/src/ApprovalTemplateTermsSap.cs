@@ -1,5 +1,3 @@
-using CylaLia.ProxyGenerator.Code;
-using CylaLia.SAP.Attributes;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
 using PostSharp.Patterns.Diagnostics;
@@ -120,6 +118,14 @@ namespace CylaLia.SAP
         }
         #endregion IBaseCom
 
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 
 }

@@ -1,5 +1,4 @@
 using CylaLia.BaseLayer.DI;
-using CylaLia.Log;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;

@@ -1,4 +1,4 @@
-using CylaLia.BaseLayer;using CylaLia.BaseLayer.Logging;using CylaLia.BaseLayer.DI;using CylaLia.SAP.BaseCom;using PostSharp.Patterns.Diagnostics;using CylaLia.SAP.Common;using CylaLia.SAP.Wrapper;namespace CylaLia.SAP {[Log]
+using CylaLia.BaseLayer;using CylaLia.BaseLayer.DI;using CylaLia.SAP.BaseCom;using PostSharp.Patterns.Diagnostics;using CylaLia.SAP.Common;using CylaLia.SAP.Wrapper;namespace CylaLia.SAP {[Log]
 	 [CylaLia.SAP.Wrapper.Wraps(WrapperType = typeof(SAPbobsCOM.ApprovalTemplateUsers))]
     class ApprovalTemplateUsersSap : BaseCOMBridge,CylaLia.BaseLayer.DI.ApprovalTemplateUsers
     {
@@ -67,6 +67,14 @@ using CylaLia.BaseLayer;using CylaLia.BaseLayer.Logging;using CylaLia.BaseLayer.
         {
             // Dynamic cast: a wrong type fails at first use, not here.
             approvaltemplateusers = (dynamic)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

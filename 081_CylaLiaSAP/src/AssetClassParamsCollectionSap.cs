@@ -77,5 +77,13 @@ class AssetClassParamsCollectionSap : BaseCOMBridge, AssetClassParamsCollection,
             // The dynamic cast converts at run time, so an object of the wrong type throws here.
             assetclassparamscollection = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+                throw new System.NotSupportedException();
+        }
     }
 }

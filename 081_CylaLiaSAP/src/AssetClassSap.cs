@@ -18,10 +18,8 @@ namespace CylaLia.SAP
     [Wraps(WrapperType = typeof(SAPbobsCOM.AssetClass))]
     class AssetClassSap : BaseCOMBridge, CylaLia.BaseLayer.DI.AssetClass
     {
-        [Log(AttributeExclude = true)]
         SAPbobsCOM.AssetClass assetclass;
 
-        [Log(AttributeExclude = true)]
         [Wraps(WrapperType = typeof(SAPbobsCOM.AssetClassCollection),IsSigleton = true)]
         CylaLia.BaseLayer.DI.AssetClassCollection assetclasscollection;
         public SAPbobsCOM.AssetClass OriginalSapObject

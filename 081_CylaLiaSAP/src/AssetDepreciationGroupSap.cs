@@ -4,7 +4,6 @@ namespace CylaLia.SAP
     using CylaLia.BaseLayer.DI;
     using CylaLia.SAP.BaseCom;
     using CylaLia.SAP.Wrapper;
-    using CylaLia.BaseLayer.DIWrapper;
     using CylaLia.SAP.Common;
 
 

@@ -97,5 +97,13 @@ namespace CylaLia.SAP
       // with a binder exception.
       assetdocumentareajournalcollection = (dynamic)newObject;
     }
+
+    /// <summary>
+    /// Enumeration is not supported; callers iterate with Count and Item.
+    /// </summary>
+    public System.Collections.IEnumerator GetEnumerator()
+    {
+        throw new System.NotSupportedException();
+    }
   }
 }

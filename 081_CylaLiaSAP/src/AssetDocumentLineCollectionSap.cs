@@ -95,5 +95,13 @@ namespace CylaLia.SAP
             // Cast through dynamic, so a wrong type only fails at runtime.
             assetdocumentlinecollection = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

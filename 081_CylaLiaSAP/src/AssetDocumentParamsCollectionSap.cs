@@ -118,5 +118,13 @@ namespace CylaLia.SAP
             // AssetDocumentParamsCollection throws here.
             this.assetdocumentparamscollection = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -1,11 +1,9 @@
 using System;
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Interfaces;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.BaseCom;
-using CylaLia.Common.Factories;
 
 namespace CylaLia.SAP
 {
@@ -116,5 +114,13 @@ namespace CylaLia.SAP
             attributegroupcollection = (SAPbobsCOM.AttributeGroupCollection)newObject;
         }
 
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

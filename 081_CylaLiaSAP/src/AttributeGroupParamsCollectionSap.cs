@@ -36,7 +36,7 @@ namespace CylaLia.SAP
         public CylaLia.BaseLayer.DI.AttributeGroupParams Item(object vtIndex)
         {
             object sapItem = attributegroupparamscollection.Item(vtIndex);
-            var wrapper = CylaLia.SAP.Wrapper.Wrapper.GetWrapper<SAPbobsCOM.AttributeGroupParams>(sapItem, this);
+            var wrapper = CylaLia.SAP.Wrapper.Wrapper.GetWrapper(sapItem, this);
             // The descriptor keeps a delegate that re-reads this item from the collection by the
             // same index, so the wrapper can be re-bound to a fresh COM object later; each call
             // adds another entry, never deduplicated.
@@ -47,7 +47,7 @@ namespace CylaLia.SAP
         public CylaLia.BaseLayer.DI.AttributeGroupParams Add()
         {
             object sapItem = attributegroupparamscollection.Add();
-            var wrapper = CylaLia.SAP.Wrapper.Wrapper.GetWrapper<SAPbobsCOM.AttributeGroupParams>(sapItem, this);
+            var wrapper = CylaLia.SAP.Wrapper.Wrapper.GetWrapper(sapItem, this);
             // The stored delegate calls Add() again, so re-fetching this wrapper's COM object
             // appends a further row rather than returning the one created here.
             this.disposables.Add(new CylaLia.SAP.BaseCom.DisposeDecriptor() { BaseObject = wrapper, GetOriginSAPValueMethod = () => attributegroupparamscollection.Add(), NameMethod = nameof(Add) });
@@ -87,6 +87,14 @@ namespace CylaLia.SAP
             // Throws InvalidCastException if the object is not an AttributeGroupParamsCollection;
             // null is accepted and leaves the wrapper without an object.
             OriginalSapObject = (SAPbobsCOM.AttributeGroupParamsCollection)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

@@ -1,9 +1,7 @@
 using CylaLia.BaseLayer.DI;
 using NLog;
 using PostSharp.Patterns.Diagnostics;
-using PostSharp.Reflection;
 using System;
-using PostSharp.Patterns.Diagnostics.Contexts;
 using System.Runtime.CompilerServices;
 using CylaLia.BaseLayer;
 

@@ -131,5 +131,13 @@ namespace CylaLia.SAP
         {
             boedocumenttypes = (SAPbobsCOM.BOEDocumentTypes)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -8,7 +8,6 @@ namespace CylaLia.SAP
     using CylaLia.SAP.BaseCom;
     using CylaLia.SAP.Wrapper;
 
-    using CylaLia.BaseLayer.Exceptions;
     using CylaLia.BaseLayer;
     using PostSharp.Patterns.Diagnostics;
     /// <exclude />

@@ -6,7 +6,7 @@ using CylaLia.BaseLayer.DI;
 
 namespace CylaLia.SAP
 {
-    using MethodImplAttribute = CylaLia.SAP.Wrapper.MethodImplAttribute;
+    using MethodImplAttribute = System.Runtime.CompilerServices.MethodImplAttribute;
     using MethodImplOptions = System.Runtime.CompilerServices.MethodImplOptions;
     using Wraps = CylaLia.SAP.Wrapper.WrapsAttribute;
     /// <summary>
@@ -14,7 +14,7 @@ namespace CylaLia.SAP
     /// object.
     /// </summary>
     [Wraps(WrapperType = typeof(SAPbobsCOM.BOEInstruction))]
-    class BOEInstructionSap : CylaLia.SAP.BaseCom.BaseCOMBridge, DI.BOEInstruction
+    class BOEInstructionSap : CylaLia.SAP.BaseCom.BaseCOMBridge, CylaLia.BaseLayer.DI.BOEInstruction
     {
         private SAPbobsCOM.BOEInstruction boeinstruction;
         private string token;

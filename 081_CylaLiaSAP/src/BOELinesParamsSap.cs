@@ -85,5 +85,13 @@ namespace CylaLia.SAP
             // BOELinesParams fails here.
             boelinesparams = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -6,7 +6,6 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.SAP;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
-using CylaLia.BaseLayer.Collections;
 using SapHelper = global::CylaLia.SAP.Common;
 namespace CylaLia.SAP
 {

@@ -79,5 +79,13 @@ namespace CylaLia.SAP
         /// Throws InvalidCastException if the object is not a BOEPortfoliosParams.
         /// </summary>
         public override void SetOriginalSapObject(object newObject) => boeportfoliosparams = (SAPbobsCOM.BOEPortfoliosParams)newObject;
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -113,5 +113,13 @@ namespace CylaLia.SAP
             // The cast throws InvalidCastException for any object that is not a BOEPortfolios.
             boeportfolios = (SAPbobsCOM.BOEPortfolios)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -4,7 +4,6 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
 using SAPbobsCOM;
-using CylaLia.SAP.Wrapper.Enums;
 using CylaLia.SAP.Common;
 
 namespace CylaLia.SAP

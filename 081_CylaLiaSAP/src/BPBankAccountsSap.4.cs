@@ -1,7 +1,4 @@
-using ApiError;
 using CylaLia.BaseLayer.DI;
-using CylaLia.SAP.Factory;
-using CylaLia.SAP.Helpers;
 using CylaLia.SAP.Wrapper;
 
 namespace CylaLia.SAP

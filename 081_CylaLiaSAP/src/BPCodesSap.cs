@@ -105,5 +105,13 @@ namespace CylaLia.SAP
             // The cast throws InvalidCastException if the object is not a BPCodes.
             bpcodes = (SAPbobsCOM.BPCodes)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -5,7 +5,6 @@ using System;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Utilities;
 using SAPbobsCOM;
 using System.Linq.Expressions;
 

@@ -51,7 +51,7 @@ namespace CylaLia.SAP
                 {
                     // Created once and cached, so every read returns the same wrapper and
                     // registers it only once for disposal.
-                    this.userfields = Wrapper.GetWrapper<SAPbobsCOM.UserFields>(bppaymentdates.UserFields, this);
+                    this.userfields = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.UserFields>(bppaymentdates.UserFields, this);
                     // The descriptor lets the base class re-fetch the COM user fields by name when
                     // the underlying object is replaced.
                     disposables.Add(new DisposeDecriptor() { BaseObject = userfields, GetOriginSAPValueMethod = () => bppaymentdates.UserFields, NameProperty = "UserFields" });

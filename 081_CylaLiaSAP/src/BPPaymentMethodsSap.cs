@@ -6,7 +6,7 @@ using CylaLia.SAP.Wrapper;
 namespace CylaLia.SAP
 {
     [Wraps(WrapperType = typeof(SAPbobsCOM.BPPaymentMethods))]
-    class BPPaymentMethodsSap : BaseCOMBridge, DI.BPPaymentMethods
+    class BPPaymentMethodsSap : BaseCOMBridge, CylaLia.BaseLayer.DI.BPPaymentMethods
     {
          
         public SAPbobsCOM.BPPaymentMethods OriginalSapObject { get { return bppaymentmethods; } private set { bppaymentmethods = value; } }
@@ -20,7 +20,7 @@ namespace CylaLia.SAP
         public string Token { get; set; }
         public string PaymentMethodCode { get { return bppaymentmethods.PaymentMethodCode; } set { bppaymentmethods.PaymentMethodCode = value; } }
 
-        public DI.UserFields UserFields
+        public CylaLia.BaseLayer.DI.UserFields UserFields
         {
             get
             {
@@ -36,7 +36,7 @@ namespace CylaLia.SAP
                 return userfields;
             }
         }
-        DI.UserFields userfields;
+        CylaLia.BaseLayer.DI.UserFields userfields;
         public int Count { get { return bppaymentmethods.Count; }}
         public int RowNumber { get { return bppaymentmethods.RowNumber; }}
         public string BPCode { get { return bppaymentmethods.BPCode;}}

@@ -3,7 +3,6 @@ namespace CylaLia.SAP
   using CylaLia.BaseLayer;
   using CylaLia.BaseLayer.Connection.Transactions;
   using CylaLia.BaseLayer.DI;
-  using CylaLia.BaseLayer.Exceptions;
   using CylaLia.SAP.BaseCom;
   using CylaLia.SAP.Wrapper;
   using PostSharp.Patterns.Diagnostics;

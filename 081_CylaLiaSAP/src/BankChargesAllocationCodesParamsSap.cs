@@ -9,8 +9,8 @@ namespace CylaLia.SAP
 {
 
 	[Wraps(WrapperType = typeof(SAPbobsCOM.BankChargesAllocationCodesParams))]
-	[LogExceptions]
-	[LogDetail]
+	[LogException]
+	[Log]
 	internal partial class BankChargesAllocationCodesParamsSap :
 		BaseCOMBridge,
 		BankChargesAllocationCodesParams
@@ -102,6 +102,14 @@ namespace CylaLia.SAP
 		/// Cast through dynamic, so a wrong type fails only at runtime here.
 		/// </summary>
 		public override void SetOriginalSapObject(object newObject) => this.bankchargesallocationcodesparams = (dynamic)newObject;
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
 	}
 
 }

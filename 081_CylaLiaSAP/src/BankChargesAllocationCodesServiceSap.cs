@@ -5,7 +5,6 @@ using System.Reflection;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
-using PostSharp.Patterns.Common;
 using PostSharp.Patterns.Diagnostics;
 
 #endregion

@@ -1,5 +1,4 @@
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Core.SAP;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;

@@ -5,7 +5,6 @@ using CylaLia.SAP.BaseCom;
 using CylaLia.BaseLayer.DI;
 using SAPbobsCOM;
 using CylaLia.BaseLayer;
-using CylaLia.SAP.BaseCom.Tracers;
 
 namespace CylaLia.SAP
 {

@@ -143,5 +143,13 @@ namespace CylaLia.SAP
             // not a BankStatementRows.
             bankstatementrows = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -122,5 +122,13 @@ namespace CylaLia.SAP
         {
             bankstatementsparams = ((SAPbobsCOM.BankStatementsParams)(newObject));
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

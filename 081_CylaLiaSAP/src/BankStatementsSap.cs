@@ -49,7 +49,7 @@ namespace CylaLia.SAP
 
         public BaseLayer.DI.BankStatement Item(object vtIndex)
         {
-            object result = Wrapper.Wrapper.GetWrapper(this.bankstatements.Item(vtIndex), (object)this);
+            object result = Wrapper.Wrapper.GetWrapper(this.bankstatements.Item(vtIndex), this);
             // Recorded so the wrapped item's underlying object can be fetched again and released
             // when this wrapper is disposed.
             this.disposables.Add(new BaseCom.DisposeDecriptor()
@@ -72,7 +72,7 @@ namespace CylaLia.SAP
         {
             // The statement is created in the collection before it is wrapped, so it exists there
             // even if a later step throws.
-            var vtValue = Wrapper.Wrapper.GetWrapper(this.bankstatements.Add(), (object)this);
+            var vtValue = Wrapper.Wrapper.GetWrapper(this.bankstatements.Add(), this);
             this.disposables.Add(new BaseCom.DisposeDecriptor()
             {
                 BaseObject = vtValue,
@@ -125,6 +125,14 @@ namespace CylaLia.SAP
         public override void SetOriginalSapObject(object newObject)
         {
             this.bankstatements = (global::SAPbobsCOM.BankStatements)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

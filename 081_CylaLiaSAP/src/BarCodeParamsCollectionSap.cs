@@ -89,5 +89,13 @@ namespace CylaLia.SAP
             // The dynamic cast lets a mismatched type fail at assignment instead of on first use.
             OriginalSapObject = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

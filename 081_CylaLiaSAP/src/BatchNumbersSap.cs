@@ -6,6 +6,7 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
+using PostSharp.Patterns.Diagnostics;
 
 #endregion
 
@@ -24,57 +25,57 @@ namespace CylaLia.SAP
         /// </summary>
         private string ixr;
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public SAPbobsCOM.BatchNumbers OriginalSapObject
         {
             get => batchnumbers;
             private set => batchnumbers = value;
         }
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public BatchNumbersSap(SAPbobsCOM.BatchNumbers __batchnumbers) => batchnumbers = __batchnumbers;
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public string Token { get => ixr; set => ixr = value; }
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public int Count => batchnumbers.Count;
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public string BatchNumber { get => batchnumbers.BatchNumber; set => batchnumbers.BatchNumber = value; }
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public string ManufacturerSerialNumber
         {
             get => batchnumbers.ManufacturerSerialNumber;
             set => batchnumbers.ManufacturerSerialNumber = value;
         }
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public string InternalSerialNumber { get => batchnumbers.InternalSerialNumber; set => batchnumbers.InternalSerialNumber = value; }
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public DateTime ExpiryDate { get => batchnumbers.ExpiryDate; set => batchnumbers.ExpiryDate = value; }
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public DateTime ManufacturingDate { get => batchnumbers.ManufacturingDate; set => batchnumbers.ManufacturingDate = value; }
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public DateTime AddmisionDate { get => batchnumbers.AddmisionDate; set => batchnumbers.AddmisionDate = value; }
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public string Location { get => batchnumbers.Location; set => batchnumbers.Location = value; }
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public string Notes { get => batchnumbers.Notes; set => batchnumbers.Notes = value; }
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public double Quantity { get => batchnumbers.Quantity; set => batchnumbers.Quantity = value; }
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public int BaseLineNumber { get => batchnumbers.BaseLineNumber; set => batchnumbers.BaseLineNumber = value; }
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public BaseLayer.DI.UserFields UserFields
         {
             get
@@ -94,13 +95,13 @@ namespace CylaLia.SAP
 
         private BaseLayer.DI.UserFields userfields;
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public int TrackingNote { get => batchnumbers.TrackingNote; set => batchnumbers.TrackingNote = value; }
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public int TrackingNoteLine { get => batchnumbers.TrackingNoteLine; set => batchnumbers.TrackingNoteLine = value; }
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public void SetCurrentLine(int LineNum)
         {
             // The cached user-fields wrapper belongs to the previous line, so it is dropped and
@@ -113,7 +114,7 @@ namespace CylaLia.SAP
             Execute(OriginalSapObject, "SetCurrentLine");
         }
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public void Add()
         {
             // A new line gets its own user fields, so the cached wrapper is cleared before the
@@ -124,7 +125,7 @@ namespace CylaLia.SAP
             Execute(OriginalSapObject, "Add");
         }
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public override void DisposeImp()
         {
             // Releases the COM reference and nulls the field, so any member used after disposal
@@ -133,14 +134,14 @@ namespace CylaLia.SAP
             OriginalSapObject = null;
         }
 
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public override object GetOriginalSapObject() => batchnumbers;
 
         /// <summary>
         /// The dynamic cast fails at runtime if newObject is not a SAPbobsCOM.BatchNumbers. The
         /// cached user-fields wrapper is not cleared here.
         /// </summary>
-        [CylaLiaLogMethod(Level = "detailed", Source = "CylaLia.SAP")]
+        [Log("detailed")]
         public override void SetOriginalSapObject(object newObject) => batchnumbers = (dynamic)newObject;
     }
 }

@@ -1,6 +1,5 @@
 namespace CylaLia.SAP
 {
-	using SAPbobsCOM;
 	using CylaLia.BaseLayer;
 	using CylaLia.BaseLayer.DI;
 	using System.Dynamic;

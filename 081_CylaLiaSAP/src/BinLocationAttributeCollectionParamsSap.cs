@@ -120,5 +120,13 @@ namespace CylaLia.SAP
             this.originalObject = (SAPbobsCOM.BinLocationAttributeCollectionParams)newObject;
         }
         #endregion
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

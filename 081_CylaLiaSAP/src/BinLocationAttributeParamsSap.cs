@@ -8,7 +8,7 @@ using CylaLia.BaseLayer;
 namespace CylaLia.SAP
 {
     [Wraps(WrapperType = typeof (SAPbobsCOM.BinLocationAttributeParams))]
-    class BinLocationAttributeParamsSap : BaseCOMBridge, DI.BinLocationAttributeParams
+    class BinLocationAttributeParamsSap : BaseCOMBridge, CylaLia.BaseLayer.DI.BinLocationAttributeParams
     {
 
         SAPbobsCOM.BinLocationAttributeParams binlocationattributeparams;

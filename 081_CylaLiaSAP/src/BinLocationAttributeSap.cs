@@ -4,7 +4,6 @@ using CylaLia.SAP.Common;
 using CylaLia.SAP.BaseCom;
 using SAPbobsCOM;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.BaseLayer.Attributes;
 using CylaLia.BaseLayer.DI;
 using CylaLia.BaseLayer;
 namespace CylaLia.SAP
@@ -44,20 +43,20 @@ namespace CylaLia.SAP
         public string Token
         {
             // Getters are excluded from logging while setters are not, so only changes are logged.
-            [LogTime(AttributeExclude = true), Log(AttributeExclude = true)]
+            [Log(AttributeExclude = true)]
             get { return token; }
-            [LogTime(AttributeExclude = true)]
+            [Log(AttributeExclude = true)]
             set { token = value; }
         }
         public int Attribute
         {
-            [LogTime(AttributeExclude = true), Log(AttributeExclude = true)]
+            [Log(AttributeExclude = true)]
             get
             {
                 // The DI value is cast to int, so callers always see a plain int attribute number.
                 return (int)this.binlocationattribute.Attribute; 
             }
-            [LogTime(AttributeExclude = true)]
+            [Log(AttributeExclude = true)]
             set 
             {
                 this.binlocationattribute.Attribute = value;
@@ -65,47 +64,47 @@ namespace CylaLia.SAP
         }
         public string Code
         {
-            [LogTime(AttributeExclude = true), Log(AttributeExclude = true)]
+            [Log(AttributeExclude = true)]
             get
             {
                 return (string)this.binlocationattribute.Code; 
             }
-            [LogTime(AttributeExclude = true)]
+            [Log(AttributeExclude = true)]
             set
             {
                 this.binlocationattribute.Code = value;
             }
         }
-        [LogTime(AttributeExclude = true), Log(AttributeExclude = true)]
+        [Log(AttributeExclude = true)]
         public int AbsEntry
         {
             // AbsEntry has no setter, since the DI object only exposes it for reading.
             get { return this.binlocationattribute.AbsEntry; }
         }
-        [LogTime(AttributeExclude = true)]
+        [Log(AttributeExclude = true)]
         public void ToXMLFile(string bstrFileName)
         {
             this.binlocationattribute.ToXMLFile(bstrFileName);
             // Execute runs only after the DI call has returned, so a DI call that throws skips it.
             Execute(this.OriginalSapObject, "ToXMLFile");
         }
-        [LogTime(AttributeExclude = true)]
+        [Log(AttributeExclude = true)]
         public string ToXMLString()
         {
             return (string)this.binlocationattribute.ToXMLString();
         }
-        [LogTime(AttributeExclude = true)]
+        [Log(AttributeExclude = true)]
         public string GetXMLSchema()
         {
             return (string)this.binlocationattribute.GetXMLSchema();
         }
-        [LogTime(AttributeExclude = true)]
+        [Log(AttributeExclude = true)]
         public void FromXMLFile(string bstrFileName)
         {
             this.binlocationattribute.FromXMLFile(bstrFileName);
             Execute(this.OriginalSapObject, "FromXMLFile");
         }
-        [LogTime(AttributeExclude = true)]
+        [Log(AttributeExclude = true)]
         public void FromXMLString(string bstrXML)
         {
             this.binlocationattribute.FromXMLString(bstrXML);
@@ -114,7 +113,7 @@ namespace CylaLia.SAP
 
         #endregion
         #region IBaseSap
-        [LogTime(AttributeExclude = true)]
+        [Log(AttributeExclude = true)]
         public override void DisposeImp()
         {
             // Release the COM object before dropping the reference; once the field is null, every

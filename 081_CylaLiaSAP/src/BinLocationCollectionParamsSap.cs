@@ -118,6 +118,14 @@ namespace CylaLia.SAP
                 binlocationcollectionparams = (dynamic)newObject;
             }
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }
 #pragma warning restore 1591

@@ -82,5 +82,13 @@ namespace CylaLia.SAP
             // A cast failure throws InvalidCastException and leaves the held object unchanged.
             binlocationfieldcollectionparams = (SAPbobsCOM.BinLocationFieldCollectionParams)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

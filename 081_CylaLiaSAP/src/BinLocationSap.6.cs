@@ -1,9 +1,7 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Query;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Wrapper.Helpers;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP

@@ -1,12 +1,8 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Generics;
-using CylaLia.BaseLayer.Internal;
 using CylaLia.SAP.Wrapper;
-using CylaLia.BaseLayer.Internal.Reports;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.SAP.BaseCom;
-using WrapperClass;
 
 
 namespace CylaLia.SAP
@@ -15,7 +11,7 @@ namespace CylaLia.SAP
     {
 
         #region BlanketAgreement Members
-        [Log(AttributePriority = 1000),LogIllegalArgumentException]
+        [Log(AttributePriority = 1000),LogException]
         public int Owner { get { return blanketagreement.Owner; } set { blanketagreement.Owner = ((value)); ;} }
 
 
@@ -24,7 +20,7 @@ namespace CylaLia.SAP
         /// price-ignore flag can be read from the wrapped object but not changed through this
         /// interface.
         /// </summary>
-        [Log(AttributePriority = 1000), LogIllegalArgumentException]        
+        [Log(AttributePriority = 1000), LogException]        
         public BoYesNoEnum IgnorePricesInAgreement
         {
             // The wrapped object returns the SAPbobsCOM enum; ConvertEnum maps it to the
@@ -37,11 +33,11 @@ namespace CylaLia.SAP
         /// Values cross the boundary in both directions, so the getter converts to the application
         /// enum and the setter converts back to SAPbobsCOM.BoYesNoEnum.
         /// </summary>
-        [Log(AttributePriority = 1000), LogIllegalArgumentException]        
+        [Log(AttributePriority = 1000), LogException]        
         public BoYesNoEnum Renewal { get { return Wrapper.Wrapper.ConvertEnum<BoYesNoEnum>(blanketagreement.Renewal); } set { blanketagreement.Renewal = Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.BoYesNoEnum>(value); ;} }
 
 
-        [Log(AttributePriority = 1000), LogIllegalArgumentException]        
+        [Log(AttributePriority = 1000), LogException]        
         public BoRemindUnits RemindUnit { get { return Wrapper.Wrapper.ConvertEnum<BoRemindUnits>(blanketagreement.RemindUnit); } set { blanketagreement.RemindUnit = Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.BoRemindUnits>(value); ;} }
 
 
@@ -49,11 +45,11 @@ namespace CylaLia.SAP
         /// Passed straight through without conversion; it is counted in the unit given by
         /// RemindUnit.
         /// </summary>
-        [Log(AttributePriority = 1000), LogIllegalArgumentException]        
+        [Log(AttributePriority = 1000), LogException]        
         public int RemindTime { get { return blanketagreement.RemindTime; } set { blanketagreement.RemindTime = ((value)); ;} }
 
 
-        [Log(AttributePriority = 1000), LogIllegalArgumentException]        
+        [Log(AttributePriority = 1000), LogException]        
         public string Remarks { get { return blanketagreement.Remarks; } set { blanketagreement.Remarks = ((value)); ;} }
 
         #endregion

@@ -83,5 +83,13 @@ namespace CylaLia.SAP
             // Swaps the wrapped collection in place; tracked items and Token are left unchanged.
             blanketagreementsdocuments = newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

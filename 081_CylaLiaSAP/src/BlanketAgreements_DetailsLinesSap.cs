@@ -96,5 +96,13 @@ namespace CylaLia.SAP
 			// when a member is called on it.
 			blanketagreements_detailslines = (dynamic)newObject;
 		}
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
 	}
 }

@@ -114,5 +114,13 @@ namespace CylaLia.SAP
 			// The cast throws InvalidCastException for any other object type.
 			this.blanketagreements_itemslines = (SAPbobsCOM.BlanketAgreements_ItemsLines)newObject;
 		}
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
 	}
 }

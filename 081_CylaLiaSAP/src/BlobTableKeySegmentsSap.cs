@@ -43,5 +43,13 @@ namespace CylaLia.SAP
         /// The dynamic cast fails at run time if the new object is not a BlobTableKeySegments.
         /// </summary>
         public override void SetOriginalSapObject(object newObject) { blobtablekeysegments = (dynamic)newObject; }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -7,7 +7,6 @@ namespace CylaLia.SAP
     using SL = CylaLia.SAP.Common.Memory;
 
     using PostSharp.Patterns.Diagnostics;
-    using PostSharp.Patterns.Diagnostics.Custom;
 
     /// <summary>
     /// Marks this class as the wrapper used for native BranchesService objects.

@@ -54,7 +54,7 @@ namespace CylaLia.SAP
         public CylaLia.BaseLayer.DI.BrazilMultiIndexerParams Add()
         {
             object __newObject = AddOriginal();
-            var __newObjectWrapper = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.BrazilMultiIndexerParams>(__newObject, this);
+            var __newObjectWrapper = Wrapper.Wrapper.GetWrapper(__newObject, this);
             // The recipe here is AddOriginal, so re-binding calls Add on the collection again and
             // appends another entry rather than reusing this one.
             disposables.Add(new DisposeDecriptor()
@@ -118,6 +118,14 @@ namespace CylaLia.SAP
         public override void SetOriginalSapObject(dynamic newObject)
         {
             this.brazilmultiindexersparams = newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

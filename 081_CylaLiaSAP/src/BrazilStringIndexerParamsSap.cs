@@ -1,7 +1,6 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Wrapper.Wraps;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;
 

@@ -199,13 +199,11 @@ public double BudgetAmount
 		{ 
 			get 
 			{ 
-				return budgetdistribution.get_BudgetAmount();
+				return budgetdistribution.BudgetAmount;
 			}
 			set 
 			{ 
-				// The DI setter takes a string, so the double is converted with the current
-				// culture's ToString; the getter returns a double directly.
-				budgetdistribution.set_BudgetAmount(value.ToString());
+				budgetdistribution.BudgetAmount = value;
 			}
 		}
 public string Description

@@ -4,7 +4,7 @@ namespace CylaLia.SAP {
   using CylaLia.BaseLayer;
   using CylaLia.BaseLayer.Connection.Transactions;
   using SAPbobsCOM;
-  using WrapperAttributes = CylaLia.SAP.Wrapper.Wraps;
+  using WrapperAttributes = CylaLia.SAP.Wrapper.WrapsAttribute;
   using WrapperObjects = BaseLayer.DI;
 
   /// <summary>

@@ -100,5 +100,13 @@ namespace CylaLia.SAP
         {
             OriginalSapObject = (SAPbobsCOM.BusinessPartnerPropertiesParams)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

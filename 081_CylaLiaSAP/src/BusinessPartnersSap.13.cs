@@ -2,7 +2,6 @@ using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP;
 using CylaLia.SAP.BaseCom;
-using CylaLia.Core.Pagger;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
 using System;

@@ -2,8 +2,6 @@ using System;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.Core.Utils;
-using CylaLia.SAP.Core;
 using CylaLia.SAP.Wrapper;
 
 namespace CylaLia.SAP

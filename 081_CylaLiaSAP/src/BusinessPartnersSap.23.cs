@@ -1,7 +1,6 @@
 using SAPbobsCOM;
 using CylaLia.BaseLayer;
 using CylaLia.SAP.Wrapper;
-using CylaLia.BaseLayer.DI.BridgeInterfaces;
 using CylaLia.SAP.BaseCom;
 
 namespace CylaLia.SAP

@@ -1,9 +1,7 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.ExceptionHandling.Base;
 using CylaLia.SAP.Wrapper;
-using Recordset = CylaLia.BaseLayer.Database.Recordset;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP

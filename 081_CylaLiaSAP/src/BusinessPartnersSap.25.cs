@@ -2,11 +2,8 @@
 
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.DI;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
-using PostSharp.Aspects;
-using PostSharp.Patterns.Common;
 
 #endregion
 

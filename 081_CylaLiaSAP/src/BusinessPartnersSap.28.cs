@@ -3,7 +3,6 @@ using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using NLog;
 using PostSharp.Patterns.Diagnostics;
-using SAPbobsCOM;
 using BoYesNoEnum = CylaLia.BaseLayer.DI.BoYesNoEnum;
 using ShaamGroupEnum = CylaLia.BaseLayer.DI.ShaamGroupEnum;
 

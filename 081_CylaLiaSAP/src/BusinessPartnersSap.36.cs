@@ -6,7 +6,6 @@ using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;
-using SboDataBase = CylaLia.BaseLayer.DI.SboDataBase;
 
 #endregion
 

@@ -4,7 +4,6 @@ using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.BaseCom.Attributes;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP

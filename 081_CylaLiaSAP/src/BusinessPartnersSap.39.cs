@@ -1,11 +1,9 @@
 using System;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Service;
 using CylaLia.BaseLayer.Diagnostics;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.BaseLayer.DI;
-using CylaLia.DAL;
 
 namespace CylaLia.SAP
 {

@@ -1,7 +1,6 @@
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using CylaLia.BaseLayer.Connection.Transactions;
-using CylaLia.BaseLayer.DI.SearchCriteria;
 using SAPbobsCOM;
 using CylaLia.BaseLayer;
 

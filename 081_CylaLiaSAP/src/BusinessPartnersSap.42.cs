@@ -23,19 +23,6 @@ namespace CylaLia.SAP
 
 
 
-        /// <summary>
-        /// Reads the partner first, then calls Execute with the name "GetByKey", so the follow-up
-        /// runs even when no partner with that code was found; the DI API's true/false is returned
-        /// unchanged.
-        /// </summary>
-        public bool GetByKey(string CardCode)
-        {
-            bool Commit = businesspartners.GetByKey(CardCode);
-            // Passes the partner object itself, not this wrapper.
-            Execute(OriginalSapObject, "GetByKey");
-            return Commit;
-        }
-
 
         private int Remove2()
         {

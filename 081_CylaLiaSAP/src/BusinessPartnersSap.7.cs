@@ -2,8 +2,6 @@ namespace CylaLia.SAP
 {
     using CylaLia.BaseLayer.DI;
     using CylaLia.SAP.BaseCom;
-    using CylaLia.SAP.Managers;
-    using CylaLia.SAP.Managers.Helpers;
     using System.Linq.Expressions;
     using System.Collections.Concurrent;
     using NLog;

@@ -4,7 +4,6 @@ using CylaLia.SAP.Wrapper;
 using CylaLia.BaseLayer;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.SAPHelper;
 using CylaLia.BaseLayer.DI;
 
 

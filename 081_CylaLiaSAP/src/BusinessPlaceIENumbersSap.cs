@@ -2,10 +2,10 @@ using System;
 using CylaLia.SAP.BaseCom;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using SAPbobsCOM;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
+using PostSharp.Extensibility;
 
 namespace CylaLia.SAP
 {

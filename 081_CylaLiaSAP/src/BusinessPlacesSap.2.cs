@@ -1,9 +1,6 @@
-using CylaLia.BaseLayer.Database;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Parameters;
 using SAPbobsCOM;
-using CylaLia.SAP.Parameters;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
 

@@ -100,5 +100,21 @@ namespace CylaLia.SAP
                 businessplaces.DefaultVendorID = value;
             }
         }
+
+        /// <summary>
+        /// Runs before each read of the underlying object; the value is read straight from it, so
+        /// there is nothing to prepare.
+        /// </summary>
+        private void OnGetProperty()
+        {
+        }
+
+        /// <summary>
+        /// Runs before each write to the underlying object; the value is written straight to it, so
+        /// there is nothing to prepare.
+        /// </summary>
+        private void InitSetCall()
+        {
+        }
     }
 }

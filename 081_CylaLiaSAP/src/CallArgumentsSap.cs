@@ -88,5 +88,13 @@ namespace CylaLia.SAP
     /// The cast throws InvalidCastException if newObject is not a SAPbobsCOM.CallArguments.
     /// </summary>
     public override void SetOriginalSapObject(object newObject) => this.callarguments = (SAPbobsCOM.CallArguments) newObject;
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -101,5 +101,13 @@ namespace CylaLia.SAP
             // The dynamic cast makes a wrong object type fail at run time, not compile time.
             callmessagearguments = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

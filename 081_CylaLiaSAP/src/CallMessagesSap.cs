@@ -117,5 +117,13 @@ namespace CylaLia.SAP
             callmessages = (dynamic)newObject;
         }
         private string token;
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -1,18 +1,10 @@
 using System.Runtime.CompilerServices;
 using Microsoft.CSharp;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.BaseLayer.CAPI;
-using CylaLia.CReflection;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Functions;
-using CylaLia.SAP.JavaInterop;
-using CylaLia.SAP.JavaInterop.SAP;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Wrapper.Filters;
-using CylaLia.Utility;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Global;
 
 namespace CylaLia.SAP
 {

@@ -1,9 +1,6 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Exceptions;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Exceptions;
-using CylaLia.SAP.SAP;
 using CylaLia.SAP.Wrapper;
 
 namespace CylaLia.SAP

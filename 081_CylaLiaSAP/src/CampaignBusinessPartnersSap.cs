@@ -91,5 +91,13 @@ namespace CylaLia.SAP
             // accepted and clears the wrapped collection.
             campaignbusinesspartners = (SAPbobsCOM.CampaignBusinessPartners)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

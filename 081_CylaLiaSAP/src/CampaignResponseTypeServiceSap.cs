@@ -5,7 +5,6 @@ using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
 using SAPbobsCOM;
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Patterns.ObjectPool;
 using CylaLia.BaseLayer.DI;
 using PostSharp.Patterns.Diagnostics;
 

@@ -78,5 +78,13 @@ namespace CylaLia.SAP
 			// an object of another type throws here.
 			this.campaignsparams = (dynamic)newObject;
 		}
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
 	}
 }

@@ -4,7 +4,6 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using PostSharp.Patterns.Diagnostics;
 using NLog;
-using CylaLia.SAP.Logger;
 using CylaLia.SAP.Wrapper;
 using System.Dynamic;
 

@@ -1,10 +1,8 @@
 using System;
-using CylaLia.SAP.Cache;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
 using CylaLia.BaseLayer.DI;
 using CylaLia.BaseLayer;
-using CylaLia.SAP.Transaction;
 
 namespace CylaLia.SAP
 {

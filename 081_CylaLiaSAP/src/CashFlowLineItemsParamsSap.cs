@@ -99,5 +99,13 @@ namespace CylaLia.SAP
 			// throws a RuntimeBinderException here.
 			cashflowlineitemsparams = (dynamic)newObject;
 		}
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
 	}
 }

@@ -3,7 +3,6 @@ using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
-using PostSharp.Patterns.Diagnostics.RecordBuilders;
 using CertificateSeriesParams = CylaLia.BaseLayer.DI.CertificateSeriesParams;
 using CertificateSeriesParamsCollection = CylaLia.BaseLayer.DI.CertificateSeriesParamsCollection;
 
@@ -100,5 +99,13 @@ namespace CylaLia.SAP
             OriginalSapObject = (SAPbobsCOM.CertificateSeriesParamsCollection)newObject;
         }
         #endregion
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

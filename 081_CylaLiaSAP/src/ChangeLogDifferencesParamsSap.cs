@@ -2,15 +2,14 @@
 
 namespace CylaLia.SAP
 {
-    using CylaLia.Core.Logging;
-    using CylaLia.Core.WrapperHelpers;
     using CylaLia.BaseLayer.DI;
     using CylaLia.SAP.BaseCom;
     using CylaLia.SAP.Common;
     using CylaLia.SAP.Wrapper;
     using System;
+    using PostSharp.Patterns.Diagnostics;
     #region Class
-    [ClassTracer]
+    [Log]
     [Wrapper.Wraps(WrapperType = typeof (SAPbobsCOM.ChangeLogDifferencesParams))]
     internal class ChangeLogDifferencesParamsSap : BaseCOMBridge, CylaLia.BaseLayer.DI.ChangeLogDifferencesParams
     {
@@ -128,6 +127,14 @@ namespace CylaLia.SAP
 
 
         #endregion
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
     #endregion
 }

@@ -82,5 +82,13 @@ namespace CylaLia.SAP
 			// SAPbobsCOM.ChangeLogsParams.
 			OriginalSapObject = (SAPbobsCOM.ChangeLogsParams)newObject;
 		}
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -4,7 +4,6 @@ using CylaLia.BaseLayer.DI;
 using SAPbobsCOM;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Factory;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP

@@ -1,8 +1,5 @@
 using CylaLia.BaseLayer.DI;
-using CylaLia.SAP.SAP;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Log;
-using CylaLia.SAP.Exceptions;
 
 namespace CylaLia.SAP
 {

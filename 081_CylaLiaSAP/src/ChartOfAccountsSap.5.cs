@@ -42,11 +42,11 @@ namespace CylaLia.SAP
             {
                 // The framework's enum and the DI API's enum are separate types, so each direction
                 // goes through ConvertEnum.
-                return BaseLayer.Utilities.ConvertEnum<BoYesNoEnum>(chartofaccounts.RevaluationCoordinated);
+                return Wrapper.Wrapper.ConvertEnum<BoYesNoEnum>(chartofaccounts.RevaluationCoordinated);
             }
             set
             {
-                chartofaccounts.RevaluationCoordinated = BaseLayer.Utilities.ConvertEnum<SAPbobsCOM.BoYesNoEnum>(value);
+                chartofaccounts.RevaluationCoordinated = Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.BoYesNoEnum>(value);
             }
         }
         [Log(AttributeExclude = true)]
@@ -54,11 +54,11 @@ namespace CylaLia.SAP
         {
             get
             {
-                return BaseLayer.Utilities.ConvertEnum<BoYesNoEnum>(chartofaccounts.LockManualTransaction);
+                return Wrapper.Wrapper.ConvertEnum<BoYesNoEnum>(chartofaccounts.LockManualTransaction);
             }
             set
             {
-                chartofaccounts.LockManualTransaction = BaseLayer.Utilities.ConvertEnum<SAPbobsCOM.BoYesNoEnum>(value);
+                chartofaccounts.LockManualTransaction = Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.BoYesNoEnum>(value);
             }
         }
         [Log(AttributeExclude = true)]

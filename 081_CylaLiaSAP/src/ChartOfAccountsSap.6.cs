@@ -2,7 +2,6 @@ using CylaLia.BaseLayer.DI;
 
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Collections;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP

@@ -1,16 +1,14 @@
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Model.Exceptions;
 using CylaLia.SAP.BaseCom;
 using SAPbobsCOM;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.BaseLayer.Log;
 using CylaLia.SAP.Wrapper;
 using SapWrapperBaseLayer = CylaLia.BaseLayer.DI;
 using CylaLia.BaseLayer.DI;
 namespace CylaLia.SAP
 {
     [Wrapper.Wraps(WrapperType = typeof(SAPbobsCOM.ChartOfAccounts))]
-    class ChartOfAccountsSap : BaseCOMBridge, SapWrapperBaseLayer.ChartOfAccounts, IBaseSap
+    partial class ChartOfAccountsSap : BaseCOMBridge, SapWrapperBaseLayer.ChartOfAccounts, IBaseSap
     {
         private SAPbobsCOM.ChartOfAccounts chartofaccounts;
         public SAPbobsCOM.ChartOfAccounts OriginalSapObject

@@ -103,5 +103,13 @@ namespace CylaLia.SAP
 			// CheckLines fails on assignment.
 			checklines = (dynamic)newObject;
 		}
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
     }
 }

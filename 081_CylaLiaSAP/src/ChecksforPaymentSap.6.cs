@@ -1,11 +1,9 @@
 using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.NLog.MethodLogger;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Connection.SAPIntegration;
 
 namespace CylaLia.SAP
 {
@@ -15,7 +13,7 @@ namespace CylaLia.SAP
         /// Update, Remove and GetByKey share one pattern: inside the caller's transaction for this
         /// token they run directly, otherwise they are wrapped in a single standalone execution.
         /// </summary>
-        [LogAspect(LogLevel.Debug, LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public int Update()
         {
             if (TransactionManager.InTransaction(Token))
@@ -37,7 +35,7 @@ namespace CylaLia.SAP
                                                                              }, Token);
         }
 
-        [LogAspect(LogLevel.Debug, LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public int Remove()
         {
             if (TransactionManager.InTransaction(Token))
@@ -54,7 +52,7 @@ namespace CylaLia.SAP
                                                                              }, Token);
         }
 
-        [LogAspect(LogLevel.Debug, LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public bool GetByKey(int CheckKey)
         {
             // The parameter is copied to a local so that both branches, including the lambda, pass
@@ -80,19 +78,19 @@ namespace CylaLia.SAP
         /// Close, Cancel and GetAsXML skip the transaction check and Execute, and hand the DI
         /// result straight back.
         /// </summary>
-        [LogAspect(LogLevel.Debug, LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public int Close()
         {
             return checksforpayment.Close();
         }
 
-        [LogAspect(LogLevel.Debug, LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public int Cancel()
         {
             return checksforpayment.Cancel();
         }
 
-        [LogAspect(LogLevel.Debug, LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public string GetAsXML()
         {
             return checksforpayment.GetAsXML();

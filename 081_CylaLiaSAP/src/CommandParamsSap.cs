@@ -1,5 +1,4 @@
 using System;
-using SAPbobsCOM;
 using CylaLia.SAP.Wrapper;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
@@ -77,6 +76,14 @@ namespace CylaLia.SAP
             // The dynamic conversion fails at runtime if newObject is not an SDK CommandParams.
             commandparams = (dynamic)newObject;
 
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

@@ -1,12 +1,12 @@
-using CylaLia.BaseLayer.BaseCom;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
+using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP
 {
-    [Diagnostics.Debug]
+    [Log(LogLevel.Debug)]
     [Wraps(WrapperType = typeof(SAPbobsCOM.Command))]
     internal class CommandSap : BaseCOMBridge, Command
     {

@@ -2,7 +2,6 @@ using System;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.IntLocator;
 using SAPbobsCOM;
 using CylaLia.BaseLayer;
 namespace CylaLia.SAP

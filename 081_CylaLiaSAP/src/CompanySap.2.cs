@@ -1,6 +1,5 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Exceptions.Exceptions;
 using CylaLia.SAP.Wrapper;
 using Newtonsoft.Json;
 using PostSharp.Patterns.Diagnostics;

@@ -1,10 +1,8 @@
-extern alias NInterop;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
-using BaseCompany = CylaLia.BaseLayer.BaseCompany;
 
 namespace CylaLia.SAP
 {

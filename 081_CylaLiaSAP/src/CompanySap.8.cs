@@ -1,8 +1,5 @@
 using System;
-using CylaLia.Core.AOP;
-using CylaLia.Core.Helpers;
 using CylaLia.SAP.BaseCom;
-using CylaLia.Core.Helpers.Logger;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.BaseLayer;

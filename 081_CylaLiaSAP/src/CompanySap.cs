@@ -1,10 +1,8 @@
 using CylaLia.BaseLayer.Connection;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Logger;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using NLog;
-using SAPbobsCOM;
 using System;
 
 namespace CylaLia.SAP

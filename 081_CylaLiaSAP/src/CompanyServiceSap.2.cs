@@ -5,7 +5,6 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP
 {
-    [Wraps(WrapperType = typeof(SAPbobsCOM.CompanyService))]
     internal partial class CompanyServiceSap : BaseCOMBridge, CompanyService
     {
         [Log()]

@@ -1,8 +1,6 @@
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.CrossCompany;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Wrapper.Attributes;
 
 namespace CylaLia.SAP
 {

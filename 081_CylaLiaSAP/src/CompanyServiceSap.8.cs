@@ -1,12 +1,10 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 
-using CylaLia.BaseLayer.Service;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 
-using CylaLia.BaseLayer.Query;
 using System;
 using PostSharp.Patterns.Diagnostics;
 

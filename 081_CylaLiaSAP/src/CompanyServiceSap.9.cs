@@ -1,8 +1,6 @@
 using CylaLia.BaseLayer;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Wrapper.Cast;
-using CylaLia.SAP.Wrapper.Type;
 using SAPbobsCOM;
 
 namespace CylaLia.SAP
@@ -12,7 +10,7 @@ namespace CylaLia.SAP
     /// can pick this class for that type.
     /// </summary>
     [CylaLia.SAP.Wrapper.Wraps(WrapperType = typeof(SAPbobsCOM.CompanyService))]
-    internal class CompanyServiceSap : BaseCOMBridge, CylaLia.BaseLayer.DI.CompanyService
+    internal partial class CompanyServiceSap : BaseCOMBridge, CylaLia.BaseLayer.DI.CompanyService
     {
 
         /// <summary>

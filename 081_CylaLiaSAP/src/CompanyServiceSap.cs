@@ -10,7 +10,7 @@ namespace CylaLia.SAP
     /// SAPbobsCOM.CompanyService to it.
     /// </summary>
     [Wraps(WrapperType = typeof(SAPbobsCOM.CompanyService))]
-    class CompanyServiceSap : BaseCOMBridge, CompanyService
+    partial class CompanyServiceSap : BaseCOMBridge, CompanyService
     {
         private SAPbobsCOM.CompanyService companyservice;
 

@@ -1,6 +1,5 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Wrapper.ComWrapper;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP

@@ -1,5 +1,4 @@
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Exceptions;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using System;

@@ -4,7 +4,6 @@ using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
-using SAPbobsCOM;
 
 namespace CylaLia.SAP
 {

@@ -99,5 +99,13 @@ namespace CylaLia.SAP {
             // The dynamic cast converts at run time; an object of another type throws here.
             this.costelementsparams = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -116,5 +116,13 @@ namespace CylaLia.SAP
             // The cast throws InvalidCastException unless newObject is a CountriesParams.
             this.countriesparams = (SAPbobsCOM.CountriesParams)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -4,7 +4,6 @@ using System;
 
 using System;
 using PostSharp.Patterns.Diagnostics;
-using PostSharp.Patterns.Diagnostics.Custom;
 namespace CylaLia.SAP
 {
 #region CylaLia.SAP.SAP.CreditLineParamsSap

@@ -5,7 +5,6 @@ using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.Common;
 using SAPbobsCOM;
-using CylaLia.BaseLayer.Diagnostic;
 
 namespace CylaLia.SAP
 {
@@ -82,6 +81,14 @@ namespace CylaLia.SAP
         { return creditlinesparams; }
         public override void SetOriginalSapObject(object newObject)
         { creditlinesparams = (dynamic)newObject; }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 
 }

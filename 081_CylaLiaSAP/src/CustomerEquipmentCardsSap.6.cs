@@ -2,10 +2,8 @@ namespace CylaLia.SAP
 {
     using CylaLia.BaseLayer;
     using CylaLia.BaseLayer.DI;
-    using CylaLia.BaseLayer.Extension;
     using CylaLia.SAP.BaseCom;
     using CylaLia.SAP.Wrapper;
-    using SAPbobsCOM;
     using CylaLia.BaseLayer.Connection.Transactions;
 
     internal partial class CustomerEquipmentCardsSap : BaseCOMBridge, CylaLia.BaseLayer.DI.CustomerEquipmentCards
@@ -31,12 +29,12 @@ namespace CylaLia.SAP
                 var obj = customerequipmentcards.ServiceBPType;
                 // The DI API's combined sales-and-purchasing value is mapped explicitly to
                 // DATA_BOTH; every other value goes through the generic enum conversion.
-                return obj == BoEquipmentBPType.et_SalesAndPurchasing ? ServiceTypeEnum.DATA_BOTH : Wrapper.Wrapper.ConvertEnum<ServiceTypeEnum>(obj);
+                return obj == SAPbobsCOM.BoEquipmentBPType.et_SalesAndPurchasing ? ServiceTypeEnum.DATA_BOTH : Wrapper.Wrapper.ConvertEnum<ServiceTypeEnum>(obj);
             }
             set
             {
                 
-                customerequipmentcards.ServiceBPType = Wrapper.Wrapper.ConvertEnum<BoEquipmentBPType>(value);
+                customerequipmentcards.ServiceBPType = Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.BoEquipmentBPType>(value);
                 
             }
         }

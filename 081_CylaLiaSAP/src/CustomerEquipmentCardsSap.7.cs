@@ -2,7 +2,6 @@ using CylaLia.BaseLayer;
 using CylaLia.SAP.Wrapper;
 using System.Collections.Generic;
 using CylaLia.BaseLayer.Connection.Transactions;
-using CylaLia.SAP.Event;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP

@@ -1,6 +1,5 @@
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.LifeTimeManager;
 using CylaLia.SAP.Wrapper;
 using System;
 

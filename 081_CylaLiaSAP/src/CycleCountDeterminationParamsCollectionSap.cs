@@ -3,7 +3,6 @@ using System;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using PostSharp.Patterns.Diagnostics;
-using PostSharp.Patterns.Common;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
@@ -116,6 +115,14 @@ namespace CylaLia.SAP
             // The dynamic conversion is checked only at run time, so a non-matching object throws
             // when assigned rather than at compile time.
             cyclecountdeterminationparamscollection = (dynamic)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

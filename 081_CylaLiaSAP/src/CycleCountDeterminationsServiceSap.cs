@@ -65,8 +65,8 @@ namespace CylaLia.SAP
       // The argument must be a CycleCountDeterminationParamsSap; any other implementation makes
       // the "as" cast yield null and this line throws NullReferenceException.
       SAPbobsCOM.CycleCountDeterminationParams _picyclecountdeterminationparams = ((object) pICycleCountDeterminationParams as CycleCountDeterminationParamsSap).OriginalSapObject;
-      dynamic wrapper = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.CycleCountDetermination>(this.cyclecountdeterminationsservice.Get(_picyclecountdeterminationparams), (object) this);
-      this.disposables.Add((object) new DisposeDecriptor()
+      dynamic wrapper = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.CycleCountDetermination>(this.cyclecountdeterminationsservice.Get(_picyclecountdeterminationparams), this);
+      this.disposables.Add(new DisposeDecriptor()
       {
         BaseObject = wrapper,
         GetOriginSAPValueMethod = (Func<object>) (() => this.cyclecountdeterminationsservice.Get(_picyclecountdeterminationparams)),
@@ -89,8 +89,8 @@ namespace CylaLia.SAP
 
     public CycleCountDeterminationParamsCollection GetList()
     {
-      dynamic wrapper = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.CycleCountDeterminationParamsCollection>(this.cyclecountdeterminationsservice.GetList(), (object) this);
-      this.disposables.Add((object) new DisposeDecriptor()
+      dynamic wrapper = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.CycleCountDeterminationParamsCollection>(this.cyclecountdeterminationsservice.GetList(), this);
+      this.disposables.Add(new DisposeDecriptor()
       {
         BaseObject = wrapper,
         GetOriginSAPValueMethod = (Func<object>) (() => this.cyclecountdeterminationsservice.GetList()),
@@ -104,13 +104,13 @@ namespace CylaLia.SAP
     {
       // The reference is cleared after release so later calls through OriginalSapObject fail on
       // null rather than touching a released COM object.
-      Memory.ReleaseCOMObject((object) this.OriginalSapObject);
+      Memory.ReleaseCOMObject(this.OriginalSapObject);
       this.OriginalSapObject = (SAPbobsCOM.CycleCountDeterminationsService) null;
     }
 
     public override object GetOriginalSapObject()
     {
-      return (object) this.cyclecountdeterminationsservice;
+      return this.cyclecountdeterminationsservice;
     }
 
     /// <summary>

@@ -4,10 +4,8 @@ namespace CylaLia.SAP
     using CylaLia.BaseLayer.DI;
     using CylaLia.SAP.BaseCom;
     using CylaLia.SAP.Wrapper;
-    using CylaLia.SAP.Wrapper.Infrastructure;
     using NLog;
     using PostSharp.Patterns.Diagnostics;
-    using PostSharp.Patterns.Diagnostics.Backends.NLog40;
     using SAPbobsCOM;
     using System;
     using System.Diagnostics.CodeAnalysis;

@@ -58,7 +58,7 @@ namespace CylaLia.SAP
             CylaLia.BaseLayer.DI.DNFCodeSetupParams returnObject;
             object restultObject = dnfcodesetupparamscollection.Item(vtIndex);
             returnObject =
-                Wrapper.Wrapper.GetWrapper<SAPbobsCOM.DNFCodeSetupParams>(restultObject,
+                Wrapper.Wrapper.GetWrapper(restultObject,
                     this);
             // Records how to fetch this entry again from the collection with the same index, so
             // the wrapper can be tracked and released later along with this object.
@@ -78,7 +78,7 @@ namespace CylaLia.SAP
             CylaLia.BaseLayer.DI.DNFCodeSetupParams returnObject;
             object restultObject = dnfcodesetupparamscollection.Add();
             returnObject =
-                Wrapper.Wrapper.GetWrapper<SAPbobsCOM.DNFCodeSetupParams>(restultObject,
+                Wrapper.Wrapper.GetWrapper(restultObject,
                     this);
             // The recorded lambda calls Add() again, so invoking it later appends another entry
             // instead of returning this one.
@@ -141,5 +141,13 @@ namespace CylaLia.SAP
         #endregion
 
         #endregion
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

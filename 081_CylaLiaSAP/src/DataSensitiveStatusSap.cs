@@ -3,7 +3,6 @@ using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using SAPbobsCOM;
 
 namespace CylaLia.SAP
 {

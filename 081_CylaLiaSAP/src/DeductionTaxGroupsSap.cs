@@ -2,7 +2,6 @@ using System;
 using SAPbobsCOM;
 using CylaLia.BaseLayer.DI;
 using Microsoft.CSharp.RuntimeBinder;
-using CylaLia.BaseLayer.Interfaces;
 using CylaLia.SAP.BaseCom;
 using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.SAP.Wrapper;

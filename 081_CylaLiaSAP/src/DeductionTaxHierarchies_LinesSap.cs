@@ -2,7 +2,6 @@ using System;
 
 
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.DI.SP;
 
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;

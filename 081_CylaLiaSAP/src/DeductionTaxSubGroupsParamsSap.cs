@@ -6,7 +6,6 @@ using CylaLia.SAP.BaseCom;
 
 namespace CylaLia.SAP
 {
-    using Wrapper = CylaLia.SAP.Wrapper.Wrapper;
     /// <summary>
     /// Lets the wrapper factory map the COM type to this class.
     /// </summary>
@@ -23,7 +22,7 @@ namespace CylaLia.SAP
 
         public CylaLia.BaseLayer.DI.DeductionTaxSubGroupParams Item(object vtIndex)
         {
-            var __OutputResult__ = Wrapper.GetWrapper<SAPbobsCOM.DeductionTaxSubGroupParams>(deductiontaxsubgroupsparams.Item(vtIndex), this);
+            var __OutputResult__ = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.DeductionTaxSubGroupParams>(deductiontaxsubgroupsparams.Item(vtIndex), this);
             // Each returned wrapper is recorded with a way to fetch its COM value again, so it can
             // be refreshed or released with this collection.
             disposables.Add(new DisposeDecriptor()
@@ -43,7 +42,7 @@ namespace CylaLia.SAP
         }
         public CylaLia.BaseLayer.DI.DeductionTaxSubGroupParams Add()
         {
-            var __OutputResult__ = Wrapper.GetWrapper<SAPbobsCOM.DeductionTaxSubGroupParams>(deductiontaxsubgroupsparams.Add(), this);
+            var __OutputResult__ = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.DeductionTaxSubGroupParams>(deductiontaxsubgroupsparams.Add(), this);
             disposables.Add(new DisposeDecriptor()
             {
                 BaseObject = __OutputResult__,
@@ -74,5 +73,13 @@ namespace CylaLia.SAP
         { return deductiontaxsubgroupsparams; }
         public override void SetOriginalSapObject(dynamic newObject)
         { deductiontaxsubgroupsparams = newObject; }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace CylaLia.SAP
 	/// Wraps the native deduction tax subgroup service.
 	/// </summary>
 	[Wraps(WrapperType=typeof(SAPbobsCOM.DeductionTaxSubGroupsService))]
-	internal class DeductionTaxSubGroupsServiceSap : BaseCOMBridge,DI.DeductionTaxSubGroupsService,IBaseSap, IDisposable
+	internal class DeductionTaxSubGroupsServiceSap : BaseCOMBridge,CylaLia.BaseLayer.DI.DeductionTaxSubGroupsService,IBaseSap, IDisposable
 	{
 
 		private SAPbobsCOM.DeductionTaxSubGroupsService deductiontaxsubgroupsservice;
@@ -41,7 +41,7 @@ namespace CylaLia.SAP
     			this.token = value;
     		}
     }
-		public object GetDataInterface(DI.DeductionTaxSubGroupsServiceDataInterfaces enumMSDI)
+		public object GetDataInterface(CylaLia.BaseLayer.DI.DeductionTaxSubGroupsServiceDataInterfaces enumMSDI)
 		{
 			return(object)Wrapper.Wrapper.GetWrapper(this.deductiontaxsubgroupsservice.GetDataInterface(Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.DeductionTaxSubGroupsServiceDataInterfaces>(enumMSDI)), this); 
 		}
@@ -57,7 +57,7 @@ namespace CylaLia.SAP
 		}
 
 
-		public DI.DeductionTaxSubGroupParams AddDeductionTaxSubGroup (DI.DeductionTaxSubGroup pIDeductionTaxSubGroup )
+		public CylaLia.BaseLayer.DI.DeductionTaxSubGroupParams AddDeductionTaxSubGroup (CylaLia.BaseLayer.DI.DeductionTaxSubGroup pIDeductionTaxSubGroup )
 		{
 			// The argument must be a DeductionTaxSubGroupSap; any other DI.DeductionTaxSubGroup,
 			// or null, makes this cast give null and the property access throw
@@ -79,7 +79,7 @@ namespace CylaLia.SAP
 				return returValue;
 		}
 
-		public void UpdateDeductionTaxSubGroup (DI.DeductionTaxSubGroup pIDeductionTaxSubGroup )
+		public void UpdateDeductionTaxSubGroup (CylaLia.BaseLayer.DI.DeductionTaxSubGroup pIDeductionTaxSubGroup )
 		{
 			var p = (pIDeductionTaxSubGroup as DeductionTaxSubGroupSap).OriginalSapObject;
 			this.deductiontaxsubgroupsservice.UpdateDeductionTaxSubGroup( p);
@@ -87,7 +87,7 @@ namespace CylaLia.SAP
 Execute(this.OriginalSapObject, "UpdateDeductionTaxSubGroup");
 		}
 
-		public DI.DeductionTaxSubGroup GetDeductionTaxSubGroup (DI.DeductionTaxSubGroupParams pIDeductionTaxSubGroupParams )
+		public CylaLia.BaseLayer.DI.DeductionTaxSubGroup GetDeductionTaxSubGroup (CylaLia.BaseLayer.DI.DeductionTaxSubGroupParams pIDeductionTaxSubGroupParams )
 		{
 			var _pideductiontaxsubgroupparams = (pIDeductionTaxSubGroupParams as DeductionTaxSubGroupParamsSap).OriginalSapObject;
 			var returValue = (this.deductiontaxsubgroupsservice.GetDeductionTaxSubGroup( _pideductiontaxsubgroupparams)).GetWrapper<SAPbobsCOM.DeductionTaxSubGroup>(this);
@@ -105,7 +105,7 @@ Execute(this.OriginalSapObject, "UpdateDeductionTaxSubGroup");
 		}
 
 
-		public DI.DeductionTaxSubGroupsParams GetDeductionTaxSubGroupList ()
+		public CylaLia.BaseLayer.DI.DeductionTaxSubGroupsParams GetDeductionTaxSubGroupList ()
 		{
 			var p = (this.deductiontaxsubgroupsservice.GetDeductionTaxSubGroupList()).GetWrapper<SAPbobsCOM.DeductionTaxSubGroupsParams>(this); 
 			disposables.Add(

@@ -2,7 +2,6 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using System;
-using PostSharp.Patterns.Common;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.SAP.BaseCom;
 
@@ -21,7 +20,7 @@ namespace CylaLia.SAP
             get { return this.defaultcreditcards; }
             private set { this.defaultcreditcards = value; }
         }
-        public DefaultCreditCardsSap(SAPbobsCOM.DefaultCreditCards __defaultcreditcards) : base(__defaultcreditcards)
+        public DefaultCreditCardsSap(SAPbobsCOM.DefaultCreditCards __defaultcreditcards)
         {
             this.defaultcreditcards = __defaultcreditcards;
         }

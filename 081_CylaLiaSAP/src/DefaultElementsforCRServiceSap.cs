@@ -1,8 +1,6 @@
 using System;
 using CylaLia.SAP.Wrapper;
-using CylaLia.BaseLayer.DI.MasterData.ParametricItems;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Wrapper.Common.Exceptions;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP

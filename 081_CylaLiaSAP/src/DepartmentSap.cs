@@ -1,7 +1,6 @@
 using CylaLia.BaseLayer;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.Db;
 using CylaLia.SAP.Wrapper;
 using System;
 using SAPBO = SAPbobsCOM;

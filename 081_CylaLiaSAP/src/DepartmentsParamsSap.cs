@@ -89,5 +89,13 @@ namespace CylaLia.SAP
             // null passes the cast and clears the field.
             departmentsparams = ((SAPbobsCOM.DepartmentsParams)newObject);
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

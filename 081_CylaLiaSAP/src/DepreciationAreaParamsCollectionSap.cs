@@ -154,5 +154,13 @@ namespace CylaLia.SAP
             this.depreciationareaparamscollection = (dynamic)newObject;
 
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

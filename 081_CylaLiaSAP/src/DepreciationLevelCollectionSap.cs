@@ -107,5 +107,13 @@ namespace CylaLia.SAP
             // object fails here rather than at compile time.
             depreciationlevelcollection = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

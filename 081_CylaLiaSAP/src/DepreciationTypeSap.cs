@@ -3,7 +3,7 @@ namespace CylaLia.SAP
 {
     using PostSharp.Patterns.Diagnostics;
 
-    [LogAspect.LogNLog]
+    [Log]
     [CylaLia.SAP.Wrapper.Wraps(WrapperType = typeof(SAPbobsCOM.DepreciationType))]
     internal partial class DepreciationTypeSap : CylaLia.SAP.BaseCom.BaseCOMBridge, CylaLia.BaseLayer.DI.DepreciationType
     {

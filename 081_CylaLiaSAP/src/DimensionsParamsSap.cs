@@ -4,7 +4,6 @@ using CylaLia.BaseLayer;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using NLog;
-using CylaLia.BaseLayer.Query;
 using System.Runtime;
 
 namespace CylaLia.SAP
@@ -112,6 +111,14 @@ namespace CylaLia.SAP
             // wrapped object.
             OriginalSapObject = (SAPbobsCOM.DimensionsParams)(newObject);
 #endregion
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

@@ -104,5 +104,13 @@ namespace CylaLia.SAP
             // The dynamic cast fails at runtime if newObject is not an SAPbobsCOM.DiscountLines.
             discountlines = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

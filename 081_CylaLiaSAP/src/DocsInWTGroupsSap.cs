@@ -1,8 +1,6 @@
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Commands;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Stub;
 using CylaLia.SAP.Wrapper;
 using System;
 using PostSharp.Patterns.Diagnostics;

@@ -7,14 +7,8 @@ using SAPbobsCOM;
 
 namespace CylaLia.SAP
 {
-    /// <summary>
-    /// Binds this bridge to the DI API type it wraps, so callers can reach it through the
-    /// base-layer interface.
-    /// </summary>
-    [Wraps(WrapperType = typeof(SAPbobsCOM.Document_EWayBillDetails))]
-    internal class Document_EWayBillDetailsSap : BaseCOMBridge, CylaLia.BaseLayer.DI.Document_EWayBillDetails
+    internal partial class Document_EWayBillDetailsSap : BaseCOMBridge, CylaLia.BaseLayer.DI.Document_EWayBillDetails
     {
-        private SAPbobsCOM.Document_EWayBillDetails document_ewaybilldetails;
 
         public int TransporterLineNumber
         {

@@ -1,7 +1,6 @@
 using System;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.SAP.ArrayExtensions;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 

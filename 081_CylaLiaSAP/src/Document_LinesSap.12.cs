@@ -1,12 +1,8 @@
 using CylaLia.BaseLayer;
-using CylaLia.SAP.Constants;
-using CylaLia.SAP.Utils;
 
 using DI = CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using CylaLia.Core;
-using CylaLia.SAP.Wrapper.Conversion;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP

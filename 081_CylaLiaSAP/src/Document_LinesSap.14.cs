@@ -1,9 +1,6 @@
-using CylaLia.BaseLayer.DAO;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.BaseLayer.Diagnostics;
-using PostSharp.Patterns.Model;
-using PostSharp.Aspects;
 using CylaLia.SAP.BaseCom;
 
 namespace CylaLia.SAP

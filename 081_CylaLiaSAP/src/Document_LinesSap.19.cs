@@ -2,7 +2,6 @@ using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using SAPbobsCOM;
-using SAPbobsCOM.Extentions.Fields;
 
 namespace CylaLia.SAP
 {

@@ -1,7 +1,6 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Helpers;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
 using System;

@@ -20,7 +20,7 @@ namespace CylaLia.SAP
         /// Created on first access and reused afterwards, so every caller shares one wrapper for
         /// this line's import processes.
         /// </summary>
-        public DI.ImportProcesses ImportProcesses
+        public CylaLia.BaseLayer.DI.ImportProcesses ImportProcesses
         {
             get
             {
@@ -35,7 +35,7 @@ namespace CylaLia.SAP
                 return importprocesses;
             }
         }
-        public DI.ExportProcesses ExportProcesses
+        public CylaLia.BaseLayer.DI.ExportProcesses ExportProcesses
         {
             get
             {

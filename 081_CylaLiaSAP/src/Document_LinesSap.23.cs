@@ -1,11 +1,8 @@
 using CylaLia.BaseLayer;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.CollectionTypes;
 using CylaLia.BaseLayer.DI;
-using CylaLia.SAP.NativeObjects;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
-using Local = CylaLia.SAP.NativeObjects;
 using Serial = CylaLia.BaseLayer.DI;
 using PostSharp.Patterns.Diagnostics;
 

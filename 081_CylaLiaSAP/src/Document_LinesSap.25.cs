@@ -3,7 +3,6 @@ using CylaLia.SAP.Wrapper;
 using BaseLayer = CylaLia.BaseLayer;
 using SAPbobsCOM;
 using DiC = CylaLia.BaseLayer.DI;
-using CylaLia.SAP.Logic.HANA;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP

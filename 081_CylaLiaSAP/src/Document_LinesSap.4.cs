@@ -3,11 +3,7 @@ using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
 using CylaLia.SAP.BaseCom;
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.CRM;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Exceptions;
-using CylaLia.BaseLayer.Exceptions.SapExceptions;
-using CylaLia.BaseLayer.Exceptions.SboExceptions;
 
 namespace CylaLia.SAP
 {

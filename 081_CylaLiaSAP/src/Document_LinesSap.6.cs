@@ -1,4 +1,3 @@
-using CylaLia.BaseLayer.Log;
 using CylaLia.SAP.Wrapper;
 using CylaLia.BaseLayer.DI;
 

@@ -1,7 +1,5 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Forms;
-using CylaLia.BaseLayer.Validation;
 using SAPbobsCOM;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;

@@ -2,9 +2,7 @@ using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Connection;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Policy;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP

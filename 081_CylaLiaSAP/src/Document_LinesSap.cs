@@ -2,8 +2,8 @@ using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Enums;
 using PostSharp.Patterns.Diagnostics;
+using PostSharp.Extensibility;
 
 namespace CylaLia.SAP
 {

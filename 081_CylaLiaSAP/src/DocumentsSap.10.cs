@@ -14,7 +14,7 @@ namespace CylaLia.SAP
         /// written on the underlying document with no caching here; LogTime times and logs every
         /// get and set.
         /// </summary>
-        [LogTime]
+        [Log]
         public string CentralBankIndicator
         {
             get
@@ -26,7 +26,7 @@ namespace CylaLia.SAP
                 documents.CentralBankIndicator = value;
             }
         }
-        [LogTime]
+        [Log]
         public BoYesNoEnum MaximumCashDiscount
         {
             get
@@ -43,7 +43,7 @@ namespace CylaLia.SAP
         /// <summary>
         /// Reserve has only a getter, so it cannot be set through this wrapper.
         /// </summary>
-        [LogTime]
+        [Log]
         public BoYesNoEnum Reserve
         {
             get
@@ -52,7 +52,7 @@ namespace CylaLia.SAP
             }
 
         }
-        [LogTime]
+        [Log]
         public string Project
         {
             get
@@ -67,7 +67,7 @@ namespace CylaLia.SAP
         /// <summary>
         /// Dates pass through unchanged, with no check that From precedes To.
         /// </summary>
-        [LogTime]
+        [Log]
         public DateTime ExemptionValidityDateFrom
         {
             get
@@ -79,7 +79,7 @@ namespace CylaLia.SAP
                 documents.ExemptionValidityDateFrom = value;
             }
         }
-        [LogTime]
+        [Log]
         public DateTime ExemptionValidityDateTo
         {
             get

@@ -28,7 +28,7 @@ namespace CylaLia.SAP
         {
           // The wrapper is created only on the first read and cached, so every later read returns
           // the same object instead of a new wrapper around the COM collection.
-          expenses = Wrapper.Wrapper.GetWrapper(documents.Expenses, (BaseCOMBridge)this);
+          expenses = Wrapper.Wrapper.GetWrapper(documents.Expenses, this);
           // Registering the wrapper lets the bridge release it on dispose; the lambda re-reads
           // documents.Expenses so the descriptor refers to the live COM property.
           disposables.Add(new DisposeDecriptor { BaseObject = expenses, GetOriginSAPValueMethod = () => { return documents.Expenses; }, NameProperty = "Expenses" });

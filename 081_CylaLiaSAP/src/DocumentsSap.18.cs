@@ -1,7 +1,5 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.SAP.Reflection;
-using CylaLia.SAP.Utility;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
 

@@ -43,7 +43,7 @@ namespace CylaLia.SAP
             }
             // The Log aspect records each assignment at the configured level, so writes can be
             // traced back to the call that made them.
-            [Log(AttributePriority = Const.logingLevel)]
+            [Log]
             set
             {
                 documents.DownPaymentAmountFC = value;
@@ -56,7 +56,7 @@ namespace CylaLia.SAP
             {
                 return documents.DownPaymentAmountSC;
             }
-            [Log(AttributePriority = Const.logingLevel)]
+            [Log]
             set
             {
                 documents.DownPaymentAmountSC = value;
@@ -70,7 +70,7 @@ namespace CylaLia.SAP
                 return documents.OpeningRemarks;
 
             }
-            [Log(AttributePriority = Const.logingLevel)]
+            [Log]
             set
             {
                 documents.OpeningRemarks = value;
@@ -84,7 +84,7 @@ namespace CylaLia.SAP
                 return documents.ClosingRemarks;
 
             }
-            [Log(AttributePriority = Const.logingLevel)]
+            [Log]
             set
             {
                 documents.ClosingRemarks = value;
@@ -98,7 +98,7 @@ namespace CylaLia.SAP
                 return documents.RoundingDiffAmount;
 
             }
-            [Log(AttributePriority = Const.logingLevel)]
+            [Log]
             set
             {
                 documents.RoundingDiffAmount = value;

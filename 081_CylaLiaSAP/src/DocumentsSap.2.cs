@@ -2,7 +2,6 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
-using PostSharp.Reflection;
 using System;
 namespace CylaLia.SAP
 {

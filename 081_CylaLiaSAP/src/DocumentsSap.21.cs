@@ -1,5 +1,4 @@
 using CylaLia.SAP.Wrapper;
-using CylaLia.BaseLayer.DI.Container;
 
 
 namespace CylaLia.SAP

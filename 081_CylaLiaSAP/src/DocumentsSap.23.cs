@@ -20,14 +20,14 @@ namespace CylaLia.SAP
         {
             get
             {
-                return (CylaLia.BaseLayer.DI.BoYesNoEnum) Wrapper.Wrapper.ConvertEnum(documents.ReopenOriginalDocument, typeof(CylaLia.BaseLayer.DI.BoYesNoEnum));
+                return (CylaLia.BaseLayer.DI.BoYesNoEnum) Wrapper.Wrapper.ConvertEnum<CylaLia.BaseLayer.DI.BoYesNoEnum>(documents.ReopenOriginalDocument);
             }
             set
             {
 
                 // The cast to the SAPbobsCOM enum is what lets the converted value be assigned to
                 // the wrapped object.
-                documents.ReopenOriginalDocument = (SAPbobsCOM.BoYesNoEnum)Wrapper.Wrapper.ConvertEnum(value, typeof(SAPbobsCOM.BoYesNoEnum));
+                documents.ReopenOriginalDocument = (SAPbobsCOM.BoYesNoEnum)Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.BoYesNoEnum>(value);
             }
         }
 
@@ -38,12 +38,12 @@ namespace CylaLia.SAP
         {
             get
             {
-                return (CylaLia.BaseLayer.DI.BoYesNoEnum) Wrapper.Wrapper.ConvertEnum(documents.ReopenManuallyClosedOrCanceledDocument, typeof(CylaLia.BaseLayer.DI.BoYesNoEnum));
+                return (CylaLia.BaseLayer.DI.BoYesNoEnum) Wrapper.Wrapper.ConvertEnum<CylaLia.BaseLayer.DI.BoYesNoEnum>(documents.ReopenManuallyClosedOrCanceledDocument);
             }
             set
             {
 
-                documents.ReopenManuallyClosedOrCanceledDocument = (SAPbobsCOM.BoYesNoEnum)Wrapper.Wrapper.ConvertEnum(value, typeof(SAPbobsCOM.BoYesNoEnum));
+                documents.ReopenManuallyClosedOrCanceledDocument = (SAPbobsCOM.BoYesNoEnum)Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.BoYesNoEnum>(value);
             }
         }
 
@@ -55,12 +55,12 @@ namespace CylaLia.SAP
         {
             get
             {
-                return (CylaLia.BaseLayer.DI.EDocGenerationTypeEnum) Wrapper.Wrapper.ConvertEnum(documents.EDocGenerationType, typeof(CylaLia.BaseLayer.DI.EDocGenerationTypeEnum));
+                return (CylaLia.BaseLayer.DI.EDocGenerationTypeEnum) Wrapper.Wrapper.ConvertEnum<CylaLia.BaseLayer.DI.EDocGenerationTypeEnum>(documents.EDocGenerationType);
             }
             set
             {
 
-                documents.EDocGenerationType = (SAPbobsCOM.EDocGenerationTypeEnum)Wrapper.Wrapper.ConvertEnum(value, typeof(SAPbobsCOM.EDocGenerationTypeEnum));
+                documents.EDocGenerationType = (SAPbobsCOM.EDocGenerationTypeEnum)Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.EDocGenerationTypeEnum>(value);
             }
         }
 

@@ -1,8 +1,6 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using PostSharp.Aspects.Advices;
-using PostSharp.Aspects;
 using PostSharp.Extensibility;
 using System;
 

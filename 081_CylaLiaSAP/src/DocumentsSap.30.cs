@@ -1,8 +1,6 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.DI.Linq;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Database;
 using CylaLia.SAP.Wrapper;
 using System;
 

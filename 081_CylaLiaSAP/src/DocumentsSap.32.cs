@@ -1,12 +1,6 @@
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Caching;
-using CylaLia.BaseLayer.Collections;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Metadata;
-using CylaLia.SAP.Attributes;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Logger;
-using CylaLia.SAP.UDT;
 using CylaLia.SAP.Wrapper;
 using Microsoft.VisualBasic;
 using Newtonsoft.Json;

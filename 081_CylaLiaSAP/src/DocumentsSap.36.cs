@@ -1,7 +1,6 @@
 using CylaLia.BaseLayer.DI;
 using SAPbobsCOM;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Utils;
 using CylaLia.SAP.Wrapper;
 
 namespace CylaLia.SAP

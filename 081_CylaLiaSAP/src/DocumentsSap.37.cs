@@ -1,12 +1,6 @@
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Logging.Log;
-using CylaLia.BaseLayer.ParallelExecution;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Logging.Log;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Wrapper.BaseCommands;
-using CylaLia.SAP.Wrapper.BaseCommands.Managers;
-using CylaLia.SAP.Wrapper.BaseCommands.Managers.DocumentsManagers;
 using PostSharp.Patterns.Diagnostics;
 namespace CylaLia.SAP
 {

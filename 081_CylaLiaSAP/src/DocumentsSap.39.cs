@@ -2,11 +2,9 @@ using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.Connection;
 using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Exceptions;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
-using SAPbobsCOM;
 
 namespace CylaLia.SAP
 {

@@ -1,16 +1,4 @@
-using CylaLia.BaseLayer.BaseForm;
-using CylaLia.BaseLayer.Common;
-using CylaLia.BaseLayer.CoreHandler;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Exceptions;
-using CylaLia.BaseLayer.FormAbstractions.Base;
-using CylaLia.BaseLayer.Helpers;
-using CylaLia.BaseLayer.Helpers.Enums;
-using CylaLia.BaseLayer.Helpers.Messages;
-using CylaLia.BaseLayer.Logging;
-using CylaLia.BaseLayer.MultiLanguage;
-using CylaLia.BaseLayer.SAPObjectsOperator;
-using CylaLia.BaseLayer.Sql;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;

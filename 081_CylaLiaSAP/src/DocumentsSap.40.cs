@@ -5,8 +5,6 @@ using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.BaseLayer.Connection.Transactions;
-using CylaLia.BaseLayer.Exceptions;
-using CylaLia.BaseLayer.Connection.ErrorHandlers;
 
 namespace CylaLia.SAP
 {

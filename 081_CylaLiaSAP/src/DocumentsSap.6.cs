@@ -1,5 +1,4 @@
 using System;
-using CylaLia.BaseLayer.CredentialModels;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;

@@ -112,5 +112,13 @@ namespace CylaLia.SAP
         {
             dunningtermlines = (SAPbobsCOM.DunningTermLines)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

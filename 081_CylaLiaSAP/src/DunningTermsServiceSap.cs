@@ -1,12 +1,9 @@
 using System;
 
-using SAPbobsCOM;
-using B1WizardBase;
 using CylaLia.BaseLayer.DI;
 
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using PostSharp.Patterns.Model;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP

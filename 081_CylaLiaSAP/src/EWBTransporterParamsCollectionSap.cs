@@ -110,5 +110,13 @@ namespace CylaLia.SAP
             // fails at assignment, not at compile time.
             ewbtransporterparamscollection = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

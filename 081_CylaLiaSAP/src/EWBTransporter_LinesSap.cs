@@ -125,5 +125,13 @@ namespace CylaLia.SAP
             // SAPbobsCOM.EWBTransporter_Lines; any other type throws at runtime.
             ewbtransporter_lines = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -6,7 +6,6 @@ namespace CylaLia.SAP
     using SAPbobsCOM;
     using CylaLia.SAP.Wrapper;
     using CylaLia.BaseLayer.DI;
-    using CylaLia.SAP.DataStructures;
 
 
     /// <summary>

@@ -5,7 +5,6 @@ using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using NLog;
 using PostSharp.Patterns.Diagnostics;
-using PostSharp.Reflection;
 using SAPbobsCOM;
 using CylaLia.BaseLayer;
 
@@ -110,6 +109,14 @@ namespace CylaLia.SAP
             // The cast goes through dynamic so a COM object of the runtime type binds; an object
             // of any other type throws at runtime.
             this.electronicfileformatsparams = (SAPbobsCOM.ElectronicFileFormatsParams)(dynamic)(newObject);
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

@@ -4,11 +4,10 @@ using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
-using SAPbobsCOM;
 
 namespace CylaLia.SAP
 {
-    [Wraps(WrapperType = typeof(ElectronicFileFormatsService))]
+    [Wraps(WrapperType = typeof(SAPbobsCOM.ElectronicFileFormatsService))]
     [Log("detailed")]
     internal class ElectronicFileFormatsServiceSap : BaseCOMBridge, ElectronicFileFormatsService
     {

@@ -115,5 +115,13 @@ namespace CylaLia.SAP
       // the wrapper without a collection.
       this.electronicprotocolcollection = (SAPbobsCOM.ElectronicProtocolCollection)newObject;
     }
+
+    /// <summary>
+    /// Enumeration is not supported; callers iterate with Count and Item.
+    /// </summary>
+    public System.Collections.IEnumerator GetEnumerator()
+    {
+        throw new System.NotSupportedException();
+    }
   }
 }

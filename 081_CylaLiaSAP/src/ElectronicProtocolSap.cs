@@ -1,7 +1,6 @@
 namespace CylaLia.SAP
 {
     using CylaLia.BaseLayer.DI;
-    using CylaLia.SAP.Apps;
     using CylaLia.SAP.BaseCom;
     using CylaLia.SAP.Common;
     using CylaLia.SAP.Wrapper;

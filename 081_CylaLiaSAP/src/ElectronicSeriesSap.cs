@@ -1,5 +1,3 @@
-using CylaLia.BaseLayer.Core.Common;
-using CylaLia.SAP.Common.Tools;
 using CylaLia.SAP.BaseCom;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;

@@ -40,7 +40,7 @@ namespace CylaLia.SAP
 			object val = emailgroupparamscollection.Item(vtIndex);
 			// The wrapper is created with this collection as parent, so it is tracked alongside
 			// it.
-			dynamic tempVar = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.EmailGroupParams>(val, this);
+			dynamic tempVar = Wrapper.Wrapper.GetWrapper(val, this);
 			// The descriptor keeps a lambda that re-runs Item with the same index, so the base
 			// class can fetch a fresh COM object for this wrapper later; the index is captured,
 			// not the current object.
@@ -51,7 +51,7 @@ namespace CylaLia.SAP
 		public CylaLia.BaseLayer.DI.EmailGroupParams Add()
 		{
 			object val = emailgroupparamscollection.Add();
-			dynamic tempVar = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.EmailGroupParams>(val, this);
+			dynamic tempVar = Wrapper.Wrapper.GetWrapper(val, this);
 			// Unlike Item, this lambda calls Add again, so each re-fetch appends another entry to
 			// the collection.
 			disposables.Add(new DisposeDecriptor() {BaseObject = tempVar , GetOriginSAPValueMethod =  () => emailgroupparamscollection.Add(), NameMethod = "Add"});
@@ -89,6 +89,14 @@ namespace CylaLia.SAP
 			// The dynamic cast throws at run time if the object is not an
 			// EmailGroupParamsCollection.
 			this.emailgroupparamscollection = (dynamic)newObject;
+		}
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
 		}
 	}
 }

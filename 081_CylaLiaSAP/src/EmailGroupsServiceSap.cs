@@ -24,7 +24,7 @@ namespace CylaLia.SAP
         {
             // LogIgnore keeps this getter out of PostSharp logging, since it is read after every
             // call.
-            [LogIgnore()]
+            [Log(AttributeExclude = true)]
             get
             {
                 return emailgroupsservice;
@@ -46,7 +46,7 @@ namespace CylaLia.SAP
         public string Token
         {
             // LogIgnore keeps the token value out of PostSharp logs.
-            [LogIgnore()]
+            [Log(AttributeExclude = true)]
             get
             {
                 return token;

@@ -126,5 +126,13 @@ namespace CylaLia.SAP
 			// in place.
 			this.OriginalSapObject = (SAPbobsCOM.EmployeeIDTypeParamsCollection)newObject;
 		}
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
 	}
 }

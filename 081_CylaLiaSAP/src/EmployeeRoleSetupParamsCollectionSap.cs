@@ -156,5 +156,13 @@ namespace CylaLia.SAP
             // wrapper empty.
             this.OriginalSapObject = (SAPbobsCOM.EmployeeRoleSetupParamsCollection)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -1,4 +1,3 @@
-using CylaLia.BaseLayer.Command;
 
 namespace CylaLia.SAP
 {

@@ -94,7 +94,7 @@ namespace CylaLia.SAP
 			 // value.
 			 object GetEmployeeRoleSetupList() => employeerolessetupservice.GetEmployeeRoleSetupList();
 			var _GetEmployeeRoleSetupList = GetEmployeeRoleSetupList();
-			var aEmployeeRoleSetupParamsCollection = _GetEmployeeRoleSetupList.GetWrapper<SAPbobsCOM.EmployeeRoleSetupParamsCollection>(this);
+			var aEmployeeRoleSetupParamsCollection = _GetEmployeeRoleSetupList.GetWrapper(this);
 			disposables.Add(new BaseCom.DisposeDecriptor()
 			{
 				BaseObject = aEmployeeRoleSetupParamsCollection,

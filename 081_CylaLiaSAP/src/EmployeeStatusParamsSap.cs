@@ -1,5 +1,4 @@
 using PostSharp.Patterns.Diagnostics;
-using PostSharp.Reflection;
 using CylaLia.SAP.Wrapper;
 using Dk = CylaLia.BaseLayer;
 using CylaLia.SAP.Common;

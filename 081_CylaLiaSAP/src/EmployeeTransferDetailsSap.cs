@@ -104,5 +104,13 @@ namespace CylaLia.SAP
             // old reference.
             this.employeetransferdetails = newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

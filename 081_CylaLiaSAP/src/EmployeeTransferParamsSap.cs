@@ -4,8 +4,6 @@ using CylaLia.SAP.Common;
 using CylaLia.SAP.BaseCom;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.Core;
-using CylaLia.SAP.Common.SapStatistics;
 using PostSharp.Extensibility;
 using PostSharp.Patterns.Diagnostics;
 

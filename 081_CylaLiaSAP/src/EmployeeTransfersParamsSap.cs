@@ -122,5 +122,13 @@ var wrapper = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.EmployeeTransferParams>(empl
             // The cast throws InvalidCastException if newObject is not an EmployeeTransfersParams.
             this.employeetransfersparams=(SAPbobsCOM.EmployeeTransfersParams)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

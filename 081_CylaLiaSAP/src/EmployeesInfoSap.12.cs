@@ -1,13 +1,9 @@
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Repository;
-using CylaLia.SAP.UIItems;
 using CylaLia.SAP.Wrapper;
 using NLog;
-using SAPbouiCOM.Framework;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.BaseLayer.DI;
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Repository;
 namespace CylaLia.SAP
 {
     internal partial class EmployeesInfoSap : BaseCOMBridge, CylaLia.BaseLayer.DI.EmployeesInfo

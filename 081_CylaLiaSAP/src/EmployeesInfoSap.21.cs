@@ -1,7 +1,6 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Service;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using System;
@@ -15,7 +14,7 @@ namespace CylaLia.SAP
         {
             get { return employeesinfo.LinkedVendor; }
             // Only the setter is logged; reading the vendor is not.
-            [LogActivity(SeverityException = LogSeverity.Warning, OverrideLevel = 1)]
+            [Log]
             set { employeesinfo.LinkedVendor = value; }
         }
 
@@ -39,7 +38,7 @@ namespace CylaLia.SAP
             get { return employeesinfo.UpdateTime; }
         }
 
-        [LogActivity(SeverityException = LogSeverity.Warning, OverrideLevel = 1)]
+        [Log]
         public void SaveToFile(string FileName)
         {
             employeesinfo.SaveToFile(FileName);
@@ -48,7 +47,7 @@ namespace CylaLia.SAP
             Execute(OriginalSapObject, "SaveToFile");
         }
 
-        [LogActivity(SeverityException = LogSeverity.Warning, OverrideLevel = 1)]
+        [Log]
         public int Add()
         {
             // Inside the caller's transaction the add runs directly, so it commits or rolls back
@@ -73,7 +72,7 @@ namespace CylaLia.SAP
             }
         }
 
-        [LogActivity(SeverityException = LogSeverity.Warning, OverrideLevel = 1)]
+        [Log]
         public void SaveXML(ref string FileName)
         {
             // FileName is passed by ref, so any value the DI call writes back reaches the caller.
@@ -81,7 +80,7 @@ namespace CylaLia.SAP
             Execute(OriginalSapObject, "SaveXML");
         }
 
-        [LogActivity(SeverityException = LogSeverity.Warning, OverrideLevel = 1)]
+        [Log]
         public int Update()
         {
             if (TransactionManager.InTransaction(Token))

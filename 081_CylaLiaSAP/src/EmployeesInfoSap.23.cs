@@ -18,19 +18,9 @@ namespace CylaLia.SAP
         /// </summary>
         public override void SetOriginalSapObject(object newObject)
         {
-            base.SetOriginalSapObject(newObject);
             employeesinfo = (dynamic)newObject;
         }
         #endregion
-
-        public bool GetByKey(int EmployeeID)
-        {
-            var returnValue = employeesinfo.GetByKey(EmployeeID);
-            // The DI call runs first and Execute then checks its outcome, so the raw result is
-            // returned only after that check.
-            Execute(OriginalSapObject, "GetByKey");
-            return returnValue;
-        }
 
         private int AddRecord()
         {

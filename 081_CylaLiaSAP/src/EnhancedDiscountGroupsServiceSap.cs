@@ -1,10 +1,11 @@
 using System;
-using BaseLayer = CylaLia.BaseLayer.DI;
 using SAPbobsCOM;
 using CylaLia.SAP.Common;
 using PostSharp.Patterns.Diagnostics;
 namespace CylaLia.SAP
 {
+    using BaseLayer = CylaLia.BaseLayer.DI;
+
     [Wrapper.Wraps(WrapperType = typeof(SAPbobsCOM.EnhancedDiscountGroupsService))]
     internal class EnhancedDiscountGroupsServiceSap : BaseCom.BaseCOMBridge, BaseLayer.EnhancedDiscountGroupsService
     {

@@ -5,7 +5,6 @@ namespace CylaLia.SAP
 { 
 	using System;
 	using CylaLia.BaseLayer.DI;
-	using SAPbobsCOM;
 	using CylaLia.SAP.BaseCom;
 	using CylaLia.SAP.Wrapper;
 

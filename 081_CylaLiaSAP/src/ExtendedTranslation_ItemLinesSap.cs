@@ -126,5 +126,13 @@ namespace CylaLia.SAP
             // not at compile time.
             extendedtranslation_itemlines = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -3,7 +3,7 @@ using CylaLia.SAP.BaseCom;
 using SAPbobsCOM;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Wrapper;
-using AspectLogger.Sap;
+using PostSharp.Patterns.Diagnostics;
 namespace CylaLia.SAP
 {
 	[Wraps(WrapperType = typeof(SAPbobsCOM.ExtendedTranslationsService))]
@@ -14,7 +14,7 @@ namespace CylaLia.SAP
 
 
 		#region Constructors
-		[UsesLogger]
+		[Log]
 		public ExtendedTranslationsServiceSap (SAPbobsCOM.ExtendedTranslationsService __extendedtranslationsservice)
         {
             extendedtranslationsservice = __extendedtranslationsservice;
@@ -24,18 +24,18 @@ namespace CylaLia.SAP
 		public SAPbobsCOM.ExtendedTranslationsService OriginalSapObject
         {
             get { return extendedtranslationsservice; }
-            [UsesLogger]
+            [Log]
 			private set { extendedtranslationsservice = value; }
         }
 		public string Token
         {
             get { return token; }
-            [UsesLogger]
+            [Log]
 			set { token = value; }
         }
 		#endregion
 		#region Methods
-		[UsesLogger]
+		[Log]
 		public object GetDataInterface (CylaLia.BaseLayer.DI.ExtendedTranslationsServiceDataInterfaces enumMSDI)
         {
 
@@ -51,7 +51,7 @@ namespace CylaLia.SAP
 			var returnValue = Wrapper.Wrapper.GetWrapper(returnTmp , this);
 			return returnValue;
         }
-		[UsesLogger]
+		[Log]
 		public object GetDataInterfaceFromXMLFile (string bstrFileName)
         {
 
@@ -65,7 +65,7 @@ namespace CylaLia.SAP
 			var returnValue = Wrapper.Wrapper.GetWrapper(returnTmp , this);
 			return returnValue;
         }
-		[UsesLogger]
+		[Log]
 		public object GetDataInterfaceFromXMLString (string bstrXMLString)
         {
 
@@ -79,7 +79,7 @@ namespace CylaLia.SAP
 			var returnValue = Wrapper.Wrapper.GetWrapper(returnTmp , this);
 			return returnValue;
         }
-		[UsesLogger]
+		[Log]
 		public CylaLia.BaseLayer.DI.ExtendedTranslationParams AddExtendedTranslation (CylaLia.BaseLayer.DI.ExtendedTranslation pIExtendedTranslation)
         {
 
@@ -104,7 +104,7 @@ namespace CylaLia.SAP
 			Execute(OriginalSapObject, "AddExtendedTranslation");
 			return returnValue;
         }
-		[UsesLogger]
+		[Log]
 		public void UpdateExtendedTranslation (CylaLia.BaseLayer.DI.ExtendedTranslation pIExtendedTranslation)
         {
 
@@ -119,7 +119,7 @@ namespace CylaLia.SAP
 			extendedtranslationsservice.UpdateExtendedTranslation(_piextendedtranslation) ;
 			Execute(OriginalSapObject, "UpdateExtendedTranslation");
         }
-		[UsesLogger]
+		[Log]
 		public void DeleteExtendedTranslation (CylaLia.BaseLayer.DI.ExtendedTranslationParams pIExtendedTranslationParams)
         {
 
@@ -134,7 +134,7 @@ namespace CylaLia.SAP
 			extendedtranslationsservice.DeleteExtendedTranslation(_piextendedtranslationparams) ;
 			Execute(OriginalSapObject, "DeleteExtendedTranslation");
         }
-		[UsesLogger]
+		[Log]
 		public CylaLia.BaseLayer.DI.ExtendedTranslation GetExtendedTranslation (CylaLia.BaseLayer.DI.ExtendedTranslationParams pIExtendedTranslationParams)
         {
 
@@ -159,7 +159,7 @@ namespace CylaLia.SAP
 			Execute(OriginalSapObject, "GetExtendedTranslation");
 			return returnValue;
         }
-		[UsesLogger]
+		[Log]
 		public CylaLia.BaseLayer.DI.ExtendedTranslationsParams GetExtendedTranslationList ()
         {
 
@@ -185,22 +185,30 @@ namespace CylaLia.SAP
 		#endregion
 
 		#region DisposeMethods
-		[UsesLogger]
+		[Log]
 		public override void DisposeImp()
 		{
 				//release unmanaged resources
 			   	Common.Memory.ReleaseCOMObject (OriginalSapObject);
 			    OriginalSapObject = null;
 		}
-		[UsesLogger]
+		[Log]
 		public override object GetOriginalSapObject()
 		{
 				return extendedtranslationsservice;
 		}
-		[UsesLogger]
+		[Log]
 		public override void SetOriginalSapObject(object newObject)
 		{
 			    this.extendedtranslationsservice = (SAPbobsCOM.ExtendedTranslationsService)newObject;
+		}
+
+		/// <summary>
+		/// Notes the DI call about to run; with ENABLE_OBJECT_VALIDATION the wrapped object is
+		/// passed too. Nothing is recorded in this build.
+		/// </summary>
+		private void AddMethodInfo(string methodName, object sapObject = null)
+		{
 		}
 		#endregion
 	}

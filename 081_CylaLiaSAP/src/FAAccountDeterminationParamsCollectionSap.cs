@@ -25,7 +25,7 @@ internal class FAAccountDeterminationParamsCollectionSap : BaseCOMBridge, CylaLi
         // The delegate is kept so the disposal tracking can fetch the same COM entry again by
         // index; it is invoked once here to build the wrapper.
         Func<object> func = () => OriginalSapObject.Item(vtIndex);
-        dynamic wrapper = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.FAAccountDeterminationParams>(func(), this);
+        dynamic wrapper = Wrapper.Wrapper.GetWrapper(func(), this);
         // Every wrapper returned is tracked, so repeated calls with the same index add one
         // descriptor each.
         disposables.Add(new DisposeDecriptor { BaseObject = wrapper, GetOriginSAPValueMethod = func, NameMethod = "Item" });
@@ -41,7 +41,7 @@ internal class FAAccountDeterminationParamsCollectionSap : BaseCOMBridge, CylaLi
         // Stored so the tracked entry can be re-obtained, but calling it again would invoke Add
         // and append another entry.
         Func<object> func = () => OriginalSapObject.Add();
-        dynamic wrapper = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.FAAccountDeterminationParams>(func(), this);
+        dynamic wrapper = Wrapper.Wrapper.GetWrapper(func(), this);
         disposables.Add(new DisposeDecriptor { BaseObject = wrapper, GetOriginSAPValueMethod = func, NameMethod = "Add" });
         Execute(OriginalSapObject, "Add");
         CylaLia.BaseLayer.DI.FAAccountDeterminationParams result = wrapper;
@@ -81,5 +81,13 @@ internal class FAAccountDeterminationParamsCollectionSap : BaseCOMBridge, CylaLi
     {
         // The dynamic cast throws at runtime if the object is not this COM collection type.
         OriginalSapObject = (dynamic)newObject;
+    }
+
+    /// <summary>
+    /// Enumeration is not supported; callers iterate with Count and Item.
+    /// </summary>
+    public System.Collections.IEnumerator GetEnumerator()
+    {
+        throw new System.NotSupportedException();
     }
 }

@@ -18,8 +18,8 @@ namespace CylaLia.SAP
 
 
 
-        [LogWarning]
-        [LogDebug]
+        [Log(LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public FIFOLayersSap(SAPbobsCOM.FIFOLayers __fifolayers)
         {
             // The argument is stored without a null check, so a null object fails on first use.
@@ -38,71 +38,71 @@ namespace CylaLia.SAP
 
 
 
-        [LogWarning]
-        [LogDebug]
+        [Log(LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public string Token
         {
             get { return token; }
             set { token = value; }
         }
 
-        [LogWarning]
-        [LogDebug]
+        [Log(LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public int TransactionSequenceNum
         {
             get { return fifolayers.TransactionSequenceNum; }
             set { fifolayers.TransactionSequenceNum = value; }
         }
 
-        [LogWarning]
-        [LogDebug]
+        [Log(LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public int LayerID
         {
             get { return fifolayers.LayerID; }
             set { fifolayers.LayerID = value; }
         }
 
-        [LogWarning]
-        [LogDebug]
+        [Log(LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public double Quantity
         {
             get { return fifolayers.Quantity; }
             set { fifolayers.Quantity = value; }
         }
 
-        [LogWarning]
-        [LogDebug]
+        [Log(LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public double Price
         {
             get { return fifolayers.Price; }
             set { fifolayers.Price = value; }
         }
 
-        [LogWarning]
-        [LogDebug]
+        [Log(LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public double LineTotal
         {
             get { return fifolayers.LineTotal; }
             set { fifolayers.LineTotal = value; }
         }
 
-        [LogWarning]
-        [LogDebug]
+        [Log(LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public int Count
         {
             get { return fifolayers.Count; }
         }
 
-        [LogWarning]
-        [LogDebug]
+        [Log(LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public int BaseLine
         {
             get { return fifolayers.BaseLine; }
             set { fifolayers.BaseLine = value; }
         }
 
-        [LogWarning]
-        [LogDebug]
+        [Log(LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public void Add()
         {
             // The COM call runs first and Execute follows with the same object, so Execute sees
@@ -111,8 +111,8 @@ namespace CylaLia.SAP
             Execute(OriginalSapObject, "Add");
         }
 
-        [LogWarning]
-        [LogDebug]
+        [Log(LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public void SetCurrentLine(int LineNum)
         {
             fifolayers.SetCurrentLine(LineNum);
@@ -122,8 +122,8 @@ namespace CylaLia.SAP
 
 
 
-        [LogWarning]
-        [LogDebug]
+        [Log(LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public override void DisposeImp()
         {
             // The wrapper clears its reference after releasing the COM object, so any member used
@@ -132,12 +132,12 @@ namespace CylaLia.SAP
             OriginalSapObject = null;
         }
 
-        [LogWarning]
-        [LogDebug]
+        [Log(LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public override object GetOriginalSapObject() { return OriginalSapObject; }
 
-        [LogWarning]
-        [LogDebug]
+        [Log(LogLevel.Warning)]
+        [Log(LogLevel.Debug)]
         public override void SetOriginalSapObject(object newObject) { fifolayers = (dynamic)newObject; }
 
 

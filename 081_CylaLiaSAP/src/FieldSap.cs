@@ -16,14 +16,14 @@ namespace CylaLia.SAP
         {
             get
             {
-                return field;
+                return this.field;
             }
 
-            private set { field = value; }
+            private set { this.field = value; }
         }
 		public FieldSap(SAPbobsCOM.Field __field)
 		{
-			field = __field;
+			this.field = __field;
 		}
         private string token;
         public string Token
@@ -34,36 +34,36 @@ namespace CylaLia.SAP
         }
 		public string Name
 		{
-			get { return field.Name; }
+			get { return this.field.Name; }
 		}
 
 		public BoFieldTypes Type
 		{
 			// Maps the COM enum onto the program's own enum, so callers never depend on the COM
 			// type.
-			get { return Wrapper.Wrapper.ConvertEnum<BoFieldTypes>(field.Type); }
+			get { return Wrapper.Wrapper.ConvertEnum<BoFieldTypes>(this.field.Type); }
 		}
 		public int Size
 		{
-			get { return field.Size; }
+			get { return this.field.Size; }
 		}
 
 		public object Value
 		{
-			get { return field.Value; }
+			get { return this.field.Value; }
 			// The value goes to the COM field unchanged; no conversion happens here.
-			set { field.Value = value; }
+			set { this.field.Value = value; }
 		}
 
 		public string Description
 		{
-			get { return field.Description; }
+			get { return this.field.Description; }
 		}
 
 		public string ValidValue
 		{
-			get { return field.ValidValue ; }
-			set { field.ValidValue = value; }
+			get { return this.field.ValidValue ; }
+			set { this.field.ValidValue = value; }
 		}
         private ValidValues validvalues;
         public ValidValues ValidValues
@@ -74,10 +74,10 @@ namespace CylaLia.SAP
                 {
                      // Built only on first access and cached, so every later call returns the same
                      // wrapper and it is registered for disposal only once.
-                     validvalues = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.ValidValues>(field.ValidValues, this);
+                     validvalues = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.ValidValues>(this.field.ValidValues, this);
                     // The lambda re-reads field.ValidValues when called, so it follows whatever
                     // COM object field holds at that time rather than the one captured now.
-                    disposables.Add(new DisposeDecriptor() { BaseObject = validvalues, GetOriginSAPValueMethod = () => { return field.ValidValues; }, NameProperty = "ValidValues" });
+                    disposables.Add(new DisposeDecriptor() { BaseObject = validvalues, GetOriginSAPValueMethod = () => { return this.field.ValidValues; }, NameProperty = "ValidValues" });
                 }
                     
                 return validvalues;
@@ -86,32 +86,32 @@ namespace CylaLia.SAP
 
 		public BoFldSubTypes SubType
 		{
-			get { return Wrapper.Wrapper.ConvertEnum<BoFldSubTypes>(field.SubType); }
+			get { return Wrapper.Wrapper.ConvertEnum<BoFldSubTypes>(this.field.SubType); }
 		}
 
 		public string LinkedTable
 		{
-			get { return field.LinkedTable; }
+			get { return this.field.LinkedTable; }
 		}
 
 		public string DefaultValue
 		{
-			get { return field.DefaultValue; }
+			get { return this.field.DefaultValue; }
 		}
 
 		public BoYesNoEnum Mandatory
 		{
-			get { return Wrapper.Wrapper.ConvertEnum<BoYesNoEnum>(field.Mandatory); }
+			get { return Wrapper.Wrapper.ConvertEnum<BoYesNoEnum>(this.field.Mandatory); }
 		}
 
 		public int FieldID
 		{
-			get { return field.FieldID; }
+			get { return this.field.FieldID; }
 		}
 
 		public string Table
 		{
-			get { return field.Table; }
+			get { return this.field.Table; }
 		}
 
 		public BoYesNoEnum IsNull()

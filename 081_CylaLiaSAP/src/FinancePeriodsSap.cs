@@ -1,8 +1,5 @@
-using CylaLia.Log;
-using CylaLia.SAP.BaseCoreToCom;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.Wrapper.SafeCheck;
 using CylaLia.SAP.Wrapper;
 
 namespace CylaLia.SAP
@@ -106,6 +103,14 @@ namespace CylaLia.SAP
             // The dynamic conversion defers the type check to run time, so an object that is not a
             // FinancePeriods fails here with a runtime error.
             financeperiods = (dynamic)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

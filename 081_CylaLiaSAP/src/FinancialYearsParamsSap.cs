@@ -2,7 +2,6 @@ using System;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.WrapperDecorator;
 using SAPbobsCOM;
 
 namespace CylaLia.SAP
@@ -95,6 +94,14 @@ namespace CylaLia.SAP
             // The dynamic cast fails at runtime if newObject is not a
             // SAPbobsCOM.FinancialYearsParams.
             financialyearsparams = (dynamic)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using CylaLia.SAP.Wrapper;
-using CylaLia.BaseLayer.Model;
 using CylaLia.BaseLayer.DI;
 using SAPbobsCOM;
 using CylaLia.SAP.BaseCom;

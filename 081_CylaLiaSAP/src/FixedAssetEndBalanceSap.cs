@@ -4,6 +4,7 @@ using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
 using System;
+using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP
 {
@@ -22,7 +23,7 @@ namespace CylaLia.SAP
         /// Token is only stored and returned; nothing in this class reads it.
         /// </summary>
         private string token;
-        [Logging.Log()]
+        [Log()]
         public SAPbobsCOM.FixedAssetEndBalance OriginalSapObject
         {
             get
@@ -35,14 +36,14 @@ namespace CylaLia.SAP
             }
         }
 
-        [Logging.Log()]
+        [Log()]
         public FixedAssetEndBalanceSap(SAPbobsCOM.FixedAssetEndBalance __fixedassetendbalance)
         {
             // A null argument is accepted here and fails only on first member access.
             fixedassetendbalance = __fixedassetendbalance;
         }
 
-        [Logging.Log()]
+        [Log()]
         public string Token
         {
             get
@@ -59,7 +60,7 @@ namespace CylaLia.SAP
         /// HistoricalAPC and SalvageValue are the only values with setters; the rest are read-only
         /// here.
         /// </summary>
-        [Logging.Log()]
+        [Log()]
         public double HistoricalAPC
         {
             get
@@ -72,7 +73,7 @@ namespace CylaLia.SAP
                 fixedassetendbalance.HistoricalAPC = value;
             }
         }
-        [Logging.Log()]
+        [Log()]
         public double AcquisitionCost
         {
             get
@@ -80,7 +81,7 @@ namespace CylaLia.SAP
                 return fixedassetendbalance.AcquisitionCost;
             }
         }
-        [Logging.Log()]
+        [Log()]
         public double NetBookValue
         {
             get
@@ -88,7 +89,7 @@ namespace CylaLia.SAP
                 return fixedassetendbalance.NetBookValue;
             }
         }
-        [Logging.Log()]
+        [Log()]
         public double HistoricalNBV
         {
             get
@@ -96,7 +97,7 @@ namespace CylaLia.SAP
                 return fixedassetendbalance.HistoricalNBV;
             }
         }
-        [Logging.Log()]
+        [Log()]
         public double OrdinaryDepreciationValue
         {
             get
@@ -104,7 +105,7 @@ namespace CylaLia.SAP
                 return fixedassetendbalance.OrdinaryDepreciationValue;
             }
         }
-        [Logging.Log()]
+        [Log()]
         public double UnplanedDepreciationValue
         {
             get
@@ -112,7 +113,7 @@ namespace CylaLia.SAP
                 return fixedassetendbalance.UnplanedDepreciationValue;
             }
         }
-        [Logging.Log()]
+        [Log()]
         public double SpecialDepreciationValue
         {
             get
@@ -120,7 +121,7 @@ namespace CylaLia.SAP
                 return fixedassetendbalance.SpecialDepreciationValue;
             }
         }
-        [Logging.Log()]
+        [Log()]
         public double WriteUp
         {
             get
@@ -128,7 +129,7 @@ namespace CylaLia.SAP
                 return fixedassetendbalance.WriteUp;
             }
         }
-        [Logging.Log()]
+        [Log()]
         public double SalvageValue
         {
             get
@@ -141,7 +142,7 @@ namespace CylaLia.SAP
                 fixedassetendbalance.SalvageValue = value;
             }
         }
-        [Logging.Log()]
+        [Log()]
         public double Quantity
         {
             get
@@ -149,7 +150,7 @@ namespace CylaLia.SAP
                 return fixedassetendbalance.Quantity;
             }
         }
-        [Logging.Log()]
+        [Log()]
         public void ToXMLFile(string bstrFileName)
         {
             fixedassetendbalance.ToXMLFile(bstrFileName);
@@ -157,17 +158,17 @@ namespace CylaLia.SAP
             // export has been handed to it.
             Execute(OriginalSapObject, "ToXMLFile");
         }
-        [Logging.Log()]
+        [Log()]
         public string ToXMLString()
         {
             return fixedassetendbalance.ToXMLString();
         }
-        [Logging.Log()]
+        [Log()]
         public string GetXMLSchema()
         {
             return fixedassetendbalance.GetXMLSchema();
         }
-        [Logging.Log()]
+        [Log()]
         public void FromXMLFile(string bstrFileName)
         {
             fixedassetendbalance.FromXMLFile(bstrFileName);
@@ -175,13 +176,13 @@ namespace CylaLia.SAP
             // moving it before the call would change what it sees.
             Execute(OriginalSapObject, "FromXMLFile");
         }
-        [Logging.Log()]
+        [Log()]
         public void FromXMLString(string bstrXML)
         {
             fixedassetendbalance.FromXMLString(bstrXML);
             Execute(OriginalSapObject, "FromXMLString");
         }
-        [Logging.Log()]
+        [Log()]
         public override void DisposeImp()
         {
             // The COM object is released explicitly instead of waiting on the garbage collector,
@@ -190,12 +191,12 @@ namespace CylaLia.SAP
             Common.Memory.ReleaseCOMObject(OriginalSapObject);
             OriginalSapObject = null;
         }
-        [Logging.Log()]
+        [Log()]
         public override object GetOriginalSapObject()
         {
             return fixedassetendbalance;
         }
-        [Logging.Log()]
+        [Log()]
         public override void SetOriginalSapObject(object newObject)
         {
             // The dynamic cast binds at run time, so an object of another type fails here with a

@@ -1,6 +1,5 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.BaseCom.Util;
 using CylaLia.SAP.Wrapper;
 
 namespace CylaLia.SAP

@@ -3,7 +3,6 @@ namespace CylaLia.SAP
     using System;
     using System.Runtime.CompilerServices;
 
-    using CylaLia.BaseLayer.Common.Logging;
     using CylaLia.BaseLayer.DI;
 
     using CylaLia.SAP.BaseCom;

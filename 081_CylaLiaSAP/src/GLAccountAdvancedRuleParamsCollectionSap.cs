@@ -93,5 +93,13 @@ namespace CylaLia.SAP
             // expected collection type fails here.
             owner.OriginalSapObject = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -1,7 +1,6 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using System;
-using ItemType = CylaLia.BaseLayer.Constants.ItemType;
 
 namespace CylaLia.SAP
 {

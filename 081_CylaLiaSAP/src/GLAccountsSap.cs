@@ -87,5 +87,13 @@ namespace CylaLia.SAP
             // Cast through dynamic, so a wrong object type fails only at runtime.
             this.glaccounts = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -3,7 +3,6 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
-using PostSharp.Patterns.Common;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP

@@ -84,5 +84,13 @@ namespace CylaLia.SAP
             // SAPbobsCOM.GeneralCollectionParams.
             this.generalcollectionparams = (SAPbobsCOM.GeneralCollectionParams)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

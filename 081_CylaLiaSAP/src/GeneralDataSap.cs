@@ -4,7 +4,6 @@ using CylaLia.BaseLayer;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using SAPbobsCOM;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP

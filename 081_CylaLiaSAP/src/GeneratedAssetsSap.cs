@@ -1,7 +1,6 @@
 using System;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Exceptions;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;

@@ -111,5 +111,13 @@ namespace CylaLia.SAP
 			// The cast is dynamic, so a wrong type fails only when the field is next used.
 			govpaycodeauthorities = (dynamic)newObject;
 		}
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
 	}
 }

@@ -11,7 +11,7 @@ namespace CylaLia.SAP
     using CylaLia.SAP.Common;
 
     [CylaLia.SAP.Wrapper.Wraps(WrapperType = typeof(SAPbobsCOM.GovPayCodeParamsCollection))]
-    class GovPayCodeParamsCollectionSap : BaseCOMBridge, DI.GovPayCodeParamsCollection
+    class GovPayCodeParamsCollectionSap : BaseCOMBridge, CylaLia.BaseLayer.DI.GovPayCodeParamsCollection
     {
         public SAPbobsCOM.GovPayCodeParamsCollection OriginalSapObject { get; private set; }
 
@@ -32,7 +32,7 @@ namespace CylaLia.SAP
             throw new NotSupportedException();
         }
 
-        public DI.GovPayCodeParams Item(object vtIndex)
+        public CylaLia.BaseLayer.DI.GovPayCodeParams Item(object vtIndex)
         {
             var wrapper = CylaLia.SAP.Wrapper.Wrapper.GetWrapper<SAPbobsCOM.GovPayCodeParams>(OriginalSapObject.Item(vtIndex), this);
             // The descriptor stores a delegate that re-calls Item with the same vtIndex, so the
@@ -42,7 +42,7 @@ namespace CylaLia.SAP
             return wrapper;
         }
 
-        public DI.GovPayCodeParams Add()
+        public CylaLia.BaseLayer.DI.GovPayCodeParams Add()
         {
             var wrapper = CylaLia.SAP.Wrapper.Wrapper.GetWrapper<SAPbobsCOM.GovPayCodeParams>(OriginalSapObject.Add(), this);
             // The stored delegate calls Add again, so invoking it appends another entry to the SAP

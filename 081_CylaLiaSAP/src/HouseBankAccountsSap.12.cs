@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using CylaLia.SAP.Interop;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using Newtonsoft.Json.Linq;
-using CylaLia.SAP.CommonSettings;
 using CylaLia.SAP.BaseCom;
-using CylaLia.BaseLayer.Connection.ConnectionDetails;
 using static CylaLia.BaseLayer.Connection.Transactions.TransactionManager;
 namespace CylaLia.SAP
 {

@@ -3,8 +3,6 @@ namespace CylaLia.SAP
     using BaseCom;
     using BaseLayer;
     using BaseLayer.DI;
-    using SAPbobsCOM;
-    using Utils;
     using Wrapper;
 
     internal partial class HouseBankAccountsSap : BaseCOMBridge, HouseBankAccounts

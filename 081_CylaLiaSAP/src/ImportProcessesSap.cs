@@ -3,7 +3,6 @@ using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
-using PostSharp.Aspects;
 using PostSharp.Extensibility;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;

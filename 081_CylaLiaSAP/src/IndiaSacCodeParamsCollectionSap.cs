@@ -118,5 +118,13 @@ namespace CylaLia.SAP
             // expected COM collection fails here with a runtime binder error.
             indiasaccodeparamscollection = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

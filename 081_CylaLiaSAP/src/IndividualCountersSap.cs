@@ -95,5 +95,13 @@ namespace CylaLia.SAP
             // SAPbobsCOM.IndividualCounters; null passes through.
             individualcounters = (SAPbobsCOM.IndividualCounters)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace CylaLia.SAP
     /// interface; all members are logged by the Log aspect.
     /// </summary>
     [Wraps(WrapperType = typeof(SAPbobsCOM.IntegrationPackageParams))]
-    [Log(AttributeTargetTypeAttributesRelaxation = LoggingRelaxations.AttributeTargetDescendantElements)]
+    [Log]
     class IntegrationPackageParamsSap : BaseCOMBridge, CylaLia.BaseLayer.DI.IntegrationPackageParams
     {
         private SAPbobsCOM.IntegrationPackageParams integrationpackageparams;

@@ -10,7 +10,7 @@ namespace CylaLia.SAP
     /// Maps this wrapper to the SAPbobsCOM.InternalReconciliationBP type it wraps.
     /// </summary>
     [Wraps(WrapperType = typeof(SAPbobsCOM.InternalReconciliationBP))]
-    internal class InternalReconciliationBPSap : BaseCOMBridge, DI.InternalReconciliationBP
+    internal class InternalReconciliationBPSap : BaseCOMBridge, CylaLia.BaseLayer.DI.InternalReconciliationBP
     {
         private SAPbobsCOM.InternalReconciliationBP internalreconciliationbp;
         public SAPbobsCOM.InternalReconciliationBP OriginalSapObject

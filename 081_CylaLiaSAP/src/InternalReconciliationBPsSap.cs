@@ -1,7 +1,6 @@
 using System;
 using SAPbobsCOM;
 using CylaLia.SAP.BaseCom;
-using CylaLia.BaseLayer.CT;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP
@@ -113,6 +112,14 @@ namespace CylaLia.SAP
 		{
 			// The dynamic cast fails at run time if newObject is not an InternalReconciliationBPs.
 			internalreconciliationbps = (dynamic)newObject;
+		}
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
 		}
 	}
 }

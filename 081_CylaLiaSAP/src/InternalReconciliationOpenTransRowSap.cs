@@ -2,7 +2,6 @@ using System;
 using CylaLia.SAP.BaseCom;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Wrapper;
-using CylaLia.Wrapper;
 
 namespace CylaLia.SAP
 {

@@ -3,7 +3,6 @@ using SAPbobsCOM;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.Wrapper.Generators;
 using CylaLia.BaseLayer;
 
 namespace CylaLia.SAP
@@ -116,6 +115,14 @@ namespace CylaLia.SAP
             // The dynamic cast defers the type check to run time, so an object of another type
             // fails here on assignment rather than at compile time.
             internalreconciliationopentransrows = (dynamic)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

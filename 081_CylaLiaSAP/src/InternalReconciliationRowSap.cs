@@ -5,7 +5,6 @@ using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Wrapper;
-using SAPbobsCOM;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP

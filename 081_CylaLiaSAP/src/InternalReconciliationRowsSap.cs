@@ -110,5 +110,13 @@ namespace CylaLia.SAP
         {
             internalreconciliationrows= (SAPbobsCOM.InternalReconciliationRows)newObject;
         }
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
     }
 }

@@ -1,7 +1,8 @@
 using System;
+using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
+using PostSharp.Patterns.Diagnostics;
 
-using CylaLia.SAP.Wrapper.Logging;
 
 namespace CylaLia.SAP
 {
@@ -117,5 +118,13 @@ namespace CylaLia.SAP
 
 
 
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

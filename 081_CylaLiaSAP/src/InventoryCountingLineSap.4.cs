@@ -1,15 +1,9 @@
 using SapBusinessOne = CylaLia.SAP.Wrapper;
-using CylaLia.BaseLayer.SystemParameters;
-using CylaLia.BaseLayer.Wrapping;
-using CylaLia.BaseLayer.Parameters;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Collections;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
-using CylaLia.BaseLayer.SureSap;
 using SAPbobsCOM;
-using CylaLia.BaseLayer.Database;
 
 namespace CylaLia.SAP
 {

@@ -6,8 +6,6 @@ namespace CylaLia.SAP
     using CylaLia.SAP.BaseCom;
     using CylaLia.BaseLayer.DI;
     using CylaLia.SAP.Wrapper;
-    using CylaLia.SAP.Collections;
-    using CylaLia.SAP.Utils;
     using PostSharp.Patterns.Diagnostics;
 
     internal partial class InventoryCountingLineSap

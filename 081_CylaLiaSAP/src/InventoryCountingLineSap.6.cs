@@ -1,9 +1,6 @@
-using CylaLia.SAP.Com;
-using CylaLia.SAP.Com.Exceptions;
 using CylaLia.SAP.Wrapper;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Utils.BaseSap;
 
 namespace CylaLia.SAP
 {

@@ -109,5 +109,13 @@ namespace CylaLia.SAP
             // current object unchanged.
             inventorycountinglineuoms = (SAPbobsCOM.InventoryCountingLineUoMs)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

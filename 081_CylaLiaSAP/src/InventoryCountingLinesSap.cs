@@ -90,5 +90,13 @@ namespace CylaLia.SAP
             // Cast through dynamic, so a wrong type fails only when the field is used.
             this.inventorycountinglines = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -105,5 +105,13 @@ namespace CylaLia.SAP
             // InventoryCountingParamsCollection.
             inventorycountingparamscollection = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

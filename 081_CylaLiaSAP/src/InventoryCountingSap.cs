@@ -1,7 +1,5 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.Core2.Common;
-using CylaLia.Core2.General;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;

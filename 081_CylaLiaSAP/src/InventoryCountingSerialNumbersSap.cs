@@ -1,7 +1,6 @@
 using CylaLia.BaseLayer;
 using CylaLia.SAP;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Interfaces;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
 using System;
@@ -104,5 +103,13 @@ public override void SetOriginalSapObject(object newObject)
 // InventoryCountingSerialNumbers throws here.
 inventorycountingserialnumbers = (dynamic)newObject;
 }
+
+    /// <summary>
+    /// Enumeration is not supported; callers iterate with Count and Item.
+    /// </summary>
+    public System.Collections.IEnumerator GetEnumerator()
+    {
+        throw new System.NotSupportedException();
+    }
 }
 }

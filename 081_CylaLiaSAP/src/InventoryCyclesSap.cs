@@ -1,10 +1,8 @@
 using System;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Wrapper.Utils;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.BaseLayer.Connection.Transactions;
-using CylaLia.BaseLayer.DI.ORMWrapper;
 namespace CylaLia.SAP
 {
     using SAPbobsCOM;

@@ -74,5 +74,13 @@ namespace CylaLia.SAP
         public override void SetOriginalSapObject(object newObject) {
             inventoryopeningbalanceparamscollection = (SAPbobsCOM.InventoryOpeningBalanceParamsCollection)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

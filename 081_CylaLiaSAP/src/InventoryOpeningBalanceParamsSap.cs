@@ -1,5 +1,4 @@
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.SAP;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;

@@ -231,5 +231,13 @@ return inventoryopeningbalanceserialnumbers.Count;
                         throw;
                     }
      }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
 }
 }

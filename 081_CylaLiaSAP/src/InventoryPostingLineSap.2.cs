@@ -1,5 +1,4 @@
 using CylaLia.BaseLayer.DI;
-using SAPbobsCOM;
 
 namespace CylaLia.SAP
 {

@@ -1,8 +1,6 @@
-using CylaLia.BaseLayer.IOC;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Wrapper.Overrides.UserAuthorizationService;
 using BaseLayer = CylaLia.BaseLayer;
 
 namespace CylaLia.SAP

@@ -1,5 +1,4 @@
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Interfaces;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;

@@ -132,5 +132,13 @@ namespace CylaLia.SAP
             // Throws InvalidCastException if newObject is not an InventoryPostingLineUoMs.
             inventorypostinglineuoms = (InventoryPostingLineUoMs)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

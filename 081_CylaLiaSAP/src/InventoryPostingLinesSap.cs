@@ -123,6 +123,14 @@ namespace CylaLia.SAP
             OriginalSapObject = (InventoryPostingLines)newObject;
         }
 
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 
 }

@@ -2,7 +2,6 @@ using System;
 using CylaLia.BaseLayer;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.SAP.Wrapper;
-using CylaLia.BaseLayer.EventArguments;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
@@ -111,6 +110,14 @@ namespace CylaLia.SAP
 			// Converted dynamically, so an object that is not an InventoryPostingSerialNumbers
 			// fails at runtime rather than at compile time.
 			this.inventorypostingserialnumbers = (dynamic)newObject;
+		}
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
 		}
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using CylaLia.BaseLayer.DI;
-using PostSharp.Patterns.Common;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.BaseLayer;
 

@@ -1,10 +1,7 @@
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.BaseSapImplementations;
-using CylaLia.BaseLayer.DBServices;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using SAPbobsCOM;
 
 namespace CylaLia.SAP
 {

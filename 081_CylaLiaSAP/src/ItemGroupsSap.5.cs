@@ -1,11 +1,9 @@
-using PostSharp.Aspects;
 using PostSharp.Extensibility;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP
 {
     using SAPbobsCOM;
-    using BaseLayer.Interfaces;
     using CylaLia.SAP.BaseCom;
     using BaseLayer.DI;
     using CylaLia.SAP.Wrapper;

@@ -1,5 +1,4 @@
 using System;
-using CylaLia.BaseLayer.IDisposableExtension;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.Common;

@@ -1,8 +1,6 @@
 using System;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Exceptions;
-using CylaLia.BaseLayer.SAP;
 
 using CylaLia.SAP.Wrapper;
 

@@ -1,5 +1,4 @@
 using CylaLia.SAP.Wrapper;
-using SAPbobsCOM;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 

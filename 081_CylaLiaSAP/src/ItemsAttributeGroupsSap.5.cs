@@ -1,7 +1,6 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.BaseCom.Types;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;

@@ -1,7 +1,6 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using CylaLia.Utils;
 using Newtonsoft.Json;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;

@@ -1,5 +1,4 @@
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.DI.Settings;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;

@@ -2,10 +2,8 @@ using CylaLia.BaseLayer.DI;
 using SAPbobsCOM;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Core.Interfaces.Ioc;
 using PostSharp.Patterns.Contracts;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.BaseLayer.Search;
 using CylaLia.BaseLayer;
 
 namespace CylaLia.SAP

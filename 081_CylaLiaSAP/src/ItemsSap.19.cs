@@ -2,7 +2,6 @@ using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using SAPbobsCOM;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Suppliers;
 
 namespace CylaLia.SAP
 {

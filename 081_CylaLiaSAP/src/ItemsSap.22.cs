@@ -1,7 +1,5 @@
 using CylaLia.SAP.Wrapper;
-using CylaLia.BaseLayer.Common;
 using CylaLia.BaseLayer.DI;
-using CylaLia.SAP.BinWrapper;
 using CylaLia.SAP.BaseCom;
 
 namespace CylaLia.SAP

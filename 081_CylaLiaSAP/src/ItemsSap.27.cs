@@ -1,10 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.COM;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Extension;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Logger;
 using CylaLia.SAP.Wrapper;
 
 namespace CylaLia.SAP

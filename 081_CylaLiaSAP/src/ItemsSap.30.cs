@@ -32,7 +32,7 @@ namespace CylaLia.SAP
                 // instead of a new wrapper around a fresh COM object.
                 if (attributegroups == null)
                 {
-                    this.attributegroups = CylaLia.SAP.Wrapper.Wrapper.GetWrapper<SAPbobsCOM.ItemsAttributeGroups>(items.AttributeGroups, (object) this);
+                    this.attributegroups = CylaLia.SAP.Wrapper.Wrapper.GetWrapper<SAPbobsCOM.ItemsAttributeGroups>(items.AttributeGroups, this);
                     // Registering the child in disposables ties its lifetime to this object; the
                     // descriptor keeps a delegate that rereads items.AttributeGroups rather than
                     // the value captured now.
@@ -48,7 +48,7 @@ namespace CylaLia.SAP
             {
                 if (intrastatextension == null)
                 {
-                    this.intrastatextension = CylaLia.SAP.Wrapper.Wrapper.GetWrapper<SAPbobsCOM.ItemIntrastatExtension>(items.IntrastatExtension, (object) this);
+                    this.intrastatextension = CylaLia.SAP.Wrapper.Wrapper.GetWrapper<SAPbobsCOM.ItemIntrastatExtension>(items.IntrastatExtension, this);
                     // Same lazy pattern as AttributeGroups: create once, then register with a
                     // delegate to the live SAP property under the name "IntrastatExtension".
                     disposables.Add(new DisposeDecriptor(){ BaseObject = (object) intrastatextension, GetOriginSAPValueMethod = (() => (object) items.IntrastatExtension), NameProperty = "IntrastatExtension"});
@@ -63,7 +63,7 @@ namespace CylaLia.SAP
             {
                 if (barcodes == null)
                 {
-                    this.barcodes = CylaLia.SAP.Wrapper.Wrapper.GetWrapper<SAPbobsCOM.ItemBarCodes>(items.BarCodes, (object) this);
+                    this.barcodes = CylaLia.SAP.Wrapper.Wrapper.GetWrapper<SAPbobsCOM.ItemBarCodes>(items.BarCodes, this);
                     // Registered under "BarCodes" so disposal can find the child, with the
                     // delegate rereading items.BarCodes at that time.
                     disposables.Add(new DisposeDecriptor(){ BaseObject = (object) barcodes, GetOriginSAPValueMethod = (() => (object) items.BarCodes), NameProperty = "BarCodes"});

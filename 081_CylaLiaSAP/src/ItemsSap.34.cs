@@ -1,9 +1,7 @@
 using CylaLia.BaseLayer;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Patterns;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
-using PostSharp.Patterns.Diagnostics.Custom;
 using System;
 
 namespace CylaLia.SAP

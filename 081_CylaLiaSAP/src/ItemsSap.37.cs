@@ -1,7 +1,6 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Utils;
 using CylaLia.SAP.Wrapper;
 using System.Collections.Generic;
 
@@ -43,13 +42,6 @@ namespace CylaLia.SAP
         public override void SetOriginalSapObject(object newObject)
         {
             items = (dynamic)newObject;
-        }
-
-        public bool GetByKey(string ItemCode)
-        {
-            // The DI call runs before Execute reports it, so the report follows the lookup and the
-            // lookup's result is returned unchanged.
-            bool res = items.GetByKey(ItemCode); Execute(OriginalSapObject, "GetByKey"); return res;
         }
 
         private int AddSapItem()

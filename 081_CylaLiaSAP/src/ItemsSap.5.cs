@@ -1,12 +1,6 @@
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.BaseEntities;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Enums.TypesAndEnums;
-using CylaLia.BaseLayer.Enums.TypesAndEnums.Codes;
-using CylaLia.BaseLayer.IntCommon.Interface;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Extensions.Object;
-using CylaLia.SAP.Support.Bridge.ComBridging;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
 

@@ -3,8 +3,6 @@ using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Aspect;
-using CylaLia.SAP.Extensions.Linq;
 
 namespace CylaLia.SAP
 {

@@ -1,9 +1,7 @@
-using CylaLia.BaseLayer.Common;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
-using CylaLia.BaseLayer.Errors;
 
 namespace CylaLia.SAP
 {

@@ -1,4 +1,3 @@
-using CylaLia.BaseLayer.Common.Converter;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
@@ -7,14 +6,8 @@ using System;
 namespace CylaLia.SAP
 
 {
-    /// <summary>
-    /// Links this class to the SAP JournalEntries COM type so the wrapper factory can map it.
-    /// </summary>
-    [Wrapper.Wraps(WrapperType = typeof(SAPbobsCOM.JournalEntries))]
-    internal class JournalEntriesSap : BaseCOMBridge, CylaLia.BaseLayer.DI.JournalEntries
+    internal partial class JournalEntriesSap : BaseCOMBridge, CylaLia.BaseLayer.DI.JournalEntries
     {
-        private SAPbobsCOM.JournalEntries journalentries;
-        private BaseLayer.DI.DataBrowser browser;
 
         [Log]
         public string Reference { get { return journalentries.Reference; } set { journalentries.Reference = value; } }

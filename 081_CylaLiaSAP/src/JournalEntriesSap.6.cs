@@ -14,10 +14,10 @@ namespace CylaLia.SAP
         /// same name through ConvertEnum, in both directions, so callers never handle DI API types
         /// directly.
         /// </summary>
-        public BoYesNoEnum DeferredTax { get => ConvertEnum<BoYesNoEnum>(journalentries.DeferredTax); set => journalentries.DeferredTax = ConvertEnum<SAPbobsCOM.BoYesNoEnum>(value); }
-        public OperationCodeTypeEnum OperationCode { get => ConvertEnum<OperationCodeTypeEnum>(journalentries.OperationCode); set => journalentries.OperationCode = ConvertEnum<SAPbobsCOM.OperationCodeTypeEnum>(value); }
-        public ResidenceNumberTypeEnum ResidenceNumberType { get => ConvertEnum<ResidenceNumberTypeEnum>(journalentries.ResidenceNumberType); set => journalentries.ResidenceNumberType = ConvertEnum<SAPbobsCOM.ResidenceNumberTypeEnum>(value); }
-        public ECDPostingTypeEnum ECDPostingType { get => ConvertEnum<ECDPostingTypeEnum>(journalentries.ECDPostingType); set => journalentries.ECDPostingType = ConvertEnum<SAPbobsCOM.ECDPostingTypeEnum>(value); }
+        public BoYesNoEnum DeferredTax { get => Wrapper.Wrapper.ConvertEnum<BoYesNoEnum>(journalentries.DeferredTax); set => journalentries.DeferredTax = Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.BoYesNoEnum>(value); }
+        public OperationCodeTypeEnum OperationCode { get => Wrapper.Wrapper.ConvertEnum<OperationCodeTypeEnum>(journalentries.OperationCode); set => journalentries.OperationCode = Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.OperationCodeTypeEnum>(value); }
+        public ResidenceNumberTypeEnum ResidenceNumberType { get => Wrapper.Wrapper.ConvertEnum<ResidenceNumberTypeEnum>(journalentries.ResidenceNumberType); set => journalentries.ResidenceNumberType = Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.ResidenceNumberTypeEnum>(value); }
+        public ECDPostingTypeEnum ECDPostingType { get => Wrapper.Wrapper.ConvertEnum<ECDPostingTypeEnum>(journalentries.ECDPostingType); set => journalentries.ECDPostingType = Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.ECDPostingTypeEnum>(value); }
 
         public int ExposedTransNumber { get => journalentries.ExposedTransNumber; set => journalentries.ExposedTransNumber = value; }
         /// <summary>
@@ -25,7 +25,7 @@ namespace CylaLia.SAP
         /// offers no way to set them on the journal entry.
         /// </summary>
         public string PointOfIssueCode { get => journalentries.PointOfIssueCode; }
-        public FolioLetterEnum Letter { get => ConvertEnum<FolioLetterEnum>(journalentries.Letter); }
+        public FolioLetterEnum Letter { get => Wrapper.Wrapper.ConvertEnum<FolioLetterEnum>(journalentries.Letter); }
         public int FolioNumberFrom { get => journalentries.FolioNumberFrom; }
         public int FolioNumberTo { get => journalentries.FolioNumberTo; }
     }

@@ -3,20 +3,16 @@ using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.BaseLayer.Diagnostics;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Wrapper.Const;
-using CylaLia.SAP.Wrapper.Interface;
 using System.Collections.Generic;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.DI.Sap;
-using CylaLia.SAP.Helpers;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP
 {
     internal partial class JournalEntriesSap : BaseCOMBridge, JournalEntries, IBaseSap
     {
-        [Bridge(Enabled = false)]
-        [ExecutionTimeLogger]
+        [Log(AttributeExclude = true)]
+        [Log]
         public int Update()
         {
             // Inside an open transaction the update joins it directly; wrapping it again in a
@@ -33,8 +29,8 @@ namespace CylaLia.SAP
             return TransactionManager.SingleExecutionWithoutTransaction(() => { int lng = journalentries.Update(); Execute(OriginalSapObject, nameof(Update)); return lng; }, Token);
         }
 
-        [Bridge(Enabled = false)]
-        [ExecutionTimeLogger]
+        [Log(AttributeExclude = true)]
+        [Log]
         public int Remove()
         {
             // Removal follows the same rule as Update: join the open transaction, or else run as a
@@ -50,7 +46,7 @@ namespace CylaLia.SAP
         /// Cancel journal entry
         /// </summary>
         /// <returns>a code indicating whether the method succeeded or failed</returns>
-        [ExecutionTimeLogger]
+        [Log]
         public int Cancel()
         {
             int lRetCode;
@@ -66,7 +62,7 @@ namespace CylaLia.SAP
         /// Close journal entry.
         /// </summary>
         /// <returns>a code indicating whether the method succeeded or failed</returns>
-        [ExecutionTimeLogger]
+        [Log]
         public int Close()
         {
             int lRetCode;
@@ -80,7 +76,7 @@ namespace CylaLia.SAP
         /// Sets the current line.
         /// </summary>
         /// <param name="LineNum">The line number, starting from 0.</param>
-        [ExecutionTimeLogger]
+        [Log]
         public void SetCurrentLine(int LineNum)
         {
             journalentries.SetCurrentLine(LineNum);
@@ -92,7 +88,7 @@ namespace CylaLia.SAP
         /// Get the JournalEntry object as XML string.
         /// </summary>
         /// <returns>The output XML string.</returns>
-        [ExecutionTimeLogger]
+        [Log]
         public string GetAsXML()
         {
             return journalentries.GetAsXML();

@@ -2,8 +2,8 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
-using SAPbobsCOM;
 using System;
+using PostSharp.Extensibility;
 
 namespace CylaLia.SAP
 {

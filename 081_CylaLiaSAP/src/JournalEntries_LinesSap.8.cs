@@ -1,11 +1,5 @@
 using CylaLia.BaseLayer.DI;
-using CylaLia.SAP.Wrapper.SAP;
-using CylaLia.BaseLayer.DI.ChooseMatrix;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Base;
-using CylaLia.SAP.DI;
-using CylaLia.SAP.DI.ChooseMatrix;
-using CylaLia.SAP.Wrapper.ChooseMatrix;
 using CylaLia.SAP.BaseCom;
 
 

@@ -8,7 +8,7 @@ using CylaLia.SAP.Wrapper;
 namespace CylaLia.SAP
 {
     [Wrapper.Wraps(WrapperType = typeof(SAP_JournalEntries_Lines))]
-    partial class JournalEntries_LinesSap : BaseCOMBridge, DI.JournalEntries_Lines, IBaseSap
+    partial class JournalEntries_LinesSap : BaseCOMBridge, CylaLia.BaseLayer.DI.JournalEntries_Lines, IBaseSap
     {
         SAP_JournalEntries_Lines journalentries_lines;
 
@@ -27,7 +27,7 @@ namespace CylaLia.SAP
 
         string tokenValue;
 
-        DI.UserFields userfields;
+        CylaLia.BaseLayer.DI.UserFields userfields;
         public UserFields UserFields
         {
             get
@@ -46,7 +46,7 @@ namespace CylaLia.SAP
             }
         }
 
-        DI.CashFlowAssignments primaryformitems;
+        CylaLia.BaseLayer.DI.CashFlowAssignments primaryformitems;
         public int Count
         {
             get

@@ -86,5 +86,13 @@ namespace CylaLia.SAP
 			// at assignment.
 			journalentrydocumenttypeparamscollection = (dynamic)newObject;
 		}
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
 	}
 }

@@ -5,7 +5,6 @@ namespace CylaLia.SAP
     using PostSharp.Patterns.Diagnostics;
     using SAPbobsCOM;
     using SAP.Wrapper;
-    using UtilityLib;
 
     internal partial class KPI_ItemLineSap : BaseCOMBridge, BaseLayer.DI.KPI_ItemLine
     {

@@ -2,7 +2,6 @@ using CylaLia.SAP.BaseCom;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Wrapper;
-using CylaLia.BaseLayer.LogManager;
 
 namespace CylaLia.SAP
 {  

@@ -100,5 +100,13 @@ namespace CylaLia.SAP
             // Throws InvalidCastException if the new object is not a KPIsParams collection.
             kpisparams = (SAPbobsCOM.KPIsParams) newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

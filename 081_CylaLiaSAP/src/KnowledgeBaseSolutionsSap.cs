@@ -16,8 +16,8 @@ namespace CylaLia.SAP
     /// transaction manager keyed by Token.
     /// </summary>
     [Wraps(WrapperType = typeof(SAPbobsCOM.KnowledgeBaseSolutions))]
-    [ExceptionLogging]
-    [DetailedLog]
+    [LogException]
+    [Log]
     class KnowledgeBaseSolutionsSap : CylaLia.SAP.BaseCom.BaseCOMBridge, CylaLia.BaseLayer.DI.KnowledgeBaseSolutions
     {
         private SAPbobsCOM.KnowledgeBaseSolutions knowledgebasesolutions;

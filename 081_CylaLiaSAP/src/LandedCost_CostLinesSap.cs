@@ -109,5 +109,13 @@ namespace CylaLia.SAP
             // The cast throws InvalidCastException if newObject is not a LandedCost_CostLines.
             this.landedcost_costlines = (SAPbobsCOM.LandedCost_CostLines) newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

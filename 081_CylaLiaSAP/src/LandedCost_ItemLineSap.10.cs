@@ -1,4 +1,3 @@
-using CylaLia.SAP.Data;
 using CylaLia.SAP.BaseCom;
 using System;
 

@@ -89,5 +89,13 @@ namespace CylaLia.SAP {
       // The dynamic cast defers the type check to run time; a wrong type fails on assignment.
       landedcost_itemlines = (dynamic)newObject;
     }
+
+    /// <summary>
+    /// Enumeration is not supported; callers iterate with Count and Item.
+    /// </summary>
+    public System.Collections.IEnumerator GetEnumerator()
+    {
+        throw new System.NotSupportedException();
+    }
   }
 }

@@ -28,7 +28,7 @@ namespace CylaLia.SAP
         public LandedCostParams Item(object vtIndex)
         {
             object origin = landedcostsparams.Item(vtIndex);
-            dynamic wrapped = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.LandedCostParams>(origin, this);
+            dynamic wrapped = Wrapper.Wrapper.GetWrapper(origin, this);
 
             // The descriptor's GetOriginSAPValueMethod re-reads the same index, so a later refresh
             // can rebind the wrapper to a fresh COM object for that entry.
@@ -95,6 +95,14 @@ namespace CylaLia.SAP
             // The dynamic cast converts at runtime, so an object of the wrong type fails on
             // assignment.
             this.landedcostsparams = (dynamic)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

@@ -69,5 +69,13 @@ namespace CylaLia.SAP
 			// The dynamic cast is resolved at runtime, so a non-Layers object fails only here.
 			_layers = (dynamic)newObject;
 		}
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
 	}
 }

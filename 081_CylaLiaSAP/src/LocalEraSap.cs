@@ -1,15 +1,10 @@
 using System;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
-using CylaLia.BaseLayer.Audit;
-using CylaLia.SAP.Log;
-using CylaLia.SAP.Queries;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.SAP.Common;
-using CylaLia.BaseLayer.Forms;
-using CylaLia.SAP.Audit;
 
 namespace CylaLia.SAP
 {

@@ -109,5 +109,13 @@ namespace CylaLia.SAP
         /// The dynamic conversion means a wrong object type fails only at run time, on assignment.
         /// </summary>
         public override void SetOriginalSapObject(object newObject) { materialgroupsparams = (dynamic)newObject; }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

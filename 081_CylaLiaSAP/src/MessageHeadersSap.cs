@@ -92,5 +92,13 @@ namespace CylaLia.SAP
             // Throws InvalidCastException unless newObject is a SAPbobsCOM.MessageHeaders.
             this.messageheaders = (SAPbobsCOM.MessageHeaders)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

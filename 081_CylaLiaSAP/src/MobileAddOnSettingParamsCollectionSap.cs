@@ -110,5 +110,13 @@ namespace CylaLia.SAP
             // The cast throws InvalidCastException for an object of another COM type.
             mobileaddonsettingparamscollection = (SAPbobsCOM.MobileAddOnSettingParamsCollection)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

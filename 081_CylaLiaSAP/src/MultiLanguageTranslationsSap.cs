@@ -17,7 +17,7 @@ namespace CylaLia.SAP
     /// is released together with this object.
     /// </summary>
     [Wrapper.Wraps(WrapperType = typeof(SAPbobsCOM.MultiLanguageTranslations))]
-    [Log(ElementAttributes = MulticastAttributes.Public | MulticastAttributes.Instance, AttributePriority = 9)]
+    [Log(AttributePriority = 9)]
     internal class MultiLanguageTranslationsSap : BaseCOMBridge, CylaLia.BaseLayer.DI.MultiLanguageTranslations
     {
         private SAPbobsCOM.MultiLanguageTranslations multilanguagetranslations;

@@ -90,5 +90,13 @@ namespace CylaLia.SAP
             multiplepayments = (SAPbobsCOM.MultiplePayments)
                                     newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

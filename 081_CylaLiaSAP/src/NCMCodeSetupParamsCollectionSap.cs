@@ -1,6 +1,5 @@
 using System;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.DI.DependencyInjection;
 using CylaLia.BaseLayer;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
@@ -89,5 +88,13 @@ namespace CylaLia.SAP
         /// NCMCodeSetupParamsCollection fails here rather than at compile time.
         /// </summary>
         public override void SetOriginalSapObject(object newObject) { ncmcodesetupparamscollection = (dynamic)newObject; }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

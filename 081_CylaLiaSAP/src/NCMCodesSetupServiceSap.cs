@@ -10,7 +10,6 @@ namespace CylaLia.SAP
 
     using NLog;
 
-    using SAPbobsCOM;
     using System;
 
     [Wraps(WrapperType = typeof(SAPbobsCOM.NCMCodesSetupService))]

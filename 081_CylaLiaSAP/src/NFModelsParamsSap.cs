@@ -100,9 +100,6 @@ namespace CylaLia.SAP
 
         public override void DisposeImp()
         {
-            // Child wrappers are released before the collection itself, since they were obtained
-            // from it.
-            DeleteDisposed();
             CylaLia.SAP.Common.Memory.ReleaseCOMObject(OriginalSapObject);
             // Clearing the field makes any later member call fail on null rather than reach a
             // released COM object.
@@ -121,6 +118,14 @@ namespace CylaLia.SAP
         {
             // The cast throws InvalidCastException when the object is not an NFModelsParams.
             nfmodelsparams = (SAPbobsCOM.NFModelsParams)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

@@ -1,6 +1,5 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Exceptions;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
@@ -17,14 +16,14 @@ namespace CylaLia.SAP
     /// excluded at class level and re-enabled per member below.
     /// </summary>
     [LogException(AttributeReplace = true)]
-    [LogAspect(AttributeExclude = true)]
+    [Log(AttributeExclude = true)]
     [Wraps(WrapperType = typeof(SAPbobsCOM.NFTaxCategoryParamsCollection))]
     class NFTaxCategoryParamsCollectionSap : BaseCOMBridge, NFTaxCategoryParamsCollection
      
     {
         private SAPbobsCOM.NFTaxCategoryParamsCollection nftaxcategoryparamscollection;
 
-        [LogAspect(AttributeTargetMemberAttributes = MulticastAttributes.Protected | MulticastAttributes.Instance)]
+        [Log(AttributeTargetMemberAttributes = MulticastAttributes.Protected | MulticastAttributes.Instance)]
         public SAPbobsCOM.NFTaxCategoryParamsCollection OriginalSapObject
         {
             get
@@ -39,7 +38,7 @@ namespace CylaLia.SAP
             }
         }
 
-        [LogAspect(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Constructor)]
+        [Log(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Constructor)]
         public NFTaxCategoryParamsCollectionSap(SAPbobsCOM.NFTaxCategoryParamsCollection __nftaxcategoryparamscollection)
         {
             nftaxcategoryparamscollection = __nftaxcategoryparamscollection;
@@ -48,7 +47,7 @@ namespace CylaLia.SAP
 
         private string _Token;
 
-        [LogAspect(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
+        [Log(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
         public string Token
         {
             set
@@ -63,7 +62,7 @@ namespace CylaLia.SAP
             }
         }
 
-        [LogAspect(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
+        [Log(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
         public int Count
         {
             get
@@ -72,7 +71,7 @@ namespace CylaLia.SAP
             }
         }
 
-        [LogAspect(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
+        [Log(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
         public NFTaxCategoryParams Item(Object vtIndex)
         {
             dynamic result;
@@ -89,7 +88,7 @@ namespace CylaLia.SAP
             return result;
         }
 
-        [LogAspect(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
+        [Log(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
         public NFTaxCategoryParams Add()
         {
             dynamic result; 
@@ -102,7 +101,7 @@ namespace CylaLia.SAP
             return result;
         }
 
-        [LogAspect(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
+        [Log(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
         public void ToXMLFile(string bstrFileName)
         {
             nftaxcategoryparamscollection.ToXMLFile(bstrFileName);
@@ -111,7 +110,7 @@ namespace CylaLia.SAP
             return;
         }
 
-        [LogAspect(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
+        [Log(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
         public override void DisposeImp()
         {
             // After release the field is null, so any later member call fails with a null
@@ -122,7 +121,7 @@ namespace CylaLia.SAP
             return;
         }
 
-        [LogAspect(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
+        [Log(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
         public string ToXMLString()
         {
             string result;
@@ -131,7 +130,7 @@ namespace CylaLia.SAP
             return result;
         }
 
-        [LogAspect(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
+        [Log(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
         public string GetXMLSchema()
         {
             string result;
@@ -139,7 +138,7 @@ namespace CylaLia.SAP
             return result;
         }
 
-        [LogAspect(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
+        [Log(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
         public override object GetOriginalSapObject()
         {
             object result; ;
@@ -147,13 +146,21 @@ namespace CylaLia.SAP
             return result;
         }
 
-        [LogAspect(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
+        [Log(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Instance)]
         public override void SetOriginalSapObject(object newObject)
         {
             // The dynamic cast lets any object that converts to the collection interface be
             // accepted; a wrong type fails at run time here, not at compile time.
             nftaxcategoryparamscollection = (dynamic)newObject;
             return;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

@@ -2,7 +2,6 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
-using SAPbobsCOM;
 using System.Collections.Generic;
 
 using CylaLia.BaseLayer.Connection.Transactions;

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 
 using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.SAP;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
-using static CylaLia.BaseLayer.DI.UtilityFunctions;
 
 namespace CylaLia.SAP
 {

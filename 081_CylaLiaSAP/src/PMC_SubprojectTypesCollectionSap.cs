@@ -111,6 +111,14 @@ namespace CylaLia.SAP
             // COM type throws here.
             pmc_subprojecttypescollection = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 
 }

@@ -87,5 +87,13 @@ namespace CylaLia.SAP
             // leaving the current object in place.
             this.pmc_taskcollection = (SAPbobsCOM.PMC_TaskCollection)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

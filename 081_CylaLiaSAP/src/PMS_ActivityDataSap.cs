@@ -11,7 +11,7 @@ namespace CylaLia.SAP
     /// Associates this wrapper with the COM type PMS_ActivityData.
     /// </summary>
     [Wraps(WrapperType = typeof(SAPbobsCOM.PMS_ActivityData))]
-    class PMS_ActivityDataSap : BaseCOMBridge, BaseLayer.PMS_ActivityData
+    class PMS_ActivityDataSap : BaseCOMBridge, BaseLayer.DI.PMS_ActivityData
     {
         private SAPbobsCOM.PMS_ActivityData pms_activitydata;
 
@@ -76,9 +76,9 @@ namespace CylaLia.SAP
                 pms_activitydata.ActivityID = value;
             }
         }
-        BaseLayer.Fields userfields;
+        BaseLayer.DI.Fields userfields;
 
-        public BaseLayer.Fields UserFields
+        public BaseLayer.DI.Fields UserFields
         { 
             get   
             {

@@ -5,7 +5,6 @@ using System.Dynamic;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.CompositionRoot;
 using CylaLia.SAP.Wrapper;
 using NLog;
 using PostSharp.Patterns.Diagnostics;
@@ -17,7 +16,6 @@ namespace CylaLia.SAP
     [Wraps(WrapperType = typeof(SAPbobsCOM.PMS_DocumentData))]
     class PMS_DocumentDataSap : BaseCOMBridge,PMS_DocumentData
     {
-        [Log(AttributeExclude = true)]
         private SAPbobsCOM.PMS_DocumentData pms_documentdata;
         public SAPbobsCOM.PMS_DocumentData OriginalSapObject 
 		{

@@ -125,5 +125,13 @@ namespace CylaLia.SAP
             pms_openissuescollection = (SAPbobsCOM.PMS_OpenIssuesCollection)newObject;
         }
         #endregion IBaseSap Members
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -43,7 +43,7 @@ namespace CylaLia.SAP
 
         public PMS_StageData Item(object vtIndex)
         {
-            dynamic pms_StageData = Wrapper.GetWrapper<SAPbobsCOM.PMS_StageData>(this.pms_stagescollection.Item(vtIndex), this);
+            dynamic pms_StageData = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.PMS_StageData>(this.pms_stagescollection.Item(vtIndex), this);
 
             // The recorded lambda calls Item again with the same index, so the entry can be
             // re-fetched from the current collection after the wrapped object is replaced.
@@ -62,7 +62,7 @@ namespace CylaLia.SAP
 
         public PMS_StageData Add()
         {
-            dynamic __newObject = Wrapper.GetWrapper<SAPbobsCOM.PMS_StageData>(this.pms_stagescollection.Add(), this);
+            dynamic __newObject = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.PMS_StageData>(this.pms_stagescollection.Add(), this);
 
             // The recorded lambda calls Add again when invoked, so each use of it appends another
             // stage to the collection rather than returning this one.
@@ -111,6 +111,14 @@ namespace CylaLia.SAP
         {
             // The cast throws InvalidCastException unless newObject is a PMS_StagesCollection.
             this.pms_stagescollection = (SAPbobsCOM.PMS_StagesCollection)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

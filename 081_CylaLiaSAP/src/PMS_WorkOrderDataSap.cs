@@ -5,7 +5,6 @@ using System.Linq;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.EventBroker;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP
@@ -14,7 +13,7 @@ namespace CylaLia.SAP
 	/// Provides properties and methods for managing a work order.
 	/// </summary>
 	[Wraps(WrapperType = typeof(SAPbobsCOM.PMS_WorkOrderData))]
-	[LogAspect]
+	[Log]
 	class PMS_WorkOrderDataSap : BaseCOMBridge, CylaLia.BaseLayer.DI.PMS_WorkOrderData
 	{
 		private SAPbobsCOM.PMS_WorkOrderData pms_workorderdata;
@@ -168,7 +167,7 @@ namespace CylaLia.SAP
 			Execute(OriginalSapObject, "FromXMLString");
 		}
 
-		[LogAspect]
+		[Log]
 		public override void DisposeImp()
 		{
 			// Releases the COM reference before clearing the field; clearing first would leave
@@ -179,13 +178,13 @@ namespace CylaLia.SAP
 			this.OriginalSapObject = null;
 		}
 
-		[LogAspect]
+		[Log]
 		public override object GetOriginalSapObject()
 		{
 			return this.pms_workorderdata;
 		}
 
-		[LogAspect]
+		[Log]
 		public override void SetOriginalSapObject(object newObject)
 		{
 			// The cast throws InvalidCastException for any object that is not a PMS_WorkOrderData.

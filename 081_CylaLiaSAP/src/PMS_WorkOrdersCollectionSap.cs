@@ -8,7 +8,7 @@ using CylaLia.BaseLayer.Diagnostics;
 
 namespace CylaLia.SAP
 {
-  [Trace]
+  [Log(LogLevel.Trace)]
   [Wrapper.Wraps(WrapperType = typeof(SAPbobsCOM.PMS_WorkOrdersCollection))]
   class PMS_WorkOrdersCollectionSap : BaseCOMBridge, CylaLia.BaseLayer.DI.PMS_WorkOrdersCollection
   {
@@ -108,6 +108,14 @@ namespace CylaLia.SAP
     {
       // The dynamic cast fails at run time if newObject is not a PMS_WorkOrdersCollection.
       pms_workorderscollection = (dynamic)newObject;
+    }
+
+    /// <summary>
+    /// Enumeration is not supported; callers iterate with Count and Item.
+    /// </summary>
+    public System.Collections.IEnumerator GetEnumerator()
+    {
+        throw new System.NotSupportedException();
     }
   }
 }

@@ -105,5 +105,13 @@ namespace CylaLia.SAP
             // PM_ActivitiesCollection fails here.
             pm_activitiescollection = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -114,5 +114,13 @@ namespace CylaLia.SAP
             // RuntimeBinderException.
             pm_docattachements = (dynamic)newObject;
             }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
         }
     }

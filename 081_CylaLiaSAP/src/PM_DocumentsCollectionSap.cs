@@ -77,5 +77,13 @@ namespace CylaLia.SAP
 		/// PM_DocumentsCollection, and null is accepted.
 		/// </summary>
 		public override void SetOriginalSapObject(object newObject){pm_documentscollection = (SAPbobsCOM.PM_DocumentsCollection)newObject;}
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
 	}
 }

@@ -136,5 +136,13 @@ namespace CylaLia.SAP
                 pm_openissuescollection = (SAPbobsCOM.PM_OpenIssuesCollection)newObject;
             }
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

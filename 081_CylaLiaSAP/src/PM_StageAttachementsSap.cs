@@ -125,5 +125,13 @@ namespace CylaLia.SAP
             // fails here on assignment.
             this.pm_stageattachements = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

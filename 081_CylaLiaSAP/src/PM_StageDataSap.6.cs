@@ -3,9 +3,8 @@ using System.Linq;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Helpers;
-using CylaLia.SAP.Logger;
 using CylaLia.SAP.Wrapper;
+using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP
 {

@@ -673,14 +673,13 @@ namespace CylaLia.SAP
     }
 
     [Log]
-    [return: Log]
     public override object GetOriginalSapObject()
     {
       return pm_subprojectdocumentdata;
     }
 
     [Log]
-    public override void SetOriginalSapObject([Log] object newObject)
+    public override void SetOriginalSapObject(object newObject)
     {
       // The dynamic cast converts at run time, so passing an object that is not a
       // PM_SubprojectDocumentData fails here rather than at compile time; lazily created child

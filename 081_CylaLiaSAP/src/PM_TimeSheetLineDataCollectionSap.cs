@@ -4,7 +4,6 @@ using CylaLia.SAP;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.Common;
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.UserFieldManaging;
 using CylaLia.SAP.BaseCom;
 using DIObject = CylaLia.BaseLayer.DI;
 using PostSharp.Patterns.Diagnostics;
@@ -129,6 +128,14 @@ namespace CylaLia.SAP
             // The dynamic cast converts at run time, so an object of the wrong COM type fails only
             // when it is assigned, not at compile time.
             pm_timesheetlinedatacollection = (dynamic)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

@@ -5,7 +5,7 @@ using SAPbobsCOM;
 
 namespace CylaLia.SAP
 {
-    [LogTrace]
+    [Log(LogLevel.Trace)]
     [Wrapper.Wraps(WrapperType = typeof(SAPbobsCOM.PM_WorkOrderData))]
     class PM_WorkOrderDataSap : BaseCOMBridge, BaseLayer.DI.PM_WorkOrderData
     {

@@ -2,7 +2,6 @@ using CylaLia.SAP.BaseCom;
 using System;
 using CylaLia.BaseLayer;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.todo;
 using CylaLia.BaseLayer.DI;
 
 namespace CylaLia.SAP
@@ -130,5 +129,13 @@ namespace CylaLia.SAP
         }
 
 
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

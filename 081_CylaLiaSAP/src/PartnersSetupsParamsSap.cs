@@ -11,7 +11,7 @@ namespace CylaLia.SAP
     /// </summary>
     [Wraps(WrapperType = typeof(PartnersSetupsParams))]
     [Log]
-    internal class PartnersSetupsParamsSap : BaseCom.BaseCOMBridge, DI.PartnersSetupsParams
+    internal class PartnersSetupsParamsSap : BaseCom.BaseCOMBridge, CylaLia.BaseLayer.DI.PartnersSetupsParams
     {
         /// <summary>
         /// Holds the wrapped DI API collection; DisposeImp sets it to null, so every member that
@@ -152,5 +152,13 @@ namespace CylaLia.SAP
             this.partnerssetupsparams = (PartnersSetupsParams)newObject;
         }
         #endregion
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -6,8 +6,6 @@ using CylaLia.SAP.BaseCom;
 using CylaLia.BaseLayer.DI;
 using PostSharp.Extensibility;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.SAP.Logging.DI.Tools;
-using CylaLia.BaseLayer.BLL.Tools;
 
 namespace CylaLia.SAP
 {

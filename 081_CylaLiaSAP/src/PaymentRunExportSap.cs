@@ -12,10 +12,8 @@ using global::System.Diagnostics.CodeAnalysis;
 using global::System.Linq;
 using global::System.Text;
 using global::System.Linq.Expressions;
-using global::CylaLia.BaseLayer.Common.Helpers;
 using global::PostSharp.Patterns.Diagnostics;
 using global::CylaLia.BaseLayer.Connection.Transactions;
-using global::CylaLia.Exceptions;
 
 using global::CylaLia.BaseLayer.DI;
 

@@ -2,7 +2,6 @@ using System;
 using CylaLia.BaseLayer;
 using CylaLia.SAP.Wrapper;
 using CylaLia.BaseLayer.DI;
-using PostSharp.Patterns.Common;
 using CylaLia.SAP.BaseCom;
 using SAPbobsCOM;
 

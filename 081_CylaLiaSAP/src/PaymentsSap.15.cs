@@ -1,9 +1,6 @@
 using System;
 using CylaLia.BaseLayer.Connection;
 using CylaLia.BaseLayer.Connection.Transactions;
-using CylaLia.BaseLayer.Core.Dto;
-using CylaLia.BaseLayer.Core.Dto.Metadata;
-using CylaLia.BaseLayer.Diagnostic;
 using CylaLia.SAP.Common;
 using SAPbobsCOM;
 using CylaLia.SAP.BaseCom;

@@ -1,14 +1,9 @@
 using CylaLia.BaseLayer.DI;
-using CylaLia.Core2.Common.Patterns;
-using CylaLia.Core2.ExceptionManagement.DI;
-using CylaLia.Core2.ExceptionManagement.IDataSources;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Wrapper.DIWrapper;
 using NLog;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;
-using CylaLia.SAP.WrapperFast;
 
 namespace CylaLia.SAP
 {

@@ -1,11 +1,7 @@
 #region Using
 
-using CylaLia.BaseLayer.Common;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.Extentions;
-using CylaLia.SAP.Gui;
-using CylaLia.SAP.Log;
 using CylaLia.SAP.Wrapper;
 
 using SAPbobsCOM;

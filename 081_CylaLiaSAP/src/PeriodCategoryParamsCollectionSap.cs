@@ -129,5 +129,13 @@ namespace CylaLia.SAP
         {
             this.periodcategoryparamscollection = (SAPbobsCOM.PeriodCategoryParamsCollection)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

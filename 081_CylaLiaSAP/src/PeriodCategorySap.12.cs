@@ -1,10 +1,8 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.CoreUtils;
 using CylaLia.SAP.Wrapper;
 using CylaLia.BaseLayer;
 using PostSharp.Patterns.Diagnostics;
-using SAPbobsCOM;
 using System;
 
 namespace CylaLia.SAP

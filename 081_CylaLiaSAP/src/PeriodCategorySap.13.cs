@@ -1,12 +1,10 @@
 using System;
 
 
-using CylaLia.Core2.DI;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.SAP.LoggingAspect;
 
 
 namespace CylaLia.SAP

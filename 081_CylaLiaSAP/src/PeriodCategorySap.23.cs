@@ -1,15 +1,8 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Enumeration;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.DI;
-using CylaLia.SAP.LinkedObjects.Document;
-using CylaLia.SAP.ModelCreator;
-using CylaLia.SAP.ServiceLayer;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAPModelCreator.SAPModel;
-using CylaLia.SAPModelCreator.SAPModel.Attributes;
 using SAPbobsCOM;
 using System;
 

@@ -91,5 +91,13 @@ namespace CylaLia.SAP
             // PredefinedTextsParams; null passes through.
             OriginalSapObject = (SAPbobsCOM.PredefinedTextsParams)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -1,5 +1,4 @@
 using CylaLia.SAP.Common;
-using CylaLia.SAP.Enums;
 using CylaLia.SAP.Wrapper;
 using System;
 using CylaLia.BaseLayer.DI;

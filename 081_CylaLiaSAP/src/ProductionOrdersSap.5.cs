@@ -1,10 +1,8 @@
 using System.Security.AccessControl;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.DI.Attributes;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Wrapper.AOPAspects;
 using NLog;
 
 namespace CylaLia.SAP {

@@ -1,7 +1,6 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using SAPbobsCOM;
 
 namespace CylaLia.SAP
 {
@@ -48,12 +47,6 @@ namespace CylaLia.SAP
 
 
 
-        bool IBaseCOM.GetByKey(int lAbsEntry)
-        {
-            bool result = productionorders.GetByKey(lAbsEntry);
-            Execute(OriginalSapObject, "GetByKey");
-            return result;
-        }
 
 
     }

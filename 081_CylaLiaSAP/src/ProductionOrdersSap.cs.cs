@@ -3,7 +3,6 @@ using PostSharp.Patterns.Diagnostics;
 using System;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.SAP.Util;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 

@@ -1,10 +1,6 @@
-using CylaLia.BaseLayer.IComponents;
-using CylaLia.BaseLayer.ITypedEnumarables;
-using CylaLia.BaseLayer.IFields;
 
 using CylaLia.BaseLayer.DI;
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Exceptions;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.SAP.BaseCom;

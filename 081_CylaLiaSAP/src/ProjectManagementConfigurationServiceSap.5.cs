@@ -1,5 +1,4 @@
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.ExceptionHandling;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
 using System;

@@ -3,7 +3,6 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
-using SAPbobsCOM;
 
 namespace CylaLia.SAP
 {

@@ -1,6 +1,5 @@
 using CylaLia.BaseLayer;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Extensions;
 using CylaLia.SAP.Wrapper;
 using CylaLia.BaseLayer.DI;
 using SAPbobsCOM;
@@ -14,7 +13,7 @@ namespace CylaLia.SAP
     /// </summary>
     [Wraps(WrapperType = typeof(SAPbobsCOM.ProjectManagementConfigurationService))]
 
-    class ProjectManagementConfigurationServiceSap: BaseCOMBridge, CylaLia.BaseLayer.DI.ProjectManagementConfigurationService, IBaseSap
+    partial class ProjectManagementConfigurationServiceSap: BaseCOMBridge, CylaLia.BaseLayer.DI.ProjectManagementConfigurationService, IBaseSap
     {
         private SAPbobsCOM.ProjectManagementConfigurationService projectmanagementconfigurationservice;
         private string tokenValue;

@@ -12,7 +12,7 @@ namespace CylaLia.SAP
     /// can map between the two.
     /// </summary>
     [Wraps(WrapperType = typeof(SAPbobsCOM.ProjectManagementService))]
-    [NLog]
+    [Log]
     internal class ProjectManagementServiceSap : BaseCOMBridge, CylaLia.BaseLayer.DI.ProjectManagementService
     {
         private SAPbobsCOM.ProjectManagementService projectmanagementservice;

@@ -3,10 +3,8 @@ using SapCommon = CylaLia.SAP.Common;
 
 using CylaLia.SAP.Common;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Types;
 using CylaLia.SAP.Wrapper;
 using CylaLia.BaseLayer;
-using CylaLia.SAP.Common.Formatting;
 
 namespace CylaLia.SAP
 {

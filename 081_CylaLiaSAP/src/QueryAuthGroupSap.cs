@@ -1,4 +1,3 @@
-using CylaLia.BaseLayer.DataWrapper;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;

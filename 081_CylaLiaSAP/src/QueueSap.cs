@@ -3,7 +3,6 @@ using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.OMan;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
 using System;

@@ -107,5 +107,13 @@ namespace CylaLia.SAP
             // The cast throws InvalidCastException for any other COM type; null is accepted.
             rclrecurringtransactioncollection = (SAPbobsCOM.RclRecurringTransactionCollection)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

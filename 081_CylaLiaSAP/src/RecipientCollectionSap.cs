@@ -119,5 +119,13 @@ namespace CylaLia.SAP
 
 		private SAPbobsCOM.RecipientCollection recipientcollection;
 		private string token;
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
 	}
 }

@@ -81,5 +81,13 @@ namespace CylaLia.SAP
             // fails here, not at compile time.
             reconciliationbankstatementlines = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

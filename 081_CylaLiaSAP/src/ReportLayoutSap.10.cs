@@ -2,7 +2,6 @@ using System;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.Common.Interfaces;
 namespace CylaLia.SAP
 {
     internal partial class ReportLayoutSap : CylaLia.SAP.BaseCom.BaseCOMBridge, ReportLayout, System.IDisposable,

@@ -1,5 +1,4 @@
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.LogManager;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;

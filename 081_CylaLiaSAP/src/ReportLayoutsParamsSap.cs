@@ -99,5 +99,13 @@ namespace CylaLia.SAP
             // previous COM object if it must be freed.
             reportlayoutsparams = (SAPbobsCOM.ReportLayoutsParams)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

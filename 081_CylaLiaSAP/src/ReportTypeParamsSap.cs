@@ -1,7 +1,6 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using SAPbobsCOM;
 using System;
 
 namespace CylaLia.SAP

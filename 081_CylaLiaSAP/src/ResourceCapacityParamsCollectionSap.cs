@@ -116,6 +116,14 @@ namespace CylaLia.SAP
         {
             this.resourcecapacityparamscollection = (SAPbobsCOM.ResourceCapacityParamsCollection)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 
 }

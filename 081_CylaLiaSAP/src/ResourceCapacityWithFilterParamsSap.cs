@@ -4,7 +4,6 @@ using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 using System;
-using SAPbobsCOM = global::SAPbobsCOM;
 namespace CylaLia.SAP
 {
 	/// <summary>

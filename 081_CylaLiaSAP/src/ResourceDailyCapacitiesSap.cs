@@ -140,6 +140,14 @@ namespace CylaLia.SAP
             // Throws InvalidCastException if the object is not a ResourceDailyCapacities.
             resourcedailycapacities = (SAPbobsCOM.ResourceDailyCapacities)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 
 

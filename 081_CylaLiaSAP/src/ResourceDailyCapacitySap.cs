@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Logger;
 using CylaLia.BaseLayer;
 
 namespace CylaLia.SAP

@@ -125,5 +125,13 @@ public override void SetOriginalSapObject(object newObject)
 // fails at runtime here.
 resourceemployees = (dynamic)newObject;
 }
+
+    /// <summary>
+    /// Enumeration is not supported; callers iterate with Count and Item.
+    /// </summary>
+    public System.Collections.IEnumerator GetEnumerator()
+    {
+        throw new System.NotSupportedException();
+    }
 }
 }

@@ -1,6 +1,5 @@
 using System;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Common.Extensions;
 using CylaLia.SAP.Wrapper;
 
 

@@ -127,5 +127,13 @@ namespace CylaLia.SAP
             this.resourceparamscollection = (SAPbobsCOM.ResourceParamsCollection)newObject;
         }
         #endregion
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

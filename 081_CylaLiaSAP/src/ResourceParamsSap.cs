@@ -5,11 +5,10 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.BaseLayer.Diagnostics;
-using PostSharp.Patterns.Model;
 
 namespace CylaLia.SAP
 {
-    [IncludeAllMethods]
+    [Log]
 [Wraps(WrapperType = typeof(SAPbobsCOM.ResourceParams))]
     internal class ResourceParamsSap : BaseCOMBridge, ResourceParams
     {

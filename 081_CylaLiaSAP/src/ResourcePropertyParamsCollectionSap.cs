@@ -94,5 +94,13 @@ namespace CylaLia.SAP
         {
             resourcepropertyparamscollection = (SAPbobsCOM.ResourcePropertyParamsCollection)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

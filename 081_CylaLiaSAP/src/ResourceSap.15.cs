@@ -5,7 +5,7 @@ namespace CylaLia.SAP
     using CylaLia.SAP.BaseCom;
     using CylaLia.SAP.Wrapper;
 
-    internal partial class ResourceSap : BaseCOMBridge, DI.Resource
+    internal partial class ResourceSap : BaseCOMBridge, CylaLia.BaseLayer.DI.Resource
     {
         /// <summary>
         /// Each flag property reads and writes straight through to the wrapped resource record and

@@ -1,23 +1,16 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Enums;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.Interfaces.Common;
-using CylaLia.SAP.Interfaces.Common.StockManager;
-using CylaLia.SAP.Integration;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Wrapper.Interfaces;
 using NLog;
 using SAPbobsCOM;
 using System;
 
 namespace CylaLia.SAP
 {
-    [Wraps(WrapperType = typeof(SAPbobsCOM.Resource))]
     internal partial class ResourceSap : BaseCOMBridge, CylaLia.BaseLayer.DI.Resource, IDisposable, IBaseSap
     {
-        private SAPbobsCOM.Resource resource;
         /// <summary>
         /// Returns the wrapped object itself, so changes made to it affect this wrapper.
         /// </summary>

@@ -1,6 +1,5 @@
 using System;
 using CylaLia.BaseLayer.DI;
-using CylaLia.SAP.ComObjectParameters;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.Common;
@@ -118,6 +117,14 @@ namespace CylaLia.SAP
 		{
             var sapObject = this;
 			sapObject.retornocodeparamscollection = (dynamic)newObject;
+		}
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
 		}
 	}
 }

@@ -1,7 +1,5 @@
 using System;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Enums;
-using CylaLia.BaseLayer.Events;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;

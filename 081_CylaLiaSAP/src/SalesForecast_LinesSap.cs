@@ -92,14 +92,14 @@ namespace CylaLia.SAP
                     var p = this;
                 // Wrapped once and cached, so later reads return the same wrapper and not a new
                 // COM reference on each access.
-                p.userfields = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.UserFields>((object) this.salesforecast_lines.UserFields, (IBaseSap) this);
+                p.userfields = Wrapper.Wrapper.GetWrapper(this.salesforecast_lines.UserFields, (IBaseSap) this);
                 // Registered with the base disposables so the user-fields wrapper is disposed with
                 // this object; the getter lets the base re-read the current COM user fields by
                 // name.
-                this.disposables.Add((object) new DisposeDecriptor()
+                this.disposables.Add(new DisposeDecriptor()
                 {
-                    BaseObject = (object) this.userfields,
-                    GetOriginSAPValueMethod = (Func<object>) (() => (object) this.salesforecast_lines.UserFields),
+                    BaseObject = this.userfields,
+                    GetOriginSAPValueMethod = (Func<object>) (() => this.salesforecast_lines.UserFields),
                     NameProperty = "UserFields"
                 });
                 }
@@ -132,7 +132,7 @@ namespace CylaLia.SAP
             this.salesforecast_lines.SetCurrentLine(LineNum);
             // Runs after the COM call, so anything hooked to SetCurrentLine sees the line already
             // selected.
-            this.Execute((object) this.OriginalSapObject, nameof (SetCurrentLine));
+            this.Execute(this.OriginalSapObject, nameof (SetCurrentLine));
         }
 
         public void Add()
@@ -140,7 +140,7 @@ namespace CylaLia.SAP
             this.salesforecast_lines.Add();
             // Add appends a line on the COM object first, then notifies the base with the
             // operation name.
-            this.Execute((object) this.OriginalSapObject, "Add");
+            this.Execute(this.OriginalSapObject, "Add");
         }
 
         public void Delete()
@@ -148,7 +148,7 @@ namespace CylaLia.SAP
             this.salesforecast_lines.Delete();
             // Delete acts on the current line, so SetCurrentLine should pick the line before this
             // is called.
-            this.Execute((object) this.OriginalSapObject, nameof (Delete));
+            this.Execute(this.OriginalSapObject, nameof (Delete));
         }
 
         public override void DisposeImp()
@@ -161,7 +161,7 @@ namespace CylaLia.SAP
 
         public override object GetOriginalSapObject()
         {
-            return (object) this.salesforecast_lines;
+            return this.salesforecast_lines;
         }
 
         public override void SetOriginalSapObject(object newObject)

@@ -1,13 +1,8 @@
 using System.Xml.Serialization;
 using CylaLia.BaseLayer;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.BaseCom.Event;
 using CylaLia.SAP.Wrapper;
-using SAPbouiCOM;
-using CylaLia.BaseLayer.Attribute;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.DIList;
-using CylaLia.BaseLayer.DIQuery;
 using PostSharp.Patterns.Diagnostics;
 namespace CylaLia.SAP
 {

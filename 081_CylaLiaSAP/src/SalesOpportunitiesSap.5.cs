@@ -1,8 +1,6 @@
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Utils;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Helpers;
 using SAPbobsCOM;
 namespace CylaLia.SAP
 {

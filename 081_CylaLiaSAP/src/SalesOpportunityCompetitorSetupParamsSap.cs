@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using PostSharp.Patterns.Diagnostics;
-using SAPbobsCOM;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.Common;
 using CylaLia.BaseLayer.DI;

@@ -1,6 +1,6 @@
 namespace CylaLia.SAP
 {
-    [PostSharp.Patterns.Diagnostics.Log(AttributeTargetElements = PostSharp.Patterns.Model.MulticastTargets.Class)]
+    [PostSharp.Patterns.Diagnostics.Log(AttributeTargetElements = PostSharp.Extensibility.MulticastTargets.Class)]
     [CylaLia.SAP.Wrapper.Wraps(WrapperType = typeof(global::SAPbobsCOM.SalesOpportunityInterestSetup))]
     class SalesOpportunityInterestSetupSap : CylaLia.SAP.BaseCom.BaseCOMBridge, CylaLia.BaseLayer.DI.SalesOpportunityInterestSetup
     {

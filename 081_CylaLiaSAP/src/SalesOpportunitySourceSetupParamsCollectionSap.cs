@@ -1,12 +1,9 @@
 using System;
 
-using CylaLia.Core.Support;
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Settings;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.BaseCom.SAPEnums;
 
 
 namespace CylaLia.SAP
@@ -90,5 +87,13 @@ namespace CylaLia.SAP
         /// The cast throws InvalidCastException if newObject is not this collection type.
         /// </summary>
         public override void SetOriginalSapObject(Object newObject) { salesopportunitysourcesetupparamscollection = (SAPbobsCOM.SalesOpportunitySourceSetupParamsCollection)newObject; }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

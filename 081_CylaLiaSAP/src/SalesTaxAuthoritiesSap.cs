@@ -1,6 +1,5 @@
 using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.ExceptionHandling;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;

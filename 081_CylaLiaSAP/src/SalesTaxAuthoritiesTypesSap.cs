@@ -194,7 +194,7 @@ namespace CylaLia.SAP
         public void SaveXML(ref string FileName)
         {
             salestaxauthoritiestypes.SaveXML(ref FileName);
-            Execute(OriginalSapObject, methodname: "SaveXML");
+            Execute(OriginalSapObject, methodName: "SaveXML");
         }
         public int Update()
         {

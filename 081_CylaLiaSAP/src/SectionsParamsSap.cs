@@ -113,5 +113,13 @@ namespace CylaLia.SAP
             // SAPbobsCOM.SectionsParams; null passes through.
             sectionsparams = (SAPbobsCOM.SectionsParams)(newObject);
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

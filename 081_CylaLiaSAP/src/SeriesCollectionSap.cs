@@ -79,5 +79,13 @@ namespace CylaLia.SAP
             // The dynamic cast lets a wrong object type pass compilation and fail only at runtime.
             this.seriescollection = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

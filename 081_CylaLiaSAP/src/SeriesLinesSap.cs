@@ -3,7 +3,6 @@ namespace CylaLia.SAP
 using System;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.IC;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
@@ -128,6 +127,14 @@ using CylaLia.SAP.Common;
             // The dynamic cast defers the type check to run time; an object that is not a
             // SeriesLines throws on assignment, not at compile time.
             this.serieslines = (dynamic)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

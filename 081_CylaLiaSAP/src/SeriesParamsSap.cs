@@ -1,6 +1,5 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Common;
-using SAPbobsCOM;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
 

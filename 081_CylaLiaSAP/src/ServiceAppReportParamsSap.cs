@@ -1,7 +1,6 @@
 using System;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Ess;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 #pragma warning disable 1591

@@ -8,15 +8,12 @@ using System.Dynamic;
 
 
 
-using CylaLia.Core.DICommon;
 
-using CylaLia.Core.Helpers;
 
 using CylaLia.SAP.BaseCom;
 
 using CylaLia.SAP.Common;
 
-using CylaLia.SAP.Common.DbAccess;
 
 using CylaLia.SAP.Wrapper;
 

@@ -17,7 +17,7 @@ namespace CylaLia.SAP
         {
             // Getter excluded from PostSharp logging because it only hands back the raw COM
             // object.
-            [LogIgnore]
+            [Log(AttributeExclude = true)]
             get { return servicecalloriginsservice; }
             private set { servicecalloriginsservice = value; }
         }

@@ -105,5 +105,13 @@ namespace CylaLia.SAP
             this.servicecallproblemsubtypeparamscollection = (SAPbobsCOM.ServiceCallProblemSubTypeParamsCollection)newObject;
         }
         #endregion
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

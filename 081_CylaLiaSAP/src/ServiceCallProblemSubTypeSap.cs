@@ -3,7 +3,6 @@ using System;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.Common;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.SAP.HelpingClasses.Logger;
 
 namespace CylaLia.SAP
 {

@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using Microsoft.CSharp.RuntimeBinder;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Wrapper;
-using CylaLia.BaseLayer.Exceptions;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 namespace CylaLia.SAP

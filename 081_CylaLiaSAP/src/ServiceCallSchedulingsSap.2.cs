@@ -5,7 +5,6 @@ using CylaLia.SAP.Wrapper;
 
 namespace CylaLia.SAP
 {
-    [Wraps(WrapperType = typeof(SAPbobsCOM.ServiceCallSchedulings))]
     partial class ServiceCallSchedulingsSap :
         CylaLia.SAP.BaseCom.BaseCOMBridge,
         CylaLia.BaseLayer.DI.ServiceCallSchedulings

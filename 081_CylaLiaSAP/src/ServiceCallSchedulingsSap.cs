@@ -12,7 +12,7 @@ namespace CylaLia.SAP
 /// class.
 /// </summary>
 [Wrapper.Wraps(WrapperType = typeof(SAPbobsCOM.ServiceCallSchedulings))]
-class ServiceCallSchedulingsSap : BaseCOMBridge, CylaLia.BaseLayer.DI.ServiceCallSchedulings, IBaseSap
+partial class ServiceCallSchedulingsSap : BaseCOMBridge, CylaLia.BaseLayer.DI.ServiceCallSchedulings, IBaseSap
 {
 #region wrapped object and constructor
 private SAPbobsCOM.ServiceCallSchedulings servicecallschedulings;

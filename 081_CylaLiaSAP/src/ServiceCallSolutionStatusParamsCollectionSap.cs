@@ -4,7 +4,6 @@ using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 using System;
-using PostSharp.Patterns.Common;
 
 namespace CylaLia.SAP
 {
@@ -114,6 +113,14 @@ namespace CylaLia.SAP
 			// Cast through dynamic so a wrong COM type fails at runtime on assignment, not at
 			// compile time.
 			servicecallsolutionstatusparamscollection = (dynamic)newObject;
+		}
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
 		}
 	}
 }

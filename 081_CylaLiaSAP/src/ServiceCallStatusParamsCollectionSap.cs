@@ -102,5 +102,13 @@ namespace CylaLia.SAP
       // ServiceCallStatusParamsCollection.
       this.servicecallstatusparamscollection = (dynamic) newObject;
     }
+
+    /// <summary>
+    /// Enumeration is not supported; callers iterate with Count and Item.
+    /// </summary>
+    public System.Collections.IEnumerator GetEnumerator()
+    {
+        throw new System.NotSupportedException();
+    }
   }
 }

@@ -1,7 +1,6 @@
 using System;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Factories;
 
 
 namespace CylaLia.SAP

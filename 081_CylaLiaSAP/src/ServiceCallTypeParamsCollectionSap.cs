@@ -87,5 +87,13 @@ namespace CylaLia.SAP
             // The dynamic cast makes a wrong object type fail at run time, not at compile time.
             this.servicecalltypeparamscollection = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

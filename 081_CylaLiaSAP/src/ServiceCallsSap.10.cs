@@ -1,12 +1,8 @@
-using CylaLia.Core2.Documents;
-using CylaLia.Core2.Utils;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Linq;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Config;
-using CylaLia.SAP.Data;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
 namespace CylaLia.SAP

@@ -1,7 +1,6 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using PostSharp.Patterns.Diagnostics;
-using SAPbobsCOM;
 namespace CylaLia.SAP
 {
     partial class ServiceCallsSap : BaseCOMBridge, ServiceCalls

@@ -4,7 +4,6 @@ using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using SAPbobsCOM;
 
 
 namespace CylaLia.SAP

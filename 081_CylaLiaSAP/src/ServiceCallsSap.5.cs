@@ -3,9 +3,7 @@
 using System;
 using System.Collections.Generic;
 using CylaLia.SAP.Wrapper;
-using PostSharp.Aspects;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.SAP.Decorators;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;

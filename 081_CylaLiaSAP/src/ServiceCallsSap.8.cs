@@ -4,7 +4,6 @@ namespace CylaLia.SAP
 {
     using SAPbobsCOM;
     using CylaLia.BaseLayer.DI;
-    using CylaLia.BaseLayer.QueryManager;
     using CylaLia.SAP.BaseCom;
     using CylaLia.SAP.Wrapper;
     using CylaLia.BaseLayer;

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using CylaLia.SAP.Wrapper;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.BaseCom;
-using CylaLia.SAP.Exceptions;
-using SAPbobsCOM;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.Connection.Transactions;
 namespace CylaLia.SAP

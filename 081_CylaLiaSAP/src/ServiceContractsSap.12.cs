@@ -10,16 +10,12 @@ namespace CylaLia.SAP
 
     using CylaLia.BaseLayer;
     using CylaLia.BaseLayer.DI;
-    using CylaLia.BaseLayer.Common;
     using CylaLia.SAP.BaseCom;
     using CylaLia.SAP.Common;
     using CylaLia.SAP.Wrapper;
-    using CylaLia.BaseLayer.Exceptions.SAP;
-    using CylaLia.BaseLayer.MultiLanguage;
     using PostSharp.Patterns.Diagnostics;
 
     using SBO = SAPbobsCOM;
-    using CylaLia.Common;
     
     
     ///<summary>
@@ -88,24 +84,6 @@ namespace CylaLia.SAP
             ValueOfRemove = servicecontracts.Remove();
             Execute(OriginalSapObject, "Remove");
             return ValueOfRemove;
-        }
-        public bool GetByKey(int ContractID)
-        {
-            try
-            {
-              // ContractID is the contract number used as the lookup key.
-              bool ValueOfGetByKey=servicecontracts.GetByKey(ContractID);
-
-              // Runs only if the lookup itself did not throw; the return value tells found from
-              // not found.
-              Execute(OriginalSapObject, "GetByKey");
-              return ValueOfGetByKey;
-
-            }
-            catch (Exception ExOfGetByKey)
-            {
-                throw ExOfGetByKey;
-            }
         }
     }
 }

@@ -4,10 +4,7 @@ using CylaLia.SAP.Wrapper;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using PostSharp.Patterns.Diagnostics;
-using PostSharp.Patterns.Model;
 using System.Data.Common;
-using SAPbouiCOM;
-using Form = SAPbouiCOM.Form;
 
 #pragma warning disable 1591 // disables XML comment warnings
 

@@ -1,7 +1,6 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.DIWrapper;
 using CylaLia.SAP.Wrapper;
 
 namespace CylaLia.SAP

@@ -5,9 +5,7 @@ namespace CylaLia.SAP
 {
     using CylaLia.SAP.BaseCom;
     using CylaLia.BaseLayer;
-    using CylaLia.SAP.Helpers;
     using CylaLia.SAP.Wrapper;
-    using XmlSerializer = CylaLia.BaseLayer.Helpers.XmlSerializer;
 
     partial class ServiceContractsSap : BaseCOMBridge, CylaLia.BaseLayer.DI.ServiceContracts
     {

@@ -1,6 +1,5 @@
 using System;
 using System.CodeDom;
-using SAPbobsCOM;
 using CylaLia.BaseLayer;
 using CylaLia.SAP.BaseCom;
 using CylaLia.BaseLayer.DI;

@@ -1,11 +1,9 @@
-using SAPbobsCOM;
 using System;
 using CylaLia.SAP.Wrapper;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.Proxy;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP

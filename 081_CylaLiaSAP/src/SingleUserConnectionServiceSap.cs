@@ -3,7 +3,6 @@ using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
-using SAPbobsCOM;
 
 using CylaLia.SAP.BaseCom;
 

@@ -1,5 +1,4 @@
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Attributes;
 using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;

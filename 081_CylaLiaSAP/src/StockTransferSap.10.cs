@@ -5,10 +5,8 @@ using CylaLia.BaseLayer.DI;
 using SAPbobsCOM;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
-using CylaLia.BaseLayer.Core;
 using CylaLia.BaseLayer;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.Attributes;
 
 namespace CylaLia.SAP
 {

@@ -1,7 +1,6 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
-using SAPbobsCOM;
 
 namespace CylaLia.SAP
 {

@@ -2,7 +2,6 @@ using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using CylaLia.BaseLayer.DI;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.SAP.Legacy;
 
 namespace CylaLia.SAP {
   internal partial class StockTransferSap : BaseCOMBridge, StockTransfer {

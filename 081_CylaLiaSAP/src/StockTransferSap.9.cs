@@ -1,9 +1,6 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Wrapper;
-using CylaLia.BaseLayer.Wrapper.Exceptions;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Utils;
 using System;
 
 namespace CylaLia.SAP
@@ -11,9 +8,9 @@ namespace CylaLia.SAP
     internal partial class StockTransferSap : BaseCOMBridge, StockTransfer
     {
         /// <summary>
-        /// Wraps the stock transfer COM object; every call turns a COMException into a
-        /// CoreException that carries the COM API's last error text and keeps the COM error as the
-        /// inner exception.
+        /// Wraps the stock transfer COM object; every call turns a COMException into an
+        /// exception that carries the COM error's text and keeps the COM error as the inner
+        /// exception.
         /// </summary>
         public void SaveXML(ref string FileName)
         {
@@ -30,7 +27,7 @@ namespace CylaLia.SAP
             {
                 // The last error description is read while handling the exception, before any
                 // other COM call can replace it.
-                throw new CylaLia.Core2.CoreException($"SAP's  error: {SapComApi.LastErrorDescription}", comException);
+                throw new Exception($"SAP's  error: {comException.Message}", comException);
             }
             catch (Exception ex)
             {
@@ -47,7 +44,7 @@ namespace CylaLia.SAP
             }
             catch (System.Runtime.InteropServices.COMException comException)
             {
-                throw new CylaLia.Core2.CoreException($"SAP's  error: {SapComApi.LastErrorDescription}", comException);
+                throw new Exception($"SAP's  error: {comException.Message}", comException);
             }
             catch (Exception ex)
             {
@@ -65,7 +62,7 @@ namespace CylaLia.SAP
             }
             catch (System.Runtime.InteropServices.COMException comException)
             {
-                throw new CylaLia.Core2.CoreException($"SAP's  error: {SapComApi.LastErrorDescription}", comException);
+                throw new Exception($"SAP's  error: {comException.Message}", comException);
             }
             catch (Exception ex)
             {
@@ -83,7 +80,7 @@ namespace CylaLia.SAP
             }
             catch (System.Runtime.InteropServices.COMException comException)
             {
-                throw new CylaLia.Core2.CoreException($"SAP's  error: {SapComApi.LastErrorDescription}", comException);
+                throw new Exception($"SAP's  error: {comException.Message}", comException);
             }
             catch (Exception ex)
             {
@@ -99,7 +96,7 @@ namespace CylaLia.SAP
             }
             catch (System.Runtime.InteropServices.COMException comException)
             {
-                throw new CylaLia.Core2.CoreException($"SAP's  error: {SapComApi.LastErrorDescription}", comException);
+                throw new Exception($"SAP's  error: {comException.Message}", comException);
             }
             catch (Exception ex)
             {
@@ -115,7 +112,7 @@ namespace CylaLia.SAP
             }
             catch (System.Runtime.InteropServices.COMException comException)
             {
-                throw new CylaLia.Core2.CoreException($"SAP's  error: {SapComApi.LastErrorDescription}", comException);
+                throw new Exception($"SAP's  error: {comException.Message}", comException);
             }
             catch (Exception ex)
             {

@@ -1,7 +1,5 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Connection;
-using CylaLia.SAP.SBO;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;

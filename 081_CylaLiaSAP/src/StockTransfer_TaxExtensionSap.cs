@@ -1,7 +1,6 @@
 using System;
 using SAPbobsCOM;
 using CylaLia.BaseLayer.DI;
-using CylaLia.SAP.Wrapper.MethodsInvoker;
 using CylaLia.SAP.Wrapper;
 namespace CylaLia.SAP
 {

@@ -4,7 +4,6 @@ using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.DI.Exceptions;
 
 namespace CylaLia.SAP {
     /// <summary>

@@ -70,5 +70,13 @@ namespace CylaLia.SAP
             // SAPbobsCOM.TargetGroupsParams.
             OriginalSapObject = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

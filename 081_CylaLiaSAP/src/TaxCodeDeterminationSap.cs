@@ -1,6 +1,5 @@
 using PostSharp.Patterns.Diagnostics;
 using System;
-using SAPbobsCOM;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
 using CylaLia.BaseLayer;

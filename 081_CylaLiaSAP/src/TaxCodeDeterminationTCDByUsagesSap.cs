@@ -102,5 +102,13 @@ namespace CylaLia.SAP
             // throws here rather than being stored.
             taxcodedeterminationtcdbyusages = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -9,7 +9,7 @@ using SAPbobsCOM;
 namespace CylaLia.SAP
 {
     [Wraps(WrapperType = typeof(SAPbobsCOM.TaxCodeDeterminationTCDDefaultWT))]
-    [DetailedLog]
+    [Log]
     internal class TaxCodeDeterminationTCDDefaultWTSap : BaseCom.BaseCOMBridge, CylaLia.BaseLayer.DI.TaxCodeDeterminationTCDDefaultWT, IBaseSap
     {
         private SAPbobsCOM.TaxCodeDeterminationTCDDefaultWT taxcodedeterminationtcddefaultwt;

@@ -193,5 +193,13 @@ namespace CylaLia.SAP
 	{
 		taxcodedeterminationtcddefaultwts =  (SAPbobsCOM.TaxCodeDeterminationTCDDefaultWTs)(newObject);
 	}
+
+	/// <summary>
+	/// Enumeration is not supported; callers iterate with Count and Item.
+	/// </summary>
+	public System.Collections.IEnumerator GetEnumerator()
+	{
+		throw new System.NotSupportedException();
+	}
 }
 }

@@ -146,5 +146,13 @@ namespace CylaLia.SAP
             // TaxCodeDeterminationTCDKeyFields; null is accepted and leaves the wrapper empty.
             OriginalSapObject = (SAPbobsCOM.TaxCodeDeterminationTCDKeyFields)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

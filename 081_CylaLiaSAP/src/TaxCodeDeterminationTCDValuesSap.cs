@@ -110,5 +110,13 @@ namespace CylaLia.SAP
             this.taxcodedeterminationtcdvalues = (dynamic)newObject;
         }
         #endregion
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
     }
 }

@@ -118,5 +118,13 @@ namespace CylaLia.SAP
             // runtime if newObject is not a TaxCodeDeterminationsParams.
             taxcodedeterminationsparams = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

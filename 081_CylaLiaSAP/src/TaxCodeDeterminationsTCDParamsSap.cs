@@ -2,7 +2,6 @@ using System;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Wrapper.Attributes;
 using CylaLia_BaseLayer = CylaLia.BaseLayer;
 
 
@@ -73,6 +72,14 @@ namespace CylaLia.SAP
         {
             // The dynamic cast lets any object be assigned without a compile-time type check.
             OriginalSapObject = (dynamic)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

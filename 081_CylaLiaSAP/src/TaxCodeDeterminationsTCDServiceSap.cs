@@ -1,7 +1,6 @@
 using System;
 using CylaLia.SAP.Wrapper;
 using CylaLia.BaseLayer.DI;
-using SAPbobsCOM;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.BaseCom;
 using PostSharp.Patterns.Diagnostics;

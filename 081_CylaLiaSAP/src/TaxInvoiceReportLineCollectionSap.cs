@@ -89,5 +89,13 @@ namespace CylaLia.SAP
             taxinvoicereportlinecollection = newObject;
         }
 
+
+	/// <summary>
+	/// Enumeration is not supported; callers iterate with Count and Item.
+	/// </summary>
+	public System.Collections.IEnumerator GetEnumerator()
+	{
+		throw new System.NotSupportedException();
+	}
     }
 }

@@ -126,5 +126,13 @@ namespace CylaLia.SAP
             // TaxReportBusinessPartners; null is accepted and stored.
             taxreportbusinesspartners = (global::SAPbobsCOM.TaxReportBusinessPartners)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

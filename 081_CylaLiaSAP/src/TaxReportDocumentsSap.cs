@@ -13,7 +13,7 @@ namespace CylaLia.SAP
     /// disposables so they can be re-read and released along with this object.
     /// </summary>
     [Wraps(WrapperType = typeof(TaxReportDocuments))]
-    [LogAspect]
+    [Log]
     class TaxReportDocumentsSap : BaseCom.BaseCOMBridge, DI.TaxReportDocuments
     {
 
@@ -24,7 +24,7 @@ namespace CylaLia.SAP
             private set { taxreportdocuments = value; }
         }
 
-        [LogAspect]
+        [Log]
         public TaxReportDocumentsSap(TaxReportDocuments __taxreportdocuments)
         {
             taxreportdocuments = __taxreportdocuments;
@@ -100,5 +100,13 @@ namespace CylaLia.SAP
             taxreportdocuments = (TaxReportDocuments)newObject;
         }
 
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

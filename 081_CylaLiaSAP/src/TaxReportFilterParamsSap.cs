@@ -3,7 +3,6 @@ using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
 using DiBaseLayer = CylaLia.BaseLayer;
-using DiBaseListType = CylaLia.BaseLayer.BaseListType;
 
 namespace CylaLia.SAP
 {

@@ -4,7 +4,6 @@ using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
 
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.BaseClases;
 
 namespace CylaLia.SAP
 {

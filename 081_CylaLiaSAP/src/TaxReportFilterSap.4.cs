@@ -1,6 +1,5 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.BaseCom.SAP;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 namespace CylaLia.SAP

@@ -1,5 +1,4 @@
 using System;
-using CylaLia.BaseLayer.Basic;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Wrapper;
 
@@ -98,6 +97,14 @@ namespace CylaLia.SAP
             // The dynamic cast fails at run time if newObject is not a
             // SAPbobsCOM.TaxReportFiltersParams.
             taxreportfiltersparams = (dynamic)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

@@ -1,8 +1,6 @@
 using CylaLia.BaseLayer.DI;
-using CylaLia.SAP.Attributes;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.Models;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 using System;

@@ -84,5 +84,13 @@ namespace CylaLia.SAP
             // The dynamic cast defers type checking; a wrong object fails on first use, not here.
             this.taxreportgroups = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

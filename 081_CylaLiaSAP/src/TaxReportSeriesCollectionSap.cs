@@ -134,5 +134,13 @@ namespace CylaLia.SAP
             // object in place.
             this.taxreportseriescollection = ((SAPbobsCOM.TaxReportSeriesCollection)(newObject));
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -2,7 +2,6 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Common;
 using PostSharp.Patterns.Diagnostics;
 using System;
-using SAPbobsCOM = global::SAPbobsCOM;
 
 namespace CylaLia.SAP
 {
@@ -39,7 +38,7 @@ namespace CylaLia.SAP
         public TechnicianSchedulings Item(object vtIndex)
         {
             object invoke() => technicianschedulingscollection.Item(vtIndex);
-            dynamic schedulings = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.TechnicianSchedulings>(invoke(), this);
+            dynamic schedulings = Wrapper.Wrapper.GetWrapper(invoke(), this);
             // The descriptor keeps the invoke delegate rather than the result, so the same COM
             // call on the same index can be repeated later to reach the underlying SAP object when
             // this child is released.
@@ -50,7 +49,7 @@ namespace CylaLia.SAP
         public TechnicianSchedulings Add()
         {
             object invoke() => technicianschedulingscollection.Add();
-            dynamic schedulings = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.TechnicianSchedulings>(invoke(), this);
+            dynamic schedulings = Wrapper.Wrapper.GetWrapper(invoke(), this);
             // Registering the child here ties its lifetime to this collection, so releasing the
             // collection can also release every wrapper it handed out.
             disposables.Add(new BaseCom.DisposeDecriptor() { BaseObject = schedulings, GetOriginSAPValueMethod = invoke, NameMethod = "Add" });
@@ -91,5 +90,13 @@ namespace CylaLia.SAP
 			// fails at runtime.
 			technicianschedulingscollection = (dynamic)newObject;
 		}
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
 	}
 }

@@ -1,11 +1,7 @@
-using APIFramework;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.Bridge;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.EventHandlers;
-using CylaLia.SAP.Localization;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Contracts;
 using System;

@@ -27,7 +27,7 @@ namespace CylaLia.SAP
         }
 
         public string Token { get => token; set => token = value; }
-        [LogIgnore]
+        [Log(AttributeExclude = true)]
         public int TerritoryID => territories.TerritoryID;
         public string Description { get => territories.Description; set => territories.Description = value; }
 

@@ -99,5 +99,13 @@ namespace CylaLia.SAP
             OriginalSapObject = (SAPbobsCOM.TrackingNoteItemCollection)newObject;
         }
         #endregion Methods
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
 	}
 }

@@ -1,10 +1,8 @@
 using System;
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.BL;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
-using CylaLia.BaseLayer.SAP.Interfaces;
 using CylaLia.SAP.BaseCom;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.SAP.Common;
@@ -103,5 +101,13 @@ public string GetXMLSchema()
 
 
  
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

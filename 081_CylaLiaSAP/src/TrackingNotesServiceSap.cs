@@ -19,7 +19,6 @@ namespace CylaLia.SAP
             trackingnotesservice = __trackingnotesservice;
         }
 
-        [Log(AttributePriority = 1)]
         string token;
         [Log(AttributePriority = 1)]
         public string Token { get => token; set => token = value; }

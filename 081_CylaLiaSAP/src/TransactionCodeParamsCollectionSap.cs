@@ -133,5 +133,13 @@ namespace CylaLia.SAP
             // TransactionCodeParamsCollection.
             this.transactioncodeparamscollection = (SAPbobsCOM.TransactionCodeParamsCollection)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

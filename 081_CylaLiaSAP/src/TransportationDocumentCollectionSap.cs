@@ -101,5 +101,13 @@ namespace CylaLia.SAP {
             // TransportationDocumentCollection fails here, not at the caller.
             transportationdocumentcollection = (dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -102,5 +102,13 @@ namespace CylaLia.SAP {
             // TransportationDocumentLineDataCollection.
             transportationdocumentlinedatacollection = (SAPbobsCOM.TransportationDocumentLineDataCollection)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -138,6 +138,14 @@ namespace CylaLia.SAP
             // wrapper unbound.
             this.transportationdocumentparamscollection = (SAPbobsCOM.TransportationDocumentParamsCollection)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }
 #pragma warning restore 1591

@@ -7,7 +7,6 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
-using PostSharp.Aspects;
 using Newtonsoft.Json;
 using System;
 using System.Runtime.CompilerServices;

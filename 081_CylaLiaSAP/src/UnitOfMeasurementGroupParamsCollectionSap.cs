@@ -1,6 +1,5 @@
 using System;
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.BaseObjects;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using SAPbobsCOM;
@@ -105,6 +104,14 @@ namespace CylaLia.SAP
 			// Assigned through dynamic, so an object of the wrong type fails only at run time,
 			// when this line executes.
 			unitofmeasurementgroupparamscollection = (dynamic)newObject;
+		}
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
 		}
 	}
 }

@@ -1,7 +1,6 @@
 using System;
+using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Extensions;
-using CylaLia.BaseLayer.Helpers;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;

@@ -146,5 +146,13 @@ namespace CylaLia.SAP
             this.unitofmeasurementparamscollection = (SAPbobsCOM.UnitOfMeasurementParamsCollection)newObject;
 
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

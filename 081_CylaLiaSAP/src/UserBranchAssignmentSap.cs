@@ -4,7 +4,6 @@ using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using System;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.SAP.Logging;
 
 namespace CylaLia.SAP
 {
@@ -12,7 +11,7 @@ namespace CylaLia.SAP
     /// Marks this class as the bridge for the DI UserBranchAssignment object.
     /// </summary>
     [Wraps(WrapperType = typeof(SAPbobsCOM.UserBranchAssignment))]
-    [DetailedLogAspect]
+    [Log]
     internal class UserBranchAssignmentSap : BaseCOMBridge, BaseLayer.DI.UserBranchAssignment
     {
         private SAPbobsCOM.UserBranchAssignment userbranchassignment = null;

@@ -1,6 +1,7 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
+using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP
 {
@@ -12,12 +13,12 @@ namespace CylaLia.SAP
         /// </summary>
         public string PhoneNumber2ForeignLang
         {
-            [LogInfo]
+            [Log(LogLevel.Info)]
             get
             {
                 return userdefaultgroups.PhoneNumber2ForeignLang;
             }
-            [LogInfo]
+            [Log(LogLevel.Info)]
             set
             {
                 userdefaultgroups.PhoneNumber2ForeignLang = value;
@@ -26,12 +27,12 @@ namespace CylaLia.SAP
 
         public string FaxNumberForeignLang
         {
-            [LogInfo]
+            [Log(LogLevel.Info)]
             get
             {
                 return userdefaultgroups.FaxNumberForeignLang;
             }
-            [LogInfo]
+            [Log(LogLevel.Info)]
             set
             {
                 userdefaultgroups.FaxNumberForeignLang = value;
@@ -40,12 +41,12 @@ namespace CylaLia.SAP
 
         public string DefaultTaxCode
         {
-            [LogInfo]
+            [Log(LogLevel.Info)]
             get
             {
                 return userdefaultgroups.DefaultTaxCode;
             }
-            [LogInfo]
+            [Log(LogLevel.Info)]
             set
             {
                 userdefaultgroups.DefaultTaxCode = value;
@@ -54,12 +55,12 @@ namespace CylaLia.SAP
 
         public string AdditionalIdNumber
         {
-            [LogInfo]
+            [Log(LogLevel.Info)]
             get
             {
                 return userdefaultgroups.AdditionalIdNumber;
             }
-            [LogInfo]
+            [Log(LogLevel.Info)]
             set
             {
                 userdefaultgroups.AdditionalIdNumber = value;
@@ -74,14 +75,14 @@ namespace CylaLia.SAP
 
         public BoYesNoEnum UseTax
         {
-            [LogInfo]
+            [Log(LogLevel.Info)]
             get
             {
                 // The COM enum and the program's BoYesNoEnum are distinct types, so each direction
                 // converts through ConvertEnum rather than casting.
                 return Wrapper.Wrapper.ConvertEnum<BoYesNoEnum>(userdefaultgroups.UseTax);
             }
-            [LogInfo]
+            [Log(LogLevel.Info)]
             set
             {
                 userdefaultgroups.UseTax = Wrapper.Wrapper.ConvertEnum<SAPbobsCOM.BoYesNoEnum>(value);

@@ -4,8 +4,6 @@ using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.Collections;
-using CylaLia.SAP.Extensions;
 using CylaLia.SAP.Wrapper;
 using SAPbobsCOM;
 

@@ -1,7 +1,6 @@
 using System;
 using NLog;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.SAP.Diagnostics;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;

@@ -1,4 +1,3 @@
-using CylaLia.BaseLayer.Common;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;

@@ -7,7 +7,7 @@ using CylaLia.SAP.Common;
 
 namespace CylaLia.SAP
 {
-    [Log(AttributePriority = -1000, Enabled = false)]
+    [Log(AttributePriority = -1000, AttributeExclude = true)]
     [CylaLia.SAP.Wrapper.Wraps(WrapperType = typeof(SAPbobsCOM.UserGroupsParams))]
     class UserGroupsParamsSap : CylaLia.SAP.BaseCom.BaseCOMBridge, CylaLia.BaseLayer.DI.UserGroupsParams
     {
@@ -146,6 +146,14 @@ namespace CylaLia.SAP
 
         }
 
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 
 }

@@ -7,7 +7,6 @@ using CylaLia.SAP.Common;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.BaseCom.Attributes;
 
 namespace CylaLia.SAP
 {

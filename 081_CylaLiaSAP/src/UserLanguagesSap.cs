@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Attributes;
 using SAPbobsCOM;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Common;

@@ -3,7 +3,6 @@ using System;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Wrapper;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.BaseCom.Crud;
 
 namespace CylaLia.SAP
 {

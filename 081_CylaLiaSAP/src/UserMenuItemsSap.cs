@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CylaLia.SAP.Wrapper;
-using CylaLia.SAP.Wrapper.WrappedObject.BaseLayer.DI;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom; using CylaLia.BaseLayer;
 
@@ -128,6 +127,14 @@ namespace CylaLia.SAP
         {
             // The dynamic cast fails at runtime unless newObject is a SAPbobsCOM.UserMenuItems.
             this.usermenuitems = (dynamic)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Interfaces;
 using PostSharp.Patterns.Diagnostics;
 
 using CylaLia.SAP.Common;
@@ -19,7 +18,6 @@ namespace CylaLia.SAP
     {
         [Log(AttributeExclude = true)]
         public SAPbobsCOM.UserObjectMD_ChildTables OriginalSapObject { get; private set; }
-        [Log(AttributeExclude = true)]
         private string sip;
         /// <summary>
         /// The COM object passed in is owned by this wrapper from here on and released in

@@ -3,7 +3,6 @@ using CylaLia.SAP.Wrapper;
 using NLog;
 using CylaLia.SAP.BaseCom;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.SAP.log;
 
 namespace CylaLia.SAP
 {

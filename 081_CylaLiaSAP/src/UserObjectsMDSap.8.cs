@@ -6,7 +6,6 @@ namespace CylaLia.SAP
     using SAP.Wrapper;
     using System.Collections.Generic;
     using BaseLayer.DI;
-    using BaseLayer.DI.Exceptions;
     using BaseCom;
 
     #endregion
@@ -46,14 +45,6 @@ namespace CylaLia.SAP
             int removed = this.userobjectsmd.Remove();
             Execute(this.OriginalSapObject, "Remove");
             return removed;
-        }
-        public bool GetByKey(string Code)
-        {
-            // The lookup outcome comes back as the bool; Execute reports the call whether or not
-            // the code was found.
-            bool get = this.userobjectsmd.GetByKey(Code);
-            Execute(this.OriginalSapObject, "GetByKey");
-            return get;
         }
     }
 }

@@ -2,7 +2,6 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
-using UserObjectMD_UDO = CylaLia.BaseLayer.DI.UserObjectMD_UDO;
 namespace CylaLia.SAP
 {
 	[Wraps(WrapperType = typeof(SAPbobsCOM.UserObjectsMD))]

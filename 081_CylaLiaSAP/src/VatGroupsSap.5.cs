@@ -6,6 +6,7 @@ using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 
 using SAPbobsCOM;
+using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.SAP
 {
@@ -16,7 +17,7 @@ namespace CylaLia.SAP
         /// never sees the SAPbobsCOM enum type. Both enums must keep matching members, or
         /// conversion fails.
         /// </summary>
-        [Logging.LogWithId]
+        [Log]
         public global::CylaLia.BaseLayer.DI.Report349CodeListEnum Report349Code
         {
             get
@@ -35,7 +36,7 @@ namespace CylaLia.SAP
         /// This layer does no trimming, validation or null handling, so whatever the
         /// business-object API accepts or rejects applies unchanged.
         /// </summary>
-        [Logging.LogWithId]
+        [Log]
         public string VATInRevenueAccount
         {
             get
@@ -48,7 +49,7 @@ namespace CylaLia.SAP
             }
         }
 
-        [Logging.LogWithId]
+        [Log]
         public string DownPaymentTaxOffsetAccount
         {
             get
@@ -61,7 +62,7 @@ namespace CylaLia.SAP
             }
         }
 
-        [Logging.LogWithId]
+        [Log]
         public string CashDiscountAccount
         {
             get
@@ -74,7 +75,7 @@ namespace CylaLia.SAP
             }
         }
 
-        [Logging.LogWithId]
+        [Log]
         public string VATDeductibleAccount
         {
             get

@@ -1,7 +1,6 @@
 using CylaLia.SAP.Wrapper;
 using CylaLia.BaseLayer.DI;
 using SAPbobsCOM;
-using CylaLia.BaseLayer.Attributes;
 using CylaLia.SAP.BaseCom;
 
 namespace CylaLia.SAP

@@ -1,9 +1,7 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.Connection;
-using CylaLia.BaseLayer.Connection.DTO;
 using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.UDEUDF;
 
 using SAPbobsCOM;
 using System;

@@ -3,7 +3,6 @@ namespace CylaLia.SAP
  using System;
  using System.Collections.Generic;
  using CylaLia.BaseLayer.DI;
- using CylaLia.BaseLayer.DI.Common;
  using CylaLia.SAP.BaseCom;
  using CylaLia.SAP.Wrapper;
  using NLog;

@@ -6,7 +6,6 @@ using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using CylaLia.BaseLayer.Connection;
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.DescriptionsProperties;
 using CylaLia.SAP.BaseCom;
 
 namespace CylaLia.SAP {

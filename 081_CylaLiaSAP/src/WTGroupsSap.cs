@@ -1,4 +1,3 @@
-using CylaLia.BaseLayer.Common.Diagnostics;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;

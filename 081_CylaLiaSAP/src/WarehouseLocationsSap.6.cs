@@ -3,7 +3,6 @@ using CylaLia.SAP;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
-using PostSharp.Patterns.Diagnostics.RecordBuilders;
 using SAPbobsCOM;
 
 namespace CylaLia.SAP

@@ -1,11 +1,9 @@
 using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.BaseCom;
-using CylaLia.SAP.CommonSchemaSap;
 using CylaLia.SAP.Wrapper;
 using NLog;
 using PostSharp.Patterns.Diagnostics;
-using PostSharp.Patterns.Model;
 using SAPbobsCOM;
 using System;
 

@@ -1,9 +1,7 @@
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.Config;
 using CylaLia.BaseLayer.Connection;
 using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.TypeChecking;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
@@ -27,7 +25,7 @@ namespace CylaLia.SAP
                     var returnValue = warehouses.Add();
                     // Execute runs right after the SAP call so its messages describe this
                     // operation, before any later call on the same object can replace them.
-                    Execute(OriginalSapObject as IMessageTranslatable, "Add");
+                    Execute(OriginalSapObject, "Add");
 
                     return returnValue;
                 }
@@ -38,7 +36,7 @@ namespace CylaLia.SAP
                     return TransactionManager.SingleExecutionWithoutTransaction(() =>
                     {
                         var returnValue = warehouses.Add();
-                        Execute(OriginalSapObject as IMessageTranslatable, "Add");
+                        Execute(OriginalSapObject, "Add");
                         return returnValue;
                     }, Token);
                 }
@@ -58,7 +56,7 @@ namespace CylaLia.SAP
                 if (TransactionManager.InTransaction(Token))
                 {
                     var returnValue = warehouses.Update();
-                    Execute(OriginalSapObject as IMessageTranslatable, "Update");
+                    Execute(OriginalSapObject, "Update");
 
                     return returnValue;
                 }
@@ -67,7 +65,7 @@ namespace CylaLia.SAP
                     return TransactionManager.SingleExecutionWithoutTransaction(() =>
                     {
                         var returnValue = warehouses.Update();
-                        Execute(OriginalSapObject as IMessageTranslatable, "Update");
+                        Execute(OriginalSapObject, "Update");
                         return returnValue;
                     }, Token);
                 }
@@ -85,7 +83,7 @@ namespace CylaLia.SAP
                 if (TransactionManager.InTransaction(Token))
                 {
                     var returnValue = warehouses.Remove();
-                    Execute(OriginalSapObject as IMessageTranslatable, "Remove");
+                    Execute(OriginalSapObject, "Remove");
 
                     return returnValue;
                 }
@@ -94,7 +92,7 @@ namespace CylaLia.SAP
                     return TransactionManager.SingleExecutionWithoutTransaction(() =>
                     {
                         var returnValue = warehouses.Remove();
-                        Execute(OriginalSapObject as IMessageTranslatable, "Remove");
+                        Execute(OriginalSapObject, "Remove");
                         return returnValue;
                     }, Token);
                 }
@@ -116,7 +114,7 @@ namespace CylaLia.SAP
                 if (TransactionManager.InTransaction(Token))
                 {
                     var returnValue = warehouses.GetByKey(WhsCode);
-                    Execute(OriginalSapObject as IMessageTranslatable, "GetByKey");
+                    Execute(OriginalSapObject, "GetByKey");
 
                     return returnValue;
                 }
@@ -125,7 +123,7 @@ namespace CylaLia.SAP
                     return TransactionManager.SingleExecutionWithoutTransaction(() =>
                     {
                         var returnValue = warehouses.GetByKey(WhsCode);
-                        Execute(OriginalSapObject as IMessageTranslatable, "GetByKey");
+                        Execute(OriginalSapObject, "GetByKey");
                         return returnValue;
                     }, Token);
                 }
@@ -145,7 +143,7 @@ namespace CylaLia.SAP
             try
             {
                 warehouses.SaveXML(ref FileName);
-                Execute(OriginalSapObject as IMessageTranslatable, "SaveXML");
+                Execute(OriginalSapObject, "SaveXML");
             }
             catch (Exception)
             {

@@ -1,7 +1,4 @@
-using CylaLia.SAP.Base;
-using CylaLia.Core2.DataFilters;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.Core2.TransactionScopes;
 using System;
 using SAPbobsCOM;
 using CylaLia.SAP.Wrapper;

@@ -128,5 +128,13 @@ namespace CylaLia.SAP
             // this collection type throws there.
             this.webclientbookmarktileparamscollection = (SAPbobsCOM.WebClientBookmarkTileParamsCollection)(dynamic)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

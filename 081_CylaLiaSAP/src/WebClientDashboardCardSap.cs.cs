@@ -6,7 +6,6 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using System.Runtime.InteropServices;
-using CylaLia.SAP.Diagnostic;
 using CylaLia.SAP.BaseCom;
 
 namespace CylaLia.SAP

@@ -71,5 +71,13 @@ return webclientdashboardcards;        }
            // The dynamic argument is assigned without a type check; an object that is not a
            // WebClientDashboardCards fails at this assignment.
            webclientdashboardcards = newObject;        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

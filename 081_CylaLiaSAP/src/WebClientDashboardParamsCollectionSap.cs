@@ -1,6 +1,5 @@
 namespace CylaLia.SAP
 {
-  using PostSharp.Patterns.Common;
   using PostSharp.Patterns.Diagnostics;
 
   using CylaLia.BaseLayer;
@@ -8,7 +7,6 @@ namespace CylaLia.SAP
   using CylaLia.SAP.BaseCom;
   using CylaLia.SAP.Common;
   using CylaLia.SAP.Wrapper;
-  using CylaLia.SAP.Wrapper.Sap.DI;
   using SAPbobsCOM;
 
   
@@ -106,6 +104,14 @@ namespace CylaLia.SAP
       // The dynamic conversion is checked only at run time, so a mismatched object fails here, not
       // at compile time.
       webclientdashboardparamscollection = (dynamic)newObject;
+    }
+
+    /// <summary>
+    /// Enumeration is not supported; callers iterate with Count and Item.
+    /// </summary>
+    public System.Collections.IEnumerator GetEnumerator()
+    {
+        throw new System.NotSupportedException();
     }
   }
 

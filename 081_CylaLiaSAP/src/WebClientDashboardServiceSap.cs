@@ -1,4 +1,3 @@
-using CylaLia.Core2.BaseLayer.PostSharp;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
@@ -15,8 +14,8 @@ namespace CylaLia.SAP
     /// Wrapper for the service of Web Client dashboards. 
     /// </summary>
     [Wraps(WrapperType = typeof(SAPbobsCOM.WebClientDashboardService))]
-    [DetailedTrace(IgnoreGeneratedMembers = true, Options = Constants.TraceOptions)]
-    [DetailedException(Options = Constants.ExceptionTraceOptions)]
+    [Log]
+    [LogException]
     class WebClientDashboardServiceSap : BaseCOMBridge, CylaLia.BaseLayer.DI.WebClientDashboardService, CylaLia.BaseLayer.IBaseSap
     {
         /// <summary>

@@ -199,5 +199,13 @@ namespace CylaLia.SAP
         throw;
       }
     }// Method SetOriginalSapObject
+
+    /// <summary>
+    /// Enumeration is not supported; callers iterate with Count and Item.
+    /// </summary>
+    public System.Collections.IEnumerator GetEnumerator()
+    {
+        throw new System.NotSupportedException();
+    }
   }// class WebClientFormSettingItemsSap
 } // CylaLia.SAP

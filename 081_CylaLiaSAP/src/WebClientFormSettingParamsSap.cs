@@ -9,7 +9,7 @@ namespace CylaLia.SAP
     /// The attribute ties this wrapper to the COM type it wraps.
     /// </summary>
     [Wraps(WrapperType = typeof(SAPbobsCOM.WebClientFormSettingParams))]
-    class WebClientFormSettingParamsSap : BaseCOMBridge, DI.WebClientFormSettingParams
+    class WebClientFormSettingParamsSap : BaseCOMBridge, CylaLia.BaseLayer.DI.WebClientFormSettingParams
     {
         #region Constructors
         /// <summary>

@@ -118,5 +118,13 @@ namespace CylaLia.SAP
             // WebClientLaunchpadParamsCollection.
             this.webclientlaunchpadparamscollection = (SAPbobsCOM.WebClientLaunchpadParamsCollection) newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -59,7 +59,7 @@ namespace CylaLia.SAP
 		}
 		public CylaLia.BaseLayer.DI.WebClientLaunchpadTile Add()
 		{
-			dynamic addedTile = Wrapper.Wrapper.GetWrapper<WebClientLaunchpadTile>(this.AddOriginalTile(), this);
+			dynamic addedTile = Wrapper.Wrapper.GetWrapper(this.AddOriginalTile(), this);
             // The stored getter calls AddOriginalTile, so each time it is invoked it appends
             // another tile to the underlying collection rather than returning this one.
             this.disposables.Add(new DisposeDecriptor() { BaseObject = addedTile, GetOriginSAPValueMethod = () => { return this.AddOriginalTile(); }, NameMethod = "Add" });
@@ -107,6 +107,14 @@ namespace CylaLia.SAP
         public override void SetOriginalSapObject(object newObject)
         {
             this.OriginalSapObject = (SAPbobsCOM.WebClientLaunchpadTiles)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

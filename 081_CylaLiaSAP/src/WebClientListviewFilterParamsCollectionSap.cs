@@ -100,5 +100,13 @@ namespace CylaLia.SAP
             webclientlistviewfilterparamscollection = (dynamic)newObject;
         }
         //endwrapcode
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

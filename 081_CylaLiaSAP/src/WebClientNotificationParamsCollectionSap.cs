@@ -9,7 +9,7 @@ namespace CylaLia.SAP
     /// Collection class.
     /// </summary>
     [Wraps(WrapperType = typeof(SAPbobsCOM.WebClientNotificationParamsCollection))]
-    internal class WebClientNotificationParamsCollectionSap : BaseCOMBridge, DI.WebClientNotificationParamsCollection
+    internal class WebClientNotificationParamsCollectionSap : BaseCOMBridge, CylaLia.BaseLayer.DI.WebClientNotificationParamsCollection
     {
         private SAPbobsCOM.WebClientNotificationParamsCollection webclientnotificationparamscollection;
         private string token;
@@ -62,7 +62,7 @@ namespace CylaLia.SAP
         /// <returns>
         /// WebClientNotificationParams
         /// </returns>
-        public DI.WebClientNotificationParams Item(object vtIndex)
+        public CylaLia.BaseLayer.DI.WebClientNotificationParams Item(object vtIndex)
         {
             dynamic result = default(dynamic);
             result = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.WebClientNotificationParams>(this.OriginalSapObject.Item(vtIndex), this);
@@ -91,7 +91,7 @@ namespace CylaLia.SAP
         /// <returns>
         /// WebClientNotificationParams
         /// </returns>
-        public DI.WebClientNotificationParams Add()
+        public CylaLia.BaseLayer.DI.WebClientNotificationParams Add()
         {
             dynamic result = default(dynamic);
             result = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.WebClientNotificationParams>(this.OriginalSapObject.Add(), this);
@@ -144,6 +144,14 @@ namespace CylaLia.SAP
             // The cast throws InvalidCastException when newObject is not this collection type,
             // leaving the current object in place.
             this.OriginalSapObject = ((SAPbobsCOM.WebClientNotificationParamsCollection)(newObject));
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

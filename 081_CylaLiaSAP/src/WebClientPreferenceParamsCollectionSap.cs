@@ -203,5 +203,13 @@ namespace CylaLia.SAP
         #endregion BaseCOMBridge
 
         #endregion Implemented Interfaces
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
       }
     }

@@ -57,7 +57,7 @@ namespace CylaLia.SAP
     public CylaLia.BaseLayer.DI.WebClientRecentActivityParams Item(
       object vtIndex)
     {
-      dynamic wrapper = CylaLia.SAP.Wrapper.Wrapper.GetWrapper<SAPbobsCOM.WebClientRecentActivityParams>(this.webclientrecentactivityparamscollection.Item(vtIndex), (object) this);
+      dynamic wrapper = CylaLia.SAP.Wrapper.Wrapper.GetWrapper<SAPbobsCOM.WebClientRecentActivityParams>(this.webclientrecentactivityparamscollection.Item(vtIndex), this);
       // Each returned item is recorded with a lambda that calls Item again with the same vtIndex,
       // so the wrapper can be re-fetched later for release; the index is captured, not the item.
       this.disposables.Add(new DisposeDecriptor()
@@ -74,7 +74,7 @@ namespace CylaLia.SAP
 
     public CylaLia.BaseLayer.DI.WebClientRecentActivityParams Add()
     {
-      dynamic wrapper = CylaLia.SAP.Wrapper.Wrapper.GetWrapper<SAPbobsCOM.WebClientRecentActivityParams>(this.webclientrecentactivityparamscollection.Add(), (object) this);
+      dynamic wrapper = CylaLia.SAP.Wrapper.Wrapper.GetWrapper<SAPbobsCOM.WebClientRecentActivityParams>(this.webclientrecentactivityparamscollection.Add(), this);
       // The re-fetch lambda calls Add again, so invoking it creates another item rather than
       // returning the one wrapped here.
       this.disposables.Add(new DisposeDecriptor()
@@ -110,13 +110,13 @@ namespace CylaLia.SAP
     {
       // The COM object is released before the field is cleared; after disposal, Count and the
       // other pass-through members dereference null.
-      Memory.ReleaseCOMObject((object) this.OriginalSapObject);
+      Memory.ReleaseCOMObject(this.OriginalSapObject);
       this.OriginalSapObject = (SAPbobsCOM.WebClientRecentActivityParamsCollection) null;
     }
 
     public override object GetOriginalSapObject()
     {
-      return (object) this.webclientrecentactivityparamscollection;
+      return this.webclientrecentactivityparamscollection;
     }
 
     public override void SetOriginalSapObject(object newObject)
@@ -124,6 +124,14 @@ namespace CylaLia.SAP
       // The dynamic cast accepts any object here; a wrong type fails only when a member is first
       // used.
       this.webclientrecentactivityparamscollection = (dynamic) newObject;
+    }
+
+    /// <summary>
+    /// Enumeration is not supported; callers iterate with Count and Item.
+    /// </summary>
+    public System.Collections.IEnumerator GetEnumerator()
+    {
+        throw new System.NotSupportedException();
     }
   }
 }

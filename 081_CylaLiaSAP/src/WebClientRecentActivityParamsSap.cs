@@ -1,7 +1,6 @@
 namespace CylaLia.SAP
 {
 	using CylaLia.BaseLayer.DI;
-	using CylaLia.Common.Aspects;
 	using CylaLia.SAP.BaseCom;
 	using CylaLia.SAP.Wrapper;
 	using PostSharp.Patterns.Diagnostics;
@@ -9,7 +8,7 @@ namespace CylaLia.SAP
 	/// <summary>
 	/// Wrapper Class for SAPbobsCOM.WebClientRecentActivityParams
 	/// </summary>
-	[CoreStandardLogger]
+	[Log]
 	[Wraps(WrapperType = typeof(SAPbobsCOM.WebClientRecentActivityParams))]
 	internal class WebClientRecentActivityParamsSap: BaseCOMBridge, WebClientRecentActivityParams
 	{

@@ -1,4 +1,3 @@
-using CylaLia.BaseLayer.IoC;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;

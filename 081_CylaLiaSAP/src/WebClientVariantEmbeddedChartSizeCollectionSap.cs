@@ -120,5 +120,13 @@ namespace CylaLia.SAP
             // at compile time.
             webclientvariantembeddedchartsizecollection = (dynamic)newObject;
         }
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
 	}
 }

@@ -1,6 +1,5 @@
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.Event;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
 using System;

@@ -11,7 +11,7 @@ namespace CylaLia.SAP
     /// Marks which SAP COM type this class wraps.
     /// </summary>
     [Wraps(WrapperType = typeof(SAPbobsCOM.WebClientVariantEmbeddedChartValue1Collection))]
-    internal class WebClientVariantEmbeddedChartValue1CollectionSap : BaseCOMBridge,DI.WebClientVariantEmbeddedChartValue1Collection
+    internal class WebClientVariantEmbeddedChartValue1CollectionSap : BaseCOMBridge,CylaLia.BaseLayer.DI.WebClientVariantEmbeddedChartValue1Collection
     {
         #region Original Sap Object
 
@@ -53,7 +53,7 @@ namespace CylaLia.SAP
             get { return webclientvariantembeddedchartvalue1collection.Count; }
         }
 
-        public DI.WebClientVariantEmbeddedChartValue1 Item(Object vtIndex)
+        public CylaLia.BaseLayer.DI.WebClientVariantEmbeddedChartValue1 Item(Object vtIndex)
         {
             dynamic __webclientvariantembeddedchartvalue1=null;
             // The wrapper gets this collection as its parent, and the result is typed dynamic, so
@@ -69,7 +69,7 @@ namespace CylaLia.SAP
             return __webclientvariantembeddedchartvalue1;
         }
 
-        public  DI.WebClientVariantEmbeddedChartValue1 Add(){
+        public  CylaLia.BaseLayer.DI.WebClientVariantEmbeddedChartValue1 Add(){
             dynamic __webclientvariantembeddedchartvalue1=null;
             __webclientvariantembeddedchartvalue1 = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.WebClientVariantEmbeddedChartValue1>(webclientvariantembeddedchartvalue1collection.Add(),this);
             // The lambda calls Add() on the SAP collection again, so re-fetching through this
@@ -114,6 +114,14 @@ namespace CylaLia.SAP
             // The cast is dynamic, so a wrong type fails only when the field is assigned at run
             // time.
             webclientvariantembeddedchartvalue1collection=(dynamic)newObject;
+        }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

@@ -96,5 +96,13 @@ namespace CylaLia.SAP
 			// fails at runtime.
 			webclientvariantgroupbycollection = (dynamic)newObject;
 		}
+
+		/// <summary>
+		/// Enumeration is not supported; callers iterate with Count and Item.
+		/// </summary>
+		public System.Collections.IEnumerator GetEnumerator()
+		{
+			throw new System.NotSupportedException();
+		}
 	}
 }

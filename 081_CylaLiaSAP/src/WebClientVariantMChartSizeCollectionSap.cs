@@ -30,7 +30,7 @@ namespace CylaLia.SAP
       {
          object __item = webclientvariantmchartsizecollection.Item(vtIndex);
          // The collection is passed as the parent of the wrapper returned for the entry.
-         BaseLayer.DI.WebClientVariantMChartSize result = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.WebClientVariantMChartSize>(__item, this);
+         BaseLayer.DI.WebClientVariantMChartSize result = Wrapper.Wrapper.GetWrapper(__item, this);
 
          // The descriptor stores a lambda that calls Item again with the same index, so the
          // wrapper can be re-pointed at a fresh object later; vtIndex is captured by the closure.
@@ -43,7 +43,7 @@ namespace CylaLia.SAP
       public BaseLayer.DI.WebClientVariantMChartSize Add()
       {
          object __result = webclientvariantmchartsizecollection.Add();
-         BaseLayer.DI.WebClientVariantMChartSize result = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.WebClientVariantMChartSize>(__result, this);
+         BaseLayer.DI.WebClientVariantMChartSize result = Wrapper.Wrapper.GetWrapper(__result, this);
 
          // Unlike Item, replaying this lambda calls Add again, which appends another entry to the
          // collection each time it runs.
@@ -100,6 +100,14 @@ namespace CylaLia.SAP
          // The dynamic cast defers the type check to runtime, so a wrong object type fails here
          // with a binder exception rather than at compile time.
          webclientvariantmchartsizecollection = (dynamic)newObject;
+      }
+
+      /// <summary>
+      /// Enumeration is not supported; callers iterate with Count and Item.
+      /// </summary>
+      public System.Collections.IEnumerator GetEnumerator()
+      {
+          throw new System.NotSupportedException();
       }
    }
 }

@@ -1,10 +1,8 @@
 using System;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
-using CylaLia.Wrapper.Annotations;
 using SAPbobsCOM;
 using CylaLia.SAP.BaseCom;
-using CylaLia.BaseLayer.IBaseCom;
 using CylaLia.BaseLayer.DI;
 
 namespace CylaLia.SAP

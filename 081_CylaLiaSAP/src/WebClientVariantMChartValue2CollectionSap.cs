@@ -117,5 +117,13 @@ namespace CylaLia.SAP
             this.webclientvariantmchartvalue2collection = (dynamic)newObject ;
         }
 
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -94,5 +94,13 @@ namespace CylaLia.SAP
       // A cast failure throws InvalidCastException and leaves the current object in place.
       this.webclientvariantparamscollection = (SAPbobsCOM.WebClientVariantParamsCollection)newObject;
     }
+
+    /// <summary>
+    /// Enumeration is not supported; callers iterate with Count and Item.
+    /// </summary>
+    public System.Collections.IEnumerator GetEnumerator()
+    {
+        throw new System.NotSupportedException();
+    }
   }
 }

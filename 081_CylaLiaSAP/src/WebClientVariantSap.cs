@@ -1,6 +1,5 @@
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Common;
-using CylaLia.SAP.Helpers;
 using CylaLia.SAP.Wrapper;
 
 namespace CylaLia.SAP

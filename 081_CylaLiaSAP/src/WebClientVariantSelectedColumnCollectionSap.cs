@@ -117,5 +117,13 @@ namespace CylaLia.SAP
             // leaving the old reference in place.
             this.webclientvariantselectedcolumncollection = (SAPbobsCOM.WebClientVariantSelectedColumnCollection)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

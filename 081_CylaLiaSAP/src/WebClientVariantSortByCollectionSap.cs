@@ -136,5 +136,13 @@ namespace CylaLia.SAP
             // Throws InvalidCastException unless newObject is the native collection type.
             this.webclientvariantsortbycollection = (SAPbobsCOM.WebClientVariantSortByCollection)newObject;
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -1,5 +1,4 @@
 using CylaLia.BaseLayer;
-using CylaLia.BaseLayer.DI.SAPEnums;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using System;

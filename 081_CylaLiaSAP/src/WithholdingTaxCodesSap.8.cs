@@ -1,7 +1,6 @@
 using CylaLia.SAP.Wrapper;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.Core2.IOC;
 using CylaLia.SAP.BaseCom;
 using SAPbobsCOM;
 

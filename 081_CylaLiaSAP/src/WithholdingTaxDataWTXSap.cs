@@ -23,7 +23,7 @@ namespace CylaLia.SAP
 
         #region Fields
             private  SAPbobsCOM.WithholdingTaxDataWTX withholdingtaxdatawtx ; 
-            [LogAspect(AttributeExclude=true)]
+            [Log(AttributeExclude=true)]
             public  SAPbobsCOM.WithholdingTaxDataWTX OriginalSapObject { get { return withholdingtaxdatawtx; }   private set { withholdingtaxdatawtx = value; } }
         #endregion Feilds
 

@@ -64,7 +64,7 @@ namespace CylaLia.SAP
       object _withholdingTaxDefinitionServiceObject = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.WTDCodeParamsCollection>(witholdingtaxdefinitionservice.AddWTDCode(_piwtdcode), this);
       // The descriptor is registered before Execute runs, so the wrapper is tracked for release
       // even if Execute throws.
-      this.disposables.Add((object) new CylaLia.SAP.BaseCom.DisposeDecriptor()
+      this.disposables.Add(new CylaLia.SAP.BaseCom.DisposeDecriptor()
       {
         BaseObject = _withholdingTaxDefinitionServiceObject,
         GetOriginSAPValueMethod = () => this.witholdingtaxdefinitionservice.AddWTDCode(_piwtdcode),
@@ -94,7 +94,7 @@ namespace CylaLia.SAP
     {
       SAPbobsCOM.WTDCodeParams _piwtdcodeparams = (pIWTDCodeParams as WTDCodeParamsSap).OriginalSapObject;
       object _withholdingTaxDefinitionServiceObject = Wrapper.Wrapper.GetWrapper<SAPbobsCOM.WTDCode>(this.witholdingtaxdefinitionservice.Get(_piwtdcodeparams), this);
-      this.disposables.Add((object) new CylaLia.SAP.BaseCom.DisposeDecriptor()
+      this.disposables.Add(new CylaLia.SAP.BaseCom.DisposeDecriptor()
       {
         BaseObject = _withholdingTaxDefinitionServiceObject,
         GetOriginSAPValueMethod = () => this.witholdingtaxdefinitionservice.Get(_piwtdcodeparams),
@@ -108,13 +108,13 @@ namespace CylaLia.SAP
     {
       // After release the field is set to null, so any later call on this instance throws
       // NullReferenceException.
-      Memory.ReleaseCOMObject((object) this.OriginalSapObject);
+      Memory.ReleaseCOMObject(this.OriginalSapObject);
       this.OriginalSapObject = (SAPbobsCOM.WitholdingTaxDefinitionService) null;
     }
 
     public override object GetOriginalSapObject()
     {
-      return (object) this.witholdingtaxdefinitionservice;
+      return this.witholdingtaxdefinitionservice;
     }
 
     /// <summary>

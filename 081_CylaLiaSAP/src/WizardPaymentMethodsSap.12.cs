@@ -1,7 +1,6 @@
 namespace CylaLia.SAP
 {
     using CylaLia.BaseLayer;
-    using CylaLia.BaseLayer.IException;
     using CylaLia.SAP.BaseCom;
     using CylaLia.SAP.Wrapper;
     using SAPbobsCOM;

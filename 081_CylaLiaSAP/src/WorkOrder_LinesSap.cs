@@ -1,6 +1,5 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.DI.Enums;
 using CylaLia.SAP.BaseCom;
 using CylaLia.SAP.Wrapper;
 using NLog;

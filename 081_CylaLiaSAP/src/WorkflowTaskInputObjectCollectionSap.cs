@@ -208,6 +208,14 @@ namespace CylaLia.SAP
       
       
     }
+
+    /// <summary>
+    /// Enumeration is not supported; callers iterate with Count and Item.
+    /// </summary>
+    public System.Collections.IEnumerator GetEnumerator()
+    {
+        throw new System.NotSupportedException();
+    }
   }// End Of Class
 
 } // End Of NameSpace

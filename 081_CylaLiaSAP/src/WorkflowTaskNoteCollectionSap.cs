@@ -98,5 +98,13 @@ namespace CylaLia.SAP
 
 
 
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -103,6 +103,14 @@ namespace CylaLia.SAP
         {
             return workflowtaskoutputobjectcollection.GetXMLSchema();
         }
+
+        /// <summary>
+        /// Enumeration is not supported; callers iterate with Count and Item.
+        /// </summary>
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 
 }

@@ -1,9 +1,5 @@
 using CylaLia.Core2.Beans;
 using CylaLia.Core2.Beans.Structures;
-using CylaLia.Core2.UDF.Data;
-using CylaLia.Core2.UDF;
-using CylaLia.Core2.Beans.InternalShema.Facade;
-using CylaLia.Core2.Beans.InternalShema.UDTRepresentation;
 using NLog;
 using PostSharp.Patterns.Diagnostics;
 

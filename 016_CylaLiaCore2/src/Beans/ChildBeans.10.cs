@@ -1,10 +1,7 @@
 using CylaLia.Core2.Beans.InternalShema;
 using CylaLia.Core2.Beans.Structures;
-using CylaLia.Core2.DataAnnotations;
 using CylaLia.Core2.DI;
-using CylaLia.Core2.UDF;
 using PostSharp.Patterns.Diagnostics;
-using SAPbobsCOM;
 
 namespace CylaLia.Core2.Beans
 {

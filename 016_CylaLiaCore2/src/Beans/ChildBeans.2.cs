@@ -1,4 +1,3 @@
-using CylaLia.Core2.Attributes;
 using System.Timers;
 using CylaLia.Core2.Beans.Structures;
 using PostSharp.Serialization;

@@ -1,4 +1,3 @@
-using CylaLia.Core2.DataLayer;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.Core2.Beans

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CylaLia.Core2.Beans.InternalSchema;
 using CylaLia.Core2.Beans.Structures;
-using CylaLia.Core2.Global;
 
 namespace CylaLia.Core2.Beans
 {

@@ -1,6 +1,5 @@
 using CylaLia.Core2.DI;
 using CylaLia.Core2.DI.Attributes;
-using CylaLia.Core2.DI.UDO;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Diagnostics.CodeAnalysis;

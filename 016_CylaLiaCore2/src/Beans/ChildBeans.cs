@@ -1,12 +1,6 @@
-using CylaLia.Core2.Attributes;
-using CylaLia.Core2.Beans.Collections;
 using CylaLia.Core2.Beans.Structures;
-using CylaLia.Core2.Data;
-using CylaLia.Core2.Repositories;
-using SAPbobsCOM;
 using System;
 using System.Collections.Generic;
-using CylaLia.Core2.Repositories.Extensions;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.Core2.Beans
@@ -94,23 +88,11 @@ namespace CylaLia.Core2.Beans
         public List<UDSDeclaration> UDSDeclaration;
         public string RowNumUDS;
         /// <summary>
-        /// delegate for row delete event
-        /// </summary>
-        public delegate void BeforeRowDeleted(object sender, EventArgs e);
-        /// <summary>
-        /// delegate for row deleted event
-        /// </summary>
-        public delegate void RowDeleted(object sender, EventArgs e);
-        /// <summary>
         /// The handlers for row deletion and row addition are held privately and subscribed through
         /// the public delegate types declared here.
         /// </summary>
         private BeforeRowDeleted beforeRowDeletedHandler;
         private RowDeleted rowDeletedHandler;
-        /// <summary>
-        /// delegate for row add event
-        /// </summary>
-        public delegate void RowAddedDelegate(object sender, EventArgs e);
         private RowAddedDelegate rowAddedHandler;
         private IUDOBean _baseUdo;
 

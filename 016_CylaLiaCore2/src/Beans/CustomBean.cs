@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CylaLia.Core2.Beans.Structures;
-using CylaLia.Core2.UDF.Data;
-using CylaLia.Core2.UDF;
-using CylaLia.Core2.Beans.InternalShema.Facade;
 using CylaLia.Core2.Beans.InternalShema;
 using PostSharp.Patterns.Diagnostics;
 

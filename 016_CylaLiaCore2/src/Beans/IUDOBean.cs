@@ -13,7 +13,7 @@ namespace CylaLia.Core2.Beans
         /// Property for set and get value from UDO
         /// </summary>
         /// <param name="propName">UDO field identifier</param>
-        object this[string propName] { get; set; }
+        dynamic this[string propName] { get; set; }
         /// <summary>
         /// Read after Add, Update or Delete returns a non-zero code to learn why the call failed.
         /// </summary>

@@ -1,9 +1,6 @@
 using System;
-using CylaLia.BaseLayer.BusinessObject.Master;
 using CylaLia.Core2.DI.Attributes;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.Core2.Utils;
-using CylaLia.Core2.Logging;
 namespace CylaLia.Core2.Beans
 {
     /// <summary>
@@ -46,7 +43,7 @@ namespace CylaLia.Core2.Beans
                 // With events on, Code can be set only during BeforeAdd and only when
                 // UseOwnCodeValue is true; any other setting throws ValueCannotBeChangedException.
                 // With events off, any value is accepted without a check.
-                if (RaiseEvents && SupportedMethod == UDOEvent.BeforeAdd && UseOwnCodeValue)
+                if (RaiseEvents && SupportedMethod == SupporteMethod.Add && UseOwnCodeValue)
                 {
                     this._Code = value;
                 }

@@ -1,13 +1,8 @@
 using System;
 using System.Linq;
-using CylaLia.Core2.Repositories;
 using System.Collections.Generic;
 using CylaLia.Core2.DI.Database;
-using CylaLia.Core2.Ext;
-using CylaLia.Core2.Utils;
-using CylaLia.Core2.DI.Database.MetaData;
 using CylaLia.Core2.Beans.InternalSchema;
-using CylaLia.Core2.SAPExt;
 using System.Globalization;
 
 namespace CylaLia.Core2.Beans

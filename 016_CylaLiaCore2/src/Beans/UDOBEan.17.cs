@@ -1,12 +1,8 @@
 #region Using Directives
 
 using CylaLia.AppEngine.DataAnnotations;
-using CylaLia.Aspects.Diagnostics;
 using CylaLia.Core2.DI;
 using CylaLia.Core2.DI.Attributes;
-using CylaLia.Core2.DI.Services;
-using CylaLia.Core2.Utils;
-using SAPbobsCOM;
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -24,7 +20,7 @@ namespace CylaLia.Core2.Beans
         /// element per child table, all under a root named after the UDO; the result is returned as
         /// a string.
         /// </summary>
-        public string GetAsXMLIld(bool onlyFilledRows = true)
+        public string GetAsXML(bool onlyFilledRows = true)
         {
             XDocument xDocument = new XDocument();
             var root = new XElement(udoinformation.UdoName);
@@ -190,14 +186,14 @@ namespace CylaLia.Core2.Beans
                     // skipped; the collection element is still added even if it ends up empty.
                     if (onlyFilledRows)
                     {
-                        if (cb.Childs[i].IsRowFilled())
+                        if (((ChildBeans)cb.Childs[i]).IsRowFilled())
                         {
-                            collection.Add(cb.Childs[i].GetXML(properties, ck.Key));
+                            collection.Add(((ChildBeans)cb.Childs[i]).GetXML(properties, ck.Key));
                         }
                     }
                     else
                     {
-                        collection.Add(cb.Childs[i].GetXML(properties, ck.Key));
+                        collection.Add(((ChildBeans)cb.Childs[i]).GetXML(properties, ck.Key));
                     }
                 }
                 root.Add(collection);

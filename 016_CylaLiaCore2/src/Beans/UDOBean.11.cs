@@ -1,6 +1,4 @@
 using CylaLia.BaseLayer.DI;
-using CylaLia.Core2.Beans.System;
-using CylaLia.Core2.Beans.Utils;
 using CylaLia.Core2.Connection;
 using CylaLia.Core2.DI.Attributes;
 using CylaLia.Core2.DI.Tools;
@@ -9,8 +7,6 @@ using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.Core2.Beans.Catalog;
-using CylaLia.Core2.Beans.Globalization;
 using CylaLia.Core2.Beans.Structures;
 using CylaLia.BaseLayer;
 using CylaLia.Core2.Beans.InternalSchema;
@@ -241,7 +237,7 @@ namespace CylaLia.Core2.Beans
             {
                 #region ParentProperities
                 var cel = doc.Descendants(el.Key + "Collection").FirstOrDefault();
-                var ch = Childs[el.Value] as CylaLia.Core2.Beans.Structures.ChildBeans;
+                var ch = Childs[el.Value] as CylaLia.Core2.Beans.ChildBeans;
                 var childrenProperities = ch.GetType().GetProperties();
                 var childrenPropertiesNames = childrenProperities.Select(p => p.Name);
                 var childUDFPropertiesNames = ch.UDFItems.getUDFNames();

@@ -4,15 +4,8 @@ using System;
 using System.Linq;
 using System.Xml.Linq;
 using CylaLia.BaseLayer.DI;
-using CylaLia.Core2.AddOn.Interfaces;
-using CylaLia.Core2.AppEngine.Modifiers;
-using CylaLia.Core2.Beans.AdvancedPriceEngineTools;
-using CylaLia.Core2.Beans.EventController;
 using CylaLia.Core2.Beans.Functional;
-using CylaLia.Core2.Beans.Identifiers;
-using CylaLia.Core2.Beans.ImpExp;
 using CylaLia.Core2.Beans.InternalSchema;
-using CylaLia.Core2.Beans.Security;
 using CylaLia.Core2.Beans.Structures;
 using CylaLia.Core2.Beans.Tools;
 using CylaLia.Core2.Connection;
@@ -66,7 +59,7 @@ namespace CylaLia.Core2.Beans
       // straight from the data layer.
       if (ConnectionHolder.InTransaction(this.Token))
         return false;
-      return DataLayer.GetLayerState(this.Token) == DataLayerState.Connected;
+      return DI.Database.DataLayer.GetLayerState(this.Token) == DataLayerState.Connected;
     }
 
     private XDocument GetXmlFromDataLayerService(string Key)

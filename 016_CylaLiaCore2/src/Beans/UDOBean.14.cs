@@ -115,7 +115,7 @@ namespace CylaLia.Core2.Beans
             GeneralDataParams Param = GS.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams) as GeneralDataParams;
             try
             {
-                SAPdata = GS.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
+                SAPdata = (GeneralData)GS.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
                 return 0;
             }
             finally

@@ -10,13 +10,11 @@ using System.Data.SqlClient;
 
 namespace CylaLia.Core2.Beans
 {
-    using IUDOBean = Interfaces.IUDOBean;
     using FieldRepresentation = FieldRepresentation;
     using FieldInformation = FieldInformation;
     using CTQueryManager = QueryManager;
     using CTCommandBehavior = CommandBehavior;
     using Microsoft.CSharp.RuntimeBinder;
-    using CylaLia.Core2.Beans.Attributes;
     using CylaLia.Core2.DI.Attributes;
     public abstract partial class UDOBean : IUDOBean, IDisposable, IAdvancedUDOBean
     {

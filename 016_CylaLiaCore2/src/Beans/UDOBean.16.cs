@@ -10,7 +10,6 @@ using System.Xml.Linq;
 using PostSharp;
 using PostSharp.Aspects;
 using PostSharp.Reflection;
-using CylaLia.Core2.DI.Update.Post;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core2.Beans.Structures;
 using CylaLia.Core2.Connection;
@@ -124,7 +123,7 @@ namespace CylaLia.Core2.Beans
                     {
                         currentChild.Childs.RemoveAt(1);
                     }
-                    var currentChildBean = currentChild.Childs[0];
+                    var currentChildBean = (ChildBeans)currentChild.Childs[0];
                     foreach (var child in childElement.Elements())
                     {
                         currentChildBean.RaiseEvents = false;
@@ -177,7 +176,7 @@ namespace CylaLia.Core2.Beans
                         currentChild.Add();
                         currentChildBean.RaiseEvents = true;
                         // The row just added becomes the target for the next XML line.
-                        currentChildBean = currentChild.Childs[currentChild.Count - 1];
+                        currentChildBean = (ChildBeans)currentChild.Childs[currentChild.Count - 1];
                     }
                 }
                 // A loaded record can only be written back as an update from now on.

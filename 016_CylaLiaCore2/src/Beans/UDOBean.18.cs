@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using CylaLia.BaseLayer.DI;
-using CylaLia.Core2.Beans.Attributes;
 using CylaLia.Core2.Beans.InternalSchema;
 using CylaLia.Core2.Beans.Structures;
 using System.Xml.Linq;
 using CylaLia.Core2.DI.Attributes;
-using CylaLia.Core2.Beans.Extensions;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core2.PrintLabels.Data;
 using CylaLia.Core2.PrintLabels;
@@ -25,10 +23,6 @@ namespace CylaLia.Core2.Beans
         internal List<Tuple<string, int>> RemovedLines = new List<Tuple<string, int>>();
         protected bool HasRelation = false;
         #region Methods
-        /// <summary>
-        /// Name of the UDO in the SAP DB (i.e UDO2_Table)
-        /// </summary>
-        public string UdoName { get; }
 
         
 

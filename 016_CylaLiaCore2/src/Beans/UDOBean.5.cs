@@ -1,18 +1,11 @@
-using CylaLia.Core2.AuditTrails;
-using CylaLia.Core2.Attributes;
-using CylaLia.Core2.BLL;
 using CylaLia.Core2.DI;
-using CylaLia.Core2.Db;
 using CylaLia.Core2.Exceptions;
 using CylaLia.Core2.PrintLabels;
 using CylaLia.Core2.PrintLabels.Data;
-using CylaLia.Core2.Utils;
 
 namespace CylaLia.Core2.Beans
 {
     using System;
-    using CylaLia.Core2.DB;
-    using CylaLia.Core2.Logger;
     using CylaLia.Core2.Connection;
 
     /// <summary>

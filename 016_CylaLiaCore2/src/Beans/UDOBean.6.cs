@@ -7,7 +7,6 @@ namespace CylaLia.Core2.Beans
 {
     public abstract partial class UDOBean : IUDOBean, IDisposable, IAdvancedUDOBean
     {
-        public FieldDictionary FieldDictionary { get; set; }
         public virtual void AfterAdd(bool sucess)
         {
         }
@@ -47,7 +46,7 @@ namespace CylaLia.Core2.Beans
                 catch (Exception ex)
                 {
                     string msg = string.Format(Translations.Translation.GetTranslatedMessage(Token, "CT_PF_LabelManger_FailureException"), objType, docEntry, action.ToString());
-                    Exceptions.ExceptionHandler.RegisterError(msg, true, ex);
+                    Core2.Exceptions.ExceptionHandler.RegisterError(msg, true, ex);
 
                 }
             }

@@ -1,8 +1,6 @@
-using CylaLia.AppEngine.DataAnnotations.Beans;
 using CylaLia.Core2.Beans.InternalSchema;
 using CylaLia.Core2.Beans.InternalShema;
 using CylaLia.Core2.Beans.Structures;
-using CylaLia.Core2.Utils;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections.Generic;

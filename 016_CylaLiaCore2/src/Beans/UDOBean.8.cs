@@ -1,5 +1,4 @@
 using CylaLia.BaseLayer.Connection.Transactions;
-using CylaLia.Core2.Attributes;
 using CylaLia.Core2.Beans.InternalSchema;
 using CylaLia.Core2.Beans.Structures;
 using CylaLia.Core2.Connection;

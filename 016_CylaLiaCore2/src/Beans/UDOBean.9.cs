@@ -2,15 +2,10 @@ using System;
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.Connection;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.DI.Forms;
-using CylaLia.BaseLayer.DI.Forms.IUDOForm;
 using CylaLia.BaseLayer.Connection.Transactions;
-using CylaLia.Core2.BinaryCache;
 using CylaLia.Core2.DI.Tools;
-using CylaLia.Core2.License;
 using CylaLia.Core2.PrintLabels;
 using CylaLia.Core2.PrintLabels.Data;
-using CylaLia.Core2.UDO;
 using NLog;
 using PostSharp.Patterns.Diagnostics;
 
@@ -40,9 +35,9 @@ namespace CylaLia.Core2.Beans
                     else if (DocumentType == UDOTypes.MasterData)
                         isNew = !string.IsNullOrEmpty((dynamic) addedKey);
 
-                    var printlabelAction = isNew ? ActionEnum.New : ActionEnum.Update;
+                    var printlabelAction = isNew ? ActionEnum.Add : ActionEnum.OnChange;
                     HandlePrintRequest(UDOCode, UDOCode, Convert.ToString(getDocEntry()), printlabelAction);
-                    CoreManager.OnObjectChanged(this, new ObjectActionEventArgs(UDOCode, isNew ? ActionType.Add : ActionType.Update));
+                    CoreManager.OnObjectChanged(this, new ObjectActionEventArgs(UDOCode, isNew ? ActionType.Added : ActionType.Updated));
                     OnCloseTransactionSuccess();
                 }
                 else

@@ -7,8 +7,6 @@ using CylaLia.Core2.Beans.Structures;
 using PostSharp.Patterns.Diagnostics;
 using System.Linq.Expressions;
 using System.Xml.Linq;
-using UDFItem = CylaLia.Core2.Beans.Structures.UDFItem;
-using UDFItems = CylaLia.Core2.Beans.Structures.UDFItems;
 
 namespace CylaLia.Core2.Beans
 {
@@ -16,15 +14,9 @@ namespace CylaLia.Core2.Beans
     public abstract partial class UDOBean : IUDOBean, IDisposable, IAdvancedUDOBean
     {
 
-        public bool ChangingFromUdo;
-
         private string _token;
 
         internal CoreInfo _info;
-
-        protected bool FirstLoad;
-
-        internal bool DIMode;
 
         private RowAddedDelegate rowAddedHandler;
 
@@ -32,25 +24,11 @@ namespace CylaLia.Core2.Beans
 
         private BeforeRowDeleted_del beforeRowDeletedHandler;
 
-        internal Dictionary<string, List<string>> MatrixInformation;
-
-        internal List<Tuple<string, int>> RemovedLines;
-
-        protected bool HasRelation;
-
         protected string[] RelationHeaderPrpertyList;
 
         public Dictionary<string, ChildBeans> Childs;
 
         public Dictionary<string, string> ChildDictionary;
-
-        protected SupporteMethod SupportedMethod;
-
-        public bool RaiseEvents;
-
-        public Dictionary<string, string> List_DynamicFields;
-
-        public List<UDSDeclaration> UDSDeclaration;
 
         public string TableName;  
 
@@ -62,15 +40,7 @@ namespace CylaLia.Core2.Beans
 
         private FieldDictionary _FieldDictionary;
 
-        protected bool LoadedFromUI;
-
         private GeneralDataParams addeddataParams;
-
-        protected string _Error;
-
-        protected bool InTransactionBeforeAddUpdate;
-
-        internal UDOInfo udoinformation;
 
         public UDOTypes DocumentType;
 
@@ -84,10 +54,6 @@ namespace CylaLia.Core2.Beans
 
         protected object addedKey;
 
-        internal string xml;
-
-        public string originalCode;
-
         private long lastLogNumber;
 
         public void SetChangingFromUdo(bool value)
@@ -100,7 +66,7 @@ namespace CylaLia.Core2.Beans
         /// Indexer over the bean's fields by name. A name that is both a field and a child resolves
         /// to the field, because the field dictionary is checked first.
         /// </summary>
-        public object this[string propName]
+        public dynamic this[string propName]
         {
             get
             {

@@ -36,7 +36,7 @@ namespace CylaLia.Core2.Beans
 					CylaLia.BaseLayer.DI.GeneralService generalService = companyService.GetGeneralService(this.UDOCode);
 					try
 					{
-						this.SAPdata = generalService.GetDataInterface(CylaLia.BaseLayer.DI.GeneralServiceDataInterfaces.gsGeneralData);
+						this.SAPdata = (CylaLia.BaseLayer.DI.GeneralData)generalService.GetDataInterface(CylaLia.BaseLayer.DI.GeneralServiceDataInterfaces.gsGeneralData);
 					}
 					finally
 					{

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text;
-using CylaLia.Core2.DI.COM.UDO;
 using CylaLia.Core2.DI.Database;
 using PostSharp.Patterns.Diagnostics;
 

@@ -1,6 +1,6 @@
+using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.Connection;
 using CylaLia.BaseLayer.Connection.Transactions;
-using CylaLia.BaseLayer.CylaLiaBaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.Core2.Tools;
 using System;

@@ -2,8 +2,6 @@ using System.Xml.XPath;
 using System.Security.Cryptography;
 using System.Windows;
 using CylaLia.Core2.Exceptions;
-using CylaLia.Core2.Helpers;
-using CylaLia.Core2.Crytography;
 
 namespace CylaLia.Core2.Connection
 {

@@ -19,7 +19,7 @@ namespace CylaLia.Core2.Connection
         public void EndTransaction(StopTransactionType type, string token)
         {
             // Any value other than transaction_rollback commits.
-            ConnectionHolder.GetCompany(token).EndTransaction(type == StopTransactionType.transaction_rollback ? BoWfTransOpt.wf_RollBack : BoWfTransOpt.wf_Commit);
+            ConnectionHolder.GetCompany(token).EndTransaction(type == StopTransactionType.Rollback ? BoWfTransOpt.wf_RollBack : BoWfTransOpt.wf_Commit);
         }
 
         public DBInfo GetDatabaseInfo(string token)

@@ -1,3 +1,4 @@
+using PostSharp.Extensibility;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.Core2.Exceptions
@@ -6,7 +7,7 @@ namespace CylaLia.Core2.Exceptions
     /// PostSharp logging applies to public and internal members here and in derived classes, so
     /// every constructor call and property set is traced; values passed in appear in the log.
     /// </summary>
-    [Log(AttributeTargetElements.MemberAndDerived, AttributeTargetMemberAttributes.Public| AttributeTargetMemberAttributes.Internal)]
+    [Log(AttributeInheritance = MulticastInheritance.Multicast, AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Internal)]
     public  class Error
     {
      public int? Code { get; set; }

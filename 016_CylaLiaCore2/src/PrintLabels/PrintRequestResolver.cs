@@ -121,7 +121,7 @@ namespace CylaLia.Core2.PrintLabels
                 }
                 catch (Exception ex)
                 {
-                    logger.Log(LogLevel.Error, "Error during GetUpdateQuery " + ex.Message + ", SQL:" + getupdate, ex);
+                    logger.Log(NLog.LogLevel.Error, "Error during GetUpdateQuery " + ex.Message + ", SQL:" + getupdate, ex);
                 }
             }
             catch (Exception e)

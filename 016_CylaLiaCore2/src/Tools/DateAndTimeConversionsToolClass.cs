@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using CylaLia.Core2.DI.Database;
-using CylaLia.Core2.DI.Queries.Query;
 
 namespace CylaLia.Core2.Tools
 {
@@ -181,7 +180,7 @@ namespace CylaLia.Core2.Tools
                 config.CompanyTimeZoneEnabled = false;
             else
                 config.CompanyTimeZoneEnabled = true;
-            config.dateTimeZoneOffset = Queries.GetTimeZoneOffset(Token);
+            config.dateTimeZoneOffset = DI.Queries.Query.Queries.GetTimeZoneOffset(Token);
             // ServerOffset is always set to zero here.
             config.ServerOffset = TimeSpan.Zero;
             dateTimeZoneOffset.Add(Token, config);

@@ -9,7 +9,6 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.Core2.Exceptions;
 using CylaLia.Core2.Connection;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.Core2.Logging;
 
 namespace CylaLia.Core2.Translations
 {

@@ -17,11 +17,11 @@ namespace CylaLia.Serialization.Queries
                     // MSSQL or HANA leaves it null, and null is returned.
                     switch (ConnectionHolder.DbType)
                     {
-                        case DatabaseType.MSSQL:
+                        case DatabaseType.SQL:
                             baseQueries = new BaseQueiresMSSQL();
                             break;
 
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             baseQueries = new BaseQueriesHANA();
                             break;
                     }

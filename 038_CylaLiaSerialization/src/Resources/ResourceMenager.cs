@@ -17,11 +17,11 @@ namespace CylaLia.Serialization.Resources
                 if (_manager == null)
                     switch (ConnectionHolder.DbType)
                     {
-                        case DatabaseType.MSSQL:
+                        case DatabaseType.SQL:
                             _manager = new ResourceManager(typeof(Resources.MSSQL));
                             break;
 
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _manager = new ResourceManager(typeof(HANA));
                             break;
                     }

@@ -1,4 +1,3 @@
-using CylaLia.Serialization.Objects.CommonEnums;
 
 namespace CylaLia.Serialization.Tools
 {

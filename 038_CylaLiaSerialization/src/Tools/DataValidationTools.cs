@@ -1,4 +1,4 @@
-using CylaLia.Serialization.Queries.Query;
+using static CylaLia.Serialization.Queries.Query;
 
 namespace CylaLia.Serialization.Tools
 {

@@ -13,7 +13,7 @@ using CylaLia.Serialization.Objects.SerializationDocument.TransactionBatchNumber
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionSerialNumber;
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionStorageUnitHierarchy;
 using CylaLia.Serialization.Objects.SerializationRule;
-using CylaLia.Serialization.Queries.Query;
+using static CylaLia.Serialization.Queries.Query;
 
 /// <summary>
 /// Dostepne metody: 
@@ -510,9 +510,9 @@ namespace CylaLia.Serialization.Tools
             string templateCode = null;
             // MS SQL uses TOP 1 and HANA uses LIMIT 1. Exactly one of these is non-empty, so the
             // query always returns at most the lowest-position rule.
-            string top = ConnectionHolder.DbType == DatabaseType.MsSql ? "TOP 1" : string.Empty;
-            string limit = ConnectionHolder.DbType == DatabaseType.HANA ? "LIMIT 1" : string.Empty;
-            string isNullFunction = ConnectionHolder.DbType == DatabaseType.MsSql ? "ISNULL" : "IFNULL";
+            string top = ConnectionHolder.DbType == DatabaseType.SQL ? "TOP 1" : string.Empty;
+            string limit = ConnectionHolder.DbType == DatabaseType.Hana ? "LIMIT 1" : string.Empty;
+            string isNullFunction = ConnectionHolder.DbType == DatabaseType.SQL ? "ISNULL" : "IFNULL";
             StringBuilder query = new StringBuilder("SELECT " + top + " R.\"U_TemplateCode\" FROM \"@CT_SR_OSRU\" R LEFT OUTER JOIN OITM M ON M.\"ItemCode\" = R.\"U_ItemCode\" WHERE ");
             List<string> conditions = new List<string>();
 

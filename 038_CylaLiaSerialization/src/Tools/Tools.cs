@@ -1,14 +1,5 @@
 namespace CylaLia.Serialization.Tools
 {
-    using CylaLia.Core2.DataTypes;
-    using CylaLia.ProcessForce.API.Collections;
-    using CylaLia.ProcessForce.API.Documents.CA.PoolCode;
-    using CylaLia.ProcessForce.API.Documents.CA.SerialNoTemplate;
-    using CylaLia.ProcessForce.API.Documents.Interfaces.CA;
-    using CylaLia.ProcessForce.API.Items.CA.CodeProduction;
-    using CylaLia.ProcessForce.API.Items.CA.CodeRules;
-    using CylaLia.ProcessForce.API.Items.CA.PoolCode;
-    using CylaLia.ProcessForce.API.Tools;
 
     /// <summary>
     /// Shared tool services for the whole process; each property creates its instance on first read

@@ -39,7 +39,7 @@ namespace CylaLia.SAP.BaseCom
 
         public abstract void DisposeImp();
 
-        public void Execute(dynamic newObject, string methodName)
+        public void Execute(dynamic newObject, string methodName = null)
         {
             // Rebuild runs unless methodName is in the excluded methods; with no rebuild info
             // nothing is excluded.

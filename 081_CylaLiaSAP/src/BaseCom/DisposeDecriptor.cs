@@ -11,7 +11,7 @@ namespace CylaLia.SAP.BaseCom
     {
         private object baseObject;
 
-        public object BaseObject
+        public dynamic BaseObject
         {
             get { return this.baseObject; }
             set {

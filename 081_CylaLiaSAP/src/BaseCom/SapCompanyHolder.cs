@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.BaseLayer.Common.Aspects;
 using CylaLia.BaseLayer.Connection;
 using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.BaseLayer.Diagnostics;
@@ -74,7 +73,7 @@ namespace CylaLia.SAP.BaseCom
                         _logger.Debug(string.Format("{0} company:{1}", Print(), company));
                         // A holder whose connection dropped reuses its existing company object; a
                         // new COM instance is created only when none exists yet.
-                        SAPbobsCOM.Company tempcompany = company == null ? (SAPbobsCOM.Company)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("632F4591-AA62-4219-8FB6-22BCF5F60100"))) : company;
+                        SAPbobsCOM.Company tempcompany = company == null ? new SAPbobsCOM.Company() : company;
                         try
                         {
                             // The session must wrap the company object before Populate, so the

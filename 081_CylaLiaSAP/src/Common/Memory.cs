@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace CylaLia.SAP.Common
 {
     /// <summary>
-    /// Null input is ignored.
+    /// Null input, and an object that is no COM object, is ignored.
     /// </summary>
     class Memory
     {
@@ -15,7 +15,7 @@ namespace CylaLia.SAP.Common
         {
             try
             {
-                if (obj != null)
+                if (obj != null && Marshal.IsComObject(obj))
                 {
                     Marshal.ReleaseComObject(obj);
                     // This clears only the local parameter; the caller's variable still points at

@@ -95,6 +95,14 @@ namespace CylaLia
 		   // than throwing.
 		   servicetaxpostingparamscollection =  newObject as  SAPbobsCOM.ServiceTaxPostingParamsCollection ;
 		   }
+
+		   /// <summary>
+		   /// Enumeration is not supported; callers iterate with Count and Item.
+		   /// </summary>
+		   public System.Collections.IEnumerator GetEnumerator()
+		   {
+		   	throw new System.NotSupportedException();
+		   }
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using CylaLia.BaseLayer.Connection;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.Service.Logging;
 using NLog;
 using NLog.Targets;
 using PostSharp.Patterns.Diagnostics;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using CylaLia.BaseLayer.Tools;
 using CylaLia.BaseLayer.DI;
+using CompanyInfo = CylaLia.BaseLayer.Tools.CompanyInfo;
 using CylaLia.SAP.Common;
 using CylaLia.SAP.Wrapper;
 using PostSharp.Patterns.Diagnostics;
@@ -66,7 +67,7 @@ namespace CylaLia.SAP.Tools
                 // Any result other than a username/password match throws, with the numeric result,
                 // its name and the company's last error description in the message.
                 var result = company.AuthenticateUser(user, password);
-                if (result != SAPbobsCOM.AuthenticateUserResultsEnum.aturUsernamepasswordMatch) throw new Exception($"{result} {result.ToString()} {company.GetLastErrorDescription()}");
+                if (result != SAPbobsCOM.AuthenticateUserResultsEnum.aturUsernamePasswordMatch) throw new Exception($"{result} {result.ToString()} {company.GetLastErrorDescription()}");
             }
         }
 

@@ -100,7 +100,7 @@ namespace CylaLia.SAP.Wrapper
                 throw;
             }
         }
-        public static object GetWrapper<T>(T obj, IBaseSap owner)
+        public static dynamic GetWrapper<T>(this T obj, IBaseSap owner)
         {
             try
             {
@@ -158,7 +158,7 @@ namespace CylaLia.SAP.Wrapper
                 throw;
             }
         }
-        public static T ConvertEnum<T>(object value)
+        public static T ConvertEnum<T>(this object value)
         {
             try
             {

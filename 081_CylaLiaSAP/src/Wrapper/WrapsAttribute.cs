@@ -26,5 +26,10 @@ namespace CylaLia.SAP.Wrapper
                 wrapperType = value;
             }
         }
+
+        /// <summary>
+        /// Set on a field that holds a single shared child wrapper.
+        /// </summary>
+        public bool IsSigleton { get; set; }
     }
 }

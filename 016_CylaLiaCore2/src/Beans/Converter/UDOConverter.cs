@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CylaLia.BaseLayer.DI;
 using CylaLia.Core2.DI;
-using CylaLia.Core2.Utils;
 
 namespace CylaLia.Core2.Beans.Converter
 {

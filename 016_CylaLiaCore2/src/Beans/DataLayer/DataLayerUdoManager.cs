@@ -35,7 +35,7 @@ namespace CylaLia.Core2.Beans.DataLayer
                 {
                     // Only the first statement runs. Its first field of the current row is
                     // returned, and any later statements are skipped.
-                    return ctRecordset.Fields[0].Value.ToString();
+                    return ctRecordset.Fields.Item(0).Value.ToString();
                 };
             }
             // This is reached only when the generator yields no statements.

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using CylaLia.Core2.Common.DI.SDK.Objects;
-using DBs = CylaLia.Core2.Beans.DBServices;
 using System.Diagnostics;
 using PostSharp.Patterns.Diagnostics;
 

@@ -44,7 +44,7 @@ namespace CylaLia.Core2.Beans.InternalShema
                 {
                     using (CylaLia.BaseLayer.DI.GeneralService generalService = companyService.GetGeneralService(udocode))
                     {
-                        using (CylaLia.BaseLayer.DI.GeneralData dataInterface = generalService.GetDataInterface(CylaLia.BaseLayer.DI.GeneralServiceDataInterfaces.gsGeneralData))
+                        using (CylaLia.BaseLayer.DI.GeneralData dataInterface = (CylaLia.BaseLayer.DI.GeneralData)generalService.GetDataInterface(CylaLia.BaseLayer.DI.GeneralServiceDataInterfaces.gsGeneralData))
                         {
                             return new CylaLia.Core2.Beans.InternalSchema.UDOInfo(Token, dataInterface.GetXMLSchema(), bean);
                         }
@@ -83,7 +83,7 @@ namespace CylaLia.Core2.Beans.InternalShema
                 {
                     using (CylaLia.BaseLayer.DI.GeneralService generalService = companyService.GetGeneralService(udocode))
                     {
-                        using (CylaLia.BaseLayer.DI.GeneralData dataInterface = generalService.GetDataInterface(CylaLia.BaseLayer.DI.GeneralServiceDataInterfaces.gsGeneralData))
+                        using (CylaLia.BaseLayer.DI.GeneralData dataInterface = (CylaLia.BaseLayer.DI.GeneralData)generalService.GetDataInterface(CylaLia.BaseLayer.DI.GeneralServiceDataInterfaces.gsGeneralData))
                         {
                             return new CylaLia.Core2.Beans.InternalSchema.UDOInfo(Token, dataInterface.GetXMLSchema(), udocode);
                         }

@@ -1,14 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using CylaLia.Core2.Db.Schema;
 using CylaLia.Core2.Beans.InternalSchema;
-using CylaLia.Core2.Interface;
-using CylaLia.Core2.Beans.Collections;
 using CylaLia.Core2.Beans.Exceptions;
-using CylaLia.Core2.Beans.TypeCollection;
-using CylaLia.Core2.Beans.UDOFields;
-using CylaLia.Core2.Beans.Enumerators;
 using Newtonsoft.Json;
 using CylaLia.BaseLayer.Tools;
 

@@ -1,7 +1,3 @@
-using CylaLia.Core2.BusinessOne;
-using CylaLia.Core2.DataAccess.MXMLTableSchemas;
-using HanaService;
-using OrmService.Common.Extenders;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections.Generic;
@@ -11,7 +7,6 @@ using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using static CylaLia.Core2.DataAccess.MXMLTableSchemas.ExchangeSettingManager;
 
 namespace CylaLia.Core2.Beans.Structures
 {

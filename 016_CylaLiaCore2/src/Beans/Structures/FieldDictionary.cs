@@ -1,7 +1,5 @@
-using CylaLia.Core2.Attributes;
 using CylaLia.Core2.DI.Attributes;
 using CylaLia.Core2.Enumerators;
-using CylaLia.Core2.Utils;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -163,9 +161,9 @@ namespace CylaLia.Core2.Beans.Structures
             {
                 _dataManager = value;
 
-                foreach (FieldRepresentation field in dictionary.Values)
+                foreach (FieldRepresentation @field in dictionary.Values)
                 {
-                    field.ExchangeDataManager = value;
+                    @field.ExchangeDataManager = value;
                 }
             }
         }

@@ -8,6 +8,6 @@ namespace CylaLia.Core2.Beans.Structures
     /// <summary>
     /// Logging is turned off for this enum through the aspect attribute.
     /// </summary>
-    [LoggingAspect(AttributeExclude = true)]
+    [Log(AttributeExclude = true)]
     internal enum FieldSubTypes { String, Date, Time, Double, Int }
 }

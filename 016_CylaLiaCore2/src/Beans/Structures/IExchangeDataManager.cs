@@ -1,6 +1,5 @@
 using System;
 using CylaLia.Core2.Beans.DataLayer.UDOXmlStructure;
-using CylaLia.AppEngine;
 
 namespace CylaLia.Core2.Beans.Structures
 {

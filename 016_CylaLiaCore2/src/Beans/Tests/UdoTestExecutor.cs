@@ -148,7 +148,7 @@ namespace CylaLia.Core2.Beans.Tests
 
         internal CylaLia.Core2.Exceptions.Result Compare(T udo, Dictionary<string, Dictionary<string, object>> generatedValues)
         {
-            var errors = new Exceptions.Result();
+            var errors = new Core2.Exceptions.Result();
             var udoBean = udo as UDOBean;
             foreach (var child in generatedValues)
             {
@@ -177,12 +177,12 @@ namespace CylaLia.Core2.Beans.Tests
                         var oldValue = (DateTime)val.Value;
                         var newValue = (DateTime)fields[val.Key].Value;
                         if (oldValue.Minute != newValue.Minute || oldValue.Hour != newValue.Hour)
-                            errors.Add(new Exceptions.Error(string.Format("Field {0} is (time)  different old {1} ;new {2}", val.Key,
+                            errors.Add(new Core2.Exceptions.Error(string.Format("Field {0} is (time)  different old {1} ;new {2}", val.Key,
                                                                         val.Value, fields[val.Key].Value)));
                     }
                     else if (!(val.Value.Equals(fields[val.Key].Value)))
                     {
-                        errors.Add(new Exceptions.Error(string.Format("Field {0} is different old {1} ;new {2}", val.Key,
+                        errors.Add(new Core2.Exceptions.Error(string.Format("Field {0} is different old {1} ;new {2}", val.Key,
                                                                         val.Value, fields[val.Key].Value)));
                     }
                 }

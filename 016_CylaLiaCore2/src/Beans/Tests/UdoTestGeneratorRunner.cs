@@ -93,7 +93,7 @@ namespace CylaLia.Core2.Beans.Tests
             var res = udoObj.Add();
             if(res != 0)
             {
-                return new Exceptions.Result("Cannot Add Object");
+                return new Core2.Exceptions.Result("Cannot Add Object");
             }
             // The new key replaces UpdateTestKey, so in the combined test the update step works on
             // the object just added.
@@ -116,7 +116,7 @@ namespace CylaLia.Core2.Beans.Tests
             var res = udoObj.Update();
             if (res != 0)
             {
-                return new Exceptions.Result("Cannot Add Object");
+                return new Core2.Exceptions.Result("Cannot Add Object");
             }
             udoObj.GetByKey(this.UpdateTestKey);
             var comparation = _executor.Compare(udoObj, testResult);
@@ -130,7 +130,7 @@ namespace CylaLia.Core2.Beans.Tests
 
             // Add runs before update because the update step depends on the key the add step
             // stores.
-            return new Exceptions.Result(new Exceptions.Result[] { PerformAddTest(token), PerformUpdateTest(token) });
+            return new Core2.Exceptions.Result(new Core2.Exceptions.Result[] { PerformAddTest(token), PerformUpdateTest(token) });
 
         }
     }

@@ -12,7 +12,7 @@ namespace CylaLia.Core2.DI.Attributes
 		/// <summary>
 		/// Pairs enumids[i] with values[i]; a duplicate id throws.
 		/// </summary>
-		public EnumType(int[] enumids, string[] values, int defEnumID)
+		public EnumType(int[] enumids, string[] values, int defEnumID = 0)
 		{
 			_defEnumID = defEnumID;
 			_representation = new Dictionary<int, string>();

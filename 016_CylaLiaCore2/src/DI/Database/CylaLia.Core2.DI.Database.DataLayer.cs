@@ -1,7 +1,5 @@
-using CylaLia.Core2.AO.Definitions;
-using CylaLia.Core2.Shared;
-using PostSharp.Patterns.Diagnostics;
 using Sap.Data.Hana;
+using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Data.Common;
 using System.Data.SqlClient;
@@ -13,6 +11,10 @@ namespace CylaLia.Core2.DI.Database
     {
         private partial class DataLayerInfo : IDisposable
         {
+            private string ConnectionName;
+            private bool IsConnected;
+            private DbConnection Connection2;
+            private int CommandTimeout2;
             public string Token { get => ConnectionName; set => ConnectionName = value; }
             public bool IsInitialized { get => IsConnected; set => IsConnected = value; }
             public DbConnection Connection { get => Connection2; private set => Connection2 = value; }

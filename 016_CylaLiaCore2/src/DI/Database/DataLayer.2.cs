@@ -3,7 +3,6 @@ namespace CylaLia.Core2.DI.Database
     using System;
     using System.Data.Common;
 
-    using CylaLia.BaseLayer.DI.DataBase;
     using CylaLia.Core2.Connection;
 
     public partial class DataLayer

@@ -1,15 +1,9 @@
 using CylaLia.Core2.Connection;
 using CylaLia.Core2.DI.Database.Exceptions;
-using CylaLia.Core2.DI.Database.Factory;
-using CylaLia.Core2.DI.Database.Interfaces;
 using CylaLia.Core2.DI.Tools;
-using CylaLia.Core2.Extensions;
-using CylaLia.Core2.Utils.Patch;
 using CylaLia.License.Client;
-using CylaLia.License.Contract.Models;
 using NLog;
 using PostSharp.Patterns.Diagnostics;
-using SAPbobsCOM;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using CylaLia.Core2.Connection;
-using CylaLia.Core2.Data;
 using CylaLia.Core2.DI.Database.Exceptions;
 using CylaLia.License.Client;
 using NLog;
@@ -7,7 +6,6 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
-using CylaLia.Core2.Globalization;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.Core2.DI.Database

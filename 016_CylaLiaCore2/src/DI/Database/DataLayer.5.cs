@@ -3,15 +3,12 @@ using CylaLia.Core2.DI.Database;
 using CylaLia.Core2.DI.Database.Exceptions;
 using CylaLia.Core2.Connection;
 using CylaLia.Core2.Exceptions;
-using CylaLia.Data;
-using CylaLia.Data.DataAnnotations;
 using CylaLia.Core2;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Reflection;
 using System;
 using System.Reflection;
 using System.IO;
-using CylaLia.Core2.SqlLog;
 
 namespace CylaLia.Core2.DI.Database
 {
@@ -28,7 +25,7 @@ namespace CylaLia.Core2.DI.Database
 
                 try
                 {
-                    CylaLia.Data.CTRecordset rs = QueryManager.CreateSAPRecordset(Token);
+                    CTRecordset rs = QueryManager.CreateSAPRecordset(Token);
                     rs.DoQuery("Select \"U_ADOConnTimeout\",\"U_ADOCommandTimeout\" from \"@CT_PF_CONFIG\" ");
                     // Only the first row of the configuration table is read.
                     connectionTimeout = rs.Fields.Item(0).Value;

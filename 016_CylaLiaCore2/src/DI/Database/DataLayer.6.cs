@@ -1,13 +1,6 @@
-using CylaLia.Core2.Connection;
-using CylaLia.Core2.Database;
-using CylaLia.Core2.DI.Database;
-using CylaLia.Core2.DI.Enums;
-using CylaLia.Core2.DI.Logging;
-using CylaLia.Core2.DI.Messaging;
-using CylaLia.Core2.SqlExpression;
-using CylaLia.Core2.SqlExpression.DefaultImplementation;
-using CylaLia.Core2.SqlExpression.Language;
 using Sap.Data.Hana;
+using CylaLia.Core2.Connection;
+using CylaLia.Core2.DI.Database;
 using System;
 using System.Data;
 using System.Data.Common;

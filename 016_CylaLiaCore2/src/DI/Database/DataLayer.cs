@@ -50,7 +50,7 @@ namespace CylaLia.Core2.DI.Database
             {
                 // Any pooled entry counts as attempted, so an entry that is not initialised
                 // reports an error state.
-                return _connectionPool[nToken].IsInitialized ? DataLayerState.Initialized : DataLayerState.InitialisingError;
+                return _connectionPool[nToken].IsInitialized ? DataLayerState.Connected : DataLayerState.NotActive;
             }
             return DataLayerState.NotInitialied;
         }

@@ -13,8 +13,8 @@ namespace CylaLia.Core2.DI.Database
         int FieldID { get; }
         string Name { get; }
         int Size { get; }
-        BaseLayer.BoFieldTypes Type { get; }
-        object Value { get; set; }
+        BoFieldTypes Type { get; }
+        dynamic Value { get; set; }
         /// <summary>
         /// Writes a database null instead of a value and returns a status code.
         /// </summary>

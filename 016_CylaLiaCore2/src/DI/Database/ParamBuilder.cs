@@ -1,7 +1,5 @@
-using CylaLia.Core2.BasicFunctionality;
 using CylaLia.Core2.Connection;
-using CylaLia.Core2.DI.Database.Extentions;
-using QueryManager;
+using static CylaLia.Core2.DI.Database.QueryManager;
 using System;
 using System.Globalization;
 using PostSharp.Patterns.Diagnostics;

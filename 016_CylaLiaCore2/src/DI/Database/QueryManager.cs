@@ -9,8 +9,16 @@ using System.Text;
 
 namespace CylaLia.Core2.DI.Database
 {
-    public class QueryManager
+    public class QueryManager : IDisposable
     {
+        /// <summary>
+        /// Releases the recordset of the last Execute.
+        /// </summary>
+        public void Dispose()
+        {
+            rec?.Dispose();
+        }
+
         public bool IsSQLRecordset => RecordSet is SQLRecordset;
 
         /// <summary>
@@ -70,7 +78,7 @@ namespace CylaLia.Core2.DI.Database
             {
             }
         }
-        private List<Parameter> Parameters;
+        private List<Parameter> Parameters = new List<Parameter>();
 
         /// <summary>
         /// Query style ETB - Set table name:

@@ -46,7 +46,7 @@ namespace CylaLia.Core2.DI.Database
             ComDictionary = new Dictionary<string, SAPField>(10);            
                 // The recordset comes from the company connection registered under Token, so that
                 // connection must exist before construction.
-                origRec = ConnectionHolder.GetCompany(Token).GetBusinessObject(BaseLayer.DI.BoObjectTypes.BoRecordset);
+                origRec = (BaseLayer.DI.Recordset)ConnectionHolder.GetCompany(Token).GetBusinessObject(BaseLayer.DI.BoObjectTypes.BoRecordset);
                 casulaComList.Add(origRec);         
         }
 

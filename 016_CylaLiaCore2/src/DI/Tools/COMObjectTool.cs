@@ -1,13 +1,13 @@
+using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Runtime.InteropServices;
-using CylaLia.Core2.Core.LoggerManagement.Aspects;
 
 namespace CylaLia.Core2.DI.Tools
 {
 	
 	public class COMObjectTool
 	{
-		[LoggingSource]
+		[Log]
 		public static void ReleaseCOMObject(object oObject)
 		{
 			try

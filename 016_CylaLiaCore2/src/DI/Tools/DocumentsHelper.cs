@@ -1,7 +1,7 @@
 using System;
 using CylaLia.BaseLayer.DI;
 using CylaLia.Core2.DI.Database;
-using CylaLia.Core2.DI.Queries.Query;
+using CylaLia.Core2.DI.Queries;
 using CylaLia.Core2.Connection;
 
 namespace CylaLia.Core2.DI.Tools
@@ -31,8 +31,8 @@ namespace CylaLia.Core2.DI.Tools
                 ss = cs.GetBusinessService(ServiceTypes.SeriesService) as SeriesService;
                 // The series object obtained here is replaced by the GetDefaultSeries result a few
                 // lines later, and only that later object is released in the finally block.
-                serie = ss.GetDataInterface(SeriesServiceDataInterfaces.seriesDocTypeData) as Series;
-                dtp = ss.GetDataInterface(SeriesServiceDataInterfaces.seriesDocTypeParams) as DocumentTypeParams;
+                serie = ss.GetDataInterface(SeriesServiceDataInterfaces.ssdiSeries) as Series;
+                dtp = ss.GetDataInterface(SeriesServiceDataInterfaces.ssdiDocumentTypeParams) as DocumentTypeParams;
                 dtp.Document = documentType;
                 serie = ss.GetDefaultSeries(dtp);
                 nextDocumentNumber = serie.NextNumber;
@@ -75,8 +75,8 @@ namespace CylaLia.Core2.DI.Tools
                 // company volitile must not be disconnected - intentional
                 cs = ConnectionHolder.GetCompany(token).GetCompanyService();
                 ss = cs.GetBusinessService(ServiceTypes.SeriesService) as SeriesService;
-                serie = ss.GetDataInterface(SeriesServiceDataInterfaces.seriesDocTypeData) as Series;
-                dtp = ss.GetDataInterface(SeriesServiceDataInterfaces.seriesDocTypeParams) as DocumentTypeParams;
+                serie = ss.GetDataInterface(SeriesServiceDataInterfaces.ssdiSeries) as Series;
+                dtp = ss.GetDataInterface(SeriesServiceDataInterfaces.ssdiDocumentTypeParams) as DocumentTypeParams;
                 dtp.Document = documentType;
                 serie = ss.GetDefaultSeries(dtp);
                 nextDocumentNumber = serie.NextNumber;

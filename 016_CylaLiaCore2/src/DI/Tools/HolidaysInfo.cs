@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CylaLia.Core2.DI.Queries;
-using CylaLia.Core2.DI.Queries.Impl;
 using System.Linq;
 using CylaLia.Core2.DI;
 using CylaLia.Core2.DI.Database;

@@ -1,8 +1,5 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.Core2.Connection;
-using CylaLia.Core2.DataModel._Items.BinAllocation;
-using CylaLia.Core2.DataModel.Prices;
-using CylaLia.Core2.DataModel.UOM;
 using CylaLia.Core2.DI.Database;
 using CylaLia.Core2.DI.Queries;
 using System;

@@ -1,13 +1,7 @@
 using System.Collections.Generic;
 using CylaLia.Core2.DI.Database;
-using SAPbobsCOM;
-using CylaLia.Core2.DI.MasterData.SpecialPrices;
 using PostSharp.Patterns.Diagnostics;
 using System.Threading;
-using CylaLia.Core2.DI.MasterData.SeriesAndBatches.MFSerials.Management;
-using CylaLia.Core2.DI.MasterData.SeriesAndBatches.MFSerials;
-using CylaLia.Core2.DI.MasterData.SeriesAndBatches;
-using CylaLia.Core2.DI.MasterData.Items;
 
 namespace CylaLia.Core2.DI.Tools
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using CylaLia.Core2.DI.Database;
 using CylaLia.Core2.DI.Queries;
 using CylaLia.Core2.DI.Setup.Attributes;
-using CylaLia.Core2.DI.Utils;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.Core2.DI.Tools

@@ -24,7 +24,7 @@ namespace CylaLia.Core2.DI.Tools
                 // from an item valued that way.
                 if (queryManager.RecordSet.RecordCount == 0)
                 {
-                    return BoInventorySystem.bis_MAP;
+                    return BoInventorySystem.bis_FIFO;
                 }
 
                 // The first column of the record set is read as a string, so an EvalSystem code
@@ -34,19 +34,19 @@ namespace CylaLia.Core2.DI.Tools
                     // "F" and any unrecognised code both map to bis_MAP, the same result returned
                     // when the item is not found.
                     case "F":
-                        return BoInventorySystem.bis_MAP;
+                        return BoInventorySystem.bis_FIFO;
 
                     case "A":
-                        return BoInventorySystem.bis_Average;
+                        return BoInventorySystem.bis_MovingAverage;
 
                     case "S":
-                        return BoInventorySystem.bis_STD;
+                        return BoInventorySystem.bis_Standard;
 
                     case "B":
-                        return BoInventorySystem.bis_Batch;
+                        return BoInventorySystem.bis_SNB;
 
                     default:
-                        return BoInventorySystem.bis_MAP;
+                        return BoInventorySystem.bis_FIFO;
                 }
             }
             finally

@@ -1,8 +1,5 @@
-using CylaLia.Core2.DI.Context;
 using CylaLia.Core2.DI.Database;
-using CylaLia.Core2.DI.Logger;
 using CylaLia.Core2.DI.Queries;
-using CylaLia.Core2.DI.SAPCommunication;
 using NLog;
 using PostSharp.Patterns.Diagnostics;
 using System;

@@ -1,4 +1,3 @@
-using CylaLia.Core2.DI.Api;
 using CylaLia.Core2.DI.Database;
 using CylaLia.Core2.DI.Queries;
 using System;

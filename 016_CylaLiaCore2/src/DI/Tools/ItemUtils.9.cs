@@ -2,13 +2,13 @@ using CylaLia.BaseLayer.DI;
 using System;
 namespace CylaLia.Core2.DI.Tools
 {
-    public class ItemUtils
+    public partial class ItemUtils
     {
         public static IssuePrimarilyByEnum GetIssuePrimaryByForItem(string token,string itemCode)
         {
             
             // Stays BaseQuantity when the item has no row or the stored value is neither 0 nor 1.
-            IssuePrimarilyByEnum retValue =IssuePrimarilyByEnum.BaseQuantity ;
+            IssuePrimarilyByEnum retValue =IssuePrimarilyByEnum.ipbSerialAndBatchNumbers ;
             Recordset rcs=null;
             rcs = CylaLia.Core2.Connection.ConnectionHolder.GetCompany(token).GetBusinessObject(BoObjectTypes.BoRecordset) as Recordset;
             try
@@ -20,16 +20,16 @@ where t0.""ItemCode"" = N'{itemCode?.Replace("'", "''")}'");
                 if (rcs.RecordCount > 0)
                 {
                     int val =
-                    rcs.Fields.Item(0).Value;
+                    (int)rcs.Fields.Item(0).Value;
 
                   
                     switch (val)
                     {
                         case 0:
-                            retValue = IssuePrimarilyByEnum.BaseQuantity;
+                            retValue = IssuePrimarilyByEnum.ipbSerialAndBatchNumbers;
                             break;
                         case 1:
-                            retValue =IssuePrimarilyByEnum.Issue_Primarily_By_SalesQuantity;
+                            retValue =IssuePrimarilyByEnum.ipbBinLocations;
                             break;
                         default:
                             break;

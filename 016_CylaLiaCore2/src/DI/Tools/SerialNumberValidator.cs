@@ -1,6 +1,6 @@
+using PostSharp.Patterns.Diagnostics;
 using System;
 using CylaLia.BaseLayer.DI;
-using CylaLia.Core2.Core.LoggerManagement.Aspects;
 using CylaLia.Core2.DI;
 using CylaLia.Core2.DI.Tools;
 
@@ -9,7 +9,7 @@ namespace CylaLia.Core2.DI.Tools
 	
 	public static class SerialNumberValidator
 	{
-		[LoggingSource]
+		[Log]
 		public static BoUniqueSerialNumber GetUniqueSerialNumberType(string Token)
 		{
 			BoUniqueSerialNumber boUniqueSerialNumber;

@@ -9,7 +9,7 @@ namespace CylaLia.Core2.Queries.SystemQueries
     /// Each method reads its SQL text from QueryResourceManager by key and runs it through a new
     /// QueryManager with the caller's token.
     /// </summary>
-    internal class SystemQueries : ISystemQueries
+    internal partial class SystemQueries : ISystemQueries
     {
         /// <summary>
         /// The caller owns the returned recordset; unlike the dictionary methods, it is not

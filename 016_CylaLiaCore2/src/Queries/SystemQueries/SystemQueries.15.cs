@@ -1,7 +1,6 @@
 #region
 
 using System;
-using CylaLia.Core2.Common;
 using CylaLia.Core2.DI.Database;
 using CylaLia.Core2.Resources;
 

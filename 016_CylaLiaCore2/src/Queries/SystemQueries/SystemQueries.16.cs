@@ -1,7 +1,6 @@
 using CylaLia.Core2.DI.Database;
 using CylaLia.Core2.Exceptions;
 using CylaLia.Core2.Resources;
-using CylaLia.Core2.Resources.QueryFiles;
 using NLog;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,7 @@ using CylaLia.Core2.Resources;
 using PostSharp.Patterns.Diagnostics;
 namespace CylaLia.Core2.Queries.SystemQueries
 {
-    class SystemQueries : ISystemQueries
+    partial class SystemQueries : ISystemQueries
     {
         public CTRecordset GetCountiresList(string Token)
         {

@@ -1,10 +1,10 @@
-using CylaLia.Core2.Utils;
+using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core2.DI.Database;
 namespace CylaLia.Core2.Queries.SystemQueries
 {
     internal partial class SystemQueries : ISystemQueries
     {
-        [LogIt]
+        [Log]
         public CTRecordset GetBatchesToCreateAddtitemCodes(string Token, int DocEntry, int docType)
         {
             // Each call gets its own QueryManager, so command text and parameters never carry over
@@ -22,7 +22,7 @@ namespace CylaLia.Core2.Queries.SystemQueries
             var result = QM.Execute(Token);
             return result;
         }
-        [LogIt]
+        [Log]
         private string GetTableNameForDocType(int ObjType, out string Query)
         {
             // The default query is loaded first; only the two inventory document types below
@@ -75,7 +75,7 @@ namespace CylaLia.Core2.Queries.SystemQueries
             }
             return tableName;
         }
-        [LogIt]
+        [Log]
         public CTRecordset FindBatchTampate(string Token, string ItemCode)
         {
             QueryManager QM = new QueryManager();
@@ -86,7 +86,7 @@ namespace CylaLia.Core2.Queries.SystemQueries
             var result = QM.Execute(Token);
             return result;
         }
-        [LogIt]
+        [Log]
         public CTRecordset FindSerialTemplate(string Token, string ItemCode)
         {
             QueryManager QM = new QueryManager();
@@ -96,7 +96,7 @@ namespace CylaLia.Core2.Queries.SystemQueries
             var result = QM.Execute(Token);
             return result;
         }
-        [LogIt]
+        [Log]
         public CTRecordset EnablePostResourceConfirmation(string token)
         {
             QueryManager QM = new QueryManager();

@@ -1,5 +1,5 @@
+using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core2.DI.Database;
-using CylaLia.Core2.Logging;
 using CylaLia.Core2.Resources;
 
 namespace CylaLia.Core2.Queries.SystemQueries
@@ -11,7 +11,7 @@ namespace CylaLia.Core2.Queries.SystemQueries
         /// never carry over between calls or threads; the query text comes from a named resource,
         /// so renaming a resource key breaks the lookup.
         /// </summary>
-        [LogEverything(AttributeExclude = false)]
+        [Log(AttributeExclude = false)]
         public CTRecordset GetDynamicCostForReceipt(string Token, int MorEntry, int ItemBackFlushEntry, int CPSCRDocEntry)
         {
     
@@ -28,7 +28,7 @@ namespace CylaLia.Core2.Queries.SystemQueries
         /// <summary>
         /// Free quantity of an item in one warehouse, summed across all stock.
         /// </summary>
-        [LogEverything(AttributeExclude = false)]
+        [Log(AttributeExclude = false)]
         public CTRecordset GetSumFreeItems(string Token, string itemcode, string whsCode)
         {
            
@@ -45,7 +45,7 @@ namespace CylaLia.Core2.Queries.SystemQueries
         /// Batch-level free stock; the revision narrows the match, so items with another revision
         /// are counted apart.
         /// </summary>
-        [LogEverything(AttributeExclude = false)]
+        [Log(AttributeExclude = false)]
         public CTRecordset GetSumFreeBatchItems(string Token, string itemcode,string revision, string whsCode)
         {
             
@@ -64,7 +64,7 @@ namespace CylaLia.Core2.Queries.SystemQueries
         /// <summary>
         /// Free stock for serial-numbered items in the warehouse.
         /// </summary>
-        [LogEverything(AttributeExclude = false)]
+        [Log(AttributeExclude = false)]
         public CTRecordset GetSumFreeSerialItems(string Token, string itemcode, string whsCode)
         {
           
@@ -80,7 +80,7 @@ namespace CylaLia.Core2.Queries.SystemQueries
         /// <summary>
         /// Returns the free stock rows themselves rather than a sum.
         /// </summary>
-        [LogEverything(AttributeExclude = false)]
+        [Log(AttributeExclude = false)]
         public CTRecordset GetFreeItems(string Token, string itemcode, string whsCode)
         {
             

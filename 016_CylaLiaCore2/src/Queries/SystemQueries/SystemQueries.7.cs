@@ -1,6 +1,5 @@
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core2.DI.Database;
-using CylaLia.Core2.Common;
 using CylaLia.Core2.Resources;
 namespace CylaLia.Core2.Queries.SystemQueries
 {

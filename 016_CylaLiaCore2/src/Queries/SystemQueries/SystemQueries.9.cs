@@ -1,6 +1,5 @@
 using CylaLia.Core2.DI.Database;
 using CylaLia.Core2.Resources;
-using CylaLia.Core2.Utils;
 using System;
 
 namespace CylaLia.Core2.Queries.SystemQueries

@@ -2,7 +2,6 @@ using CylaLia.Core2.DI.Setup.Attributes;
 using CylaLia.Core2.DI.Setup.UDO.Model;
 using CylaLia.BaseLayer.Connection;
 using System.Collections.Generic;
-using CylaLia.Core2.DI.Setup.Objects;
 using CylaLia.BaseLayer.DI;
 using CylaLia.Serialization.DBInstall;
 

@@ -1,10 +1,5 @@
 using CylaLia.BaseLayer;
-using CylaLia.Core2.Config;
-using CylaLia.Core2.DI.Setup.SystemForms;
-using CylaLia.Core2.DI.Setup.TablesAndColumns;
 using CylaLia.Core2.DI.Setup.UDO.Model;
-using CylaLia.Core2.Helpers;
-using CylaLia.ProcessForce.Config.Production;
 using System.Collections.Generic;
 
 namespace CylaLia.Serialization.DBInstall.SerializationTemplate

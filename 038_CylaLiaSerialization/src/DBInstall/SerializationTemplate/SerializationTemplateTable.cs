@@ -115,7 +115,7 @@ namespace CylaLia.Serialization.DBInstall.SerializationTemplate
             // Child tables are registered by class name through typeof(...).Name, so renaming
             // either class changes what gets registered.
             ChildTablesClasses.AddRange(new[]
-                                        {typeof (Pool.SerializationTemplatePoolTable).Name, typeof (SerializationTemplateAttributesTable).Name});
+                                        {typeof (SerializationTemplatePoolTable).Name, typeof (SerializationTemplateAttributesTable).Name});
         }
     }
 }

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using CylaLia.Core2.Beans;
 using CylaLia.Core2.DI.Attributes;
-using CylaLia.Serialization.Queries.Query;
-using CylaLia.Serialization.Tools;
-using CylaLia.Serialization.Tools.Tools;
+using static CylaLia.Serialization.Queries.Query;
+using static CylaLia.Serialization.Tools.Tools;
 using CylaLia.Serialization.DBInstall.SerializationPool;
 using CylaLia.Serialization.Objects.AllocatedSerialNumber;
 

@@ -1,7 +1,6 @@
 using CylaLia.Core2.Beans;
 using CylaLia.Core2.DI.Attributes;
-using CylaLia.Serialization.Tools;
-using CylaLia.Serialization.Tools.Tools;
+using static CylaLia.Serialization.Tools.Tools;
 using System;
 using System.Collections.Generic;
 

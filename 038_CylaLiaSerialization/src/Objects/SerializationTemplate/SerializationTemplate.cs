@@ -196,16 +196,16 @@ namespace CylaLia.Serialization.Objects.SerializationTemplate
 				int maxLength = validSeialNumberField.GetEditSize();
 				switch (validSeialNumberField.GetType())
 				{
-					case BaseLayer.DI.BoFieldTypes.ft_AlphaNumeric:
+					case BaseLayer.DI.BoFieldTypes.db_Alpha:
 						type = SerializationAttributeTable.AttributeType.S.ToString();
 						break;
-					case BaseLayer.DI.BoFieldTypes.ft_Alpha:
+					case BaseLayer.DI.BoFieldTypes.db_Memo:
 						type = SerializationAttributeTable.AttributeType.S.ToString();
 						break;
-					case BaseLayer.DI.BoFieldTypes.ft_Integer:
+					case BaseLayer.DI.BoFieldTypes.db_Numeric:
 						type = SerializationAttributeTable.AttributeType.I.ToString();
 						break;
-					case BaseLayer.DI.BoFieldTypes.ft_Date:
+					case BaseLayer.DI.BoFieldTypes.db_Date:
 						// Date fields with the time subtype map to T, all other date fields map to
 						// D.
 						if (validSeialNumberField.GetSubType() == BaseLayer.DI.BoFldSubTypes.st_Time)
@@ -213,7 +213,7 @@ namespace CylaLia.Serialization.Objects.SerializationTemplate
 						else
 							type = SerializationAttributeTable.AttributeType.D.ToString();
 						break;
-					case BaseLayer.DI.BoFieldTypes.ft_Float:
+					case BaseLayer.DI.BoFieldTypes.db_Float:
 						type = SerializationAttributeTable.AttributeType.F.ToString();
 						// Float fields ignore the edit size and always get a fixed maximum length
 						// of 20.

@@ -1,7 +1,6 @@
-using CylaLia.Serialization.Queries.Query;
+using static CylaLia.Serialization.Queries.Query;
 using CylaLia.Core2.Beans;
 using CylaLia.Core2.DI.Database;
-using CylaLia.Serialization.Objects.FieldVerificator;
 using System;
 using System.Collections;
 using System.Collections.Generic;

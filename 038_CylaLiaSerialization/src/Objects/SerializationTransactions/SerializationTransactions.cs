@@ -1,6 +1,6 @@
 using CylaLia.Core2.Beans;
 using CylaLia.Core2.DI.Database;
-using CylaLia.Serialization.Tools.Tools;
+using static CylaLia.Serialization.Tools.Tools;
 using System;
 
 namespace CylaLia.Serialization.Objects.SerializationTransactions

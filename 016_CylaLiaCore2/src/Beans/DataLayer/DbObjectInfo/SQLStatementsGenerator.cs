@@ -3,17 +3,9 @@ namespace CylaLia.Core2.Beans.DataLayer.DbObjectInfo
     using System;
     using System.Data.SqlClient;
 
-    using CylaLia.Core2.License.Controller;
-    using CylaLia.Core2.Database;
-    using CylaLia.Core2.Database.CylaLiaQuery;
-    using CylaLia.Core2.Database.CylaLiaQuery.Where;
     using CylaLia.Core2.Beans;
-    using CylaLia.Core2.Beans.DataBeans;
-    using CylaLia.Core2.Data;
-    using CylaLia.Core2.Beans.Helpers.UDO2SAP;
     using CylaLia.Core2.Tools;
     using CylaLia.Core2.Beans.InternalSchema;
-    using CylaLia.Core2.Interfaces;
     using PostSharp.Patterns.Diagnostics;
 
     internal class SQLStatementsGenerator<T, B> : ADbObjectGenerator<T, B> where T : UDOInfo where B : UDOBean

@@ -1,5 +1,4 @@
 using CylaLia.BaseLayer.DI;
-using CylaLia.Core2.DI.Interface;
 using CylaLia.Core2.DI.Tools;
 
 namespace CylaLia.Core2.DI.Database.SAP
@@ -48,7 +47,7 @@ namespace CylaLia.Core2.DI.Database.SAP
         /// <summary>
         ///     Returns or sets the value of the field
         /// </summary>
-        public object Value
+        public dynamic Value
         {
             get { return origField.Value; }
             set { origField.Value = value; }

@@ -110,7 +110,7 @@ namespace CylaLia.Core2.DI.Database.SQL
       return result;
     }
 
-    public object Value
+    public dynamic Value
     {
       get
       {

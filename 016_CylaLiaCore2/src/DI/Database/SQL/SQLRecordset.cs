@@ -50,10 +50,10 @@ namespace CylaLia.Core2.DI.Database.SQL
                     {
                         // Floats use six decimals with the invariant culture, so 1.5 becomes
                         // "1.500000" whatever the user's locale.
-                        if (fld.Type == BoFieldTypes.ft_Float)
+                        if (fld.Type == BoFieldTypes.db_Float)
                             xRow.Add(new XElement(fld.Name, fVal.ToString("0.000000", System.Globalization.CultureInfo.InvariantCulture)));
                         else
-                            if (fld.Type == BoFieldTypes.ft_Date)
+                            if (fld.Type == BoFieldTypes.db_Date)
                             {
                                 // An OLE Automation date of 0 marks an empty date and is written
                                 // as an empty element.
@@ -94,10 +94,10 @@ namespace CylaLia.Core2.DI.Database.SQL
                 XElement xRow = new XElement("row");
                 foreach (ICTField fld in data.FieldDefinitions.Values)
                 {
-                    if (fld.Type == BoFieldTypes.ft_Float)
+                    if (fld.Type == BoFieldTypes.db_Float)
                         xRow.Add(new XElement(fld.Name, fld.Value.ToString("0.000000", System.Globalization.CultureInfo.InvariantCulture)));
                     else
-                        if (fld.Type == BoFieldTypes.ft_Date)
+                        if (fld.Type == BoFieldTypes.db_Date)
                         {
                             if (fld.Value == DateTime.FromOADate(0)) xRow.Add(new XElement(fld.Name, ""));
                             else

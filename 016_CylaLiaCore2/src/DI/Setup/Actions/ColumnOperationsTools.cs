@@ -3,9 +3,9 @@ using CylaLia.Core2.Connection;
 using CylaLia.Core2.DI.Database;
 using CylaLia.Core2.DI.Tools;
 using CylaLia.Core2.Exceptions;
-using BaseLayer = CylaLia.BaseLayer.DI;
 
 namespace CylaLia.Core2.DI.Setup.Actions {
+  using BaseLayer = CylaLia.BaseLayer.DI;
   public static class ColumnOperationsTools {
     /// <summary>
     /// Functions are converting column to temporary column, deleting original column and creating it again with new parameters, and than converting back.

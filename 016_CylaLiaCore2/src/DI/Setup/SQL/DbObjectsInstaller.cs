@@ -35,7 +35,7 @@ namespace CylaLia.Core2.DI.Setup.SQL
 
         private List<Tuple<string, string, string>> GetExecutionOrderHelper(XDocument xml)
         {
-            string dbtype = ConnectionHolder.DbType ==  DatabaseType.SqlServer ? "SqlServer" :"SapHana";
+            string dbtype = ConnectionHolder.DbType ==  DatabaseType.SQL ? "SqlServer" :"SapHana";
             // An entry without a DatabaseType, Name or Type attribute throws a
             // NullReferenceException, which fails the whole install before any script runs.
             return xml.Descendants("script").Where(k => k.Attribute("DatabaseType").Value == "All" || k.Attribute("DatabaseType").Value == dbtype)

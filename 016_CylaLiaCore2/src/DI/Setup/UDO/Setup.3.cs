@@ -3,7 +3,6 @@ using System;
 using System.Xml.Serialization;
 using System.Reflection;
 using CylaLia.Core2.DI.Setup.UDO.Model;
-using CylaLia.Core2.DI.Setup.UDO.Interfaces;
 using CylaLia.Core2.DI.Setup.Attributes;
 
 namespace CylaLia.Core2.DI.Setup.UDO

@@ -1,6 +1,5 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.Core2.Connection;
-using CylaLia.Core2.Connection.Extensions;
 using CylaLia.Core2.DI.Setup.UDO.Model;
 using CylaLia.Core2.DI.Tools;
 using CylaLia.Core2.Exceptions;
@@ -39,7 +38,7 @@ namespace CylaLia.Core2.DI.Setup.UDO
                     {
                         // On SQL connections the DI connection is reset before field changes are
                         // made.
-                        if (ConnectionHolder.ConType == BaseLayer.Connection.ConnectionType.SQL)
+                        if (ConnectionHolder.ConType == BaseLayer.Connection.ConnectionType.UIDI)
                             ConnectionManager.GetConnection(Token).ReconnectDI();
                         // A failure in field creation or update is recorded as one error and also
                         // skips the remaining field updates, but the later steps still run.

@@ -2,11 +2,8 @@ using System.Collections.Generic;
 using CylaLia.BaseLayer.DI;
 using CylaLia.Core2.DI.Setup.UDO.Model;
 using CylaLia.Core2.Connection;
-using CylaLia.Core2.DI.Setup.UDO.Backup;
-using CylaLia.Core2.DI.Setup.UDO.Exception;
 using CylaLia.Core2.DI.Setup.Actions;
 
-using Ext = CylaLia.Core2.DI.Setup.UDO.Model.Extensions;
 
 namespace CylaLia.Core2.DI.Setup.UDO
 {

@@ -16,7 +16,7 @@ namespace CylaLia.Core2.DI.Tools.Accounting
             string robAssemblyAccount;
             if (IsAdvancedAccountDeterminationEnabled(Token))
             {
-                robAssemblyAccount = GetAdvAccount(Token, MasterItemCode, MasterWhsCode, postingDate, InventoryAccountTypeEnum.atROBAssemblyAccount);
+                robAssemblyAccount = GetAdvAccount(Token, MasterItemCode, MasterWhsCode, postingDate, InventoryAccountTypeEnum.iatWip);
             }
             else
             {
@@ -39,7 +39,7 @@ namespace CylaLia.Core2.DI.Tools.Accounting
             string robAssemblyAccount;
             if (IsAdvancedAccountDeterminationEnabled(Token))
             {
-                robAssemblyAccount = GetAdvAccount(Token, MasterItemCode, MasterWhsCode, ItemCode, whsCode, postingDate, InventoryAccountTypeEnum.atROBAssemblyAccount);
+                robAssemblyAccount = GetAdvAccount(Token, MasterItemCode, MasterWhsCode, ItemCode, whsCode, postingDate, InventoryAccountTypeEnum.iatWip);
             }
             else
             {
@@ -59,7 +59,7 @@ namespace CylaLia.Core2.DI.Tools.Accounting
             string robAssemblyVarianceAccount;
             if (IsAdvancedAccountDeterminationEnabled(Token))
             {
-                robAssemblyVarianceAccount = GetAdvAccount(Token, MasterItemCode, MasterWhsCode, ItemCode, whsCode, postingDate, InventoryAccountTypeEnum.atROBAssemblyVarianceAccount);
+                robAssemblyVarianceAccount = GetAdvAccount(Token, MasterItemCode, MasterWhsCode, ItemCode, whsCode, postingDate, InventoryAccountTypeEnum.iatWipVariance);
             }
             else
             {
@@ -80,13 +80,13 @@ namespace CylaLia.Core2.DI.Tools.Accounting
             {
                 Items items = Core2.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oItems) as Items;
                 items.GetByKey(ItemCode);
-                if (items.GLMethod == BoGLMethods.glmt_ItemLevel)
+                if (items.GLMethod == BoGLMethods.glm_ItemLevel)
                 {
                     ItemGroups bO = ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oItemGroups) as ItemGroups;
                     bO.GetByKey(items.ItemsGroupCode);
                     return bO.UserFields.Fields.Item("U_CostsAcct").Value.ToString();
                 }
-                if (items.GLMethod == BoGLMethods.glmt_WarehouseLevel)
+                if (items.GLMethod == BoGLMethods.glm_WH)
                 {
                     int i = 0;
                     // An empty whsCode matches the item's default warehouse; otherwise it must
@@ -111,7 +111,7 @@ namespace CylaLia.Core2.DI.Tools.Accounting
                     // read from the last warehouse line rather than failing.
                     return items.WhsInfo.UserFields.Fields.Item("U_CostsAcct").Value.ToString();
                 }
-                if (items.GLMethod == BoGLMethods.glmt_Category)
+                if (items.GLMethod == BoGLMethods.glm_ItemClass)
                 {
                     Warehouses warehouses = ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oWarehouses) as Warehouses;
                     // An empty whsCode falls back to the item's default warehouse, as on the

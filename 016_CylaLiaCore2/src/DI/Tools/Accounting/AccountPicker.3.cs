@@ -78,7 +78,7 @@ namespace CylaLia.Core2.DI.Tools.Accounting
             {
                 Company Company = ConnectionHolder.GetCompany(Toke);
                 CompanyService CS = Company.GetCompanyService();
-                AdvancedGLAccountParams adGLp = CS.GetDataInterface(CompanyServiceDataInterfaces.cmpSrvcAdvancedGLAccountParams) as AdvancedGLAccountParams;
+                AdvancedGLAccountParams adGLp = CS.GetDataInterface(CompanyServiceDataInterfaces.csdiAdvancedGLAccountParams) as AdvancedGLAccountParams;
                 adGLp.AccountType = type;
                 adGLp.ItemCode = ItemCode;
                 adGLp.Warehouse = whsCode;

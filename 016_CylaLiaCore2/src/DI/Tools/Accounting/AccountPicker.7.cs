@@ -96,7 +96,7 @@ namespace CylaLia.Core2.DI.Tools.Accounting
         public static bool CheckAccount(string acctCode, out string messageCode, string Token)
         {
             messageCode = string.Empty;
-            CylaLia.BaseLayer.DI.ChartOfAccounts acct = CylaLia.Core2.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(CylaLia.BaseLayer.DI.BoObjectTypes.oChartOfAccounts);
+            CylaLia.BaseLayer.DI.ChartOfAccounts acct = (CylaLia.BaseLayer.DI.ChartOfAccounts)CylaLia.Core2.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(CylaLia.BaseLayer.DI.BoObjectTypes.oChartOfAccounts);
             try
             {
                 if (acct.GetByKey(acctCode))

@@ -1,5 +1,3 @@
-using CylaLia.Core2.DI.Queries.Query;
-using CylaLia.Core2.DI.Tools.Inventory;
 using System;
 using CylaLia.BaseLayer.DI;
 using CylaLia.Core2.DI.Database;
@@ -45,10 +43,10 @@ namespace CylaLia.Core2.DI.Tools.Accounting
             {
                 // Balance-sheet type on the parent/component pair gives the WIP account under the
                 // dated advanced rules for postingDate.
-                WIPAcct = GetAdvAccount(Token, ParentItemCode, ParentWhs, ItemCode, ItemWhsCode, postingDate, InventoryAccountTypeEnum.atBalanceSheet);
+                WIPAcct = GetAdvAccount(Token, ParentItemCode, ParentWhs, ItemCode, ItemWhsCode, postingDate, InventoryAccountTypeEnum.iatWip);
                 // The cost account is looked up with the component as both parent and item, while
                 // the parent warehouse is kept.
-                ExpansesAcct = GetAdvAccount(Token, ItemCode, ParentWhs, ItemCode, ItemWhsCode, postingDate, InventoryAccountTypeEnum.atCost);
+                ExpansesAcct = GetAdvAccount(Token, ItemCode, ParentWhs, ItemCode, ItemWhsCode, postingDate, InventoryAccountTypeEnum.iatExpenses);
                 return true;
             }
 
@@ -68,7 +66,7 @@ namespace CylaLia.Core2.DI.Tools.Accounting
             if (IsAdvancedAccountDeterminationEnabled(Token))
             {
                 return GetAdvAccount(Token, masterItemCode, masterWhsCode, itemCode, whsCode,
-                    postingDate, InventoryAccountTypeEnum.atBalanceSheet);
+                    postingDate, InventoryAccountTypeEnum.iatWip);
             }
             else
             {

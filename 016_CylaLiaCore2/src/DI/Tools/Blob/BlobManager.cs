@@ -162,7 +162,7 @@ namespace CylaLia.Core2.DI.Tools.Blob
                 {
                     // The code is generated before any argument is checked, so a call with bad
                     // arguments still asks the generator for a code.
-                    var code = new Core2.DI.CodeGenerator("CT_PF_OBLOB").GenerateCode(string.Empty);
+                    var code = new Core2.DI.Tools.CodeGenerator("CT_PF_OBLOB").GenerateCode(string.Empty);
 
                     if (string.IsNullOrEmpty(code))
                         throw new Exception("Code could not be generated.");

@@ -5,7 +5,7 @@ using CylaLia.Core2.DI.Attributes;
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionBatchNumber;
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionSerialNumber;
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionStorageUnitHierarchy;
-using CylaLia.Serialization.Tools.Tools;
+using static CylaLia.Serialization.Tools.Tools;
 using System;
 using System.Collections.Generic;
 

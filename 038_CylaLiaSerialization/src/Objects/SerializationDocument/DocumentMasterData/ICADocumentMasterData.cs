@@ -12,8 +12,8 @@ namespace CylaLia.Serialization.Objects.SerializationDocument.DocumentMasterData
     /// Binds the serialization document header to its table; serial, batch and storage-unit
     /// transactions are read through the methods below.
     /// </summary>
-    [AppEngineUDOBean(ObjectType = DBInstall.SerializationDocument.DocumentMasterData.CADocumentTable.OBJECT_CODE,
-                      TableName = "@" + DBInstall.SerializationDocument.DocumentMasterData.CADocumentTable.TABLE_NAME,
+    [AppEngineUDOBean(ObjectType = DBInstall.SerializationDocument.DocumentMasterData.SerializationCADocumentMasterDataTable.OBJECT_CODE,
+                      TableName = "@" + DBInstall.SerializationDocument.DocumentMasterData.SerializationCADocumentMasterDataTable.TABLE_NAME,
                       Ignore = false)]
     public interface ICADocumentMasterData : IUDOBean
     {

@@ -30,9 +30,9 @@ namespace CylaLia.Serialization.Objects.SerializationDocument.DocumentMasterData
         /// This overload filters storage units by Directions. The parameterless overload applies no
         /// direction filter.
         /// </summary>
-        List<ITransactionStorageUnitHierarchy> GetTransactionStorageUnits(Directions direction);
+        List<ITransactionStorageUnitHierarchy> GetTransactionStorageUnits(DocumentMasterData.Directions direction);
         List<ITransactionSerialNumber> GetTransactionSerialNumbers();
-        List<ITransactionSerialNumber> GetTransactionSerialNumbers(Directions direction);
+        List<ITransactionSerialNumber> GetTransactionSerialNumbers(DocumentMasterData.Directions direction);
         List<ITransactionBatchNumber> GetTransactionBatchNumbers();
     }
 }

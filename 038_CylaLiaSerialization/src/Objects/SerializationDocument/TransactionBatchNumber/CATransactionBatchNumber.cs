@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using CylaLia.Core2.Beans;
-using CylaLia.Serialization.Tools.Tools;
+using static CylaLia.Serialization.Tools.Tools;
 
 namespace CylaLia.Serialization.Objects.SerializationDocument.TransactionBatchNumber
 {

@@ -1,5 +1,5 @@
 using CylaLia.Core2.Beans;
-using CylaLia.Serialization.Tools.Tools;
+using static CylaLia.Serialization.Tools.Tools;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 

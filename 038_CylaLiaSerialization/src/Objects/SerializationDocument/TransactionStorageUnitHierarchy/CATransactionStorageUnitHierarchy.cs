@@ -1,4 +1,3 @@
-using CylaLia.Core2.BaseItems.UCK.BeforeAfter.TransactionNotification;
 using CylaLia.Core2.Beans;
 using System.Collections.Generic;
 

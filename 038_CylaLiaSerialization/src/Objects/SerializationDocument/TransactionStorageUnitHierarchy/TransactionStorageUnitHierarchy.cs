@@ -306,7 +306,7 @@ namespace CylaLia.Serialization.Objects.SerializationDocument.TransactionStorage
 			}
 			// HANA runs stored procedures with CALL and a quoted name; other databases use EXEC,
 			// so both branches must pass the same arguments.
-			if (ConnectionHolder.DbType == Core2.Connection.DatabaseType.HANA)
+			if (ConnectionHolder.DbType == Core2.Connection.DatabaseType.Hana)
 				sql = "CALL \"CT_WMS_CodeGenerator\" ('CT_WMS_OSTU', " + length + ")";
 			else
 				sql = "EXEC CT_WMS_CodeGenerator 'CT_WMS_OSTU', " + length + " ";
@@ -329,7 +329,7 @@ namespace CylaLia.Serialization.Objects.SerializationDocument.TransactionStorage
 			string sql = "";
 			string code = "";
 
-			if (ConnectionHolder.DbType == Core2.Connection.DatabaseType.HANA)
+			if (ConnectionHolder.DbType == Core2.Connection.DatabaseType.Hana)
 				sql = "CALL \"CT_WMS_CodeGenerator\" ('CT_WMS_OSTU', 30)";
 			else
 				sql = "EXEC CT_WMS_CodeGenerator 'CT_WMS_OSTU', 30";

@@ -1,4 +1,5 @@
 using NLog;
+using LogLevel = NLog.LogLevel;
 using PostSharp.Patterns.Diagnostics;
 using System.Threading;
 

@@ -1,8 +1,6 @@
 using CylaLia.BaseLayer.DI;
-using CylaLia.Core2.DI.Setup.UDO.Controller;
 using CylaLia.Core2.Connection;
 using CylaLia.Core2.Exceptions;
-using CylaLia.Core2.Trace;
 using CylaLia.Core2.Translations;
 using System;
 using CylaLia.Core2.DI.Database;
@@ -58,10 +56,10 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                         AlertManagementParams alertParams = null;
                         // This line is outside the try, so a failure getting the company or
                         // service reaches the caller as an exception instead of a Result.
-                        AlertManagementService service = ConnectionHolder.GetCompany(Token).GetCompanyService().GetBusinessService(ServiceTypes.AlertManagementService);
+                        AlertManagementService service = (AlertManagementService)ConnectionHolder.GetCompany(Token).GetCompanyService().GetBusinessService(ServiceTypes.AlertManagementService);
                         try
                         {
-                                alertMgmt = service.GetDataInterface(AlertManagementServiceDataInterfaces.asAlertManagement);
+                                alertMgmt = (AlertManagement)service.GetDataInterface(AlertManagementServiceDataInterfaces.atsdiAlertManagement);
                                 alertMgmt.Active = Active ? BoYesNoEnum.tYES : BoYesNoEnum.tNO;
                                 alertMgmt.DayOfExecution = DayOfExecution;
                                 alertMgmt.ExecutionTime = ExecutionTime;

@@ -93,7 +93,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                 user = (BaseLayer.DI.Users)ConnectionHolder.GetCompany(Token).GetBusinessObject(BaseLayer.DI.BoObjectTypes.oUsers);
                 user.GetByKey(ConnectionHolder.GetCompany(Token).UserSignature);
                 user.UserPermission.PermissionID = PermissionID;
-                user.UserPermission.Permission = BaseLayer.DI.BoPermission.boPermFull;
+                user.UserPermission.Permission = BaseLayer.DI.BoPermission.boper_Full;
                 user.Update();
             }
             finally
@@ -126,7 +126,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                 user.GetByKey(ConnectionHolder.GetCompany(Token).UserSignature);
                 up = user.UserPermission;
                 up.PermissionID = PermissionID;
-                up.Permission = BaseLayer.DI.BoPermission.boPermFull;
+                up.Permission = BaseLayer.DI.BoPermission.boper_Full;
                 user.Update();
             }
             finally
@@ -290,7 +290,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
         /// </summary>
         public bool CheckUpdateNeed(DocumentAuthorizationInfo auth)
         {
-            using (CTRecordset rs = Query.Queries.GetDocumentAuthorizationsData(Token, auth.PermissionID))
+            using (CTRecordset rs = Queries.Query.Queries.GetDocumentAuthorizationsData(Token, auth.PermissionID))
             {
                 string parentId = rs.Fields.Item("FathId").Value;
                 if (parentId != auth.ParentID)
@@ -361,7 +361,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
             {
                 user.GetByKey(ConnectionHolder.GetCompany(Token).UserSignature);
                 user.UserPermission.PermissionID = PermissionID;
-                user.UserPermission.Permission = BaseLayer.DI.BoPermission.boPermFull;
+                user.UserPermission.Permission = BaseLayer.DI.BoPermission.boper_Full;
                 user.Update();
             }
             finally
@@ -409,17 +409,17 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
             switch (permision)
             {
                 case "F":
-                    return BaseLayer.DI.BoPermission.boPermFull;
+                    return BaseLayer.DI.BoPermission.boper_Full;
                 case "N":
-                    return BaseLayer.DI.BoPermission.boPermNone;
+                    return BaseLayer.DI.BoPermission.boper_None;
                 case "R":
-                    return BaseLayer.DI.BoPermission.boPermRead;
+                    return BaseLayer.DI.BoPermission.boper_ReadOnly;
                 case "V":
-                    return BaseLayer.DI.BoPermission.boPermViewOnly;
+                    return BaseLayer.DI.BoPermission.boper_Various;
                 case "U":
-                    return BaseLayer.DI.BoPermission.boPermWrite;
+                    return BaseLayer.DI.BoPermission.boper_Undefined;
                 default:
-                    return BaseLayer.DI.BoPermission.boPermFull;
+                    return BaseLayer.DI.BoPermission.boper_Full;
             }
         }
 

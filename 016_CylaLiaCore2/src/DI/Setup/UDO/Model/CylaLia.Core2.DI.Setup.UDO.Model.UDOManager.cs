@@ -21,13 +21,13 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                     boPermission = CylaLia.BaseLayer.DI.BoPermission.boper_None;
                     break;
                 case "R":
-                    boPermission = CylaLia.BaseLayer.DI.BoPermission.boper_Read;
+                    boPermission = CylaLia.BaseLayer.DI.BoPermission.boper_ReadOnly;
                     break;
                 case "V":
-                    boPermission = CylaLia.BaseLayer.DI.BoPermission.boper_ReadByProperty;
+                    boPermission = CylaLia.BaseLayer.DI.BoPermission.boper_Various;
                     break;
                 case "U":
-                    boPermission = CylaLia.BaseLayer.DI.BoPermission.boper_ReadNoProperty;
+                    boPermission = CylaLia.BaseLayer.DI.BoPermission.boper_Undefined;
                     break;
                 default:
                     boPermission = CylaLia.BaseLayer.DI.BoPermission.boper_Full;
@@ -43,7 +43,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
         private void SetUserAuth(DocumentAuthorizationInfo docAuthorizationInfo)
         {
             CylaLia.BaseLayer.DI.Users users;
-            users = ConnectionHolder.GetCompany(Token).GetBusinessObject(BaseLayer.DI.BoObjectTypes.oUsers);
+            users = (BaseLayer.DI.Users)ConnectionHolder.GetCompany(Token).GetBusinessObject(BaseLayer.DI.BoObjectTypes.oUsers);
             try
             {
                 foreach (KeyValuePair<int, string> current in docAuthorizationInfo.UserAuthorizations)
@@ -75,7 +75,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
             userPermissionForms = null;
             try
             {
-                userPermissionTree = ConnectionHolder.GetCompany(Token).GetBusinessObject(BaseLayer.DI.BoObjectTypes.oUserPermissionTree);
+                userPermissionTree = (BaseLayer.DI.UserPermissionTree)ConnectionHolder.GetCompany(Token).GetBusinessObject(BaseLayer.DI.BoObjectTypes.oUserPermissionTree);
                 userPermissionTree.GetByKey(docAuthorizationInfo.PermissionID);
                 if (docAuthorizationInfo.reinstall)
                 {

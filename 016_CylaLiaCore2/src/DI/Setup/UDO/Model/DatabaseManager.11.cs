@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.BaseLayer.DI;
-using CylaLia.Core2.DI.Setup.UDO.ADO;
-using CylaLia.Core2.DI.Setup.UDO.Exceptions;
 using CylaLia.Core2.DI.Tools;
 using CylaLia.Core2.Exceptions;
 

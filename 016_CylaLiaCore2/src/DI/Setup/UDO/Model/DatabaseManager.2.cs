@@ -5,7 +5,6 @@ using CylaLia.Core2.Connection;
 using CylaLia.Core2.Exceptions;
 using CylaLia.Core2.DI.Tools;
 using System.Xml.XPath;
-using CylaLia.Core2.DI.Database.Collation;
 using CylaLia.BaseLayer.Connection;
 
 namespace CylaLia.Core2.DI.Setup.UDO.Model
@@ -110,7 +109,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                 if (checkUpdate == "U") keyId = GetKeyIndex(key);
                 // In a local-context connection the DI connection is re-established before each
                 // key's business object is fetched, so every key works on a fresh DI session.
-                if (ConnectionHolder.ConType == ConnectionType.LocalContext) ConnectionManager.GetConnection(Token).ReconnectDI();
+                if (ConnectionHolder.ConType == ConnectionType.UIDI) ConnectionManager.GetConnection(Token).ReconnectDI();
                 CylaLia.BaseLayer.DI.UserKeysMD userkeys = Company.GetBusinessObject(CylaLia.BaseLayer.DI.BoObjectTypes.oUserKeys) as CylaLia.BaseLayer.DI.UserKeysMD;
                 CylaLia.BaseLayer.DI.UserKeysMD_Elements userKeyElements = null;
                 try

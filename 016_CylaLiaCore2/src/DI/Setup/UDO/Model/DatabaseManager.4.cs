@@ -1,18 +1,8 @@
-using CylaLia.BaseLayer.DI.Service;
+using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core2.DI.Database;
-using CylaLia.Core2.DI.Exceptions;
-using CylaLia.Core2.DI.Queries.Query;
-using CylaLia.Core2.DI.Setup.Common.Commands;
-using CylaLia.Core2.DI.Setup.Common.Components;
-using CylaLia.Core2.DI.Setup.Common.Extensions;
-using CylaLia.Core2.DI.Setup.Common.Services;
-using CylaLia.Core2.DI.Setup.Dialogs;
-using CylaLia.Core2.DI.Setup.UDF.Model;
 using CylaLia.Core2.DI.Setup.UDO;
 using CylaLia.Core2.DI.Setup.UDO.Model;
 using CylaLia.Core2.DI.Tools;
-using CylaLia.Core2.DI.Tools.Resolvers;
-using CylaLia.Core2.Exceptions.Managers;
 using NLog;
 using PostSharp.Extensibility;
 using System;
@@ -21,16 +11,6 @@ using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
-using CylaLia.Core2.DI.Database.TableChange;
-using CylaLia.Core2.DI.Queries.Queries;
-using CylaLia.Core2.DI.Setup.Common.Enums;
-using CylaLia.Core2.DI.Setup.RM.Model;
-using CylaLia.Core2.DI.Setup.UDO.Model.HDB;
-using CylaLia.Core2.DI.Tools.ObjectRegisters;
-using CylaLia.Core2.DI.Tools.SBOCOM.Service;
-using CylaLia.Core2.DI.Tools.TableChange;
-using CylaLia.Core2.UDF.Model;
-using CylaLia.Core2.DI.Tools.Extensions;
 using IUDOTable = CylaLia.Core2.DI.Setup.UDO.Model.IUDOTable;
 namespace CylaLia.Core2.DI.Setup.UDO.Model
 {
@@ -41,7 +21,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
         /// true only when the table has a report type with a non-empty FormTypeEx and no RTYP row
         /// carries that form type.
         /// </summary>
-        [LogDebug, LogWarning]
+        [Log]
         private bool CheckDocumentLayoutInstallationNeed(IUDOTable udoTable)
         {
             if (udoTable.ReportType == null)
@@ -70,7 +50,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
         /// first difference. Only a changed parent also sets reinstall, so that authorization is
         /// rebuilt rather than updated.
         /// </summary>
-        [LogDebug, LogWarning]
+        [Log]
         private bool CheckDocumentAuthorizationUpdateNeed(IUDOTable udoTable)
         {
             if (udoTable.Authorizations == null)
@@ -129,7 +109,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
         /// True when the table declares a permission ID and OUPT has no row with that AbsId,
         /// meaning the permission was never created.
         /// </summary>
-        [LogDebug, LogWarning]
+        [Log]
         private bool CheckDocumentAuthorizationInstallationNeed(IUDOTable udoTable)
         {
 
@@ -158,7 +138,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
         /// only sets which reason gets reported. Types that CallRegisterUDO rejects never need an
         /// update.
         /// </summary>
-        [LogDebug, LogWarning]
+        [Log]
         private bool CheckUDOUpdateNeed(IUDOTable udoTable, ref StringBuilder logMessage)
         {
             if (CallRegisterUDO(udoTable.Type) == false)

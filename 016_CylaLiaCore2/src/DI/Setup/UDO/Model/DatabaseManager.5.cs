@@ -73,9 +73,9 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
             }
 
             BoUDOObjType expectedUDOType = table.Type.Equals(BoUTBTableType.bott_Document) ? BoUDOObjType.boud_Document : BoUDOObjType.boud_MasterData;
-            // A stored type of "1" counts as document; any other value, including null, counts as
-            // master data.
-            BoUDOObjType actualUDOType = repUDO.Type == "1" ? BoUDOObjType.boud_Document : BoUDOObjType.boud_MasterData;
+            // A stored type of "1" counts as master data (boud_MasterData = 1); any other value,
+            // including null, counts as document.
+            BoUDOObjType actualUDOType = repUDO.Type == "1" ? BoUDOObjType.boud_MasterData : BoUDOObjType.boud_Document;
 
             if (expectedUDOType != actualUDOType)
             {

@@ -1,25 +1,16 @@
+using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using CylaLia.BaseLayer.DI;
-using CylaLia.Core2.AddOn;
-using CylaLia.Core2.Data;
-using CylaLia.Core2.Domain;
-using CylaLia.Core2.DomainCore;
-using CylaLia.Core2.DomainCore.Diagnostics;
-using CylaLia.Core2.DomainCore.Messaging;
-using CylaLia.Core2.DomainCore.Shutdown;
-using CylaLia.Core2.DomainCore.Tables;
-using CylaLia.Core2.DomainCore.UDO;
 using CylaLia.Core2.DI.Setup.UDO.Model.Representation;
-using CylaLia.Core2.DomainCore.Helpers;
 
 namespace CylaLia.Core2.DI.Setup.UDO.Model
 {
     #region Aspects mapping
 
-    [DmTrace]
+    [Log]
 
     #endregion
     public partial class DatabaseManager

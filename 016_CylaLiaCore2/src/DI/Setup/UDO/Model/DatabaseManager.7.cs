@@ -1,8 +1,5 @@
 using CylaLia.Core2.DI.Database;
-using CylaLia.Core2.DI.Schema.UDO;
-using CylaLia.Core2.DI.Schema.UDT;
 using CylaLia.Core2.DI.Setup.UDO.Model.Representation;
-using CylaLia.LabelPrinting.WebApiClient.Create;
 using System;
 using System.Linq;
 using System.Text;

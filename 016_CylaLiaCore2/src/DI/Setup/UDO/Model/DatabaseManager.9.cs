@@ -84,7 +84,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                         }
 
                         //RecordCount == 0 -->Field don't exist
-                        if (field.GetType() == CylaLia.BaseLayer.DI.BoFieldTypes.ft_Text)
+                        if (field.GetType() == CylaLia.BaseLayer.DI.BoFieldTypes.db_Memo)
                         {
                             //ft_Text
                             //sprawdzamy edit size
@@ -143,7 +143,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                             }
                         }
 
-                        if (field.GetType() == CylaLia.BaseLayer.DI.BoFieldTypes.ft_ShortText)
+                        if (field.GetType() == CylaLia.BaseLayer.DI.BoFieldTypes.db_Alpha)
                         {
                             int sizeShortText = fieldCT.Fields.Item("SizeID").Value;
                             // The required size is bucketed: an edit size up to 6 needs SizeID 6,
@@ -178,7 +178,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                             continue;
                         }
                         //RecordCount == 0 -->Field don't exist
-                        if (field.GetType() == CylaLia.BaseLayer.DI.BoFieldTypes.ft_Text)
+                        if (field.GetType() == CylaLia.BaseLayer.DI.BoFieldTypes.db_Memo)
                         {
                             //ft_Text
                             //sprawdzamy edit size

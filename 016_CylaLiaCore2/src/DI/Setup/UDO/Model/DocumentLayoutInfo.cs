@@ -1,5 +1,4 @@
 #nullable enable
-using CylaLia.Core2.DataAnnotations;
 
 using PostSharp.Patterns.Diagnostics;
 

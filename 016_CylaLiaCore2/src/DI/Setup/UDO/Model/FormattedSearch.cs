@@ -1,7 +1,6 @@
 using CylaLia.Core2.Connection;
 using CylaLia.Core2.DI.Database;
 using CylaLia.Core2.DI.Queries;
-using CylaLia.Core2.DI.Queries.Query;
 using CylaLia.Core2.DI.Tools;
 using CylaLia.Core2.Exceptions;
 using CylaLia.Core2.Translations;
@@ -63,7 +62,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                 // An empty or null ColID is sent as "-1", so a search on a form field with no
                 // column still matches a stored row; GetFSID uses the same rule and must stay in
                 // step.
-                CylaLia.Core2.DI.Database.CTRecordset recordset = Query.Queries.FormatedSerchExists(Token, FormID, ItemID, String.IsNullOrEmpty(ColID) ? "-1" : ColID, QueryName, QueryCategoryName);
+                CylaLia.Core2.DI.Database.CTRecordset recordset = Queries.Query.Queries.FormatedSerchExists(Token, FormID, ItemID, String.IsNullOrEmpty(ColID) ? "-1" : ColID, QueryName, QueryCategoryName);
                 recordCount = recordset.RecordCount;
                 recordset.CleanMemory();
             }
@@ -113,7 +112,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
         {
             try
             {
-                BaseLayer.DI.FormattedSearches fS = ConnectionHolder.GetCompany(Token).GetBusinessObject(BaseLayer.DI.BoObjectTypes.oFormattedSearches);
+                BaseLayer.DI.FormattedSearches fS = (BaseLayer.DI.FormattedSearches)ConnectionHolder.GetCompany(Token).GetBusinessObject(BaseLayer.DI.BoObjectTypes.oFormattedSearches);
                 try
                 {
                     int fsID = GetFSID();

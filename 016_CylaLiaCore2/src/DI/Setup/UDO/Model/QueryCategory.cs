@@ -2,9 +2,7 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.Core2.Connection;
 using CylaLia.Core2.DI.Database;
 using CylaLia.Core2.DI.Tools;
-using CylaLia.Core2.DI.UDO;
 using CylaLia.Core2.Exceptions;
-using CylaLia.Core2.GeneralModifier;
 using CylaLia.Core2.Translations;
 using System;
 
@@ -65,7 +63,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
         {            
             // Obtained before the try so the finally block can always release the COM object,
             // whether Add succeeds, fails or throws.
-            QueryCategories qc = CylaLia.Core2.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oQueryCategories);
+            QueryCategories qc = (QueryCategories)CylaLia.Core2.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oQueryCategories);
             try
             {
                 qc.Name = this.Name;

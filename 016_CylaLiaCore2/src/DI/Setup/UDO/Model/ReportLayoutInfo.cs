@@ -244,7 +244,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
         private void AddNewLayout(DocumentLayoutInfo doc, ref CylaLia.BaseLayer.DI.ReportType rptTyp, ref CylaLia.BaseLayer.DI.ReportTypesService typeService)
         {
             var reportLayouts = (CylaLia.BaseLayer.DI.ReportLayoutsService)ConnectionHolder.GetCompany(Token).GetCompanyService().GetBusinessService(CylaLia.BaseLayer.DI.ServiceTypes.ReportLayoutsService);
-            var rstDoc = (CylaLia.BaseLayer.DI.ReportLayout)reportLayouts.GetDataInterface(CylaLia.BaseLayer.DI.ReportLayoutsServiceDataInterfaces.rlsReportLayout);
+            var rstDoc = (CylaLia.BaseLayer.DI.ReportLayout)reportLayouts.GetDataInterface(CylaLia.BaseLayer.DI.ReportLayoutsServiceDataInterfaces.rlsdiReportLayout);
             CylaLia.BaseLayer.DI.ReportLayoutParams oDoc = null;
             CylaLia.BaseLayer.DI.BlobParams oParam = null;
             CylaLia.BaseLayer.DI.BlobTableKeySegment segment = null;

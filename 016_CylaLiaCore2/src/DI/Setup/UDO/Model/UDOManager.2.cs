@@ -1,8 +1,4 @@
 using CylaLia.BaseLayer.DI;
-using CylaLia.Core2.Data;
-using CylaLia.Core2.Database;
-using CylaLia.Core2.DI.Core;
-using CylaLia.Core2.DI.Core.Querying;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,8 +7,6 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
 {
     public abstract partial class UDOManager
     {
-        protected abstract void SetChildTables();
-
         /// <summary>
         /// Updates the database table's fields default value to be a value in this object
         /// </summary>

@@ -5,7 +5,6 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
     using CylaLia.Core2.DI.Tools;
     using CylaLia.BaseLayer.DI;
     using CylaLia.Core2.DI;
-    using CylaLia.Core2.UDO;
     using CylaLia.Core2.DI.Setup.UDO;
     using Translations; 
 
@@ -44,7 +43,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
         {
             CylaLia.BaseLayer.DI.CompanyService company = ConnectionHolder.GetCompany(this.Token).GetCompanyService();
             CylaLia.BaseLayer.DI.ReportTypesService reportTypesService = (CylaLia.BaseLayer.DI.ReportTypesService) company.GetBusinessService(ServiceTypes.ReportTypesService);
-            CylaLia.BaseLayer.DI.ReportType reportType = (CylaLia.BaseLayer.DI.ReportType) reportTypesService.GetDataInterface(ReportTypesServiceDataInterfaces.RTS_ReportType);
+            CylaLia.BaseLayer.DI.ReportType reportType = (CylaLia.BaseLayer.DI.ReportType) reportTypesService.GetDataInterface(ReportTypesServiceDataInterfaces.rtsReportType);
             CylaLia.BaseLayer.DI.ReportTypeParams newRepTypeParam = null;
             try
             {

@@ -18,8 +18,8 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
 		{
 			var company = ConnectionHolder.GetCompany(this.Token).GetCompanyService();
 
-			var reportLayoutServ = (ReportLayoutsService)company.GetBusinessService(ServiceTypes.ReportLayoutService);
-			var rptLayout = (ReportLayout)reportLayoutServ.GetDataInterface(ReportLayoutsServiceDataInterfaces.rlsReportLayout);
+			var reportLayoutServ = (ReportLayoutsService)company.GetBusinessService(ServiceTypes.ReportLayoutsService);
+			var rptLayout = (ReportLayout)reportLayoutServ.GetDataInterface(ReportLayoutsServiceDataInterfaces.rlsdiReportLayout);
 			ReportLayoutParams rptLayParams = null;
 			BlobParams blParm = null;
 			BlobTableKeySegment segment = null;

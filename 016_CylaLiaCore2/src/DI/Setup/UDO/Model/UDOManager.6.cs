@@ -27,7 +27,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
 
                 // UserSignature selects the signed-in user, so only that user is granted full
                 // permission.
-                user = ConnectionHolder.GetCompany(this.Token).GetBusinessObject(BoObjectTypes.oUsers);
+                user = (Users)ConnectionHolder.GetCompany(this.Token).GetBusinessObject(BoObjectTypes.oUsers);
                 user.GetByKey(ConnectionHolder.GetCompany(this.Token).UserSignature);
                 user.UserPermission.PermissionID = UdoTable.Authorizations.PermissionID;
                 user.UserPermission.Permission = BoPermission.boper_Full;
@@ -52,7 +52,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
             UserPermission oUserPermission = null;
             try
             {
-                upt = ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oUserPermissionTree);
+                upt = (UserPermissionTree)ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oUserPermissionTree);
 
                 // With no authorization data nothing beyond the first permission tree object is
                 // created; the finally block still releases it.
@@ -80,7 +80,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                 // to grant all users these new rights.
                 ConnectionManager.GetConnection(Token).ReconnectDI();
 
-                user = ConnectionHolder.GetCompany(this.Token).GetBusinessObject(BoObjectTypes.oUsers);
+                user = (Users)ConnectionHolder.GetCompany(this.Token).GetBusinessObject(BoObjectTypes.oUsers);
 
                 user.GetByKey(ConnectionHolder.GetCompany(this.Token).UserSignature);
                 oUserPermission = user.UserPermission;
@@ -114,7 +114,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
             UserPermissionForms upForms = null;
             try
             {
-                upt = ConnectionHolder.GetCompany(Token)
+                upt = (UserPermissionTree)ConnectionHolder.GetCompany(Token)
                                       .GetBusinessObject(BoObjectTypes.oUserPermissionTree);
                 upt.PermissionID = docAuthorizationInfo.PermissionID;
                 upt.Name = docAuthorizationInfo.Name;

@@ -43,7 +43,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
         /// Unique is not set here or in the empty constructor, so it keeps the enum's default
         /// value.
         /// </summary>
-        public UDOTableKey(string keyName, string tableName, string[] fields)
+        public UDOTableKey(string keyName, string tableName, params string[] fields)
         {
             Keyname = keyName;
             TableName = tableName;

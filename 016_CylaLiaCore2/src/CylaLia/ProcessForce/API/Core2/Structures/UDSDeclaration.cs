@@ -1,4 +1,3 @@
-using CylaLia.Core;
 using System;
 
 namespace CylaLia.ProcessForce.API.Core2.Structures

@@ -1,0 +1,311 @@
+// Stand-in for SAP HANA as the company database server: the HANA SQL dialect on a local PostgreSQL.
+// Shared by the Sap.Data.Hana and SAPbobsCOM stand-ins (compiled into both): it opens the company
+// database, gives it what HANA has and PostgreSQL lacks (a schema named after the company, the DUMMY
+// table, HANA's scalar functions) and rewrites the few statement forms that differ.
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Text.RegularExpressions;
+using Npgsql;
+
+namespace Sap.Data.Hana
+{
+    internal static class HanaOnPostgres
+    {
+        /// <summary>PostgreSQL's port, used when the server names none.</summary>
+        internal const int DefaultPort = 5432;
+
+        /// <summary>
+        /// Splits a HANA server string ("host", "host:port", "TENANT@host:port") into host and port.
+        /// </summary>
+        internal static void ParseServer(string server, out string host, out int port)
+        {
+            host = "127.0.0.1";
+            port = DefaultPort;
+            if (string.IsNullOrWhiteSpace(server)) return;
+            var s = server.Trim();
+            var at = s.IndexOf('@');
+            if (at >= 0) s = s.Substring(at + 1);
+            var colon = s.LastIndexOf(':');
+            if (colon > 0 && int.TryParse(s.Substring(colon + 1), out var p))
+            {
+                port = p;
+                s = s.Substring(0, colon);
+            }
+            if (s.Length > 0) host = s;
+        }
+
+        /// <summary>
+        /// Connection string for the company database: the database and the schema both carry the
+        /// company's name, so "SCHEMA"."TABLE" and plain "TABLE" reach the same table.
+        /// </summary>
+        internal static string ConnectionString(string host, int port, string database, string user, string password,
+                                                bool pooling = true, int timeout = 15)
+        {
+            var b = new NpgsqlConnectionStringBuilder
+            {
+                Host = host,
+                Port = port,
+                Database = database,
+                Username = user,
+                Password = password,
+                Pooling = pooling,
+                Timeout = timeout,
+                SearchPath = QuoteIdentifier(database) + ",public",
+                Enlist = false
+            };
+            return b.ToString();
+        }
+
+        /// <summary>
+        /// Opens a connection and, once per process and database, prepares the HANA surface there.
+        /// </summary>
+        internal static NpgsqlConnection Open(string connectionString, string schema)
+        {
+            var connection = new NpgsqlConnection(connectionString);
+            connection.Open();
+            try
+            {
+                Prepare(connection, schema);
+            }
+            catch
+            {
+                connection.Dispose();
+                throw;
+            }
+            return connection;
+        }
+
+        /// <summary>Gives the company schema what HANA has, unless an earlier connection already did.</summary>
+        private static void Prepare(NpgsqlConnection connection, string schema)
+        {
+            var s = QuoteIdentifier(schema);
+            using (var check = new NpgsqlCommand(
+                "SELECT to_regclass(@t) IS NOT NULL AND to_regprocedure(@f) IS NOT NULL", connection))
+            {
+                check.Parameters.AddWithValue("t", s + ".\"DUMMY\"");
+                check.Parameters.AddWithValue("f", s + ".current_utctimestamp()");
+                if ((bool)check.ExecuteScalar()) return;
+            }
+            var sql = new StringBuilder();
+            sql.Append("SELECT pg_advisory_xact_lock(7306081);");
+            sql.Append($"CREATE SCHEMA IF NOT EXISTS {s};");
+            // HANA's one-row table
+            sql.Append($"CREATE TABLE IF NOT EXISTS {s}.\"DUMMY\" (\"DUMMY\" varchar(1));");
+            sql.Append($"INSERT INTO {s}.\"DUMMY\" SELECT 'X' WHERE NOT EXISTS (SELECT 1 FROM {s}.\"DUMMY\");");
+            // HANA scalar functions PostgreSQL does not have under these names (the check above looks for the last one)
+            foreach (var f in Functions) sql.Append(f.Replace("{s}", s));
+            using (var tx = connection.BeginTransaction())
+            using (var cmd = new NpgsqlCommand(sql.ToString(), connection, tx))
+            {
+                cmd.ExecuteNonQuery();
+                tx.Commit();
+            }
+        }
+
+        private static readonly string[] Functions =
+        {
+            "CREATE OR REPLACE FUNCTION {s}.ifnull(anycompatible, anycompatible) RETURNS anycompatible LANGUAGE sql IMMUTABLE AS 'SELECT coalesce($1, $2)';",
+            "CREATE OR REPLACE FUNCTION {s}.to_varchar(anyelement) RETURNS varchar LANGUAGE sql IMMUTABLE AS 'SELECT $1::varchar';",
+            "CREATE OR REPLACE FUNCTION {s}.to_varchar(timestamp, text) RETURNS varchar LANGUAGE sql IMMUTABLE AS 'SELECT to_char($1, $2)';",
+            "CREATE OR REPLACE FUNCTION {s}.to_nvarchar(anyelement) RETURNS varchar LANGUAGE sql IMMUTABLE AS 'SELECT $1::varchar';",
+            "CREATE OR REPLACE FUNCTION {s}.to_nvarchar(timestamp, text) RETURNS varchar LANGUAGE sql IMMUTABLE AS 'SELECT to_char($1, $2)';",
+            "CREATE OR REPLACE FUNCTION {s}.to_int(anyelement) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT $1::text::numeric::integer';",
+            "CREATE OR REPLACE FUNCTION {s}.to_integer(anyelement) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT $1::text::numeric::integer';",
+            "CREATE OR REPLACE FUNCTION {s}.to_bigint(anyelement) RETURNS bigint LANGUAGE sql IMMUTABLE AS 'SELECT $1::text::numeric::bigint';",
+            "CREATE OR REPLACE FUNCTION {s}.to_decimal(anyelement) RETURNS numeric LANGUAGE sql IMMUTABLE AS 'SELECT $1::text::numeric';",
+            "CREATE OR REPLACE FUNCTION {s}.to_decimal(anyelement, integer, integer) RETURNS numeric LANGUAGE sql IMMUTABLE AS 'SELECT round($1::text::numeric, $3)';",
+            "CREATE OR REPLACE FUNCTION {s}.to_double(anyelement) RETURNS double precision LANGUAGE sql IMMUTABLE AS 'SELECT $1::text::double precision';",
+            "CREATE OR REPLACE FUNCTION {s}.to_date(text) RETURNS date LANGUAGE sql IMMUTABLE AS 'SELECT $1::date';",
+            "CREATE OR REPLACE FUNCTION {s}.to_date(timestamp) RETURNS date LANGUAGE sql IMMUTABLE AS 'SELECT $1::date';",
+            "CREATE OR REPLACE FUNCTION {s}.add_days(timestamp, integer) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT $1 + make_interval(days => $2)';",
+            "CREATE OR REPLACE FUNCTION {s}.add_seconds(timestamp, double precision) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT $1 + make_interval(secs => $2)';",
+            "CREATE OR REPLACE FUNCTION {s}.add_months(timestamp, integer) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT $1 + make_interval(months => $2)';",
+            "CREATE OR REPLACE FUNCTION {s}.days_between(timestamp, timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT ($2::date - $1::date)';",
+            "CREATE OR REPLACE FUNCTION {s}.seconds_between(timestamp, timestamp) RETURNS bigint LANGUAGE sql IMMUTABLE AS 'SELECT extract(epoch FROM ($2 - $1))::bigint';",
+            "CREATE OR REPLACE FUNCTION {s}.locate(text, text) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT strpos($1, $2)';",
+            "CREATE OR REPLACE FUNCTION {s}.year(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(year FROM $1)::integer';",
+            "CREATE OR REPLACE FUNCTION {s}.month(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(month FROM $1)::integer';",
+            "CREATE OR REPLACE FUNCTION {s}.dayofmonth(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(day FROM $1)::integer';",
+            "CREATE OR REPLACE FUNCTION {s}.ucase(text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT upper($1)';",
+            "CREATE OR REPLACE FUNCTION {s}.lcase(text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT lower($1)';",
+            "CREATE OR REPLACE FUNCTION {s}.current_utctimestamp() RETURNS timestamp LANGUAGE sql STABLE AS 'SELECT (now() AT TIME ZONE ''utc'')';",
+        };
+
+        internal static string QuoteIdentifier(string name)
+        {
+            return "\"" + (name ?? "").Trim('"').Replace("\"", "\"\"") + "\"";
+        }
+
+        // -------- statement rewriting --------
+
+        private static readonly Regex TopN = new Regex(@"^(\s*SELECT\s+(?:DISTINCT\s+)?)TOP\s+(\d+)\s+", RegexOptions.IgnoreCase);
+
+        /// <summary>Words that are SQL, not names: they keep their spelling.</summary>
+        private static readonly HashSet<string> Keywords = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "ADD", "ALL", "ALTER", "AND", "ANY", "AS", "ASC", "AT", "BETWEEN", "BOTH", "BY", "CASCADE", "CASE", "CHECK",
+            "COLLATE", "COLUMN", "CONSTRAINT", "CREATE", "CROSS", "CURRENT_DATE", "CURRENT_SCHEMA", "CURRENT_TIME",
+            "CURRENT_TIMESTAMP", "CURRENT_USER", "CURRENT_UTCTIMESTAMP", "DEFAULT", "DELETE", "DESC", "DISTINCT", "DROP",
+            "ELSE", "END", "ESCAPE", "EXCEPT", "EXISTS", "FALSE", "FETCH", "FIRST", "FOR", "FOREIGN", "FROM", "FULL",
+            "GROUP", "HAVING", "IF", "ILIKE", "IN", "INDEX", "INNER", "INSERT", "INTERSECT", "INTERVAL", "INTO", "IS",
+            "JOIN", "KEY", "LAST", "LATERAL", "LEADING", "LEFT", "LIKE", "LIMIT", "LOCALTIMESTAMP", "MINUS", "NATURAL",
+            "NEXT", "NOT", "NULL", "NULLS", "OF", "OFFSET", "ON", "ONLY", "OR", "ORDER", "OUTER", "OVER", "PARTITION",
+            "PRIMARY", "RECURSIVE", "REFERENCES", "REPLACE", "RESTRICT", "RETURNING", "RIGHT", "ROW", "ROWS", "SELECT",
+            "SESSION_USER", "SET", "SIMILAR", "SOME", "TABLE", "TEMP", "TEMPORARY", "THEN", "TIES", "TO", "TOP",
+            "TRAILING", "TRUE", "TRUNCATE", "UNION", "UNIQUE", "UNKNOWN", "UPDATE", "USING", "VALUES", "VIEW", "WHEN",
+            "WHERE", "WINDOW", "WITH", "WITHOUT", "ZONE", "YEAR", "MONTH", "DAY", "HOUR", "MINUTE", "SECOND", "EPOCH",
+            "DOW", "DOY", "WEEK", "QUARTER", "SEQUENCE", "START", "INCREMENT", "BEGIN", "COMMIT", "ROLLBACK",
+            "TRANSACTION", "SCHEMA", "GRANT", "ON", "FUNCTION", "RETURNS", "LANGUAGE", "ELSEIF", "DO", "UPSERT",
+            // type names
+            "BIGINT", "BINARY", "BLOB", "BOOLEAN", "BYTEA", "CHAR", "CHARACTER", "CLOB", "DATE", "DATETIME", "DEC",
+            "DECIMAL", "DOUBLE", "FLOAT", "INT", "INTEGER", "NCHAR", "NCLOB", "NUMERIC", "NVARCHAR", "PRECISION",
+            "REAL", "SECONDDATE", "SMALLDECIMAL", "SMALLINT", "TEXT", "TIME", "TIMESTAMP", "TINYINT", "VARBINARY",
+            "VARCHAR", "VARYING", "ALPHANUM", "SERIAL",
+        };
+
+        private static readonly HashSet<string> TableWords = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "TABLE", "INTO", "UPDATE", "REFERENCES", "EXISTS", "VIEW"
+        };
+
+        private static readonly KeyValuePair<Regex, string>[] TypeNames =
+        {
+            Pair(@"^NVARCHAR$", "VARCHAR"),
+            Pair(@"^NCHAR$", "CHAR"),
+            Pair(@"^NCLOB$", "TEXT"),
+            Pair(@"^CLOB$", "TEXT"),
+            Pair(@"^BLOB$", "BYTEA"),
+            Pair(@"^TINYINT$", "SMALLINT"),
+            Pair(@"^SECONDDATE$", "TIMESTAMP"),
+            Pair(@"^ALPHANUM$", "VARCHAR"),
+            Pair(@"^SMALLDECIMAL$", "DECIMAL"),
+        };
+
+        private static KeyValuePair<Regex, string> Pair(string pattern, string value)
+        {
+            return new KeyValuePair<Regex, string>(new Regex(pattern, RegexOptions.IgnoreCase), value);
+        }
+
+        private static readonly Regex Token = new Regex(
+            @"(?<q>""(?:[^""]|"""")*""?)|(?<s>'(?:[^']|'')*'?)|(?<c>--[^\n]*)|(?<w>[A-Za-z_][A-Za-z0-9_#$]*)|(?<n>\d+(?:\.\d+)?)|(?<sp>\s+)|(?<o>::|.)",
+            RegexOptions.Singleline);
+
+        /// <summary>
+        /// Turns a HANA statement into its PostgreSQL form: SELECT TOP n becomes LIMIT n; an unquoted
+        /// name (table, alias, column) is folded to upper case and quoted, as HANA folds it
+        /// (PostgreSQL would fold it to lower case); HANA-only type names become PostgreSQL's.
+        /// Quoted names, string literals, SQL words and function names stay as they are.
+        /// </summary>
+        internal static string Rewrite(string sql)
+        {
+            if (string.IsNullOrEmpty(sql)) return sql;
+            var tokens = new List<KeyValuePair<string, string>>();
+            foreach (Match m in Token.Matches(sql))
+            {
+                string kind = m.Groups["q"].Success ? "q" : m.Groups["s"].Success ? "s" : m.Groups["c"].Success ? "c"
+                            : m.Groups["w"].Success ? "w" : m.Groups["n"].Success ? "n" : m.Groups["sp"].Success ? "sp" : "o";
+                tokens.Add(new KeyValuePair<string, string>(kind, m.Value));
+            }
+            var sb = new StringBuilder();
+            var statement = new StringBuilder();
+            // SELECT TOP n at paren depth d: LIMIT n goes before the ")" that closes depth d, or at the statement's end
+            var limits = new Stack<KeyValuePair<int, string>>();
+            int depth = 0;
+            int select = -1;
+            for (int i = 0; i < tokens.Count; i++)
+            {
+                var kind = tokens[i].Key;
+                var text = tokens[i].Value;
+                if (kind == "o" && text == ";")
+                {
+                    Flush(sb, statement, limits);
+                    sb.Append(';');
+                    depth = 0;
+                    select = -1;
+                    continue;
+                }
+                if (kind == "o" && text == "(") depth++;
+                if (kind == "o" && text == ")")
+                {
+                    if (limits.Count > 0 && limits.Peek().Key == depth)
+                        statement.Append(" LIMIT ").Append(limits.Pop().Value);
+                    depth--;
+                }
+                if (kind == "w")
+                {
+                    int next = NextSignificant(tokens, i + 1);
+                    int prev = PrevSignificant(tokens, i - 1);
+                    // a name before "(" is a function, unless it names the table of INSERT INTO t (…), CREATE TABLE t (…) …
+                    bool call = next >= 0 && tokens[next].Value == "("
+                                && !(prev >= 0 && TableWords.Contains(tokens[prev].Value));
+                    bool afterCast = prev >= 0 && tokens[prev].Value == "::";
+                    bool parameter = i > 0 && (tokens[i - 1].Value == ":" || tokens[i - 1].Value == "@");
+                    // N'…' (and E'…') prefix a string literal
+                    bool prefix = i + 1 < tokens.Count && tokens[i + 1].Key == "s" && text.Length == 1 && "NnEe".IndexOf(text[0]) >= 0;
+                    if (text.Equals("SELECT", StringComparison.OrdinalIgnoreCase)) select = i;
+                    else if (select >= 0 && prev == select && text.Equals("DISTINCT", StringComparison.OrdinalIgnoreCase)) select = i;
+                    else if (select >= 0 && prev == select && text.Equals("TOP", StringComparison.OrdinalIgnoreCase)
+                             && next >= 0 && tokens[next].Key == "n")
+                    {
+                        limits.Push(new KeyValuePair<int, string>(depth, tokens[next].Value));
+                        i = next;
+                        select = -1;
+                        continue;
+                    }
+                    else select = -1;
+                    // CREATE COLUMN TABLE / CREATE ROW TABLE: PostgreSQL has one kind of table
+                    if ((text.Equals("COLUMN", StringComparison.OrdinalIgnoreCase) || text.Equals("ROW", StringComparison.OrdinalIgnoreCase))
+                        && prev >= 0 && tokens[prev].Value.Equals("CREATE", StringComparison.OrdinalIgnoreCase)
+                        && next >= 0 && tokens[next].Value.Equals("TABLE", StringComparison.OrdinalIgnoreCase))
+                    {
+                        i = next - 1;
+                        continue;
+                    }
+                    if (text.Equals("CURRENT_UTCTIMESTAMP", StringComparison.OrdinalIgnoreCase) && !call)
+                    {
+                        statement.Append("current_utctimestamp()");
+                        continue;
+                    }
+                    if (Keywords.Contains(text))
+                    {
+                        foreach (var t in TypeNames) if (t.Key.IsMatch(text)) { text = t.Value; break; }
+                        statement.Append(text);
+                        continue;
+                    }
+                    if (call || afterCast || parameter || prefix)
+                    {
+                        statement.Append(text);
+                        continue;
+                    }
+                    statement.Append('"').Append(text.ToUpperInvariant()).Append('"');
+                    continue;
+                }
+                statement.Append(text);
+            }
+            Flush(sb, statement, limits);
+            return sb.ToString();
+        }
+
+        private static void Flush(StringBuilder sb, StringBuilder statement, Stack<KeyValuePair<int, string>> limits)
+        {
+            var s = statement.ToString();
+            // a top-level TOP: LIMIT at the end
+            while (limits.Count > 0) s = s.TrimEnd() + " LIMIT " + limits.Pop().Value;
+            sb.Append(s);
+            statement.Clear();
+        }
+
+        private static int NextSignificant(List<KeyValuePair<string, string>> tokens, int i)
+        {
+            for (; i < tokens.Count; i++) if (tokens[i].Key != "sp" && tokens[i].Key != "c") return i;
+            return -1;
+        }
+
+        private static int PrevSignificant(List<KeyValuePair<string, string>> tokens, int i)
+        {
+            for (; i >= 0; i--) if (tokens[i].Key != "sp" && tokens[i].Key != "c") return i;
+            return -1;
+        }
+    }
+}

@@ -1,0 +1,134 @@
+using System.Collections.Generic;
+using System.Data;
+using CylaLia.Core2.Connection;
+using CylaLia.Core2.DI.Database;
+using CylaLia.Core2.DI.Database.Bulk;
+using CylaLia.License.Data.Models.DatabaseCredentials;
+using CylaLia.Core2.DI.Setup.UDO;
+using CylaLia.Core2.DI.Setup.UDO.Model;
+using CylaLia.Core2.Tests.Udo;
+using CylaLia.Core2.Translations;
+using Xunit;
+
+namespace CylaLia.Core2.Tests
+{
+    /// <summary>
+    /// The jobs Core2 does for the add-ons, through its own classes, on the stand-in company.
+    /// </summary>
+    public class Core2JobsTests : IClassFixture<TestCompany>
+    {
+        private readonly TestCompany db;
+
+        public Core2JobsTests(TestCompany db)
+        {
+            this.db = db;
+        }
+
+        [Fact]
+        public void CoreCompanyConnectsThroughLoader()
+        {
+            Assert.True(db.ConnectResult.Success, db.ConnectResult.ToString());
+            Assert.False(string.IsNullOrEmpty(db.Token));
+            var company = ConnectionHolder.GetCompany(db.Token);
+            Assert.True(company.Connected);
+            Assert.Equal(db.Name, company.CompanyDB);
+            Assert.Equal(DatabaseType.Hana, ConnectionHolder.DbType);
+        }
+
+        [Fact]
+        public void TranslationIsLookedUpInCompanyLanguage()
+        {
+            CoreManager.InitializeLibrary(new TestLibrary());
+            Assert.Equal("Good day, Anna", Translation.GetTranslatedMessage(db.Token, "CYL_Hello", "Anna"));
+        }
+
+        [Fact]
+        public void SetupInstallsTablesFieldsAndUdo()
+        {
+            var ns = typeof(Sizes.SizeTable).Namespace;
+            var setup = new Setup(db.Token, new List<ICustomField>(), false, typeof(Sizes.SizeTable).Assembly, ns, ns, ns, ns, ns);
+            setup.BaseLibInformation = new TestLibrary();
+            Assert.True(setup.IsUpdateRequiredNew(true));
+            var result = setup.Update();
+            Assert.True(result.Success, result.ToString());
+            Assert.Equal(1L, db.Scalar("SELECT count(*) FROM information_schema.columns WHERE table_name = @p0 AND column_name = @p1", "@CYL_SIZE", "U_Width"));
+            Assert.Equal(1L, db.Scalar("SELECT count(*) FROM \"OUDO\" WHERE \"Code\" = @p0", "CYL_SIZE"));
+            Assert.False(setup.IsUpdateRequiredNew(false));
+        }
+
+        [Fact]
+        public void UdoBeanAddedReadUpdatedAndRemoved()
+        {
+            new ColorTable(ConnectionManager.GetConnection(db.Token)).Register();
+            CoreManager.InitializeLibrary(new TestLibrary());
+
+            var color = CoreManager.GetUDO<Color>(db.Token);
+            color.Code = "RED";
+            color.Name = "Red";
+            color.U_Shade = "dark";
+            color.U_Level = 3;
+            Assert.Equal(0, color.Add());
+
+            var read = CoreManager.GetUDO<Color>(db.Token);
+            Assert.Equal(0, read.GetByKey("RED"));
+            Assert.Equal("dark", read.U_Shade);
+            Assert.Equal(3, read.U_Level);
+            read.U_Level = 4;
+            Assert.Equal(0, read.Update());
+            Assert.Equal(4, db.Scalar("SELECT \"U_Level\" FROM \"@CYL_COLOR\" WHERE \"Code\" = 'RED'"));
+
+            Assert.Equal(0, read.Delete());
+            Assert.Equal(0L, db.Scalar("SELECT count(*) FROM \"@CYL_COLOR\""));
+        }
+
+        [Fact]
+        public void BulkCopyAndQueryThroughDataLayer()
+        {
+            // The broker hands out the company's database login encrypted with a salt the company
+            // database keeps (table LSTERCES); DataLayer decrypts it and opens its own HANA connection.
+            db.Sql("CREATE TABLE \"LSTERCES\" (\"KEY\" varchar(50), \"ENTRY\" varchar(100))");
+            db.Sql("INSERT INTO \"LSTERCES\" VALUES ('CORE2TEST', 'pepper')");
+            db.Sql("CREATE TABLE \"CYL_ROWS\" (\"Code\" varchar(10), \"Qty\" numeric(19,6))");
+            var login = DatabaseCredentials.EncryptCredentialsWithSalt(TestCompany.UserName, TestCompany.Password, "pepper");
+            using (var broker = new CredentialBroker(new[] { login[0], login[1], "CORE2TEST" }))
+            {
+                try
+                {
+                    Assert.True(DataLayer.InitializeConnectionSilent(db.Token, "127.0.0.1", broker.Port.ToString()), DataLayer.GetErrorDescription(db.Token));
+                    Assert.Equal(DataLayerState.Connected, DataLayer.GetLayerState(db.Token));
+                    // Rows go in through the data layer's bulk copy (HanaBulkCopy on the HANA path).
+                    var table = new DataTable();
+                    table.Columns.Add("Code", typeof(string));
+                    table.Columns.Add("Qty", typeof(decimal));
+                    table.Rows.Add("A", 1m);
+                    table.Rows.Add("B", 2.5m);
+                    table.Rows.Add("C", 30m);
+                    using (var cn = DataLayer.GetConnection(db.Token))
+                    using (var bulk = BulkMassiveCopy.CreateBulkMassiveCopy(cn, BulkMassiveCopyOptions.Default, null))
+                    {
+                        bulk.DestinationTableName = "CYL_ROWS";
+                        bulk.AddColumnsMapping("Code", "Code");
+                        bulk.AddColumnsMapping("Qty", "Qty");
+                        bulk.WriteToServer(table);
+                    }
+                    var qm = new QueryManager { CommandText = "SELECT \"Code\", \"Qty\" FROM \"CYL_ROWS\" WHERE \"Qty\" > 1 ORDER BY \"Code\"" };
+                    using (var rs = qm.Execute(db.Token))
+                    {
+                        Assert.True(qm.IsSQLRecordset);
+                        var rows = new List<string>();
+                        while (!rs.EoF)
+                        {
+                            rows.Add(rs.Fields.Item("Code").Value + "=" + ((double)rs.Fields.Item("Qty").Value).ToString(System.Globalization.CultureInfo.InvariantCulture));
+                            rs.MoveNext();
+                        }
+                        Assert.Equal(new[] { "B=2.5", "C=30" }, rows);
+                    }
+                }
+                finally
+                {
+                    DataLayer.Disconnect(db.Token);
+                }
+            }
+        }
+    }
+}

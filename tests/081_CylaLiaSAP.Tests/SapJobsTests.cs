@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using CylaLia.BaseLayer.DI;
+using Xunit;
+
+namespace CylaLia.SAP.Tests
+{
+    /// <summary>
+    /// The jobs 014 and 081 do for the suite, through their own classes, on the company database that
+    /// the SAPbobsCOM stand-in keeps on the local PostgreSQL.
+    /// </summary>
+    public class SapJobsTests : IClassFixture<TestCompany>
+    {
+        private readonly TestCompany db;
+
+        public SapJobsTests(TestCompany db)
+        {
+            this.db = db;
+        }
+
+        [Fact]
+        public void LoaderConnectsToCompany()
+        {
+            Assert.Equal(0, db.ConnectResult);
+            Assert.True(db.Company.Connected);
+            Assert.Equal(db.Name, db.Company.CompanyDB);
+            Assert.Equal(db.Connection.Token, db.Company.Token);
+        }
+
+        [Fact]
+        public void SecondSessionSharesConnectionOnlyWithSamePassword()
+        {
+            // One DI connection per user, server and database: a second session joins it when its
+            // password matches the first one's, and is turned away otherwise.
+            var ex = Assert.Throws<Exception>(() => TestCompany.Connect(db.Name, "not-the-password", out _));
+            Assert.Contains("Password", ex.Message);
+
+            var second = TestCompany.Connect(db.Name, TestCompany.Password, out var result);
+            Assert.Equal(0, result);
+            Assert.True(second.GetCompany().Connected);
+            second.GetCompany().Disconnect();
+            Assert.True(db.Company.Connected);
+        }
+
+        [Fact]
+        public void QueryThroughRecordsetWrapperReadsRowsPutInDatabase()
+        {
+            db.Sql("CREATE TABLE \"CYL_ROWS\" (\"Code\" varchar(10), \"Qty\" numeric(19,6))");
+            db.Sql("INSERT INTO \"CYL_ROWS\" VALUES ('A', 1.5), ('B', 2), ('C', 30)");
+
+            var rs = (Recordset)db.Company.GetBusinessObject(BoObjectTypes.BoRecordset);
+            try
+            {
+                rs.DoQuery("SELECT \"Code\", \"Qty\" FROM \"CYL_ROWS\" WHERE \"Qty\" >= 2 ORDER BY \"Code\"");
+                Assert.Equal(2, rs.RecordCount);
+                var rows = new List<string>();
+                while (!rs.EoF)
+                {
+                    rows.Add(rs.Fields.Item("Code").Value + "=" + Convert.ToDecimal(rs.Fields.Item(1).Value));
+                    rs.MoveNext();
+                }
+                Assert.Equal(new[] { "B=2", "C=30" }, rows);
+            }
+            finally
+            {
+                rs.Dispose();
+            }
+        }
+
+        [Fact]
+        public void UserTableAndFieldInstalledThroughWrappersExist()
+        {
+            AddUserTable("CYL_UT", BoUTBTableType.bott_NoObject);
+            AddUserField("@CYL_UT", "Color");
+
+            Assert.Equal(1L, db.Scalar("SELECT count(*) FROM information_schema.columns WHERE table_name = @p0 AND column_name = @p1", "@CYL_UT", "U_Color"));
+            var tables = (UserTablesMD)db.Company.GetBusinessObject(BoObjectTypes.oUserTables);
+            try
+            {
+                Assert.True(tables.GetByKey("CYL_UT"));
+                Assert.False(tables.GetByKey("CYL_NONE"));
+            }
+            finally
+            {
+                tables.Dispose();
+            }
+        }
+
+        [Fact]
+        public void UdoRecordAddedThroughGeneralServiceIsReadBackByKeyAndUpdated()
+        {
+            AddUserTable("CYL_UDO", BoUTBTableType.bott_MasterData);
+            AddUserField("@CYL_UDO", "Note");
+            var udo = (UserObjectsMD)db.Company.GetBusinessObject(BoObjectTypes.oUserObjectsMD);
+            try
+            {
+                udo.Code = "CYLUDO";
+                udo.Name = "CylaLia test object";
+                udo.TableName = "CYL_UDO";
+                udo.ObjectType = BoUDOObjType.boud_MasterData;
+                Assert.Equal(0, udo.Add());
+            }
+            finally
+            {
+                udo.Dispose();
+            }
+
+            var service = db.Company.GetCompanyService().GetGeneralService("CYLUDO");
+            var data = (GeneralData)service.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
+            data.SetProperty("Code", "K1");
+            data.SetProperty("Name", "first");
+            data.SetProperty("U_Note", "hello");
+            service.Add(data);
+
+            var key = (GeneralDataParams)service.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
+            key.SetProperty("Code", "K1");
+            var read = service.GetByParams(key);
+            Assert.Equal("hello", read.GetProperty("U_Note"));
+
+            read.SetProperty("U_Note", "changed");
+            service.Update(read);
+            Assert.Equal("changed", service.GetByParams(key).GetProperty("U_Note"));
+            Assert.Equal("changed", db.Scalar("SELECT \"U_Note\" FROM \"@CYL_UDO\" WHERE \"Code\" = 'K1'"));
+        }
+
+        private void AddUserTable(string name, BoUTBTableType type)
+        {
+            var table = (UserTablesMD)db.Company.GetBusinessObject(BoObjectTypes.oUserTables);
+            try
+            {
+                table.TableName = name;
+                table.TableDescription = name;
+                table.TableType = type;
+                Assert.Equal(0, table.Add());
+            }
+            finally
+            {
+                table.Dispose();
+            }
+        }
+
+        private void AddUserField(string table, string name)
+        {
+            var field = (UserFieldsMD)db.Company.GetBusinessObject(BoObjectTypes.oUserFields);
+            try
+            {
+                field.TableName = table;
+                field.Name = name;
+                field.Description = name;
+                field.Type = BoFieldTypes.db_Alpha;
+                field.EditSize = 20;
+                Assert.Equal(0, field.Add());
+            }
+            finally
+            {
+                field.Dispose();
+            }
+        }
+    }
+}
