@@ -77,7 +77,6 @@ namespace CylaLia.Core
         public class DatabaseSetup
         {
             public static double DatabaseVersion = PF93.PL10;
-            public static string AddonVersion = "ProcessForce " + ProcessForce.API.ProcessForceVersionSettings.FULLVERSION;
         }
 
         public class Translations

@@ -35,6 +35,19 @@ namespace CylaLia.Core.Connection
             Company = company;
         }
 
+        /// <summary>
+        /// The company always comes from the client session, so the credentials are not used.
+        /// </summary>
+        public void ConnectToDI(Credentials credentials)
+        {
+            ConnectToDI();
+        }
+
+        public void CreateBasedOnExistingConnection(Object Connection, Credentials credentials, String Token)
+        {
+            SetCompany(Connection as SAPbobsCOM.Company);
+        }
+
         public String Token
         {
             get

@@ -1,5 +1,6 @@
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;
+using PostSharp.Extensibility;
 
 [assembly:
     Log(AttributePriority = 99999999, AttributeTargetTypes = "CylaLia.Core.Connection.Credentials", AttributeTargetTypeAttributes = MulticastAttributes.Public)]

@@ -67,7 +67,7 @@ namespace CylaLia.Core.DI.Database
         string Name { get; }
         int Size { get; }
         SAPbobsCOM.BoFieldTypes Type { get; }
-        object Value { get; set; }
+        dynamic Value { get; set; }
         int SetNullValue();
     }
     public interface ICTFields
@@ -184,6 +184,8 @@ namespace CylaLia.Core.DI.Queries
         /// </summary>
         string GetWhsForItems(string Token, string itemCodes);
         CTRecordset GetCommonUDFs(string token, string baseTable, string toCopyTable, string listOFUdfsNames);
+        bool IsMRPItem(string Token, string ItemCode);
+        string GetEmployeeName(string Token, int EmplID);
     }
 }
 namespace CylaLia.Core.DI.Setup.UDO.Model
@@ -345,7 +347,82 @@ public enum RequiredLicenceType
     /// This value skips 128, 256 and 512, so it is 1024. A test for "any licence" has to check Any
     /// and AnyExceptIndirectAccess as two separate bits.
     /// </summary>
-    AnyExceptIndirectAccess = 1024
+    AnyExceptIndirectAccess = 1024,
+    /// <summary>
+    /// The licence types named by the [RequireLicence] attributes of 088's objects: each one a type of its
+    /// own, numbered on from 2048 (they are not combined).
+    /// </summary>
+    API = 2048,
+    APIFiori = 2049,
+    AT_LEAST_ONE_REQUIRED = 2050,
+    AddOFF = 2051,
+    Admin = 2052,
+    Administration = 2053,
+    All = 2054,
+    BASIC = 2055,
+    BOMBatch = 2056,
+    Base = 2057,
+    Basic = 2058,
+    BusinessOne = 2059,
+    CMMS = 2060,
+    Core = 2061,
+    Custom = 2062,
+    Developer = 2063,
+    Enterprise = 2064,
+    ErrorIfNotValid = 2065,
+    Extended = 2066,
+    FREE = 2067,
+    General = 2068,
+    Licence = 2069,
+    Licences = 2070,
+    License = 2071,
+    Light = 2072,
+    Limited = 2073,
+    LowVolume = 2074,
+    Main = 2075,
+    Maintenance = 2076,
+    Manufacturing = 2077,
+    Master = 2078,
+    MasterData = 2079,
+    One = 2080,
+    OnlyCompaniesWithLicence = 2081,
+    PF = 2082,
+    PF_PLANT_MANAGEMENT = 2083,
+    PP = 2084,
+    PlantMaintenance = 2085,
+    Plantmaintenance = 2086,
+    Plus = 2087,
+    Pro = 2088,
+    ProPlanning = 2089,
+    ProccessForce = 2090,
+    ProcesForce = 2091,
+    Process = 2092,
+    ProcessForce = 2093,
+    ProcessForceAPIFull = 2094,
+    ProcessForceCorePlant = 2095,
+    ProcessForceEssentials = 2096,
+    ProcessForceModelUser = 2097,
+    ProcessForceProModule = 2098,
+    ProcessForceProduction = 2099,
+    ProcessForceWithInspection = 2100,
+    Processes = 2101,
+    ProductStandard = 2102,
+    Production = 2103,
+    ProductionModule = 2104,
+    ProductionPlanning = 2105,
+    QualityControl = 2106,
+    QualityControlAdministration = 2107,
+    SAP = 2108,
+    SAPDiAPI = 2109,
+    SRE = 2110,
+    ServicesOnly = 2111,
+    Silver = 2112,
+    SinglePlant = 2113,
+    Standard = 2114,
+    USER = 2115,
+    pfBasicPremium = 2116,
+    ptrPrPlus = 2117,
+    uManager = 2118,
 }
 
 namespace CylaLia.Core.Licencing

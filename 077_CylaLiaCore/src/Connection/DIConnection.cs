@@ -1,4 +1,3 @@
-using CylaLia.Core.Helpers;
 using PostSharp.Patterns.Diagnostics;
 using System;
 
@@ -7,7 +6,7 @@ namespace CylaLia.Core.Connection
     /// <summary>
     /// Every method call, with its arguments, is traced by the logging layer.
     /// </summary>
-    [LogDetailed]
+    [Log]
     public class DIConnection : AbstractCommonConnection, IDIConnection
     {
         private DIConnection(Credentials credentials)
@@ -56,7 +55,7 @@ namespace CylaLia.Core.Connection
             // ReconnectDI reuses the credentials kept by ConnectToDI or
             // CreateBasedOnExistingConnection; without either, the fields set in PopulateCompany
             // are read from a null reference.
-            company = (SAPbobsCOM.Company)System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(new Guid("632F4591-AA62-4219-8FB6-22BCF5F60100")).InvokeMember(null, System.Reflection.BindingFlags.CreateInstance, null, null, null);
+            company = new SAPbobsCOM.Company();
             company = PopulateCompany(company, credentials);
 
             // Disconnects the company if connected
@@ -84,7 +83,7 @@ namespace CylaLia.Core.Connection
             // even when the connect then fails.
             _Token = Guid.NewGuid().ToString();
             // Creates a new instance of the DiApi object
-            company = (SAPbobsCOM.Company)System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(new Guid("632F4591-AA62-4219-8FB6-22BCF5F60100")).InvokeMember(null, System.Reflection.BindingFlags.CreateInstance, null, null, null);
+            company = new SAPbobsCOM.Company();
 
             // Sets the connection properties
             company = PopulateCompany(company, credentials);

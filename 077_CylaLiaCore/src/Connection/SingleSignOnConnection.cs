@@ -6,7 +6,6 @@ using SAPbouiCOM;
 using SAPbobsCOM;
 using Marshal = System.Runtime.InteropServices.Marshal;
 using Environment = System.Environment;
-using CylaLia.Core.DI.Tools.Reflection;
 using CylaLia.Core.DI.Tools;
 
 namespace CylaLia.Core.Connection
@@ -66,7 +65,7 @@ namespace CylaLia.Core.Connection
         {
             // Creates a fresh company object from its class id instead of asking the client for
             // one.
-            return (SAPbobsCOM.Company)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("632F4591-AA62-4219-8FB6-22BCF5F60100")));
+            return new SAPbobsCOM.Company();
         }
         
         private string GetCredentials()

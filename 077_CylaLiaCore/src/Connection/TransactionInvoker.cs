@@ -30,7 +30,7 @@ namespace CylaLia.Core.Connection
                 var company = ConnectionHolder.GetCompany(token);
 
                 // Any type other than COMMIT rolls back.
-                company.EndTransaction(type == StopTransactionType.COMMIT ? BoWfTransOpt.wf_Commit : BoWfTransOpt.wf_RollBack);
+                company.EndTransaction(type == StopTransactionType.Commit ? BoWfTransOpt.wf_Commit : BoWfTransOpt.wf_RollBack);
             }
             catch (Exception exception)
             {

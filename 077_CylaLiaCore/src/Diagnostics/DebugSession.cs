@@ -296,9 +296,9 @@ namespace CylaLia.Core.Diagnostics
 
         private void StopPostSharpLoging()
         {
+            PostSharp.Patterns.Diagnostics.LoggingServices.DefaultBackend.DefaultVerbosity.SetMinimalLevel(PostSharp.Patterns.Diagnostics.LogLevel.None);
             PostSharp.Patterns.Diagnostics.LoggingServices.DefaultBackend = null;
             PostSharp.Patterns.Formatters.FormatterRepository<PostSharp.Patterns.Diagnostics.Formatters.LoggingFormattingRole>.Reset();
-            PostSharp.Patterns.Diagnostics.LoggingServices.DefaultBackend.DefaultVerbosity.SetMinimalLevel(PostSharp.Patterns.Diagnostics.LogLevel.None);
 
             LogManager.ReconfigExistingLoggers();
         }

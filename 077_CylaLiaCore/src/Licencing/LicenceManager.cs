@@ -10,7 +10,6 @@ using System.Net.Security;
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Tools;
 using CylaLia.Core.Exceptions;
-using CylaLia.Core.Properties;
 using CylaLia.Core.Translations;
 using CylaLia.License.Client;
 using CylaLia.License.Client.Exceptions;
@@ -30,7 +29,7 @@ namespace CylaLia.Core.Licencing
     /// <summary>
     /// Licence Manager
     /// </summary>
-    [LoggingTagSource("extreeme")]
+    [Log("extreeme")]
     public sealed class LicenceManager
     {
         private static readonly string[] _userNameSupport = new[] {"Support", "_PSU_1", "_PSU_2"};
@@ -228,7 +227,7 @@ namespace CylaLia.Core.Licencing
         /// Pobiera dostępne licencje z serwisu
         /// </summary>
         /// <returns>Lista dostępnych licencji</returns>
-        [ExceptionBoundary("Warning", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Warning")]
         public static List<LicenseInfo> GetAvailableLicences()
         {
             try
@@ -263,7 +262,7 @@ namespace CylaLia.Core.Licencing
         /// <param name="sapMajorVersion">Połaczenie/Major SAP firmy</param>
         /// <param name="localizationCode">Kod lokalizacji np: Po,En,Cz</param>
         /// <returns>Obiekt licencji</returns>
-        [ExceptionBoundary("Warning", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Warning")]
         public static LicenseInfo SelectLicenceForCompany(List<LicenseInfo> licences, string installationNumber, string sapMajorVersion, string localizationCode)
         {
             try
@@ -286,7 +285,7 @@ namespace CylaLia.Core.Licencing
         /// Pobranie licencji dla konkretnej numeracji instalacji
         /// </summary>
         /// <param name="installationNumber">Numeracja instalacji</param>
-        [ExceptionBoundary("Warning", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Warning")]
         public static LicenseInfo GetLicenseInfoByInstallationNumber(string installationNumber)
         {
             try
@@ -332,7 +331,7 @@ namespace CylaLia.Core.Licencing
         /// </summary>
         /// <param name="licenceUid">Uid licencji</param>
         /// <returns>Lista modułów</returns>
-        [ExceptionBoundary("Warning", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Warning")]
         public static List<string> GetAvailableModulesFromLicence(string licenceUid)
         {
             try
@@ -355,7 +354,7 @@ namespace CylaLia.Core.Licencing
         /// <param name="UserId">Username</param>
         /// <param name="Licencuid">Uid licencji</param>
         /// <returns>Lista licencji użytkownika</returns>
-        [ExceptionBoundary("Warning", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Warning")]
         public static List<UserLicenseAssignment> GetUserLicences(string UserId, string Licencuid)
         {
             try
@@ -408,7 +407,7 @@ namespace CylaLia.Core.Licencing
         /// <param name="filePath">Ścieżka do pliku</param>
         /// <param name="token">Token połączenia CylaLia.Core LIcencing.ConnectionHolder</param>
         /// <returns>Kod błędu,jeżeli "OK" to bez błędu</returns>
-        [ExceptionBoundary("Warning", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Warning")]
         public static string LoadLicenceFile(string filePath, string token)
         {
             try
@@ -476,7 +475,7 @@ namespace CylaLia.Core.Licencing
         /// <param name="companyName">Nazwa Firmy - CompanyDB </param>
         /// <param name="licenceuid">Uid Licencji</param>
         /// <param name="token">Token połaczenia CylaLia.Core LIcencing.ConnectionHolder</param>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Error")]
         public static void AssignCompanyLicence(string companyName, string licenceuid, string token)
         {
             try
@@ -499,7 +498,7 @@ namespace CylaLia.Core.Licencing
         /// <param name="companyKey">Nazwa Firmy CompanyDB</param>
         /// <param name="token">Token połaczenia CylaLia.Core LIcencing.ConnectionHolder</param>
         /// <returns>Uid Licencji</returns>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Error")]
         public static string GetCompanyLicenceUid(string companyKey, string token)
         {
             try { 
@@ -514,7 +513,7 @@ namespace CylaLia.Core.Licencing
         /// Funkcja do cache - wszystkie licencje użytkownika pobierane sa w jednym zapytaniu, następnie 
         /// GetUserLicences pobiera dane z cache. Po zapisaniu należy cache wyczyścić.
         /// </summary>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Error")]
         public static void CacheUserLicenceAssigment(string userId, List<UserLicenseAssignment> userLicences)
         {
             try
@@ -530,7 +529,7 @@ namespace CylaLia.Core.Licencing
         /// <summary>
         /// Funkcja do cache - po zapisaniu danych najlepiej wywolac 
         /// </summary>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Error")]
         public static void UpdateAvailableLicenceCount(string licenceUid, int count) {
             try
             {
@@ -553,7 +552,7 @@ namespace CylaLia.Core.Licencing
         /// <summary>
         /// Czyści cache dotyczące cache ( GetUserLicences, GetAvailableLicenceCount)
         /// </summary>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Error")]
         public static void ClearCache()
         {
             try
@@ -581,7 +580,7 @@ namespace CylaLia.Core.Licencing
         /// <summary>
         /// Czyści cache dotyczące użycia licencji (UserHasSapLicence)
         /// </summary>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Error")]
         public static void ClearCacheUserHasSapLicence()
         {
             try
@@ -600,7 +599,7 @@ namespace CylaLia.Core.Licencing
         /// <summary>
         /// Funkcja do cache - zwraca liczbę dostępnych miejsc licencyjnych
         /// </summary>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Error")]
         public static int GetAvailableLicenceCount(string licenceUid)
         {
             try
@@ -627,7 +626,7 @@ namespace CylaLia.Core.Licencing
         /// Zapisuje informacje o przypisaniach licencji z Cache <br/>
         /// po zapisaniu wywolywana metode ClearCache!
         /// </summary>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Error")]
         public static void SaveLicenceAssigment()
         {
             try
@@ -663,7 +662,7 @@ namespace CylaLia.Core.Licencing
         /// Nowa Licencja, Uid Licencji, Nazwa Licencji, Data Ważności Licencji, Ilość miejsc licencyjnych
         /// </summary>
         /// <returns>Tablica z danymi</returns>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Error")]
         public static string[] GetLicenceFileInfo()
         {
             try
@@ -691,7 +690,7 @@ namespace CylaLia.Core.Licencing
         ///  <para>Uid Licencji, Nazwa Licencji, Data Ważności Licencji, Ilość miejsc licencyjnych</para>
         /// </summary>
         /// <returns>Tablica z danymi</returns>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Error")]
         public static string[] GetModuleLicenceUid(string moduleLicenceUid)
         {
             try
@@ -722,7 +721,7 @@ namespace CylaLia.Core.Licencing
         /// <param name="localization">Identyfikacja lokalizacji językowej</param>
         /// <param name="sapVersion">Identyfikacja bazy danych biezącej firmy</param>
         /// <returns>Kod błędu "OK" Poprawna licencja </returns>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Error")]
         public static string ValidateLicence(string licGuid, string installNo, string localization, string sapVersion)
         {
             try
@@ -1046,7 +1045,7 @@ namespace CylaLia.Core.Licencing
         /// <summary>
         /// Sprawdza czy przypisana licencja pasuje do biezącej firmy
         /// </summary>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Error")]
         public static bool ValidateAssignedLicenceConsistency()
         {
             try
@@ -1077,7 +1076,7 @@ namespace CylaLia.Core.Licencing
         /// <summary>
         /// Funkcja do pobierania informacji o licencji firmy (pobieranie przypisanej dla biezącej)
         /// </summary>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false)]
+        [Log("Error")]
         internal static void GetCompanyLicenceInfo(string companyKey)
         {
             try
@@ -1102,7 +1101,7 @@ namespace CylaLia.Core.Licencing
         /// <summary>
         /// Funkcja do pobierania informacji o licencji firmy (pobieranie przypisanej dla biezącej)
         /// </summary>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false)]
+        [Log("Error")]
         internal static void GetCompanyLicenceInfo(string companyKey, string token)
         {
             try
@@ -1127,7 +1126,7 @@ namespace CylaLia.Core.Licencing
         /// <summary>
         /// Sprawdzanie czy user jest support user
         /// </summary>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Error")]
         internal static bool IsSupportUser(string userName)
         {
             try
@@ -1144,7 +1143,7 @@ namespace CylaLia.Core.Licencing
         /// <summary>
         /// Resetuje cache licencji
         /// </summary>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Error")]
         public static void ResetLicenceInfo()
         {
             try
@@ -1160,7 +1159,7 @@ namespace CylaLia.Core.Licencing
         /// <summary>
         /// Get hardware kay
         /// </summary>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false, Options =  ExecutionContextOptions.LogMessageOnEntry)]
+        [Log("Error")]
         public static string GetHarwareKey()
         {
             try
@@ -1177,7 +1176,7 @@ namespace CylaLia.Core.Licencing
         /// <summary>
         /// Czy okres próbny jest w dalszym ciągu aktywny
         /// </summary>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false)]
+        [Log("Error")]
         public static bool IsTrialValid()
         {
             try
@@ -1209,7 +1208,7 @@ namespace CylaLia.Core.Licencing
         /// <summary>
         /// Zwraca liczbę dni do końca triala
         /// </summary>
-        [ExceptionBoundary("Error", WriteExecutionTime = true, IsEnabled = false)]
+        [Log("Error")]
         public static int TrialDaysLeft()
         {
             try

@@ -8,9 +8,7 @@ using System.Text.RegularExpressions;
 
 namespace CylaLia.Core.Testing
 {
-    [extreemeDebug]
-    [extreemeWarning]
-    [extreemeNLogBackend]
+    [Log]
     public class UnitTestingConstaints
     {
         /// <summary>

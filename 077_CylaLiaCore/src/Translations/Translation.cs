@@ -7,7 +7,7 @@ using System.Xml;
 using CylaLia.Core.Exceptions;
 using SAPbouiCOM;
 using CylaLia.Core.Connection;
-using CoreConfiguration = CylaLia.Core.Settings.Configuration;
+using CoreConfiguration = CylaLia.Core.CoreConfiguration;
 using CylaLia.Core.Connection.Factory;
 
 namespace CylaLia.Core.Translations

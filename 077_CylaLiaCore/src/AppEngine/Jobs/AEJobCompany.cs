@@ -2,8 +2,6 @@ using CylaLia.Core.Connection.Factory;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.Core.Common;
-using CylaLia.Core.Action;
 using CylaLia.Core.DI.Database;
 using PostSharp.Patterns.Diagnostics;
 using Newtonsoft.Json;

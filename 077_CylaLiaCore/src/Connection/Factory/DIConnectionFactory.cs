@@ -1,6 +1,5 @@
 using CylaLia.BaseLayer;
 using CylaLia.Core.Connection;
-using CylaLia.Core.Credentials;
 using NLog;
 using PostSharp.Extensibility;
 using PostSharp.Patterns.Diagnostics;
@@ -67,7 +66,7 @@ namespace CylaLia.Core.Connection.Factory
                 throw;
             }
         }
-        public override IDIConnection CreateConnection(Credentials.Credentials credentials)
+        public override IDIConnection CreateConnection(Credentials credentials)
         {
             try
             {
@@ -83,7 +82,7 @@ namespace CylaLia.Core.Connection.Factory
                 throw new NoDIConnectionException(e.Message, e);
             }
         }
-        public void CreateBasedOnExistingConnection(object Connection, CylaLia.Core.Credentials.Credentials _credentials, string token)
+        public void CreateBasedOnExistingConnection(object Connection, Credentials _credentials, string token)
         {
             _log.Debug($"Cylalia.Core.DIConnectionFactory.CreateBasedOnExistingConnection({token}");
             IDIConnection connection = CylaLia.Core.Connection.DIConnection.GetInstance();

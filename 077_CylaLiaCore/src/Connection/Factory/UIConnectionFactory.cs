@@ -1,4 +1,3 @@
-using CylaLia.Core.Connection.Interfaces;
 
 namespace CylaLia.Core.Connection.Factory
 {

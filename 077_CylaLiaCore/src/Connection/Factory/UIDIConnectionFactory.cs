@@ -1,5 +1,4 @@
 using System;
-using CylaLia.Core.Connection.Interfaces;
 using CylaLia.Core.DI.Database;
 
 namespace CylaLia.Core.Connection.Factory

@@ -7,7 +7,7 @@ namespace CylaLia.Core.DI.Database
     /// Raised when a value given as an SQL parameter is rejected; the serialization constructor
     /// lets it cross serialization boundaries.
     /// </summary>
-    [Log(Target = LoggingTargets.Database)]
+    [Log]
     [Serializable]
     public class IncorrectSQLParameterException : Exception
     {

@@ -2,7 +2,7 @@ using CylaLia.Core.Connection;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Globalization;
-using static CylaLia.Core.QueryManager;
+using static CylaLia.Core.DI.Database.QueryManager;
 
 namespace CylaLia.Core.DI.Database
 {

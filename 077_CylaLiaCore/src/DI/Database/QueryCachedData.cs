@@ -15,7 +15,7 @@ namespace CylaLia.Core.DI.Database
             this.Definition = new List<CollDefinition>();
         }
         public List<CollDefinition> Definition { get; set; }
-        public List<List<Object>> Values { get; set; }
+        public List<List<dynamic>> Values { get; set; }
         public string Query { get; set; }
         /// <summary>
         /// Position is the column index that matches an entry in each row list.

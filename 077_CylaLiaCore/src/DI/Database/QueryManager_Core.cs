@@ -110,26 +110,28 @@ namespace CylaLia.Core.DI.Database
         /// Ustawia pola zwracane dla prostego zapytania
         /// </summary>
         /// <param name="SelectColumns">Zwracane pola</param>
-        public void SetSimpleResultFields(params string[] SelectColumns)
+        public QueryManager SetSimpleResultFields(params string[] SelectColumns)
         {
             SimpleReultFields = SelectColumns;
             for (int i = 0; i < SimpleReultFields.Length; i++)
             {
                 SimpleReultFields[i] = SimpleReultFields[i].Trim();
             }
+            return this;
         }
 
         /// <summary>
         /// Ustawia pola używane w WHERE dla prostego zapytania
         /// </summary>
         /// <param name="WhereColumns">Pola WHERE</param>
-        public void SetSimpleWhereFields(params string[] WhereColumns)
+        public QueryManager SetSimpleWhereFields(params string[] WhereColumns)
         {
             SimpleWhereFields = WhereColumns;
             for (int i = 0; i < SimpleWhereFields.Length; i++)
             {
                 SimpleWhereFields[i] = SimpleWhereFields[i].Trim();
             }
+            return this;
         }
 
         public CTRecordset ExecuteSimpleParameters(string token, params object[] parameters)

@@ -10,7 +10,7 @@ using System.Text;
 
 namespace CylaLia.Core.DI.Database
 {
-    public partial class QueryManager
+    public partial class QueryManager : IDisposable
     {
         static Logger logger = LogManager.GetLogger("QueryNLogger");
 
@@ -51,6 +51,12 @@ namespace CylaLia.Core.DI.Database
         private CTRecordset rec = null;
         public CTRecordset RecordSet => rec;
 
+        /// <summary>Releases the recordset of the last Execute.</summary>
+        public void Dispose()
+        {
+            rec?.Dispose();
+        }
+
         private static CTRecordset getRecordset(string Token)
         {
             if (UnitTestingConstaints.GetMode(Token) == UnitTestingConstaints.DataCollectionMode.Enabled)
@@ -87,7 +93,7 @@ namespace CylaLia.Core.DI.Database
 
             var sqltoExecute = GetPreparedSQL();
 
-            logger.Log(LogLevel.Debug, $"{Environment.NewLine}Token: {Token}{Environment.NewLine}Query: {sqltoExecute}{Environment.NewLine}Stack: ");
+            logger.Log(NLog.LogLevel.Debug, $"{Environment.NewLine}Token: {Token}{Environment.NewLine}Query: {sqltoExecute}{Environment.NewLine}Stack: ");
             try
             {
                 rec.DbConnection = internal_Connection;

@@ -2,7 +2,7 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.Core.DI.Database
 {
-    [Log(Target = LoggingTargets.Database)]
+    [Log]
     public class SAPFields : ICTFields {
         protected SAPRecordset Father { get; set; }
 

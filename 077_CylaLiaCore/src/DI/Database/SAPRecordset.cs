@@ -10,7 +10,7 @@ namespace CylaLia.Core.DI.Database
     public class SAPRecordset : CTRecordset
     {
         private string _LastQuery;
-        private static Logger _logger = LogManager.GetLogger("QueryNLogger");
+        private static NLog.Logger _logger = LogManager.GetLogger("QueryNLogger");
 
         public override int RecordCount
         {

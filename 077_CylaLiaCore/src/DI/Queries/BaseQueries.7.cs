@@ -1,6 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.General;
-using CylaLia.Core.Helpers;
 using PostSharp.Patterns.Diagnostics;
 using Newtonsoft.Json;
 

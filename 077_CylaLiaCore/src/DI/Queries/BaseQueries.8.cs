@@ -24,5 +24,23 @@ namespace CylaLia.Core.DI.Queries
                 return Data.RecordCount == 0 ? null : Data.Fields.Item(0).Value;
             }
         }
+
+        /// <summary>
+        /// An item that MRP makes rather than buys: procurement method "M" on the item master.
+        /// </summary>
+        public bool IsMRPItem(string Token, string ItemCode)
+        {
+            return QueryManager.ExecuteSimpleQuery<string>(Token, "OITM", "PrcrmntMtd", "ItemCode", ItemCode) == "M";
+        }
+
+        /// <summary>
+        /// First and last name of the employee (OHEM).
+        /// </summary>
+        public string GetEmployeeName(string Token, int EmplID)
+        {
+            string firstName = QueryManager.ExecuteSimpleQuery<string>(Token, "OHEM", "firstName", "empID", EmplID);
+            string lastName = QueryManager.ExecuteSimpleQuery<string>(Token, "OHEM", "lastName", "empID", EmplID);
+            return string.Format("{0} {1}", firstName, lastName).Trim();
+        }
     }
 }

@@ -1,15 +1,15 @@
 using System;
 using Aspects = PostSharp.Patterns.Diagnostics;
+using CylaLia.Core.Resources;
 
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Resources;
 
 
 namespace CylaLia.Core.DI.Queries
 {
     public partial class BaseQueries
     {
-        [Aspects.Extreeme]
+        [Aspects.Log]
         public bool IsStandardProductionEnabledSettingFromThreeLevels(string Token, int User)
         {
             bool result;

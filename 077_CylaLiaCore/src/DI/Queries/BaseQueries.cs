@@ -7,7 +7,7 @@ namespace CylaLia.Core.DI.Queries
     /// Each lookup builds its own QueryManager, so parameters and command text never carry over
     /// between calls, and one instance can serve several callers.
     /// </summary>
-    public class BaseQueries
+    public partial class BaseQueries
     {
         public CTRecordset GetQuantityPrecision(string Token)
         {

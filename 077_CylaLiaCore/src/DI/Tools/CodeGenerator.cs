@@ -1,5 +1,5 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Queries.Query;
+using static CylaLia.Core.DI.Queries.Query;
 using System;
 
 namespace CylaLia.Core.DI.Tools

@@ -4,14 +4,9 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Queries;
-using CylaLia.Core.DI.General;
-using CylaLia.Core.DI.Results;
-using CylaLia.Core.Suite;
-using CylaLia.Core.Suite.Messages;
 using CylaLia.Core.UI.Tools;
 using System.ServiceModel;
 using CylaLia.Core.UI;
-using CylaLia.Core.DI.Interfaces;
 using Sap.Data.Hana;
 using PostSharp.Patterns.Diagnostics;
 

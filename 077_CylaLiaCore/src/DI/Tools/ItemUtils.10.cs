@@ -1,5 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Locale;
 using SAPbobsCOM;
 using System;
 

@@ -9,7 +9,7 @@ namespace CylaLia.Core.DI.Tools
     public partial class ItemUtils
     {
         [Log]
-        public static int GetDefaultItemBinLocationForWarehouse([Log]string token, [Log]string whsCode, [Log]string itemCode)
+        public static int GetDefaultItemBinLocationForWarehouse(string token, string whsCode, string itemCode)
         {
             var defaultValue = 0;
             // Only bin-enabled warehouses are queried; any other warehouse returns 0 without a bin
@@ -36,7 +36,7 @@ namespace CylaLia.Core.DI.Tools
         }
 
         [Log]
-        public static string GetBinCode([Log]string token, [Log]int binAbsEntry)
+        public static string GetBinCode(string token, int binAbsEntry)
         {
             try
             {
@@ -62,7 +62,7 @@ namespace CylaLia.Core.DI.Tools
         }
 
         [Log]
-        public static int GetItemLastBinLocation([Log]string token,[Log]string itemCode,[Log]string whsCode)
+        public static int GetItemLastBinLocation(string token,string itemCode,string whsCode)
         {
             // The extra arguments 1, 19 and "Y" are passed as given to the query; only the first
             // row's value is returned.
@@ -75,7 +75,7 @@ namespace CylaLia.Core.DI.Tools
         }
 
         [Log]
-        public static List<int> GetItemCurrentBinLocation([Log]string token, [Log]string itemCode,[Log]string whsCode)
+        public static List<int> GetItemCurrentBinLocation(string token, string itemCode,string whsCode)
         {
             // An empty list, never null, is returned when the item has no balance rows.
             List<int> binsFromItemBalance = new List<int>();

@@ -1,4 +1,3 @@
-using CylaLia.Core.DI.Interfaces;
 using CylaLia.Core.DI.Queries;
 using System;
 using System.Collections.Concurrent;

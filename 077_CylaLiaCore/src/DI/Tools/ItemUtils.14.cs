@@ -4,7 +4,6 @@ using System.Security;
 using System.Security.Permissions;
 using System.Threading;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.WhsInfo;
 
 namespace CylaLia.Core.DI.Tools
 {

@@ -7,9 +7,8 @@ using System.Linq;
 
 namespace CylaLia.Core.DI.Tools
 {
-    public class ItemUtils
+    public partial class ItemUtils
     {
-        private static ConcurrentDictionary<string, string> _itemNames;
 
         [UpdateDictionary(10000,"Select \"ItemCode\" ,\"ItemName\" from \"oitm\" where \"ItemCode\" in ({0})")]
         public static ConcurrentDictionary<string, string> ItemNames
@@ -25,7 +24,6 @@ namespace CylaLia.Core.DI.Tools
 
         }
 
-        private static ConcurrentDictionary<string, string> inventoryUomCache;
 
         [UpdateDictionary(10000, "Select \"InvntryUom\" from \"OITM\" where \"ItemCode\"=N'{0}'")]
         public static ConcurrentDictionary<string, string> InventoryUOM
@@ -40,7 +38,6 @@ namespace CylaLia.Core.DI.Tools
             set { inventoryUomCache = value; }
         }
 
-        static int _autoCalcRatio;
         public static bool CanAutoCalcRatio(string Token)
         {
             _autoCalcRatio = CylaLia.Core.DI.Database.QueryManager.ExecuteSimpleQuery<string>(Token, "@CT_PF_CONFIG", "U_AutoCalcRatio").Equals("Y", System.StringComparison.InvariantCultureIgnoreCase) ? 1 : 0;
@@ -89,7 +86,6 @@ namespace CylaLia.Core.DI.Tools
             return Result;
         }
 
-        static string _localCurrency = "";
         public static string GetLocalCurrency(string Token)
         {
             if (string.IsNullOrEmpty(_localCurrency))

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace CylaLia.Core.DI.Tools
 {
-    [ExtremelyLogged(LogLevel = LogLevel.Debug)]
+    [Log(LogLevel.Debug)]
     public partial class ItemUtils
     {
         /// <summary>

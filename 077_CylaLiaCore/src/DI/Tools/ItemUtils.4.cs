@@ -1,8 +1,7 @@
 using CylaLia.Core.DI.Database;
 using System;
 using System.Collections.Generic;
-using CylaLia.Core.DomainModelWrappers;
-using CylaLia.Core.DI.Queries.Query;
+using static CylaLia.Core.DI.Queries.Query;
 
 namespace CylaLia.Core.DI.Tools
 {

@@ -1,4 +1,3 @@
-using CylaLia.Core.DI.Base;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Queries;
 using SAPbobsCOM;

@@ -10,7 +10,7 @@ namespace CylaLia.Core.DI.Tools
         public static void ReleaseComObject(object ComObject)
         {
             {
-                if (ComObject != null)
+                if (ComObject != null && Marshal.IsComObject(ComObject))
                 {
                     Marshal.ReleaseComObject(ComObject);
                     Marshal.FinalReleaseComObject(ComObject);
@@ -25,7 +25,7 @@ namespace CylaLia.Core.DI.Tools
                 // Throws if the array itself is null; null entries are skipped and each slot is
                 // nulled in the caller's array.
                 for (int i = 0; i < ComObject.Length; i++)
-                    if (ComObject[i] != null)
+                    if (ComObject[i] != null && Marshal.IsComObject(ComObject[i]))
                     {
                         Marshal.ReleaseComObject(ComObject[i]);
                         Marshal.FinalReleaseComObject(ComObject[i]);

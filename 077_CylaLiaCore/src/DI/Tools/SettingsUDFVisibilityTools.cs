@@ -109,7 +109,7 @@ namespace CylaLia.Core.DI.Tools
                 // column, USERID, is read from each row.
                 for (int index = 0; index < ctRecordset.RecordCount; ++index)
                 {
-                    list.Add(ctRecordset.Fields.Item((object)0).Value.ToString());
+                    list.Add(ctRecordset.Fields.Item(0).Value.ToString());
                     ctRecordset.MoveNext();
                 }
             }

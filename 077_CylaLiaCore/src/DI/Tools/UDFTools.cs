@@ -170,7 +170,7 @@ namespace CylaLia.Core.DI.Tools
                 // e.g. ["Ref", "O'K"] gives N'Ref',N'O''K'. The list is non-empty at this point,
                 // so Aggregate has a seed.
                 var udfsIncludedInList = udfNames.Select(p => string.Format("N'{0}'", p.Replace("'", "''"))).Aggregate((x, y) => string.Concat(x, ",", y));
-                using (var rs = Query.Queries.GetCommonUDFs(token, baseTable, toCopyTable, udfsIncludedInList))
+                using (var rs = CylaLia.Core.DI.Queries.Query.Queries.GetCommonUDFs(token, baseTable, toCopyTable, udfsIncludedInList))
                 {
                     var fields = rs.Fields;
                     while (!rs.EoF)

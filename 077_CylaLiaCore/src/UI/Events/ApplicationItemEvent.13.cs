@@ -5,12 +5,6 @@ namespace CylaLia.Core.UI.Events
     public abstract partial class ApplicationItemEvent: IApplicationItemEvent
     {
 
-         /// <summary>
-         /// Holds the answer Handle returns for the current event; handlers change it through
-         /// SetBubbleEvent.
-         /// </summary>
-         protected  bool Bubble;
-
         public void SetBubbleEvent(bool value)
         {
             Bubble = value;

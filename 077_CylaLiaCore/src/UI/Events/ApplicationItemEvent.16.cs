@@ -6,10 +6,6 @@ namespace CylaLia.Core.UI.Events
     {
         #region Item Event
 
-        /// <summary>
-        /// Form resizer info
-        /// </summary>
-        public Tools.FormResizeInfo formresizer;
 
         /// <summary>
         /// Each handler sends the event to its Before hook while BeforeAction is true and to its

@@ -1,6 +1,5 @@
 using CylaLia.Core.UI.Attributes;
 using CylaLia.Core.UI.Menu;
-using CylaLia.Core.UI.MenuService;
 
 namespace CylaLia.Core.UI.Events
 {

@@ -1,8 +1,6 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Exceptions;
-using CylaLia.Core.UI.FolderManagement;
 using CylaLia.Core.UI.Resizing;
-using CylaLia.Core.UI.UIEvents;
 using SAPbouiCOM;
 using System;
 using System.Collections.Generic;

@@ -146,12 +146,12 @@ namespace CylaLia.Core.UI.Menu
                 }
                 else
                 {
-                    xmlMenu = Translation.GetTranslatedForm(application.Language.ToString(), menuUniqueId);
+                    xmlMenu = Translation.GetTranslatedForm(application.Language.ToString(), menuUniqueId, false);
                 }
             }
             catch
             {
-                xmlMenu = Translation.GetTranslatedForm(application.Language.ToString(), menuUniqueId);
+                xmlMenu = Translation.GetTranslatedForm(application.Language.ToString(), menuUniqueId, false);
             }
 
             // An empty result tells the caller to load the plain XML file instead.

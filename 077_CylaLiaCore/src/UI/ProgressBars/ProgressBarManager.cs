@@ -1,6 +1,4 @@
 using CylaLia.Core.Connection;
-using CylaLia.Core.Logging;
-using CylaLia.Core.UI.WinForms;
 using PostSharp.Patterns.Diagnostics;
 using SAPbouiCOM;
 using System;
@@ -13,7 +11,7 @@ namespace CylaLia.Core.UI.ProgressBars
     /// Static members serve a single message field shared by the whole add-on, while each instance
     /// owns its own progress bar and its own handle to the same field.
     /// </summary>
-    [Log(Severity.Verbose)]
+    [Log(LogLevel.Trace)]
     public class ProgressBarManager : IDisposable
     {
         #region AddOn TextField

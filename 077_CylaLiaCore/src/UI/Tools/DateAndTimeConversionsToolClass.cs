@@ -5,11 +5,10 @@ using System.Linq;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
 
-using CylaLia.Core.UI.Api.Enumerators;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.DI.Queries;
 using System.Collections.Concurrent;
-using CylaLia.Core.DI.Queries.Query;
+using static CylaLia.Core.DI.Queries.Query;
 
 namespace CylaLia.Core.UI.Tools
 {

@@ -3,7 +3,6 @@ using System;
 namespace CylaLia.Core.UI.Tools
 {
     using CylaLia.Core.DI.Database;
-    using CylaLia.Core.UI.Database;
     using PostSharp.Patterns.Diagnostics;
 
 
@@ -31,7 +30,7 @@ namespace CylaLia.Core.UI.Tools
                     "DateSep",
                     "DateFormat"});
 
-                using (var recordset = queryManager.ExecuteSimpleParameters())
+                using (var recordset = queryManager.ExecuteSimpleParameters(""))
                 {
                     // Only the code "1" selects the 12-hour clock; any other TimeFormat value
                     // gives 24-hour.

@@ -7,7 +7,7 @@ namespace CylaLia.Core.UI.Tools
 {
     public class MatrixAndGridTool 
     { 
-        [extreme]
+        [Log]
         public static int GetOriginalDbatasourceRowNr(Matrix mtx, int clickedRow) //Clicked row is vRow
         {
             try

@@ -6,7 +6,7 @@ namespace CylaLia.Core.UI.Tools
 {
     public class ReportTypeTools
     {
-        [extreme]
+        [Log]
         public static string GetReportType(string Token, string FormTypeEx, string AddonName)
         {
             try

@@ -50,7 +50,7 @@ namespace CylaLia.Core.DI.Database.Bulk
             // The out connection is assigned before the state check, so the caller receives it
             // even when the exception below is thrown.
             connection = DataLayer.GetConnection(token);
-            if (DataLayer.GetLayerState(token) != DataLayerState.Enabled)
+            if (DataLayer.GetLayerState(token) != DataLayerState.Connected)
                 throw new Exception("This operation cannot be proceeded please Enable Data Layer");
             return CreateCustomTempTable(token, tableDefinition, inputData, connection);
         }
@@ -88,7 +88,7 @@ namespace CylaLia.Core.DI.Database.Bulk
                     // before timing out.
                     bulkCopy.BatchSize = 500;
                     bulkCopy.BulkCopyTimeout = 300;
-                    bulkCopy.DestinationTableName = ConnectionHolder.DbType == DatabaseType.MsSql
+                    bulkCopy.DestinationTableName = ConnectionHolder.DbType == DatabaseType.SQL
                         ? "[" + dataTable.TableName + "]"
                         : "\"" + dataTable.TableName + "\"";
                     foreach (var tableInfo in tableDefinition)

@@ -19,7 +19,7 @@ namespace CylaLia.Core.DI.Database.Mock
             get { return Recordset._QueryData.Definition.Count; }
         }
 
-        public global::CylaLia.Core.DI.Database.Mock.ICTField Item(string Column)
+        public global::CylaLia.Core.DI.Database.ICTField Item(string Column)
         {
             string InnerColumn = Column;
             // Name lookup ignores case; with duplicate names the first match wins.
@@ -30,7 +30,7 @@ namespace CylaLia.Core.DI.Database.Mock
             return new MockSQLField(Recordset, ctd.Position);
         }
 
-        public global::CylaLia.Core.DI.Database.Mock.ICTField Item(int ColPos)
+        public global::CylaLia.Core.DI.Database.ICTField Item(int ColPos)
         {
             int InnerColPos = ColPos;
             // Position lookup matches the stored Position, not the list index, and the matching

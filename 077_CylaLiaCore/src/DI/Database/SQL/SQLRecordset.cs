@@ -16,6 +16,8 @@ namespace CylaLia.Core.DI.Database.SQL
     public class SQLRecordset : CTRecordset
     {
         private ICTFields _Fields;
+
+        private BoDataServerTypes SAPDBServerType => CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token).DbServerType;
         internal SQLDataTable data;
 
         /// <summary>

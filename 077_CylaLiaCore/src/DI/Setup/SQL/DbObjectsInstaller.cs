@@ -35,7 +35,7 @@ namespace CylaLia.Core.DI.Setup.SQL
 
         private List<Tuple<string, string, string>> GetExecutionOrderHelper(XDocument xml)
         {
-            string dbtype = ConnectionHolder.DbType == DatabaseType.MsSql ? "SqlServer" : "SapHana";
+            string dbtype = ConnectionHolder.DbType == DatabaseType.SQL ? "SqlServer" : "SapHana";
 
             // Keeps only scripts marked "All" or the current database type. A script element
             // without DatabaseType, Name or Type throws a NullReferenceException on Value.

@@ -161,6 +161,7 @@ namespace CylaLia.Core.DI.Setup.UDO
             Func<double> requiredDbVersionFunc
             )
         {
+            this.Token = token;
             this.CreateProgressBar = create_ProgressBar;
             var assembly=  System.Reflection.Assembly.LoadFrom(assemblyFile);
 
@@ -190,6 +191,7 @@ namespace CylaLia.Core.DI.Setup.UDO
             string alertsNamespace
         )
         {
+            this.Token = token;
             this.CreateProgressBar = create_ProgressBar;
             var assembly = System.Reflection.Assembly.LoadFrom(assemblyFile);
 
@@ -213,6 +215,7 @@ namespace CylaLia.Core.DI.Setup.UDO
         /// </summary>
         public Setup(string token, List<ICustomField> userfields)
         {
+            this.Token = token;
             GetTablesToCheck();
             TablesToInstal = new List<string>();
             TablesToUpdateFieldsDefaultValue = new List<string>();
@@ -944,7 +947,7 @@ namespace CylaLia.Core.DI.Setup.UDO
                     }
                     catch (CiticalTableCreationException ex)
                     {
-                        if (ConnectionHolder.InTransaction())
+                        if (ConnectionHolder.InTransaction(Token))
                         {
                             ConnectionHolder.EndTransaction("", SAPbobsCOM.BoWfTransOpt.wf_RollBack);
 
@@ -1574,7 +1577,7 @@ namespace CylaLia.Core.DI.Setup.UDO
                 }
                 // Must run before CheckForUserFieldsToInstallNew, which reads SAPUserFields from
                 // this snapshot. Changes made after this point are not visible to this check.
-                DatabaseManager.DatabaseRepresentation = DbRepresentation.GetRepresentation(string.Empty);
+                DatabaseManager.DatabaseRepresentation = DbRepresentation.GetRepresentation(this.Token);
                 this.DocumentLayoutsToInstall = new List<object>();
                 this.DocumentLayoutsToUpdate = new List<object>();
 
@@ -2296,7 +2299,7 @@ namespace CylaLia.Core.DI.Setup.UDO
             SAPbobsCOM.Recordset _recordSet = CylaLia.Core.Connection.ConnectionHolder.GetCompany(this.Token).GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
 
 
-            DateTime date = ConnectionHolder.GetCompanyDateTime();
+            DateTime date = ConnectionHolder.GetCompanyDateTime(Token);
             var dateparam = date.ToString("yyyyMMdd");
             int time = Convert.ToInt32(date.Hour.ToString() + (date.Minute < 10 ? "0" : "") + date.Minute);
 

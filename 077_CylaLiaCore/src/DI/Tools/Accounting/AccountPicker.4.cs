@@ -1,5 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Helpers;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.Core.DI.Tools.Accounting

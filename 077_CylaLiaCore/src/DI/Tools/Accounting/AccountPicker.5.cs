@@ -1,7 +1,5 @@
 namespace CylaLia.Core.DI.Tools.Accounting
 {
-    using CylaLia.Core.DI.Master;
-    using CylaLia.Core.Helpers;
 
     public partial class AccountPicker
     {

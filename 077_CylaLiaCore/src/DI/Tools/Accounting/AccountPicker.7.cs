@@ -1,4 +1,3 @@
-using CylaLia.Core.DI.Accounting;
 using CylaLia.Core.DI.Database;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;

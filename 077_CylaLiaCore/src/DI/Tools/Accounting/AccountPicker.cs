@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using CylaLia.Core.DI.Queries.Query;
+using static CylaLia.Core.DI.Queries.Query;
 using CylaLia.Core.DI.Database;
 using CylaLia.BaseLayer.Tools;
 namespace CylaLia.Core.DI.Tools.Accounting

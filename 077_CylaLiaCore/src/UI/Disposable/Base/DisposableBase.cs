@@ -223,7 +223,7 @@ namespace CylaLia.Core.UI.Disposable.Base
         /// Picks the wrapper class from the control type. The result is typed dynamic, so callers
         /// cast it to the wrapper they expect.
         /// </summary>
-        public static object GetDisposableSpecific(object specific, SAPbouiCOM.BoFormItemTypes type, IDisposableBase parent, bool isCalledForMatrix = false)
+        public static object GetDisposableSpecific(dynamic specific, SAPbouiCOM.BoFormItemTypes type, IDisposableBase parent, bool isCalledForMatrix = false)
         {
             dynamic result = null;
 

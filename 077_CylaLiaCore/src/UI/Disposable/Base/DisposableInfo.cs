@@ -14,9 +14,9 @@ namespace CylaLia.Core.UI.Disposable.Base
         /// </summary>
         public const string Empty = "N/A";
         public string Id { get; set; }
-        public UI.Attributes.DisposableType Type { get; set; }
+        public DisposableType Type { get; set; }
 
-        public DisposableInfo(string id, Attributes.DisposableType type)
+        public DisposableInfo(string id, DisposableType type)
         {
             Id = id;
             Type = type;
@@ -32,7 +32,7 @@ namespace CylaLia.Core.UI.Disposable.Base
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableActiveX))
             {
                 Id = (disposableObject as UI.Disposable.Controls.DisposableActiveX).ClassID;
-                Type = Attributes.DisposableType.ActiveX;
+                Type = DisposableType.ActiveX;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableButton))
@@ -41,13 +41,13 @@ namespace CylaLia.Core.UI.Disposable.Base
                 // reading UniqueID throws, because this branch has no try/catch unlike the check
                 // box and combo box branches.
                 Id = ((disposableObject as UI.Disposable.Controls.DisposableButton).ParentObject as UI.Disposable.Form.DisposableItem).UniqueID;
-                Type = Attributes.DisposableType.Button;
+                Type = DisposableType.Button;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableButtonCombo))
             {
                 Id = ((disposableObject as UI.Disposable.Controls.DisposableButtonCombo).ParentObject as UI.Disposable.Form.DisposableItem).UniqueID;
-                Type = Attributes.DisposableType.ButtonCombo;
+                Type = DisposableType.ButtonCombo;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableCellPosition))
@@ -55,7 +55,7 @@ namespace CylaLia.Core.UI.Disposable.Base
                 // The column index is the only id, so two cell positions in the same column get
                 // the same Id.
                 Id = (disposableObject as UI.Disposable.Controls.DisposableCellPosition).ColumnIndex.ToString();
-                Type = Attributes.DisposableType.CellPosition;
+                Type = DisposableType.CellPosition;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableCheckBox))
@@ -70,20 +70,20 @@ namespace CylaLia.Core.UI.Disposable.Base
                 {
                     Id = Empty;
                 }
-                Type = Attributes.DisposableType.CheckBox;
+                Type = DisposableType.CheckBox;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableColumnSettings))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.ColumnSettings;
+                Type = DisposableType.ColumnSettings;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableColumnTitle))
             {
                 // The caption is used as the id, so it is not guaranteed unique and may be empty.
                 Id = (disposableObject as UI.Disposable.Controls.DisposableColumnTitle).Caption;
-                Type = Attributes.DisposableType.ColumnTitle;
+                Type = DisposableType.ColumnTitle;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableComboBox))
@@ -96,19 +96,19 @@ namespace CylaLia.Core.UI.Disposable.Base
                 {
                     Id = Empty;
                 }
-                Type = Attributes.DisposableType.ComboBox;
+                Type = DisposableType.ComboBox;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableCommonSettings))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.CommonSettings;
+                Type = DisposableType.CommonSettings;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableDataBind))
             {
                 Id = (disposableObject as UI.Disposable.Controls.DisposableDataBind).Alias;
-                Type = Attributes.DisposableType.DataBind;
+                Type = DisposableType.DataBind;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableEditText))
@@ -121,7 +121,7 @@ namespace CylaLia.Core.UI.Disposable.Base
                 {
                     Id = Empty;
                 }
-                Type = Attributes.DisposableType.EditText;
+                Type = DisposableType.EditText;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableFolder))
@@ -129,43 +129,43 @@ namespace CylaLia.Core.UI.Disposable.Base
                 // Same unguarded parent lookup as the button branch; a missing or non-item parent
                 // throws out of the constructor.
                 Id = ((disposableObject as UI.Disposable.Controls.DisposableFolder).ParentObject as UI.Disposable.Form.DisposableItem).UniqueID;
-                Type = Attributes.DisposableType.Folder;
+                Type = DisposableType.Folder;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableGrid))
             {
                 Id = ((disposableObject as UI.Disposable.Controls.DisposableGrid).ParentObject as UI.Disposable.Form.DisposableItem).UniqueID;
-                Type = Attributes.DisposableType.Grid;
+                Type = DisposableType.Grid;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableGridColumn))
             {
                 Id = (disposableObject as UI.Disposable.Controls.DisposableGridColumn).UniqueID;
-                Type = Attributes.DisposableType.GridColumn;
+                Type = DisposableType.GridColumn;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableGridColumns))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.GridColumns;
+                Type = DisposableType.GridColumns;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableGridRowHeaders))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.GridRowHeaders;
+                Type = DisposableType.GridRowHeaders;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableGridRows))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.GridRows;
+                Type = DisposableType.GridRows;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableGridSelectedRows))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.GridSelectedRows;
+                Type = DisposableType.GridSelectedRows;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableLinkedButton))
@@ -178,43 +178,43 @@ namespace CylaLia.Core.UI.Disposable.Base
                 {
                     Id = Empty;
                 }
-                Type = Attributes.DisposableType.LinkedButton;
+                Type = DisposableType.LinkedButton;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableMatrix))
             {
                 Id = ((disposableObject as UI.Disposable.Controls.DisposableMatrix).ParentObject as UI.Disposable.Form.DisposableItem).UniqueID;
-                Type = Attributes.DisposableType.Matrix;
+                Type = DisposableType.Matrix;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableMatrixCell))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.MatrixCell;
+                Type = DisposableType.MatrixCell;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableMatrixCells))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.MatrixCells;
+                Type = DisposableType.MatrixCells;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableMatrixColumn))
             {
                 Id = (disposableObject as UI.Disposable.Controls.DisposableMatrixColumn).UniqueID;
-                Type = Attributes.DisposableType.MatrixColumn;
+                Type = DisposableType.MatrixColumn;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableMatrixColumns))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.MatrixColumns;
+                Type = DisposableType.MatrixColumns;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableOptionButton))
             {
                 Id = ((disposableObject as UI.Disposable.Controls.DisposableOptionButton).ParentObject as UI.Disposable.Form.DisposableItem).UniqueID;
-                Type = Attributes.DisposableType.OptionButton;
+                Type = DisposableType.OptionButton;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposablePictureBox))
@@ -227,13 +227,13 @@ namespace CylaLia.Core.UI.Disposable.Base
                 {
                     Id = Empty;
                 }
-                Type = Attributes.DisposableType.PictureBox;
+                Type = DisposableType.PictureBox;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableStaticText))
             {
                 Id = ((disposableObject as UI.Disposable.Controls.DisposableStaticText).ParentObject as UI.Disposable.Form.DisposableItem).UniqueID;
-                Type = Attributes.DisposableType.StaticText;
+                Type = DisposableType.StaticText;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableValidValue))
@@ -241,170 +241,170 @@ namespace CylaLia.Core.UI.Disposable.Base
                 // The valid value's own value serves as id, so entries are told apart by value
                 // only.
                 Id = (disposableObject as UI.Disposable.Controls.DisposableValidValue).Value;
-                Type = Attributes.DisposableType.ValidValue;
+                Type = DisposableType.ValidValue;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableValidValues))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.ValidValues;
+                Type = DisposableType.ValidValues;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.DataSources.DisposableDataSources))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.DataSources;
+                Type = DisposableType.DataSources;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.DataSources.DisposableDataTable))
             {
                 Id = (disposableObject as UI.Disposable.DataSources.DisposableDataTable).UniqueID;
-                Type = Attributes.DisposableType.DataTable;
+                Type = DisposableType.DataTable;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.DataSources.DisposableDataTableCell))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.DataTableCell;
+                Type = DisposableType.DataTableCell;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.DataSources.DisposableDataTableCells))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.DataTableCells;
+                Type = DisposableType.DataTableCells;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.DataSources.DisposableDataTableColumn))
             {
                 Id = (disposableObject as UI.Disposable.DataSources.DisposableDataTableColumn).Name;
-                Type = Attributes.DisposableType.DataTableColumn;
+                Type = DisposableType.DataTableColumn;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.DataSources.DisposableDataTableColumns))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.DataTableColumns;
+                Type = DisposableType.DataTableColumns;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.DataSources.DisposableDataTableRows))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.DataTableRows;
+                Type = DisposableType.DataTableRows;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.DataSources.DisposableDataTables))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.DataTables;
+                Type = DisposableType.DataTables;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.DataSources.DisposableDbDataSource))
             {
                 Id = (disposableObject as UI.Disposable.DataSources.DisposableDbDataSource).TableName;
-                Type = Attributes.DisposableType.DbDataSource;
+                Type = DisposableType.DbDataSource;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.DataSources.DisposableDbDataSourceField))
             {
                 Id = (disposableObject as UI.Disposable.DataSources.DisposableDbDataSourceField).Name;
-                Type = Attributes.DisposableType.DbDataSourceField;
+                Type = DisposableType.DbDataSourceField;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.DataSources.DisposableDbDataSourceFields))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.DbDataSourceFields;
+                Type = DisposableType.DbDataSourceFields;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.DataSources.DisposableDbDataSources))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.DbDataSources;
+                Type = DisposableType.DbDataSources;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.DataSources.DisposableUserDataSource))
             {
                 Id = (disposableObject as UI.Disposable.DataSources.DisposableUserDataSource).UID;
-                Type = Attributes.DisposableType.UserDataSource;
+                Type = DisposableType.UserDataSource;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.DataSources.DisposableUserDataSources))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.UserDataSources;
+                Type = DisposableType.UserDataSources;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.DataSources.DisposableBusinessObject))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.BusinessObject;
+                Type = DisposableType.BusinessObject;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Form.DisposableChooseFromList))
             {
                 Id = (disposableObject as UI.Disposable.Form.DisposableChooseFromList).UniqueID;
-                Type = Attributes.DisposableType.ChooseFromList;
+                Type = DisposableType.ChooseFromList;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Form.DisposableChooseFromLists))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.ChooseFromLists;
+                Type = DisposableType.ChooseFromLists;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Form.DisposableCondition))
             {
                 Id = (disposableObject as UI.Disposable.Form.DisposableCondition).Alias;
-                Type = Attributes.DisposableType.Condition;
+                Type = DisposableType.Condition;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Form.DisposableConditions))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.Conditions;
+                Type = DisposableType.Conditions;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.DataSources.DisposableDataBrowser))
             {
                 // The browse-by field name is used as the data browser's id.
                 Id = (disposableObject as UI.Disposable.DataSources.DisposableDataBrowser).BrowseBy;
-                Type = Attributes.DisposableType.DataBrowser;
+                Type = DisposableType.DataBrowser;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Form.DisposableForm))
             {
                 Id = (disposableObject as UI.Disposable.Form.DisposableForm).UniqueID;
-                Type = Attributes.DisposableType.Form;
+                Type = DisposableType.Form;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.DataSources.DisposableFormSettings))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.FormSettings;
+                Type = DisposableType.FormSettings;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Form.DisposableItem))
             {
                 Id = (disposableObject as UI.Disposable.Form.DisposableItem).UniqueID;
-                Type = Attributes.DisposableType.Item;
+                Type = DisposableType.Item;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Form.DisposableItems))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.Items;
+                Type = DisposableType.Items;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Form.DisposableMenuItem))
             {
                 Id = (disposableObject as UI.Disposable.Form.DisposableMenuItem).UID;
-                Type = Attributes.DisposableType.MenuItem;
+                Type = DisposableType.MenuItem;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Form.DisposableMenus))
             {
                 Id = Empty;
-                Type = Attributes.DisposableType.Menus;
+                Type = DisposableType.Menus;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableEditTextColumn))
@@ -412,30 +412,30 @@ namespace CylaLia.Core.UI.Disposable.Base
                 // Column wrappers take their id from the title caption; a null TitleObject throws
                 // here.
                 Id = (disposableObject as UI.Disposable.Controls.DisposableEditTextColumn).TitleObject.Caption;
-                Type = Attributes.DisposableType.EditTextColumn;
+                Type = DisposableType.EditTextColumn;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableComboBoxColumn))
             {
                 Id = (disposableObject as UI.Disposable.Controls.DisposableComboBoxColumn).TitleObject.Caption;
-                Type = Attributes.DisposableType.ComboBoxColumn;
+                Type = DisposableType.ComboBoxColumn;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposableCheckBoxColumn))
             {
                 Id = (disposableObject as UI.Disposable.Controls.DisposableCheckBoxColumn).TitleObject.Caption;
-                Type = Attributes.DisposableType.CheckBoxColumn;
+                Type = DisposableType.CheckBoxColumn;
                 return;
             }
             if (disposableObject.GetType() == typeof(UI.Disposable.Controls.DisposablePictureColumn))
             {
                 Id = (disposableObject as UI.Disposable.Controls.DisposablePictureColumn).TitleObject.Caption;
-                Type = Attributes.DisposableType.PictureColumn;
+                Type = DisposableType.PictureColumn;
                 return;
             }
             // Any type not matched above is recorded as Unknown with no id, rather than rejected.
             Id = Empty;
-            Type = Attributes.DisposableType.Unknown;
+            Type = DisposableType.Unknown;
         }
     }
 }

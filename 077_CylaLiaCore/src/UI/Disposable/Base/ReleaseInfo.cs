@@ -9,14 +9,14 @@ namespace CylaLia.Core.UI.Disposable.Base
     public class ReleaseInfo
     {
         public string Id { get; set; }
-        public UI.Attributes.DisposableType Type { get; set; }
+        public DisposableType Type { get; set; }
         public bool IsReleased { get; set; }
 
         public ReleaseInfo()
         {
         }
 
-        public ReleaseInfo(string id, CylaLia.Core.UI.Attributes.DisposableType type, bool isReleased)
+        public ReleaseInfo(string id, DisposableType type, bool isReleased)
         {
             Id = id;
             Type = type;

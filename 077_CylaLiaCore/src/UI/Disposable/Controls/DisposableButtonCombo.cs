@@ -80,7 +80,7 @@ namespace CylaLia.Core.UI.Disposable.Controls
         /// index is not a registered valid value.
         /// </summary>
         [Log]
-        [Record(LogLevel.Error,LogLevel.Warning)]
+        [Log(LogLevel.Error)]
         public void Select(string Index, BoSearchKey SearchKey = BoSearchKey.psk_ByValue)
         {
             // The check only matches entries that the valid-values wrapper holds as its own
@@ -96,7 +96,7 @@ namespace CylaLia.Core.UI.Disposable.Controls
         /// Uses the same existence check as Select, then makes an exclusive selection.
         /// </summary>
         [Log]
-        [Record(LogLevel.Error, LogLevel.Warning)]
+        [Log(LogLevel.Error)]
         public void SelectExclusive(string Index, BoSearchKey SearchKey = BoSearchKey.psk_ByValue)
         {
             bool isContains = ChildObjects["DC3F9D65-A00C-4046-BD3F-415B01BB42B5"].ChildObjects.ContainsKey(Index);

@@ -1,4 +1,3 @@
-using CylaLia.Aspects.UsageTracking;
 using System;
 
 using CylaLia.Core.UI.Disposable.Base;
@@ -6,7 +5,7 @@ using SAPbouiCOM;
 using PostSharp.Patterns.Diagnostics;
 namespace CylaLia.Core.UI.Disposable.Controls
 {
-    [LoggerSettings(LoggingLevel = LogLevel.extreeme, DefaultCategory = "CC_CL_DISP")]
+    [Log]
     public class DisposableComboBoxColumn : DisposableBase
     {
         private DisposableColumnTitle _columnTitle;

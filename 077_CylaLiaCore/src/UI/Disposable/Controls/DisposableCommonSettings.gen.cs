@@ -1,6 +1,5 @@
 using CylaLia.Core.UI.Disposable.Base;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.Core.UI.Logging;
 
 namespace CylaLia.Core.UI.Disposable.Controls
 {
@@ -32,7 +31,7 @@ namespace CylaLia.Core.UI.Disposable.Controls
         /// </summary>
         public DisposableCommonSettings(SAPbouiCOM.CommonSetting commonSettings, IDisposableBase parent) : base(commonSettings, parent) { }
 
-        [CPS.CAttribute.Module.Internal.Extreeme]
+        [Log]
         public int GetCellBackColor(int RowNum, int colNum)
         {
             
@@ -42,7 +41,7 @@ namespace CylaLia.Core.UI.Disposable.Controls
             return (OriginalComObject as SAPbouiCOM.CommonSetting).GetCellBackColor(RowNum, colNum);
         }
  
-        [CPS.CAttribute.Module.Internal.Extreeme]
+        [Log]
         public bool GetCellEditable(int RowNum, int colNum)
         {
             
@@ -50,7 +49,7 @@ namespace CylaLia.Core.UI.Disposable.Controls
             return (OriginalComObject as SAPbouiCOM.CommonSetting).GetCellEditable(RowNum, colNum);
         }
  
-        [CPS.CAttribute.Module.Internal.Extreeme]
+        [Log]
         public int GetCellFontColor(int RowNum, int colNum)
         {
             
@@ -58,7 +57,7 @@ namespace CylaLia.Core.UI.Disposable.Controls
             return (OriginalComObject as SAPbouiCOM.CommonSetting).GetCellFontColor(RowNum, colNum);
         }
  
-        [CPS.CAttribute.Module.Internal.Extreeme]
+        [Log]
         public int GetCellFontSize(int RowNum, int colNum)
         {
             
@@ -66,7 +65,7 @@ namespace CylaLia.Core.UI.Disposable.Controls
             return (OriginalComObject as SAPbouiCOM.CommonSetting).GetCellFontSize(RowNum, colNum);
         }
  
-        [CPS.CAttribute.Module.Internal.Extreeme]
+        [Log]
         public SAPbouiCOM.BoFontStyle GetCellFontStyle(int RowNum, int colNum)
         {
             
@@ -78,7 +77,7 @@ namespace CylaLia.Core.UI.Disposable.Controls
         /// With bMerge left at true the call merges; passing false lets the same method undo a
         /// merge starting at startCol in that row.
         /// </summary>
-        [CPS.CAttribute.Module.Internal.Extreeme]
+        [Log]
         public void MergeCell(int RowNum, int startCol, bool bMerge = true)
         {
             (OriginalComObject as SAPbouiCOM.CommonSetting).MergeCell(RowNum, startCol, bMerge);
@@ -87,7 +86,7 @@ namespace CylaLia.Core.UI.Disposable.Controls
         /// <summary>
         /// bDraw defaults to true, so a line is drawn unless the caller passes false to remove it.
         /// </summary>
-        [CPS.CAttribute.Module.Internal.Extreeme]
+        [Log]
         public void SeparateLine(int RowNum, int color, SAPbouiCOM.BoSeparateLineType separateLineType, bool bDraw = true)
         {
             (OriginalComObject as SAPbouiCOM.CommonSetting).SeparateLine(RowNum, color, separateLineType, bDraw);
@@ -97,31 +96,31 @@ namespace CylaLia.Core.UI.Disposable.Controls
         /// rgbColor is handed through unchanged as an int. This wrapper does no conversion to or
         /// from a .NET Color.
         /// </summary>
-        [CPS.CAttribute.Module.Internal.Extreeme]
+        [Log]
         public void SetCellBackColor(int RowNum, int colNum, int rgbColor)
         {
             (OriginalComObject as SAPbouiCOM.CommonSetting).SetCellBackColor(RowNum, colNum, rgbColor);
         }
  
-        [CPS.CAttribute.Module.Internal.Extreeme]
+        [Log]
         public void SetCellEditable(int RowNum, int colNum, bool bEditableFlag)
         {
             (OriginalComObject as SAPbouiCOM.CommonSetting).SetCellEditable(RowNum, colNum, bEditableFlag);
         }
  
-        [CPS.CAttribute.Module.Internal.Extreeme]
+        [Log]
         public void SetCellFontColor(int RowNum, int colNum, int rgbColor)
         {
             (OriginalComObject as SAPbouiCOM.CommonSetting).SetCellFontColor(RowNum, colNum, rgbColor);
         }
  
-        [CPS.CAttribute.Module.Internal.Extreeme]
+        [Log]
         public void SetCellFontSize(int RowNum, int colNum, int FontSize)
         {
             (OriginalComObject as SAPbouiCOM.CommonSetting).SetCellFontSize(RowNum, colNum, FontSize);
         }
  
-        [CPS.CAttribute.Module.Internal.Extreeme]
+        [Log]
         public void SetCellFontStyle(int RowNum, int colNum, SAPbouiCOM.BoFontStyle fontStyle)
         {
             (OriginalComObject as SAPbouiCOM.CommonSetting).SetCellFontStyle(RowNum, colNum, fontStyle);
@@ -130,31 +129,31 @@ namespace CylaLia.Core.UI.Disposable.Controls
         /// <summary>
         /// Row-level setters take no column and apply to the whole row in one COM call.
         /// </summary>
-        [CPS.CAttribute.Module.Internal.Extreeme]
+        [Log]
         public void SetRowBackColor(int RowNum, int rgbColor)
         {
             (OriginalComObject as SAPbouiCOM.CommonSetting).SetRowBackColor(RowNum, rgbColor);
         }
  
-        [CPS.CAttribute.Module.Internal.Extreeme]
+        [Log]
         public void SetRowEditable(int RowNum, bool bEditableFlag)
         {
             (OriginalComObject as SAPbouiCOM.CommonSetting).SetRowEditable(RowNum, bEditableFlag);
         }
  
-        [CPS.CAttribute.Module.Internal.Extreeme]
+        [Log]
         public void SetRowFontColor(int RowNum, int rgbColor)
         {
             (OriginalComObject as SAPbouiCOM.CommonSetting).SetRowFontColor(RowNum, rgbColor);
         }
  
-        [CPS.CAttribute.Module.Internal.Extreeme]
+        [Log]
         public void SetRowFontSize(int RowNum, int FontSize)
         {
             (OriginalComObject as SAPbouiCOM.CommonSetting).SetRowFontSize(RowNum, FontSize);
         }
  
-        [CPS.CAttribute.Module.Internal.Extreeme]
+        [Log]
         public void SetRowFontStyle(int RowNum, SAPbouiCOM.BoFontStyle fontStyle)
         {
             (OriginalComObject as SAPbouiCOM.CommonSetting).SetRowFontStyle(RowNum, fontStyle);

@@ -7,7 +7,7 @@ namespace CylaLia.Core.UI.Disposable.Controls
     /// <summary>
     /// Every member is logged, exceptions included, at priority 100.
     /// </summary>
-    [Log(ApplyToMembers = true, IgnoreExceptions = false, AttributeExclude = true, AttributePriority = 100, AttributeExclusionPriority = 0)]
+    [Log(AttributeExclude = true, AttributePriority = 100)]
     public class DisposableDataBind : DisposableBase
     {
         public string Alias { get { return (OriginalComObject as SAPbouiCOM.DataBind).Alias; } }

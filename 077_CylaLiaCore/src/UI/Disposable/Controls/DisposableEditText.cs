@@ -8,7 +8,7 @@ namespace CylaLia.Core.UI.Disposable.Controls
     /// <summary>
     /// Every member is logged, exceptions included, at priority 100.
     /// </summary>
-    [Log(ApplyToMembers = true, IgnoreExceptions = false, AttributeExclude = true, AttributePriority = 100, AttributeExclusionPriority = 0)]
+    [Log(AttributeExclude = true, AttributePriority = 100)]
     public class DisposableEditText : DisposableBase
     {
         private DisposableDataBind _dataBind;

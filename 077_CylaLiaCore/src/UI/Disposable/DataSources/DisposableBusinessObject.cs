@@ -34,7 +34,7 @@ namespace CylaLia.Core.UI.Disposable.DataSources
         /// it.
         /// </summary>
         [Log]
-        [Record(LogLevel.Error, LogLevel.Warning)]
+        [Log(LogLevel.Error)]
         public int GetNextSerialNumber(string series, string ObjectType = "") { return (this.OriginalComObject as BusinessObject).GetNextSerialNumber(series, ObjectType); }
     }
 }

@@ -2,7 +2,6 @@ using CylaLia.Core.Connection;
 using CylaLia.Core.Diagnostics;
 using CylaLia.Core.UI.Attributes;
 using CylaLia.Core.UI.Events.FormStatus;
-using CylaLia.Core.UI.Events.Registers.Internal;
 using CylaLia.Core.UI.Tools.DataSelector;
 using SAPbouiCOM;
 using System;

@@ -1,8 +1,8 @@
 using System;
 using System.IO.Pipes;
 using System.Threading;
-using System.Windows.Threading;
 using System.Windows;
+using System.Windows.Threading;
 namespace CylaLia.Core.UI.PipeEvents.Server
 {
     public class EventServer

@@ -7,8 +7,6 @@ using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Queries;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core.Helpers;
-using CylaLia.Core.Interfaces;
 
 using PostSharp.Patterns.Diagnostics;
 

@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using CylaLia.Core.DI.Data;
-using CylaLia.Core.DI.Data.UDO;
-using CylaLia.Core.Helpers;
-using CylaLia.Core.UI.Api.Data;
 using SAPbouiCOM;
 
 

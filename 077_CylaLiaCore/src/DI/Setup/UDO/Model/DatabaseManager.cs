@@ -12,7 +12,7 @@ using CylaLia.Core.DI.Setup.UDO.Model.Representation;
 using CylaLia.Core.DI.Tools;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;
-using UpdateType = CylaLia.Core.UpdateType;
+using UpdateType = CylaLia.Core.DI.Setup.UDO.Model.UpdateType;
 
 namespace CylaLia.Core.DI.Setup.UDO.Model
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Setup.UDO.Model.Representation;
-using CylaLia.Core.Messages;
 using CylaLia.Core.Translations;
 using PostSharp.Patterns.Diagnostics;
 

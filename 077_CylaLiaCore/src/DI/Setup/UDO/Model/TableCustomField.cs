@@ -8,7 +8,7 @@ namespace CylaLia.Core.DI.Setup.UDO.Model
     /// <summary>
     /// Every getter and setter call is traced, including these trivial ones.
     /// </summary>
-    [ExtremelyLogged]
+    [Log]
     public class TableCustomField : ICustomField
     {
         private string TableName;

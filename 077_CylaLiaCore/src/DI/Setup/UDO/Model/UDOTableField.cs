@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Setup.DI.Model;
-using CylaLia.Core.DI.Setup.Enums;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Patterns.Diagnostics.Backends.NLog;
 

@@ -1,0 +1,531 @@
+// Stand-in for the SAP Business One client's UI API (SAPbouiCOM): the UI objects as the add-ons call them.
+// Written from the members the add-ons call; properties keep their value in the object, as the client
+// does for a form on screen. Members with behaviour (Application, forms, items, menus, events) are in the other files.
+using System;
+
+namespace SAPbouiCOM
+{
+    public partial class ActiveX : StandIn
+    {
+        public string ClassID { get; set; }
+        public dynamic Object { get; set; }
+    }
+
+    public partial class BusinessObject : StandIn
+    {
+        public int GetNextSerialNumber(string series, string ObjectType = "") { throw NotOffered("GetNextSerialNumber"); }
+        public string Key { get; set; }
+        public string Type { get; set; }
+    }
+
+    public partial class Button : StandIn
+    {
+        public Item Item { get; internal set; }
+        public string Caption { get; set; }
+        public string ChooseFromListUID { get; set; }
+        public string Image { get; set; }
+        public BoButtonTypes Type { get; set; }
+    }
+
+    public partial class ButtonCombo : StandIn
+    {
+        public string Caption { get; set; }
+        public DataBind DataBind { get; set; }
+        public BoExpandType ExpandType { get; set; }
+        public ValidValue Selected { get; set; }
+        public ValidValues ValidValues { get; set; }
+    }
+
+    public partial class Cell : StandIn
+    {
+        public void Click(BoCellClickType ClickType = BoCellClickType.ct_Regular, int ModifiersMask = 0) { throw NotOffered("Click"); }
+        public dynamic Specific { get; set; }
+    }
+
+    public partial class CellPosition : StandIn
+    {
+        public int ColumnIndex { get; set; }
+        public int rowIndex { get; set; }
+    }
+
+    public partial class Cells : StandIn
+    {
+        public int Count { get; set; }
+        public Cell Item(object index) { throw NotOffered("Item"); }
+    }
+
+    public partial class CheckBox : StandIn
+    {
+        public string Caption { get; set; }
+        public bool Checked { get; set; }
+        public DataBind DataBind { get; set; }
+        public string ValOff { get; set; }
+        public string ValOn { get; set; }
+    }
+
+    public partial class CheckBoxColumn : GridColumn
+    {
+        public bool AffectsFormMode { get; set; }
+        public int BackColor { get; set; }
+        public void Check(int rowIndex, bool newVal) { throw NotOffered("Check"); }
+        public void Click(int rowIndex, bool doubleClick = false, int ModifiersMask = 0) { throw NotOffered("Click"); }
+        public ColumnSetting ColumnSetting { get; set; }
+        public string Description { get; set; }
+        public bool Editable { get; set; }
+        public int FontSize { get; set; }
+        public int ForeColor { get; set; }
+        public bool IsChecked(int rowIndex) { throw NotOffered("IsChecked"); }
+        public bool RightJustified { get; set; }
+        public int TextStyle { get; set; }
+        public ColumnTitle TitleObject { get; set; }
+        public BoGridColumnType Type { get; set; }
+        public string UniqueID { get; set; }
+        public bool Visible { get; set; }
+        public int Width { get; set; }
+    }
+
+    public partial class ChooseFromList : StandIn
+    {
+        public Conditions GetConditions() { throw NotOffered("GetConditions"); }
+        public bool IsSystem { get; set; }
+        public string ObjectType { get; set; }
+        public string UniqueID { get; set; }
+    }
+
+    public partial class ChooseFromListCollection : StandIn
+    {
+        public ChooseFromList Add(ChooseFromListCreationParams creationPack) { throw NotOffered("Add"); }
+        public int Count { get; set; }
+        public ChooseFromList Item(object index) { throw NotOffered("Item"); }
+    }
+
+    public partial class Column : StandIn
+    {
+        public bool AffectsFormMode { get; set; }
+        public int BackColor { get; set; }
+        public Cells Cells { get; set; }
+        public string ChooseFromListAlias { get; set; }
+        public string ChooseFromListUID { get; set; }
+        public ColumnSetting ColumnSetting { get; set; }
+        public DataBind DataBind { get; set; }
+        public string Description { get; set; }
+        public bool DisplayDesc { get; set; }
+        public bool Editable { get; set; }
+        public BoExpandType ExpandType { get; set; }
+        public dynamic ExtendedObject { get; set; }
+        public int FontSize { get; set; }
+        public int ForeColor { get; set; }
+        public bool RightJustified { get; set; }
+        public bool Selected { get; set; }
+        public int TextStyle { get; set; }
+        public ColumnTitle TitleObject { get; set; }
+        public BoFormItemTypes Type { get; set; }
+        public string UniqueID { get; set; }
+        public string ValOff { get; set; }
+        public string ValOn { get; set; }
+        public ValidValues ValidValues { get; set; }
+        public bool Visible { get; set; }
+        public int Width { get; set; }
+    }
+
+    public partial class ColumnSetting : StandIn
+    {
+        public BoColumnDisplayType DisplayType { get; set; }
+        public BoColumnSumType SumType { get; set; }
+        public string SumValue { get; set; }
+    }
+
+    public partial class ColumnTitle : StandIn
+    {
+        public string Caption { get; set; }
+        public void Click(BoCellClickType ClickType = BoCellClickType.ct_Regular, int ModifiersMask = 0) { throw NotOffered("Click"); }
+        public void Sort(BoGridSortType sortType) { throw NotOffered("Sort"); }
+        public bool Sortable { get; set; }
+    }
+
+    public partial class Columns : StandIn
+    {
+        public Column Add(string UID, BoFormItemTypes Type) { throw NotOffered("Add"); }
+        public int Count { get; set; }
+        public Column Item(object Index) { throw NotOffered("Item"); }
+        public void Remove(object Index) { throw NotOffered("Remove"); }
+    }
+
+    public partial class ComboBox : StandIn
+    {
+        public bool Active { get; set; }
+        public DataBind DataBind { get; set; }
+        public BoExpandType ExpandType { get; set; }
+        public ValidValue Selected { get; set; }
+        public int TabOrder { get; set; }
+        public ValidValues ValidValues { get; set; }
+        public string Value { get; set; }
+    }
+
+    public partial class ComboBoxColumn : GridColumn
+    {
+        public bool AffectsFormMode { get; set; }
+        public int BackColor { get; set; }
+        public void Click(int rowIndex, bool doubleClick = false, int ModifiersMask = 0) { throw NotOffered("Click"); }
+        public ColumnSetting ColumnSetting { get; set; }
+        public string Description { get; set; }
+        public BoComboDisplayType DisplayType { get; set; }
+        public bool Editable { get; set; }
+        public BoExpandType ExpandType { get; set; }
+        public int FontSize { get; set; }
+        public int ForeColor { get; set; }
+        public ValidValue GetSelectedValue(int rowIndex) { throw NotOffered("GetSelectedValue"); }
+        public bool RightJustified { get; set; }
+        public void SetSelectedValue(int rowIndex, ValidValue ValidValue) { throw NotOffered("SetSelectedValue"); }
+        public int TextStyle { get; set; }
+        public ColumnTitle TitleObject { get; set; }
+        public BoGridColumnType Type { get; set; }
+        public string UniqueID { get; set; }
+        public ValidValues ValidValues { get; set; }
+        public bool Visible { get; set; }
+        public int Width { get; set; }
+    }
+
+    public partial class CommonSetting : StandIn
+    {
+        public bool EnableArrowKey { get; set; }
+        public int FixedColumnsCount { get; set; }
+        public int GetCellBackColor(int RowNum, int colNum) { throw NotOffered("GetCellBackColor"); }
+        public bool GetCellEditable(int RowNum, int colNum) { throw NotOffered("GetCellEditable"); }
+        public int GetCellFontColor(int RowNum, int colNum) { throw NotOffered("GetCellFontColor"); }
+        public int GetCellFontSize(int RowNum, int colNum) { throw NotOffered("GetCellFontSize"); }
+        public BoFontStyle GetCellFontStyle(int RowNum, int colNum) { throw NotOffered("GetCellFontStyle"); }
+        public void MergeCell(int RowNum, int startCol, bool bMerge = true) { throw NotOffered("MergeCell"); }
+        public void SeparateLine(int RowNum, int color, BoSeparateLineType separateLineType, bool bDraw = true) { throw NotOffered("SeparateLine"); }
+        public void SetCellBackColor(int RowNum, int colNum, int rgbColor) { throw NotOffered("SetCellBackColor"); }
+        public void SetCellEditable(int RowNum, int colNum, bool bEditableFlag) { throw NotOffered("SetCellEditable"); }
+        public void SetCellFontColor(int RowNum, int colNum, int rgbColor) { throw NotOffered("SetCellFontColor"); }
+        public void SetCellFontSize(int RowNum, int colNum, int FontSize) { throw NotOffered("SetCellFontSize"); }
+        public void SetCellFontStyle(int RowNum, int colNum, BoFontStyle fontStyle) { throw NotOffered("SetCellFontStyle"); }
+        public void SetRowBackColor(int RowNum, int rgbColor) { throw NotOffered("SetRowBackColor"); }
+        public void SetRowEditable(int RowNum, bool bEditableFlag) { throw NotOffered("SetRowEditable"); }
+        public void SetRowFontColor(int RowNum, int rgbColor) { throw NotOffered("SetRowFontColor"); }
+        public void SetRowFontSize(int RowNum, int FontSize) { throw NotOffered("SetRowFontSize"); }
+        public void SetRowFontStyle(int RowNum, BoFontStyle fontStyle) { throw NotOffered("SetRowFontStyle"); }
+    }
+
+    public partial class Condition : StandIn
+    {
+        public string Alias { get; set; }
+        public int BracketCloseNum { get; set; }
+        public int BracketOpenNum { get; set; }
+        public bool CompareFields { get; set; }
+        public string ComparedAlias { get; set; }
+        public string CondEndVal { get; set; }
+        public string CondVal { get; set; }
+        public BoConditionOperation Operation { get; set; }
+        public BoConditionRelationship Relationship { get; set; }
+        public bool UseResult { get; set; }
+    }
+
+    public partial class Conditions : StandIn
+    {
+        public Condition Add() { throw NotOffered("Add"); }
+        public int Count { get; set; }
+        public string GetAsXML() { throw NotOffered("GetAsXML"); }
+        public Condition Item(object index) { throw NotOffered("Item"); }
+        public void LoadFromXML(string XmlStr) { throw NotOffered("LoadFromXML"); }
+    }
+
+    public partial class DataBind : StandIn
+    {
+        public string Alias { get; set; }
+        public void Bind(string UID, string columnUid) { throw NotOffered("Bind"); }
+        public bool DataBound { get; set; }
+        public void SetBound(bool Bound = false, string TableName = "", string Alias = "") { throw NotOffered("SetBound"); }
+        public string TableName { get; set; }
+        public void UnBind() { throw NotOffered("UnBind"); }
+    }
+
+    public partial class DataCell : StandIn
+    {
+        public dynamic Value { get; set; }
+    }
+
+    public partial class DataCells : StandIn
+    {
+        public int Count { get; set; }
+        public DataCell Item(object index) { throw NotOffered("Item"); }
+    }
+
+    public partial class DataColumn : StandIn
+    {
+        public DataCells Cells { get; set; }
+        public int MaxLength { get; set; }
+        public string Name { get; set; }
+        public BoFieldsType Type { get; set; }
+    }
+
+    public partial class DataColumns : StandIn
+    {
+        public DataColumn Add(string UID, BoFieldsType ColFieldType, int DataSize = 254) { throw NotOffered("Add"); }
+        public int Count { get; set; }
+        public DataColumn Item(object index) { throw NotOffered("Item"); }
+        public void Remove(object Index) { throw NotOffered("Remove"); }
+    }
+
+    public partial class DataRows : StandIn
+    {
+        public void Add(int count = 1) { throw NotOffered("Add"); }
+        public void Clear() { throw NotOffered("Clear"); }
+        public int Count { get; set; }
+        public int Offset { get; set; }
+        public void Remove(object Index) { throw NotOffered("Remove"); }
+    }
+
+    public partial class DataTable : StandIn
+    {
+        public void Clear() { throw NotOffered("Clear"); }
+        public DataColumns Columns { get; set; }
+        public void CopyFrom(DataTable iSource) { throw NotOffered("CopyFrom"); }
+        public void ExecuteQuery(string Query) { throw NotOffered("ExecuteQuery"); }
+        public string GetAsXML() { throw NotOffered("GetAsXML"); }
+        public string GetSchema() { throw NotOffered("GetSchema"); }
+        public dynamic GetValue(object Column, int rowIndex) { throw NotOffered("GetValue"); }
+        public bool IsEmpty { get; set; }
+        public void LoadFromXML(string xml) { throw NotOffered("LoadFromXML"); }
+        public void LoadSerializedXML(BoDataTableXmlSelect dataTableXmlSelect, string xml) { throw NotOffered("LoadSerializedXML"); }
+        public DataRows Rows { get; set; }
+        public string SerializeAsXML(BoDataTableXmlSelect dataTableXmlSelect) { throw NotOffered("SerializeAsXML"); }
+        public void SetValue(object Column, int rowIndex, object Value) { throw NotOffered("SetValue"); }
+        public string UniqueID { get; set; }
+    }
+
+    public partial class DataTables : StandIn
+    {
+        public DataTable Add(string UniqueID) { throw NotOffered("Add"); }
+        public int Count { get; set; }
+        public DataTable Item(object index) { throw NotOffered("Item"); }
+    }
+
+    public partial class EditText : StandIn
+    {
+        public bool Active { get; set; }
+        public int BackColor { get; set; }
+        public string ChooseFromListAlias { get; set; }
+        public string ChooseFromListUID { get; set; }
+        public void ClickPicker() { throw NotOffered("ClickPicker"); }
+        public DataBind DataBind { get; set; }
+        public int FontSize { get; set; }
+        public int ForeColor { get; set; }
+        public bool IsPassword { get; set; }
+        public BoPickerType PickerType { get; set; }
+        public BoScrollBars ScrollBars { get; set; }
+        public string String { get; set; }
+        public bool SuppressZeros { get; set; }
+        public int TabOrder { get; set; }
+        public int TextStyle { get; set; }
+        public string Value { get; set; }
+    }
+
+    public partial class EditTextColumn : GridColumn
+    {
+        public bool AffectsFormMode { get; set; }
+        public int BackColor { get; set; }
+        public string ChooseFromListAlias { get; set; }
+        public string ChooseFromListUID { get; set; }
+        public void Click(int rowIndex, bool doubleClick = false, int ModifiersMask = 0) { throw NotOffered("Click"); }
+        public void ClickPicker(int rowIndex) { throw NotOffered("ClickPicker"); }
+        public ColumnSetting ColumnSetting { get; set; }
+        public string Description { get; set; }
+        public bool Editable { get; set; }
+        public int FontSize { get; set; }
+        public int ForeColor { get; set; }
+        public string GetText(int rowIndex) { throw NotOffered("GetText"); }
+        public string LinkedObjectType { get; set; }
+        public BoPickerType PickerType { get; set; }
+        public void PressLink(int rowIndex) { throw NotOffered("PressLink"); }
+        public bool RightJustified { get; set; }
+        public void SetText(int rowIndex, string newVal) { throw NotOffered("SetText"); }
+        public int TextStyle { get; set; }
+        public ColumnTitle TitleObject { get; set; }
+        public BoGridColumnType Type { get; set; }
+        public string UniqueID { get; set; }
+        public bool Visible { get; set; }
+        public int Width { get; set; }
+    }
+
+    public partial class Field : StandIn
+    {
+        public string Name { get; set; }
+        public int Size { get; set; }
+        public BoFieldsType Type { get; set; }
+    }
+
+    public partial class Fields : StandIn
+    {
+        public int Count { get; set; }
+        public Field Item(object index) { throw NotOffered("Item"); }
+    }
+
+    public partial class Folder : StandIn
+    {
+        public bool AutoPaneSelection { get; set; }
+        public string Caption { get; set; }
+        public DataBind DataBind { get; set; }
+        public void GroupWith(string TargetUID) { throw NotOffered("GroupWith"); }
+        public int Pane { get; set; }
+        public void Select() { throw NotOffered("Select"); }
+        public bool Selected { get; set; }
+        public string ValOff { get; set; }
+        public string ValOn { get; set; }
+    }
+
+    public partial class FormSettings : StandIn
+    {
+        public bool EnableRowFormat { get; set; }
+        public bool Enabled { get; set; }
+        public string MatrixUID { get; set; }
+    }
+
+    public partial class Grid : StandIn
+    {
+        public void AutoResizeColumns() { throw NotOffered("AutoResizeColumns"); }
+        public int CollapseLevel { get; set; }
+        public GridColumns Columns { get; set; }
+        public CommonSetting CommonSetting { get; set; }
+        public DataTable DataTable { get; set; }
+        public CellPosition GetCellFocus() { throw NotOffered("GetCellFocus"); }
+        public int GetDataTableRowIndex(int rowIndex) { throw NotOffered("GetDataTableRowIndex"); }
+        public RowHeaders RowHeaders { get; set; }
+        public GridRows Rows { get; set; }
+        public BoMatrixSelect SelectionMode { get; set; }
+        public void SetCellFocus(int RowNum, int colNum) { throw NotOffered("SetCellFocus"); }
+    }
+
+    public partial class GridColumn : StandIn
+    {
+        public bool AffectsFormMode { get; set; }
+        public int BackColor { get; set; }
+        public void Click(int rowIndex, bool doubleClick=false, int ModifiersMask=0) { throw NotOffered("Click"); }
+        public string Description { get; set; }
+        public bool Editable { get; set; }
+        public int FontSize { get; set; }
+        public int ForeColor { get; set; }
+        public bool RightJustified { get; set; }
+        public int TextStyle { get; set; }
+        public ColumnTitle TitleObject { get; set; }
+        public BoGridColumnType Type { get; set; }
+        public string UniqueID { get; set; }
+        public bool Visible { get; set; }
+        public int Width { get; set; }
+    }
+
+    public partial class GridColumns : StandIn
+    {
+        public int Count { get; set; }
+        public GridColumn Item(object index) { throw NotOffered("Item"); }
+    }
+
+    public partial class GridRows : StandIn
+    {
+        public void Collapse(int rowIndex) { throw NotOffered("Collapse"); }
+        public void CollapseAll() { throw NotOffered("CollapseAll"); }
+        public void Expand(int rowIndex) { throw NotOffered("Expand"); }
+        public void ExpandAll() { throw NotOffered("ExpandAll"); }
+        public int GetParent(int rowIndex) { throw NotOffered("GetParent"); }
+        public bool IsExpanded(int rowIndex) { throw NotOffered("IsExpanded"); }
+        public bool IsLeaf(int rowIndex) { throw NotOffered("IsLeaf"); }
+        public bool IsSelected(int rowIndex) { throw NotOffered("IsSelected"); }
+        public SelectedRows SelectedRows { get; set; }
+    }
+
+    public partial class LinkedButton : StandIn
+    {
+        public string LinkedFormXmlPath { get; set; }
+        public BoLinkedObject LinkedObject { get; set; }
+        public string LinkedObjectType { get; set; }
+    }
+
+    public partial class Matrix : StandIn
+    {
+        public void AutoResizeColumns() { throw NotOffered("AutoResizeColumns"); }
+        public void Clear() { throw NotOffered("Clear"); }
+        public void ClearRowData(int RowNum) { throw NotOffered("ClearRowData"); }
+        public void ClearSelections() { throw NotOffered("ClearSelections"); }
+        public Columns Columns { get; set; }
+        public CommonSetting CommonSetting { get; set; }
+        public void DeleteRow(int RowNum) { throw NotOffered("DeleteRow"); }
+        public void FlushToDataSource() { throw NotOffered("FlushToDataSource"); }
+        public CellPosition GetCellFocus() { throw NotOffered("GetCellFocus"); }
+        public dynamic GetCellSpecific(string vClumnIndex, int lRowIndex) { throw NotOffered("GetCellSpecific"); }
+        public void GetLineData(int RowNum) { throw NotOffered("GetLineData"); }
+        public string GetSchema() { throw NotOffered("GetSchema"); }
+        public bool IsRowSelected(int RowNum) { throw NotOffered("IsRowSelected"); }
+        public BoMatrixLayoutType Layout { get; set; }
+        public void LoadFromDataSource() { throw NotOffered("LoadFromDataSource"); }
+        public int RowCount { get; set; }
+        public void SelectRow(int RowNum, bool Select, bool MultiSelect) { throw NotOffered("SelectRow"); }
+        public BoMatrixSelect SelectionMode { get; set; }
+        public string SerializeAsXML(BoMatrixXmlSelect matrixXmlSelect) { throw NotOffered("SerializeAsXML"); }
+        public void SetCellFocus(int rowIndex, int ColumnIndex) { throw NotOffered("SetCellFocus"); }
+        public void SetCellWithoutValidation(int RowNum, string strColUID, string Value) { throw NotOffered("SetCellWithoutValidation"); }
+        public void SetLineData(int RowNum) { throw NotOffered("SetLineData"); }
+        public int TabOrder { get; set; }
+        public int VisualRowCount { get; set; }
+    }
+
+    public partial class OptionBtn : StandIn
+    {
+        public string Caption { get; set; }
+        public DataBind DataBind { get; set; }
+        public void GroupWith(string TargetUID) { throw NotOffered("GroupWith"); }
+        public bool Selected { get; set; }
+        public string ValOff { get; set; }
+        public string ValOn { get; set; }
+    }
+
+    public partial class PictureBox : StandIn
+    {
+        public DataBind DataBind { get; set; }
+        public string Picture { get; set; }
+    }
+
+    public partial class PictureColumn : GridColumn
+    {
+        public bool AffectsFormMode { get; set; }
+        public int BackColor { get; set; }
+        public ColumnSetting ColumnSetting { get; set; }
+        public string Description { get; set; }
+        public bool Editable { get; set; }
+        public int FontSize { get; set; }
+        public int ForeColor { get; set; }
+        public string GetPath(int rowIndex) { throw NotOffered("GetPath"); }
+        public bool RightJustified { get; set; }
+        public void SetPath(int rowIndex, string newVal) { throw NotOffered("SetPath"); }
+        public int TextStyle { get; set; }
+        public ColumnTitle TitleObject { get; set; }
+        public BoGridColumnType Type { get; set; }
+        public string UniqueID { get; set; }
+        public bool Visible { get; set; }
+        public int Width { get; set; }
+    }
+
+    public partial class RowHeaders : StandIn
+    {
+        public string GetText(int rowIndex) { throw NotOffered("GetText"); }
+        public void SetText(int rowIndex, string newVal) { throw NotOffered("SetText"); }
+        public ColumnTitle TitleObject { get; set; }
+        public int Width { get; set; }
+    }
+
+    public partial class SelectedRows : StandIn
+    {
+        public void Add(int rowIndex) { throw NotOffered("Add"); }
+        public void AddRange(int rowIndex, int RowCount) { throw NotOffered("AddRange"); }
+        public void Clear() { throw NotOffered("Clear"); }
+        public int Count { get; set; }
+        public void Remove(object rowIndex) { throw NotOffered("Remove"); }
+    }
+
+    public partial class StaticText : StandIn
+    {
+        public string Caption { get; set; }
+    }
+
+}

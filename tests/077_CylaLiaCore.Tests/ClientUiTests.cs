@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using CylaLia.Core.UI.Attributes;
+using CylaLia.Core.UI.Events;
+using CylaLia.Core.UI.Events.Registers;
+using CylaLia.Core.UI.Forms;
+using SAPbouiCOM;
+using Xunit;
+
+namespace CylaLia.Core.Tests
+{
+    [Collection("client")]
+    public class ClientUiTests
+    {
+        private const string FormXml = "<Application><forms><action type=\"add\"><form appformnumber=\"CT_TST_FORM\" FormType=\"CT_TST_FORM\" type=\"0\" BorderStyle=\"0\" uid=\"CT_TST_FORM\" title=\"Test form\" visible=\"1\" width=\"300\" height=\"200\" client_width=\"290\" client_height=\"170\">"
+            + "<items><action type=\"add\">"
+            + "<item uid=\"Code\" type=\"16\" left=\"10\" top=\"10\" width=\"100\" height=\"14\"/>"
+            + "<item uid=\"1\" type=\"4\" left=\"10\" top=\"150\" width=\"65\" height=\"19\"><specific caption=\"OK\"/></item>"
+            + "</action></items></form></action></forms></Application>";
+
+        private readonly ClientCompany client;
+
+        public ClientUiTests(ClientCompany client)
+        {
+            this.client = client;
+            client.Use();
+        }
+
+        [Fact]
+        public void FormInitializerOpensAFormAndItsHandlerGetsTheItemEvent()
+        {
+            var handler = new TestFormEvents();
+            var register = new ApplicationItemEventRegister(new List<IApplicationItemEvent> { handler }, client.Application);
+            client.Application.ItemEvent += register.EventHandler;
+            try
+            {
+                Form form = new TestFormInitializer(client.Application).LoadForm(FormXml);
+
+                Assert.Equal("CT_TST_FORM", form.TypeEx);
+                Assert.True(form.Visible);
+                Assert.Equal("opened", ((EditText)form.Items.Item("Code").Specific).Value);
+
+                form.Items.Item("1").Click();
+
+                Assert.Equal(new[] { form.UniqueID + ":1" }, handler.Pressed);
+            }
+            finally
+            {
+                client.Application.ItemEvent -= register.EventHandler;
+            }
+        }
+    }
+
+    /// <summary>The add-on's initializer of its test form: fills the code field when the form opens.</summary>
+    public class TestFormInitializer : AbstractFormInitializer
+    {
+        public TestFormInitializer(Application application) : base(application)
+        {
+        }
+
+        public override void InitializeForm(Form form)
+        {
+            ((EditText)form.Items.Item("Code").Specific).Value = "opened";
+        }
+    }
+
+    /// <summary>The add-on's item events of the test form.</summary>
+    [EnableEvent("CT_TST_FORM")]
+    public class TestFormEvents : ApplicationItemEvent
+    {
+        public readonly List<string> Pressed = new List<string>();
+
+        public override bool HandleEvent(ref PItemEvent itemEvent)
+        {
+            return true;
+        }
+
+        public override void OnItemPressedAfter(string FormUID, ref PItemEvent itemEvent)
+        {
+            Pressed.Add(FormUID + ":" + itemEvent.ItemUID);
+        }
+    }
+}
