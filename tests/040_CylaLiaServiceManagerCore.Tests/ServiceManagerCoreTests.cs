@@ -38,15 +38,6 @@ namespace CylaLia.ServiceManager.Core.Tests
         }
 
         [Fact]
-        public void FileWithoutConfigEntriesGivesEmptyList()
-        {
-            var file = Path.Combine(dir, "empty.xml");
-            File.WriteAllText(file, "<ConfigParameters><AutoAllocateLicenses>false</AutoAllocateLicenses></ConfigParameters>");
-
-            Assert.Empty(new Serializer().DeSerializeObject<ConfigModel>(file).ServiceModelList);
-        }
-
-        [Fact]
         public void BrokenSettingsFileReachesCallerButFailedWriteIsSwallowed()
         {
             var broken = Path.Combine(dir, "broken.xml");

@@ -35,7 +35,7 @@ namespace CylaLia.LicenseServer.API.Validation
 
         public static bool CheckLicenseProductType(string productCode, string licenceProduct)
         {
-            return string.Equals((productCode ?? "").Trim('"'), licenceProduct, StringComparison.InvariantCultureIgnoreCase);
+            return string.Equals(productCode, licenceProduct, StringComparison.InvariantCultureIgnoreCase);
         }
 
         public static bool CheckSapVersionMatchLicenceVersion(string sapVersion, string licenceSapVersion)

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Globalization;
 
 namespace CylaLia.ServiceManager.Localization
@@ -20,7 +18,7 @@ namespace CylaLia.ServiceManager.Localization
                 registered[culture.Name] = dictionary;
         }
 
-        public static LanguageDictionary GetDictionary(CultureInfo culture)
+        private static LanguageDictionary GetDictionary(CultureInfo culture)
         {
             LanguageDictionary dictionary;
             lock (registered)
@@ -30,7 +28,7 @@ namespace CylaLia.ServiceManager.Localization
 
         /// <summary>
         /// The dictionary of the context culture, else of en-US; a dictionary with no texts when
-        /// nothing was registered, so callers get default(T) rather than an exception.
+        /// nothing was registered, so callers get null rather than an exception.
         /// </summary>
         public static LanguageDictionary Current
         {
@@ -43,16 +41,11 @@ namespace CylaLia.ServiceManager.Localization
         }
 
         /// <summary>
-        /// The text stored for uid/vid converted to T; default(T) when there is none.
+        /// The text stored for uid/vid (the callers ask for string); null when there is none.
         /// </summary>
         public T Translate<T>(string uid, string vid)
         {
-            object value = GetValue(uid, vid);
-            if (value == null)
-                return default(T);
-            if (value is T)
-                return (T)value;
-            return (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFrom(null, CultureInfo.InvariantCulture, value);
+            return (T)GetValue(uid, vid);
         }
 
         protected abstract object GetValue(string uid, string vid);

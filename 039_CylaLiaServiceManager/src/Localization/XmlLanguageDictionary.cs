@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Xml.Linq;
 
 namespace CylaLia.ServiceManager.Localization
@@ -10,8 +9,7 @@ namespace CylaLia.ServiceManager.Localization
     /// A language read from an XML file of the form
     /// &lt;Dictionary&gt;&lt;Value Id="uid" Text="..." Content="..." /&gt;&lt;/Dictionary&gt;, where each
     /// attribute other than Id is the text of that property. The file is
-    /// Languages/&lt;languageName&gt;.xml: embedded in this assembly when embedded is true, otherwise
-    /// beside the running program.
+    /// Languages/&lt;languageName&gt;.xml, embedded in this assembly (every caller passes embedded = true).
     /// </summary>
     public class XmlLanguageDictionary : LanguageDictionary
     {
@@ -24,22 +22,11 @@ namespace CylaLia.ServiceManager.Localization
         public XmlLanguageDictionary(string languageName, bool embedded)
         {
             XDocument doc;
-            if (embedded)
+            using (Stream stream = typeof(XmlLanguageDictionary).Assembly.GetManifestResourceStream("CylaLia.ServiceManager.Localization.Languages." + languageName + ".xml"))
             {
-                var assembly = typeof(XmlLanguageDictionary).Assembly;
-                using (Stream stream = assembly.GetManifestResourceStream("CylaLia.ServiceManager.Localization.Languages." + languageName + ".xml"))
-                {
-                    if (stream == null)
-                        return;
-                    doc = XDocument.Load(stream);
-                }
-            }
-            else
-            {
-                string path = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "Languages", languageName + ".xml");
-                if (!File.Exists(path))
+                if (stream == null)
                     return;
-                doc = XDocument.Load(path);
+                doc = XDocument.Load(stream);
             }
 
             foreach (var element in doc.Root.Elements("Value"))

@@ -12,7 +12,6 @@ namespace CylaLia.License.Data
     {
         [XmlAttribute]
         public string Uid { get; set; }
-        public string CompanyName { get; set; }
         public string HardwareKey { get; set; }
         public string InstallationNumber { get; set; }
         public string Product { get; set; }

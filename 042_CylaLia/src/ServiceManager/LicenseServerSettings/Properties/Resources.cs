@@ -1,8 +1,8 @@
 namespace CylaLia.ServiceManager.LicenseServerSettings.Properties {
 
     /// <summary>
-    ///   A strongly-typed resource class for the window icon (the designer file was missing; it
-    ///   holds the one resource the window reads, from Resources.resx).
+    ///   A strongly-typed resource class for the window icon: the one resource the window reads,
+    ///   from Resources.resx.
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
