@@ -22,8 +22,6 @@ namespace Sap.Data.Hana
 
     public sealed class HanaBulkCopyColumnMapping
     {
-        public HanaBulkCopyColumnMapping() { }
-
         public HanaBulkCopyColumnMapping(string sourceColumn, string destinationColumn)
         {
             SourceColumn = sourceColumn;
@@ -39,8 +37,6 @@ namespace Sap.Data.Hana
         public HanaBulkCopyColumnMapping Add(HanaBulkCopyColumnMapping mapping) { List.Add(mapping); return mapping; }
 
         public HanaBulkCopyColumnMapping Add(string sourceColumn, string destinationColumn) => Add(new HanaBulkCopyColumnMapping(sourceColumn, destinationColumn));
-
-        public HanaBulkCopyColumnMapping this[int index] => (HanaBulkCopyColumnMapping)List[index];
     }
 
     public sealed class HanaBulkCopy : IDisposable

@@ -40,20 +40,6 @@ namespace Sap.Data.Hana
 
     public sealed class HanaParameter : DbParameter
     {
-        public HanaParameter() { }
-
-        public HanaParameter(string parameterName, object value)
-        {
-            ParameterName = parameterName;
-            Value = value;
-        }
-
-        public HanaParameter(string parameterName, HanaDbType dbType)
-        {
-            ParameterName = parameterName;
-            HanaDbType = dbType;
-        }
-
         public HanaDbType HanaDbType { get; set; }
         public override DbType DbType { get; set; } = DbType.Object;
         public override ParameterDirection Direction { get; set; } = ParameterDirection.Input;
@@ -74,8 +60,6 @@ namespace Sap.Data.Hana
         public override object SyncRoot => items;
 
         public HanaParameter Add(HanaParameter parameter) { items.Add(parameter); return parameter; }
-        public HanaParameter Add(string parameterName, object value) => Add(new HanaParameter(parameterName, value));
-        public HanaParameter Add(string parameterName, HanaDbType dbType) => Add(new HanaParameter(parameterName, dbType));
         public override int Add(object value) { items.Add((HanaParameter)value); return items.Count - 1; }
         public override void AddRange(Array values) { foreach (var v in values) Add(v); }
         public override void Clear() => items.Clear();
@@ -93,8 +77,6 @@ namespace Sap.Data.Hana
         protected override DbParameter GetParameter(string parameterName) => items[IndexOf(parameterName)];
         protected override void SetParameter(int index, DbParameter value) => items[index] = (HanaParameter)value;
         protected override void SetParameter(string parameterName, DbParameter value) => items[IndexOf(parameterName)] = (HanaParameter)value;
-        public new HanaParameter this[int index] { get => items[index]; set => items[index] = value; }
-        public new HanaParameter this[string name] { get => items[IndexOf(name)]; set => items[IndexOf(name)] = value; }
 
         internal static string Name(string parameterName) => (parameterName ?? "").TrimStart(':', '@', '?');
     }
@@ -111,20 +93,13 @@ namespace Sap.Data.Hana
 
         public HanaCommand(string commandText, HanaConnection connection) : this(commandText) { this.connection = connection; }
 
-        public HanaCommand(string commandText, HanaConnection connection, HanaTransaction transaction) : this(commandText, connection)
-        {
-            this.transaction = transaction;
-        }
-
         public override string CommandText { get; set; } = "";
         public override int CommandTimeout { get; set; } = 30;
         public override CommandType CommandType { get; set; } = CommandType.Text;
         public override bool DesignTimeVisible { get; set; }
         public override UpdateRowSource UpdatedRowSource { get; set; }
 
-        public new HanaConnection Connection { get => connection; set => connection = value; }
         protected override DbConnection DbConnection { get => connection; set => connection = (HanaConnection)value; }
-        public new HanaTransaction Transaction { get => transaction; set => transaction = value; }
         protected override DbTransaction DbTransaction { get => transaction; set => transaction = (HanaTransaction)value; }
         public new HanaParameterCollection Parameters => parameters;
         protected override DbParameterCollection DbParameterCollection => parameters;
@@ -132,7 +107,6 @@ namespace Sap.Data.Hana
         public override void Cancel() { }
         public override void Prepare() { }
         protected override DbParameter CreateDbParameter() => new HanaParameter();
-        public new HanaParameter CreateParameter() => new HanaParameter();
 
         /// <summary>The PostgreSQL command for this HANA command.</summary>
         internal NpgsqlCommand Build()
@@ -200,10 +174,6 @@ namespace Sap.Data.Hana
         public override object ExecuteScalar() => Run(c => HanaDataReader.FromDb(c.ExecuteScalar()));
 
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) => Run(c => new HanaDataReader(c.ExecuteReader(behavior)));
-
-        public new HanaDataReader ExecuteReader() => (HanaDataReader)ExecuteDbDataReader(CommandBehavior.Default);
-
-        public new HanaDataReader ExecuteReader(CommandBehavior behavior) => (HanaDataReader)ExecuteDbDataReader(behavior);
     }
 
     /// <summary>
@@ -233,7 +203,6 @@ namespace Sap.Data.Hana
         public override string GetDataTypeName(int ordinal) => inner.GetDataTypeName(ordinal);
         public override DateTime GetDateTime(int ordinal) => inner.GetDateTime(ordinal);
         public override decimal GetDecimal(int ordinal) => inner.GetDecimal(ordinal);
-        public HanaDecimal GetHanaDecimal(int ordinal) => new HanaDecimal(inner.GetDecimal(ordinal));
         public override double GetDouble(int ordinal) => Convert.ToDouble(inner.GetValue(ordinal));
         public override IEnumerator GetEnumerator() => new DbEnumerator(this);
         public override Type GetFieldType(int ordinal) => inner.GetFieldType(ordinal);
@@ -266,19 +235,11 @@ namespace Sap.Data.Hana
 
     public sealed class HanaDataAdapter : DbDataAdapter
     {
-        public HanaDataAdapter() { }
-
         public HanaDataAdapter(HanaCommand selectCommand) { SelectCommand = selectCommand; }
 
         public HanaDataAdapter(string selectCommandText, HanaConnection selectConnection)
         {
             SelectCommand = new HanaCommand(selectCommandText, selectConnection);
-        }
-
-        public new HanaCommand SelectCommand
-        {
-            get => (HanaCommand)base.SelectCommand;
-            set => base.SelectCommand = value;
         }
     }
 }

@@ -65,8 +65,6 @@ namespace Sap.Data.Hana
         private string schema = "";
         internal NpgsqlConnection Inner;
 
-        public HanaConnection() { }
-
         public HanaConnection(string connectionString) { this.connectionString = connectionString ?? ""; }
 
         public override string ConnectionString
@@ -119,13 +117,7 @@ namespace Sap.Data.Hana
             return new HanaTransaction(this, Inner.BeginTransaction(isolationLevel == IsolationLevel.Unspecified ? IsolationLevel.ReadCommitted : isolationLevel));
         }
 
-        public new HanaTransaction BeginTransaction() => (HanaTransaction)BeginDbTransaction(IsolationLevel.Unspecified);
-
-        public new HanaTransaction BeginTransaction(IsolationLevel isolationLevel) => (HanaTransaction)BeginDbTransaction(isolationLevel);
-
         protected override DbCommand CreateDbCommand() => new HanaCommand { Connection = this };
-
-        public new HanaCommand CreateCommand() => (HanaCommand)CreateDbCommand();
 
         /// <summary>Empties the pool the connection's physical connections come from.</summary>
         public static void ClearPool(HanaConnection connection)
@@ -134,8 +126,6 @@ namespace Sap.Data.Hana
             else if (connection != null)
                 NpgsqlConnection.ClearPool(new NpgsqlConnection(new HanaConnectionStringBuilder(connection.ConnectionString).ToPostgres(out _)));
         }
-
-        public static void ClearAllPools() => NpgsqlConnection.ClearAllPools();
 
         protected override void Dispose(bool disposing)
         {
@@ -156,8 +146,6 @@ namespace Sap.Data.Hana
         }
 
         protected override DbConnection DbConnection => connection;
-
-        public new HanaConnection Connection => connection;
 
         public override IsolationLevel IsolationLevel => Inner.IsolationLevel;
 

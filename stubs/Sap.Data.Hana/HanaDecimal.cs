@@ -5,31 +5,15 @@ using System.Globalization;
 
 namespace Sap.Data.Hana
 {
-    public struct HanaDecimal : IComparable, IConvertible, IFormattable
+    public struct HanaDecimal : IConvertible
     {
         private readonly decimal value;
 
         public HanaDecimal(decimal value) { this.value = value; }
 
-        public HanaDecimal(double value) { this.value = (decimal)value; }
-
         public decimal ToDecimal() => value;
 
-        public double ToDouble() => (double)value;
-
-        public static explicit operator decimal(HanaDecimal d) => d.value;
-
-        public static implicit operator HanaDecimal(decimal d) => new HanaDecimal(d);
-
         public override string ToString() => value.ToString(CultureInfo.InvariantCulture);
-
-        public string ToString(string format, IFormatProvider provider) => value.ToString(format, provider);
-
-        public override bool Equals(object obj) => obj is HanaDecimal d && d.value == value;
-
-        public override int GetHashCode() => value.GetHashCode();
-
-        public int CompareTo(object obj) => obj is HanaDecimal d ? value.CompareTo(d.value) : value.CompareTo(obj);
 
         TypeCode IConvertible.GetTypeCode() => TypeCode.Decimal;
         bool IConvertible.ToBoolean(IFormatProvider provider) => value != 0;

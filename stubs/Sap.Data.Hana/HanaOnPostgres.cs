@@ -84,7 +84,7 @@ namespace Sap.Data.Hana
                 "SELECT to_regclass(@t) IS NOT NULL AND to_regprocedure(@f) IS NOT NULL", connection))
             {
                 check.Parameters.AddWithValue("t", s + ".\"DUMMY\"");
-                check.Parameters.AddWithValue("f", s + ".current_utctimestamp()");
+                check.Parameters.AddWithValue("f", s + ".ucase(text)");
                 if ((bool)check.ExecuteScalar()) return;
             }
             var sql = new StringBuilder();
@@ -108,28 +108,11 @@ namespace Sap.Data.Hana
             "CREATE OR REPLACE FUNCTION {s}.ifnull(anycompatible, anycompatible) RETURNS anycompatible LANGUAGE sql IMMUTABLE AS 'SELECT coalesce($1, $2)';",
             "CREATE OR REPLACE FUNCTION {s}.to_varchar(anyelement) RETURNS varchar LANGUAGE sql IMMUTABLE AS 'SELECT $1::varchar';",
             "CREATE OR REPLACE FUNCTION {s}.to_varchar(timestamp, text) RETURNS varchar LANGUAGE sql IMMUTABLE AS 'SELECT to_char($1, $2)';",
-            "CREATE OR REPLACE FUNCTION {s}.to_nvarchar(anyelement) RETURNS varchar LANGUAGE sql IMMUTABLE AS 'SELECT $1::varchar';",
-            "CREATE OR REPLACE FUNCTION {s}.to_nvarchar(timestamp, text) RETURNS varchar LANGUAGE sql IMMUTABLE AS 'SELECT to_char($1, $2)';",
-            "CREATE OR REPLACE FUNCTION {s}.to_int(anyelement) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT $1::text::numeric::integer';",
-            "CREATE OR REPLACE FUNCTION {s}.to_integer(anyelement) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT $1::text::numeric::integer';",
-            "CREATE OR REPLACE FUNCTION {s}.to_bigint(anyelement) RETURNS bigint LANGUAGE sql IMMUTABLE AS 'SELECT $1::text::numeric::bigint';",
-            "CREATE OR REPLACE FUNCTION {s}.to_decimal(anyelement) RETURNS numeric LANGUAGE sql IMMUTABLE AS 'SELECT $1::text::numeric';",
-            "CREATE OR REPLACE FUNCTION {s}.to_decimal(anyelement, integer, integer) RETURNS numeric LANGUAGE sql IMMUTABLE AS 'SELECT round($1::text::numeric, $3)';",
-            "CREATE OR REPLACE FUNCTION {s}.to_double(anyelement) RETURNS double precision LANGUAGE sql IMMUTABLE AS 'SELECT $1::text::double precision';",
             "CREATE OR REPLACE FUNCTION {s}.to_date(text) RETURNS date LANGUAGE sql IMMUTABLE AS 'SELECT $1::date';",
             "CREATE OR REPLACE FUNCTION {s}.to_date(timestamp) RETURNS date LANGUAGE sql IMMUTABLE AS 'SELECT $1::date';",
-            "CREATE OR REPLACE FUNCTION {s}.add_days(timestamp, integer) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT $1 + make_interval(days => $2)';",
             "CREATE OR REPLACE FUNCTION {s}.add_seconds(timestamp, double precision) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT $1 + make_interval(secs => $2)';",
-            "CREATE OR REPLACE FUNCTION {s}.add_months(timestamp, integer) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT $1 + make_interval(months => $2)';",
-            "CREATE OR REPLACE FUNCTION {s}.days_between(timestamp, timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT ($2::date - $1::date)';",
-            "CREATE OR REPLACE FUNCTION {s}.seconds_between(timestamp, timestamp) RETURNS bigint LANGUAGE sql IMMUTABLE AS 'SELECT extract(epoch FROM ($2 - $1))::bigint';",
             "CREATE OR REPLACE FUNCTION {s}.locate(text, text) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT strpos($1, $2)';",
-            "CREATE OR REPLACE FUNCTION {s}.year(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(year FROM $1)::integer';",
-            "CREATE OR REPLACE FUNCTION {s}.month(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(month FROM $1)::integer';",
-            "CREATE OR REPLACE FUNCTION {s}.dayofmonth(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT extract(day FROM $1)::integer';",
             "CREATE OR REPLACE FUNCTION {s}.ucase(text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT upper($1)';",
-            "CREATE OR REPLACE FUNCTION {s}.lcase(text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT lower($1)';",
-            "CREATE OR REPLACE FUNCTION {s}.current_utctimestamp() RETURNS timestamp LANGUAGE sql STABLE AS 'SELECT (now() AT TIME ZONE ''utc'')';",
         };
 
         internal static string QuoteIdentifier(string name)
@@ -146,7 +129,7 @@ namespace Sap.Data.Hana
         {
             "ADD", "ALL", "ALTER", "AND", "ANY", "AS", "ASC", "AT", "BETWEEN", "BOTH", "BY", "CASCADE", "CASE", "CHECK",
             "COLLATE", "COLUMN", "CONSTRAINT", "CREATE", "CROSS", "CURRENT_DATE", "CURRENT_SCHEMA", "CURRENT_TIME",
-            "CURRENT_TIMESTAMP", "CURRENT_USER", "CURRENT_UTCTIMESTAMP", "DEFAULT", "DELETE", "DESC", "DISTINCT", "DROP",
+            "CURRENT_TIMESTAMP", "CURRENT_USER", "DEFAULT", "DELETE", "DESC", "DISTINCT", "DROP",
             "ELSE", "END", "ESCAPE", "EXCEPT", "EXISTS", "FALSE", "FETCH", "FIRST", "FOR", "FOREIGN", "FROM", "FULL",
             "GROUP", "HAVING", "IF", "ILIKE", "IN", "INDEX", "INNER", "INSERT", "INTERSECT", "INTERVAL", "INTO", "IS",
             "JOIN", "KEY", "LAST", "LATERAL", "LEADING", "LEFT", "LIKE", "LIMIT", "LOCALTIMESTAMP", "MINUS", "NATURAL",
@@ -260,11 +243,6 @@ namespace Sap.Data.Hana
                         && next >= 0 && tokens[next].Value.Equals("TABLE", StringComparison.OrdinalIgnoreCase))
                     {
                         i = next - 1;
-                        continue;
-                    }
-                    if (text.Equals("CURRENT_UTCTIMESTAMP", StringComparison.OrdinalIgnoreCase) && !call)
-                    {
-                        statement.Append("current_utctimestamp()");
                         continue;
                     }
                     if (Keywords.Contains(text))

@@ -78,6 +78,9 @@ namespace SAPbobsCOM
         public int InvalidateCache(String TableName) => throw NotOffered("InvalidateCache");
         public Recordset GetRegisteredServersList() => throw NotOffered("GetRegisteredServersList");
         public dynamic GetCompany() => throw NotOffered("GetCompany");
+        public DateTime GetDBServerDate() => throw NotOffered("GetDBServerDate");
+        public String GetCompanyTime() => throw NotOffered("GetCompanyTime");
+        public String GetDBServerTime() => throw NotOffered("GetDBServerTime");
     }
 
     public partial class CompanyService : StandInObject, ICompanyService
@@ -643,6 +646,8 @@ namespace SAPbobsCOM
         public GeneralCollectionParams GetList() => throw NotOffered("GetList");
         public InvokeParams InvokeMethod(InvokeParams pIInvokeParams, GeneralData pIGeneralData) => throw NotOffered("InvokeMethod");
         public GeneralData DoCommand(GeneralData pGeneralData, string Command_Name) => throw NotOffered("DoCommand");
+        public void Cancel(GeneralDataParams pIGeneralDataParams) => throw NotOffered("Cancel");
+        public void Close(GeneralDataParams pIGeneralDataParams) => throw NotOffered("Close");
     }
 
     public partial class IItems : Items

@@ -605,18 +605,6 @@ namespace SAPbobsCOM
             return row;
         }
 
-        public override int Add()
-        {
-            try
-            {
-                Values["InternalKey"] = Records.NextNumber(Company.Database, Table, "USERID");
-                var result = base.Add();
-                if (result != 0) Values.Remove("InternalKey");
-                return result;
-            }
-            catch (Exception e) { return Company.Fail(e); }
-        }
-
         public bool GetByKey(int InternalKey) => GetByKey(InternalKey.ToString(CultureInfo.InvariantCulture));
     }
 

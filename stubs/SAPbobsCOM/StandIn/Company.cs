@@ -136,12 +136,6 @@ namespace SAPbobsCOM
 
         public DateTime GetCompanyDate() => Convert.ToDateTime(Database.Scalar("SELECT CURRENT_DATE"));
 
-        public DateTime GetDBServerDate() => Convert.ToDateTime(Database.Scalar("SELECT CURRENT_DATE"));
-
-        public string GetCompanyTime() => Convert.ToString(Database.Scalar("SELECT to_char(LOCALTIMESTAMP, 'HH24:MI')"));
-
-        public string GetDBServerTime() => Convert.ToString(Database.Scalar("SELECT to_char(LOCALTIMESTAMP, 'HH24:MI:SS')"));
-
         public int UserSignature => Convert.ToInt32(Database.Scalar("SELECT \"USERID\" FROM \"OUSR\" WHERE \"USER_CODE\" = @p0", UserName) ?? 0);
 
         public string CompanyName => Convert.ToString(Database.Scalar("SELECT \"CompnyName\" FROM \"OADM\" LIMIT 1") ?? "");
@@ -198,20 +192,11 @@ namespace SAPbobsCOM
                 case BoObjectTypes.oJournalEntries: return new JournalEntries(this);
                 case BoObjectTypes.oProductionOrders: return new ProductionOrders(this);
                 case BoObjectTypes.oProductTrees: return new ProductTrees(this);
-                case BoObjectTypes.BoBridge: return new SBObob(this);
                 case BoObjectTypes.oUsers: return new Users(this);
                 case BoObjectTypes.oUserPermissionTree: return new UserPermissionTree(this);
             }
             if (Documents.Tables.ContainsKey(Object)) return new Documents(this, Object);
             throw new NotSupportedException("The SAPbobsCOM stand-in does not offer the business object " + Object);
         }
-    }
-
-    /// <summary>The SBObob helper object (GetBusinessObject(BoBridge)); it offers none of its queries yet.</summary>
-    public partial class SBObob
-    {
-        private readonly Company company;
-
-        internal SBObob(Company company) { this.company = company; }
     }
 }

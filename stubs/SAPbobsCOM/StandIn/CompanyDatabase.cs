@@ -171,7 +171,7 @@ namespace SAPbobsCOM
         internal static object ToColumn(object value, string pgType)
         {
             if (value == null || value is DBNull) return DBNull.Value;
-            if (value is Enum) value = EnumToDb(value);
+            if (value is Enum) value = SapCodes.ToDb(value);
             switch (pgType)
             {
                 case "integer":
@@ -195,9 +195,6 @@ namespace SAPbobsCOM
                     return value.ToString();
             }
         }
-
-        /// <summary>SAP keeps yes/no and similar enums as one-letter codes (tYES → 'Y').</summary>
-        internal static object EnumToDb(object value) => SapCodes.ToDb(value);
 
         /// <summary>
         /// A value read from the database as the DI API gives it: decimals as double, 64-bit counts as

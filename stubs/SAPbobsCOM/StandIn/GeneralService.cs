@@ -199,22 +199,6 @@ namespace SAPbobsCOM
             }));
         }
 
-        public void Cancel(GeneralDataParams pIGeneralDataParams) => SetFlag(pIGeneralDataParams, "Canceled", "Y");
-
-        public void Close(GeneralDataParams pIGeneralDataParams) => SetFlag(pIGeneralDataParams, "Status", "C");
-
-        private void SetFlag(GeneralDataParams p, string column, string value)
-        {
-            var db = company.Database;
-            var key = KeyOf(p.Values);
-            Run(() =>
-            {
-                if (db.Column(udo.Table, column) == null) throw NotOffered(column == "Status" ? "Close" : "Cancel");
-                if (db.Execute($"UPDATE {CompanyDatabase.Q(udo.Table)} SET {CompanyDatabase.Q(column)} = @p1 WHERE {CompanyDatabase.Q(udo.Key)} = @p0", key, value) == 0)
-                    throw CompanyDatabase.Error("No matching records found (ODBC -2028)", -2028);
-            });
-        }
-
         /// <summary>General services report failures as exceptions; the company keeps the last error too.</summary>
         private void Run(Action work)
         {
