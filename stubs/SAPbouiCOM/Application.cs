@@ -9,12 +9,6 @@ namespace SAPbouiCOM
 {
     public delegate void _IApplicationEvents_ItemEventEventHandler(string FormUID, ref ItemEvent pVal, out bool BubbleEvent);
     public delegate void _IApplicationEvents_MenuEventEventHandler(ref MenuEvent pVal, out bool BubbleEvent);
-    public delegate void _IApplicationEvents_AppEventEventHandler(BoAppEventTypes EventType);
-    public delegate void _IApplicationEvents_FormDataEventEventHandler(ref BusinessObjectInfo BusinessObjectInfo, out bool BubbleEvent);
-    public delegate void _IApplicationEvents_RightClickEventEventHandler(ref ContextMenuInfo eventInfo, out bool BubbleEvent);
-    public delegate void _IApplicationEvents_ProgressBarEventEventHandler(ref ProgressBarEvent pVal, out bool BubbleEvent);
-    public delegate void _IApplicationEvents_StatusBarEventEventHandler(string Text, BoStatusBarMessageType messageType);
-    public delegate void _IApplicationEvents_LayoutKeyEventEventHandler(ref LayoutKeyInfo eventInfo, out bool BubbleEvent);
 
     public class SboGuiApi : StandIn
     {
@@ -51,11 +45,6 @@ namespace SAPbouiCOM
         void SetText(string Text, BoMessageTime Seconds = BoMessageTime.bmt_Short, BoStatusBarMessageType Type = BoStatusBarMessageType.smt_Error);
     }
 
-    /// <summary>A message of the client's message centre.</summary>
-    public class Message : StandIn
-    {
-    }
-
     public partial class Application : StandIn, IApplication
     {
         internal readonly Dictionary<string, string> Settings;
@@ -66,39 +55,27 @@ namespace SAPbouiCOM
             Company = new Company(this);
             Forms = new Forms(this);
             Menus = new Menus(this, null);
-            StatusBar = new StatusBar(this);
-            Desktop = new Desktop();
+            StatusBar = new StatusBar();
         }
 
         public Company Company { get; }
         public Forms Forms { get; }
         public Menus Menus { get; }
         public StatusBar StatusBar { get; }
-        public Desktop Desktop { get; }
         public BoLanguages Language { get; set; } = BoLanguages.ln_English;
         public BoClientType ClientType { get; set; } = BoClientType.ct_Desktop;
         public int FontHeight { get; set; } = 12;
         public int SkinStyle { get; set; }
         public int AppId { get; set; } = 1;
-        public string LastBatchResults { get; private set; } = "";
+        private string LastBatchResults = "";
 
         public event _IApplicationEvents_ItemEventEventHandler ItemEvent;
         public event _IApplicationEvents_MenuEventEventHandler MenuEvent;
-        public event _IApplicationEvents_AppEventEventHandler AppEvent;
-        public event _IApplicationEvents_FormDataEventEventHandler FormDataEvent;
-        public event _IApplicationEvents_RightClickEventEventHandler RightClickEvent;
-        public event _IApplicationEvents_ProgressBarEventEventHandler ProgressBarEvent;
-        public event _IApplicationEvents_StatusBarEventEventHandler StatusBarEvent;
-        public event _IApplicationEvents_LayoutKeyEventEventHandler LayoutKeyEvent;
 
         public int MessageBox(string Text, int DefaultBtn = 1, string Btn1Caption = "Ok", string Btn2Caption = "", string Btn3Caption = "")
         {
-            LastMessage = Text;
             return DefaultBtn;
         }
-
-        /// <summary>The text of the last message box (the stand-in answers with the default button).</summary>
-        public string LastMessage { get; private set; }
 
         public void SetStatusBarMessage(string Text, BoMessageTime Seconds = BoMessageTime.bmt_Short, bool IsError = true)
         {
@@ -113,20 +90,16 @@ namespace SAPbouiCOM
         {
             switch (Type)
             {
-                case BoCreatableObjectType.cot_FormCreationParams: return new FormCreationParams();
                 case BoCreatableObjectType.cot_MenuCreationParams: return new MenuCreationParams();
-                case BoCreatableObjectType.cot_ChooseFromListCreationParams: return new ChooseFromListCreationParams();
                 case BoCreatableObjectType.cot_Conditions: return new Conditions();
             }
             throw NotOffered("CreateObject(" + Type + ")");
         }
 
-        public void ActivateMenuItem(string MenuUID) { Menus.Item(MenuUID).Activate(); }
-
         // Raising events: the client calls every handler the add-on registered, in order; a
         // handler that sets BubbleEvent to false stops the client's own processing (the return).
 
-        public bool RaiseItemEvent(string formUID, ItemEvent pVal)
+        internal bool RaiseItemEvent(string formUID, ItemEvent pVal)
         {
             bool bubble = true;
             if (ItemEvent != null)
@@ -138,7 +111,7 @@ namespace SAPbouiCOM
             return bubble;
         }
 
-        public bool RaiseMenuEvent(MenuEvent pVal)
+        internal bool RaiseMenuEvent(MenuEvent pVal)
         {
             bool bubble = true;
             if (MenuEvent != null)
@@ -150,57 +123,6 @@ namespace SAPbouiCOM
             return bubble;
         }
 
-        public bool RaiseFormDataEvent(BusinessObjectInfo info)
-        {
-            bool bubble = true;
-            if (FormDataEvent != null)
-                foreach (_IApplicationEvents_FormDataEventEventHandler h in FormDataEvent.GetInvocationList())
-                {
-                    h(ref info, out bool b);
-                    bubble &= b;
-                }
-            return bubble;
-        }
-
-        public bool RaiseRightClickEvent(ContextMenuInfo info)
-        {
-            bool bubble = true;
-            if (RightClickEvent != null)
-                foreach (_IApplicationEvents_RightClickEventEventHandler h in RightClickEvent.GetInvocationList())
-                {
-                    h(ref info, out bool b);
-                    bubble &= b;
-                }
-            return bubble;
-        }
-
-        public bool RaiseProgressBarEvent(ProgressBarEvent pVal)
-        {
-            bool bubble = true;
-            if (ProgressBarEvent != null)
-                foreach (_IApplicationEvents_ProgressBarEventEventHandler h in ProgressBarEvent.GetInvocationList())
-                {
-                    h(ref pVal, out bool b);
-                    bubble &= b;
-                }
-            return bubble;
-        }
-
-        public bool RaiseLayoutKeyEvent(LayoutKeyInfo info)
-        {
-            bool bubble = true;
-            if (LayoutKeyEvent != null)
-                foreach (_IApplicationEvents_LayoutKeyEventEventHandler h in LayoutKeyEvent.GetInvocationList())
-                {
-                    h(ref info, out bool b);
-                    bubble &= b;
-                }
-            return bubble;
-        }
-
-        public void RaiseAppEvent(BoAppEventTypes type) { AppEvent?.Invoke(type); }
-
-        internal void RaiseStatusBarEvent(string text, BoStatusBarMessageType type) { StatusBarEvent?.Invoke(text, type); }
     }
 
     /// <summary>The company the client is logged on to.</summary>
@@ -213,14 +135,11 @@ namespace SAPbouiCOM
 
         private string Setting(string key) { return _application.Settings.TryGetValue(key, out var v) ? v : ""; }
 
-        public string DatabaseName => Setting("CompanyDB");
-        public string ServerName => Setting("Server");
+        private string DatabaseName => Setting("CompanyDB");
+        private string ServerName => Setting("Server");
         public string UserName => Setting("UserName");
-        public string Name => Setting("CompanyName") == "" ? DatabaseName : Setting("CompanyName");
         public string InstallationId => Setting("InstallationId");
-        public string SystemId => Setting("SystemId");
         public string Localization => Setting("Localization") == "" ? "PL" : Setting("Localization");
-        public BoLanguages Language => _application.Language;
 
         /// <summary>The DI API's company on the same database, connected whenever it is asked for.</summary>
         public dynamic GetDICompany()
@@ -246,26 +165,12 @@ namespace SAPbouiCOM
         public string GetConnectionContext(string DIServerContext) { return DIServerContext; }
     }
 
-    public class Desktop : StandIn
-    {
-        public int Width { get; set; } = 1920;
-        public int Height { get; set; } = 1080;
-    }
-
     public class StatusBar : StandIn, IStatusBar
     {
-        private readonly Application _application;
-        internal StatusBar(Application application) { _application = application; }
-
-        /// <summary>The last text shown and its kind.</summary>
-        public string LastText { get; private set; }
-        public BoStatusBarMessageType LastType { get; private set; }
+        internal StatusBar() { }
 
         public void SetText(string Text, BoMessageTime Seconds = BoMessageTime.bmt_Short, BoStatusBarMessageType Type = BoStatusBarMessageType.smt_Error)
         {
-            LastText = Text;
-            LastType = Type;
-            _application.RaiseStatusBarEvent(Text, Type);
         }
 
         public ProgressBar CreateProgressBar(string Text, int Maximum, bool Stoppable)

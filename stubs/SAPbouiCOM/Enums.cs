@@ -725,7 +725,6 @@ namespace SAPbouiCOM {
 
     public enum BoEventTypes
     {
-        et_ALL_EVENTS = -1,
         et_ITEM_PRESSED = 1,
         et_KEY_DOWN = 2,
         et_GOT_FOCUS = 3,
@@ -780,8 +779,8 @@ namespace SAPbouiCOM {
 
     public enum BoConditionOperation
     {
-        co_NONE = 0, co_EQUAL = 1, co_GRATER_THAN = 2, co_LESS_THAN = 3, co_GRATER_EQUAL = 4, co_LESS_EQUAL = 5,
-        co_NOT_EQUAL = 6, co_CONTAIN = 7, co_NOT_CONTAIN = 8, co_START = 9, co_END = 10, co_BETWEEN = 11,
-        co_NOT_BETWEEN = 12, co_IS_NULL = 13, co_NOT_NULL = 14,
+        co_EQUAL = 1, co_GRATER_THAN = 2, co_LESS_THAN = 3, co_GRATER_EQUAL = 4, co_LESS_EQUAL = 5,
+        co_CONTAIN = 7, co_NOT_CONTAIN = 8, co_START = 9, co_END = 10, co_BETWEEN = 11,
+        co_IS_NULL = 13, co_NOT_NULL = 14,
     }
 }

@@ -67,8 +67,6 @@ namespace SAPbouiCOM
     {
         public bool BeforeAction { get; set; }
         public string FormUID { get; set; } = "";
-        public string LayoutKey { get; set; } = "";
-        public string ReportTypeCode { get; set; } = "";
     }
 }
 

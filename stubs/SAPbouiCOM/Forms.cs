@@ -12,10 +12,6 @@ namespace SAPbouiCOM
     {
         public string UniqueID { get; set; }
         public string FormType { get; set; }
-        public string ObjectType { get; set; }
-        public BoFormBorderStyle BorderStyle { get; set; }
-        public string XmlData { get; set; }
-        public bool Modality { get; set; }
     }
 
     public class MenuCreationParams : StandIn
@@ -31,9 +27,6 @@ namespace SAPbouiCOM
 
     public class ChooseFromListCreationParams : StandIn
     {
-        public bool MultiSelection { get; set; }
-        public string ObjectType { get; set; }
-        public string UniqueID { get; set; }
     }
 
     public interface IDataBrowser
@@ -74,22 +67,10 @@ namespace SAPbouiCOM
             return form;
         }
 
-        public Form Add(string FormType, BoFormTypes Type = BoFormTypes.ft_Fixed, int Count = -1)
-        {
-            return Open(FormType, FormType + "_" + _nextUid++);
-        }
-
         public Form AddEx(FormCreationParams creationPackage)
         {
             string type = creationPackage.FormType ?? "";
-            var form = Open(type, string.IsNullOrEmpty(creationPackage.UniqueID) ? type + "_" + _nextUid++ : creationPackage.UniqueID);
-            form.BorderStyle = creationPackage.BorderStyle;
-            return form;
-        }
-
-        public Form GetForm(string Type, int Count)
-        {
-            return GetFormByTypeAndCount(int.TryParse(Type, out int t) ? t : 0, Count);
+            return Open(type, string.IsNullOrEmpty(creationPackage.UniqueID) ? type + "_" + _nextUid++ : creationPackage.UniqueID);
         }
 
         public Form GetFormByTypeAndCount(int Type, int Count)
@@ -116,8 +97,6 @@ namespace SAPbouiCOM
 
         internal void Remove(Form form) { _forms.Remove(form); }
     }
-
-    public enum BoFormTypes { ft_Fixed = 0, ft_Sizable = 1, ft_Floating = 2 }
 
     public partial class Form : StandIn
     {

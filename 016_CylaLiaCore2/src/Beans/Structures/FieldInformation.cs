@@ -16,14 +16,13 @@ namespace CylaLia.Core2.Beans.Structures
 
         /// <summary>
         /// Built from a table field description; the size is the edit size (or the precision of
-        /// a double) and sapType the SAP type code (A, M, N, D, B).
+        /// a double).
         /// </summary>
         internal FieldInformation(FieldSubTypes subType, int fieldMaxLength, object defaultValue, string sapType)
         {
             SubType = subType;
             FieldMaxLength = fieldMaxLength;
             DefaultValue = defaultValue;
-            SapType = sapType;
         }
 
         internal FieldSubTypes SubType { get; set; }
@@ -31,8 +30,6 @@ namespace CylaLia.Core2.Beans.Structures
         public int FieldMaxLength { get; set; }
 
         public dynamic DefaultValue { get; set; }
-
-        public string SapType { get; set; }
 
         public string DatabasePropertyName { get; set; }
 

@@ -14,10 +14,5 @@ namespace CylaLia.Core2.DI.Setup.Attributes
             // The default priority is -10 when no priority is given.
             this.Priority = -10;
         }
-
-        public TableInstall(int priority)
-        {
-            this.Priority = priority;
-        }
     }
 }
