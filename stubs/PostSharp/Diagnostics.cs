@@ -13,12 +13,6 @@ namespace PostSharp.Patterns.Diagnostics
         Info = 3,
         Warning = 4,
         Error = 5,
-        Critical = 6,
-    }
-
-    public enum LogSeverity
-    {
-        Warning = 4,
     }
 
     [Flags]
@@ -35,13 +29,6 @@ namespace PostSharp.Patterns.Diagnostics
         Parameters = 1,
         Result = 2,
         Exception = 4,
-    }
-
-    [Flags]
-    public enum ExecutionContextOptions
-    {
-        None = 0,
-        LogMessageOnEntry = 1,
     }
 
     [AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Interface

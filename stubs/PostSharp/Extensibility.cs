@@ -21,7 +21,6 @@ namespace PostSharp.Extensibility
     [Flags]
     public enum MulticastAttributes
     {
-        Default = 0,
         Private = 1 << 1,
         Protected = 1 << 2,
         Internal = 1 << 3,
@@ -33,11 +32,9 @@ namespace PostSharp.Extensibility
         Static = 1 << 7,
         Instance = 1 << 8,
         AnyScope = Static | Instance,
-        Abstract = 1 << 9,
         NonAbstract = 1 << 10,
         Sealed = 1 << 11,
         Managed = 1 << 13,
-        CompilerGenerated = 1 << 15,
         UserCode = 1 << 16,
         InstanceConstructor = 1 << 21,
         Constructor = InstanceConstructor,
@@ -48,26 +45,17 @@ namespace PostSharp.Extensibility
     [Flags]
     public enum MulticastTargets
     {
-        Default = 0,
         Class = 1,
-        Struct = 2,
-        Enum = 4,
-        Delegate = 8,
-        Interface = 16,
-        Field = 32,
         Method = 64,
         InstanceConstructor = 128,
         StaticConstructor = 256,
         Constructor = InstanceConstructor | StaticConstructor,
         Property = 512,
-        Event = 1024,
-        Assembly = 4096,
     }
 
     public enum MulticastInheritance
     {
-        None,
-        Strict,
-        Multicast,
+        None = 0,
+        Multicast = 2,
     }
 }

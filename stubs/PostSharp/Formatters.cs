@@ -64,8 +64,6 @@ namespace PostSharp.Patterns.Formatters
 
         public void Append(string value) => builder.Append(value);
 
-        public void Append(char c) => builder.Append(c);
-
         public void Append(params char[] chars) => builder.Append(chars);
 
         public override string ToString() => builder.ToString();

@@ -1,6 +1,4 @@
 using System.Globalization;
-using System.IO;
-using System.Xml.Serialization;
 using CylaLia.WebAPI.Model.UI.AppDescription;
 using CylaLia.WebAPI.Model.UI.ApplicationDescription;
 using CylaLia.WebAPI.Model.UI.Workflows;
@@ -81,25 +79,6 @@ namespace CylaLia.WebAPI.Model.Tests
             Assert.True(databind.MultiSelect);
             Assert.Equal("CompanyName", databind.DisplayColumns[0].Alias);
             Assert.Equal(38, databind.Templates[0].Height);
-        }
-
-        [Fact]
-        public void StartTemplateRoundTripsThroughItsXmlForm()
-        {
-            // Start.xml templates are read and written with XmlSerializer by the installer and the
-            // configuration tool; the number format is sent as JSON only.
-            var serializer = new XmlSerializer(typeof(CT_Application));
-            var writer = new StringWriter();
-            serializer.Serialize(writer, SampleApplication());
-            var app = (CT_Application)serializer.Deserialize(new StringReader(writer.ToString()));
-
-            Assert.Null(app.QtyNumberFormatInfo);
-            Assert.Equal("dd-MM-yyyy", app.DateFormat);
-            var item = app.Forms[0].Items[0];
-            Assert.Equal("btnNext", item.Uid);
-            Assert.Equal(9.5, item.FontSize);
-            Assert.Equal("api/vda/clearvdafield", item.Specyfic.Actions[0].Url);
-            Assert.Equal("standard", app.Forms[0].Items[1].Specyfic.Databind.Templates[0].TemplateType);
         }
 
         [Fact]

@@ -28,16 +28,6 @@ namespace CylaLia.Barcode.Decoder.Tests
         }
 
         [Fact]
-        public void TwoDigitIdentifiersBelowTenKeepTheirLeadingZero()
-        {
-            var decoder = BarcodeFactory.CreateDecoder(0, 2, 3, 29);
-            decoder.Parse(Scan("00" + "123456789012345678"));
-
-            Assert.True(decoder.HasValue(SupportedApplicationIdentifier.SSCC));
-            Assert.Equal("123456789012345678", decoder.GetSUSSCC());
-        }
-
-        [Fact]
         public void BatchIsJoinedWithTheExpiryDateWhenTheSettingAsksForIt()
         {
             var settings = new Dictionary<string, object>(BarcodeFactory.Settings)

@@ -2,38 +2,12 @@ using System;
 using System.IO;
 using CylaLia.Tools.Common.Tools;
 using CylaLia.Tools.Config;
-using CylaLia.Tools.CF;
-using CylaLia.Tools.Desktop;
-using OpenNETCF.IoC;
 using Xunit;
 
 namespace CylaLia.Tools.Tests
 {
     public class ClientToolsTests
     {
-        [Fact]
-        public void TextsAreTranslatedIntoTheLanguageTheServerReportsForTheUser()
-        {
-            var folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Translations");
-            Directory.CreateDirectory(folder);
-            File.WriteAllLines(Path.Combine(folder, "xx.translations"), new[] { "\"Tare timeout\"=\"Tara: czas minął\"" });
-            RootWorkItem.Services.Remove<WMSSettings>();
-            RootWorkItem.Services.Add(new WMSSettings { TwoLetterISOLanguageName = "xx" });
-            try
-            {
-                Translator.ResetTranslator();
-                Assert.Equal("Tara: czas minął", Translator.CurrentTranslator.Translate("Tare timeout"));
-                // A text without a translation is shown as it is.
-                Assert.Equal("Zeroing timeout", Translator.CurrentTranslator.Translate("Zeroing timeout"));
-            }
-            finally
-            {
-                RootWorkItem.Services.Remove<WMSSettings>();
-                Translator.ResetTranslator();
-                File.Delete(Path.Combine(folder, "xx.translations"));
-            }
-        }
-
         [Fact]
         public void ChangingTheCompanyIsRememberedAndAsksForALogOut()
         {

@@ -22,7 +22,6 @@ namespace CylaLia.Tools.CF
 
         private Translator(string language)
         {
-            Language = language;
             var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Translations", language + ".translations");
             if (!File.Exists(file))
                 return;
@@ -33,8 +32,6 @@ namespace CylaLia.Tools.CF
                     _translations[parts[0].Trim('"')] = parts[1].Trim('"');
             }
         }
-
-        public string Language { get; private set; }
 
         public static Translator CurrentTranslator
         {

@@ -14,16 +14,6 @@ namespace OpenNETCF.IoC
         private readonly List<KeyValuePair<string, TItem>> _items = new List<KeyValuePair<string, TItem>>();
         private readonly object _sync = new object();
 
-        public int Count
-        {
-            get { lock (_sync) return _items.Count; }
-        }
-
-        public void Add(TItem item)
-        {
-            Add(item, Guid.NewGuid().ToString());
-        }
-
         public void Add(TItem item, string id)
         {
             if (item == null) throw new ArgumentNullException("item");
@@ -34,11 +24,6 @@ namespace OpenNETCF.IoC
                     throw new ArgumentException(string.Format("An item with id '{0}' already exists", id));
                 _items.Add(new KeyValuePair<string, TItem>(id, item));
             }
-        }
-
-        public TTypeToBuild AddNew<TTypeToBuild>() where TTypeToBuild : class, TItem
-        {
-            return AddNew<TTypeToBuild>(Guid.NewGuid().ToString());
         }
 
         public TTypeToBuild AddNew<TTypeToBuild>(string id) where TTypeToBuild : class, TItem

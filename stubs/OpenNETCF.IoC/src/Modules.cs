@@ -12,6 +12,5 @@ namespace OpenNETCF.IoC
     public interface IModuleInfoStore
     {
         string GetModuleListXml();
-        string CatalogFilePath { get; set; }
     }
 }

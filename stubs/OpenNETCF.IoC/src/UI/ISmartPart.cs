@@ -1,7 +1,6 @@
 // Stand-in for OpenNETCF.IoC.UI.ISmartPart and IWorkspace: a view shown in a workspace, and the
 // workspace that shows it.
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace OpenNETCF.IoC.UI
@@ -25,7 +24,6 @@ namespace OpenNETCF.IoC.UI
     {
         string Name { get; set; }
         ISmartPart ActiveSmartPart { get; }
-        IEnumerable<ISmartPart> SmartParts { get; }
         void Show(ISmartPart smartPart);
         void Close(ISmartPart smartPart);
         event EventHandler<DataEventArgs<ISmartPart>> SmartPartActivated;

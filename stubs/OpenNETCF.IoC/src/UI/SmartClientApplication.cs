@@ -15,8 +15,6 @@ namespace OpenNETCF.IoC.UI
 {
     public abstract class SmartClientApplication<TShell> where TShell : Form
     {
-        public TShell Shell { get; private set; }
-
         public virtual void AddServices()
         {
         }
@@ -31,18 +29,13 @@ namespace OpenNETCF.IoC.UI
             AddServices();
             var modules = LoadModules(GetModuleInfoStore());
 
-            Shell = RootWorkItem.Items.AddNew<TShell>("Shell");
-            RegisterWorkspaces(Shell);
+            var shell = RootWorkItem.Items.AddNew<TShell>("Shell");
+            RegisterWorkspaces(shell);
 
             foreach (var module in modules)
                 module.OnContainerLoadComplete();
 
-            OnApplicationRun(Shell);
-        }
-
-        public virtual void OnApplicationRun(Form form)
-        {
-            Application.Run(form);
+            Application.Run(shell);
         }
 
         private static List<IModule> LoadModules(IModuleInfoStore store)

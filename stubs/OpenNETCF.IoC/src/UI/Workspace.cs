@@ -18,11 +18,6 @@ namespace OpenNETCF.IoC.UI
 
         public ISmartPart ActiveSmartPart { get; private set; }
 
-        public IEnumerable<ISmartPart> SmartParts
-        {
-            get { return _smartParts.ToList(); }
-        }
-
         protected override void OnParentChanged(EventArgs e)
         {
             base.OnParentChanged(e);

@@ -12,15 +12,7 @@ namespace Resco.Controls.AdvancedComboBox
 {
     public enum Alignment
     {
-        TopLeft,
-        TopCenter,
-        TopRight,
-        MiddleLeft,
-        MiddleCenter,
-        MiddleRight,
-        BottomLeft,
-        BottomCenter,
-        BottomRight
+        MiddleLeft
     }
 
     /// <summary>A forward-only source of the combo's items (see AdvancedList.IDataConnector).</summary>
@@ -36,10 +28,6 @@ namespace Resco.Controls.AdvancedComboBox
 
     public class Mapping : Resco.Controls.AdvancedList.Mapping
     {
-        public Mapping()
-        {
-        }
-
         public Mapping(string[] names) : base(names)
         {
         }

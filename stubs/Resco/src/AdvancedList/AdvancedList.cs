@@ -17,7 +17,6 @@ namespace Resco.Controls.AdvancedList
     public enum ToolTipType
     {
         None,
-        Cell,
         Row
     }
 

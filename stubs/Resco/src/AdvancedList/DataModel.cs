@@ -22,10 +22,6 @@ namespace Resco.Controls.AdvancedList
     {
         private readonly List<string> _names = new List<string>();
 
-        public Mapping()
-        {
-        }
-
         public Mapping(string[] names)
         {
             AddColumns(names);

@@ -11,8 +11,7 @@ namespace Resco.Controls.AdvancedList
     public enum SelectionMode
     {
         Single,
-        One,
-        Multi
+        One
     }
 
     public enum CellSourceType
@@ -99,11 +98,6 @@ namespace Resco.Controls.AdvancedList
             Name = "";
         }
 
-        public Cell(string name) : this()
-        {
-            Name = name;
-        }
-
         public Cell(Cell other)
         {
             CellSource = new CellSource(other.CellSource);
@@ -181,18 +175,16 @@ namespace Resco.Controls.AdvancedList
         public TextCell(TextCell other) : base(other)
         {
             TextFont = other.TextFont;
-            FormatString = other.FormatString;
         }
 
         public Font TextFont { get; set; }
-        public string FormatString { get; set; }
 
         internal override void Draw(Graphics graphics, Rectangle bounds, Row row, RowTemplate template, AdvancedList list)
         {
             base.Draw(graphics, bounds, row, template, list);
             var data = GetData(row);
             if (data == null) return;
-            string text = string.IsNullOrEmpty(FormatString) ? data.ToString() : string.Format(FormatString, data);
+            string text = data.ToString();
             var color = ForeColor.IsEmpty ? template.ForeColor : ForeColor;
             TextRenderer.DrawText(graphics, text, TextFont ?? list.Font, bounds, color, ToFlags(Alignment));
         }

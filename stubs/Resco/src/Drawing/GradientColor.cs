@@ -1,5 +1,5 @@
-// Stand-in for Resco.Drawing.GradientColor / FillDirection: a two-colour gradient (optionally with
-// a middle colour) that the stand-in controls paint as their background.
+// Stand-in for Resco.Drawing.GradientColor / FillDirection: a two-colour gradient that the stand-in
+// controls paint as their background (the middle colours of the four-colour form are not drawn).
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
@@ -8,32 +8,24 @@ namespace Resco.Drawing
     public enum FillDirection
     {
         Vertical,
-        Horizontal,
-        LeftToRight,
-        RightToLeft,
-        TopToBottom,
-        BottomToTop
+        RightToLeft
     }
 
     public class GradientColor
     {
         public GradientColor(Color startColor, Color endColor, FillDirection fillDirection)
-            : this(startColor, startColor, endColor, endColor, fillDirection)
-        {
-        }
-
-        public GradientColor(Color startColor, Color middleColor1, Color middleColor2, Color endColor, FillDirection fillDirection)
         {
             StartColor = startColor;
-            MiddleColor1 = middleColor1;
-            MiddleColor2 = middleColor2;
             EndColor = endColor;
             FillDirection = fillDirection;
         }
 
+        public GradientColor(Color startColor, Color middleColor1, Color middleColor2, Color endColor, FillDirection fillDirection)
+            : this(startColor, endColor, fillDirection)
+        {
+        }
+
         public Color StartColor { get; set; }
-        public Color MiddleColor1 { get; set; }
-        public Color MiddleColor2 { get; set; }
         public Color EndColor { get; set; }
         public FillDirection FillDirection { get; set; }
 
@@ -43,12 +35,9 @@ namespace Resco.Drawing
             if (bounds.Width <= 0 || bounds.Height <= 0) return;
             Color from = StartColor, to = EndColor;
             float angle = 90f;
-            switch (FillDirection)
+            if (FillDirection == FillDirection.RightToLeft)
             {
-                case FillDirection.Horizontal:
-                case FillDirection.LeftToRight: angle = 0f; break;
-                case FillDirection.RightToLeft: angle = 0f; from = EndColor; to = StartColor; break;
-                case FillDirection.BottomToTop: from = EndColor; to = StartColor; break;
+                angle = 0f; from = EndColor; to = StartColor;
             }
             using (var brush = new LinearGradientBrush(bounds, from, to, angle))
                 graphics.FillRectangle(brush, bounds);

@@ -33,16 +33,6 @@ namespace Resco.Controls.MessageBox
             return System.Windows.Forms.MessageBox.Show(text, caption);
         }
 
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons)
-        {
-            return System.Windows.Forms.MessageBox.Show(text, caption, buttons);
-        }
-
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
-        {
-            return System.Windows.Forms.MessageBox.Show(text, caption, buttons, icon);
-        }
-
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
         {
             return System.Windows.Forms.MessageBox.Show(text, caption, buttons, icon, defaultButton);

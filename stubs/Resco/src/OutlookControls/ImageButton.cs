@@ -39,6 +39,8 @@ namespace Resco.Controls.OutlookControls
             BorderColor = SystemColors.ControlDark;
             FocusedBorderColor = SystemColors.Highlight;
             PressedBorderColor = SystemColors.ControlDarkDark;
+            GradientColors = new GradientColor(SystemColors.Control, SystemColors.Control, FillDirection.Vertical);
+            GradientColorsPressed = new GradientColor(SystemColors.ControlDark, SystemColors.ControlDark, FillDirection.Vertical);
         }
 
         public ButtonType ButtonStyle { get; set; }
@@ -68,11 +70,6 @@ namespace Resco.Controls.OutlookControls
             set { _imageDefault = value; Invalidate(); }
         }
 
-        public bool IsPressed
-        {
-            get { return _pressed; }
-        }
-
         protected override void OnMouseDown(MouseEventArgs mevent)
         {
             _pressed = true;
@@ -90,7 +87,7 @@ namespace Resco.Controls.OutlookControls
         protected override void OnPaint(PaintEventArgs pevent)
         {
             var gradient = _pressed && GradientColorsPressed != null ? GradientColorsPressed : GradientColors;
-            if (_pressed && !PressedBackColor.IsEmpty && gradient == null)
+            if (_pressed && !PressedBackColor.IsEmpty && ButtonStyle == ButtonType.Normal)
                 using (var brush = new SolidBrush(PressedBackColor))
                     pevent.Graphics.FillRectangle(brush, ClientRectangle);
             if (gradient != null && ButtonStyle != ButtonType.Normal)

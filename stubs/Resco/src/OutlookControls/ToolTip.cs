@@ -5,13 +5,6 @@ using System.Windows.Forms;
 
 namespace Resco.Controls.OutlookControls
 {
-    public enum ToolTipType
-    {
-        None,
-        Cell,
-        Row
-    }
-
     public enum ToolTipStyle
     {
         Rectangle,
