@@ -67,7 +67,8 @@ namespace SAPbobsCOM
                 HanaOnPostgres.ParseServer(Server, out var host, out var port);
                 var user = string.IsNullOrEmpty(DbUserName) ? UserName : DbUserName;
                 var password = string.IsNullOrEmpty(DbUserName) ? Password : DbPassword;
-                var connectionString = HanaOnPostgres.ConnectionString(host, port, CompanyDB, user, password);
+                // One connection for the company's whole session: no pool (and no pool timers) behind it.
+                var connectionString = HanaOnPostgres.ConnectionString(host, port, CompanyDB, user, password, false);
                 var connection = HanaOnPostgres.Open(connectionString, CompanyDB);
                 Db = new CompanyDatabase(connection, CompanyDB);
                 Metadata.EnsureSystemTables(Db, UserName, Version);
