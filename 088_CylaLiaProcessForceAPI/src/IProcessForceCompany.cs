@@ -1,7 +1,6 @@
 namespace CylaLia.ProcessForce.API
 {
     using CylaLia.Core.Exceptions;
-    using CylaLia.ProcessForce.API.Configuration.Label;
     using CylaLia.ProcessForce.API.Core;
     using CylaLia.ProcessForce.API.Documents.BillOfMaterials.Synchronization;
     using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;

@@ -3,7 +3,6 @@ using CylaLia.BaseLayer.Connection.Transactions;
 using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.ProcessForce.API.Execution;
 
 namespace CylaLia.ProcessForce.API.Configuration
 {

@@ -2,7 +2,6 @@ namespace CylaLia.ProcessForce.API.Configuration
 {
     using System.Collections.Generic;
 
-    using CylaLia.ProcessForce.API.Configuration.Backend;
 
     /// <summary>
     /// Holds list of configurations per key(token).

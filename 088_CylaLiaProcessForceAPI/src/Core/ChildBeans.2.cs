@@ -1,13 +1,6 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.UserObjects;
-using CylaLia.Core.Helpers;
-using CylaLia.Core.UserObjectManagment;
-using CylaLia.Core.UserObjectManagment.Actions.StandardControllerActions;
-using CylaLia.Core.UserObjectManagment.DataManagment.SqlCommands;
-using CylaLia.Core.UserObjectManagment.EventHandling.DataEvents;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Executors.Actions;
 using PostSharp.Patterns.Common;
 using PostSharp.Patterns.Diagnostics;
 

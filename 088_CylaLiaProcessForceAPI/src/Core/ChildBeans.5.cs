@@ -6,10 +6,7 @@ namespace CylaLia.ProcessForce.API.Core
     using System.Xml.Linq;
     using PostSharp.Patterns.Diagnostics;
 
-    using CylaLia.Core1.Collections;
-    using CylaLia.Core1.Config;
     using CylaLia.ProcessForce.API.Core.Structures;
-    using CylaLia.ProcessForce.API.Core.Structures.Interfaces;
     using CylaLia.ProcessForce.API.Exceptions;
 
     internal partial class ChildBeans : IUDOChildBean, IAdvancedUDOChildBean, PostSharp.Patterns.Formatters.IFormattable

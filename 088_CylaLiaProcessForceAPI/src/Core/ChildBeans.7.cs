@@ -1,6 +1,3 @@
-using CylaLia.ProcessForce.API.Application;
-using CylaLia.ProcessForce.API.Core.Attributes;
-using CylaLia.ProcessForce.API.Core.Binder;
 using CylaLia.ProcessForce.API.Core.Structures;
 using System.Linq.Expressions;
 

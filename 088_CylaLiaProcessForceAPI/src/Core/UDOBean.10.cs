@@ -1,5 +1,4 @@
 namespace CylaLia.ProcessForce.API.Core {
-    using CylaLia.ProcessForce.API.Utils.Common;
     using System;
     using System.Collections.Generic;
     using CylaLia.ProcessForce.API.PrintLabels;

@@ -1,19 +1,12 @@
 using CylaLia.AppEngine.EventBus;
 using CylaLia.BaseLayer.Connection;
 using CylaLia.BaseLayer.Connection.Transactions;
-using CylaLia.ProcessForce.API.Core.Integration;
-using CylaLia.ProcessForce.API.Core.Services.Interfaces;
-using CylaLia.ProcessForce.API.Core.UDO;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Exceptions.Registry;
-using CylaLia.ProcessForce.API.Missing;
 using CylaLia.ProcessForce.API.PrintLabels.Data;
 using Newtonsoft.Json;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;
 using System;
-using CylaLia.ProcessForce.API.Core.Services;
-using CoreCalc;
 
 namespace CylaLia.ProcessForce.API.Core
 {

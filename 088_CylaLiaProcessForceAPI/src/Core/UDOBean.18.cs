@@ -1,7 +1,4 @@
 using CylaLia.Core.Connection;
-using CylaLia.Core.DI.Database.Tables;
-using CylaLia.Core.DI.Storable;
-using CylaLia.Core.Helpers;
 using CylaLia.Core.UI;
 using SAPbobsCOM;
 using SAPbouiCOM;
@@ -13,17 +10,12 @@ using System.Text;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Reflection;
 using CylaLia.Core.Translations;
-using CylaLia.Core.UI.Controls.Abstract.BaseObject.Windows;
-using CylaLia.Core.Authorization;
-using CylaLia.ProcessForce.API.Cache.Behaviors;
 using CylaLia.ProcessForce.API.Core.InternalShema;
-using CylaLia.ProcessForce.API.Cache;
 using System.Collections.Concurrent;
 using CylaLia.Core.DI.Attributes;
 using DotNetDateTime = System.DateTime;
 using System.Threading.Tasks;
 using System.Globalization;
-using CylaLia.Core.UI.Controls.Abstract.BaseObject;
 using CylaLia.Core.UI.Tools.Converters;
 namespace CylaLia.ProcessForce.API.Core
 {

@@ -6,7 +6,6 @@ using SAPbobsCOM;
 using SAPbouiCOM;
 using System.Runtime.CompilerServices;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.Core.DataBinding;
 
 namespace CylaLia.ProcessForce.API.Core
 {

@@ -1,6 +1,6 @@
 #region Using
 using CylaLia.Core.Connection;
-using CylaLia.Core.UI.Tools.Converters.DoubleConverter;
+using static CylaLia.Core.UI.Tools.Converters.DoubleConverter;
 using SAPbouiCOM;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using SAPbouiCOM;
 using System.Reflection;
-using CylaLia.Core.Bean;
 using System.Globalization;
 using CylaLia.Core;
 using CylaLia.Core.UI.Tools.Converters;

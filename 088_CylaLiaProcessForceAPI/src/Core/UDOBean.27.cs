@@ -2,7 +2,6 @@ using CylaLia.Core;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.UI.Tools.Converters;
 using CylaLia.ProcessForce.API.Core.InternalShema;
-using CylaLia.ProcessForce.API.Core.UDO;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Text;
 using SAPbouiCOM;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.MasterData;
 using System.Xml.Serialization;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.UI.Tools.Converters;

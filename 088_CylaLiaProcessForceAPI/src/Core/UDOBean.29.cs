@@ -1,17 +1,10 @@
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.SystemInformations;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core.Messages;
-using CylaLia.Core.Messages.EventBroker;
 using CylaLia.Core.Translations;
 using CylaLia.Core.UI.Disposable.Form;
-using CylaLia.ProcessForce.API.Core.DataManager;
-using CylaLia.ProcessForce.API.Core.DataManager.DefaultValues;
 using CylaLia.ProcessForce.API.Core.InternalShema;
-using CylaLia.ProcessForce.API.Core.LicenceManagment;
-using CylaLia.ProcessForce.API.Core.UI;
 using CylaLia.ProcessForce.API.Core.Structures;
 using SAPbobsCOM;
 using SAPbouiCOM;

@@ -9,10 +9,8 @@ using System.Xml.Linq;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.Core.DI.Database;
 using CylaLia.LabelPrinting.WebApiData;
-using CylaLia.LabelPrinting.WebApiData.Integration;
 using Newtonsoft.Json;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Integration;
 
 namespace CylaLia.ProcessForce.API.Core
 {

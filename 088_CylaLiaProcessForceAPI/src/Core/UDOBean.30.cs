@@ -1,13 +1,8 @@
 using CylaLia.Core;
-using CylaLia.Core.DataBinding;
-using CylaLia.Core.DataBinding.FieldAttributes;
 using CylaLia.Core.DI;
-using CylaLia.Core.DI.Interfaces;
 using CylaLia.Core.DI.Tools;
 using CylaLia.Core.UI.Disposable.Form;
 using CylaLia.Core.UI.Events.Helpers;
-using CylaLia.ProcessForce.API.Core.Utils;
-using CylaLia.ProcessForce.API.DataBinding.Attributes;
 using CylaLia.ProcessForce.API.Exceptions;
 using PostSharp.Patterns.Diagnostics;
 using SAPbouiCOM;

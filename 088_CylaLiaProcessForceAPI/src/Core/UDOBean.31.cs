@@ -1,11 +1,6 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Settings;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core.Logging;
-using CylaLia.Core.Logging.Loging;
-using CylaLia.ProcessForce.API.Core.Exceptions;
 using SAPbobsCOM;
-using PostSharp.Patterns.Diagnostics.Extreeme;
 using System;
 using System.Collections.Generic;
 using CylaLia.ProcessForce.API.Core.InternalShema;

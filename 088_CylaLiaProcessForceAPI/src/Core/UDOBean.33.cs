@@ -2,15 +2,10 @@ using Attributes = CylaLia.Core.DI.Attributes;
 
 namespace CylaLia.ProcessForce.API.Core
 {
-    using CylaLia.Core.DI.ComboBox;
     using CylaLia.Core.UI.Disposable.Controls;
     using CylaLia.Core.UI.Disposable.DataSources;
     using CylaLia.Core.UI.Disposable.Form;
     using CylaLia.ProcessForce.API.Core.InternalShema;
-    using CylaLia.ProcessForce.API.Core.Reflection;
-    using CylaLia.ProcessForce.API.Core.UDO.Jobs.JobsMaterialUsages;
-    using CylaLia.ProcessForce.API.Core.UDO.Service.Price;
-    using CylaLia.ProcessForce.API.Forms.UDO;
     using SAPbobsCOM;
     using SAPbouiCOM;
     using SAPbouiCOM.Framework;

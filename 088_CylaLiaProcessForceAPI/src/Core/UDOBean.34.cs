@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
-using CylaLia.Core.DI.Documents;
 using System.Data;
 
 using DataTable = System.Data.DataTable;
@@ -15,7 +14,6 @@ using System.Text;
 using CylaLia.Core.UI.Tools.Converters;
 using SAPbobsCOM;
 using PostSharp.Aspects.Internals;
-using CylaLia.ProcessForce.API.Utils.FormattedSearch;
 
 namespace CylaLia.ProcessForce.API.Core
 {

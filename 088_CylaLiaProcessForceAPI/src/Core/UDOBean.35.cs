@@ -1,12 +1,9 @@
 using System;
-using CylaLia.ProcessForce.API.Structures;
 using System.Data;
 using CylaLia.Core.UI.Disposable.Controls;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Validators;
 using CylaLia.Core.DI;
 using CylaLia.Core.UI.Disposable.DataSources;
-using CylaLia.ProcessForce.API.UI.UserForms;
 using NLog;
 using CylaLia.Core.DI.Database;
 using SAPbouiCOM;
@@ -17,11 +14,7 @@ using XMLForms = CylaLia.BaseLayer.XML.XMLForms;
 using CylaLia.Core;
 using CylaLia.Core.UI;
 using CylaLia.Core.UI.Disposable;
-using CylaLia.ProcessForce.API.Core.Common;
 using CylaLia.ProcessForce.API.UI;
-using CylaLia.ProcessForce.API.Core.Database;
-using CylaLia.ProcessForce.API.Common.Services;
-using CylaLia.BaseLayer.XML;
 
 namespace CylaLia.ProcessForce.API.Core
 {

@@ -1,15 +1,7 @@
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Forms;
 using CylaLia.Core.UI;
-using CylaLia.ProcessForce.API.Attribute;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Core.UDT.Structures;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Items.Registration.Plugins;
-using CylaLia.ProcessForce.API.LicenceManager.Limitations;
-using CylaLia.ProcessForce.API.LicenceManager.LicenceModule;
-using CylaLia.ProcessForce.API.Structures;
 using Newtonsoft.Json;
 using System;
 

@@ -2,14 +2,8 @@ using System;
 using System.Linq;
 using System.Reflection;
 using CylaLia.Core.DI;
-using CylaLia.Core.DI.BaseService;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.UDO;
-using CylaLia.Core.Extensions;
-using CylaLia.Core2.BaseClasses;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.BusinessLogic.UDO;
-using CylaLia.ProcessForce.CommonResources;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Core

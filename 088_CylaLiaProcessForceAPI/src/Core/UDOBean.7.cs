@@ -1,19 +1,9 @@
 using System;
 using CylaLia.Core.DI;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Utils;
 using PFCoreMain = CylaLia.ProcessForce.API.PFCore;
-using CylaLia.ProcessForce.API.UDO.Items;
-using CylaLia.ProcessForce.API.UDF.Items;
 using static CylaLia.ProcessForce.API.Core.Utils.APIMappings;
-using CylaLia.ProcessForce.API.EventBus.Events;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Core.Attributes;
-using CylaLia.ProcessForce.API.Core.Drivers;
-using CylaLia.ProcessForce.API.Core.User;
-using CylaLia.ProcessForce.API.Core.Validation;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Qualifications;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Core

@@ -1,6 +1,5 @@
 namespace CylaLia.ProcessForce.API.Core
 {
-    using CylaLia.ProcessForce.API.Utils;
     using SAPbouiCOM;
     using System;
     using System.Collections.Generic;

@@ -6,24 +6,14 @@ namespace CylaLia.ProcessForce.API.Core
     using System.Xml;
     using System.Xml.Linq;
     using CylaLia.ProcessForce.API.Core.InternalShema;
-    using CylaLia.ProcessForce.API.Core.Services.PostPack;
     using CylaLia.ProcessForce.API.Core.Structures;
-    using CylaLia.ProcessForce.DAL;
     using CylaLia.ProcessForce.API.Core.Bulk;
     using NLog;
-    using CylaLia.BaseLayer.Base;
     using CylaLia.Core;
-    using CylaLia.ProcessForce.API.Core.Exceptions;
-    using CylaLia.ProcessForce.DAL.MetaData;
-    using CylaLia.ProcessForce.API.UDO;
-    using CylaLia.ProcessForce.API.UDO.WorkcentreStop;
     using System.ComponentModel;
-    using CylaLia.ProcessForce.API.Core.Services;
-    using ActivityPackage;
     using CylaLia.BaseLayer.Connection;
     using CylaLia.BaseLayer.Connection.Transactions;
     using System.Security.Policy;
-    using CylaLia.ProcessForce.API.Core.Services.EventsManagement;
     using INavigationPaneState = API.UDO.INavigationPaneState;
     using DocumentNavigationPaneState = API.UDO.DocumentNavigationPaneState;
 

@@ -1,7 +1,6 @@
 namespace CylaLia.ProcessForce.API.Core
 {
     using PostSharp.Patterns.Diagnostics;
-    using CylaLia.ProcessForce.API.UDO;
     public static class UDOExtensions
     {
         /// <summary>

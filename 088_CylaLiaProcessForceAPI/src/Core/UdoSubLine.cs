@@ -1,4 +1,3 @@
-using CylaLia.ProcessForce.API.NonDBModels;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Patterns.Diagnostics.Custom;
 

@@ -1,7 +1,6 @@
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CoreCalc;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,7 +5,6 @@ using CylaLia.ProcessForce.API.Core;
 using System;
 using CylaLia.Core.DI;
 using CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails;
-using CylaLia.ProcessForce.API.Admin;
 
 #endregion
 

@@ -1,6 +1,5 @@
 using CylaLia.AppEngine.DataAnnotations;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents._Other_.ScrapRegister;
 using System;
 
 namespace CylaLia.ProcessForce.API.Documents

@@ -1,6 +1,4 @@
-using CylaLia.Core.Attributes.DataBinding;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Log;
 using PostSharp.Patterns.Diagnostics;
 using SAPbouiCOM;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Log;
 using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;
 

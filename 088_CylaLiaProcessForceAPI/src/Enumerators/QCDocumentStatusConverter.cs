@@ -1,4 +1,3 @@
-using CylaLia.ProcessForce.API.Database.Utils;
 
 
 namespace CylaLia.ProcessForce.API.Enumerators

@@ -1,17 +1,7 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Metadata;
-using CylaLia.Core.DI.Database.Queries;
-using CylaLia.Core.DI.Database.Settings;
-using CylaLia.Core.DI.Data;
-using CylaLia.Core.Helpers;
 using CylaLia.ProcessForce.API.Documents.Inventory;
-using CylaLia.ProcessForce.API.Documents.IntegrationServices;
-using CylaLia.ProcessForce.API.Documents.IntegrationServices.Joiner;
-using CylaLia.ProcessForce.API.Documents.IntegrationServices.Spliter;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.ItemManagers;
 using CylaLia.ProcessForce.API.Tools;
-using CylaLia.ProcessForce.API.Tools.Language;
 using System;
 using System.Collections.Generic;
 using SAPbobsCOM;

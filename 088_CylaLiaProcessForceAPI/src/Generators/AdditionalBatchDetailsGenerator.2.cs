@@ -3,7 +3,7 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails;
 using CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using System;
 
 namespace CylaLia.ProcessForce.API.Generators

@@ -1,7 +1,6 @@
 using System;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Exceptions;
-using CylaLia.Core.Generic;
 using CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails;
 using CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails;
 using SAPbobsCOM;

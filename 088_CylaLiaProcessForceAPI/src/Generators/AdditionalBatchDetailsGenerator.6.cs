@@ -5,14 +5,9 @@ namespace CylaLia.ProcessForce.API.Generators
     using CylaLia.Core.Connection;
     using CylaLia.Core.DI.Database;
     using CylaLia.Core.Exceptions;
-    using CylaLia.ProcessForce.API.Documents._Base_;
-    using CylaLia.ProcessForce.API.Documents._Logic_;
     using CylaLia.ProcessForce.API.Documents._Other_;
     using CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails;
-    using CylaLia.ProcessForce.API.Generators.Base;
-    using CylaLia.ProcessForce.API.Models;
-    using CylaLia.ProcessForce.API.Queries.Query;
-    using CylaLia.ProcessForce.API.Translation;
+    using static CylaLia.ProcessForce.API.Queries.Query;
     using PostSharp.Patterns.Diagnostics;
     using SAPbobsCOM;
 

@@ -2,7 +2,6 @@ using System;
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Tools;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.DataAccessors.ORM.StructureMap;
 using CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails;
 using CylaLia.ProcessForce.API.Core.Factory;
 using SAPbobsCOM;

@@ -4,7 +4,7 @@ namespace CylaLia.ProcessForce.API.Generators
     using CylaLia.Core.Connection;
     using CylaLia.Core.DI.Database;
     using CylaLia.Core.Translations;
-    using CylaLia.ProcessForce.API.Queries.Query;
+    using static CylaLia.ProcessForce.API.Queries.Query;
     using PostSharp.Patterns.Diagnostics;
     
     

@@ -10,7 +10,6 @@ namespace CylaLia.ProcessForce.API.Generators
     using CylaLia.ProcessForce.API.Queries;
     using CylaLia.ProcessForce.API.Tools;
     using CylaLia.Core.Translations;
-    using CylaLia.Core.Common;
     using CylaLia.Core.Connection;
     using SAPbouiCOM;
     using System;

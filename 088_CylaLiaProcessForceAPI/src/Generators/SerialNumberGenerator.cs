@@ -10,7 +10,7 @@ using CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest2
 using CylaLia.ProcessForce.API.Documents.SerialTemplate;
 using CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;
 using System.Collections.Generic;

@@ -4,13 +4,9 @@ using NLog;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections.Generic;
-using CylaLia.Core.CylaLiaService;
 using System.Net.Http;
-using CylaLia.Core.Helpers;
 using Newtonsoft.Json;
-using CylaLia.LabelPrinting.WebApiData.RequestBodies;
 using CylaLia.LabelPrinting.WebApiData;
-using CylaLia.Core.Services;
 using CylaLia.LabelPrinting.WebApiClient;
 
 namespace CylaLia.ProcessForce.API.PrintLabels

@@ -1,10 +1,8 @@
 using CylaLia.Core.Connection;
-using CylaLia.Core.SharedCode;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.Calendars.ResourceCalendar;
 using CylaLia.ProcessForce.API.Scheduling.Core;
-using CylaLia.ProcessForce.API.Scheduling.GantChart;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections.Generic;

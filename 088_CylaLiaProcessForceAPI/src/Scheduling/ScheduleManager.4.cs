@@ -2,37 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using CylaLia.ProcessForce.API.Bin.Machines;
-using CylaLia.ProcessForce.API.Calendar;
-using CylaLia.ProcessForce.API.Config;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.API;
-using CylaLia.ProcessForce.API.DataBridge.QueryService;
-using CylaLia.ProcessForce.API.DataLayers.Catalogs.Routing.BillOfMaterialsRevision;
-using CylaLia.ProcessForce.API.DataLayers.SYS;
-using CylaLia.ProcessForce.API.Dataset;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
-using CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Processes;
-using CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Processes.Stock;
-using CylaLia.ProcessForce.API.Documents.SalesOrder;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Exceptions.Scheduler;
-using CylaLia.ProcessForce.API.ExceptionsHandling;
-using CylaLia.ProcessForce.API.Globals;
-using CylaLia.ProcessForce.API.Helpers;
-using CylaLia.ProcessForce.API.Items.BillOfMaterial;
-using CylaLia.ProcessForce.API.Items.Resources;
-using CylaLia.ProcessForce.API.Items.Routing.RoutingGroup;
-using CylaLia.ProcessForce.API.Items.Routing.RoutingOperation;
-using CylaLia.ProcessForce.API.Outbox;
 using CylaLia.ProcessForce.API.Queries;
-using CylaLia.ProcessForce.API.Scheduling.Graph;
-using CylaLia.ProcessForce.API.Utility;
 using PostSharp.Patterns.Diagnostics;
 using Buffer = CylaLia.ProcessForce.API.Bin.Buffer;
 using T = CylaLia.ProcessForce.API.Translation.Translation;
-using CylaLia.ProcessForce.API.AuditTrail;
 
 namespace CylaLia.ProcessForce.API.Scheduling
 {

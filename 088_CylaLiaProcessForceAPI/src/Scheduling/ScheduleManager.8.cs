@@ -1,20 +1,14 @@
 using System;
 using System.Linq;
-using CylaLia.Core.Collections.Generic;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.UI.Tools;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Utils;
-using CylaLia.ProcessForce.Scheduling.Resource;
 using CylaLia.ProcessForce.Scheduling.Task;
 using PostSharp.Patterns.Diagnostics;
-using QuickGraph.Algorithms.TopologicalSort.SourceFirst;
 using CylaLia.ProcessForce.API.Queries;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.Scheduling;
-using CylaLia.ProcessForce.API.Scheduling.DataModel;
 using Newtonsoft.Json;
 
 namespace CylaLia.ProcessForce.API.Scheduling

@@ -9,10 +9,6 @@ using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Scheduling.Helpers;
 using CylaLia.ProcessForce.API.Services;
-using CylaLia.ProcessForce.API.UDT;
-using QuickGraph;
-using QuickGraph.Algorithms.RankedShortestPath;
-using QuickGraph.Algorithms.ShortestPath;
 using DateTimeHelper = CylaLia.ProcessForce.API.Scheduling.Helpers.DateTimeHelper;
 namespace CylaLia.ProcessForce.API.Scheduling {
     public partial class ScheduleManager {

@@ -2,30 +2,17 @@ using CylaLia.Core;
 using CylaLia.ProcessForce.API.Core;
 using System;
 using System.Collections.Generic;
-using CylaLia.ProcessForce.API.Documents.Configuration;
 using CylaLia.ProcessForce.API.Core.Factory;
-using CylaLia.ProcessForce.API.DataProcessing.Interfaces.Database;
-using CylaLia.ProcessForce.API.DataProcesses.Database;
-using CylaLia.Core.DI.Database.MetaData.Relations;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.ProcessForce.API.Documents.Resource;
 using ResourceDestination = CylaLia.ProcessForce.API.Documents.Resource.Destination;
 using CylaLia.ProcessForce.API.Scheduling;
-using CylaLia.ProcessForce.Scheduling.Nodes;
-using CylaLia.ProcessForce.API.Documents.Calendar;
-using CylaLia.ProcessForce.API.Barcodes.Common;
 using SAPbobsCOM;
-using CylaLia.ProcessForce.API.Documents.Shared;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
-using CylaLia.ProcessForce.API.MRP;
-using CylaLia.ProcessForce.API.Activities;
-using CylaLia.ProcessForce.API.Documents.Pipeline;
-using CylaLia.ProcessForce.API.Items;
 
 namespace CylaLia.ProcessForce.API.Scheduling
 {
     using Documents.BillOfMaterials;
-    using Documents.ProductionOrder;
 
     public partial class ScheduleManager
     {

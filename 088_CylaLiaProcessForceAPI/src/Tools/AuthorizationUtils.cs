@@ -2,7 +2,6 @@ using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
 using System;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Diagnostics.Loggers;
 
 namespace CylaLia.ProcessForce.API.Tools
 {

@@ -1,9 +1,6 @@
-using CylaLia.ProcessForce.API.Items;
 using System;
 using CylaLia.Core.DI.Database;
 using System.Collections.Generic;
-using CylaLia.Core.DI.Contracts;
-using CylaLia.ProcessForce.API.AutoAllocateBins;
 using System.Linq;
 using CylaLia.Core.DI;
 using CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBasedOnProductionReceipt;

@@ -1,7 +1,4 @@
 using System;
-using CylaLia.Core.Application;
-using CylaLia.ProcessForce.Models;
-using CylaLia.ProcessForce.DI;
 using CylaLia.Core.Exceptions;
 
 

@@ -1,11 +1,7 @@
 using CylaLia.Core.DI;
-using CylaLia.Core.Factories;
 using CylaLia.ProcessForce.API.Documents;
-using CylaLia.ProcessForce.API.Documents.PR;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.ProcessForce.API.Services;
 using StructureMap;
-using CylaLia.ProcessForce.API.Services.Attributes;
 using System.Runtime.CompilerServices;
 using CylaLia.LabelPrinting.WebApiClient;
 using PostSharp.Patterns.Diagnostics;

@@ -1,5 +1,5 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 
 namespace CylaLia.ProcessForce.API.Tools
 {

@@ -1,9 +1,7 @@
 using System;
 using CylaLia.Core.DI.Database;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Queries.Query;
-using CylaLia.ProcessForce.API.Queries.Util;
-using CylaLia.Core.DI.Tools.Extensions;
+using static CylaLia.ProcessForce.API.Queries.Query;
 
 namespace CylaLia.ProcessForce.API.Tools
 {

@@ -1,8 +1,5 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Data_Classses;
-using CylaLia.ProcessForce.API.DatabaseObjects;
-using CylaLia.ProcessForce.API.Documents.ProductionOrders;
 using CylaLia.ProcessForce.API.Queries;
 using CylaLia.ProcessForce.API.Scheduling;
 using System;

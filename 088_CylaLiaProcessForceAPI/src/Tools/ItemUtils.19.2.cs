@@ -1,15 +1,7 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Documents.Production.ProductionOrder;
-using CylaLia.ProcessForce.API.Documents.Technology.Bom;
-using CylaLia.ProcessForce.API.Documents.Technology.Interface;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.StorageLayer;
 using SAPbobsCOM;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Documents.Production.Operations;
-using CylaLia.ProcessForce.API.Documents.Production.Operations.Interfaces;
-using CylaLia.ProcessForce.API.Documents.Production.ProductionOrderReceipt;
-using CylaLia.ProcessForce.API.Documents.Production.ProductionOrderReceipt.Interfaces;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Queries;
 

@@ -2,13 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Enums;
-using CylaLia.ProcessForce.API.Documents.Order;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.NoProcessForceObjectExceptions;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Items.Routing;
-using CylaLia.Core.DI.Database.Settings;
 
 namespace CylaLia.ProcessForce.API.Tools
 {

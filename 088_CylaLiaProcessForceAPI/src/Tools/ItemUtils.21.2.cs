@@ -1,11 +1,7 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Documents;
-using CylaLia.ProcessForce.API.Item;
-using CylaLia.ProcessForce.API.Logistic.Batches;
 using CylaLia.ProcessForce.API.Queries;
 using CylaLia.ProcessForce.API.Queries.Query.WPSearch;
-using CylaLia.ProcessForce.API.Queries.Structures;
-using CylaLia.ProcessForce.API.Queries.Structures.Search;
 using StructureMap;
 
 namespace CylaLia.ProcessForce.API.Tools

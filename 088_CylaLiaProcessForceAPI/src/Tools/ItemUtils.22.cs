@@ -1,13 +1,7 @@
 using System;
-using CylaLia.ProcessForce.API.Database;
-using CylaLia.ProcessForce.API.Tables;
 using SAPbobsCOM;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Documents;
-using CylaLia.ProcessForce.API.Tables.SubItemsInfo;
-using CylaLia.ProcessForce.API.Utils;
-using CylaLia.Core.Helpers;
-using CylaLia.Core.DI.Constants;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Tools

@@ -1,7 +1,6 @@
 using CylaLia.Core.DI.Database;
 using System;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Tools.ObjectId;
 
 namespace CylaLia.ProcessForce.API.Tools
 {

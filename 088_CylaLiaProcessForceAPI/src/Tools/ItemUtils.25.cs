@@ -2,7 +2,7 @@ using CylaLia.Core.DI.Database;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Patterns.Diagnostics.Contexts;
 using PostSharp.Patterns.Diagnostics.RecordBuilders;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.ProcessForce.API.Queries.CostingQueries;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Exceptions;
 using CylaLia.Core.Translations;

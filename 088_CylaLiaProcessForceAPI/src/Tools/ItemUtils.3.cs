@@ -1,18 +1,12 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.CRUDUtils;
-using CylaLia.ProcessForce.API.ItemApi;
-using CylaLia.ProcessForce.API.Planning;
-using CylaLia.ProcessForce.Models.ProcessOrders;
 
 namespace CylaLia.ProcessForce.API.Tools {
-    using CylaLia.ProcessForce.API.ProductionOrders;
 
     using System;
     using System.Runtime.CompilerServices;
 
     using global::PostSharp.Patterns.Diagnostics;
 
-    using CylaLia.ProcessForce.WIP;
 
     public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils {
         /// <summary>

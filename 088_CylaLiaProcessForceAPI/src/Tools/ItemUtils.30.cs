@@ -1,5 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.ItemDefinition;
 
 namespace CylaLia.ProcessForce.API.Tools
 {

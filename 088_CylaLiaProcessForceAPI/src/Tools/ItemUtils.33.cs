@@ -1,6 +1,3 @@
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Tools.Items;
-using CylaLia.Core.UI.Extensions;
 using System;
 using Newtonsoft.Json;
 using CylaLia.ProcessForce.API.Core;

@@ -1,6 +1,4 @@
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Models;
 using CylaLia.ProcessForce.API.Queries;
 using PostSharp.Patterns.Diagnostics;
 

@@ -1,6 +1,5 @@
 using System;
 using CylaLia.Core.DI;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.ProcessForce.API.Documents;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Documents.ItemDetails;

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.Core.MasterData;
 using CylaLia.Core.DI;
 using CylaLia.Core;
-using CylaLia.ProcessForce.API.Commands;
 namespace CylaLia.ProcessForce.API.Tools
 {
 	public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils

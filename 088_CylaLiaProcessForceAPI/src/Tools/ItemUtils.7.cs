@@ -1,6 +1,5 @@
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Technology;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Linq.Expressions;

@@ -7,7 +7,6 @@ using System.Linq;
 namespace CylaLia.ProcessForce.API.Tools
 {
     using CylaLia.ProcessForce.API.Queries.CostingQueries;
-    using Core.DI.Database;
     using PostSharp.Patterns.Diagnostics;
 
     public class ItemUtils : global::CylaLia.Core.DI.Tools.ItemUtils

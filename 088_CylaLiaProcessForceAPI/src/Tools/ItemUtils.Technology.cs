@@ -1,6 +1,5 @@
-using CylaLia.ProcessForce.API.Objects.Technology;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using CylaLia.Core.DI;
 
 namespace CylaLia.ProcessForce.API.Tools

@@ -1,6 +1,3 @@
-using CylaLia.Core.Application;
-using CylaLia.ProcessForce.Models;
-using CylaLia.ProcessForce.DI;
 
 namespace CylaLia.ProcessForce.API.Tools
 {

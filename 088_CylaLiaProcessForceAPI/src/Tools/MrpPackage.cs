@@ -1,10 +1,6 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Logic;
 using CylaLia.ProcessForce.API.Core.InternalShema;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
-using CylaLia.ProcessForce.API.Tools.MRP.Results;
-using CylaLia.ProcessForce.Models;
-using ExcelLibrary.SpreadSheet;
 using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;
 

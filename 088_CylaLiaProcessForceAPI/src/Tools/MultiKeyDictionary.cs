@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.Core.Logging;
 
 namespace CylaLia.ProcessForce.API.Tools {
     public class MultiKeyDictionary<K1, K2, K3, V> : Dictionary<K1, MultiKeyDictionary<K2, K3, V>> {

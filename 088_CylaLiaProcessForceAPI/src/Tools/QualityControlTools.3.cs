@@ -1,14 +1,7 @@
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.QueryBuilder;
-using CylaLia.Core.DI.TableInternal;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Documents.QualityControl;
-using CylaLia.ProcessForce.API.Master_Data.ProductionOrders;
-using CylaLia.ProcessForce.API.Master_Data.QualityControl;
-using CylaLia.ProcessForce.API.UDO;
-using CylaLia.ProcessForce.API.UDO.QualityControl;
-using CylaLia.ProcessForce.API.UDO.QualityInspection;
 using CylaLia.ProcessForce.Scheduling;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Patterns.Diagnostics.Contexts;

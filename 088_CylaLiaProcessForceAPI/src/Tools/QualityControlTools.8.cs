@@ -1,4 +1,3 @@
-using ExcelLibrary.SpreadSheet;
 
 namespace CylaLia.ProcessForce.API.Tools
 {

@@ -4,27 +4,18 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Exceptions;
-using CylaLia.Core.Helpers;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Documents.Resource;
 using CylaLia.ProcessForce.API.Scheduling;
-using CylaLia.ProcessForce.API.Scheduling.BryntumSchedulingData;
-using CylaLia.ProcessForce.API.Scheduling.CapacityPlanner;
 using CylaLia.ProcessForce.API.Scheduling.Gantt;
-using CylaLia.ProcessForce.API.Scheduling.Graphs;
-using CylaLia.ProcessForce.API.Scheduling.ResourceCalendars;
-using CylaLia.ProcessForce.API.Scheduling.Scheduler;
-using CylaLia.ProcessForce.API.System.Settings;
 using CylaLia.ProcessForce.API.Tools.Converters;
-using CylaLia.ProcessForce.API.WorkCenter;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Patterns.Diagnostics.Custom;
 using PostSharp.Patterns.Diagnostics.Formatters;
 using System.Xml.Serialization;
-using CylaLia.ProcessForce.API.Scheduling.BryntomSchedulingData;
 
 namespace CylaLia.ProcessForce.API.Tools
 {

@@ -3,7 +3,6 @@ using CylaLia.Core.DI;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.Time;
 
 namespace CylaLia.ProcessForce.API.Tools {
 

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.DataTables;
-using CylaLia.ProcessForce.API.DataTables.Helpers;
 using CylaLia.ProcessForce.API.Exceptions;
 
 namespace CylaLia.ProcessForce.API.Tools

@@ -1,26 +1,12 @@
 using CylaLia.ProcessForce.API.Documents;
-using CylaLia.ProcessForce.API.Documents.Base;
 using SAPbobsCOM;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Accounting;
 
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Actions.Inventory;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Actions.Inventory.GL;
-using CylaLia.Core.DI.Database.UnlockOptions;
-using CylaLia.ProcessForce.API.Actions.Inventory.StockValueCorrection;
-using CylaLia.ProcessForce.API.Actions.Inventory.ActionResults;
-using CylaLia.ProcessForce.API.Actions.Inventory.Cache;
-using CylaLia.ProcessForce.API.Actions.CalculateQuantityStochasticApproach;
 using System.ComponentModel;
 
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Actions.CreateAdjustment.ActionResults;
 using static CylaLia.ProcessForce.API.Actions.CreateAdjustment.CreateAdjustment;
-using CylaLia.ProcessForce.API.Actions.CreateAdjustment.Classes;
-using CylaLia.ProcessForce.API.Custom;
-using CylaLia.Core.Standard;
 
 namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
 {

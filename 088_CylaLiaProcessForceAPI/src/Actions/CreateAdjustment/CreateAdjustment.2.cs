@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using SAPbouiCOM;
 
 using SAPbobsCOM;
@@ -12,11 +12,9 @@ using CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Helpers;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.Helpers;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
 using CylaLia.ProcessForce.API.Tools.ManufacturingOrderTools;
 using CylaLia.ProcessForce.API.UI;
-using CylaLia.ProcessForce.API.Core.XML.SDK;
 
 namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
 {

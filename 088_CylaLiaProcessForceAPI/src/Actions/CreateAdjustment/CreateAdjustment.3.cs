@@ -4,14 +4,9 @@
 namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
 {
     using CylaLia.Core.DI.Database;
-    using CylaLia.ProcessForce.API.Actions.Explosion;
-    using CylaLia.ProcessForce.API.Actions.GetScrapForManufacturingOrder;
-    using CylaLia.ProcessForce.API.Actions.SetScrapToManufacturingOrder;
     using CylaLia.ProcessForce.API.Core;
-    using CylaLia.ProcessForce.API.Documents.Adjustment;
     using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
     using CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Helpers;
-    using CylaLia.ProcessForce.Definitions.Queries;
 
     using SAPbobsCOM;
 

@@ -8,15 +8,9 @@ using CylaLia.ProcessForce.API.Queries.ItemDetails;
 using CylaLia.ProcessForce.API.Tools;
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Tools;
-using ExcelLibrary.SpreadSheet;
 using SAPbobsCOM;
-using CylaLia.ProcessForce.API.SAPQueriesAssistance.FilterExtension;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.EventHandlers.Utils;
-using CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.AdjustmentEnums;
-using CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.AdjustmentHelpStructures;
-using CylaLia.ProcessForce.API.Queries.GeneratePurchasingPlan;
-using CylaLia.Core.DI.Documents;
+using static CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.AdjustmentEnums;
 
 namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
 {

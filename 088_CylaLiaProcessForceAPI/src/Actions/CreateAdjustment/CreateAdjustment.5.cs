@@ -1,6 +1,5 @@
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Helpers;
 using CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;

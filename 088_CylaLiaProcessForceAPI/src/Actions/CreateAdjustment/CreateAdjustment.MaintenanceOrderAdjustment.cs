@@ -5,15 +5,8 @@ using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
 using SAPbobsCOM;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
-using CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IssueForProduction;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Documents;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.ServiceRequestNote;
-using CylaLia.Core.DataBinding;
-using Dynamic.Tables;
 using CylaLia.ProcessForce.API.Exceptions;
 using System.Collections.Generic;
-using CylaLia.ProcessForce.API.Logistics;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Activity;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
 
 namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment

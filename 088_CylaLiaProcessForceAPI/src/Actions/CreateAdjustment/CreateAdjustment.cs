@@ -9,26 +9,16 @@ using ManufacturingOrder = CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures;
 using CylaLia.Core.Connection.Transaction;
-using CylaLia.Core.DI.BaseDocuments;
 using CylaLia.ProcessForce.API.Documents;
 using CylaLia.ProcessForce.API.Exceptions;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Messaging;
 using CylaLia.Core;
 using CylaLia.Core.DI;
-using CylaLia.ProcessForce.Messages.MOCompleteAssembly;
-using CylaLia.Core.Helpers;
-using CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.AdjustmentEnums;
+using static CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.AdjustmentEnums;
 using Node = CylaLia.ProcessForce.API.Documents.Bom.Node;
-using CylaLia.ProcessForce.API.Documents.Bom.Enums;
-using CylaLia.ProcessForce.API.ProductionPlanning;
-using CylaLia.ProcessForce.API.Exceptions.MessageGenerator;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.Helpers;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
-using CylaLia.Core.DI.MasterData;
 using MOR = CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.MaintenanceOrder;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceReport.Helpers;
 
 namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
 {

@@ -1,6 +1,6 @@
 using CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.JournalEntries;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using SAPbobsCOM;
 using System;
 using System.Collections.Generic;

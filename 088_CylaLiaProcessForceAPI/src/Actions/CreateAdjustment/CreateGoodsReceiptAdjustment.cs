@@ -6,7 +6,6 @@ using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Tools.Accounting;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.WhseJournal;
-using CylaLia.ProcessForce.API.Aspects;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Tools;

@@ -1,5 +1,5 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.AdjustmentEnums;
+using static CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.AdjustmentEnums;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;

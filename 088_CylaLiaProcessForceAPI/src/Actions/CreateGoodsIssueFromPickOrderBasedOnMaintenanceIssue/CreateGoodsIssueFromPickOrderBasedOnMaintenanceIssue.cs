@@ -7,7 +7,6 @@ using CylaLia.Core.DI.Tools;
 using CylaLia.Core.DI.Tools.Accounting;
 using CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.WhseJournal;
 using CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBasedOnProductionReceipt;
-using CylaLia.ProcessForce.API.Actions.Exceptions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Documents.PickOrder;

@@ -2,18 +2,9 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
 {
     using System.Linq;
     using CylaLia.Core.DI.Database;
-    using CylaLia.ProcessForce.API.Actions.ProductionReceipt;
-    using CylaLia.ProcessForce.API.Actions.QueueNotification;
-    using CylaLia.ProcessForce.API.Actions.QueueNotification.Handlers;
-    using CylaLia.ProcessForce.API.CloneExtensions;
     using CylaLia.ProcessForce.API.Core;
-    using CylaLia.ProcessForce.API.Documents.Implementation;
-    using CylaLia.ProcessForce.API.Documents.UDO.UDT;
     using CylaLia.ProcessForce.API.Enumerators;
-    using CylaLia.ProcessForce.API.Globals;
     using CylaLia.ProcessForce.API.Queries;
-    using CylaLia.ProcessForce.API.Utils;
-    using DocumentLines.MaterialIssues.Implementation;
     using SAPbobsCOM;
     using Tools;
 

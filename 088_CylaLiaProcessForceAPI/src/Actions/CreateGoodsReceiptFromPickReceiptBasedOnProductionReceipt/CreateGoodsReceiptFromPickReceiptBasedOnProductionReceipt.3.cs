@@ -1,9 +1,7 @@
 using CylaLia.Core.DI.Database;
 using SAPbobsCOM;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.Core.Extensions;
-using CylaLia.Core.DI.Database.Parameters;
-using CylaLia.ProcessForce.Models.DocumentDimensions;
+using static CylaLia.Core.DI.Database.Parameters;
 using CylaLia.Core.DI.Tools;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.Core.Connection;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Translations;
-using CylaLia.ProcessForce.API.Actions.Exceptions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Documents.OperationTimeRecording;

@@ -4,8 +4,6 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickOrderForMaintenanceIssue
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using CylaLia.ProcessForce.API.Audit;
-    using CylaLia.ProcessForce.API.Code.Infrastructure.Log;
     using CylaLia.ProcessForce.API.Core;
     using CylaLia.ProcessForce.API.Documents.PickOrder;
     using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;

@@ -4,7 +4,7 @@ using System.Linq;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Connection;
 using SAPbobsCOM;
-using CylaLia.ProcessForce.API.Tools.ItemUtils;
+using static CylaLia.ProcessForce.API.Tools.ItemUtils;
 using CylaLia.Core.Exceptions;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Enumerators;

@@ -1,6 +1,5 @@
 using CylaLia.Core.DI.Database;
 using SAPbobsCOM;
-using CylaLia.Core.Helpers;
 
 
 namespace CylaLia.ProcessForce.API.Assigners.Base

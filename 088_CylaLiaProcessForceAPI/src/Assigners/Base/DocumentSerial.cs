@@ -1,4 +1,3 @@
-using CylaLia.ProcessForce.API.Common.Interfaces;
 
 namespace CylaLia.ProcessForce.API.Assigners.Base {
     /// <summary>

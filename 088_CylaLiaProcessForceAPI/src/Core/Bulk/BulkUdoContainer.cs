@@ -9,11 +9,7 @@ using CylaLia.Core.Connection;
 using System.Reflection;
 using CylaLia.ProcessForce.API.Core.InternalShema;
 using System.Data;
-using CylaLia.Core.Helpers;
-using CylaLia.ProcessForce.API.Core.Config;
-using CylaLia.Core.DependencyInjection;
 using CylaLia.Core.DI.Database.Bulk;
-using CylaLia.ProcessForce.API.Mappers;
 using NLog;
 using System.Diagnostics;
 

@@ -7,11 +7,7 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.Connection;
 using CylaLia.ProcessForce.API.Core.InternalShema;
 using System.Data;
-using CylaLia.Core.Helpers;
-using CylaLia.ProcessForce.API.Core.Config;
-using CylaLia.Core.DependencyInjection;
 using CylaLia.Core.DI.Database.Bulk;
-using CylaLia.ProcessForce.API.Mappers;
 using NLog;
 
 namespace CylaLia.ProcessForce.API.Core.Bulk

@@ -3,11 +3,7 @@ using CylaLia.AppEngine.DataAnnotations;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Connection;
 using CylaLia.ProcessForce.API.Core.InternalShema;
-using CylaLia.Core.Helpers;
-using CylaLia.ProcessForce.API.Core.Config;
-using CylaLia.Core.DependencyInjection;
 using CylaLia.Core.DI.Database.Bulk;
-using CylaLia.ProcessForce.API.Mappers;
 using NLog;
 
 namespace CylaLia.ProcessForce.API.Core.Bulk

@@ -1,4 +1,3 @@
-using CylaLia.Core.DI.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using CylaLia.ProcessForce.API.Attributes;
-using CylaLia.ProcessForce.API.Core.InternalDatabase;
-using CylaLia.ProcessForce.API.Core.Logging;
 using CylaLia.ProcessForce.API.Core.Structures;
 using PostSharp.Patterns.Diagnostics;
 

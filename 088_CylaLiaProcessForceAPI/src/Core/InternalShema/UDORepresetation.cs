@@ -1,10 +1,6 @@
-using CylaLia.BaseLayer.Core.Exceptions;
 using CylaLia.BaseLayer.Tools;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core.Helpers;
-using CylaLia.Core.Logging;
-using CylaLia.ProcessForce.API.Core.Temporary.UDOXmlStructure;
 using CylaLia.ProcessForce.API.Exceptions;
 using SAPbobsCOM;
 using System;

@@ -1,12 +1,9 @@
 using CylaLia.BaseLayer.Tools;
 using CylaLia.ProcessForce.API.Core.InternalShema;
-using CylaLia.ProcessForce.API.UDO;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.IO;
-using CylaLia.ProcessForce.API.Core.InternalShema.NavigationGraph;
 using PostSharp.Patterns.Diagnostics;
-using QuickGraph;
 
 
 namespace CylaLia.ProcessForce.API.Core.Provider

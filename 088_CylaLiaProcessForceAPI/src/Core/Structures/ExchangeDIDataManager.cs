@@ -1,5 +1,3 @@
-using CylaLia.ProcessForce.API.Core.Enumerations;
-using CylaLia.ProcessForce.API.Core.Services;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -3,16 +3,8 @@ using System.Data.Common;
 using System.Drawing;
 
 using CylaLia.Core.UI.Disposable;
-using CylaLia.Core.UI.Disposable.Components;
 using CylaLia.Core.UI.Disposable.Controls;
 using CylaLia.Core.UI.Disposable.DataSources;
-using CylaLia.Core.UI.Disposable.Forms;
-using CylaLia.Core.UI.Disposable.Styles;
-using CylaLia.Core.UI.Disposable.Tools;
-using CylaLia.Core.UI.Disposable.Tools._DisposableApplication;
-using CylaLia.Core.UI.Disposable.Tools.ForeignKeyChoose;
-using CylaLia.Core.UI.Disposable.Tools.matrixButtonPanel;
-using CylaLia.Core.UI.Disposable.Tools.MultiSelectNavigator;
 
 namespace CylaLia.ProcessForce.API.Core.Structures
 {

@@ -2,11 +2,6 @@ using System;
 using System.Text;
 
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Core.Collections;
-using CylaLia.ProcessForce.API.Core.Generic;
-using CylaLia.ProcessForce.API.Core.Extensions;
-using CylaLia.ProcessForce.API.Core.UserFields;
-using CylaLia.ProcessForce.API.Core.Abstract;
 using PostSharp.Extensibility;
 using PostSharp.Patterns.Diagnostics;
 

@@ -1,16 +1,11 @@
 #pragma warning disable 1591
 #pragma warning disable 436
-using CylaLia.Core.Helpers;
-using CylaLia.ProcessForce.API.Core.UDO;
 using CylaLia.ProcessForce.API.Core.InternalShema;
 using CylaLia.ProcessForce.API.Core.Temporary;
 using CylaLia.ProcessForce.API.Core.Temporary.DbObjectInfo;
-using CylaLia.ProcessForce.API.Core.Query;
 using CylaLia.ProcessForce.API;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Constants;
-using CylaLia.Core.DI.CompanyStructure;
 using CylaLia.Core;
 
 namespace CylaLia.ProcessForce.API.Core.Temporary

@@ -1,5 +1,5 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Queries.Query;
+using static CylaLia.Core.DI.Queries.Query;
 using CylaLia.Core.DI.Tools;
 using CylaLia.Core.DI.Tools.Accounting;
 using CylaLia.ProcessForce.API.Configuration;

@@ -1,12 +1,8 @@
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Costing.New.CostedBillOfMaterials;
-using CylaLia.ProcessForce.API.Costing.New.DataInitializers;
-using CylaLia.ProcessForce.API.Costing.New.Settings;
 using CylaLia.ProcessForce.API.Costing.New.Stores;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Documents.Costing.ItemCosting;
 using CylaLia.ProcessForce.API.Queries;
-using CylaLia.ProcessForce.API.Utils;
 using Force.DeepCloner;
 using System;
 using System.Linq;

@@ -2,7 +2,6 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Costing.New.Calculator;
 using CylaLia.ProcessForce.API.Costing.New.Stores;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
-using CylaLia.ProcessForce.API.Repositories;
 using Newtonsoft.Json;
 using PostSharp.Patterns.Diagnostics;
 using StructureMap;

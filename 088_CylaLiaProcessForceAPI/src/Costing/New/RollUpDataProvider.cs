@@ -1,13 +1,9 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DocumentsAddon;
 using CylaLia.Core.Exceptions;
-using CylaLia.Core.Tools.ExceptionsHandling;
 using CylaLia.ProcessForce.API.Costing.New.Stores;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Queries;
-using CylaLia.ProcessForce.API.Queries.Common;
-using CylaLia.ProcessForce.API.Queries.Query;
-using CylaLia.ProcessForce.API.Translation;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using StructureMap;
 using System;
 using System.Collections;
@@ -17,10 +13,8 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.Core.Application;
 using System.Collections.Concurrent;
 using System.Data;
-using CylaLia.ProcessForce.API.Costing.New.Model;
 
 namespace CylaLia.ProcessForce.API.Costing.New
 {

@@ -1,5 +1,4 @@
 using CylaLia.ProcessForce.API.Costing.New.Calculator;
-using CylaLia.ProcessForce.API.Costing.New.RollUpDBQueries;
 using CylaLia.ProcessForce.API.Documents.Costing.CostsComparison;
 using CylaLia.ProcessForce.API.Documents.Costing.ItemCosting;
 using PostSharp.Patterns.Diagnostics;

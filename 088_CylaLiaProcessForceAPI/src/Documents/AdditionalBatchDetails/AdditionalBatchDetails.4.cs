@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 
 using CylaLia.Core.AppEngine.Jobs;
-using CylaLia.Core.DataBinding;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails.BatchAttachments;
-using CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails.BatchPropeties;
 using CylaLia.ProcessForce.API.Generators;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 
 using SAPbouiCOM;
 

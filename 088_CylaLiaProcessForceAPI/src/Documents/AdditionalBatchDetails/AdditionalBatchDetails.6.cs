@@ -4,7 +4,6 @@ using System.Linq;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Resources.System;
 using SAPbouiCOM;
 
 namespace CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails

@@ -1,14 +1,8 @@
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core.Tools;
-using CylaLia.ProcessForce.API.Application;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.ProductionOrders.ProductionOrder;
 using CylaLia.ProcessForce.API.Generators;
-using CylaLia.ProcessForce.API.Helpers;
-using CylaLia.ProcessForce.API.Resources;
-using CylaLia.ProcessForce.API.Validate;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;
 using SAPbouiCOM;

@@ -1,15 +1,10 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Attributes;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.UDTandUDO;
 using CylaLia.Core.DI;
-using CylaLia.Core.DI.Interfaces;
-using CylaLia.Core.DI.Repository;
 using CylaLia.Core;
 using CylaLia.Core.UI;
-using CylaLia.Core.Support;
 using CylaLia.Core.UI.Forms;
 using PostSharp.Patterns.Diagnostics.Formatters;
 using PostSharp.Patterns.Diagnostics;
@@ -18,9 +13,7 @@ namespace  CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails
 {
     using CT = CylaLia.Core;
     using CylaLia.ProcessForce.API;
-    using CylaLia.ProcessForce.API.Utils;
     using CylaLia.ProcessForce.API.Documents;
-    using CylaLia.ProcessForce.API.Accessors;
 	using CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails;
 	using PostSharp.Aspects;
 	using PostSharp.Serialization;

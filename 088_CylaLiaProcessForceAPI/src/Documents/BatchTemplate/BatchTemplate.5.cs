@@ -1,18 +1,9 @@
 using System;
 
 using static System.String;
-using DeepCloner.TopLevel;
 
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.ORM;
-using CylaLia.Core.DI.Database.Queries;
-using CylaLia.Core.DI.Database.Paging;
-using CylaLia.Core.DI.Database.ORM.CollectionPaging;
-using CylaLia.Core.ExpressionToClauseTranslation;
-using CylaLia.Core.ExpressionToClauseTranslation.Queries;
-using CylaLia.Core.ExpressionToClauseTranslation.Inspection;
-using CylaLia.Core.ExpressionExtensions;
 using CylaLia.Core.DI.Attributes;
 using PostSharp.Serialization;
 

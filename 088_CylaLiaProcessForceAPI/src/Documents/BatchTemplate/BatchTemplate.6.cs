@@ -1,15 +1,9 @@
 using System;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.SpecialFields;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.ProcessForce.API.Documents;
-using CylaLia.ProcessForce.API.Documents.Activity;
-using CylaLia.ProcessForce.API.Utils.ExceptionsHandling;
-using CylaLia.Core.UDO;
-using CylaLia.Core.UDO.Attributes;
-using CylaLia.Core.Factory;
 
 namespace CylaLia.ProcessForce.API.Documents.BatchTemplate
 {

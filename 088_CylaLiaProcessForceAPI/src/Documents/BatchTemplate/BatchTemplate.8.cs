@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.QueryHolders;
 using CylaLia.ProcessForce.API.Generators;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.Translations;

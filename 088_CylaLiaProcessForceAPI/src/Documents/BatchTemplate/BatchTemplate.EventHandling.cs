@@ -3,9 +3,6 @@ namespace CylaLia.ProcessForce.API.Documents.BatchTemplate
     using System;
     using CylaLia.Core.DI.Attributes;
     using CylaLia.Core.DI.Database;
-    using CylaLia.Core.DI.Database.EventHandling;
-    using CylaLia.Core.DI.Database.EventHandling.Filters;
-    using CylaLia.Core.DI.Database.EventHandling.UDO;
     using PostSharp.Patterns.Diagnostics;
     
     internal partial class BatchTemplate

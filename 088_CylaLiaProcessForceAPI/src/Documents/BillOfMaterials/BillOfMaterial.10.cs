@@ -1,8 +1,6 @@
 using System.Linq;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Services.DataContracts;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Events;
 using CylaLia.ProcessForce.API.Queries.Scheduling;
 using CylaLia.ProcessForce.Scheduling.Task;
 using PostSharp.Patterns.Diagnostics;

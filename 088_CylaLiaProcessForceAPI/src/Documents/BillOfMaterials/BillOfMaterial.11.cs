@@ -3,7 +3,6 @@ using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Queries.CostedBillOfMaterials;
-using CylaLia.ProcessForce.API.Queries.ManufacturingOrders;
 using System;
 using System.Collections.Generic;
 using System.Linq;

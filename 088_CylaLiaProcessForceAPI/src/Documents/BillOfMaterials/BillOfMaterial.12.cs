@@ -9,16 +9,12 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.Exceptions;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Tables.UserFields;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
-using CylaLia.ProcessForce.API.Helpers;
-using CylaLia.ProcessForce.API.Structures;
 using CylaLia.ProcessForce.API.Tools;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Documents._Bill_Of_Materials_.BillOfMaterials.Exceptions;
-using CylaLia.ProcessForce.API.Documents.ManufacturingOrders.ManufacturingOrders.Utils;
 
 namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
 {

@@ -1,13 +1,8 @@
-using CylaLia.Core.DI.Enums;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.Scheduling.Task;
-using CylaLia.ProcessForce.Scheduling.Factories;
-using CylaLia.ProcessForce.Scheduling.Interfaces;
-using CylaLia.ProcessForce.Scheduling.TaskScheduler;
-using CylaLia.ProcessForce.Scheduling.MFO;
 using CylaLia.Core.Translations;
 
 namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials

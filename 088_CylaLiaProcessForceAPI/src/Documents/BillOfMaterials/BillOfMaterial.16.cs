@@ -1,22 +1,14 @@
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Enums;
-using CylaLia.Core2.Functional;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Changes;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Items.Formulas;
-using CylaLia.ProcessForce.API.Items.PlanItemDetails;
 using CylaLia.ProcessForce.API.Queries;
-using CylaLia.ProcessForce.API.Routings.Operations;
-using CylaLia.ProcessForce.API.UI.Grids;
 using SAPbobsCOM;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using CylaLia.Core.Attributes;
 using CylaLia.Core.DI.Attributes;
 
 namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials

@@ -14,14 +14,9 @@ using System.Threading.Tasks;
 using CylaLia.Core.DI.Database;
 using ComboBox = SAPbouiCOM.ComboBox;
 using PostSharp.Aspects;
-using CylaLia.Core.Aspects;
 using CylaLia.Core;
-using CylaLia.ProcessForce.API.DocumentAnnotations;
-using CylaLia.ProcessForce.API.Documents.BillOfMaterials.Enumerators;
-using CylaLia.ProcessForce.API.UI.Tools.Attributes;
 using CylaLia.ProcessForce.Scheduling.Task;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.ProcessForce.API.Helpers;
 
 namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
 {

@@ -7,7 +7,7 @@ using CylaLia.Core.UI;
 using CylaLia.Core.UI.Tools;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials.Synchronization;
-using CylaLia.ProcessForce.API.Tools.ItemUtils;
+using static CylaLia.ProcessForce.API.Tools.ItemUtils;
 using SAPbouiCOM;
 
 namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials

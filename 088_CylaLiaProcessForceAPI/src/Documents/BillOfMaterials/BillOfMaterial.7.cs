@@ -2,17 +2,12 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.MasterData;
-using CylaLia.ProcessForce.API.Utils;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Linq;
 using CylaLia.ProcessForce.Scheduling.Task;
 using CylaLia.ProcessForce.API.Scheduling;
 using CylaLia.ProcessForce.Scheduling;
-using CylaLia.ProcessForce.API.DataHandlers.BillOfMaterials;
-using CylaLia.ProcessForce.API.Documents.ManufacturingOrders;
 using CylaLia.Core.Connection;
 
 namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials

@@ -3,7 +3,6 @@ using CylaLia.ProcessForce.API.Enumerators;
 using System;
 using CylaLia.Core.DI.Database;
 using System.Linq;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.Core.Exceptions;
 using CylaLia.Core.Translations;
 using CylaLia.Core.DI.Tools;

@@ -1,8 +1,5 @@
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.ResourceBookings;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.MenuManager;
-using CylaLia.ProcessForce.API.PickListManagement;
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;
@@ -11,7 +8,6 @@ using System.Threading.Tasks;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.Scheduling.Task;
 using CylaLia.ProcessForce.API.Common;
-using CylaLia.Core.Common;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Tools;
 using PostSharp.Patterns.Diagnostics;

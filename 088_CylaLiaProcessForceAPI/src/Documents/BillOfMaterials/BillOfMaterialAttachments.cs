@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.Core.DataBinding;
 using System.IO;
 using CylaLia.Core;
 using CylaLia.Core.Connection;

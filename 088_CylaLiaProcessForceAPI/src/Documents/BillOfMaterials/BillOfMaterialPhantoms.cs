@@ -4,11 +4,9 @@ using System.Collections.Generic;
 using System.Linq;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core.Extentions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Database;
 using CylaLia.Core.Translations;
 using PostSharp.Patterns.Diagnostics;
 

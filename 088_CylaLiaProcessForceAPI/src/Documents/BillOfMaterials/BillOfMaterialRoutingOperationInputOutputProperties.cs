@@ -9,12 +9,9 @@ using CylaLia.Core.DI;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.OperationInOutProperty;
-using CylaLia.ProcessForce.API.Constants;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.Infrastructure.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
 {

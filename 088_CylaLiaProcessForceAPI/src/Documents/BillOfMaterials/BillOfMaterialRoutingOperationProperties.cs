@@ -1,6 +1,5 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Messages;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Documents.OperationProperty;
@@ -15,7 +14,6 @@ using DInt = CylaLia.Core.DI.Database;
 using RInt = CylaLia.Core.DI.Relations;
 using CylaLia.ProcessForce.API.Core.Factory;
 using static CylaLia.ProcessForce.API.Core.UDOHelper;
-using CylaLia.ProcessForce.API.Core.TableManagementInfo.Attributes;
 using PostSharp.Patterns.Diagnostics;
 using System.Diagnostics;
 

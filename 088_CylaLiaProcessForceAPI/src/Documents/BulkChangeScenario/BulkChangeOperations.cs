@@ -4,7 +4,7 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Enumerators;
 using System;
-using CylaLia.ProcessForce.API.Tools.ItemUtils;
+using static CylaLia.ProcessForce.API.Tools.ItemUtils;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Extensibility;
 

@@ -1,6 +1,4 @@
-using CylaLia.Core.Attributes.DataSources;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Interface.DataProperties.DataSource;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using System.Collections;
 using System.Collections.Generic;

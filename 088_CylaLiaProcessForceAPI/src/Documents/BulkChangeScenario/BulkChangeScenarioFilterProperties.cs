@@ -3,8 +3,6 @@ using System.Collections;
 
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.SystemObjects;
 using CylaLia.ProcessForce.API.Enumerators;
 using System;
 using PostSharp.Patterns.Diagnostics;

@@ -1,4 +1,3 @@
-using CylaLia.Core.Common.Helpers;
 using CylaLia.Core.DI.Attributes;
 
 namespace CylaLia.ProcessForce.API.Documents.BulkChangeScenario

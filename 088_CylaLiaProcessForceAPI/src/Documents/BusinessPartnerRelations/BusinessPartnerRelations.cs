@@ -1,6 +1,4 @@
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Collections;
-using CylaLia.ProcessForce.API.Accessors;
 using CylaLia.Core.DI.Attributes;
 using System;
 using System.Collections.Generic;

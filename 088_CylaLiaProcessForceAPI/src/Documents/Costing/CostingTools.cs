@@ -6,15 +6,8 @@ using System.Globalization;
 using System.Linq;
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Documents;
-using CylaLia.Core.DI.MasterData;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Logging;
-using CylaLia.ProcessForce.API.MasterData;
 using CylaLia.ProcessForce.API.Queries;
-using CylaLia.ProcessForce.API.Resources;
-using CylaLia.ProcessForce.API.Settings;
-using CylaLia.ProcessForce.API.Utils;
 using SAPbobsCOM;
 
 #endregion

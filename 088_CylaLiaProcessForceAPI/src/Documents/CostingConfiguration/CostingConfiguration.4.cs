@@ -1,7 +1,6 @@
 using System;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Documents.Interfaces;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI;
 

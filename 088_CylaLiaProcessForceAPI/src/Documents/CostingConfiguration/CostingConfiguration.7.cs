@@ -4,7 +4,6 @@ using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.CostingConfiguration;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Generator;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.CostingConfiguration

@@ -5,7 +5,6 @@ using System.Data.Common;
 
 using CylaLia.Core.DI.Tools;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.BaseLayer.Core;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Attributes;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.MetaData;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Utils;
 namespace CylaLia.ProcessForce.API.Documents.ExpiryDateEvalTemplate
 {
 	[RequireLicence(RequiredLicenceType.ProductionPlanning)]

@@ -6,15 +6,11 @@ using System.Runtime.CompilerServices;
 using System.Xml.Linq;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
-using SAPBobsCOM;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Xtra;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.Documents;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.Core;
-using CylaLia.ProcessForce.DataAccess.QueryManagers;
 
 namespace CylaLia.ProcessForce.API.Documents.HelpConfig
 {

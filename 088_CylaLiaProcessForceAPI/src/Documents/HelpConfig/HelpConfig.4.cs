@@ -1,6 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Core.Collections;
-using CylaLia.ProcessForce.API.Core.Interfaces;
 using System;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;

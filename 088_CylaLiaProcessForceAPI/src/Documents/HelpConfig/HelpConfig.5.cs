@@ -1,10 +1,6 @@
 using System;
 using System.Data.Common;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.BusinessObjectsAddons.FieldDecorators;
-using CylaLia.ProcessForce.API.Core.BusinessObjectsAddons.FieldDecorators.AfterFieldDecorators;
-using CylaLia.ProcessForce.API.Core.BusinessObjectsAddons.FieldDecorators.BeforeFieldDecorators;
-using CylaLia.ProcessForce.API.Core.ValidationAddon;
 using CylaLia.Core.DI.Attributes;
 
 namespace CylaLia.ProcessForce.API.Documents.HelpConfig

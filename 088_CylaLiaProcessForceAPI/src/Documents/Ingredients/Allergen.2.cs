@@ -1,9 +1,6 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.DataInterfaces.Documents.Ingredient;
-using CylaLia.ProcessForce.API.Documents.Ingredients.Collections;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Models;
 using System;
 
 namespace CylaLia.ProcessForce.API.Documents.Ingredients

@@ -1,19 +1,11 @@
 using System;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.Core.DI.Database;
 using MasterDataScope = CylaLia.ProcessForce.API.Scope.MasterData;
 using ProductionDataScope = CylaLia.ProcessForce.API.Scope.ProductionData;
-using CylaLia.Core.DI.Database.Filtering;
-using CylaLia.ProcessForce.API.Documents.Resources;
-using CylaLia.ProcessForce.API.Scope.ProductionData;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.BOMs;
 using CylaLia.Core.DI.Attributes;
 using System.Runtime.CompilerServices;
-using CylaLia.ProcessForce.API.ResourceCapacity;
-using CylaLia.ProcessForce.API.CalendarManagement;
-using CylaLia.ProcessForce.API.Documents.Inspections;
 using DateTime = System.DateTime;
 
 namespace CylaLia.ProcessForce.API.Documents.Ingredients

@@ -1,7 +1,4 @@
-using CylaLia.AppEngine.DataAnnotations.Inherits;
-using CylaLia.Core.DB;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.ProcessForce.API.Constants;
 using CylaLia.ProcessForce.API.Core;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;

@@ -2,10 +2,7 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Attributes;
 
-using CylaLia.ProcessForce.API.Utils;
-using CylaLia.Core.Query.Select;
 using CylaLia.Core.DI;
-using CylaLia.Core.Query;
 
 
 namespace CylaLia.ProcessForce.API.Documents.Ingredients

@@ -1,8 +1,6 @@
 using System;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Resources.UDTAttributes;
-using CylaLia.ProcessForce.API.Constants;
 using CylaLia.ProcessForce.API.Core;
 using PostSharp.Patterns.Diagnostics;
 

@@ -1,8 +1,6 @@
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Interfaces;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Items;
 using System;
 
 namespace CylaLia.ProcessForce.API.Documents.Ingredients {

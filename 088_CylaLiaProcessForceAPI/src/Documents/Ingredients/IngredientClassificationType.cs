@@ -1,16 +1,8 @@
 using System;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Settings;
 using CylaLia.Core.DI;
-using CylaLia.Core.DI.Common;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Settings.Classes;
-using CylaLia.ProcessForce.API.Utils;
-using CylaLia.ProcessForce.API.Settings;
-using CylaLia.ProcessForce.API.Services.BuildFilter;
-using CylaLia.ProcessForce.API.Classifications;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.ProcessForce.API.Constants;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.Ingredients

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core.Helpers;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.Translations;
 using CylaLia.Core.DI.Attributes;

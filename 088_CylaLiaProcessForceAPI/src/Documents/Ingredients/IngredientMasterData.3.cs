@@ -3,10 +3,7 @@ using CylaLia.Core.DI.Attributes;
 using PostSharp.Patterns.Diagnostics;
 
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Criteria;
-using CylaLia.Core.DI.Database.LinkedLibraries;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.Core.DI.Attributes.ValidationAttributes;
 using IsolationLevel = CylaLia.Core.DI.Database.IsolationLevel;
 using CylaLia.Core;
 

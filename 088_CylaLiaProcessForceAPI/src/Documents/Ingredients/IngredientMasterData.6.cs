@@ -1,18 +1,6 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Databases.UserFields.Validation;
-using CylaLia.Core.Documents;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.Database.Finders;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Providers;
-using CylaLia.ProcessForce.Models;
-using CylaLia.ProcessForce.Resources.Localization;
-using CylaLia.Core.Attributes;
-using CylaLia.ProcessForce.Models.Core;
-using CylaLia.Core.UDO;
-using CylaLia.Core.UserQueries;
-using CylaLia.Core.UserQueries.Validations;
-using CylaLia.Core.UserQueries.Validations.ValidationResults;
 
 namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {

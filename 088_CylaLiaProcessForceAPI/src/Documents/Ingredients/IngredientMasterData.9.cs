@@ -1,13 +1,7 @@
 using System;
 using System.Linq;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.QueryBuilders.BuilderElements;
-using CylaLia.Core.DI.Database.QueryBuilders.CriteriaConditions;
-using CylaLia.Core.DI.Database.QueryBuilders.Extensions;
-using CylaLia.Core.DI.Database.QueryBuilders.Interfaces;
-using CylaLia.Core.DI.Database.QueryBuilders.QueryTypes;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Collections;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.Core.Translations;
 using CylaLia.Core.DI.Attributes;

@@ -1,7 +1,4 @@
-using CylaLia.Core.DI.Database.UserFields.Attributes;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.BOMs;
-using CylaLia.ProcessForce.API.Documents.Standard;
 using CylaLia.Core.DI.Attributes;
 using System;
 

@@ -2,8 +2,6 @@ using System;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.ColumnLookups;
-using CylaLia.ProcessForce.API.Enumerations;
 using System.Dynamic;
 
 namespace CylaLia.ProcessForce.API.Documents.Ingredients

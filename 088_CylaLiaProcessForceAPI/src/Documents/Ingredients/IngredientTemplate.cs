@@ -1,22 +1,13 @@
 using System;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.Core.DatabaseManagement;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.ORM;
-using CylaLia.ProcessForce.API.Core.Statuses;
-using CylaLia.Core.DI.Database.Queering;
 using PF = CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Documents;
-using CylaLia.ProcessForce.API.Accessors;
-using CylaLia.ProcessForce.Prediction;
 using CylaLia.ProcessForce.API.Exceptions;
 using Logger = CylaLia.ProcessForce.API.Logs.Logger;
 using UDO = CylaLia.ProcessForce.API.Core;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Utils;
-using CylaLia.ProcessForce.API.Core.Ribbon;
 using System.Linq.Expressions;
 using CylaLia.LabelPrinting.WebApiData;
 

@@ -1,6 +1,5 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.MasterData.Ingredient;
 using SAPbobsCOM;
 using CylaLia.Core.DI.Tools;
 using PostSharp.Patterns.Diagnostics;

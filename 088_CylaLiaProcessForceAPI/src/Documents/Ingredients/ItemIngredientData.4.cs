@@ -2,7 +2,6 @@ using System;
 using CylaLia.ProcessForce.API.Core;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DataBinding;
 using CylaLia.Core.DI.Attributes;
 using System.Xml.Serialization;
 

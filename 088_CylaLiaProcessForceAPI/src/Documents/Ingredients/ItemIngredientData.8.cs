@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.SpecializedTools;
-using CylaLia.Core.DI.Database.VariableParameters;
 using CylaLia.Core.DI.Tools;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
-using CylaLia.ProcessForce.API.MasterData;
 using CylaLia.ProcessForce.API.Tools;
 
 namespace CylaLia.ProcessForce.API.Documents.Ingredients

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.Core.DataBinding;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.ProcessForce.API.DataBinding;
 
 namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {

@@ -1,7 +1,6 @@
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Tools;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Service;
 using System;
 using System.Collections;
 using System.Collections.Generic;

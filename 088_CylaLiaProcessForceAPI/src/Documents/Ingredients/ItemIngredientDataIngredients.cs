@@ -4,16 +4,10 @@ using System.Linq;
 using System.Collections;
 using System.Xml.Serialization;
 
-using CylaLia.Core.Misc;
 using CylaLia.Core;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API;
-using CylaLia.ProcessForce.API.Bases;
-using ProcessForce.Enums;
-using CylaLia.Core.Misc.Object;
-using CylaLia.Core.DI.Database.Bases;
-using CylaLia.ProcessForce.API.Objects;
 using CylaLia.Core.DI.Tools;
 using CylaLia.ProcessForce.API.Core;
 

@@ -1,9 +1,6 @@
 using System;
-using CylaLia.ProcessForce.API.Code;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.Database.MapperAttributes;
-using CylaLia.Core.DI.Database.UDO.Validation;
 
 namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {

@@ -1,5 +1,4 @@
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Utils;
 using System;
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;

@@ -1,9 +1,6 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core2.Data;
-using CylaLia.Core2.Utils;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Utils;
 using System;
 
 namespace CylaLia.ProcessForce.API.Documents.InventoryRegister

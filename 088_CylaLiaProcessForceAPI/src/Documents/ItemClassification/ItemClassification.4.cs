@@ -3,11 +3,9 @@ using CylaLia.Core;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.UDO;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.ProcessForce.API.Documents;
-using CylaLia.ProcessForce.API.Utils.RegexValidation;
 namespace CylaLia.ProcessForce.API.Documents.ItemClassification
 {
     partial class ItemClassification : UDOBean, IItemClassification

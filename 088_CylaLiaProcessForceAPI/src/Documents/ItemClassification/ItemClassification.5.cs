@@ -1,13 +1,8 @@
 using CylaLia.Core.DI.Database;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Commons.Delegates;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.ProcessForce.API.Documents.InventoryGenEntries.DI;
 using CylaLia.Core.DI;
-using CylaLia.ProcessForce.API.Core.Exceptions;
-using CylaLia.ProcessForce.API.DataStructures;
-using CylaLia.ProcessForce.API.Items;
 
 
 namespace CylaLia.ProcessForce.API.Documents.ItemClassification

@@ -4,16 +4,12 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Tools;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Queries.Query;
-using CylaLia.ProcessForce.API.Resource;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.ProcessForce.API.Documents.BusinessPartnerRelations;
 using CylaLia.ProcessForce.API.Extensions;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Core.XMLSerializationObjects;
-using CylaLia.ProcessForce.API.Language.Languages;
-using CylaLia.ProcessForce.API.DataManagement;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemDetails
 {

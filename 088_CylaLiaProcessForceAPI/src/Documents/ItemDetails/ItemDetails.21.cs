@@ -1,9 +1,7 @@
 using CylaLia.ProcessForce.API.Tools;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Exceptions;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Documents.BOMStocktaking;
 using CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails;
 using CylaLia.ProcessForce.API.Documents._Other_.BusinessPartnerRelations;
 using CylaLia.ProcessForce.API.Documents.BusinessPartnerRelations;

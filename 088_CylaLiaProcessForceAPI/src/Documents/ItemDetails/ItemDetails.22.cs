@@ -8,10 +8,8 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.Translations;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.DI.Tools;
-using CylaLia.ProcessForce.API.Documents.ItemDetailsInventoryLines;
 using CylaLia.ProcessForce.API.Services;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.ProcessForce.API.Security;
 using CylaLia.ProcessForce.API.Enumerators;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemDetails

@@ -7,11 +7,8 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
 using CylaLia.Core.Exceptions;
 using CylaLia.Core.Translations;
-using CylaLia.ProcessForce.API.Changes;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Interfaces;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.WIP;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemDetails
 {

@@ -1,10 +1,8 @@
 using CylaLia.ProcessForce.API.Documents._Item_Details_.ItemDetails;
-using CylaLia.ProcessForce.API.Documents.ItemDetailsInventoryLine;
-using CylaLia.ProcessForce.API.Documents.ItemDetailsRevision;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Tools;
 using System.Linq;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;

@@ -1,14 +1,10 @@
 using CylaLia.ProcessForce.API.Core;
 using System;
 using System.Linq;
-using CylaLia.Core.DI.SystemData;
 using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Utils;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.Core.DI.SystemData.Tools;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.Core.DI.Tools;
 using CylaLia.Core.Translations;

@@ -1,19 +1,12 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.BillOfMaterial;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.Core;
-using CoreCalc.Calculations.SchedulingEngineCalculations;
 using System;
 using System.ComponentModel;
 using CylaLia.Core.DI;
 
-using CylaLia.ProcessForce.API.Core.Services.Implementation;
-using CylaLia.ProcessForce.API.Core.Services.Interfaces;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Documents.Materials;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Implementations.PFBusinessObjectService;
 using CylaLia.Core.DI.Attributes;
 using UDO = CylaLia.Core.DI.Database.UserDefinedObjectsManagement;
 

@@ -4,22 +4,12 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
 {
     using CylaLia.ProcessForce.API.Core;
     using Enumerators;
-    using Items;
-    using Items.Users;
-    using Resources;
-    using Resources.Users;
     using CylaLia.Core.DI.Database;
-    using CylaLia.ProcessForce.API.Documents.Resources.Shortcuts;
-    using CylaLia.ProcessForce.API.Documents.Items.Shortcuts;
 
-    using CylaLia.Core.Logging;
 
-    using CylaLia.Core.DI.Documents;
     using CylaLia.Core.DI;
-    using CylaLia.Core.DI.Collections;
 
     using CylaLia.ProcessForce.API;
-    using CylaLia.ProcessForce.API.Utils;
 
     partial class ItemDetails : UDOBean, IItemDetails
     {

@@ -1,10 +1,8 @@
 using System;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Cache;
 using SAPbobsCOM;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.Core.Helpers;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemDetails
 {

@@ -1,11 +1,8 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Exceptions;
 using System;
-using CylaLia.ProcessForce.API.Cache;
 using SAPbobsCOM;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Utils;
-using CylaLia.Core.Helpers;
 using CylaLia.Core.DI.Attributes;
 
 

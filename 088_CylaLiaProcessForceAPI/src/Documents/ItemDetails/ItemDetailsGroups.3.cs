@@ -1,4 +1,3 @@
-using CylaLia.ProcessForce.API.ActivationMasks;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Exceptions;
 using System;

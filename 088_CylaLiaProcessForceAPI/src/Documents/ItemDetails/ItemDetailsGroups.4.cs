@@ -1,7 +1,6 @@
 namespace CylaLia.ProcessForce.API.Documents.ItemDetails
 {
     using CylaLia.ProcessForce.API.Core;
-    using CylaLia.ProcessForce.API.Items.Warehouses;
     using System;
 
     internal partial class ItemDetailsGroups : ChildBeans, IItemDetailsGroups

@@ -5,14 +5,12 @@
     using CylaLia.ProcessForce.API.Core.Factory;
     using CylaLia.Core.DI.Database;
     using CylaLia.Core;
-    using CylaLia.Core.Logging;
     using CylaLia.Core.Translations;
     using CylaLia.ProcessForce.API.Core.Structures;
 
-    using CylaLia.AppEngine.DataAnnotations.Extensions;
     using CylaLia.AppEngine.DataAnnotations;
     using CylaLia.ProcessForce.API.Documents.ItemGroup;
-    using CylaLia.ProcessForce.API.Tools.ItemUtils;
+    using static CylaLia.ProcessForce.API.Tools.ItemUtils;
 
     namespace CylaLia.ProcessForce.API.Documents.ItemDetails
     {

@@ -5,7 +5,6 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Queries;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.CoFDocument;
 using SAPbouiCOM;
 using CylaLia.Core.UI.Tools;
 using CylaLia.Core.Translations;

@@ -2,7 +2,6 @@
 using System;
 using System.ComponentModel;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Interfaces;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemDetails
 {

@@ -1,7 +1,7 @@
 using System;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ItemPhrase;
-using CylaLia.ProcessForce.API.Tools.ItemUtils;
+using static CylaLia.ProcessForce.API.Tools.ItemUtils;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemDetails
 {

@@ -5,8 +5,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
 
     using CylaLia.ProcessForce.API.Core;
     using CylaLia.ProcessForce.API.Documents.ItemPhrase;
-    using CylaLia.ProcessForce.API.UDO.ItemDetails;
-    using CylaLia.ProcessForce.API.Tools.ItemUtils;
+    using static CylaLia.ProcessForce.API.Tools.ItemUtils;
 
     internal partial class ItemDetailsPhrases : ChildBeans, IItemDetailsPhrases
     {

@@ -1,7 +1,6 @@
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Helpers;
 using PostSharp.Patterns.Diagnostics;
 using System;
 

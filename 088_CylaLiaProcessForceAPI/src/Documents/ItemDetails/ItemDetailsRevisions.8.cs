@@ -1,10 +1,7 @@
-using CylaLia.Core.ComponentModel.ObjectModelCore.EventArgsAndDelegates;
 using CylaLia.Core.Translations;
-using CylaLia.Core2.Base;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Tools;
-using CylaLia.ProcessForce.Models;
 using System;
 using CylaLia.ProcessForce.API.Core;
 

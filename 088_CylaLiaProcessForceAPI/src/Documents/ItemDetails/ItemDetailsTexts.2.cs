@@ -1,6 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Documents.ProductionOrders;
-using CylaLia.ProcessForce.API.Utils;
 
 using PostSharp.Patterns.Diagnostics;
 

@@ -1,6 +1,4 @@
-using CylaLia.Core.BusinessObjects;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.UserObjects;
 using System;
 using System.ComponentModel;
 

@@ -1,6 +1,6 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Tools.ItemUtils;
+using static CylaLia.ProcessForce.API.Tools.ItemUtils;
 using PostSharp.Patterns.Diagnostics;
 using System.ComponentModel;
 

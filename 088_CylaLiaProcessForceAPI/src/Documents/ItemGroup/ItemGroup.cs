@@ -7,7 +7,6 @@ using CylaLia.Core.DI;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
 
-using CylaLia.Core.Helpers;
 using CylaLia.Core.UI.Tools;
 using CylaLia.ProcessForce.API.Core;
 
@@ -15,11 +14,9 @@ using Helper = CylaLia.ProcessForce.API.Utility.Helpers;
 using SAPbobsCOM;
 using SAPbouiCOM;
 using CylaLia.Core.Exceptions;
-using CylaLia.ProcessForce.API.Tools.ItemUtils;
-using CylaLia.ProcessForce.API.Queries.Query;
-using CylaLia.ProcessForce.API.Utility.CodeGenerator;
+using static CylaLia.ProcessForce.API.Tools.ItemUtils;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.GanttImplementation.Units;
 using CylaLia.Core.Translations;
 using NLog;
 

@@ -1,7 +1,6 @@
 using CylaLia.ProcessForce.API.Core;
 using System;
 using System.Linq.Expressions;
-using System.ComponentModel.DataAnnotations;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemPhrase
 {

@@ -1,12 +1,8 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Settings;
-using CylaLia.ProcessForce.API.Core.Callback;
 using CylaLia.ProcessForce.API.Services;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Documents.ItemPhrase;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.GeneralData;
-using CylaLia.ProcessForce.Models;
 using SAPbobsCOM;
 using System;
 using CylaLia.ProcessForce.API.Core;

@@ -1,11 +1,8 @@
 using System;
-using CylaLia.Core.Attributes;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI;
-using CylaLia.ProcessForce.API.Globals;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemPhrase
 {

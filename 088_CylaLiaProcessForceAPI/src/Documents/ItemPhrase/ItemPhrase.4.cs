@@ -3,9 +3,6 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI;
-using CylaLia.Core.DI.Utilities;
-using CylaLia.Core.Helpers;
-using CylaLia.Core.DI.Query;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemPhrase
 {

@@ -1,5 +1,4 @@
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.Helpers;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Exceptions;
 using System;

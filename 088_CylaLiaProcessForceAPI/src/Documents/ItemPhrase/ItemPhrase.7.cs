@@ -1,11 +1,8 @@
 using System;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Settings;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Common;
-using CylaLia.Core.DI.Documents;
-using CylaLia.Core.DI.Database.SpecialFields;
 using CylaLia.Core.DI.Attributes;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemPhrase

@@ -1,10 +1,8 @@
 using System;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI;
-using CylaLia.Core.MetaModel;
 using CylaLia.Core.DI.Database;
 using System.Linq.Expressions;
-using CylaLia.Core.DI.Database.QueryManagers;
 using CylaLia.Core.DI.Attributes;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemPhrase

@@ -1,7 +1,6 @@
 using System;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.ActiveRecord;
 using CylaLia.Core.DI.Attributes;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemPhrase

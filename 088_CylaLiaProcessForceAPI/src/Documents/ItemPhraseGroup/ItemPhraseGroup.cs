@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using DIAPI = CylaLia.Core.DI;
 using DIAttr=CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Documents.ProductionOrders;
 using CylaLia.Core.DI.Database;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemPhraseGroup

@@ -6,7 +6,6 @@ using CylaLia.ProcessForce.API.Documents.BusinessPartnerRelations;
 using CylaLia.ProcessForce.API.Documents.ItemProperty;
 using CylaLia.AppEngine.DataAnnotations;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.Core.DataBinding.Attributes;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemProperty
 {

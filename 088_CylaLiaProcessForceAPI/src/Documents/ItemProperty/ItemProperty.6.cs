@@ -1,12 +1,9 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.QueryManagers;
-using CylaLia.ProcessForce.API.Utility;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Attributes;
 using System;
-using CylaLia.Core.DI.Database.UDF;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemProperty
 {

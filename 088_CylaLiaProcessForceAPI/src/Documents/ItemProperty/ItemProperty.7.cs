@@ -1,16 +1,11 @@
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Utils;
 using System;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Database;
 using CylaLia.ProcessForce.API.Scheduling;
-using CylaLia.ProcessForce.API.TransactionManager;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
 using TransactionManager = CylaLia.ProcessForce.API.TransactionManager.TransactionManager;
-using CylaLia.ProcessForce.API.Interfaces;
-using CylaLia.ProcessForce.API.MasterFiles;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemProperty
 {

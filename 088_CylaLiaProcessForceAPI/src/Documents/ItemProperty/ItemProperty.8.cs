@@ -1,12 +1,8 @@
 using System;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Attributes;
-using CylaLia.Core.DI.Database.UDOProperties;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.UDO;
 using CylaLia.Core;
-using CylaLia.ProcessForce.API.UDF;
 namespace CylaLia.ProcessForce.API.Documents.ItemProperty
 {
     partial class ItemProperty : ProcessForce.API.Core.UDOBean,IItemProperty

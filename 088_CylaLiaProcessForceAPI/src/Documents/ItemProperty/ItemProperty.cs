@@ -1,16 +1,6 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Connections;
-using CylaLia.Core.DI.Database.QueryManagement;
-using CylaLia.Core.DI.Database.SystemObjects.BusinessObjects;
-using CylaLia.Core.DI.Database.TransactionManagement;
-using CylaLia.Core.DI.Messaging;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.CustomExceptions;
-using CylaLia.ProcessForce.API.Documents.Common;
-using CylaLia.ProcessForce.API.Documents.Common.Implementation;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.SystemITems;
 using System;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemProperty

@@ -1,13 +1,7 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Constants;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.MasterData;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Exceptions.DocumentLinesExceptions;
-using CylaLia.ProcessForce.API.Factories;
-using CylaLia.ProcessForce.API.Integrations;
-using CylaLia.ProcessForce.API.Tools.Code;
-using CylaLia.ProcessForce.API.Tools.ItemUtils;
+using static CylaLia.ProcessForce.API.Tools.ItemUtils;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -3,13 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Items;
 using NLog;
-using CylaLia.Core.DataBinding;
 
 using PostSharp.Patterns.Diagnostics;
 using System.Dynamic;
-using CylaLia.ProcessForce.API.Bindable;
 using CylaLia.ProcessForce.API.Exceptions;
 #pragma warning disable CS1591
 namespace CylaLia.ProcessForce.API.Documents.ItemPropertyGroup

@@ -1,12 +1,6 @@
 using System;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Items;
-using CylaLia.ProcessForce.API.Documents.Series;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Query;
-using CylaLia.ProcessForce.API.Requirements;
-using CylaLia.ProcessForce.API.Utils;
-using CylaLia.ProcessForce.API.Utils.RequirementGenerator;
 using CylaLia.Core.DI.Attributes;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemText

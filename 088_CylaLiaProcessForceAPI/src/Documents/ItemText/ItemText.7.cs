@@ -1,8 +1,6 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Utils;
 using System;
-using CylaLia.Core.Master;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemText
 {

@@ -1,7 +1,6 @@
 using System;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.Product.Licensing;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemText
 {

@@ -2,7 +2,6 @@ using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Tools;
 using CylaLia.Core.DI.Tools.Blob;
-using CylaLia.Core.LicenceManager;
 using CylaLia.ProcessForce.API.Core;
 using System;
 using System.Collections.Generic;

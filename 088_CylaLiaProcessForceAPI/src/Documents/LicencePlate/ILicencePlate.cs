@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using CylaLia.Core.DataBinding.Attributes;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.DataModel;
-using CylaLia.ProcessForce.API.Documents.Common;
 using CylaLia.ProcessForce.API.Documents.PickOrder;
 
 using CylaLia.AppEngine.DataAnnotations;

@@ -5,12 +5,7 @@ using CylaLia.Core.DI;
 using CylaLia.Core;
 using static CylaLia.Core.DI.Database.SpecializedQuery;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Utils;
-using CylaLia.Core.DataBinding;
-using CylaLia.ProcessForce.API.Orders.WorkingUnit;
 using PostSharp.Extensibility;
-using CylaLia.Core.Collections;
-using CylaLia.ProcessForce.API.Items;
 
 namespace CylaLia.ProcessForce.API.Documents.LicencePlate
 {

@@ -1,4 +1,3 @@
-using CylaLia.Core.DI.Database.Interfaces;
 using CylaLia.ProcessForce.API.Core;
 using System;
 using CylaLia.Core.DI.Attributes;

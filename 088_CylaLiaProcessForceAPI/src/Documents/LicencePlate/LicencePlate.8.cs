@@ -4,11 +4,8 @@ using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
 using SAPbobsCOM;
-using CylaLia.Windows.Wrappers;
 using CylaLia.Core.DI.Attributes;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.Integration.Tools;
-using CylaLia.ProcessForce.Infrastructure.PostSharp.Logging;
 
 namespace CylaLia.ProcessForce.API.Documents.LicencePlate
 {

@@ -4,15 +4,11 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.QueryManager;
+using static CylaLia.Core.DI.Database.QueryManager;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Global;
-using CylaLia.ProcessForce.API.Collection;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.KeyGenerators;
 using CylaLia.ProcessForce.API.Queries;
-using CylaLia.ProcessForce.API.Validators;
 /// <namespace>P4A-WRAPPER</namespace>
 /// <methodName>API_Documents</methodName>
 namespace CylaLia.ProcessForce.API.Documents.LicencePlate

@@ -2,7 +2,6 @@ using CylaLia.ProcessForce.API.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.ProcessForce.API.Items;
 
 namespace CylaLia.ProcessForce.API.Documents.LicencePlate
 {

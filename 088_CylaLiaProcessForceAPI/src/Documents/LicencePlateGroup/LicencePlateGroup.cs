@@ -1,14 +1,7 @@
-using CylaLia.Core.BLL;
-using CylaLia.Core.DB;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.Collections;
-using CylaLia.Core.DI.Core;
-using CylaLia.Core.DI.Interfaces;
 using CylaLia.Core.DI.Tools;
 using CylaLia.LabelPrinting;
-using CylaLia.LabelPrinting.Printing.WebApiClient;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.DI;
 using CylaLia.ProcessForce.API.Exceptions;
 using System;
 #pragma warning disable 0108

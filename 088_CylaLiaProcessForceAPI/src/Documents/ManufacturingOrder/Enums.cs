@@ -1,13 +1,10 @@
 using SAPbouiCOM;
 
 using CylaLia.ProcessForce.API.Documents;
-using CylaLia.Core.DataBinding;
 
 using CylaLia.Core;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.UI;
-using CylaLia.Core.UI.DataGrid;
-using CylaLia.Core.UI.DataGrid.CellControllers;
 
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Synchronization;

@@ -2,7 +2,6 @@ using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
-using CylaLia.ProcessForce.API.Documents.RoutingDocument;
 using CylaLia.ProcessForce.API.Enumerators;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Patterns.Model;
@@ -13,10 +12,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
 using CylaLia.ProcessForce.Scheduling.Task;
-using CylaLia.ProcessForce.API.Firm.BatchNumbers;
-using CylaLia.Core.DI.Database.Interfaces;
-using CylaLia.Core.Application;
-using CylaLia.Core.DI.Metadata;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 using CylaLia.Core.DI;
 

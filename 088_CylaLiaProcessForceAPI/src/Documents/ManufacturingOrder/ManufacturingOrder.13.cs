@@ -7,10 +7,8 @@ using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 using System.Data;
-using CylaLia.ProcessForce.Scheduling.Processes;
 using CylaLia.AppEngine.Integration;
 using CylaLia.ProcessForce.Scheduling.Task;
-using CylaLia.ProcessForce.Scheduling.Operation;
 using CylaLia.Core.DI;
 using CylaLia.ProcessForce.API;
 

@@ -1,29 +1,15 @@
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Queries.Query;
-using CylaLia.ProcessForce.API.ServiceLayerProxy.Services;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.ProcessForce.API.ServiceLayerProxy.Core;
-using CylaLia.Core.Helpers;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Tools.AddOnManager;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
-using CylaLia.ProcessForce.API.UDTs;
-using CylaLia.ProcessForce.API.Admin;
-using CylaLia.Core.DI.Collections;
-using CylaLia.Core.Functional;
-using CylaLia.Models.Extensions.ICollection;
 using Newtonsoft.Json;
 using StructureMap;
 using System;
-using CylaLia.ProcessForce.API.Tools.LabelPrinting;
 using CylaLia.Core.DI.Attributes;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Tools.SideBarMenuElement;
-using CylaLia.ProcessForce.API.Documents.Base;
-using CylaLia.ProcessForce.API.BarCodes;
-using CylaLia.ProcessForce.Scheduling.BackgroundPlanner;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {

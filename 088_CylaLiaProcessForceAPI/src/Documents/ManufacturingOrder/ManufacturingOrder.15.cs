@@ -1,16 +1,12 @@
 using System.Collections.Generic;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ManufacturingRelations;
-using CylaLia.ProcessForce.API.Objects;
-using CylaLia.ProcessForce.API.Objects.lines;
-using CylaLia.ProcessForce.API.Tools.BOMImportTools;
 using CylaLia.ProcessForce.Scheduling.Task;
 using PostSharp.Patterns.Contracts;
 using PostSharp.Patterns.Diagnostics;
 
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
-using CylaLia.ProcessForce.API.Tools.MrpTools.Data.Components;
 using System;
 
 using CylaLia.Core.DI.Database;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.Core.CommandTracer;
 using CylaLia.Core.UI.Tools;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI.Database;
@@ -11,9 +10,7 @@ using SAPbobsCOM;
 using CylaLia.ProcessForce.API.Documents.ManufacturingRelations;
 using CylaLia.ProcessForce.Scheduling.Task;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
-using CylaLia.ProcessForce.API.Documents.eCopyTool;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
-using CylaLia.ProcessForce.API.Exceptions.ManufacturingOrderExceptions;
 using CylaLia.ProcessForce.API.Documents._Bill_Of_Materials_.BillOfMaterials.Exceptions;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder

@@ -2,16 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.Core.DI;
-using CylaLia.Core.DI.Data;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Exceptions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Tools;
-using CylaLia.ProcessForce.API.Tools.Interfaces;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
-using CylaLia.ProcessForce.API.Constants;
 using CylaLia.Core.UI.Tools;
 using CylaLia.Core.UI;
 using CylaLia.Core;
@@ -20,14 +17,10 @@ using CylaLia.ProcessForce.API.Documents.DistributionRules;
 using CylaLia.ProcessForce.Scheduling.Task;
 using CylaLia.ProcessForce.Scheduling;
 using CylaLia.ProcessForce.API.Scheduling;
-using CylaLia.ProcessForce.API.Tools.MRP.Message;
-using CylaLia.Core.Exceptions.Extension;
 using CylaLia.Core.Translations;
 using CylaLia.Core.Connection;
-using CylaLia.ProcessForce.API.DataHolder;
 using SynchronizedSalesOrder = CylaLia.ProcessForce.API.Documents.ProductionPlaning.ManufacturingOrder.ManufacturingOrder.SynchronizedSalesOrder;
 using CylaLia.Core.AppEngine.Jobs;
-using CylaLia.ProcessForce.Scheduling.WebApiClient;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {

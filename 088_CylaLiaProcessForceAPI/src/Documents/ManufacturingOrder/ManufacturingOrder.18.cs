@@ -1,28 +1,17 @@
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Utils;
-using CylaLia.ProcessForce.API.Documents.RoutingHeader;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.UDO;
-using CylaLia.Core.UI.Formatting;
 using CylaLia.Core.UI.Tools;
-using CylaLia.ProcessForce.API.Tools.DueDate;
 using CylaLia.ProcessForce.API.Tools.MRP;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
-using CylaLia.ProcessForce.API.Tools.Recalculations;
-using CylaLia.ProcessForce.API.Translation;
-using CylaLia.ProcessForce.Config.Utils;
 using CylaLia.ProcessForce.Scheduling.Task;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Data;
 using System.Linq;
 using System.Security;
-using CylaLia.ProcessForce.API.Documents.RoutingResource;
-using CylaLia.ProcessForce.API.Documents.Routings.WCR;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {

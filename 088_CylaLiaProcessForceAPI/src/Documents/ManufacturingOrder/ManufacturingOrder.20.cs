@@ -1,17 +1,12 @@
-using CylaLia.Core.CrystalReports.Parameters;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core.Messages;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Factories;
 using CylaLia.ProcessForce.API.Queries;
-using CylaLia.ProcessForce.API.Queries.Code;
-using CylaLia.ProcessForce.API.Queries.Query;
-using CylaLia.ProcessForce.Models;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections.Generic;

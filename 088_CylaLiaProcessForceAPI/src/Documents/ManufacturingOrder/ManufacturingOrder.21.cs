@@ -1,7 +1,5 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.MessageBus;
-using CylaLia.ProcessForce.API.UDOFactory.UDOService;
 using CylaLia.ProcessForce.Scheduling.Task;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder

@@ -1,37 +1,25 @@
 using StructureMap;
 
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Counters;
-using CylaLia.ProcessForce.API.Documents.HandlingUnitLink;
 
 using CylaLia.ProcessForce.API.Tools;
 using CylaLia.Core.Translations;
-using CylaLia.ProcessForce.API.Documents.Items;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
-using CylaLia.Core.Security;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Documents.PlanningBoard;
 
-using CylaLia.ProcessForce.API.Documents.Items.ItemJournal;
-using CylaLia.ProcessForce.API.Core.Collections;
 using CylaLia.ProcessForce.API.Documents.MRP;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 using System.Linq;
 using System.Collections.Concurrent;
-using CylaLia.ProcessForce.API.Documents.MRP.TransactionalDocument;
 using System;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Documents.Items.UI;
 using CylaLia.Core.Connection;
 using SAPbouiCOM;
 using System.Collections.Generic;
-using CylaLia.ProcessForce.API.Documents.ProductionOrder;
 using CylaLia.ProcessForce.API.Scheduling;
 using CylaLia.ProcessForce.Scheduling.Task;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.ProcessForce.API.Tools.MRP.Error;
-using CylaLia.ProcessForce.API.Resources;
 using CylaLia.Core.Exceptions;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder

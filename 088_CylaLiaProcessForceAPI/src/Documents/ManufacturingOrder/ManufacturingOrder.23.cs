@@ -1,17 +1,11 @@
 using System.Threading.Tasks;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Utils;
-using CylaLia.ProcessForce.API.Interfaces;
 using CylaLia.ProcessForce.API.Enumerators;
 using SAPbouiCOM;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Cache;
-using CylaLia.ProcessForce.API.Utils.JsonHelpers;
 using CylaLia.ProcessForce.API.Services;
 using SAPbobsCOM;
 using CylaLia.ProcessForce.API.Tools;
-using CylaLia.ProcessForce.API.Calculation.MRP.RoutingSteps;
-using CylaLia.ProcessForce.API.Calculation.MRP;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 

@@ -6,23 +6,14 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
     using System.Diagnostics;
     using System.Linq;
     using System.Xml.Linq;
-    using CylaLia.Core.Application;
-    using CylaLia.Core.DataBinding;
     using CylaLia.Core.DI;
     using CylaLia.Core.DI.Database;
-    using CylaLia.Core.DI.UI;
     using CylaLia.ProcessForce.API.Core;
-    using CylaLia.ProcessForce.API.Core.Document;
-    using CylaLia.ProcessForce.API.Documents.PFInventoryGenEntry;
-    using CylaLia.ProcessForce.API.Documents.PFIssueForProduction;
-    using CylaLia.ProcessForce.API.Enumerators._ResourceAvailability;
     using CylaLia.ProcessForce.API.Tools.MRP;
-    using CylaLia.ProcessForce.MRP;
     using CylaLia.ProcessForce.Scheduling.Task;
     using SAPbobsCOM;
     using SAPbouiCOM;
     using PostSharp.Patterns.Diagnostics;
-    using PostSharp.Patterns.Diagnostics.Options;
     using CylaLia.Core.DI.Attributes;
 
     internal partial class ManufacturingOrder : ExtendedUDO, IManufacturingOrder

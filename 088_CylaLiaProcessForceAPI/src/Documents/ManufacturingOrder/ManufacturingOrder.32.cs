@@ -5,14 +5,11 @@ using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;
-using CylaLia.ProcessForce.API.CylaLiaExceptions;
 using System.Linq;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
-using CylaLia.ProcessForce.API.Utility.MTools;
 using CylaLia.ProcessForce.Scheduling.Task;
 using CylaLia.Core.DI.Tools;
-using CylaLia.ProcessForce.API.Documents.MaterialReservation;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {

@@ -1,38 +1,24 @@
-using CylaLia.ProcessForce.API.Core.DI;
 using CylaLia.ProcessForce.API.Queries;
-using CylaLia.ProcessForce.API.Queries.Dimension;
 using CylaLia.ProcessForce.API.Queries.Query.GenericQueries;
-using CylaLia.ProcessForce.API.Queries.MO;
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Form;
-using CylaLia.ProcessForce.API.Core.UDF;
-using CylaLia.ProcessForce.API.Documents.BOM;
-using CylaLia.ProcessForce.API.Documents.Common;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using CylaLia.ProcessForce.API.Queries.Query.SystemQueries;
 using CylaLia.ProcessForce.API.Queries.TechnologyQueries;
-using CylaLia.ProcessForce.API.RecalculationBeans;
 using CylaLia.ProcessForce.API.Tools.MRP;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 using CylaLia.ProcessForce.Scheduling.Task;
-using CylaLia.ProcessForce.API.Core.Validation;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QuickGraph;
 using CylaLia.Core;
 using System.Data;
-using CylaLia.ProcessForce.API.Attributes;
-using CylaLia.ProcessForce.API.Enumerators.PickList;
 using CylaLia.ProcessForce.API.Tools;
-using CylaLia.ProcessForce.API.MRPTools;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Queries.Enumerators;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {

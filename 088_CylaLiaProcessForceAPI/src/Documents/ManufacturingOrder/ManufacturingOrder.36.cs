@@ -2,63 +2,33 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using CylaLia.ProcessForce.API.Documents.ManufacturingOrderProductionBase;
 
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Resources;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Global.Validations;
 
-using CylaLia.ProcessForce.API.SystemObjects;
-using CylaLia.ProcessForce.API.SystemObjects.Codes;
 using CylaLia.Core.DI.Database;
 
 using CylaLia.Core.UI.Events;
 
-using CylaLia.Core.UI.Events.UDO;
 using SAPbobsCOM;
-using CylaLia.ProcessForce.API.Global.Documents;
 using System.Data;
 using SAPbouiCOM;
-using CylaLia.ProcessForce.API.Global;
-using CylaLia.ProcessForce.API.HandOvers;
-using CylaLia.ProcessForce.API.Documents.ResourceTimeRecord;
-using CylaLia.ProcessForce.API.Documents.HandOver;
 
 using CylaLia.Core.UI;
 using CylaLia.Core.DI;
-using CylaLia.Core.DI.AddOnExtension;
-using CylaLia.ProcessForce.API.Licences;
-using CylaLia.Core.Attributes.DI;
 using CylaLia.ProcessForce.API.Tools;
-using CylaLia.ProcessForce.API.SDKIntegration;
 using Message = SAPbouiCOM.Message;
-using CylaLia.ProcessForce.API.Enumerators.MRP;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Documents.MRP;
-using CylaLia.ProcessForce.API.Tools.Validators;
-using CylaLia.ProcessForce.API.Core.Exceptions;
 using CylaLia.Core.UI.Tools;
-using CylaLia.ProcessForce.API.Global.Validations.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Core.OperationHandling;
-using CylaLia.Core.DI.Interfaces;
-using CylaLia.ProcessForce.API.Warehouses;
 using CylaLia.Core.Connection;
-using CylaLia.ProcessForce.API.Tools.Validators.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Tools.MRP;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
-using CylaLia.ProcessForce.Scheduling.MOJobs;
 using CylaLia.ProcessForce.Scheduling.Task;
 using StructureMap;
-using CylaLia.ProcessForce.Scheduling.MOJobs.Helpers;
-using CylaLia.ProcessForce.API.Tools.MRP.Managers.QuantityCalculators;
 using PostSharp.Extensibility;
-using CylaLia.ProcessForce.API.BackgroundProcesses;
-using CylaLia.ProcessForce.API.Core.Repository;
-using CylaLia.ProcessForce.API.ServiceLayer;
-using CylaLia.ProcessForce.API.Tools.ItemUtils;
+using static CylaLia.ProcessForce.API.Tools.ItemUtils;
 using CylaLia.Core.DI.Tools;
 using CylaLia.Core.Exceptions;
 

@@ -1,39 +1,22 @@
-using CylaLia.Core.Authorization.DataStructures;
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Collection;
-using CylaLia.ProcessForce.API.Core.Logger;
-using CylaLia.ProcessForce.API.Core.Query;
-using CylaLia.ProcessForce.API.Core.Query.Columns;
-using CylaLia.ProcessForce.API.Core.Query.Conditions;
 using CylaLia.ProcessForce.API.Costing.Accounting;
-using CylaLia.ProcessForce.API.Documents.StandardOperation;
-using CylaLia.ProcessForce.API.StandardOperation.Query;
 using CylaLia.ProcessForce.API.Tools;
-using CylaLia.ProcessForce.API.Tools.Item;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
-using CylaLia.ProcessForce.API.Tools.Statuses;
 using SAPbobsCOM;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Tuple = CylaLia.ProcessForce.API.Utils.Tuple;
-using CylaLia.ProcessForce.API.Queries.Query;
-using CylaLia.ProcessForce.API.Setup.PrcSaleForcst;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using CylaLia.Core.DI.Tools;
 using CylaLia.ProcessForce.API.Exceptions;
 
-using CylaLia.Core.Settings;
 using PostSharp.Patterns.Diagnostics;
 using NLog;
-using CylaLia.Core.Messaging;
-using CylaLia.ProcessForce.API.Core.Messaging;
-using CylaLia.ProcessForce.API.Tools.Item.Items;
-using CylaLia.ProcessForce.API.Tools.WorkCenter;
-using CylaLia.ProcessForce.API.Tools.Strings;
 using static CylaLia.ProcessForce.API.Utils.Tuple;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder

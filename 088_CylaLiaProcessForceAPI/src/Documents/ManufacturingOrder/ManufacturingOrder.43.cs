@@ -3,7 +3,6 @@ using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 using PostSharp.Patterns.Diagnostics;
-using QuickGraph.Graphviz;
 using SAPbouiCOM;
 using StructureMap;
 using System;

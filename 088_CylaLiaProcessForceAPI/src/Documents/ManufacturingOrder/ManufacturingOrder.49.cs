@@ -4,29 +4,19 @@ using CylaLia.ProcessForce.API.Core;
 using SAPbobsCOM;
 using SAPbouiCOM;
 using SAPbouiCOM.Framework;
-using CylaLia.ProcessForce.API.ApplicationHelpers;
 using DI = CylaLia.Core.DI;
 using CylaLia.Core.Connection;
-using CylaLia.Core.Helpers;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Utils;
-using CylaLia.ProcessForce.API.Queries.Commands;
 using CylaLia.ProcessForce.API.Queries;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.ManufacturingOrder;
 using CylaLia.Core.UI.Tools;
 using CylaLia.LabelPrinting;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.ProcessForce.API.Tools;
 
 using CylaLia.ProcessForce.Scheduling;
-using CylaLia.ProcessForce.API.Scheduling.Tasks;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 using CylaLia.ProcessForce.API.Tools.MRP;
-using CylaLia.ProcessForce.API.Data;
-using CylaLia.ProcessForce.API.Configs;
-using CylaLia.ProcessForce.Configurations;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {

@@ -1,18 +1,10 @@
 using CylaLia.Core;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Lines;
-using CylaLia.ProcessForce.API.Documents.Workstations;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.ItemMasterData.Lines;
-using CylaLia.ProcessForce.API.Resources;
-using CylaLia.ProcessForce.API.Resources.Machines;
 using CylaLia.ProcessForce.API.Tools.MRP;
-using CylaLia.ProcessForce.Scheduling.Calendars;
 using CylaLia.ProcessForce.Scheduling.Task;
-using CylaLia.ProcessForce.SDK.DataContexts.DTO;
-using CylaLia.ProcessForce.Tasks.Tasks.UI.Colors;
 using Newtonsoft.Json.Linq;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;
@@ -23,7 +15,6 @@ using System.Linq;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
-    using CylaLia.ProcessForce.API.Documents.ManufacturingOrder.AddOnData;
     using CylaLia.ProcessForce.API.Tools.MRP.Data;
 
     internal partial class ManufacturingOrder : ExtendedUDO, IManufacturingOrder, IManufacturingOrderTask

@@ -1,15 +1,8 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Indicators;
-using CylaLia.ProcessForce.API.Model;
 using CylaLia.ProcessForce.API.Queries;
-using CylaLia.ProcessForce.API.Queries.ManufacturingOrderQueries;
 using CylaLia.ProcessForce.API.Queries.TechnologyQueries;
-using CylaLia.ProcessForce.API.Resources.Technology;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
-using CylaLia.ProcessForce.Data.Models.ManufacturingOrder;
-using CylaLia.ProcessForce.Model.AutoTransferIssue;
-using CoreCalc;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using System;

@@ -1,33 +1,20 @@
 using System;
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Locale;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.ProcessForce.API.Tools;
-using CylaLia.ProcessForce.API.Tools.Extensions;
-using CylaLia.ProcessForce.API.Core.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.UserFields;
-using CylaLia.ProcessForce.API.Core.UserFields.Impl;
 using SAPbobsCOM;
 using CylaLia.ProcessForce.Scheduling.Task;
 using System.Linq;
-using CylaLia.ProcessForce.API.Documents.Configuration.OcrCodes;
-using CylaLia.ProcessForce.API.Documents.Configuration.RoutingStatuses;
-using CylaLia.ProcessForce.API.Documents.JobTypes;
-using Processforce.NG.BackendCommon.DataModel;
 using ExpressionType = SAPbobsCOM.ExpressionType;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
-using CylaLia.ProcessForce.API.StaticHelpers;
-using ProcessForce.NG.BackendCommon.SAPBusinessLogic;
-using DeepCloner.Core;
 using CylaLia.Core.DI.Attributes;
 using static Processforce.DataProviders.Licence.Licence;
 using CylaLia.Core;
 using PostSharp.Patterns.Diagnostics;
-using PostSharp.Patterns.Diagnostics.Tracing;
 using PostSharp.Aspects;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder

@@ -5,9 +5,6 @@ using System.IO;
 using CylaLia.Core.Connection;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Dimensions;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Items.PlanningArea;
 
 using System.Collections;
 

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Utility;
 
 #endregion
 

@@ -2,7 +2,7 @@ using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Tools;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Tools.ItemUtils;
+using static CylaLia.ProcessForce.API.Tools.ItemUtils;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;

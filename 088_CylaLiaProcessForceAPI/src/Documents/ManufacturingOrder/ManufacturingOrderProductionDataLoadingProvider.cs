@@ -1,6 +1,5 @@
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.BPClassification;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Extensions;

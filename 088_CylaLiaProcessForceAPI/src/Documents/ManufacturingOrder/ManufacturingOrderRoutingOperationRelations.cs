@@ -1,7 +1,7 @@
 using CylaLia.ProcessForce.API.Common.RoutingOperationRelations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Tools.ItemUtils;
+using static CylaLia.ProcessForce.API.Tools.ItemUtils;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections.Generic;

@@ -5,8 +5,6 @@ using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Utils;
-using CylaLia.ProcessForce.Scheduling.BusinessObjects.BusinessObjectsImplementation;
 using CylaLia.ProcessForce.Scheduling.Task;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder

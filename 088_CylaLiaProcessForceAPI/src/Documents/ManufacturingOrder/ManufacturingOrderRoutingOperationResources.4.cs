@@ -1,8 +1,6 @@
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.DI;
-using CylaLia.ProcessForce.API.Documents.Common;
 using CylaLia.ProcessForce.API.Queries;
 using CylaLia.ProcessForce.API.Tools;
 using PostSharp.Patterns.Diagnostics;

@@ -1,5 +1,4 @@
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Reservation;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Scheduling.Helpers;
 using CylaLia.ProcessForce.Scheduling.Task;

@@ -1,11 +1,10 @@
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Interfaces;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Documents.Routing;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Scheduling;
-using CylaLia.ProcessForce.API.Tools.ItemUtils;
+using static CylaLia.ProcessForce.API.Tools.ItemUtils;
 using System;
 using System.Linq;
 

@@ -1,14 +1,12 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Logging;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
-using CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Utils;
 using CylaLia.ProcessForce.API.Documents.Operation;
 using CylaLia.ProcessForce.API.Documents.Resource;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Tools.ItemUtils;
+using static CylaLia.ProcessForce.API.Tools.ItemUtils;
 using CylaLia.ProcessForce.Scheduling.Task;
 using PostSharp.Patterns.Diagnostics;
 using System;

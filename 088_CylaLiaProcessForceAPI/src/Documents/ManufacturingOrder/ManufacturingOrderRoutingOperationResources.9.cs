@@ -1,8 +1,6 @@
 using System;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Attributes;
-using CylaLia.ProcessForce.API.Core.Utils;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Documents.Operation;
 using CylaLia.ProcessForce.API.Enumerators;

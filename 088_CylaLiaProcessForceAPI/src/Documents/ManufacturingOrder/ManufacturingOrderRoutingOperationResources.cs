@@ -1,6 +1,5 @@
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.MasterData;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.Scheduling.Task;
 using System;

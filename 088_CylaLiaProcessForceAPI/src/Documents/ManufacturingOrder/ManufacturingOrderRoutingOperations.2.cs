@@ -6,14 +6,9 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
     using Enumerators;
     using CylaLia.Core.DI.Attributes;
     using CylaLia.ProcessForce.API.Exceptions;
-    using CylaLia.ProcessForce.API.Core.Collections;
-    using CylaLia.ProcessForce.Scheduling.Resource;
-    using CylaLia.ProcessForce.API.Documents.Routings;
     using CylaLia.ProcessForce.Scheduling.Task;
     using System.Collections.Generic;
     using System.ComponentModel;
-    using CylaLia.ProcessForce.API.Globals;
-    using CylaLia.ProcessForce.API.Documents.Routings.StageRelation;
     using CylaLia.ProcessForce.API.Common.RoutingOperationRelations;
 
     internal partial class ManufacturingOrderRoutingOperations : ChildBeans, IManufacturingOrderRoutingOperations, IOperationTask

@@ -2,18 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using CylaLia.Core.WinForms;
 using CylaLia.ProcessForce.API.Common.RoutingOperationRelations;
 using CylaLia.ProcessForce.API.Configuration;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Item;
-using CylaLia.ProcessForce.API.Documents.OperationTransfer.Journals;
-using CylaLia.ProcessForce.API.Documents.OperationTransfer.Journals.Queries;
 using CylaLia.ProcessForce.API.Documents.Routing;
-using CylaLia.ProcessForce.API.Documents.Warehouse.Queries;
 using CylaLia.ProcessForce.API.Scheduling;
-using CylaLia.ProcessForce.API.Tools.ItemUtils;
-using CylaLia.ProcessForce.API.Tools.QualityControlUtils;
+using static CylaLia.ProcessForce.API.Tools.ItemUtils;
 using CylaLia.ProcessForce.Scheduling.Task;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder

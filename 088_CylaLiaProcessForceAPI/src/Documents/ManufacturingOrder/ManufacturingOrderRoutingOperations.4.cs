@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Common.RoutingOperationRelations;
-using CylaLia.ProcessForce.API.ConvertersExtentions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;

@@ -1,16 +1,9 @@
-using CylaLia.Core.DI.Database.SPSetter;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Conditions;
 using CylaLia.ProcessForce.API.Core.Factory;
-using CylaLia.ProcessForce.API.Core.Registries;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
-using CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Extensions;
 using CylaLia.ProcessForce.API.Documents.Operation;
-using CylaLia.ProcessForce.API.Documents.SaleOrder.SaleOrderRoutingOperation;
-using CylaLia.ProcessForce.API.Documents.WorkCenter;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.Models;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;
 using System;

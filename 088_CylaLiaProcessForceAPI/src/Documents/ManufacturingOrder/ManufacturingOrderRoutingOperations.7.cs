@@ -2,12 +2,11 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
     using CylaLia.ProcessForce.API.Common.RoutingOperationRelations;
     using CylaLia.ProcessForce.API.Core;
-    using CylaLia.ProcessForce.API.Core.Collections;
     using CylaLia.ProcessForce.API.Core.Factory;
     using CylaLia.ProcessForce.API.Documents.Operation;
     using CylaLia.ProcessForce.API.Enumerators;
     using CylaLia.ProcessForce.API.Exceptions;
-    using CylaLia.ProcessForce.API.Tools.ItemUtils;
+    using static CylaLia.ProcessForce.API.Tools.ItemUtils;
     using CylaLia.ProcessForce.Scheduling.Task;
     using System;
     using System.Linq;

@@ -5,11 +5,8 @@ using CylaLia.Core.DI.Database;
 
 using CylaLia.ProcessForce.API.Core;
 using System.ComponentModel;
-using CylaLia.ProcessForce.API.Utils;
 using CylaLia.Core.DI.Attributes;
 
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Services.Main;
 using CylaLia.ProcessForce.API.Enumerators;
 using System.Xml.Serialization;
 using PostSharp.Patterns;

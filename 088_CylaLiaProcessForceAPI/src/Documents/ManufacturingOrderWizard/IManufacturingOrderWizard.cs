@@ -1,13 +1,10 @@
 using CylaLia.AppEngine.DataAnnotations;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.Extensions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Documents.ProductionPlaning.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Services;
-using CylaLia.ProcessForce.API.Utility;
-using CylaLia.ProcessForce.SBOFacade.Interfaces;
 using System;
 using System.Collections.Generic;
 using CylaLia.ProcessForce.API.Scheduling;

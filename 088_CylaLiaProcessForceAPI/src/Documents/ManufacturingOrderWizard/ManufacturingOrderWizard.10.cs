@@ -1,7 +1,6 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
-using CylaLia.ProcessForce.API.Core.Search;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Documents.ManufacturingRelations;
 using CylaLia.ProcessForce.API.Documents.MRPOrderRecomendations;

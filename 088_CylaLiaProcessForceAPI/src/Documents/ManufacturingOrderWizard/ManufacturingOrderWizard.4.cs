@@ -2,35 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using CylaLia.Billing.BusinessObjects.UDO.Documents;
 using CylaLia.Core;
-using CylaLia.Core.Attributes;
-using CylaLia.Core.DataBinding;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DocumentsWizard;
-using CylaLia.Core.UI.Views.ViewSetup;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.BillOfMaterial;
-using CylaLia.ProcessForce.API.Documents.Document;
 using CylaLia.ProcessForce.API.Documents.Inventory;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
-using CylaLia.ProcessForce.API.Extensions.ExtensionMethods;
-using CylaLia.ProcessForce.API.Program;
-using CylaLia.ProcessForce.API.Query;
-using CylaLia.ProcessForce.API.Settings;
-using CylaLia.ProcessForce.API.Technology.DataAccess;
-using CylaLia.ProcessForce.ServiceCore.Query;
-using Tree;
-using CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Wizard.ExecutionEvents;
 using CylaLia.ProcessForce.Scheduling.Task;
 using Newtonsoft.Json;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.Core.Documents;
 using System.Linq.Expressions;
 using static CylaLia.ProcessForce.API.Documents.ManufacturingOrder.ManufacturingOrder;
 using QueryGenerator = CylaLia.ProcessForce.API.Documents.ManufacturingOrder.QueryGenerator;
-using CylaLia.Core.DataBinding.SAP.NcmQueryFilterTree;
-using CylaLia.Core.CrossPlatform;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
 {

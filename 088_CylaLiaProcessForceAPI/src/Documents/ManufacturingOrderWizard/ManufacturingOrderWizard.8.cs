@@ -1,5 +1,3 @@
-using CylaLia.Core7.DI;
-using CylaLia.Core7.UI;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Enumerators;

@@ -1,11 +1,10 @@
 #pragma warning disable 1591
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DocumentNumbering;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using CylaLia.ProcessForce.API.Tools;
 using PostSharp.Patterns.Diagnostics;
 using System;

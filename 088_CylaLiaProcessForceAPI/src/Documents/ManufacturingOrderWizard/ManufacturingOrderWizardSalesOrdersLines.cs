@@ -4,8 +4,6 @@ using CylaLia.ProcessForce.API.Enumerators;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections.Generic;
-using CylaLia.ProcessForce.API.ExtensionMethods;
-using CylaLia.ProcessForce.API.EntityAggregation;
 using CylaLia.Core.DI.Attributes;
 
 

@@ -1,6 +1,5 @@
 using System;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Interfaces;
 using CylaLia.ProcessForce.API.Core;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.DI.Attributes;

@@ -1,6 +1,5 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Scripting.Classes;
 using SAPbouiCOM;
 using System;
 using System.Collections.Generic;

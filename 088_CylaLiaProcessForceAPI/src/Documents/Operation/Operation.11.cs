@@ -7,10 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Core;
-using SAPinterface.Data.INTF.PF;
-using CylaLia.ProcessForce.API.Core.Diagnostics;
-using CylaLia.ProcessForce.API.Core.Logging;
-using CylaLia.Core.DI.Database.SpecializedQueryClasses;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Exceptions;
 

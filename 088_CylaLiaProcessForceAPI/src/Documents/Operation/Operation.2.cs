@@ -5,7 +5,6 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
 {
     using Core;
 
-    using Items;
 
     [RequireLicence(RequiredLicenceType.ProductionModule)]
     internal partial class Operation : UDOBean, IOperation

@@ -1,5 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Attributes;
 using CylaLia.ProcessForce.API.Core;
 using System;
 

@@ -1,7 +1,6 @@
 #pragma warning disable
 
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Persisting;
 using CylaLia.Core.DI.Attributes;
 
 namespace CylaLia.ProcessForce.API.Documents.Operation
@@ -10,12 +9,9 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
     using PostSharp.Patterns.Model;
     using PostSharp.Patterns.Diagnostics;
     using CylaLia.Core.DI.Database;
-    using CylaLia.Core.DI.Database.Persisting;
     using CylaLia.Core.DI;
-    using CylaLia.Core.Singletons;
     using System;
     using static CylaLia.Core.Internal.Localization.StringId;
-    using CylaLia.Core.Internal.DependencyInjection;
 
     internal partial class Operation : UDOBean, IOperation
     {

@@ -5,33 +5,9 @@ using SAPbobsCOM;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Document;
-using CylaLia.Core.Helpers;
-using CylaLia.Core.Importing.Core;
-using CylaLia.Core.Poco;
-using CylaLia.ProcessForce.API.Attributes;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Database;
-using CylaLia.ProcessForce.API.CustomAttributes;
 using CylaLia.ProcessForce.API.Documents.DistributionRules;
-using CylaLia.ProcessForce.API.Documents.ItemCharacteristics;
-using CylaLia.ProcessForce.API.Documents.Operation.Checks;
-using CylaLia.ProcessForce.API.Documents.Operation.Enums;
-using CylaLia.ProcessForce.API.Documents.Operation.Events;
-using CylaLia.ProcessForce.API.Documents.Operation.Report;
-using CylaLia.ProcessForce.API.Documents.ProductionOrder;
-using CylaLia.ProcessForce.API.Documents.ProductionOrder.Enums;
-using CylaLia.ProcessForce.API.ItemConstructions;
-using CylaLia.ProcessForce.API.Master.FixedAsset;
-using CylaLia.ProcessForce.API.Master.FixedAssetType;
-using CylaLia.ProcessForce.API.Master.Workcenter;
-using CylaLia.ProcessForce.Infrastructure;
 using DateTime = System.DateTime;
-using CylaLia.ProcessForce.API.Documents.ProductionOrder.Calculations.Data;
-using CylaLia.ProcessForce.API.Documents.ProductionOrder.Calculations;
-using CylaLia.ProcessForce.API.Documents.Operation.Validation;
-using CylaLia.ProcessForce.Models.Documents.ProductionOrder.Enums;
-using CylaLia.ProcessForce.Models.Documents.Operations.Enums;
 
 namespace CylaLia.ProcessForce.API.Documents.Operation
 {

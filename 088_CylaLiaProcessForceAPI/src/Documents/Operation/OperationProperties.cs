@@ -1,22 +1,14 @@
 #pragma warning disable 1591
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.Operation;
-using CylaLia.ProcessForce.API.Items;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.Core.DI.Linq;
-using CylaLia.ProcessForce.API.Dimensions;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Helpers;
-using CylaLia.ProcessForce.API.Documents.Warehouse;
 using CylaLia.Core.DI;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Constants;
-using CylaLia.Core.DI.Exceptions;
-using CylaLia.Core.DI.Relations.Exceptions;
 using CylaLia.ProcessForce.API.Exceptions.Documents;
 using CylaLia.ProcessForce.API.Core.Factory;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
-using CylaLia.ProcessForce.API.Documents.Operation.BusinessLogic;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Exceptions;
 using PostSharp.Patterns.Diagnostics;

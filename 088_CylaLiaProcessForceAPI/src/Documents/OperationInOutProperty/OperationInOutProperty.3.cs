@@ -1,11 +1,8 @@
 using System;
 using System.Threading;
-using CylaLia.AppEngine.Integration.Controller.Datatypes;
-using CylaLia.AppEngine.Integration.Controller.DI;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI;
-using CylaLia.ProcessForce.API.Core.RelationSet;
 using PostSharp.Patterns.Diagnostics;
 namespace CylaLia.ProcessForce.API.Documents.OperationInOutProperty
 {

@@ -1,7 +1,6 @@
 using System;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Query.SystemObjects;
 using CylaLia.Core.DI;
 namespace CylaLia.ProcessForce.API.Documents.OperationInOutProperty
 {

@@ -1,7 +1,5 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.DataStructures;
-using CylaLia.ProcessForce.API.Documents.WorkMode;
 using CylaLia.ProcessForce.API.Queries;
 using CylaLia.ProcessForce.API.Queries.TechnologyQueries;
 

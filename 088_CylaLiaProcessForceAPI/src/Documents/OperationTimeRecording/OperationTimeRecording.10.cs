@@ -6,12 +6,10 @@ using SAPbobsCOM;
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Exceptions;
-using CylaLia.Core.Helpers;
 using CylaLia.Core.DI.Attributes;
 
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
-using CylaLia.ProcessForce.API.Core.Query;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Exceptions;

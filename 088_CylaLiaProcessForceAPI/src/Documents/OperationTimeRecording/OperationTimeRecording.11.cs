@@ -1,5 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Helpers;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Enumerators;
@@ -10,7 +9,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using CylaLia.Core.Translations;
-using CylaLia.ProcessForce.API.Documents.Settings.ProcessForceSettings;
 
 namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
 {

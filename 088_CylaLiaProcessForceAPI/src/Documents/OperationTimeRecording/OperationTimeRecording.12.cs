@@ -1,15 +1,11 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Configuration;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Documents.TimeTempRegEntry;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Resources.Technology;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.ProcessForce.API.Documents.ResourceCalendars;
-using CylaLia.ProcessForce.API.Core.OwnDataRetriever;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.Translations;
 

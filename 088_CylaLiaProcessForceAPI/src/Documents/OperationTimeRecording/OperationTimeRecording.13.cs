@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Connection;
 using CylaLia.Core.Translations;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;

@@ -6,8 +6,7 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools.Accounting;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Queries.Headers;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using SAPbobsCOM;
 
 namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording

@@ -1,22 +1,6 @@
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.Validation.ValidationResult;
-using CylaLia.ProcessForce.API.Bin;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Collections.Generic;
-using CylaLia.ProcessForce.API.Core.CompanyService;
-using CylaLia.ProcessForce.API.Core.Filtering;
-using CylaLia.ProcessForce.API.Core.Ordering;
-using CylaLia.ProcessForce.API.Core.Service;
-using CylaLia.ProcessForce.API.EventArgs;
-using CylaLia.ProcessForce.API.EventHandlers;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Exceptions.OperationTimeRecording;
-using CylaLia.ProcessForce.API.Parameters;
-using CylaLia.ProcessForce.API.UnitOfWork;
-using CylaLia.ProcessForce.API.UnitOfWork.Abstractions;
-using CylaLia.ProcessForce.API.Validation;
-using CylaLia.ProcessForce.API.Validation.Collections;
-using CylaLia.ProcessForce.API.Validation.Documents.OperationTimeRecording;
 using System;
 
 namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording

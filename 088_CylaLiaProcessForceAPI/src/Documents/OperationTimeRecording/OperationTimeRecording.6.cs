@@ -1,16 +1,10 @@
 using System;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Settings;
-using CylaLia.Core.DI.Interface;
-using CylaLia.Core.ProcessForceLicence;
-using CylaLia.ProcessForce.Core.Extensions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.Core.Converters;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.ProcessForce.API.DataAnnotations;
 using DataTable = System.Data.DataTable;
 
 namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording

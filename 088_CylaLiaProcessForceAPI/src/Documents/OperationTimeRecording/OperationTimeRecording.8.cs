@@ -2,14 +2,10 @@ using CylaLia.ProcessForce.API.Core;
 using System;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Core.Repository;
 using CylaLia.Core.DI;
-using CylaLia.ProcessForce.API.Implemented;
 using CylaLia.ProcessForce.API.Documents.DistributionRules;
 using CylaLia.ProcessForce.API.Configuration;
-using CylaLia.ProcessForce.API.Core.Collections;
 using System.Collections.Generic;
-using CylaLia.ProcessForce.API.Grids;
 using CylaLia.Core.DI.Attributes;
 
 namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording

@@ -1,15 +1,11 @@
 using System;
 using CylaLia.Core;
-using CylaLia.Core.Attributes;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.Exceptions;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Exceptions;
 using CylaLia.ProcessForce.API.Core.Factory;
-using CylaLia.ProcessForce.API.DocumentLines;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Events;
 using CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment;
 
 namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording

@@ -2,20 +2,11 @@ using System;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
 using SAPbobsCOM;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.ProcessForce.API.Exceptions;
 using System.Runtime.CompilerServices;
-using CylaLia.ProcessForce.API.DataClasses;
-using CylaLia.ProcessForce.API.Documents.OperationTimeRecording.OperationTimeRecordingDetails;
-using CylaLia.ProcessForce.API.MasterData.Accounts;
-using CylaLia.ProcessForce.API.SettingsAndTools;
 using MD = CylaLia.ProcessForce.API.MasterData;
-using CylaLia.ProcessForce.Models.OperationTimeRecording;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.ProcessForce.API.Production;
-using CylaLia.Core.Common;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Core.Serialization;
 
 namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
 {

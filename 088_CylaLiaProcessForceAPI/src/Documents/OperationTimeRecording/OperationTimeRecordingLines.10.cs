@@ -1,14 +1,7 @@
 using CylaLia.ProcessForce.API.Documents;
-using CylaLia.ProcessForce.API.Documents.Interfaces;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.CustomTypes;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.LoginData;
 using CylaLia.ProcessForce.API.Queries;
-using CylaLia.ProcessForce.API.Utils;
 using System;
-using CylaLia.ProcessForce.API.Structures;
-using CylaLia.Core.Caching;
 
 
 namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording

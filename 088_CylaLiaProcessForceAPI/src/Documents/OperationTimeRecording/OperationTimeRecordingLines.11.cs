@@ -1,7 +1,3 @@
-using CylaLia.ProcessForce.API.Grids;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Items.Methods;
-using CylaLia.ProcessForce.API.Documents.PlanningView;
 using System;
 using System.Collections.Generic;
 

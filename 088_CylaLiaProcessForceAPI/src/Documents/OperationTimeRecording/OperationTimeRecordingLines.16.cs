@@ -1,5 +1,4 @@
 using CylaLia.ProcessForce.API.Core.Factory;
-using CylaLia.ProcessForce.API.Utils;
 using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;
 using System.Linq;

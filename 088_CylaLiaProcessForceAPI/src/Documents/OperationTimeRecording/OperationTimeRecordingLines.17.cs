@@ -1,10 +1,8 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.DB;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.ProcessForce.API.Extensions;
 using CylaLia.ProcessForce.API.Tools;
-using CylaLia.ProcessForce.API.UserDefineObjects.DL.Extensions;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

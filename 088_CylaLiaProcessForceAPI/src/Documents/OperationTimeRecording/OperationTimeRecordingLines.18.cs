@@ -1,8 +1,7 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Costing.Accounting;
-using CylaLia.ProcessForce.API.Documents.ProductionOrders;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using System;
 
 namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
@@ -10,7 +9,6 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
     using CylaLia.Core.DI.Database;
     using CylaLia.Core.UI.Tools;
 
-    using CylaLia.ProcessForce.API.Queries.Builders;
     using CylaLia.ProcessForce.API.Tools;
     using PostSharp.Patterns.Diagnostics;
     using System.Collections.Generic;

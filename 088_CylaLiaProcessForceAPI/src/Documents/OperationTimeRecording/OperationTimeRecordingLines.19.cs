@@ -3,7 +3,6 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.Calendars.ResourceCalendar;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Interfaces;
 using CylaLia.ProcessForce.API.Tools;
 using PostSharp.Patterns.Diagnostics;
 using System;

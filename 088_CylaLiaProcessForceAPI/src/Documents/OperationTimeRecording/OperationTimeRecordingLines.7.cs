@@ -1,21 +1,7 @@
 using System;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Generators;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.DataProvider;
-using CylaLia.ProcessForce.API.DataProvider.Documents.OperationTimeRecording;
-using CylaLia.Core.DataBinding;
-using CylaLia.ProcessForce.API.Core.Exceptions;
-using CylaLia.ProcessForce.API.DataProvider.Documents.JobOperationReport;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.Core.DI.Errors;
-using CylaLia.ProcessForce.API.Documents.JobOperationReport;
-using CylaLia.ProcessForce.API.Enums;
-using CylaLia.ProcessForce.API.Documents.ProductionOrder;
-using CylaLia.ProcessForce.API.Scheduler;
-using CylaLia.ProcessForce.API.Utils;
-using CylaLia.ProcessForce.QueryManager;
-using CylaLia.Core.BaseObjects;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording

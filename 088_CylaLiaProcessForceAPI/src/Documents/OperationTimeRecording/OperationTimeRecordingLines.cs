@@ -1,7 +1,5 @@
 using System;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.SystemTables;
-using CylaLia.ProcessForce.API.Utils;
 using PostSharp.Extensibility;
 using PostSharp.Patterns.Diagnostics;
 

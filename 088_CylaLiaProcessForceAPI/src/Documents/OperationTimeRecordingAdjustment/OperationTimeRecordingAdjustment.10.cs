@@ -1,17 +1,11 @@
 using System;
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.UI.UserText;
-using CylaLia.Core.DI.DocumentType;
 using CylaLia.ProcessForce.API.Documents.DistributionRules;
-using CylaLia.ProcessForce.API.Accessors;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.DataContracts;
-using CylaLia.ProcessForce.API.Journal;
 
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.CoreSystem.Exceptions;
 
 namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
 {

@@ -6,7 +6,6 @@ using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Documents.DistributionRules;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Documents.OperationTimeRecording;
-using CylaLia.ProcessForce.API.ExtensionMethods;
 using System;
 using System.Collections.Generic;
 using System.Linq;

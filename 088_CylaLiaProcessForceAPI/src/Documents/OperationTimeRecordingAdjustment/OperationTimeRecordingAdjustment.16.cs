@@ -2,23 +2,12 @@ using System;
 using System.Linq;
 using System.Text;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Actions;
-using CylaLia.ProcessForce.API.Documents.SerialNumberAllocationForOperationIssue;
-using CylaLia.ProcessForce.Models;
-using CylaLia.ProcessForce.Models.Custom;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Documents.OperationTimeRecording;
-using CylaLia.ProcessForce.API.DataBridge;
-using CylaLia.ProcessForce.API.Documents.ProductionOrder;
 using System.Data;
 
 using CylaLia.ProcessForce.API.Queries;
-using CylaLia.ProcessForce.API.Queries.DBQueries;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Documents.ResourceWait;
-using CylaLia.ProcessForce.API.Validators;
-using CylaLia.ProcessForce.API.Documents.OperationMachineAndCrewSelector;
-using CylaLia.Core.Helpers;
 using System.Transactions;
 
 using CylaLia.Core;

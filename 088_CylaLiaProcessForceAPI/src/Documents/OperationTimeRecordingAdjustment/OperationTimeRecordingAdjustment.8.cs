@@ -1,15 +1,8 @@
 using CylaLia.Core;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.Database.Settings;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Items.Operations;
-using CylaLia.ProcessForce.API.Scheduling.Multi;
-using CylaLia.Core.Common;
-using CylaLia.ProcessForce.API.Documents.Operations;
 using SAPbobsCOM;
 using System;
-using CylaLia.ProcessForce.API.Utils;
 
 namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
 {

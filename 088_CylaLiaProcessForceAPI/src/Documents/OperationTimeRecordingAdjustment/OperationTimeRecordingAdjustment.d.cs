@@ -1,9 +1,6 @@
 #pragma warning disable CS8102
 
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.CalculationEngine;
-using CylaLia.Core.DI.Collections;
-using CylaLia.Core.DI.Interfaces;
 using CylaLia.Core.DI.Tools;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.OperationTimeRecording;

@@ -9,11 +9,8 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
 {
     using CylaLia.ProcessForce.API.Core;
     using CylaLia.ProcessForce.API.Core.Factory;
-    using CylaLia.ProcessForce.API.Items;
-    using CylaLia.ProcessForce.API.Documents.OperationTimeRecording.OperationTimeRecordingLines;
+    using static CylaLia.ProcessForce.API.Documents.OperationTimeRecording.OperationTimeRecordingLines;
     using CylaLia.ProcessForce.API.Enumerators;
-    using CylaLia.ProcessForce.API.Documents.BillOfMaterials.Route.RouteStages;
-    using CylaLia.BaseLayer.DBLayer.BO;
     using CylaLia.ProcessForce.API.Documents.Calendars.ResourceCalendar;
 
     internal partial class OperationTimeRecordingAdjustmentLines :

@@ -2,16 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using CylaLia.Core.DI;
-using CylaLia.Core.Global;
 using CylaLia.Core.UI;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Queries;
-using CylaLia.Core.DI.Database.SaveContext;
-using CylaLia.Core.Events.EventArguments;
 using CylaLia.ProcessForce.API.Documents.OperationTimeRecording;
-using CylaLia.ProcessForce.API.Events;
-using CylaLia.ProcessForce.API.Events.EventArgs;
-using CylaLia.ProcessForce.API.Events.EventArgs.Validation;
 using CylaLia.ProcessForce.API.Extensions;
 using CylaLia.ProcessForce.API.Core;
 

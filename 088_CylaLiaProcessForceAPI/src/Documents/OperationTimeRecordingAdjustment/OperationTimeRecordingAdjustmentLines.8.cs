@@ -1,8 +1,6 @@
 namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
 {
     using CylaLia.ProcessForce.API.Core;
-    using CylaLia.ProcessForce.API.DI.Product.EDT;
-    using CylaLia.ProcessForce.API.Validation;
     using System;
     using System.Collections;
     using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.ChildrenGenerator;
 using IUDOBean = CylaLia.ProcessForce.API.Core.IUDOBean;
 
 using System;

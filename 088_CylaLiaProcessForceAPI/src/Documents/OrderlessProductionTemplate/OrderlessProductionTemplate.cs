@@ -1,12 +1,10 @@
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Interfaces;
 using CylaLia.Core.DI.Tools;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents;
-using CylaLia.ProcessForce.API.Menu;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using CylaLia.ProcessForce.API.Tools;
 using PostSharp.Extensibility;
 using PostSharp.Patterns.Diagnostics;

@@ -6,7 +6,6 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.ProcessForce.API.Tools;
 
 // ReSharper disable once CheckNamespace

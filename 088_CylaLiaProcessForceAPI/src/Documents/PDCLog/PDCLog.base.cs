@@ -1,10 +1,8 @@
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.PDCLogGeneral;
 using System;
 using CylaLia.ProcessForce.API.Enumerators;
 using System.Collections.Generic;
-using CylaLia.ProcessForce.API.Tools.Connectivity;
 
 namespace CylaLia.ProcessForce.API.Documents.PDCLog
 {

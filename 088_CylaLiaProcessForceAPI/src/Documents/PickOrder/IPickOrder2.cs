@@ -5,9 +5,7 @@ using CylaLia.AppEngine.DataAnnotations;
 using CylaLia.ProcessForce.API.Actions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.Core.UDF;
 using System.Xml.Serialization;
-using CylaLia.ProcessForce.API.Core.Collections;
 
 namespace CylaLia.ProcessForce.API.Documents.PickOrder
 {

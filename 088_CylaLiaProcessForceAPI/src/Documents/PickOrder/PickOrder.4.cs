@@ -8,7 +8,6 @@ using CylaLia.Core.DI.Tools;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Actions;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Data;
 using SAPbobsCOM;
 using SAPbouiCOM;
 

@@ -1,4 +1,3 @@
-using CylaLia.Core.General;
 using CylaLia.ProcessForce.API.Assigners;
 using CylaLia.ProcessForce.API.Core;
 using System;
@@ -10,11 +9,6 @@ using PostSharp.Patterns.Diagnostics;
 using System.Data;
 using CylaLia.ProcessForce.API.Tools;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Items.Types;
-using CylaLia.ProcessForce.API.Grids;
-using CylaLia.ProcessForce.API.Data;
-using CylaLia.ProcessForce.API.Utils;
 
 namespace CylaLia.ProcessForce.API.Documents.PickOrder
 {

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Assigners;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Asseccors;
-using CylaLia.ProcessForce.API.StaticMethods;
 using Convert = System.Convert;
 
 namespace CylaLia.ProcessForce.API.Documents.PickOrder {

@@ -1,5 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Helpers;
 using CylaLia.ProcessForce.API.Assigners;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Queries;

@@ -1,9 +1,6 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.OrmLiteExtensions;
-using CylaLia.Core.UDO;
 using CylaLia.ProcessForce.API.Assigners;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Master.MasterItems.PickListRequiredItems;
 using System;
 
 namespace CylaLia.ProcessForce.API.Documents.PickOrder

@@ -1,7 +1,6 @@
 using CylaLia.Core;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Functional;
-using CylaLia.ProcessForce.API.Documents.PickOrder.Base;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,6 +1,5 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.ExceptionsHandling;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections;

@@ -1,6 +1,4 @@
 using CylaLia.ProcessForce.API.Core.Functional;
-using CylaLia.ProcessForce.API.Outputs.GoodsIssues;
-using CylaLia.ProcessForce.API.Outputs.GoodsReceipts;
 using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,9 +1,5 @@
-using CylaLia.Core.DataBinding;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.ObjectContainer;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core.Tools;
-using CylaLia.Core.UDO.Base;
 using CylaLia.ProcessForce.API.Core;
 using PostSharp.Patterns.Diagnostics;
 using System;

@@ -2,7 +2,6 @@ using CylaLia.ProcessForce.API.Core;
 using CI = CylaLia.ProcessForce.API.Items;
 using CR = CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.ProcessForce.API.Documents;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.ProcessForce.API.Core.Structures;

@@ -1,10 +1,7 @@
 using System;
-using CylaLia.Core.DI.Companies;
-using CylaLia.Core.DI.Database.Interfaces;
 using CylaLia.ProcessForce.API;
 
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.Core.DI.Attributes;
 

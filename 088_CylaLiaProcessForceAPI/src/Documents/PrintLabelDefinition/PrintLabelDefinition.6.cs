@@ -2,7 +2,6 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Attributes;
 
-using CylaLia.ProcessForce.API.Utility;
 
 
 namespace CylaLia.ProcessForce.API.Documents.PrintLabelDefinition

@@ -1,15 +1,9 @@
 using System;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.DAO;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Validators;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.ProcessForce.Infrastructure.Enums;
-using CylaLia.Core.DI.Database.UpdateOnlyChangedFields;
-using CylaLia.ProcessForce.API.PostValidators;
 using System.Runtime.CompilerServices;
-using CylaLia.ProcessForce.Infrastructure.UpdateOnlyChangedFields;
 using PP = CylaLia.ProcessForce.API.Properties;
 
 namespace CylaLia.ProcessForce.API.Documents.PrintLabelDefinition

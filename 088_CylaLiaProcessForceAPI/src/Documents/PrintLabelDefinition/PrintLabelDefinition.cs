@@ -1,13 +1,9 @@
 using CylaLia.Core.DI;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.ProcessForce.API.Documents.PrintLabelInstruction;
 using System;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.InformationSchema;
-using CylaLia.Core.DI.Database.Tables;
 
 namespace CylaLia.ProcessForce.API.Documents.PrintLabelDefinition
 {

@@ -6,7 +6,7 @@ using CylaLia.ProcessForce.API.Queries.ItemDetails;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl
 {
-    using Generators.QCTestDocumentsGenerator;
+    using static Generators.QCTestDocumentsGenerator;
     using PostSharp.Patterns.Diagnostics;
 
     internal partial class QualityControlTools

@@ -1,11 +1,9 @@
-using CylaLia.Core.DataBinding;
 using CylaLia.Core.Exceptions;
 using PostSharp.Patterns.Diagnostics;
 using SAPbouiCOM;
 using System;
 using System.Collections.Generic;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
-using CylaLia.ProcessForce.API.Documents.Production.ProductionOrder;
 using CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol;
 using CylaLia.ProcessForce.API.Documents.Routing;
 using CylaLia.ProcessForce.API.Queries.TechnologyQueries;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.DataStructures;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.Core.DI.Tools;
 using CylaLia.ProcessForce.API.Enumerators;

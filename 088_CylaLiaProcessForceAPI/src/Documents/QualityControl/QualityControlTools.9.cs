@@ -1,18 +1,7 @@
 using SAPbobsCOM;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Documents.FinalDocs;
-using CylaLia.Core.DI.Database.Queries;
 using CylaLia.ProcessForce.API.Tools;
-using CylaLia.ProcessForce.API.AbstractClasses;
-using CylaLia.ProcessForce.API.Documents.FinalDocs.Exceptions;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.Core.DI.Database.QueryGenerator;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Documents.Warehouse;
-using CylaLia.Core.DI.Database.DbObjects;
-using CylaLia.ProcessForce.API.Forms;
-using CylaLia.ProcessForce.API.Batches;
-using CylaLia.ProcessForce.API.Documents.Common;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl
 {

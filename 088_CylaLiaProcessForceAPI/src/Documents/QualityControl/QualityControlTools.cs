@@ -1,15 +1,7 @@
-using CylaLia.Core.DependencyInjection;
-using CylaLia.ProcessForce.API.Core.Exceptions;
-using CylaLia.ProcessForce.API.Documents.ProductionOrders;
-using CylaLia.ProcessForce.API.Documents.PurchaseProposal;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Helpers;
 using CylaLia.ProcessForce.API.Queries.ItemDetails;
 using CylaLia.ProcessForce.API.Queries.QualityControl;
-using CylaLia.ProcessForce.Infrastructure.Repositories.ProductionOrders;
-using CylaLia.ProcessForce.Infrastructure.Repositories.QualityControl;
-using CylaLia.ProcessForce.Infrastructure.Repositories.SerialNumbers;
 using PostSharp.Aspects;
 using PostSharp.Aspects.Advices;
 using PostSharp.Patterns.Diagnostics;

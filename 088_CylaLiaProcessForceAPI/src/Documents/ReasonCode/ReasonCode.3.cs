@@ -2,12 +2,8 @@ using System;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Utility;
 using CylaLia.ProcessForce.API.Extensions;
 
-using CylaLia.Core.Application;
-using CylaLia.ProcessForce.API.Utility.MapperXML;
-using CylaLia.ProcessForce.API.Utility.MapperXML.Attributes;
 using CylaLia.Core.DI.Attributes;
 
 namespace CylaLia.ProcessForce.API.Documents.ReasonCode

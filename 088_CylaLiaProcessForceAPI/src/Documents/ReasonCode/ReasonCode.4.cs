@@ -2,14 +2,10 @@ using System;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.ObjectCache;
-using CylaLia.ProcessForce.API.ObjectCache.AttributeCache;
-using CylaLia.ProcessForce.API.SQLStatements;
 using SAPbobsCOM;
 using PostSharp.Patterns.Contracts;
 using DateTimeConverters = CylaLia.ProcessForce.API.SQLStatements.DateTimeConverters;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Language;
 namespace CylaLia.ProcessForce.API.Documents.ReasonCode
 {
     internal partial class ReasonCode : UDOBean, IReasonCode

@@ -3,7 +3,6 @@ using CylaLia.ProcessForce.API.Exceptions;
 using System;
 using CylaLia.Core.DI.Attributes;
 using Newtonsoft.Json;
-using CylaLia.ProcessForce.Services;
 namespace CylaLia.ProcessForce.API.Documents.ReasonCode
 {
    internal partial class ReasonCode : UDOBean, IReasonCode

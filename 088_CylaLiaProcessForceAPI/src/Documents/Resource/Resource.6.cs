@@ -1,6 +1,5 @@
 using System;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.Data;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;

@@ -1,8 +1,6 @@
 using CylaLia.Core;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core.Helpers;
-using CylaLia.Core.SystemObjects;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Bulk;
@@ -17,8 +15,6 @@ using System.Collections.Generic;
 using System.Data.Common;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.RelationsChecker;
-using CylaLia.Core.Types;
 
 namespace CylaLia.ProcessForce.API.Documents.Resource
 {

@@ -2,7 +2,6 @@ using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Extensions;
-using CylaLia.ProcessForce.API.ItemMasterData;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Documents.ResourceProperty;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Extentions;
 using CylaLia.ProcessForce.API.Tools;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Utils;
 using CylaLia.ProcessForce.API.Enumerators;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Extensibility;

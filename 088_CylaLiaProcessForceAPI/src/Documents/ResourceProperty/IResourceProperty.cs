@@ -2,7 +2,6 @@ using CylaLia.AppEngine.DataAnnotations;
 using CylaLia.ProcessForce.API.Core;
 using System;
 using System.Collections.Generic;
-using CylaLia.ProcessForce.API.Utils;
 
 namespace CylaLia.ProcessForce.API.Documents.ResourceProperty
 {

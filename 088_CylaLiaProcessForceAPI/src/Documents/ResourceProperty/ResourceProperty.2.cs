@@ -1,6 +1,6 @@
 using System;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.QueryManager;
+using static CylaLia.Core.DI.Database.QueryManager;
 using CylaLia.ProcessForce.API.Core;
 
 namespace CylaLia.ProcessForce.API.Documents.ResourceProperty

@@ -4,7 +4,6 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Attributes;
 using Attributes = CylaLia.ProcessForce.API.Core.Attributes;
 
-using CylaLia.AppEngine.DataAnnotations.Attributes;
 using CylaLia.AppEngine.DataAnnotations;
 
 namespace CylaLia.ProcessForce.API.Documents.ResourceProperty

@@ -1,7 +1,6 @@
 using System;
 
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Helpers;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Exceptions;

@@ -1,9 +1,5 @@
 using System;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.SystemObjects;
-using CylaLia.Core.DI.Database.UserDefinedElements;
-using CylaLia.Core.DI.Database.UserDefinedElements.UserDefinedObjects;
-using CylaLia.Core.DI.Events;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CylaLia.Core.DI;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.Core.DataBinding;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Attributes;
 

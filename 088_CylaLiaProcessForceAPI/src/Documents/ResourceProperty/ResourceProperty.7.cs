@@ -1,18 +1,13 @@
-using CylaLia.Core.Attributes;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.TableRows;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core.Messages;
 using CylaLia.Core.Translations;
-using CylaLia.ProcessForce.API.Constants;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Queries.TechnologyQueries;
 using SAPbobsCOM;
 using System;
 using System.Linq;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.ProcessForce.API.Events;
 
 namespace CylaLia.ProcessForce.API.Documents.ResourceProperty
 {

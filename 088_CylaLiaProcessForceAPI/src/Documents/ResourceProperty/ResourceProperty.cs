@@ -1,17 +1,10 @@
 using System;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.Core.UI.WinForm;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.UDO;
 using System.Windows.Forms;
-using CylaLia.Core.Forms;
-using CylaLia.Core.Logging;
-using CylaLia.Core.DependencyInjection;
-using CylaLia.ProcessForce.API.Core.Logging;
 using CylaLia.Core;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.ICL;
 
 namespace CylaLia.ProcessForce.API.Documents.ResourceProperty
 {

@@ -1,5 +1,5 @@
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Tools.ItemUtils;
+using static CylaLia.ProcessForce.API.Tools.ItemUtils;
 using System;
 using System.Collections.Generic;
 

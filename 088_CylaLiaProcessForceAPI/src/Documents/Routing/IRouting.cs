@@ -4,7 +4,6 @@ using CylaLia.AppEngine.DataAnnotations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.DistributionRules;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Utils;
 using Microsoft.SqlServer.Server;
 
 namespace CylaLia.ProcessForce.API.Documents.Routing

@@ -4,7 +4,6 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
     using CylaLia.Core.DI.Attributes;
     using CylaLia.ProcessForce.API.Documents;
     using CylaLia.ProcessForce.API.Exceptions;
-    using CylaLia.ProcessForce.Scheduling.Const;
     using CylaLia.ProcessForce.Scheduling.Task;
     using System;
     using System.Data;

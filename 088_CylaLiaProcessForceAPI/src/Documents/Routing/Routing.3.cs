@@ -11,13 +11,10 @@ using CylaLia.Core.Translations;
 using SAPbobsCOM;
 using SAPbouiCOM;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents._Routing_.Exceptions;
 using CylaLia.ProcessForce.API.Documents._Bill_Of_Materials_.BillOfMaterials.Exceptions;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Documents._Bill_Of_Materials_.BillOfMaterials;
-using CylaLia.ProcessForce.API.Utils;
 using CylaLia.Core;
-using CylaLia.Core.Messages;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.Scheduling.Task;
 #endregion

@@ -4,8 +4,7 @@ using System.Linq;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.LoggingHelpers;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using SAPbouiCOM;
 
 

@@ -4,13 +4,7 @@ using CylaLia.ProcessForce.Scheduling;
 using CylaLia.Core.DI.Database;
 using SAPbouiCOM;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.Wrappers;
-using CylaLia.ProcessForce.API.Notifications.HANA.Queries;
 using SAPbobsCOM;
-using CylaLia.Core.Data;
-using CylaLia.Core.Data.Extensions;
-using CylaLia.ProcessForce.API.Attributes;
-using CylaLia.Core.Helpers;
 
 namespace CylaLia.ProcessForce.API.Documents.Routing
 {

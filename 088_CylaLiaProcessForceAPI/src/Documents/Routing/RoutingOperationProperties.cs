@@ -7,9 +7,7 @@ using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Core.UdfHandling;
 using CylaLia.ProcessForce.API.Documents.OperationProperty;
-using CylaLia.ProcessForce.API.Documents.Routing.Enumerations;
 using CylaLia.ProcessForce.API.Enumerators;
 
 namespace CylaLia.ProcessForce.API.Documents.Routing

@@ -6,7 +6,7 @@ using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Common.RoutingOperationRelations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Tools.ItemUtils;
+using static CylaLia.ProcessForce.API.Tools.ItemUtils;
 
 namespace CylaLia.ProcessForce.API.Documents.Routing
 {

@@ -7,7 +7,6 @@ using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Documents.ResourceProperty;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Interfaces;
 using CylaLia.ProcessForce.API.Tools;
 
 namespace CylaLia.ProcessForce.API.Documents.Routing

@@ -1,6 +1,5 @@
 namespace CylaLia.ProcessForce.API.Documents.SelectDistributionRule
 {
-    using CylaLia.ProcessForce.API.Utils;
     using SAPbouiCOM;
 
     /// <summary>

@@ -3,7 +3,6 @@ using CylaLia.AppEngine.DataAnnotations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.SerialTemplate;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Utils;
 
 namespace CylaLia.ProcessForce.API.Documents.SerialTemplate
 {

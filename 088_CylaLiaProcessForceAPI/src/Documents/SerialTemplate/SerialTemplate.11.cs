@@ -1,17 +1,8 @@
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.Extensions;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.DocumentLines;
-using CylaLia.ProcessForce.API.Documents.Parameters;
-using CylaLia.ProcessForce.API.Documents.Parameters.Shared.Serial;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.ItemMasterData;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Validations;
-using CylaLia.ProcessForce.Services.Serial.Generate;
 using OITM = CylaLia.Core.UDO.EntityFramework.ClrMapping.SAP.OITM;
-using SBO_Extensions.Form.Actions;
 using System;
 using System.Linq;
 

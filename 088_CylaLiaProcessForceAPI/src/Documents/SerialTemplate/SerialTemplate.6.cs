@@ -3,19 +3,10 @@
 using System;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Records;
-using CylaLia.Core.DI.Database.UDT;
-using CylaLia.Core.DI.Extensions;
-using CylaLia.Core.General;
-using CylaLia.Core.SAPQueryBuilder;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Utils;
 using SAPbobsCOM;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.Messages;
-using CylaLia.ProcessForce.API.BatchNumbering;
 
 #endregion
 

@@ -1,6 +1,5 @@
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.JobOrder;
 using CylaLia.ProcessForce.API.Enumerators;
 using PostSharp.Patterns.Diagnostics;
 using System;

@@ -3,7 +3,6 @@ namespace CylaLia.ProcessForce.API.Documents.SeriesConfiguration
     using System;
     using CylaLia.AppEngine.DataAnnotations;
     using CylaLia.ProcessForce.API.Core;
-    using CylaLia.ProcessForce.API.Utils;
 
     /// <summary>
     /// Carries no AppEngineUDOBean attribute, unlike the other beans, so it has no object code or

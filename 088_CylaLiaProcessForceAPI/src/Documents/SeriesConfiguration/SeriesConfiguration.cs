@@ -2,8 +2,6 @@ using System;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core.UserInterface;
-using CylaLia.Core.UserInterface.Interfaces;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 

@@ -1,7 +1,6 @@
 using System;
 using CylaLia.AppEngine.DataAnnotations;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Utils;
 
 namespace CylaLia.ProcessForce.API.Documents.Shift
 {

@@ -1,17 +1,8 @@
 using System;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Utils;
-using CylaLia.ProcessForce.API.Validators;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.Native;
-using CylaLia.Core.Lookups;
-using CylaLia.Core.DataAnnotations;
-using CylaLia.Core.Helpers;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.UDT;
-using CylaLia.Core.Extensions;
-using CylaLia.ProcessForce.API.Notifications;
 
 namespace CylaLia.ProcessForce.API.Documents.Team
 {

@@ -4,9 +4,7 @@ using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
-using CylaLia.ProcessForce.API.Documents.TimeTracking;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Resources.Technology;
 using System;
 using System.Linq;
 

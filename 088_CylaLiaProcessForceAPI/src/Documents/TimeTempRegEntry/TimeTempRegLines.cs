@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.ProductionOrder;
 
 namespace CylaLia.ProcessForce.API.Documents.TimeTempRegEntry
 {

@@ -1,20 +1,7 @@
 using System;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Interfaces;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Validation;
-using CylaLia.ProcessForce.API.Validation.WordBookValidation;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Helpers;
-using CylaLia.Core.DI.Database.QueryManagers;
-using CylaLia.ProcessForce.API.Utils;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.Helpers.Collection;
-using CylaLia.Core.DataAnnotations;
-using System.ComponentModel.DataAnnotations;
-using CylaLia.Core.UI.Web.Cockpit;
-using CylaLia.Core.DataTypes.TimeTypes.Interfaces;
-using CylaLia.ProcessForce.API.DataTypes;
 
 namespace CylaLia.ProcessForce.API.Documents.Wordbook
 {

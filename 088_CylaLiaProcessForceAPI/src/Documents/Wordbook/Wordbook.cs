@@ -3,13 +3,8 @@ using System.Collections.Generic;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Documents;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Resources;
-using CylaLia.ProcessForce.API.Utility;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.Logic;
 using CylaLia.Core;
 
 namespace CylaLia.ProcessForce.API.Documents.Wordbook

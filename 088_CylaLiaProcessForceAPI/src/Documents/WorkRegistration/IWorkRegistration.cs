@@ -1,7 +1,5 @@
 using CylaLia.AppEngine.DataAnnotations;
-using CylaLia.Core19.DataStructures;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Utils;
 using System;
 
 namespace CylaLia.ProcessForce.API.Documents.WorkRegistration

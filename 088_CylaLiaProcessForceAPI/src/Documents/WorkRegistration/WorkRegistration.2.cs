@@ -1,18 +1,11 @@
 using System;
 using CylaLia.Core;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Functional;
-using CylaLia.ProcessForce.API.Core.Collections;
-using CylaLia.ProcessForce.API.Master;
-using CylaLia.ProcessForce.API.MasterData;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Global;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.WorkRegistration;
 using CylaLia.ProcessForce.API.Core.Converter;
-using CylaLia.ProcessForce.API.Core.Handlers;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.ProcessForce.API.Core.Handlers.Events;
 namespace CylaLia.ProcessForce.API.Documents.WorkRegistration
 {
     internal partial class WorkRegistration : UDOBean, IWorkRegistration

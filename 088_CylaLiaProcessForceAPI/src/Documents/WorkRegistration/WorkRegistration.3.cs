@@ -1,18 +1,5 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Accessor;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Collections;
-using CylaLia.ProcessForce.API.Core.Db.Constraint;
-using CylaLia.ProcessForce.API.Core.DI.Attributes;
-using CylaLia.ProcessForce.API.Core.DI.Services;
-using CylaLia.ProcessForce.API.Core.DI.Variables;
-using CylaLia.ProcessForce.API.Core.Search;
-using CylaLia.ProcessForce.API.Documents.ProductionOrders;
-using CylaLia.ProcessForce.API.Documents.ProductionOrders.RoutingStep;
-using CylaLia.ProcessForce.API.Documents.Registration.Completion;
-using CylaLia.ProcessForce.API.Utils;
-using CylaLia.ProcessForce.API.Validation.Interfaces;
-using CylaLia.ProcessForce.Utils;
 using Sap.Data.Hana;
 using System;
 

@@ -1,16 +1,6 @@
 using System;
-using CylaLia.Core.ActiveRecord.QueryManipulation;
-using CylaLia.Core.DataAccess;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.LabelPrinting.Data;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.WorkCenters;
-using CylaLia.ProcessForce.API.Documents.WorkOrder;
-using CylaLia.ProcessForce.API.Scheduling.PP;
-using CylaLia.ProcessForce.API.Utils.DatesManagers;
-using CylaLia.ProcessForce.API.Utils.WCTransTimeCalcStrategies;
-using CylaLia.ProcessForce.Core.DataAccess;
-using CylaLia.ProcessForce.DataAccess;
 
 namespace CylaLia.ProcessForce.API.Documents.WorkRegistration
 {

@@ -1,33 +1,14 @@
 using System;
-using CylaLia.Core.SAPbobsCOM;
-using CylaLia.ProcessForce.API.Documents.WorkOrders;
-using CylaLia.Core.DI.Database.UDO;
-using CylaLia.ProcessForce.API.Query;
-using CylaLia.ProcessForce.API.Documents.WorkRegistration.Transactions;
-using CylaLia.Core.DI.Database.Attributes;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Utils;
 using CylaLia.Core.UI;
-using CylaLia.ProcessForce.API.Changes;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Language;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.Algo.Scheduling.Optimization.PostProcessingOptimization;
-using CylaLia.ProcessForce.BackgroundTasks;
-using CylaLia.ProcessForce.Services;
-using CylaLia.ProcessForce.Algo.One;
 using CylaLia.Core.DI;
 using PostSharp.Patterns.Contracts;
 using CylaLia.Core.DI.Attributes;
 using NLog;
-using CylaLia.ProcessForce.API.Exceptions.UDOBean;
-using CylaLia.ProcessForce.API.Documents.DocumentsBase.LinesManagers;
-using CylaLia.ProcessForce.API.Documents.WorkOrders.Behaviors;
 using System.Collections.Concurrent;
-using CylaLia.ProcessForce.API.Utils.SDKHelpers;
 using SAPbobsCOM;
-using CylaLia.Core.Helpers;
-using CylaLia.ProcessForce.API.HierarchicalSort;
 using IDocument = CylaLia.ProcessForce.API.Documents.WorkRegistration.Transactions.IDocument;
 
 namespace CylaLia.ProcessForce.API.Documents.WorkRegistration

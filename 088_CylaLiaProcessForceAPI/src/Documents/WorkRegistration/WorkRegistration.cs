@@ -1,8 +1,6 @@
 using System;
 using CylaLia.Core.DI;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Master;
-using CylaLia.ProcessForce.API.QueryManager;
 
 
 namespace CylaLia.ProcessForce.API.Documents.WorkRegistration

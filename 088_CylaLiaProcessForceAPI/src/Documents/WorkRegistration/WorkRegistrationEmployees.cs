@@ -1,6 +1,5 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Interfaces;
 using CylaLia.ProcessForce.API.Tools;
 using PostSharp.Patterns.Diagnostics;
 using System;

@@ -5,7 +5,6 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
-using CylaLia.ProcessForce.API.Core.Processors;
 using CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data;
 using CylaLia.ProcessForce.API.DynamicCosting.RollUp.Data;
 using CylaLia.ProcessForce.API.Documents.Costing.ItemCosting;

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data;
-using CylaLia.ProcessForce.API.DynamicCosting.Interfaces;
 using CylaLia.ProcessForce.API.Documents.Costing.ItemCosting;
 
 namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials

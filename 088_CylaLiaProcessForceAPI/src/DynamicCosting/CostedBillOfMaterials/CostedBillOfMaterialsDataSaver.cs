@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using CylaLia.Core.DI;
-using CylaLia.ProcessForce.API.Documents.Base;
 using CylaLia.ProcessForce.API.Documents.Costing.CostedBillOfMaterials;
 using CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data;
 using CylaLia.ProcessForce.API.Enumerators;

@@ -1,7 +1,6 @@
 using System;
 
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Library;
 using CylaLia.ProcessForce.API.UI;
 
 namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials

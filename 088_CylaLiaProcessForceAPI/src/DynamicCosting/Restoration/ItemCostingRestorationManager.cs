@@ -1,10 +1,9 @@
 using CylaLia.Core.Connection;
-using CylaLia.Core.DataBinding;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.DynamicCosting.Common;
 using CylaLia.ProcessForce.API.DynamicCosting.Restoration.Data;
 using CylaLia.ProcessForce.API.DynamicCosting.RollUp;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using DataRow = System.Data.DataRow;
 using PostSharp.Patterns.Diagnostics;
 using System;

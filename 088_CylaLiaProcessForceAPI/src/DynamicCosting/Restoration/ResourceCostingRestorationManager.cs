@@ -10,7 +10,7 @@ using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Database.Bulk;
 using CylaLia.ProcessForce.API.DynamicCosting.Restoration.Data;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using SAPbouiCOM;
 using CylaLia.ProcessForce.API.DynamicCosting.Common;
 using System.Diagnostics;

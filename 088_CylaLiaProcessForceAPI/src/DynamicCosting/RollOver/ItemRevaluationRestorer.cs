@@ -1,14 +1,9 @@
-using CylaLia.Core.COM;
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Interface;
 using CylaLia.Core.Exceptions;
 using CylaLia.Core.Translations;
-using CylaLia.Core.UI.Mapping;
 using CylaLia.Core.UI.Tools;
 using CylaLia.ProcessForce.API.DynamicCosting.RollOver.Data;
-using CylaLia.ProcessForce.API.DynamicCosting.RollOver.Mapping;
-using CylaLia.ProcessForce.API.Items;
 using System;
 using System.Collections.Generic;
 using SAPbouiCOM;

@@ -4,20 +4,11 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 {
     using CylaLia.ProcessForce.API.DynamicCosting.Common;
     using CylaLia.ProcessForce.API.DynamicCosting.RollOver.Data;
-    using CylaLia.Core.Authorization;
     using CylaLia.Core.Connection;
-    using CylaLia.Core.DataBinding.Conditions.Data;
     using CylaLia.Core.DI.Database.Bulk;
-    using CylaLia.Core.DI.Database.PaginatedQuery;
-    using CylaLia.Core.Helpers;
-    using CylaLia.Core.LoggingService;
     using CylaLia.ProcessForce.API.DynamicCosting;
-    using CylaLia.ProcessForce.API.DynamicCosting.Data;
-    using CylaLia.ProcessForce.API.Items;
-    using CylaLia.Core.SpeedBird;
     using CylaLia.ProcessForce.API.Tools;
     using SAPbobsCOM;
-    using CylaLia.Core.ErrorHandling;
     using SAPbouiCOM;
     using System;
     using System.Collections.Generic;

@@ -1,12 +1,8 @@
 using CylaLia.Core.Exceptions;
-using CylaLia.Core.Helpers;
-using CylaLia.Core.Maintenance.Common;
 using CylaLia.Core.Translations;
-using CylaLia.ProcessForce.API.BataClasses;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.DynamicCosting.Common;
 using CylaLia.ProcessForce.API.DynamicCosting.RollOver.Data;
-using CylaLia.ProcessForce.API.SalesOperations;
 using PostSharp.Patterns.Diagnostics;
 using SAPbouiCOM;
 using System;
@@ -18,8 +14,6 @@ using System.Linq;
 namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 {
     using CylaLia.Core.Connection;
-    using CylaLia.Core.Db;
-    using CylaLia.ProcessForce.API.Items;
     using System.Data.Common;
     using System.Text;
     internal partial class RollOverManager

@@ -1,11 +1,8 @@
 using CylaLia.Core;
-using CylaLia.Core.Callbacks;
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database.Bulk;
-using CylaLia.Core.Helpers;
 using CylaLia.ProcessForce.API.DynamicCosting.Common;
 using CylaLia.ProcessForce.API.DynamicCosting.RollOver.Data;
-using CylaLia.ProcessForce.API.Utility.Database;
 using PostSharp.Patterns.Diagnostics;
 using SAPbouiCOM;
 using System;

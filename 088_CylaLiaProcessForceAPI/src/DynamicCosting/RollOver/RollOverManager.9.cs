@@ -1,6 +1,4 @@
-using CylaLia.Core.Application;
 using CylaLia.Core.Connection;
-using CylaLia.Core.Context;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Database.Bulk;
 using CylaLia.ProcessForce.API.Common;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PrintLabelDefinition;
-using CylaLia.ProcessForce.API.Models;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Printing.PrintLicencePlate

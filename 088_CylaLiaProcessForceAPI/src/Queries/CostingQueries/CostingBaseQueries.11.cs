@@ -1,4 +1,3 @@
-using CylaLia.ProcessForce.API.Resources.Costing;
 using CylaLia.Core.DI.Database;
 using PostSharp.Patterns.Diagnostics;
 

@@ -1,6 +1,5 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Documents.Costing.ItemCosting;
-using CylaLia.ProcessForce.API.ExtensionMethods;
 using CylaLia.ProcessForce.API.Queries.CostingQueries.CachedQuery;
 using CylaLia.ProcessForce.API.Tools;
 using StructureMap;

@@ -1,6 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Queries.Base;
-using CylaLia.ProcessForce.API.Resources.Costing;
 using PostSharp.Patterns.Common;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Patterns.Diagnostics.RecordBuilders;

@@ -1,7 +1,5 @@
 using System;
-using CylaLia.ProcessForce.API.Costing.Structures;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Resources.Costing;
 
 namespace CylaLia.ProcessForce.API.Queries.CostingQueries
 {

@@ -1,4 +1,3 @@
-using CylaLia.ProcessForce.API.Resources.Costing;
 
 namespace CylaLia.ProcessForce.API.Queries.CostingQueries
 {

@@ -1,6 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Queries.CostingQueries.DataTransferObjects;
-using CylaLia.ProcessForce.API.Resources.Costing;
 using System;
 using System.Collections.Generic;
 using System.Data;

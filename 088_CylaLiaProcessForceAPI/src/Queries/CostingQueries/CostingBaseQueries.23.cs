@@ -1,5 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Resources.Costing;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;

@@ -1,7 +1,6 @@
 using CylaLia.Core.DI.Database;
 using System;
 using System.Data.Common;
-using CylaLia.ProcessForce.API.Resources.Costing;
 using CylaLia.ProcessForce.API.Costing.New;
 using PostSharp.Patterns.Diagnostics;
 

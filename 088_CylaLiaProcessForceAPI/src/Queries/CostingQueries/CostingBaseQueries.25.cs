@@ -1,6 +1,5 @@
 using CylaLia.Core;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.PUD;
 using System;
 using System.Data.Common;
 using System.Linq;

@@ -1,6 +1,5 @@
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Resources.Costing;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Queries.CostingQueries

@@ -1,7 +1,6 @@
 using PostSharp.Patterns.Diagnostics;
 using System;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Resources.Costing;
 
 namespace CylaLia.ProcessForce.API.Queries.CostingQueries
 {

@@ -1,6 +1,5 @@
 using CylaLia.Core.DI.Database;
 using StructureMap;
-using CylaLia.ProcessForce.API.Resources.Costing;
 
 namespace CylaLia.ProcessForce.API.Queries.CostingQueries
 {

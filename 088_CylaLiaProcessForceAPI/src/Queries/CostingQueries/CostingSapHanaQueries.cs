@@ -1,6 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Core.DI;
-using CylaLia.ProcessForce.API.Resources.Costing;
 using CylaLia.ProcessForce.API.Tools;
 using static CylaLia.ProcessForce.API.Tools.CodeDescriptionContainer;
 

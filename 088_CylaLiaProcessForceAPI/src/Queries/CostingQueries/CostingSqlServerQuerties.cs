@@ -1,4 +1,3 @@
-using CylaLia.ProcessForce.API.Core.DI;
 using CylaLia.ProcessForce.API.Tools;
 using static CylaLia.ProcessForce.API.Tools.CodeDescriptionContainer;
 

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Costing.New;
 using CylaLia.ProcessForce.API.Documents.Costing.ItemCosting;
-using CylaLia.ProcessForce.API.Documents.Costing.RollUp;
 using StructureMap;
 
 

@@ -1,8 +1,6 @@
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Queries.ItemDetails.Models;
-using CylaLia.ProcessForce.API.Resources.ItemDetails;
-using CoreCalc.Stocks;
 using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;
 

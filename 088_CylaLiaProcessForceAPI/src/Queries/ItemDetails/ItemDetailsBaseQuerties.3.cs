@@ -1,8 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Processes;
-using CylaLia.ProcessForce.API.Resources.ItemDetails;
-using CylaLia.ProcessForce.Models;
-using CylaLia.ProcessForce.Models.IssuesForProductionHeader;
 
 namespace CylaLia.ProcessForce.API.Queries.ItemDetails
 {

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Model.MRP;
-using CylaLia.ProcessForce.API.Model.Other;
-using CylaLia.ProcessForce.API.Model.ProductionLogic;
 using ItemCode = CylaLia.ProcessForce.API.Model.ItemCode;
 
 namespace CylaLia.ProcessForce.API.Queries.MRP

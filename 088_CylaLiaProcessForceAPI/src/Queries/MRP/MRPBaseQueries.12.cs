@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Queries.BaseQueries;
 
 namespace CylaLia.ProcessForce.API.Queries.MRP
 {

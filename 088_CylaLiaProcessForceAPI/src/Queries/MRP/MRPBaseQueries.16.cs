@@ -1,6 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Resources.MRP;
-using CylaLia.Core.Common;
 using static CylaLia.Core.DI.Database.QueryManager;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

@@ -1,6 +1,5 @@
 using CylaLia.Core.DI.Database;
 using System;
-using CylaLia.ProcessForce.API.Resources.MRP;
 
 namespace CylaLia.ProcessForce.API.Queries.MRP
 {

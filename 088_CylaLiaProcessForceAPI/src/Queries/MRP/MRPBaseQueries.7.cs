@@ -1,5 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Resources.MRP;
 using System;
 
 namespace CylaLia.ProcessForce.API.Queries.MRP

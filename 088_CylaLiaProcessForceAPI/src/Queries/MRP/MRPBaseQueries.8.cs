@@ -1,7 +1,5 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Queries.Core;
-using CylaLia.ProcessForce.API.Resources.MRP;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Queries.MRP

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CylaLia.ProcessForce.API.Resources.MRP;
 using CylaLia.Core.DI.Database;
 
 namespace CylaLia.ProcessForce.API.Queries.MRP

@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using CylaLia.Core.DI.Database;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Resources.MRP;
 namespace CylaLia.ProcessForce.API.Queries.MRP
 {
   /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Resources.Maintanance;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Queries.Maintanance

@@ -5,7 +5,6 @@ namespace CylaLia.ProcessForce.API.Queries.PickAndPack
     using CylaLia.ProcessForce.API.Core;
     using CylaLia.ProcessForce.API.Enumerators;
     using CylaLia.ProcessForce.API.Exceptions;
-    using CylaLia.ProcessForce.API.Resources.PickAndPack;
     using CylaLia.ProcessForce.API.Tools;
 
     using SAPbobsCOM;

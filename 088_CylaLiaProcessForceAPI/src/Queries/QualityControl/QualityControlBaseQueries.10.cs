@@ -1,8 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Queries.BaseClasses;
-using CylaLia.ProcessForce.API.Resources.BaseLayer;
-using CylaLia.ProcessForce.API.Resources.QualityControl;
-using CylaLia.ProcessForce.API.Utils;
 using PostSharp.Patterns.Diagnostics;
 using System;
 

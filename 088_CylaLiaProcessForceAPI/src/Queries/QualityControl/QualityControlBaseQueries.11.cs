@@ -1,6 +1,5 @@
 using System;
 
-using CylaLia.ProcessForce.API.Resources.QualityControl;
 using PostSharp.Patterns.Diagnostics;
 
 

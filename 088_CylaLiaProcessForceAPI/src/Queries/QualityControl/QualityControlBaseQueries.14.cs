@@ -1,4 +1,3 @@
-using CylaLia.ProcessForce.API.Resources.QualityControl;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Queries.QualityControl

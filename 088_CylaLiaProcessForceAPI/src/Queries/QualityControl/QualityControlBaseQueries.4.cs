@@ -1,5 +1,3 @@
-using CylaLia.ProcessForce.API.Resources;
-using CylaLia.ProcessForce.API.Resources.QualityControl;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Extensibility;
 

@@ -1,7 +1,5 @@
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Queries.Helpers;
-using CylaLia.ProcessForce.API.Resources.QualityControl;
 
 namespace CylaLia.ProcessForce.API.Queries.QualityControl
 {

@@ -1,5 +1,4 @@
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Resources.QualityControl;
 
 namespace CylaLia.ProcessForce.API.Queries.QualityControl
 {

@@ -1,8 +1,3 @@
-using CylaLia.ProcessForce.API.Scheduling.Entities;
-using CylaLia.ProcessForce.API.Scheduling.Entities.SPs;
-using CylaLia.ProcessForce.API.Scheduling.Exceptions;
-using CylaLia.ProcessForce.API.Queries.Exceptions;
-using CylaLia.ProcessForce.API.Entities;
 using System.Data.SqlClient;
 using CylaLia.Core.DI;
 using CylaLia.Core;

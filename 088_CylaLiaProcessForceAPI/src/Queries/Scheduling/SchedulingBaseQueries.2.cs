@@ -1,6 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Resources.Scheduling;
-using CylaLia.ProcessForce.AppEngine.Integration.Diagnostics;
 using System.Collections.Generic;
 
 namespace CylaLia.ProcessForce.API.Queries.Scheduling

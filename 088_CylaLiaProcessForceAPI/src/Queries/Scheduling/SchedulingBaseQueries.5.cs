@@ -1,7 +1,5 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Attributes;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Resources.Scheduling;
 using CylaLia.Core.Connection;
 using System.Collections.Generic;
 using System;

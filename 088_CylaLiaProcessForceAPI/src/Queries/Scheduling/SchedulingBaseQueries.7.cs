@@ -1,4 +1,3 @@
-using CylaLia.ProcessForce.API.Resources.Scheduling;
 using System;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.UI.Tools;

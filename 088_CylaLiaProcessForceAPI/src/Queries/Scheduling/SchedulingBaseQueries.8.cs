@@ -1,12 +1,10 @@
 using System;
-using CylaLia.ProcessForce.API.Models;
 using DB = CylaLia.Core.DI.Database;
 using CylaLia.Core.UI.Tools;
 using CylaLia.Core;
 using CylaLia.Core.DI;
 using CylaLia.ProcessForce.API.Scheduling;
 using CylaLia.Core.Exceptions;
-using CylaLia.ProcessForce.API.Resources.Scheduling;
 
 namespace CylaLia.ProcessForce.API.Queries.Scheduling
 {

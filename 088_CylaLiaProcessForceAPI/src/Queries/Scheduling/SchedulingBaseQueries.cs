@@ -1,5 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Resources.Scheduling;
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using CylaLia.ProcessForce.API.Resources.SupplierScoreCard;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Queries.SupplierScoreCard

@@ -3,7 +3,6 @@ using CylaLia.Core.DI.Database;
 using System;
 
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Resources.System;
 
 namespace CylaLia.ProcessForce.API.Queries.SystemQueries
 {

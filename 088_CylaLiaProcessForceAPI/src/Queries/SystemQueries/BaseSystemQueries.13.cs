@@ -1,6 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Resources.System;
-using CylaLia.ProcessForce.Models.Integration.Queries;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections.Generic;

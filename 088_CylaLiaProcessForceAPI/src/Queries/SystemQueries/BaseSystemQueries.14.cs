@@ -1,7 +1,5 @@
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Resources.System;
-using CylaLia.ProcessForce.API.Utils;
 using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Resources.ManagementApp;
 using System;
 using System.Collections.Generic;
 

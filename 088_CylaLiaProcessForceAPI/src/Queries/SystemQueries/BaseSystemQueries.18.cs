@@ -2,7 +2,6 @@
 
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Resources.System;
 using PostSharp.Patterns.Diagnostics;
 using System;
 

@@ -1,7 +1,5 @@
 using System;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.IO;
-using CylaLia.ProcessForce.API.Resources.System;
 
 namespace CylaLia.ProcessForce.API.Queries.SystemQueries
 {

@@ -1,6 +1,4 @@
-using CylaLia.Core.DI.CodeCounter.Queries;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Settings.ConntionProviders;
 using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;
 

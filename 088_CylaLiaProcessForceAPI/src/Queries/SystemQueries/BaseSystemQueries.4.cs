@@ -1,7 +1,4 @@
-using CylaLia.ProcessForce.API.Resources.System;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Models.Constants;
-using CylaLia.Core.DI.COM.Documents;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using PostSharp.Patterns.Diagnostics;

@@ -1,7 +1,4 @@
-using CylaLia.ProcessForce.API.Resources.System;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.TableKeysContainers;
-using CylaLia.ProcessForce.Models;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Queries.SystemQueries

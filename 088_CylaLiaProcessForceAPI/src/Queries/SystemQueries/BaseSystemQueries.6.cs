@@ -1,8 +1,6 @@
 using System;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Debugging.Attributes;
 using CylaLia.ProcessForce.API.Queries;
-using CylaLia.ProcessForce.API.Resources.System;
 
 namespace CylaLia.ProcessForce.API.Queries.SystemQueries
 {

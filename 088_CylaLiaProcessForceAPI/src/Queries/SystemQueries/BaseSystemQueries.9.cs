@@ -1,8 +1,6 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Resources;
 using PostSharp.Patterns.Diagnostics;
 using System;
-using CylaLia.ProcessForce.API.Resources.System;
 namespace CylaLia.ProcessForce.API.Queries.SystemQueries
 {
     public partial class BaseSystemQueries

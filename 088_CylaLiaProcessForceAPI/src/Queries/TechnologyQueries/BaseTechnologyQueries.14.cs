@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CylaLia.ProcessForce.API.Resources.Technology;
 using CylaLia.Core.DI.Database;
 
 namespace CylaLia.ProcessForce.API.Queries.TechnologyQueries

@@ -1,7 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.ServiceLayer.Errors;
-using CylaLia.ProcessForce.API.Queries.Abstract;
-using CylaLia.ProcessForce.API.Resources.Technology;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Queries.TechnologyQueries.CechedQuery;
-using CylaLia.ProcessForce.DevFramework;
 using PostSharp.Patterns.Diagnostics;
 using StructureMap;
 

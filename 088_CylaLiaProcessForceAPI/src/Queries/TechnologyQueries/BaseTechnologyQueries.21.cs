@@ -1,10 +1,5 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Queries.MaintananceQueries;
-using CylaLia.ProcessForce.API.Queries.Results;
 using CylaLia.ProcessForce.API.Queries.TechnologyQueries.CechedQuery;
-using CylaLia.ProcessForce.API.Queries.TechnologyQueries.Parameters;
-using CylaLia.ProcessForce.API.Resources.Technology;
-using CylaLia.ProcessForce.API.Resources.UDO;
 using System.Collections.Generic;
 using PostSharp.Patterns.Diagnostics;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Resources.Technology;
 
 namespace CylaLia.ProcessForce.API.Queries.TechnologyQueries
 {

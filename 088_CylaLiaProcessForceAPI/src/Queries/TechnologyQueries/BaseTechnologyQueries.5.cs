@@ -1,6 +1,5 @@
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Resources.Technology;
 using System;
 
 namespace CylaLia.ProcessForce.API.Queries.TechnologyQueries

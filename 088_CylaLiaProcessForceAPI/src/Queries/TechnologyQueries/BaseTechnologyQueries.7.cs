@@ -1,6 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Resources.Technology;
-using CylaLia.Security;
 using System.Collections.Generic;
 
 namespace CylaLia.ProcessForce.API.Queries.TechnologyQueries

@@ -1,7 +1,6 @@
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core.Logging;
 using CylaLia.Core.UI.Tools.Converters;
 using SAPbobsCOM;
 using System;

@@ -1,7 +1,4 @@
 using PostSharp.Patterns.Diagnostics;
-using QuickGraph;
-using QuickGraph.Graphviz;
-using QuickGraph.Graphviz.Dot;
 using System.IO;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP

@@ -2,7 +2,7 @@ using CylaLia.Core.Connection;
 using CylaLia.Core.Exceptions;
 using CylaLia.ProcessForce.API.Core.InternalShema;
 using CylaLia.ProcessForce.API.Documents.MRP.Scenario;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using CylaLia.ProcessForce.API.Services;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
 using CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators;

@@ -12,11 +12,6 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.UI;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.Database.UDO;
-using CylaLia.Core.Data;
-using CylaLia.Core.Data.Criteria;
-using CylaLia.Core.DI.Database.Dependency;
-using CylaLia.Core.Common;
 using System.Globalization;
 using CylaLia.ProcessForce.API.Core.InternalShema;
 

@@ -7,7 +7,6 @@ using System.Xml.Linq;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Interfaces;
 using CylaLia.Core.UI.Tools;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;

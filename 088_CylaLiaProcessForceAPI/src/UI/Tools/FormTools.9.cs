@@ -2,18 +2,13 @@ using CylaLia.Core.DI.Database;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.Core.DI.UI;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Application;
 using SAPbouiCOM;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core.Extensions;
-using CylaLia.ProcessForce.API.ModelManager;
 
 namespace CylaLia.ProcessForce.API.UI.Tools
 {
     using CylaLia.ProcessForce.API.Documents.QualityControl.QualityControlTestPool;
-    using Extensions.Tuple;
 
     internal static partial class FormTools
     {

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Attributes;
 using System.Linq;
 
 namespace CylaLia.ProcessForce.API.Core.Temporary.DbObjectInfo

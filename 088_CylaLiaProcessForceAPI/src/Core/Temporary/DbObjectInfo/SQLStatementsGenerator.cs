@@ -1,5 +1,3 @@
-using CylaLia.Core.Helpers;
-using CylaLia.Core.UserFields;
 using CylaLia.ProcessForce.API.Core.InternalShema;
 
 namespace CylaLia.ProcessForce.API.Core.Temporary.DbObjectInfo

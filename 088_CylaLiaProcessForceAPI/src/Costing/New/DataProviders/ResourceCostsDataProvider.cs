@@ -1,12 +1,10 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.MasterDataTypes;
 using CylaLia.ProcessForce.API.Costing.New.Calculator;
 using CylaLia.ProcessForce.API.DynamicCosting.RollUp.Data;
 using CylaLia.ProcessForce.API.Queries;
 using System.Collections.Generic;
 using StructureMap;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Extentions;
 
 namespace CylaLia.ProcessForce.API.Costing.New.DataProviders
 {

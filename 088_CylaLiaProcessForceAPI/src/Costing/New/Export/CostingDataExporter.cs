@@ -1,13 +1,8 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Database.Bulk;
-using CylaLia.ProcessForce.API.DbTables;
 using CylaLia.ProcessForce.API.Documents.Costing.ItemCosting;
 using CylaLia.ProcessForce.API.DynamicCosting.RollUp;
-using CylaLia.ProcessForce.API.General;
-using CylaLia.ProcessForce.API.Integration.Costing.Export;
 using CylaLia.ProcessForce.API.Tools;
-using CylaLia.ProcessForce.API.Tools.WeakEvents;
-using CylaLia.ProcessForce.API.UserDefinedObjects;
 using NLog;
 using System;
 using System.Collections.Generic;

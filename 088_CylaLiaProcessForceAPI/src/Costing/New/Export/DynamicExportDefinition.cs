@@ -1,9 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.QueryUtilities;
-using CylaLia.Core.Helpers;
-using CylaLia.ProcessForce.API.Library.Repository;
-using CylaLia.ProcessForce.API.Query;
-using CylaLia.ProcessForce.Models;
 using System;
 using PostSharp.Patterns.Diagnostics;
 

@@ -1,5 +1,4 @@
 using CylaLia.Core.DI.Tools;
-using ExcelLibrary.SpreadSheet;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,3 @@
-using CylaLia.ProcessForce.API.DataProviders;
-using CylaLia.ProcessForce.API.Models;
-using CylaLia.ProcessForce.API.Models.Interfaces;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections.Generic;

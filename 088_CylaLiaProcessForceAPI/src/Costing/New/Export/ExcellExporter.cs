@@ -1,4 +1,3 @@
-using CostingExportSchemes;
 using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using CylaLia.ProcessForce.API.Costing.New.Export;
-using CylaLia.ProcessForce.API.Costing.Repository;
 using Newtonsoft.Json.Linq;
 using StructureMap;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using CylaLia.Core.Exceptions;
-using CylaLia.ProcessForce.API.Procedures;
 
 namespace CylaLia.ProcessForce.API.Costing.New.Export
 {

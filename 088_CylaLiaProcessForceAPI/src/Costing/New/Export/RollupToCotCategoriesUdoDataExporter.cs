@@ -1,21 +1,12 @@
 using System;
 using System.Linq;
 using CylaLia.Core.Exceptions;
-using CylaLia.Core.UserQuery;
 using CylaLia.ProcessForce.API.Documents.Costing.CostsComparison;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Masterdata.Routing;
 using CylaLia.ProcessForce.API.Costing.New.Calculator;
-using CylaLia.Core.Text;
-using QuickGraph;
 using StructureMap;
-using InventoryPlanning;
 using System.Data;
-using CylaLia.ProcessForce.API.Masterdata;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.Core.Helpers;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Costing.StructureAnalysis.CostRollup;
 
 namespace CylaLia.ProcessForce.API.Costing.New.Export
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.ExtensionMethods;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.ProcessForce.API.Queries;
 using PostSharp.Patterns.Diagnostics;
 using StructureMap;

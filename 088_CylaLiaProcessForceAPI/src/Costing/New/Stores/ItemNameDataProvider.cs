@@ -1,5 +1,5 @@
 using CylaLia.ProcessForce.API.Queries;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using PostSharp.Patterns.Diagnostics;
 using StructureMap;
 using System.Collections.Generic;

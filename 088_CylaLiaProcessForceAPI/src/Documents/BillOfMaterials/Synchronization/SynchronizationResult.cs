@@ -1,4 +1,3 @@
-using CylaLia.Core.Common.Helpers;
 
 
 namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials.Synchronization

@@ -1,10 +1,6 @@
 using System;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Calendars.Day;
-using CylaLia.ProcessForce.API.Documents.Calendars.Day.Models;
-using CylaLia.ProcessForce.API.Documents.Calendars.Models;
-using CylaLia.ProcessForce.API.PFDataAccess;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;
 

@@ -1,5 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.UserDefinedObject;
 using System;
 using CylaLia.ProcessForce.API.Core;
 

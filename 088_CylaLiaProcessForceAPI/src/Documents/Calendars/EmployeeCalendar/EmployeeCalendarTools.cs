@@ -1,6 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Documents.Calendars.Base;
-using CylaLia.ProcessForce.API.Shared;
 using System;
 
 namespace CylaLia.ProcessForce.API.Documents.Calendars.EmployeeCalendar

@@ -1,15 +1,8 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Interfaces;
-using CylaLia.ProcessForce.API.Events.Args.EventArgs;
-using CylaLia.ProcessForce.API.Validation;
 using System;
 using System.Collections.Generic;
-using CylaLia.ProcessForce.API.Core.Bean;
-using CylaLia.ProcessForce.API.Core.UserQueries;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Events;
-using CylaLia.ProcessForce.API.Events.Enums;
 
 namespace CylaLia.ProcessForce.API.Documents.Calendars.ResourceCalendar
 {

@@ -3,12 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.ChildTables;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Database.UDT;
-using CylaLia.ProcessForce.API.Core.Interfaces.Document;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Core.Tools;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.Calendars.ResourceCalendar

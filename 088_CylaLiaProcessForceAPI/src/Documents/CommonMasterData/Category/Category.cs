@@ -1,4 +1,3 @@
-using CylaLia.Core.Attributes;
 using System;
 using System.Collections.Generic;
 using CylaLia.Core.Translations;

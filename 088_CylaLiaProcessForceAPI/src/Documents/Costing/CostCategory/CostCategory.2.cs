@@ -1,19 +1,11 @@
 using System;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.UserFields;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Utils;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Core.Repository;
 using UF = CylaLia.Core.UserFields.UFCommands;
 using DAO = CylaLia.ProcessForce.API.Core.Repository;
 using QF = CylaLia.ProcessForce.API.Core.QueryFactories;
 using SBOCore = CylaLia.Core;
-using CylaLia.ProcessForce.API.Core.UserFieldsMD;
-using CylaLia.ProcessForce.API.SBO;
-using CylaLia.Core.DI.CoreSystem;
-using CylaLia.Core.UserFields.UDO;
-using CylaLia.AppEngine.EventBus.Events.SBO;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.CostCategory
 {

@@ -2,7 +2,6 @@
 
 using System;
 
-using CylaLia.Core.Composition;
 
 using CylaLia.ProcessForce.API.Core;
 

@@ -1,12 +1,8 @@
 using System;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Utils;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Infrastructure;
-using CylaLia.ProcessForce.API.Repositories.UDO;
 
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Attributes;
 using DecimalPrecision = CylaLia.ProcessForce.API.Utils.PrecisionManager;
 namespace CylaLia.ProcessForce.API.Documents.Costing.CostCategory
 {

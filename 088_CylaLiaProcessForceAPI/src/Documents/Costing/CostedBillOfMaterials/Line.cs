@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Costing.CostedBillOfMaterials.Attributes;
-using CylaLia.ProcessForce.API.Utils;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.CostedBillOfMaterials

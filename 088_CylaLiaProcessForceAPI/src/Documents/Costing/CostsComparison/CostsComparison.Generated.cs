@@ -2,7 +2,6 @@ using System;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core;
-using CylaLia.ProcessForce.API.Items;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.CostsComparison {
     internal partial class CostsComparison : UDOBean, ICostsComparison 

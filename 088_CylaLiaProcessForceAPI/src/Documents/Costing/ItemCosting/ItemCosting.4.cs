@@ -1,12 +1,8 @@
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.UDO;
 using CylaLia.Core.Exceptions;
-using CylaLia.Core.Functions.Helpers;
-using CylaLia.Core.Helpers;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Utils.Costing;
 using System;
 using System.Collections.Generic;
 using System.Linq;

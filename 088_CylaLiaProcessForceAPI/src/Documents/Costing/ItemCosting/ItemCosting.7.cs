@@ -3,9 +3,7 @@ using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Exceptions;
 using System.Collections.Generic;
-using CylaLia.ProcessForce.API.Core.DataModel;
 using System.Linq;
-using CylaLia.ProcessForce.QueriesAndFormattedSearches.QueriesAndFormattedSearchManager;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
 {

@@ -1,13 +1,10 @@
 using CylaLia.ProcessForce.API.Core;
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.ProcessForce.API.Controller;
 using CylaLia.ProcessForce.API.Tools;
 using CylaLia.Core.Exceptions;
 using CylaLia.ProcessForce.API.Costing.New;
 using CylaLia.ProcessForce.API.Costing.New.Export;
-using CylaLia.Core.DbObjects;
-using CylaLia.ProcessForce.API.Setup.CostingPriceLists;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
 {

@@ -1,11 +1,5 @@
-using CylaLia.Core2.Data;
-using CylaLia.ProcessForce.API.Classes;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Logs;
-using CylaLia.ProcessForce.API.MasterData.ProductionStandards.RoutingsData;
-using CylaLia.ProcessForce.API.Utils;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting

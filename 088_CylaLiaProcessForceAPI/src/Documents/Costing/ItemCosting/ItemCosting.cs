@@ -3,7 +3,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
     using CylaLia.Core.DI.Database;
     using CylaLia.ProcessForce.API.Core;
     using CylaLia.ProcessForce.API.Enumerators;
-    using CylaLia.ProcessForce.API.Tools.ItemUtils;
+    using static CylaLia.ProcessForce.API.Tools.ItemUtils;
     using System;
     using System.ComponentModel;
 

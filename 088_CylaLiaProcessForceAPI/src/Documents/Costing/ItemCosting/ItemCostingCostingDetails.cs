@@ -8,7 +8,7 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.DynamicCosting.Restoration.Data;
 using CylaLia.ProcessForce.API.Tools;
-using CylaLia.ProcessForce.API.Tools.ItemUtils;
+using static CylaLia.ProcessForce.API.Tools.ItemUtils;
 
 using PropertyChangedEventHandler = CylaLia.ProcessForce.API.Core.Structures.PropertyChangedEventHandler;
 using PropertyChangedEventArgs = CylaLia.ProcessForce.API.Core.Structures.PropertyChangedEventArgs;

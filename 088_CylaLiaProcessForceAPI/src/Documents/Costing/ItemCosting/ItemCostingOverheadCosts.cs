@@ -2,13 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.UserDefinedObjects;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Dictionaries.Overheads;
-using CylaLia.ProcessForce.API.Dictionaries.Overheads.BusinessObjectInfo;
-using CylaLia.ProcessForce.API.Master;
-using CylaLia.ProcessForce.API.Master.MasterDictionary;
-using CylaLia.ProcessForce.API.ProductionOrders;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
 {

@@ -1,7 +1,6 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Resources;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Utilities;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Globalization;

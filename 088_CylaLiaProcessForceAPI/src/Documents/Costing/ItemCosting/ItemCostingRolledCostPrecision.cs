@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.DataStructures;
 using CylaLia.ProcessForce.API.Core.Structures;
 using PostSharp.Patterns.Diagnostics;
 

@@ -1,10 +1,7 @@
-using CylaLia.Core.AppIntegration;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.UI;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Core.UDS;
-using CylaLia.ProcessForce.API.TableFieldsDefinition;
 using System;
 using System.Collections;
 using System.Collections.Generic;

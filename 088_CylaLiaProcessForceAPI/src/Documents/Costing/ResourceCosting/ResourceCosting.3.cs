@@ -1,5 +1,4 @@
 using CylaLia.Core;
-using CylaLia.Core.DI.Database.Helpers;
 using CylaLia.ProcessForce.API.Core;
 using System;
 using System.Dynamic;

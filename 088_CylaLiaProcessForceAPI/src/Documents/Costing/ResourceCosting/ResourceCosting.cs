@@ -1,14 +1,6 @@
 using System;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Core.UDF;
-using CylaLia.Core.Helpers;
-using CylaLia.ProcessForce.API.Documents.ProductionOrders;
-using CylaLia.ProcessForce.API.Exceptions.Costing;
-using CylaLia.ProcessForce.API.Documents.Costing.CalculationDetails;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Items.InventoryMovements;
-using CylaLia.ProcessForce.API.Documents.InventoryMovementOrders;
-using CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.ResourceCostingDetails;
 using CylaLia.ProcessForce.API.Core;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting

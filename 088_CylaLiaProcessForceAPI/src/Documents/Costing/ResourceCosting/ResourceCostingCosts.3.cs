@@ -1,9 +1,5 @@
 using System;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Resources;
-using CylaLia.ProcessForce.API.Documents.Resources.Cost;
-using CylaLia.ProcessForce.API.UDO.Children;
-using CylaLia.ProcessForce.Models;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting
 {

@@ -1,5 +1,4 @@
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.UDO.OADM;
 using System;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting {

@@ -1,7 +1,6 @@
 using CylaLia.ProcessForce.API.Core;
 using System;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Threading;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting
 {

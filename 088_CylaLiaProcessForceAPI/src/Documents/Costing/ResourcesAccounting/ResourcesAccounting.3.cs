@@ -1,6 +1,4 @@
-using CylaLia.Core.Common;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Utils;
 using PostSharp.Patterns.Diagnostics;
 using SAPbouiCOM;
 using System;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Validations;
 
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting

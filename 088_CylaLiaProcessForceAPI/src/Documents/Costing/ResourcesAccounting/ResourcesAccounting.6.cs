@@ -1,19 +1,7 @@
 using System;
-using CylaLia.Core2.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.Models;
 using PostSharp.Patterns.Model;
 using PostSharp.Patterns.Contracts;
-using CylaLia.Core2.UDO;
-using CylaLia.ProcessForce.API.SystemObjects;
-using CylaLia.ProcessForce.Sessions;
-using CylaLia.ProcessForce.API.Documents.Production;
-using CylaLia.ProcessForce.API.Documents.Production.Cancel;
-using CylaLia.Core2;
-using CylaLia.Core2.DI;
-using CylaLia.ProcessForce.API.UDF;
-using CylaLia.ProcessForce.Linq.UDF;
-using CylaLia.ProcessForce.DBCache;
 
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting

@@ -2,14 +2,10 @@ using System;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.Constraints;
-using CylaLia.ProcessForce.API.User;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Events;
 using CylaLia.ProcessForce.API.Documents;
 using CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting;
 using DI=CylaLia.Core.DI;
-using CylaLia.Core.DI.Database.UserDefinedObjects;
 namespace CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting
 {
   internal partial class ResourcesAccounting : UDOBean, IResourcesAccounting

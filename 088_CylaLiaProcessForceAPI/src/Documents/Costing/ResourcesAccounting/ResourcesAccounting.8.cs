@@ -3,7 +3,6 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI.Attributes;
 using System;
 using CylaLia.Core.DI;
-using CylaLia.Core.DI.Database.Queries;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting
 {

@@ -1,15 +1,7 @@
-using CylaLia.Core.Authorization;
-using CylaLia.Core.DataBinding;
 using CylaLia.Core.DI;
 using CylaLia.Core.UI.Menu;
-using CylaLia.ProcessForce.API.Attributes;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Allocation.SalesOrderAllocation;
-using CylaLia.ProcessForce.API.Documents.Costing.Estimations;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Global;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Utils;
 using SAPbobsCOM;
 using SAPbouiCOM;
 using System;

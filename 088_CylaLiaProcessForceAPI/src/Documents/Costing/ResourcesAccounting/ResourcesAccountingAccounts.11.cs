@@ -1,9 +1,6 @@
 using System;
 using CylaLia.Core.DI;
-using CylaLia.ProcessForce.API.Documents.Master.OrderMaster;
-using CylaLia.ProcessForce.API.Collections.Generic;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.DataAnnotation;
 using DataAnnotation = CylaLia.ProcessForce.API.Core.DataAnnotation;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting

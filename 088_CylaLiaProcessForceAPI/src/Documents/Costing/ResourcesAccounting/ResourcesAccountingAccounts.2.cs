@@ -1,7 +1,6 @@
 using System;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Resources;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting
 {

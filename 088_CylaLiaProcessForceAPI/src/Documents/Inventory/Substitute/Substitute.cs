@@ -1,5 +1,4 @@
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Messaging;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Enumerators;
 using System;

@@ -1,10 +1,8 @@
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.UserConfiguration;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.ProcessForce.API.Queries.MRP;
 using System;
 using System.Linq;

@@ -1,6 +1,5 @@
 using CylaLia.Core.DI.Database;
 
-using CylaLia.Core.DI.Database.Connections;
 using CylaLia.Core.DI.Tools;
 
 using CylaLia.Core.Translations;

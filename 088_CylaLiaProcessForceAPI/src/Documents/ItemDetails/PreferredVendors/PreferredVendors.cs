@@ -1,6 +1,5 @@
 using System;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Utility;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemDetails.PreferredVendors
 {

@@ -4,20 +4,13 @@ using System.ComponentModel;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core.Helpers;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using SAPbouiCOM;
 using CylaLia.ProcessForce.API.Documents.MRP;
 using CylaLia.Core.DI;
-using CylaLia.ProcessForce.API.ProductionOrder;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.Lookups.Common;
-using CylaLia.ProcessForce.API.DataBridge;
-using CylaLia.Core.Messaging;
 using SAPbobsCOM;
-using CylaLia.Core.Services.MessageService;
-using CylaLia.Core.Extensions;
 
 namespace CylaLia.ProcessForce.API.Documents.MRP.Forecast
 {

@@ -4,14 +4,7 @@ using CylaLia.Core;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Module;
-using CylaLia.ProcessForce.API.Documents.MRP.BindableMRP;
-using CylaLia.Core.DI.Database.Navigation;
-using CylaLia.ProcessForce.API.Core.DBEntities.UDO;
-using CylaLia.Core.DI.Database.UserQueries;
-using CylaLia.ProcessForce.API.Documents.MRP.DBEntities.UDO;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Core.LinkSystem;
 
 namespace CylaLia.ProcessForce.API.Documents.MRP.MRPLink
 {

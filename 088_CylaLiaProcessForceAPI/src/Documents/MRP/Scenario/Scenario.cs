@@ -5,14 +5,10 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.MasterDataInterfaces.BusinessPartners;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.Connection;
 using CylaLia.ProcessForce.API.Tools.MRP;
 using CylaLia.ProcessForce.API.Queries.MRP;
-using CylaLia.ProcessForce.API.Documents.Production.ProcessOrders;
-using CylaLia.ProcessForce.API.Utility;
 
 namespace CylaLia.ProcessForce.API.Documents.MRP.Scenario
 {

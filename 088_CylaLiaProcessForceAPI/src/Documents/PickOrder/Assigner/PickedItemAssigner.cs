@@ -2,7 +2,6 @@ using CylaLia.Core.Connection;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Documents.LicencePlate;
-using CylaLia.ProcessForce.API.UserFields;
 using PostSharp.Extensibility;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;

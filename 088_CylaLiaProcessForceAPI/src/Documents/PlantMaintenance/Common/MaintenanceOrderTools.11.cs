@@ -1,12 +1,10 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Queries.PlantMaintenance;
-using CylaLia.ProcessForce.API.Queries.Roots;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
 using System.Linq;
 using System.Runtime.Serialization.Json;
-using CylaLia.Core.Logging;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
 {

@@ -1,16 +1,7 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core2.COM;
-using CylaLia.Core2.COM.Common;
-using CylaLia.Core2.COM.DataAccess;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Datas;
-using CylaLia.ProcessForce.API.Documents.Machines;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Errors;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Interfaces;
-using CylaLia.ProcessForce.API.MenuManagment.Base;
-using CylaLia.Scheduling.Dto;
 using Newtonsoft.Json.Linq;
 using PostSharp.Patterns.Diagnostics;
 

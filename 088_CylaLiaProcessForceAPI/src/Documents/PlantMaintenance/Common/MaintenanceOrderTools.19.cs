@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using CylaLia.Core;
-using CylaLia.Core.DesignPatterns.Dialogs;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;

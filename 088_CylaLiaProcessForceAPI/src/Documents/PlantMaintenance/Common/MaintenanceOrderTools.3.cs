@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CylaLia.Core.Translations;
 using CylaLia.Core.DI;
-using CylaLia.Core.Tools;
 using PostSharp.Patterns.Diagnostics;
 
 

@@ -1,16 +1,10 @@
 using System;
 using System.Collections.Generic;
-using CylaLia.Core.Icons;
-using CylaLia.Core.Windows.Forms;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Grid;
-using CylaLia.Core.Forms;
 using System.Linq;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceTemplateClass;
-using CylaLia.Core.Translation;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common

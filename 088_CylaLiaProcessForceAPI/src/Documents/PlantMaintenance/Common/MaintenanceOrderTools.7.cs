@@ -7,7 +7,6 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate;
-using CylaLia.ProcessForce.API.SAP;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common

@@ -9,7 +9,6 @@ using CylaLia.Core.UI.Tools;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.UI.Tools;
-using CylaLia.ProcessForce.Scheduling.SchedulingTools.SchedulingTools;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
 {

@@ -9,8 +9,6 @@ using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Core.UDS;
-using CylaLia.ProcessForce.API.Core.UDT;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.EffectiveMeterType;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading;
 using CylaLia.ProcessForce.API.Enumerators;

@@ -11,7 +11,6 @@ using CylaLia.Core.Connection;
 using CylaLia.Core.Translations;
 using CylaLia.Core.DI.Tools;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Utility;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading;
 using CylaLia.Core.DI.Attributes;
 

@@ -1,10 +1,5 @@
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Constants.UDO.Properties;
-using CylaLia.ProcessForce.API.Core.Filters;
-using CylaLia.ProcessForce.API.Core.Queries.MetaData;
-using CylaLia.ProcessForce.API.Documents.Core;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Base;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
 using CylaLia.ProcessForce.API.Enumerators;
 using System;

@@ -2,7 +2,7 @@ using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderTools;
+using static CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderTools;
 using CylaLia.ProcessForce.API.Enumerators;
 using System;
 using System.Collections.Generic;

@@ -1,12 +1,9 @@
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.Exceptions;
-using CylaLia.Core.Language;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
-using CylaLia.ProcessForce.API.UDO_Constants;
-using CylaLia.ProcessForce.API.Utility;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,17 +5,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.GuiTools;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.IGuiTools;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointsData;
+using static CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointsData;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Helpers;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.ProcessForce.API.Core.Interfaces;
-using CylaLia.ProcessForce.API.Utility;
 using CylaLia.Core;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder

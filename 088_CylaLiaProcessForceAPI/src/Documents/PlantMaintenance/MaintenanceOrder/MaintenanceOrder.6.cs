@@ -1,16 +1,8 @@
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.BO;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
-using CylaLia.ProcessForce.API.Core.Managers;
-using CylaLia.ProcessForce.API.Custom.UDO.PlantMaintenance.MaintenanceOrder;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.Exceptions;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.Tools;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.ProcessForce.API.Queries.PlantMaintenance;
-using CylaLia.ProcessForce.API.Queries.PlantMaintenance.Factories;
-using CylaLia.ProcessForce.API.Services.PlantMaintenance.Document;
-using CylaLia.ProcessForce.API.Utils;
 using UDO = CylaLia.ProcessForce.API.Custom.UDO;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder

@@ -1,6 +1,6 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointsData;
+using static CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointsData;
 using CylaLia.ProcessForce.API.Enumerators;
 using System.Linq;
 

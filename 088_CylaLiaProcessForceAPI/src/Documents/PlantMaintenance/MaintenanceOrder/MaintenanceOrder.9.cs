@@ -5,7 +5,7 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointsData;
+using static CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointsData;
 using CylaLia.ProcessForce.API.Enumerators;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder

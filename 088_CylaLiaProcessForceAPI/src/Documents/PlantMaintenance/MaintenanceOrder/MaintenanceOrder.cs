@@ -5,18 +5,11 @@ using CylaLia.Core.DI.Attributes;
 using System.Linq;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Attributes;
-using CylaLia.ProcessForce.API.Core.Collections;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Documents.CommonMasterData.Category;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.MetaData;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaterialList;
-using CylaLia.ProcessForce.API.Documents.ProductionOrder;
-using CylaLia.ProcessForce.API.Documents.WorkCenter.MetaData;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Helpers;
-using CylaLia.ProcessForce.Models.Types.Sorting;
 using PostSharp.Patterns.Diagnostics;
 using Task = CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.Task;
 

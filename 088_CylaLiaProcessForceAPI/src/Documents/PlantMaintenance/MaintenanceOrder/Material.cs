@@ -1,5 +1,4 @@
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.Database.UDT;
 using CylaLia.Core.DI.Tools;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;

@@ -8,7 +8,6 @@ using System.ComponentModel;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Core.Factory;
-using CylaLia.ProcessForce.API.MasterData.CheckpointTemplate;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
 using CheckpointType = CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType;
 using PropertyChangedEventArgs = CylaLia.ProcessForce.API.Core.Structures.PropertyChangedEventArgs;

@@ -10,7 +10,6 @@ using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.Data.Attributes;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Reflection;
 using PostSharp.Serialization;

@@ -5,14 +5,10 @@ using System.Linq;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
-using CylaLia.ProcessForce.API.Core.Interfaces;
-using CylaLia.ProcessForce.API.Core.SQLMapper;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Core.UDSManager;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Task;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Interfaces;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder

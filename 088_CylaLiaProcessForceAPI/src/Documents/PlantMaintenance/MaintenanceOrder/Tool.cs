@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Collections;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
 using PF = CylaLia.ProcessForce.API;
 using Queries = CylaLia.ProcessForce.API.Queries;
@@ -11,7 +10,6 @@ using CylaLia.Core.Translations;
 using System;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.Core.DI.CompanyService.Attributes;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem;
 using PostSharp.Patterns.Diagnostics;

@@ -11,9 +11,8 @@ using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaterialList;
 using CylaLia.ProcessForce.API.Enumerators;
-using CoreCalc;
 using SAPbouiCOM;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointsData;
+using static CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointsData;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate

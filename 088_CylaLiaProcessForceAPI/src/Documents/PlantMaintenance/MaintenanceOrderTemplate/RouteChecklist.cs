@@ -3,14 +3,12 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTe
     using System;
     using System.Collections.Generic;
     using CylaLia.ProcessForce.API.Core;
-    using CylaLia.ProcessForce.API.Core.Collections;
     using CylaLia.ProcessForce.API.Core.Factory;
     using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
     using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.Aspect;
     using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.PointType;
     using CylaLia.ProcessForce.API.Documents.PlantMaintenance.TemplateCheckpoint;
     using CylaLia.ProcessForce.API.Enumerators;
-    using CylaLia.ProcessForce.API.Utility;
     using System.Linq;
     using CylaLia.ProcessForce.API.Core.Structures;
     using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading;

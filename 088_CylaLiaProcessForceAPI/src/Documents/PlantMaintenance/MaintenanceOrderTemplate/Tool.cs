@@ -6,7 +6,6 @@ using CylaLia.Core.DI;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Utils;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
 using CylaLia.Core.Translations;

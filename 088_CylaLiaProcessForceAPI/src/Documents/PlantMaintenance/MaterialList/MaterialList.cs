@@ -5,7 +5,6 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.UDO;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
 using SAPbouiCOM;
 

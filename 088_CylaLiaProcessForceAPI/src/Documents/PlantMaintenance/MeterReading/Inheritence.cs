@@ -7,7 +7,6 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading
     using CylaLia.Core.DI.Database;
     using CylaLia.ProcessForce.API.Core;
     using CylaLia.ProcessForce.API.Exceptions;
-    using CylaLia.ProcessForce.API.Utils;
     using PostSharp.Patterns.Diagnostics;
 
     /// <summary>

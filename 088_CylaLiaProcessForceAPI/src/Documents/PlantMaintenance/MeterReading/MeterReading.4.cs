@@ -5,7 +5,6 @@ using CylaLia.ProcessForce.API.Enumerators;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
-using CylaLia.Core.Messages;
 using CylaLia.Core.Resources;
 using CylaLia.Core.Translations;
 

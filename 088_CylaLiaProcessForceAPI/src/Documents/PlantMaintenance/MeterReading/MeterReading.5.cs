@@ -1,10 +1,7 @@
 using CylaLia.Core;
-using CylaLia.Core.Attributes;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Interfaces;
 using CylaLia.Core.Resources;
-using CylaLia.ProcessForce.API.CommonValues;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
 using System;

@@ -7,7 +7,6 @@ using System.ComponentModel;
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading
 {
 
-    using CylaLia.Core.DI.ValueTypes;
     using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
     using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
     using CylaLia.ProcessForce.API.Enumerators;

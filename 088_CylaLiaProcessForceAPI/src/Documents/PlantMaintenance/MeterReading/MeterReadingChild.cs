@@ -1,7 +1,4 @@
-using CylaLia.ProcessForce.API.Documents.Common;
 using CylaLia.ProcessForce.API.Extensions;
-using CylaLia.ProcessForce.Infrastructure.Interfaces.Documents.Common;
-using CylaLia.ProcessForce.Infrastructure.Interfaces.Documents.PlantMaintenance.MeterReading;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading
 {

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Interfaces;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.Infrastructure.Extensions.DocumentExtensions;
-using CylaLia.ProcessForce.Infrastructure.Interfaces.Documents.Common;
-using CylaLia.ProcessForce.Infrastructure.Interfaces.Documents.PlantMaintenance.MeterReading;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading
 {

@@ -1,6 +1,5 @@
 using System;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.Interfaces;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.Language;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Utils;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;
 

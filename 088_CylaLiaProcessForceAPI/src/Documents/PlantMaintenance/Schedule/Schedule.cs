@@ -1,35 +1,21 @@
 #region using Directives
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.UserDefinedObjects;
 
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.UserDefinedObjects;
-using CylaLia.Core.ExtensionMethods;
-using CylaLia.Core.UI.Form.Handlers;
 
 
-using CylaLia.Core.DI.CompanyObjects;
 using CylaLia.Core.Exceptions;
-using CylaLia.Core.Forms;
-using CylaLia.Core.Helpers;
-using CylaLia.Core2;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.LookUps;
-using CylaLia.ProcessForce.API.Utils;
-using CylaLia.ProcessForce.API.Validation;
-using CylaLia.ProcessForce.API.Validation.OitwValidation;
-using CylaLia.ProcessForce.ExtensionMethods;
 
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
 using CylaLia.ProcessForce.API.Enumerators;
 
 using IServicedMiCommitter = CylaLia.ProcessForce.API.Documents.PlantMaintenance.ServicedMI.IDocument;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.ServicedMI;
 
 using ServicedMIDocumentFactory = CylaLia.ProcessForce.API.Documents.PlantMaintenance.ServicedMI.DocumentFactory;
 using RoutingTemplateDocumentFactory = CylaLia.ProcessForce.API.Documents.PlantMaintenance.RoutingTemplate.DocumentFactory;

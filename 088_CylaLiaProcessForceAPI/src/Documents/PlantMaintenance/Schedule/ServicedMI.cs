@@ -1,10 +1,8 @@
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.Helpers;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.Forecast;
 using CylaLia.ProcessForce.API.Enumerators;
 using System;
 using System.Collections;

@@ -1,7 +1,7 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointsData;
+using static CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointsData;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.TemplateCheckpoint;
 using CylaLia.ProcessForce.API.Enumerators;
 using System;

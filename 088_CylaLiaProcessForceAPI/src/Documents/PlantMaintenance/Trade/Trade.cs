@@ -2,17 +2,9 @@ using System;
 using CylaLia.ProcessForce.API.Core;
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.MetaData;
-using CylaLia.Core.DI.Database.QueryBuilder;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Utility;
-using CylaLia.ProcessForce.API.Core.Helpers;
-using CylaLia.ProcessForce.API.Core.Events;
-using CylaLia.ProcessForce.API.Events;
 using Newtonsoft.Json;
 using CylaLia.Core.Translations;
-using CylaLia.Core.DI.Database.MetaData.FromDatabase;
-using CylaLia.Core.DI.Database.MetaData.DomainTypes;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Trade

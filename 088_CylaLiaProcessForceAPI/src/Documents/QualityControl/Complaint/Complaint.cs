@@ -3,15 +3,12 @@ using System.Collections.Generic;
 
 using SAPbouiCOM;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Forms;
 using CylaLia.Core.Translations;
 using CylaLia.Core.UI;
 using CylaLia.Core.Connection;
 using CylaLia.Core.UI.Forms;
-using CylaLia.Core.UI.Settings.FormSettings;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.UI.Forms;
 using CylaLia.ProcessForce.API.Documents.QualityControl;
 using CylaLia.ProcessForce.API.UI.Tools;
 using CylaLia.Core.DI.Tools;

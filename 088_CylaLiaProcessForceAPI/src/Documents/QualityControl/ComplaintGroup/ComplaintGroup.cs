@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.UDOFindInterfaces;
 using CoreTable = CylaLia.Core.DI.Database.Table;
 using CoreQuery = CylaLia.Core.DI.Database.Query;
-using CylaLia.Core.DI.Tools.SQLBuilder;
 using CylaLia.Core.Translations;
 using PostSharp.Patterns.Diagnostics;
 

@@ -5,7 +5,6 @@ using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Documents.QualityControl;
-using CylaLia.ProcessForce.API.DatabaseManagement;
 using CylaLia.Core.DI.Attributes;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.ComplaintReason

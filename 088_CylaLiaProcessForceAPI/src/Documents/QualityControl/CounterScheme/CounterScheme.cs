@@ -1,6 +1,5 @@
 using System;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Utils;
 using System.Collections.Generic;
 using System.ComponentModel;
 using CylaLia.ProcessForce.API.Enumerators;

@@ -1,6 +1,5 @@
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Interfaces;
 using CylaLia.Core.DI.Tools;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;

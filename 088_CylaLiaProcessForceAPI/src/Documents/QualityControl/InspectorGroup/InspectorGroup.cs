@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.UI;
-using CylaLia.ProcessForce.API.Tools.Settings;
 using CylaLia.Core.DI.Attributes;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.DI.Database;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Items;
 
 using CylaLia.AppEngine.DataAnnotations;
 

@@ -6,16 +6,13 @@ using CylaLia.Core.DI;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Generators;
-using CylaLia.ProcessForce.API.Queries.Query;
-using CylaLia.ProcessForce.API.System;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using CylaLia.Core.Connection;
 using CylaLia.Core.Exceptions;
-using CylaLia.ProcessForce.API.ConfigSettings;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Translations;
 
 using CylaLia.ProcessForce.API.Common;
-using CylaLia.ProcessForce.API.MasterFiles;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.QualityControlTestPool
 {

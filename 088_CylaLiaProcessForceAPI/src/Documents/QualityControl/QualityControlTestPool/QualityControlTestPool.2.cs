@@ -1,13 +1,9 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Messages.Exceptions;
 using SAPbobsCOM;
 using CylaLia.ProcessForce.API.Core;
 using SAPbouiCOM;
-using CylaLia.ProcessForce.API.Messages.Exceptions;
 using CylaLia.ProcessForce.API.Queries.QualityControl;
-using CylaLia.ProcessForce.BL.Settings.QualityControl;
 using CylaLia.ProcessForce.API.Queries;
-using CylaLia.Core.Helpers;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.QualityControlTestPool
 {

@@ -6,7 +6,6 @@ using System.Linq;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.Core.Connection;
-using CylaLia.ProcessForce.API.UDO;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.QualityControlTestPool
 {

@@ -2,24 +2,13 @@ using System;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI;
-using CylaLia.Core.DI.Database.Attributes;
-using CylaLia.Core.DI.Database.UDO;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.Core.DataBinding;
 using System.Xml.Serialization;
 using CylaLia.ProcessForce.API.Documents;
-using CylaLia.ProcessForce.API.Documents.Core;
-using CylaLia.ProcessForce.API.Querying.FieldFactory;
-using CylaLia.ProcessForce.API.Querying;
-using CylaLia.ProcessForce.API.Utility;
-using CylaLia.ProcessForce.API.Logger;
-using CylaLia.ProcessForce.API.Utility.Session;
 using SAPbobsCOM;
 using System.ComponentModel;
-using CylaLia.Core.DataBinding.Collections.Generic;
 using System.Windows.Forms;
-using CylaLia.ProcessForce.API.Core.Interfaces;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.QualityControlTestPool
 {

@@ -2,7 +2,6 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan
 {
 	using CylaLia.AppEngine.DataAnnotations;
 	using CylaLia.ProcessForce.API.Core;
-	using CylaLia.ProcessForce.API.Documents.Core;
 	using CylaLia.Core.DI.Attributes;
 	using System;
 	using System.Collections.Generic;

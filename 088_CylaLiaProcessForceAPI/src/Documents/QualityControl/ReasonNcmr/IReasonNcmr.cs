@@ -2,7 +2,6 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.ReasonNcmr
 {
     using CylaLia.AppEngine.DataAnnotations;
     using CylaLia.ProcessForce.API.Core;
-    using CylaLia.ProcessForce.API.Documents.Core;
     using System;
 
     /// <summary>

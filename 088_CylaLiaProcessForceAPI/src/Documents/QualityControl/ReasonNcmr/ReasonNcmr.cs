@@ -1,10 +1,7 @@
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.DI.CommonTypes;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Mapping;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core.Helpers;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.Core.Translations;

@@ -3,7 +3,6 @@ using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Translations;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core.Licensing;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.SamplingTable
 {

@@ -1,8 +1,6 @@
 using System;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Exceptions;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Services.Interfaces;
 using System.Collections.Generic;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.TestProperty

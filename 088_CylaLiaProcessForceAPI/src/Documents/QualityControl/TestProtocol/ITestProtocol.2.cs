@@ -1,5 +1,4 @@
 using CylaLia.AppEngine.DataAnnotations;
-using CylaLia.ProcessForce.API.Collections;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;
 using System;

@@ -1,17 +1,11 @@
 using CylaLia.Core;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.Core.ServiceLayer;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.DocumentTypes;
 using CylaLia.ProcessForce.API.Documents.BusinessPartnerRelations;
-using CylaLia.ProcessForce.API.Documents.QualityControl.TestOperation;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Mapper;
-using CylaLia.ProcessForce.API.Utils;
 using System;
 using System.ComponentModel;
-using CylaLia.ProcessForce.API.Documents.BusinessPartnerRelations.DAO;
 using CylaLia.ProcessForce.API.Exceptions;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using SAPbobsCOM;
 using CylaLia.Core;
-using CylaLia.ProcessForce.API.Core.Tools;
 using SAPbouiCOM;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using CylaLia.Core.Connection;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Collections;
 using CylaLia.ProcessForce.API.Core.Structures;
 using PostSharp.Patterns.Diagnostics;
 

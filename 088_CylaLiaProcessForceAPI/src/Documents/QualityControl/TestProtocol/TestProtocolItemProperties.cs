@@ -4,12 +4,10 @@ using System.Collections.Generic;
 using CylaLia.Core;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Documents.BaseDocuments;
 using CylaLia.ProcessForce.API.Documents.BusinessPartnerRelations;
 using CylaLia.ProcessForce.API.Documents._Other_.BusinessPartnerRelations;
 using CylaLia.ProcessForce.API.Documents.ItemProperty;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.UdoTableDescriptions;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Patterns.Model;
 

@@ -4,7 +4,7 @@ using System.Linq;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Core.Factory;
-using CylaLia.ProcessForce.API.Core.ObjectTypes;
+using static CylaLia.ProcessForce.API.Core.ObjectTypes;
 using CylaLia.ProcessForce.API.Documents.QualityControl.TestProperty;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Documents._Other_.BusinessPartnerRelations;

@@ -3,7 +3,7 @@ using System;
 using CylaLia.Core.Connection;
 using CylaLia.Core.Exceptions;
 using CylaLia.Core.Translations;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 
 
 namespace CylaLia.ProcessForce.API.Documents._Costing_.Synchronization

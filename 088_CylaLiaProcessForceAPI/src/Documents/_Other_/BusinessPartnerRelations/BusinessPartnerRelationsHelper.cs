@@ -3,7 +3,6 @@ using CylaLia.ProcessForce.API.Documents.BusinessPartnerRelations;
 using System.Collections.Generic;
 using System.Linq;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Core.Extensions;
 
 namespace CylaLia.ProcessForce.API.Documents._Other_.BusinessPartnerRelations
 {

@@ -1,6 +1,5 @@
 using System;
 
-using CylaLia.Core.ComponentModel.Annotations;
 using CylaLia.ProcessForce.API.Core;
 
 namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data

@@ -1,5 +1,4 @@
 using CylaLia.Core.DI;
-using CylaLia.ProcessForce.DynamicCosting.CostedBillOfMaterials.Configuration;
 using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;
 

@@ -1,8 +1,6 @@
 using System.Linq;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Helpers.Data;
-using CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.UDO;
 using CylaLia.ProcessForce.API.Queries;
 
 namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data

@@ -4,9 +4,6 @@ using System.Globalization;
 using System.Linq;
 using System.Net.Http;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Connections;
-using CylaLia.Core.Services;
-using CylaLia.ProcessForce.API.DynamicCosting.Queries;
 using Newtonsoft.Json;
 
 namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data

@@ -3,9 +3,7 @@ using System.ComponentModel.Design;
 using System.Linq;
 using System.Runtime.InteropServices;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Models.DynamicCosting.BillOfMaterials;
 using CylaLia.ProcessForce.API.Queries.CostedBillOfMaterials;
-using CylaLia.ProcessForce.API.Variables.Enumerators;
 using System.Globalization;
 namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
 {

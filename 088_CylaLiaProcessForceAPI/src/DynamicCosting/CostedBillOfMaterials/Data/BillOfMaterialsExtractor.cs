@@ -1,4 +1,3 @@
-using CylaLia.Core.CommonTypes;
 
 namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
 {

@@ -1,6 +1,4 @@
-using CylaLia.ProcessForce.API.DynamicCosting.Base.Data;
 using CylaLia.ProcessForce.API.Documents;
-using CylaLia.ProcessForce.API.Items;
 
 namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
 {

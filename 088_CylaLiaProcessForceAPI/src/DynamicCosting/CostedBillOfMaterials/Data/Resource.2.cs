@@ -1,4 +1,3 @@
-using CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Resources;
 namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
 {
     internal partial class Resource

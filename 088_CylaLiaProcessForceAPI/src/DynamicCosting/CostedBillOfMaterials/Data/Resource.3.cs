@@ -1,4 +1,3 @@
-using CylaLia.ProcessForce.API.DynamicCosting.Calculations;
 
 namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
 {

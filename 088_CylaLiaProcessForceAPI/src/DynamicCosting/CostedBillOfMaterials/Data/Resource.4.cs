@@ -1,5 +1,3 @@
-using CylaLia.ProcessForce.API.DynamicCosting.IoC.Attributes;
-using CylaLia.ProcessForce.Models;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data

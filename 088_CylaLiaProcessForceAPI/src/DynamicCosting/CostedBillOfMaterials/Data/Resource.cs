@@ -1,7 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Cycles;
-using CylaLia.ProcessForce.API.Utils;
-using CylaLia.ProcessForce.Applications.NoDialogs;
 using PostSharp.Patterns.Diagnostics;
 using System;
 

@@ -1,5 +1,5 @@
 using CylaLia.ProcessForce.API.Documents.Costing.ItemCosting;
-using CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.ItemCostingHelper;
+using static CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.ItemCostingHelper;
 using CylaLia.ProcessForce.API.Tools;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
 using System.Collections.Concurrent;

@@ -6,14 +6,11 @@ using System.Linq;
 using System.Xml.Serialization;
 using SAPbobsCOM;
 using CylaLia.Core.DI.Tools;
-using CylaLia.ProcessForce.API.Synchronization.ProductionOrder.Xml;
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Tools.DBTools;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Synchronization;
 using CylaLia.ProcessForce.API.Tools;
 using CylaLia.ProcessForce.API.Tools.SeriesConfiguration;
-using CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Tools;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Synchronization.ProductionOrder.Data

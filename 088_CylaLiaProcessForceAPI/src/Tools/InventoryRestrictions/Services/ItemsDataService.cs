@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.Core.DI.Config;
 using CylaLia.ProcessForce.API.Tools.InventoryRestrictions.Data;
 using CylaLia.ProcessForce.API.Tools.InventoryRestrictions.Data.Enums;
 using CylaLia.ProcessForce.API.Tools.InventoryRestrictions.Services.Queries;

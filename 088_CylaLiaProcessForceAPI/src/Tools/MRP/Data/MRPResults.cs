@@ -1,5 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Forecasting;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections.Generic;

@@ -1,29 +1,16 @@
-using CylaLia.Core.Common;
 using CylaLia.Core.UI.Tools;
-using CylaLia.ProcessForce.API.DataAccess.Interface;
 using CylaLia.ProcessForce.API.Documents.MRPOrderRecomendations;
-using CylaLia.ProcessForce.API.Tools.MRP.Config.MRPLines;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
-using CylaLia.ProcessForce.API.Tools.MRP.Engine.Graph;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 using PostSharp.Patterns.Diagnostics;
-using SapQuery;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using CylaLia.ProcessForce.API.Documents.MRP;
-using CylaLia.ProcessForce.API.Documents.MRP.Line.Policy;
-using CylaLia.ProcessForce.API.Documents.MRP.Line.SalesForecastScenario;
-using CylaLia.ProcessForce.API.Documents.MRP.Line.SalesOrderScenario;
 using CylaLia.ProcessForce.API.Documents.MRP.Scenario;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.GS.Interface;
-using CylaLia.ProcessForce.API.GS.List;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.Data;
-using CylaLia.ProcessForce.Data.Tools;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Engine
 {

@@ -2,7 +2,6 @@ using PostSharp.Patterns.Diagnostics;
 using CylaLia.ProcessForce.API.Tools.MRP.Rules;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 using CylaLia.ProcessForce.API.Tools.MRP.Utils;
-using CylaLia.ProcessForce.API.Tools.MRP.Utils.Globals;
 namespace CylaLia.ProcessForce.API.Tools.MRP.Engine
 {
     /// <summary>

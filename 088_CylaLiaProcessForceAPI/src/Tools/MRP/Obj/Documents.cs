@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Costing.New;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators;
-using CylaLia.ProcessForce.API.Utility;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Obj
 {

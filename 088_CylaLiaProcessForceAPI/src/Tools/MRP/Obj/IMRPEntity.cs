@@ -1,5 +1,4 @@
 using System;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Obj

@@ -1,5 +1,4 @@
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
-using CylaLia.ProcessForce.API.Tools.MRP.Rules.OrderIntervalRules;
 using System;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Obj

@@ -1,9 +1,7 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.SystemDatabaseTables;
 using CylaLia.ProcessForce.API.Documents.MRP.Scenario;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine.Managers;
-using CylaLia.ProcessForce.API.Tools.MRP.Exceptions;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 using CylaLia.ProcessForce.API.Tools.MRP.Rules;
 using PostSharp.Patterns.Diagnostics;

@@ -1,4 +1,3 @@
-using CylaLia.ProcessForce.API.MasterData;
 using CylaLia.ProcessForce.API.Tools.MRP.Data.Vendors;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators;

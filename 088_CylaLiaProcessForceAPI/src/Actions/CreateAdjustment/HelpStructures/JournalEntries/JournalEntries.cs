@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CylaLia.ProcessForce.API.Extensions.Enumerable;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.JournalEntries

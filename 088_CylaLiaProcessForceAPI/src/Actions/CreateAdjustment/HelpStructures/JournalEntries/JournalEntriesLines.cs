@@ -1,7 +1,6 @@
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections.Generic;
-using CylaLia.ProcessForce.API.Extensions.Enumerable;
 
 namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.JournalEntries
 {

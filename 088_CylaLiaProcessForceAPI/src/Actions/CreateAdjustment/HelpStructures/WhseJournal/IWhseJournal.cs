@@ -1,4 +1,3 @@
-using CylaLia.Core.DI.CoFactory;
 
 namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.WhseJournal
 {

@@ -1,12 +1,8 @@
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Tables;
-using CylaLia.Core.DI.Tables.UPLinks;
-using CylaLia.ProcessForce.API.DocumentTemplates.Fields;
 using System;
 using CylaLia.ProcessForce.API.Queries;
 using PostSharp.Patterns.Diagnostics;
-using CylaLia.ProcessForce.API.Structures;
 
 namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.WhseJournal
 {

@@ -1,5 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.Attributes;
 using System;
 using System.Collections.Generic;
 using PostSharp.Patterns.Diagnostics;

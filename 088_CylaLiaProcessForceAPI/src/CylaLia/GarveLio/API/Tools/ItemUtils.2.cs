@@ -1,6 +1,5 @@
 using System;
 using CylaLia.Core.DI.Database;
-using CylaLia.GarveLio.API.Items;
 
 namespace CylaLia.GarveLio.API.Tools
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CylaLia.Core.DI.Database.UDT;
-using CylaLia.Core.DI.Documents;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;

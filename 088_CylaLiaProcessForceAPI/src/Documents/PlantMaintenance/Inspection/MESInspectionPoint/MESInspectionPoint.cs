@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CylaLia.Core.DI.Core.Consts;
-using CylaLia.LabelPrinting.WebApiData.Document;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;

@@ -1,10 +1,6 @@
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Interface;
-using CylaLia.ProcessForce.API.Attributes;
-using CylaLia.ProcessForce.API.Attributes.MasterData;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Common;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
 using PostSharp.Patterns.Diagnostics;
 using SAPbouiCOM;
@@ -12,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using CylaLia.Core.Translations;
-using CylaLia.ProcessForce.API.Attributes.System;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.PointType
 {

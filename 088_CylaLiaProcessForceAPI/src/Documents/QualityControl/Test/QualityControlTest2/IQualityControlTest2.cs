@@ -3,7 +3,6 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlT
 	using CylaLia.AppEngine.DataAnnotations;
 	using CylaLia.ProcessForce.API.Core;
 	using CylaLia.ProcessForce.API.Enumerators;
-	using CylaLia.ProcessForce.API.Documents.Core;
 	using System;
 	using System.Collections.Generic;
     using System.ComponentModel;

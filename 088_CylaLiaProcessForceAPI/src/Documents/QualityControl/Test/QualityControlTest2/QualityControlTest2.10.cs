@@ -1,14 +1,9 @@
 using System;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.UDO;
-using CylaLia.ProcessForce.API.Attributes;
-using CylaLia.ProcessForce.API.Collections;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.Schedule.API;
 using CylaLia.ProcessForce.API.Documents.BusinessPartnerRelations;
-using CylaLia.ProcessForce.API.Documents.Inventory.GoodsReceipt.GoodsReceiptPO;
 using CylaLia.BaseLayer;
 using NLog;
 using QualityControlTestBatches = CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest.QualityControlTestBatches;

@@ -1,14 +1,11 @@
 using CylaLia.Core;
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Extensions;
 using CylaLia.Core.Exceptions;
-using CylaLia.Core.Helpers;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Documents._Other_;
-using CylaLia.ProcessForce.API.Documents._Other_._3_Level;
 using CylaLia.ProcessForce.API.Documents._Other_.BusinessPartnerRelations;
 using CylaLia.ProcessForce.API.Documents.BusinessPartnerRelations;
 using CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol;

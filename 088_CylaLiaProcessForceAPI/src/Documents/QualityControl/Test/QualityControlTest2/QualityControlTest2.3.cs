@@ -6,25 +6,12 @@ using SAPbouiCOM;
 
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Queries;
-using CylaLia.ProcessForce.API.Queries.ProcessControl;
-using CylaLia.ProcessForce.API.Exceptions.UDO.ProductionControl;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Resources;
-using CylaLia.ProcessForce.API.Documents.Administration;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Documents.ManufacturingOrders;
-using CylaLia.ProcessForce.API.Documents.Reporting.Production;
-using CylaLia.ProcessForce.API.Documents.ProcessControl.ProcessFlow.Implementation;
 using CylaLia.ProcessForce.API.Queries.QualityControl;
 
 //----------Dodatkowe-----
-using CylaLia.Core.UserQueries;
-using CylaLia.ProcessForce.API.Queries.Navigation;
-using CylaLia.ProcessForce.API.WarehouseManager;
-using CylaLia.ProcessForce.API.Queries.Logistics;
-using CylaLia.ProcessForce.API.Exceptions.UDO.QualityControl;
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest2
 {
     partial class QualityControlTest2 : UDOBean,IQualityControlTest2

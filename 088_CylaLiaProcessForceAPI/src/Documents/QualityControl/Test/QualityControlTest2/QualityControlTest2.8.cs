@@ -1,24 +1,16 @@
 using System;
 using System.Collections.Generic;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Warehouse.Manual.Receipt;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.API.ProductionOrders;
 using CylaLia.ProcessForce.API.Queries.QualityControl;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI;
-using CylaLia.ProcessForce.API.Warehouse;
-using CylaLia.ProcessForce.API.Utils;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.ProcessForce.API.Calculations;
-using CylaLia.ProcessForce.API.Enumerators.Codes;
-using CylaLia.ProcessForce.API.Documents.Warehouse.Manual.Issue;
 using ErrorQuery = CylaLia.ProcessForce.API.Queries.QualityControl.ErrorQuery;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest2
 {
-    using Core.Extensions;
 
     internal partial class QualityControlTest2 : UDOBean, IQualityControlTest2
     {

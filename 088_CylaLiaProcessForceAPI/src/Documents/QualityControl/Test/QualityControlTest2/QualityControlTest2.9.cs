@@ -1,17 +1,4 @@
-using CylaLia.Core.DI.Base.AttributeParameters;
-using CylaLia.Core.Models.AttributeParameters;
-using CylaLia.Core.UDO;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Common.BaseDocuments.InventoryReceiptFromProduction;
-using CylaLia.ProcessForce.API.Documents.Common.Common.WarehouseDocuments;
-using CylaLia.ProcessForce.API.Documents.Common.IssueForProduction;
-using CylaLia.ProcessForce.API.Documents.Common.ReceiptFromProduction;
-using CylaLia.ProcessForce.API.Documents.Marketing.ReleaseOrder;
-using CylaLia.ProcessForce.API.Documents.QualityControl.Document.UserDefinedFields;
-using CylaLia.ProcessForce.API.Documents.QualityControl.NCMR;
-using CylaLia.ProcessForce.API.Documents.QualityControl.QCTestDefinition;
-using CylaLia.ProcessForce.Core.Services;
-using CoreCalc.DataModelRECalc;
 using System;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest2

@@ -3,16 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using CylaLia.Core.DI;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Collections;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.Core.UI.DataSources;
-using CylaLia.ProcessForce.API.General;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.Items.Enums;
 using CylaLia.ProcessForce.API.Documents.BusinessPartnerRelations;
-using CylaLia.ProcessForce.API.Query;
 using CylaLia.ProcessForce.API.Documents._Other_.BusinessPartnerRelations;
-using CylaLia.ProcessForce.Quality.NCM.API.Documents;
 using CylaLia.Core.DI.Database;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest2

@@ -5,9 +5,7 @@ using CylaLia.Core.DI;
 using PostSharp.Patterns.Diagnostics;
 using System.IO;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Attributes;
 using CylaLia.ProcessForce.API.Core.Structures;
-using CylaLia.ProcessForce.API.CompanyService;
 using CylaLia.Core;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest2

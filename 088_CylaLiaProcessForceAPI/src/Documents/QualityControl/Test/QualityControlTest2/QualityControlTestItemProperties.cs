@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Collections;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Documents._Other_.BusinessPartnerRelations;

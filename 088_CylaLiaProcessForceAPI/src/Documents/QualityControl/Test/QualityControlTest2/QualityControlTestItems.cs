@@ -1,4 +1,3 @@
-using CylaLia.Core.Collections;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
 using System;

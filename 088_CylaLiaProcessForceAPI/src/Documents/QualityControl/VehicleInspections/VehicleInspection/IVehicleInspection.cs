@@ -1,5 +1,4 @@
 using CylaLia.AppEngine.DataAnnotations;
-using CylaLia.ProcessForce.API.Collections;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents._Quality_Control_._VehicleInspections_.VehicleInspectionReason;
 using CylaLia.ProcessForce.API.Enumerators;

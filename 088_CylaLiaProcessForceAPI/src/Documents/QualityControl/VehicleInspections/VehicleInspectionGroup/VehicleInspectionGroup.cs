@@ -1,9 +1,7 @@
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.UDT;
 using CylaLia.Core.DI.Tools;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Interfaces;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections.Generic;

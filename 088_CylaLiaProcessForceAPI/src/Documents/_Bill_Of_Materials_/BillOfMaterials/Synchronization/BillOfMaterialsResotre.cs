@@ -4,7 +4,6 @@ using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.Core.UI.Tools;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.ProcessForce.API.Queries;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core;
@@ -12,8 +11,6 @@ using CylaLia.Core.Exceptions;
 using CylaLia.Core.Translations;
 using CylaLia.Core.UI;
 using System.Data.SqlClient;
-using CylaLia.Core.UI.Extensions;
-using CylaLia.Core.UI.Grids;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials.Synchronization;
 
 namespace CylaLia.ProcessForce.API.Documents._Bill_Of_Materials_.BillOfMaterials.Synchronization

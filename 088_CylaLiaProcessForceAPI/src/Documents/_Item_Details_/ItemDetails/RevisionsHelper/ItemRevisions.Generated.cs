@@ -7,24 +7,10 @@ namespace CylaLia.ProcessForce.API.Documents._Item_Details_.ItemDetails.Revision
     using CylaLia.Core.DI.Database;
     using CylaLia.ProcessForce.API.Core;
     using CylaLia.ProcessForce.API.Exceptions;
-    using CylaLia.ProcessForce.API.Interfaces;
-    using CylaLia.ProcessForce.API.Utils;
-    using CylaLia.ProcessForce.API.Documents.Common;
     using CylaLia.ProcessForce.API.Documents.ItemGroup;
-    using CylaLia.ProcessForce.API.Documents.Orders;
-    using CylaLia.ProcessForce.API.Documents.Resources;
     using CylaLia.ProcessForce.API.Documents.ResourceGroup;
     using CylaLia.ProcessForce.API.Documents.ItemDetails;
     using CylaLia.ProcessForce.API.Documents.ItemDetails.RevisionsHelper;
-    using CylaLia.ProcessForce.API.Documents.ResourceDetails;
-    using CylaLia.ProcessForce.API.Documents.ResourceDetails.FixedShiftsHelper;
-	using CylaLia.ProcessForce.API.Documents.ReportTracking;
-    using CylaLia.ProcessForce.API.Documents.ProductionOrder.ItemsHelper;
-	using CylaLia.ProcessForce.API.Documents.ProductionOrder.ItemsHelper.ResourceComponentTrackingHelper;
-	using CylaLia.ProcessForce.API.Documents.ResourceDetails.ResourceCapacityPlanning;
-    using CylaLia.ProcessForce.API.Documents.ResourceGroup.DownTimeReasonsHelper;
-    using CylaLia.ProcessForce.API.Documents.Shifts;
-	using CylaLia.ProcessForce.API.Documents.Services;
 
     /// <summary> Model code for Item Revisions  (CT_PF_OREV)     /// </summary>
     [CylaLia.Core.DI.Attributes.RequireLicence(CylaLia.Core.DI.Attributes.RequiredLicenceType.ProcessForce)]

@@ -4,7 +4,7 @@ using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Documents.MRP.Forecast;
 using CylaLia.ProcessForce.API.Documents.MRP.Scenario;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 using System;

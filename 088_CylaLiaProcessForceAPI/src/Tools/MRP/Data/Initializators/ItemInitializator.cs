@@ -9,9 +9,7 @@ using CylaLia.ProcessForce.API.Queries;
 using CylaLia.ProcessForce.API.Tools.MRP.Data.Implementations;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine.Managers;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators;
-using CylaLia.ProcessForce.API.Tools.MRP.Logic.Parsers.Mediators;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
-using CylaLia.ProcessForce.API.Utils;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
 {

@@ -1,6 +1,5 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.UI.Tools;
-using CylaLia.ProcessForce.API.Core.ValueConverters;
 using CylaLia.ProcessForce.API.Documents.MRP.Scenario;
 using CylaLia.ProcessForce.API.Queries;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine;

@@ -1,7 +1,7 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.UI.Tools;
 using CylaLia.ProcessForce.API.Documents.MRP.Scenario;
-using CylaLia.ProcessForce.API.Queries.Query;
+using static CylaLia.ProcessForce.API.Queries.Query;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 using System.Collections.Generic;

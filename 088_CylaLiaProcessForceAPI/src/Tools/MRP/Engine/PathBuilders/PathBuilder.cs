@@ -2,9 +2,7 @@ using NLog;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
-using CylaLia.ProcessForce.API.Tools.MRP.Engine.ItemManagers;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.PathBuilders
 {

@@ -1,4 +1,3 @@
-using QuickGraph;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators
 {

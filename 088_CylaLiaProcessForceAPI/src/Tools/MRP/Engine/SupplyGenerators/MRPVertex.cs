@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Enumerators;
-using QuickGraph;
 using System.Threading.Tasks;
 using System.Linq;
 

@@ -1,7 +1,6 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
-using CylaLia.ProcessForce.API.Core.Scheduling;
 using CylaLia.ProcessForce.API.Documents;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
@@ -11,10 +10,8 @@ using CylaLia.ProcessForce.API.Tools.MRP.Data;
 using CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine.Managers;
-using CylaLia.ProcessForce.API.Tools.MRP.Engine.Recomendations;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators.RecomendationArguments;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
-using CylaLia.ProcessForce.API.Tools.MRP.Obj.Labels.LabelsInfo;
 using StructureMap;
 using System;
 using System.Collections.Concurrent;

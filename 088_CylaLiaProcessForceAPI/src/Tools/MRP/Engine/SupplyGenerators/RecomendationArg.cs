@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Helpers;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 using CylaLia.ProcessForce.API.Tools.MRP.Rules;

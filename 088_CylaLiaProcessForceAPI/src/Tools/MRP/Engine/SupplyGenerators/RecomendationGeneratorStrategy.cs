@@ -1,11 +1,6 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.ProcessForce.API.DataRetrieval;
-using CylaLia.ProcessForce.API.Documents.Order.BillOfMaterials;
 using CylaLia.ProcessForce.API.Scheduling;
-using CylaLia.ProcessForce.API.Tools.MRP.Engine.Policies;
 using NLog;
-using QuickGraph;
-using QuickGraph.Graphviz;
 using System.Collections.Generic;
 using static CylaLia.ProcessForce.API.Tools.MRP.Engine.MRPEngine;
 

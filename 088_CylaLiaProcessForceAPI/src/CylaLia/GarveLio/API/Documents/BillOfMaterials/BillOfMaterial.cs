@@ -3,16 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Timers;
-using CylaLia.GarveLio.API.Core;
-using CylaLia.GarveLio.API.Enumerators;
-using CylaLia.GarveLio.API.Documents.Routings;
-using CylaLia.GarveLio.API.Exceptions;
 using CylaLia.Core.DI.Database;
-using CylaLia.GarveLio.Scheduling.Task;
-using CylaLia.GarveLio.Scheduling.ScheduleManager;
 using CylaLia.Core.DI.Attributes;
-using CylaLia.GarveLio.API.Documents.DistributionRules;
-using CylaLia.Core.Common.Data;
 
 namespace CylaLia.GarveLio.API.Documents.BillOfMaterials
 {

@@ -1,6 +1,5 @@
 namespace CylaLia.GarveLio.API.Documents.Ingredients
 {
-  using CylaLia.GarveLio.API.Core;
   internal partial class ItemIngredientData : UDOBean, IItemIngredientData
 
   {

@@ -1,5 +1,4 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.GarveLio.API.Resources.System;
 using System.Collections.Generic;
 
 namespace CylaLia.GarveLio.API.Queries.SystemQueries

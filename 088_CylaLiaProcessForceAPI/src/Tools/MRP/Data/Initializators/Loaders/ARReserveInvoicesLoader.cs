@@ -3,7 +3,6 @@ using CylaLia.Core.UI.Tools;
 using CylaLia.ProcessForce.API.Documents.MRP.Scenario;
 using CylaLia.ProcessForce.API.Queries;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
-using CylaLia.ProcessForce.API.Tools.MRP.Obj.DocumentExtention;
 using System;
 using System.Collections.Generic;
 using System.Linq;

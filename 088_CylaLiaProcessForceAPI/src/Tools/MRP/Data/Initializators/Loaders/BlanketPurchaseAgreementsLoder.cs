@@ -1,7 +1,6 @@
 using CylaLia.ProcessForce.API.Documents.MRP.Scenario;
 using CylaLia.ProcessForce.API.Queries;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
-using CylaLia.ProcessForce.API.Tools.MRP.Tools;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.UI.Tools;
 using PostSharp.Patterns.Diagnostics;

@@ -1,12 +1,9 @@
-using CylaLia.ProcessForce.API.Tools.MRP.Configuration;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.ProcessForce.API.Tools.MRP.Documents;
 using CylaLia.ProcessForce.API.Tools.MRP.Enums;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.ComponentModel;
 using CylaLia.Core.UI.Tools;
 using CylaLia.ProcessForce.API.Documents.MRP.Scenario;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core.Helpers;
 using CylaLia.Core.UI.Tools;
 using CylaLia.ProcessForce.API.Documents.MRP.Scenario;
 using CylaLia.ProcessForce.API.Tools.MRP.Data.Implementations;

@@ -1,6 +1,4 @@
-using CylaLia.ProcessForce.API.Tools.MRP.Extensions;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
-using CylaLia.ProcessForce.API.Tools.MRP.Services.Mangement;
 using PostSharp.Extensibility;
 using PostSharp.Patterns.Diagnostics;
 using StructureMap;

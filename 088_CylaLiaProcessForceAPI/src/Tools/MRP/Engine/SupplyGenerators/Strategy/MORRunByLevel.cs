@@ -8,8 +8,6 @@ using CylaLia.ProcessForce.API.Tools.MRP.Data;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine.Managers;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators.Strategy;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
-using QuickGraph;
-using QuickGraph.Algorithms.ConnectedComponents;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators.Strategy
 {

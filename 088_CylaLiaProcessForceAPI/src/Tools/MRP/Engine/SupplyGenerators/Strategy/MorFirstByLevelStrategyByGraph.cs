@@ -4,8 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 using NLog;
-using QuickGraph;
-using QuickGraph.Graphviz;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators.Strategy
 {

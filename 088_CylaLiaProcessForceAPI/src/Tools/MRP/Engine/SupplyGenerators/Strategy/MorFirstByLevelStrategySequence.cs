@@ -1,8 +1,5 @@
-using CylaLia.ProcessForce.API.Documents.ProductionOrders;
-using CylaLia.ProcessForce.API.Tools.MRP.MatrixManager;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 using PostSharp.Patterns.Diagnostics;
-using QuickGraph;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using CylaLia.GarveLio.API.Core;
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using CylaLia.Core.DI.Attributes;
-using CylaLia.GarveLio.API.Core;
 using PostSharp.Patterns.Diagnostics;
 using SAPbouiCOM;
 using System;

@@ -2,15 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.Core.DI;
-using CylaLia.GarveLio.API.CompatiblityManager;
-using CylaLia.GarveLio.API.Documents.MRP.Scenario;
-using CylaLia.GarveLio.API.Documents.Production;
-using CylaLia.GarveLio.API.Enumerators;
-using CylaLia.GarveLio.API.Items;
 using CylaLia.GarveLio.API.Queries;
-using CylaLia.GarveLio.API.Tools.MRP.Data;
-using CylaLia.GarveLio.API.Tools.MRP.Obj;
-using CylaLia.GarveLio.API.Tools.MRP.Rules;
 using NLog;
 using Vendor = CylaLia.GarveLio.API.Tools.MRP.Data.Vendors.Vendor;
 
