@@ -94,7 +94,7 @@ namespace CylaLia.ProcessForce.API.Core
             }
         }
 
-        [ExportForExtreme]
+        [Log]
         public int GetByKeyNew(string key)
         {
             var connection = CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token);

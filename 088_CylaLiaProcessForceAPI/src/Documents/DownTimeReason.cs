@@ -10,7 +10,7 @@ namespace CylaLia.ProcessForce.API.Documents
     /// Downtime reason code master data. When it is shown on a form, the name of its reason group
     /// is looked up.
     /// </summary>
-    [ExtreemeMethodLogger]
+    [Log]
     [Log]
     class DownTimeReason : UDOBean, IDownTimeReason
     {

@@ -8,7 +8,7 @@ namespace CylaLia.ProcessForce.API.Documents
     /// <summary>
     /// Rework reason code master data. Its group's name is filled in when shown on a form.
     /// </summary>
-    [ExtreemeMethodLogger]
+    [Log]
     [Log]
     class ReworkReason : UDOBean, IReworkReason
     {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace CylaLia.ProcessForce.API.Documents
 {
-    [ExtreemeMethodLogger]
+    [Log]
     [Log]
     class ReworkReasonGroups : UDOBean, IReworkReasonGroups
     {

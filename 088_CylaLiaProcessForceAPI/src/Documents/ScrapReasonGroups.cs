@@ -7,7 +7,7 @@ namespace CylaLia.ProcessForce.API.Documents
     /// <summary>
     /// Scrap reason group master data. Only the UDO and table are set, with no extra properties.
     /// </summary>
-    [ExtreemeMethodLogger]
+    [Log]
     [Log]
     class ScrapReasonGroups : UDOBean, IScrapReasonGroups
     {

@@ -8,10 +8,10 @@ namespace CylaLia.ProcessForce.API.Tools
     using StructureMap;
     using System;
 
-    [Log(AttributeExclude = true, AttributePriority = 0x6f), ClassLog(AttributeTargetTypeAttributes=MulticastAttributes.Public)]
+    [Log(AttributeExclude = true, AttributePriority = 0x6f), Log]
     public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
-        [Log(AttributeTargetElements=MulticastTargets.Method, AttributeExclude=false, AttributePriority=0x6f, AttributeTargetMemberAttributes=MulticastAttributes.Public), ClassLog(AttributeTargetTypeAttributes=MulticastAttributes.Public)]
+        [Log(AttributeTargetElements=MulticastTargets.Method, AttributeExclude=false, AttributePriority=0x6f, AttributeTargetMemberAttributes=MulticastAttributes.Public), Log]
         public class Costing
         {
             /// <summary>

@@ -14,7 +14,7 @@ namespace CylaLia.ProcessForce.API.Tools
         /// </summary>
         public class ItemDetails
         {
-            [ExtremelyLog]
+            [Log]
             public static string GetItemDetailPropertySubGroupDscription(string Token, string GroupCode, int LineNum)
             {
                 try
@@ -43,7 +43,7 @@ namespace CylaLia.ProcessForce.API.Tools
                 }
             }
 
-            [ExtremelyLog]
+            [Log]
             public static string GetItemDetailPropertySubGroupName(string Token, string GroupCode, int LineNum)
             {
                 try
@@ -68,7 +68,7 @@ namespace CylaLia.ProcessForce.API.Tools
                 }
             }
 
-            [ExtremelyLog]
+            [Log]
             public static string GetItemDetailPropertySubGroupCode(string Token, string GroupCode, int LineNum)
             {
                 try
@@ -91,7 +91,7 @@ namespace CylaLia.ProcessForce.API.Tools
                 }
             }
 
-            [ExtremelyLog]
+            [Log]
             public static string GetItemDetailPropertyGroupDscription(string Token, string GroupCode)
             {
                 try

@@ -14,7 +14,7 @@ namespace CylaLia.ProcessForce.API.Tools
     {
         public class ItemDetails
         {
-            [ExtremelyVerbose]
+            [Log]
             public static List<string> GetListOfWordCodesForProperty(string Token, string PropertyCode)
             {
                 CTRecordset RecordSet = ItemDetailsQueries.GetListOfWordCodesForProperty(Token, PropertyCode);
@@ -36,7 +36,7 @@ namespace CylaLia.ProcessForce.API.Tools
                 return List;
             }
 
-            [ExtremelyVerbose]
+            [Log]
             public static string GetDefaultRevisionForItem(string Token, string itemcode, out string RevisionName)
             {
                 RevisionName = string.Empty;
@@ -57,7 +57,7 @@ namespace CylaLia.ProcessForce.API.Tools
                 }
             }
 
-            [ExtremelyVerbose]
+            [Log]
             public static Dictionary<string, string> GetListOfRevisonsForItem(string Token, string ItemCode)
             {
                 Dictionary<string, string> list = new Dictionary<string, string>();

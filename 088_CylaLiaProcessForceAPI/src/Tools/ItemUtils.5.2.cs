@@ -6,7 +6,7 @@ namespace CylaLia.ProcessForce.API.Tools
     public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         [LogException(LogLevel.Warn)]
-        [LogDebug]
+        [Log]
         public static int GetMorBranchCode(string Token, int DocEntry)
         {
             // The recordset is released when the block ends, even if reading a field throws.
@@ -19,7 +19,7 @@ namespace CylaLia.ProcessForce.API.Tools
         }
 
         [LogException(LogLevel.Warn)]
-        [LogDebug]
+        [Log]
         public static string GetMorBranchName(string Token, int DocEntry)
         {
             using (var rs = Queries.Query.SystemQueries.GetMorBranch(Token, DocEntry))
@@ -29,7 +29,7 @@ namespace CylaLia.ProcessForce.API.Tools
             }
         }
         [LogException(LogLevel.Warn)]
-        [LogDebug]
+        [Log]
         public static int GetMaintenanceOrderBranchCode(string Token, int DocEntry)
         {
             using (var rs = Queries.Query.SystemQueries.GetMaintenanceOrderBranch(Token, DocEntry))
@@ -39,7 +39,7 @@ namespace CylaLia.ProcessForce.API.Tools
         }
 
         [LogException(LogLevel.Warn)]
-        [LogDebug]
+        [Log]
         public static string GetMaintenanceOrderBranchName(string Token, int DocEntry)
         {
             using (var rs = Queries.Query.SystemQueries.GetMaintenanceOrderBranch(Token, DocEntry))

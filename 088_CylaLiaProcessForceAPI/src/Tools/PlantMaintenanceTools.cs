@@ -2,7 +2,7 @@ using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;
 namespace CylaLia.ProcessForce.API.Tools
 {
-    [LogIfFails]
+    [Log]
 
     class PlantMaintenanceTools
     {

@@ -23,7 +23,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
         {
         }
 
-        [TimeLogger]
+        [PostSharp.Patterns.Diagnostics.Log]
         public override bool DoAction(out object documentNumer)
         {
             documentNumer = new List<int>();

@@ -11,7 +11,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickOrderForMaintenanceIssue
     using SAPbobsCOM;
     using IApplication = SAPbouiCOM.IApplication;
 
-    [PFLog]
+    [PostSharp.Patterns.Diagnostics.Log]
     internal class CreatePickOrderForMaintenanceIssue : PFAction, ICreatePickOrderForMaintenanceIssue, ICreatePickOrderForMaintenanceIssueInternal
     {
         private bool _Rework = false;

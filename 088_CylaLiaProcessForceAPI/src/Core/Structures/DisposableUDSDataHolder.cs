@@ -21,7 +21,7 @@ namespace CylaLia.ProcessForce.API.Core.Structures
         /// Returns the cached source for uid; on first request it is fetched from the collection
         /// and cached, so later calls get the same instance.
         /// </summary>
-        [LogReturnValueTag]
+        [Log]
         public DataSources.DisposableUserDataSource Item(string uid)
         {
             if (daatasources.ContainsKey(uid))

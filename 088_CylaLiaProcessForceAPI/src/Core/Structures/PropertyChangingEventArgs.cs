@@ -3,7 +3,7 @@ using System;
 
 namespace CylaLia.ProcessForce.API.Core.Structures
 {
-    [LogMethodExecutionTag]
+    [Log]
     internal class PropertyChangingEventArgs : EventArgs
     {
         /// <summary>

@@ -22,7 +22,7 @@ namespace CylaLia.ProcessForce.API.Core.Structures
         /// Caches each source by uid so repeated lookups reuse one COM object, which Clear later
         /// releases.
         /// </summary>
-        [LogReturnValueTag]
+        [Log]
         public SAPbouiCOM.UserDataSource Item(string uid)
         {
             // A null uid makes ContainsKey throw ArgumentNullException.
@@ -37,7 +37,7 @@ namespace CylaLia.ProcessForce.API.Core.Structures
         /// <summary>
         /// Releases every cached source first, then the collection they were fetched from.
         /// </summary>
-        [LogMethodExecutionTag]
+        [Log]
         public void Clear()
         {
             foreach (var key in daatasources)

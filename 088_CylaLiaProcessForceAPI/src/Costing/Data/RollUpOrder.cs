@@ -4,7 +4,7 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Costing.Data
 {
-    [ExtremelyVerbose]
+    [Log]
     internal class RollUpOrder : IEquatable<RollUpOrder>
     {
         public string ItemCode { get; set; }

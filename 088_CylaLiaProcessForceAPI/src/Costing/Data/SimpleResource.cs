@@ -4,7 +4,7 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Costing.Data
 {
-    [ExtremelyVerbose]
+    [Log]
     internal class SimpleResource
     {
         public string ResourceCode { get; set; }

@@ -7,7 +7,7 @@ using System.Reflection;
 namespace CylaLia.ProcessForce.API.Costing.New {
     public static class ReflectionExtensions {
 
-        [Log(AttributePriority = 0, AttributeTargetMemberAttributes = MulticastAttributes.Public), LogParameters(AttributePriority = 1, AttributeTargetMemberAttributes = MulticastAttributes.Public)]
+        [Log(AttributePriority = 0, AttributeTargetMemberAttributes = MulticastAttributes.Public), Log]
         public static PropertyInfo[] GetPublicProperties(this Type type) {
             // Type.GetProperties on an interface returns only its own declared properties, so
             // inherited interfaces are walked breadth-first here.

@@ -44,7 +44,7 @@ namespace CylaLia.ProcessForce.API.Costing.New {
 
         internal const string COSTCOMPAREUDO = "CCUDO";
 
-        [Log(AttributePriority = 0, AttributeTargetMemberAttributes = MulticastAttributes.Public), LogParameters(AttributePriority = 1, AttributeTargetMemberAttributes = MulticastAttributes.Public)]
+        [Log(AttributePriority = 0, AttributeTargetMemberAttributes = MulticastAttributes.Public), Log]
         internal RollUpParameters BuildRollUpParameters() {
             // Item range is collapsed to this one item and warehouses to "all", so the roll-up
             // covers a single item across every warehouse.
@@ -64,7 +64,7 @@ namespace CylaLia.ProcessForce.API.Costing.New {
             };
         }
 
-        [Log(AttributePriority = 0, AttributeTargetMemberAttributes = MulticastAttributes.Public), LogParameters(AttributePriority = 1, AttributeTargetMemberAttributes = MulticastAttributes.Public)]
+        [Log(AttributePriority = 0, AttributeTargetMemberAttributes = MulticastAttributes.Public), Log]
         internal CalculatorSettings BuildCalculatorSettings(IItemCostingEntry entry) {
             // Calculation starts at the top level for one unit; the batch size is narrowed from
             // double to decimal, which throws on NaN or infinity.
@@ -79,7 +79,7 @@ namespace CylaLia.ProcessForce.API.Costing.New {
             };
         }
 
-        [Log(AttributePriority = 0, AttributeTargetMemberAttributes = MulticastAttributes.Public), LogParameters(AttributePriority = 1, AttributeTargetMemberAttributes = MulticastAttributes.Public)]
+        [Log(AttributePriority = 0, AttributeTargetMemberAttributes = MulticastAttributes.Public), Log]
         internal ItemCostingKey GetCosingKey() {
             return new ItemCostingKey(this.ItemCode, this.Revision, this.CostCategory);
         }

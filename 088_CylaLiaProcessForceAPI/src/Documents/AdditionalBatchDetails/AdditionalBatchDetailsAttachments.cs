@@ -14,7 +14,7 @@ namespace CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails
     /// One attachment row of a batch-details record. Setting U_FullPath fills in the folder, the
     /// file name and the attach date.
     /// </summary>
-    [Trace]
+    [Log]
     internal class AdditionalBatchDetailsAttachments : ChildBeans, IAdditionalBatchDetailsAttachments
     {
         #region UDS Properties

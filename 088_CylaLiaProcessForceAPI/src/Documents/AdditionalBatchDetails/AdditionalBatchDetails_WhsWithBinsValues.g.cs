@@ -22,7 +22,7 @@ namespace  CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails
     internal partial class AdditionalBatchDetails
     {
 		internal partial class WhsWithBinsValues {
-            [LogLevelAttirbute]
+            [Log]
 			internal WhsWithBinsValues(int lineNum, double availableWhs, double onHandWhs, double commitedWhs, double onPicksWhs)
 			{
 				this.lineNum = lineNum;

@@ -19,7 +19,7 @@ using System.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
 {
-    [LoggingAspectConfiguration(MethodExecutionTraceLevel = LogLevel.Trace, MethodExceptionTraceLevel = LogLevel.Warning)]
+    [Log]
     internal class BillOfMaterialRoutingOperationProperties : ChildBeans, IBillOfMaterialRoutingOperationProperties
     {
         #region Properties

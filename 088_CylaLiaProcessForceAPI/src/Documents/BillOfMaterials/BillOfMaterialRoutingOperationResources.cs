@@ -24,7 +24,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
     /// task. Scheduling properties read and write the stored U_ columns, while the phase dates and
     /// efforts are held only in this object.
     /// </summary>
-    [LoggingAspect]
+    [Log]
     internal class BillOfMaterialRoutingOperationResources : ChildBeans, IBillOfMaterialRoutingOperationResources
     {
         #region ITask fields

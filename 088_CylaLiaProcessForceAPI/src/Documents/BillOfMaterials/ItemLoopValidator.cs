@@ -6,7 +6,7 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
 {
-    [LogUsage(MethodPolicy = LoggingLevel.Extreeme)]
+    [Log]
     internal class ItemLoopValidator
     {
         /// <summary>

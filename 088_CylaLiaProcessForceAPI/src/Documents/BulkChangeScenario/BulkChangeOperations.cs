@@ -10,7 +10,7 @@ using PostSharp.Extensibility;
 
 namespace CylaLia.ProcessForce.API.Documents.BulkChangeScenario
 {
-    [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true), LogException(MemberKinds = MemberKinds.MethodOrConstructor)]
+    [Log, LogException(MemberKinds = MemberKinds.MethodOrConstructor)]
     internal class BulkChangeOperations : BillOfMaterialRoutingOperations, IBulkChangeOperations
     {
         public BulkChangeOperations(bool master) : base(master) { }
@@ -22,7 +22,7 @@ namespace CylaLia.ProcessForce.API.Documents.BulkChangeScenario
         public string U_BomCode { [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)] get { return (string)FieldDictionary["U_BomCode"].Value; } }
         public string U_RevCode { [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)] get { return (string)FieldDictionary["U_RevCode"].Value; } }
 
-        [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)]
+        [Log]
         public new IEnumerator<IBulkChangeOperations> GetEnumerator()
         {
             // This hides the base enumerator so that foreach over this type yields
@@ -30,7 +30,7 @@ namespace CylaLia.ProcessForce.API.Documents.BulkChangeScenario
             return new ChildBeansEnum<IBulkChangeOperations>(this);
         }
 
-        [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)]
+        [Log]
         IEnumerator IEnumerable.GetEnumerator()
         {
             // The non-generic enumerator delegates to the typed one, so both enumerations walk the
@@ -43,7 +43,7 @@ namespace CylaLia.ProcessForce.API.Documents.BulkChangeScenario
         /// </summary>
         /// <returns> either true of false depending on the criteria</returns>
 
-        [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)]
+        [Log]
         public override bool IsRowFilled()
         {
             // Only the existing operation and routing codes decide completeness; a row with just
@@ -53,7 +53,7 @@ namespace CylaLia.ProcessForce.API.Documents.BulkChangeScenario
             else return true;
         }
 
-        [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)]
+        [Log]
         public override void InitChild()
         {
             base.InitChild();
@@ -61,23 +61,23 @@ namespace CylaLia.ProcessForce.API.Documents.BulkChangeScenario
 
 
 
-        [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)]
+        [Log]
         public int U_BCBaseLineNum { get { return (int)FieldDictionary["U_BCBaseLineNum"].Value; } set { FieldDictionary["U_BCBaseLineNum"].Value = value; } }
 
-        [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)]
+        [Log]
         public string U_BCBOMCode { get { return (string)FieldDictionary["U_BCBOMCode"].Value; } set { FieldDictionary["U_BCBOMCode"].Value = value; } }
-        [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)]
+        [Log]
 
 
 
         public string U_BCBOMItemCode { get { return (string)FieldDictionary["U_BCBOMItemCode"].Value; } set { FieldDictionary["U_BCBOMItemCode"].Value = value; } }
 
-        [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)]
+        [Log]
         public string U_BCBOMRevision { get { return (string)FieldDictionary["U_BCBOMRevision"].Value; } set { FieldDictionary["U_BCBOMRevision"].Value = value; } }
 
-        [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)]
+        [Log]
         public string U_BCNewOprCode { get { return (string)FieldDictionary["U_BCNewOprCode"].Value; } set { FieldDictionary["U_BCNewOprCode"].Value = value; } }
-        [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)]
+        [Log]
 
         public string DS_NewOperationName
         {
@@ -92,7 +92,7 @@ namespace CylaLia.ProcessForce.API.Documents.BulkChangeScenario
             }
         }
 
-        [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)]
+        [Log]
         public string DS_RtgName
         {
             get
@@ -104,15 +104,15 @@ namespace CylaLia.ProcessForce.API.Documents.BulkChangeScenario
             }
         }
 
-        [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)]
+        [Log]
         public YesNoType U_BCSelected { get { return (YesNoType)FieldDictionary["U_BCSelected"].Value; } set { FieldDictionary["U_BCSelected"].Value = value; } }
 
-        [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)]
+        [Log]
         public YesNoType U_BCIsNew { get { return (YesNoType)FieldDictionary["U_BCIsNew"].Value; } set { FieldDictionary["U_BCIsNew"].Value = value; } }
 
-        [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)]
+        [Log]
         public YesNoType U_BCToDelete { get { return (YesNoType)FieldDictionary["U_BCToDelete"].Value; } set { FieldDictionary["U_BCToDelete"].Value = value; } }
-        [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)]
+        [Log]
 
         public string U_BCChangedFields { get { return (string)FieldDictionary["U_BCChangedFields"].Value; } set { FieldDictionary["U_BCChangedFields"].Value = value; } }
     }

@@ -9,7 +9,7 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
-    [SoftLogging]
+    [Log]
     internal class ItemIngredientDataNutrients : ChildBeans, IItemIngredientDataNutrients
     {
         #region Properties

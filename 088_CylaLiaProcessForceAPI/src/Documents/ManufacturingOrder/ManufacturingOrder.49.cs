@@ -22,7 +22,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
     partial class ManufacturingOrder : ExtendedUDO, IManufacturingOrder
     {
-        [LogDebug]
+        [Log]
         internal static void UIRefreshRevisionCombobox(Form form)
         {
             try
@@ -74,7 +74,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             }
         }
 
-        [LogDebug]
+        [Log]
         internal static void FormModeChange(Form form)
         {
             // Re-enables exactly the items that status locking disabled for this form, then drops
@@ -88,7 +88,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             }
         }
 
-        [LogDebug]
+        [Log]
         internal static void UISetFormByStatus(Form form, ManufacturingOrderStatus status,
             bool afterDataEvent = true)
         {

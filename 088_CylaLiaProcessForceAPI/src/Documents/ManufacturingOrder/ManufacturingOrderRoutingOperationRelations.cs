@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
-    [ExtremeLogging(IncludeCallerContext = true)]
+    [Log]
     internal class ManufacturingOrderRoutingOperationRelations : ChildBeans, IManufacturingOrderRoutingOperationRelations
     {
         #region "Generated Properties"

@@ -12,7 +12,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
     partial class ManufacturingOrderRoutingOperationResources : ChildBeans, IManufacturingOrderRoutingOperationResources
     {
-        [ExtremeDebug]
+        [Log]
         public new bool Clean(bool recurrentlyAll = false)
         {
             // The base clean runs before Information is cleared, and its result is returned
@@ -48,7 +48,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 
         #endregion Basic Data
 
-        [ExtremeDebug]
+        [Log]
         public new IEnumerator<IManufacturingOrderRoutingOperationResources> GetEnumerator()
         {
             return new ChildBeansEnum<IManufacturingOrderRoutingOperationResources>(this);
@@ -64,7 +64,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 
         public TimeSpan CompleatedQueueTime
         {
-            [ExtremeDebug]
+            [Log]
             get
             {
                 using (var rset = Query.TechnologyQueries.GetCompleatedTime(Token, MOR.DocEntry, U_LineNum, "Q", U_RscCode))
@@ -78,7 +78,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 
         public TimeSpan CompleatedRunTime
         {
-            [ExtremeDebug]
+            [Log]
             get
             {
                 using (var rset = Query.TechnologyQueries.GetCompleatedTime(Token, MOR.DocEntry, U_LineNum, "R", U_RscCode))
@@ -90,7 +90,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 
         public TimeSpan CompleatedSetupTime
         {
-            [ExtremeDebug]
+            [Log]
             get
             {
                 // Setup time is requested with "L"; "S" selects stock time.
@@ -103,7 +103,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 
         public TimeSpan CompleatedStockTime
         {
-            [ExtremeDebug]
+            [Log]
             get
             {
                 using (var rset = Query.TechnologyQueries.GetCompleatedTime(Token, MOR.DocEntry, U_LineNum, "S", U_RscCode))

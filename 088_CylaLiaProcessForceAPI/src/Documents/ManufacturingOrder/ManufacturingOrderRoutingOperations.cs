@@ -16,7 +16,7 @@ using CylaLia.ProcessForce.Scheduling.Task.Realtions;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
-    [ExtreemLog(ExtreemLogAttribute.LogType.CommonLog)]
+    [PostSharp.Patterns.Diagnostics.Log]
     [PrettyPrintAttribute]
     internal partial class ManufacturingOrderRoutingOperations : ChildBeans, IManufacturingOrderRoutingOperations
     {

@@ -26,7 +26,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
         /// Runs after the add, whether or not it succeeded; the success flag decides between commit
         /// and rollback.
         /// </summary>
-        [LogAspect(LogFilteringKind.Exclude)]
+        [Log]
         public override void AfterAdd(bool sucess)
         {
             try
@@ -81,7 +81,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
             }
         }
 
-        [LogAspect(LogFilteringKind.Exclude)]
+        [Log]
         public override void AfterUpdate(bool sucess)
         {
             foreach (var docEntry in Lines.Where(p => p.U_BaseEntry > 0).Select(k => k.U_BaseEntry).Distinct())
@@ -91,7 +91,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
             base.AfterUpdate(sucess);
         }
 
-        [LogAspect(LogFilteringKind.Exclude)]
+        [Log]
         public override void AfterLoadToForm(Form frm)
         {
             try
@@ -105,7 +105,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
             base.AfterLoadToForm(frm);
         }
 
-        [LogAspect(LogFilteringKind.Exclude)]
+        [Log]
         protected override bool BeforeUpdate()
         {
             // Direct edits are rejected; only internal updates set InternalUpdate.

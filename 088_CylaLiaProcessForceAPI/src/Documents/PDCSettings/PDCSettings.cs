@@ -18,7 +18,7 @@ namespace CylaLia.ProcessForce.API.Documents.PDCSettings
     /// the UDO code CT_PF_PDCSettings.
     /// </summary>
     [RequireLicence(RequiredLicenceType.One)]
-    [ExtremelyVerbose]
+    [Log]
     class PDCSettings : UDOBean, IPDCSettings
     {
         #region UDF

@@ -8,7 +8,7 @@ using System.ComponentModel;
 
 namespace CylaLia.ProcessForce.API.Documents.PickReceipt
 {
-    [extreeme]
+    [Log]
     internal class PickReceiptBinAllocations : ChildBeans, IPickReceiptBinAllocations
     {
         #region Public Fields

@@ -6,7 +6,7 @@ using System.Collections;
 
 namespace CylaLia.ProcessForce.API.Documents.PrintLabelDefinition
 {
-    [PSLog(IncludeExceptionDetails = true, PrintHostInformation = false, TrackEventDepth = 6, TrackMethodDepth = 5)]
+    [Log]
     class PrintLabelDefinitionLabelFields : ChildBeans, IPrintLabelDefinitionLabelFields
     {
         /// <summary>

@@ -14,8 +14,8 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
     /// Query text is looked up by a string key, so a key that differs from the resource entry is
     /// not caught at compile time.
     /// </summary>
-    [LogOnFailureAspect]
-    [LogDebugAspect]
+    [Log]
+    [Log]
     public CTRecordset GetParentSourceOrderRecommendations(string Token, string recommendationCode)
     {
       var set = new CTRecordset();
@@ -38,8 +38,8 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
     /// Headers, scraps, coproducts and items all take the same integer key list, so one list can
     /// feed all four queries.
     /// </summary>
-    [LogOnFailureAspect]
-    [LogDebugAspect]
+    [Log]
+    [Log]
     public CTRecordset GetManufacturingOrdersHeaders(string Token, System.Collections.Generic.List<int> collection)
     {
       CTRecordset set = new CTRecordset();
@@ -58,8 +58,8 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
       }
       return set;
     }
-    [LogOnFailureAspect]
-    [LogDebugAspect]
+    [Log]
+    [Log]
     public CTRecordset GetManufacturingOrdersScraps(string Token, System.Collections.Generic.List<int> collection)
     {
       CTRecordset set = new CTRecordset();
@@ -77,8 +77,8 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
       return set;
     }
 
-    [LogOnFailureAspect]
-    [LogDebugAspect]
+    [Log]
+    [Log]
     public CTRecordset GetManufacturingOrdersCoproducts(string Token, System.Collections.Generic.List<int> collection)
     {
       CTRecordset set = new CTRecordset();
@@ -95,8 +95,8 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
       }
       return set;
     }
-    [LogOnFailureAspect]
-    [LogDebugAspect]
+    [Log]
+    [Log]
     public CTRecordset GetManufacturingOrdersItems(string Token, System.Collections.Generic.List<int> collection)
     {
       CTRecordset set = new CTRecordset();

@@ -5,7 +5,7 @@ namespace CylaLia.ProcessForce.API.Queries.Scheduling
 {
     public partial class SchedulingBaseQueries
     {
-        [ExtremelyVerbose]
+        [PostSharp.Patterns.Diagnostics.Log]
         public CTRecordset GEtReceiptedQuantityForMORLine(string Token, int DocEntry, int LineNum)
         {
             QueryManager qm = new QueryManager();
@@ -19,7 +19,7 @@ namespace CylaLia.ProcessForce.API.Queries.Scheduling
             return qm.Execute(Token);
         }
 
-        [ExtremelyVerbose]
+        [PostSharp.Patterns.Diagnostics.Log]
         public string GetLastTeamCode(string token)
         {
             string sql = QueryResourceManager.GetResurce(nameof(GetLastTeamCode));
@@ -36,7 +36,7 @@ namespace CylaLia.ProcessForce.API.Queries.Scheduling
             }
         }
 
-        [ExtremelyVerbose]
+        [PostSharp.Patterns.Diagnostics.Log]
         public List<string> GetAllResourcesInCertainGroup(string Token, List<string> groups)
         {
             var result = new List<string>();
@@ -60,7 +60,7 @@ namespace CylaLia.ProcessForce.API.Queries.Scheduling
             }
         }
 
-        [ExtremelyVerbose]
+        [PostSharp.Patterns.Diagnostics.Log]
         public List<string> GetAllInfiniteResources(string Token, List<string> RscCodes)
         {
             var result = new List<string>();

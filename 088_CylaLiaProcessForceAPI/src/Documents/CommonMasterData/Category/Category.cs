@@ -27,7 +27,7 @@ namespace CylaLia.ProcessForce.API.Documents.CommonMasterData.Category
 
 
 
-        [LogAspect(Log.Execution.Detailed | Log.Debug, Reset = Log.Execution.OuterMethodPattern)]
+        [PostSharp.Patterns.Diagnostics.Log]
         protected override bool BeforeAdd()
         {
             try
@@ -44,7 +44,7 @@ namespace CylaLia.ProcessForce.API.Documents.CommonMasterData.Category
             }
         }
         
-        [LogAspect(Log.Execution.Detailed | Log.Debug, Reset = Log.Execution.OuterMethodPattern)]
+        [PostSharp.Patterns.Diagnostics.Log]
         protected override bool BeforeUpdate()
         {
             try
@@ -60,7 +60,7 @@ namespace CylaLia.ProcessForce.API.Documents.CommonMasterData.Category
             }
         }
 
-        [LogAspect(Log.Execution.Extreme | Log.Debug, Reset = Log.Execution.OuterMethodPattern)]
+        [PostSharp.Patterns.Diagnostics.Log]
         public override int Delete()
         {
             try
@@ -79,7 +79,7 @@ namespace CylaLia.ProcessForce.API.Documents.CommonMasterData.Category
             }
         }
         
-        [LogAspect(Log.Execution.Extreme | Log.Debug, Reset = Log.Execution.OuterMethodPattern)]
+        [PostSharp.Patterns.Diagnostics.Log]
         public override void FillAllUserDataSource(Form form)
         {
             
@@ -109,7 +109,7 @@ namespace CylaLia.ProcessForce.API.Documents.CommonMasterData.Category
             }
         }
 
-        [LogAspect(Log.Execution.Extreme | Log.Debug, Reset = Log.Execution.OuterMethodPattern)]
+        [PostSharp.Patterns.Diagnostics.Log]
         public override bool CanDelete()
         {
             bool? canDelete = PlantMaintenanceDeleteManager.CanDelete(Token, Code, ObjectTypes.Category);

@@ -7,7 +7,7 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.CostedBillOfMaterials
 {
-    [ExtremeDebug]
+    [Log]
     class Line : ChildBeans, ILine
     {
 

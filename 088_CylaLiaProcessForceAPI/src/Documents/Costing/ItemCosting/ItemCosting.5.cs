@@ -8,7 +8,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
 {
     internal partial class ItemCosting : UDOBean, IItemCosting
     {
-        [ExtremeLogging(ExtremeLoggingType.Exception)]
+        [PostSharp.Patterns.Diagnostics.Log]
         public Result SynchronizeWarehouses(List<string> warehousesToBeAdded, List<string> warehousesToBeRemoved)
         {
             Result result = new Result();
@@ -385,7 +385,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
         /// Removes co-product rows by item code in every warehouse, then adds rows for the new
         /// items. Null lists give an error and change nothing.
         /// </summary>
-        [ExtremeLogging(ExtremeLoggingType.Exception)]
+        [PostSharp.Patterns.Diagnostics.Log]
         public Result SynchronizeCoproducts(List<string> coproductsToBeAdded, List<string> coproductsToBeRemoved)
         {
             Result result = new Result();

@@ -29,7 +29,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
                 FieldDictionary["DS_ATLResources"].Value = value;
             }
         }
-        [Reflection, Logger(Category = "extreeme")]
+        [PostSharp.Patterns.Diagnostics.Log]
         public double GetDS_ATLResources()
         {
             // Returns the raw ATLResources rounded to the price precision for Token, without
@@ -57,13 +57,13 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
                 FieldDictionary["DS_ATLFixOH"].Value = value;
             }
         }
-        [Reflection, Logger(Category = "extreeme")]
+        [PostSharp.Patterns.Diagnostics.Log]
         public double GetDS_ATLFixOH()
         {
             // Uses the same rounding as GetDS_ATLResources, applied to ATLFixOH.
             return Math.Round(decimal.ToDouble(ATLFixOH), CostingTools.GetPricePrecision(Token));
         }
-        [Reflection, Logger(Category = "extreeme")]
+        [PostSharp.Patterns.Diagnostics.Log]
         public double GetDS_ATLVarOHs()
         {
             // Returns the same result as GetDS_ATLVarOH.
@@ -88,7 +88,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
                 FieldDictionary["DS_ATLVarOH"].Value = value;
             }
         }
-        [Reflection, Logger(Category = "extreeme")]
+        [PostSharp.Patterns.Diagnostics.Log]
         public double GetDS_ATLVarOH()
         {
             // Uses the same rounding as GetDS_ATLResources, applied to ATLVarOH.
@@ -113,7 +113,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
                 FieldDictionary["DS_ATLTotal"].Value = value;
             }
         }
-        [Reflection, Logger(Category = "extreeme")]
+        [PostSharp.Patterns.Diagnostics.Log]
         public double GetDS_ATLTotal()
         {
             // Rounds ATLTotal by itself, so it can differ from the sum of the rounded parts.

@@ -9,7 +9,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
     /// <summary>
     /// Settings used when costing a bill of materials, stored as text in the item costing record.
     /// </summary>
-    [ExtremelyVerbose]
+    [Log]
     public class SavedCostedBomConfiguration
     {
         public string WarehouseCode { get; set; }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting
 {
-    [LogTraceFailures(AttributePriority = 5)]
+    [Log]
     internal partial class ResourcesAccountingAccounts : ChildBeans, IResourcesAccountingAccounts, IEnumerable<IResourcesAccountingAccounts>
     {
         private EventHandler ValueChangedHandler1;

@@ -17,7 +17,7 @@ namespace CylaLia.ProcessForce.API.Documents.MRP.Scenario
     /// </summary>
     [Log(AttributeExclude = false, AttributeTargetTypes = "CylaLia.ProcessForce.API.Documents.MRP.Scenario.*")]
     [LogLevel(CylaLia.ProcessForce.API.Core.Log.MRPModuleLogLevel)]
-    [LogEvents()]
+    [Log]
     internal class Scenario : UDOBean, IScenario
     {
         public Scenario()
@@ -138,7 +138,7 @@ namespace CylaLia.ProcessForce.API.Documents.MRP.Scenario
             }
         }
         [Log(AttributeExclude = false, AttributeTargetTypes = "CylaLia.ProcessForce.API.Production.*")]
-        [LogEvents]
+        [Log]
         public override void AfterDelete(bool success)
         {
             // Recommendations are removed only after a successful delete, so a failed delete keeps
@@ -170,7 +170,7 @@ namespace CylaLia.ProcessForce.API.Documents.MRP.Scenario
             }
         }
         [Log(AttributeExclude = false, AttributeTargetTypes = "CylaLia.ProcessForce.API.Production.*")]
-        [LogEvents]
+        [Log]
         public override bool CanDelete()
         {
             // Deletion is allowed only when no row in @CT_PF_OMRC points at this scenario with

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace CylaLia.ProcessForce.API.Documents.MRP.Scenario
 {
-    [LogExceptions]
+    [Log]
     internal class ScenarioExtractedDocuments : ChildBeans, IScenarioExtractedDocuments
     {
         public ScenarioExtractedDocuments(bool master) : base(master)

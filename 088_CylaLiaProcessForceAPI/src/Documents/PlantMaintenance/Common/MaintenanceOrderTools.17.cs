@@ -8,10 +8,10 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
 {
-    [LogAllExceptionsAspect()]
+    [Log]
     internal partial class MaintenanceOrderTools
     {
-        [LogAllExceptionsAspect()]
+        [Log]
         internal static void LoadTemplateOrderDataToUdo(string token, string templateCode, IMaintenanceOrderTemplate udo)
         {
             IMaintenanceOrderTemplate templateUdo = UdoFactoryClass.CreateDocument(token, ObjectTypes.MaintenanceOrderTemplate);
@@ -187,7 +187,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
                 }
             }
         }
-        [LogAllExceptionsAspect()]
+        [Log]
         internal static void DeleteChecklistFromUdo(IMaintenanceOrderTemplate udo, int taskLineNum)
         {
             // The loop runs from the last row to the first, so deleting a row never shifts the
@@ -201,7 +201,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
                 }
             }
         }
-        [LogAllExceptionsAspect()]
+        [Log]
         internal static void DeleteRouteTemplateFromUdo(IMaintenanceOrderTemplate udo, int routeTemplateLineNum)
         {
             // The loop runs backwards so that DelRowAtPos does not shift the indexes still to be

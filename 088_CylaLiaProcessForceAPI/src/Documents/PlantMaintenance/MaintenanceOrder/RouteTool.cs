@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
 {
-    [LogAspect]
+    [PostSharp.Patterns.Diagnostics.Log]
     internal class RouteTool : Core.ChildBeans, IRouteTool
     {
         #region properties

@@ -10,7 +10,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaterialList
     /// One row of a material list, backed by ChildBeans; all field access goes through
     /// FieldDictionary by column name, so each key must match the stored column exactly.
     /// </summary>
-    [Logging]
+    [Log]
     class Item : ChildBeans, IItem
     {
         public Item(bool master, IUDOBean bean): base(master, bean) { }

@@ -12,7 +12,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading
     /// <summary>
     /// Every member of this row class is wrapped by the logging aspect.
     /// </summary>
-    [ExtreemeLogger]
+    [Log]
     internal class Inheritence : ChildBeans, IInheritence
     {
         /// <summary>

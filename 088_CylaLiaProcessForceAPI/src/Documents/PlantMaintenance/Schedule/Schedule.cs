@@ -990,7 +990,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule
         }
 
         [Log(LogLevel.Debug)]
-        [LogOnException]
+        [Log]
         public override int GetByKey(string key)
         {
             return base.GetByKey(key);
@@ -1015,7 +1015,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule
         /// task line number are removed first, so calling it again does not add duplicates.
         /// </summary>
         [Log(LogLevel.Debug)]
-        [LogOnException]
+        [Log]
         public void CreateChecklistFromTaskTemplate(string taskCode, int taskLineNummber)
         {
             DeleteChecklistFromUdo(taskLineNummber);

@@ -15,7 +15,7 @@ using PropertyChangedEventArgs = CylaLia.ProcessForce.API.Core.Structures.Proper
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.TemplateCheckpoint
 {
     [Log(AttributeExclude = true)]
-    [LogSeverity("extreeme")]
+    [Log]
     [HandleExceptions(FlowBehavior.Rethrow)]
 
     class Findings : ChildBeans, IFindings, IUDOChildBean, IEnumerable<IFindings>

@@ -9,7 +9,7 @@ using System.Collections;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.NcmrTransaction
 {
-    [LoggingAspect(LoggingLevel.normal), AppIncident]
+    [PostSharp.Patterns.Diagnostics.Log, AppIncident]
     class NcmrTransactionDefects : ChildBeans, INcmrTransactionDefects
     {
         #region  Fields

@@ -20,7 +20,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.NcmrTransaction
         {
         }
 
-        [LogException, LogInfo]
+        [LogException, Log]
         public override void InitChild()
         {
             RowNumUDS = "RsnRowNoDs";
@@ -35,7 +35,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.NcmrTransaction
         }
 
 
-        [LogException, LogInfo]
+        [LogException, Log]
         public override bool IsRowFilled()
         {
             // A line is filled only when its reason code is non-empty. Lines that carry only a
@@ -98,7 +98,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.NcmrTransaction
             set { FieldDictionary["VisOrder"].Value = value; }
         }
 
-        [LogException, LogInfo]
+        [LogException, Log]
         public new IEnumerator<INcmrTransactionReasons> GetEnumerator()
         {
             return new ChildBeansEnum<INcmrTransactionReasons>(this);

@@ -232,7 +232,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.QualityControlTestPo
                     throw new UDOException(Translation.GetTranslatedMessage("CT_PF_QualityControlTestInvalidTestProtocolDate"), "CT_PF_QCPool");
         }
 
-        [Logger(LogLevel.extreeme)]
+        [PostSharp.Patterns.Diagnostics.Log]
         public string GetTestStatusFromDatabase()
         {
             // This reads the stored value for this DocEntry, not the in-memory property.
@@ -240,7 +240,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.QualityControlTestPo
                 Token, "@CT_PF_OQCT", "U_TestStatus", "DocEntry", DocEntry);
         }
 
-        [Logger(LogLevel.extreeme)]
+        [PostSharp.Patterns.Diagnostics.Log]
         public string GetDocStatusFromDatabase()
         {
             return QueryManager.ExecuteSimpleQuery<string>(

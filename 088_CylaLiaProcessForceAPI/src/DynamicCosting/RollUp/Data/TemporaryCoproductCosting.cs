@@ -6,7 +6,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollUp.Data
     /// One co-product cost line for an item revision. Each cost element is held as an amount with a
     /// percentage beside it.
     /// </summary>
-    [ProcessForceCoreLogger]
+    [PostSharp.Patterns.Diagnostics.Log]
     class TemporaryCoproductCosting
     {
         /// <summary>

@@ -4,7 +4,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollUp.Data
     /// An item revision taking part in the roll-up, with its bill of materials settings, valuation
     /// method and cost category.
     /// </summary>
-    [ProcessForceCoreLogger]
+    [PostSharp.Patterns.Diagnostics.Log]
     class TemporaryItem
     {
         /// <summary>

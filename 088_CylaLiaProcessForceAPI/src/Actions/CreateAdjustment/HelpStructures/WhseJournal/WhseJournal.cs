@@ -79,7 +79,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.WhseJ
         }
 
 
-        [Trace]
+        [Log]
         public void ClearData()
         {
             lines.Clear();

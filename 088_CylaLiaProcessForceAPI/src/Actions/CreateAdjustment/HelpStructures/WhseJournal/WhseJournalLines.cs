@@ -5,7 +5,7 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.WhseJournal
 {
-    [ExtremelyVerbose]
+    [Log]
     internal class WhseJournalLines : IWhseJournalLines
     {
         private Int32 _transNum;

@@ -47,7 +47,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.MESInsp
         }
 
 
-        [LogMethod(LogLevel.Debug)]
+        [Log]
         public void GetAssignedMI()
         {
             try
@@ -90,7 +90,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.MESInsp
             }
         }
 
-        [LogMethod(LogLevel.Debug)]
+        [Log]
         protected override bool BeforeAdd()
         {
             try
@@ -107,7 +107,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.MESInsp
 
         }
 
-        [LogMethod(LogLevel.Debug)]
+        [Log]
         protected override bool BeforeUpdate()
         {
             try
@@ -123,7 +123,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.MESInsp
             }
         }
 
-        [LogMethod(LogLevel.Trace)]
+        [Log]
         public override void FillAllUserDataSource(Form form)
         {
             try
@@ -152,7 +152,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.MESInsp
             MaintenanceOrderTools.CheckClassAndCategoryCode(Token, U_Category, U_Class, "CT_PF_MaintainableItem_ClassIsNotDefinedError");
         }
 
-        [LogMethod(LogLevel.Debug)]
+        [Log]
 
         public override int Delete()
         {
@@ -171,7 +171,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.MESInsp
             }
         }
 
-        [LogMethod(LogLevel.Trace)]
+        [Log]
 
         public override bool CanDelete()
         {

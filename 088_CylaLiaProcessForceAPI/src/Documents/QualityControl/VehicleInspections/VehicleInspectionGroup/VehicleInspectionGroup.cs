@@ -10,7 +10,7 @@ using System.Runtime.CompilerServices;
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.VehicleInspections.VehicleInspectionGroup
 {
     [RequireLicence(RequiredLicenceTypeAttribute.Type.ProcessForce)]
-    [ExtreemeLog]
+    [Log]
     internal class VehicleInspectionGroup : UDOBean, IVehicleInspectionGroup
     {
         /// <summary>

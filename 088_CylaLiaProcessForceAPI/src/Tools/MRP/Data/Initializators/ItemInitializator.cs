@@ -28,8 +28,8 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
         /// Static entry point. It builds the item data, publishes it on the manager, then loads
         /// batch data against it.
         /// </summary>
-        [PostSharpLogger(LogLevel.Debug, LogMessageKind.Parameters, LogMessageKind.Result)]
-        [PostSharpLogger(LogLevel.Warning, LogMessageKind.Exception, LogMessageKind.Parameters)]
+        [PostSharp.Patterns.Diagnostics.Log]
+        [PostSharp.Patterns.Diagnostics.Log]
         public static Exceptions.Result InitializeItems(MRPManager mrpManager)
         {
             try
@@ -236,8 +236,8 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
             this.mRPManager = mRPManager;
         }
 
-        [PostSharpLogger(LogLevel.Debug, LogMessageKind.Parameters, LogMessageKind.Result)]
-        [PostSharpLogger(LogLevel.Warning, LogMessageKind.Exception, LogMessageKind.Parameters)]
+        [PostSharp.Patterns.Diagnostics.Log]
+        [PostSharp.Patterns.Diagnostics.Log]
         public Exceptions.Result InitializeItems()
         {
             try
@@ -311,8 +311,8 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
             });
         }
 
-        [PostSharpLogger(LogLevel.Debug, LogMessageKind.Parameters)]
-        [PostSharpLogger(LogLevel.Warning, LogMessageKind.Exception, LogMessageKind.Parameters)]
+        [PostSharp.Patterns.Diagnostics.Log]
+        [PostSharp.Patterns.Diagnostics.Log]
         public static void SetMaxCumulativeLeadTime(MRPManager mrpManager)
         {
             try

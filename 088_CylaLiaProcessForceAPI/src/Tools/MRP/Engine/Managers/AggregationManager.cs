@@ -69,12 +69,12 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.Managers
 
         public Dictionary<ItemRev, LinkedList<MRPAggregation>> Result { get; set; }
 
-        [LogMethod]
+        [Log]
         public void BuildRecomendations(IScenario scenario, MRPAggregation aggregation)
         {
         }
 
-        [LogMethod]
+        [Log]
         public void RecalculateQuantities(decimal startedQty, LinkedList<MRPAggregation> lst)
         {
             for (var node = lst.First; node != null; node = node.Next)

@@ -9,8 +9,8 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.Managers {
-    [ExtremelyVerbose]
-    [ExceptionLog]
+    [Log]
+    [Log]
     internal class ForecastManager {
         private readonly IContainer _container;
         private Dictionary<IDoc, Dictionary<IDocLine, List<ConsumedForecastLineElem>>> consumedForecastDocs =

@@ -11,7 +11,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.Managers
     /// reused, so a later call with a different scenario still gets the rule made for the first
     /// one.
     /// </summary>
-    [ExtremeDebugWarning]
+    [Log]
     public class RuleManager
     {
         IPathSelectorRule pathSelectorRule;

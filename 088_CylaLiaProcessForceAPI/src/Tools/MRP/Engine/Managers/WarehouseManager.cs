@@ -12,7 +12,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.Managers
     /// Wraps the warehouse data for a planning run; the properties below read Data and fail until
     /// Load has run.
     /// </summary>
-    [ExtremeDebugWarning]
+    [Log]
     public class WarehouseManager
     {
         private IWarehousesData Data;

@@ -8,7 +8,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators.Strategy
 {
     public class MorFirstStrategy : IStrategy
     {
-        [ExtremDebug]
+        [Log]
         public IEnumerable<ItemManager> GetQueue(MRPManager manager)
         {
             // Sorts ascending by the numeric type value. OrderBy is stable, so items of one type
