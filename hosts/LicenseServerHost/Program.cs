@@ -8,7 +8,9 @@ using System.Web.Http.SelfHost;
 using CylaLia.License.Data.Tools;
 using CylaLia.LicenseServer.API;
 
-[assembly: AssemblyFileVersion("1.0.0.0")]
+// The server's version as its clients read it (api/PluginLicense/GetServerVersion): 035's credential broker keeps
+// the salt in the company's LSTERCES table, which the clients (016's DataLayer) expect from servers 5.11 on.
+[assembly: AssemblyFileVersion("5.11.0.0")]
 
 namespace CylaLia.LicenseServer.Host
 {

@@ -1,12 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using System.Security.Cryptography;
 using System.Security.Cryptography.Xml;
 using System.Xml;
+using System.Xml.Serialization;
 using CylaLia.License.Client;
 using CylaLia.License.Client.Exceptions;
 using CylaLia.License.Client.Models;
+using CylaLia.License.Data.Models.DatabaseCredentials;
 using Xunit;
 
 namespace CylaLia.LicenseServer.API.Tests
@@ -148,8 +153,33 @@ namespace CylaLia.LicenseServer.API.Tests
         [Fact]
         public void DatabaseCredentials_ForCompanyNotConfigured_AreRefused()
         {
-            var ex = Assert.Throws<LicenseServerException>(() => new LicenseServiceWmsPdcClient(server.Url).GetDbCredentials("SBODEMO", "127.0.0.1"));
+            // The broker's configuration file names one HANA server (BoDbType 9) with one company.
+            var configuration = new DatabaseCredentials
+            {
+                Servers = new List<DatabaseCredentials.ServerCredEntry>
+                {
+                    new DatabaseCredentials.ServerCredEntry("127.0.0.1:5432")
+                    {
+                        DBType = 9,
+                        Companies = new List<DatabaseCredentials.DatabaseCredEntry> { new DatabaseCredentials.DatabaseCredEntry { DatabaseName = "SBODEMO" } }
+                    }
+                }
+            };
+            string folder = Directory.CreateDirectory(Path.Combine(server.DataFolder, "CompanyLicenses")).FullName;
+            using (var file = File.Create(Path.Combine(folder, "CompanyData.xml")))
+                new XmlSerializer(typeof(DatabaseCredentials)).Serialize(file, configuration);
+
+            var ex = Assert.Throws<LicenseServerException>(() => new LicenseServiceWmsPdcClient(server.Url).GetDbCredentials("OTHER", "127.0.0.1:5432"));
             Assert.Contains(nameof(LicenseServerMessages.CT_PF_CannotConnectLicenceService), ex.Message);
+            // The server's reason: the company (code 1), or the server and the company (code 2), are not configured.
+            using (var http = new HttpClient { BaseAddress = new Uri(server.Url) })
+            {
+                var response = http.GetAsync("api/Database/GetDbCredentials?companyName=OTHER&serverAddress=127.0.0.1:5432").Result;
+                Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
+                Assert.Equal("There is no matching DatabaseName and ServerName in configuration file. [OTHER][127.0.0.1:5432] code:1", response.Content.ReadAsStringAsync().Result);
+                response = http.GetAsync("api/Database/GetDbCredentials?companyName=SBODEMO&serverAddress=hana-host:30015").Result;
+                Assert.EndsWith("[SBODEMO][hana-host:30015] code:2", response.Content.ReadAsStringAsync().Result);
+            }
         }
     }
 }
