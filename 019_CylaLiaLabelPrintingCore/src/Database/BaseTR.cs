@@ -1,4 +1,3 @@
-using CylaLia.LabelPrinting.Core.Database.DataStructure.Attributes;
 using CylaLia.LabelPrinting.Core.Database.DataStructure.Enumerations;
 using CylaLia.LabelPrinting.Core.Database.DataTier.Enumerations;
 using CylaLia.LabelPrinting.Core.Tools;

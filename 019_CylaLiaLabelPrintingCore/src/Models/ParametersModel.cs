@@ -1,4 +1,3 @@
-using CylaLia.LabelPrinting.Drivers.Implementations.Properties;
 
 using System;
 using System.Xml.Serialization;

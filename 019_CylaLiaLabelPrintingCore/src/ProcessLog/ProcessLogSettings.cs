@@ -1,4 +1,3 @@
-using CylaLia.LabelPrinting.Core.Utils;
 using System;
 using System.Collections.Specialized;
 using System.Configuration;

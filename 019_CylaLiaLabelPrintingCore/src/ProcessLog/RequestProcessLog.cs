@@ -1,4 +1,3 @@
-using CylaLia.LabelPrinting.Core.Utils;
 using NLog;
 using System;
 using System.Collections.Concurrent;

@@ -2,10 +2,7 @@ using CylaLia.LabelPrinting.Core.Commands;
 using CylaLia.LabelPrinting.Core.Models;
 using CylaLia.LabelPrinting.Core.Profile;
 using CylaLia.LabelPrinting.Core.Tools;
-using CylaLia.LabelPrinting.Drivers.Entities;
-using CylaLia.LabelPrinting.Drivers.Implementations;
-using CylaLia.LabelPrinting.Drivers.Implementations.Properties;
-using CylaLia.LicenseServer.Client.API;
+using CylaLia.License.Client;
 
 using NLog;
 

@@ -1,9 +1,7 @@
 using CylaLia.LabelPrinting.Core.Database;
-using CylaLia.LabelPrinting.Core.Database.Settings;
 using CylaLia.LabelPrinting.Core.Exceptions;
 using CylaLia.LabelPrinting.Core.Profile;
 using CylaLia.LabelPrinting.Core.Services.Connections;
-using CylaLia.LabelPrinting.Core.Settings;
 using System.Collections.Generic;
 
 

@@ -7,6 +7,8 @@ namespace CylaLia.LabelPrinting.Core.Database.DataTier.Enumerations
     {
         DataEntity,
         ProcedureEntity, 
-        Select
+        Select,
+        Default,
+        Request
     }
 }

@@ -182,7 +182,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Adapter
 
         public override DataTable SelectAdapter<T>(string tablename, BaseModelTypes type, TargetDbType targetType, IParameterList iparameters)
         {
-            tablename = (targetType == TargetDbType.SourceDb ? tablename : string.Format(@"@{0}", tablename));
+            tablename = (targetType == TargetDbType.SQL ? tablename : string.Format(@"@{0}", tablename));
             DbParameters parameters = (DbParameters)iparameters;
             using (SqlDataAdapter sqlDataAdapter = new SqlDataAdapter())
             {

@@ -43,7 +43,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Raw
 
         public override string SelectEntityQuery(string tablename, IList<BaseColumns> columns, TargetDbType targetType, IParameterList iparameters)
         {
-            tablename = (targetType == TargetDbType.SqlServer) ? tablename : string.Format("@{0}", tablename);
+            tablename = (targetType == TargetDbType.SQL) ? tablename : string.Format("@{0}", tablename);
             tablename = tablename.ToUpperInvariant();
             DbParameters parameters = (DbParameters)iparameters;
             string mainQuery = string.Empty;

@@ -38,7 +38,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Raw
         }
         public override string SelectEntityQuery(string tablename, IList<BaseColumns> columns, TargetDbType targetType, IParameterList iparameters)
         {
-            tablename = (targetType == TargetDbType.SourceDb ? tablename : string.Format(@"@{0}", (object)tablename));
+            tablename = (targetType == TargetDbType.SQL ? tablename : string.Format(@"@{0}", (object)tablename));
             DbParameters parameters = (DbParameters)iparameters;
             string query = string.Empty;
             string query2 = string.Empty;

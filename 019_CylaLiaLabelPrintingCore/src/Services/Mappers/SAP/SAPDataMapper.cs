@@ -1,7 +1,6 @@
 using CylaLia.LabelPrinting.Core.Commands;
 using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
-using CylaLia.LabelPrinting.Core.Extensions;
 using CylaLia.LabelPrinting.Core.Profile;
 using CylaLia.LabelPrinting.Core.Services.Connections;
 using CylaLia.LabelPrinting.Core.Tools;
@@ -51,7 +50,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.SAP
                 // here would send a key the service does not accept from the caller.
                 var cols = entity.GetColumns().Where(c => c.ColumnName != "DocEntry").ToList();
                 MapJournalEntryToGeneralData(ref gData, cols, entity);
-                gService.Add(gData);
+                latestId = gService.Add(gData).GetProperty("DocEntry");
             }
             finally
             {
@@ -69,6 +68,14 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.SAP
 
         public void Update<T>(T entity) where T : BaseTR
         {
+            Update(entity, null);
+        }
+
+        /// <summary>
+        /// The columns string (comma separated) limits the update to the named columns.
+        /// </summary>
+        public void Update<T>(T entity, string columns) where T : BaseTR
+        {
             CompanyService sCmp = null;
             GeneralService gService = null;
             GeneralDataParams gDataParams = null;
@@ -79,7 +86,8 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.SAP
                 gService = sCmp.GetGeneralService($"{entity.TableName}_JOURNAL");
                 gDataParams = gService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams) as GeneralDataParams;
                 var pk = entity.GetKeys();
-                var cols = entity.GetColumns().Where(c => c.ColumnName != "DocEntry").ToList();
+                var cols = entity.GetColumns().Where(c => c.ColumnName != "DocEntry"
+                    && (columns == null || columns.Split(',').Any(n => n.Trim() == c.ColumnName))).ToList();
                 // Throws if the entity has no key column named DocEntry, because FirstOrDefault
                 // then returns null before Property is read.
                 var docEntry = pk.Where(c => c.ColumnName == "DocEntry").FirstOrDefault().Property.GetValue(entity);
@@ -244,7 +252,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.SAP
         {
             var ret = new List<string>();
             Recordset rs = null;
-            CommandParams p = new CommandParams
+            Commands.CommandParams p = new Commands.CommandParams
             {
                 dbType = Connection.DbType,
                 TableName = tablename
@@ -278,6 +286,14 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.SAP
         /// Always false, so the connection's lifetime is left to Dispose or to whoever assigned it.
         /// </summary>
         public bool AutoDisconnect { get { return false; } }
+
+        private object latestId;
+
+        /// <summary>The DocEntry the object service gave the last added record.</summary>
+        public object GetLatestId()
+        {
+            return latestId;
+        }
 
         /// <summary>
         /// This is a shallow copy, so the clone shares the same Connection. Disposing either copy
