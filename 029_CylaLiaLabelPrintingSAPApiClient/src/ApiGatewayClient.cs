@@ -5,7 +5,7 @@ using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 using CylaLia.LabelPrinting.Core;
-using CylaLia.LabelPrinting.Core.Database.DataTier.TableRepresentation;
+using CylaLia.LabelPrinting.Core.Database.Models;
 using Newtonsoft.Json;
 
 namespace CylaLia.LabelPrinting.SAPApiClient
