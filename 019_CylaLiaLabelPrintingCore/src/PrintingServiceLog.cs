@@ -56,12 +56,12 @@ namespace CylaLia.LabelPrinting.Core
             return $"[{title}] warning: {message}";
         }
 
-        public string PrepareRequestStartBanner(string title, int requestId, string request)
+        public string PrepareRequestStartBanner(string title, long requestId, string request)
         {
             return $"===== {title} {requestId} ===== {request}";
         }
 
-        public string PrepareRequestEndBanner(string title, int requestId, string result)
+        public string PrepareRequestEndBanner(string title, long requestId, string result)
         {
             return $"===== {title} {requestId} ===== {result}";
         }

@@ -22,6 +22,10 @@ namespace CylaLia.LabelPrinting.Core
         [XmlIgnore]
         public static String DB { get; set; }
 
+        /// <summary>The SAP API Gateway login; when empty the SAP user's is used.</summary>
+        public string APIGatewayUserName { get; set; }
+        public string APIGatewayPassword { get; set; }
+
 
         [XmlElement]
         public string SAPUserNameCrypt

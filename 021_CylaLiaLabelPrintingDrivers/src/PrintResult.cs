@@ -13,6 +13,8 @@ namespace CylaLia.LabelPrinting.Drivers
 
         public List<Tuple<int, string>> Errors { get { return _Errors; } }
 
+        /// <summary>Things the driver could not apply but printed anyway (e.g. a report parameter it could not set).</summary>
+        public List<string> Warnings { get; } = new List<string>();
         public string OutputFilePdf { get; set; }
 
         public bool Sucess { get { return _Errors.Count == 0; } }

@@ -1,6 +1,5 @@
 using CylaLia.LabelPrinting.API.Services.DbServices;
 using CylaLia.LabelPrinting.Core;
-using CylaLia.LabelPrinting.Core.Base.LogsManager;
 using CylaLia.LabelPrinting.Drivers;
 using System;
 using System.Collections.Generic;

@@ -2,18 +2,12 @@ using System.Resources;
 using CylaLia.LabelPrinting.API.Utilities;
 using CylaLia.LabelPrinting.API.Models;
 using CylaLia.LabelPrinting.Core;
-using CylaLia.Core.DI;
 using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Services.Mappers;
 using CylaLia.LabelPrinting.Core.Database.Checkers;
-using CylaLia.LabelPrinting.Drivers.Wrappers;
-using CylaLia.LabelPrinting.Core.Database.Data.Views;
-using CylaLia.LabelPrinting.Core.DbTransformation.DatabaseStructure;
+using CylaLia.LabelPrinting.Core.Database.DataTier.Views;
 using CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation;
-using CylaLia.LabelPrinting.Reports;
-using CylaLia.LabelPrinting.Core.DbTransformation;
 using CylaLia.LabelPrinting.API.Services.DbServices;
-using CylaLia.LabelPrinting.API.Services.FileServices;
 
 namespace CylaLia.LabelPrinting.API
 {

@@ -9,8 +9,7 @@ using CylaLia.LabelPrinting.Core;
 using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Database.Checkers;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
-using CylaLia.LabelPrinting.Core.Database.DataStructure.SAPTableRepresentation;
-using CylaLia.LabelPrinting.Core.Database.DataTier.TableRepresentation;
+using CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.Enumerations;
 using CylaLia.LabelPrinting.Core.Database.Models;
 using CylaLia.LabelPrinting.Core.IoC_Container;
@@ -256,7 +255,7 @@ namespace CylaLia.LabelPrinting.API
                         RequestLogScope.WithRequestId(RequestLogScope.ReportId(key), () =>
                         RequestProcessLog.WithWorkflow(ProcessWorkflow.ReportingRequest, () =>
                         WorkerRun.Execute(
-                        action: () =>
+                        work: () =>
                     {
                         // S is written before processing so the database shows the request as
                         // started.
@@ -328,8 +327,8 @@ namespace CylaLia.LabelPrinting.API
                             PrintingServiceLog.Instance.Logger.Error(PrintingServiceLog.Instance.PrepareStatement(exc, "Error @Processing Report Request"));
                         }
                     },
-                        onError: failure => this.MarkReportRequestFailed(request, failure),
-                        onFinally: () =>
+                        onFailure: failure => this.MarkReportRequestFailed(request, failure),
+                        cleanup: () =>
                         {
                             // Runs on success or failure, so the counter is always decremented and
                             // the request always leaves the queue.
@@ -387,7 +386,7 @@ namespace CylaLia.LabelPrinting.API
             processLog.Step(
                 ProcessPhase.CounterPostingFinished,
                 "Report request processing has been finished",
-                RequestStepText.ReportFinishedStatus(request.RequestBM.TDT.ReportStatus),
+                RequestStepText.ReportFinishedStatus(request.RequestBM.TDT.ReportStatus, processLog.WarningCount),
                 request.FailureMessage ?? RequestStepText.ReportRequestFinished(
                     request.NumberOfTemplatesPrinterSuccessfully,
                     request.RequestBM.TDT.ReportStatus,

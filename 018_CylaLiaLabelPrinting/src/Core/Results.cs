@@ -1,6 +1,5 @@
 using CylaLia.LabelPrinting.API;
 using CylaLia.LabelPrinting.API.Models;
-using CylaLia.LabelPrinting.Core.Database.DataTier.TableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.Models;
 using System.Collections.Generic;
 

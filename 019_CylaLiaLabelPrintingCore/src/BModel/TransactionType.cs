@@ -4,6 +4,10 @@ namespace CylaLia.LabelPrinting.Core.BModel
     {
         Add,
         Update,
-        Delete
+        Delete,
+        Print,
+
+        // The names the callers use for the same transactions.
+        ADD = Add, UPDATE = Update, REMOVE = Delete, Remove = Delete
     }
 }

@@ -12,13 +12,24 @@ namespace CylaLia.LabelPrinting.Core.ProcessLog
         Parameters = 2,
         Render = 3,
         Print = 4,
-        Finished = 5
+        Finished = 5,
+
+        // The names the callers use for the same phases.
+        RequestLoaded = Received, Started = Received, Validation = Received,
+        TemplateMatching = Templates,
+        Resolving = Parameters,
+        LabelRenderedForPrint = Render,
+        TransmissionToPrinter = Print, ReportPrint = Print, PrintingFinished = Print, CounterPostingFinished = Print,
+        RequestCompleted = Finished
     }
 
     public enum ProcessWorkflow
     {
         Label = 0,
-        Report = 1
+        Report = 1,
+
+        RequestProcessing = Label,
+        ReportingRequest = Report
     }
 
     public enum StepStatus
@@ -26,7 +37,14 @@ namespace CylaLia.LabelPrinting.Core.ProcessLog
         OK = 0,
         Warning = 1,
         Error = 2,
-        Skipped = 3
+        Skipped = 3,
+        Pending = 4,
+        Unknown = 5,
+
+        // The names the callers use for the same outcomes.
+        Ok = OK, Success = OK, Succeeded = OK, Done = OK, Completed = OK, Verified = OK,
+        Failed = Error, Failure = Error,
+        NotApplicable = Skipped
     }
 
     /// <summary>

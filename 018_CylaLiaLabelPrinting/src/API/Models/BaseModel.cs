@@ -4,7 +4,6 @@ using CylaLia.LabelPrinting.Core;
 using CylaLia.LabelPrinting.Core.BModel;
 using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
-using CylaLia.LabelPrinting.Core.DebugInfo;
 using CylaLia.LabelPrinting.Core.Exceptions;
 
 namespace CylaLia.LabelPrinting.API.Models

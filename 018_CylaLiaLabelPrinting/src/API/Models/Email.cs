@@ -1,4 +1,3 @@
-using System.ComponentModel.DataAnnotations;
 
 namespace CylaLia.LabelPrinting.API.Models
 {

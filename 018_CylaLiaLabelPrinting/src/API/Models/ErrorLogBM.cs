@@ -1,7 +1,6 @@
 using CylaLia.LabelPrinting.API.Services.DbServices;
 using CylaLia.LabelPrinting.Core.BModel;
 using CylaLia.LabelPrinting.Core.Database.Models;
-using CylaLia.LabelPrinting.Core.Log;
 
 namespace CylaLia.LabelPrinting.API.Models
 {

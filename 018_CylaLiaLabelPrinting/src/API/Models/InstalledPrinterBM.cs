@@ -2,20 +2,17 @@ using CylaLia.LabelPrinting.Core;
 using CylaLia.LabelPrinting.Core.BModel;
 using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
-using CylaLia.LabelPrinting.Core.Database.DataTier.TableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.Models;
 using CylaLia.LabelPrinting.Core.Exceptions;
-using CylaLia.LabelPrinting.Core.Message;
 using CylaLia.LabelPrinting.Core.ProcessLog;
 using CylaLia.LabelPrinting.Drivers;
-using CylaLia.LabelPrinting.API.Tools;
+using CylaLia.LabelPrinting.Core.Tools;
 using CylaLia.LabelPrinting.API.Services.DbServices;
 using CylaLia.LabelPrinting.API.Utilities;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using PrintingMessage = global::CylaLia.LabelPrinting.Core.Message.Message;
 using System.Diagnostics;
 
 namespace CylaLia.LabelPrinting.API.Models
@@ -241,7 +238,7 @@ namespace CylaLia.LabelPrinting.API.Models
             // rather than a missing file.
             var task = gateway.GetPdfFromGatewayApi(dbService, parameters, newList, companyDBName, reportfile.FileName).ContinueWith((w) => { 
                 exportedPDFFile = w.Result; 
-                report.ReportName = System.IO.Path.Combine(CylaLia.LabelPrinting.API.Tools.FoldersAndFiles.ReportsCrystalPath, exportedPDFFile);  
+                report.ReportName = System.IO.Path.Combine(CylaLia.LabelPrinting.Core.Tools.FoldersAndFiles.ReportsCrystalPath, exportedPDFFile);  
                 finish = true; 
             }); 
             task.Wait();

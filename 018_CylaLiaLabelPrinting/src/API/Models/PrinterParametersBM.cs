@@ -8,7 +8,7 @@ namespace CylaLia.LabelPrinting.API.Models
     /// model saves it.
     /// </summary>
     public class PrinterParametersBM
-        : BaseModel<Models.PrinterParametersTR>
+        : BaseModel<Core.Database.Models.PrinterParametersTR>
     {
         #region Constructors
         public PrinterParametersBM(IDbService dbService)
@@ -17,7 +17,7 @@ namespace CylaLia.LabelPrinting.API.Models
 
         }
 
-        public PrinterParametersBM(IDbService dbService, Models.PrinterParametersTR entity)
+        public PrinterParametersBM(IDbService dbService, Core.Database.Models.PrinterParametersTR entity)
             : base(dbService, entity)
         {
 

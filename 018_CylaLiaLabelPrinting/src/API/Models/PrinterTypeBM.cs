@@ -17,7 +17,7 @@ namespace CylaLia.LabelPrinting.API.Models
     /// on the printers linked by type code.
     /// </summary>
     public class PrinterTypeBM
-        : BaseModel<Models.PrinterTypeTR>
+        : BaseModel<Core.Database.Models.PrinterTypeTR>
     {
         #region Constructors
         public PrinterTypeBM(IDbService dbService)
@@ -26,7 +26,7 @@ namespace CylaLia.LabelPrinting.API.Models
 
         }
 
-        public PrinterTypeBM(IDbService dbService, Models.PrinterTypeTR entity)
+        public PrinterTypeBM(IDbService dbService, Core.Database.Models.PrinterTypeTR entity)
             : base(dbService, entity)
         {
 
@@ -49,7 +49,7 @@ namespace CylaLia.LabelPrinting.API.Models
         /// </summary>
         public override void Delete()
         {
-            var printers = this.dbService.GetObjects<Models.InstalledPrinterTR>(new DbParameters(
+            var printers = this.dbService.GetObjects<Core.Database.Models.InstalledPrinterTR>(new DbParameters(
                 new BaseParameters()
                  {
                      Name = "PrinterType",
@@ -103,14 +103,14 @@ namespace CylaLia.LabelPrinting.API.Models
             if (driver == null)
                 throw new PrinterTypeNotFoundException();
             List<IDriverProperty> driverSettings = driver.DriverSettings;
-            IEnumerable<Models.PrinterParametersTR> printersSettings = this.dbService.GetObjects<Models.PrinterParametersTR>(new DbParameters(
+            IEnumerable<Core.Database.Models.PrinterParametersTR> printersSettings = this.dbService.GetObjects<Core.Database.Models.PrinterParametersTR>(new DbParameters(
                new BaseParameters()
                {
                    Name = "PrinterType",
                    ParameterType = typeof(string),
                    Value = TDT.PrinterTypeCode
                }));
-            IList<Models.InstalledPrinterTR> printers = this.dbService.GetObjects<Models.InstalledPrinterTR>(new DbParameters(
+            IList<Core.Database.Models.InstalledPrinterTR> printers = this.dbService.GetObjects<Core.Database.Models.InstalledPrinterTR>(new DbParameters(
                new BaseParameters()
                {
                    Name = "PrinterType",
@@ -128,7 +128,7 @@ namespace CylaLia.LabelPrinting.API.Models
                         continue;
                     else
                     {
-                        Models.PrinterParametersTR newPrnParam=new Models.PrinterParametersTR()
+                        Core.Database.Models.PrinterParametersTR newPrnParam=new Core.Database.Models.PrinterParametersTR()
                         {
                             PrinterType = itm.PrinterType,
                             ParameterName = item.ParameterName,
@@ -148,7 +148,7 @@ namespace CylaLia.LabelPrinting.API.Models
                         {
                             newPrnParam.IntValue = item.Value;
                         }
-                        dbService.Add<Models.PrinterParametersTR>(newPrnParam);
+                        dbService.Add<Core.Database.Models.PrinterParametersTR>(newPrnParam);
                         
                     }
                 }

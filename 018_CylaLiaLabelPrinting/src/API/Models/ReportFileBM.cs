@@ -9,7 +9,7 @@ namespace CylaLia.LabelPrinting.API.Models
     /// Business object for a print file record; which fields are required depends on the
     /// transaction type.
     /// </summary>
-    public class ReportFileBM:BaseModel<Models.ReportFileTR>
+    public class ReportFileBM:BaseModel<Core.Database.Models.ReportFileTR>
     {
         #region Constructors
         public ReportFileBM(IDbService dbService)
@@ -18,7 +18,7 @@ namespace CylaLia.LabelPrinting.API.Models
 
         }
 
-        public ReportFileBM(IDbService dbService,Models.ReportFileTR entity) 
+        public ReportFileBM(IDbService dbService,Core.Database.Models.ReportFileTR entity) 
             : base(dbService,entity)
         {
             

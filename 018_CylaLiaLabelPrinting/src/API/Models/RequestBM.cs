@@ -6,8 +6,6 @@ using CylaLia.LabelPrinting.Core;
 using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Database.Checkers;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
-using CylaLia.LabelPrinting.Core.Database.DataStructure.TableRepresentation;
-using CylaLia.LabelPrinting.Core.Database.DataTier.TableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.DataTier.Views;
 using CylaLia.LabelPrinting.Core.Database.Models;
 using CylaLia.LabelPrinting.Core.ProcessLog;
@@ -179,7 +177,7 @@ namespace CylaLia.LabelPrinting.API.Models
                         {
                             if (!result.Error)
                             {
-                                dbService.Add(result.RunParameters);
+                                dbService.Add<RunParametersTR>(result.RunParameters);
                                 result.RunParameters.Counter = ++instance;
                             }
                             else
@@ -455,7 +453,7 @@ namespace CylaLia.LabelPrinting.API.Models
                     ObjectState = Core.Database.Enumerations.TRStateEnumeration.New
                 };
                 if (!string.IsNullOrEmpty(newError.Message)) SingletonLogger.Instance.Logger.Trace("Adding error log " + newError.Message);
-                dbService.Add(newError);
+                dbService.Add<Core.Database.Models.ErrorLogTR>(newError);
 
             }
             catch (Exception ex)
@@ -597,7 +595,7 @@ namespace CylaLia.LabelPrinting.API.Models
                 {
                     d.TDT.RequestId = (long)id;
                     SingletonLogger.Instance.Logger.Trace(SingletonLogger.Instance.PrepareTraceStatement("Adding request details...", System.Reflection.MethodBase.GetCurrentMethod().Name));
-                    dbService.Add(d.TDT);
+                    dbService.Add<RequestDetailsTR>(d.TDT);
                     SingletonLogger.Instance.Logger.Trace(SingletonLogger.Instance.PrepareTraceStatement("Request Details added", System.Reflection.MethodBase.GetCurrentMethod().Name));
                 }
                 TDT.Status = "C";
@@ -631,7 +629,7 @@ namespace CylaLia.LabelPrinting.API.Models
                 {
                     d.TDT.RequestId = (long)id;
                     SingletonLogger.Instance.Logger.Trace(SingletonLogger.Instance.PrepareTraceStatement("Adding request details...", System.Reflection.MethodBase.GetCurrentMethod().Name));
-                    dbService.Add(d.TDT);
+                    dbService.Add<RequestDetailsTR>(d.TDT);
                     SingletonLogger.Instance.Logger.Trace(SingletonLogger.Instance.PrepareTraceStatement($"Request Details added \"{d.TDT.PKey}\"='{d.TDT.PValue}'", System.Reflection.MethodBase.GetCurrentMethod().Name));
                 }
                 TDT.Status = "C";
@@ -689,7 +687,7 @@ namespace CylaLia.LabelPrinting.API.Models
                 _dbService.Connection.StartTransaction();
                 foreach (RequestDetailsBM d in Parameters)
                 {
-                    dbService.Delete(d.TDT);
+                    dbService.Delete<RequestDetailsTR>(d.TDT);
                 }
                 SingletonLogger.Instance.Logger.Trace(SingletonLogger.Instance.PrepareTraceStatement("Request details deleted", System.Reflection.MethodBase.GetCurrentMethod().Name));
                

@@ -5,8 +5,6 @@ using CylaLia.LabelPrinting.Core.Exceptions;
 using CylaLia.LabelPrinting.Core.Profile;
 using CylaLia.LabelPrinting.Core.Services;
 using CylaLia.LabelPrinting.Core.Services.Connections;
-using CylaLia.LabelPrinting.Core.Services.DataMappers;
-using CylaLia.LabelPrinting.Core.Interfaces;
 using CylaLia.LabelPrinting.Core.Services.Mappers.Adapter;
 using CylaLia.LabelPrinting.Core.Services.Mappers.Raw;
 using CylaLia.LabelPrinting.Core.Services.Mappers.SAP;

@@ -1,7 +1,6 @@
 using CylaLia.LabelPrinting.API.Services.DbServices;
-using CylaLia.LabelPrinting.API.Tools;
+using CylaLia.LabelPrinting.Core.Tools;
 using CylaLia.LabelPrinting.Core;
-using CylaLia.LabelPrinting.Core.Database.DataTier.TableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.Models;
 using CylaLia.LabelPrinting.SAPApiClient;
 using System;
@@ -57,7 +56,7 @@ internal class GatewayApiTools
                 SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Trace($"Mapped parameters count {repParameters.Count}");
 
             repParameters.ForEach(k => { SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Trace($"Mapped parameters: {k.Key} -> {k.Value}"); });
-            var reportPayload = apiGatewayClient.BuildPayload(repParameters, desCR);
+            var reportPayload = apiGatewayClient.GetPayload(repParameters, desCR);
 
             // "[]" is taken as an empty payload from the mapped parameters, so the run parameters
             // are used instead.

@@ -29,11 +29,11 @@ namespace CylaLia.LabelPrinting.Core.Database.Models
         [DbColumn("Server")]
         public string Server { get; set; }
         [DbColumn("ServerPort")]
-        public int ServerPort { get; set; }
+        public string ServerPort { get; set; }
         [DbColumn("EnableSsl")]
-        public bool EnableSsl { get; set; }
+        public string EnableSsl { get; set; }
         [DbColumn("Enable")]
-        public bool Enable { get; set; }
+        public string Enable { get; set; }
         [DbColumn("Login")]
         public string Login { get; set; }
         [DbColumn("Password")]

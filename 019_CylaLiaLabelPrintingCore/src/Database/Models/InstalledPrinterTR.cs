@@ -20,7 +20,7 @@ namespace CylaLia.LabelPrinting.Core.Database.Models
         [DbColumn("Localization")]
         public string Localization { get; set; }
         [DbColumn("IsEnabled")]
-        public string IsEnabled { get; set; }
+        public bool IsEnabled { get; set; }
         [IsDbKey(true)]
         [DbColumn("PrinterCode")]
         public string PrinterCode { get; set; }

@@ -166,6 +166,12 @@ namespace CylaLia.LabelPrinting.Core.Database.Models
         [DbColumn("StartFrom")]
         public int StartFrom { get; set; }
 
+        /// <summary>The copy counter the driver gets (RunParameters.Counter); not a column.</summary>
+        public int Counter { get; set; }
+        /// <summary>How many parameters could not be resolved, and the last fault; not columns.</summary>
+        public int ErrorCount { get; set; }
+        public string innerMsg { get; set; }
+
         /// <summary>A parameter by its property name, e.g. this["StringPar1"].</summary>
         public object this[string propertyName]
         {

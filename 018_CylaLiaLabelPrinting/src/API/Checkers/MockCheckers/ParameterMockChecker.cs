@@ -2,7 +2,7 @@ using CylaLia.LabelPrinting.API.Services.DbServices;
 using System;
 using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Database.Checkers;
-using CylaLia.LabelPrinting.Core.Database.DataTier.TableRepresentation;
+using CylaLia.LabelPrinting.Core.Database.Models;
 using CylaLia.LabelPrinting.Core.Database.DataTier.Views;
 
 namespace CylaLia.LabelPrinting.API.Checkers.MockCheckers

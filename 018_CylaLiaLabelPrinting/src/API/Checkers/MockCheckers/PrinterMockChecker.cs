@@ -2,7 +2,6 @@ using CylaLia.LabelPrinting.API.Services.DbServices;
 using CylaLia.LabelPrinting.API.Checkers.Interfaces;
 using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Database.Checkers;
-using CylaLia.LabelPrinting.Core.Database.DataTier.TableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.DataTier.Views;
 using CylaLia.LabelPrinting.Core.Database.Models;
 

@@ -1,5 +1,5 @@
 using CylaLia.LabelPrinting.Core.BModel;
-using CylaLia.LabelPrinting.Core.Database.DataTier.TableRepresentation;
+using CylaLia.LabelPrinting.Core.Database.Models;
 
 namespace CylaLia.LabelPrinting.API.Models.BaseModels
 {

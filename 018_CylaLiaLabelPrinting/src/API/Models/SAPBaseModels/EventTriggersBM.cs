@@ -3,9 +3,7 @@ using CylaLia.LabelPrinting.Core;
 using CylaLia.LabelPrinting.Core.BModel;
 using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
-using CylaLia.LabelPrinting.Core.Database.DataStructure.SAPTableRepresentation;
-using CylaLia.LabelPrinting.Core.Messages;
-using CylaLia.LabelPrinting.Core.Utils;
+using CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation;
 
 namespace CylaLia.LabelPrinting.API.Models.SAPBaseModels
 {

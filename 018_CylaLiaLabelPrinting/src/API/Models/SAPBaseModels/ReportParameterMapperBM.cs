@@ -4,9 +4,6 @@ using CylaLia.LabelPrinting.Core.BModel;
 using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
-using CylaLia.LabelPrinting.Core.Database.DataStructure.SAPTableRepresentation;
-using CylaLia.LabelPrinting.Core.Messages;
-using CylaLia.LabelPrinting.Core.Utils;
 
 namespace CylaLia.LabelPrinting.API.Models.SAPBaseModels
 {

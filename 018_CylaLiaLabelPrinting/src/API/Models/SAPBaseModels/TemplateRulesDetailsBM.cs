@@ -1,5 +1,5 @@
 using CylaLia.LabelPrinting.Core.BModel;
-using CylaLia.LabelPrinting.Core.Database.DataStructure.SAPTableRepresentation;
+using CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation;
 
 namespace CylaLia.LabelPrinting.API.Models.SAPBaseModels
 {

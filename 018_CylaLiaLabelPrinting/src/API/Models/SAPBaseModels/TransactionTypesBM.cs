@@ -1,6 +1,6 @@
 using CylaLia.LabelPrinting.API.Services.DbServices;
 using CylaLia.LabelPrinting.Core.BModel;
-using CylaLia.LabelPrinting.Core.Database.DataStructure.SAPTableRepresentation;
+using CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation;
 
 namespace CylaLia.LabelPrinting.API.Models.SAPBaseModels
 {

@@ -1,9 +1,8 @@
 using CylaLia.LabelPrinting.API.Services.DbServices;
 using CylaLia.LabelPrinting.Core.BModel;
-using CylaLia.LabelPrinting.Core.Database.Data.Views;
+using CylaLia.LabelPrinting.Core.Database.DataTier.Views;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
 using CylaLia.LabelPrinting.Core.Database.Models;
-using CylaLia.LabelPrinting.Core.Messages;
 using CylaLia.LabelPrinting.Drivers;
 
 namespace CylaLia.LabelPrinting.API.Models.Views

@@ -82,7 +82,7 @@ namespace CylaLia.LabelPrinting.API.Services.DbServices
                 throw new DataCannotBeAddedException();
             }
 
-            if (tr.TypeOfEntity != EntityTypeEnumeration.Entity)
+            if (tr.TypeOfEntity != Core.Database.DataTier.Enumerations.BaseModelTypes.DataEntity)
             {
                 throw new NotEntityObjectException("You cannot Add data witch is not an Entity object");
             }
@@ -98,7 +98,7 @@ namespace CylaLia.LabelPrinting.API.Services.DbServices
                 throw new DataCannotBeAddedException();
             }
 
-            if (tr.TypeOfEntity != EntityTypeEnumeration.Entity)
+            if (tr.TypeOfEntity != Core.Database.DataTier.Enumerations.BaseModelTypes.DataEntity)
             {
                 throw new NotEntityObjectException("You cannot Update data witch is not an Entity object");
             }
@@ -116,7 +116,7 @@ namespace CylaLia.LabelPrinting.API.Services.DbServices
                 throw new DataCannotBeDeletedException();
             }
 
-            if (tr.TypeOfEntity != EntityTypeEnumeration.Entity)
+            if (tr.TypeOfEntity != Core.Database.DataTier.Enumerations.BaseModelTypes.DataEntity)
             {
                 throw new NotEntityObjectException("You cannot Delete data witch is not an Entity object");
             }
@@ -182,7 +182,7 @@ namespace CylaLia.LabelPrinting.API.Services.DbServices
                 throw new DataCannotBeAddedException();
             }
 
-            if (tr.TypeOfEntity != EntityTypeEnumeration.Entity)
+            if (tr.TypeOfEntity != Core.Database.DataTier.Enumerations.BaseModelTypes.DataEntity)
             {
                 throw new NotEntityObjectException("You cannot Update data witch is not an Entity object");
             }

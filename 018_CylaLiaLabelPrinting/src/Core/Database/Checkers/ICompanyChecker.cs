@@ -1,10 +1,6 @@
 using CylaLia.LabelPrinting.Core.Database.Data;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
-using CylaLia.LabelPrinting.Core.Data;
-using CylaLia.LabelPrinting.Core.Database.Data.Tables;
-using CylaLia.LabelPrinting.Core.Database.DataTier.TableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation;
-using CylaLia.LabelPrinting.Core.DbTransformation.DatabaseStructure;
 using CylaLia.LabelPrinting.Core.Database.Models;
 using CylaLia.LabelPrinting.API.Services.DbServices;
 

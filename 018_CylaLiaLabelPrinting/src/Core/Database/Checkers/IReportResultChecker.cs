@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using CylaLia.LabelPrinting.Core;
 using CylaLia.LabelPrinting.Core.Database.DataTier.Views;
-using CylaLia.LabelPrinting.Core.Database.DataTier.TableRepresentation;
+using CylaLia.LabelPrinting.Core.Database.Models;
 using CylaLia.LabelPrinting.API.Services.DbServices;
 
 namespace CylaLia.LabelPrinting.Core.Database.Checkers

@@ -6,13 +6,11 @@ using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Database.Checkers;
 using CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
-using CylaLia.LabelPrinting.Core.Database.DataTier.TableRepresentation;
+using CylaLia.LabelPrinting.Core.Database.Models;
 using CylaLia.LabelPrinting.Core.Database.DataTier.Views;
 using CylaLia.LabelPrinting.Core.Services.Connections;
 using CylaLia.LabelPrinting.API.Models;
 using SAPbobsCOM;
-using CylaLia.LabelPrinting.Core.DbTransformation;
-using CylaLia.LabelPrinting.Core.DbTransformation.DatabaseStructure;
 using CylaLia.LabelPrinting.Core.BModel.Models;
 using CylaLia.LabelPrinting.API.Services.DbServices;
 
