@@ -177,7 +177,7 @@ namespace CylaLia.LabelPrinting.API.Models
                         {
                             if (!result.Error)
                             {
-                                dbService.Add<RunParametersTR>(result.RunParameters);
+                                dbService.Add(result.RunParameters);
                                 result.RunParameters.Counter = ++instance;
                             }
                             else
@@ -453,7 +453,7 @@ namespace CylaLia.LabelPrinting.API.Models
                     ObjectState = Core.Database.Enumerations.TRStateEnumeration.New
                 };
                 if (!string.IsNullOrEmpty(newError.Message)) SingletonLogger.Instance.Logger.Trace("Adding error log " + newError.Message);
-                dbService.Add<Core.Database.Models.ErrorLogTR>(newError);
+                dbService.Add(newError);
 
             }
             catch (Exception ex)
@@ -595,7 +595,7 @@ namespace CylaLia.LabelPrinting.API.Models
                 {
                     d.TDT.RequestId = (long)id;
                     SingletonLogger.Instance.Logger.Trace(SingletonLogger.Instance.PrepareTraceStatement("Adding request details...", System.Reflection.MethodBase.GetCurrentMethod().Name));
-                    dbService.Add<RequestDetailsTR>(d.TDT);
+                    dbService.Add(d.TDT);
                     SingletonLogger.Instance.Logger.Trace(SingletonLogger.Instance.PrepareTraceStatement("Request Details added", System.Reflection.MethodBase.GetCurrentMethod().Name));
                 }
                 TDT.Status = "C";
@@ -629,7 +629,7 @@ namespace CylaLia.LabelPrinting.API.Models
                 {
                     d.TDT.RequestId = (long)id;
                     SingletonLogger.Instance.Logger.Trace(SingletonLogger.Instance.PrepareTraceStatement("Adding request details...", System.Reflection.MethodBase.GetCurrentMethod().Name));
-                    dbService.Add<RequestDetailsTR>(d.TDT);
+                    dbService.Add(d.TDT);
                     SingletonLogger.Instance.Logger.Trace(SingletonLogger.Instance.PrepareTraceStatement($"Request Details added \"{d.TDT.PKey}\"='{d.TDT.PValue}'", System.Reflection.MethodBase.GetCurrentMethod().Name));
                 }
                 TDT.Status = "C";
@@ -687,7 +687,7 @@ namespace CylaLia.LabelPrinting.API.Models
                 _dbService.Connection.StartTransaction();
                 foreach (RequestDetailsBM d in Parameters)
                 {
-                    dbService.Delete<RequestDetailsTR>(d.TDT);
+                    dbService.Delete(d.TDT);
                 }
                 SingletonLogger.Instance.Logger.Trace(SingletonLogger.Instance.PrepareTraceStatement("Request details deleted", System.Reflection.MethodBase.GetCurrentMethod().Name));
                

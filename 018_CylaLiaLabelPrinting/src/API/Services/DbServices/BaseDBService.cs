@@ -72,7 +72,7 @@ namespace CylaLia.LabelPrinting.API.Services.DbServices
             Connection.Rollback();
         }
 
-        public virtual void Add<T>(BaseTR tr) where T : BaseTR
+        public virtual void Add<T>(T tr) where T : BaseTR
         {
             Connect();
             // Only a record in the Add state can be inserted. After a successful add the model
@@ -90,7 +90,7 @@ namespace CylaLia.LabelPrinting.API.Services.DbServices
             Transformer.Add(tr);
         }
 
-        public virtual void Update<T>(BaseTR tr) where T : BaseTR
+        public virtual void Update<T>(T tr) where T : BaseTR
         {
             Connect();
             if (tr.ObjectState != TRStateEnumeration.Update)
@@ -106,7 +106,7 @@ namespace CylaLia.LabelPrinting.API.Services.DbServices
             Transformer.Update(tr);
         }
 
-        public virtual void Delete<T>(BaseTR tr) where T : BaseTR
+        public virtual void Delete<T>(T tr) where T : BaseTR
         {
             Connect();
             // Delete expects the Update state, which is the state a loaded or saved record is in.
@@ -174,7 +174,7 @@ namespace CylaLia.LabelPrinting.API.Services.DbServices
             return tmp;
         }
 
-        public void Update<T>(BaseTR tr, string columns) where T : BaseTR
+        public void Update<T>(T tr, string columns) where T : BaseTR
         {
             Connect();
             if (tr.ObjectState != TRStateEnumeration.Update)

@@ -31,13 +31,13 @@ namespace CylaLia.LabelPrinting.API.Services.DbServices
 
         void Rollback();
 
-        void Add<T>(BaseTR tr) where T : BaseTR;
+        void Add<T>(T tr) where T : BaseTR;
 
-        void Update<T>(BaseTR tr) where T : BaseTR;
+        void Update<T>(T tr) where T : BaseTR;
 
-        void Update<T>(BaseTR tr, string columns) where T : BaseTR;
+        void Update<T>(T tr, string columns) where T : BaseTR;
 
-        void Delete<T>(BaseTR tr) where T : BaseTR;
+        void Delete<T>(T tr) where T : BaseTR;
 
         T GetObject<T>(IParameterList parameters) where T : BaseTR;
 

@@ -62,17 +62,17 @@ namespace CylaLia.LabelPrinting.API.Services.DbServices
             Connection.Rollback();
         }
 
-        public void Add<T>(BaseTR tr) where T : BaseTR
+        public void Add<T>(T tr) where T : BaseTR
         {
             Transformer.Add(tr);
         }
 
-        public void Update<T>(BaseTR tr) where T :BaseTR
+        public void Update<T>(T tr) where T :BaseTR
         {
             Transformer.Update(tr);
         }
 
-        public void Delete<T>(BaseTR tr) where T : BaseTR
+        public void Delete<T>(T tr) where T : BaseTR
         {
             Transformer.Delete(tr);
         }
@@ -104,7 +104,7 @@ namespace CylaLia.LabelPrinting.API.Services.DbServices
             return MemberwiseClone();
         }
 
-        public void Update<T>(BaseTR tr, string columns) where T : BaseTR
+        public void Update<T>(T tr, string columns) where T : BaseTR
         {
             throw new NotSupportedException("Column update is not supported by the SAP service.");
         }

@@ -11,12 +11,12 @@ namespace CylaLia.LabelPrinting.API.Services.DbServices
     /// </summary>
     public class WebApiService:BaseDBService
     {
-        public override void Update<T>(BaseTR tr)
+        public override void Update<T>(T tr)
         {
             throw new NotSupportedException("Interface cannot use update commands.");
         }
 
-        public override void Delete<T>(BaseTR tr)
+        public override void Delete<T>(T tr)
         {
             throw new NotSupportedException("Interface cannot use delete commands.");
         }
