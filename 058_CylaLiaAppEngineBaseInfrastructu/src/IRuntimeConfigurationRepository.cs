@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CylaLia.AppEngine.Base.Infrastructure.Jobs.Models;
 
 namespace CylaLia.AppEngine.Base.Infrastructure
 {

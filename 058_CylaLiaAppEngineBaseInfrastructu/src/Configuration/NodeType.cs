@@ -3,10 +3,8 @@ using CylaLia.AppEngine.Base.Infrastructure.Annotation;
 using CylaLia.AppEngine.Base.Infrastructure.Tools;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.AppEngine.Base.Infrastructure.Utils.Extensions;
-using CylaLia.AppEngine.Base.Infrastructure.Utils.Reflection;
 using System.Configuration;
 using Newtonsoft.Json.Linq;
-using Microsoft.Owin;
 
 namespace CylaLia.AppEngine.Base.Infrastructure.Configuration
 {

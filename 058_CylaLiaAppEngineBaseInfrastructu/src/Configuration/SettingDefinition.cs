@@ -25,15 +25,15 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Configuration
         /// </summary>
         public class SettingDefinition<T> : SettingDefinition
     {
-        public SettingDefinition(string key, T defaultValue, bool secure, bool editable) : base(key, typeof(T), defaultValue, null, secure, editable)
+        public SettingDefinition(string key, T defaultValue, bool secure = false, bool editable = true) : base(key, typeof(T), defaultValue, null, secure, editable)
         {
         }
 
-        public SettingDefinition(string key, T defaultValue, Validation<T> validationFunc, bool secure, bool editable) : base(key, typeof(T), defaultValue, (s, v, m) => { validationFunc?.Invoke(s, (T)v, m); }, secure, editable)
+        public SettingDefinition(string key, T defaultValue, Validation<T> validationFunc, bool secure = false, bool editable = true) : base(key, typeof(T), defaultValue, (s, v, m) => { validationFunc?.Invoke(s, (T)v, m); }, secure, editable)
         {
         }
         
-        public SettingDefinition(string key, T defaultValue, Validation<T> validationFunc, RemoveValidation<T> removeValidationFunc, bool secure, bool editable) : base(key, typeof(T), defaultValue, (s, v, m) => { validationFunc?.Invoke(s, (T)v, m); }, (s, m) => { removeValidationFunc?.Invoke(s, m); }, secure, editable)
+        public SettingDefinition(string key, T defaultValue, Validation<T> validationFunc, RemoveValidation<T> removeValidationFunc, bool secure, bool editable = true) : base(key, typeof(T), defaultValue, (s, v, m) => { validationFunc?.Invoke(s, (T)v, m); }, (s, m) => { removeValidationFunc?.Invoke(s, m); }, secure, editable)
         {
         }
 

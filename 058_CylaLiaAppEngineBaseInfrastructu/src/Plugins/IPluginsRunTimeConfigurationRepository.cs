@@ -1,4 +1,3 @@
-using CylaLia.Core2.Interfaces;
 using System.Reflection;
 
 namespace CylaLia.AppEngine.Base.Infrastructure.Plugins

@@ -3,5 +3,5 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Plugins
   /// <summary>
   /// Called with the shared OData convention builder so a module can add its own entity sets.
   /// </summary>
-  public delegate void ODataBuilderDelegate(System.Web.OData.Builder.ODataConventionModelBuilder builder);
+  public delegate void ODataBuilderDelegate(Microsoft.AspNet.OData.Builder.ODataConventionModelBuilder builder);
 }

@@ -50,7 +50,7 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Controllers.API
 
             // Keys are loaded in one bulk call rather than one GetByKey per row, and the result is
             // lazily projected, so serialization runs when the response is enumerated.
-            return BulkUdoConverter.GetBulkObjects<string, TU>(Session.Token, ObjectType, res).Select(udo => Serializer.ToModel(udo));
+            return BulkUdoConverter.GetBulkObjects<string, TU>(Session.Token, ObjectType, res, false).Select(udo => Serializer.ToModel(udo));
 
         }
 

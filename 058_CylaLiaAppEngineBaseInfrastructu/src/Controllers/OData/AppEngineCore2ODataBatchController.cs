@@ -1,9 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Query;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Query;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Translator;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
@@ -246,8 +247,8 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Controllers.OData
             {
                 while (!recordSet.EoF)
                 {
-                    // Each key is read as text, which assumes TK accepts a string value.
-                    keys.Add(recordSet.Fields.Item(KeyName).Value.ToString());
+                    // Each key is converted to the controller's key type.
+                    keys.Add((TK)Convert.ChangeType(recordSet.Fields.Item(KeyName).Value, typeof(TK)));
                     recordSet.MoveNext();
                 }
             }

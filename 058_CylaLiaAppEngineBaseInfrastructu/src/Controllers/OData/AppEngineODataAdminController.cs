@@ -3,7 +3,7 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Controllers.OData
     using CylaLia.AppEngine.Base.Infrastructure.Annotation;
     using CylaLia.AppEngine.Base.Infrastructure.IoC;
     using System.Web.Http;
-    using System.Web.OData;
+    using Microsoft.AspNet.OData;
 
     /// <summary>
     /// Admin role is required, and the exclusion attribute keeps derived controllers out of

@@ -4,8 +4,8 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Controllers.OData
     using System;
     using System.Net.Http;
     using System.Web.Http;
-    using System.Web.OData;
-    using System.Web.OData.Batch;
+    using Microsoft.AspNet.OData;
+    using Microsoft.AspNet.OData.Batch;
     using CylaLia.AppEngine.Base.Infrastructure.IoC;
     using CylaLia.AppEngine.Base.Infrastructure.Security;
 

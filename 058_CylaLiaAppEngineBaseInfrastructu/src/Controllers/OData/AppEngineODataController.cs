@@ -2,7 +2,7 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Controllers.OData
 {
     using CylaLia.AppEngine.Base.Infrastructure.IoC;
     using System.Net.Http;
-    using System.Web.OData;
+    using Microsoft.AspNet.OData;
 
     /// <summary>
     /// Base for all entity controllers here; T ties a controller to one entity type and is not used

@@ -1,8 +1,8 @@
 namespace CylaLia.AppEngine.Base.Infrastructure.Controllers.OData
 {
     using System.Linq;
-    using System.Web.OData;
-    using System.Web.OData.Query;
+    using Microsoft.AspNet.OData;
+    using Microsoft.AspNet.OData.Query;
 
     public class AppEngineQueryAttribute : EnableQueryAttribute
     {

@@ -2,8 +2,8 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Controllers.OData
 {
     using System.Linq;
     using System.Web.Http.Controllers;
-    using System.Web.OData;
-    using System.Web.OData.Query;
+    using Microsoft.AspNet.OData;
+    using Microsoft.AspNet.OData.Query;
 
     public class EnableQueryWithCleanQueriesBeforeActionAttribute : EnableQueryAttribute
     {

@@ -1,4 +1,3 @@
-using CylaLia.AppEngine.Base.Infrastructure.Query;
 using CylaLia.AppEngine.Base.Infrastructure.Utils.Extensions;
 using System;
 

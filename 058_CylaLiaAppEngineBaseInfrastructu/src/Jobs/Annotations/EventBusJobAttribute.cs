@@ -179,6 +179,21 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Jobs.Annotations
             }
         }
 
+        /// <summary>
+        /// Null means unset (an event attribute then takes its parent's value); unset counts as the
+        /// plain "*" matching.
+        /// </summary>
+        protected bool? _useRegEx;
+
+        /// <summary>
+        /// The filters are regular expressions instead of texts with "*" wildcards.
+        /// </summary>
+        public bool UseRegEx
+        {
+            get => _useRegEx ?? false;
+            set => _useRegEx = value;
+        }
+
     }
 
 }

@@ -1,5 +1,4 @@
-using Hangfire;
-using Hangfire.Annotations;
+using JetBrains.Annotations;
 using System;
 
 namespace CylaLia.AppEngine.Base.Infrastructure.Jobs.Annotations
@@ -49,9 +48,9 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Jobs.Annotations
 
         public string CronExpression
         {
-            // A null or blank expression falls back to Cron.Never(), so the job is registered but
-            // never fires on its own.
-            get => !string.IsNullOrWhiteSpace(_cronExpression) ? _cronExpression : Cron.Never();
+            // A null or blank expression falls back to 31 February (Hangfire's Cron.Never()), so the
+            // job is registered but never fires on its own.
+            get => !string.IsNullOrWhiteSpace(_cronExpression) ? _cronExpression : "0 0 31 2 *";
             set => _cronExpression = value;
         }
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Net.Http;
-using System.Web.OData.Query;
+using Microsoft.AspNet.OData.Query;
 
 namespace CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Translator
 {
