@@ -46,7 +46,16 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Security
                 ServerType = ServerType,
                 Language = language
             };
-            var result = core.Connect();
+            Core2.Exceptions.Result result;
+            try
+            {
+                result = core.Connect();
+            }
+            catch (Exception e)
+            {
+                // A refused database login surfaces as an exception of the DI API.
+                throw new AppEngineException("LoginFailed", (e.InnerException ?? e).Message);
+            }
             if (string.IsNullOrEmpty(core.Token) || result.Errors.Any())
                 throw new AppEngineException("LoginFailed", string.Join("; ", result.Errors.Select(e => e.Message)));
 
