@@ -57,6 +57,9 @@ namespace CylaLia.AppEngine.Host
 
         public IEnumerable<string> PluginIds => Plugins.Select(p => p.Id);
 
+        /// <summary>The id of a company, as api/Common/GetCompanyId gives it (the key of its job switches).</summary>
+        public static string CompanyId(string sldServer, string server, string companyDB) => Companies.GetCompanyId(sldServer, server, companyDB);
+
         /// <summary>The running host (the core controllers reach it here).</summary>
         internal static AppEngineHost Current { get; private set; }
 
@@ -177,14 +180,14 @@ namespace CylaLia.AppEngine.Host
 
         /// <summary>
         /// The first sign-in to a company runs the setup of each plug-in activated for it: CheckUpdate with the
-        /// version installed last, then Update, whose version is kept (appengine.json, Setups:company:plug-in).
+        /// version installed last, then Update, whose version is kept (appengine.json, Setup-company-plug-in).
         /// </summary>
         internal void RunSetups(string companyId, Session session)
         {
             foreach (var plugin in Plugins.Where(p => p.Plugin.IsCompanyActivated(companyId)))
             foreach (var type in plugin.Types.Where(t => !t.IsAbstract && t.IsSubclassOf(typeof(PluginSetup))))
             {
-                var key = $"Setups:{companyId}:{plugin.Id}";
+                var key = $"Setup-{companyId}-{plugin.Id}";
                 var setup = (PluginSetup)Activator.CreateInstance(type);
                 var installed = Configuration.Contains(key) ? Version.Parse(Configuration.Get<string>(key)) : null;
                 if (!setup.CheckUpdate(installed)) continue;

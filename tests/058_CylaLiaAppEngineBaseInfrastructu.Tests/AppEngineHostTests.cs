@@ -1,0 +1,89 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using CylaLia.AppEngine.EventBus;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace CylaLia.AppEngine.Host.Tests
+{
+    /// <summary>
+    /// The AppEngine's jobs, each from the host's start over HTTP on 127.0.0.1 with the SAP stand-in.
+    /// </summary>
+    public class AppEngineHostTests : IClassFixture<HostFixture>
+    {
+        private readonly HostFixture host;
+
+        public AppEngineHostTests(HostFixture host)
+        {
+            this.host = host;
+        }
+
+        [Fact]
+        public void RootAnswersWhileTheHostRuns()
+        {
+            Assert.Equal(HttpStatusCode.OK, host.Get("", signedIn: false).StatusCode);
+        }
+
+        [Fact]
+        public void TokenIsGivenForGoodCredentialsAndRefusedForAWrongPassword()
+        {
+            var good = host.Login(HostFixture.Password);
+            Assert.Equal(HttpStatusCode.OK, good.StatusCode);
+            var first = JObject.Parse(good.Content.ReadAsStringAsync().Result).Properties().First();
+            Assert.Equal("access_token", first.Name);
+
+            var wrong = host.Login("not-the-password");
+            Assert.Equal(HttpStatusCode.BadRequest, wrong.StatusCode);
+            Assert.Contains("invalid_grant", wrong.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void SecureRouteIsRefusedWithoutTheToken()
+        {
+            Assert.Equal(HttpStatusCode.Unauthorized, host.Get("test/odata/Colors", signedIn: false).StatusCode);
+        }
+
+        [Fact]
+        public void RecurringJobRunsAndOneSwitchedOffForTheCompanyDoesNot()
+        {
+            Assert.NotNull(host.Token);
+            Assert.True(Wait(() => Count("STAMP") == 1), "the job Stamp did not run");
+            Assert.Equal(0L, Count("QUIET"));
+
+            var status = host.Http.PostAsync("api/AEComponents/GetJobStatusByCompanyId", Json(new { PluginID = "Test", JobID = "Quiet", CompanyID = host.CompanyId })).Result;
+            Assert.False((bool)JObject.Parse(status.Content.ReadAsStringAsync().Result)["Active"]);
+        }
+
+        [Fact]
+        public void EventBusJobRunsOnAMessagePublishedThroughTheHub()
+        {
+            Assert.NotNull(host.Token);
+            var publisher = new EventBusClient(host.Hub.Url);
+            Assert.True(publisher.InitConnection().Wait(10000));
+            // The host subscribes once its client has connected to the hub.
+            Assert.True(Wait(() => host.Hub.Connections.Count() >= 2));
+            Thread.Sleep(500);
+            publisher.Publish("BUS", companySchema: host.CompanyDB, contentType: "CYL_COLOR", actionType: "A");
+
+            Assert.True(Wait(() => Count("BUS") == 1), "the event-bus job did not run");
+        }
+
+        private long Count(string code) =>
+            Convert.ToInt64(host.Scalar("SELECT count(*) FROM \"@CYL_COLOR\" WHERE \"Code\" = @p0", code));
+
+        private static System.Net.Http.StringContent Json(object value) =>
+            new System.Net.Http.StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(value), System.Text.Encoding.UTF8, "application/json");
+
+        private static bool Wait(Func<bool> condition)
+        {
+            for (var i = 0; i < 100; i++)
+            {
+                try { if (condition()) return true; } catch (Exception) { }
+                Thread.Sleep(200);
+            }
+            return false;
+        }
+    }
+}
