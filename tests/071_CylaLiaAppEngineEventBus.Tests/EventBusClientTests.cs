@@ -1,34 +1,53 @@
 using System.Collections.Concurrent;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using SignalRHubServer;
 using Xunit;
 
 namespace CylaLia.AppEngine.EventBus.Tests
 {
     public class EventBusClientTests
     {
-        [Fact]
-        public void PublishSendsTheMessageToTheEventBusHubAtTheGivenAddress()
+        /// <summary>The event-bus hub stand-in (stubs/SignalRHubServer) on a free port of 127.0.0.1.</summary>
+        private static HubServer StartHub()
         {
-            using (var hub = new HubEndpoint())
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var hub = new HubServer("http://127.0.0.1:" + port + "/").MapHub("EventBus", new EventBusHub());
+            hub.Start();
+            return hub;
+        }
+
+        [Fact]
+        public void PublishedMessageReachesASubscriberThroughTheEventBusHub()
+        {
+            using (var hub = StartHub())
             {
-                var client = new EventBusClient(hub.Url);
-                Assert.True(client.InitConnection().Wait(10000));
+                var received = new BlockingCollection<Message>();
+                var subscriber = new EventBusClient(hub.Url);
+                subscriber.Subscribe(m => received.Add(m), contentType: "CT_PF_AdditonalBatch");
+                Assert.True(subscriber.InitConnection().Wait(10000));
+                var publisher = new EventBusClient(hub.Url);
+                Assert.True(publisher.InitConnection().Wait(10000));
+                Assert.True(SpinWait.SpinUntil(() => subscriber.Subscriptions[0].SubscriptionId != null, 10000));
 
-                client.Publish("{\"Code\":\"B1\"}", companySchema: "SBODEMO", eventType: "Update", contentType: "CT_PF_AdditonalBatch", actionType: "U");
+                publisher.Publish("{\"Code\":\"B1\"}", companySchema: "SBODEMO", eventType: "Update", contentType: "CT_PF_AdditonalBatch", actionType: "U");
 
-                var call = hub.NextCall("publish");
-                Assert.Equal("eventbus", ((string)call["H"]).ToLowerInvariant());
-                var message = call["A"][0];
-                Assert.Equal("{\"Code\":\"B1\"}", (string)message["Body"]);
-                Assert.Equal("SBODEMO", (string)message["CompanySchema"]);
-                Assert.Equal("CT_PF_AdditonalBatch", (string)message["ContentType"]);
+                Assert.True(received.TryTake(out var message, 10000));
+                Assert.Equal("{\"Code\":\"B1\"}", message.Body);
+                Assert.Equal("SBODEMO", message.CompanySchema);
+                Assert.Equal("CT_PF_AdditonalBatch", message.ContentType);
             }
         }
 
         [Fact]
-        public void EventReachesOnlySubscriptionsWhoseFiltersMatch()
+        public void EventReachesOnlySubscriptionsWhoseFiltersMatchUntilUnsubscribed()
         {
-            using (var hub = new HubEndpoint())
+            using (var hub = StartHub())
             {
                 var batches = new BlockingCollection<Message>();
                 var others = new BlockingCollection<Message>();
@@ -36,23 +55,19 @@ namespace CylaLia.AppEngine.EventBus.Tests
                 client.Subscribe(m => batches.Add(m), contentType: "CT_PF_AdditonalBatch", actionType: "A");
                 client.Subscribe(m => others.Add(m), contentType: "CT_PF_ManufacOrd");
                 Assert.True(client.InitConnection().Wait(10000));
+                // Stored subscriptions are registered on connect; the hub's ids let the client unsubscribe.
+                Assert.True(SpinWait.SpinUntil(() => client.Subscriptions.All(s => s.SubscriptionId != null), 10000));
 
-                // Stored subscriptions are registered on connect with all nine filters, SLD server first.
-                var registered = new[] { hub.NextCall("Subscribe"), hub.NextCall("Subscribe") };
-                Assert.Contains(registered, call => call["A"].Select(a => (string)a)
-                    .SequenceEqual(new[] { "*", "*", "*", "*", "CT_PF_AdditonalBatch", "*", "A", "*", "*" }));
-
-                hub.Push("handleEvent", new Message { ContentType = "CT_PF_AdditonalBatch", ActionType = "A", Body = "42" });
+                client.Publish("42", contentType: "CT_PF_AdditonalBatch", actionType: "A");
                 Assert.True(batches.TryTake(out var received, 10000));
                 Assert.Equal("42", received.Body);
                 Assert.False(others.TryTake(out _, 500));
 
-                // The hub's id lets the client unsubscribe.
-                var id = client.Subscriptions[0].SubscriptionId;
-                Assert.StartsWith("sub-", id);
-                client.Unsubscribe(id);
-                Assert.Equal(id, (string)hub.NextCall("Unsubscribe")["A"][0]);
+                client.Unsubscribe(client.Subscriptions[0].SubscriptionId);
                 Assert.Single(client.Subscriptions);
+                Thread.Sleep(500);
+                client.Publish("43", contentType: "CT_PF_AdditonalBatch", actionType: "A");
+                Assert.False(batches.TryTake(out _, 1000));
             }
         }
 
