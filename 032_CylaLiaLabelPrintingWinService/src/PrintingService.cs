@@ -5,14 +5,15 @@ using CylaLia.LabelPrinting.API;
 using CylaLia.LabelPrinting.API.Services;
 using CylaLia.LabelPrinting.Core;
 using CylaLia.LabelPrinting.Core.Profile;
+using CylaLia.LabelPrinting.Core.Services;
 using Microsoft.Owin.Hosting;
 
 namespace CylaLia.LabelPrinting.WinService
 {
     /// <summary>
     /// The label printing Windows service: on start it hosts the Web API (Startup) at the profile's web
-    /// address and runs ServiceExecution (licence check, then the request and report loops) on a thread of
-    /// its own; on stop it ends both.
+    /// address, checks the label licence (and exits without one), then runs ServiceExecution (the request
+    /// and report loops) on a thread of its own; on stop it ends both.
     /// </summary>
     public class PrintingService : ServiceBase
     {
@@ -37,6 +38,8 @@ namespace CylaLia.LabelPrinting.WinService
             // execution thread and the service control manager is not kept waiting.
             executionThread = new Thread(() =>
             {
+                if (!IsLicensed())
+                    Environment.Exit(1);
                 var dbService = DBServiceFactory.Instance.GetDefaultService();
                 execution.RM = new RequestManager(dbService);
                 execution.RRM = new RequestReportManager(dbService);
@@ -44,6 +47,31 @@ namespace CylaLia.LabelPrinting.WinService
                 execution.StartServiceExecution();
             }) { IsBackground = true, Name = "ServiceExecution" };
             executionThread.Start();
+        }
+
+        /// <summary>
+        /// The licence server's answer (IsLicenseValid or IsTrial) at start; a refusal or an unreachable
+        /// server is logged and refuses the start.
+        /// </summary>
+        private static bool IsLicensed()
+        {
+            var licenseServer = SingletonBaseClass<CurrentProfile>.Instance.DA.LicenseServerName;
+            if (string.IsNullOrEmpty(licenseServer))
+                licenseServer = "localhost:30002";
+            try
+            {
+                SingletonBaseClass<CoreFactory>.Instance.InitializeLicenseServiceClient(licenseServer);
+                if (SingletonBaseClass<CoreFactory>.Instance.IsLicenseValidOrTrial())
+                    return true;
+                SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Error(
+                    "Licence Not Valid and not trial from License Server: " + licenseServer + ". The service stops.");
+            }
+            catch (Exception ex)
+            {
+                SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Error(
+                    "Error while checking the licence at " + licenseServer + ": " + ex.Message + ". The service stops.");
+            }
+            return false;
         }
 
         protected override void OnStop()
