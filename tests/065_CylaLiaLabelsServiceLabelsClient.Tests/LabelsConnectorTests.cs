@@ -12,7 +12,7 @@ namespace CylaLia.LabelsService.LabelsClientAPI.Tests
         [Fact]
         public void ConnectsToHubAtGivenAddressListsDevicesAndSendsPrint()
         {
-            using (var hub = new FakeLabelHub())
+            using (var hub = new CylaLia.LabelsService.Hub.LabelHub())
             {
                 // The address as a setting holds it, without a scheme: Connect puts http:// before it.
                 var connector = new LabelsConnector(hub.Address) { Timeout = TimeSpan.FromSeconds(20) };

@@ -1,3 +1,7 @@
+// Stand-in for the CT Gateway label service's SignalR hub "LabelHub" (the hub 057's proxy driver and 065's
+// LabelsConnector call): on 127.0.0.1 it speaks the SignalR 2 wire protocol (negotiate, server-sent events,
+// start, send, abort), answers GetDevices with one printer named after the hub, and takes each Print,
+// writing what it received (printer code, reports, run parameters) to a file in its output folder.
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -7,26 +11,29 @@ using System.Text;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 
-namespace CylaLia.LabelsService.LabelsClientAPI.Tests
+namespace CylaLia.LabelsService.Hub
 {
-    /// <summary>
-    /// Test helper: a label service hub on 127.0.0.1 speaking the SignalR 2 wire protocol
-    /// (negotiate, server-sent events, start, send, abort). It records every hub invocation and
-    /// answers GetDevices with one printer named after the hub the client asked for.
-    /// </summary>
-    internal sealed class FakeLabelHub : IDisposable
+    public sealed class LabelHub : IDisposable
     {
         private readonly HttpListener listener = new HttpListener();
         public readonly BlockingCollection<JObject> Invocations = new BlockingCollection<JObject>();
         public readonly string Address;
+        /// <summary>The folder each Print is written to (print-N.xml); none when null.</summary>
+        public readonly string OutputFolder;
         private HttpListenerContext events;
+        private int prints;
 
-        public FakeLabelHub()
+        /// <summary>A hub on the given port of 127.0.0.1 (0: a free one).</summary>
+        public LabelHub(int port = 0, string outputFolder = null)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            OutputFolder = outputFolder;
+            if (port == 0)
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+            }
             Address = "127.0.0.1:" + port;
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
@@ -75,6 +82,8 @@ namespace CylaLia.LabelsService.LabelsClientAPI.Tests
                 {
                     string form = new StreamReader(ctx.Request.InputStream).ReadToEnd();
                     var call = JObject.Parse(WebUtility.UrlDecode(form.Substring(form.IndexOf('=') + 1)));
+                    if ((string)call["M"] == "Print")
+                        Received(call);
                     Invocations.Add(call);
                     var reply = new JObject { ["I"] = call["I"] };
                     if ((string)call["M"] == "GetDevices")
@@ -85,6 +94,20 @@ namespace CylaLia.LabelsService.LabelsClientAPI.Tests
                     Write(ctx, "{}");
             }
             catch { }
+        }
+
+        /// <summary>Writes a Print's arguments (printer code, reports, run parameters) to the output folder.</summary>
+        private void Received(JObject call)
+        {
+            var args = (JArray)call["A"];
+            var text = new StringBuilder("<Print Printer=\"" + WebUtility.HtmlEncode((string)args[0]) + "\">\n");
+            foreach (var report in args[1]) text.Append("<Report>").Append(WebUtility.HtmlEncode((string)report)).Append("</Report>\n");
+            foreach (var parameters in args[2]) text.Append("<Parameters>").Append(WebUtility.HtmlEncode((string)parameters)).Append("</Parameters>\n");
+            text.Append("</Print>\n");
+            Console.Write(text);
+            if (OutputFolder == null) return;
+            Directory.CreateDirectory(OutputFolder);
+            File.WriteAllText(Path.Combine(OutputFolder, "print-" + System.Threading.Interlocked.Increment(ref prints) + ".xml"), text.ToString());
         }
 
         private static void Write(HttpListenerContext ctx, string json)
@@ -99,6 +122,16 @@ namespace CylaLia.LabelsService.LabelsClientAPI.Tests
         public void Dispose()
         {
             listener.Close();
+        }
+
+        /// <summary>LabelHub.exe [port [output folder]]: serves the hub until Enter is pressed.</summary>
+        public static void Main(string[] args)
+        {
+            using (var hub = new LabelHub(args.Length > 0 ? int.Parse(args[0]) : 0, args.Length > 1 ? args[1] : null))
+            {
+                Console.WriteLine("LabelHub at " + hub.Address);
+                Console.ReadLine();
+            }
         }
     }
 }
