@@ -7,7 +7,7 @@ namespace CylaLia.LabelPrinting.Core.Tools
     {
          public static void ReleaseComObject( Object ComObject)
         {
-            if (ComObject != null)
+            if (ComObject != null && Marshal.IsComObject(ComObject))
             {
                 Marshal.ReleaseComObject(ComObject);
                 Marshal.FinalReleaseComObject( ComObject);
@@ -18,7 +18,7 @@ namespace CylaLia.LabelPrinting.Core.Tools
         {
             for (int i=0;i<ComObject.Length;i++)
             {
-                if (ComObject[i] != null)
+                if (ComObject[i] != null && Marshal.IsComObject(ComObject[i]))
                 {
                     Marshal.ReleaseComObject(ComObject[i]);
                     Marshal.FinalReleaseComObject(ComObject[i]);

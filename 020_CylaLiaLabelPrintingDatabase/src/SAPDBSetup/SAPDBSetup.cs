@@ -6,7 +6,6 @@ namespace CylaLia.LabelPrinting.Database.SAPDBSetup
     using CylaLia.LabelPrinting.Database.SAPSetup;
     using CylaLia.LabelPrinting.Database.SAPSetup.ObjectInstaller;
     using global::CylaLia.LabelPrinting.Core;
-    using global::CylaLia.LabelPrinting.Core.Database.DataStructure.SAPTableRepresentation;
     using global::CylaLia.LabelPrinting.Core.Services.Connections;
     using SAPbobsCOM;
     using System;

@@ -5,6 +5,7 @@ using CylaLia.LabelPrinting.Core;
 using CylaLia.LabelPrinting.Core.Commands;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
 using CylaLia.LabelPrinting.Core.Services;
+using CylaLia.LabelPrinting.Core.Services.Connections;
 using CylaLia.LabelPrinting.Core.Tools;
 using CylaLia.LabelPrinting.Database.SAPDBSetup;
 using CylaLia.LabelPrinting.Database.SAPDBSetup.Fields;
@@ -16,6 +17,9 @@ namespace CylaLia.LabelPrinting.Database.SAPSetup
 {
     public class DBInstaller
     {
+        /// <summary>The company the user tables, fields and objects are created in.</summary>
+        public SapDbConnection connection;
+
         /// <summary>
         /// Order matters: fields are attached to the tables made first, and the business objects
         /// point at those tables and use the fields for their search columns.

@@ -1,4 +1,5 @@
 using CylaLia.LabelPrinting.Database.Attributes;
+using CylaLia.LabelPrinting.Database.ORM;
 using CylaLia.LabelPrinting.Database.PrintingDBStructure;
 
 namespace CylaLia.LabelPrinting.Database.Tables

@@ -132,8 +132,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Connections
             {
 
                 Company oComp;
-                var objectType = Type.GetTypeFromCLSID(new Guid("632F4591-AA62-4219-8FB6-22BCF5F60100"));
-                oComp = (Company)Activator.CreateInstance(objectType);
+                oComp = new Company();
                 oComp.Server = SingletonBaseClass<CurrentProfile>.Instance.DA.ServerName;
                 oComp.SLDServer = SingletonBaseClass<CurrentProfile>.Instance.DA.LicenseServerName;
                 oComp.DbUserName = SingletonBaseClass<CurrentProfile>.Instance.DA.DBUserName;
@@ -160,14 +159,12 @@ namespace CylaLia.LabelPrinting.Core.Services.Connections
         }
 
         /// <summary>
-        /// A new COM instance is created from the DI API class ID each time; an earlier oCompany is
-        /// replaced without being released.
+        /// A new Company is created each time; an earlier oCompany is replaced without being released.
         /// </summary>
         private void FillCompanyObject(SAPAdmin sa)
         {
             Company oComp;
-            var objectType = Type.GetTypeFromCLSID(new Guid("632F4591-AA62-4219-8FB6-22BCF5F60100"));
-            oComp = (Company)Activator.CreateInstance(objectType);
+            oComp = new Company();
             oComp.Server = sa.ServerName;
             oComp.CompanyDB = sa.DBName;
             oComp.UserName = sa.SAPUserName;

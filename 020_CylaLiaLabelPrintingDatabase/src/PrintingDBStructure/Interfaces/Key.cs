@@ -7,6 +7,9 @@ namespace CylaLia.LabelPrinting.Database.PrintingDBStructure.Interfaces
         string TargetTable { get; set; }
         string SourceTable { get; set; }
     }
+    public interface IPrimaryKey : IKey
+    {
+    }
     /// <summary>
     /// Both primary and foreign keys share a name and an ordered column list.
     /// </summary>

@@ -758,7 +758,7 @@ namespace CylaLia.LabelPrinting.Database.SAPDBSetup.Infrastructure
             return new DbUdo
             {
                 TableName = "CT_LP_TPDI",
-                Code = "CT_LP_TPDL_JOURNAL",
+                Code = "CT_LP_TPDI_JOURNAL",
                 Name = "Template Details Object",
                 ObjectType = SAPbobsCOM.BoUDOObjType.boud_MasterData,
                 CanCancel = SAPbobsCOM.BoYesNoEnum.tYES,

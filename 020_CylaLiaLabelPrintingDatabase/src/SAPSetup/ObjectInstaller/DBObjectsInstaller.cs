@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using CylaLia.LabelPrinting.Core.Database.DataStructure.SAPTableRepresentation;
+using CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation;
+using CylaLia.LabelPrinting.Core.Services.Connections;
 using CylaLia.LabelPrinting.Database.Properties;
 using Path = System.IO.Path;
 
@@ -20,6 +21,9 @@ namespace CylaLia.LabelPrinting.Database.SAPSetup.ObjectInstaller
             assembly = Assembly.GetExecutingAssembly();
         }
         Assembly assembly;
+
+        /// <summary>The company the procedures and views are created in.</summary>
+        public SapDbConnection connection;
 
         public virtual void Install(){}
 

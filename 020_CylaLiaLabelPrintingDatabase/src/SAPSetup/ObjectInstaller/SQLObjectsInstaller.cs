@@ -55,7 +55,7 @@ namespace CylaLia.LabelPrinting.Database.SAPSetup.ObjectInstaller
                     String qry = "EXEC(N'" + operation + procQuery + "')";
                     oRecordset.DoQuery(qry);
 
-                    Tools.Memory.ReleaseComObject(oRecordset);
+                    Core.Tools.Memory.ReleaseComObject(oRecordset);
                 }
 
             }
@@ -93,7 +93,7 @@ namespace CylaLia.LabelPrinting.Database.SAPSetup.ObjectInstaller
                     String qry = "EXEC(N'" + operation + procQuery + "')";
                     oRecordset.DoQuery(qry);
 
-                    Tools.Memory.ReleaseComObject(oRecordset);
+                    Core.Tools.Memory.ReleaseComObject(oRecordset);
                 }
 
             }
@@ -447,9 +447,7 @@ namespace CylaLia.LabelPrinting.Database.SAPSetup.ObjectInstaller
 
         public override string SAP_UpdateSAPReceiptFromProduction()
         {
-            // The resource name here reads UpdateAPReceiptFromProduction, not
-            // UpdateSAPReceiptFromProduction.
-            return Database.Properties.Resources.SAP_SQL_UpdateAPReceiptFromProduction;
+            return Database.Properties.Resources.SAP_SQL_UpdateSAPReceiptFromProduction;
         }
 
         #endregion
