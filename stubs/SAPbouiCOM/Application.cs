@@ -9,6 +9,8 @@ namespace SAPbouiCOM
 {
     public delegate void _IApplicationEvents_ItemEventEventHandler(string FormUID, ref ItemEvent pVal, out bool BubbleEvent);
     public delegate void _IApplicationEvents_MenuEventEventHandler(ref MenuEvent pVal, out bool BubbleEvent);
+    public delegate void _IApplicationEvents_AppEventEventHandler(BoAppEventTypes EventType);
+    public delegate void _IApplicationEvents_FormDataEventEventHandler(ref BusinessObjectInfo BusinessObjectInfo, out bool BubbleEvent);
 
     public class SboGuiApi : StandIn
     {
@@ -71,6 +73,8 @@ namespace SAPbouiCOM
 
         public event _IApplicationEvents_ItemEventEventHandler ItemEvent;
         public event _IApplicationEvents_MenuEventEventHandler MenuEvent;
+        public event _IApplicationEvents_AppEventEventHandler AppEvent;
+        public event _IApplicationEvents_FormDataEventEventHandler FormDataEvent;
 
         public int MessageBox(string Text, int DefaultBtn = 1, string Btn1Caption = "Ok", string Btn2Caption = "", string Btn3Caption = "")
         {

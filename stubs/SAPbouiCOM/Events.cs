@@ -9,6 +9,7 @@ namespace SAPbouiCOM
     {
         public bool ActionSuccess { get; set; }
         public bool BeforeAction { get; set; }
+        public bool Before_Action { get => BeforeAction; set => BeforeAction = value; }
         public int CharPressed { get; set; }
         public string ColUID { get; set; } = "";
         public BoEventTypes EventType { get; set; }

@@ -239,10 +239,10 @@ namespace SAPbouiCOM
             switch (type)
             {
                 case BoFormItemTypes.it_EDIT:
-                case BoFormItemTypes.it_EXTEDIT: return new EditText { DataBind = new DataBind() };
+                case BoFormItemTypes.it_EXTEDIT: return new EditText { DataBind = new DataBind(), Item = this };
                 case BoFormItemTypes.it_BUTTON: return new Button { Item = this };
-                case BoFormItemTypes.it_STATIC: return new StaticText();
-                case BoFormItemTypes.it_COMBO_BOX: return new ComboBox { DataBind = new DataBind(), ValidValues = new ValidValues() };
+                case BoFormItemTypes.it_STATIC: return new StaticText { Item = this };
+                case BoFormItemTypes.it_COMBO_BOX: return new ComboBox { DataBind = new DataBind(), ValidValues = new ValidValues(), Item = this };
                 case BoFormItemTypes.it_CHECK_BOX: return new CheckBox { DataBind = new DataBind() };
                 case BoFormItemTypes.it_FOLDER: return new Folder { DataBind = new DataBind() };
                 case BoFormItemTypes.it_OPTION_BUTTON: return new OptionBtn { DataBind = new DataBind() };

@@ -153,6 +153,7 @@ namespace SAPbouiCOM
 
     public partial class ComboBox : StandIn
     {
+        public Item Item { get; internal set; }
         public bool Active { get; set; }
         public DataBind DataBind { get; set; }
         public BoExpandType ExpandType { get; set; }
@@ -305,6 +306,7 @@ namespace SAPbouiCOM
 
     public partial class EditText : StandIn
     {
+        public Item Item { get; internal set; }
         public bool Active { get; set; }
         public int BackColor { get; set; }
         public string ChooseFromListAlias { get; set; }
@@ -525,6 +527,7 @@ namespace SAPbouiCOM
 
     public partial class StaticText : StandIn
     {
+        public Item Item { get; internal set; }
         public string Caption { get; set; }
     }
 

@@ -231,12 +231,13 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
 
         /// <summary>
         /// Runs the U_AddQuery configured for the transaction type, with the document key
-        /// substituted, and builds one request per result row. It also appends one
-        /// dynamic-parameter list per row to dynamicParameters. Any error is logged with the SQL
+        /// substituted, and builds one request per result row. It also returns one
+        /// dynamic-parameter list per row in dynamicParameters. Any error is logged with the SQL
         /// and rethrown.
         /// </summary>
-        public List<RequestFields> GetAddQuery(string transactiontype, string docentry, string printercode, ref List<List<DictionaryKeyValue>> dynamicParameters)
+        public List<RequestFields> GetAddQuery(string transactiontype, string docentry, string printercode, out List<List<DictionaryKeyValue>> dynamicParameters)
         {
+            dynamicParameters = new List<List<DictionaryKeyValue>>();
             Recordset record = null;
             List<RequestFields> RequestFields = new List<RequestFields>();
             string sql = "";
@@ -291,11 +292,13 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
         }
 
         /// <summary>
-        /// Same as GetAddQuery, but uses U_UpdateQuery. When sapTypes is not null, it also records
-        /// every column's name, type and value for each row.
+        /// Same as GetAddQuery, but uses U_UpdateQuery. It also returns every column's name, type
+        /// and value for each row in sapTypes.
         /// </summary>
-        public List<RequestFields> GetUpdateQuery(string transactiontype, string docentry, string printercode, ref List<List<DictionaryKeyValue>> dynamicParameters, ref List<List<DictionaryKeyObject>> sapTypes)
+        public List<RequestFields> GetUpdateQuery(string transactiontype, string docentry, string printercode, out List<List<DictionaryKeyValue>> dynamicParameters, out List<List<DictionaryKeyObject>> sapTypes)
         {
+            dynamicParameters = new List<List<DictionaryKeyValue>>();
+            sapTypes = new List<List<DictionaryKeyObject>>();
             Recordset record = null;
             List<RequestFields> RequestFields = new List<RequestFields>();
             string sql = "";

@@ -38,6 +38,26 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
         private int numberOfCopies;
 
         /// <summary>
+        /// Connects to the client named by the first command-line argument, reads the user's settings and
+        /// triggers from the company, adds the print menus and registers the event handlers.
+        /// </summary>
+        public Main()
+        {
+            SetNinject();
+            SetApplication();
+            var settings = SK.Get<GlobalSettings>();
+            settings.SBO_Application.StatusBar.SetText(loc.Strings.Initialization_start, BoMessageTime.bmt_Short, BoStatusBarMessageType.smt_Warning);
+            settings.SetInfo();
+            sapDocHandler = SK.Get<SAPDocumentHandler>();
+            InitializeUI();
+            settings.SBO_Application.AppEvent += SBO_Application_AppEvent;
+            settings.SBO_Application.ItemEvent += SBO_Application_ItemClickEvent;
+            settings.SBO_Application.MenuEvent += SBO_Application_MenuEvent;
+            settings.SBO_Application.FormDataEvent += SBO_Application_FormDataEvent;
+            settings.SBO_Application.StatusBar.SetText(loc.Strings.Initialization_complete, BoMessageTime.bmt_Short, BoStatusBarMessageType.smt_Success);
+        }
+
+        /// <summary>
         /// All services are singletons, so every SK.Get call in the event handlers shares the same
         /// state, including the preview form's FormOpenData.
         /// </summary>

@@ -32,7 +32,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon.Forms
 
         public void AddItemsToForm(string uid)
         {
-            Forms forms = null;
+            SAPbouiCOM.Forms forms = null;
             Form form = null;
             Items items = null;
             Item item = null;

@@ -10,7 +10,6 @@ using Ninject;
 using CylaLia.LabelPrinting.LabelPrintingAddon.Forms.Custom.PrintPreview;
 using CylaLia.LabelPrinting.WebApiClient;
 using System.Xml;
-using CylaLia.LabelPrinting.LabelPrintingAddon.Builders;
 using CylaLia.LabelPrinting.WebApiData;
 
 namespace CylaLia.LabelPrinting.LabelPrintingAddon.Forms
