@@ -193,8 +193,8 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
                 }
                 finally
                 {
-                    if (fields != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(fields);
-                    if (record != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(record);
+                    if (fields != null) Memory.ReleaseComObject(fields);
+                    if (record != null) Memory.ReleaseComObject(record);
                 }
             }
         }
@@ -224,8 +224,8 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
             }
             finally
             {
-                if (fields != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(fields);
-                if (record != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(record);
+                if (fields != null) Memory.ReleaseComObject(fields);
+                if (record != null) Memory.ReleaseComObject(record);
             }
         }
 
@@ -287,7 +287,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(record);
+                Memory.ReleaseComObject(record);
             }
         }
 
@@ -334,8 +334,8 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
                     RequestFields.Last().PrinterName = printercode;
                     record.MoveNext();
                 }
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(q);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(fields);
+                Memory.ReleaseComObject(q);
+                Memory.ReleaseComObject(fields);
                 return RequestFields;
             }
             catch (Exception e)
@@ -345,7 +345,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(record);
+                Memory.ReleaseComObject(record);
             }
         }
 
@@ -375,7 +375,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(record);
+                Memory.ReleaseComObject(record);
             }
         }
 
@@ -721,7 +721,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
                 finally
                 {
                     // record stays null if GetBusinessObject throws.
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(record);
+                    Memory.ReleaseComObject(record);
                 }
             }
             return UserID;
@@ -743,7 +743,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(record);
+                Memory.ReleaseComObject(record);
             }
             return UserSettingsName;
         }
@@ -764,7 +764,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(record);
+                Memory.ReleaseComObject(record);
             }
             return UserPrinter;
         }
@@ -817,7 +817,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(record);
+                Memory.ReleaseComObject(record);
             }
             return WebAddress;
         }

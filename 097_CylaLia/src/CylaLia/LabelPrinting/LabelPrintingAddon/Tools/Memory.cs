@@ -17,12 +17,12 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon.Tools
             var val = fld.Value.ToString();
             // The Field wrapper is released right after its value is copied to a string, so the
             // returned text does not depend on it.
-            Marshal.ReleaseComObject(fld);
+            ReleaseComObject(fld);
             return val;
         }
         public static void ReleaseComObject(object ComObject)
         {
-            if (ComObject != null)
+            if (ComObject != null && Marshal.IsComObject(ComObject))
             {
                 Marshal.ReleaseComObject(ComObject);
                 Marshal.FinalReleaseComObject(ComObject);
@@ -35,7 +35,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon.Tools
         {
             for (var i = 0; i < ComObject.Length; i++)
             {
-                if (ComObject[i] != null)
+                if (ComObject[i] != null && Marshal.IsComObject(ComObject[i]))
                 {
                     Marshal.ReleaseComObject(ComObject[i]);
                     Marshal.FinalReleaseComObject(ComObject[i]);
