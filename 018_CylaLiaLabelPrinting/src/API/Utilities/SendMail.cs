@@ -36,7 +36,7 @@ namespace CylaLia.LabelPrinting.API.Utilities
             SmtpClient client = new SmtpClient
             {
                 Host = emailAccount.Server,
-                Port = short.Parse(emailAccount.ServerPort),
+                Port = int.Parse(emailAccount.ServerPort),
                 EnableSsl = (emailAccount.EnableSsl == "Y"),
                 DeliveryMethod = SmtpDeliveryMethod.Network,
                 Credentials = new NetworkCredential(fromAddress.Address, fromPassword),
