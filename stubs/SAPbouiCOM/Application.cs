@@ -58,6 +58,7 @@ namespace SAPbouiCOM
             Forms = new Forms(this);
             Menus = new Menus(this, null);
             StatusBar = new StatusBar();
+            StartUserInput();
         }
 
         public Company Company { get; }
@@ -78,6 +79,7 @@ namespace SAPbouiCOM
 
         public int MessageBox(string Text, int DefaultBtn = 1, string Btn1Caption = "Ok", string Btn2Caption = "", string Btn3Caption = "")
         {
+            Show("message " + Text);
             return DefaultBtn;
         }
 
@@ -175,6 +177,7 @@ namespace SAPbouiCOM
 
         public void SetText(string Text, BoMessageTime Seconds = BoMessageTime.bmt_Short, BoStatusBarMessageType Type = BoStatusBarMessageType.smt_Error)
         {
+            Application.Show("status " + Type + " " + Text);
         }
 
         public ProgressBar CreateProgressBar(string Text, int Maximum, bool Stoppable)

@@ -82,8 +82,9 @@ namespace SAPbouiCOM
 
         public IEnumerator GetEnumerator() { return _forms.ToList().GetEnumerator(); }
 
-        /// <summary>Opens a form of the type: the load event goes to the add-on, then the form is shown.</summary>
-        private Form Open(string type, string uid)
+        /// <summary>Opens a form of the type (the client's own forms get their items and data by setup): the load
+        /// event goes to the add-on, then the form is shown.</summary>
+        internal Form Open(string type, string uid, Action<Form> setup = null)
         {
             if (_forms.Any(f => f.UniqueID == uid))
                 throw new System.Runtime.InteropServices.COMException("Form - Already exists  [66000-11]", -7020);
@@ -91,6 +92,7 @@ namespace SAPbouiCOM
             _forms.ForEach(f => f.Selected = false);
             _forms.Add(form);
             form.Selected = true;
+            setup?.Invoke(form);
             form.Raise(BoEventTypes.et_FORM_LOAD, "");
             return form;
         }
