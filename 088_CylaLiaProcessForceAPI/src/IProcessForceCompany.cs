@@ -1,3 +1,4 @@
+using CylaLia.ProcessForce.API.Configuration.Label;
 namespace CylaLia.ProcessForce.API
 {
     using CylaLia.Core.Exceptions;
@@ -150,14 +151,14 @@ namespace CylaLia.ProcessForce.API
         /// </summary>
         /// <param name="documentType">Type of needed ProcessForce object.</param>
         /// <returns>Generated ProcessForce object.</returns>
-        object CreatePFObject(ObjectTypes documentType);
+        dynamic CreatePFObject(ObjectTypes documentType);
 
         /// <summary>
         /// Generates ProcessForce action based on type.
         /// </summary>
         /// <param name="actionType">Type of needed ProcessForce action.</param>
         /// <returns>Generated ProcessForce action.</returns>
-        object CreatePFAction(ActionType actionType);
+        dynamic CreatePFAction(ActionType actionType);
 
         /// <summary>
         /// Generate Batch Number based on CylaLia Number Generation (CNG) for Manufacturing Orders, Goods Issue Based on Production Issue and Goods Receipt Based on Production Receipt.

@@ -1,6 +1,6 @@
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Setup.UDO;
-using static CylaLia.Core.UI.Tools.Converters.DoubleConverter;
+using CylaLia.Core.UI.Tools.Converters;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;
 using System;

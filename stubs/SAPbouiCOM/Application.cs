@@ -234,5 +234,15 @@ namespace SAPbouiCOM
         }
 
         public void LoadBatchActions(string XmlStr) { LoadBatchActions(ref XmlStr); }
+
+        /// <summary>
+        /// Opens the form of a system object (its form type is the object type) or of a user-defined
+        /// object (its form type is the UDO's code).
+        /// </summary>
+        public Form OpenForm(BoFormObjectEnum sysObjectType, string bstrUDOObjectType, string bstrObjectKey)
+        {
+            string type = sysObjectType == BoFormObjectEnum.fo_UserDefinedObject ? bstrUDOObjectType : ((int)sysObjectType).ToString();
+            return Forms.AddEx(new FormCreationParams { FormType = type });
+        }
     }
 }

@@ -108,6 +108,11 @@ namespace SAPbouiCOM
         public IEnumerator GetEnumerator() { throw NotOffered("GetEnumerator"); }
     }
 
+    public partial class Columns : IEnumerable
+    {
+        public IEnumerator GetEnumerator() { throw NotOffered("GetEnumerator"); }
+    }
+
     public partial class DBDataSource
     {
         public string GetAsXML() { throw NotOffered("GetAsXML"); }

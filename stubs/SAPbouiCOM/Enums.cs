@@ -783,4 +783,16 @@ namespace SAPbouiCOM {
         co_CONTAIN = 7, co_NOT_CONTAIN = 8, co_START = 9, co_END = 10, co_BETWEEN = 11,
         co_IS_NULL = 13, co_NOT_NULL = 14,
     }
+
+    /// <summary>The system object whose form Application.OpenForm opens (the values are the object types).</summary>
+    public enum BoFormObjectEnum
+    {
+        fo_None = -1, fo_UserDefinedObject = 0, fo_GLAccounts = 1, fo_BusinessPartner = 2, fo_Items = 4,
+        fo_Deposit = 25, fo_JournalVoucher = 28, fo_JournalPosting = 30, fo_ContactWithCustAndVend = 33,
+        fo_RecurringTransactions = 34, fo_PaymentTermsTypes = 40, fo_SalesEmployee = 53, fo_TransactionTemplates = 55,
+        fo_CheckForPayment = 57, fo_GoodsReceipt = 59, fo_GoodsIssue = 60, fo_LoadingFactors = 62, fo_ProjectCodes = 63,
+        fo_Warehouses = 64, fo_ProductTree = 66, fo_ImportFile = 69, fo_DueDates = 71, fo_UserDefaults = 93,
+        fo_SalesOpportunity = 97, fo_FinancePeriod = 111, fo_ConfirmationLevel = 120, fo_ConfirmationTemplates = 121,
+        fo_SalesTaxCodes = 128,
+    }
 }

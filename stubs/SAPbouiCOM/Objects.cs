@@ -404,7 +404,7 @@ namespace SAPbouiCOM
     {
         public bool AffectsFormMode { get; set; }
         public int BackColor { get; set; }
-        public void Click(int rowIndex, bool doubleClick=false, int ModifiersMask=0) { throw NotOffered("Click"); }
+        public void Click(int rowIndex = -1, bool doubleClick=false, int ModifiersMask=0) { throw NotOffered("Click"); }
         public string Description { get; set; }
         public bool Editable { get; set; }
         public int FontSize { get; set; }
@@ -428,6 +428,7 @@ namespace SAPbouiCOM
     {
         public void Collapse(int rowIndex) { throw NotOffered("Collapse"); }
         public void CollapseAll() { throw NotOffered("CollapseAll"); }
+        public int Count { get; set; }
         public void Expand(int rowIndex) { throw NotOffered("Expand"); }
         public void ExpandAll() { throw NotOffered("ExpandAll"); }
         public int GetParent(int rowIndex) { throw NotOffered("GetParent"); }

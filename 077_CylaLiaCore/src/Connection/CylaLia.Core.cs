@@ -109,6 +109,7 @@ namespace CylaLia.Core.DI.Database.Bulk
         /// KeepIdentity | TableLock gives 3. Default is 0, so it means no option is set.
         /// </summary>
         UseInternalTransaction = 4 ,
+        KeepNulls = 8,
     }
 }
 namespace CylaLia.Core.DI.Queries

@@ -246,7 +246,7 @@ namespace CylaLia.ProcessForce.API.Actions
             // document type lacked a table, updateQuery stays empty and an empty command is still
             // sent.
             using (var recordSet = new QueryManager() {
-                CommandText = ConnectionHolder.DbType == DatabaseType.HANA ? string.Format("DO BEGIN {0} END;", updateQuery) : updateQuery
+                CommandText = ConnectionHolder.DbType == DatabaseType.Hana ? string.Format("DO BEGIN {0} END;", updateQuery) : updateQuery
             }.Execute(Token))
             {
 

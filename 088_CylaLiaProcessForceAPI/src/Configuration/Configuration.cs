@@ -182,7 +182,7 @@ namespace CylaLia.ProcessForce.API.Configuration
                 // The getter does not use the value loaded from U_DfltProd. It runs a query for
                 // the current user's signature on every read. UpdateConfiguration reads through
                 // this getter, so the queried result is what it writes back to U_DfltProd.
-                return Query.Queries.IsStandardProductionEnabledSettingFromThreeLevels(Token,
+                return CylaLia.Core.DI.Queries.Query.Queries.IsStandardProductionEnabledSettingFromThreeLevels(Token,
                     ConnectionHolder.GetCompany(Token).UserSignature);
             }
             set { isSapProdMenuEnabled = value; }

@@ -51,7 +51,7 @@ namespace CylaLia.ProcessForce.API.Configuration
                         return _configurations[token];
                     }
 
-                    IConfiguration c = new Backend.Configuration(token);
+                    IConfiguration c = new API.Configuration.Configuration(token);
                     _configurations[token] = c;
                     return c;
                 }

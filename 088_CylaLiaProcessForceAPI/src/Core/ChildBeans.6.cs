@@ -13,6 +13,11 @@ namespace CylaLia.ProcessForce.API.Core
     internal partial class ChildBeans : IUDOChildBean, IAdvancedUDOChildBean
     {
         /// <summary>
+        /// The "nil" marker is written without a namespace, as the readers (UDOBean.16) look it up.
+        /// </summary>
+        private static readonly XNamespace Ns = XNamespace.None;
+
+        /// <summary>
         /// Builds one element named elemname with a child per property in propstoinsert, in array
         /// order, then one child per UDF name; property values are read from this instance.
         /// </summary>

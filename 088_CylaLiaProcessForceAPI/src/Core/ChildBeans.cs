@@ -59,20 +59,13 @@ namespace CylaLia.ProcessForce.API.Core
         /// Wskazuje na wiersz Master. Np. dla waków zwraca wiersz Embedded Operation
         /// </summary>
         public ChildBeans MasterBean => this.MasterChild ? this : this.masterBean;
-        delegate void BeforeRowDeleted(object sender);
         BeforeRowDeleted beforeDeleteRowHandlers;
-        delegate void RowDeleted(object sender);
         RowDeleted rowDeleted;
         public virtual void Clean()
         {
             FieldDictionary.Clean();
         }
 
-        /// <summary>
-        /// Delegat dodanie wiersza do kolekcji
-        /// </summary>
-        /// <param name="sender"></param>
-        delegate void RowAddedDelegate(object sender);
         private IUDOBean _baseUdo;
 
         public bool RowAddedToCollection;
@@ -89,7 +82,7 @@ namespace CylaLia.ProcessForce.API.Core
 		/// Works only under the NewMechanism path. An unknown field name throws
 		/// KeyNotFoundException instead of adding a field.
 		/// </summary>
-		public object this[string propName]
+		public dynamic this[string propName]
 		{
 			get
 			{

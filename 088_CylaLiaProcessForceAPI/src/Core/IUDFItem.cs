@@ -10,9 +10,9 @@ namespace CylaLia.ProcessForce.API.Core
         bool HasValidValues { get; }
         string Description { get; }
         string Name { get; }
-        object DefaultValue { get; }
+        dynamic DefaultValue { get; }
         Type GetValueType();
         bool IsTime { get; }
-        object Value { get; set; }
+        dynamic Value { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace CylaLia.ProcessForce.API.Core
     /// </summary>
     public interface IUDOChildBean
     {
-        object this[string propName] { get; set; }
+        dynamic this[string propName] { get; set; }
 
         [AppEnginePropertyIgnore]
         int Count { get; }

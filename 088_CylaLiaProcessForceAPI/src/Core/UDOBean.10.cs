@@ -30,7 +30,7 @@ namespace CylaLia.ProcessForce.API.Core {
                     () => {
                         API.PrintLabels.LabelsGlobalSettings labelsGlobalSettings = LabelsGlobalSettings.getInstance(Token);
                         if (labelsGlobalSettings.Connected) {
-                            API.PrintLabels.Data.PrintLabelsRequest data = labelsGlobalSettings.getData(Token, objType, docEntry, action);
+                            API.PrintLabels.PrintRequestResolver data = labelsGlobalSettings.getData(Token, objType, docEntry, action);
                             data.Send(labelEmplID, labelPrinter, labelRequester, Token);
                         }
                     }

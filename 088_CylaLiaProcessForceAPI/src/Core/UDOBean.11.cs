@@ -111,7 +111,7 @@ namespace CylaLia.ProcessForce.API.Core
             }
             RaiseEvents = true;
 
-            if (DocumentType == UDOTypes.udt_Document)
+            if (DocumentType == UDOTypes.Document)
             {
                 codeGenerator = new CodeGenerator(TableName);
             }

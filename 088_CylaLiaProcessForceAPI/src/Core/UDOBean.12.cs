@@ -69,15 +69,15 @@ namespace CylaLia.ProcessForce.API.Core
                     // non-positive key counts as no insert.
                     if ((this.DocumentType == UDOTypes.Document) && this.addedKey != null && this.addedKey > 0)
                     {
-                        action = ActionEnum.SendOnAdd;
+                        action = ActionEnum.Add;
                     }
-                    else if ((this.DocumentType == UDOTypes.Manual) && !string.IsNullOrEmpty(this.addedKey))
+                    else if ((this.DocumentType == UDOTypes.MasterData) && !string.IsNullOrEmpty(this.addedKey))
                     {
-                        action = ActionEnum.SendOnAdd;
+                        action = ActionEnum.Add;
                     }
                     else
                     {
-                        action = ActionEnum.SendOnEvent;
+                        action = ActionEnum.OnChange;
                     }
 
                     this.HandlePrintRequest(this.UDOCode, this.UDOCode, Convert.ToString(getDocEntry()), action);

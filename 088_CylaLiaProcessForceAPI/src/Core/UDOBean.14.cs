@@ -63,7 +63,7 @@ namespace CylaLia.ProcessForce.API.Core
                         count++;
                     }
             }
-            if (DocumentType == UDOTypes.cptResource)
+            if (DocumentType == UDOTypes.MasterData)
             {
                 // Keeps the Code as loaded for resources.
                 originalCode = FieldDictionary["Code"].Value;

@@ -8,9 +8,7 @@ using CylaLia.ProcessForce.API.Core.Structures;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;
 using SAPbouiCOM;
-using Attribute = CylaLia.ProcessForce.API.Core.Structures.Attribute;
 using Convert = System.Convert;
-using Field = CylaLia.ProcessForce.API.Core.Structures.Field;
 
 namespace CylaLia.ProcessForce.API.Core
 {

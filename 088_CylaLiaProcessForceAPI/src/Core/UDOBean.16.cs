@@ -275,7 +275,7 @@ namespace CylaLia.ProcessForce.API.Core
         {
           
             if (ConnectionHolder.InTransaction(Token)) return false;
-            if (CylaLia.Core.DI.Database.DataLayer.GetLayerState(Token) != DataLayerState.Normal) return false;
+            if (CylaLia.Core.DI.Database.DataLayer.GetLayerState(Token) != DataLayerState.Connected) return false;
             return true;
         }
 

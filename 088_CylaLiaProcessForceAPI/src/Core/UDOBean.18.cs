@@ -356,7 +356,7 @@ namespace CylaLia.ProcessForce.API.Core
         /// </summary>
         private void SetValue(string fieldName,string v)
         {
-           IBaseProp UDF = this.UDFItems.Item(fieldName);
+           IUDFItem UDF = this.UDFItems.Item(fieldName);
             UDFItem ita = (UDFItem)UDF;
             if (ita.GetValueType() == typeof(int))
             {

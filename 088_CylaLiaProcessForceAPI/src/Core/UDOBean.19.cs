@@ -52,7 +52,7 @@ namespace CylaLia.ProcessForce.API.Core
             else LoadFromFormNew(frm);
         }
 
-        public virtual void LoadFromForm(Form frm, string[] itemstoLoad)
+        public virtual void LoadFromForm(Form frm, params string[] itemstoLoad)
         {
             LoadedFromUI = true;
             if (!frm.BusinessObject.Type.Equals(this.UDOCode))
@@ -96,10 +96,10 @@ namespace CylaLia.ProcessForce.API.Core
                     if (MatrixInformation != null && MatrixInformation.ContainsKey(frm.TypeEx))
                     {
                         if (MatrixInformation[frm.TypeEx].Contains(kvp.Value))
-                            mx = formItems.Item(kvp.Value).Specific;
+                            mx = formItems.Item(kvp.Value).Specific as CylaLia.Core.UI.Disposable.Controls.DisposableMatrix;
                     }
                     else
-                        mx = formItems.Item(kvp.Value).Specific;
+                        mx = formItems.Item(kvp.Value).Specific as CylaLia.Core.UI.Disposable.Controls.DisposableMatrix;
                 }
                 catch
                 { }

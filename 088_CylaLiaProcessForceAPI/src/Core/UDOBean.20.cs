@@ -154,7 +154,7 @@ namespace CylaLia.ProcessForce.API.Core
             var Items = frm.Items;
             // Add mode on the form maps to adding the document; any other mode is treated as an
             // update.
-            SupportedMethod = frm.Mode == SAPbouiCOM.BoFormMode.fm_ADD_MODE ? SupporteMethod.AddMode : SupporteMethod.UpdateMode;
+            SupportedMethod = frm.Mode == SAPbouiCOM.BoFormMode.fm_ADD_MODE ? SupporteMethod.Add : SupporteMethod.Update;
 
             var source = frm.DataSources.DBDataSources;
             SAPbouiCOM.DBDataSource tableSource;

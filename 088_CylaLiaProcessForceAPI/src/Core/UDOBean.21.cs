@@ -243,7 +243,7 @@ namespace CylaLia.ProcessForce.API.Core
                             System.Threading.Monitor.Enter(obj1, ref flag2);
                             if ((items).Item(child.Value).Type == SAPbouiCOM.BoFormItemTypes.it_MATRIX)
                             {
-                                disposableMatrix = (items).Item(child.Value).Specific;
+                                disposableMatrix = (items).Item(child.Value).Specific as CylaLia.Core.UI.Disposable.Controls.DisposableMatrix;
                             }
                         }
                         finally

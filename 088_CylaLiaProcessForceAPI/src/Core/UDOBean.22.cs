@@ -66,7 +66,7 @@ namespace CylaLia.ProcessForce.API.Core
                         {
                             if (item.PropertyType == typeof(double))
                             {
-                                double _value = value.Convert();
+                                double _value = CylaLia.Core.UI.Tools.Converters.DoubleConverter.Converter.Convert(value);
                                 item.SetValue(this, _value, null);
                             }
                             else if (item.PropertyType == typeof(DateTime))
@@ -167,7 +167,7 @@ namespace CylaLia.ProcessForce.API.Core
                         }
                         else if (item.GetValueType() == typeof(double))
                         {
-                            double d = value.Convert();
+                            double d = CylaLia.Core.UI.Tools.Converters.DoubleConverter.Converter.Convert(value);
                             item.Value = d;
                         }
                         else if (item.GetValueType() == typeof(string))
@@ -293,7 +293,7 @@ namespace CylaLia.ProcessForce.API.Core
                             {
                                 if (cItem.PropertyType == typeof(double))
                                 {
-                                    double _value = value.Convert();
+                                    double _value = CylaLia.Core.UI.Tools.Converters.DoubleConverter.Converter.Convert(value);
                                     cItem.SetValue(_bclone, _value, null);
                                 }
                                 else if (cItem.PropertyType == typeof(DateTime))
@@ -371,7 +371,7 @@ namespace CylaLia.ProcessForce.API.Core
                             }
                             else if (cItem.GetValueType() == typeof(double))
                             {
-                                double d = value.Convert();
+                                double d = CylaLia.Core.UI.Tools.Converters.DoubleConverter.Converter.Convert(value);
                                 cItem.Value = d;
                             }
                             else if (cItem.GetValueType() == typeof(string))

@@ -262,7 +262,7 @@ namespace CylaLia.ProcessForce.API.Core
                         }
 
 
-                        foreach (var item in (actual_line_dataset as ChildBeans)._UDFItems.Items)
+                        foreach (var item in ((UDFItems)(actual_line_dataset as ChildBeans)._UDFItems).Items)
                         {
                             UDFItem theAttribute = (UDFItem)item.Value;
                             string val = lines.GetValue(theAttribute.Name, i).Trim();

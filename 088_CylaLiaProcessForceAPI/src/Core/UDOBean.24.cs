@@ -186,7 +186,7 @@ namespace CylaLia.ProcessForce.API.Core
                     {
                         if (MatrixInformation[form.TypeEx].Contains(po.Key))
                         {
-                            disposableMatrix = form.Items.Item(po.Key).Specific;
+                            disposableMatrix = form.Items.Item(po.Key).Specific as DisposableMatrix;
                             extendedMatrix = true;
                         }
                         else
@@ -197,7 +197,7 @@ namespace CylaLia.ProcessForce.API.Core
                     }
                     else
                     {
-                        disposableMatrix = form.Items.Item(po.Key).Specific;
+                        disposableMatrix = form.Items.Item(po.Key).Specific as DisposableMatrix;
                         extendedMatrix = true;
                     }
 

@@ -115,8 +115,8 @@ namespace CylaLia.ProcessForce.API.Core
             // When empty rows are removed, lines still flagged new are left out of the row order.
             if (DELETEROWS)
             {
-                childs = item.Value.Childs.Where(p => p.FieldDictionary.DataManager.NewRow == false).ToList();
-                foreach (var ch in item.Value.Childs.Where(p => p.FieldDictionary.DataManager.NewRow == true))
+                childs = item.Value.Childs.Where(p => ((ChildBeans)p).FieldDictionary.DataManager.NewRow == false).ToList();
+                foreach (ChildBeans ch in item.Value.Childs.Where(p => ((ChildBeans)p).FieldDictionary.DataManager.NewRow == true))
                 {
                     ch.FieldDictionary.DataManager.NewRow = true;
                 }
@@ -148,7 +148,7 @@ namespace CylaLia.ProcessForce.API.Core
 
             if (DELETEROWS)
             {
-                var NEWROWS = item.Value.Childs.Where(p => p.FieldDictionary.DataManager.NewRow == true).Select(p => p.FieldDictionary.DataManager.RowIndex)
+                var NEWROWS = item.Value.Childs.Where(p => ((ChildBeans)p).FieldDictionary.DataManager.NewRow == true).Select(p => ((ChildBeans)p).FieldDictionary.DataManager.RowIndex)
                     .ToArray();
             }
 
@@ -166,7 +166,7 @@ namespace CylaLia.ProcessForce.API.Core
             }
 
             // Only new lines are written. Existing matrix rows are left as they are.
-            foreach (ChildBeans ch in item.Value.Childs.Where(p => p.FieldDictionary.DataManager.NewRow))
+            foreach (ChildBeans ch in item.Value.Childs.Where(p => ((ChildBeans)p).FieldDictionary.DataManager.NewRow))
             {
                 // A row index equal to the row count means the row does not exist yet, so it is
                 // appended.
@@ -240,8 +240,8 @@ namespace CylaLia.ProcessForce.API.Core
 
             if (DELETEROWS)
             {
-                childs = item.Value.Childs.Where(p => p.FieldDictionary.DataManager.NewRow == false).ToList();
-                foreach (var ch in item.Value.Childs.Where(p => p.FieldDictionary.DataManager.NewRow == true))
+                childs = item.Value.Childs.Where(p => ((ChildBeans)p).FieldDictionary.DataManager.NewRow == false).ToList();
+                foreach (ChildBeans ch in item.Value.Childs.Where(p => ((ChildBeans)p).FieldDictionary.DataManager.NewRow == true))
                 {
                     ch.FieldDictionary.DataManager.NewRow = true;
                 }
@@ -267,7 +267,7 @@ namespace CylaLia.ProcessForce.API.Core
 
             if (DELETEROWS)
             {
-                var NEWROWS = item.Value.Childs.Where(p => p.FieldDictionary.DataManager.NewRow == true).Select(p => p.FieldDictionary.DataManager.RowIndex)
+                var NEWROWS = item.Value.Childs.Where(p => ((ChildBeans)p).FieldDictionary.DataManager.NewRow == true).Select(p => ((ChildBeans)p).FieldDictionary.DataManager.RowIndex)
                     .ToArray();
             }
 
@@ -282,7 +282,7 @@ namespace CylaLia.ProcessForce.API.Core
                 }
             }
 
-            foreach (ChildBeans ch in item.Value.Childs.Where(p => p.FieldDictionary.DataManager.NewRow))
+            foreach (ChildBeans ch in item.Value.Childs.Where(p => ((ChildBeans)p).FieldDictionary.DataManager.NewRow))
             {
                 if (matrix != null && matrix != null &&
                     matrix.RowCount == ch.FieldDictionary.DataManager.RowIndex)

@@ -119,7 +119,7 @@ namespace CylaLia.ProcessForce.API.Core
 					// MinValue, so they skip the empty-date rule.
 					if(((UDFItem)item).time)
 					{
-						headerDataSource.SetValue(item.Name, 0, TimeType.StaticConvertToInt(gDat));
+						headerDataSource.SetValue(item.Name, 0, TimeType.StaticConvertToInt(gDat).ToString());
 					}
 					else
 					{
@@ -313,7 +313,7 @@ namespace CylaLia.ProcessForce.API.Core
 
 							if (((UDFItem)item1).time)
 							{
-								childSource.SetValue(item1.Name, rowPosition, TimeType.StaticConvertToInt(gDat));
+								childSource.SetValue(item1.Name, rowPosition, TimeType.StaticConvertToInt(gDat).ToString());
 							}
 							else
 							{

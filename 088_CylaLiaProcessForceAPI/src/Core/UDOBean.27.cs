@@ -24,7 +24,7 @@ namespace CylaLia.ProcessForce.API.Core
         {
             SAPbouiCOM.Form frm2 = frm;
             DateTime now = DateTime.Now;
-            SAPbouiCOM.DBDataSource dBDataSource = frm2.DataSources.DBDataSources.Item("@" + base.TableName);
+            SAPbouiCOM.DBDataSource dBDataSource = frm2.DataSources.DBDataSources.Item("@" + this.TableName);
             // Each iteration writes a different header field on record 0 of the main data source.
             Parallel.For(0, this.udoinformation.usedProperties.Count, delegate (int i)
             {
@@ -109,7 +109,7 @@ namespace CylaLia.ProcessForce.API.Core
                     DateTime d = (udfI.Value == null ? DateTime.MinValue : udfI.Value);
                     if (((UDFItem)udfI).time)
                     {
-                        dBDataSource.SetValue(udfI.Name, 0, TimeType.StaticConvertToInt(d));
+                        dBDataSource.SetValue(udfI.Name, 0, TimeType.StaticConvertToInt(d).ToString());
                     }
                     else
                     {
@@ -310,7 +310,7 @@ namespace CylaLia.ProcessForce.API.Core
                                 DateTime d = (iudfitem.Value == null ? DateTime.MinValue : iudfitem.Value);
                                 if (((UDFItem)iudfitem).time)
                                 {
-                                    childDataSource.SetValue(iudfitem.Name, GridLine, TimeType.StaticConvertToInt(d));
+                                    childDataSource.SetValue(iudfitem.Name, GridLine, TimeType.StaticConvertToInt(d).ToString());
                                 }
                                 else if (d.Year == 1 || d == DateTime.MinValue || d == DateTime.MaxValue)
                                 {

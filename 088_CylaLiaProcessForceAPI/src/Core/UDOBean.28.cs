@@ -123,7 +123,7 @@ namespace CylaLia.ProcessForce.API.Core
                     {
                         DateTime v = item.Value;
                         if ((item as UDFItem).time)
-                            headerDataSource.SetValue(item.Name, 0, TimeType.StaticConvertToInt(v));
+                            headerDataSource.SetValue(item.Name, 0, TimeType.StaticConvertToInt(v).ToString());
                         else if (v.Year == 1 || v == DateTime.MinValue || v == DateTime.MaxValue)
                             headerDataSource.SetValue(item.Name, 0, "");
                         else
@@ -306,7 +306,7 @@ namespace CylaLia.ProcessForce.API.Core
                                 {
                                     DateTime v = item1.Value;
                                     if ((item1 as UDFItem).time)
-                                        dbChildDataSource.SetValue(item1.Name, count, TimeType.StaticConvertToInt(v));
+                                        dbChildDataSource.SetValue(item1.Name, count, TimeType.StaticConvertToInt(v).ToString());
                                     else
                                    if (v.Year == 1 || v == DateTime.MinValue || v == DateTime.MaxValue)
                                         dbChildDataSource.SetValue(item1.Name, count, "");

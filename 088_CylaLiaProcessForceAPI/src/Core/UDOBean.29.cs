@@ -12,7 +12,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using form = SAPbouiCOM.Form;
-using DateTimeType = CylaLia.Core.DI.Attributes.DateTimeType;
 using EnumType = CylaLia.Core.DI.Attributes.EnumType;
 using TimeType = CylaLia.Core.DI.Attributes.TimeType;
 

@@ -218,12 +218,12 @@ namespace CylaLia.ProcessForce.API.Core
                     {
                         if (childList.Childs[index].IsRowFilled())
                         {
-                            WrapperElement.Add(childList.Childs[index].GetXML(columnsChild, tableChild.Key));
+                            WrapperElement.Add(((ChildBeans)childList.Childs[index]).GetXML(columnsChild, tableChild.Key));
                         }
                     }
                     else
                     {
-                        WrapperElement.Add(childList.Childs[index].GetXML(columnsChild, tableChild.Key));
+                        WrapperElement.Add(((ChildBeans)childList.Childs[index]).GetXML(columnsChild, tableChild.Key));
                     }
                 }
 

@@ -198,7 +198,7 @@ namespace CylaLia.ProcessForce.API.Core
        
 
 
-        public object GetLastObjectCode()
+        public dynamic GetLastObjectCode()
         {
             try
             {
@@ -210,7 +210,7 @@ namespace CylaLia.ProcessForce.API.Core
                 throw;
             }
         }
-        public object GetLastObjectCodeInternal()
+        public dynamic GetLastObjectCodeInternal()
         {
             try
             {

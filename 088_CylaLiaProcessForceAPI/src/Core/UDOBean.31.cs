@@ -4,6 +4,7 @@ using SAPbobsCOM;
 using System;
 using System.Collections.Generic;
 using CylaLia.ProcessForce.API.Core.InternalShema;
+using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Core
 {
@@ -116,7 +117,7 @@ namespace CylaLia.ProcessForce.API.Core
                     string udoCode = (UDOCode ?? string.Empty).Replace("'", "''");
                     // The call syntax depends on the database: MsSql uses EXEC, while the other
                     // branch uses CALL with a quoted procedure name.
-                    if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.MsSql)
+                    if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.SQL)
                         sql = string.Format("EXEC CT_PF_UpdateUDOChildLineId '{0}',{1}", udoCode, this.getDocEntry());
                     else
                         sql = string.Format("CALL \"CT_PF_UpdateUDOChildLineId\" ('{0}', {1});", udoCode, this.getDocEntry());

@@ -10,7 +10,6 @@ using SAPbouiCOM;
 using SAPbobsCOM;
 using DataTable = System.Data.DataTable;
 using Form = SAPbouiCOM.Form;
-using XMLForms = CylaLia.BaseLayer.XML.XMLForms;
 using CylaLia.Core;
 using CylaLia.Core.UI;
 using CylaLia.Core.UI.Disposable;

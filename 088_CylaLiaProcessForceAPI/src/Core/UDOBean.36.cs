@@ -13,7 +13,7 @@ namespace CylaLia.ProcessForce.API.Core
         /// Indexer reads or writes a property by its name as a string, so a misspelled name is
         /// caught only at run time.
         /// </summary>
-        object this[string propName] { get; set; }
+        dynamic this[string propName] { get; set; }
         [AppEnginePropertyIgnore]
         string ErrorDescription { get; }
         void Clean();
@@ -28,7 +28,7 @@ namespace CylaLia.ProcessForce.API.Core
         /// <summary>
         /// Returns object because the key type depends on the UDO.
         /// </summary>
-        object GetLastObjectCode();
+        dynamic GetLastObjectCode();
         string UdoTableName { get; }
         string UdoLogTableName { get; }
 
@@ -57,7 +57,7 @@ namespace CylaLia.ProcessForce.API.Core
         void LoadToFormAfterLoad(SAPbouiCOM.Form frm);
         void LoadFromForm(SAPbouiCOM.Form frm);
         void LoadFromForm(SAPbouiCOM.Form frm, bool ForceGetAllFields);
-        void LoadFromForm(SAPbouiCOM.Form frm, string[] itemsToLoad);
+        void LoadFromForm(SAPbouiCOM.Form frm, params string[] itemsToLoad);
         void LoadToForm(SAPbouiCOM.Form frm);
         void LoadToForm(SAPbouiCOM.Form frm, string[] itemsToLoad);
         void LoadToForm(SAPbouiCOM.Form frm, string[] itemsToLoad, bool LoadOnlyUpdatedRows);

@@ -43,7 +43,7 @@ namespace CylaLia.ProcessForce.API.Core
             remove { rowAddedHandler -= value; }
         }
 
-        public object this[string propName]
+        public dynamic this[string propName]
         {
             get
             {

@@ -1,8 +1,6 @@
 using System;
 using CylaLia.Core.DI;
 using CylaLia.ProcessForce.API.Exceptions;
-using PFCoreMain = CylaLia.ProcessForce.API.PFCore;
-using static CylaLia.ProcessForce.API.Core.Utils.APIMappings;
 using CylaLia.ProcessForce.API.Core.Structures;
 using PostSharp.Patterns.Diagnostics;
 

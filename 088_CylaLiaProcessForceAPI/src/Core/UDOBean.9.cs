@@ -2,7 +2,6 @@ using System;
 using CylaLia.Core.UI;
 using SAPbouiCOM;
 using CylaLia.Core.DI;
-using PriceTypeEnum = CylaLia.ProcessForce.API.Globals.PriceTypeEnum;
 using CylaLia.Core.Exceptions;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Aspects;

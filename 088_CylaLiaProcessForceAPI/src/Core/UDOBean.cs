@@ -14,8 +14,6 @@ namespace CylaLia.ProcessForce.API.Core
     using CylaLia.BaseLayer.Connection;
     using CylaLia.BaseLayer.Connection.Transactions;
     using System.Security.Policy;
-    using INavigationPaneState = API.UDO.INavigationPaneState;
-    using DocumentNavigationPaneState = API.UDO.DocumentNavigationPaneState;
 
     internal abstract partial class UDOBean : IUDOBean, IDisposable, IAdvancedUDOBean, UIUDOBean
     {
@@ -28,7 +26,7 @@ namespace CylaLia.ProcessForce.API.Core
         private TransactiionContext _tcontext;
         private SupporteMethod? _originalSupportedMethod;
         protected List<BulkTransactionAction> _bulkHanlders;
-        private NLog.Logger _timeLogger;
+        private static readonly NLog.Logger _timeLogger = NLog.LogManager.GetLogger("UDOBean");
         public bool ChangingFromUdo;
         protected bool FirstLoad;
         internal bool DIMode;
@@ -46,7 +44,7 @@ namespace CylaLia.ProcessForce.API.Core
         internal SupporteMethod SupportedMethod;
         public bool RaiseEvents;
         public Dictionary<string, string> List_DynamicFields;
-        public List<CylaLia.ProcessForce.API.Core.Structures.UDSDeclaration> UDSDeclaration;
+        public List<CylaLia.ProcessForce.API.Core.Structures.UDSDeclaration> UDSDeclaration = new List<CylaLia.ProcessForce.API.Core.Structures.UDSDeclaration>();
         public string TableName;
         public string UDOCode;
         public SAPbobsCOM.GeneralData SAPdata;
@@ -58,14 +56,13 @@ namespace CylaLia.ProcessForce.API.Core
         protected string _Error;
         protected bool InTransactionBeforeAddUpdate;
         internal UDOInfo udoinformation;
-        public UDOTypes DocumentType;
         protected IUDFItems _IUDFItems;
         private CylaLia.ProcessForce.API.Core.Structures.PropertyChangedEventHandler propertyChangedHandler;
         private CylaLia.ProcessForce.API.Core.Structures.PropertyChangingEventHandler propertyChangingHandler;
         internal bool BulkTransaction;
         private XDocument Xdeclaration;
         private bool _Initialized;
-        internal object addedKey;
+        internal dynamic addedKey;
         internal string xml;
         public string originalCode;
         private bool afterDataLoad;

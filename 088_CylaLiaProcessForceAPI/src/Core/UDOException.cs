@@ -21,6 +21,13 @@ namespace CylaLia.ProcessForce.API.Core
         {
             ObjectCode = udotype;
         }
+        /// <summary>
+        /// The object is named by its ProcessForce object type.
+        /// </summary>
+        public UDOException(string message, ObjectTypes objectType) : this(message, objectType.ToString())
+        {
+        }
+
         public UDOException(string message, Exception inner) : base(message, inner)
         {
 

@@ -1,9 +1,11 @@
+using CoreCalc;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CoreCalc;
 
 namespace CylaLia.ProcessForce.API.CoreCalcExtensions
 {

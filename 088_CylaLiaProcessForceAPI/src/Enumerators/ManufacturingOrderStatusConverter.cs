@@ -83,7 +83,7 @@ namespace CylaLia.ProcessForce.API.Enumerators
 
             // An empty key is returned as is, without a lookup, so null, unknown codes, "CR" and
             // "NO" all give an empty string rather than a translated name.
-            return string.IsNullOrEmpty(translationString) ? translationString : Core.Translations.Translation.GetTranslatedMessage(translationString);
+            return string.IsNullOrEmpty(translationString) ? translationString : CylaLia.Core.Translations.Translation.GetTranslatedMessage(translationString);
         }
 
         public static bool CanChangeStatus(ManufacturingOrderStatus from, ManufacturingOrderStatus to)

@@ -12,6 +12,8 @@ namespace CylaLia.ProcessForce.API.Enumerators
         Started = 2,
         OnHold = 3,
         WaitingNCMR = 4,
-        Closed = 5
+        Closed = 5,
+        // Not stored: it has no code and is written as Created.
+        Cancelled = 6
     }
 }

@@ -8,6 +8,9 @@ namespace CylaLia.ProcessForce.API.Enumerators
     {
         Costing=1,
         ItemCosting,
-        Dynamic
+        Dynamic,
+        // Evaluation of co-products and scraps at the item's standard cost or latest price.
+        Standard,
+        LatestPrice
     }
 }

@@ -18,7 +18,7 @@ namespace CylaLia.ProcessForce.API.Extensions
         /// direction taken from the document type. On any error the error is registered and an
         /// empty list is returned, never a partial one.
         /// </summary>
-        public static List<BinLocationTransfer> BinLocationTransfers(this Documents document)
+        public static List<BinLocationTransfer> BinLocationTransfers(this SAPbobsCOM.Documents document)
         {
             var BinLocationTransfers = new List<BinLocationTransfer>();
 

@@ -121,8 +121,9 @@ namespace CylaLia.ProcessForce.API.Generators
 
                 IItemDetails item = (IItemDetails) UdoFactoryClass.CreateDocument(Token, ObjectTypes.ItemDetails);
                 item.GetByItemCode(ItemCode);
-                // Item property rows with all five fields empty are skipped.
-                foreach (var itemProperty in item.Properties.Where(x => !(string.IsNullOrEmpty(x.U_PrpCode)&&string.IsNullOrEmpty(x.U_Expression)&&string.IsNullOrEmpty(x.U_RangeValueFrom)&&string.IsNullOrEmpty(x.U_RangeValueTo)&&string.IsNullOrEmpty(x.U_WordCode) )))
+                // Item property rows with no property code, no range and no word code are skipped
+                // (the expression always holds a condition, so it cannot mark a row empty).
+                foreach (var itemProperty in item.Properties.Where(x => !(string.IsNullOrEmpty(x.U_PrpCode)&&x.U_RangeValueFrom == 0&&x.U_RangeValueTo == 0&&string.IsNullOrEmpty(x.U_WordCode) )))
                 {
                     BatchDetail.Properties.U_PrpCode = itemProperty.U_PrpCode;
                     BatchDetail.Properties.U_Expression = itemProperty.U_Expression;

@@ -157,7 +157,7 @@ namespace CylaLia.ProcessForce.API.Generators
                         // A blank template selects N'', which yields an empty batch number and
                         // triggers the CT_PF_ErrorInBatchTemplate error below.
                         formula = "Select " + (string.IsNullOrWhiteSpace(formula) ? "N''" : formula);
-                        if (ConnectionHolder.DbType == DatabaseType.MSSQL)
+                        if (ConnectionHolder.DbType == DatabaseType.SQL)
                             qm.CommandText = formula;
                         else
                             qm.CommandText = formula + " FROM DUMMY";
@@ -223,7 +223,7 @@ namespace CylaLia.ProcessForce.API.Generators
                     else
                     {
                         supBatchNumber = "Select " + supBatchNumber;
-                        if (ConnectionHolder.DbType == DatabaseType.MSSQL)
+                        if (ConnectionHolder.DbType == DatabaseType.SQL)
                             qm.CommandText = supBatchNumber;
                         else
                             qm.CommandText = supBatchNumber + " FROM DUMMY";
@@ -406,7 +406,7 @@ namespace CylaLia.ProcessForce.API.Generators
                         else
                         {
                             formula = "Select " + formula;
-                            if (ConnectionHolder.DbType == DatabaseType.MSSQL)
+                            if (ConnectionHolder.DbType == DatabaseType.SQL)
                                 qm.CommandText = formula;
                             else
                                 qm.CommandText = formula + " FROM DUMMY";
@@ -471,7 +471,7 @@ namespace CylaLia.ProcessForce.API.Generators
                             supBatchNumber = "Select " + supBatchNumber;
                         }
 
-                        if (ConnectionHolder.DbType == DatabaseType.MSSQL)
+                        if (ConnectionHolder.DbType == DatabaseType.SQL)
                             qm.CommandText = supBatchNumber;
                         else
                             qm.CommandText = supBatchNumber + " FROM DUMMY";
@@ -807,7 +807,7 @@ namespace CylaLia.ProcessForce.API.Generators
                         else
                         {
                             formula = "Select " + formula;
-                            if (ConnectionHolder.DbType == DatabaseType.MSSQL)
+                            if (ConnectionHolder.DbType == DatabaseType.SQL)
                                 qm.CommandText = formula;
                             else
                                 qm.CommandText = formula + " FROM DUMMY";
@@ -874,7 +874,7 @@ namespace CylaLia.ProcessForce.API.Generators
                         else
                         {
                             supBatchNumber = "Select " + supBatchNumber;
-                            if (ConnectionHolder.DbType == DatabaseType.MSSQL)
+                            if (ConnectionHolder.DbType == DatabaseType.SQL)
                                 qm.CommandText = supBatchNumber;
                             else
                                 qm.CommandText = supBatchNumber + " FROM DUMMY";

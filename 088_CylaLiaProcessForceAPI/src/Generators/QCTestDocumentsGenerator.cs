@@ -79,9 +79,9 @@ namespace CylaLia.ProcessForce.API.Generators
             catch (Exception ex)
             {
                 ExceptionHandler.RegisterError(ex.Message, true, ex);
-                // The status bar is written only for a DiAPI connection; other connection types
+                // The status bar is written only for a UI (UIDI) connection; other connection types
                 // get only the returned Result.
-                if (ConnectionHolder.ConType == ConnectionType.DiAPI)
+                if (ConnectionHolder.ConType == ConnectionType.UIDI)
                     ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_QCT_CreatingQualityControlTestsError"), BoMessageTime.bmt_Short, BoStatusBarMessageType.smt_Error);
                 result.Add(new CylaLia.Core.Exceptions.Error(Translation.GetTranslatedMessage("CT_PF_QCTestDocumentsGeneratorCreationFailed", DocumentType, DocEntry, ex.Message)));
             }
@@ -123,7 +123,7 @@ namespace CylaLia.ProcessForce.API.Generators
                         catch (Exception ex)
                         {
                             ExceptionHandler.RegisterError(ex.Message, true, ex);
-                            if (ConnectionHolder.ConType == ConnectionType.DiAPI)
+                            if (ConnectionHolder.ConType == ConnectionType.UIDI)
                                 ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_QCT_CreatingQualityControlTestsError"), BoMessageTime.bmt_Short, BoStatusBarMessageType.smt_Error);
                             result.Add(new CylaLia.Core.Exceptions.Error(Translation.GetTranslatedMessage("CT_PF_QCTestDocumentsGeneratorCreationFailed", DocumentType, DocEntry, ex.Message)));
                         }
@@ -161,7 +161,7 @@ namespace CylaLia.ProcessForce.API.Generators
                     catch (Exception ex)
                     {
                         ExceptionHandler.RegisterError(ex.Message, true, ex);
-                        if (ConnectionHolder.ConType == ConnectionType.DiAPI)
+                        if (ConnectionHolder.ConType == ConnectionType.UIDI)
                             ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_QCT_CreatingQualityControlTestsError"), BoMessageTime.bmt_Short, BoStatusBarMessageType.smt_Error);
                     }
                 }
@@ -181,7 +181,7 @@ namespace CylaLia.ProcessForce.API.Generators
                     catch (Exception ex)
                     {
                         ExceptionHandler.RegisterError(ex.Message, true, ex);
-                        if (ConnectionHolder.ConType == ConnectionType.DiAPI)
+                        if (ConnectionHolder.ConType == ConnectionType.UIDI)
                             ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_QCT_CreatingQualityControlTestsError"), BoMessageTime.bmt_Short, BoStatusBarMessageType.smt_Error);
                     }
                 }
@@ -305,7 +305,7 @@ namespace CylaLia.ProcessForce.API.Generators
         private static CylaLia.Core.Exceptions.Result GenerateQCTtestDocumentsInternal(string Token, string DocumentType, int DocEntry, bool AutoCreateProtocolsOnly)
         {
             CylaLia.Core.Exceptions.Result result = new CylaLia.Core.Exceptions.Result();
-            bool isUI = ConnectionHolder.ConType == ConnectionType.DiAPI;
+            bool isUI = ConnectionHolder.ConType == ConnectionType.UIDI;
             // Validation order: an empty type throws, an unsupported type returns an Error, and a
             // DocEntry of zero or less throws. The database is queried only after all three pass.
             if (String.IsNullOrEmpty(DocumentType))

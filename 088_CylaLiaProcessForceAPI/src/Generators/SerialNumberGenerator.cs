@@ -222,7 +222,7 @@ namespace CylaLia.ProcessForce.API.Generators
             if (!distFormula.StartsWith("exec", System.StringComparison.InvariantCultureIgnoreCase) && !distFormula.StartsWith("execute", System.StringComparison.InvariantCultureIgnoreCase) && !distFormula.StartsWith("call", System.StringComparison.InvariantCultureIgnoreCase))
             {
                 distFormula = "Select " + distFormula;
-                if (ConnectionHolder.DbType == DatabaseType.SAPHANA)
+                if (ConnectionHolder.DbType == DatabaseType.Hana)
                 {
                     distFormula += " FROM DUMMY";
                 }
@@ -285,7 +285,7 @@ namespace CylaLia.ProcessForce.API.Generators
             {
                 manager.CommandText = manufFormula;
             }
-            else if (ConnectionHolder.DbType == DatabaseType.SQLServer)
+            else if (ConnectionHolder.DbType == DatabaseType.SQL)
             {
                 manager.CommandText = "Select " + manufFormula;
             }
@@ -344,7 +344,7 @@ namespace CylaLia.ProcessForce.API.Generators
             {
                 manager.CommandText = lotFormula;
             }
-            else if (ConnectionHolder.DbType == DatabaseType.SQLServer)
+            else if (ConnectionHolder.DbType == DatabaseType.SQL)
             {
                 manager.CommandText = "Select " + lotFormula;
             }
@@ -454,7 +454,7 @@ namespace CylaLia.ProcessForce.API.Generators
                 if (!distFormula.StartsWith("exec", System.StringComparison.InvariantCultureIgnoreCase) && !distFormula.StartsWith("execute", System.StringComparison.InvariantCultureIgnoreCase) && !distFormula.StartsWith("call", System.StringComparison.InvariantCultureIgnoreCase))
                 {
                     distFormula = "Select " + distFormula;
-                    if (ConnectionHolder.DbType == DatabaseType.SAPHANA)
+                    if (ConnectionHolder.DbType == DatabaseType.Hana)
                     {
                         distFormula += " FROM DUMMY";
                     }
@@ -495,7 +495,7 @@ namespace CylaLia.ProcessForce.API.Generators
                 {
                     manager.CommandText = manufFormula;
                 }
-                else if (ConnectionHolder.DbType == DatabaseType.SQLServer)
+                else if (ConnectionHolder.DbType == DatabaseType.SQL)
                 {
                     manager.CommandText = "Select " + manufFormula;
                 }
@@ -539,7 +539,7 @@ namespace CylaLia.ProcessForce.API.Generators
                 {
                     manager.CommandText = lotFormula;
                 }
-                else if (ConnectionHolder.DbType == DatabaseType.SQLServer)
+                else if (ConnectionHolder.DbType == DatabaseType.SQL)
                 {
                     manager.CommandText = "Select " + lotFormula;
                 }

@@ -109,7 +109,7 @@ namespace CylaLia.ProcessForce.API.PrintLabels
                 }
                 catch (Exception e)
                 {
-                    logger.Log(LogLevel.Error, $"Error during GetUpdateQuery {e.Message}, SQL:{dbQuery}", e);
+                    logger.Log(NLog.LogLevel.Error, $"Error during GetUpdateQuery {e.Message}, SQL:{dbQuery}", e);
                 }
             }
             catch (Exception e)

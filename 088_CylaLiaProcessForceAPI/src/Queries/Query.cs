@@ -57,7 +57,7 @@ namespace CylaLia.ProcessForce.API.Queries
                         case DatabaseType.SQL:
                             _CostingQueries = new CostingSqlServerQuerties();
                             break;
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _CostingQueries = new CostingSapHanaQueries();
                             break;
                     }
@@ -81,7 +81,7 @@ namespace CylaLia.ProcessForce.API.Queries
                         case DatabaseType.SQL:
                             _TechnologyQueries = new SQLTechnologyQueries();
                             break;
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _TechnologyQueries = new HANATechnologyQueries();
                             break;
                     }
@@ -100,7 +100,7 @@ namespace CylaLia.ProcessForce.API.Queries
                         case DatabaseType.SQL:
                             _MRPQueries = new MRPSqlServerQuerties();
                             break;
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _MRPQueries = new MRPSapHanaQueries();
                             break;
                     }
@@ -119,7 +119,7 @@ namespace CylaLia.ProcessForce.API.Queries
                         case DatabaseType.SQL:
                             _SystemQueries = new SQLSystemQueries();
                             break;
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _SystemQueries = new HANASystemQueries();
                             break;
                     }
@@ -138,7 +138,7 @@ namespace CylaLia.ProcessForce.API.Queries
                         case DatabaseType.SQL:
                             _ItemDetailsQueries = new SQLItemDetailsQueries();
                             break;
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _ItemDetailsQueries = new HAHAItemDetailsQueries();
                             break;
                     }
@@ -157,7 +157,7 @@ namespace CylaLia.ProcessForce.API.Queries
                         case DatabaseType.SQL:
                             _IngredientsQueries = new SQLIngredientsQueries();
                             break;
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _IngredientsQueries = new HAHAIngredientsQueries();
                             break;
                     }
@@ -197,7 +197,7 @@ namespace CylaLia.ProcessForce.API.Queries
                         case DatabaseType.SQL:
                             _PickAndPackQueries = new SQLPickAndPackQueries();
                             break;
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _PickAndPackQueries = new HAHAPickAndPackQueries();
                             break;
                     }
@@ -216,7 +216,7 @@ namespace CylaLia.ProcessForce.API.Queries
                         case DatabaseType.SQL:
                             _SchedulingQueries = new SQLSchedulingQueries();
                             break;
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _SchedulingQueries = new HANASchedulingQueries();
                             break;
                     }
@@ -235,7 +235,7 @@ namespace CylaLia.ProcessForce.API.Queries
                         case DatabaseType.SQL:
                             _QualityControlQueries = new QualityControlSqlServerQuerties();
                             break;
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _QualityControlQueries = new QualityControlSapHanaQueries();
                             break;
                     }
@@ -258,7 +258,7 @@ namespace CylaLia.ProcessForce.API.Queries
                         case DatabaseType.SQL:
                             _BusinessPartnersQueries = new MSSQLBusinessPartnersQueries();
                             break;
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _BusinessPartnersQueries = new HANABusinessPartnersQueries();
                             break;
                     }
@@ -281,7 +281,7 @@ namespace CylaLia.ProcessForce.API.Queries
                         case DatabaseType.SQL:
                             _PlantMaintenanceQueries = new PlantMaintenanceSqlServerQueries();
                             break;
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _PlantMaintenanceQueries = new PlantMaintenanceSapHanaQueries();
                             break;
                     }

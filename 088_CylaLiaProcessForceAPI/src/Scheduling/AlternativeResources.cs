@@ -85,8 +85,8 @@ namespace CylaLia.ProcessForce.API.Scheduling
                 }
                 // Receipted quantities are filled in before the status check below.
                 ScheduleManager.FillReceiptedQtyOnMor(ref mo);
-                if (((ManufacturingOrderRoutingOperationResources) mo.RoutingOperationResources).Status != TaskStatus.NotScheduled &&
-                    ((ManufacturingOrderRoutingOperationResources) mo.RoutingOperationResources).Status != TaskStatus.AddedToSchedule)
+                if (((ManufacturingOrderRoutingOperationResources) mo.RoutingOperationResources).Status != TaskStatus.Opened &&
+                    ((ManufacturingOrderRoutingOperationResources) mo.RoutingOperationResources).Status != TaskStatus.Assigned)
                 {
                     result.Add(new Error("Resource status doesn't allow to change it."));
 

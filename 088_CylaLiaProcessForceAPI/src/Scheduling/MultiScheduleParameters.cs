@@ -165,7 +165,7 @@ namespace CylaLia.ProcessForce.API.Scheduling
                         continue;
 
                     var morChild = (IManufacturingOrder)
-                        Core.Factory.UdoFactoryClass
+                        API.Core.Factory.UdoFactoryClass
                         .CreateDocument(Token, ObjectTypes.ManufacturingOrder);
 
                     ((ManufacturingOrder)morChild).Parents.Add(item);

@@ -52,7 +52,7 @@ namespace CylaLia.ProcessForce.API.Scheduling
                 // setter overrides the cached value.
                 if (_infinite == null)
                 {
-                    _infinite = Core.DI.Database.QueryManager.ExecuteSimpleQuery<string>(Token, "@CT_PF_ORSC", "U_Infinite", "U_RscCode", ResourceCode).Equals("Y");
+                    _infinite = CylaLia.Core.DI.Database.QueryManager.ExecuteSimpleQuery<string>(Token, "@CT_PF_ORSC", "U_Infinite", "U_RscCode", ResourceCode).Equals("Y");
                 }
                 return _infinite.Value;
             }

@@ -366,7 +366,7 @@ namespace CylaLia.ProcessForce.API.Scheduling
         }
 
         /// <summary>
-        /// A resource is locked if it is labour, inactive, or neither pending nor completed. Only
+        /// A resource is locked if it is labour, inactive, or neither opened nor assigned. Only
         /// machines and tools are counted; a locked subcontractor is listed but not counted. Each
         /// locked resource removes just the first alternative with its code.
         /// </summary>
@@ -374,7 +374,7 @@ namespace CylaLia.ProcessForce.API.Scheduling
         {
             foreach (ManufacturingOrderRoutingOperationResources rsc in operation.ChildResources)
             {
-                if (rsc.U_RscType == ResourceType.Labour || rsc.U_Active == YesNoType.No || (rsc.Status != TaskStatus.Pending && rsc.Status != TaskStatus.Completed))
+                if (rsc.U_RscType == ResourceType.Labour || rsc.U_Active == YesNoType.No || (rsc.Status != TaskStatus.Opened && rsc.Status != TaskStatus.Assigned))
                 {
                     uLineNumsThatCantBeChangedList.Add(rsc.U_LineNum);
 

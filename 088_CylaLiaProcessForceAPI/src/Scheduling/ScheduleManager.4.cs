@@ -8,8 +8,6 @@ using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.ProcessForce.API.Queries;
 using PostSharp.Patterns.Diagnostics;
-using Buffer = CylaLia.ProcessForce.API.Bin.Buffer;
-using T = CylaLia.ProcessForce.API.Translation.Translation;
 
 namespace CylaLia.ProcessForce.API.Scheduling
 {
@@ -17,8 +15,8 @@ namespace CylaLia.ProcessForce.API.Scheduling
     {
         /// <summary>
         /// Collects every resource code returned for the given orders into resourcesUsedInBOM16,
-        /// and adds each resource as an alternative to the routing operations of orders flagged
-        /// HasAlternatives.
+        /// and adds each resource as an alternative to the routing operations that stem from its
+        /// bill of materials routing operation.
         /// </summary>
         private void GetAllAlternativeResourcesForCreatedMorsWithoutChangedRoutings(List<IManufacturingOrder> createdMorsWithoutChangedRoutings, out List<string> resourcesUsedInBOM16)
         {
@@ -26,7 +24,7 @@ namespace CylaLia.ProcessForce.API.Scheduling
             // one, when no rows come back.
             resourcesUsedInBOM16 = new List<string>();
 
-            List<string> morCodes = createdMorsWithoutChangedRoutings.Select(n => n.Code).ToList();
+            List<string> morCodes = createdMorsWithoutChangedRoutings.Select(n => n.DocEntry.ToString()).ToList();
             using (var recordSet = Queries.Query.SchedulingQueries.GetAllAlternativeResourcesForCreatedMorsWithoutChangedRoutings(Token, morCodes))
             {
                 // Rows are read by count and advanced with MoveNext at the end of each pass.
@@ -77,22 +75,22 @@ namespace CylaLia.ProcessForce.API.Scheduling
                     double cycleCapacity = recordSet.Fields.Item("U_CycleCap").Value;
                     int nrOfResources = recordSet.Fields.Item("U_NrOfResources").Value;
 
-                    // Each row is applied to every order flagged HasAlternatives. Orders without
-                    // that flag never receive alternatives here.
+                    // Each row is applied to the operations that stem from the row's bill of
+                    // materials routing operation (U_BomCode, U_RevCode, U_RtgCode, U_RtgOprCode).
                     foreach (var mor in createdMorsWithoutChangedRoutings
-                        .Where(n => n.HasAlternatives == true)
                         .Select(n => (ManufacturingOrder)n)
                         .ToList()
                     )
                     {
 
-                        // Skips operations already assigned this resource or already listing it as
-                        // an alternative, so one operation never holds the same resource twice.
+                        // Skips operations already listing the resource as an alternative, so one
+                        // operation never holds the same resource twice.
                         foreach (var routingOrder in mor
                             .RoutingOperations
-                            .Where(n => n.AssignedAlternativeResource.AlternativeCode != resourceCode 
-                                && n.AllAlternatives.Any(q => q.AlternativeCode == resourceCode) == false)
                             .Select(n => (ManufacturingOrderRoutingOperations)n)
+                            .Where(n => n.U_BaseMorCode == bomCode && n.U_BaseRevCode == revCode
+                                && n.U_BaseRtgCode == rtgCode && n.U_BaseRtgOprCode == rtgOprCode
+                                && n.AllAlternatives.Any(q => q.Resource == resourceCode) == false)
                             .ToList()
                         )
                         {
@@ -100,7 +98,7 @@ namespace CylaLia.ProcessForce.API.Scheduling
 
                             var newResourceAlternative = new ResourceAlternative(resourceCode, resourceType, resourceIsDefault, false, machineCode, queueTime, queueRate, setupTime, setupRate, stockTime, stockRate, runTime, runRate, hasCycles, cycleCapacity, nrOfResources);
 
-                            if (!alternatives.Any(n => n.AlternativeCode == resourceCode))
+                            if (!alternatives.Any(n => n.Resource == resourceCode))
                             {
                                 alternatives.Add(newResourceAlternative);
                             }

@@ -184,7 +184,7 @@ namespace CylaLia.ProcessForce.API.Scheduling
                                     // the whole run stops, leaving later orders unplaced.
                                     if ((mor as IManufacturingOrderTask).Predacessor.Where(pr => docEntriesOfScheduledMors.Any(en => en == pr)).Max(b => GetDateTime((b as IManufacturingOrder).U_PlannedEndDate, (b as IManufacturingOrder).U_PlannedEndTime)) > GetDateTime(mor.U_PlannedStartDate, mor.U_PlannedStartTime))
                                     {
-                                        if (ConnectionHolder.ConType == ConnectionType.Ui)
+                                        if (ConnectionHolder.ConType == ConnectionType.UIDI)
                                         {
                                             ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_SchedulingWrongBecauseOfFreeze", mor.DocNum), SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Warning);
                                         }
@@ -223,7 +223,7 @@ namespace CylaLia.ProcessForce.API.Scheduling
                                     // end cannot be met. The run stops here as well.
                                     if ((mor as IManufacturingOrderTask).Sucessors.Where(a => (a as IManufacturingOrder).U_Freeze == YesNoType.Yes).Min(b => GetDateTime((b as IManufacturingOrder).U_PlannedStartDate, (b as IManufacturingOrder).U_PlannedStartTime)) < GetDateTime(mor.U_PlannedEndDate, mor.U_PlannedEndTime))
                                     {
-                                        if (ConnectionHolder.ConType == ConnectionType.Ui)
+                                        if (ConnectionHolder.ConType == ConnectionType.UIDI)
                                         {
                                             ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_SchedulingWrongBecauseOfFreeze", mor.DocNum), SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Warning);
                                         }

@@ -9,7 +9,6 @@ using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Scheduling.Helpers;
 using CylaLia.ProcessForce.API.Services;
-using DateTimeHelper = CylaLia.ProcessForce.API.Scheduling.Helpers.DateTimeHelper;
 namespace CylaLia.ProcessForce.API.Scheduling {
     public partial class ScheduleManager {
         private void CreateNewResourceLines(IManufacturingOrder mor, List<ResourceHelper> data) {

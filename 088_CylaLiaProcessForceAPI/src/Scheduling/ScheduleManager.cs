@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.ProcessForce.API.Documents.Resource;
-using ResourceDestination = CylaLia.ProcessForce.API.Documents.Resource.Destination;
 using CylaLia.ProcessForce.API.Scheduling;
 using SAPbobsCOM;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
@@ -65,7 +64,7 @@ namespace CylaLia.ProcessForce.API.Scheduling
         /// </summary>
         public void Schedule(int DocEntry)
         {
-            var MOR = (IManufacturingOrder)CylaLia.ProcessForce.API.Core.Factory.UdoFactoryClass.CreateDocument(Token, Core.ObjectTypes.ManufacturingOrder);
+            var MOR = (IManufacturingOrder)CylaLia.ProcessForce.API.Core.Factory.UdoFactoryClass.CreateDocument(Token, API.Core.ObjectTypes.ManufacturingOrder);
             {
                 MOR.GetByKey(DocEntry.ToString());
                 Schedule(MOR, true, true);

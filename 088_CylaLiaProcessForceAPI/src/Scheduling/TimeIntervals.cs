@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using PostSharp.Patterns.Diagnostics;
+using CylaLia.ProcessForce.Scheduling.Exceptions;
 
 namespace CylaLia.ProcessForce.API.Scheduling
 {

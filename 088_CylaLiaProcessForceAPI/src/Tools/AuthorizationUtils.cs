@@ -17,7 +17,7 @@ namespace CylaLia.ProcessForce.API.Tools
 
 			AuthorizationType authtype = AuthorizationType.NoAuthorization;
 
-			Core.DI.Database.CTRecordset recordset = Queries.Query.Queries.GetUserAuthorization(token, userId, permissionID);
+			CylaLia.Core.DI.Database.CTRecordset recordset = CylaLia.Core.DI.Queries.Query.Queries.GetUserAuthorization(token, userId, permissionID);
 			try
 			{
 				for (int i = 0; i < recordset.RecordCount; i++)
@@ -54,9 +54,9 @@ namespace CylaLia.ProcessForce.API.Tools
                 case "R":
                     {
                         // Raising to read-only goes through Math.Max on the enum's numeric values,
-                        // so the ordering NoAuthorization < LimitedReadOnly < Full is what keeps a
+                        // so the ordering NoAuthorization < ReadOnly < Full is what keeps a
                         // level already found from being lowered.
-                        authType = (AuthorizationType)Math.Max((int)authType, (int)AuthorizationType.LimitedReadOnly);
+                        authType = (AuthorizationType)Math.Max((int)authType, (int)AuthorizationType.ReadOnly);
                         break;
                     }
             }

@@ -25,7 +25,7 @@ namespace CylaLia.ProcessForce.API.Tools
             // order's bin allocations as they were.
             if (!ValidateBinQuantity(bins, Quantity))
             {
-                throw new Documents.AutoAllocateBinsException(Core.Translations.Translation.GetTranslatedMessage("CT_PF_BinQtyToLow", ItemCode));
+                throw new Documents.AutoAllocateBinsException(CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_PF_BinQtyToLow", ItemCode));
             }
 
             // The method number comes from the warehouse's AutoIssMtd. Values outside 0–6 allocate
@@ -368,7 +368,7 @@ namespace CylaLia.ProcessForce.API.Tools
         private static void FIFOAutAllocatiion(string Token, string ItemCode, string WhsCode, string batchCode, List<BinInfo> bins, Documents.PickOrder.IPickOrder udo, double Quantity, int LineNum)
         {
             double remainingQty = Quantity;
-            foreach (int order in Core.DI.Tools.ItemUtils.GetItemFIFOBinsWitnOnHandQty(Token, ItemCode, batchCode, WhsCode))
+            foreach (int order in CylaLia.Core.DI.Tools.ItemUtils.GetItemFIFOBinsWitnOnHandQty(Token, ItemCode, batchCode, WhsCode))
             {
                 var bin = bins.FirstOrDefault(p => p.AbsEntry == order);
                 if (bin != null)
@@ -410,7 +410,7 @@ namespace CylaLia.ProcessForce.API.Tools
         private static void LIFOAutAllocatiion(string Token, string ItemCode, string WhsCode, string batchCode, List<BinInfo> bins, Documents.PickOrder.IPickOrder udo, double Quantity, int LineNum)
         {
             double remainingQty = Quantity;
-            foreach (int order in Core.DI.Tools.ItemUtils.GetItemLIFOBinsWitnOnHandQty(Token, ItemCode, batchCode, WhsCode))
+            foreach (int order in CylaLia.Core.DI.Tools.ItemUtils.GetItemLIFOBinsWitnOnHandQty(Token, ItemCode, batchCode, WhsCode))
             {
                 var bin = bins.FirstOrDefault(p => p.AbsEntry == order);
                 if (bin != null)
@@ -455,7 +455,7 @@ namespace CylaLia.ProcessForce.API.Tools
         {
             if (!ValidateBinQuantity(bins, Quantity))
             {
-                throw new Exception(Core.Translations.Translation.GetTranslatedMessage("CT_PF_BinQtyToLow", itemCode));
+                throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_PF_BinQtyToLow", itemCode));
             }
 
             int method = GetAllocationMethod(Token, whsCode);

@@ -129,6 +129,57 @@ namespace CylaLia.ProcessForce.API.Tools
                 BulildChildSapRecordser(rec.GetAsXML(), groupBy, collectionName, ref outResult);
 
         }
+
+        /// <summary>
+        /// The rows of a SAP recordset's XML (BOM/BO/table/row), each a "row" element of its columns
+        /// as the SQL and mock recordsets build them.
+        /// </summary>
+        private static IEnumerable<XElement> GetSapRecordsetRows(string xml)
+        {
+            return XDocument.Parse(xml).Root.Element("BO").Elements().Where(p => p.Name != "AdmInfo")
+                .SelectMany(p => p.Elements("row")).Select(p => new XElement("row", p.Elements()));
+        }
+
+        /// <summary>
+        /// One header element per row, keyed by the value of the groupBy column, as
+        /// SQLRecordset.BuildHeaderElements does.
+        /// </summary>
+        [Log(AttributeExclude = true)]
+        private static Dictionary<string, BulkXmlElement> BulildHeaderSapRecordser(string xml, string groupBy, string headerObject)
+        {
+            var headers = new Dictionary<string, BulkXmlElement>();
+            foreach (var row in GetSapRecordsetRows(xml))
+            {
+                string key = row.Element(groupBy).Value;
+                headers.Add(key, new BulkXmlElement(key, row, headerObject));
+            }
+            return headers;
+        }
+
+        /// <summary>
+        /// Attaches consecutive rows that share a groupBy value to the header with that key, as
+        /// SQLRecordset.BuildChildElements does; groups without a header are dropped.
+        /// </summary>
+        [Log(AttributeExclude = true)]
+        private static void BulildChildSapRecordser(string xml, string groupBy, string collectionName, ref Dictionary<string, BulkXmlElement> outResult)
+        {
+            string previousKey = string.Empty;
+            var childList = new List<XElement>();
+            foreach (var row in GetSapRecordsetRows(xml).Concat(new XElement[] { null }))
+            {
+                string currentKey = row?.Element(groupBy).Value;
+                if (row == null || !string.Equals(previousKey, currentKey))
+                {
+                    BulkXmlElement header;
+                    if (childList.Any() && outResult.TryGetValue(previousKey, out header))
+                        header.AddChild(new BulkXmlChildElement(collectionName, childList.ToArray()));
+                    childList.Clear();
+                    previousKey = currentKey;
+                }
+                if (row != null)
+                    childList.Add(row);
+            }
+        }
         [Log(AttributeExclude = true)]
         private static string GetXMLFromRecordset(CTRecordset rec)
         {

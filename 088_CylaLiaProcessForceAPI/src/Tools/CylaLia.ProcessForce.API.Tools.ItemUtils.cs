@@ -5,10 +5,10 @@ namespace CylaLia.ProcessForce.API.Tools
     using CylaLia.Core;
     using PostSharp.Patterns.Diagnostics;
 
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
 
-        public class ItemDetails
+        public partial class ItemDetails
         {
 
             public static string GetItemDetailPropertyCreateDate(string Token, string PropertyCode)

@@ -55,7 +55,7 @@ namespace CylaLia.ProcessForce.API.Tools
         {
             try
             {
-                var qManager = new Core.DI.Database.QueryManager();
+                var qManager = new CylaLia.Core.DI.Database.QueryManager();
                 qManager.SimpleTableName = "OHEM";
                 qManager.SetSimpleResultFields(new[] {"empID", "firstName", "middleName", "lastName"});
                 qManager.SetSimpleWhereFields(new[] {"empID"});

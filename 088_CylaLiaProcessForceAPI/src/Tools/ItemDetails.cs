@@ -7,7 +7,7 @@ namespace CylaLia.ProcessForce.API.Tools
     public partial class ItemUtils
     {
         [PostSharp.Patterns.Diagnostics.Log(AttributeExclude = false)]
-        public class ItemDetails
+        public partial class ItemDetails
         {
             /// <summary>
             /// Returns (code, description) of the item's row flagged U_Default = "Y". It returns
@@ -18,7 +18,7 @@ namespace CylaLia.ProcessForce.API.Tools
                 if (String.IsNullOrEmpty(itemCode))
                     return Tuple.Create("", "");
 
-                var queryManager = new Core.DI.Database.QueryManager();
+                var queryManager = new CylaLia.Core.DI.Database.QueryManager();
                 queryManager.SimpleTableName = "@CT_PF_IDT1";
                 queryManager.SetSimpleResultFields("U_Code", "U_Description");
                 queryManager.SetSimpleWhereFields("U_ParentItemCode", "U_Default");

@@ -2,11 +2,11 @@ using CylaLia.Core.DI.Database;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         /// <summary>
         /// Hides the base class's nested ItemDetails. Code that names it through
-        /// Core.DI.Tools.ItemUtils still reaches the base version, not these methods.
+        /// CylaLia.Core.DI.Tools.ItemUtils still reaches the base version, not these methods.
         /// </summary>
         public new class ItemDetails
         {

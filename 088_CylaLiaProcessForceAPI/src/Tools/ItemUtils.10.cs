@@ -4,7 +4,7 @@ using CylaLia.ProcessForce.API.Queries;
 using CylaLia.ProcessForce.API.Queries.CostingQueries;
 
 namespace CylaLia.ProcessForce.API.Tools {
-  public class ItemUtils : Core.DI.Tools.ItemUtils {
+  public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils {
 
     public static string GetItemUoM(string token, string itemCode) {
       QueryManager query = new QueryManager();

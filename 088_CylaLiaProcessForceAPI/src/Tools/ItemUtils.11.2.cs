@@ -5,12 +5,12 @@ namespace CylaLia.ProcessForce.API.Tools
     /// <summary>
     /// Class to manipulate Item details within ProcessForce context.
     /// </summary>
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         /// <summary>
         /// Class to get Item details within ProcessForce context.
         /// </summary>
-        public class ItemDetails
+        public partial class ItemDetails
         {
             /// <summary>
             /// Gets a Item Phrase Name within ProcessForce context.

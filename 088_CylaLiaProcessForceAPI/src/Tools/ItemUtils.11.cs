@@ -3,7 +3,7 @@ using static CylaLia.ProcessForce.API.Queries.Query;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-	public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+	public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
 	{
 		public static string GetBusinessPartnerName(string token, string bpCode)
 		{

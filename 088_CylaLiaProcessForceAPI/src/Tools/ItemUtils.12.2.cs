@@ -1,8 +1,8 @@
 namespace CylaLia.ProcessForce.API.Tools {
     using CylaLia.Core.DI.Database;
     
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils {
-        public class ItemDetails {
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils {
+        public partial class ItemDetails {
             public static string GetItemDetailPropertyTableCode(string Token, string PropertyCode) {
                 QueryManager queryManager = new QueryManager();
                 queryManager.SimpleTableName = "@CT_PF_OIPR";

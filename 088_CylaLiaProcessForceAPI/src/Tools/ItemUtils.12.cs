@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         public static string GetMaintenanceOrderBranchName(string Token, int DocEntry)
         {

@@ -5,12 +5,12 @@ using System.Linq;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         /// <summary>
         /// Each lookup builds its own QueryManager, so the methods share no state between calls.
         /// </summary>
-        public class ItemDetails
+        public partial class ItemDetails
         {
             #region WordDetails
             /// <summary>

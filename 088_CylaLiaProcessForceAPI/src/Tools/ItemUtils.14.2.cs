@@ -5,9 +5,9 @@ using CylaLia.Core.DI.Database;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
-        public class ItemDetails
+        public partial class ItemDetails
         {
             public static string GetItemDetailPropertyUpdateDate(string Token, string PropertyCode)
             {

@@ -7,7 +7,7 @@ namespace CylaLia.ProcessForce.API.Tools
   using System.Collections.Generic;
   using System.Linq;
 
-  public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+  public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
   {
     public static Result ValidateDistributionRules(string token, IEnumerable<string> distrulesList)
     {

@@ -7,9 +7,9 @@ using System.Collections.Generic;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils :CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils :CylaLia.Core.DI.Tools.ItemUtils
     {
-        public class ItemDetails
+        public partial class ItemDetails
         {
             [Log]
             public static string GetDefaultRevisionForItem(string Token,string itemcode,out string RevisionName)
@@ -56,7 +56,7 @@ namespace CylaLia.ProcessForce.API.Tools
                     return retValue;
             }
         }
-        public class Technology
+        public partial class Technology
         {
 
 

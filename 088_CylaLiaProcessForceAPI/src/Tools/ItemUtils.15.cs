@@ -6,11 +6,11 @@ using static CylaLia.ProcessForce.API.Queries.Query;
 namespace CylaLia.ProcessForce.API.Tools
 {
     [Log]
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         static ItemUtils()
         {
-            // Sets the limit inherited from the base class, so the 1000 applies to every user of
+            // Sets the IN-list limit of the batched lookups, so the 1000 applies to every user of
             // that field once this type is initialized.
             MAX_NUMBER_OF_IN_QEURY_ITEMS = 1000;
         }
@@ -44,7 +44,7 @@ namespace CylaLia.ProcessForce.API.Tools
             return ItemDetailsQueries.GetDefaultMRPBomCode(token, itemCode);
         }
 
-        public class Maintanance
+        public partial class Maintanance
         {
             /// <summary>
             /// Unlike the costing lookup, query errors propagate to the caller here.
@@ -64,7 +64,7 @@ namespace CylaLia.ProcessForce.API.Tools
             }
         }
 
-        public class ItemDetails
+        public partial class ItemDetails
         {
             /// <summary>
             /// Item1 is the revision code and Item2 its description; both are "" for an empty item

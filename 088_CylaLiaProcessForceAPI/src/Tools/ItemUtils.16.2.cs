@@ -4,33 +4,10 @@ using System;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
-        public class Technology
+        public partial class Technology
         {
-            /// <summary>
-            /// Returns the DocEntry at the top of the given record's parent chain.
-            /// </summary>
-            public static int GetFirstMor(string token, int docentry)
-            {
-                var query = new QueryManager();
-                query.SimpleTableName = "@CT_PF_OMOR";
-                query.SetSimpleWhereFields(new string[] { "DocEntry" });
-                query.SetSimpleResultFields(new string[] { "DocEntry", "U_ParentMorDocEntry" });
-                using (var entries = query.ExecuteSimpleParameters(token, new object[] { docentry }))
-                {
-                    var parentDocEntry = entries.Fields.Item("U_ParentMorDocEntry").Value;
-                    var currentDocEntry = entries.Fields.Item("DocEntry").Value;
-                    // The parent chain is followed recursively until an entry has no parent above
-                    // zero. For example, 30 with parent 12, and 12 with parent 0, returns 12.
-                    if (parentDocEntry > 0)
-                    {
-                        return GetFirstMor(token, parentDocEntry);
-                    }
-                    return currentDocEntry;
-                }
-            }
-
             public static bool CheckItemAgainstBillOfMaterialsDefinitions(string token, string itemCode)
             {
                 var query = new QueryManager();

@@ -4,10 +4,10 @@ using CylaLia.Core.DI.Database;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
 
-        public class ItemDetails
+        public partial class ItemDetails
         {
             /// <summary>
             /// Retrieves a Code field of an Item Class in CT_PF_OICL for given U_ClsCode value

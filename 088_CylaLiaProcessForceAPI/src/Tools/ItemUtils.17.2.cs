@@ -8,7 +8,7 @@ using PostSharp.Patterns.Diagnostics;
 namespace CylaLia.ProcessForce.API.Tools
 {
     [Log]
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
        
         #region Technology
@@ -17,7 +17,7 @@ namespace CylaLia.ProcessForce.API.Tools
         /// Each lookup reads one column of one user table, matched on a code column. A null or
         /// empty code returns an empty string without running a query.
         /// </summary>
-        public class Technology
+        public partial class Technology
         {
             #region  Resource
 

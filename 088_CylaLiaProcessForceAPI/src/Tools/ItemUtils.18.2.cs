@@ -6,9 +6,9 @@ using System;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
-        public class Technology
+        public partial class Technology
         {
             /// <summary>
             /// Maps U_OprCode to the operation table's Code key; an empty string means no match,

@@ -6,9 +6,9 @@ using CylaLia.Core.DI.Database;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-  public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+  public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
   {
-    public class ItemDetails
+    public partial class ItemDetails
     {
       /// <summary>
       /// Tuple order is name, unit of measure, create date, update date, keyed by property code.

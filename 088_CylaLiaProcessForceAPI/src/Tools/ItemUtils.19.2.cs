@@ -10,10 +10,10 @@ namespace CylaLia.ProcessForce.API.Tools
   /// <summary>
   /// Set of functions related to items manipulation.
   /// </summary>
-  public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+  public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
   {
 
-    public class Technology
+    public partial class Technology
     {
       /// <summary>
       /// Gets the batch size of the bill of materials for the given item and revision.

@@ -3,9 +3,9 @@ using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.DI.Database;
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
-        public class ItemDetails
+        public partial class ItemDetails
         {
             public static string GetItemPhraseTableCode(string token, string code)
             {

@@ -3,7 +3,7 @@ using CylaLia.ProcessForce.API.Enumerators;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-	public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+	public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
 	{
 		/// <summary>
 		/// Gets the reevaluation types.

@@ -6,7 +6,7 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         /// <summary>
         /// 'new' hides the base method, so calls made through the base type still run the base

@@ -59,7 +59,7 @@ namespace CylaLia.ProcessForce.API.Tools
             }
         }
 
-        public class Costing
+        public partial class Costing
         {
             public static void AddContainer(string token, IContainer container)
             {

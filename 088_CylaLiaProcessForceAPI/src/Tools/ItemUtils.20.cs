@@ -2,11 +2,11 @@ namespace CylaLia.ProcessForce.API.Tools
 {
     using CylaLia.Core.DI.Database;
 
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         
 
-        public class ItemDetails
+        public partial class ItemDetails
         {
             public static string GetItemGroupGroupTableCode(string token, string groupCode)
             {

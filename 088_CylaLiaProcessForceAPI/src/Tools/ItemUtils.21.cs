@@ -4,9 +4,9 @@ using CylaLia.ProcessForce.API.Queries.ItemDetails;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
-        public class ItemDetails
+        public partial class ItemDetails
         {
             [Log]
             public static CodeDescriptionContainer GetDefaultRevision(string token,string itemCode)

@@ -9,10 +9,10 @@ namespace CylaLia.ProcessForce.API.Tools
     using System;
 
     [Log(AttributeExclude = true, AttributePriority = 0x6f), Log]
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         [Log(AttributeTargetElements=MulticastTargets.Method, AttributeExclude=false, AttributePriority=0x6f, AttributeTargetMemberAttributes=MulticastAttributes.Public), Log]
-        public class Costing
+        public partial class Costing
         {
             /// <summary>
             /// Method that counts the receipt price for header

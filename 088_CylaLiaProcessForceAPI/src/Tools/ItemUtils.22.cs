@@ -6,13 +6,13 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
 
         /// <summary>
         /// Each lookup runs its own query and returns plain text, never null on a normal return.
         /// </summary>
-        public class ItemDetails
+        public partial class ItemDetails
         {
             [Log]
             public static string GetItemDetailPropertySubGroupDscription(string Token, string GroupCode, int LineNum)

@@ -86,7 +86,7 @@ namespace CylaLia.ProcessForce.API.Tools
             }
         }
 
-        public class SubContracting
+        public partial class SubContracting
         {
             public static bool CreateProcurmentDocuments(string token)
             {

@@ -4,9 +4,9 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
-        public class ItemDetails
+        public partial class ItemDetails
         {
             /// <summary>
             /// function to get item property name

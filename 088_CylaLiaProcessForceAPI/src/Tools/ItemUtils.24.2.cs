@@ -7,7 +7,7 @@ namespace CylaLia.ProcessForce.API.Tools
     [Log(AttributeTargetElements = MulticastTargets.Method)]
     public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
-        public class SubContracting
+        public partial class SubContracting
         {
             /// <summary>
             /// Reads the configured series for returning subcontracted goods from the add-on's

@@ -3,13 +3,13 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         /// <summary>
         /// Static lookups in the add-on tables. Each builds a query with one result field and one
         /// condition, and is traced through the "extreeme" logging profile.
         /// </summary>
-        public class ItemDetails
+        public partial class ItemDetails
         {
             [Log("extreeme")]
             public static string GetItemDetailCode(string Token, string ItemCode)

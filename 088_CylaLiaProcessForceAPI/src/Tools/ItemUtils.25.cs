@@ -10,9 +10,9 @@ using PostSharp.Reflection;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public   class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public   partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
-        public class ItemDetails
+        public partial class ItemDetails
         {
             [Log]
             public static List<string> GetListOfWordCodesForProperty(string Token, string PropertyCode)

@@ -9,7 +9,7 @@ namespace CylaLia.ProcessForce.API.Tools
 {
     public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
-        public class ItemDetails
+        public partial class ItemDetails
         {
             /// <summary>
             /// Returns revision code to description for the item's revisions that have a bill of

@@ -7,11 +7,11 @@ namespace CylaLia.ProcessForce.API.Tools
 {
 	public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
 	{
-		public class ItemDetails
+		public partial class ItemDetails
 		{
 		}
 
-		public class Technology
+		public partial class Technology
 		{
 			public static List<double> GetSubChildQty(string token, string itemcode, double quantity)
 			{

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
-        public class Technology
+        public partial class Technology
         {
             /// <summary>
             /// True when at least one order names DocEntry as its parent.

@@ -3,13 +3,13 @@ using CylaLia.Core.DI.Database;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : global::CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : global::CylaLia.Core.DI.Tools.ItemUtils
     {  
         /// <summary>
         /// Each lookup finds one column by a code in one table. A null or empty code returns an
         /// empty string without querying the database.
         /// </summary>
-        public class Technology
+        public partial class Technology
         {
             public static string GetResourcePropertyName(string Token,string RscPrpCode)
             {

@@ -6,7 +6,7 @@ namespace CylaLia.ProcessForce.API.Tools {
     /// <summary>
     /// Utility class for Item operations
     /// </summary>
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils {
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils {
         /// <summary>
         /// Static method: Retrun type of item batch queue
         /// </summary>

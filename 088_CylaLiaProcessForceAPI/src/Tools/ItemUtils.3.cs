@@ -8,7 +8,7 @@ namespace CylaLia.ProcessForce.API.Tools {
     using global::PostSharp.Patterns.Diagnostics;
 
 
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils {
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils {
         /// <summary>
         /// Looks up the Name of a rework reason by its Code; the scrap lookup below differs only in
         /// table.

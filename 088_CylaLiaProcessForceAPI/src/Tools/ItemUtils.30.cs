@@ -2,9 +2,9 @@ using CylaLia.Core.DI.Database;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
-        public class Technology
+        public partial class Technology
         {
             public static string GetResourceCode(string Token, string RscCode)
             {

@@ -6,9 +6,9 @@ using CylaLia.Core.DI;
 namespace CylaLia.ProcessForce.API.Tools
 {
     [Log(AttributePriority = 4)]
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
-        public class Technology
+        public partial class Technology
         {
             public static string GetOperationName(string Tokem, string OprCode)
             {

@@ -4,13 +4,13 @@ using CylaLia.ProcessForce.API.Queries;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         /// <summary>
         /// Lookups against manufacturing user tables. Empty or null codes return false or an empty
         /// string without running a query, and query errors reach the caller.
         /// </summary>
-        public class Technology
+        public partial class Technology
         {
             public static bool BillOfMaterialExists(string Token, string ItemCode, string Revision, bool returnOnlnewMors = false)
             {

@@ -11,7 +11,7 @@ namespace CylaLia.ProcessForce.API.Tools
         /// Static lookups on the production tables; each call opens and disposes its own
         /// QueryManager and result set.
         /// </summary>
-        public class Technology
+        public partial class Technology
         {
             public static string GetIOPropertyCode(string Token, string prpCode)
             {

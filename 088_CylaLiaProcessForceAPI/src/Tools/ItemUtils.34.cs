@@ -4,11 +4,11 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         
 
-        public class Technology
+        public partial class Technology
         {
             public static string GetSpecificFormula(string token, string itemCode, FormulaType ftype)
             {

@@ -68,7 +68,7 @@ namespace CylaLia.ProcessForce.API.Tools
             }
         }
 
-        public class Costing
+        public partial class Costing
         {
             [Log]
             public static void AddContainer(string token, IContainer container)

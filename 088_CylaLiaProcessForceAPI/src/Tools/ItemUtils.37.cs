@@ -20,7 +20,7 @@ namespace CylaLia.ProcessForce.API.Tools
                 {
                     SimpleTableName = "@CT_PF_CONFIG"
                 }.SetSimpleResultFields("U_ProDocType").ExecuteSimpleParameters(token))
-                    return recordset.Fields.Item(0).Value == "PR" ? CylaLia.ProcessForce.API.Tools.ItemUtils.SubContracting.ProcurmentDocumentType.PR : CylaLia.ProcessForce.API.Tools.ItemUtils.SubContracting.ProcurmentDocumentType.PO;
+                    return recordset.Fields.Item(0).Value == "PR" ? CylaLia.ProcessForce.API.Tools.ItemUtils.SubContracting.ProcurmentDocumentType.Request : CylaLia.ProcessForce.API.Tools.ItemUtils.SubContracting.ProcurmentDocumentType.Order;
             }
 
             /// <summary>

@@ -8,7 +8,7 @@ namespace CylaLia.ProcessForce.API.Tools
 {
     public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
-        public class SubContracting
+        public partial class SubContracting
         {
             public static int GetGoodsReturnSeries(String token)
             {

@@ -2,7 +2,7 @@ namespace CylaLia.ProcessForce.API.Tools {
 	using CylaLia.Core.DI.Database;
 	
 	
-	public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils {
+	public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils {
 		
 		public static bool IsurchaseItem(string Token, string ItemCode) {
 			QueryManager manager = new QueryManager();

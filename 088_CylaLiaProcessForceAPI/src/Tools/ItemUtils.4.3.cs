@@ -10,7 +10,7 @@ namespace CylaLia.ProcessForce.API.Tools
     /// Checks that lists of codes exist in the company database and adds one translated error to
     /// the Result for each code that does not.
     /// </summary>
-    public class ItemUtils : Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         /// <summary>
         /// Returns one error per input entry with no OcrCode in OOCR. An empty Result means every
@@ -131,7 +131,7 @@ namespace CylaLia.ProcessForce.API.Tools
             return result;
         }
 
-        public class Maintanance
+        public partial class Maintanance
         {
             /// <summary>
             /// Returns "" when no downtime reason has this Code. If several rows match, the first
@@ -164,7 +164,7 @@ namespace CylaLia.ProcessForce.API.Tools
         /// <summary>
         /// Item lookups that return "" instead of throwing when no row matches.
         /// </summary>
-        public class ItemDetails
+        public partial class ItemDetails
         {
             /// <summary>
             /// Null or empty item codes return "" before any query runs.

@@ -8,7 +8,7 @@ using System.Linq;
 namespace CylaLia.ProcessForce.API.Tools
 {
     [Log]
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         internal static IEnumerable<Tuple<string, string, string>> GetRevisionNames(IEnumerable<Tuple<string, string>> revisionCodes, string Token)
         {

@@ -5,7 +5,7 @@ using CylaLia.ProcessForce.API.Enumerators;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         /// <summary>
         /// The three values come back through the ref parameters and are read from the item's OITM

@@ -3,7 +3,7 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         [LogException(LogLevel.Warn)]
         [Log]

@@ -9,9 +9,9 @@ namespace CylaLia.ProcessForce.API.Tools
     /// and an empty string when nothing matches. Callers cannot tell a missing row apart from a
     /// stored empty value.
     /// </summary>
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
-        public class ItemDetails
+        public partial class ItemDetails
         {
             public static string GetItemGroupGroupName(string token, string groupCode)
             {

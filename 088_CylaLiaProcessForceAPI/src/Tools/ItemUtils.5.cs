@@ -9,7 +9,7 @@ namespace CylaLia.ProcessForce.API.Tools
     /// <summary>
     /// Item Utils
     /// </summary>
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         /// <summary>
         /// Retrieves value of Scrap Reevaluation setting from configuration

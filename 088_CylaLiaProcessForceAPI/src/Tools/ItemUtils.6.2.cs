@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         public static string GetBusinessPartnerContactName(string token, int contactId)
         {
@@ -42,12 +42,12 @@ namespace CylaLia.ProcessForce.API.Tools
                 .Equals("Y", StringComparison.CurrentCultureIgnoreCase);
         }
 
-        public static Core.Exceptions.Result ValidateWarehouses(string token, IEnumerable<string> whsList)
+        public static CylaLia.Core.Exceptions.Result ValidateWarehouses(string token, IEnumerable<string> whsList)
         {
             // With no codes given, the warehouse table is never queried and an empty result comes
             // back.
             if (!whsList.Any())
-                return new Core.Exceptions.Result();
+                return new CylaLia.Core.Exceptions.Result();
 
             var qm = new QueryManager();
             qm.SimpleTableName = "OWHS";
@@ -66,14 +66,14 @@ namespace CylaLia.ProcessForce.API.Tools
                 }
             }
 
-            var result = new Core.Exceptions.Result();
+            var result = new CylaLia.Core.Exceptions.Result();
 
             foreach (var whsCode in whsList)
             {
                 // The match is case-sensitive, so "wh01" is reported missing when only "WH01"
                 // exists. A code given twice yields two errors.
                 if (!existsWhsCodes.Any(p => p.Equals(whsCode, StringComparison.InvariantCulture)))
-                    result.Add(new Core.Exceptions.Error(Core.Translations.Translation.GetTranslatedMessage("CT_PF_WhsCodeDoesNotExists", whsCode)));
+                    result.Add(new CylaLia.Core.Exceptions.Error(CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_PF_WhsCodeDoesNotExists", whsCode)));
             }
 
             return result;

@@ -6,9 +6,9 @@ using CylaLia.Core.DI;
 using CylaLia.Core;
 namespace CylaLia.ProcessForce.API.Tools
 {
-	public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+	public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
 	{
-		public class ItemDetails
+		public partial class ItemDetails
 		{
             /// <summary>
             /// Zwraca wartość dla pola typu Item Property
@@ -202,7 +202,7 @@ namespace CylaLia.ProcessForce.API.Tools
             }
 			
 		}
-		public class Technology
+		public partial class Technology
 		{
 			public static List<double> GetSubChildQty(string token, string itemcode, double quantity)
 			{

@@ -6,7 +6,7 @@ namespace CylaLia.ProcessForce.API.Tools
     using CylaLia.ProcessForce.API.Enumerators;
     using CylaLia.ProcessForce.API.Queries;
 
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         public static bool CopyClassificationFromManufacturingOrder(string token)
         {

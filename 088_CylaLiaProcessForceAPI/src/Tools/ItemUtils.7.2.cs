@@ -7,7 +7,7 @@ using CylaLia.Core.Translations;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public partial class ItemUtils : Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
 
         /// <summary>
@@ -46,66 +46,6 @@ namespace CylaLia.ProcessForce.API.Tools
                 ))
                 {
                     result.Add(new Error((item.ErrorMessage)));
-                }
-            }
-
-            return result;
-        }
-
-        public static Result ValidateDistributionRules(string token, IEnumerable<string> distrulesList)
-        {
-            if (!distrulesList.Any()) return new Result();
-            var query = new QueryManager();
-            query.SimpleTableName = "OOCR";
-            query.SetSimpleResultFields("OcrCode");
-            List<string> validDistRules = new List<string>();
-            // Distinct keeps repeated codes out of the IN list.
-            using (var rs = query.ExecuteSimpleParameters(token, QueryManager.GenerateSqlInStatment(distrulesList.Distinct())))
-                for (int i = 0; i < rs.RecordCount; i++)
-                {
-                    validDistRules.Add(rs.Fields.Item(0).Value);
-                    rs.MoveNext();
-                }
-
-
-            Result result = new Result();
-            // Loops over the original list, so a missing code that appears twice gets two errors.
-            foreach (var item in distrulesList)
-            {
-                if (!validDistRules.Any(p => p.Equals(item, System.StringComparison.InvariantCulture)))
-                {
-                    result.Add(
-                        new Error(Translation.GetTranslatedMessage("CT_PF_DistributionRuleDoesNotExists", item))
-                    );
-                }
-            }
-
-            return result;
-        }
-
-        public static Result ValidateResources(string token, IEnumerable<string> resources)
-        {
-            if (!resources.Any()) return new Result();
-            var query = new QueryManager();
-            query.SimpleTableName = "@CT_PF_ORSC";
-            query.SetSimpleResultFields("U_RscCode");
-            List<string> validResources = new List<string>();
-            using (var rs = query.ExecuteSimpleParameters(token, QueryManager.GenerateSqlInStatment(resources.Distinct())))
-                for (int i = 0; i < rs.RecordCount; i++)
-                {
-                    validResources.Add(rs.Fields.Item(0).Value);
-                    rs.MoveNext();
-                }
-
-
-            Result result = new Result();
-            foreach (var item in resources)
-            {
-                if (!validResources.Any(p => p.Equals(item, System.StringComparison.InvariantCulture)))
-                {
-                    result.Add(
-                        new Error(Translation.GetTranslatedMessage("CT_PF_ResourceDoesNotExists", item))
-                    );
                 }
             }
 

@@ -3,13 +3,13 @@ using CylaLia.ProcessForce.API.Enumerators;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         /// <summary>
         /// Static lookups against the technology master data tables, each building its own query
         /// with the session token.
         /// </summary>
-        public class Technology
+        public partial class Technology
         {
             public static string GetRoutingName(string Token, string RtgCode)
             {
@@ -17,7 +17,7 @@ namespace CylaLia.ProcessForce.API.Tools
                 // which is the same result as a code with no matching routing.
                 if (string.IsNullOrEmpty(RtgCode))
                     return string.Empty;
-                QueryManager Q = new Core.DI.Database.QueryManager();
+                QueryManager Q = new CylaLia.Core.DI.Database.QueryManager();
                 Q.SimpleTableName = "@CT_PF_ORTG";
                 Q.SetSimpleResultFields(new string[] { "U_RtgName" });
                 Q.SetSimpleWhereFields(new string[] { "U_RtgCode" });
@@ -36,7 +36,7 @@ namespace CylaLia.ProcessForce.API.Tools
             {
                 if (string.IsNullOrEmpty(RtgCode))
                     return string.Empty;
-                QueryManager Q = new Core.DI.Database.QueryManager();
+                QueryManager Q = new CylaLia.Core.DI.Database.QueryManager();
                 Q.SimpleTableName = "@CT_PF_ORTG";
                 Q.SetSimpleResultFields(new string[] { "Code" });
                 Q.SetSimpleWhereFields(new string[] { "U_RtgCode" });
@@ -52,7 +52,7 @@ namespace CylaLia.ProcessForce.API.Tools
             {
                 if (string.IsNullOrEmpty(prpCode))
                     return string.Empty;
-                QueryManager Q = new Core.DI.Database.QueryManager();
+                QueryManager Q = new CylaLia.Core.DI.Database.QueryManager();
                 Q.SimpleTableName = "@CT_PF_OIOP";
                 Q.SetSimpleResultFields(new string[] { "U_PrpName" });
                 Q.SetSimpleWhereFields(new string[] { "U_PrpCode" });
@@ -72,7 +72,7 @@ namespace CylaLia.ProcessForce.API.Tools
             {
                 if (string.IsNullOrEmpty(prpCode))
                     return string.Empty;
-                QueryManager Q = new Core.DI.Database.QueryManager();
+                QueryManager Q = new CylaLia.Core.DI.Database.QueryManager();
                 Q.SimpleTableName = "@CT_PF_OIOP";
                 Q.SetSimpleResultFields(new string[] { "Code" });
                 Q.SetSimpleWhereFields(new string[] { "U_PrpCode" });
@@ -86,7 +86,7 @@ namespace CylaLia.ProcessForce.API.Tools
 
             public static int GetNumberOfResources(string Token, string ResourceCode)
             {
-                QueryManager Q = new Core.DI.Database.QueryManager();
+                QueryManager Q = new CylaLia.Core.DI.Database.QueryManager();
                 Q.SimpleTableName = "@CT_PF_ORSC";
                 Q.SetSimpleResultFields(new string[] { "U_ResourceCount" });
                 Q.SetSimpleWhereFields(new string[] { "U_RscCode  " });
@@ -98,7 +98,7 @@ namespace CylaLia.ProcessForce.API.Tools
             }
             public static ResourceType GetResourceType(string Token, string rscCode)
             {
-                QueryManager Q = new Core.DI.Database.QueryManager();
+                QueryManager Q = new CylaLia.Core.DI.Database.QueryManager();
                 Q.SimpleTableName = "@CT_PF_ORSC";
                 Q.SetSimpleResultFields(new string[] { "U_RscType " });
                 Q.SetSimpleWhereFields(new string[] { "U_RscCode" });

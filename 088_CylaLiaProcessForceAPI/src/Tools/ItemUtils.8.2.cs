@@ -18,13 +18,13 @@ namespace CylaLia.ProcessForce.API.Tools
                 if (!operations.Any())
                     return new Result();
 
-                var queryManager = new Core.DI.Database.QueryManager();
+                var queryManager = new CylaLia.Core.DI.Database.QueryManager();
                 queryManager.SimpleTableName = "@CT_PF_OOPR";
                 queryManager.SetSimpleResultFields("U_OprCode");
                 var rt = new System.Collections.Generic.List<string>();
                 // Distinct shortens the IN list, but duplicates are still checked one by one in
                 // the loop below.
-                using (var recordset = queryManager.ExecuteSimpleParameters(token, Core.DI.Database.QueryManager.GenerateSqlInStatment(operations.Distinct())))
+                using (var recordset = queryManager.ExecuteSimpleParameters(token, CylaLia.Core.DI.Database.QueryManager.GenerateSqlInStatment(operations.Distinct())))
                 {
 
                     for (int i = 0; i < recordset.RecordCount; i++)
@@ -45,7 +45,7 @@ namespace CylaLia.ProcessForce.API.Tools
                     // a stored "OP10".
                     if (!rt.Any(p => p.Equals(operation, StringComparison.InvariantCulture)))
                     {
-                        result.Add(new Error(Core.Translations.Translation.GetTranslatedMessage("CT_PF_OperationDoesNotExists", operation)));
+                        result.Add(new Error(CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_PF_OperationDoesNotExists", operation)));
                     }
                 }
 

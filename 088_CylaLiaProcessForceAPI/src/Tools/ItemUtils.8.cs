@@ -9,7 +9,7 @@ namespace CylaLia.ProcessForce.API.Tools
     using CylaLia.ProcessForce.API.Queries.CostingQueries;
     using PostSharp.Patterns.Diagnostics;
 
-    public class ItemUtils : global::CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : global::CylaLia.Core.DI.Tools.ItemUtils
     {
         [Log(AttributePriority = -1)]
         public static double GetDoublePrcesision(string strProperty)

@@ -16,7 +16,7 @@ namespace CylaLia.ProcessForce.API.Tools
                     return 0;
                 // Under the unit-testing no-connection type the header price is 0 and no query
                 // runs, so tests need no database.
-                if (Core.Connection.ConnectionHolder.connType != Core.Connection.ConnectionConstans.UnitTestingNoConnectionType)
+                if (CylaLia.Core.Connection.ConnectionHolder.connType != CylaLia.Core.Connection.ConnectionConstans.UnitTestingNoConnectionType)
                     using (CTRecordset rs = CQ.CostingQueries.GetReceiptPriceExForHeader(Token, ItemCode, WhsCode, revCode, Routing))
                         return CylaLia.Core.DI.Tools.ItemUtils.GetDoublePrcesision(rs.Fields.Item("U_TCTotal").Value);  
                     else

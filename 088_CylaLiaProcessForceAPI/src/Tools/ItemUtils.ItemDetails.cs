@@ -5,7 +5,7 @@ namespace CylaLia.ProcessForce.API.Tools
 {
   public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
   {
-    public class ItemDetails
+    public partial class ItemDetails
     {
       public static double GetItemDefauldYield(string tokn, string ItemCode)
       {
@@ -27,7 +27,7 @@ namespace CylaLia.ProcessForce.API.Tools
         // A null or empty item code returns "" without looking up a revision.
         if (string.IsNullOrEmpty(itemCode))
           return "";
-        return ItemUtils.GetItemDefaultRevision(token, itemCode).Item1;
+        return GetItemDefaultRevision(token, itemCode).Item1;
       }
 
       public static string GetItemTextName(string token, string code)

@@ -5,7 +5,7 @@ namespace CylaLia.ProcessForce.API.Tools
 {
     public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
-        public class SubContracting
+        public partial class SubContracting
         {
             public static bool CreateProcurmentDocuments(string token)
             {

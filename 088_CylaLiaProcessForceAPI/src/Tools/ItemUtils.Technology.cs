@@ -4,13 +4,13 @@ using CylaLia.Core.DI;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils: CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils: CylaLia.Core.DI.Tools.ItemUtils
     {
         /// <summary>
         /// Single-value lookups against technology tables. Apart from GetBillOfMaterialCode, each
         /// call opens and disposes its own recordset.
         /// </summary>
-        public class Technology
+        public partial class Technology
         {
             /// <summary>
             /// Returns the DocEntry of the topmost production order above the given one. The given

@@ -3,7 +3,7 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Tools
 {
-    public class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
+    public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
         [Log]
         public static void GetMinMaxQty(string Token, string ItemCOde, ref double minOrderQty, ref double maxOrderQty, ref double ordrMultiQty)

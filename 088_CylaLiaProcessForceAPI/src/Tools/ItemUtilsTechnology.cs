@@ -6,7 +6,7 @@ namespace CylaLia.ProcessForce.API.Tools
 {
     public partial class ItemUtils : CylaLia.Core.DI.Tools.ItemUtils
     {
-        public class Technology
+        public partial class Technology
         {
             public static string GetOperationPropertyCode(string Token, string PrpCode)
             {

@@ -5,7 +5,7 @@ namespace CylaLia.ProcessForce.API.Tools
     {
 
         [PostSharp.Patterns.Diagnostics.Log(AttributeExclude = false)]
-        public class Maintanance
+        public partial class Maintanance
         {
             /// <summary>
             /// Looks the reason up by Code and returns "" when no row matches, so callers cannot
@@ -13,7 +13,7 @@ namespace CylaLia.ProcessForce.API.Tools
             /// </summary>
             public static string GetDownTimeReasonName(string token, string code)
             {
-                var queryManager = new Core.DI.Database.QueryManager();
+                var queryManager = new CylaLia.Core.DI.Database.QueryManager();
                 queryManager.SimpleTableName = "@CT_PF_ODTRS";
                 queryManager.SetSimpleResultFields("Name");
                 queryManager.SetSimpleWhereFields("Code");

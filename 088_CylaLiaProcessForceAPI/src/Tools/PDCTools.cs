@@ -22,7 +22,7 @@ namespace CylaLia.ProcessForce.API.Tools
                 foreach (var childPair in _obj.ChildDictionary)
                     if (childPair.Key.Equals(tableName))
                     {
-                        var child = _obj.Childs[childPair.Value] as UDOBean;
+                        var child = _obj.Childs[childPair.Value] as ChildBeans;
                         return child.UDFItems;
                     }
 

@@ -26,9 +26,9 @@ namespace CylaLia.ProcessForce.API.Tools
 
             jEntries = null;
             isJournalLinesAdded = false;
-            // Any transaction type other than otInventoryEntry is queried and labelled as a goods
+            // Any transaction type other than GoodsReceipt is queried and labelled as a goods
             // issue.
-            string sqlTransType = (transactionType == TransactionType.otInventoryEntry) ? "59" : "60";
+            string sqlTransType = (transactionType == TransactionType.GoodsReceipt) ? "59" : "60";
             CTRecordset rec = Queries.Query.SystemQueries.GetLinesForProfitAndLossJorunalEntry(Token, docEntry, sqlTransType);
             try
             {
@@ -87,7 +87,7 @@ namespace CylaLia.ProcessForce.API.Tools
             jEntries.ReferenceDate = DocDate;
             fields.Item("U_BaseRef").Value = U_BaseRef;
             //Dodaję typ transakcji do dokumentu
-            fields.Item("U_TransType").Value = transactionType == TransactionType.otInventoryEntry ? "P&L GR" : "P&L GI";
+            fields.Item("U_TransType").Value = transactionType == TransactionType.GoodsReceipt ? "P&L GR" : "P&L GI";
 
             return jEntries;
         }
@@ -154,7 +154,7 @@ namespace CylaLia.ProcessForce.API.Tools
             int U_MORDocNum = rs.Item("U_MORDocNum").Value;
 
             // Receipts credit the account and debit the contra account; issues reverse both sides.
-            if (transactionType == TransactionType.otInventoryEntry)
+            if (transactionType == TransactionType.GoodsReceipt)
             {
                 jlines.AccountCode = account;
                 jlines.ContraAccount = contraAccount;
@@ -198,7 +198,7 @@ namespace CylaLia.ProcessForce.API.Tools
             jlines.Add();
 
             // Mirror of the credit line with accounts swapped, keeping the entry balanced.
-            if (transactionType == TransactionType.otInventoryEntry)
+            if (transactionType == TransactionType.GoodsReceipt)
             {
                 jlines.AccountCode = contraAccount;
                 jlines.ContraAccount = account;

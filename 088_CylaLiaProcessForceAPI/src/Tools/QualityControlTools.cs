@@ -14,7 +14,7 @@ namespace CylaLia.ProcessForce.API.Tools
         {
             string result;
 
-            var oRs = new Core.DI.Database.QueryManager();
+            var oRs = new CylaLia.Core.DI.Database.QueryManager();
             oRs.SimpleTableName = "@CT_PF_OCGR";
             oRs.SetSimpleResultFields(new string[] { "Code" });
             oRs.SetSimpleWhereFields(new string[] { "U_GrpCode" });
@@ -39,7 +39,7 @@ namespace CylaLia.ProcessForce.API.Tools
         {
             string result;
 
-            var oRs = new Core.DI.Database.QueryManager();
+            var oRs = new CylaLia.Core.DI.Database.QueryManager();
             oRs.SimpleTableName = "@CT_PF_OCGR";
             oRs.SetSimpleResultFields(new string[] { "U_GrpName" });
             oRs.SetSimpleWhereFields(new string[] { "U_GrpCode" });
@@ -66,7 +66,7 @@ namespace CylaLia.ProcessForce.API.Tools
         {
             string result;
 
-            var oRs = new Core.DI.Database.QueryManager();
+            var oRs = new CylaLia.Core.DI.Database.QueryManager();
             oRs.SimpleTableName = "@CT_PF_ODEG";
             oRs.SetSimpleResultFields(new string[] { "Code" });
             oRs.SetSimpleWhereFields(new string[] { "U_DefGrpCode" });
@@ -88,7 +88,7 @@ namespace CylaLia.ProcessForce.API.Tools
         {
             string result;
 
-            var oRs = new Core.DI.Database.QueryManager();
+            var oRs = new CylaLia.Core.DI.Database.QueryManager();
             oRs.SimpleTableName = "@CT_PF_ODEG";
             oRs.SetSimpleResultFields(new string[] { "U_DefGrpName" });
             oRs.SetSimpleWhereFields(new string[] { "U_DefGrpCode" });
@@ -113,7 +113,7 @@ namespace CylaLia.ProcessForce.API.Tools
         {
             string result;
 
-            var oRs = new Core.DI.Database.QueryManager();
+            var oRs = new CylaLia.Core.DI.Database.QueryManager();
             oRs.SimpleTableName = "@CT_PF_ODEG";
             oRs.SetSimpleResultFields(new string[] { "U_DefGrpRemarks" });
             oRs.SetSimpleWhereFields(new string[] { "U_DefGrpCode" });

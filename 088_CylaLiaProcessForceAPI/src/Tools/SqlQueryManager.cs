@@ -34,7 +34,7 @@ namespace CylaLia.ProcessForce.API.Tools
 
             // On HANA the table must be declared "local temporary" to be session-scoped. On SQL
             // Server the "#" name prefix alone makes it a temporary table.
-            string isTemp = ConnectionHolder.DbType == Core.Connection.DatabaseType.HANADB ? "local temporary" : "";
+            string isTemp = ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.Hana ? "local temporary" : "";
             string commandText = string.Format(@"create {0} table ""#{1}""
 (
     {2}
@@ -71,7 +71,7 @@ namespace CylaLia.ProcessForce.API.Tools
 
             tempTableName = Guid.NewGuid().ToString();
 
-            string isTemp = ConnectionHolder.DbType == Core.Connection.DatabaseType.HANADB ? "local temporary" : "";
+            string isTemp = ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.Hana ? "local temporary" : "";
             string commandText = string.Format(@"create {0} table ""#{1}""
 (
     {2}
@@ -128,7 +128,7 @@ namespace CylaLia.ProcessForce.API.Tools
 
         private static string isVarChar(string item2)
         {
-            if (ConnectionHolder.DbType == Core.Connection.DatabaseType.HANADB)
+            if (ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.Hana)
                 return "";
 
             // On SQL Server, varchar and nvarchar columns take the current database's collation,

@@ -40,7 +40,7 @@ namespace CylaLia.ProcessForce.API.Tools
                 // The freeze is lifted in the finally block, so a failing mode never leaves the
                 // form frozen.
                 form.Freeze(true);
-                IT udo = (IT)(object)Factory.UdoFactoryClass.GetUDO<T>();
+                IT udo = (IT)(object)Core.Factory.UdoFactoryClass.GetUDO<T>();
                 UIUDOBean childUDO = udo as UIUDOBean;
                 IUDOBean udobean = udo as IUDOBean;
                 Action<SAPbouiCOM.Form> loadMode = null;
@@ -116,7 +116,7 @@ namespace CylaLia.ProcessForce.API.Tools
                     rows = dt.Rows;
 
                     int count = rows.Count;
-                    DocT udo = Factory.UdoFactoryClass.GetUDO<DocT>();
+                    DocT udo = Core.Factory.UdoFactoryClass.GetUDO<DocT>();
                     udo.LoadFromForm(form, true);
                     IUDOChildBean child = typeof(DocT).GetProperty(ChildPropName).GetValue(udo, null) as IUDOChildBean;
                     // The event row is 1-based and the child lines are 0-based.
@@ -218,7 +218,7 @@ namespace CylaLia.ProcessForce.API.Tools
             {
                 if (dt != null)
                 {
-                    DocT udo = Factory.UdoFactoryClass.GetUDO<DocT>();
+                    DocT udo = Core.Factory.UdoFactoryClass.GetUDO<DocT>();
                     udo.LoadFromForm(form);
                     if (action != null)
                         action(udo, dtbox);

@@ -37,6 +37,9 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using System.Xml.Linq;
+using Condition = SAPbouiCOM.Condition;
+using QualityControlTools = CylaLia.ProcessForce.API.Documents.QualityControl.QualityControlTools;
+using ResourceType = CylaLia.ProcessForce.API.Enumerators.ResourceType;
 
 
 namespace CylaLia.ProcessForce.API.UI
@@ -507,7 +510,7 @@ namespace CylaLia.ProcessForce.API.UI
                 }
                 else
                 {
-                    (udo as UIUDOBean).LoadFromForm(OForm, "header");
+                    (udo as UIUDOBean).LoadFromForm(OForm, new[] { "header" });
                 }
 
 
@@ -1089,7 +1092,7 @@ namespace CylaLia.ProcessForce.API.UI
         private static bool IsManufacturingOrderClosed(Form frm)
         {
             IManufacturingOrder udo = UdoFactoryClass.CreateDocument(String.Empty, ObjectTypes.ManufacturingOrder) as IManufacturingOrder;
-            (udo as UIUDOBean).LoadFromForm(frm, "header");
+            (udo as UIUDOBean).LoadFromForm(frm, new[] { "header" });
 
             if (udo.U_Status == ManufacturingOrderStatus.Closed)
                 return true;

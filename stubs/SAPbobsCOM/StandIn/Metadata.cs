@@ -53,6 +53,8 @@ namespace SAPbobsCOM
                     "\"DateFormat\" integer DEFAULT 1", "\"DateSep\" varchar(1) DEFAULT '.'", "\"TimeFormat\" char(1) DEFAULT '0'",
                     "\"MltpBrnchs\" char(1) DEFAULT 'N'", "\"NewAcctDe\" char(1) DEFAULT 'N'", "\"UseProdWip\" char(1) DEFAULT 'N'" },
             new[] { "CINF", "\"Version\" integer" },
+            new[] { "ODIM", "\"DimCode\" integer NOT NULL", "\"DimName\" varchar(20)", "\"DimActive\" char(1) DEFAULT 'N'", "\"DimDesc\" varchar(30)",
+                    "PRIMARY KEY (\"DimCode\")" },
             new[] { "CPRF", "\"FormID\" varchar(20) NOT NULL", "\"ItemID\" varchar(50) NOT NULL", "\"Column\" varchar(50) NOT NULL",
                     "\"UserSign\" integer NOT NULL", "\"VisInForm\" char(1)", "\"EditableInForm\" char(1)", "\"Width\" integer",
                     "PRIMARY KEY (\"FormID\", \"ItemID\", \"Column\", \"UserSign\")" },
@@ -76,6 +78,10 @@ namespace SAPbobsCOM
                 }
                 db.Execute("INSERT INTO \"OADM\" (\"CompnyName\") SELECT @p0 WHERE NOT EXISTS (SELECT 1 FROM \"OADM\")", db.Schema);
                 db.Execute("INSERT INTO \"CINF\" (\"Version\") SELECT @p0 WHERE NOT EXISTS (SELECT 1 FROM \"CINF\")", version);
+                // SAP keeps five cost accounting dimensions; a new company has the first one active.
+                db.Execute("INSERT INTO \"ODIM\" (\"DimCode\", \"DimName\", \"DimActive\", \"DimDesc\") " +
+                           "SELECT d, 'Dimension ' || d, CASE WHEN d = 1 THEN 'Y' ELSE 'N' END, 'Dimension ' || d FROM generate_series(1, 5) AS d " +
+                           "WHERE NOT EXISTS (SELECT 1 FROM \"ODIM\")");
                 if (!string.IsNullOrEmpty(userName))
                     db.Execute("INSERT INTO \"OUSR\" (\"USERID\", \"USER_CODE\", \"U_NAME\", \"SUPERUSER\") " +
                                "SELECT COALESCE(MAX(\"USERID\"), 0) + 1, @p0, @p0, 'Y' FROM \"OUSR\" " +
@@ -108,8 +114,10 @@ namespace SAPbobsCOM
             }
         }
 
-        internal static string TypeId(BoFieldTypes t)
+        /// <summary>CUFD's TypeID: SAP records a time (db_Date, st_Time) as numeric "N" with EditType "T".</summary>
+        internal static string TypeId(BoFieldTypes t, BoFldSubTypes subType)
         {
+            if (subType == BoFldSubTypes.st_Time) return "N";
             switch (t)
             {
                 case BoFieldTypes.db_Memo: return "M";
@@ -267,7 +275,7 @@ namespace SAPbobsCOM
                     var id = Convert.ToInt32(db.Scalar("SELECT COALESCE(MAX(\"FieldID\") + 1, 0) FROM \"CUFD\" WHERE \"TableID\" = @p0", table));
                     db.Execute("INSERT INTO \"CUFD\" (\"TableID\", \"FieldID\", \"AliasID\", \"Descr\", \"TypeID\", \"EditType\", \"SizeID\", \"EditSize\", \"Dflt\", \"NotNull\", \"RTable\", \"RelUDO\", \"RelSO\", \"Sys\") " +
                                "VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, 'N')",
-                               table, id, Name, Description ?? "", Metadata.TypeId(Type), SubType == BoFldSubTypes.st_None ? "" : ((char)(int)SubType).ToString(),
+                               table, id, Name, Description ?? "", Metadata.TypeId(Type, SubType), SubType == BoFldSubTypes.st_None ? "" : ((char)(int)SubType).ToString(),
                                size, size, DefaultValue ?? "", Metadata.YesNo(Mandatory), LinkedTable ?? "", LinkedUDO ?? "",
                                LinkedSystemObject == 0 ? "" : ((int)LinkedSystemObject).ToString(CultureInfo.InvariantCulture));
                     WriteValidValues(db, table, id);
@@ -298,8 +306,8 @@ namespace SAPbobsCOM
             Set("FieldID", FieldID);
             Name = Convert.ToString(r["AliasID"]);
             Description = Convert.ToString(r["Descr"]);
-            Type = Metadata.FieldType(Convert.ToString(r["TypeID"]));
             var edit = Convert.ToString(r["EditType"]);
+            Type = edit == "T" ? BoFieldTypes.db_Date : Metadata.FieldType(Convert.ToString(r["TypeID"]));
             SubType = edit.Length == 1 ? (BoFldSubTypes)edit[0] : BoFldSubTypes.st_None;
             EditSize = Convert.ToInt32(r["EditSize"]);
             Size = Convert.ToInt32(r["SizeID"]);

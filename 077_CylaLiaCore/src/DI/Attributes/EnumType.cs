@@ -25,7 +25,7 @@ namespace CylaLia.Core.DI.Attributes
             return castDataType;
         }
 
-        public EnumType(int[] enumids, string[] values, int defEnumID)
+        public EnumType(int[] enumids, string[] values, int defEnumID = 0)
         {
             _defEnumID = defEnumID;
             _representation = new Dictionary<int, string>();

@@ -21,11 +21,12 @@ namespace CylaLia.Core.DI.Database
         #region "Parameters"
         private List<Parameter> Parameters = new List<Parameter>();
 
-        public void AddParameter(string parameterName, object value)
+        public QueryManager AddParameter(string parameterName, object value)
         {
             Parameter par = new Parameter();
             par.PropertyName = parameterName; par.Value = value;
             this.Parameters.Add(par);
+            return this;
         }
         #endregion
 

@@ -20,8 +20,6 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
 {
     partial class CreateAdjustment : PFAction, ICreateAdjustment
     {
-        internal BatchSerialNumbers bsNumbers { get; set; }
-
         private void UpdateCanceledDocumentReferences(int docEntry)
         {
             try
@@ -33,7 +31,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                 // An empty token sends the error to the client status bar and lets processing go
                 // on; any other token turns it into an exception for the caller.
                 if (string.IsNullOrEmpty(this.Token))
-                    ((SAPbouiCOM.StatusBar)Core.Connection.ConnectionHolder.Application.StatusBar).SetText($"{CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_CantUpdateDocumentReferencesInCanceledGoodsReceiptPO", docEntry)}: {e.Message}", SAPbouiCOM.BoMessageTime.bmt_Medium, SAPbouiCOM.BoStatusBarMessageType.smt_Error);
+                    ((SAPbouiCOM.StatusBar)CylaLia.Core.Connection.ConnectionHolder.Application.StatusBar).SetText($"{CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_CantUpdateDocumentReferencesInCanceledGoodsReceiptPO", docEntry)}: {e.Message}", SAPbouiCOM.BoMessageTime.bmt_Medium, SAPbouiCOM.BoStatusBarMessageType.smt_Error);
                 else
                     throw new Exception($"{CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_CantUpdateDocumentReferencesInCanceledGoodsReceiptPO", docEntry)}: {e.Message}");
             }

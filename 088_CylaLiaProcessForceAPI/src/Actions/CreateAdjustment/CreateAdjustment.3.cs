@@ -33,7 +33,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
             // Any other source type falls through and returns an empty new record.
             switch (sourceType)
             {
-                case SourceForDocumentsRecord.ManufacturingOperation:
+                case SourceForDocumentsRecord.ManufacturingOrderObject:
                     {
                         current.OperationEntry = DLWBRecordSet.Fields.Item("U_OperEntry").Value;
                         current.OperationType = DLWBRecordSet.Fields.Item("U_OperType").Value;
@@ -53,10 +53,10 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                         current.AdjustOperationLine = documentsRecord.AdjustOperationLine;
                         break;
                     }
-                // Component sources change the caller's record in place and return that same
-                // instance. Only Quantity is overwritten.
-                case SourceForDocumentsRecord.OperationComponent:
-                case SourceForDocumentsRecord.Component:
+                // Maintenance order and FIFO-layer sources change the caller's record in place and
+                // return that same instance. Only Quantity is overwritten.
+                case SourceForDocumentsRecord.MaintenanceOrderObject:
+                case SourceForDocumentsRecord.FIFOLayersForCorrectionView:
                     {
                         documentsRecord.Quantity = result;
                         return documentsRecord;

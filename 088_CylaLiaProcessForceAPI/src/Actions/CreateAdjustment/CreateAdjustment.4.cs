@@ -25,16 +25,16 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
         protected List<BatchNumber> GetBatchNumbers(int operEntry, int operLine, AdjustmentType adjustmentType)
         {
             List<BatchNumber> result = new List<BatchNumber>();
-            Documents inventoryDoc = null;
+            SAPbobsCOM.Documents inventoryDoc = null;
             var exists = false;
             if (adjustmentType == AdjustmentType.GoodsReceipt)
             {
-                inventoryDoc = CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oInventoryGenEntry) as Documents;
+                inventoryDoc = CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oInventoryGenEntry) as SAPbobsCOM.Documents;
                 exists = inventoryDoc.GetByKey(operEntry);
             }
             else if (adjustmentType == AdjustmentType.GoodsIssue)
             {
-                inventoryDoc = CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oInventoryGenExit) as Documents;
+                inventoryDoc = CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oInventoryGenExit) as SAPbobsCOM.Documents;
                 exists = inventoryDoc.GetByKey(operEntry);
             }
             // An unknown adjustment type or a missing document leaves exists false, and an empty
@@ -112,16 +112,16 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
         protected List<SerialNumber> GetSerialNumbers(int operEntry, int operLine, AdjustmentType adjustmentType)
         {
             List<SerialNumber> result = new List<SerialNumber>();
-            Documents inventoryDoc = null;
+            SAPbobsCOM.Documents inventoryDoc = null;
             var exists = false;
             if (adjustmentType == AdjustmentType.GoodsReceipt)
             {
-                inventoryDoc = CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oInventoryGenEntry) as Documents;
+                inventoryDoc = CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oInventoryGenEntry) as SAPbobsCOM.Documents;
                 exists = inventoryDoc.GetByKey(operEntry);
             }
             else if (adjustmentType == AdjustmentType.GoodsIssue)
             {
-                inventoryDoc = CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oInventoryGenExit) as Documents;
+                inventoryDoc = CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oInventoryGenExit) as SAPbobsCOM.Documents;
                 exists = inventoryDoc.GetByKey(operEntry);
             }
             if (exists)

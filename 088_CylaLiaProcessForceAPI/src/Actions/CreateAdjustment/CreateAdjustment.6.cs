@@ -100,16 +100,16 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                                     var materialsLineNumber = MaintenanceOrder.Materials.U_LineNum;
                                     if (materialsLineNumber == documentLine.U_ItemLine)
                                     {
-                                        ((CylaLia.ProcessForce.API.Documents.ManufacturingOrder.ManufacturingOrderItems)MaintenanceOrder.Materials).U_ActualQty -= documentLine.U_Quantity;
+                                        MaintenanceOrder.Materials.U_ActualQty -= documentLine.U_Quantity;
                                         // The actual quantity is floored at 0, so reversing 5 from
                                         // an actual of 3 gives 0. The residual quantity below is
                                         // not floored.
                                         if (MaintenanceOrder.Materials.U_ActualQty < 0)
                                         {
-                                            ((CylaLia.ProcessForce.API.Documents.ManufacturingOrder.ManufacturingOrderItems)MaintenanceOrder.Materials).U_ActualQty = 0;
+                                            MaintenanceOrder.Materials.U_ActualQty = 0;
                                         }
 
-                                        ((CylaLia.ProcessForce.API.Documents.ManufacturingOrder.ManufacturingOrderItems)MaintenanceOrder.Materials).U_ResidualQty -= MaintenanceOrder.Documents.U_ResidualQty;
+                                        MaintenanceOrder.Materials.U_ResidualQty -= MaintenanceOrder.Documents.U_ResidualQty;
                                     }
                                 }
                                 break;

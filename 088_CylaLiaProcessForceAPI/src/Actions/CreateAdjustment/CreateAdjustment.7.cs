@@ -7,7 +7,6 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Exceptions;
 using System.Runtime.InteropServices;
 
-using Resources = CylaLia.ProcessForce.Strings.Resources;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
@@ -49,7 +48,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
         /// never reuse one. A fractional quantity rounds up: 2.5 takes three. Too few serials makes
         /// First() throw.
         /// </summary>
-        protected void SetSerialNumbers(ref Documents inventoryDocument, List<SerialNumber> serialNumbers, double quantity, BoUniqueSerialNumber uniqueSerialNo)
+        protected void SetSerialNumbers(ref SAPbobsCOM.Documents inventoryDocument, List<SerialNumber> serialNumbers, double quantity, BoUniqueSerialNumber uniqueSerialNo)
         {
             for (double quantityPassed = quantity; quantityPassed > 0; quantityPassed--)
             {
@@ -111,7 +110,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
             return _passedBatchNumbers;
         }
 
-        protected void SetBatchNumbers(ref Documents inventoryDocument, List<BatchNumber> batchNumbers)
+        protected void SetBatchNumbers(ref SAPbobsCOM.Documents inventoryDocument, List<BatchNumber> batchNumbers)
         {
             try
             {

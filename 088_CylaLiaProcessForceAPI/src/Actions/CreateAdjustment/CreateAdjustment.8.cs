@@ -5,7 +5,6 @@ using SAPbobsCOM;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.ProcessForce.API.Tools;
-using SBO = CylaLia.ProcessForce.API.Documents.StandardOperation;
 using static CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.AdjustmentEnums;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Helpers;
 using CylaLia.ProcessForce.API.Documents;

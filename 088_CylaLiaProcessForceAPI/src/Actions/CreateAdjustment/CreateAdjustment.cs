@@ -16,7 +16,7 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core;
 using CylaLia.Core.DI;
 using static CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.AdjustmentEnums;
-using Node = CylaLia.ProcessForce.API.Documents.Bom.Node;
+using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
 using MOR = CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.MaintenanceOrder;
 
@@ -200,7 +200,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                                 // handed to a TransactionClosedInvoker instead of running here.
                                 // The cancellation then stays outside the caller's still-open
                                 // transaction.
-                                ISAPTransactionEx otrans = new TransactionClosedInvoker(Token, () => { CancelDocumentsGRPO(AdjustmentType, rs); }, null);
+                                var otrans = new TransactionClosedInvoker(Token, () => { CancelDocumentsGRPO(AdjustmentType, rs); }, null);
                             }
                         }
                         else
@@ -213,7 +213,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
 
                         // Form refresh and the success message run only for client connections,
                         // after the commit.
-                        if (ConnectionHolder.ConType == ConnectionType.Client)
+                        if (ConnectionHolder.ConType == ConnectionType.UIDI)
                         {
                             UpdateMORForms(rs);
                             DisplaySuccessMessage();
@@ -308,7 +308,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                             ConnectionHolder.EndTransaction(Token, BoWfTransOpt.wf_Commit);
                         }
 
-                        if (ConnectionHolder.ConType == ConnectionType.Client)
+                        if (ConnectionHolder.ConType == ConnectionType.UIDI)
                         {
                             UpdateMORForms(rs);
                             DisplaySuccessMessage();

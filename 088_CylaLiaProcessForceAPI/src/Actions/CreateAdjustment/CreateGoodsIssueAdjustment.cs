@@ -101,7 +101,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                     receiptFromProduction.BPL_IDAssignedToInvoice = branchCode;
                 }
 
-                bool useNegativeAmounts = ConnectionHolder.GetCompany(Token).GetCompanyService().GetAdminInfo().UseNegativeAmounts;
+                bool useNegativeAmounts = ConnectionHolder.GetCompany(Token).GetCompanyService().GetAdminInfo().UseNegativeAmounts == SAPbobsCOM.BoYesNoEnum.tYES;
 
                 bool contInvnt = QueryManager.ExecuteSimpleQuery<string>(Token, "OADM", "ContInvnt") == "Y";
 
@@ -639,7 +639,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                         int profitAndLossJournalSeriesId = 0;
                         // branchCode is -1 when branches are off and is passed on unchanged to the
                         // series lookup.
-                        profitAndLossJournalSeriesId = DocumentsHelper.GetDefaultSeriesForDocument(Token, "30", branchCode, ref profitAndLossJournalSeriesId);
+                        profitAndLossJournalSeriesId = DocumentsHelper.GetDefaultSeriesForDocument(Token, "30", branchCode, out profitAndLossJournalSeriesId);
                         SAPbobsCOM.JournalEntries profitAndLossJournal = ProfitAndLossJournalTools.CreateProfitAndLossJournalEntryFor(Token, TransactionType.GoodsReceipt, receiptDocEntry, profitAndLossJournalSeriesId, TaxDate, receiptFromProduction.DocDate, JrnlMemo, receiptDocEntry, out createProfitAndLossJournal);
                         if (createProfitAndLossJournal)
                         {

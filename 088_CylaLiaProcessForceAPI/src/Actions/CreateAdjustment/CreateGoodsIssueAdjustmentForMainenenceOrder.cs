@@ -39,7 +39,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                 int orderId = Convert.ToInt32(RecordSet.Fields.Item("U_Entry").Value);
                 var jeMemory = new Dictionary<int, List<int>>();
                 jeMemory.Clear();
-                IJournalEntries oJournalEntriesPD = new HelpStructures.JournalEntries.JournalEntries();
+                HelpStructures.JournalEntries.IJournalEntries oJournalEntriesPD = new HelpStructures.JournalEntries.JournalEntries();
 
                 // This is the journal entry whose TransactionCode and Series the reversal memo and
                 // series reuse.
@@ -49,7 +49,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
 
                 jeTransaction.GetByKey(creditDocEntry);
                 var localBranches = CylaLia.Core.DI.Tools.ItemUtils.BrancheEnabled(Token);
-                var objDoc = CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oInventoryGenEntry) as Documents;
+                var objDoc = CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oInventoryGenEntry) as SAPbobsCOM.Documents;
                 // The series is applied only when type 60 has a configured series.
                 if (AdjustDocumentDetails.seriesForDocuments.ContainsKey("60"))
                     objDoc.Series = this.seriesForReceiptFromProduction;
@@ -126,7 +126,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                                 }
                             }
                         }
-                        var productTransferLine = CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oInventoryGenExit) as Documents;
+                        var productTransferLine = CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oInventoryGenExit) as SAPbobsCOM.Documents;
                         productTransferLine.GetByKey(operationEntry);
                         // A TransNum of 0 means the issue has no journal transaction, and then no
                         // reversal is collected for this record. The non-short-circuit & still

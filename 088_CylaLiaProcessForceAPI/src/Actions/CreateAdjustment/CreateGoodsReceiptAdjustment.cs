@@ -415,14 +415,14 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                             {
                                 errorMesage =
                                     string.Format(Translation.GetTranslatedMessage(errorMesage), accountWoaTcByItemType);
-                                if (accoutingType == AccountPicker.ProductionWipType.Operation)
+                                if (accoutingType == AccountPicker.ProductionWipType.MasterItem)
                                 {
                                     errorMesage +=
                                         string.Format(
                                             " " + Translation.GetTranslatedMessage("CT_PF_CheckWipContrAccount"),
                                             Translation.GetTranslatedMessage(GetGLMethod(udoManufacturingOrder.U_ItemCode)));
                                 }
-                                else if (accoutingType == AccountPicker.ProductionWipType.FinalGood)
+                                else if (accoutingType == AccountPicker.ProductionWipType.Component)
                                 {
                                     errorMesage +=
                                         string.Format(
@@ -442,14 +442,14 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                             {
                                 errorMesage =
                                     string.Format(Translation.GetTranslatedMessage(errorMesage), accountWmCbSTByItemType);
-                                if (accoutingType == AccountPicker.ProductionWipType.Operation)
+                                if (accoutingType == AccountPicker.ProductionWipType.MasterItem)
                                 {
                                     errorMesage +=
                                         string.Format(
                                             " " + Translation.GetTranslatedMessage("CT_PF_CheckSettlementCostsByTypeAccount"),
                                             Translation.GetTranslatedMessage(GetGLMethod(udoManufacturingOrder.U_ItemCode)));
                                 }
-                                else if (accoutingType == AccountPicker.ProductionWipType.FinalGood)
+                                else if (accoutingType == AccountPicker.ProductionWipType.Component)
                                 {
                                     errorMesage +=
                                         string.Format(
@@ -789,7 +789,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                     {
                         bool documentCreated = false;
                         int seriesResult = 0;
-                        var defaultSeriesForDocument = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(Token, "30", MorBranchCode, ref seriesResult, null);
+                        var defaultSeriesForDocument = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(Token, "30", MorBranchCode, out seriesResult, null);
                         var profitAndLossJournalEntry = ProfitAndLossJournalTools.CreateProfitAndLossJournalEntryFor(Token, TransactionType.GoodsIssue, goodsAdjustmentKey, defaultSeriesForDocument, TaxDate, goodsAdjustmentDocument.DocDate, JrnlMemo, goodsAdjustmentKey, out documentCreated);
                         // The helper may decide that no entry is needed. In that case nothing is
                         // added.

@@ -15,7 +15,6 @@ using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Queries;
 using CylaLia.Core.Translations;
-using DocRef = CylaLia.Core.CrossCutting.Generic.Ref<string, long>;
 using MaintenanceOrderDocument = CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.Document;
 
 #endregion

@@ -439,7 +439,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsIssueFromPickOrderBasedOnP
 
                 (pickorder as CylaLia.ProcessForce.API.Documents.PickOrder.PickOrder).InternalUpdate = true;
                 // A pick order that was never saved is added instead of updated.
-                if ((pickorder as CylaLia.ProcessForce.API.Documents.PickOrder.PickOrder).SupportedMethod == CylaLia.ProcessForce.API.Enumerators.BoHMSupportedMethod.bomsmAdd)
+                if ((pickorder as CylaLia.ProcessForce.API.Documents.PickOrder.PickOrder).SupportedMethod == CylaLia.ProcessForce.API.Core.UDOBean.SupporteMethod.Add)
                 {
                     pickorder.Add();
                 }
@@ -514,7 +514,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsIssueFromPickOrderBasedOnP
             var stlmntCalculationType = AccountPicker.GetproductionTransactionType(this.Token);
             var relevantWhsAndItemList = new List<Tuple<string, string>>();
 
-            using (CTRecordset rs = stlmntCalculationType == AccountPicker.ProductionWipType.Header ? CylaLia.ProcessForce.API.Queries.Query.PickAndPackQueries.CreateStlmntJournalOIGE(this.Token, docEntry) : CylaLia.ProcessForce.API.Queries.Query.PickAndPackQueries.CreateStlmntJournalOIGEParent(this.Token, docEntry))
+            using (CTRecordset rs = stlmntCalculationType == AccountPicker.ProductionWipType.MasterItem ? CylaLia.ProcessForce.API.Queries.Query.PickAndPackQueries.CreateStlmntJournalOIGE(this.Token, docEntry) : CylaLia.ProcessForce.API.Queries.Query.PickAndPackQueries.CreateStlmntJournalOIGEParent(this.Token, docEntry))
             {
                 for (int i = 0; i < rs.RecordCount; i++)
                 {

@@ -28,7 +28,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
             // goods receipt POs is used.
             if (GoodsReceiptPOSeries <= 0)
             {
-                GoodsReceiptPOSeries = DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(this.Token), "20", ref firstAvailable);
+                GoodsReceiptPOSeries = DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(this.Token), "20", out firstAvailable);
             }
         }
     }

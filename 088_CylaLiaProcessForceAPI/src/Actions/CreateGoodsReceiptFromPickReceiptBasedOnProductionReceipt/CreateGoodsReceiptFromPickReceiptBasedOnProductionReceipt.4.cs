@@ -98,10 +98,11 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                     branchCod = CylaLia.Core.DI.Tools.ItemUtils.GetBranchCode(Token, pickReceipt.RequiredItems.U_DstWhsCode);
                 }
 
-                // Finished and by-product lines that are not yet receipted, grouped per
+                // Finished-goods lines (HR) picked and not yet receipted (only the given lines
+                // when line references were passed), grouped per
                 // manufacturing order and destination warehouse. Each group becomes one pass that
                 // books time and backflushes against that order.
-                var finishedGoods = pickReceipt.RequiredItems.Where(m => (m.U_ItemType == ReceiptRequiredItemsItemType.FG.ToString() || m.U_ItemType == ReceiptRequiredItemsItemType.HG.ToString()) && m.U_Status == ReceiptRequiredItemsStatus.NotReceipted.ToString())
+                var finishedGoods = pickReceipt.RequiredItems.Where(IsHrRequiredItemReceivable)
                                                            .GroupBy(m => new { m.U_BaseEntry, m.U_DstWhsCode })
                                                            .Select(m => new { DocEntru = m.Key, Items = m });
 
@@ -220,10 +221,10 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
 
                     double totalQtyForBaseDoc = fgDoc.Items.Sum(item => item.U_PickedQty);
                     int precisionForMachines = UnitConverter.GetQuantityDecimalPrecision(Token);
-                    foreach (var oper in mor.RoutingOperations.Where(x => x.U_StatusDescription != OperationStatus.Closed))
+                    foreach (var oper in mor.RoutingOperations.Where(x => x.U_Status != PFOperationStatus.Closed))
                     {
                         var machinesQty = new Dictionary<int, double>();
-                        foreach (var operResources in mor.RoutingOperationResources.Where(x => x.U_RoutingLineNum == oper.U_LineNum))
+                        foreach (var operResources in mor.RoutingOperationResources.Where(x => x.U_RtgOprCode == oper.U_RtgOprCode))
                         {
                             // Machine quantity scales the planned resource quantity by the share
                             // of the order being received. Example: planned 8, order 100, picked
@@ -253,11 +254,9 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                             }
                         }
 
-                        // Backflushed, unlocked tools book time with the quantity of the machine
-                        // they belong to. The lookup throws KeyNotFoundException if that machine
-                        // was not collected in this operation. Note this loop is not filtered to
-                        // the current operation.
-                        foreach (var anotherOperResources in mor.RoutingOperationResources.Where(x => x.U_RscType == ResourceType.Tool && x.U_IssueType == IssueType.BackFlush && x.U_Locked == YesNoType.No))
+                        // Backflushed, active tools of this operation book time with the quantity
+                        // of the machine they belong to.
+                        foreach (var anotherOperResources in mor.RoutingOperationResources.Where(x => x.U_RtgOprCode == oper.U_RtgOprCode && x.U_RscType == ResourceType.Tool && x.U_IssueType == IssueType.BackFlush && x.U_Active == YesNoType.Yes))
                         {
                             var tmp = machinesQty[anotherOperResources.U_MachineLineNum];
                             var mo = anotherOperResources as ManufacturingOrderRoutingOperationResources;
@@ -311,7 +310,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                         materialsTransferUserFields.Item("U_RelatedType").Value = "-1";
 
                         // Remembers the receipt line so that, after the issue and receipt are
-                        // posted, costing-evaluated lines can get their recalculated line totals.
+                        // posted, revalued lines can get their recalculated line totals.
                         ReevaluationInformations reevalStruct = new ReevaluationInformations();
                         reevalStruct.ItemCode = finalgoodRow.U_ItemCode;
                         reevalStruct.MorDocEntry = mor.DocEntry;
@@ -346,12 +345,8 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                                     // Each batch is received once with the summed quantity.
                                     // Example: two picks of 3 and 4 from batch A give one batch
                                     // row of 7.
-                                    var groupPickedItems = pickReceipt.PickedItems.Where(pickedRow => pickedRow.U_ItemCode == finalgoodRow.U_ItemCode &&
-                                                                                                      pickedRow.U_DstWhsCode == finalgoodRow.U_DstWhsCode &&
-                                                                                                      pickedRow.U_BaseEntry == finalgoodRow.DocEntry &&
-                                                                                                      pickedRow.U_BaseLine == finalgoodRow.U_LineNum &&
-                                                                                                      pickedRow.U_BaseType == finalgoodRow.U_BaseType
-                                                                                                          ).GroupBy(pickedRow => pickedRow.U_DistNumber)
+                                    var groupPickedItems = pickReceipt.PickedItems.Where(pickedRow => pickedRow.U_ItemCode == finalgoodRow.U_ItemCode && pickedRow.U_ReqItmLn == finalgoodRow.U_LineNum && pickedRow.U_Receipted != "Y"
+                                                                                                          ).GroupBy(pickedRow => pickedRow.U_BnDistNumber)
                                                                                                .Select(gr => new
                                                                                                {
                                                                                                    DistNum = gr.Key,
@@ -413,7 +408,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                                         // group is tied to the current batch row.
                                         foreach (int id in group.LineNums)
                                         {
-                                            foreach (IPickReceiptBinAllocations binLocation in pickReceipt.BinAllocations.Where(pickedBinLocation => pickedBinLocation.U_LineNum == id))
+                                            foreach (IPickReceiptBinAllocations binLocation in pickReceipt.BinAllocations.Where(pickedBinLocation => pickedBinLocation.U_SnAndBnLine == id))
                                             {
                                                 materialsTransferLines.BinAllocations.SerialAndBatchNumbersBaseLine = serialBatchBaseLine;
                                                 materialsTransferLines.BinAllocations.BinAbsEntry = binLocation.U_BinAbsEntry;
@@ -430,11 +425,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                             case "S":
                                 {
                                     var batchNumbers = materialsTransferLines.SerialNumbers;
-                                    var result = pickReceipt.PickedItems.Where(pickedRow => pickedRow.U_ItemCode == finalgoodRow.U_ItemCode &&
-                                                                                            pickedRow.U_DstWhsCode == finalgoodRow.U_DstWhsCode &&
-                                                                                            pickedRow.U_BaseEntry == finalgoodRow.DocEntry &&
-                                                                                            pickedRow.U_BaseLine == finalgoodRow.U_LineNum &&
-                                                                                            pickedRow.U_BaseType == finalgoodRow.U_BaseType);
+                                    var result = pickReceipt.PickedItems.Where(pickedRow => pickedRow.U_ItemCode == finalgoodRow.U_ItemCode && pickedRow.U_ReqItmLn == finalgoodRow.U_LineNum && pickedRow.U_Receipted != "Y");
                                     var revisionNames = ItemUtils.GetRevisionNames(result.Select(x => new Tuple<string, string>(x.U_ItemCode, x.U_Revision)).Distinct(), Token);
                                     serialBatchBaseLine = 0;
                                     foreach (var serial in result)
@@ -461,7 +452,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                                             catch { }
                                         }
 
-                                        var binLocation = pickReceipt.BinAllocations.Where(bin => bin.U_LineNum == serial.U_LineNum).FirstOrDefault();
+                                        var binLocation = pickReceipt.BinAllocations.Where(bin => bin.U_SnAndBnLine == serial.U_LineNum).FirstOrDefault();
                                         if (binLocation != null)
                                         {
                                             materialsTransferLines.BinAllocations.SerialAndBatchNumbersBaseLine = serialBatchBaseLine;
@@ -483,8 +474,8 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                                 {
                                     // Items with no batch or serial management: bin allocations
                                     // are taken straight from the picked rows of this line.
-                                    var pickedItems = pickReceipt.PickedItems.Where(x => x.U_LineNum == finalgoodRow.U_LineNum).Select(x => x.U_LineNum);
-                                    foreach (IPickReceiptBinAllocations binLocation in pickReceipt.BinAllocations.Where(pickedBinLocation => pickedItems.Contains(pickedBinLocation.U_LineNum)))
+                                    var pickedItems = pickReceipt.PickedItems.Where(x => x.U_ReqItmLn == finalgoodRow.U_LineNum && x.U_Receipted != "Y").Select(x => x.U_LineNum);
+                                    foreach (IPickReceiptBinAllocations binLocation in pickReceipt.BinAllocations.Where(pickedBinLocation => pickedItems.Contains(pickedBinLocation.U_SnAndBnLine)))
                                     {
                                         materialsTransferLines.BinAllocations.BinAbsEntry = binLocation.U_BinAbsEntry;
                                         materialsTransferLines.BinAllocations.Quantity = binLocation.U_Quantity;
@@ -496,7 +487,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                         }
                         // Component lines of the order. Each may produce a backflush issue line, a
                         // non-stock journal line or a subcontracting delivery line.
-                        var morItems = mor.Items.Where(x => x.U_ItemType == "I");
+                        var morItems = mor.Items.Where(x => (x as ChildBeans).IsRowFilled());
                         // Decimal copies of the quantities, so the backflush formula avoids double
                         // rounding drift.
                         var morQuantityDecimalPrecision = (decimal)mor.U_Quantity;
@@ -865,7 +856,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                         // Scrap and co-product output is received on the scrap/co-product receipt.
                         // For type "B" it follows the same proportional formula as components;
                         // otherwise the remaining planned result is received in one go.
-                        var scraps = mor.Scraps.Where(x => x.U_ItemType == "S");
+                        var scraps = mor.Scraps.Where(x => (x as ChildBeans).IsRowFilled());
                         var revisionNamesScraps = ItemUtils.GetRevisionNames(scraps.Select(x => new Tuple<string, string>(x.U_ItemCode, x.U_Revision)).Distinct(), Token);
                         foreach (ManufacturingOrderScraps mor_scrap in scraps)
                         {
@@ -950,7 +941,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                             }
                         }
 
-                        var mord = mor.Coproducts.Where(x => x.U_ItemType == "C");
+                        var mord = mor.Coproducts.Where(x => (x as ChildBeans).IsRowFilled());
                         //from coprods
                         var revisionNamesCoproducts = ItemUtils.GetRevisionNames(mord.Select(x => new Tuple<string, string>(x.U_ItemCode, x.U_Revision)).Distinct(), Token);
                         foreach (ManufacturingOrderCoproducts rec in mord)
@@ -1050,13 +1041,13 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                 // Co-products picked by hand. They are received only when exactly one order
                 // co-product matches the base reference and the item code. Unmatched lines are
                 // skipped silently and stay open.
-                var manualCoproducts = pickReceipt.RequiredItems.Where(m => m.U_ItemType == ReceiptRequiredItemsItemType.Coproduct.ToString() && m.U_Status == ReceiptRequiredItemsStatus.NotReceipted.ToString()).GroupBy(m => m.U_BaseEntry).Select(m => new { DocEntru = m.Key, Items = m });
+                var manualCoproducts = pickReceipt.RequiredItems.Where(IsCpRequiredItemReceivable).GroupBy(m => m.U_BaseEntry).Select(m => new { DocEntru = m.Key, Items = m });
                 foreach (var fgDoc in manualCoproducts)
                 {
                     var mor = GetMor(fgDoc.DocEntru);
                     foreach (PickReceiptRequiredItems finalgoodRow in fgDoc.Items)
                     {
-                        var coproduct = mor.Coproducts.Where(x => x.U_BaseLine == finalgoodRow.U_LineNum && x.U_BaseEntry == finalgoodRow.U_BaseEntry && x.U_BaseType == finalgoodRow.U_BaseType);
+                        var coproduct = mor.Coproducts.Where(x => x.U_LineNum == finalgoodRow.U_BaseLineNo);
 
                         if (coproduct.Count() == 1 && coproduct.First().U_ItemCode == finalgoodRow.U_ItemCode)
                         {
@@ -1118,12 +1109,8 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                             switch (manageType)
                             {
                                 case "B":
-                                    var groupPickedItems = pickReceipt.PickedItems.Where(pickedRow => pickedRow.U_ItemCode == finalgoodRow.U_ItemCode &&
-                                                      pickedRow.U_DstWhsCode == finalgoodRow.U_DstWhsCode &&
-                                                      pickedRow.U_BaseEntry == finalgoodRow.DocEntry &&
-                                                      pickedRow.U_BaseLine == finalgoodRow.U_LineNum &&
-                                                      pickedRow.U_BaseType == finalgoodRow.U_BaseType
-                                                          ).GroupBy(pickedRow => pickedRow.U_DistNumber)
+                                    var groupPickedItems = pickReceipt.PickedItems.Where(pickedRow => pickedRow.U_ItemCode == finalgoodRow.U_ItemCode && pickedRow.U_ReqItmLn == finalgoodRow.U_LineNum && pickedRow.U_Receipted != "Y"
+                                                          ).GroupBy(pickedRow => pickedRow.U_BnDistNumber)
                                                            .Select(gr => new
                                                            {
                                                                DistNum = gr.Key,
@@ -1180,7 +1167,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
 
                                         foreach (int id in group.LineNums)
                                         {
-                                            foreach (IPickReceiptBinAllocations binLocation in pickReceipt.BinAllocations.Where(pickedBinLocation => pickedBinLocation.U_LineNum == id))
+                                            foreach (IPickReceiptBinAllocations binLocation in pickReceipt.BinAllocations.Where(pickedBinLocation => pickedBinLocation.U_SnAndBnLine == id))
                                             {
                                                 entriesLines.BinAllocations.SerialAndBatchNumbersBaseLine = serialBatchBaseLine;
                                                 entriesLines.BinAllocations.BinAbsEntry = binLocation.U_BinAbsEntry;
@@ -1194,11 +1181,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                                     break;
 
                                 case "S":
-                                    var pickedItems = pickReceipt.PickedItems.Where(x => x.U_ItemCode == finalgoodRow.U_ItemCode &&
-                                                                                    x.U_DstWhsCode == finalgoodRow.U_DstWhsCode &&
-                                                                                    x.U_BaseEntry == finalgoodRow.DocEntry &&
-                                                                                    x.U_BaseLine == finalgoodRow.U_LineNum &&
-                                                                                    x.U_BaseType == finalgoodRow.U_BaseType);
+                                    var pickedItems = pickReceipt.PickedItems.Where(x => x.U_ItemCode == finalgoodRow.U_ItemCode && x.U_ReqItmLn == finalgoodRow.U_LineNum && x.U_Receipted != "Y");
                                     var pickedItemsForBaseDoc = pickedItems.FirstOrDefault();
                                     string[] userfieldNamesFromBatchSerialForBaseDoc = null;
                                     if (pickedItemsForBaseDoc != null)
@@ -1233,7 +1216,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                                             catch { }
                                         }
 
-                                        var binLocation = pickReceipt.BinAllocations.FirstOrDefault(bin => bin.U_LineNum == serial.U_LineNum);
+                                        var binLocation = pickReceipt.BinAllocations.FirstOrDefault(bin => bin.U_SnAndBnLine == serial.U_LineNum);
                                         if (binLocation != null)
                                         {
                                             entriesLines.BinAllocations.SerialAndBatchNumbersBaseLine = serialBatchBaseLine;
@@ -1249,8 +1232,8 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                                     break;
 
                                 default:
-                                    var pickedItemsLineNums = pickReceipt.PickedItems.Where(x => x.U_LineNum == finalgoodRow.U_LineNum).Select(x => x.U_LineNum);
-                                    foreach (IPickReceiptBinAllocations binLocation in pickReceipt.BinAllocations.Where(pickedBinLocation => pickedItemsLineNums.Contains(pickedBinLocation.U_LineNum)))
+                                    var pickedItemsLineNums = pickReceipt.PickedItems.Where(x => x.U_ReqItmLn == finalgoodRow.U_LineNum && x.U_Receipted != "Y").Select(x => x.U_LineNum);
+                                    foreach (IPickReceiptBinAllocations binLocation in pickReceipt.BinAllocations.Where(pickedBinLocation => pickedItemsLineNums.Contains(pickedBinLocation.U_SnAndBnLine)))
                                     {
                                         entriesLines.BinAllocations.BinAbsEntry = binLocation.U_BinAbsEntry;
                                         entriesLines.BinAllocations.Quantity = binLocation.U_Quantity;
@@ -1269,13 +1252,13 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                 }
 
                 // Scrap picked by hand works the same way as manual co-products.
-                var manualScraps = pickReceipt.RequiredItems.Where(m => m.U_ItemType == ReceiptRequiredItemsItemType.Scrap.ToString() && m.U_Status == ReceiptRequiredItemsStatus.NotReceipted.ToString()).GroupBy(m => m.U_BaseEntry).Select(m => new { DocEntru = m.Key, Items = m });
+                var manualScraps = pickReceipt.RequiredItems.Where(IsScRequiredItemReceivable).GroupBy(m => m.U_BaseEntry).Select(m => new { DocEntru = m.Key, Items = m });
                 foreach (var scrapDoc in manualScraps)
                 {
                     var mor = GetMor(scrapDoc.DocEntru);
                     foreach (PickReceiptRequiredItems scrapRow in scrapDoc.Items)
                     {
-                        var scrap = mor.Scraps.Where(x => x.U_BaseLine == scrapRow.U_LineNum && x.U_BaseEntry == scrapRow.U_BaseEntry && x.U_BaseType == scrapRow.U_BaseType);
+                        var scrap = mor.Scraps.Where(x => x.U_LineNum == scrapRow.U_BaseLineNo);
 
                         if (scrap.Count() == 1 && scrap.First().U_ItemCode == scrapRow.U_ItemCode)
                         {
@@ -1335,12 +1318,8 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                             switch (manageType)
                             {
                                 case "B":
-                                    var groupPickedItems = pickReceipt.PickedItems.Where(pickedRow => pickedRow.U_ItemCode == scrapRow.U_ItemCode &&
-                                                      pickedRow.U_DstWhsCode == scrapRow.U_DstWhsCode &&
-                                                      pickedRow.U_BaseEntry == scrapRow.DocEntry &&
-                                                      pickedRow.U_BaseLine == scrapRow.U_LineNum &&
-                                                      pickedRow.U_BaseType == scrapRow.U_BaseType
-                                                          ).GroupBy(pickedRow => pickedRow.U_DistNumber)
+                                    var groupPickedItems = pickReceipt.PickedItems.Where(pickedRow => pickedRow.U_ItemCode == scrapRow.U_ItemCode && pickedRow.U_ReqItmLn == scrapRow.U_LineNum && pickedRow.U_Receipted != "Y"
+                                                          ).GroupBy(pickedRow => pickedRow.U_BnDistNumber)
                                                            .Select(gr => new
                                                            {
                                                                DistNum = gr.Key,
@@ -1400,7 +1379,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
 
                                         foreach (int id in group.LineNums)
                                         {
-                                            foreach (IPickReceiptBinAllocations binLocation in pickReceipt.BinAllocations.Where(pickedBinLocation => pickedBinLocation.U_LineNum == id))
+                                            foreach (IPickReceiptBinAllocations binLocation in pickReceipt.BinAllocations.Where(pickedBinLocation => pickedBinLocation.U_SnAndBnLine == id))
                                             {
                                                 entriesLines.BinAllocations.SerialAndBatchNumbersBaseLine = serialBatchBaseLine;
                                                 entriesLines.BinAllocations.BinAbsEntry = binLocation.U_BinAbsEntry;
@@ -1414,11 +1393,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                                     break;
 
                                 case "S":
-                                    var pickedItems = pickReceipt.PickedItems.Where(x => x.U_ItemCode == scrapRow.U_ItemCode &&
-                                                                                    x.U_DstWhsCode == scrapRow.U_DstWhsCode &&
-                                                                                    x.U_BaseEntry == scrapRow.DocEntry &&
-                                                                                    x.U_BaseLine == scrapRow.U_LineNum &&
-                                                                                    x.U_BaseType == scrapRow.U_BaseType);
+                                    var pickedItems = pickReceipt.PickedItems.Where(x => x.U_ItemCode == scrapRow.U_ItemCode && x.U_ReqItmLn == scrapRow.U_LineNum && x.U_Receipted != "Y");
                                     var pickedItemsForBaseDoc = pickedItems.FirstOrDefault();
                                     string[] userfieldNamesFromBatchSerialForBaseDoc = null;
                                     if (pickedItemsForBaseDoc != null)
@@ -1451,7 +1426,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                                             catch { }
                                         }
 
-                                        var binLocation = pickReceipt.BinAllocations.FirstOrDefault(bin => bin.U_LineNum == serial.U_LineNum);
+                                        var binLocation = pickReceipt.BinAllocations.FirstOrDefault(bin => bin.U_SnAndBnLine == serial.U_LineNum);
                                         if (binLocation != null)
                                         {
                                             entriesLines.BinAllocations.SerialAndBatchNumbersBaseLine = serialBatchBaseLine;
@@ -1467,8 +1442,8 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                                     break;
 
                                 default:
-                                    var pickedItemsLineNums = pickReceipt.PickedItems.Where(x => x.U_LineNum == scrapRow.U_LineNum).Select(x => x.U_LineNum);
-                                    foreach (IPickReceiptBinAllocations binLocation in pickReceipt.BinAllocations.Where(pickedBinLocation => pickedItemsLineNums.Contains(pickedBinLocation.U_LineNum)))
+                                    var pickedItemsLineNums = pickReceipt.PickedItems.Where(x => x.U_ReqItmLn == scrapRow.U_LineNum && x.U_Receipted != "Y").Select(x => x.U_LineNum);
+                                    foreach (IPickReceiptBinAllocations binLocation in pickReceipt.BinAllocations.Where(pickedBinLocation => pickedItemsLineNums.Contains(pickedBinLocation.U_SnAndBnLine)))
                                     {
                                         entriesLines.BinAllocations.BinAbsEntry = binLocation.U_BinAbsEntry;
                                         entriesLines.BinAllocations.Quantity = binLocation.U_Quantity;
@@ -1716,11 +1691,12 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                 }
 
                 int goodReceiptEntry = Convert.ToInt32(goodReceiptDocEntry);
-                // The main receipt is posted after the issue and scrap receipt, so
-                // costing-evaluated lines can take totals derived from those posted values.
+                // The main receipt is posted after the issue and scrap receipt, so the lines
+                // revalued from those posted values take their totals (items valued at standard
+                // cost keep the standard price).
                 if (this.UpdateProdReceiptPrices(goodIssueEntry, goodReceiptEntry))
                 {
-                    foreach (var structInfo in reevalInformation.Where(x => x.EvalType == ReceiptEvaluationType.Costing))
+                    foreach (var structInfo in reevalInformation.Where(x => x.Update && x.EvalType != BoInventorySystem.bis_Standard))
                     {
                         materialsTransferLines.SetCurrentLine(structInfo.ReceiptLineNum);
                         materialsTransferLines.LineTotal = structInfo.TotalLineValue;
@@ -1774,11 +1750,11 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                     }
                 }
 
-                // Picked rows are marked receipted for all finished-goods lines of the pick, not
-                // only the ones in this run.
-                var reqItemsOnThisDocument = pickReceipt.RequiredItems.Where(r => r.U_ItemType == ReceiptRequiredItemsItemType.FG.ToString()).Select(r => r.U_LineNum).Distinct();
+                // Picked rows are marked receipted for the production lines of this run (HR, CP,
+                // SC and IT; the given lines when line references were passed).
+                var reqItemsOnThisDocument = pickReceipt.RequiredItems.Where(IsEligibleForReceipt).Select(r => r.U_LineNum).Distinct();
 
-                var itemsToMarkAsDone = pickReceipt.PickedItems.Where(m => reqItemsOnThisDocument.Contains(m.U_BaseLine));
+                var itemsToMarkAsDone = pickReceipt.PickedItems.Where(m => reqItemsOnThisDocument.Contains(m.U_ReqItmLn));
 
                 foreach (var item in itemsToMarkAsDone)
                 {
@@ -1819,13 +1795,14 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                     (iii as CylaLia.ProcessForce.API.Documents.ManufacturingOrder.ManufacturingOrder).inventoryTransaction = true;
                     iii.Update();
                 }
-                // The pick receipt closes only when no required line remains unreceipted.
-                if (!pickReceipt.RequiredItems.Any(m => m.U_Status == ReceiptRequiredItemsStatus.NotReceipted.ToString()))
+                // The pick receipt closes only when no filled required line has received less
+                // than planned.
+                if (!pickReceipt.RequiredItems.Any(m => (m as PickReceiptRequiredItems).IsRowFilled() && m.U_ReceiptedQty < m.U_PlannedQty))
                 {
                     pickReceipt.U_Status = PickStatus.Closed;
                 }
                 (pickReceipt as CylaLia.ProcessForce.API.Documents.PickReceipt.PickReceipt).InternalUpdate = true;
-                if ((pickReceipt as UDOBean).SupportedMethod == SupportMethod.Add)
+                if ((pickReceipt as UDOBean).SupportedMethod == UDOBean.SupporteMethod.Add)
                 {
                     if (pickReceipt.Add() != 0)
                     {
@@ -1853,11 +1830,11 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
 
                 // Post-commit jobs run directly only when their scheduled job is disabled. The QC
                 // jobs need the main receipt entry.
-                AEJobManager.ExecuteIfJobIsDisabled(Token, "ProcessForce", "AdditionalBatchDetailsCreatorEB", () => Job(new ActionParametersStruct() { Token = Token }), true);
+                AEJobManager.ExecuteIfJobIsDisabled(Token, "ProcessForce", "AdditionalBatchDetailsCreatorEB", () => Generators.AdditionalBatchDetailsGenerator.RestoreBatchDetails(Token), true);
                 if (mainDocEntry > 0)
                 {
-                    AEJobManager.ExecuteIfJobIsDisabled(Token, "ProcessForce", "QCTestDocumentsGeneratorJob", () => Job(new ActionParametersStruct() { Token = Token, MainDocument = mainDocEntry, Document = null }), true);
-                    AEJobManager.ExecuteIfJobIsDisabled(Token, "ProcessForce", "QCRefillBatchesAndSerialNumbersJob", () => Job(new ActionParametersStruct() { Token = Token, MainDocument = mainDocEntry, Document = null }), true);
+                    AEJobManager.ExecuteIfJobIsDisabled(Token, "ProcessForce", "QCTestDocumentsGeneratorJob", () => Generators.QCTestDocumentsGenerator.GenerateAutoQCTestDocuments(Token, "59", mainDocEntry), true);
+                    AEJobManager.ExecuteIfJobIsDisabled(Token, "ProcessForce", "QCRefillBatchesAndSerialNumbersJob", () => Generators.QCTestDocumentsGenerator.RefillListOfMissingBatchesAndSerialNumbers(Token, mainDocEntry), true);
                 }
             }
             catch (QuantityToLowForBackflushItemsException)

@@ -113,7 +113,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickOrderForMaintenanceIssue
                 if (!this.fromUI)
                 {
                     this.porderDocument =
-                        Core.Factory.UdoFactoryClass.CreateDocument(this.Token, Core.ObjectTypes.PickOrder) as Documents.PickOrder.IPickOrder;
+                        Core.Factory.UdoFactoryClass.CreateDocument(this.Token, Core.ObjectTypes.PickOrder) as API.Documents.PickOrder.IPickOrder;
                     this.porderDocument.U_Date = CylaLia.Core.Connection.ConnectionHolder.GetCompanyDate(this.Token);
                 }
 
@@ -123,7 +123,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickOrderForMaintenanceIssue
                     var logPickOrderLinesItem = new List<Tuple<string, double, int, int>>();
 
                     var maintenanceDoc = Core.Factory.UdoFactoryClass.CreateDocument(
-                            this.Token, ObjectTypes.MaintenanceOrder) as Documents.PlantMaintenance.MaintenanceOrder.IMaintenanceOrder;
+                            this.Token, ObjectTypes.MaintenanceOrder) as API.Documents.PlantMaintenance.MaintenanceOrder.IMaintenanceOrder;
                     maintenanceDoc.GetByKey(maintenanceOrderDocEntry.ToString());
 
                     IEnumerable<IMaterial> Lines;
@@ -248,14 +248,14 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickOrderForMaintenanceIssue
                 // A missing numbering series is reported rather than thrown. The transaction is
                 // rolled back, a message box is shown on a UI connection, and false is returned.
                 if (ex.InnerException != null && ex.InnerException.GetType()
-                        == typeof(Documents.PickOrder.SeriesNullException))
+                        == typeof(API.Documents.PickOrder.SeriesNullException))
                 {
                     if (CylaLia.Core.Connection.ConnectionHolder.InTransaction(this.Token))
                     {
                         CylaLia.Core.Connection.ConnectionHolder.EndTransaction(this.Token, BoWfTransOpt.wf_RollBack);
                     }
 
-                    if (CylaLia.Core.Connection.ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UI)
+                    if (CylaLia.Core.Connection.ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UIDI)
                     {
                         ((IApplication)CylaLia.Core.Connection.ConnectionHolder.Application).MessageBox(CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_PF_PickOrder_NoSeriesAreAvailableError"), 1, "OK", "", "");
                         CylaLia.Core.UI.Tools.StatusBarTools.DisplayErrorMessage("CT_PF_OperationAborted");

@@ -309,7 +309,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickOrderForProductionIssue
                 // connection.
                 if (validLineNumber == 0)
                 {
-                    if (ConnectionHolder.ConType == ConnectionType.DIAPI)
+                    if (ConnectionHolder.ConType == ConnectionType.UIDI)
                     {
                         ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_ManufacturingOrderNoManualItems"), BoMessageTime.bmt_Medium, BoStatusBarMessageType.smt_Warning);
                         ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_OperationAborted"), BoMessageTime.bmt_Medium, BoStatusBarMessageType.smt_Warning);
@@ -322,7 +322,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickOrderForProductionIssue
                     var prev = ConnectionHolder.InTransaction(Token);
                     // On SAP HANA, each line's item manage type is loaded before the transaction
                     // is opened and the document is added.
-                    if (DataLayer.GetLayerState(Token) == DataLayerState.SAPHANA)
+                    if (ConnectionHolder.DbType == DatabaseType.Hana)
                         foreach (IPickOrderRequiredItems item in porderDocument.RequiredItems)
                             ((PickOrderRequiredItems)item).GetItemManageType();
                     if (!fromUI)
@@ -373,7 +373,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickOrderForProductionIssue
                 {
                     if (ConnectionHolder.InTransaction(Token))
                         ConnectionHolder.EndTransaction(Token, BoWfTransOpt.wf_RollBack);
-                    if (ConnectionHolder.ConType == ConnectionType.DIAPI)
+                    if (ConnectionHolder.ConType == ConnectionType.UIDI)
                     {
                         ConnectionHolder.Application.MessageBox(Translation.GetTranslatedMessage("CT_PF_PickOrder_NoSeriesAreAvailableError"), 1, "OK");
                         CylaLia.Core.UI.Tools.StatusBarTools.DisplayErrorMessage("CT_PF_OperationAborted");
@@ -516,7 +516,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickOrderForProductionIssue
                 var branchCode = 0;
                 var series = 0;
                 branchCode = CylaLia.ProcessForce.API.Tools.ItemUtils.GetMorBranchCode(Token, MorDocuments.First());
-                series = DocumentsHelper.GetDefaultSeriesForDocument(Token, "CT_PF_PickOrder", branchCode, ref defaultSeriesforBranch, null);
+                series = DocumentsHelper.GetDefaultSeriesForDocument(Token, "CT_PF_PickOrder", branchCode, out defaultSeriesforBranch, null);
                 porderDocument.Series = series;
                 ((PickOrder)porderDocument).DocNum = defaultSeriesforBranch;
             }

@@ -118,14 +118,14 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickReceiptForProductionReceipt
                 {
                     if (!previouslyInTransaction)
                         ConnectionHolder.StartTransaction(Token);
-                    receiptDocument = (IPickReceipt)Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.PickReceipt);
+                    receiptDocument = (IPickReceipt)Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.PickReceipt);
                     receiptDocument.U_Date = ConnectionHolder.GetCompanyDate(Token);
                 }
 
 
                 foreach (var docentry in docentryList)
                 {
-                    IManufacturingOrder CopyFromManufacturingOrder = (IManufacturingOrder)Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
+                    IManufacturingOrder CopyFromManufacturingOrder = (IManufacturingOrder)Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
                     // The order loaded here is only read to copy lines from it. The lock and
                     // status changes later go through a fresh instance loaded after the receipt is
                     // added.
@@ -333,7 +333,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickReceiptForProductionReceipt
                     // the copy used to pick lines.
                     foreach (var docentry in docentryList)
                     {
-                        IManufacturingOrder UpdateOrder = (IManufacturingOrder)Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
+                        IManufacturingOrder UpdateOrder = (IManufacturingOrder)Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
                         UpdateOrder.GetByKey(docentry.ToString());
 
                         // Every coproduct and scrap line with issue type M and an item code is
@@ -398,7 +398,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickReceiptForProductionReceipt
                 {
                     if (!previouslyInTransaction)
                         ConnectionHolder.StartTransaction(Token);
-                    receiptDocument = (IPickReceipt)Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.PickReceipt);
+                    receiptDocument = (IPickReceipt)Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.PickReceipt);
 
                     receiptDocument.U_Date = ConnectionHolder.GetCompanyDate(Token);
                 }
@@ -407,7 +407,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickReceiptForProductionReceipt
                 foreach (var docentry in docentryList)
                 {
                     var cpLines = CoprodutsLinesToPick.ContainsKey(docentry) ? CoprodutsLinesToPick[docentry] : new List<int>();
-                    IManufacturingOrder CopyFromManufacturingOrder = (IManufacturingOrder)Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
+                    IManufacturingOrder CopyFromManufacturingOrder = (IManufacturingOrder)Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
                     CopyFromManufacturingOrder.GetByKey(docentry.ToString());
                     (CopyFromManufacturingOrder as CylaLia.ProcessForce.API.Documents.ManufacturingOrder.ManufacturingOrder).DisableSynchronization = true;
 
@@ -474,7 +474,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickReceiptForProductionReceipt
                     }
                     references.Add(new DocRef("CT_PF_PickReceipt", Convert.ToInt64(DocumentNumer)));
 
-                    int newDocEntry = receiptDocument.GetLastObjectCode();
+                    int newDocEntry = Convert.ToInt32(receiptDocument.GetLastObjectCode());
                     references.Add(new DocRef("CT_PF_PickReceipt", newDocEntry));
                     DocumentNumer = newDocEntry;
 
@@ -483,7 +483,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickReceiptForProductionReceipt
                     // this mode.
                     foreach (var docentry in docentryList)
                     {
-                        IManufacturingOrder UpdateOrder = (IManufacturingOrder)Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
+                        IManufacturingOrder UpdateOrder = (IManufacturingOrder)Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
                         UpdateOrder.GetByKey(docentry.ToString());
 
                         foreach (CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrderCoproducts element in UpdateOrder.Coproducts.Where(p => p.U_IssueType == "M" && !string.IsNullOrEmpty(p.U_ItemCode)))
@@ -540,7 +540,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickReceiptForProductionReceipt
                 {
                     if (!previouslyInTransaction)
                         ConnectionHolder.StartTransaction(Token);
-                    receiptDocument = (IPickReceipt)Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.PickReceipt);
+                    receiptDocument = (IPickReceipt)Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.PickReceipt);
 
                     receiptDocument.U_Date = ConnectionHolder.GetCompanyDate(Token);
                 }
@@ -549,7 +549,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickReceiptForProductionReceipt
                 foreach (var docentry in docentryList)
                 {
                     var scrapLines = ScrapLinesToPick.ContainsKey(docentry) ? ScrapLinesToPick[docentry] : new List<int>();
-                    IManufacturingOrder CopyFromManufacturingOrder = (IManufacturingOrder)Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
+                    IManufacturingOrder CopyFromManufacturingOrder = (IManufacturingOrder)Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
                     CopyFromManufacturingOrder.GetByKey(docentry.ToString());
                     (CopyFromManufacturingOrder as CylaLia.ProcessForce.API.Documents.ManufacturingOrder.ManufacturingOrder).DisableSynchronization = true;
 
@@ -613,13 +613,13 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickReceiptForProductionReceipt
                         throw new UDOException("Canot PickOrder " + ConnectionHolder.GetCompany(Token).GetLastErrorDescription(), "CreatePickOrderForProductionReceipt");
                     }
 
-                    int newDocEntry = receiptDocument.GetLastObjectCode();
+                    int newDocEntry = Convert.ToInt32(receiptDocument.GetLastObjectCode());
                     DocumentNumer = newDocEntry;
                     references.Add(new DocRef("CT_PF_PickReceipt", newDocEntry));
 
                     foreach (var docentry in docentryList)
                     {
-                        IManufacturingOrder UpdateOrder = (IManufacturingOrder)Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
+                        IManufacturingOrder UpdateOrder = (IManufacturingOrder)Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
                         UpdateOrder.GetByKey(docentry.ToString());
 
                         // Only scrap lines are locked in this mode.
@@ -678,7 +678,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickReceiptForProductionReceipt
                 {
                     if (!previouslyInTransaction)
                         ConnectionHolder.StartTransaction(Token);
-                    receiptDocument = (IPickReceipt)Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.PickReceipt);
+                    receiptDocument = (IPickReceipt)Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.PickReceipt);
 
                     receiptDocument.U_Date = ConnectionHolder.GetCompanyDate(Token);
                 }
@@ -687,7 +687,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickReceiptForProductionReceipt
                 List<Tuple<int, int, double, string>> UpdatedItems = new List<Tuple<int, int, double, string>>();
                 foreach (var docentry in docentryList)
                 {
-                    IManufacturingOrder CopyFromManufacturingOrder = (IManufacturingOrder)Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
+                    IManufacturingOrder CopyFromManufacturingOrder = (IManufacturingOrder)Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
                     CopyFromManufacturingOrder.GetByKey(docentry.ToString());
                     (CopyFromManufacturingOrder as CylaLia.ProcessForce.API.Documents.ManufacturingOrder.ManufacturingOrder).DisableSynchronization = true;
 
@@ -760,7 +760,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickReceiptForProductionReceipt
                         throw new UDOException("Canot PickReceipt " + ConnectionHolder.GetCompany(Token).GetLastErrorDescription(), "CreatePickOrderForProductionReceipt");
                     }
 
-                    int newDocEntry = receiptDocument.GetLastObjectCode();
+                    int newDocEntry = Convert.ToInt32(receiptDocument.GetLastObjectCode());
                     DocumentNumer = newDocEntry;
 
                     references.Add(new DocRef("CT_PF_PickReceipt", newDocEntry));
@@ -769,7 +769,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickReceiptForProductionReceipt
                     // to Started.
                     foreach (var item in UpdatedItems)
                     {
-                        IManufacturingOrder UpdateOrder = (IManufacturingOrder)Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
+                        IManufacturingOrder UpdateOrder = (IManufacturingOrder)Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
                         UpdateOrder.GetByKey(item.Item1.ToString());
 
 

@@ -168,7 +168,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateSubContractingProcurmentDocumen
 
             foreach (var g in groupedItems)
             {
-                Documents doc = ConnectionHolder.GetCompany(Token).GetBusinessObject( procMthd == SubContracting.ProcurmentDocumentType.Order ? BoObjectTypes.oPurchaseOrders : BoObjectTypes.oPurchaseRequest);
+                SAPbobsCOM.Documents doc = ConnectionHolder.GetCompany(Token).GetBusinessObject( procMthd == SubContracting.ProcurmentDocumentType.Order ? BoObjectTypes.oPurchaseOrders : BoObjectTypes.oPurchaseRequest);
                 doc.CardCode = g.Key;
                 var line = doc.Lines;
 
@@ -219,7 +219,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateSubContractingProcurmentDocumen
 
             foreach (var g in groupedItems)
             {
-                Documents doc = ConnectionHolder.GetCompany(Token).GetBusinessObject(procMthd == SubContracting.ProcurmentDocumentType.Order ? BoObjectTypes.oPurchaseOrders : BoObjectTypes.oPurchaseRequest);
+                SAPbobsCOM.Documents doc = ConnectionHolder.GetCompany(Token).GetBusinessObject(procMthd == SubContracting.ProcurmentDocumentType.Order ? BoObjectTypes.oPurchaseOrders : BoObjectTypes.oPurchaseRequest);
                 bool update = false;
                 if (!doc.GetByKey(g.Key))
                 {
@@ -262,7 +262,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateSubContractingProcurmentDocumen
 
             foreach (var g in groupedItems)
             {
-                Documents doc = ConnectionHolder.GetCompany(Token).GetBusinessObject(procMthd == SubContracting.ProcurmentDocumentType.Order ? BoObjectTypes.oPurchaseOrders : BoObjectTypes.oPurchaseRequest);
+                SAPbobsCOM.Documents doc = ConnectionHolder.GetCompany(Token).GetBusinessObject(procMthd == SubContracting.ProcurmentDocumentType.Order ? BoObjectTypes.oPurchaseOrders : BoObjectTypes.oPurchaseRequest);
                 bool update = false;
                 if (!doc.GetByKey(g.Key))
                 {

@@ -226,7 +226,7 @@ namespace CylaLia.ProcessForce.API.Core.Bulk
             newKeyValue = newKeyValue.Replace("'", "''");
             var transactionNotification =
                 String.Format(
-                    ConnectionHolder.DbType == DatabaseType.HANA
+                    ConnectionHolder.DbType == DatabaseType.Hana
                     ? "CALL \"SBO_SP_TRANSACTIONNOTIFICATION\" ('{0}', '{1}', '{2}', '{3}', '{4}'{5});"
                         : "EXEC SBO_SP_TransactionNotification '{0}','{1}','{2}','{3}','{4}'{5}; ",
                     udoCode,
@@ -271,7 +271,7 @@ namespace CylaLia.ProcessForce.API.Core.Bulk
                 newKeyValue = newKeyValue.Replace("'", "''");
 
                 var query = string.Format(
-                    ConnectionHolder.DbType == DatabaseType.HANA
+                    ConnectionHolder.DbType == DatabaseType.Hana
                         ? "CALL \"SBO_SP_POSTTRANSACTIONNOTICE\" ('{0}', '{1}', '{2}', '{3}', '{4}');"
                         : "EXEC SBO_SP_PostTransactionNotice '{0}','{1}','{2}','{3}','{4}'; ",
                         udoCode,

@@ -34,7 +34,7 @@ namespace CylaLia.ProcessForce.API.Core.Bulk
         /// </summary>
         internal static void FilLDefaultColumns(this DataTable tab, UDOTypes type, bool header)
         {
-            if (type == UDOTypes.NormalTable)
+            if (type == UDOTypes.MasterData)
             {
                 tab.Columns.Add("Code", typeof(string));
                 tab.Columns.Add("Object", typeof(string));

@@ -44,7 +44,7 @@ namespace CylaLia.ProcessForce.API.Core.Bulk
             else
             {
                 keyColumn = "Code";
-                tempTable = PrepareData<string>(keyColumn, ConnectionHolder.DbType == DatabaseType.HANA ? "varchar(50)" : "nvarchar(50)", connection, transaction);
+                tempTable = PrepareData<string>(keyColumn, ConnectionHolder.DbType == DatabaseType.Hana ? "varchar(50)" : "nvarchar(50)", connection, transaction);
             }
             var manager = new QueryManager();
             manager.SetConnection(connection);    

@@ -31,11 +31,11 @@ namespace CylaLia.ProcessForce.API.Core.Converter
                 // recorded.
                 CylaLia.Core.Licencing.MissingLicenseType errorLevel = CylaLia.Core.Licencing.PermissionsManager.IsCurrentlyLoggedUserDIAllowed(udoCode, bean.Token);
 
-                if (errorLevel == CylaLia.Core.Licencing.MissingLicenseType.NotInTableAddons)
+                if (errorLevel == CylaLia.Core.Licencing.MissingLicenseType.NoPF)
                     throw new CylaLia.Core.Licencing.NoLicenceException(CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_PF_NoProperUserLicence"));
 
 
-                if (errorLevel == CylaLia.Core.Licencing.MissingLicenseType.NoProperLicenceAssigned)
+                if (errorLevel == CylaLia.Core.Licencing.MissingLicenseType.NoSAP)
                     throw new CylaLia.Core.Licencing.NoLicenceException(CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_PF_UserDoNotHaveCorrespondingSapLicenceAssigned"));
                 // Reached only when neither rejecting level was returned; any other value is
                 // allowed through.

@@ -144,6 +144,10 @@ using CylaLia.ProcessForce.API.Documents.QualityControl.VehicleInspections.Vehic
 using CylaLia.ProcessForce.API.Documents.Other.SupplierScoreCard;
 using PostSharp.Patterns.Diagnostics;
 using System;
+using Aspect = CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.Aspect.Aspect;
+using Condition = CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.Condition.Condition;
+using Qualification = CylaLia.ProcessForce.API.Documents.QualityControl.Qualification.Qualification;
+using Class = CylaLia.ProcessForce.API.Documents.CommonMasterData.Class.Class;
 
 #endregion Using Directives
 
@@ -178,7 +182,7 @@ namespace CylaLia.ProcessForce.API.Core.Factory
         /// setup: attached documents and default dates, memos and series. Every other action
         /// carries nothing but the token.
         /// </summary>
-        public static object CreateAction(string token, ActionType type)
+        public static dynamic CreateAction(string token, ActionType type)
         {
             switch (type)
             {
@@ -429,7 +433,7 @@ namespace CylaLia.ProcessForce.API.Core.Factory
         /// constructs a fresh instance. A kind without a case here yields null, so a new
         /// ObjectTypes value needs its own case and factory method before it can be created.
         /// </summary>
-        public static object CreateDocument(string token, ObjectTypes type)
+        public static dynamic CreateDocument(string token, ObjectTypes type)
         {
             switch (type)
             {

@@ -1,5 +1,6 @@
 using CylaLia.Core;
 using CylaLia.Core.UI.Disposable;
+using DataSources = CylaLia.Core.UI.Disposable.DataSources;
 using CylaLia.ProcessForce.API;
 using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;

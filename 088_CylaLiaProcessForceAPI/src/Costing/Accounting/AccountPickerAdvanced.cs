@@ -321,7 +321,8 @@ namespace CylaLia.ProcessForce.API.Costing.Accounting
 
         /// <summary>
         /// Which item and warehouse pair is sent to the ERP depends on the company's production
-        /// transaction type: MasterItem sends the component pair, ChildItem sends the master pair.
+        /// transaction type: Component sends the component pair, MasterItem sends the master pair,
+        /// as AccountPicker does.
         /// Any other type yields an empty string rather than an account.
         /// </summary>
         public static String GetAdvAccount(string Token, string MasterItemCode, string MasterWhsCode, string ItemCode, string whsCode, DateTime postingDate, SAPbobsCOM.InventoryAccountTypeEnum type, IUDOChildBean bean)
@@ -330,9 +331,9 @@ namespace CylaLia.ProcessForce.API.Costing.Accounting
             {
                 switch (AccountPicker.GetproductionTransactionType(Token))
                 {
-                    case ProductionWipType.MasterItem:
+                    case ProductionWipType.Component:
                         return GetAdvAccount(Token, ItemCode, whsCode, postingDate, type, bean);
-                    case ProductionWipType.ChildItem:
+                    case ProductionWipType.MasterItem:
                         return GetAdvAccount(Token, MasterItemCode, MasterWhsCode, postingDate, type, bean);
 
                     default:

@@ -116,7 +116,7 @@ namespace CylaLia.ProcessForce.API.Costing.Extractors
                     List<object> result = new List<object>();
                     for (int i = 0; i < recordCount; i++)
                     {
-                        result.Add(new SimpleRawMaterial(typeof(SimpleRawMaterial), 
+                        result.Add(new SimpleRawMaterial(
                             bomItems.Fields.Item("U_Sequence").Value,
                             bomItems.Fields.Item("U_ItemCode").Value,
                             bomItems.Fields.Item("U_Revision").Value,
@@ -157,7 +157,7 @@ namespace CylaLia.ProcessForce.API.Costing.Extractors
                     List<object> result = new List<object>();
                     for (int i = 0; i < recordCount; i++)
                     {
-                        result.Add(new SimpleCoproduct(typeof(SimpleCoproduct),
+                        result.Add(new SimpleCoproduct(
                             coproducts.Fields.Item("U_Sequence").Value,
                             coproducts.Fields.Item("U_ItemCode").Value,
                             coproducts.Fields.Item("U_Revision").Value,
@@ -193,13 +193,13 @@ namespace CylaLia.ProcessForce.API.Costing.Extractors
                     List<object> result = new List<object>();
                     for (int i = 0; i < recordCount; i++)
                     {
-                        result.Add(new SimpleScrap(typeof(SimpleScrap), 
+                        result.Add(new SimpleScrap(
                             scrap.Fields.Item("U_Sequence").Value,
                             scrap.Fields.Item("U_ItemCode").Value,
                             scrap.Fields.Item("U_Revision").Value,
                             scrap.Fields.Item("U_WhsCode").Value,
                             scrap.Fields.Item("U_Result").Value,
-                            (scrap.Fields.Item("U_Type").Value == "T")?ScrapType.Item:ScrapType.Resource));
+                            (scrap.Fields.Item("U_Type").Value == "T")?ScrapType.Technological:ScrapType.Usefull));
                         scrap.MoveNext();
                     }
                     return result;
@@ -233,7 +233,7 @@ namespace CylaLia.ProcessForce.API.Costing.Extractors
                     List<SimpleRouting> result = new List<SimpleRouting>();
                     for (int i = 0; i < recordCount; i++)
                     {
-                        result.Add(new SimpleRouting(typeof(SimpleRouting),
+                        result.Add(new SimpleRouting(
                             routings.Fields.Item("U_RtgCode").Value,
                             (routings.Fields.Item("U_IsRollUpDefault").Value == "Y")?true:false));
                         routings.MoveNext();
@@ -266,7 +266,7 @@ namespace CylaLia.ProcessForce.API.Costing.Extractors
                     for (int i = 0; i < recordCount; i++)
                     {
                         bool invenCycles = (resources.Fields.Item("U_HasCycles").Value == "Y") ? true : false;
-                        result.Add(new SimpleResource(typeof(SimpleResource),
+                        result.Add(new SimpleResource(
                             resources.Fields.Item("U_RscCode").Value,
                             resources.Fields.Item("U_QueueTime").Value,
                             SimpleResource.ConvertToRateType(resources.Fields.Item("U_QueueRate").Value),

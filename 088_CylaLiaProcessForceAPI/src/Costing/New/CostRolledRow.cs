@@ -165,7 +165,7 @@ namespace CylaLia.ProcessForce.API.Costing.New
                 this.AddCostToATL(BasePrice, U_QuantityEx);
             // Semi-goods and finished goods carry their own rolled cost upward, so they go through
             // a separate path from raw material.
-            if (U_LineType == CostedBomLineType.SemiGood || U_LineType == CostedBomLineType.FinishedGood)
+            if (U_LineType == CostedBomLineType.SemiGood || U_LineType == CostedBomLineType.FinalGood)
                 this.AddCostForSemiFG(BasePrice, U_QuantityEx);
             // Co-products and scrap share the CA bucket.
             if (U_LineType == CostedBomLineType.Coproduct || U_LineType == CostedBomLineType.Scrap)

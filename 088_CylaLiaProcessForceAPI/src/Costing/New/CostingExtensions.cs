@@ -40,24 +40,33 @@ namespace CylaLia.ProcessForce.API.Costing.New
     }
 
     /// <summary>
-    /// True for component lines; overhead, resource, tool group, waste and None line types return
-    /// false.
+    /// True for resource lines and their queue, setup, run and stock time lines, which carry a
+    /// resource code instead of an item; material, routing and operation lines return false.
     /// </summary>
     public static bool IsTechnology(this ICostRolledRow row)
     {
       switch (row.U_LineType)
       {
-        case CostedBomLineType.FixedOH:
-        case CostedBomLineType.None:
-        case CostedBomLineType.Technology:
-        case CostedBomLineType.ToolGroup:
-        case CostedBomLineType.VariableOH:
-        case CostedBomLineType.Waste:
-          return false;
+        case CostedBomLineType.Resource:
+        case CostedBomLineType.ResourceQueueTime:
+        case CostedBomLineType.ResourceSetupTime:
+        case CostedBomLineType.ResourceRunTime:
+        case CostedBomLineType.ResourceStockTime:
+          return true;
 
         default:
-          return true;
+          return false;
       }
+    }
+
+    /// <summary>
+    /// The text code the enum's EnumType attribute gives the value, e.g. "FH" for
+    /// RateType.FixedHours.
+    /// </summary>
+    public static string GetAttributeCodeFromEnum(this Enum value)
+    {
+      var enumType = (CylaLia.Core.DI.Attributes.EnumType)Attribute.GetCustomAttribute(value.GetType(), typeof(CylaLia.Core.DI.Attributes.EnumType));
+      return enumType.getString(Convert.ToInt32(value));
     }
 
     public static ItemCostingKey GetCostingKey(this IItemCosting udo)
@@ -101,7 +110,7 @@ namespace CylaLia.ProcessForce.API.Costing.New
         row.U_QuantityEx = higherLevelRatio * (itemsRow.U_BatchResult / headerBatchSize);
       }
 
-      row.U_LineType = (IsSemiProduct) ? CostedBomLineType.SemiProduct : CostedBomLineType.Item;
+      row.U_LineType = (IsSemiProduct) ? CostedBomLineType.SemiGood : CostedBomLineType.RawMaterial;
       row.U_WhsCode = itemsRow.U_WhsCode;
     }
 

@@ -1,3 +1,4 @@
+using PostSharp.Extensibility;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections.Generic;

@@ -181,7 +181,7 @@ namespace CylaLia.ProcessForce.API.Costing.New
         {
             // Throws before any connection is requested when the data layer for this token is not
             // initialized.
-            if (DataLayer.GetLayerState(Token) != DataLayerState.Initialized)
+            if (DataLayer.GetLayerState(Token) != DataLayerState.Connected)
                 throw new DataLayerNotInitializedException();
         }
 

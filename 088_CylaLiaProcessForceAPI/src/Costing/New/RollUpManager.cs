@@ -62,7 +62,7 @@ namespace CylaLia.ProcessForce.API.Costing.New
 			// A null RollbackAllResults falls back to the U_RollbackAllRollUpIfFailed setting in
 			// @CT_PF_CONFIG; only "Y" turns it on, and a value set by the caller is kept.
 			if (config.RollbackAllResults == null)
-				config.RollbackAllResults = this.Token.ExecuteSimpleQuery<string>("@CT_PF_CONFIG", "U_RollbackAllRollUpIfFailed") == "Y" ? true : false;
+				config.RollbackAllResults = QueryManager.ExecuteSimpleQuery<string>(this.Token, "@CT_PF_CONFIG", "U_RollbackAllRollUpIfFailed") == "Y" ? true : false;
 			this.Parameters = config;
 
 			// RollUpParameters is registered as a singleton so container-built services receive

@@ -1,6 +1,7 @@
 using CylaLia.ProcessForce.API.Costing.New.Calculator;
 using CylaLia.ProcessForce.API.Documents.Costing.CostsComparison;
 using CylaLia.ProcessForce.API.Documents.Costing.ItemCosting;
+using PostSharp.Extensibility;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections.Generic;

@@ -68,14 +68,14 @@ namespace CylaLia.ProcessForce.API.Costing.Performers
             // prb stays null outside a UI connection, so every use of it repeats the same
             // connection type check.
             SAPbouiCOM.ProgressBar prb = null;
-            if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UI)
+            if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UIDI)
             {
                 prb = CylaLia.Core.Connection.ConnectionHolder.Application.StatusBar.CreateProgressBar("", Items.Count, false);
                 prb.Value = 0;
             }
             foreach (RollOverItem item in Items)
             {
-                if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UI)
+                if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UIDI)
                 {
                     prb.Text = Translation.GetTranslatedMessage("CT_PF_CostRollOver_ProgressBarText", item.ItemCode);
                     // The value wraps back before reaching Maximum. With 3 items it goes 1, 2,
@@ -90,7 +90,7 @@ namespace CylaLia.ProcessForce.API.Costing.Performers
                 Result rollOverResult = RollOver(item, rollOverResourceCosting);
                 if (!rollOverResult.Success)
                 {
-                    if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UI)
+                    if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UIDI)
                     {
                         ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage(
                             "CT_PF_RollOverPerformer_RollOverFailed", item.ItemCode), SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Error);
@@ -105,7 +105,7 @@ namespace CylaLia.ProcessForce.API.Costing.Performers
                     return result;
                 }  
             }
-            if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UI)
+            if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UIDI)
             {
                 prb.Stop();
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(prb);

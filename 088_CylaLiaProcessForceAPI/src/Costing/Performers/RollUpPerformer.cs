@@ -110,7 +110,7 @@
                                 // is under the same GUI check, so it is never touched when it is
                                 // null.
                                 SAPbouiCOM.ProgressBar progressBar = null;
-                                bool flag4 = ConnectionHolder.ConType == ConnectionType.GUI;
+                                bool flag4 = ConnectionHolder.ConType == ConnectionType.UIDI;
                                 if (flag4)
                                 {
                                     // The maximum counts raw materials once and bills of materials
@@ -132,7 +132,7 @@
                                             bool flag5 = !CostingTools.ItemCostingExists(this.Token, current, current2, this.CostCategory);
                                             if (!flag5)
                                             {
-                                                bool flag6 = ConnectionHolder.ConType == ConnectionType.GUI;
+                                                bool flag6 = ConnectionHolder.ConType == ConnectionType.UIDI;
                                                 if (flag6)
                                                 {
                                                     progressBar.Text = Translation.GetTranslatedMessage("CT_PF_CostRollUp_ProgressBarText", new object[]
@@ -160,7 +160,7 @@
                                                 bool flag8 = !itemCosting.Get(current, current2, this.CostCategory);
                                                 if (flag8)
                                                 {
-                                                    bool flag9 = ConnectionHolder.ConType == ConnectionType.GUI;
+                                                    bool flag9 = ConnectionHolder.ConType == ConnectionType.UIDI;
                                                     if (flag9)
                                                     {
                                                         ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_CostRollUp_RollUpNoItemCostingDataError", new object[]
@@ -222,7 +222,7 @@
                                                 bool flag13 = num != 0;
                                                 if (flag13)
                                                 {
-                                                    bool flag14 = ConnectionHolder.ConType == ConnectionType.GUI;
+                                                    bool flag14 = ConnectionHolder.ConType == ConnectionType.UIDI;
                                                     if (flag14)
                                                     {
                                                         ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_CostRollUp_RollUpItemCostingUpdateFailure", new object[]
@@ -260,7 +260,7 @@
                                     if (!flag15)
                                     {
                                         IItemCosting itemCosting = UdoFactoryClass.CreateDocument(this.Token, ObjectTypes.ItemCosting);
-                                        bool flag16 = ConnectionHolder.ConType == ConnectionType.GUI;
+                                        bool flag16 = ConnectionHolder.ConType == ConnectionType.UIDI;
                                         if (flag16)
                                         {
                                             progressBar.Text = Translation.GetTranslatedMessage("CT_PF_CostRollUp_ProgressBarTextBOM", new object[]
@@ -279,7 +279,7 @@
                                         bool flag18 = !itemCosting.Get(current3.ItemCode, current3.RevisionCode, this.CostCategory);
                                         if (flag18)
                                         {
-                                            bool flag19 = ConnectionHolder.ConType == ConnectionType.GUI;
+                                            bool flag19 = ConnectionHolder.ConType == ConnectionType.UIDI;
                                             if (flag19)
                                             {
                                                 ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_CostRollUp_RefreshingBillOfMaterialsCostingDataError", new object[]
@@ -323,7 +323,7 @@
                                         bool flag22 = num2 != 0;
                                         if (flag22)
                                         {
-                                            bool flag23 = ConnectionHolder.ConType == ConnectionType.GUI;
+                                            bool flag23 = ConnectionHolder.ConType == ConnectionType.UIDI;
                                             if (flag23)
                                             {
                                                 ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_CostRollUp_RefreshingBillOfMaterialsCostingDataError", new object[]
@@ -355,7 +355,7 @@
                                     bool flag24 = !CostingTools.ItemCostingExists(this.Token, current4.ItemCode, current4.RevisionCode, this.CostCategory);
                                     if (flag24)
                                     {
-                                        bool flag25 = ConnectionHolder.ConType == ConnectionType.GUI;
+                                        bool flag25 = ConnectionHolder.ConType == ConnectionType.UIDI;
                                         if (flag25)
                                         {
                                             ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_CostRollUp_RollUpNoItemCostingDataError", new object[]
@@ -376,7 +376,7 @@
                                         result = result2;
                                         return result;
                                     }
-                                    bool flag26 = ConnectionHolder.ConType == ConnectionType.GUI;
+                                    bool flag26 = ConnectionHolder.ConType == ConnectionType.UIDI;
                                     if (flag26)
                                     {
                                         progressBar.Text = Translation.GetTranslatedMessage("CT_PF_CostRollUp_ProgressBarTextBOM", new object[]
@@ -398,7 +398,7 @@
                                     bool flag28 = !result4.Success;
                                     if (flag28)
                                     {
-                                        bool flag29 = ConnectionHolder.ConType == ConnectionType.GUI;
+                                        bool flag29 = ConnectionHolder.ConType == ConnectionType.UIDI;
                                         if (flag29)
                                         {
                                             ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_CostRollUp_RollUpExecutionFailureForBillOfMaterials", new object[]
@@ -423,7 +423,7 @@
                                 }
                                 // On success the bar is stopped and released here; the early
                                 // returns do the same themselves.
-                                bool flag30 = ConnectionHolder.ConType == ConnectionType.GUI;
+                                bool flag30 = ConnectionHolder.ConType == ConnectionType.UIDI;
                                 if (flag30)
                                 {
                                     progressBar.Stop();
@@ -619,7 +619,7 @@
             /// </summary>
             private List<RollUpOrder> GetRollUpOrder(List<RollingUpBillOfMaterials> items)
             {
-                bool flag = ConnectionHolder.DbType == DatabaseType.MSSQL;
+                bool flag = ConnectionHolder.DbType == DatabaseType.SQL;
                 List<RollUpOrder> result;
                 if (flag)
                 {
@@ -667,7 +667,7 @@
                         cTRecordset.CleanMemory();
                     }
                 }
-                bool flag4 = ConnectionHolder.DbType == DatabaseType.HANADB;
+                bool flag4 = ConnectionHolder.DbType == DatabaseType.Hana;
                 if (flag4)
                 {
                     // With exactly one item, the structure load is skipped and that item gets
@@ -682,13 +682,13 @@
                     }
                     else
                     {
-                        bool flag6 = ConnectionHolder.ConType == ConnectionType.GUI;
+                        bool flag6 = ConnectionHolder.ConType == ConnectionType.UIDI;
                         if (flag6)
                         {
                             ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_CostRollUp_RetrievingLevelStructureFromDatabase"), SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_None);
                         }
                         List<RollUpOrderForSapHana> initialRollUpOrderForSapHana = this.GetInitialRollUpOrderForSapHana();
-                        bool flag7 = ConnectionHolder.ConType == ConnectionType.GUI;
+                        bool flag7 = ConnectionHolder.ConType == ConnectionType.UIDI;
                         if (flag7)
                         {
                             ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_CostRollUp_TransferingLevelStructureFromDatabase"), SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_None);
@@ -697,13 +697,13 @@
                         // Levels 2 and up are handed out from here; level 1 is already used for
                         // rows without a child.
                         int num2 = 2;
-                        bool flag8 = ConnectionHolder.ConType == ConnectionType.GUI;
+                        bool flag8 = ConnectionHolder.ConType == ConnectionType.UIDI;
                         if (flag8)
                         {
                             ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_CostRollUp_CalculatingLevelStructureFromDatabase"), SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_None);
                         }
                         this.CalculateRollUpOrderForHana(ref num2, initialRollUpOrderForSapHana, list3);
-                        bool flag9 = ConnectionHolder.ConType == ConnectionType.GUI;
+                        bool flag9 = ConnectionHolder.ConType == ConnectionType.UIDI;
                         if (flag9)
                         {
                             ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_CostRollUp_GettingLevelStructureFromDatabase"), SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_None);
@@ -750,7 +750,7 @@
                         bool flag3 = i % 1000 == 0;
                         if (flag3)
                         {
-                            bool flag4 = ConnectionHolder.ConType == ConnectionType.GUI;
+                            bool flag4 = ConnectionHolder.ConType == ConnectionType.UIDI;
                             if (flag4)
                             {
                                 ConnectionHolder.Application.RemoveWindowsMessage(SAPbouiCOM.BoWindowsMessageType.bo_WM_TIMER, true);
@@ -784,7 +784,7 @@
                         list.Add(rollUpOrder);
                     }
                 }
-                bool flag2 = ConnectionHolder.ConType == ConnectionType.GUI;
+                bool flag2 = ConnectionHolder.ConType == ConnectionType.UIDI;
                 if (flag2)
                 {
                     ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_CostRollUp_StructureIsBuiltRollUpIsStarting"), SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_None);
@@ -837,7 +837,7 @@
                         bool flag2 = i % 1000 == 0;
                         if (flag2)
                         {
-                            bool flag3 = ConnectionHolder.ConType == ConnectionType.GUI;
+                            bool flag3 = ConnectionHolder.ConType == ConnectionType.UIDI;
                             if (flag3)
                             {
                                 ConnectionHolder.Application.RemoveWindowsMessage(SAPbouiCOM.BoWindowsMessageType.bo_WM_TIMER, true);
@@ -895,7 +895,7 @@
                             bool flag3 = i % 500 == 0;
                             if (flag3)
                             {
-                                bool flag4 = ConnectionHolder.ConType == ConnectionType.GUI;
+                                bool flag4 = ConnectionHolder.ConType == ConnectionType.UIDI;
                                 if (flag4)
                                 {
                                     ConnectionHolder.Application.RemoveWindowsMessage(SAPbouiCOM.BoWindowsMessageType.bo_WM_TIMER, true);

@@ -229,7 +229,7 @@ namespace CylaLia.ProcessForce.API.Costing.Revaluators
                     // differs from the stored cost only beyond those decimals causes no change.
                     // With PriceDec 2, 12.3456 becomes 12.35 and is skipped if the cost is already
                     // 12.35.
-                    var price = Math.Round(RevaluationData[i].Price, priceDecimalSetting);
+                    var price = (double)Math.Round(RevaluationData[i].Price, priceDecimalSetting);
 
                     if (itemCost != price)
                     {
@@ -282,7 +282,7 @@ namespace CylaLia.ProcessForce.API.Costing.Revaluators
                         result.Add(new Error(Translation.GetTranslatedMessage("CT_PF_RollOverRevaluator_RevaluationFailure", itemCode, error)));
 
                         // The status bar exists only with a UI connection.
-                        if (ConnectionHolder.ConType == ConnectionType.GUI)
+                        if (ConnectionHolder.ConType == ConnectionType.UIDI)
                         {
                             ConnectionHolder.Application.StatusBar.SetText(error, BoMessageTime.bmt_Short, BoStatusBarMessageType.smt_Error);
                         }

@@ -83,8 +83,8 @@ namespace CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails {
 
 
 		internal static void LoadQualityControlReport(DataTables dts, string ItemCode, string DistNumber) {
-			DataTable morD = dts.Item("morDT");
-			DataTable temp = dts.Item("copy");
+			SAPbouiCOM.DataTable morD = dts.Item("morDT");
+			SAPbouiCOM.DataTable temp = dts.Item("copy");
 			temp.ExecuteQuery(QualityControlQueries.BatchDetailsQualityControlReportQuery(string.Empty, ItemCode, DistNumber));
 			// An empty report clears the target table rather than leaving rows from an earlier
 			// batch.

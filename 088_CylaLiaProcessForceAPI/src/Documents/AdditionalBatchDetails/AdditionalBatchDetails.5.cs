@@ -35,7 +35,7 @@ namespace CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails
                         	if (ConnectionHolder.Company.DbServerType == SAPbobsCOM.BoDataServerTypes.dst_HANADB)
                         	{
 
-                                   CmplDt.ExecuteQuery(Resources.QualityControl.SAPHanaQueries.GetBatchRelatedComplaints.Replace("@ItemCode", string.Format("N'{0}'", safeItemCode))
+                                   CmplDt.ExecuteQuery(Resources.QualityControl.QueryResourceManager.GetResurce("GetBatchRelatedComplaints").Replace("@ItemCode", string.Format("N'{0}'", safeItemCode))
                                                                                 .Replace("@BatchNo", string.Format("N'{0}'", safeBatchNo)));
                                         cm.LoadFromDataSourceEx(false);
 									
@@ -43,7 +43,7 @@ namespace CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails
 							
 								 else	
 								{
-                                   CmplDt.ExecuteQuery(Resources.QualityControl.MSSQLQueries.GetBatchRelatedComplaints.Replace("@ItemCode", string.Format("N'{0}'", safeItemCode))
+                                   CmplDt.ExecuteQuery(Resources.QualityControl.QueryResourceManager.GetResurce("GetBatchRelatedComplaints").Replace("@ItemCode", string.Format("N'{0}'", safeItemCode))
                                                                                 .Replace("@BatchNo", string.Format("N'{0}'", safeBatchNo)));
                                         cm.LoadFromDataSourceEx(false);
 								}

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
+using CylaLia.ProcessForce.API.Resources.System;
 using CylaLia.ProcessForce.API.Core;
 using SAPbouiCOM;
 

@@ -3,68 +3,6 @@ using CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails;
 
 namespace CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails
 {
-	#region Interface
-	/// <summary>
-	/// Contract for the extra-details record of a production batch. Every property maps one-to-one
-	/// onto a record field of the same name, and the implementing bean keeps no separate state for
-	/// it.
-	/// </summary>
-	interface IAdditionalBatchDetails
-	{
-		#region Properties
-		string Code { get; set; }
-		string Name { get; set; }
-		/// <summary>
-		/// DocEntry, Canceled and Transfered are read-only here and in the bean, so callers cannot
-		/// set them through this type.
-		/// </summary>
-		int DocEntry { get; }
-		string Canceled { get; }
-		string Transfered { get; }
-		string Object { get; set; }
-		int LogInst { get; set; }
-		int UserSign { get; set; }
-		DateTime CreateDate { get; set; }
-		DateTime CreateTime { get; set; }
-		DateTime UpdateDate { get; set; }
-		DateTime UpdateTime { get; set; }
-		string DataSource { get; set; }
-		string U_ItemCode { get; set; }
-		int U_SysNumber { get; set; }
-		DateTime U_VndDate { get; set; }
-		DateTime U_ExpiryDate { get; set; }
-		DateTime U_ExpiryTime { get; set; }
-		DateTime U_ConsDate { get; set; }
-		DateTime U_LstInDate { get; set; }
-		DateTime U_InDate { get; set; }
-		DateTime U_NxtInDate { get; set; }
-		DateTime U_WExDate { get; set; }
-		DateTime U_WCoDate { get; set; }
-		int U_BaseEntry { get; set; }
-		string U_BaseType { get; set; }
-		int U_MnfDocEntry { get; set; }
-		string U_DistNumber { get; set; }
-		string U_SupNumber { get; set; }
-		string U_LotNumber { get; set; }
-		string U_Revision { get; set; }
-		string U_RevisionDesc { get; set; }
-		DateTime U_AdmDate { get; set; }
-		string U_Notes { get; set; }
-		string U_MnfSerial { get; set; }
-		/// <summary>
-		/// DefaultValue is metadata only and does not initialise the field. Anything that relies on
-		/// Released as the default must read the attribute itself. Keep these three attributes
-		/// identical to the ones on the bean.
-		/// </summary>
-		[System.ComponentModel.DefaultValue(BatchStatus.Released)]
-		BatchStatus U_Status { get; set; }
-		[System.ComponentModel.DefaultValue(QCStatus.Passed)]
-		QCStatus U_QCStatus { get; set; }
-		[System.ComponentModel.DefaultValue(QCAction.None)]
-		QCAction U_QCAction { get; set; }
-		#endregion
-	}
-	#endregion
 	#region Bean
 
     internal partial class AdditionalBatchDetails : ProcessForce.API.Core.UDOBean, IAdditionalBatchDetails
@@ -463,8 +401,8 @@ namespace CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails
 			}
 		}
 		/// <summary>
-		/// This must match the DefaultValue on the interface member. The attribute does not stop
-		/// the getter from returning a different status when the field holds one.
+		/// The attribute does not stop the getter from returning a different status when the
+		/// field holds one.
 		/// </summary>
 		[System.ComponentModel.DefaultValue(BatchStatus.Released)]
 		public BatchStatus U_Status

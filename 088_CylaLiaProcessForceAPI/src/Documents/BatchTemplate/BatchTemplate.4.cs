@@ -5,7 +5,6 @@ using System;
 
 namespace CylaLia.ProcessForce.API.Documents.BatchTemplate
 {
-    [RequireLicence(RequiredLicenceType.BOMBatch)]
     internal partial class BatchTemplate : UDOBean, IBatchTemplate
     {
 

@@ -80,7 +80,7 @@ namespace CylaLia.ProcessForce.API.Documents.BatchTemplate
             if (!strTemplate.StartsWith("Call", StringComparison.InvariantCultureIgnoreCase) && !strTemplate.StartsWith("Exec", StringComparison.InvariantCultureIgnoreCase))
             {
                 strTemplate = "Select " + strTemplate;
-                if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.dst_HANADB)
+                if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.Hana)
                     strTemplate += " FROM DUMMY";
             }
             CTRecordset recordSet;
@@ -133,7 +133,7 @@ namespace CylaLia.ProcessForce.API.Documents.BatchTemplate
             if (!strTemplate.StartsWith("Call", StringComparison.InvariantCultureIgnoreCase) && !strTemplate.StartsWith("Exec", StringComparison.InvariantCultureIgnoreCase))
             {
                 strTemplate = "Select " + strTemplate;
-                if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.dst_HANADB)
+                if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.Hana)
                     strTemplate += " FROM DUMMY";
             }
             CTRecordset recordSet;

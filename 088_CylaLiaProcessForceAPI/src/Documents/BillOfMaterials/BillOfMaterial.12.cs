@@ -151,7 +151,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
                 billOfMaterialRoutingOperationResources.U_IsDefault = "N";
                 // The status bar exists only when running as an add-on, so under other connection
                 // types the row is changed with no message.
-                if (ConnectionHolder.ConType == ConnectionType.AddOn)
+                if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 {
                     ConnectionHolder.Application.StatusBar.SetText(Translation.GetTranslatedMessage("CT_PF_ToolIsSwitchedToNotDefaultInOperation",
                         billOfMaterialRoutingOperationResources.U_RscCode,

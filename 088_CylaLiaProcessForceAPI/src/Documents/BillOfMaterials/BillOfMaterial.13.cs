@@ -66,8 +66,8 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
             }
             catch (Exception ex)
             {
-                // The error is traced and then rethrown unchanged.
-                CTTracer.TraceError(ex);
+                // The error is logged and then rethrown unchanged.
+                CylaLia.Core.Exceptions.ExceptionHandler.RegisterErrorWithoutIncludeItIntoErrorsList(ex.Message, ex);
                 throw;
             }
             

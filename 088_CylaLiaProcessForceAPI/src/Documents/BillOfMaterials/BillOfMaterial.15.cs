@@ -15,7 +15,6 @@ using Application = SAPbouiCOM.Framework.Application;
 using Action = System.Action;
 using CylaLia.ProcessForce.API.Exceptions;
 using System.Data;
-using Position = CylaLia.Core.Fills.Position;
 using CylaLia.ProcessForce.Scheduling.Task;
 #endregion
 namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials

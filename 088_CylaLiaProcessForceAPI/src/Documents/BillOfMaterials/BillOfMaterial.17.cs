@@ -7,8 +7,6 @@ using DataTable = CylaLia.ProcessForce.API.UI.Tools.DataTables.DataTable;
 using DataTableRow = CylaLia.ProcessForce.API.UI.Tools.DataTables.DataTableRow;
 using PredefinedDataTableType = CylaLia.ProcessForce.API.UI.Tools.DataTables.PredefinedDataTableType;
 using INOUTInfo = CylaLia.ProcessForce.API.UI.Tools.DataTables.INOUTInfo;
-using FormInfo = CylaLia.ProcessForce.API.UI.Tools.Types.FormInfo;
-using ToXMLAttribute = CylaLia.ProcessForce.API.UI.Tools.XML.ToXMLAttribute;
 using CylaLia.ProcessForce.API.Enumerators;
 using System.Threading.Tasks;
 using CylaLia.Core.DI.Database;

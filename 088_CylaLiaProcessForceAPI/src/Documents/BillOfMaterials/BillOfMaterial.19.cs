@@ -254,17 +254,6 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
             }
         }
 
-        private sealed class Rscinto : IRSCInfo
-        {
-            public string RtgCode { get; set; }
-            public string OprCode { get; set; }
-            public int RtgOptrCode { get; set; }
-            public int Count { get; set; }
-            public int Default { get; set; }
-            public int RtgOprRscCode { get; set; }
-            public string RscCode { get; set; }
-        }
-
         private void SynchronizeSapBomOne()
         {
             SynchronizeSAPBOM(this.Token, false);

@@ -39,7 +39,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
                     // A changed item always restarts with factor and quantity at 1.
                     this.U_Factor = 1;
                     this.U_Quantity = 1;
-                    this.U_Yield = ItemDetails.GetItemDefauldYield(this.Token, this.U_ItemCode);
+                    this.U_Yield = Tools.ItemUtils.ItemDetails.GetItemDefauldYield(this.Token, this.U_ItemCode);
                     Technology.YieldFormulasClass result = Technology.GetYieldFormulas(this.Token, this.U_ItemCode);
                     this.U_YieldFormula = result.YieldFormula;
                     this.U_CoproductFormula = result.CoProductYieldFormula;
@@ -116,7 +116,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
                 if (string.IsNullOrEmpty(bomCode))
                 {
                     ExceptionHandler.RegisterError("Bill of Materials synchronization error: invalid code value.", true);
-                    if (ConnectionHolder.ConType == ConnectionType.UI)
+                    if (ConnectionHolder.ConType == ConnectionType.UIDI)
                     {
                         StatusBarTools.DisplayErrorMessage("CT_PF_BillOfMaterialsSynchronization_InvalidBomCodeError");
                     }
@@ -126,7 +126,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
 
                 foreach (var err in synchroResult.Errors)
                 {
-                    if (ConnectionHolder.ConType == ConnectionType.UI)
+                    if (ConnectionHolder.ConType == ConnectionType.UIDI)
                     {
                         ConnectionHolder.Application.StatusBar.SetText(err.Message, SAPbouiCOM.BoMessageTime.bmt_Short, (err.IsWarning ? BoStatusBarMessageType.smt_Warning : BoStatusBarMessageType.smt_Error));
                     }
@@ -142,7 +142,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
             catch (Exception ex)
             {
                 ExceptionHandler.RegisterError("Bill of Materials synchronization failure.", true, ex);
-                if (ConnectionHolder.ConType == ConnectionType.UI)
+                if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 {
                     StatusBarTools.DisplayErrorMessage("CT_PF_BillOfMaterialsSynchronization_Exception", ex.Message);
                 }

@@ -12,8 +12,6 @@ using CylaLia.ProcessForce.API.DynamicCosting.Synchronization;
 using CylaLia.ProcessForce.API.Queries;
 using CylaLia.ProcessForce.API.Queries.CostingQueries;
 using static CylaLia.ProcessForce.API.Queries.Query;
-using CylaLia.ProcessForce.API.Queries.Query.MessageQueueQueries;
-using CylaLia.ProcessForce.API.Queries.Query.TechnologyQueries;
 using CylaLia.ProcessForce.API.Tools;
 using CylaLia.ProcessForce.Scheduling.Task;
 using SAPbobsCOM;

@@ -54,7 +54,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
                 {
                     if (rs.RecordCount > 0)
                     {
-                        if (ConnectionHolder.ConType == ConnectionType.UiApi)
+                        if (ConnectionHolder.ConType == ConnectionType.UIDI)
                         {
                             ConnectionHolder.Application.StatusBar.SetText(
                                     string.Format(CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_PF_AlternativeResourceIsUnActive"), rs.Fields.Item(0).Value),

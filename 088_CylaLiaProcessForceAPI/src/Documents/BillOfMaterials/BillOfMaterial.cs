@@ -12,6 +12,9 @@ using CylaLia.Core.DI;
 using CylaLia.Core.DI.Tools;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.ProcessForce.API.Documents.DistributionRules;
+using BoFieldTypes = SAPbobsCOM.BoFieldTypes;
+using BoFldSubTypes = SAPbobsCOM.BoFldSubTypes;
+using CylaLia.ProcessForce.API.Core.Annotations;
 
 namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
 {
@@ -42,7 +45,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
         [DefaultValue(ProductionType.Internal)]
         [ExtendAlias("ProductionType")]
         [UDF(BoFieldTypes.db_Alpha, 10)]
-        [FormColumn(9, "Production Type", 1, 4, typeof(CylaLia.ProcessForce.API.UDF.ValidValues.UDF_PF_PRODTYPE))]
+        [FormColumn(9, "Production Type", 1, 4, typeof(ProductionType))]
         public ProductionType U_ProdType
         {
             get => FieldDictionary["U_ProdType"].Value;

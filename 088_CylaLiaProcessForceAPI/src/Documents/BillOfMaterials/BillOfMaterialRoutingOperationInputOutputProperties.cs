@@ -19,7 +19,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
     /// One row of property conditions on a routing operation input or output in a bill of
     /// materials.
     /// </summary>
-    [Log]
+    [PostSharp.Patterns.Diagnostics.Log]
     class BillOfMaterialRoutingOperationInputOutputProperties : ChildBeans, IBillOfMaterialRoutingOperationInputOutputProperties
     {
         public string Code

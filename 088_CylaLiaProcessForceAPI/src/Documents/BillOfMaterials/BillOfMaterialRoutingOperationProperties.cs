@@ -11,9 +11,7 @@ using System.Text;
 using CylaLia.Core.Translations;
 using CylaLia.Core.DI.Attributes;
 using DInt = CylaLia.Core.DI.Database;
-using RInt = CylaLia.Core.DI.Relations;
 using CylaLia.ProcessForce.API.Core.Factory;
-using static CylaLia.ProcessForce.API.Core.UDOHelper;
 using PostSharp.Patterns.Diagnostics;
 using System.Diagnostics;
 

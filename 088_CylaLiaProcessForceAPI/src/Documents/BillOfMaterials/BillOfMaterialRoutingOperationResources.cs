@@ -19,13 +19,15 @@ using ITimesBase = CylaLia.ProcessForce.Scheduling.Task.ITimesBase;
 
 namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
 {
+    using Scheduling = CylaLia.ProcessForce.Scheduling;
+
     /// <summary>
     /// One resource row of a routing operation in a bill of materials. It also acts as a scheduling
     /// task. Scheduling properties read and write the stored U_ columns, while the phase dates and
     /// efforts are held only in this object.
     /// </summary>
     [Log]
-    internal class BillOfMaterialRoutingOperationResources : ChildBeans, IBillOfMaterialRoutingOperationResources
+    internal class BillOfMaterialRoutingOperationResources : ChildBeans, IBillOfMaterialRoutingOperationResources, IResourceTask
     {
         #region ITask fields
         public CylaLia.ProcessForce.Scheduling.Informations.ITaskInformations Information { get; set; }
@@ -575,9 +577,9 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
             return new ChildBeansEnum<IBillOfMaterialRoutingOperationResources>(this);
         }
         /// <summary>
-        /// New rows start in the Initial scheduling state.
+        /// New rows start in the Opened scheduling state.
         /// </summary>
-        public CylaLia.ProcessForce.Scheduling.Task.TaskStatus Status { get; set; } = Scheduling.Task.TaskStatus.Initial;
+        public CylaLia.ProcessForce.Scheduling.Task.TaskStatus Status { get; set; } = Scheduling.Task.TaskStatus.Opened;
 
         IEnumerator IEnumerable.GetEnumerator()
         {

@@ -20,7 +20,7 @@ using PropertyChangedEventArgs = CylaLia.ProcessForce.API.Core.Structures.Proper
 
 namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
 {
-	internal class BillOfMaterialRoutingOperations : ChildBeans, IBillOfMaterialRoutingOperations
+	internal class BillOfMaterialRoutingOperations : ChildBeans, IBillOfMaterialRoutingOperations, IOperationTask
 	{
 		private List<IOperationTask> _templPredacessords;
 
@@ -30,8 +30,8 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
 		public List<IOperationTask> Sucessors { get; set; }
 
 		/// <summary>
-		/// Maps the stored relation type to the scheduler's. None and any unmapped value schedule
-		/// forward.
+		/// Maps the stored relation type to the scheduler's. None and any unmapped value get the
+		/// standard relation.
 		/// </summary>
 		public RelationType RelationType
 		{
@@ -40,15 +40,15 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
 				switch (U_RelationType)
 				{
 					case OperationRelationType.FirstFinish:
-						return RelationType.FF;
+						return RelationType.FirstFinish;
 					case OperationRelationType.LastFinish:
-						return RelationType.FL;
+						return RelationType.LastFinish;
 					case OperationRelationType.Overloading:
-						return RelationType.OV;
+						return RelationType.Overload;
 					case OperationRelationType.None:
-						return RelationType.Forward;
+						return RelationType.Standard;
 					default:
-						return RelationType.Forward;
+						return RelationType.Standard;
 				}
 			}
 		}

@@ -10,7 +10,7 @@ using PostSharp.Extensibility;
 
 namespace CylaLia.ProcessForce.API.Documents.BulkChangeScenario
 {
-    [Log, LogException(MemberKinds = MemberKinds.MethodOrConstructor)]
+    [Log]
     internal class BulkChangeOperations : BillOfMaterialRoutingOperations, IBulkChangeOperations
     {
         public BulkChangeOperations(bool master) : base(master) { }
@@ -19,8 +19,8 @@ namespace CylaLia.ProcessForce.API.Documents.BulkChangeScenario
         /// <summary>
         /// This is read-only here; a missing value comes back as null, not as an empty string.
         /// </summary>
-        public string U_BomCode { [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)] get { return (string)FieldDictionary["U_BomCode"].Value; } }
-        public string U_RevCode { [SafeLogging, LogOnException(Options = LogOptions.ForceLogging, ReportBugs = true)] get { return (string)FieldDictionary["U_RevCode"].Value; } }
+        public string U_BomCode { [Log] get { return (string)FieldDictionary["U_BomCode"].Value; } }
+        public string U_RevCode { [Log] get { return (string)FieldDictionary["U_RevCode"].Value; } }
 
         [Log]
         public new IEnumerator<IBulkChangeOperations> GetEnumerator()

@@ -91,10 +91,10 @@ namespace CylaLia.ProcessForce.API.Documents.BulkChangeScenario
         /// Empty codes return an empty name without a lookup. The same holds for the routing,
         /// operation and resource names below.
         /// </summary>
-        public string DS_NewRscName { get { if (string.IsNullOrEmpty(this.U_BCNewRscCode)) return string.Empty; else return ItemUtils.Technology.GetResourceName(this.Token, this.U_BCNewRscCode); } }
-        public string DS_BCRtgName { get { if (string.IsNullOrEmpty(this.U_RtgCode)) return string.Empty; else return ItemUtils.Technology.GetRoutingName(this.Token, this.U_RtgCode); } }
-        public string DS_BCOprName { get { if (string.IsNullOrEmpty(this.U_OprCode)) return string.Empty; else return ItemUtils.Technology.GetOperationName(this.Token, this.U_OprCode); } }
-        public string DS_BCRscName { get { if (string.IsNullOrEmpty(this.U_RscCode)) return string.Empty; else return ItemUtils.Technology.GetResourceName(this.Token, this.U_RscCode); } }
+        public string DS_NewRscName { get { if (string.IsNullOrEmpty(this.U_BCNewRscCode)) return string.Empty; else return CylaLia.ProcessForce.API.Tools.ItemUtils.Technology.GetResourceName(this.Token, this.U_BCNewRscCode); } }
+        public string DS_BCRtgName { get { if (string.IsNullOrEmpty(this.U_RtgCode)) return string.Empty; else return CylaLia.ProcessForce.API.Tools.ItemUtils.Technology.GetRoutingName(this.Token, this.U_RtgCode); } }
+        public string DS_BCOprName { get { if (string.IsNullOrEmpty(this.U_OprCode)) return string.Empty; else return CylaLia.ProcessForce.API.Tools.ItemUtils.Technology.GetOperationName(this.Token, this.U_OprCode); } }
+        public string DS_BCRscName { get { if (string.IsNullOrEmpty(this.U_RscCode)) return string.Empty; else return CylaLia.ProcessForce.API.Tools.ItemUtils.Technology.GetResourceName(this.Token, this.U_RscCode); } }
         /// <summary>
         /// Runs a query on every read, so cache the value rather than reading it in a loop. The
         /// result is 0 when no row matches, and also when more than one row matches.

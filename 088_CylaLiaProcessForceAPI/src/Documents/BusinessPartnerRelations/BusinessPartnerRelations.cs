@@ -305,7 +305,7 @@ namespace CylaLia.ProcessForce.API.Documents.BusinessPartnerRelations
 		/// default, so reorder both arrays together.
 		/// </summary>
 		[EnumType(
-		new int[] { (int)ConditionType.Equal, (int)ConditionType.Different, (int)ConditionType.GreaterThan, (int)ConditionType.GreaterEqualThan, (int)ConditionType.LessThan, (int)ConditionType.LessEqualThen, (int)ConditionType.Between},
+		new int[] { (int)ConditionType.Equal, (int)ConditionType.NotEqual, (int)ConditionType.GratherThan, (int)ConditionType.GratherThanOrEqual, (int)ConditionType.LessThan, (int)ConditionType.LessThanOrEqual, (int)ConditionType.Between},
 		new string[] { "EQ", "NE", "GT", "GE", "LT", "LE", "BT" }, (int)ConditionType.Equal)]
 		public ConditionType U_Expression
 		{

@@ -9,7 +9,7 @@ namespace CylaLia.ProcessForce.API.Documents.BusinessPartnerRelations
     /// <summary>
     /// Base class for BusinessPartnerRelationsThirdLevel documents
     /// </summary>
-    [LogAspect.extreme]
+    [Log]
     internal class BusinessPartnerRelationsThirdLevel : BusinessPartnerRelations, IBusinessPartnerRelationsThridLevel
     {
         private int _u_BaseLineNum;

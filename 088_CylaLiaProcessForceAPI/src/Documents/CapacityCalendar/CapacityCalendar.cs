@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace CylaLia.ProcessForce.API.Documents.CapacityCalendar
 {
-    [CylaLia.Core.DI.Attributes.RequireLicence(CylaLia.Core.Authorizations.Enum.RequiredLicenceTypeEnum.Base)]
+    [CylaLia.Core.DI.Attributes.RequireLicence(RequiredLicenceType.Base)]
     internal class CapacityCalendar : UDOBean, ICapacityCalendar
     {
         public new event EventHandler CodeChanged;

@@ -149,7 +149,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing
                         return 0;
                 }
             }
-            catch (Exception ex) { Core.Exceptions.ExceptionHandler.RegisterError(ex.Message, true, ex); }
+            catch (Exception ex) { CylaLia.Core.Exceptions.ExceptionHandler.RegisterError(ex.Message, true, ex); }
             return 0;
         }
         /// <summary>

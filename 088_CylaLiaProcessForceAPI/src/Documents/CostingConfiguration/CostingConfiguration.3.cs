@@ -1,8 +1,6 @@
 using System;
 using CylaLia.Core.DI.Database;
-using OC = CylaLia.ProcessForce.API.Constants.OutputConstants;
 using StructureMap;
-using IUserTable = CylaLia.Core.DI.Database.IUserTable;
 using System.Linq.Expressions;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.Core.DI;

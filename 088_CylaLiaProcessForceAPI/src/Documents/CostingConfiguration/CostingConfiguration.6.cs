@@ -11,7 +11,7 @@ namespace CylaLia.ProcessForce.API.Documents.CostingConfiguration
 {
     #region ICostingConfiguration
     [RequireLicence(RequiredLicenceType.ProcessForceProModule)]
-    interface ICostingConfiguration : IUDOBean
+    partial interface ICostingConfiguration : IUDOBean
     {
         /// <summary>
         /// Name: U_PFDBVersion

@@ -8,8 +8,7 @@ namespace CylaLia.ProcessForce.API.Documents.CostingConfiguration
     /// <summary>
     /// Costing configuration class logic.
     /// </summary>
-    [RequireLicence(RequiredLicenceType.ProductStandard)]
-    internal class CostingConfiguration : UDOBean, ICostingConfiguration
+    internal partial class CostingConfiguration : UDOBean, ICostingConfiguration
     {
         private string _code = string.Empty;
         private string _name = string.Empty;

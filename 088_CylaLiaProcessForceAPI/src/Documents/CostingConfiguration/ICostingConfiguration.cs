@@ -7,7 +7,7 @@ namespace CylaLia.ProcessForce.API.Documents.CostingConfiguration
     /// <summary>
     /// Internal interface, so it is not visible outside this assembly.
     /// </summary>
-    interface ICostingConfiguration : IUDOBean
+    partial interface ICostingConfiguration : IUDOBean
     {
         /// <summary>
         /// Every system field here is read-only; only the U_ fields can be written.
@@ -26,13 +26,10 @@ namespace CylaLia.ProcessForce.API.Documents.CostingConfiguration
         DateTime UpdateTime {get;}
         string DataSource {get;}
         string U_PFVersion {get;set;}
-        string U_PFDBVersion {get;set;}
         /// <summary>
         /// These settings are plain strings with no enum mapping, so any values written are stored
         /// exactly as given.
         /// </summary>
-        string U_CCtCode {get;set;}
-        string U_OvHeadAM {get;set;}
         string U_CAMCoPrd {get;set;}
         string U_CAMRUScr {get;set;}
         string U_CAMNUScr {get;set;}

@@ -60,7 +60,7 @@ namespace CylaLia.ProcessForce.API.Documents.DownTime
         void SetDefaultSeries()
         {
             int DefaultSeries = 0;
-            Series = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(CylaLia.Core.Connection.ConnectionHolder.GetCompany(this.Token), UDOCode, ref DefaultSeries);
+            Series = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(CylaLia.Core.Connection.ConnectionHolder.GetCompany(this.Token), UDOCode, out DefaultSeries);
             DocNum = 0;
         }
         public string ResourceName { get { return (string)this.FieldDictionary["ResourceName"].Value; } set { this.FieldDictionary["ResourceName"].Value = value; } }

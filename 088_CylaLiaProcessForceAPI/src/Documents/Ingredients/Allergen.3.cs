@@ -5,6 +5,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
 	internal partial class Allergen : UDOBean, IAllergen, IUDOBean, IDisposable
 	{
+        private EventHandler unusedHandler5;
         public event EventHandler LogInstChanged
         {
             add

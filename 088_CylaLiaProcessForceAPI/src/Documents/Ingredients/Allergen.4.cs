@@ -1,8 +1,6 @@
 using System;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI.Database;
-using MasterDataScope = CylaLia.ProcessForce.API.Scope.MasterData;
-using ProductionDataScope = CylaLia.ProcessForce.API.Scope.ProductionData;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.Core.DI.Attributes;
 using System.Runtime.CompilerServices;
@@ -12,6 +10,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
     internal partial class Allergen : CylaLia.ProcessForce.API.Core.UDOBean, CylaLia.ProcessForce.API.Documents.Ingredients.IAllergen
     {
+        private EventHandler unusedHandler9;
 
         /// <summary>
         /// Explicit add and remove keep subscribers in a private field, so the setter decides when

@@ -6,6 +6,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
     partial class Allergen : UDOBean, IAllergen, IDisposable
     {
+        private EventHandler unusedHandler10;
 
       
         /// <summary>

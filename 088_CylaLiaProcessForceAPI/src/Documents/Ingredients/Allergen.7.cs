@@ -15,6 +15,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
     /// </summary>
     partial class Allergen : UDOBean, IAllergen
     {
+        private EventHandler unusedHandler16;
         public event EventHandler U_RemarksChanged
         {
             add

@@ -3,7 +3,6 @@ using CylaLia.ProcessForce.API.Core;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;
 using System;
-using IL = CylaLia.ProcessForce.API.Logging.LogLine;
 
 namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {

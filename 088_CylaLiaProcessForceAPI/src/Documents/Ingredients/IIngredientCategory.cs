@@ -10,7 +10,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
         ObjectCode = "CT_PF_IdgCategory",
         TableName = "@CT_PF_OIGC",
         UDOVersion = "UDO_10")]
-    public interface IIngredientCategory : IUDOBean
+    public partial interface IIngredientCategory : IUDOBean
     {
         [AppEnginePropertyAttribute(IsMasterKey =true)]
         string Code {get;}

@@ -11,7 +11,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
         ObjectCode = "CT_PF_IgdDailyValue",
         TableName = "@CT_PF_OIDV",
         UDOVersion = "UDO_10")]
-    public interface IIngredientDailyValueMasterData : IUDOBean
+    public partial interface IIngredientDailyValueMasterData : IUDOBean
     {
         [AppEnginePropertyAttribute(IsMasterKey =true)]
         string Code {get;}
@@ -45,7 +45,5 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
         /// Takes no arguments and returns nothing.
         /// </summary>
         void Clone();
-
-        IIngredientDailyValueIngredients Ingredients { get; set; }
     }
 }

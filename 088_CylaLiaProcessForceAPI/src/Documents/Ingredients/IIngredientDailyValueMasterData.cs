@@ -14,7 +14,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
     /// Contract for the ingredient daily value master data record, adding its ingredient lines to
     /// the common UDO bean members.
     /// </summary>
-    interface IIngredientDailyValueMasterData : IUDOBean
+    partial interface IIngredientDailyValueMasterData : IUDOBean
     {
         /// <summary>
         /// Settable, so callers can swap the whole ingredient line collection, not only edit its

@@ -2,6 +2,9 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
     internal partial class IngredientCategory : CylaLia.ProcessForce.API.Core.UDOBean, IIngredientCategory
     {
+        private System.EventHandler canceledChangedHandler;
+        private System.EventHandler docEntryChangedHandler;
+        private System.EventHandler objectChangedHandler;
         /// <summary>
         /// Handlers are held in a private delegate field, so subscribing and unsubscribing go
         /// straight to it; the property setter below invokes that field directly.

@@ -5,6 +5,9 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
     internal partial class IngredientCategory : CylaLia.ProcessForce.API.Core.UDOBean, IIngredientCategory
     {
+        private System.EventHandler logInstChangedHandler;
+        private System.EventHandler transferedChangedHandler;
+        private System.EventHandler userSignChangedHandler;
         /// <summary>
         /// Excluded from PostSharp logging, as are the other properties here.
         /// </summary>

@@ -7,6 +7,9 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
     partial class IngredientCategory : UDOBean, IIngredientCategory
     {
+        private EventHandler createDateHandlers;
+        private EventHandler createTimeHandlers;
+        private EventHandler updateDateHandlers;
         public event EventHandler CreateDateChanged
         {
             add { createDateHandlers += value; }

@@ -5,6 +5,9 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
     partial class IngredientCategory : UDOBean, IIngredientCategory
     {
+        private EventHandler dataSourceChangedHandler;
+        private EventHandler uPFVersionChangedHandler;
+        private EventHandler updateTimeChangedHandler;
         /// <summary>
         /// Raised only on a real value change and only while RaiseEvents is true.
         /// </summary>

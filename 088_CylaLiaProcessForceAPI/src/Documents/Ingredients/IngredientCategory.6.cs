@@ -13,6 +13,9 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 
     internal partial class IngredientCategory : UDOBean, IIngredientCategory
     {
+        private EventHandler codeChangedHandler;
+        private EventHandler nameChangedHandler;
+        private EventHandler pfdbVersionChangedHandler;
         #region PFDBVersion
         /// <summary>
         /// Custom accessors keep handlers in a private delegate field, so the setter below can

@@ -10,6 +10,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
     internal partial class IngredientCategory : UDOBean, IIngredientCategory
     { 
+        private EventHandler yfv;
 
         private string _code=string.Empty;
 

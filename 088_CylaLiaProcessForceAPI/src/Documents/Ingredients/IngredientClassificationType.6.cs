@@ -2,8 +2,6 @@ using System;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Attributes;
-using Events = CylaLia.ProcessForce.API.Items.UDO.Events;
-using Messages = CylaLia.ProcessForce.API.Items.UDO.Messages;
 using CylaLia.Core.DI;
 using PostSharp.Patterns.Diagnostics;
 
@@ -11,6 +9,9 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
     partial class IngredientClassificationType : UDOBean, IIngredientClassificationType
     {
+        private System.EventHandler codeChangedHandler2;
+        private System.EventHandler nameChangedHandler2;
+        private System.EventHandler pfdbVersionChangedHandler;
         public event System.EventHandler U_PFDBVersionChanged
         {
             add

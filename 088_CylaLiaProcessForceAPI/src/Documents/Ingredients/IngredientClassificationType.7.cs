@@ -9,6 +9,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
     internal partial class IngredientClassificationType :UDOBean, IIngredientClassificationType
     { 
+        private EventHandler remarksChangedHandler;
         #region Fields
         private string _code = string.Empty;
         private string _name = string.Empty;

@@ -13,7 +13,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
     /// the current one; while RaiseEvents is false the value is stored silently, so the row is
     /// neither flagged for saving nor announced.
     /// </summary>
-    [LoggingSource(Tag = "API")]
+    [Log]
     internal class IngredientDailyValueIngredients : ChildBeans, IIngredientDailyValueIngredients
     {
         private string _code = string.Empty;
@@ -223,7 +223,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
                 {
                     // Every read creates a nutrient document and looks it up by code, so the
                     // description is never cached on the row.
-                    INutrient tmpNutrient = Factory.UdoFactoryClass.CreateDocument(this.Token, ObjectTypes.Nutrient) as INutrient;
+                    INutrient tmpNutrient = Core.Factory.UdoFactoryClass.CreateDocument(this.Token, ObjectTypes.Nutrient) as INutrient;
                     tmpNutrient.GetByCode(this.U_IdgCode);
                     return tmpNutrient.U_Desc;
                 }

@@ -9,6 +9,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
     internal partial class IngredientDailyValueMasterData : UDOBean, IIngredientDailyValueMasterData
     {
+        private EventHandler yau;
         private string _code = string.Empty;
         private string _name = string.Empty;
         private string _canceled = string.Empty;

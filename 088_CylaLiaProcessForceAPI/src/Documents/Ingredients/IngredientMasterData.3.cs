@@ -4,7 +4,6 @@ using PostSharp.Patterns.Diagnostics;
 
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using IsolationLevel = CylaLia.Core.DI.Database.IsolationLevel;
 using CylaLia.Core;
 
 namespace CylaLia.ProcessForce.API.Documents.Ingredients

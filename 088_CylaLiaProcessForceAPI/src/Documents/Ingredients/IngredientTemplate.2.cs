@@ -10,6 +10,9 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
     internal partial class IngredientTemplate : UDOBean, IIngredientTemplate
     {
+		private EventHandler canceledChangedHandler;
+		private EventHandler docEntryChangedHandler;
+		private EventHandler objectChangedHandler;
 		/// <summary>
 		/// Handlers are kept in docEntryChangedHandler, which the DocEntry setter invokes; the same
 		/// pattern backs CanceledChanged and ObjectChanged.

@@ -5,6 +5,9 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
     internal partial class IngredientTemplate : UDOBean, IIngredientTemplate
     {
+        private EventHandler logInstChangedHandler;
+        private EventHandler spareHandler5;
+        private EventHandler spareHandler6;
         #region PUBLIC PROPERTIES
 
         public event EventHandler LogInstChanged

@@ -6,6 +6,9 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
     internal partial class IngredientTemplate : UDOBean, IIngredientTemplate
     {
+        private EventHandler createDateHandler;
+        private EventHandler createTimeHandler;
+        private EventHandler spareHandler9;
         /// <summary>
         /// Subscriptions are combined under a lock on the instance, so two threads subscribing at
         /// once cannot drop each other's handler.

@@ -6,6 +6,9 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
     partial class IngredientTemplate : UDOBean, IIngredientTemplate
     {
+        private EventHandler dataSourceChangedHandler;
+        private EventHandler spareHandler10;
+        private EventHandler spareHandler12;
         /// <summary>
         /// Subscriptions are stored in spareHandler10, the same field the setter checks and
         /// invokes.

@@ -8,6 +8,9 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
     partial class IngredientTemplate : UDOBean, IIngredientTemplate
     {
+        private EventHandler codeChanged;
+        private EventHandler nameChanged;
+        private EventHandler pfdbVersionChanged;
         #region Properties
         /// <summary>
         /// Handlers are kept in a backing delegate, not a field-like event, so the raise below can

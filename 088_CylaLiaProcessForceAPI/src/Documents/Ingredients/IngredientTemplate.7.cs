@@ -10,6 +10,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
     internal partial class IngredientTemplate : UDOBean, IIngredientTemplate
     {
+        private EventHandler ybm;
         #region "Private Variables"
 
         private string _code = string.Empty;

@@ -5,7 +5,6 @@ using CylaLia.Core.DI.Database;
 using PF = CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Documents;
 using CylaLia.ProcessForce.API.Exceptions;
-using Logger = CylaLia.ProcessForce.API.Logs.Logger;
 using UDO = CylaLia.ProcessForce.API.Core;
 using PostSharp.Patterns.Diagnostics;
 using System.Linq.Expressions;

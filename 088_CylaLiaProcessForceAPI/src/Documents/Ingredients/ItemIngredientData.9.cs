@@ -8,20 +8,11 @@ using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Tools;
 
 using CylaLia.Core.Translations;
+using ItemUtils = CylaLia.ProcessForce.API.Tools.ItemUtils;
 namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
-	internal class ItemIngredientData : UDOBean, IItemIngredientData
+	internal partial class ItemIngredientData : UDOBean, IItemIngredientData
 	{
-		public string Code { get; set; }
-		public string Name { get; set; }
-		public string U_ItemCode { get; set; }
-		public string U_Revision { get; set; }
-		public double U_Quantity { get; set; }
-		public double U_KCal { get; set; }
-		public IItemIngredientDataIngredients Ingredients { get; set; }
-		public IItemIngredientDataNutrients Nutrients { get; set; }
-		public IItemIngredientDataAllergens Allergens { get; set; }
-
 		protected override bool BeforeAdd()
 		{
 			// Validation runs before code generation, so an invalid record never requests a code.
@@ -54,7 +45,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 			{
 				throw new UDOException(Translation.GetTranslatedMessage("CT_PF_ItemIngredientData_CannotRollupForNonBomItem"), UDOCode);
 			}
-			IItemIngredientData itemIoData = Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ItemIngredientData) as IItemIngredientData;
+			IItemIngredientData itemIoData = Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ItemIngredientData) as IItemIngredientData;
 			itemIoData.GetByCodeAndRevision(U_ItemCode, U_Revision);
 			Dictionary<string, double> ingredientValues = new Dictionary<string, double>();
 			Dictionary<string, double> nutrientsValues = new Dictionary<string, double>();
@@ -159,7 +150,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 		private double Rollup(string itemCode, string revision, Dictionary<string, double> ingredientsValues, Dictionary<string, double> nutrientsValues, List<string> allergens)
 		{
 			double kcal = 0;
-			IBillOfMaterial res = Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.BillOfMaterial) as IBillOfMaterial;
+			IBillOfMaterial res = Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.BillOfMaterial) as IBillOfMaterial;
 			res.GetByItemCodeAndRevision(itemCode, revision);
 			foreach (IBillOfMaterialItems item in res.Items)
 			{
@@ -172,7 +163,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 				}
 				else if (ItemUtils.ExistsItemIngredientMasterData(Token, item.U_ItemCode, item.U_Revision))
 				{
-					IItemIngredientData iidata = Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ItemIngredientData) as IItemIngredientData;
+					IItemIngredientData iidata = Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ItemIngredientData) as IItemIngredientData;
 					iidata.GetByCodeAndRevision(item.U_ItemCode, item.U_Revision);
 					kcal += iidata.U_KCal;
 					for (int i = 0; i < iidata.Ingredients.Count; i++)

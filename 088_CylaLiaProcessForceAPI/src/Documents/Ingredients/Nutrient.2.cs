@@ -6,6 +6,9 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 
     internal partial class Nutrient : UDOBean, INutrient
     {
+        private System.EventHandler SpareHandler4;
+        private System.EventHandler SpareHandler5;
+        private System.EventHandler SpareHandler6;
         public int LogInst
         {
             get

@@ -9,6 +9,9 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
     /// </summary>
     internal partial class Nutrient : UDOBean, INutrient
     {
+        private EventHandler SpareHandler7;
+        private EventHandler SpareHandler8;
+        private EventHandler SpareHandler9;
         /// <summary>
         /// Subscriptions are stored in the shared SpareHandler7 delegate rather than a dedicated
         /// field, so anything else touching SpareHandler7 also affects CreateDate listeners.

@@ -8,6 +8,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
     internal partial class Nutrient : UDOBean, INutrient
     {
+        private EventHandler SpareHandler19;
         #region Fields
 
         private string _code = string.Empty;

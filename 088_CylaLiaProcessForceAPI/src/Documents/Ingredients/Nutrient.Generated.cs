@@ -4,6 +4,9 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
     
     internal partial class Nutrient : CylaLia.ProcessForce.API.Core.UDOBean, INutrient
     {
+        private System.EventHandler SpareHandler13;
+        private System.EventHandler SpareHandler14;
+        private System.EventHandler SpareHandler15;
         /// <summary>
         /// Subscriptions are stored in the shared SpareHandler13 slot; U_PFDBVersion's setter
         /// raises it, so no other member should reuse that slot.

@@ -4,6 +4,9 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
     internal partial class Nutrient : CylaLia.ProcessForce.API.Core.UDOBean, INutrient
     {
+        private System.EventHandler SpareHandler1;
+        private System.EventHandler SpareHandler2;
+        private System.EventHandler SpareHandler3;
         /// <summary>
         /// Raises DocEntryChanged only when the value actually differs and RaiseEvents is set, so
         /// assigning the same number or loading with events off notifies no one.

@@ -9,7 +9,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemClassification
   /// Item classification master data, with yes or no flags for the documents the class applies to.
   /// </summary>
   [AppEngineUDOBean(Ignore = false, ObjectType = "ItemClassification", ObjectCode = "CT_PF_ItemClass", TableName = "@CT_PF_OICL", UDOVersion = "UDO_10")]
-  public interface IItemClassification : IUDOBean, IDisposable
+  public partial interface IItemClassification : IUDOBean, IDisposable
   {
     #region Basic Fields
     [AppEngineProperty(IsMasterKey = true)]

@@ -38,7 +38,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemClassification
         /// <summary>
         /// Returns MSDS.
         /// </summary>
-        [EnumType(new int[] { (int)YesNoType.Y, (int)YesNoType.N }, new string[] { "Y", "N" }, 2)]
+        [EnumType(new int[] { (int)YesNoType.Yes, (int)YesNoType.No }, new string[] { "Y", "N" }, 2)]
         public YesNoType U_MSDS
         {
             get
@@ -63,7 +63,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemClassification
         /// <summary>
         /// PurOrders.
         /// </summary>
-        [EnumType(new int[] { (int)YesNoType.Y, (int)YesNoType.N }, new string[] { "Y", "N" }, 2)]
+        [EnumType(new int[] { (int)YesNoType.Yes, (int)YesNoType.No }, new string[] { "Y", "N" }, 2)]
         public YesNoType U_PurOrders
         {
             get
@@ -86,7 +86,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemClassification
         /// <summary>
         /// Returns flag.
         /// </summary>
-        [EnumType(new int[] { (int)YesNoType.Y, (int)YesNoType.N }, new string[] { "Y", "N" }, 2)]
+        [EnumType(new int[] { (int)YesNoType.Yes, (int)YesNoType.No }, new string[] { "Y", "N" }, 2)]
         public YesNoType U_Returns
         {
             get

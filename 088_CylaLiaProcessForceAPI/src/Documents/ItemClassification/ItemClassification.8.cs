@@ -131,7 +131,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemClassification
                 {
                     return "";
                 }
-                return ItemDetails.GetItemClassificationGroupName(this.Token, this.U_GrpCode);
+                return CylaLia.ProcessForce.API.Tools.ItemUtils.ItemDetails.GetItemClassificationGroupName(this.Token, this.U_GrpCode);
             }
         }
 

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemClassificationGroup
 {
-    [RequireLicence(Core.Enums.RequiredLicenceType.Licences)]
+    [RequireLicence(RequiredLicenceType.Licences)]
     class ItemClassificationGroup : UDOBean, IItemClassificationGroup
     {
         private string _code = string.Empty;

@@ -9,7 +9,7 @@ using CylaLia.Core.DI.Attributes;
 namespace CylaLia.ProcessForce.API.Documents.ItemDetails
 {
     [AppEngineUDOBean(Ignore = false, ObjectType = "ItemDetails", TableName = "@CT_PF_OIDT", ObjectCode = "CT_PF_ItemDetails")]
-        public interface IItemDetails : IUDOBean
+        public partial interface IItemDetails : IUDOBean
     {
         [AppEngineProperty(IsMasterKey = true)]
         String Code { get; }

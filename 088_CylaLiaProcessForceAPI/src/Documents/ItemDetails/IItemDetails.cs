@@ -9,13 +9,11 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
     /// The implementation lets handlers for these events be added and removed from several threads
     /// at once.
     /// </summary>
-    public interface IItemDetails : IUDOBean
+    public partial interface IItemDetails : IUDOBean
     {
         event EventHandler U_ConsumeChanged;
-        YesNoType U_Consume { get; set; }
 
         event EventHandler U_InspDaysChanged;
-        int U_InspDays { get; set; }
 
         event EventHandler U_ExpWarnChanged;
     }

@@ -55,5 +55,10 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
         [AppEnginePropertyIgnore]
         string DS_PrpUpdateDate { get; set; }
         #endregion
+
+        /// <summary>
+        /// Shows the loaded rows in the form's matrix matrixId.
+        /// </summary>
+        void AfterLoadToForm(SAPbouiCOM.Form frm, string matrixId);
     }
 }

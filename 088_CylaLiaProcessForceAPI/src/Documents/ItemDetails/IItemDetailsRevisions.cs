@@ -75,5 +75,10 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
         int U_PlanerI { get; set; }
         int U_PlanerII { get; set; }
         #endregion
+
+        /// <summary>
+        /// Shows the loaded rows in the form's matrix matrixId.
+        /// </summary>
+        void AfterLoadToForm(SAPbouiCOM.Form frm, string matrixId);
     }
 }

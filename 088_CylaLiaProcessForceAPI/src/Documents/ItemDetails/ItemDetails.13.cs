@@ -8,9 +8,6 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
     internal partial class ItemDetails : UDOBean, IItemDetails
     {
 
-        /// <summary>
-        /// Named after the stored field U_PFDfBS, not after the BatchStatus property.
-        /// </summary>
         public event EventHandler U_PFDfBSChanged
         {
             add { eventHandlerSlot33 += value; }
@@ -22,7 +19,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
         /// whatever U_PFDfBS holds.
         /// </summary>
         [DefaultValue(BatchStatus.Released)]
-        public BatchStatus BatchStatus
+        public BatchStatus U_PFDfBS
         {
             get { return FieldDictionary["U_PFDfBS"].Value; }
             set { FieldDictionary["U_PFDfBS"].Value = value; }
@@ -38,7 +35,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
         /// The same applies to Passed and U_SapDfQCS.
         /// </summary>
         [DefaultValue(QCStatus.Passed)]
-        public QCStatus QcStatus
+        public QCStatus U_SapDfQCS
         {
             get { return FieldDictionary["U_SapDfQCS"].Value; }
             set { FieldDictionary["U_SapDfQCS"].Value = value; }

@@ -17,8 +17,8 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
         /// DefaultValue is only metadata for designers and serializers; it never assigns Passed, so
         /// a new item holds whatever the field dictionary stores.
         /// </summary>
-        [System.ComponentModel.DefaultValue(AdditionalBatchDetails.QCStatus.Passed)]
-        public AdditionalBatchDetails.QCStatus U_PFDfQCS
+        [System.ComponentModel.DefaultValue(_Other_.AdditionalBatchDetails.QCStatus.Passed)]
+        public _Other_.AdditionalBatchDetails.QCStatus U_PFDfQCS
         {
             // The key must match the stored field name exactly, and the compiler cannot check it.
             get { return FieldDictionary["U_PFDfQCS"].Value; }

@@ -49,7 +49,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
         /// </summary>
         public static API.Documents.ItemDetails.ItemDetails CreateDocument(string token)
         {
-            return UdoFactoryClass.CreateDocument<API.Documents.ItemDetails.ItemDetails>(token);
+            return UdoFactoryClass.CreateDocument(token, ObjectTypes.ItemDetails) as API.Documents.ItemDetails.ItemDetails;
         }
 
         /// <summary>

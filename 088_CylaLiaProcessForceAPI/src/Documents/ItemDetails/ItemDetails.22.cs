@@ -154,7 +154,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
                     Revisions.U_Code = recordset.Fields.Item("U_RevCode").Value;
                     Revisions.U_Description = recordset.Fields.Item("U_RevName").Value;
                     Revisions.U_Default = YesNoType.Yes;
-                    Revisions.U_Status = CylaLia.ProcessForce.API.Enumerators.RevisionStatus.Active;
+                    Revisions.U_Status = RevisionStatus.Active;
                     Revisions.U_IsMrpDefault = YesNoType.Yes;
                     Revisions.U_IsCostingDefault = YesNoType.Yes;
                     Revisions.Add();
@@ -194,15 +194,15 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
         private void DeleteDuplicatedInventoryLines()
         {
             List<int> correctLines = new List<int>();
-            // Keeps the first line of each warehouse and inventory type pair; every later line
-            // with the same pair is treated as a duplicate.
-            foreach (var grp in InventoryLines.GroupBy(p => new { Code = p.U_WhsCode, Type = p.U_InvTypeCode }))
+            // Keeps the first line of each warehouse and revision pair; every later line with the
+            // same pair is treated as a duplicate.
+            foreach (var grp in InventoryLines.GroupBy(p => new { Code = p.U_WhsCode, Type = p.U_RevisionCode }))
                 correctLines.Add(grp.FirstOrDefault().U_LineNum);
 
             // Lines are removed by position from the highest down, so an earlier removal never
             // shifts the position of a row still waiting to be removed.
-            foreach (int LineNum in InventoryLines.Where(p => !correctLines.Contains(p.U_LineNum)).OrderByDescending(p => p.U_LogInst).Select(p => p.U_LogInst).OrderByDescending(p => p))
-                InventoryLines.DelRowAtPos(LineNum);
+            foreach (int position in InventoryLines.Select((p, position) => new { p.U_LineNum, position }).Where(p => !correctLines.Contains(p.U_LineNum)).Select(p => p.position).OrderByDescending(p => p).ToList())
+                InventoryLines.DelRowAtPos(position);
         }
 
 

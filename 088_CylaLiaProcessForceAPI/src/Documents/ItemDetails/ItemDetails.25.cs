@@ -60,7 +60,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
                     par.U_MinOrderQty = rB.Fields.Item("MinOrdrQty").Value;
                     par.U_MaxOrderQty = rB.Fields.Item("U_MaxOrdrQty").Value;
                     par.U_ILeadTimeScope = rB.Fields.Item("U_ILeadTimeScope").Value;
-                    par.U_ManagInvByWhs = "Y" == rB.Fields.Item("ByWh").Value ? YesNoType.ynYes : YesNoType.ynNo;
+                    par.U_ManagInvByWhs = "Y" == rB.Fields.Item("ByWh").Value ? YesNoType.Yes : YesNoType.No;
                     par.U_MinStock = rB.Fields.Item("MinLevel").Value;
                     par.U_MaxStock = rB.Fields.Item("MaxLevel").Value;
                     par.U_ReqStock = rB.Fields.Item("ReorderQty").Value;

@@ -8,7 +8,6 @@ using CylaLia.Core.DI;
 using CylaLia.ProcessForce.API.Exceptions;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.DI.Attributes;
-using UDO = CylaLia.Core.DI.Database.UserDefinedObjectsManagement;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemDetails
 {

@@ -6,6 +6,18 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
 {
     internal partial class ItemDetails : UDOBean, IItemDetails
     {
+        public string Code
+        {
+            get { return (string) FieldDictionary["Code"].Value; }
+            set { FieldDictionary["Code"].Value = value; }
+        }
+
+        public string Name
+        {
+            get { return (string) FieldDictionary["Name"].Value; }
+            set { FieldDictionary["Name"].Value = value; }
+        }
+
         /// <summary>
         /// DefaultValue is metadata only and does not initialize the stored field.
         /// </summary>

@@ -81,8 +81,8 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
                         afeg(this, EventArgs.Empty);
                     break;
                 case "U_PickLists":
-                    if (afef != null && RaiseEvents)
-                        afef(this, EventArgs.Empty);
+                    if (U_PickListsChanged != null && RaiseEvents)
+                        U_PickListsChanged(this, EventArgs.Empty);
                     break;
                 case "U_ProdOrders":
                     if (afed != null && RaiseEvents)
@@ -93,8 +93,8 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
                         purOrdersChangedHandler(this, EventArgs.Empty);
                     break;
                 case "U_ShipDoc":
-                    if (afee != null && RaiseEvents)
-                        afee(this, EventArgs.Empty);
+                    if (U_ShipDocChanged != null && RaiseEvents)
+                        U_ShipDocChanged(this, EventArgs.Empty);
                     break;
                 case "U_Returns":
                     if (returnsChangedHandler != null && RaiseEvents)
@@ -109,8 +109,8 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
                         fromDateChangedHandler(this, EventArgs.Empty);
                     break;
                 case "U_ToDate":
-                    if (afea != null && RaiseEvents)
-                        afea(this, EventArgs.Empty);
+                    if (toDateChangedHandler != null && RaiseEvents)
+                        toDateChangedHandler(this, EventArgs.Empty);
                     break;
                 default:
                     break;

@@ -22,7 +22,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
         public string GetClassificationName()
         {
             // An empty or null code yields an empty name without any lookup.
-            return string.IsNullOrEmpty(U_ClsCode) ? string.Empty : ItemDetails.GetItemClassificationName(Token, U_ClsCode);
+            return string.IsNullOrEmpty(U_ClsCode) ? string.Empty : CylaLia.ProcessForce.API.Tools.ItemUtils.ItemDetails.GetItemClassificationName(Token, U_ClsCode);
         }
 
         #endregion

@@ -89,25 +89,25 @@
                     case "U_GrpCode":
                         // Handlers run only while RaiseEvents is true. Changes made with it off do
                         // not refresh U_UpdateDate or copy group flags.
-                        if (U_GrpCodeChangedEvent != null && RaiseEvents) U_GrpCodeChangedEvent.Invoke(this, EventArgs.Empty);
+                        if (afai != null && RaiseEvents) afai.Invoke(this, EventArgs.Empty);
                         break;
                     case "U_MSDS":
                         if (eventHandlerSlot13 != null && RaiseEvents) eventHandlerSlot13.Invoke(this, EventArgs.Empty);
                         break;
                     case "U_PickLists":
-                        if (U_PickListsChangedEvent != null && RaiseEvents) U_PickListsChangedEvent.Invoke(this, EventArgs.Empty);
+                        if (afap != null && RaiseEvents) afap.Invoke(this, EventArgs.Empty);
                         break;
                     case "U_ProdOrders":
-                        if (U_ProdOrdersChangedEvent != null && RaiseEvents) U_ProdOrdersChangedEvent.Invoke(this, EventArgs.Empty);
+                        if (U_ProdOrdersChanged != null && RaiseEvents) U_ProdOrdersChanged.Invoke(this, EventArgs.Empty);
                         break;
                     case "U_PurOrders":
-                        if (U_PurOrdersChangedEvent != null && RaiseEvents) U_PurOrdersChangedEvent.Invoke(this, EventArgs.Empty);
+                        if (afar != null && RaiseEvents) afar.Invoke(this, EventArgs.Empty);
                         break;
                     case "U_ShipDoc":
                         if (eventHandlerSlot11 != null && RaiseEvents) eventHandlerSlot11.Invoke(this, EventArgs.Empty);
                         break;
                     case "U_Returns":
-                        if (U_ReturnsChangedEvent != null && RaiseEvents) U_ReturnsChangedEvent.Invoke(this, EventArgs.Empty);
+                        if (afas != null && RaiseEvents) afas.Invoke(this, EventArgs.Empty);
                         break;
                     case "U_Other":
                         if (U_OtherChangedEvent != null && RaiseEvents) U_OtherChangedEvent.Invoke(this, EventArgs.Empty);
@@ -116,7 +116,7 @@
                         if (eventHandlerSlot06 != null && RaiseEvents) eventHandlerSlot06.Invoke(this, EventArgs.Empty);
                         break;
                     case "U_ToDate":
-                        if (U_ToDateChangedEvent != null && RaiseEvents) U_ToDateChangedEvent.Invoke(this, EventArgs.Empty);
+                        if (U_ToDateChanged != null && RaiseEvents) U_ToDateChanged.Invoke(this, EventArgs.Empty);
                         break;
                 }
             }

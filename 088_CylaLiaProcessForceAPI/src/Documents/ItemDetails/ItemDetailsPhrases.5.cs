@@ -15,19 +15,18 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
         public string U_ProdOrders { get => FieldDictionary["U_ProdOrders"].Value; set => FieldDictionary["U_ProdOrders"].Value = value; }
 
         /// <summary>
-        /// Subscribing here attaches the handler to the U_ShipDoc field entry itself, so it fires
-        /// on that field's changes; unsubscribing must pass the same delegate instance to detach
-        /// it.
+        /// Subscribers are kept in shipDocChangedHandler, which the value-changed dispatcher raises
+        /// when U_ShipDoc changes; unsubscribing must pass the same delegate instance to detach it.
         /// </summary>
         public event EventHandler U_ShipDocChanged
         {
             add
             {
-                FieldDictionary["U_ShipDoc"].ValueChanged += value;
+                shipDocChangedHandler += value;
             }
             remove
             {
-                FieldDictionary["U_ShipDoc"].ValueChanged -= value;
+                shipDocChangedHandler -= value;
             }
         }
 
@@ -42,11 +41,11 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
         {
             add
             {
-                FieldDictionary["U_PickLists"].ValueChanged += value;
+                pickListsChangedHandler += value;
             }
             remove
             {
-                FieldDictionary["U_PickLists"].ValueChanged -= value;
+                pickListsChangedHandler -= value;
             }
         }
 

@@ -86,8 +86,8 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
                         this.uPhCodeChangedHandler(this, EventArgs.Empty);
                     break;
                 case "U_MSDS":
-                    if (this.afby != null && RaiseEvents)
-                        this.afby(this, EventArgs.Empty);
+                    if (this.msdsChangedHandler != null && RaiseEvents)
+                        this.msdsChangedHandler(this, EventArgs.Empty);
                     break;
                 case "U_PickLists":
                     if (this.pickListsChangedHandler != null && RaiseEvents)

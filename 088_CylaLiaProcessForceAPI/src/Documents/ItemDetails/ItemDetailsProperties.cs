@@ -235,7 +235,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
     }
     private void ItemDetailsProperties_U_PrpCodeChanged(object sender, EventArgs e)
     {
-      IItemProperty itemprop = Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ItemProperty);
+      IItemProperty itemprop = CylaLia.ProcessForce.API.Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ItemProperty);
       // Resolves the Code of the @CT_PF_OIPR row whose U_PrpCode matches this row, then loads that
       // item property by it.
       itemprop.GetByKey(CylaLia.Core.DI.Database.QueryManager.ExecuteSimpleQuery<string>(Token, "@CT_PF_OIPR", "Code", "U_PrpCode", U_PrpCode));
@@ -406,5 +406,10 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
 
     public event EventHandler U_RemarksChanged;
     #endregion
+
+    public void AfterLoadToForm(SAPbouiCOM.Form frm, string matrixId)
+    {
+      ((SAPbouiCOM.Matrix)frm.Items.Item(matrixId).Specific).LoadFromDataSource();
+    }
   }
 }

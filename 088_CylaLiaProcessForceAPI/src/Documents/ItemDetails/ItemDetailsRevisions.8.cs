@@ -93,8 +93,8 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
             switch (eventArgs.PropertyName)
             {
                 case "U_Code":
-                    if (this.afsy != null && RaiseEvents)
-                        this.afsy(this, EventArgs.Empty);
+                    if (this.U_CodeChangedHandler != null && RaiseEvents)
+                        this.U_CodeChangedHandler(this, EventArgs.Empty);
                     break;
                 case nameof(U_IsMrpDefault):
                     if (RaiseEvents) ItemDetailsRevisions_U_IsMrpDefaultChanged(this, EventArgs.Empty);

@@ -50,5 +50,10 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
         /// </summary>
         [DefaultValue(0)]
         public int LineId { get => FieldDictionary["LineId"].Value; set => FieldDictionary["LineId"].Value = value; }
+
+        public void AfterLoadToForm(SAPbouiCOM.Form frm, string matrixId)
+        {
+            ((SAPbouiCOM.Matrix)frm.Items.Item(matrixId).Specific).LoadFromDataSource();
+        }
     }
 }

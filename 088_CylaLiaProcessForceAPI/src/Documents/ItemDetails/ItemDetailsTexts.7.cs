@@ -72,7 +72,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails {
         private void ItemDetailsTexts_ValueChanged(object sender, CylaLia.ProcessForce.API.Core.Structures.PropertyChangedEventArgs eventArgs) {
             switch (eventArgs.PropertyName) {
                 case nameof(U_TxtCode):
-                    if (this.affg != null && this.RaiseEvents) { this.affg(this, System.EventArgs.Empty); }
+                    if (this.U_TxtCodeChanged != null && this.RaiseEvents) { this.U_TxtCodeChanged(this, System.EventArgs.Empty); }
                     break;
                 case nameof(U_FromDate):
                     if (this.handlerSlot6 != null && this.RaiseEvents) { this.handlerSlot6(this, System.EventArgs.Empty); }

@@ -17,7 +17,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
             if (string.IsNullOrEmpty(U_TxtCode))
                 return;
 
-            var tableCode = ItemUtils.ItemDetails.GetItemTextTableCode(Token, this.U_TxtCode);
+            var tableCode = CylaLia.ProcessForce.API.Tools.ItemUtils.ItemDetails.GetItemTextTableCode(Token, this.U_TxtCode);
             IItemText itemText = UdoFactoryClass.CreateDocument(Token, ObjectTypes.ItemText);
 
             // Read once so the add and update dates always match, even across midnight.

@@ -171,23 +171,23 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
 
         public override void FillAllUserDataSource(SAPbouiCOM.Form frm)
         {
-            this.DS_UnitOfMeasure = base.GetDS_UnitOfMeasure();
-            this.DS_ItemName = base.GetDS_ItemName();
-            this.DS_Expire = base.GetDS_Expire();
-            this.DS_ShelfLifeTime = base.GetDS_ShelfLifeTime();
-            this.DS_Consume = base.GetDS_Consume();
+            this.DS_UnitOfMeasure = this.GetDS_UnitOfMeasure();
+            this.DS_ItemName = this.GetDS_ItemName();
+            this.DS_Expire = this.GetDS_Expire();
+            this.DS_ShelfLifeTime = this.GetDS_ShelfLifeTime();
+            this.DS_Consume = this.GetDS_Consume();
             this.DS_ExpireWarning = this.GetDS_ExpireWarning();
-            this.DS_InspectionInterval = base.GetDS_InspectionInterval();
-            this.DS_batchTempl = base.GetDS_batchTempl();
-            this.DS_SerialTempl = base.GetDS_SerialTempl();
-            this.DS_BatchQueue = base.GetDS_BatchQueue();
-            this.DS_PFBQCStat = base.GetDS_PFBQCStat();
-            this.DS_PFBStat = base.GetDS_PFBStat();
-            this.DS_SAPBStat = base.GetDS_SAPBStat();
-            this.DS_SAPBQCStat = base.GetDS_SAPBQCStat();
-            this.DS_ExpiryType = base.GetDS_ExpiryType();
-            this.DS_ExpiryTemplate = base.GetDS_ExpiryTemplate();
-            this.DS_ConsumeWarning = base.GetDS_ConsumeWarning();
+            this.DS_InspectionInterval = this.GetDS_InspectionInterval();
+            this.DS_batchTempl = this.GetDS_batchTempl();
+            this.DS_SerialTempl = this.GetDS_SerialTempl();
+            this.DS_BatchQueue = this.GetDS_BatchQueue();
+            this.DS_PFBQCStat = this.GetDS_PFBQCStat();
+            this.DS_PFBStat = this.GetDS_PFBStat();
+            this.DS_SAPBStat = this.GetDS_SAPBStat();
+            this.DS_SAPBQCStat = this.GetDS_SAPBQCStat();
+            this.DS_ExpiryType = this.GetDS_ExpiryType();
+            this.DS_ExpiryTemplate = this.GetDS_ExpiryTemplate();
+            this.DS_ConsumeWarning = this.GetDS_ConsumeWarning();
             // Batch creation settings are read for U_ItemCode, so that value must already be set.
             SetBatchCreationDataDatasources();
             this.InitChildUDS();

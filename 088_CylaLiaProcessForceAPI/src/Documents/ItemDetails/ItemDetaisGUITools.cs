@@ -206,7 +206,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
                     dt.Rows.Clear();
                 List<string> columnNames = new List<string> {"U_RevisionCode","U_WhsCode" };
                 DataTableDbDataSourceTools.CopyDataTableToDBDataSource(dt, parentDBDataS,columnNames, "U_ParentItemCode");
-                (oitem as UIUDOBean).LoadFromForm(form, "header", "idtRevMtx", "invWhsMtx");
+                (oitem as UIUDOBean).LoadFromForm(form, new[] { "header", "idtRevMtx", "invWhsMtx" });
                 // If no revision matches the combo value, rev is null. The next line then throws,
                 // and the catch swallows it, leaving the tab partly filled.
                 var rev = oitem.Revisions.Where(r => r.U_Code == revCodeCombo.Value).FirstOrDefault();
@@ -290,7 +290,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails
             {
                 form.Freeze(true);
                 var oitem = ItemDetails.CreateDocument(string.Empty);
-                (oitem as UIUDOBean).LoadFromForm(form, "header", "idtRevMtx", "invWhsMtx");
+                (oitem as UIUDOBean).LoadFromForm(form, new[] { "header", "idtRevMtx", "invWhsMtx" });
                 // A revision code that matches nothing gives null, and the dereference below
                 // throws into the empty catch.
                 var rev = oitem.Revisions.Where(r => r.U_Code == pldrevisionCombo.Value).FirstOrDefault();

@@ -10,7 +10,6 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.UI.Tools;
 using CylaLia.ProcessForce.API.Core;
 
-using Helper = CylaLia.ProcessForce.API.Utility.Helpers;
 using SAPbobsCOM;
 using SAPbouiCOM;
 using CylaLia.Core.Exceptions;
@@ -328,7 +327,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemGroup
         if (string.IsNullOrEmpty(U_GrpCode))
           return "";
 
-        return ItemDetails.GetItemGroupGroupName(Token, U_GrpCode);
+        return CylaLia.ProcessForce.API.Tools.ItemUtils.ItemDetails.GetItemGroupGroupName(Token, U_GrpCode);
       }
     }
 
@@ -455,7 +454,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemGroup
           }
           else
           {
-            AppMessageBox(Translation.GetTranslatedMessage("CT_PF_ItemGroupCanNotBeUsedByAnyGroup", LanguageHelper.GetUserLanguage(Token)));
+            AppMessageBox(Translation.GetTranslatedMessage("CT_PF_ItemGroupCanNotBeUsedByAnyGroup"));
           }
         }
       }
@@ -466,6 +465,15 @@ namespace CylaLia.ProcessForce.API.Documents.ItemGroup
         return false;
       }
       return false;
+    }
+
+    /// <summary>
+    /// Tells the user in a message box when the client is there; a DI connection shows nothing.
+    /// </summary>
+    private static void AppMessageBox(string message)
+    {
+      if (CylaLia.Core.Connection.ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UIDI && CylaLia.Core.Connection.ConnectionHolder.Application != null)
+        CylaLia.Core.Connection.ConnectionHolder.Application.MessageBox(message);
     }
   }
 }

@@ -6,7 +6,7 @@ using CylaLia.ProcessForce.API.Enumerators;
 namespace CylaLia.ProcessForce.API.Documents.ItemPhrase
 {
     [AppEngineUDOBean(Ignore = false, ObjectType = "ItemPhrases", ObjectCode = "CT_PF_OIPhra", TableName = "@CT_PF_OIPH", UDOVersion = "UDO_10")]
-    public interface IItemPhrase : IUDOBean
+    public partial interface IItemPhrase : IUDOBean
     {
         [AppEngineProperty(IsMasterKey = true)]
         string Code { get;}

@@ -7,10 +7,8 @@ using CylaLia.Core.DI.Attributes;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemPhrase
 {
-    [RequireLicence(RequiredLicenceType.API)]
     partial class ItemPhrase : UDOBean, IItemPhrase
     {
-		private string _u_PurOrders;
         public event System.EventHandler U_PurOrdersChanged;
 		
         public string U_PurOrders
@@ -32,7 +30,6 @@ namespace CylaLia.ProcessForce.API.Documents.ItemPhrase
             }
         }
         
-		private string _u_Returns;
         public event System.EventHandler U_ReturnsChanged;
 		
         public string U_Returns
@@ -49,7 +46,6 @@ namespace CylaLia.ProcessForce.API.Documents.ItemPhrase
             }
         }
         
-		private string _u_Other;
         public event System.EventHandler U_OtherChanged;
 		
         public string U_Other

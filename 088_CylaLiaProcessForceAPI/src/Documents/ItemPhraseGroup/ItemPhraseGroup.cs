@@ -7,7 +7,7 @@ using CylaLia.Core.DI.Database;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemPhraseGroup
 {
-    [DIAttr.RequireLicence(DIAttr.RequiredLicenceType.Custom)]
+    [DIAttr.RequireLicence(RequiredLicenceType.Custom)]
     internal class ItemPhraseGroup : UDOBean, IItemPhraseGroup
     {
         /// <summary>

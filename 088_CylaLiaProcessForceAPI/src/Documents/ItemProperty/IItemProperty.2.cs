@@ -10,7 +10,7 @@ using CylaLia.ProcessForce.API.Enumerators;
 namespace CylaLia.ProcessForce.API.Documents.ItemProperty
 {
     [AppEngineUDOBean(Ignore = false, ObjectType = "ItemProperty", ObjectCode = "CT_PF_ItemPrp", TableName = "@CT_PF_OIPR", UDOVersion = "UDO_10")]
-    public interface IItemProperty : IUDOBean
+    public partial interface IItemProperty : IUDOBean
     {
         [AppEngineProperty(IsMasterKey = true)]
         string Code { get;}

@@ -5,7 +5,6 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Scheduling;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using TransactionManager = CylaLia.ProcessForce.API.TransactionManager.TransactionManager;
 
 namespace CylaLia.ProcessForce.API.Documents.ItemProperty
 {

@@ -46,11 +46,11 @@ namespace CylaLia.ProcessForce.API.Documents.ItemProperty
         /// <summary>
         /// A null or empty word code returns an empty name without looking anything up.
         /// </summary>
-        public string DS_WordName { get { if (string.IsNullOrEmpty(U_WordCode)) return string.Empty; return ItemDetails.GetItemDetailWordName(Token, U_WordCode); } }
+        public string DS_WordName { get { if (string.IsNullOrEmpty(U_WordCode)) return string.Empty; return CylaLia.ProcessForce.API.Tools.ItemUtils.ItemDetails.GetItemDetailWordName(Token, U_WordCode); } }
         /// <summary>
         /// A null or empty word code returns empty remarks without looking anything up.
         /// </summary>
-        public string DS_WordRemarks { get { if (string.IsNullOrEmpty(U_WordCode)) return string.Empty; return ItemDetails.GetItemDetailWordRemarks(Token, U_WordCode); } }
+        public string DS_WordRemarks { get { if (string.IsNullOrEmpty(U_WordCode)) return string.Empty; return CylaLia.ProcessForce.API.Tools.ItemUtils.ItemDetails.GetItemDetailWordRemarks(Token, U_WordCode); } }
 
         public ItemPropertyWords(ChildBeans childBeans) : base(childBeans)
         {

@@ -129,7 +129,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemText
 			}
 			catch (Exception exception)
 			{
-                ExceptionHandler.RegisterError(exception.Message, fatal: true, exceptionToHandle: exception);
+                ExceptionHandler.RegisterError(exception.Message, true, exception);
 				return false;
 			}
 		}

@@ -7,7 +7,6 @@ using PostSharp;
 using System.Xml.Serialization;
 using TypeConverter=System.ComponentModel.TypeConverterAttribute;
 using DefaultValue=System.ComponentModel.DefaultValueAttribute;
-using TypeConv=CylaLia.ProcessForce.API.Utils.TypeConv;
 
 
 namespace CylaLia.ProcessForce.API.Documents.ItemText
@@ -26,18 +25,6 @@ namespace CylaLia.ProcessForce.API.Documents.ItemText
 			{
 				previous = current;
 				current = Interlocked.CompareExchange(ref field, (EventHandler)Delegate.Combine(previous, value), previous);
-			}
-			while (current != previous);
-		}
-	
-		private static void RemoveHandler(ref EventHandler field, EventHandler value)
-		{
-			EventHandler current = field;
-			EventHandler previous;
-			do
-			{
-				previous = current;
-				current = Interlocked.CompareExchange(ref field, (EventHandler)Delegate.Remove(previous, value), previous);
 			}
 			while (current != previous);
 		}

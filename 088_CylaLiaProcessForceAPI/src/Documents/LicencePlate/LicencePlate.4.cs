@@ -3,7 +3,6 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI;
 using CylaLia.Core;
-using static CylaLia.Core.DI.Database.SpecializedQuery;
 using CylaLia.ProcessForce.API.Core;
 using PostSharp.Extensibility;
 

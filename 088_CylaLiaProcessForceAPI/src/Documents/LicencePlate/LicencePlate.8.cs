@@ -11,8 +11,7 @@ namespace CylaLia.ProcessForce.API.Documents.LicencePlate
 {
     internal partial class LicencePlate : UDOBean, ILicencePlate
     {
-        [Details(Entrypoint.API, Message.ProcessForce_API_LicencePlate_ExtractLicensePlateCode,
-            isStoppable = true)]
+        [Log]
         public string ExtractLicensePlateCode(string itemMasterDataCode)
         {
             // Keeps the last eight characters, e.g. "ITEM-LP00012345" gives "00012345". Shorter
@@ -26,7 +25,7 @@ namespace CylaLia.ProcessForce.API.Documents.LicencePlate
                 .Aggregate((x, y) => x + y);
         }
 
-        [Details(Entrypoint.API, Message.ProcessForce_API_LicencePlate_GetLicencePlateStatus, isStoppable = true)]
+        [Log]
         public LicencePlateStatus GetLicencePlateStatus()
         {
             // A missing status and any value not matched below both map to Unknown. The matches
@@ -50,7 +49,7 @@ namespace CylaLia.ProcessForce.API.Documents.LicencePlate
             return LicencePlateStatus.Unknown;
         }
 
-        [Details(Entrypoint.API, Message.ProcessForce_API_LicencePlate_Register, isStoppable = true)]
+        [Log]
         public bool Register()
         {
             // This only changes the field in memory and always reports success.
@@ -58,7 +57,7 @@ namespace CylaLia.ProcessForce.API.Documents.LicencePlate
             return true;
         }
 
-        [Details(Entrypoint.API, Message.ProcessForce_API_LicencePlate_Unregister, isStoppable = true)]
+        [Log]
         public bool Unregister()
         {
             // This only changes the field in memory and always reports success.
@@ -66,7 +65,7 @@ namespace CylaLia.ProcessForce.API.Documents.LicencePlate
             return true;
         }
 
-        [Details(Entrypoint.API, Message.ProcessForce_API_LicencePlate_ChangeWarehouseCode, isStoppable = true)]
+        [Log]
         public bool ChangeWarehouseCode(string whsCode, bool inputQuantity)
         {
             return true;

@@ -169,7 +169,7 @@ namespace CylaLia.ProcessForce.API.Documents.MRPOrderRecomendations
                     // row would be read every time.
                     for (int i = 0; i < recordSet.RecordCount; i++)
                     {
-                        IManufacturingRelations mr = Factory.UdoFactoryClass.CreateDocument(Token, Core.ObjectTypes.ManufacturingRelations) as IManufacturingRelations;
+                        IManufacturingRelations mr = Core.Factory.UdoFactoryClass.CreateDocument(Token, Core.ObjectTypes.ManufacturingRelations) as IManufacturingRelations;
 
                         mr.U_ItemCode = recordSet.Fields.Item("U_ItemCode").Value;
                         mr.U_Revision = recordSet.Fields.Item("U_Revision").Value;
@@ -190,7 +190,7 @@ namespace CylaLia.ProcessForce.API.Documents.MRPOrderRecomendations
             {
                 for (int i = 0; i < recordSet.RecordCount; i++)
                 {
-                    IManufacturingRelations mr = Factory.UdoFactoryClass.CreateDocument(Token, Core.ObjectTypes.ManufacturingRelations) as IManufacturingRelations;
+                    IManufacturingRelations mr = Core.Factory.UdoFactoryClass.CreateDocument(Token, Core.ObjectTypes.ManufacturingRelations) as IManufacturingRelations;
 
                     mr.U_ItemCode = recordSet.Fields.Item("U_ItemCode").Value;
                     mr.U_Revision = recordSet.Fields.Item("U_Revision").Value;
@@ -213,7 +213,7 @@ namespace CylaLia.ProcessForce.API.Documents.MRPOrderRecomendations
         /// </summary>
         public void CreateMRPLink(int docEntry, int docNum, string itemCode, string revision, int baseLine = 0, string itemType = "HR")
         {
-            IMRPLink mrpLink = Factory.UdoFactoryClass.CreateDocument(Token, Core.ObjectTypes.MRPLink) as IMRPLink;
+            IMRPLink mrpLink = Core.Factory.UdoFactoryClass.CreateDocument(Token, Core.ObjectTypes.MRPLink) as IMRPLink;
             mrpLink.U_RecomendationCode = Code;
             mrpLink.U_BaseDocEntry = docEntry;
             mrpLink.U_BaseDocNum = docNum;
@@ -309,13 +309,13 @@ namespace CylaLia.ProcessForce.API.Documents.MRPOrderRecomendations
             {
                 // A BOM must exist for the exact item and revision; otherwise this throws before
                 // the order is built.
-                IBillOfMaterial billOfMaterial = Factory.UdoFactoryClass.CreateDocument(Token, Core.ObjectTypes.BillOfMaterial) as IBillOfMaterial;
+                IBillOfMaterial billOfMaterial = Core.Factory.UdoFactoryClass.CreateDocument(Token, Core.ObjectTypes.BillOfMaterial) as IBillOfMaterial;
                 if (billOfMaterial.GetByItemCodeAndRevision(U_ItemCode, U_Revision) != 0)
                 {
                     throw new Exception($"Bill Of Material for ItemCode {U_ItemCode} and Revision {U_Revision} don't exists");
                 }
 
-                IManufacturingOrder mOrder = Factory.UdoFactoryClass.CreateDocument(Token, Core.ObjectTypes.ManufacturingOrder) as IManufacturingOrder;
+                IManufacturingOrder mOrder = Core.Factory.UdoFactoryClass.CreateDocument(Token, Core.ObjectTypes.ManufacturingOrder) as IManufacturingOrder;
                 mOrder.U_RequiredDate = U_DueDate;
                 mOrder.U_RequiredTime = U_DueTime;
                 // Backward scheduling runs from the required date and time set just above.

@@ -39,6 +39,6 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
     [EnumType(new int[] { 1, 2, 3, 4 }, new string[] { "NS", "ST", "HO", "FI" }, 1)]
     public enum PFOperationStatus
     {
-        NotStarted = 1, Started = 2, Holded = 3, Finished = 4
+        NotStarted = 1, Started = 2, Holded = 3, Finished = 4, Processed = 5, Closed = 6
     }
 }

@@ -14,7 +14,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Resources = CylaLia.ProcessForce.API.Core.Resource;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
@@ -35,7 +34,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             switch (e.ObjectName)
             {
                 #region Resources
-                case Tables.ProductionOrderRoutingDetailResources:
+                case ManufacturingOrderConst.ROUTING_OPERATIONS_RESOURCES:
                     RoutingOperationResources.SetCurrentLine(e.RowNumber);
                     if (!string.IsNullOrEmpty(RoutingOperationResources.U_RscCode))
                     {
@@ -64,7 +63,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                     break;
                 #endregion Resources
                 #region Operation
-                case Tables.ProductionOrderRoutingDetailsOperations:
+                case ManufacturingOrderConst.ROUTING_OPERATIONS_NAME:
                     RoutingOperations.SetCurrentLine(e.RowNumber);
                     // Only operations still in NotStarted may be removed. The status value is
                     // appended to a translation key to name the status in the message.
@@ -117,7 +116,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                     break;
                 #endregion Operation
                 #region Items
-                case Tables.ProductionOrderDetailsItems:
+                case ManufacturingOrderConst.ITEMS_NAME:
                     Items.SetCurrentLine(e.RowNumber);
                     if (!((ManufacturingOrderItems)Items).CanRemoveRow())
                         canel = true;
@@ -125,7 +124,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                     break;
                 #endregion Items
                 #region Phantoms
-                case Tables.ProductionOrderDetailsPhantoms:
+                case ManufacturingOrderConst.PHANTOMS_NAME:
                     Phantoms.SetCurrentLine(e.RowNumber);
                     // A phantom may be deleted freely when no operation input/output row refers to
                     // its line.
@@ -145,14 +144,14 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                     throw new UDOException(Translation.GetTranslatedMessage("Canot_delete_Item_it_has_Related_operation", rechnge.First().U_RtgCode, rechnge.First().U_OprCode), "BillOfMaterials");
                 #endregion Phantoms
                 #region Scraps
-                case Tables.ProductionOrderDetailsScraps:
+                case ManufacturingOrderConst.SCRAPS_NAME:
                     Scraps.SetCurrentLine(e.RowNumber);
                     if (!((ManufacturingOrderScraps)Scraps).CanRemoveRow())
                         canel = true;
                     break;
                 #endregion Scraps
                 #region Co-Products
-                case Tables.ProductionOrderDetailsCopRdt:
+                case ManufacturingOrderConst.COPRODUTS_NAME:
                     Coproducts.SetCurrentLine(e.RowNumber);
                     if (!((ManufacturingOrderCoproducts)Coproducts).CanRemoveRow())
                         canel = true;
@@ -212,9 +211,9 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
         {
             // Uses whatever revision is currently set. Unlike the revision handler, this one does
             // not check for an empty result.
-            if (!this.U_ItemCode.IsEmpty())
+            if (!string.IsNullOrEmpty(this.U_ItemCode))
             {
-                U_BOMCode = ItemUtils.TechnologyWrapper.GetBomCode(Token, U_ItemCode, U_Revision);
+                U_BOMCode = Tools.ItemUtils.Technology.GetBomCode(Token, U_ItemCode, U_Revision);
             }
         }
 

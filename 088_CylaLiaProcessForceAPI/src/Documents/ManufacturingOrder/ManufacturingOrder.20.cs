@@ -49,7 +49,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             revisionQueryManager.SetSimpleWhereFields("U_ParentItemCode");
             // Union removes duplicate item codes across the four line lists, so each parent item
             // appears only once in the IN list.
-            string itemCodes = QueryManager.GenerateSqlInStatment(Items.Select(p => p.U_ItemCode).Union(Coproducts.Select(p => p.U_ItemCode))
+            var itemCodes = QueryManager.GenerateSqlInStatment(Items.Select(p => p.U_ItemCode).Union(Coproducts.Select(p => p.U_ItemCode))
                   .Union(Scraps.Select(p => p.U_ItemCode)).Union(Phantoms.Select(p => p.U_ItemCode)));
 
             List<Tuple<string, string, string>> revisions = new List<Tuple<string, string, string>>();
@@ -121,7 +121,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                         && p.Item2.Equals(item.U_Revision, StringComparison.InvariantCultureIgnoreCase)
                         && p.Item3 == ((ManufacturingOrderItems)item).U_LineNum))
                     {
-                        ((ManufacturingOrderItems)item).HasSubstitute = CylaLia.Core.DI.Database.YesNoEnum.Y.ToString();
+                        ((ManufacturingOrderItems)item).HasSubstitute = "Y";
                     }
 
                 }
@@ -130,7 +130,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                     if (linesWithSubstitute.Any(p => p.Item1.Equals(item.U_ItemCode, StringComparison.InvariantCultureIgnoreCase)
                         && p.Item2.Equals(item.U_Revision, StringComparison.InvariantCultureIgnoreCase)))
                     {
-                        ((ManufacturingOrderItems)item).HasSubstitute = CylaLia.Core.DI.Database.YesNoEnum.Y.ToString();
+                        ((ManufacturingOrderItems)item).HasSubstitute = "Y";
                     }
                 }
                 item.GetOcrCodes();
@@ -215,7 +215,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             revisionSalesOrdersQueryManager.SimpleTableName = "RDR1";
             revisionSalesOrdersQueryManager.SetSimpleResultFields("LineNum", "VisOrder", "DocEntry", "InvQty");
             revisionSalesOrdersQueryManager.SetSimpleWhereFields("DocEntry");
-            string docEntries = QueryManager.GenerateSqlInStatment(SalesOrders.Select((p => p.U_DocEntry)));
+            var docEntries = QueryManager.GenerateSqlInStatment(SalesOrders.Select((p => p.U_DocEntry)));
 
             List<Tuple<int, int, int, double>> linesPlusQuantity = new List<Tuple<int, int, int, double>>();
             using (var rs = revisionSalesOrdersQueryManager.ExecuteSimpleParameters(Token, docEntries))

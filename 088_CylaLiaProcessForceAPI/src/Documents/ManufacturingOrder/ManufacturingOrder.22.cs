@@ -64,7 +64,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             // Operations are copied in U_LineNum order, so an overlay can only be resolved when it
             // points at an earlier line. The lookup at the overlay mapping throws
             // KeyNotFoundException for a later or skipped line.
-            IEnumerable<IBillOfMaterialRoutingOperations> orderedOperations = bom.RoutingOperations.Where(p => p.U_OprCode != string.Empty && !p.Deleted).OrderBy(s => s.U_LineNum);
+            IEnumerable<IBillOfMaterialRoutingOperations> orderedOperations = bom.RoutingOperations.Where(p => p.U_OprCode != string.Empty).OrderBy(s => s.U_LineNum);
             Dictionary<int, int> routingOperMapping = new Dictionary<int, int>();
             List<string> routingAddedPhantomBomCodes;
             Dictionary<string, IBillOfMaterial> phantomItemsBomsCache;
@@ -85,13 +85,13 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                 var fields = (RoutingOperations as CylaLia.ProcessForce.API.Core.ChildBeans).FieldDictionary;
                 routingOperMapping.Add(operation.U_LineNum, RoutingOperations.U_LineNum);
                 fields["U_OprOverlayCode"].SetValueWithoutValidation(operation.U_OprOverlayCode);
-                // For phantom operations, the overlay points at a non-deleted order operation with
+                // For phantom operations, the overlay points at the order operation with
                 // the same base line, and only if that operation has a code. Otherwise
                 // U_OprOverlayId is not set here.
                 if (!string.IsNullOrEmpty(operation.U_PhantomBOMCode))
                 {
                     //If phamtom
-                    IManufacturingOrderRoutingOperations operationByBaseLine = this.RoutingOperations.FirstOrDefault(r => r.U_BaseLine == operation.U_BaseLine && !r.Deleted);
+                    IManufacturingOrderRoutingOperations operationByBaseLine = this.RoutingOperations.FirstOrDefault(r => r.U_BaseLine == operation.U_LineNum);
                     if (operationByBaseLine != null && !string.IsNullOrEmpty(operationByBaseLine.U_OprCode))
                     {
                         fields["U_OprOverlayId"].SetValueWithoutValidation(operationByBaseLine.U_LineNum);
@@ -187,10 +187,8 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                                 if (!routingAddedPhantomBomCodes.Any(x => x == phantomBomCode))
                                 {
                                     // This finds the order operation created for the predecessor
-                                    // line that also belongs to this phantom base line. Without
-                                    // one, no relation is added.
-                                    IManufacturingOrderRoutingOperations operationByBaseLine = this.RoutingOperations.FirstOrDefault(r => r.U_BaseLine == relline.U_POprLine &&
-                                        !r.Deleted && r.U_PhantomBaseLine == relline.U_BaseLine);
+                                    // line. Without one, no relation is added.
+                                    IManufacturingOrderRoutingOperations operationByBaseLine = this.RoutingOperations.FirstOrDefault(r => r.U_BaseLine == relline.U_POprLine);
                                     if (operationByBaseLine != null && !string.IsNullOrEmpty(operationByBaseLine.U_OprCode))
                                     {
 
@@ -212,7 +210,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 
             // Every property must reference a routing operation copied above. Otherwise the
             // mapping lookup throws KeyNotFoundException.
-            foreach (var prop in bom.RoutingOperationProperties.Where(p => p.U_OprCode != string.Empty && !p.Deleted))
+            foreach (var prop in bom.RoutingOperationProperties.Where(p => p.U_OprCode != string.Empty))
             {
                 RoutingOperationProperties.U_OprCode = prop.U_OprCode;
                 RoutingOperationProperties.U_PrpCode = prop.U_PrpCode;
@@ -250,7 +248,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             #region CopyRtngResource
             // Resources are added grouped by resource type. Resources of operations that were not
             // copied are skipped instead of throwing.
-            foreach (var operres in bom.RoutingOperationResources.Where(p => p.U_OprCode != string.Empty && !p.Deleted).OrderBy(p => p.U_RscType))
+            foreach (var operres in bom.RoutingOperationResources.Where(p => p.U_OprCode != string.Empty).OrderBy(p => p.U_RscType))
             {
                 if (this.routingCustomOperationCodeMapping.ContainsKey(operres.U_RtgOprCode))
                 {
@@ -321,7 +319,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 
                     // The properties of this resource are added while the resource row is still
                     // open, before the resource's own Add().
-                    foreach (var props in bom.RoutingsOperationResourceProperties.Where(x => !x.Deleted && x.U_RtOpRscCode == operres.U_RtgOprRscCode))
+                    foreach (var props in bom.RoutingsOperationResourceProperties.Where(x => x.U_RtOpRscCode == operres.U_RtgOprRscCode))
                     {
                         RoutingOperationResourceProperties.U_OprCode = props.U_OprCode;
                         RoutingOperationResourceProperties.U_PrpCode = props.U_PrpCode;
@@ -381,7 +379,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             // expanding a phantom. The properties loop at the end uses it to copy each property
             // onto every expanded line.
             var operationParentsHashSet = new Dictionary<int, List<int>>();
-            foreach (var inout in bom.RoutingsOperationInputOutput.Where(p => p.U_OprCode != string.Empty && !p.Deleted))
+            foreach (var inout in bom.RoutingsOperationInputOutput.Where(p => p.U_OprCode != string.Empty))
             {
                 //LastOrDefault is used to find last added item as items list contains also removed items
                 var errorMessage = string.Empty;
@@ -422,12 +420,12 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                                         foreach (IBillOfMaterialItems pItem in item.Items)
                                         {
                                             IManufacturingOrderItems foundItemOfPhantom = this.Items
-                                                .LastOrDefault(i => i.U_BaseLine == pItem.U_BaseLine && i.U_LineNum > 0);
+                                                .LastOrDefault(i => i.U_BaseLine == pItem.U_LineNum && i.U_LineNum > 0);
                                             // A component is expanded only if it already exists in
                                             // this order and the phantom BOM's own routing has no
                                             // input/output line of this type for it.
                                             if (foundItemOfPhantom != null &&
-                                                !item.RoutingsOperationInputOutput.Any(x => x.U_BaseLine == pItem.U_BaseLine &&
+                                                !item.RoutingsOperationInputOutput.Any(x => x.U_BaseLine == pItem.U_LineNum &&
                                                 x.U_ItemType == inout.U_ItemType))
                                             {
                                                 // The first expanded row for a source line creates
@@ -467,9 +465,9 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                                         foreach (IBillOfMaterialScraps pItem in item.Scraps)
                                         {
                                             IManufacturingOrderScraps foundItemOfPhantom = this.Scraps
-                                                .LastOrDefault(i => i.U_BaseLine == pItem.U_BaseLine && i.U_LineNum > 0);
+                                                .LastOrDefault(i => i.U_BaseLine == pItem.U_LineNum && i.U_LineNum > 0);
                                             if (foundItemOfPhantom != null &&
-                                                !item.RoutingsOperationInputOutput.Any(x => x.U_BaseLine == pItem.U_BaseLine &&
+                                                !item.RoutingsOperationInputOutput.Any(x => x.U_BaseLine == pItem.U_LineNum &&
                                                 x.U_ItemType == inout.U_ItemType))
                                             {
                                                 if (!operationParentsHashSet.Any(kvp => kvp.Key == inout.U_LineNum))
@@ -495,9 +493,9 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                                         foreach (IBillOfMaterialCoProducts pItem in item.CoProducts)
                                         {
                                             IManufacturingOrderCoproducts foundItemOfPhantom = this.Coproducts
-                                                .LastOrDefault(i => i.U_BaseLine == pItem.U_BaseLine && i.U_LineNum > 0);
+                                                .LastOrDefault(i => i.U_BaseLine == pItem.U_LineNum && i.U_LineNum > 0);
                                             if (foundItemOfPhantom != null &&
-                                                !item.RoutingsOperationInputOutput.Any(x => x.U_BaseLine == pItem.U_BaseLine &&
+                                                !item.RoutingsOperationInputOutput.Any(x => x.U_BaseLine == pItem.U_LineNum &&
                                                 x.U_ItemType == inout.U_ItemType))
                                             {
                                                 if (!operationParentsHashSet.Any(kvp => kvp.Key == inout.U_LineNum))
@@ -598,7 +596,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             }
             // A property whose source input/output line was expanded from a phantom is copied once
             // per expanded line. Any other property is copied once, keeping the source code.
-            foreach (var inoutprop in bom.RoutingsOperationInputOutputProperties.Where(p => p.U_OprCode != string.Empty && !p.Deleted))
+            foreach (var inoutprop in bom.RoutingsOperationInputOutputProperties.Where(p => p.U_OprCode != string.Empty))
             {
                 if (operationParentsHashSet.Any(kvp => kvp.Key == inoutprop.U_IOOprCode))
                 {

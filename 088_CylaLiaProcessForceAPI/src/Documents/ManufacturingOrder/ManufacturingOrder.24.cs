@@ -27,7 +27,7 @@ private void CopyRoutingOperationsChild(IBillOfMaterial bom, string routingCode)
 
             try
             {
-                if (bom.Routings.Where(b => b.U_Code == routingCode).Count() == 0)
+                if (bom.Routings.Where(b => b.U_RtgCode == routingCode).Count() == 0)
                     throw new UDOException(Translation.GetTranslatedMessage("MOR_Can_Find_Routing"), "Manufacturing Order");
                 if (!(ItemUtils.Technology.IsRoutingActive(Token, U_RtgCode)) && !copy)
                     throw new UDOException(Translation.GetTranslatedMessage("MOR_ROUTINGISNOTACTIVE", routingCode), UDOCode);

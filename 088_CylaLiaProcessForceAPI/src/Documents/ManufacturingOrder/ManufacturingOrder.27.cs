@@ -2,12 +2,8 @@ using System.Collections.Generic;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.UI.Tools;
 using CylaLia.Core.DI.Attributes;
-using static CylaLia.ProcessForce.API.Core.ScreenNames;
-using static CylaLia.ProcessForce.API.Core.TableNames;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
-using static CylaLia.ProcessForce.API.Core.QueryCategories;
 using CylaLia.ProcessForce.Scheduling.Task;
-using static CylaLia.ProcessForce.API.Tools.SchedulerFactory;
 using SAPbobsCOM;
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
@@ -88,7 +84,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                 SAPbouiCOM.ComboBox combox = (SAPbouiCOM.ComboBox) frm.Items.Item("29").Specific;
                 // Cleared so it holds only the current revision, which is then selected by the
                 // value it was added under.
-                combox.ClearComboBox();
+                CylaLia.Core.UI.Tools.UITools.ClearComboBox(combox);
                 combox.ValidValues.Add(U_Revision, RevisionName);
                 combox.SelectExclusive(U_Revision, SAPbouiCOM.BoSearchKey.psk_ByValue);
             }

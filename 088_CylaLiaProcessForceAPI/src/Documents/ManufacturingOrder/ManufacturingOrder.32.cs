@@ -270,10 +270,10 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                             break;
                         case "T":
                             // The stored status must be scheduled, not scheduled or released, and
-                            // the new status must be Tabled or later in enum order.
+                            // the new status must be Started or later in enum order.
                             if (currentstatus =="SC" || currentstatus =="NS" || currentstatus == "RL")
                             {
-                                if (U_Status >= Enumerators.ManufacturingOrderStatus.Tabled)
+                                if (U_Status >= Enumerators.ManufacturingOrderStatus.Started)
                                 {
                                     generate = true;
                                 }

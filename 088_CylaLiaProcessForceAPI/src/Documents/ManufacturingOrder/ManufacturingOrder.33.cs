@@ -15,6 +15,8 @@ using System.Threading.Tasks;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
+    using Scheduling = CylaLia.ProcessForce.Scheduling;
+
     internal partial class ManufacturingOrder : ExtendedUDO, IManufacturingOrder, IUIManufacturingOrder, Scheduling.Task.IManufacturingOrderTask, IDoc
     {
         /// <summary>

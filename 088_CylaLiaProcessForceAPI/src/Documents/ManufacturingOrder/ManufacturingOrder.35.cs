@@ -1,12 +1,10 @@
 using CylaLia.ProcessForce.API.Queries;
-using CylaLia.ProcessForce.API.Queries.Query.GenericQueries;
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;
 using static CylaLia.ProcessForce.API.Queries.Query;
-using CylaLia.ProcessForce.API.Queries.Query.SystemQueries;
 using CylaLia.ProcessForce.API.Queries.TechnologyQueries;
 using CylaLia.ProcessForce.API.Tools.MRP;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;

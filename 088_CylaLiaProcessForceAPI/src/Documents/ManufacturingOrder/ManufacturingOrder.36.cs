@@ -17,7 +17,6 @@ using SAPbouiCOM;
 using CylaLia.Core.UI;
 using CylaLia.Core.DI;
 using CylaLia.ProcessForce.API.Tools;
-using Message = SAPbouiCOM.Message;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Documents.MRP;
 using CylaLia.Core.UI.Tools;
@@ -36,6 +35,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
     internal partial class ManufacturingOrder : ExtendedUDO, IManufacturingOrder
     {
+        private SubContracting.ProcurmentDocumentType? ProcurmentDocumentsType;
         /// <summary>
         /// Rejects a relation whose parent is already reachable from its child through stored
         /// relations, because saving it would close a cycle. Example: with A→B and B→C stored,
@@ -51,7 +51,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             // Pending relations are held per order under the key "MOR" plus DocEntry. With no held
             // model the list is empty and nothing is checked.
             if (FormDataHolder.GetResource("MOR" + DocEntry, "relationModel") != null)
-                relationModel = FormDataHolder.GetResource("MOR" + DocEntry, "relationModel");
+                relationModel = (ManufacturingAdvancedRelationsModel)FormDataHolder.GetResource("MOR" + DocEntry, "relationModel");
             else
                 relationModel = new ManufacturingAdvancedRelationsModel();
 
@@ -318,7 +318,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                     if (poSeries <= 0)
                     {
                         int defaultNumber = 0;
-                        poSeries = DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(Token), "22", ref defaultNumber);
+                        poSeries = DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(Token), "22", out defaultNumber);
                     }
                     return poSeries;
                 case ProcurmentDocumentType.Request:
@@ -326,7 +326,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                     if (prSeries <= 0)
                     {
                         int defaultNumber = 0;
-                        prSeries = DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(Token), "1470000113", ref defaultNumber);
+                        prSeries = DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(Token), "1470000113", out defaultNumber);
                     }
 
                     return prSeries;

@@ -247,10 +247,10 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                                 Convert.ToInt32(CylaLia.Core.Connection.ConnectionHolder.GetCompany(this.Token).GetNewObjectKey());
                             docEntries.Add(documentEntry);
 
-                            // The status message is shown only for non-draft documents on a multi
-                            // connection.
+                            // The status message is shown only for non-draft documents when the
+                            // add-on runs in the client (UI and DI).
                             if (CylaLia.Core.Connection.ConnectionHolder.ConType ==
-                                CylaLia.Core.Connection.ConnectionType.Multi && !isDraft)
+                                CylaLia.Core.Connection.ConnectionType.UIDI && !isDraft)
                             {
                                 var documentType = CylaLia.Core.Connection.ConnectionHolder.GetCompany(this.Token).GetNewObjectType();
                                 string docNum = string.Empty;
@@ -268,8 +268,8 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                                         .ToString();
                                 }
 
-                                CylaLia.Core.UI.ProgressBars.NotificationManager.SetTextOnStatus(
-                                    CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_PF_SubcontractingDocCreated", docNum), 5);
+                                CylaLia.Core.Connection.ConnectionHolder.Application.StatusBar.SetText(
+                                    CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_PF_SubcontractingDocCreated", docNum), SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Success);
                             }
                         }
                     }
@@ -304,7 +304,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                     docEntries.Add(documentEntry);
                     
                     if (CylaLia.Core.Connection.ConnectionHolder.ConType ==
-                        CylaLia.Core.Connection.ConnectionType.Multi && !isDraft)
+                        CylaLia.Core.Connection.ConnectionType.UIDI && !isDraft)
                     {
                         var documentType = CylaLia.Core.Connection.ConnectionHolder.GetCompany(this.Token).GetNewObjectType();
                         string docNum = string.Empty;
@@ -321,8 +321,8 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                                 .ToString();
                         }
 
-                        CylaLia.Core.UI.ProgressBars.NotificationManager.SetTextOnStatus(
-                            CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_PF_SubcontractingDocCreated", docNum), 5);
+                        CylaLia.Core.Connection.ConnectionHolder.Application.StatusBar.SetText(
+                            CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_PF_SubcontractingDocCreated", docNum), SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Success);
                     }
                 }
             }

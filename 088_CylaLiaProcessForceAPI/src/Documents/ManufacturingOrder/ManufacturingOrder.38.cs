@@ -10,14 +10,12 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Tuple = CylaLia.ProcessForce.API.Utils.Tuple;
 using static CylaLia.ProcessForce.API.Queries.Query;
 using CylaLia.Core.DI.Tools;
 using CylaLia.ProcessForce.API.Exceptions;
 
 using PostSharp.Patterns.Diagnostics;
 using NLog;
-using static CylaLia.ProcessForce.API.Utils.Tuple;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {

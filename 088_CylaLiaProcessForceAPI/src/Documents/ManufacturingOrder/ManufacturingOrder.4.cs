@@ -412,9 +412,9 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
         private void ManufacturingOrder_BeforeU_ItemCodeOrRevisionChanged(object sender, PropertyChangingEventArgs eventargs, out bool cancel)
         {
             cancel = false;
-            // This relies on the order of the status values: Planned and every later status block
+            // This relies on the order of the status values: Scheduled and every later status block
             // the change.
-            if (U_Status >= ManufacturingOrderStatus.Planned)
+            if (U_Status >= ManufacturingOrderStatus.Scheduled)
             {
                 // Thrown rather than setting cancel, so the edit stops with a specific error
                 // instead of a silent refusal.

@@ -7,7 +7,6 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Exceptions;
 using SAPbouiCOM;
-using Framework = CylaLia.Core.Framework;
 using CylaLia.ProcessForce.API.Tools;
 using CylaLia.ProcessForce.API.Configuration;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using CylaLia.ProcessForce.API.Tools.MRP.Data;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {

@@ -21,6 +21,7 @@ using CylaLia.ProcessForce.API.Tools.MRP.Data;
 using CylaLia.Core.DI.Tools;
 using static CylaLia.ProcessForce.API.Documents.ManufacturingOrder.ManufacturingOrderProductionDataLoadingProvider;
 using CylaLia.ProcessForce.Scheduling.Task;
+using ItemUtils = CylaLia.Core.DI.Tools.ItemUtils;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {

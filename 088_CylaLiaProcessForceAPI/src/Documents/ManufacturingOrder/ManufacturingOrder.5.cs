@@ -4,29 +4,17 @@ using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Tools;
 using CylaLia.ProcessForce.API.Documents.Operation;
 using SAPbobsCOM;
-using static CylaLia.ProcessForce.API.Data.CommonData;
-using static CylaLia.ProcessForce.API.Data.SAPTables;
-using IDino = CylaLia.ProcessForce.API.DINO;
 using CylaLia.ProcessForce.API.Documents;
 using CylaLia.Core.Exceptions;
 using CylaLia.ProcessForce.API.Exceptions;
-using PF = CylaLia.ProcessForce.API.Config.Fields;
 
-using SWFP = CylaLia.ProcessForce.API.SQLWrapper.ForPostgreSQL;
-using SWFH = CylaLia.ProcessForce.API.SQLWrapper.ForHANA;
-using SWFS = CylaLia.ProcessForce.API.SQLWrapper.ForMSSQL;
 using CylaLia.ProcessForce.Scheduling.Task;
-using IPT = CylaLia.ProcessForce.API.Categories.PlanningTasks;
 using CylaLia.Core.UI;
 using CylaLia.Core;
-using RawSQL = CylaLia.ProcessForce.API.SQL.RawSQL;
-using static CylaLia.ProcessForce.API.Import.Starter.ImportManager;
 using CylaLia.Core.Connection;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
-    using static SWFH.Common.ManufacturingOrder;
-
     internal partial class ManufacturingOrder: ExtendedUDO,IManufacturingOrder, IUIManufacturingOrder, IManufacturingOrderTask, CylaLia.ProcessForce.API.Tools.MRP.Obj.IDoc
     {
         /// <summary>

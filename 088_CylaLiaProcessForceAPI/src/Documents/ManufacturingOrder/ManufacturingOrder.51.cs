@@ -20,6 +20,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using CylaLia.ProcessForce.API.Resources.Technology;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {

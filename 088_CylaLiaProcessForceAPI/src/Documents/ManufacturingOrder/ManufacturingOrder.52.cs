@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using CylaLia.ProcessForce.API.Resources.Technology;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {

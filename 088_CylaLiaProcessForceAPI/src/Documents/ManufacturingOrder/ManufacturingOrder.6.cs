@@ -62,7 +62,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                 throw new CantChangeBillOfMateriaCodeInThisStatusException();
 
             InvalidReason r=InvalidReason.Unknown;
-            if (!IsRevisionValid(eventargs.NewValue, out r))
+            if (!IsRevisionValid(eventargs.NewValue as string, out r))
             {
                 string itemCode = GetItemCodeByCode((string)eventargs.NewValue);
                 if (r == InvalidReason.InvalidStatus)

@@ -257,7 +257,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             Phantoms.U_BaseLine = phantom.U_LineNum;
             Phantoms.U_InventoryUoM = this.GetItemInventoryOfMeasure(phantom.U_ItemCode);
 
-            (Phantoms as ManufacturingOrderPhantoms).RevisionName = ItemDetails.GetRevisionName(this.Token, Phantoms.U_ItemCode, Phantoms.U_Revision);
+            (Phantoms as ManufacturingOrderPhantoms).RevisionName = Tools.ItemUtils.ItemDetails.GetRevisionName(this.Token, Phantoms.U_ItemCode, Phantoms.U_Revision);
 
             foreach (var udfName in phantom.UDFItems.getUDFNames())
             {

@@ -9,10 +9,8 @@ using CylaLia.ProcessForce.API.Core;
 using SAPbobsCOM;
 using CylaLia.ProcessForce.Scheduling.Task;
 using System.Linq;
-using ExpressionType = SAPbobsCOM.ExpressionType;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
 using CylaLia.Core.DI.Attributes;
-using static Processforce.DataProviders.Licence.Licence;
 using CylaLia.Core;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Aspects;
@@ -21,6 +19,8 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
     partial class ManufacturingOrder : ExtendedUDO, IManufacturingOrder, IUIManufacturingOrder, IManufacturingOrderTask
     {
+        private static readonly NLog.Logger _log = NLog.LogManager.GetCurrentClassLogger();
+
         #region HelperMethods
         #region CopyItems
 
@@ -68,20 +68,13 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             (Coproducts as ChildBeans).FieldDictionary.SetValueWithoutHandling("U_ItemCode", coproduct.U_ItemCode);
             (Coproducts as ChildBeans).FieldDictionary.SetValueWithoutHandling("U_WhsCode", coproduct.U_WhsCode);
             (Coproducts as ChildBeans).FieldDictionary.SetValueWithoutHandling("U_Revision", coproduct.U_Revision);
-            // An unknown or deleted item/revision aborts the copy with an MRPException naming the
-            // item and its source row.
+            // An unknown or deleted item/revision (no item name found) aborts the copy with a
+            // UDOException naming the item and its source row.
             var iteminfo = DataProvider.GetItemRevInformation(coproduct.U_ItemCode, coproduct.U_Revision);
-            if (iteminfo == null)
+            if (iteminfo.ItemName == null)
             {
-                var ex = new MRPException(Resources.Item + " " +
-                                          this.ConvertToSystemResourceString(
-                                              Resources.DoesNotExistsOrDeleted_msg.Trim())
-                                          . Replace("$ItemCode", coproduct.U_ItemCode) +
-                                          "\r\n" +
-                                          coproduct.DocEntry.ToString() + " " +
-                                          this.GetTypeTableName() + "-" + coproduct.LineId);
-                ex.SetRelatedObject(coproduct);
-                throw ex;
+                throw new UDOException(string.Format("Item {0} does not exist or is deleted\r\nCoProducts-{1}",
+                    coproduct.U_ItemCode, coproduct.LineId), UDOCode);
             }
             Coproducts.U_Description = iteminfo.ItemName;
             if (!IsLoadOnlyNeededForMRPProperites)

@@ -30,7 +30,6 @@ using CylaLia.ProcessForce.Scheduling.ScheduleManager;
 using CylaLia.ProcessForce.Scheduling.Task;
 using PostSharp.Patterns.Diagnostics;
 using SAPbobsCOM;
-using Event = CylaLia.Core.ComponentModel.Event;
 #endregion
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
@@ -172,7 +171,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             // HANA needs IFNULL and SQL Server needs ISNULL. A null delivery time becomes 0, which
             // is read as midnight.
             sb.AppendFormat("Select  \"ShipDate\"  ,{0}(\"U_DelTime\",0), \"DocEntry\" from RDR1  where ("
-                , ConnectionHolder.DbType == DatabaseType.HANA ? "ifnull" : "isnull");
+                , ConnectionHolder.DbType == DatabaseType.Hana ? "ifnull" : "isnull");
             for (int i = 0; i < SalesOrdersList.Count(); i++)
             {
                 // Each line adds one parenthesized DocEntry/LineNum pair, joined with OR after the
@@ -223,7 +222,8 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             if (hasAdvancedvalidationsInRouting())
             {
                 // Only the first cycle found is named in the error.
-                List<List<string>> cycles = new PathRetriver().FindCyclesInMOR(this);
+                IPathRetriver pathRetriver = new PathRetriver();
+                List<List<string>> cycles = pathRetriver.FindCyclesInMOR(this);
                 if (cycles.Any())
                     throw new UDOException(Translation.GetTranslatedMessage("CT_PF_CyclesDetected", String.Join(", ", cycles.First())), UDOCode);
                 // Runs only after the cycle check passes, and may change rows: None becomes

@@ -25,7 +25,7 @@ using PropertyChangingEventArgs = CylaLia.ProcessForce.API.Core.Structures.Prope
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
-    class ManufacturingOrderItems : ChildBeans, IManufacturingOrderItems
+    class ManufacturingOrderItems : ChildBeans, IManufacturingOrderItems, IDocLine
     {
         #region UDF
 

@@ -10,22 +10,6 @@ using System.Collections;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
-    internal interface IManufacturingOrderAttachments : IUDOBean, IEnumerable<IManufacturingOrderAttachments>
-    {
-        int DocEntry { get; }
-        int LineId { get; }
-        int VisOrder { get; }
-        string Object { get; }
-        int LogInst { get; set; }
-        string U_FullPath { get; set; }
-        string U_AttPath { get; set; }
-        string U_AttFileName { get; set; }
-        DateTime U_AttDate { get; set; }
-
-        new IEnumerator<IManufacturingOrderAttachments> GetEnumerator();
-
-    }
-
     /// <summary>
     /// Attachment rows of a production order. Picking a full path fills the folder, file name and
     /// date columns.

@@ -1085,7 +1085,7 @@ JOIN [@CT_PF_OITC] T1
             cancel = false;
             // Rejections from CanChangeitem arrive as exceptions, which leave this handler
             // uncaught.
-            if (!CanChangeitem(eventArgs.NewValue))
+            if (!CanChangeitem(eventArgs.NewValue as string))
             {
                 cancel = true;
             }
@@ -1344,7 +1344,7 @@ JOIN [@CT_PF_OITC] T1
         /// </summary>
         private string CreateDefaultFormula(string sequence)
         {
-            string itemsDefaultFormula = CylaLia.Core.DI.Database.ProcessForceCompany.GetCoProductsDefaultFormula(this.Token);
+            string itemsDefaultFormula = CylaLia.ProcessForce.API.ProcessForceCompany.GetCoProductsDefaultFormula(this.Token);
 
             return CreateDefaultFormulaHelper(itemsDefaultFormula, sequence);
         }

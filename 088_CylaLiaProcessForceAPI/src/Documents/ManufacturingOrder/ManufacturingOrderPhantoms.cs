@@ -264,7 +264,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                         // U_Revision setter, so it takes a different path from the other fields
                         // assigned here. RevisionName receives the out value only after the call
                         // returns.
-                        FieldDictionary.SetValueWithoutHandling(nameof(U_Revision), ItemDetails.GetDefaultRevisionForItem(Token, U_ItemCode, out revisionName));
+                        FieldDictionary.SetValueWithoutHandling(nameof(U_Revision), Tools.ItemUtils.ItemDetails.GetDefaultRevisionForItem(Token, U_ItemCode, out revisionName));
                         RevisionName = revisionName;
 
                         var itemFormula = Technology.GetSpecificFormula(Token, U_ItemCode, FormulaType.PhantomFormula);

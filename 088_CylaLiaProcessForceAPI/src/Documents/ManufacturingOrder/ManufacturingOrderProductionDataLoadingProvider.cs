@@ -93,6 +93,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
         private ConcurrentDictionary<ItemRev, ItemRevInformation> _itemRevInformation;
         private ConcurrentDictionary<ItemWhsRev, Tuple<double, double, double, double>> _tempItemRevWhsValues;
         private ConcurrentDictionary<string, int> _branches;
+        private ConcurrentDictionary<string, ItemUtils.Costing.ResourceCostingData> _rscCosts;
         private ConcurrentDictionary<int, int> _defaultMOSeries;
         private ConcurrentDictionary<ItemWhsRevRtg, double> _itemRtgPrices;
         private ConcurrentDictionary<ItemWhsRev, double> _itemPrices;
@@ -139,7 +140,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
         /// <summary>
         /// Reads all four general settings in one query. Loading any one of the settings properties
         /// therefore fills all of them. A flag is true only for "Y", compared case-insensitively.
-        /// The scheduling method is Finite only for "F"; any other value, including an empty one,
+        /// The scheduling method is Forward only for "F"; any other value, including an empty one,
         /// gives Backward.
         /// </summary>
         private void LoadGeneralSettingsConfig()
@@ -152,7 +153,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                 _IncludeMrpSettings = rs.Fields.Item("U_MrpInSemiCr").Value.Equals("Y", StringComparison.InvariantCultureIgnoreCase);
                 _IncludeMaxQty = rs.Fields.Item("U_MrpInSemiMx").Value.Equals("Y", StringComparison.InvariantCultureIgnoreCase);
                 _IsSumSemiFG = rs.Fields.Item("U_SumSemiFG").Value.Equals("Y", StringComparison.InvariantCultureIgnoreCase);
-                _schedulingMethod = rs.Fields.Item("U_DflSchMtd").Value.Equals("F", StringComparison.InvariantCultureIgnoreCase) ? PF_MORSchedulingMthd.Finite : PF_MORSchedulingMthd.Backward;
+                _schedulingMethod = rs.Fields.Item("U_DflSchMtd").Value.Equals("F", StringComparison.InvariantCultureIgnoreCase) ? PF_MORSchedulingMthd.Forward : PF_MORSchedulingMthd.Backward;
             }
         }
 
@@ -250,7 +251,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                 return cachedResult;
             int inUse = 0;
             // inUse is required by the call, but its output is not used here.
-            var result = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(_token, "CT_PF_ManufacOrd", branch, ref inUse);
+            var result = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(_token, "CT_PF_ManufacOrd", branch, out inUse);
             _defaultMOSeries.TryAdd(branch, result);
             return result;
         }
@@ -326,14 +327,14 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
         /// </summary>
         private List<string> GetBomCodes(string itemCode)
         {
-            // In the Default data layer state, the separate-connection path is used instead.
-            if (DataLayer.GetLayerState(_token) == DataLayerState.Default)
+            // While the data layer is connected, the separate-connection path is used instead.
+            if (DataLayer.GetLayerState(_token) == DataLayerState.Connected)
                 return new Func<string, List<string>>(GetBomCodesDataLayer).RunAttempts(itemCode, 3);
 
             QueryManager qmRef = new QueryManager();
             // SQL Server calls procedures with EXEC. Other databases use CALL with a quoted name
             // and parenthesised arguments.
-            if (ConnectionHolder.DbType == DatabaseType.MSSQL)
+            if (ConnectionHolder.DbType == DatabaseType.SQL)
                 qmRef.CommandText = "EXEC CT_PF_REP_BOM_TREE_PROC @par1, @par2, @par3, @par4, @par5, @par6, @par7, @par8, @par9, @par10, @par11, @par12, @par13";
             else
                 qmRef.CommandText = "CALL \"CT_PF_REP_BOM_TREE_PROC\" (@par1, @par2, @par3, @par4, @par5, @par6, @par7, @par8, @par9, @par10, @par11, @par12, @par13)";
@@ -384,7 +385,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                 conn = DataLayer.GetConnection(_token);
 
                 QueryManager qmRef = new QueryManager();
-                if (ConnectionHolder.DbType == DatabaseType.MSSQL)
+                if (ConnectionHolder.DbType == DatabaseType.SQL)
                     qmRef.CommandText = "EXEC CT_PF_REP_BOM_TREE_PROC @par1, @par2, @par3, @par4, @par5, @par6, @par7, @par8, @par9, @par10, @par11, @par12, @par13";
                 else
                     qmRef.CommandText = "CALL \"CT_PF_REP_BOM_TREE_PROC\" (@par1, @par2, @par3, @par4, @par5, @par6, @par7, @par8, @par9, @par10, @par11, @par12, @par13)";

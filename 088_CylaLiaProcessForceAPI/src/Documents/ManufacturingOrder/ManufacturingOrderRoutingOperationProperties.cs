@@ -214,7 +214,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                 return;
             // Loads the property master record for the new code, which is the source for remarks
             // and user fields.
-            IOperationProperty OprProp = Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.OperationProperty);
+            IOperationProperty OprProp = Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.OperationProperty);
             OprProp.GetByOprPrpCode(U_PrpCode);
             // Existing remarks on the row are overwritten by the master record's remarks.
             U_Remarks = OprProp.U_OprPrpRemarks;

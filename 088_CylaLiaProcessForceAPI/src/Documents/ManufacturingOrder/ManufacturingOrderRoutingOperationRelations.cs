@@ -10,7 +10,7 @@ using System.Linq;
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
     [Log]
-    internal class ManufacturingOrderRoutingOperationRelations : ChildBeans, IManufacturingOrderRoutingOperationRelations
+    internal class ManufacturingOrderRoutingOperationRelations : ChildBeans, IManufacturingOrderRoutingOperationRelations, IRoutingOperationRelationsHelper
     {
         #region "Generated Properties"
 

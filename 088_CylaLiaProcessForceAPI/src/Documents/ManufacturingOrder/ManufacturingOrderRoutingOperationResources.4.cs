@@ -15,9 +15,9 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
         [Log]
         public new bool Clean(bool recurrentlyAll = false)
         {
-            // The base clean runs before Information is cleared, and its result is returned
-            // unchanged.
-            var retVal = base.Clean(recurrentlyAll);
+            // Only Information is cleared (as for the bill of materials resources); the row's
+            // fields stay. recurrentlyAll has no effect here.
+            var retVal = true;
             Information = null;
             return retVal;
         }

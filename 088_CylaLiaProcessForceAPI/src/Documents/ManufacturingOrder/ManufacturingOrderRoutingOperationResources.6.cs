@@ -12,7 +12,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
     internal partial class ManufacturingOrderRoutingOperationResources : ChildBeans, IManufacturingOrderRoutingOperationResources
     {
-        private TaskStatus _Status = TaskStatus.InProgress;
+        private TaskStatus _Status = TaskStatus.Working;
         /// <summary>
         /// These columns are not carried over when a line is copied.
         /// </summary>

@@ -25,23 +25,23 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             try
             {
                 if (U_RscType != ResourceType.Tool)
-                    throw new UDOException(Translation.GetTranslatedMessage("CT_PF_Routing_MachineCodeIsReadOnly"), this.LongInstanceName);
+                    throw new UDOException(Translation.GetTranslatedMessage("CT_PF_Routing_MachineCodeIsReadOnly"), ((ManufacturingOrder)this.BaseUdo).UDOCode);
                 // Clearing the machine code needs no further check.
-                if (string.IsNullOrEmpty(eventargs.NewValue))
+                if (string.IsNullOrEmpty(eventargs.NewValue as string))
                     return;
 
                 var RscCode = (string)eventargs.NewValue;
 
                 var Type = Technology.GetResourceType(this.Token, RscCode);
                 if (Type != ResourceType.Machine)
-                    throw new UDOException(Translation.GetTranslatedMessage("CT_PF_Operation_MachineCodeMustBeMachine"), this.LongInstanceName);
+                    throw new UDOException(Translation.GetTranslatedMessage("CT_PF_Operation_MachineCodeMustBeMachine"), ((ManufacturingOrder)this.BaseUdo).UDOCode);
 
                 if (((ManufacturingOrder)this.BaseUdo).RoutingOperationResources.Count(p =>
                     p.U_RscCode == (string)eventargs.NewValue &&
                     p.U_RtgOprCode == this.U_RtgOprCode &&
                     p.U_RtgCode == this.U_RtgCode
                 ) == 0)
-                    throw new UDOException(Translation.GetTranslatedMessage("CT_PF_MachineCodeNotFound"), this.LongInstanceName);
+                    throw new UDOException(Translation.GetTranslatedMessage("CT_PF_MachineCodeNotFound"), ((ManufacturingOrder)this.BaseUdo).UDOCode);
             }
             finally
             {

@@ -26,7 +26,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             cancel = false;
             // ChangingFromUdo is set while this class writes fields itself. Returning here keeps
             // those writes from re-running the checks and the row deletions.
-            if (BaseUdo.As<ManufacturingOrder>().ChangingFromUdo)
+            if (((ManufacturingOrder)BaseUdo).ChangingFromUdo)
                 return;
             if (string.IsNullOrEmpty(U_RtgCode))
             {
@@ -44,7 +44,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                 throw new UDOException("Please fill U_RtgOprCode first !!!", "BOM");
             }
 
-            var manufacturingOrder = BaseUdo.As<ManufacturingOrder>();
+            var manufacturingOrder = ((ManufacturingOrder)BaseUdo);
 
             // A machine row can have tool rows that point at it through U_MachineCode within the
             // same routing and routing operation. While any exist, the new code must also be a
@@ -167,7 +167,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                 // property rows are written, because each copied row takes U_RtgOprRscCode as its
                 // U_RtOpRscCode.
                 U_RtgOprRscCode = GetMaxRtgOprRscCode() + 1;
-                var costs = Costing.GetResourceCost(Token, U_RscCode);
+                var costs = Tools.ItemUtils.Costing.GetResourceCost(Token, U_RscCode);
 
                 // No BOM resource rows exist for this operation, so the values come from the
                 // operation master data. If the operation cannot be loaded, the method returns
@@ -456,7 +456,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             // The operation quantity is split evenly across its resources, for example 120 over 3
             // resources gives 40 each. With no child resources the divisor is 1, so the full
             // quantity is returned and division by zero is avoided.
-            return ParentOperation.GetCalucationQuantity() / (ParentOperation.As<ManufacturingOrderRoutingOperations>().ChildResources.Count() == 0 ? 1 : ParentOperation.As<ManufacturingOrderRoutingOperations>().ChildResources.Count());
+            return ParentOperation.GetCalucationQuantity() / (((ManufacturingOrderRoutingOperations)ParentOperation).ChildResources.Count() == 0 ? 1 : ((ManufacturingOrderRoutingOperations)ParentOperation).ChildResources.Count());
         }
     }
 }

@@ -9,6 +9,8 @@ using System.Linq;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
+    using Scheduling = CylaLia.ProcessForce.Scheduling;
+
     internal partial class ManufacturingOrderRoutingOperationResources : ChildBeans, IManufacturingOrderRoutingOperationResources, IUDOChildBean, IEnumerable<IManufacturingOrderRoutingOperationResources>, IResourceTask, IBaseTask, Scheduling.Settings.ITaskSettings, ICloneable, ITimes, ITimesBase
     {
         internal double IssuedQty;

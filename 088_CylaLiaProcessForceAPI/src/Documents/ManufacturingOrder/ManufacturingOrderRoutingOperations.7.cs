@@ -156,9 +156,9 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                     // properties then refer to it through RSCRTGOPRCODE.
                     MOR.RoutingOperationResources.Add();
 
-                    // Resource properties are matched on both operation and resource code, so a
+                    // Resource properties are matched on operation code and resource row, so a
                     // resource gets only its own properties.
-                    foreach (var orp in operationDoc.OperationResourceProperties.Where(orp => orp.U_OprCode == U_OprCode && orp.U_RscCode == tmpRsc.U_RscCode))
+                    foreach (var orp in operationDoc.OperationResourceProperties.Where(orp => orp.U_OprCode == U_OprCode && orp.U_OprRscCode == tmpRsc.U_OprRscCode))
                     {
                         MOR.RoutingOperationResourceProperties.U_OprCode = orp.U_OprCode;
                         MOR.RoutingOperationResourceProperties.U_PrpCode = orp.U_PrpCode;
@@ -243,9 +243,9 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                         }
                         MOR.RoutingOperationResources.Add();
 
-                        // Resource properties are matched on both operation and resource code, so
+                        // Resource properties are matched on operation code and resource row, so
                         // a resource gets only its own properties.
-                        foreach (var orp in operationDoc.OperationResourceProperties.Where(orp => orp.U_OprCode == U_OprCode && orp.U_RscCode == rsc.U_RscCode))
+                        foreach (var orp in operationDoc.OperationResourceProperties.Where(orp => orp.U_OprCode == U_OprCode && orp.U_OprRscCode == rsc.U_OprRscCode))
                         {
                             MOR.RoutingOperationResourceProperties.U_OprCode = orp.U_OprCode;
                             MOR.RoutingOperationResourceProperties.U_PrpCode = orp.U_PrpCode;
@@ -270,14 +270,14 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                     }
                     // Both sequences are deferred LINQ queries and are evaluated inside the loop
                     // below.
-                    var except = res.Where(r => !r.U_IsTool);
-                    var resources = MOR.RoutingOperationResources.Where(r => r.U_IsTool && r.U_RtgOprCode == U_RtgOprCode);
+                    var except = res.Where(r => r.U_RscType != ResourceType.Tool);
+                    var resources = MOR.RoutingOperationResources.Where(r => r.U_RscType == ResourceType.Tool && r.U_RtgOprCode == U_RtgOprCode);
                     // This loop runs after every resource of this line has been added, so the tool
                     // rows it updates already exist in the order.
-                    foreach (var tool in MOR.RoutingOperationResources.Where(r => r.U_IsTool && r.U_RtgOprCode == U_RtgOprCode))
+                    foreach (var tool in MOR.RoutingOperationResources.Where(r => r.U_RscType == ResourceType.Tool && r.U_RtgOprCode == U_RtgOprCode))
                     {
                         var findToolToGetMachineCode = except.FirstOrDefault(opr => opr.U_RscCode == tool.U_RscCode);
-                        var machine = resources.FirstOrDefault(r => r.U_OprRscCode == findToolToGetMachineCode.U_OprRscCode);
+                        var machine = resources.FirstOrDefault(r => r.U_RtgOprRscCode == findToolToGetMachineCode.U_OprRscCode);
                         tool.U_MachineCode = machine.U_RscCode;
                         tool.U_MachineLineNum = machine.U_LineNum;
                     }

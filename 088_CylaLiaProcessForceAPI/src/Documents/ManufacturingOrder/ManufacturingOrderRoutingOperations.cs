@@ -17,7 +17,6 @@ using CylaLia.ProcessForce.Scheduling.Task.Realtions;
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
     [PostSharp.Patterns.Diagnostics.Log]
-    [PrettyPrintAttribute]
     internal partial class ManufacturingOrderRoutingOperations : ChildBeans, IManufacturingOrderRoutingOperations
     {
         private List<IOperationTask> _templPredacessords;
@@ -71,18 +70,18 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             get
             {
                 // Maps the order's relation type onto the scheduler's relation type. None,
-                // StartingOperation and any other value become NonStart.
+                // StartingOperation and any other value become Standard.
                 switch (U_RelationType)
                 {
                     case OperationRelationType.FirstFinish:
-                        return RelationType.FirstStart;
+                        return RelationType.FirstFinish;
                     case OperationRelationType.LastFinish:
                         return RelationType.LastFinish;
                     case OperationRelationType.Overloading:
                         return RelationType.Overload;
                     case OperationRelationType.None:
                     default:
-                        return RelationType.NonStart;
+                        return RelationType.Standard;
 
                 }
             }

@@ -10,6 +10,8 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
     {
         private sealed partial class RegenerateHolder
         {
+            internal int OrderLineNum;
+            internal IManufacturingOrderWizardOrders orderToRegenerate;
             internal bool MatchesOrderLine(IManufacturingOrderWizardOrders o)
             {
                 return o.U_LineNum == OrderLineNum;

@@ -149,7 +149,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
         /// </summary>
         private void AddSubMorsForGivenParent(ref IManufacturingOrder parentMor, IManufacturingOrderWizardOrders wo, ref ConcurrentBag<IManufacturingOrder> morBag, ref ConcurrentDictionary<int, IManufacturingOrder> includedMors, ManufacturingOrderProductionDataLoadingProvider provider)
         {
-            var SubWizardOrdersRelations = Relations.Where(o => o.U_ParentLineNum == wo.U_LineNum).Select(o => o.U_ChildLineNum).Distinct();
+            var SubWizardOrdersRelations = Relations.Where(o => o.U_ToLineNum == wo.U_LineNum).Select(o => o.U_FromLineNum).Distinct();
             foreach (var subWizardOrder in Orders.Where(o => SubWizardOrdersRelations.Contains(o.U_LineNum)).ToList())
             {
                 SetProgress(GetActualProgressValue() + 1);
@@ -215,10 +215,10 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
             (mor as ManufacturingOrder.ManufacturingOrder).Level = order.U_Level;
             if (bAddSalesOrders)
             {
-                // U_BaseKey must parse as an integer, otherwise int.Parse throws. Sources with
-                // zero or negative planned quantity are skipped.
-                foreach (var source in Sources.Where(s => int.Parse(s.U_BaseKey) == order.U_SalesOrderDocEntry
-                    && s.U_PlannedQty > 0).ToList())
+                // Sources of the order's parent document are taken; those with zero or negative
+                // selected quantity are skipped.
+                foreach (var source in Sources.Where(s => s.U_BaseKey == order.U_ParentKey
+                    && s.U_SelectedInvQty > 0).ToList())
                 {
                     // The first source fills the empty starting row; a new row is added only once
                     // a row is already filled.

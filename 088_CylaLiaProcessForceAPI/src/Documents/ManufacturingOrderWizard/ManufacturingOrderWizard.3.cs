@@ -104,12 +104,12 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
                         SetProgress(GetActualProgressValue() + 1);
                     }
                 }
-                // All created gives GeneratedOrdersCreated, some created gives
-                // GeneratedOrdersSomeCreated, and none gives Generated, so failed lines leave the
+                // All created gives Completed, some created gives
+                // PartiallyCompleted, and none gives Generated, so failed lines leave the
                 // wizard ready for another run.
                 if (this.Orders.Any(o => o.U_Status == MORWizardOrderStatus.Created))
                 {
-                    U_Status = this.Orders.All(o => o.U_Status == MORWizardOrderStatus.Created) ? MORWizardStatus.GeneratedOrdersCreated : MORWizardStatus.GeneratedOrdersSomeCreated;
+                    U_Status = this.Orders.All(o => o.U_Status == MORWizardOrderStatus.Created) ? MORWizardStatus.Completed : MORWizardStatus.PartiallyCompleted;
                 }
                 else
                 {

@@ -12,7 +12,6 @@ using Newtonsoft.Json;
 using PostSharp.Patterns.Diagnostics;
 using System.Linq.Expressions;
 using static CylaLia.ProcessForce.API.Documents.ManufacturingOrder.ManufacturingOrder;
-using QueryGenerator = CylaLia.ProcessForce.API.Documents.ManufacturingOrder.QueryGenerator;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
 {

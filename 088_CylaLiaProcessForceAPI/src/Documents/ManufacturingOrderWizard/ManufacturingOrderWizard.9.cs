@@ -11,7 +11,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using static CylaLia.ProcessForce.API.Queries.Query.MRPQueries;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
 {
@@ -25,7 +24,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
             // order is created.
             if (item.DueDate == DateTime.MinValue || item.DueDate == DateTime.MaxValue)
             {
-                throw new Exception(Translation.GetTranslatedMessage("CT_PF_CreateMorFromSORDueDateIsMissingForItem", args: (object)item.ItemCode));
+                throw new Exception(Translation.GetTranslatedMessage("CT_PF_CreateMorFromSORDueDateIsMissingForItem", parameters: (object)item.ItemCode));
             }
 
             // One manufacturing order is created per returned quantity, so an empty result creates
@@ -33,7 +32,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
             var quantities = ItemUtils.Technology.GetSubChildQty(Token, item.ItemCode, item.Quantity);
             foreach (var qty in quantities)
             {
-                ManufacturingOrder.ManufacturingOrder mor = Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
+                ManufacturingOrder.ManufacturingOrder mor = Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
                 mor.Key = item.Key;
                 mor.DataProvider = provider;
                 mor.Create = true;
@@ -60,12 +59,12 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
                 if (string.IsNullOrEmpty(item.CardCode))
                 {
                     mor.InternalLeadTime = SchedulingQueries.GetValueOfInternalLeadTime(Token,
-                        string.Empty, item.ItemCode, item.Revision, item.WhsCode, mor.OriginalDeliveryDateTime.Value, recalcDelayed: false);
+                        string.Empty, item.ItemCode, item.Revision, item.WhsCode, mor.OriginalDeliveryDateTime.Value, trueForFutureFalseForPast: false);
                 }
                 else
                 {
                     mor.InternalLeadTime = SchedulingQueries.GetValueOfInternalLeadTime(Token,
-                        item.CardCode, item.ItemCode, item.Revision, item.WhsCode, mor.OriginalDeliveryDateTime.Value, recalcDelayed: false);
+                        item.CardCode, item.ItemCode, item.Revision, item.WhsCode, mor.OriginalDeliveryDateTime.Value, trueForFutureFalseForPast: false);
                 }
 
                 // When the delivery date is DateTime.MinValue it is kept as the required date,
@@ -77,7 +76,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
                 mor.U_SchedulingMtd = item.SchedulingMethod;
                 // Backward scheduling fixes the planned end at the required date; any other method
                 // starts planning at the company's current date and time.
-                if (mor.U_SchedulingMtd == SchedulingMethod.BackwardScheduling)
+                if (mor.U_SchedulingMtd == PF_MORSchedulingMthd.Backward)
                 {
                     mor.U_PlannedEndDate = requiredDate;
                     mor.U_PlannedEndTime = requiredDate;
@@ -324,7 +323,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
         {
             List<string> result = new List<string>();
 
-            using (var rs = GetParentSourceOrderRecommendations(token, Code))
+            using (var rs = new Queries.MRP.MRPBaseQueries().GetParentSourceOrderRecommendations(token, Code))
             {
                 while (!rs.EoF)
                 {
@@ -363,7 +362,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
             var res = CylaLia.ProcessForce.API.Tools.ItemUtils.ItemDetails.GetItemDetailMinAndMaxOrderQuantity(token, items);
             foreach (var item in res)
             {
-                _minMaxOrderQuantities.Add((item.ItemCode, item.RevCode), (item.MinOrderQty, item.MaxOrderQty));
+                _minMaxOrderQuantities.Add((item.ItemCode, item.Revison), (item.MinOrderQty, item.MaxOrderQty));
             }
         }
         /// <summary>

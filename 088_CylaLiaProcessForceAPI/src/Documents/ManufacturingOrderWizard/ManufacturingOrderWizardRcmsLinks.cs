@@ -92,18 +92,4 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
         }
         #endregion
     }
-    #region << Contracts >>
-
-    public interface IManufacturingOrderWizardRcmsLinks : IChildBean, IEnumerable<IManufacturingOrderWizardRcmsLinks>
-    {
-        string Code { get; set; }
-        int LineId { get; set; }
-        string Object { get; }
-        int LogInst { get; }
-        string U_OrderRcmCode { get; set; }
-        int U_BaseLineNum { get; set; }
-        double U_Qty { get; set; }
-    }
-
-    #endregion
 }

@@ -12,7 +12,7 @@ using CylaLia.ProcessForce.API.Exceptions;
 
 namespace CylaLia.ProcessForce.API.Documents.Operation
 {        
-    partial class Operation : UDOBean<IOperation, SAPbobsCOM.Operation, COperation>,IUIOperation
+    partial class Operation : UDOBean, IUIOperation
     {
         void SaveToDbDataSource(DataTable datat, DBDataSource dbdatas)
         {

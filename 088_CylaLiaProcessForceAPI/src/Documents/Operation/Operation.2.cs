@@ -6,7 +6,6 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
     using Core;
 
 
-    [RequireLicence(RequiredLicenceType.ProductionModule)]
     internal partial class Operation : UDOBean, IOperation
     {
         /// <summary>

@@ -6,7 +6,6 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
 {
     using CylaLia.Core.DI.Attributes;
 
-    [RequireLicence(RequiredLicenceType.Limited)]
     internal partial class Operation : UDOBean, IUIOperation
     {
         #region LogInst

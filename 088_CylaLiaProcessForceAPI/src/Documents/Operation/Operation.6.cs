@@ -7,6 +7,8 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
 {
     internal partial class Operation : UDOBean, IOperation, IUIOperation
     {
+        private EventHandler oprNameChangedHandler;
+        private EventHandler remarksChangedHandler;
         /// <summary>
         /// Explicit accessors keep subscribers in a private field that the setter invokes directly.
         /// </summary>

@@ -11,10 +11,12 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
     using CylaLia.Core.DI.Database;
     using CylaLia.Core.DI;
     using System;
-    using static CylaLia.Core.Internal.Localization.StringId;
 
     internal partial class Operation : UDOBean, IOperation
     {
+        private EventHandler qcActiveChangedHandler;
+        private EventHandler roundingChangedHandler;
+        private EventHandler testProtocolNoChangedHandler;
 
         #region U_QCActive
 

@@ -16,6 +16,7 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
     using CylaLia.Core.DI.Attributes;
     internal partial class Operation : UDOBean, IOperation
     {
+        private EventHandler forceExecOrderChangedHandlers;
         private string _code = String.Empty;
         private string _name = String.Empty;
         private string _canceled = String.Empty;
@@ -49,7 +50,7 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
         /// <para>No</para>
         /// </para>
         /// </summary>
-        [CylaLia.Core.DI.Attributes.EnumType(new int[] { 1, 2 }, new string[] { "Y", "N" }, EnumType.ENUM_UDF_DESC)]
+        [CylaLia.Core.DI.Attributes.EnumType(new int[] { 1, 2 }, new string[] { "Y", "N" }, (int)YesNoType.No)]
         public YesNoType U_ForceExecOrder
         {
             get => _u_ForceExecOrder;
@@ -183,7 +184,7 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
         {
             // Any returned record means the operation is still referenced. _Error then carries the
             // message for the caller.
-            ResultRecord resultRecord = new BaseTechnologyQueries().IsOperationUsed(Token, U_OprCode);
+            CTRecordset resultRecord = new BaseTechnologyQueries().IsOperationUsed(Token, U_OprCode);
             if (resultRecord.RecordCount > 0)
             {
                 _Error = Translation.GetTranslatedMessage("CT_PF_opr_DELMsg");
@@ -195,7 +196,7 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
         [Log]
         public bool CanDelete(string oprcode)
         {
-            ResultRecord resultRecord = new BaseTechnologyQueries().IsOperationUsed(Token, oprcode);
+            CTRecordset resultRecord = new BaseTechnologyQueries().IsOperationUsed(Token, oprcode);
             if (resultRecord.RecordCount > 0)
             {
                 _Error = Translation.GetTranslatedMessage("CT_PF_opr_DELMsg");

@@ -9,6 +9,7 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Documents._Bill_Of_Materials_.BillOfMaterials.Exceptions;
 using CylaLia.ProcessForce.API.Enumerators;
+using CylaLia.ProcessForce.API.Costing.New;
 
 namespace CylaLia.ProcessForce.API.Documents.Operation
 {
@@ -167,7 +168,7 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
         /// </summary>
         private void ValidateInactiveResources()
         {
-            List<string> defaultResources = OperationResources.Where(r => r.U_IsDefault == YesNoType.Yes.ToDescriptionString() && !string.IsNullOrEmpty(r.U_RscCode)).Select(p => p.U_RscCode).ToList();
+            List<string> defaultResources = OperationResources.Where(r => r.U_IsDefault == YesNoType.Yes.GetAttributeCodeFromEnum() && !string.IsNullOrEmpty(r.U_RscCode)).Select(p => p.U_RscCode).ToList();
             if (defaultResources.Count > 0)
             {
                 QueryManager query = new QueryManager();
@@ -180,11 +181,11 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
                 {
                     if (rs.RecordCount > 0)
                     {
-                        throw new Exception(string.Format(Translation.GetTranslatedMessage("CT_PF_DefaultResourceIsUnActive"), rs.Fields[0].Value));
+                        throw new Exception(string.Format(Translation.GetTranslatedMessage("CT_PF_DefaultResourceIsUnActive"), rs.Fields.Item(0).Value));
                     }
                 }
             }
-            List<string> alternativeResources = OperationResources.Where(r => r.U_IsDefault == YesNoType.No.ToDescriptionString() && !string.IsNullOrEmpty(r.U_RscCode)).Select(p => p.U_RscCode).ToList();
+            List<string> alternativeResources = OperationResources.Where(r => r.U_IsDefault == YesNoType.No.GetAttributeCodeFromEnum() && !string.IsNullOrEmpty(r.U_RscCode)).Select(p => p.U_RscCode).ToList();
             if (alternativeResources.Count > 0)
             {
                 QueryManager query = new QueryManager();
@@ -197,7 +198,7 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
                 {
                     if (rs.RecordCount > 0)
                     {
-                        ConnectionHolder.Application.StatusBar.SetText(string.Format(Translation.GetTranslatedMessage("CT_PF_AlternativeResourceIsUnActive"), rs.Fields[0].Value), SAPbouiCOM.BoMessageTime.bmt_Medium, SAPbouiCOM.BoStatusBarMessageType.smt_Warning);
+                        ConnectionHolder.Application.StatusBar.SetText(string.Format(Translation.GetTranslatedMessage("CT_PF_AlternativeResourceIsUnActive"), rs.Fields.Item(0).Value), SAPbouiCOM.BoMessageTime.bmt_Medium, SAPbouiCOM.BoStatusBarMessageType.smt_Warning);
                     }
                 }
             }

@@ -38,6 +38,7 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
         private EventHandler fieldChangedHandler5;
         private EventHandler fieldChangedHandler6;
         private EventHandler fieldChangedHandler7;
+        private EventHandler ignoreYieldChangedHandler;
         /// <summary>
         /// Holds distribution dimensions keyed by a string.
         /// </summary>

@@ -62,7 +62,7 @@ namespace CylaLia.ProcessForce.API.Documents.Operation{
 		/// <summary>
 		/// Maps each condition type to its stored code, with EQ as the default.
 		/// </summary>
-		[CylaLia.Core.DI.Attributes.EnumType(new int[]{(int)ConditionType.EQ,(int)ConditionType.NE,(int)ConditionType.GT,(int)ConditionType.GE,(int)ConditionType.LT,(int)ConditionType.LE,(int)ConditionType.BT},new string[]{"EQ","NE","GT","GE","LT","LE","BT"},(int)ConditionType.EQ)]
+		[CylaLia.Core.DI.Attributes.EnumType(new int[]{(int)ConditionType.Equal,(int)ConditionType.NotEqual,(int)ConditionType.GratherThan,(int)ConditionType.GratherThanOrEqual,(int)ConditionType.LessThan,(int)ConditionType.LessThanOrEqual,(int)ConditionType.Between},new string[]{"EQ","NE","GT","GE","LT","LE","BT"},(int)ConditionType.Equal)]
 		public CylaLia.ProcessForce.API.Enumerators.ConditionType U_PrpConType
 		{
 			get { return _u_PrpConType;}

@@ -5,6 +5,9 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
 {
     partial class OperationResources : ChildBeans, IOperationResources
     {
+        private EventHandler ocrCode2ChangedHandler;
+        private EventHandler ocrCode3ChangedHandler;
+        private EventHandler ocrCode4ChangedHandler;
         /// <summary>
         /// Explicit accessors route subscriptions to a backing delegate field kept elsewhere in
         /// this partial class, so the setter can test and invoke it directly.

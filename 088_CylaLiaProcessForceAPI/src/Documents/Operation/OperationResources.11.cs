@@ -10,6 +10,7 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
 {
     partial class OperationResources : ChildBeans, IOperationResources, IEnumerable<IOperationResources>
     {
+        private EventHandler resourceExtraHandlerFive;
         private string _code = string.Empty;
         private string _object = string.Empty;
         private string _u_Remarks = string.Empty;

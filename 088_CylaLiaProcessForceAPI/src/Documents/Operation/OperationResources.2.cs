@@ -7,6 +7,9 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
 {
     internal partial class OperationResources : Core.ChildBeans, IOperationResources, Core.IUDOChildBean, IEnumerable<IOperationResources>, IEnumerable
     {
+        private EventHandler logInstChangedHandler;
+        private EventHandler logInstChangedHandler2;
+        private EventHandler oprRscCodeBeforeHandler;
         /// <summary>
         /// Adds a handler without a lock. If another thread replaces the field between the read and
         /// the swap, the loop rebuilds the combined delegate from the newer value and tries again,

@@ -6,6 +6,9 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
 {
     internal partial class OperationResources : ChildBeans, IOperationResources
     {
+        private EventHandler oprRscCodeChangedHandler;
+        private EventHandler setupRateChangedHandler;
+        private EventHandler stockRateChangedHandler;
         public int U_OprRscCode
         {
             get { return _u_OprRscCode; }

@@ -6,6 +6,9 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
 {
 	internal partial class OperationResources : ChildBeans, IOperationResources
 	{
+		private OperationResources.BeforeFieldChange beforeFieldChangeHandler;
+		private EventHandler queueRateChangedHandler;
+		private EventHandler queueRateUpdatedHandler;
 		public event EventHandler U_QueueRateChanged
 		{
 			add

@@ -9,6 +9,9 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
 {
     internal partial class OperationResources : ChildBeans, IOperationResources
     {
+        private EventHandler issueTypeChangedHandler;
+        private EventHandler issueTypeUpdatedHandler;
+        private EventHandler rscTypeChangedHandler;
         #region IOperationResources Members
         public event EventHandler U_RscTypeChanged
         {

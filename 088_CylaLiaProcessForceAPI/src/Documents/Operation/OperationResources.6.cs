@@ -6,6 +6,9 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
 {
     internal partial class OperationResources : ChildBeans, IOperationResources
     {
+        private ChildBeans.BeforeFieldChangedDelegate beforeFieldChangedDelegate;
+        private EventHandler queueTimeChangedHandler;
+        private EventHandler queueTimeUpdatedHandler;
         public event ChildBeans.BeforeFieldChangedDelegate BeforeMachineCodeChanged
         {
             add { beforeFieldChangedDelegate += value; }

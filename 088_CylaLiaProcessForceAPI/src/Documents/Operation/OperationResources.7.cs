@@ -5,6 +5,9 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
 {
 	internal partial class OperationResources : ChildBeans, IOperationResources
 	{
+		private EventHandler runTimeChangedHandler;
+		private EventHandler setupTimeChangedHandler;
+		private EventHandler stockTimeChangedHandler;
 		public event EventHandler U_QueueTimeChanged
 		{
 			add { setupTimeChangedHandler += value; }

@@ -9,6 +9,9 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
 {
     internal partial class OperationResources : ChildBeans, IOperationResources
     {
+        private EventHandler hasCyclesChangedHandler;
+        private EventHandler hasCyclesUpdatedHandler;
+        private EventHandler runRateChangedHandler;
         #region properties
         public event EventHandler U_StockTimeChanged
         {
@@ -47,7 +50,7 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
         /// Codes and strings pair by position, so 3 maps to "FH"; both arrays must keep the same
         /// length and order.
         /// </summary>
-        [EnumType(new int[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 }, new string[] { "FS", "FM", "FH", "SPP", "MPP", "HPP", "PPS", "PPM", "PPH" }, BoFieldSubType.stOTHER)]
+        [EnumType(new int[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 }, new string[] { "FS", "FM", "FH", "SPP", "MPP", "HPP", "PPS", "PPM", "PPH" }, 2)]
         public RateType U_RunRate
         {
             get { return _u_RunRate; }
@@ -71,7 +74,7 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
             add { hasCyclesUpdatedHandler += value; }
             remove { hasCyclesUpdatedHandler -= value; }
         }
-        [EnumType(new int[] { 1, 2 }, new string[] { "Y", "N" }, BoFieldSubType.stOTHER)]
+        [EnumType(new int[] { 1, 2 }, new string[] { "Y", "N" }, 2)]
         public YesNoType U_HasCycles
         {
             get { return _u_HasCycles; }

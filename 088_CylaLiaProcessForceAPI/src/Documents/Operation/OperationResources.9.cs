@@ -7,6 +7,9 @@ namespace CylaLia.ProcessForce.API.Documents.Operation
 {
     internal partial class OperationResources : ChildBeans, IOperationResources
     {
+        private System.EventHandler cycleCapChangedHandler;
+        private System.EventHandler cycleCapUpdatedHandler;
+        private System.EventHandler resourceExtraHandlerOne;
         public event System.EventHandler U_CycleCapChanged
         {
             add { cycleCapChangedHandler += value; }

@@ -148,7 +148,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationProperty
                     return string.Empty;
                 // Looked up on every read using the current Token, so the result follows later
                 // changes to U_WordCode.
-                return ItemDetails.GetItemDetailWordName(this.Token, U_WordCode);
+                return Tools.ItemUtils.ItemDetails.GetItemDetailWordName(this.Token, U_WordCode);
             }
         }
         public string DS_WordRemarks
@@ -158,7 +158,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationProperty
                 // Same guard as DS_WordName: no lookup and empty remarks while no word is chosen.
                 if (string.IsNullOrEmpty(U_WordCode))
                     return string.Empty;
-                return ItemDetails.GetItemDetailWordRemarks(this.Token, U_WordCode);
+                return Tools.ItemUtils.ItemDetails.GetItemDetailWordRemarks(this.Token, U_WordCode);
             }
         }
         public OperationPropertyWords(ChildBeans childBeans) : base(childBeans) { }

@@ -108,7 +108,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
             var res = documentsToUpdate.FirstOrDefault(p => p.Key.DocEntry == docetnry).Key;
             if (res == null)
             {
-                res = Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
+                res = Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
                 res.GetByKey(docetnry.ToString());
                 documentsToUpdate.Add(res, false);
             }
@@ -121,7 +121,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
             {
                 var mor = getMor(item.Item1);
                 // First throws if the order has no resource with this base entry and base line.
-                var rsc = (mor).RoutingOperationResources.First(x => ((ManufacturingOrderRoutingOperationResources)x).U_BaseEntry == item.Item1 && ((ManufacturingOrderRoutingOperationResources)x).U_BaseLineNum == item.Item2);
+                var rsc = (mor).RoutingOperationResources.First(x => ((ManufacturingOrderRoutingOperationResources)x).DocEntry == item.Item1 && ((ManufacturingOrderRoutingOperationResources)x).U_LineNum == item.Item2);
                 var newStatur = item.Item3 ? YesNoType.Yes : YesNoType.No;
                 if (newStatur != ((ManufacturingOrderRoutingOperationResources)rsc).U_Active)
                 {
@@ -135,7 +135,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
                 // active state.
                 if (rsc.U_RscType == ResourceType.Machine)
                 {
-                    foreach (var resourceInGroup in mor.RoutingOperationResources.Where(x => ((ManufacturingOrderRoutingOperationResources)x).U_BaseEntry == item.Item1 && ((ManufacturingOrderRoutingOperationResources)x).U_BaseLineNum == item.Item2).ToList())
+                    foreach (var resourceInGroup in mor.RoutingOperationResources.Where(x => ((ManufacturingOrderRoutingOperationResources)x).DocEntry == item.Item1 && ((ManufacturingOrderRoutingOperationResources)x).U_LineNum == item.Item2).ToList())
                     {
                         if (((ManufacturingOrderRoutingOperationResources)resourceInGroup).U_Active != operationGroup)
                         {

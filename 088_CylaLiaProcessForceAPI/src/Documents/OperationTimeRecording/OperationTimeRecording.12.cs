@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.Translations;
+using CylaLia.ProcessForce.API.Resources.Technology;
 
 namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
 {

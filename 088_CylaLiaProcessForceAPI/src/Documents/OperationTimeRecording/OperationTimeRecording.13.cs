@@ -101,7 +101,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
                     branchMorCode = CylaLia.ProcessForce.API.Tools.ItemUtils.GetMorBranchCode(Token, line.U_BaseEntry);
                 }
             }
-            Series = DocumentsHelper.GetDefaultSeriesForDocument(Token, UDOCode, branchMorCode, ref defaultSerie);
+            Series = DocumentsHelper.GetDefaultSeriesForDocument(Token, UDOCode, branchMorCode, out defaultSerie);
             DocNum = 0;
         }
         /// <summary>
@@ -152,7 +152,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
             }
             try
             {
-                if (Configuration.GeneralSettings.PostResourceConfirmation)
+                if (Configuration.ConfigurationHolder.Configuration[Token].PostResourcesConfirmation)
                 {
                     TimeBookingsPosting();
                 }

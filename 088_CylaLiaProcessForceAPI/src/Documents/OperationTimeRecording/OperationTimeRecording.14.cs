@@ -35,7 +35,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
                 {
                     PostQuantityEntires();
                 }
-                GeneralSettings.Refresh(Token);
+                Configuration.ConfigurationHolder.Configuration[Token].Refresh();
                 // Only non-backflushed documents update orders and end the transaction here.
                 if (U_Backflushed == YesNoType.No)
                 {
@@ -137,17 +137,17 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
 
             foreach (var entry in entries)
             {
-                if (Lines.Any(p => p.U_BaseEntry == entry.Item1 && p.U_BaseMachineEntry == entry.Item2))
+                if (Lines.Any(p => p.U_BaseEntry == entry.Item1 && p.U_BaseLineNum == entry.Item2))
                 {
-                    var manufacturingOrder = (IManufacturingOrder)mors.First(p => p.DocEntry == entry.Item1);
+                    var manufacturingOrder = (IManufacturingOrder)mors.First(p => ((IManufacturingOrder)p).DocEntry == entry.Item1);
                     var baseRsc = manufacturingOrder.RoutingOperationResources.First(p => p.U_LineNum == entry.Item2);
                     // Applies only when a pool entry with U_MachineLineNum 0 links to the base
                     // resource. The first linked resource with a non-zero machine line is taken as
                     // the active one.
-                    if (manufacturingOrder.RoutingOperationResources.Any(p => p.U_LinkedResourcePool == baseRsc.U_ResCode && p.U_MachineLineNum == 0))
+                    if (manufacturingOrder.RoutingOperationResources.Any(p => p.U_MachineCode == baseRsc.U_RscCode && p.U_MachineLineNum == 0))
                     {
-                        var activeRsc = manufacturingOrder.RoutingOperationResources.First(p => p.U_LinkedResourcePool == baseRsc.U_ResCode && p.U_MachineLineNum != 0);
-                        var linesWithBaseRsc = Lines.Where(p => p.U_BaseEntry == entry.Item1 && p.U_BaseMachineEntry == entry.Item2);
+                        var activeRsc = manufacturingOrder.RoutingOperationResources.First(p => p.U_MachineCode == baseRsc.U_RscCode && p.U_MachineLineNum != 0);
+                        var linesWithBaseRsc = Lines.Where(p => p.U_BaseEntry == entry.Item1 && p.U_BaseLineNum == entry.Item2);
                         foreach (var line in linesWithBaseRsc)
                         {
                             ((OperationTimeRecordingLines)line).TempNetQty = line.U_NetQty;
@@ -164,7 +164,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
                             line.U_ScrapQty = 0;
                             line.U_ReworkQty = 0;
 
-                            foreach (var reason in Reasons.Where(p => p.U_LineID == line.U_LineID))
+                            foreach (var reason in Reasons.Where(p => p.U_BaseLine == line.U_LineNum))
                             {
                                 ((OperationTimeRecordingReasons)reason).TempQty = reason.U_Qty;
                                 // The reason quantities for that line are saved and zeroed in the

@@ -29,7 +29,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording {
 
                 base.Add();
             } catch (Exception e) {
-                logger.exc(e);
+                CylaLia.Core.Exceptions.ExceptionHandler.RegisterErrorWithoutIncludeItIntoErrorsList(e.Message, e);
 
                 // Rethrow keeps the original stack trace.
                 throw;

@@ -5,6 +5,9 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
 {
 	internal partial class OperationTimeRecording : global::CylaLia.ProcessForce.API.Core.UDOBean, IOperationTimeRecording
 	{
+		private EventHandler logInstChangedHandler;
+		private EventHandler transferedChangedHandler;
+		private EventHandler userSignChangedHandler;
 		public event EventHandler LogInstChanged
 		{
 			add { logInstChangedHandler += value; }

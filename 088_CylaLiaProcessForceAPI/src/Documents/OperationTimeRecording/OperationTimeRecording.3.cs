@@ -7,6 +7,9 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
 {
     internal partial class OperationTimeRecording : UDOBean, IOperationTimeRecording
     {
+        private EventHandler createDateHandler;
+        private EventHandler createTimeHandler;
+        private EventHandler statusHandler;
         #region Status
         public event EventHandler StatusChanged
         {

@@ -6,6 +6,9 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
 {
     internal partial class OperationTimeRecording : UDOBean, IOperationTimeRecording
     {
+        private EventHandler dataSourceChangedHandler;
+        private EventHandler updateDateChangedHandler;
+        private EventHandler updateTimeChangedHandler;
         /// <summary>
         /// Handlers are stored in a private delegate field, so subscribers attach through this
         /// accessor only.

@@ -4,6 +4,9 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
 {
     internal partial class OperationTimeRecording : ProcessForce.API.Core.UDOBean, IOperationTimeRecording
     {
+        private EventHandler docDateChangedHandler;
+        private EventHandler pfDbVersionChangedHandler;
+        private EventHandler pfVersionChangedHandler;
 
         #region u_pfversion
         /// <summary>

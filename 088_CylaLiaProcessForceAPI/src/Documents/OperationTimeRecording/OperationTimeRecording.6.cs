@@ -11,6 +11,9 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
 {
    internal partial class OperationTimeRecording : UDOBean, IOperationTimeRecording
    {
+      private EventHandler backflushedChangedHandler;
+      private EventHandler closedChangedHandler;
+      private EventHandler remarksChangedHandler;
       /// <summary>
       /// Subscriptions are kept in a private delegate field that the setter invokes.
       /// </summary>

@@ -12,6 +12,8 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
 {
     partial class OperationTimeRecording : UDOBean, IOperationTimeRecording
     {
+        private EventHandler baseCodeHandlers;
+        private EventHandler jrnlRemarkHandlers;
 
 
         #region Field

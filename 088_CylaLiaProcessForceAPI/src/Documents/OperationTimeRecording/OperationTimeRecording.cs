@@ -4,7 +4,6 @@ using CylaLia.ProcessForce.API.Core;
 using SAPbobsCOM;
 using CylaLia.ProcessForce.API.Exceptions;
 using System.Runtime.CompilerServices;
-using MD = CylaLia.ProcessForce.API.MasterData;
 using CylaLia.Core.DI.Attributes;
 using PostSharp.Patterns.Diagnostics;
 
@@ -12,6 +11,9 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
 {
     partial class OperationTimeRecording : UDOBean, IOperationTimeRecording
     {
+        private EventHandler instanceChangedHandlers;
+        private EventHandler periodChangedHandlers;
+        private EventHandler seriesChangedHandlers;
         #region Period changed event
         /// <summary>
         /// Explicit accessors route subscriptions into periodChangedHandlers, which the Period

@@ -5,6 +5,9 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
 {
     internal partial class OperationTimeRecording : UDOBean, IOperationTimeRecording
     {
+        private EventHandler canceledChangedHandler;
+        private EventHandler handwrittenChangedHandler;
+        private EventHandler objectChangedHandler;
         /// <summary>
         /// Custom accessors store subscribers in handwrittenChangedHandler, the field the
         /// Handwrtten setter invokes; the event and property keep the name Handwrtten as the

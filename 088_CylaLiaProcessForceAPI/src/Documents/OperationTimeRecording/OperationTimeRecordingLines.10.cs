@@ -2,6 +2,7 @@ using CylaLia.ProcessForce.API.Documents;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Queries;
 using System;
+using CylaLia.ProcessForce.API.Core.Annotations;
 
 
 namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording

@@ -59,7 +59,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
         /// <summary>
         /// With one resource, worked hours equal the elapsed time.
         /// </summary>
-        int _U_NrOfResources = 1;
+        int _u_NrOfResources = 1;
         string _u_Remarks = string.Empty;
         string _u_AcctCode = string.Empty;
         string _u_Project = string.Empty;

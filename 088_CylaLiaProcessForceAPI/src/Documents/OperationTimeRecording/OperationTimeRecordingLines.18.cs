@@ -287,10 +287,10 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
             string AcctCode = string.Empty;
             if (U_BaseEntry != 0 && U_BaseLineNum != 0)
             {
-                // With advanced account determination and WIP by line, the account is the receipt
+                // With advanced account determination and WIP by master item, the account is the receipt
                 // account for the order's item and warehouse on the posting date. Otherwise it is
                 // the resource WIP account of the base line.
-                if (CylaLia.Core.DI.Tools.Accounting.AccountPicker.IsAdvancedAccountDeterminationEnabled(Token) && CylaLia.Core.DI.Tools.Accounting.AccountPicker.GetproductionTransactionType(Token) == CylaLia.Core.DI.Tools.Accounting.AccountPicker.ProductionWipType.byLine)
+                if (CylaLia.Core.DI.Tools.Accounting.AccountPicker.IsAdvancedAccountDeterminationEnabled(Token) && CylaLia.Core.DI.Tools.Accounting.AccountPicker.GetproductionTransactionType(Token) == CylaLia.Core.DI.Tools.Accounting.AccountPicker.ProductionWipType.MasterItem)
                 {
                     var qm = new QueryManager();
                     qm.SimpleTableName = "@CT_PF_OMOR";

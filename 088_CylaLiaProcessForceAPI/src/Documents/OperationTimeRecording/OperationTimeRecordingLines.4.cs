@@ -1,4 +1,5 @@
 using System;
+using CylaLia.ProcessForce.API.Core;
 
 namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording {
 

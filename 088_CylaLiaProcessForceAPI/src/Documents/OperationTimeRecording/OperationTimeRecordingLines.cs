@@ -2,11 +2,12 @@ using System;
 using CylaLia.ProcessForce.API.Core;
 using PostSharp.Extensibility;
 using PostSharp.Patterns.Diagnostics;
+using CylaLia.ProcessForce.API.Core.Annotations;
 
 namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
 {
     [Log(AttributeTargetMemberAttributes = MulticastAttributes.Public | MulticastAttributes.Protected)]
-    [CylaLia.ProcessForce.API.Core.DescriptionAttribute("Operation Time Recording Line")]
+    [System.ComponentModel.Description("Operation Time Recording Line")]
     internal partial class OperationTimeRecordingLines : ChildBeans, IOperationTimeRecordingLines
     {
         /// <summary>
@@ -26,7 +27,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
             remove { docEntryChanged -= value; }
         }
 
-        [UDVProperty("U_DocEntry", DataTypes.User_Text, 254, false, true)]
+        [UDVProperty("U_DocEntry", SAPbouiCOM.BoDataType.dt_SHORT_TEXT, 254, false, true)]
         public int DocEntry
         {
             get
@@ -61,7 +62,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
             remove { lineIdChanged -= value; }
         }
 
-        [UDVProperty("LineId", DataTypes.User_Text, 254, false, true)]
+        [UDVProperty("LineId", SAPbouiCOM.BoDataType.dt_SHORT_TEXT, 254, false, true)]
         public int LineId
         {
             get

@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.Core.DI.Attributes;
-using static CylaLia.ProcessForce.API.Documents.ManufacturingOrders.ManufacturingOrder;
 using PostSharp.Patterns.Diagnostics;
 using System.Data;
 
@@ -30,7 +29,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
                 // instead of appending to them.
                 ClearAllRows();
 
-                IOperationTimeRecordingAdjustment operationTimeRecordAdj = Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.OperationTimeRecordingAdjustment);
+                IOperationTimeRecordingAdjustment operationTimeRecordAdj = Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.OperationTimeRecordingAdjustment);
                 operationTimeRecordAdj.GetByKey(docentry.ToString());
 
                 U_BaseEntry = docentry;
@@ -163,7 +162,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
 
             try
             {
-                IOperationTimeRecordingAdjustment operationTimeRecordAdj = Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.OperationTimeRecordingAdjustment);
+                IOperationTimeRecordingAdjustment operationTimeRecordAdj = Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.OperationTimeRecordingAdjustment);
                 (operationTimeRecordAdj as OperationTimeRecordingAdjustment).U_Backflushed = YesNoType.Yes;
                 operationTimeRecordAdj.U_DocDate = documentDate;
 

@@ -18,7 +18,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
             // DocEntry. Any other base type changes nothing.
             switch (this.U_BaseType)
             {
-                case CylaLia.ProcessForce.API.Core.ObjectTypes.OperationTimeRecordingAdjustment:
+                case "CT_PF_OperTRecAdj":
                     {
                         var TRecAdjDoc = (IOperationTimeRecordingAdjustment)CylaLia.ProcessForce.API.Core.Factory.UdoFactoryClass.CreateDocument(Token, CylaLia.ProcessForce.API.Core.ObjectTypes.OperationTimeRecordingAdjustment);
                         TRecAdjDoc.GetByKey(this.U_BaseEntry.ToString());
@@ -48,7 +48,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
                         TRecAdjDoc.Update();
                         break;
                     }
-                case CylaLia.ProcessForce.API.Core.ObjectTypes.OperationTimeRecording:
+                case "CT_PF_OperTimeRec":
                     {
                         var TRecDoc = (CylaLia.ProcessForce.API.Documents.OperationTimeRecording.IOperationTimeRecording)CylaLia.ProcessForce.API.Core.Factory.UdoFactoryClass.CreateDocument(Token, CylaLia.ProcessForce.API.Core.ObjectTypes.OperationTimeRecording);
                         TRecDoc.GetByKey(this.U_BaseEntry.ToString());

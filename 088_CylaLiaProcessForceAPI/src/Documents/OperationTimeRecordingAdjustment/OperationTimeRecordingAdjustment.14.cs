@@ -50,7 +50,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
                 }
 
             }
-            Series = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(Token, UDOCode, branch, ref out1, default(DateTime?));
+            Series = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(Token, UDOCode, branch, out out1, default(DateTime?));
             // DocNum is cleared so the number comes from the newly chosen series.
             DocNum = 0;
         }
@@ -83,7 +83,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
             // A transaction is started only when the caller has none open.
             WasTransaction = CylaLia.Core.Connection.ConnectionHolder.InTransaction(Token);
 
-            ProcessForce.API.Configuration.GeneralSettings.Refresh(Token);
+            ProcessForce.API.Configuration.ConfigurationHolder.Configuration[Token].Refresh();
 
             if (!WasTransaction)
             {

@@ -35,7 +35,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
                 // U_MachineLineNum, so a machine and its linked resources keep the same status.
                 if (rsc.U_RscType == ResourceType.Machine)
                 {
-                    foreach (var line in mor.RoutingOperationResources.Where(resource => resource.U_ResourceCode == rsc.U_ResourceCode && resource.U_LineNum != rsc.U_LineNum && resource.U_MachineLineNum == rsc.U_LineNum).ToList())
+                    foreach (var line in mor.RoutingOperationResources.Where(resource => resource.U_RscCode == rsc.U_RscCode && resource.U_LineNum != rsc.U_LineNum && resource.U_MachineLineNum == rsc.U_LineNum).ToList())
                     {
                         if (((ManufacturingOrderRoutingOperationResources)line).U_Active != activeStatus)
                         {
@@ -45,7 +45,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
                 }
                 else if (rsc.U_RscType != ResourceType.Machine && !string.IsNullOrEmpty(rsc.U_MachineCode) && rsc.U_MachineLineNum > 0)
                 {
-                    var machineLine = mor.RoutingOperationResources.First(resource => resource.U_ResourceCode == rsc.U_MachineCode && resource.U_LineNum != rsc.U_LineNum && rsc.U_MachineLineNum == resource.U_LineNum).FirstOrDefault();
+                    var machineLine = mor.RoutingOperationResources.First(resource => resource.U_RscCode == rsc.U_MachineCode && resource.U_LineNum != rsc.U_LineNum && rsc.U_MachineLineNum == resource.U_LineNum).FirstOrDefault();
                     if (machineLine != null)
                     {
                         if (((ManufacturingOrderRoutingOperationResources)machineLine).U_Active != activeStatus)
@@ -75,13 +75,13 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
                     {
                         doc.Update();
                     }
-                    if (Configuration.GeneralSettings.PostResourceConfirmation)
+                    if (Configuration.ConfigurationHolder.Configuration[Token].PostResourcesConfirmation)
                     {
                         TimeCorrectionsPosting();
                     }
                 }
                 // Settings are reloaded on success and on failure alike.
-                Configuration.GeneralSettings.Refresh(Token);
+                Configuration.ConfigurationHolder.Configuration[Token].Refresh();
                 if (sucess)
                 {
                     // The transaction is ended here only if it was not already open before this

@@ -43,7 +43,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
             // Every line must be an OperationTimeRecordingAdjustmentLines, or the cast throws.
             if (Lines.Count(p => ((OperationTimeRecordingAdjustmentLines)p).IsRowFilled()) == 0)
             {
-                throw new Documents.OperationTimeRecording.AtLeastOneRowMustBeFilledException(Translation.GetTranslatedMessage(nameof(F.CT_PF_OperTimeRecAtLeastOneRowMustBeFilled)));
+                throw new Documents.OperationTimeRecording.AtLeastOneRowMustBeFilledException(Translation.GetTranslatedMessage("CT_PF_OperTimeRecAtLeastOneRowMustBeFilled"));
             }
         }
         private void RequiredDate()
@@ -51,7 +51,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
             // Both MinValue and MaxValue count as an unset date.
             if (U_DocDate == DateTime.MinValue || U_DocDate == DateTime.MaxValue)
             {
-                throw new Documents.OperationTimeRecording.DocDateMissingException(Translation.GetTranslatedMessage(nameof(F.CT_PF_OperTimeRecDateMissing)));
+                throw new Documents.OperationTimeRecording.DocDateMissingException(Translation.GetTranslatedMessage("CT_PF_OperTimeRecDateMissing"));
             }
         }
 

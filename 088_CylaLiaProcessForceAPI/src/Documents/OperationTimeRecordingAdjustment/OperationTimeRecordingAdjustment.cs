@@ -4,7 +4,7 @@ using CylaLia.ProcessForce.API.Documents.DistributionRules;
 
 namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
 {
-    [CylaLia.Core.DI.Attributes.RequireLicence(CylaLia.Core.Common.Data.Licences.RequiredLicenceType.Plus)]
+    [CylaLia.Core.DI.Attributes.RequireLicence(RequiredLicenceType.Plus)]
     internal partial class OperationTimeRecordingAdjustment : CylaLia.ProcessForce.API.Core.UDOBean, IOperationTimeRecordingAdjustment
     {
         private int _docEntry;
@@ -42,6 +42,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
         private int _u_BaseEntry;
         private System.EventHandler baseEntryChangedHandler;
         private System.EventHandler baseNumChangedHandler;
+        private System.EventHandler remarksChangedHandler;
         private System.EventHandler closedChangedHandler;
         private System.EventHandler backflushedChangedHandler;
         private System.EventHandler ref2ChangedHandler;

@@ -4,6 +4,8 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
 {
     internal partial class OperationTimeRecordingAdjustmentLines : Core.ChildBeans, IOperationTimeRecordingAdjustmentLines
     {
+        private EventHandler acctCodeChanged;
+        private EventHandler remarksChanged;
         public event EventHandler U_MORDocEntryChanged
         {
             add { morDocEntryChanged += value; }

@@ -5,6 +5,9 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
 {
     internal partial class OperationTimeRecordingAdjustmentLines : ChildBeans, IOperationTimeRecordingAdjustmentLines
     {
+        private double _u_ScrapQty;
+        private double _u_ReworkQty;
+
         /// <summary>
         /// Handlers are stored in a private delegate so the setter can check for null before
         /// invoking.

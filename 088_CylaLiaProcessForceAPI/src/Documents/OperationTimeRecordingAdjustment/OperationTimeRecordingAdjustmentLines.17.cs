@@ -30,7 +30,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
         DateTime _u_EndTime = DateTime.MaxValue;
         TimeSpan _u_Effort = TimeSpan.Zero;
         TimeSpan _u_WorkingHours = TimeSpan.Zero;
-        int _U_NrOfResources = 1;
+        int _u_NrOfResources = 1;
         string _u_U_MORDocNum = string.Empty;
         string _u_Remarks = string.Empty;
         string _u_acctCode = string.Empty;

@@ -8,6 +8,8 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
 
     internal partial class OperationTimeRecordingAdjustmentLines : ChildBeans, IOperationTimeRecordingAdjustmentLines, IUDOChildBean, IEnumerable<IOperationTimeRecordingAdjustmentLines>, IEnumerable
     {
+        private EventHandler nrOfResourcesHandler;
+        private EventHandler workingHoursHandler;
         public event EventHandler U_WorkingHoursChanged
         {
             add

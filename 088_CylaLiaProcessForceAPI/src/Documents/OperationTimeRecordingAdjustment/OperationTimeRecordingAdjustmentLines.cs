@@ -20,7 +20,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
         private EventHandler logInstChangedHandler;
         private int _u_BaseEntry;
         private EventHandler uBaseEntryChangedHandler;
-        private EventHandler uBaseTypeChangedHandler;
+        private EventHandler baseTypeChangedHandler;
         private int _u_BaseDocNum;
         private EventHandler uBaseDocNumChangedHandler;
         private int _u_BaseLineNum;
@@ -43,13 +43,13 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
         private int _u_TargetEntry;
         private EventHandler uTargetEntryChangedHandler;
         private int _u_TargetLieNum;
-        private EventHandler uTargetLineNumChangedHandler;
+        private EventHandler targetLieNumHandler;
         private EventHandler uTargetDocNumChangedHandler;
         private int _u_U_MORLineNum;
-        private EventHandler uMorLineNumChangedHandler;
+        private EventHandler morLineNumHandler;
         private int _u_U_MORDocEntry;
-        private EventHandler uMorDocEntryChangedHandler;
-        private EventHandler uMorDocNumChangedHandler;
+        private EventHandler morDocEntryChanged;
+        private EventHandler morDocNumHandler;
         private EventHandler currencyChangedHandler;
         private double _u_TimeCost;
         private EventHandler timeCostHandler;

@@ -291,7 +291,7 @@ namespace CylaLia.ProcessForce.API.Documents.OrderlessProductionDocument
         private void SetDefaultSeries()
         {
             int i = 0;
-            this.Series = DocumentsHelper.GetDefaultSeriesForDocument(Token, "CT_PF_OlProd", -1, ref i);
+            this.Series = DocumentsHelper.GetDefaultSeriesForDocument(Token, "CT_PF_OlProd", -1, out i);
         }
 
         public override void AfterAdd(bool sucess)
@@ -557,7 +557,7 @@ namespace CylaLia.ProcessForce.API.Documents.OrderlessProductionDocument
                         if ((int)pickLine.U_PickedQty <= 0)
                             break;
                         int answer, extras, error;
-                        SerialNumberGenerator.SerialInformation[] resutls = SerialNumberGenerator.GenerateSerials(string.Empty, pick.RequiredItems.U_ItemCode, pick.RequiredItems.U_Classification, (int)pickLine.U_PickedQty, out answer, out extras, out error);
+                        SerialNumberGenerator.SerialInformation[] resutls = SerialNumberGenerator.GenerateSerials(string.Empty, pick.RequiredItems.U_ItemCode, pick.RequiredItems.U_Classification, (int)pickLine.U_PickedQty, out answer, out extras, out error).ToArray();
                         // Writes one picked row per serial, each with quantity 1.
                         foreach (var item in resutls)
                         {
@@ -760,7 +760,7 @@ namespace CylaLia.ProcessForce.API.Documents.OrderlessProductionDocument
                     throw new UDOException(Translation.GetTranslatedMessage("CT_PF_PRDRL_DOCUMENT_MULTIPLE_BRANCH"), UDOCode);
             }
             foreach (var item in this.Lines.Where(p => (p as ChildBeans).IsRowFilled()).Select(p => p.U_WhsCode).Distinct().ToArray())
-                if (ItemUtils.GetBranchCode(Token, item) != ItemUtils.GetBranchCodeFromBranchUser(Token))
+                if (ItemUtils.GetBranchCode(Token, item) != Tools.ItemUtils.GetBranchCodeFromBranchUser(Token))
                     throw new UDOException(Translation.GetTranslatedMessage("CT_PF_PRDRL_Document_MULTIPLE_BRANCH"), UDOCode);
         }
         #region Fields

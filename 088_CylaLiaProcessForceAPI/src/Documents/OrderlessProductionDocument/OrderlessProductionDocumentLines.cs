@@ -126,7 +126,7 @@ namespace CylaLia.ProcessForce.API.Documents.OrderlessProductionDocument
             UDSDeclaration.Add(new UDSDeclaration("ParentItem", "PCode", typeof(string)));
 
             // Branch is declared as a field only for HANA connections with branches enabled.
-            if (CylaLia.Core.Connection.ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.HANA && CylaLia.Core.DI.Tools.ItemUtils.BrancheEnabled(Token))
+            if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.Hana && CylaLia.Core.DI.Tools.ItemUtils.BrancheEnabled(Token))
                 UDSDeclaration.Add(new UDSDeclaration("Branch", "Branch", typeof(string)));
 
             // These handlers drive the bill of materials expansion and the price recalculation
@@ -213,8 +213,8 @@ namespace CylaLia.ProcessForce.API.Documents.OrderlessProductionDocument
                         var itemSourceWhsSettings = CylaLia.ProcessForce.API.Tools.ItemUtils.GetReceiptReevaluationType(Token);
                         switch (itemSourceWhsSettings)
                         {
-                            case CylaLia.ProcessForce.API.Enumerators.ReceiptEvaluationType.Static:
-                            case CylaLia.ProcessForce.API.Enumerators.ReceiptEvaluationType.Latest:
+                            case CylaLia.ProcessForce.API.Enumerators.ReceiptEvaluationType.Costing:
+                            case CylaLia.ProcessForce.API.Enumerators.ReceiptEvaluationType.ItemCosting:
                                 U_Price = CylaLia.ProcessForce.API.Tools.ItemUtils.Costing.GetReceiptPriceExForHeader(Token, U_ItemCode, U_WhsCode, U_RevCode, U_RtgCode);
                                 break;
 

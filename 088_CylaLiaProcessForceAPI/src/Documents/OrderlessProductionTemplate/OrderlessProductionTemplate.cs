@@ -12,6 +12,7 @@ using SAPbouiCOM;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ItemUtils = CylaLia.Core.DI.Tools.ItemUtils;
 
 namespace CylaLia.ProcessForce.API.Documents.OrderlessProductionTemplate
 {
@@ -31,10 +32,10 @@ namespace CylaLia.ProcessForce.API.Documents.OrderlessProductionTemplate
             UDOCode = "CT_PF_OlProdTepl";
             TableName = "CT_PF_OPRT";
             List_DynamicFields = new Dictionary<string, string>();
-            Structures.UDSDeclaration uDSDeclaration;
+            Core.Structures.UDSDeclaration uDSDeclaration;
             // Revision name lives in the user data source "revName" and is filled per line in
             // FillAllUserDataSource.
-            uDSDeclaration = new Structures.UDSDeclaration("RevisionName", "revName", typeof(System.String)); //Revision
+            uDSDeclaration = new Core.Structures.UDSDeclaration("RevisionName", "revName", typeof(System.String)); //Revision
             UDSDeclaration.Add(uDSDeclaration);
             MatrixInformation = new Dictionary<string, List<string>>();
             MatrixInformation.Add("CT_PF_OBOMCode", new List<string>() { "Lines" });
@@ -106,7 +107,7 @@ namespace CylaLia.ProcessForce.API.Documents.OrderlessProductionTemplate
 
             // Only filled rows count, and each BOM code once, so blank rows and repeated BOMs do
             // not add records. More than one record rejects the save as spanning several branches.
-            using(CTRecordset recordset = Query.SystemQueries.GetBranchesForBOMS(Token, Lines.Where(p=> (p as ChildBeans).IsRowFilled()).Select(p=> p.U_BomCode).Distinct().ToList()))
+            using(CTRecordset recordset = Queries.Query.SystemQueries.GetBranchesForBOMS(Token, Lines.Where(p=> (p as ChildBeans).IsRowFilled()).Select(p=> p.U_BomCode).Distinct().ToList()))
             {
                 if (recordset.RecordCount > 1)
                     throw new UDOException(Translation.GetTranslatedMessage("CT_PF_PRDRL_TEMPLATE_MULTIPLE_BRANCH"), UDOCode);

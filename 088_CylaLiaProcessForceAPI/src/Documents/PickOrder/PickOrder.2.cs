@@ -15,7 +15,6 @@ using System.Linq;
 
 namespace CylaLia.ProcessForce.API.Documents.PickOrder
 {
-    [CylaLia.Core.DI.Attributes.RequireLicence(CylaLia.Core.DI.RequiredLicenceType.AddOFF)]
     internal partial class PickOrder : UDOBean, IPickOrder, IUIPickOrder, UIUDOBean
     {
         private Dictionary<string, IDimensions> dimensionsParams;

@@ -322,9 +322,9 @@ namespace CylaLia.ProcessForce.API.Documents.PickOrder
                     return;
                 }
 
-                // Only database mode starts its own transaction; otherwise the operation is
-                // cancelled.
-                if (SupportedMethod == MethodType.Database)
+                // Only a save through the database (add or update) starts its own transaction;
+                // otherwise the operation is cancelled.
+                if (SupportedMethod == SupporteMethod.Add || SupportedMethod == SupporteMethod.Update)
                 {
                     ConnectionHolder.StartTransaction(Token);
                 }

@@ -54,8 +54,8 @@ namespace CylaLia.ProcessForce.API.Documents.PickOrder
                         materialBranchCode = CylaLia.ProcessForce.API.Tools.ItemUtils.GetMorBranchCode(Token, req.U_BaseEntry);
                     }
                 }
-                goodsIssuePoR.GeExitSeries = DocumentsHelper.GetDefaultSeriesForDocument(Token, "60", materialBranchCode, ref defaultSeries, U_Date);
-                goodsIssuePoR.JurnalEntrySeries = DocumentsHelper.GetDefaultSeriesForDocument(Token, "30", materialBranchCode, ref defaultSeries, U_Date);
+                goodsIssuePoR.GeExitSeries = DocumentsHelper.GetDefaultSeriesForDocument(Token, "60", materialBranchCode, out defaultSeries, U_Date);
+                goodsIssuePoR.JurnalEntrySeries = DocumentsHelper.GetDefaultSeriesForDocument(Token, "30", materialBranchCode, out defaultSeries, U_Date);
                 goodsIssuePoR.TaxDate = U_Date;
                 goodsIssuePoR.DocDate = U_Date;
                 object error = 0;
@@ -102,8 +102,8 @@ namespace CylaLia.ProcessForce.API.Documents.PickOrder
                         maintenanceBranchCode = CylaLia.ProcessForce.API.Tools.ItemUtils.GetMaintenanceOrderBranchCode(Token, req.U_BaseEntry);
                     }
                 }
-                goodsIssuePoR.GeExitSeries = DocumentsHelper.GetDefaultSeriesForDocument(Token, "60", maintenanceBranchCode, ref defaultSeries, U_Date);
-                goodsIssuePoR.JurnalEntrySeries = DocumentsHelper.GetDefaultSeriesForDocument(Token, "30", maintenanceBranchCode, ref defaultSeries, U_Date);
+                goodsIssuePoR.GeExitSeries = DocumentsHelper.GetDefaultSeriesForDocument(Token, "60", maintenanceBranchCode, out defaultSeries, U_Date);
+                goodsIssuePoR.JurnalEntrySeries = DocumentsHelper.GetDefaultSeriesForDocument(Token, "30", maintenanceBranchCode, out defaultSeries, U_Date);
                 goodsIssuePoR.TaxDate = U_Date;
                 goodsIssuePoR.DocDate = U_Date;
                 object error = 0;

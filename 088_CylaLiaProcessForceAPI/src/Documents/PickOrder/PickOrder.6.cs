@@ -231,7 +231,7 @@ namespace CylaLia.ProcessForce.API.Documents.PickOrder
                 return DocumentsHelper.GetDefaultSeriesForDocument(Token,
                                                                    UDOCode,
                                                                    branchCode,
-                                                                   ref defaultForPrimaryFormsOnly);
+                                                                   out defaultForPrimaryFormsOnly);
             }
             catch (Exception ex)
             {

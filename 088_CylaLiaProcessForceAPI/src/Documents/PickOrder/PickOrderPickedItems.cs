@@ -15,7 +15,7 @@ namespace CylaLia.ProcessForce.API.Documents.PickOrder
     /// <summary>
     /// One picked-item row of a pick order, linked to a required-item line through U_ReqItmLn.
     /// </summary>
-    internal class PickOrderPickedItems : ChildBeans, IPickOrderPickedItems, IUDOChildBean
+    internal class PickOrderPickedItems : ChildBeans, IPickOrderPickedItems, IUDOChildBean, IPickedItems
     {
         #region Properties
         #region Database Properties

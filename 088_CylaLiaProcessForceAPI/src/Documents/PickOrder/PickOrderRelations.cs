@@ -6,7 +6,7 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.PickOrder
 {
-    internal class PickOrderRelations : ChildBeans, IPickOrderRelations
+    internal class PickOrderRelations : ChildBeans, IPickOrderRelations, IRelations
     {
         [Log(AttributeExclude = true)]
         public int DocEntry => FieldDictionary["DocEntry"].Value;

@@ -96,7 +96,7 @@ namespace CylaLia.ProcessForce.API.Documents.PickOrder
             {
                 // Bins are ignored when the item issues primarily by batch or the warehouse has no
                 // bins.
-                if (orderBy == IssuePrimarilyByEnum.ipSerialAndBatchNumbers || !checkForBinLocations)
+                if (orderBy == IssuePrimarilyByEnum.ipbSerialAndBatchNumbers || !checkForBinLocations)
                 {
                     currentQty = SetUpBathesForByBatch(pickOrder, currentQty, totalQtyToPick, queryResult);
                 }

@@ -120,6 +120,46 @@ namespace CylaLia.ProcessForce.API.Documents.PickOrder {
             return alreadyAssigned;
         }
 
+        /// <summary>
+        /// As SetUpBathesForByBin, for batches issued without bin allocations (batch-first issue or a
+        /// warehouse without bins): one picked line per batch. Returns alreadyAssigned plus what was
+        /// placed.
+        /// </summary>
+        private decimal SetUpBathesForByBatch(PickOrder por, decimal alreadyAssigned, decimal PickedQty,
+            CTRecordset rs) {
+
+            var BatchOption = QueryManager.ExecuteSimpleQuery<string>(por.Token, "@CT_PF_CONFIG", "U_AABPOMth");
+            for (int i = 0; i < rs.RecordCount && alreadyAssigned < PickedQty; i++) {
+
+                if (rs.Fields.Item("NoAutoAllc").Value != "Y") {
+                    var beach = rs.Fields.Item("Batch").Value;
+                    decimal beachQty = (decimal) rs.Fields.Item("BatchQty").Value;
+                    if ((BatchOption == "O") || (BatchOption == "B")) {
+                        beachQty -= (decimal) rs.Fields.Item("OnPor").Value;
+                    }
+
+                    if (beachQty > 0) {
+                        decimal assignedQty = Math.Min(PickedQty - alreadyAssigned, beachQty);
+                        if (((ChildBeans) por.PickedItems).IsRowFilled()) {
+                            por.PickedItems.Add();
+                        }
+
+                        por.PickedItems.U_ItemCode = U_ItemCode;
+                        por.PickedItems.U_BnDistNumber = beach;
+                        por.PickedItems.U_Issued = "N";
+                        por.PickedItems.U_Quantity = Convert.ToDouble(assignedQty);
+                        alreadyAssigned += assignedQty;
+                        por.PickedItems.U_ReqItmLn = U_LineNum;
+                        por.PickedItems.Add();
+                    }
+                }
+
+                rs.MoveNext();
+            }
+
+            return alreadyAssigned;
+        }
+
         public void SetBPName() {
             if (String.IsNullOrEmpty(U_BPCode))
                 BPName = String.Empty;

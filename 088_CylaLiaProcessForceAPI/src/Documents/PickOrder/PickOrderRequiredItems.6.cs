@@ -6,6 +6,7 @@ using CylaLia.ProcessForce.API.Tools;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ItemUtils = CylaLia.Core.DI.Tools.ItemUtils;
 
 namespace CylaLia.ProcessForce.API.Documents.PickOrder
 {

@@ -3,7 +3,6 @@ using CylaLia.ProcessForce.API.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static CylaLia.ProcessForce.API.Utils.Constants;
 
 
 namespace CylaLia.ProcessForce.API.Documents.PickOrder

@@ -666,7 +666,7 @@ namespace CylaLia.ProcessForce.API.Documents.PickReceipt
                                 // line. Two rows with the same empty key also count as duplicates.
                                 var duplicate = PickedItems
                                     .Where(p => (p as PickReceiptPickedItems).IsRowFilled() && p.U_ItemCode == line.U_ItemCode && p.U_Receipted != "Y")
-                                    .GroupBy(k => uniqueBy == CylaLia.Core.DI.Tools.SerialUniqueBy.LotNumber ? k.U_SnLotNumber : uniqueBy == CylaLia.Core.DI.Tools.SerialUniqueBy.ManufacturerSerialNumber ? k.U_SnMnfNumber : k.U_SnDistNumber)
+                                    .GroupBy(k => uniqueBy == CylaLia.Core.DI.Tools.SerialUniqueBy.LotNumber ? k.U_SnLotNumber : uniqueBy == CylaLia.Core.DI.Tools.SerialUniqueBy.MnfSerial ? k.U_SnMnfNumber : k.U_SnDistNumber)
                                     .Select(l => new { Count = l.Count(), Items = l })
                                     .FirstOrDefault(p => p.Count > 1);
                                 if (duplicate != null)
@@ -1000,7 +1000,7 @@ namespace CylaLia.ProcessForce.API.Documents.PickReceipt
                     }
                 }
                 int logInst = 0;
-                return CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(Token, UDOCode, BranchEntry, ref logInst);
+                return CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(Token, UDOCode, BranchEntry, out logInst);
             }
             catch (System.Exception exc)
             {
@@ -1056,10 +1056,10 @@ namespace CylaLia.ProcessForce.API.Documents.PickReceipt
             int logInst = 0;
             // Every created document takes its default series for the branch of the first filled
             // line's order and the pick receipt date. logInst is shared across the four calls.
-            action.GenEntrySeries = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(Token, "59", branchEntry, ref logInst, U_Date);
-            action.JurnalEntrySeries = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(Token, "30", branchEntry, ref logInst, U_Date);
-            action.BackFlushExitSeries = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(Token, "60", branchEntry, ref logInst, U_Date);
-            action.BackFlushEntrySeries = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(Token, "59", branchEntry, ref logInst, U_Date);
+            action.GenEntrySeries = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(Token, "59", branchEntry, out logInst, U_Date);
+            action.JurnalEntrySeries = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(Token, "30", branchEntry, out logInst, U_Date);
+            action.BackFlushExitSeries = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(Token, "60", branchEntry, out logInst, U_Date);
+            action.BackFlushEntrySeries = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(Token, "59", branchEntry, out logInst, U_Date);
             action.TaxDate = U_Date;
             action.DocDate = U_Date;
             foreach (var mor in mors)

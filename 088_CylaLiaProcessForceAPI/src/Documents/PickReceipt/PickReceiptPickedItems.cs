@@ -16,7 +16,7 @@ namespace CylaLia.ProcessForce.API.Documents.PickReceipt
     /// writes FieldDictionary by its literal field name, so a renamed property must keep its key
     /// string matching the stored field name.
     /// </summary>
-    internal class PickReceiptPickedItems : ChildBeans, IPickReceiptPickedItems
+    internal class PickReceiptPickedItems : ChildBeans, IPickReceiptPickedItems, IPickedItems
     {
         /// <summary>
         /// DocEntry, LineId, VisOrder and Object expose no setter here and can only be read through

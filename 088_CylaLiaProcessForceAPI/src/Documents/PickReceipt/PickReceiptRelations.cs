@@ -8,7 +8,7 @@ namespace CylaLia.ProcessForce.API.Documents.PickReceipt
     /// <summary>
     /// Child rows linking a requested item line to a picked item line.
     /// </summary>
-    class PickReceiptRelations : ChildBeans, IPickReceiptRelations
+    class PickReceiptRelations : ChildBeans, IPickReceiptRelations, IRelations
     {
         public int DocEntry
         {

@@ -21,7 +21,7 @@ namespace CylaLia.ProcessForce.API.Documents.PickReceipt
 {
     [Log(AttributeExclude = true)]
     [Log(AttributeTargetElements = MulticastTargets.Method, AttributeTargetTypeAttributes = MulticastAttributes.AnyVisibility)]
-    internal class PickReceiptRequiredItems : ChildBeans, IPickReceiptRequiredItems
+    internal class PickReceiptRequiredItems : ChildBeans, IPickReceiptRequiredItems, IRequiredItems
     {
         private ISerialNumbers _prvSetialNum = null;
         private IBatchNumbers _prvBatchNum = null;
@@ -164,7 +164,7 @@ namespace CylaLia.ProcessForce.API.Documents.PickReceipt
                 else
                 {
                     var lineIds = (BaseUdo as IPickReceipt).PickedItems.Where(pi => pi.U_Receipted != "Y" && pi.U_ReqItmLn == U_LineNum).Select(pii => pii.U_LineNum).ToList();
-                    if (ConnectionHolder.ConType == ConnectionType.CompanyConnection)
+                    if (ConnectionHolder.ConType == ConnectionType.UIDI)
                     {
                         IEnumerable<IPickReceiptBinAllocations> pickReceiptBinAllocations = GetPickReceipt().BinAllocations.Where(b => lineIds.Contains(b.U_SnAndBnLine));
                         if (pickReceiptBinAllocations != null)
@@ -640,7 +640,7 @@ namespace CylaLia.ProcessForce.API.Documents.PickReceipt
             {
 
                 var lineIds = ((this.BaseUdo as IPickReceipt).PickedItems.Where(pi => pi.U_Receipted != "Y" && pi.U_ReqItmLn == U_LineNum).Select(pii => pii.U_LineNum)).ToList();
-                if (ConnectionHolder.ConType == ConnectionType.CompanyConnection)
+                if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 {
                     var pickReceiptBinAllocations = GetPickReceipt().BinAllocations.Where(b => lineIds.Contains(b.U_SnAndBnLine));
                     if (pickReceiptBinAllocations != null)

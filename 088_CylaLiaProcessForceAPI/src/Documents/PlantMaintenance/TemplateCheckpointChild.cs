@@ -1,5 +1,4 @@
 using CylaLia.ProcessForce.API.Core;
-using CI = CylaLia.ProcessForce.API.Items;
 using CR = CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Documents;

@@ -7,7 +7,6 @@ using CylaLia.Core.DI.Attributes;
 
 namespace CylaLia.ProcessForce.API.Documents.PrintLabelDefinition
 {
-    [RequireLicence(RequiredLicenceType.ptrPrPlus)]
     internal partial class PrintLabelDefinition : UDOBean, IPrintLabelDefinition
     {
         /// <summary>

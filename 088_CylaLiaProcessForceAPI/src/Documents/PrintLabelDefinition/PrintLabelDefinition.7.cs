@@ -4,7 +4,6 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.Core.DI.Attributes;
 using System.Runtime.CompilerServices;
-using PP = CylaLia.ProcessForce.API.Properties;
 
 namespace CylaLia.ProcessForce.API.Documents.PrintLabelDefinition
 {

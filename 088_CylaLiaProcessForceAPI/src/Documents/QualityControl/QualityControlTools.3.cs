@@ -136,7 +136,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl
 			// Each database type has its own dialect: brackets and N'' on SQL Server,
 			// case-sensitive quoted identifiers and n'' on HANA. Keep both lists in the same order
 			// and with the same tables.
-			if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.MSSQL)
+			if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.SQL)
 			{
 				switch (objType)
 				{
@@ -164,7 +164,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl
 						throw new Exception("UDO object is not supported.");
 				}
 			}
-			else if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.HANADB)
+			else if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.Hana)
 			{
 				switch (objType)
 				{

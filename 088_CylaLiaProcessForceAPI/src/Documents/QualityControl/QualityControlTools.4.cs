@@ -10,7 +10,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl
         {
             switch (ConnectionHolder.DbType)
             {
-                case DatabaseType.MSSQL:
+                case DatabaseType.SQL:
                 {
                     switch (objType)
                     {
@@ -98,7 +98,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl
                     }
                 }
 
-                case DatabaseType.SAPHANA:
+                case DatabaseType.Hana:
                 {
                     switch (objType)
                     {

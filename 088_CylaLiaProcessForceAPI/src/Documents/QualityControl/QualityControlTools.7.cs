@@ -159,7 +159,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl
             {
 
                 ITestProtocol testProtocol = UdoFactoryClass.CreateDocument("", ObjectTypes.TestProtocol);
-                (testProtocol as UIUDOBean).LoadFromForm(form, "frqACCbx", "frqQCTPCbx", "ParFrQPCbx", "tprItCTbx");
+                (testProtocol as UIUDOBean).LoadFromForm(form, new[] { "frqACCbx", "frqQCTPCbx", "ParFrQPCbx", "tprItCTbx" });
                 // Freezing suspends redraw while many attributes change. The finally block
                 // unfreezes the form.
                 form.Freeze(true);

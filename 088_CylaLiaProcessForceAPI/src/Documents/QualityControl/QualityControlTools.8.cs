@@ -93,6 +93,32 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl
             }
         }
 
+        /// <summary>
+        /// Reads the test protocol with the given protocol number (U_TestPrclCode). An unknown number
+        /// gives data with empty codes and no transactions.
+        /// </summary>
+        internal static TestProtocolData GetTestProtocolData(string token, string testProtocolNo)
+        {
+            var data = new TestProtocolData("", "", "", "", "", "", 0, "", "", "", 0, 0, 0, 0, 0, false, false, "", false, false, false);
+            if (string.IsNullOrEmpty(testProtocolNo))
+                return data;
+            ITestProtocol tp = UdoFactoryClass.CreateDocument(token, ObjectTypes.TestProtocol);
+            string code = CylaLia.Core.DI.Database.QueryManager.ExecuteSimpleQuery<string>(token, TestProtocolTable, "Code", "U_TestPrclCode", testProtocolNo);
+            if (string.IsNullOrEmpty(code) || tp.GetByKey(code) != 0)
+                return data;
+            data = new TestProtocolData(tp.Code, tp.U_TestPrclName, tp.U_ItemCode, tp.U_RevCode, tp.U_WhsCode, tp.U_BinCode, tp.U_FrqQuantity, tp.U_FrqUoM,
+                tp.U_TrsPurGdsRcptPoBp, tp.U_Instructions, tp.U_FrqNumberOfSamples, tp.U_FrqInputQuantityFrom, tp.U_FrqInputQuantityTo, tp.U_FrqAcceptanceNumber,
+                tp.U_FrqRejectionNumber, tp.U_FrqAutoCreate == YesNoType.Yes, tp.U_FrqCreatePool == YesNoType.Yes, tp.U_FrqRefersTo, tp.U_FrqARObligatory == YesNoType.Yes,
+                tp.U_TrsLinkSNsBatchesAuto == YesNoType.Yes, tp.U_FrqParamsFromQPlan == YesNoType.Yes);
+            data.PurchaseGoodsReceiptPo = tp.U_TrsPurGdsRcptPo == YesNoType.Yes;
+            data.PurchaseInvoiceAp = tp.U_TrsPurApInv == YesNoType.Yes;
+            data.ProductionPickReceipt = tp.U_TrsMnfPickRcpt == YesNoType.Yes;
+            data.ProductionGoodsReceipt = tp.U_TrsMnfGdsRcpt == YesNoType.Yes;
+            data.ProductionManufacturingOrder = tp.U_TrsMnfOrder == YesNoType.Yes;
+            data.ProductionManufacturingOrderOperation = tp.U_TrsOprCode;
+            return data;
+        }
+
         internal class Operation
         {
             public string Code { get; set; }

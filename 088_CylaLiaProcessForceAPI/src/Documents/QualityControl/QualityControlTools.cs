@@ -17,6 +17,11 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl
         public const int NotAffect = 0xF5F5F5;
         public const int LastRowColor = 0xFAFAFA;
 
+        /// <summary>
+        /// The table of the test protocols.
+        /// </summary>
+        public const string TestProtocolTable = "@CT_PF_OTCL";
+
         public const int ActiveColumnFontColor = 0x000000;
         public const int NotActiveColumnFontColor = 0xc8c8c8;
         public static int GetRowBackColor(PassFailType valuePassFail)

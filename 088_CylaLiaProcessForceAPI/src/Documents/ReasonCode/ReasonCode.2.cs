@@ -3,9 +3,11 @@ using CylaLia.Core.DI.Attributes;
 
 namespace CylaLia.ProcessForce.API.Documents.ReasonCode
 {
-    [RequireLicence(RequiredLicenceType.General)]
     internal partial class ReasonCode : Core.UDOBean, IReasonCode
     {
+        private EventHandler rxm;
+        private EventHandler rxn;
+        private EventHandler rxo;
         /// <summary>
         /// Handlers are stored in a backing delegate field, so the notification is raised from the
         /// DocEntry setter without a separate raise method.

@@ -10,6 +10,9 @@ namespace CylaLia.ProcessForce.API.Documents.ReasonCode
 {
 	partial class ReasonCode : UDOBean, IReasonCode
 	{
+		private EventHandler rxp;
+		private EventHandler rxq;
+		private EventHandler rxr;
 		/// <summary>
 		/// Handlers are stored in rxp, which the LogInst setter invokes directly.
 		/// </summary>

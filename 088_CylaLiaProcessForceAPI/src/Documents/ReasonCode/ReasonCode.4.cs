@@ -4,12 +4,14 @@ using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
 using SAPbobsCOM;
 using PostSharp.Patterns.Contracts;
-using DateTimeConverters = CylaLia.ProcessForce.API.SQLStatements.DateTimeConverters;
 using CylaLia.ProcessForce.API.Exceptions;
 namespace CylaLia.ProcessForce.API.Documents.ReasonCode
 {
     internal partial class ReasonCode : UDOBean, IReasonCode
     {
+        private EventHandler rxs;
+        private EventHandler rxt;
+        private EventHandler rxu;
         /// <summary>
         /// Handlers are stored in the rxs delegate field, which the CreateDate setter invokes;
         /// subscribers are only called when the date actually changes.

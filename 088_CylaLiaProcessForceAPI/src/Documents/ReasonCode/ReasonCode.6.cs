@@ -4,6 +4,9 @@ namespace CylaLia.ProcessForce.API.Documents.ReasonCode
 {
     internal partial class ReasonCode : UDOBean, IReasonCode
     {
+        private System.EventHandler rxy;
+        private System.EventHandler rxz;
+        private System.EventHandler rya;
         /// <summary>
         /// Handlers are kept in rxy, which the U_PFDBVersion setter invokes with empty arguments.
         /// </summary>

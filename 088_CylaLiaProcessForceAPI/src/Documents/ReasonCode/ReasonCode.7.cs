@@ -7,6 +7,8 @@ namespace CylaLia.ProcessForce.API.Documents.ReasonCode
 {
     partial class ReasonCode : UDOBean, IReasonCode
     {
+        private EventHandler ryb;
+        private EventHandler ryc;
 
         #region Local Variables
 

@@ -3,7 +3,7 @@ namespace CylaLia.ProcessForce.API.Documents.ReasonGroup
     using CylaLia.ProcessForce.API.Core;
     using System;
     using System.Collections.Generic;
-    [CylaLia.Core.DI.Attributes.RequireLicence(CylaLia.ProcessForce.API.RequiredLicenceType.Standard)]
+    [CylaLia.Core.DI.Attributes.RequireLicence(RequiredLicenceType.Standard)]
     internal class ReasonGroup : UDOBean, IReasonGroup
     {
         private string _code = string.Empty;

@@ -12,6 +12,7 @@ using SAPbouiCOM;
 using System.Collections.Generic;
 using System.Linq;
 using Form = SAPbouiCOM.Form;
+using ItemUtils = CylaLia.Core.DI.Tools.ItemUtils;
 
 namespace CylaLia.ProcessForce.API.Documents.Resource
 {

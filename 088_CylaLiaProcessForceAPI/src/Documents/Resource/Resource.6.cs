@@ -116,7 +116,7 @@ namespace CylaLia.ProcessForce.API.Documents.Resource
             // running data layer unless synchronization is disabled.
             if (!DisableSynchronization) {
 
-                if (DataLayer.GetLayerState(Token) != DataLayerState.Running) 
+                if (DataLayer.GetLayerState(Token) != DataLayerState.Connected) 
                 {
                     throw new Exception(Translation.GetTranslatedMessage("CT_PF_DataLayerIsNotInitializedForDynCostRsc"));
                 }
@@ -126,7 +126,7 @@ namespace CylaLia.ProcessForce.API.Documents.Resource
 
         private void CostingSynchronize()
         {   
-            if (DataLayer.GetLayerState(Token) != DataLayerState.Running) 
+            if (DataLayer.GetLayerState(Token) != DataLayerState.Connected) 
             {
                  throw new Exception(Translation.GetTranslatedMessage("CT_PF_DataLayerIsNotInitializedForDynCostRsc"));
             }

@@ -174,7 +174,7 @@ namespace CylaLia.ProcessForce.API.Documents.Resource
 
                 // Loads the property's master record by code on every change. Its remarks
                 // overwrite whatever was typed into U_Remarks.
-                var resourceProperty = Factory.UdoFactoryClass.CreateDocument(this.Token, ObjectTypes.ResourceProperty) as IResourceProperty;
+                var resourceProperty = Core.Factory.UdoFactoryClass.CreateDocument(this.Token, ObjectTypes.ResourceProperty) as IResourceProperty;
                 resourceProperty.GetByRscPrpCode(U_PrpCode);
                 U_Remarks = resourceProperty.U_RscPrpRemarks;
 

@@ -13,7 +13,7 @@ namespace CylaLia.ProcessForce.API.Documents.ResourceGroup
     /// This is a master-data record for one resource group. Every column property raises its own
     /// change event, and the add and update hooks enforce the field and usage rules.
     /// </summary>
-    [CylaLia.Core.Helpers.LogBehavior]
+    [PostSharp.Patterns.Diagnostics.Log]
     [RequireLicence (RequiredLicenceType.LowVolume )]
     class ResourceGroup : UDOBean, IResourceGroup
     {

@@ -7,6 +7,9 @@ namespace CylaLia.ProcessForce.API.Documents.ResourceProperty
 {
     internal partial class ResourceProperty : UDOBean, IResourceProperty
     {
+        private EventHandler canceledChanged;
+        private EventHandler docEntryChanged;
+        private EventHandler objectChanged;
         /// <summary>
         /// Handlers are stored in docEntryChanged.
         /// </summary>

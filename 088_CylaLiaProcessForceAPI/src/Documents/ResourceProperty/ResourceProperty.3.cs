@@ -2,14 +2,15 @@ using System;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Attributes;
-using Attributes = CylaLia.ProcessForce.API.Core.Attributes;
 
 using CylaLia.AppEngine.DataAnnotations;
 
 namespace CylaLia.ProcessForce.API.Documents.ResourceProperty
 {
-    [RequireLicence(RequiredLicenceType.Base)]
     internal partial class ResourceProperty : UDOBean, IResourceProperty {
+        private EventHandler deletedHandler;
+        private EventHandler transferedHandler;
+        private EventHandler userSignHandler;
         /// <summary>
         /// Handlers added here go into deletedHandler, which the LogInst setter invokes, so
         /// subscribers are told of LogInst changes.

@@ -9,6 +9,9 @@ namespace CylaLia.ProcessForce.API.Documents.ResourceProperty
 {
 	internal partial class ResourceProperty: UDOBean,IResourceProperty 
 	{
+		private EventHandler closingHandler;
+		private EventHandler createDateChangedHandler;
+		private EventHandler createTimeChangedHandler;
 		#region IResourceProperty Members
 		public event EventHandler CreateDateChanged
 		{

@@ -7,6 +7,9 @@ namespace CylaLia.ProcessForce.API.Documents.ResourceProperty
 {
     partial class ResourceProperty : UDOBean, IResourceProperty
     {
+        private EventHandler createdHandler;
+        private EventHandler creatingHandler;
+        private EventHandler openedHandler;
       
 
          

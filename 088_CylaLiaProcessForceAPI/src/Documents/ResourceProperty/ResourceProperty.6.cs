@@ -9,7 +9,12 @@ namespace CylaLia.ProcessForce.API.Documents.ResourceProperty
 {
     internal partial class ResourceProperty : UDOBean, IResourceProperty
     {
+        private EventHandler updatedHandler;
+        private EventHandler updatingHandler;
         #region Fields
+        int _docEntry;
+        int _logInst;
+        int _userSign;
         string _code = String.Empty;
         string _name = string.Empty;
         string _canceled = string.Empty;

@@ -11,19 +11,8 @@ using CylaLia.Core.DI.Attributes;
 
 namespace CylaLia.ProcessForce.API.Documents.ResourceProperty
 {
-    [RequireLicence(RequiredLicenceType.ProcessForce)]
-    internal class ResourceProperty : UDOBean, IResourceProperty
+    internal partial class ResourceProperty : UDOBean, IResourceProperty
     {
-        public string Code { get; set; }
-
-        public string Name { get; set; }
-
-        public string U_RscPrpCode { get; set; }
-
-        public string U_RscPrpName { get; set; }
-        
-        public IResourcePropertyWords Words { get; set; }
-
         public override bool CanDelete()
         {
             if (new BaseTechnologyQueries().IsResourcePropertyUsed(Token, U_RscPrpCode).RecordCount > 0)

@@ -136,8 +136,8 @@ namespace CylaLia.ProcessForce.API.Documents.ResourceProperty
         /// An empty or null word code yields an empty name without a lookup; otherwise the name is
         /// fetched on every read, so repeated reads repeat the lookup.
         /// </summary>
-        public string DS_WordName { get { return (string.IsNullOrEmpty(this.U_WordCode) ? string.Empty : ItemDetails.GetItemDetailWordName(Token, this.U_WordCode)); } }
-        public string DS_WordRemarks { get { return (string.IsNullOrEmpty(this.U_WordCode) ? string.Empty : ItemDetails.GetItemDetailWordRemarks(Token, this.U_WordCode)); } }
+        public string DS_WordName { get { return (string.IsNullOrEmpty(this.U_WordCode) ? string.Empty : Tools.ItemUtils.ItemDetails.GetItemDetailWordName(Token, this.U_WordCode)); } }
+        public string DS_WordRemarks { get { return (string.IsNullOrEmpty(this.U_WordCode) ? string.Empty : Tools.ItemUtils.ItemDetails.GetItemDetailWordRemarks(Token, this.U_WordCode)); } }
 
         /// <summary>
         /// A row counts as filled only when it has a word code; key fields alone do not make it

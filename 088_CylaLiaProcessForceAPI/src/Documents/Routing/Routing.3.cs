@@ -20,8 +20,6 @@ using CylaLia.ProcessForce.Scheduling.Task;
 #endregion
 namespace CylaLia.ProcessForce.API.Documents.Routing
 {
-    using IO = CylaLia.ProcessForce.API.Enumerators.ItemOrigin;
-    using Type = CylaLia.ProcessForce.API.Enumerators.RoutingOperationType;
 
 
     internal partial class Routing : UDOBean, IRouting, IManufacturingOrderTask

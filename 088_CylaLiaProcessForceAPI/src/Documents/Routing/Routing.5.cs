@@ -49,7 +49,7 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
             catch (Exception e)
             {
                 // Logs, then rethrows with throw; so the original stack trace is kept.
-                LoggingHelper.Warning(e);
+                CylaLia.Core.Exceptions.ExceptionHandler.RegisterMessage(e.ToString(), false);
                 throw;
             }
         }
@@ -67,7 +67,7 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
 
             Dictionary<string, string> resulDict = new Dictionary<string, string>();
 
-            using (var rs = Query.TechnologyQueries.GetRoutingOperationNames(Token, operationCodes))
+            using (var rs = Queries.Query.TechnologyQueries.GetRoutingOperationNames(Token, operationCodes))
             {
                 var fields = rs.Fields;
                 var F1 = fields.Item(0);
@@ -181,7 +181,7 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
             }
             catch (Exception e)
             {
-                LoggingHelper.Warning(e);
+                CylaLia.Core.Exceptions.ExceptionHandler.RegisterMessage(e.ToString(), false);
                 throw;
             }
         }

@@ -6,7 +6,6 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
     using CylaLia.Core.DI.Attributes;
     using CylaLia.ProcessForce.API.Core;
 
-    [RequireLicence(RequiredLicenceType.Manufacturing)]
     internal partial class Routing : UDOBean, IRouting
     {
         private  void SaveOperationPropertiesToDataSource(SBO.DataTable fromDataTable, SBO.DBDataSource toDbDataSource)

@@ -13,7 +13,7 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
     /// <summary>
     /// Child rows of a routing that link a routing line to its preceding operation line.
     /// </summary>
-    internal class RoutingOperationRelations : ChildBeans, IRoutingOperationRelations
+    internal class RoutingOperationRelations : ChildBeans, IRoutingOperationRelations, IRoutingOperationRelationsHelper
     {
         public string Code
         {

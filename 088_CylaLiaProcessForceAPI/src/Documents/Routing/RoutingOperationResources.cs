@@ -39,7 +39,7 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
         set { FieldDictionary["U_RscCode"].Value = value; }
     }
 
-    [EnumType(new int[]{1,2,3,4}, new string[]{"M", "L", "T", "S"}, EnumValueType.Key)] public ResourceType U_RscType
+    [EnumType(new int[]{1,2,3,4}, new string[]{"M", "L", "T", "S"}, 1)] public ResourceType U_RscType
     {
         get { return FieldDictionary["U_RscType"].Value; }
         set { FieldDictionary["U_RscType"].Value = value; }
@@ -75,31 +75,31 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
         set { FieldDictionary["U_StockTime"].Value = value; }
     }
 
-    [EnumType(new int[]{1,2,3,4,5,6,7,8,9}, new string[]{"FS", "FM", "FH", "SPP", "MPP", "HPP", "PPS", "PPM", "PPH"}, EnumValueType.Value)] public RateType U_QueueRate
+    [EnumType(new int[]{1,2,3,4,5,6,7,8,9}, new string[]{"FS", "FM", "FH", "SPP", "MPP", "HPP", "PPS", "PPM", "PPH"}, 2)] public RateType U_QueueRate
     {
         get { return FieldDictionary["U_QueueRate"].Value; }
         set { FieldDictionary["U_QueueRate"].Value = value; }
     }
 
-    [EnumType(new int[]{1,2,3,4,5,6,7,8,9}, new string[]{"FS", "FM", "FH", "SPP", "MPP", "HPP", "PPS", "PPM", "PPH"}, EnumValueType.Value)] public RateType U_SetupRate
+    [EnumType(new int[]{1,2,3,4,5,6,7,8,9}, new string[]{"FS", "FM", "FH", "SPP", "MPP", "HPP", "PPS", "PPM", "PPH"}, 2)] public RateType U_SetupRate
     {
         get { return FieldDictionary["U_SetupRate"].Value; }
         set { FieldDictionary["U_SetupRate"].Value = value; }
     }
 
-    [EnumType(new int[]{1,2,3,4,5,6,7,8,9}, new string[]{"FS", "FM", "FH", "SPP", "MPP", "HPP", "PPS", "PPM", "PPH"}, EnumValueType.Value)] public RateType U_RunRate
+    [EnumType(new int[]{1,2,3,4,5,6,7,8,9}, new string[]{"FS", "FM", "FH", "SPP", "MPP", "HPP", "PPS", "PPM", "PPH"}, 2)] public RateType U_RunRate
     {
         get { return FieldDictionary["U_RunRate"].Value; }
         set { FieldDictionary["U_RunRate"].Value = value; }
     }
 
-    [EnumType(new int[]{1,2,3,4,5,6,7,8,9}, new string[]{"FS", "FM", "FH", "SPP", "MPP", "HPP", "PPS", "PPM", "PPH"}, EnumValueType.Value)] public RateType U_StockRate
+    [EnumType(new int[]{1,2,3,4,5,6,7,8,9}, new string[]{"FS", "FM", "FH", "SPP", "MPP", "HPP", "PPS", "PPM", "PPH"}, 2)] public RateType U_StockRate
     {
         get { return FieldDictionary["U_StockRate"].Value; }
         set { FieldDictionary["U_StockRate"].Value = value; }
     }
 
-    [EnumType(new int[]{1,2}, new string[]{"Y", "N"}, EnumValueType.Value)] public YesNoType U_HasCycles
+    [EnumType(new int[]{1,2}, new string[]{"Y", "N"}, 2)] public YesNoType U_HasCycles
     {
         get { return FieldDictionary["U_HasCycles"].Value; }
         set { FieldDictionary["U_HasCycles"].Value = value; }
@@ -110,7 +110,7 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
         set { FieldDictionary["U_CycleCap"].Value = value; }
     }
 
-    [EnumType(new int[]{1,2}, new string[]{"M", "B"}, EnumValueType.Key)] public IssueType U_IssueType
+    [EnumType(new int[]{1,2}, new string[]{"M", "B"}, 1)] public IssueType U_IssueType
     {
         get { return FieldDictionary["U_IssueType"].Value; }
         set { FieldDictionary["U_IssueType"].Value = value; }
@@ -197,7 +197,7 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
             // Values written by the routing itself skip validation.
             if (((Routing)BaseUdo).ChangingFromUdo)
                 return;
-            string newMachineCode = evetargs.NewValue;
+            string newMachineCode = evetargs.NewValue as string;
 
 
             // Clearing the machine code is allowed on any resource type. Only a non-empty value is
@@ -224,7 +224,7 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
                 return;
             // During the changing event U_RscCode still holds the value being replaced.
             string oldRscCode = U_RscCode;
-            string newRscCode = evetargs.NewValue;
+            string newRscCode = evetargs.NewValue as string;
 
             IRouting routing = (IRouting)BaseUdo;
 

@@ -22,7 +22,7 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
     /// successors are worked out from the routing's relation rows, overlay links and operation
     /// sequence numbers.
     /// </summary>
-    internal class RoutingOperations : ChildBeans, IRoutingOperations
+    internal class RoutingOperations : ChildBeans, IRoutingOperations, IOperationTask
     {
         public CylaLia.ProcessForce.Scheduling.Task.TaskState TaskState { get; set; }
 
@@ -227,7 +227,7 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
 
         /// <summary>
         /// Maps the stored relation type to the scheduler's type. StartingOperation and unset
-        /// values both map to None.
+        /// values both map to Standard.
         /// </summary>
         public RelationType RelationType
         {
@@ -240,10 +240,10 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
                     case OperationRelationType.LastFinish:
                         return RelationType.LastFinish;
                     case OperationRelationType.Overloading:
-                        return RelationType.Overloading;
+                        return RelationType.Overload;
                 }
 
-                return RelationType.None;
+                return RelationType.Standard;
             }
         }
 

@@ -39,7 +39,7 @@ namespace CylaLia.ProcessForce.API.Documents.SerialTemplate
             if (!command.StartsWith("exec", StringComparison.InvariantCultureIgnoreCase) && !command.StartsWith("execute", StringComparison.InvariantCultureIgnoreCase) && !command.StartsWith("call", StringComparison.InvariantCultureIgnoreCase))
             {
                 command = "Select " + command;
-                if (ConnectionHolder.DbType == DatabaseType.HANA)
+                if (ConnectionHolder.DbType == DatabaseType.Hana)
                     command += " FROM DUMMY";
             }
             try
@@ -89,7 +89,7 @@ namespace CylaLia.ProcessForce.API.Documents.SerialTemplate
             if (!command.StartsWith("exec", StringComparison.InvariantCultureIgnoreCase) && !command.StartsWith("execute", StringComparison.InvariantCultureIgnoreCase) && !command.StartsWith("call", StringComparison.InvariantCultureIgnoreCase))
             {
                 command = "Select " + command;
-                if (ConnectionHolder.DbType == DatabaseType.HANA)
+                if (ConnectionHolder.DbType == DatabaseType.Hana)
                     command += " FROM DUMMY";
             }
             try

@@ -2,7 +2,6 @@ using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Core;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.ProcessForce.API.Exceptions;
-using OITM = CylaLia.Core.UDO.EntityFramework.ClrMapping.SAP.OITM;
 using System;
 using System.Linq;
 

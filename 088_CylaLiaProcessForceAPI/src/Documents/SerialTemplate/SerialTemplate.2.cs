@@ -4,6 +4,9 @@ namespace CylaLia.ProcessForce.API.Documents.SerialTemplate
 {
     internal partial class SerialTemplate : UDOBean, ISerialTemplate
     {
+        private System.EventHandler canceledChangedHandler;
+        private System.EventHandler changeHandler1;
+        private System.EventHandler changeHandler3;
         /// <summary>
         /// Subscribers are kept in a private delegate field.
         /// </summary>

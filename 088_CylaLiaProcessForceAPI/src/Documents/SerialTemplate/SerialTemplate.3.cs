@@ -4,6 +4,9 @@ namespace CylaLia.ProcessForce.API.Documents.SerialTemplate
 {
     internal partial class SerialTemplate : UDOBean, ISerialTemplate
     {
+        private System.EventHandler changeHandler4;
+        private System.EventHandler changeHandler5;
+        private System.EventHandler changeHandler6;
         /// <summary>
         /// Setting LogInst to the value it already holds does nothing and raises no event.
         /// LogInstChanged fires only after the field holds the new value, and only while

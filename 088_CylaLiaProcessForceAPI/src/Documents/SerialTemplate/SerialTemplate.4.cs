@@ -6,6 +6,9 @@ namespace CylaLia.ProcessForce.API.Documents.SerialTemplate
 {
     internal partial class SerialTemplate : UDOBean, ISerialTemplate
     {
+        private EventHandler changeHandler7;
+        private EventHandler changeHandler8;
+        private EventHandler changeHandler9;
         #region UDO Properties
 
         #region CreateDate

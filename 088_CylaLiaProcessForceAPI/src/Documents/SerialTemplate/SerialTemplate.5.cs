@@ -5,6 +5,9 @@ namespace CylaLia.ProcessForce.API.Documents.SerialTemplate
 {
     internal partial class SerialTemplate : UDOBean, ISerialTemplate
     {
+		private System.EventHandler changeHandler10;
+		private System.EventHandler changeHandler11;
+		private System.EventHandler changeHandler12;
 		public event System.EventHandler UpdateTimeChanged
 		{
 			add

@@ -14,6 +14,9 @@ namespace CylaLia.ProcessForce.API.Documents.SerialTemplate
 {
     internal partial class SerialTemplate : UDOBean, ISerialTemplate
     {
+        private EventHandler changeHandler13;
+        private EventHandler changeHandler14;
+        private EventHandler changeHandler15;
         #region Dist_DtFr
 
         public event EventHandler U_DistDtFrChanged

@@ -4,6 +4,9 @@ namespace CylaLia.ProcessForce.API.Documents.SerialTemplate
 {
     internal partial class SerialTemplate : UDOBean, ISerialTemplate
     {
+        private EventHandler changeHandler16;
+        private EventHandler changeHandler17;
+        private EventHandler changeHandler18;
         /// <summary>
         /// Subscriptions are kept in changeHandler16, which the setter checks.
         /// </summary>

@@ -8,6 +8,9 @@ namespace CylaLia.ProcessForce.API.Documents.SerialTemplate
 {
     partial class SerialTemplate : UDOBean, ISerialTemplate
     {
+        private EventHandler changeHandler19;
+        private EventHandler changeHandler20;
+        private EventHandler changeHandler21;
         public event EventHandler U_LotCntrChanged
         {
             add { changeHandler19 += value; }
@@ -67,9 +70,9 @@ namespace CylaLia.ProcessForce.API.Documents.SerialTemplate
             }
         }
         /// <summary>
-        /// Pairs each YesNoType value with the text Y or N, and also names N.
+        /// Pairs each YesNoType value with the text Y or N; No is the default.
         /// </summary>
-        [EnumType(new int[] { (int)YesNoType.Y, (int)YesNoType.N }, new string[] { "Y", "N" }, (int)YesNoType.N)]
+        [EnumType(new int[] { (int)YesNoType.Yes, (int)YesNoType.No }, new string[] { "Y", "N" }, (int)YesNoType.No)]
         public YesNoType U_UseProcedure
         {
             get { return _U_UseProcedure; }

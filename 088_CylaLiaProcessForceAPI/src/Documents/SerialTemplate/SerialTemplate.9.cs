@@ -46,8 +46,8 @@ namespace CylaLia.ProcessForce.API.Documents.SerialTemplate
             }
         }
 
-        protected bool ValidateSerialNumber => SerialUniqueBy == CylaLia.Core.DI.Tools.SerialUniqueBy.Serial;
-        protected bool ValidateMnfSerial => SerialUniqueBy == CylaLia.Core.DI.Tools.SerialUniqueBy.ManufacturerSerial;
+        protected bool ValidateSerialNumber => SerialUniqueBy == CylaLia.Core.DI.Tools.SerialUniqueBy.SerialNumber;
+        protected bool ValidateMnfSerial => SerialUniqueBy == CylaLia.Core.DI.Tools.SerialUniqueBy.MnfSerial;
         protected bool ValidateLotNumber => SerialUniqueBy == CylaLia.Core.DI.Tools.SerialUniqueBy.LotNumber;
 
         #region private fields
@@ -122,7 +122,7 @@ namespace CylaLia.ProcessForce.API.Documents.SerialTemplate
             if (!value.StartsWith("exec", StringComparison.InvariantCultureIgnoreCase) && !value.StartsWith("execute", StringComparison.InvariantCultureIgnoreCase) && !value.StartsWith("call", StringComparison.InvariantCultureIgnoreCase))
             {
                 value = "Select " + value;
-                if (ConnectionHolder.DbType == DatabaseType.HANADB)
+                if (ConnectionHolder.DbType == DatabaseType.Hana)
                     value += " FROM DUMMY";
             }
             try
@@ -146,14 +146,14 @@ namespace CylaLia.ProcessForce.API.Documents.SerialTemplate
         {
             if (CanUseProcedure)
             {
-                var preparedSqlBuilder = new StringBuilder(ConnectionHolder.DbType == DatabaseType.HANADB ? "call \"" : "exec \"");
+                var preparedSqlBuilder = new StringBuilder(ConnectionHolder.DbType == DatabaseType.Hana ? "call \"" : "exec \"");
                 preparedSqlBuilder.Append(this.U_ProcedureName.ToUpper().Replace("\"", "\"\""));
                 preparedSqlBuilder.Append("\" ");
-                if (ConnectionHolder.DbType == DatabaseType.HANADB)
+                if (ConnectionHolder.DbType == DatabaseType.Hana)
                     preparedSqlBuilder.Append("(");
 
                 preparedSqlBuilder.Append("@NumberOfSerials, @Counter, @Date, @Classification, @ItemCode, @MORNumber, @PickNumber");
-                if (ConnectionHolder.DbType == DatabaseType.HANADB)
+                if (ConnectionHolder.DbType == DatabaseType.Hana)
                     preparedSqlBuilder.Append(")");
                 var query = new QueryManager();
                 query.CommandText = preparedSqlBuilder.ToString();

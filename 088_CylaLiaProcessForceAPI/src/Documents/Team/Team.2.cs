@@ -6,6 +6,9 @@ namespace CylaLia.ProcessForce.API.Documents.Team
 {
     internal partial class Team : UDOBean, ITeam
     {
+        private EventHandler canceledChangedHandler;
+        private EventHandler docEntryChangedHandler;
+        private EventHandler objectChangedHandler;
         #region Properties
 
         public event EventHandler DocEntryChanged

@@ -7,6 +7,9 @@ namespace CylaLia.ProcessForce.API.Documents.Team
 {
     internal partial class Team : UDOBean, ITeam
     {
+        private EventHandler logInstHandler;
+        private EventHandler transferedHandler;
+        private EventHandler userSignHandler;
         /// <summary>
         /// Explicit add/remove forward to a private delegate field, which the setter null-checks
         /// before invoking so an event with no subscribers costs nothing.

@@ -8,6 +8,9 @@ namespace CylaLia.ProcessForce.API.Documents.Team
 {
     internal partial class Team : UDOBean, ITeam
     {
+		private EventHandler createDateChangedHandler;
+		private EventHandler createTimeChangedHandler;
+		private EventHandler updateDateChangedHandler;
 		/// <summary>
 		/// Explicit add and remove only route subscriptions to the backing delegate that the setter
 		/// checks for null before raising.

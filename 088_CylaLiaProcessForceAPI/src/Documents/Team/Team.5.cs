@@ -6,6 +6,9 @@ namespace CylaLia.ProcessForce.API.Documents.Team
 {
     internal partial class Team :UDOBean, ITeam // Class name must be the same as UDO Object code
     {
+        private EventHandler dataSourceChangedHandler;
+        private EventHandler uTeamCodeChangedHandler;
+        private EventHandler updateTimeChangedHandler;
         [TimeType]
         public DateTime UpdateTime
         {

@@ -5,6 +5,9 @@ namespace CylaLia.ProcessForce.API.Documents.Team
 {
     partial class Team : CylaLia.ProcessForce.API.Core.UDOBean, ITeam
     {
+        private EventHandler chargehandIdChangedHandler;
+        private EventHandler dateChangedHandler;
+        private EventHandler nameChangedHandler2;
         /// <summary>
         /// Handlers go to nameChangedHandler2, which the U_TeamName setter invokes.
         /// </summary>

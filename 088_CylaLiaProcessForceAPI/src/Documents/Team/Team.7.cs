@@ -8,6 +8,8 @@ namespace CylaLia.ProcessForce.API.Documents.Team
 {
     internal partial class Team : UDOBean, ITeam
     {
+        private EventHandler remarksChangedHandler;
+        private EventHandler shfCodeChangedHandler;
         private string _code = string.Empty;
         private string _name = string.Empty;
         private string _canceled = string.Empty;

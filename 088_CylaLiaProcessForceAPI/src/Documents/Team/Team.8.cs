@@ -3,14 +3,8 @@ using CylaLia.ProcessForce.API.Core;
 
 namespace CylaLia.ProcessForce.API.Documents.Team
 {
-    [RequireLicence(RequiredLicenceType.ProcessForceCorePlant)]
-    internal class Team : UDOBean, ITeam
+    internal partial class Team : UDOBean, ITeam
     {
-        public string U_TeamCode { get; set; }
-        public int U_TeamChargehandId { get; set; }
-
-        public ITeamMembers Members { get; set; }
-
         protected override bool BeforeUpdate()
         {
             // Both checks throw before any member line is touched, so a failed check leaves the

@@ -7,6 +7,7 @@ using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Enumerators;
 using System;
 using System.Linq;
+using CylaLia.ProcessForce.API.Resources.Technology;
 
 namespace CylaLia.ProcessForce.API.Documents.TimeTempRegEntry
 {

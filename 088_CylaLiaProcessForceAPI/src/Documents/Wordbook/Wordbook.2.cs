@@ -5,6 +5,9 @@ namespace CylaLia.ProcessForce.API.Documents.Wordbook
 {
     internal partial class Wordbook : UDOBean, IWordbook
     {
+        private EventHandler canceledChangedHandler;
+        private EventHandler docEntryChangedHandler;
+        private EventHandler nameChangedHandler;
         public event EventHandler NameChanged
         {
             add { nameChangedHandler += value; }

@@ -5,6 +5,9 @@ namespace CylaLia.ProcessForce.API.Documents.Wordbook
 {
     internal partial class Wordbook : UDOBean, IWordbook
     {
+        private EventHandler logInstChangedHandler;
+        private EventHandler objectChangedHandler;
+        private EventHandler userSignChangedHandler;
         /// <summary>
         /// The accessors only combine and remove delegates; the field stays null until the first
         /// handler is added.

@@ -6,6 +6,9 @@ namespace CylaLia.ProcessForce.API.Documents.Wordbook
 {
     internal partial class Wordbook : UDOBean, IWordbook
     {
+        private EventHandler createDateChangedHandler;
+        private EventHandler createTimeChangedHandler;
+        private EventHandler transferedChangedHandler;
         public event EventHandler TransferedChanged
         {
             add { transferedChangedHandler += value; }

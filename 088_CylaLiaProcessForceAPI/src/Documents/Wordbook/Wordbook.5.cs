@@ -7,6 +7,9 @@ namespace CylaLia.ProcessForce.API.Documents.Wordbook
 {
     internal partial class Wordbook : UDOBean, IWordbook
     {
+        private EventHandler dataSourceHandlers;
+        private EventHandler updateDateHandlers;
+        private EventHandler updateTimeHandlers;
         /// <summary>
         /// Add and remove go straight to the backing delegate, so subscribing the same handler
         /// twice makes it run twice per change, and removing an unsubscribed handler does nothing.

@@ -6,6 +6,9 @@ namespace CylaLia.ProcessForce.API.Documents.Wordbook
 
     internal partial class Wordbook : UDOBean, IWordbook, IUDOBean, IDisposable
     {
+        private EventHandler DataSourceChangedHandler;
+        private EventHandler ItemPropChangedHandler;
+        private EventHandler TestPropChangedHandler;
         /// <summary>
         /// Subscribers are stored in DataSourceChangedHandler, so they are called whenever that
         /// delegate is invoked, not only on code changes.

@@ -4,6 +4,9 @@ namespace CylaLia.ProcessForce.API.Documents.Wordbook
 {
     internal partial class Wordbook : UDOBean, IWordbook
     {
+        private EventHandler OperIoPropChangedHandler;
+        private EventHandler OperPropChangedHandler;
+        private EventHandler RscPropChangedHandler;
         /// <summary>
         /// Subscribers are stored in RscPropChangedHandler, the delegate that the U_ItemProp setter
         /// invokes.

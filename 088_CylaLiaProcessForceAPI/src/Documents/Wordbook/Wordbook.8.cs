@@ -5,6 +5,8 @@ namespace CylaLia.ProcessForce.API.Documents.Wordbook
 {
     partial class Wordbook : UDOBean, IWordbook
     {
+        private EventHandler RemarksChangedHandler;
+        private EventHandler WordNameChangedHandler;
         /// <summary>
         /// Handlers live in RemarksChangedHandler, which the U_OperProp setter raises.
         /// </summary>

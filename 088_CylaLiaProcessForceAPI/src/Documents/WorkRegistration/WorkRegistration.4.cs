@@ -4,7 +4,6 @@ using CylaLia.ProcessForce.API.Core;
 
 namespace CylaLia.ProcessForce.API.Documents.WorkRegistration
 {
-    using DAC = ProcessForceDAC;
 
     internal partial class WorkRegistration : UDOBean, IWorkRegistration
     {

@@ -9,7 +9,6 @@ using CylaLia.Core.DI.Attributes;
 using NLog;
 using System.Collections.Concurrent;
 using SAPbobsCOM;
-using IDocument = CylaLia.ProcessForce.API.Documents.WorkRegistration.Transactions.IDocument;
 
 namespace CylaLia.ProcessForce.API.Documents.WorkRegistration
 {

@@ -51,7 +51,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
         public HeaderEntry(string token)
         {
-            DateTime date = Core.Connection.ConnectionHolder.GetCompanyDateTime(token);
+            DateTime date = CylaLia.Core.Connection.ConnectionHolder.GetCompanyDateTime(token);
             // Time is stored as an hhmm number: 14:05 becomes 1405, and the largest, 2359, fits in
             // Int16.
             Int16 time = Convert.ToInt16(date.Hour * 100 + date.Minute);

@@ -28,6 +28,16 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
         /// </summary>
         public DataSet DatabaseDataSet { get; private set; }
 
+        /// <summary>
+        /// Positions of the tables in DatabaseDataSet (see PrepareDataSet): the live header at 0 and
+        /// its archive copy seven places later.
+        /// </summary>
+        public enum TableEnum
+        {
+            THeader = 0,
+            LogTHeader = 7
+        }
+
 
 
         /// <summary>
@@ -235,7 +245,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             // U_OptCostBatchSize is the header's only column whose type depends on the database,
             // and CreateHeaderRow converts it for the Decimal case.
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
                 HeaderDataTable.Columns.Add("U_OptCostBatchSize", typeof(Double));
 
@@ -289,7 +299,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             ArchiveHeaderDataTable.Columns.Add("U_Sorting", typeof(String));
 
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
                 ArchiveHeaderDataTable.Columns.Add("U_OptCostBatchSize", typeof(Double));
 
@@ -333,7 +343,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
             // ordinals do not depend on the database type; only the storage type changes. A new
             // numeric column must go into both branches here, into both branches of the archive
             // block, and into both branches of CreateCostingDetailsRow.
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
             {
 
@@ -422,7 +432,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             ArchiveCostingDetailsDataTable.Columns.Add("U_PriceList", typeof(String));
 
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
             {
 
@@ -522,7 +532,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             CoproductsDataTable.Columns.Add("U_PriceList", typeof(String));
 
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
             {
 
@@ -615,7 +625,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             ArchiveCoproductsDataTable.Columns.Add("U_PriceList", typeof(String));
 
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
             {
 
@@ -715,7 +725,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             ScrapsDataTable.Columns.Add("U_PriceList", typeof(String));
 
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
             {
 
@@ -808,7 +818,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             ArchiveScrapsDataTable.Columns.Add("U_PriceList", typeof(String));
 
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
             {
 
@@ -1036,7 +1046,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             OverheadCostsDataTable.Columns.Add("U_OverheadSubtype", typeof(String));
 
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
                 OverheadCostsDataTable.Columns.Add("U_Value", typeof(Double));
 
@@ -1069,7 +1079,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             ArchiveOverheadCostsDataTable.Columns.Add("U_OverheadSubtype", typeof(String));
 
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
                 ArchiveOverheadCostsDataTable.Columns.Add("U_Value", typeof(Double));
 
@@ -1143,7 +1153,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             // U_QuantityEx and U_RscTimeQty are the only numeric columns outside the cost block.
             // U_RscTime, U_RscTimeInSec and U_RscTimeRate stay String for every database type.
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
                 CostedBomLinesDataTable.Columns.Add("U_QuantityEx", typeof(Double));
 
@@ -1157,7 +1167,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             CostedBomLinesDataTable.Columns.Add("U_RscTimeInSec", typeof(String));
 
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
                 CostedBomLinesDataTable.Columns.Add("U_RscTimeQty", typeof(Double));
 
@@ -1174,7 +1184,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
             // Twenty cost columns: four prefixes (ATL, LL, CA, TC) times five parts (Material,
             // Resources, FixOH, VarOH, Total). They repeat the ITC5 names with an Ex suffix, but
             // here they are numeric, whereas ITC5 stores its columns as String.
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
             {
 
@@ -1319,7 +1329,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             ArchiveCostedBomLinesDataTable.Columns.Add("U_WhsCode", typeof(String));
 
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
                 ArchiveCostedBomLinesDataTable.Columns.Add("U_QuantityEx", typeof(Double));
 
@@ -1333,7 +1343,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             ArchiveCostedBomLinesDataTable.Columns.Add("U_RscTimeInSec", typeof(String));
 
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
                 ArchiveCostedBomLinesDataTable.Columns.Add("U_RscTimeQty", typeof(Double));
 
@@ -1347,7 +1357,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             ArchiveCostedBomLinesDataTable.Columns.Add("U_CostingPriceListId", typeof(String));
 
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
             {
 
@@ -1519,7 +1529,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
             // keeps at most 15 significant digits, so 0.30000000000000004 becomes 0.3m. A null
             // value becomes 0 here rather than DBNull. NaN, infinity or a magnitude above about
             // 7.9e28 throws OverflowException.
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
                 row.SetField("U_OptCostBatchSize", entry.U_OptCostBatchSize);
 
@@ -1587,7 +1597,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             // This branch tests the same field that PrepareCostingDetailsData tested, so each
             // value meets the column type built for it.
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
             {
 
@@ -1719,7 +1729,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             row.SetField("U_PriceList", entry.U_PriceList);
 
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
             {
 
@@ -1847,7 +1857,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             row.SetField("U_PriceList", entry.U_PriceList);
 
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
             {
 
@@ -2065,7 +2075,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             // The single numeric column follows the same Double or Decimal rule as the header
             // batch size.
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
                 row.SetField("U_Value", entry.U_Value);
 
@@ -2159,7 +2169,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             // Each numeric column is branched on its own, so a new numeric column needs its own
             // branch here as well as in PrepareCostedBomLinesData.
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
                 row.SetField("U_QuantityEx", entry.U_QuantityEx);
 
@@ -2175,7 +2185,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             // Uses the same Double or Decimal rule and the same invariant-culture conversion as
             // U_QuantityEx above.
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
                 row.SetField("U_RscTimeQty", entry.U_RscTimeQty);
 
@@ -2192,7 +2202,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
             // The MsSql branch hands the twenty values to Double columns as they are. The other
             // branch converts each one with the invariant culture, as in CreateHeaderRow, so a
             // null becomes 0 and an out-of-range value throws before the row is added.
-            if (DatabaseConnectionType == DatabaseType.MsSql)
+            if (DatabaseConnectionType == DatabaseType.SQL)
 
             {
 

@@ -130,7 +130,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
             CostsDataTable.Columns.Add("U_LineNum", typeof(int));
             CostsDataTable.Columns.Add("U_CostType", typeof(string));
 
-            if (DatabaseConnectionType == DatabaseType.dt_HANADB) {
+            if (DatabaseConnectionType == DatabaseType.Hana) {
                 CostsDataTable.Columns.Add("U_HourRate", typeof(double));
                 CostsDataTable.Columns.Add("U_FixOH", typeof(double));
                 CostsDataTable.Columns.Add("U_FixOHPrct", typeof(double));
@@ -170,7 +170,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
             ArchiveCostsDataTable.Columns.Add("U_LineNum", typeof(int));
             ArchiveCostsDataTable.Columns.Add("U_CostType", typeof(string));
 
-            if (DatabaseConnectionType == DatabaseType.dt_HANADB) {
+            if (DatabaseConnectionType == DatabaseType.Hana) {
                 ArchiveCostsDataTable.Columns.Add("U_HourRate", typeof(double));
                 ArchiveCostsDataTable.Columns.Add("U_FixOH", typeof(double));
                 ArchiveCostsDataTable.Columns.Add("U_FixOHPrct", typeof(double));
@@ -218,7 +218,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
             OverheadCostsDataTable.Columns.Add("U_OverheadTypeName", typeof(string));
             OverheadCostsDataTable.Columns.Add("U_OverheadType", typeof(string));
             OverheadCostsDataTable.Columns.Add("U_OverheadSubtype", typeof(string));
-            if (DatabaseConnectionType == DatabaseType.dt_HANADB) {
+            if (DatabaseConnectionType == DatabaseType.Hana) {
                 OverheadCostsDataTable.Columns.Add("U_Value", typeof(double));
             } else {
                 OverheadCostsDataTable.Columns.Add("U_Value", typeof(decimal));
@@ -238,7 +238,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
             ArchiveOverheadCostsDataTable.Columns.Add("U_OverheadTypeName", typeof(string));
             ArchiveOverheadCostsDataTable.Columns.Add("U_OverheadType", typeof(string));
             ArchiveOverheadCostsDataTable.Columns.Add("U_OverheadSubtype", typeof(string));
-            if (DatabaseConnectionType == DatabaseType.dt_HANADB) {
+            if (DatabaseConnectionType == DatabaseType.Hana) {
                 ArchiveOverheadCostsDataTable.Columns.Add("U_Value", typeof(double));
             } else {
                 ArchiveOverheadCostsDataTable.Columns.Add("U_Value", typeof(decimal));
@@ -301,7 +301,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             // This test must match the one in PrepareCostsData. The HANA branch passes the entry
             // values unchanged, so they must already fit the double columns.
-            if (DatabaseConnectionType == DatabaseType.dt_HANADB) {
+            if (DatabaseConnectionType == DatabaseType.Hana) {
                 newrow.SetField("U_HourRate", entry.U_HourRate);
                 newrow.SetField("U_FixOH", entry.U_FixOH);
                 newrow.SetField("U_FixOHPrct", entry.U_FixOHPrct);
@@ -367,7 +367,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
 
             // This uses the same HANA test as PrepareOverheadCostsData, which typed U_Value as
             // double there and decimal otherwise.
-            if (DatabaseConnectionType == DatabaseType.dt_HANADB) {
+            if (DatabaseConnectionType == DatabaseType.Hana) {
                 newrow.SetField("U_Value", entry.U_Value);
             } else {
                 newrow.SetField("U_Value", Convert.ToDecimal(entry.U_Value, CultureInfo.InvariantCulture));

@@ -39,7 +39,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
         {
             CTRecordset result;
             bool toReturn;
-            if (ConnectionHolder.DbType == DatabaseType.dtSQLServer)
+            if (ConnectionHolder.DbType == DatabaseType.SQL)
             {
                 result = new QueryManager()
                 {
@@ -114,7 +114,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
             {
                 CTRecordset result = new QueryManager()
                 {
-                    CommandText = ConnectionHolder.DbType == DatabaseType.dtSQLServer ? TransactionCheckerQueries.EraseStatusSqlServer : TransactionCheckerQueries.EraseStatusHana
+                    CommandText = ConnectionHolder.DbType == DatabaseType.SQL ? TransactionCheckerQueries.EraseStatusSqlServer : TransactionCheckerQueries.EraseStatusHana
                 }.Execute(Token);
                 // Nothing is read from the update; the recordset is only disposed.
                 using (result) ;
@@ -158,7 +158,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
                 CTRecordset result = new QueryManager()
                 {
                     CommandText = string.Format(
-                        ConnectionHolder.DbType == DatabaseType.dtSQLServer ? TransactionCheckerQueries.UpdateStatusSqlServer : TransactionCheckerQueries.UpdateStatusHana,
+                        ConnectionHolder.DbType == DatabaseType.SQL ? TransactionCheckerQueries.UpdateStatusSqlServer : TransactionCheckerQueries.UpdateStatusHana,
                         GetStatusField(type),
                         EscapeSqlLiteral(connectionId),
                         EscapeSqlLiteral(hostName))
@@ -177,7 +177,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
         {
             // HANA needs no session id, because its connection id and host name queries take no
             // argument. The empty string is never used there.
-            if (ConnectionHolder.DbType == DatabaseType.dtHana) return "";
+            if (ConnectionHolder.DbType == DatabaseType.Hana) return "";
             CTRecordset result = new QueryManager()
             {
                 CommandText = TransactionCheckerQueries.GetSessionIdSqlServer
@@ -193,7 +193,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
         {
             CTRecordset result = new QueryManager()
             {
-                CommandText = ConnectionHolder.DbType == DatabaseType.dtSQLServer ? string.Format(TransactionCheckerQueries.GetConnectionIdSqlServer, EscapeSqlLiteral(sessionId)) : TransactionCheckerQueries.GetConnectionIdHana
+                CommandText = ConnectionHolder.DbType == DatabaseType.SQL ? string.Format(TransactionCheckerQueries.GetConnectionIdSqlServer, EscapeSqlLiteral(sessionId)) : TransactionCheckerQueries.GetConnectionIdHana
             }.Execute(Token);
             using (result)
             {
@@ -206,7 +206,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Common
         {
             CTRecordset result = new QueryManager()
             {
-                CommandText = ConnectionHolder.DbType == DatabaseType.dtSQLServer ? string.Format(TransactionCheckerQueries.GetHostNameSqlServer, EscapeSqlLiteral(sessionId)) : TransactionCheckerQueries.GetHostNameHana
+                CommandText = ConnectionHolder.DbType == DatabaseType.SQL ? string.Format(TransactionCheckerQueries.GetHostNameSqlServer, EscapeSqlLiteral(sessionId)) : TransactionCheckerQueries.GetHostNameHana
             }.Execute(Token);
             using (result)
             {

@@ -314,7 +314,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Restoration
                 // must be doubled.
                 Command.CommandText = string.Format(
                     RestoreSqlQueries.GetRestoreCoproductsData,
-                    ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.MSSQL ? "N" : "n");
+                    ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.SQL ? "N" : "n");
 
                 using (var DataReader = Command.ExecuteReader())
                 {
@@ -549,7 +549,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Restoration
                 // Literal braces in the query text must be doubled.
                 Command.CommandText = string.Format(
                     RestoreSqlQueries.GetRestoreScrapData,
-                    ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.MSSQL ? "N" : "n");
+                    ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.SQL ? "N" : "n");
 
                 using (var DataReader = Command.ExecuteReader())
                 {

@@ -166,7 +166,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Restoration
             string innerCommand = GetHeaderDeleteSqlStatement();
             if (!string.IsNullOrEmpty(innerCommand))
             {
-                if (ConnectionHolder.DbType == DatabaseType.dt_SQL)
+                if (ConnectionHolder.DbType == DatabaseType.SQL)
                 {
                     using (DbCommand InputCommand = DataLayerConnection.CreateCommand())
                     {
@@ -195,7 +195,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Restoration
         private string GetHeaderDeleteSqlStatement()
         {
             StringBuilder statement = new StringBuilder();
-            string query = DatabaseConnectionType == DatabaseType.dt_SQL ? RestoreSqlQueries.DeleteResourceCostingHeaderRow : RestoreSqlQueries.DeleteResourceCostingHeaderRowHana;
+            string query = DatabaseConnectionType == DatabaseType.SQL ? RestoreSqlQueries.DeleteResourceCostingHeaderRow : RestoreSqlQueries.DeleteResourceCostingHeaderRowHana;
 
             foreach (ResourceHeaderEntry cost in HeaderData)
             {
@@ -256,7 +256,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Restoration
                     ORCT.BulkCopyTimeout = 300;
                     // SQL Server identifiers are quoted with brackets, HANA identifiers with
                     // double quotes.
-                    ORCT.DestinationTableName = DatabaseConnectionType == DatabaseType.dt_SQL ? "[@CT_PF_ORCT]" : "\"@CT_PF_ORCT\"";
+                    ORCT.DestinationTableName = DatabaseConnectionType == DatabaseType.SQL ? "[@CT_PF_ORCT]" : "\"@CT_PF_ORCT\"";
                     // Only mapped columns are copied; each source column goes to the destination
                     // column with the same name.
                     ORCT.AddColumnsMapping("Code", "Code");
@@ -287,7 +287,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Restoration
                 Transaction.Dispose();
             }
 
-            if (ConnectionHolder.ConType == ConnectionType.Direct)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 ConnectionHolder.Application.RemoveWindowsMessage(BoWindowsMessageType.bo_WM_TIMER, true);
 
             // The archive copy is written only when the setting read by
@@ -304,7 +304,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Restoration
                 {
                     ARCT.BatchSize = 500;
                     ARCT.BulkCopyTimeout = 300;
-                    ARCT.DestinationTableName = DatabaseConnectionType == DatabaseType.dt_SQL ? string.Format("[{0}]", LogTableManager.ResourceLogHeader) : string.Format("\"{0}\"", LogTableManager.ResourceLogHeader);
+                    ARCT.DestinationTableName = DatabaseConnectionType == DatabaseType.SQL ? string.Format("[{0}]", LogTableManager.ResourceLogHeader) : string.Format("\"{0}\"", LogTableManager.ResourceLogHeader);
                     ARCT.AddColumnsMapping("Code", "Code");
                     ARCT.AddColumnsMapping("Name", "Name");
                     ARCT.AddColumnsMapping("DocEntry", "DocEntry");
@@ -331,7 +331,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Restoration
                 Transaction.Dispose();
             }
 
-            if (ConnectionHolder.ConType == ConnectionType.Direct)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 ConnectionHolder.Application.RemoveWindowsMessage(BoWindowsMessageType.bo_WM_TIMER, true);
         }
 
@@ -350,7 +350,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Restoration
                 {
                     RCT1.BatchSize = 500;
                     RCT1.BulkCopyTimeout = 300;
-                    RCT1.DestinationTableName = DatabaseConnectionType == DatabaseType.dt_SQL ? "[@CT_PF_RCT1]" : "\"@CT_PF_RCT1\"";
+                    RCT1.DestinationTableName = DatabaseConnectionType == DatabaseType.SQL ? "[@CT_PF_RCT1]" : "\"@CT_PF_RCT1\"";
                     RCT1.AddColumnsMapping("Code", "Code");
                     RCT1.AddColumnsMapping("LineId", "LineId");
                     RCT1.AddColumnsMapping("Object", "Object");
@@ -378,7 +378,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Restoration
                 Transaction.Dispose();
             }
 
-            if (ConnectionHolder.ConType == ConnectionType.Direct)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 ConnectionHolder.Application.RemoveWindowsMessage(BoWindowsMessageType.bo_WM_TIMER, true);
 
             if (!RestoreArchiveData)
@@ -393,7 +393,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Restoration
                 {
                     ARCT1.BatchSize = 500;
                     ARCT1.BulkCopyTimeout = 300;
-                    ARCT1.DestinationTableName = DatabaseConnectionType == DatabaseType.dt_SQL ? string.Format("[{0}]", LogTableManager.ResourceLog1) : string.Format("\"{0}\"", LogTableManager.ResourceLog1);
+                    ARCT1.DestinationTableName = DatabaseConnectionType == DatabaseType.SQL ? string.Format("[{0}]", LogTableManager.ResourceLog1) : string.Format("\"{0}\"", LogTableManager.ResourceLog1);
                     ARCT1.AddColumnsMapping("Code", "Code");
                     ARCT1.AddColumnsMapping("LineId", "LineId");
                     ARCT1.AddColumnsMapping("Object", "Object");
@@ -421,7 +421,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Restoration
                 Transaction.Dispose();
             }
 
-            if (ConnectionHolder.ConType == ConnectionType.Direct)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 ConnectionHolder.Application.RemoveWindowsMessage(BoWindowsMessageType.bo_WM_TIMER, true);
         }
 
@@ -585,7 +585,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Restoration
 
             #region restore costing data
 
-            commandText = DatabaseConnectionType == DatabaseType.dt_SQL ? RestoreSqlQueries.GetRestoreResourceData : RestoreSqlQueries.GetRestoreResourceDataHana;
+            commandText = DatabaseConnectionType == DatabaseType.SQL ? RestoreSqlQueries.GetRestoreResourceData : RestoreSqlQueries.GetRestoreResourceDataHana;
 
             using (DbCommand command = DataLayerConnection.CreateCommand())
             {

@@ -89,19 +89,19 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                             // The first two columns of the offending row are formatted into the
                             // message. This throw does not attach the original exception, only the
                             // translated text.
-                            throw new Exception(Core.Translations.Translation.GetTranslatedMessage("DynamicCostingRollOver_UniqueConstraintViolatedRow", tableName.Replace("\"", "").Replace("@", ""), violatedRow[0], violatedRow[1]));
+                            throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("DynamicCostingRollOver_UniqueConstraintViolatedRow", tableName.Replace("\"", "").Replace("@", ""), violatedRow[0], violatedRow[1]));
                         }
                         else
-                            throw new Exception(Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")),e);
+                            throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")),e);
                     }
                     else
-                        throw new Exception(Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
+                        throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
                 }
             }
 
             //Hack: Due to that if we operate database using queries from DI API engine gets appilication message that some
             //message appeared and some operation required.
-            if (CylaLia.Core.Connection.ConnectionHolder.ConType == ConnectionType.DIApi)
+            if (CylaLia.Core.Connection.ConnectionHolder.ConType == ConnectionType.UIDI)
                 CylaLia.Core.Connection.ConnectionHolder.Application.RemoveWindowsMessage(SAPbouiCOM.BoWindowsMessageType.bo_WM_TIMER, true);
 
             // This is the first of two progress steps, taken after the main table is written and
@@ -165,19 +165,19 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                         if (violatedRow != null)
                         {
                             SaveFaultRowCsvFile(tableName, DataToSave.DatabaseDataSet.Tables[11], violatedRow);
-                            throw new Exception(Core.Translations.Translation.GetTranslatedMessage("DynamicCostingRollOver_UniqueConstraintViolatedRow", tableName.Replace("\"", "").Replace("@", ""), violatedRow[0], violatedRow[1]));
+                            throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("DynamicCostingRollOver_UniqueConstraintViolatedRow", tableName.Replace("\"", "").Replace("@", ""), violatedRow[0], violatedRow[1]));
                         }
                         else
-                            throw new Exception(Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
+                            throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
                     }
                     else
-                        throw new Exception(Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
+                        throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
                 }
             }
 
             //Hack: Due to that if we operate database using queries from DI API engine gets appilication message that some
             //message appeared and some operation required.
-            if (CylaLia.Core.Connection.ConnectionHolder.ConType == ConnectionType.DIApi)
+            if (CylaLia.Core.Connection.ConnectionHolder.ConType == ConnectionType.UIDI)
                 CylaLia.Core.Connection.ConnectionHolder.Application.RemoveWindowsMessage(SAPbouiCOM.BoWindowsMessageType.bo_WM_TIMER, true);
 
             // This is the second progress step, taken only after the log copy succeeds.
@@ -227,19 +227,19 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                         if (violatedRow != null)
                         {
                             SaveFaultRowCsvFile(tableName, DataToSave.DatabaseDataSet.Tables[5], violatedRow);
-                            throw new Exception(Core.Translations.Translation.GetTranslatedMessage("DynamicCostingRollOver_UniqueConstraintViolatedRow", tableName.Replace("\"", "").Replace("@", ""), violatedRow[0], violatedRow[1]));
+                            throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("DynamicCostingRollOver_UniqueConstraintViolatedRow", tableName.Replace("\"", "").Replace("@", ""), violatedRow[0], violatedRow[1]));
                         }
                         else
-                            throw new Exception(Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
+                            throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
                     }
                     else
-                        throw new Exception(Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
+                        throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
                 }
             }
 
             //Hack: Due to that if we operate database using queries from DI API engine gets appilication message that some
             //message appeared and some operation required.
-            if (CylaLia.Core.Connection.ConnectionHolder.ConType == ConnectionType.DIApi)
+            if (CylaLia.Core.Connection.ConnectionHolder.ConType == ConnectionType.UIDI)
                 CylaLia.Core.Connection.ConnectionHolder.Application.RemoveWindowsMessage(SAPbouiCOM.BoWindowsMessageType.bo_WM_TIMER, true);
 
             IncreaseProgressBar(progressBar);
@@ -281,19 +281,19 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                         if (violatedRow != null)
                         {
                             SaveFaultRowCsvFile(tableName, DataToSave.DatabaseDataSet.Tables[12], violatedRow);
-                            throw new Exception(Core.Translations.Translation.GetTranslatedMessage("DynamicCostingRollOver_UniqueConstraintViolatedRow", tableName.Replace("\"", "").Replace("@", ""), violatedRow[0], violatedRow[1]));
+                            throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("DynamicCostingRollOver_UniqueConstraintViolatedRow", tableName.Replace("\"", "").Replace("@", ""), violatedRow[0], violatedRow[1]));
                         }
                         else
-                            throw new Exception(Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
+                            throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
                     }
                     else
-                        throw new Exception(Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
+                        throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
                 }
             }
 
             // The same DI API timer-message removal used after every other copy. It runs only on a
             // DI API connection, and only after the log copy succeeds.
-            if (CylaLia.Core.Connection.ConnectionHolder.ConType == ConnectionType.DIApi)
+            if (CylaLia.Core.Connection.ConnectionHolder.ConType == ConnectionType.UIDI)
                 CylaLia.Core.Connection.ConnectionHolder.Application.RemoveWindowsMessage(SAPbouiCOM.BoWindowsMessageType.bo_WM_TIMER, true);
 
             // This is the second progress step, as in the other save methods.
@@ -389,19 +389,19 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                         if (violatedRow != null)
                         {
                             SaveFaultRowCsvFile(tableName, DataToSave.DatabaseDataSet.Tables[6], violatedRow);
-                            throw new Exception(Core.Translations.Translation.GetTranslatedMessage("DynamicCostingRollOver_UniqueConstraintViolatedRow", tableName.Replace("\"", "").Replace("@", ""), violatedRow[0], violatedRow[1]));
+                            throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("DynamicCostingRollOver_UniqueConstraintViolatedRow", tableName.Replace("\"", "").Replace("@", ""), violatedRow[0], violatedRow[1]));
                         }
                         else
-                            throw new Exception(Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
+                            throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
                     }
                     else
-                        throw new Exception(Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
+                        throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
                 }
             }
 
             //Hack: Due to that if we operate database using queries from DI API engine gets appilication message that some
             //message appeared and some operation required.
-            if (CylaLia.Core.Connection.ConnectionHolder.ConType == ConnectionType.DIApi)
+            if (CylaLia.Core.Connection.ConnectionHolder.ConType == ConnectionType.UIDI)
                 CylaLia.Core.Connection.ConnectionHolder.Application.RemoveWindowsMessage(SAPbouiCOM.BoWindowsMessageType.bo_WM_TIMER, true);
 
             // This is the first of two progress steps for BOM lines.
@@ -486,19 +486,19 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                         if (violatedRow != null)
                         {
                             SaveFaultRowCsvFile(tableName, DataToSave.DatabaseDataSet.Tables[13], violatedRow);
-                            throw new Exception(Core.Translations.Translation.GetTranslatedMessage("DynamicCostingRollOver_UniqueConstraintViolatedRow", tableName.Replace("\"", "").Replace("@", ""), violatedRow[0], violatedRow[1]));
+                            throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("DynamicCostingRollOver_UniqueConstraintViolatedRow", tableName.Replace("\"", "").Replace("@", ""), violatedRow[0], violatedRow[1]));
                         }
                         else
-                            throw new Exception(Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
+                            throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
                     }
                     else
-                        throw new Exception(Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
+                        throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("DynamiCostingRollOver_UniqueConstraintViolatedRowButWasNotFound", tableName.Replace("\"", "").Replace("@", "")), e);
                 }
             }
 
             //Hack: Due to that if we operate database using queries from DI API engine gets appilication message that some
             //message appeared and some operation required.
-            if (CylaLia.Core.Connection.ConnectionHolder.ConType == ConnectionType.DIApi)
+            if (CylaLia.Core.Connection.ConnectionHolder.ConType == ConnectionType.UIDI)
                 CylaLia.Core.Connection.ConnectionHolder.Application.RemoveWindowsMessage(SAPbouiCOM.BoWindowsMessageType.bo_WM_TIMER, true);
 
             // This is the second progress step, taken only when both BOM copies succeed.

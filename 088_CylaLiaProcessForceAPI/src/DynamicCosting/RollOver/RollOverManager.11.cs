@@ -36,13 +36,13 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             // Every copy joins the caller's transaction, so a failure here or in any later copy
             // leaves the rollback to the caller. Errors from the header copies are not translated
             // and propagate as thrown.
-            using (var write = BulkMassiveCopy.CreateBulkMassiveCopy(this.DataLayerConnection, BulkMassiveCopyOptions.CheckConstraints, transaction))
+            using (var write = BulkMassiveCopy.CreateBulkMassiveCopy(this.DataLayerConnection, BulkMassiveCopyOptions.Default, transaction))
             {
                 // Rows are sent in batches of 500 with a copy timeout of 300. The same settings
                 // are used for every copy in this file.
                 write.BatchSize = 500;
                 write.BulkCopyTimeout = 300;
-                write.DestinationTableName = this.DatabaseConnectionType == DatabaseType.MSSQL ? "[@CT_PF_ORCT]" : "\"@CT_PF_ORCT\"";
+                write.DestinationTableName = this.DatabaseConnectionType == DatabaseType.SQL ? "[@CT_PF_ORCT]" : "\"@CT_PF_ORCT\"";
                 write.AddColumnsMapping("Code", "Code");
                 write.AddColumnsMapping("Name", "Name");
                 write.AddColumnsMapping("DocEntry", "DocEntry");
@@ -69,7 +69,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
             // Drops the timer messages queued while the copy blocked. This runs only when
             // connected through the UI API, where the Application object is used.
-            if (ConnectionHolder.ConType == ConnectionType.UI_API)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
             {
                 ConnectionHolder.Application.RemoveWindowsMessage(BoWindowsMessageType.bo_WM_TIMER, true);
             }
@@ -77,11 +77,11 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             // twice.
             this.IncreaseProgressBar(progressBar);
 
-            using (var write = BulkMassiveCopy.CreateBulkMassiveCopy(this.DataLayerConnection, BulkMassiveCopyOptions.CheckConstraints, transaction))
+            using (var write = BulkMassiveCopy.CreateBulkMassiveCopy(this.DataLayerConnection, BulkMassiveCopyOptions.Default, transaction))
             {
                 write.BatchSize = 500;
                 write.BulkCopyTimeout = 300;
-                write.DestinationTableName = this.DatabaseConnectionType == DatabaseType.MSSQL ? $"[{LogTableManager.ResourceLogHeader}]" : $"\"{LogTableManager.ResourceLogHeader}\"";
+                write.DestinationTableName = this.DatabaseConnectionType == DatabaseType.SQL ? $"[{LogTableManager.ResourceLogHeader}]" : $"\"{LogTableManager.ResourceLogHeader}\"";
                 write.AddColumnsMapping("Code", "Code");
                 write.AddColumnsMapping("Name", "Name");
                 write.AddColumnsMapping("DocEntry", "DocEntry");
@@ -104,7 +104,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                 write.WriteToServer(ResourceDataToSave.DatabaseDataSet.Tables[2]);
             }
 
-            if (ConnectionHolder.ConType == ConnectionType.UI_API)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
             {
                 ConnectionHolder.Application.RemoveWindowsMessage(BoWindowsMessageType.bo_WM_TIMER, true);
             }
@@ -123,11 +123,11 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                 return;
             }
 
-            var headerMapping = this.DatabaseConnectionType == DatabaseType.MSSQL ? "[@CT_PF_RCT1]" : "\"@CT_PF_RCT1\"";
+            var headerMapping = this.DatabaseConnectionType == DatabaseType.SQL ? "[@CT_PF_RCT1]" : "\"@CT_PF_RCT1\"";
 
             DisplayMessage($"CostRollOver_CopyRscCostingData");
 
-            using (var write = BulkMassiveCopy.CreateBulkMassiveCopy(this.DataLayerConnection, BulkMassiveCopyOptions.CheckConstraints, transaction))
+            using (var write = BulkMassiveCopy.CreateBulkMassiveCopy(this.DataLayerConnection, BulkMassiveCopyOptions.Default, transaction))
             {
                 write.BatchSize = 500;
                 write.BulkCopyTimeout = 300;
@@ -197,7 +197,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                 }
             }
 
-            if (ConnectionHolder.ConType == ConnectionType.UI_API)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
             {
                 ConnectionHolder.Application.RemoveWindowsMessage(BoWindowsMessageType.bo_WM_TIMER, true);
             }
@@ -205,9 +205,9 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
             // headerMapping now names the log table, so constraint messages and CSV files from
             // here on refer to the log table, not RCT1.
-            headerMapping = this.DatabaseConnectionType == DatabaseType.MSSQL ? $"[{LogTableManager.ResourceLog1}]" : $"\"{LogTableManager.ResourceLog1}\"";
+            headerMapping = this.DatabaseConnectionType == DatabaseType.SQL ? $"[{LogTableManager.ResourceLog1}]" : $"\"{LogTableManager.ResourceLog1}\"";
 
-            using (var write = BulkMassiveCopy.CreateBulkMassiveCopy(this.DataLayerConnection, BulkMassiveCopyOptions.CheckConstraints, transaction))
+            using (var write = BulkMassiveCopy.CreateBulkMassiveCopy(this.DataLayerConnection, BulkMassiveCopyOptions.Default, transaction))
             {
                 write.BatchSize = 500;
                 write.BulkCopyTimeout = 300;
@@ -264,7 +264,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                 }
             }
 
-            if (ConnectionHolder.ConType == ConnectionType.UI_API)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
             {
                 ConnectionHolder.Application.RemoveWindowsMessage(BoWindowsMessageType.bo_WM_TIMER, true);
             }
@@ -283,11 +283,11 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                 return;
             }
 
-            var headerMapping = DatabaseConnectionType == DatabaseType.MSSQL ? "[@CT_PF_RCT2]" : "\"@CT_PF_RCT2\"";
+            var headerMapping = DatabaseConnectionType == DatabaseType.SQL ? "[@CT_PF_RCT2]" : "\"@CT_PF_RCT2\"";
 
             DisplayMessage("CostRollOver_SavingResourceOverheadCostsData");
 
-            using (var write = BulkMassiveCopy.CreateBulkMassiveCopy(this.DataLayerConnection, BulkMassiveCopyOptions.CheckConstraints, transaction))
+            using (var write = BulkMassiveCopy.CreateBulkMassiveCopy(this.DataLayerConnection, BulkMassiveCopyOptions.Default, transaction))
             {
                 write.BatchSize = 500;
                 write.BulkCopyTimeout = 300;
@@ -334,7 +334,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                 }
             }
 
-            if (ConnectionHolder.ConType == ConnectionType.UI_API)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
             {
                 ConnectionHolder.Application.RemoveWindowsMessage(BoWindowsMessageType.bo_WM_TIMER, true);
             }
@@ -342,9 +342,9 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
             // From here the name refers to the log table, both for the copy and for any constraint
             // message.
-            headerMapping = this.DatabaseConnectionType == DatabaseType.MSSQL ? $"[{LogTableManager.ResourceLog2}]" : $"\"{LogTableManager.ResourceLog2}\"";
+            headerMapping = this.DatabaseConnectionType == DatabaseType.SQL ? $"[{LogTableManager.ResourceLog2}]" : $"\"{LogTableManager.ResourceLog2}\"";
 
-            using (var write = BulkMassiveCopy.CreateBulkMassiveCopy(this.DataLayerConnection, BulkMassiveCopyOptions.CheckConstraints, transaction))
+            using (var write = BulkMassiveCopy.CreateBulkMassiveCopy(this.DataLayerConnection, BulkMassiveCopyOptions.Default, transaction))
             {
                 write.BatchSize = 500;
                 write.BulkCopyTimeout = 300;
@@ -391,7 +391,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                 }
             }
 
-            if (ConnectionHolder.ConType == ConnectionType.UI_API)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
             {
                 ConnectionHolder.Application.RemoveWindowsMessage(BoWindowsMessageType.bo_WM_TIMER, true);
             }
@@ -418,7 +418,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
             try
             {
-                if (this.DatabaseConnectionType == DatabaseType.MSSQL)
+                if (this.DatabaseConnectionType == DatabaseType.SQL)
                 {
                     using (DbCommand command = this.DataLayerConnection.CreateCommand())
                     {
@@ -453,7 +453,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             {
                 using (DbCommand command = this.DataLayerConnection.CreateCommand())
                 {
-                    command.CommandText = this.DatabaseConnectionType == DatabaseType.MSSQL ? MsSqlQueries.DeleteCostingDetailsDataBasedOnTemporaryTable : HanaQueries.DeleteCostingDetailsDataBasedOnTemporaryTable;
+                    command.CommandText = this.DatabaseConnectionType == DatabaseType.SQL ? MsSqlQueries.DeleteCostingDetailsDataBasedOnTemporaryTable : HanaQueries.DeleteCostingDetailsDataBasedOnTemporaryTable;
                     command.Transaction = transaction;
                     totalDeleted += command.ExecuteNonQuery();
                 }
@@ -472,7 +472,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             {
                 using (DbCommand command = this.DataLayerConnection.CreateCommand())
                 {
-                    command.CommandText = this.DatabaseConnectionType == DatabaseType.MSSQL ? MsSqlQueries.DeleteCoproductsDataBasedOnTemporaryTable : HanaQueries.DeleteCoproductsDataBasedOnTemporaryTable;
+                    command.CommandText = this.DatabaseConnectionType == DatabaseType.SQL ? MsSqlQueries.DeleteCoproductsDataBasedOnTemporaryTable : HanaQueries.DeleteCoproductsDataBasedOnTemporaryTable;
                     command.Transaction = transaction;
                     totalDeleted += command.ExecuteNonQuery();
                 }
@@ -490,7 +490,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             {
                 using (DbCommand command = this.DataLayerConnection.CreateCommand())
                 {
-                    command.CommandText = this.DatabaseConnectionType == DatabaseType.MSSQL ? MsSqlQueries.DeleteScrapDataBasedOnTemporaryTable : HanaQueries.DeleteScrapDataBasedOnTemporaryTable;
+                    command.CommandText = this.DatabaseConnectionType == DatabaseType.SQL ? MsSqlQueries.DeleteScrapDataBasedOnTemporaryTable : HanaQueries.DeleteScrapDataBasedOnTemporaryTable;
                     command.Transaction = transaction;
                     totalDeleted += command.ExecuteNonQuery();
                 }
@@ -507,7 +507,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             {
                 using (DbCommand command = this.DataLayerConnection.CreateCommand())
                 {
-                    command.CommandText = this.DatabaseConnectionType == DatabaseType.MSSQL ? MsSqlQueries.DeleteRolledCostsDataBasedOnTemporaryTable : HanaQueries.DeleteRolledCostsDataBasedOnTemporaryTable;
+                    command.CommandText = this.DatabaseConnectionType == DatabaseType.SQL ? MsSqlQueries.DeleteRolledCostsDataBasedOnTemporaryTable : HanaQueries.DeleteRolledCostsDataBasedOnTemporaryTable;
                     command.Transaction = transaction;
                     totalDeleted += command.ExecuteNonQuery();
                 }
@@ -523,7 +523,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             {
                 using (DbCommand command = this.DataLayerConnection.CreateCommand())
                 {
-                    command.CommandText = this.DatabaseConnectionType == DatabaseType.MSSQL ? MsSqlQueries.DeleteOverheadDataBasedOnTemporaryTable : HanaQueries.DeleteOverheadDataBasedOnTemporaryTable;
+                    command.CommandText = this.DatabaseConnectionType == DatabaseType.SQL ? MsSqlQueries.DeleteOverheadDataBasedOnTemporaryTable : HanaQueries.DeleteOverheadDataBasedOnTemporaryTable;
                     command.Transaction = transaction;
                     totalDeleted += command.ExecuteNonQuery();
                 }
@@ -540,7 +540,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             {
                 using (DbCommand command = this.DataLayerConnection.CreateCommand())
                 {
-                    command.CommandText = this.DatabaseConnectionType == DatabaseType.MSSQL ? MsSqlQueries.DeleteCostedBomLinesDataBasedOnTemporaryTable : HanaQueries.DeleteCostedBomLinesDataBasedOnTemporaryTable;
+                    command.CommandText = this.DatabaseConnectionType == DatabaseType.SQL ? MsSqlQueries.DeleteCostedBomLinesDataBasedOnTemporaryTable : HanaQueries.DeleteCostedBomLinesDataBasedOnTemporaryTable;
                     command.Transaction = transaction;
                     totalDeleted += command.ExecuteNonQuery();
                 }
@@ -563,7 +563,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             var deleteCounter = 0;
             var packageSize = 1000;
 
-            var deleteHeaderStatementFormated = this.DatabaseConnectionType == DatabaseType.MSSQL ? MsSqlQueries.GetHeaderDeleteSqlStatement
+            var deleteHeaderStatementFormated = this.DatabaseConnectionType == DatabaseType.SQL ? MsSqlQueries.GetHeaderDeleteSqlStatement
                                                                                                   : HanaQueries.GetHeaderDeleteSqlStatement;
             var deleteHeaderSB = new StringBuilder();
 
@@ -626,7 +626,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             var deleteCounter = 0;
             var packageSize = 1000;
 
-            var deleteHeaderStatementFormated = this.DatabaseConnectionType == DatabaseType.MSSQL ? MsSqlQueries.DeleteResourceData
+            var deleteHeaderStatementFormated = this.DatabaseConnectionType == DatabaseType.SQL ? MsSqlQueries.DeleteResourceData
                                                                                                   : HanaQueries.DeleteResourceData;
             var deleteHeaderSB = new StringBuilder();
 
@@ -671,7 +671,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             var deleteCounter = 0;
             var packageSize = 1000;
 
-            var deleteHeaderStatementFormated = this.DatabaseConnectionType == DatabaseType.MSSQL ? MsSqlQueries.GetCostingDetailsDeleteSqlStatement
+            var deleteHeaderStatementFormated = this.DatabaseConnectionType == DatabaseType.SQL ? MsSqlQueries.GetCostingDetailsDeleteSqlStatement
                                                                                                   : HanaQueries.GetCostingDetailsDeleteSqlStatement;
             StringBuilder deleteHeaderSB = new StringBuilder();
             // A costing detail row is identified by Code and warehouse together, so each row

@@ -26,7 +26,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             int currentLength = 0;
             int maxLength = 1000;
             string query;
-            if (DatabaseConnectionType == DatabaseType.dt_MSSQL)
+            if (DatabaseConnectionType == DatabaseType.SQL)
                 query = MsSqlQueries.GetCoproductsDeleteSqlStatement;
             else
                 query = HanaQueries.GetCoproductsDeleteSqlStatement;
@@ -67,7 +67,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             int currentLength = 0;
             int maxLength = 1000;
             string query;
-            if (DatabaseConnectionType == DatabaseType.dt_MSSQL)
+            if (DatabaseConnectionType == DatabaseType.SQL)
                 query = MsSqlQueries.GetScrapDeleteSqlStatement;
             else
                 query = HanaQueries.GetScrapDeleteSqlStatement;
@@ -108,7 +108,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             int maxLength = 1000;
             string query;
 
-            if (DatabaseConnectionType == DatabaseType.dt_MSSQL)
+            if (DatabaseConnectionType == DatabaseType.SQL)
                 query = MsSqlQueries.GetRolledCostsDeleteSqlStatement;
             else
                 query = HanaQueries.GetRolledCostsDeleteSqlStatement;
@@ -149,7 +149,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             int maxLength = 1000;
             string query;
 
-            if (DatabaseConnectionType == DatabaseType.dt_MSSQL)
+            if (DatabaseConnectionType == DatabaseType.SQL)
                 query = MsSqlQueries.GetOverheadCostsDeleteSqlStatement;
             else
                 query = HanaQueries.GetOverheadCostsDeleteSqlStatement;
@@ -189,7 +189,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
             string query = GetInitialDataSqlQuery();
 
-            if (DatabaseConnectionType == DatabaseType.dt_HANADB)
+            if (DatabaseConnectionType == DatabaseType.Hana)
             {
                 using (var declCmd = DataLayerConnection.CreateCommand())
                 {
@@ -336,13 +336,13 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             {
                 if (String.IsNullOrEmpty(SqlItemProperties))
                 {
-                    query = String.Format((DatabaseConnectionType == DatabaseType.dt_MSSQL) ? MsSqlQueries.GetInitialDataBasedOnTemporaryTable : HanaQueries.GetInitialDataBasedOnTemporaryTable,
+                    query = String.Format((DatabaseConnectionType == DatabaseType.SQL) ? MsSqlQueries.GetInitialDataBasedOnTemporaryTable : HanaQueries.GetInitialDataBasedOnTemporaryTable,
                                                         FromItemCode, ToItemCode, DumbItemCode,
                                                         TargetCostCategory, SourceCostCategory);
                 }
                 else
                 {
-                    query = String.Format((DatabaseConnectionType == DatabaseType.dt_MSSQL) ? MsSqlQueries.GetInitialDataForPropertiesBasedOnTemporaryTable : HanaQueries.GetInitialDataForPropertiesBasedOnTemporaryTable,
+                    query = String.Format((DatabaseConnectionType == DatabaseType.SQL) ? MsSqlQueries.GetInitialDataForPropertiesBasedOnTemporaryTable : HanaQueries.GetInitialDataForPropertiesBasedOnTemporaryTable,
                                                         FromItemCode, ToItemCode, DumbItemCode, SqlItemProperties,
                                                         TargetCostCategory, SourceCostCategory);
                 }
@@ -351,13 +351,13 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             {
                 if (String.IsNullOrEmpty(SqlItemProperties))
                 {
-                    query = String.Format((DatabaseConnectionType == DatabaseType.dt_MSSQL) ? MsSqlQueries.GetInitialDataForGroupBasedOnTemporaryTable : HanaQueries.GetInitialDataForGroupBasedOnTemporaryTable,
+                    query = String.Format((DatabaseConnectionType == DatabaseType.SQL) ? MsSqlQueries.GetInitialDataForGroupBasedOnTemporaryTable : HanaQueries.GetInitialDataForGroupBasedOnTemporaryTable,
                                                         FromItemCode, ToItemCode, ItemGroup,
                                                         DumbItemCode, TargetCostCategory, SourceCostCategory);
                 }
                 else
                 {
-                    query = String.Format((DatabaseConnectionType == DatabaseType.dt_MSSQL) ? MsSqlQueries.GetInitialDataForGroupAndPropertiesBasedOnTemporaryTable : HanaQueries.GetInitialDataForGroupAndPropertiesBasedOnTemporaryTable,
+                    query = String.Format((DatabaseConnectionType == DatabaseType.SQL) ? MsSqlQueries.GetInitialDataForGroupAndPropertiesBasedOnTemporaryTable : HanaQueries.GetInitialDataForGroupAndPropertiesBasedOnTemporaryTable,
                                                         FromItemCode, ToItemCode, ItemGroup,
                                                         DumbItemCode, SqlItemProperties, TargetCostCategory, SourceCostCategory);
                 }
@@ -394,7 +394,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
         {
             string formatedSQLString;
 
-            if (DatabaseType.dt_MSSQL == ConnectionHolder.DbType)
+            if (DatabaseType.SQL == ConnectionHolder.DbType)
                 formatedSQLString = "N";
             else
                 formatedSQLString = "n";
@@ -421,7 +421,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
         {
             string formatedSQLString;
 
-            if (DatabaseType.dt_MSSQL == ConnectionHolder.DbType)
+            if (DatabaseType.SQL == ConnectionHolder.DbType)
                 formatedSQLString = "N";
             else
                 formatedSQLString = "n";

@@ -9,7 +9,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
         public static void UpdateRollOverConfiguration(string token)
         {
             // The prefix makes 'Y' a Unicode literal: N'Y' on HANA, n'Y' otherwise.
-            string roFinishedField = ConnectionHolder.DbType == DatabaseType.HANA ? "N" : "n";
+            string roFinishedField = ConnectionHolder.DbType == DatabaseType.Hana ? "N" : "n";
             // With no WHERE clause, every configuration row is marked finished.
             string query = $"UPDATE \"@CT_PF_CONFIG\" SET \"U_ROFinished\" = {roFinishedField}\'Y\'";
             var company = ConnectionHolder.GetCompany(token);

@@ -19,7 +19,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
             // On HANA the filtered lines go into a temporary table first, in three steps: declare,
             // fill, then select. The SQL Server path does the same work in the single query below.
-            if (this.DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.HANA)
+            if (this.DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.Hana)
             {
                 using (var command = DataLayerConnection.CreateCommand())
                 {
@@ -42,7 +42,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
                 // Only the SQL Server query takes the warehouse filter here. The HANA select reads
                 // the temporary table, which was already filtered by the fill step above.
-                command.CommandText = DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.MSSQL ? String.Format(CylaLia.ProcessForce.API.DynamicCosting.RollOver.Data.MsSqlQueries.GetCostedBomLinesDataBasedOnTemporaryTable, this.WarehouseCodesSqlStatement) : CylaLia.ProcessForce.API.DynamicCosting.RollOver.Data.HanaQueries.GetCostedBomLinesDataBasedOnTemporaryTableSelect;
+                command.CommandText = DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.SQL ? String.Format(CylaLia.ProcessForce.API.DynamicCosting.RollOver.Data.MsSqlQueries.GetCostedBomLinesDataBasedOnTemporaryTable, this.WarehouseCodesSqlStatement) : CylaLia.ProcessForce.API.DynamicCosting.RollOver.Data.HanaQueries.GetCostedBomLinesDataBasedOnTemporaryTableSelect;
 
                 using (var reader = command.ExecuteReader())
                 {
@@ -256,7 +256,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
             // The delete marking on HANA also needs its own temporary table, declared in a
             // separate command before the update runs.
-            if (this.DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.HANA)
+            if (this.DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.Hana)
             {
                 using (var command = DataLayerConnection.CreateCommand())
                 {
@@ -271,7 +271,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             {
                 // Both database types take the same warehouse filter here. The flagged lines
                 // therefore match the warehouses that were read.
-                command.CommandText = String.Format(DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.MSSQL
+                command.CommandText = String.Format(DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.SQL
                     ? CylaLia.ProcessForce.API.DynamicCosting.RollOver.Data.MsSqlQueries.SetCostedBomLinesDataToDeleteBasedOnTemporaryTable
                     : CylaLia.ProcessForce.API.DynamicCosting.RollOver.Data.HanaQueries.SetCostedBomLinesDataToDeleteBasedOnTemporaryTable, this.WarehouseCodesSqlStatement);
                 command.ExecuteNonQuery();
@@ -285,7 +285,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
         /// </summary>
         private double ConvertToDouble(dynamic value)
         {
-            if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.HANA)
+            if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.Hana)
                 return this.ConvertToDoubleHana(value);
             else
                 return this.ConvertToDoubleSqlServer(value);

@@ -49,7 +49,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             List<string> codes = InitialData.Select(x => x.SourceItemCostingCode).ToList();
             // N'…' marks a Unicode literal on SQL Server. Other database types get the lowercase
             // prefix.
-            var nPrefix = (DatabaseConnectionType == DatabaseType.SqlServer) ? "N" : "n";
+            var nPrefix = (DatabaseConnectionType == DatabaseType.SQL) ? "N" : "n";
             bool isFirst = true;
             StringBuilder result = new StringBuilder();
             foreach (string code in codes)
@@ -82,7 +82,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             List<string> results = new List<string>(1);
 
             List<string> codes = InitialData.Select(x => x.SourceItemCostingCode).ToList();
-            var nPrefix = (DatabaseConnectionType == DatabaseType.SqlServer) ? "N" : "n";
+            var nPrefix = (DatabaseConnectionType == DatabaseType.SQL) ? "N" : "n";
 
             bool isFirst = true;
             StringBuilder builder = new StringBuilder();
@@ -126,7 +126,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
         private string GetResourceCodesSqlStatement()
         {
             List<string> codes = ResourceHeaderData.Select(x => x.Code).ToList();
-            var nPrefix = (DatabaseConnectionType == DatabaseType.SqlServer) ? "N" : "n";
+            var nPrefix = (DatabaseConnectionType == DatabaseType.SQL) ? "N" : "n";
             bool isFirst = true;
             StringBuilder result = new StringBuilder();
             foreach (string code in codes)
@@ -149,7 +149,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
         }
         private string GetWarehousesSqlStatement()
         {
-            var nPrefix = (DatabaseConnectionType == DatabaseType.SqlServer) ? "N" : "n";
+            var nPrefix = (DatabaseConnectionType == DatabaseType.SQL) ? "N" : "n";
 
             // Without per-warehouse cost management, the single literal 'ALL' stands for every
             // warehouse.
@@ -182,7 +182,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
         {
             // Queued timer messages are dropped only when running in-process with the client
             // application.
-            if (ConnectionHolder.ConType == ConnectionType.InProcess)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
             {
                 ConnectionHolder.Application.RemoveWindowsMessage(SAPbouiCOM.BoWindowsMessageType.bo_WM_TIMER, true);
             }
@@ -201,6 +201,11 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
         public void Execute(ProgressBar progressBar)
         {
+            // The source and target records are read by Initialize; a caller that did not run it
+            // (ProcessForceCompany.RunRollOver) gets it here, so the roll-over has its data.
+            if (!IsInitialized)
+                Initialize(progressBar);
+
             var areBranchesEnabled = false;
             List<ItemToRevaluate> itemsToRevaluate;
             List<ItemToRevaluate> inactiveItemsToRevaluate;
@@ -360,7 +365,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
                 #region Query For data
                 #region SQL Statement
-                command.CommandText = this.DatabaseConnectionType == DatabaseType.SqlServer ? MsSqlQueries.GetBranchesStatus : HanaQueries.GetBranchesStatus;
+                command.CommandText = this.DatabaseConnectionType == DatabaseType.SQL ? MsSqlQueries.GetBranchesStatus : HanaQueries.GetBranchesStatus;
                 
                 #endregion
 

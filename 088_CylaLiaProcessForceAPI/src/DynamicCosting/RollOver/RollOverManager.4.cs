@@ -164,7 +164,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
 			using (var command = DataLayerConnection.CreateCommand())
 			{
-				command.CommandText = DatabaseConnectionType == DatabaseType.MsSql
+				command.CommandText = DatabaseConnectionType == DatabaseType.SQL
 					? string.Format(MsSqlQueries.GetRevaluatedNonInventoryItemsBasedOnTemporaryTable, SourceCostCategory, temporaryTableName)
 					: HanaQueries.GetRevaluatedNonInventoryItemsBasedOnTemporaryTableSelect;
 				if (transaction != null)

@@ -24,7 +24,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
         private string GetNonInventoryItemsLikeSqlStatement(List<string> itemCodes)
         {
             StringBuilder itemLikeSqlStatement = new StringBuilder();
-            string nString = DatabaseConnectionType == Core.Connection.DatabaseType.MSSQL ? "N" : "n";
+            string nString = DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.SQL ? "N" : "n";
             foreach (string itemCode in itemCodes)
             {
                 itemLikeSqlStatement.Append($"{nString}'{itemCode?.Replace("'", "''")}', ");
@@ -133,7 +133,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             List<string> resourceCodes = new List<string>();
 
             /// Custom table should be used for HANA ///
-            if (DatabaseConnectionType == Core.Connection.DatabaseType.HANADB)
+            if (DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.Hana)
             {
                 // Hana sql should be splitted into 2 separate statements: 
                 // 1 - declare local temporary table variable: declaration should be executed
@@ -157,7 +157,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             {
                 // SQL Server runs one statement that filters by both categories. HANA only selects
                 // from the temporary table filled above, so no arguments are formatted in.
-                command.CommandText = DatabaseConnectionType == Core.Connection.DatabaseType.MSSQL ? string.Format(MsSqlQueries.GetResourceHeaderDataBasedOnTemporaryTable, this.SourceCostCategory?.Replace("'", "''"), this.TargetCostCategory?.Replace("'", "''")) : HanaQueries.GetResourceHeaderDataBasedOnTemporaryTableSelect;
+                command.CommandText = DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.SQL ? string.Format(MsSqlQueries.GetResourceHeaderDataBasedOnTemporaryTable, this.SourceCostCategory?.Replace("'", "''"), this.TargetCostCategory?.Replace("'", "''")) : HanaQueries.GetResourceHeaderDataBasedOnTemporaryTableSelect;
                 command.Transaction = transaction;
 
                 using (DbDataReader reader = command.ExecuteReader())
@@ -250,7 +250,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             }
 
             /// Custom table should be used for HANA ///
-            if (DatabaseConnectionType == Core.Connection.DatabaseType.HANADB)
+            if (DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.Hana)
             {
                 using (DbCommand command = DataLayerConnection.CreateCommand())
                 {
@@ -268,7 +268,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             {
                 // The query text still passes through string.Format, so any literal brace in it
                 // must be doubled or a FormatException follows.
-                command.CommandText = string.Format(DatabaseConnectionType == Core.Connection.DatabaseType.MSSQL ? MsSqlQueries.GetResourceCostsDataBasedOnTemporaryTable : HanaQueries.GetResourceCostsDataBasedOnTemporaryTableSelect);
+                command.CommandText = string.Format(DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.SQL ? MsSqlQueries.GetResourceCostsDataBasedOnTemporaryTable : HanaQueries.GetResourceCostsDataBasedOnTemporaryTableSelect);
                 command.Transaction = transaction;
 
                 using (DbDataReader reader = command.ExecuteReader())
@@ -347,7 +347,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             }
 
             /// Custom table should be used for HANA ///
-            if (DatabaseConnectionType == Core.Connection.DatabaseType.HANADB)
+            if (DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.Hana)
             {
                 using (DbCommand command = DataLayerConnection.CreateCommand())
                 {
@@ -363,7 +363,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
             using (DbCommand command = DataLayerConnection.CreateCommand())
             {
-                command.CommandText = string.Format(DatabaseConnectionType == Core.Connection.DatabaseType.MSSQL ? MsSqlQueries.GetResourceOverheadCostsDataBasedOnTemporaryTable : HanaQueries.GetResourceOverheadCostsDataBasedOnTemporaryTableSelect);
+                command.CommandText = string.Format(DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.SQL ? MsSqlQueries.GetResourceOverheadCostsDataBasedOnTemporaryTable : HanaQueries.GetResourceOverheadCostsDataBasedOnTemporaryTableSelect);
                 command.Transaction = transaction;
 
                 using (DbDataReader reader = command.ExecuteReader())
@@ -421,7 +421,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
             try
             {
-                if (DatabaseConnectionType == Core.Connection.DatabaseType.MSSQL)
+                if (DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.SQL)
                 {
                     using (DbCommand command = DataLayerConnection.CreateCommand())
                     {
@@ -493,7 +493,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             StringBuilder xmlData = new StringBuilder();
 
             // Every document of one run carries the same remarks, built from the run's start time.
-            string itemRevaluationDocumentRemarks = Core.Translations.Translation.GetTranslatedMessage("CostRollOver_ItemRevaluationDocumentRemarks", this.StartDateTime.ToString("yyyy-MM-dd"), this.StartDateTime.ToString("HH:mm:ss"));
+            string itemRevaluationDocumentRemarks = CylaLia.Core.Translations.Translation.GetTranslatedMessage("CostRollOver_ItemRevaluationDocumentRemarks", this.StartDateTime.ToString("yyyy-MM-dd"), this.StartDateTime.ToString("HH:mm:ss"));
 
             xmlData.AppendLine(string.Format(RevaluationXmlData.Header, itemRevaluationDocumentRemarks));
 
@@ -569,7 +569,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                 return;
             }
 
-            Company company = Core.Connection.ConnectionHolder.GetCompany(this.Token);
+            Company company = CylaLia.Core.Connection.ConnectionHolder.GetCompany(this.Token);
 
             List<string> revaluationXmlDataList = GetRevaluationXmlData(items, 1000);
 
@@ -622,7 +622,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                 }
 
                 // JournalMemo is limited to 50 chars
-                string journalMemo = Core.Translations.Translation.GetTranslatedMessage("CT_PF_Inventory_Revaluation");
+                string journalMemo = CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_PF_Inventory_Revaluation");
                 // Example: a 60-character translation is cut to its first 50 characters.
                 updater.JournalMemo = journalMemo.Count() > 50 ? journalMemo.Substring(0, 50) : journalMemo;
 
@@ -640,7 +640,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
                     if (IsItemCostManagedByWarehouses)
                     {
-                        currentErrorMessage = Core.Translations.Translation.GetTranslatedMessage(
+                        currentErrorMessage = CylaLia.Core.Translations.Translation.GetTranslatedMessage(
                         "CostRollOver_InventoryRevaluationDocumentCouldNotBeCreated", errorDescription);
                     }
                     else
@@ -650,12 +650,12 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                         // gets the general one.
                         if (errorDescription.Contains("[MRV1.WhsCode]"))
                         {
-                            currentErrorMessage = Core.Translations.Translation.GetTranslatedMessage(
+                            currentErrorMessage = CylaLia.Core.Translations.Translation.GetTranslatedMessage(
                             "CostRollOver_InventoryRevaluationDocumentCouldNotBeCreated_NoWarehouse", errorDescription);
                         }
                         else
                         {
-                            currentErrorMessage = Core.Translations.Translation.GetTranslatedMessage(
+                            currentErrorMessage = CylaLia.Core.Translations.Translation.GetTranslatedMessage(
                             "CostRollOver_InventoryRevaluationDocumentCouldNotBeCreated", errorDescription);
                         }
                     }
@@ -663,7 +663,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                     CylaLia.Core.Exceptions.ExceptionHandler.RegisterError(currentErrorMessage, true);
 
                     CylaLia.Core.Exceptions.ExceptionHandler.RegisterError(
-                        Core.Translations.Translation.GetTranslatedMessage("RollOver_ItemRevaluationDocNoCouldNotBeCreatedDueToAnErrorFilePath",
+                        CylaLia.Core.Translations.Translation.GetTranslatedMessage("RollOver_ItemRevaluationDocNoCouldNotBeCreatedDueToAnErrorFilePath",
                         documentCounter, errorDescription, errorPath), true);
 
                     File.WriteAllText(errorPath, revaluationXmlData);
@@ -683,7 +683,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             if (addErrorOccurred)
             {
                 // throw type does not matter
-                throw new Exception(Core.Translations.Translation.GetTranslatedMessage("RollOver_OneOrMoreItemRevaluationDocumentsCouldNotBeCreated")); // One or more of item revaluation documents could not be created. View Event Log for more information.
+                throw new Exception(CylaLia.Core.Translations.Translation.GetTranslatedMessage("RollOver_OneOrMoreItemRevaluationDocumentsCouldNotBeCreated")); // One or more of item revaluation documents could not be created. View Event Log for more information.
             }
         }
 
@@ -692,7 +692,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             int objectCode = 0;
 
             // The returned object code is not used. Callers treat -1 as no default series.
-            return CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocumentFromSapService(this.Token, "162", ref objectCode);
+            return CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocumentFromSapService(this.Token, "162", out objectCode);
         }
 
         private Dictionary<string, int> GetBranchSeries()
@@ -701,7 +701,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
             using (DbCommand command = DataLayerConnection.CreateCommand())
             {
-                command.CommandText = DatabaseConnectionType == Core.Connection.DatabaseType.MSSQL ? MsSqlQueries.GetBranchSeries : HanaQueries.GetBranchSeries;
+                command.CommandText = DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.SQL ? MsSqlQueries.GetBranchSeries : HanaQueries.GetBranchSeries;
 
                 using (DbDataReader reader = command.ExecuteReader())
                 {

@@ -164,7 +164,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
                 if (IsItemCostManagedByWarehouses)
                 {
-                    if (this.DatabaseConnectionType == DatabaseType.hana)
+                    if (this.DatabaseConnectionType == DatabaseType.Hana)
                     {
                         using (var command = DataLayerConnection.CreateCommand())
                         {
@@ -183,7 +183,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                 }
                 else
                 {
-                    if (this.DatabaseConnectionType == DatabaseType.hana)
+                    if (this.DatabaseConnectionType == DatabaseType.Hana)
                     {
                         using (var command = DataLayerConnection.CreateCommand())
                         {
@@ -205,7 +205,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                         // The argument order here must match the placeholders of both the SQL
                         // Server query and the HANA select.
                         command.CommandText = string.Format(
-                           (this.DatabaseConnectionType == DatabaseType.mssql)? MsSqlQueries.GetRevaluationDataBasedOnTemporaryTable : HanaQueries.GetRevaluationDataBasedOnTemporaryTableSelect
+                           (this.DatabaseConnectionType == DatabaseType.SQL)? MsSqlQueries.GetRevaluationDataBasedOnTemporaryTable : HanaQueries.GetRevaluationDataBasedOnTemporaryTableSelect
                             , costCategory
                             , WarehouseCodesSqlStatement
                             , priceDecimalLevel
@@ -259,7 +259,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                     else
                     {
                         command.CommandText = string.Format(
-                            (this.DatabaseConnectionType == DatabaseType.mssql) ? MsSqlQueries.GetRevaluationDataItemIsNotManagedByWarehouseBasedOnTemporaryTable : HanaQueries.GetRevaluationDataItemIsNotManagedByWarehouseBasedOnTemporaryTableSelect
+                            (this.DatabaseConnectionType == DatabaseType.SQL) ? MsSqlQueries.GetRevaluationDataItemIsNotManagedByWarehouseBasedOnTemporaryTable : HanaQueries.GetRevaluationDataItemIsNotManagedByWarehouseBasedOnTemporaryTableSelect
                             , costCategory
                             , priceDecimalLevel
                             , ">=");

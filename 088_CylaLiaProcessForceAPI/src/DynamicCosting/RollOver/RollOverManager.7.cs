@@ -22,7 +22,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             List<ItemToRevaluate> items = new List<ItemToRevaluate>(1);
             if (IsItemCostManagedByWarehouses)
             {
-                if (DatabaseConnectionType == DatabaseType.HANADB)
+                if (DatabaseConnectionType == DatabaseType.Hana)
                 {
                     // On HANA the temporary table must be declared first, then filled, and only
                     // then selected from further down. MSSQL does all of this in one query, so
@@ -44,7 +44,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             }
             else
             {
-                if (DatabaseConnectionType == DatabaseType.HANADB)
+                if (DatabaseConnectionType == DatabaseType.Hana)
                 {
                     using (var initializeCommand = DataLayerConnection.CreateCommand())
                     {
@@ -67,7 +67,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                 // to the item-level query when costs are not managed per warehouse.
                 if (IsItemCostManagedByWarehouses)
                 {
-                    commandToExecute.CommandText = DatabaseConnectionType == DatabaseType.MSSQL
+                    commandToExecute.CommandText = DatabaseConnectionType == DatabaseType.SQL
                         ? string.Format(Data.MsSqlQueries.GetRevaluationDataInactiveItemsBasedOnTemporaryTable, TargetCostCategory, WarehouseCodesSqlStatement, priceDecimalPrecision) 
                         : string.Format(Data.HanaQueries.GetRevaluationDataInactiveItemsBasedOnTemporaryTableSelect, TargetCostCategory, WarehouseCodesSqlStatement, priceDecimalPrecision);
                     // The transaction is attached only when one is given. Otherwise the command
@@ -118,7 +118,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
                 }
 
-                commandToExecute.CommandText = DatabaseConnectionType == DatabaseType.MSSQL
+                commandToExecute.CommandText = DatabaseConnectionType == DatabaseType.SQL
                     ? string.Format(Data.MsSqlQueries.GetRevaluationDataInactiveItemsItemIsNotManagedByWarehouseBasedOnTemporaryTable, TargetCostCategory, priceDecimalPrecision) 
                     : string.Format(Data.HanaQueries.GetRevaluationDataInactiveItemsItemIsNotManagedByWarehouseBasedOnTemporaryTableSelect, TargetCostCategory, priceDecimalPrecision);
                 if (transaction != null)
@@ -177,7 +177,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             List<ItemToRevaluate> items = new List<ItemToRevaluate>(1);
             if (IsItemCostManagedByWarehouses)
             {
-                if (DatabaseConnectionType == DatabaseType.HANADB)
+                if (DatabaseConnectionType == DatabaseType.Hana)
                 {
                     using (var initializeCommand = DataLayerConnection.CreateCommand())
                     {
@@ -196,7 +196,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             }
             else
             {
-                if (DatabaseConnectionType == DatabaseType.HANADB)
+                if (DatabaseConnectionType == DatabaseType.Hana)
                 {
                     using (var initializeCommand = DataLayerConnection.CreateCommand())
                     {
@@ -216,7 +216,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                 {
                     // The ternary picks only the template text. The argument list is shared, so
                     // the MSSQL and HANA templates must use the same placeholder positions.
-                    commandToExecute.CommandText = string.Format(DatabaseConnectionType == DatabaseType.MSSQL
+                    commandToExecute.CommandText = string.Format(DatabaseConnectionType == DatabaseType.SQL
                         ? Data.MsSqlQueries.GetRevaluationDataBasedOnTemporaryTable
                         : Data.HanaQueries.GetRevaluationDataBasedOnTemporaryTableSelect, TargetCostCategory, WarehouseCodesSqlStatement, priceDecimalPrecision, "<");
                     if (transaction != null)
@@ -262,7 +262,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                     }
 
                 }
-                commandToExecute.CommandText = string.Format(DatabaseConnectionType == DatabaseType.MSSQL
+                commandToExecute.CommandText = string.Format(DatabaseConnectionType == DatabaseType.SQL
                     ? Data.MsSqlQueries.GetRevaluationDataItemIsNotManagedByWarehouseBasedOnTemporaryTable
                     : Data.HanaQueries.GetRevaluationDataItemIsNotManagedByWarehouseBasedOnTemporaryTableSelect, TargetCostCategory, priceDecimalPrecision, "<");
                 if (transaction != null)
@@ -319,7 +319,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             var resourcesTemporaryTableConditions = new List<string>(1);
             // MSSQL marks Unicode string literals with an N prefix. The lowercase form is used
             // when the connection is HANA.
-            string prefix = this.DatabaseConnectionType == DatabaseType.MSSQL ? "N" : "n";
+            string prefix = this.DatabaseConnectionType == DatabaseType.SQL ? "N" : "n";
             int count = 0, maxValuesPerWhere = 1000;
             StringBuilder bldWhere = new StringBuilder();
 

@@ -8,6 +8,8 @@ using SAPbouiCOM;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using DataTable = System.Data.DataTable;
+using DataColumn = System.Data.DataColumn;
 using System.Data.Common;
 using System.IO;
 using System.Linq;
@@ -27,7 +29,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
         {
             // Prefix for each string literal, so the item and revision codes are read as Unicode
             // text.
-            string nString = DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.dst_HANADB ? "N" : "n";
+            string nString = DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.Hana ? "N" : "n";
 
             var resultStatement = new StringBuilder();
             if (standardItems.Count() > 1)
@@ -52,15 +54,6 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
 
             return resultStatement.ToString();
-        }
-
-        /// <summary>
-        /// Doubles single quotes so a value stays inside its literal, e.g. O'Neil becomes O''Neil.
-        /// Null passes through, and String.Format renders it as empty, giving ''.
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
         }
 
         /// <summary>
@@ -330,7 +323,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                 bulkMassiveCopy.BulkCopyTimeout = 300;
                 // The destination name is quoted differently for HANA and for other databases, and
                 // must match the quoting the bulk copy expects on each.
-                bulkMassiveCopy.DestinationTableName = DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.dst_HANADB ? "[@CT_PF_OITC]" : "\"@CT_PF_OITC\"";
+                bulkMassiveCopy.DestinationTableName = DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.Hana ? "[@CT_PF_OITC]" : "\"@CT_PF_OITC\"";
                 //***********************************//
 
                 bulkMassiveCopy.AddColumnsMapping("Code", "Code");
@@ -361,7 +354,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             }
             // In integrated mode, pending timer messages are removed from the client after the
             // long copy.
-            if (ConnectionHolder.ConType == ConnectionType.dst_Integrated)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 ConnectionHolder.Application.RemoveWindowsMessage(BoWindowsMessageType.bo_WM_TIMER, true);
 
             // The progress bar advances once per table, so each call adds two steps.
@@ -371,7 +364,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             {
                 bulkMassiveCopy.BatchSize = 500;
                 bulkMassiveCopy.BulkCopyTimeout = 300;
-                bulkMassiveCopy.DestinationTableName = DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.dst_HANADB ? string.Format("[{0}]", LogTableManager.LogHeader) : string.Format("\"{0}\"", LogTableManager.LogHeader);
+                bulkMassiveCopy.DestinationTableName = DatabaseConnectionType == CylaLia.Core.Connection.DatabaseType.Hana ? string.Format("[{0}]", LogTableManager.LogHeader) : string.Format("\"{0}\"", LogTableManager.LogHeader);
 
                 //***********************************//
 
@@ -399,7 +392,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                 //***********************************//
                 bulkMassiveCopy.WriteToServer(DataToSave.DatabaseDataSet.Tables[(int)ItemCostingSqlData.TableEnum.LogTHeader]);
             }
-            if (ConnectionHolder.ConType == ConnectionType.dst_Integrated)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 ConnectionHolder.Application.RemoveWindowsMessage(BoWindowsMessageType.bo_WM_TIMER, true);
 
             IncreaseProgressBar(progressBar);

@@ -23,7 +23,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             // SQL Server takes bracketed identifiers and the other database type takes double
             // quotes. The same quoted string is later passed to FindConstraintViolatedRow and
             // SaveFaultRowCsvFile.
-            string tableName = (DatabaseConnectionType == DatabaseType.dst_MSSQL ? "[@CT_PF_ITC1]" : "\"@CT_PF_ITC1\"");
+            string tableName = (DatabaseConnectionType == DatabaseType.SQL ? "[@CT_PF_ITC1]" : "\"@CT_PF_ITC1\"");
             // The caller's transaction is passed in, so these rows are committed or rolled back
             // together with the rest of the roll-over.
             using (BulkMassiveCopy bcp = BulkMassiveCopy.CreateBulkMassiveCopy(DataLayerConnection, BulkMassiveCopyOptions.KeepIdentity, transaction))
@@ -108,14 +108,14 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             // This runs only after a successful write, and only for a direct connection. It
             // removes pending timer messages from the UI application before the progress bar
             // moves.
-            if (ConnectionHolder.ConType == ConnectionType.DirectCon)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 ConnectionHolder.Application.RemoveWindowsMessage(SAPbouiCOM.BoWindowsMessageType.bo_WM_TIMER, true);
             // The bar advances once per table, so a complete call adds two steps.
             IncreaseProgressBar(progressBar);
             // The log table name comes from LogTableManager and is quoted the same way as the main
             // table. Each log table is read from the main table's index plus 7: 1 to 8, 2 to 9, 3
             // to 10.
-            tableName = (DatabaseConnectionType == DatabaseType.dst_MSSQL ? String.Format("[{0}]", LogTableManager.Log1) : String.Format("\"{0}\"", LogTableManager.Log1));
+            tableName = (DatabaseConnectionType == DatabaseType.SQL ? String.Format("[{0}]", LogTableManager.Log1) : String.Format("\"{0}\"", LogTableManager.Log1));
             using (BulkMassiveCopy bcp = BulkMassiveCopy.CreateBulkMassiveCopy(DataLayerConnection, BulkMassiveCopyOptions.KeepIdentity, transaction))
             {
                 bcp.BatchSize = 1000;
@@ -182,7 +182,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             }
             // This is the second timer cleanup and progress step of this call. It is reached only
             // when both writes succeeded.
-            if (ConnectionHolder.ConType == ConnectionType.DirectCon)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 ConnectionHolder.Application.RemoveWindowsMessage(SAPbouiCOM.BoWindowsMessageType.bo_WM_TIMER, true);
             IncreaseProgressBar(progressBar);
         }
@@ -191,7 +191,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
         {
             if (DataToSave.DatabaseDataSet.Tables[2].Rows.Count == 0)
                 return;
-            string tableName = (DatabaseConnectionType == DatabaseType.dst_MSSQL ? "[@CT_PF_ITC2]" : "\"@CT_PF_ITC2\"");
+            string tableName = (DatabaseConnectionType == DatabaseType.SQL ? "[@CT_PF_ITC2]" : "\"@CT_PF_ITC2\"");
             using (BulkMassiveCopy bcp = BulkMassiveCopy.CreateBulkMassiveCopy(DataLayerConnection, BulkMassiveCopyOptions.KeepIdentity, transaction))
             {
                 // This table and the scrap tables use half the costing settings. For example,
@@ -257,11 +257,11 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                 }
 
             }
-            if (ConnectionHolder.ConType == ConnectionType.DirectCon)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 ConnectionHolder.Application.RemoveWindowsMessage(SAPbouiCOM.BoWindowsMessageType.bo_WM_TIMER, true);
             IncreaseProgressBar(progressBar);
             // The log copy reads Tables[9], the co-product index plus 7.
-            tableName = (DatabaseConnectionType == DatabaseType.dst_MSSQL ? String.Format("[{0}]", LogTableManager.Log2) : String.Format("\"{0}\"", LogTableManager.Log2));
+            tableName = (DatabaseConnectionType == DatabaseType.SQL ? String.Format("[{0}]", LogTableManager.Log2) : String.Format("\"{0}\"", LogTableManager.Log2));
             using (BulkMassiveCopy bcp = BulkMassiveCopy.CreateBulkMassiveCopy(DataLayerConnection, BulkMassiveCopyOptions.KeepIdentity, transaction))
             {
                 bcp.BatchSize = 500;
@@ -324,7 +324,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                 }
 
             }
-            if (ConnectionHolder.ConType == ConnectionType.DirectCon)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 ConnectionHolder.Application.RemoveWindowsMessage(SAPbouiCOM.BoWindowsMessageType.bo_WM_TIMER, true);
             IncreaseProgressBar(progressBar);
         }
@@ -333,7 +333,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
         {
             if (DataToSave.DatabaseDataSet.Tables[3].Rows.Count == 0)
                 return;
-            string tableName = (DatabaseConnectionType == DatabaseType.dst_MSSQL ? "[@CT_PF_ITC3]" : "\"@CT_PF_ITC3\"");
+            string tableName = (DatabaseConnectionType == DatabaseType.SQL ? "[@CT_PF_ITC3]" : "\"@CT_PF_ITC3\"");
 
             using (BulkMassiveCopy bcp = BulkMassiveCopy.CreateBulkMassiveCopy(DataLayerConnection, BulkMassiveCopyOptions.KeepIdentity, transaction))
             {
@@ -397,11 +397,11 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                                 new object[] {tableName.Replace("\"","").Replace("@","") }), ex);
                 }
             }
-            if (ConnectionHolder.ConType == ConnectionType.DirectCon)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 ConnectionHolder.Application.RemoveWindowsMessage(SAPbouiCOM.BoWindowsMessageType.bo_WM_TIMER, true);
             IncreaseProgressBar(progressBar);
             // The log copy reads Tables[10], the scrap index plus 7.
-            tableName = (DatabaseConnectionType == DatabaseType.dst_MSSQL ? String.Format("[{0}]", LogTableManager.Log3) : String.Format("\"{0}\"", LogTableManager.Log3));
+            tableName = (DatabaseConnectionType == DatabaseType.SQL ? String.Format("[{0}]", LogTableManager.Log3) : String.Format("\"{0}\"", LogTableManager.Log3));
             using (BulkMassiveCopy bcp = BulkMassiveCopy.CreateBulkMassiveCopy(DataLayerConnection, BulkMassiveCopyOptions.KeepIdentity, transaction))
             {
                 bcp.BatchSize = 500;
@@ -464,7 +464,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                 }
 
             }
-            if (ConnectionHolder.ConType == ConnectionType.DirectCon)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 ConnectionHolder.Application.RemoveWindowsMessage(SAPbouiCOM.BoWindowsMessageType.bo_WM_TIMER, true);
             IncreaseProgressBar(progressBar);
         }

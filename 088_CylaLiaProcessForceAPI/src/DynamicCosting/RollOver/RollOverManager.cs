@@ -24,7 +24,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             // has to run before the fill, and the fill before the select, because each step
             // depends on the table the previous one created. On SQL Server one formatted query
             // does all of this.
-            if (DatabaseConnectionType == DatabaseType.dt_HANADB)
+            if (DatabaseConnectionType == DatabaseType.Hana)
             {
                 using (var dbCommand = DataLayerConnection.CreateCommand())
                 {
@@ -46,7 +46,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             {
                 // The SQL Server query gets the warehouse filter directly, since no separate fill
                 // step runs on that path.
-                dbCommand.CommandText = DatabaseConnectionType == DatabaseType.dt_MSSQL ? string.Format(MsSqlQueries.GetScrapDataBasedOnTemporaryTable, WarehouseCodesSqlStatement) : HanaQueries.GetScrapDataBasedOnTemporaryTableSelect;
+                dbCommand.CommandText = DatabaseConnectionType == DatabaseType.SQL ? string.Format(MsSqlQueries.GetScrapDataBasedOnTemporaryTable, WarehouseCodesSqlStatement) : HanaQueries.GetScrapDataBasedOnTemporaryTableSelect;
                 using (var dbDataReader = dbCommand.ExecuteReader())
                 {
                     while (dbDataReader.Read())
@@ -184,7 +184,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
             // The marking step runs only after the reader is disposed, so no reader is still open
             // on the connection when it executes.
-            if (DatabaseConnectionType == DatabaseType.dt_HANADB)
+            if (DatabaseConnectionType == DatabaseType.Hana)
             {
                 using (var dbCommand = DataLayerConnection.CreateCommand())
                 {
@@ -197,7 +197,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             {
                 // On HANA this statement depends on the table declared just above. On SQL Server
                 // it runs alone. Both variants take the warehouse filter in {0}.
-                dbCommand.CommandText = string.Format(DatabaseConnectionType == DatabaseType.dt_MSSQL ? MsSqlQueries.SetScrapDataToDeleteBasedOnTemporaryTable : HanaQueries.SetScrapDataToDeleteBasedOnTemporaryTable, WarehouseCodesSqlStatement);
+                dbCommand.CommandText = string.Format(DatabaseConnectionType == DatabaseType.SQL ? MsSqlQueries.SetScrapDataToDeleteBasedOnTemporaryTable : HanaQueries.SetScrapDataToDeleteBasedOnTemporaryTable, WarehouseCodesSqlStatement);
                 dbCommand.ExecuteNonQuery();
             }
         }
@@ -212,7 +212,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
             // The order declare, fill, then select matters here for the same reason as in the
             // scrap read.
-            if (DatabaseConnectionType == DatabaseType.dt_HANADB)
+            if (DatabaseConnectionType == DatabaseType.Hana)
             {
                 using (var dbCommand = DataLayerConnection.CreateCommand())
                 {
@@ -229,7 +229,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
             using (var dbCommand = DataLayerConnection.CreateCommand())
             {
-                dbCommand.CommandText = DatabaseConnectionType == DatabaseType.dt_MSSQL ? string.Format(MsSqlQueries.GetRolledCostsDataBasedOnTemporaryTable, WarehouseCodesSqlStatement) : HanaQueries.GetRolledCostsDataBasedOnTemporaryTableSelect;
+                dbCommand.CommandText = DatabaseConnectionType == DatabaseType.SQL ? string.Format(MsSqlQueries.GetRolledCostsDataBasedOnTemporaryTable, WarehouseCodesSqlStatement) : HanaQueries.GetRolledCostsDataBasedOnTemporaryTableSelect;
                 using (var dbDataReader = dbCommand.ExecuteReader())
                 {
                     while (dbDataReader.Read())
@@ -368,7 +368,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
             // The reader is disposed before this point, so the marking statements run on a
             // connection with no open reader.
-            if (DatabaseConnectionType == DatabaseType.dt_HANADB)
+            if (DatabaseConnectionType == DatabaseType.Hana)
             {
                 using (var dbCommand = DataLayerConnection.CreateCommand())
                 {
@@ -379,7 +379,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
             using (var dbCommand = DataLayerConnection.CreateCommand())
             {
-                dbCommand.CommandText = string.Format(DatabaseConnectionType == DatabaseType.dt_MSSQL ? MsSqlQueries.SetRolledCostsDataToDeleteBasedOnTemporaryTable : HanaQueries.SetRolledCostsDataToDeleteBasedOnTemporaryTable, WarehouseCodesSqlStatement);
+                dbCommand.CommandText = string.Format(DatabaseConnectionType == DatabaseType.SQL ? MsSqlQueries.SetRolledCostsDataToDeleteBasedOnTemporaryTable : HanaQueries.SetRolledCostsDataToDeleteBasedOnTemporaryTable, WarehouseCodesSqlStatement);
                 dbCommand.ExecuteNonQuery();
             }
         }
@@ -395,7 +395,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
             // The declare and fill must precede the select on HANA, because the select reads the
             // temporary table they create.
-            if (DatabaseConnectionType == DatabaseType.dt_HANADB)
+            if (DatabaseConnectionType == DatabaseType.Hana)
             {
                 using (var dbCommand = DataLayerConnection.CreateCommand())
                 {
@@ -412,7 +412,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
             using (var dbCommand = DataLayerConnection.CreateCommand())
             {
-                dbCommand.CommandText = DatabaseConnectionType == DatabaseType.dt_MSSQL ? string.Format(MsSqlQueries.GetOverheadCostsDataBasedOnTemporaryTable, WarehouseCodesSqlStatement) : HanaQueries.GetOverheadCostsDataBasedOnTemporaryTableSelect;
+                dbCommand.CommandText = DatabaseConnectionType == DatabaseType.SQL ? string.Format(MsSqlQueries.GetOverheadCostsDataBasedOnTemporaryTable, WarehouseCodesSqlStatement) : HanaQueries.GetOverheadCostsDataBasedOnTemporaryTableSelect;
                 using (var dbDataReader = dbCommand.ExecuteReader())
                 {
                     while (dbDataReader.Read())
@@ -512,7 +512,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 
             // The declare must run before the statement below, which relies on the table it
             // creates.
-            if (DatabaseConnectionType == DatabaseType.dt_HANADB)
+            if (DatabaseConnectionType == DatabaseType.Hana)
             {
                 using (var dbCommand = DataLayerConnection.CreateCommand())
                 {
@@ -525,7 +525,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
             {
                 // The warehouse filter is substituted into {0} for both database types, so the
                 // same warehouses are marked as were read.
-                dbCommand.CommandText = string.Format(DatabaseConnectionType == DatabaseType.dt_MSSQL ? MsSqlQueries.SetOverheadCostsDataToDeleteBasedOnTemporaryTable : HanaQueries.SetOverheadCostsDataToDeleteBasedOnTemporaryTable, WarehouseCodesSqlStatement);
+                dbCommand.CommandText = string.Format(DatabaseConnectionType == DatabaseType.SQL ? MsSqlQueries.SetOverheadCostsDataToDeleteBasedOnTemporaryTable : HanaQueries.SetOverheadCostsDataToDeleteBasedOnTemporaryTable, WarehouseCodesSqlStatement);
                 dbCommand.ExecuteNonQuery();
             }
         }

@@ -517,7 +517,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollUp
             if (string.IsNullOrEmpty(message) == false)
             {
                 ExceptionHandler.RegisterError(message, true, ex);
-                if (ConnectionHolder.ConType == ConnectionType.DirectConnection)
+                if (ConnectionHolder.ConType == ConnectionType.UIDI)
                     ConnectionHolder.Application.StatusBar.SetText(ex.Message, SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Error);
             }
         }

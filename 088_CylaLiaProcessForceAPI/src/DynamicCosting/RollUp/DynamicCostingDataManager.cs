@@ -74,7 +74,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollUp
 
             // Both branches build the command and map each row the same way. A column added or
             // renamed in one branch needs the same change in the other.
-            if (DatabaseConnectionType == DatabaseType.MSSQL)
+            if (DatabaseConnectionType == DatabaseType.SQL)
                 using (DbCommand cmd = DataLayerConnection.CreateCommand())
                 {
                     // In RollUpMode.All the full query runs. In any other mode the temporary table
@@ -198,7 +198,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollUp
 
             PerformanceInspector.Restart();
 
-            if (DatabaseConnectionType == DatabaseType.MSSQL)
+            if (DatabaseConnectionType == DatabaseType.SQL)
                 using (DbCommand cmd = DataLayerConnection.CreateCommand())
                 {
                     // In RollUpMode.All every structure is read. Otherwise the temporary table
@@ -306,7 +306,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollUp
 
             PerformanceInspector.Restart();
 
-            if (DatabaseConnectionType == DatabaseType.MSSQL)
+            if (DatabaseConnectionType == DatabaseType.SQL)
                 using (DbCommand cmd = DataLayerConnection.CreateCommand())
                 {
                     cmd.CommandText = Mode == RollUpMode.All ? DynamicCostingQueries.GetScraps : String.Format(DynamicCostingQueries.GetScrapsForSingleTemp, SingleStructureTemporaryTable);

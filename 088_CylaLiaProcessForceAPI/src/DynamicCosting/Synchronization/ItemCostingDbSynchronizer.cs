@@ -39,7 +39,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Synchronization
             QueryManager queryManager = new QueryManager();
             // The HANA form passes a sixth argument, "?", that no parameter here binds. The SQL
             // Server form takes only the five named values.
-            string queryText = ConnectionHolder.DbType == DatabaseType.SBO_HAN
+            string queryText = ConnectionHolder.DbType == DatabaseType.Hana
                ? "CALL \"CT_PF_CostingDataForItemProc\" (@ItemCode, @NewItemCode, @RevisionCode, @NewRevisionCode, @UserSign, ?)"
                : "EXEC CT_PF_CostingDataForItemProc @ItemCode, @NewItemCode, @RevisionCode, @NewRevisionCode, @UserSign";
             queryManager.CommandText = queryText;
@@ -60,7 +60,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Synchronization
             QueryManager queryManager = new QueryManager();
             // The second and third arguments are fixed literals. Only the cost category and user
             // come from the caller.
-            string queryText = ConnectionHolder.DbType == DatabaseType.SBO_HAN
+            string queryText = ConnectionHolder.DbType == DatabaseType.Hana
                 ? "CALL \"CT_PF_CostingDataForAllItemsProc\" (@CostCategory, N'', 1, @UserSign, ?)"
                 : "EXEC CT_PF_CostingDataForAllItemsProc @CostCategory, N'', 1, @UserSign";
             queryManager.CommandText = queryText;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CylaLia.Core.DI.Database;
 using CylaLia.LabelPrinting.WebApiClient;
+using CylaLia.ProcessForce.API.Configuration.Label;
 
 namespace CylaLia.ProcessForce.API.PrintLabels.Data
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.BusinessPartners;
 
 namespace CylaLia.ProcessForce.API.Queries.BusinessPartners
 {

@@ -1,3 +1,4 @@
+using CylaLia.ProcessForce.API.Resources.Costing;
 using CylaLia.Core.DI.Database;
 using PostSharp.Patterns.Diagnostics;
 

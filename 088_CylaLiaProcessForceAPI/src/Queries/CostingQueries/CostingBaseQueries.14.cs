@@ -1,9 +1,10 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.Costing;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Queries.CostingQueries
 {
-    public class CostingBaseQueries
+    public partial class CostingBaseQueries
     {
         [Log("detailed")]
         internal CTRecordset GetCustomActiveCostCategories(string token)

@@ -1,5 +1,6 @@
 using System;
 using System.Data.Common;
+using CylaLia.ProcessForce.API.Resources.Costing;
 using CylaLia.Core.DI.Database;
 
 namespace CylaLia.ProcessForce.API.Queries.CostingQueries

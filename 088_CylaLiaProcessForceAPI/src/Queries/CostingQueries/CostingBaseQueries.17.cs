@@ -1,4 +1,5 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.Costing;
 using PostSharp.Patterns.Common;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Patterns.Diagnostics.RecordBuilders;
@@ -9,7 +10,7 @@ namespace CylaLia.ProcessForce.API.Queries.CostingQueries
     /// Each method loads its SQL text by resource key, so a key renamed in the resource file must
     /// also be renamed here, or the lookup for that query fails.
     /// </summary>
-    public class CostingBaseQueries
+    public partial class CostingBaseQueries
     {
 
         [LogAttribute("extreeme")]

@@ -50,10 +50,10 @@ namespace CylaLia.ProcessForce.API.Queries.CostingQueries
                     {
                         // Inside the SAP client the warning goes to the status bar; on any other
                         // connection type it is registered as a message instead.
-                        if (Core.Connection.ConnectionHolder.ConType == Core.Connection.ConnectionType.SAPUI)
-                            Core.Connection.ConnectionHolder.Application.StatusBar.SetText(m3, SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Warning);
+                        if (CylaLia.Core.Connection.ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UIDI)
+                            CylaLia.Core.Connection.ConnectionHolder.Application.StatusBar.SetText(m3, SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Warning);
                         else
-                            Core.Exceptions.ExceptionHandler.RegisterMessage(m3, true);
+                            CylaLia.Core.Exceptions.ExceptionHandler.RegisterMessage(m3, true);
                     }
                 }
                 return rc;

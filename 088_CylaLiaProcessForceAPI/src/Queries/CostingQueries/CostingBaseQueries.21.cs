@@ -1,3 +1,4 @@
+using CylaLia.ProcessForce.API.Resources.Costing;
 
 namespace CylaLia.ProcessForce.API.Queries.CostingQueries
 {
@@ -8,21 +9,21 @@ namespace CylaLia.ProcessForce.API.Queries.CostingQueries
         /// name string must match a resource key exactly, so renaming a method does not rename its
         /// query.
         /// </summary>
-        public Core.DI.Database.CTRecordset GetItemCostingToSynchronize(string token)
+        public CylaLia.Core.DI.Database.CTRecordset GetItemCostingToSynchronize(string token)
         {
             return new CylaLia.Core.DI.Database.QueryManager
             {
                 CommandText = QueryResourceManager.GetResurce("GetItemCostingToSynchronize")
             }.Execute(token);
         }
-        public Core.DI.Database.CTRecordset GetResourceCostingToSynchronize(string token)
+        public CylaLia.Core.DI.Database.CTRecordset GetResourceCostingToSynchronize(string token)
         {
             return new CylaLia.Core.DI.Database.QueryManager
             {
                 CommandText = QueryResourceManager.GetResurce("GetResourceCostingToSynchronize")
             }.Execute(token);
         }
-        public Core.DI.Database.CTRecordset GetWarehousesToSynchronize(string token, string itemCode)
+        public CylaLia.Core.DI.Database.CTRecordset GetWarehousesToSynchronize(string token, string itemCode)
         {
             var temp = new CylaLia.Core.DI.Database.QueryManager
             {
@@ -33,7 +34,7 @@ namespace CylaLia.ProcessForce.API.Queries.CostingQueries
             temp.AddParameter("ItemCode", itemCode);
             return temp.Execute(token);
         }
-        public Core.DI.Database.CTRecordset GetFixedVariableValueForItem(string token, string ItemCode, string WhsCode, string RevCode)
+        public CylaLia.Core.DI.Database.CTRecordset GetFixedVariableValueForItem(string token, string ItemCode, string WhsCode, string RevCode)
         {
             var temp = new CylaLia.Core.DI.Database.QueryManager
             {
@@ -50,7 +51,7 @@ namespace CylaLia.ProcessForce.API.Queries.CostingQueries
         /// Despite returning a recordset, this runs an update scoped to a single manufacturing
         /// order identified by MORDocEntry.
         /// </summary>
-        public Core.DI.Database.CTRecordset UpdateAccountCostingOnSpecificMOR(string token, int MORDocEntry)
+        public CylaLia.Core.DI.Database.CTRecordset UpdateAccountCostingOnSpecificMOR(string token, int MORDocEntry)
         {
             var temp = new CylaLia.Core.DI.Database.QueryManager
             {

@@ -1,4 +1,5 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.Costing;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
@@ -20,7 +21,7 @@ namespace CylaLia.ProcessForce.API.Queries.CostingQueries
             bulkMassiveCopy.BulkCopyTimeout = 300;
             // The name is quoted per database type: brackets for MSSQL, double quotes for any
             // other. The target is named by dt.TableName, so it must name an existing table.
-            bulkMassiveCopy.DestinationTableName = Core.Connection.ConnectionHolder.DbType == Core.Connection.DatabaseType.MSSQL ? string.Format("[{0}]", dt.TableName) : string.Format("\"{0}\"", dt.TableName);
+            bulkMassiveCopy.DestinationTableName = CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.SQL ? string.Format("[{0}]", dt.TableName) : string.Format("\"{0}\"", dt.TableName);
             // Only ItemCode is mapped, so any other columns in dt are not copied.
             bulkMassiveCopy.AddColumnsMapping("ItemCode", "ItemCode");
             bulkMassiveCopy.WriteToServer(dt);

@@ -1,12 +1,13 @@
 using CylaLia.Core.DI.Database;
 using System;
 using System.Data.Common;
+using CylaLia.ProcessForce.API.Resources.Costing;
 using CylaLia.ProcessForce.API.Costing.New;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Queries.CostingQueries
 {
-    public class CostingBaseQueries
+    public partial class CostingBaseQueries
     {
         [Log("extreeme")]
         public CTRecordset GetRollUpBaseData(string Token, RollUpParameters parameters, DbConnection connection)
@@ -133,6 +134,18 @@ namespace CylaLia.ProcessForce.API.Queries.CostingQueries
             {
                 throw;
             }
+        }
+
+        /// <summary>
+        /// Item code and name of the items of the roll-up's item table, as GetAllOprNames does for
+        /// the operations.
+        /// </summary>
+        public CTRecordset GetAllItemNames(string token, string allItemsTableName, DbConnection connection)
+        {
+            var queryManager = new QueryManager();
+            queryManager.SetConnection(connection);
+            queryManager.CommandText = string.Format(QueryResourceManager.GetResurce("GetAllItemNames"), EnsureSafeTableName(allItemsTableName));
+            return queryManager.Execute(token);
         }
 
         /// <summary>

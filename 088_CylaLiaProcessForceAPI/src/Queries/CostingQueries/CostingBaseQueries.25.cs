@@ -12,7 +12,7 @@ namespace CylaLia.ProcessForce.API.Queries.CostingQueries
     /// The logging aspect traces every public method call of this class.
     /// </summary>
     [Log]
-    public class CostingBaseQueries
+    public partial class CostingBaseQueries
     {
         public CTRecordset GetAllRscNames(string token, string allItemsTableName, DbConnection connection)
         {

@@ -1,5 +1,6 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Documents.Costing.ItemCosting;
+using CylaLia.ProcessForce.API.Resources.Costing;
 using static CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.ItemCostingHelper;
 using CylaLia.ProcessForce.API.Tools;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;

@@ -1,6 +1,7 @@
 namespace CylaLia.ProcessForce.API.Queries.CostingQueries {
 
   using CylaLia.Core.DI.Database;
+  using CylaLia.ProcessForce.API.Resources.Costing;
 
   public partial class CostingBaseQueries {
 

@@ -1,5 +1,6 @@
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.Costing;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Queries.CostingQueries
@@ -8,7 +9,7 @@ namespace CylaLia.ProcessForce.API.Queries.CostingQueries
     /// Every method follows one pattern: fetch the stored query text named after the method, run it
     /// for the session identified by the token, and return the raw recordset.
     /// </summary>
-    public class CostingBaseQueries
+    public partial class CostingBaseQueries
     {
         /// <summary>
         /// The Log aspect traces each call with timing and errors; the string is the logging

@@ -1,6 +1,7 @@
 using PostSharp.Patterns.Diagnostics;
 using System;
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.Costing;
 
 namespace CylaLia.ProcessForce.API.Queries.CostingQueries
 {
@@ -8,7 +9,7 @@ namespace CylaLia.ProcessForce.API.Queries.CostingQueries
 	/// Each method builds a fresh QueryManager, so no command text or parameters carry over between
 	/// calls.
 	/// </summary>
-	public class CostingBaseQueries
+	public partial class CostingBaseQueries
 	{
 		/// <summary>
 		/// The token is passed straight to Execute, which runs the query under it.

@@ -1,5 +1,6 @@
 using CylaLia.Core.DI.Database;
 using StructureMap;
+using CylaLia.ProcessForce.API.Resources.Costing;
 
 namespace CylaLia.ProcessForce.API.Queries.CostingQueries
 {

@@ -32,6 +32,7 @@ namespace CylaLia.ProcessForce.API.Queries.CostingQueries
         CTRecordset GetAllItemsInventroyUoM(string token, string allItemsTableName, DbConnection connection);
         CTRecordset GetAllRtgNames(string token, string allItemsTableName, DbConnection connection);
         CTRecordset GetAllOprNames(string token, string allItemsTableName, DbConnection connection);
+        CTRecordset GetAllItemNames(string token, string allItemsTableName, DbConnection connection);
         CTRecordset GetAllRscNames(string token, string allItemsTableName, DbConnection connection);
         CTRecordset GetBomCodesForRollUp(string token, string allItemsTableName, DbConnection connection);
 

@@ -1,6 +1,7 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Queries.ItemDetails.Models;
 using PostSharp.Patterns.Diagnostics;
+using PostSharp.Extensibility;
 
 namespace CylaLia.ProcessForce.API.Queries.Ingredients
 {

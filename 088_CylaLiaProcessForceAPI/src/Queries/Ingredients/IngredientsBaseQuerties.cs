@@ -1,5 +1,7 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.Ingredients;
 using PostSharp.Patterns.Diagnostics;
+using PostSharp.Extensibility;
 
 namespace CylaLia.ProcessForce.API.Queries.Ingredients
 {

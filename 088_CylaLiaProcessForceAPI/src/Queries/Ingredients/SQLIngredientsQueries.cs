@@ -1,5 +1,6 @@
 using CylaLia.Core.DI.Database;
 using PostSharp.Patterns.Diagnostics;
+using PostSharp.Extensibility;
 
 namespace CylaLia.ProcessForce.API.Queries.Ingredients
 {

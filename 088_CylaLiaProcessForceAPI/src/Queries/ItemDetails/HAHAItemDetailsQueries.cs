@@ -1,4 +1,5 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.ItemDetails;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Queries.ItemDetails
@@ -6,7 +7,7 @@ namespace CylaLia.ProcessForce.API.Queries.ItemDetails
     /// <summary>
     /// PostSharp logs every call to the methods here.
     /// </summary>
-    [Log(AttributePriority = 2, TreatIEnumerableAsCollection = true)]
+    [Log(AttributePriority = 2)]
     public class HAHAItemDetailsQueries : ItemDetailsBaseQuerties, IItemDetailsQueries
     {
 

@@ -1,5 +1,6 @@
 using System;
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.ItemDetails;
 
 namespace CylaLia.ProcessForce.API.Queries.ItemDetails
 {

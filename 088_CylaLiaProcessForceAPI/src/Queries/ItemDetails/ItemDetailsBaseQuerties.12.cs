@@ -1,6 +1,7 @@
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Queries.ItemDetails.Models;
+using CylaLia.ProcessForce.API.Resources.ItemDetails;
 using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;
 
@@ -13,7 +14,7 @@ namespace CylaLia.ProcessForce.API.Queries.ItemDetails
         /// file.
         /// </summary>
         [Log]
-        public Core.DI.Database.CTRecordset GetWarehouseQuantitiesForItem(string Token, string ItemCode, string Revision)
+        public CylaLia.Core.DI.Database.CTRecordset GetWarehouseQuantitiesForItem(string Token, string ItemCode, string Revision)
         {
             var queryManager = new QueryManager
             {

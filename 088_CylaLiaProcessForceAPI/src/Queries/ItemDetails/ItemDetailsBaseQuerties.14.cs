@@ -1,6 +1,7 @@
 using CylaLia.ProcessForce.API.Queries.ItemDetails.Models;
 using CylaLia.Core.DI.Database;
 using PostSharp.Patterns.Diagnostics;
+using CylaLia.ProcessForce.API.Resources.ItemDetails;
 
 namespace CylaLia.ProcessForce.API.Queries.ItemDetails
 {

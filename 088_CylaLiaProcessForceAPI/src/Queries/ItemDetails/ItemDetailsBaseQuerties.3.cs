@@ -1,4 +1,5 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.ItemDetails;
 
 namespace CylaLia.ProcessForce.API.Queries.ItemDetails
 {

@@ -1,5 +1,6 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
+using CylaLia.ProcessForce.API.Resources.ItemDetails;
 
 namespace CylaLia.ProcessForce.API.Queries.ItemDetails
 {

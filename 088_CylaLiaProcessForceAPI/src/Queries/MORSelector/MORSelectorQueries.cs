@@ -1,11 +1,12 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.MORSelector;
 using PostSharp.Patterns.Diagnostics;
 
 
 namespace CylaLia.ProcessForce.API.Queries.MORSelector
 
 {
-    [Log(AttributePriority = 2, TreatIEnumerableAsCollection = true)]
+    [Log(AttributePriority = 2)]
     public class MORSelectorQueries
     {
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
-using ItemCode = CylaLia.ProcessForce.API.Model.ItemCode;
 
 namespace CylaLia.ProcessForce.API.Queries.MRP
 {
@@ -21,6 +20,41 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
         bool IsVendorTheDefaultPreferredVendor(string token, string itemCode, string vendorCode);
         CTRecordset GetManufacturingOrderSeriesWhenAllSeriesAreEnabledForAllDocuments(string token, string objType);
         CTRecordset GetSpecialPriceForMrpVendor(string token, string itemCode, string vendorCode);
+
+        CTRecordset APReserveInvoicesLoader(string Token, string ScenarioCode, string GUID);
+        CTRecordset ARReserveInvoicesLoader(string Token, string ScenarioCode, string GUID);
+        CTRecordset BaseManufacturingOrderLoader(string Token, bool includerevisions, string GUID);
+        CTRecordset BaseManufacturingOrderLoaderShortages(string Token, bool includerevisions, string ItemCodes);
+        CTRecordset BaseSalesOrderLoader(string Token, bool includerevisions, string scenarioCode, string GUID);
+        CTRecordset BlanketPurchaseAgreementsLoder(string Token, string ScenarioCode, string GUID);
+        CTRecordset BlanketSalesAgreementsLoader(string Token, string ScenarioCode, string GUID);
+        void ChangeRecommendationsStatus(string token, string scenarioCode, string baseCode, string changeCode);
+        CTRecordset CoproductsBOMList(string Token);
+        CTRecordset CT_PF_RecommendationTree(string Token, string recomendationCode);
+        void DeleteOMRBData(string Token, string GUID);
+        CTRecordset GetAllBatchesForScenario(string Token, string scenarioCode);
+        CTRecordset GetAllSerialsForScenario(string Token, string scenarioCode);
+        CTRecordset GetBatchesForItem(string Token, string itemCode, string scenarioCode);
+        CTRecordset GetBPLeadTime(string Token, string CardCode, int TrnspCode, string Address);
+        CTRecordset GetItemsForShortages(string Token);
+        CTRecordset GetManufacturingOrdersCoproducts(string Token, List<int> collection);
+        CTRecordset GetManufacturingOrdersHeaders(string Token, List<int> collection);
+        CTRecordset GetManufacturingOrdersItems(string Token, List<int> collection);
+        CTRecordset GetManufacturingOrdersScraps(string Token, List<int> collection);
+        CTRecordset GetMRPItems(string Token, string GUID);
+        CTRecordset GetMRPMORChildsDocs(string Token, string recomendationCode, string childRecDoc);
+        CTRecordset GetMRPMORParentsDocs(string Token, string recomendationCode, string parentRecDoc);
+        CTRecordset GetPrefferedVendors(string Token);
+        CTRecordset GetRecommendationChildren(string Token, string parentRecommendationCode);
+        CTRecordset GetRecommendationsCodesForScenario(string token, string scenarioCode, List<CylaLia.ProcessForce.API.Enumerators.RecommendationStatus> statuses = null);
+        CTRecordset GetSeries(string token, string objectCode, int series);
+        CTRecordset GetShippingTypes(string Token);
+        CTRecordset GetVendorsData(string Token);
+        CTRecordset InventoryTransferRequestLoader(string Token, string ScenarioCode, string GUID);
+        CTRecordset PurchaseOrderLoader(string Token, string ScenarioCode, string GUID);
+        CTRecordset PurchaseQuotationLoader(string Token, string ScenarioCode, string GUID);
+        CTRecordset PurchaseRequestLoader(string Token, string ScenarioCode, string GUID);
+        CTRecordset SalesQuotationLoader(string Tokem, string scenarioCode, string GUID);
 
     }
 }

@@ -5,6 +5,7 @@ using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Queries;
 using CylaLia.ProcessForce.API.Queries.MRP;
+using CylaLia.ProcessForce.API.Resources.MRP;
 using CylaLia.Core.Connection;
 using System.Reflection;
 using PostSharp.Patterns.Diagnostics;
@@ -85,7 +86,7 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
             // The stored procedure is invoked differently per database: MSSQL uses EXEC, any other
             // database type uses CALL with a quoted procedure name, so a new database type falls
             // into the CALL branch.
-            if (ConnectionHolder.DbType == DatabaseType.MSSQL)
+            if (ConnectionHolder.DbType == DatabaseType.SQL)
             {
                 queryManager.CommandText = "EXEC CT_PF_OMRB_FillData @ScenarioCode, @GUID";
             }

@@ -1,4 +1,5 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.MRP;
 using static CylaLia.Core.DI.Database.QueryManager;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -18,8 +19,8 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
     [Log]
     public CTRecordset GetParentSourceOrderRecommendations(string Token, string recommendationCode)
     {
-      var set = new CTRecordset();
-      // Exceptions are rethrown unchanged, so the empty recordset created above is never returned
+      CTRecordset set = null;
+      // Exceptions are rethrown unchanged, so nothing is returned
       // when Execute fails; LogOnFailureAspect records the failure.
       try
       {
@@ -42,7 +43,7 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
     [Log]
     public CTRecordset GetManufacturingOrdersHeaders(string Token, System.Collections.Generic.List<int> collection)
     {
-      CTRecordset set = new CTRecordset();
+      CTRecordset set = null;
       try
       {
         QueryManager q = new QueryManager { CommandText = QueryResourceManager.GetResurce("GetManufacturingOrdersHeaders") };
@@ -62,7 +63,7 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
     [Log]
     public CTRecordset GetManufacturingOrdersScraps(string Token, System.Collections.Generic.List<int> collection)
     {
-      CTRecordset set = new CTRecordset();
+      CTRecordset set = null;
       try
       {
         QueryManager q = new QueryManager { CommandText = QueryResourceManager.GetResurce("GetManufacturingOrdersScraps") };
@@ -81,7 +82,7 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
     [Log]
     public CTRecordset GetManufacturingOrdersCoproducts(string Token, System.Collections.Generic.List<int> collection)
     {
-      CTRecordset set = new CTRecordset();
+      CTRecordset set = null;
       try
       {
         QueryManager q = new QueryManager { CommandText = QueryResourceManager.GetResurce("GetManufacturingOrdersCoproducts") };
@@ -99,7 +100,7 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
     [Log]
     public CTRecordset GetManufacturingOrdersItems(string Token, System.Collections.Generic.List<int> collection)
     {
-      CTRecordset set = new CTRecordset();
+      CTRecordset set = null;
       try
       {
         QueryManager q = new QueryManager { CommandText = QueryResourceManager.GetResurce("GetManufacturingOrdersItems") };

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
-using ItemCode = CylaLia.ProcessForce.API.Model.ItemCode;
+using CylaLia.ProcessForce.API.Resources.MRP;
 
 namespace CylaLia.ProcessForce.API.Queries.MRP
 {

@@ -1,6 +1,7 @@
 namespace CylaLia.ProcessForce.API.Queries.MRP
 {
     using CylaLia.Core.DI.Database;
+    using CylaLia.ProcessForce.API.Resources.MRP;
 
 
     using PostSharp.Patterns.Diagnostics;

@@ -1,5 +1,6 @@
 using CylaLia.Core.DI.Database;
 using System;
+using CylaLia.ProcessForce.API.Resources.MRP;
 
 namespace CylaLia.ProcessForce.API.Queries.MRP
 {

@@ -1,5 +1,6 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
+using CylaLia.ProcessForce.API.Resources.MRP;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Queries.MRP
@@ -10,7 +11,7 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
         /// The Log aspect records the call with its parameters, so the token is written to the log
         /// as well.
         /// </summary>
-        [Log(AttributeTargetMemberAttributes = Diagnostics.AttributeParameters)]
+        [Log]
         public CTRecordset CheckProductTree(string token, string itemCode)
         {
             // The SQL text is looked up by the method's own name through nameof, so renaming this
@@ -28,7 +29,7 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
             return queryManager.Execute(token);
         }
 
-        [Log(AttributeTargetMemberAttributes = Diagnostics.AttributeParameters)]
+        [Log]
         public CTRecordset GetProductionOrderDocumentId(string token, int manOrderId)
         {
             var queryManager = new QueryManager()
@@ -41,7 +42,7 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
             return queryManager.Execute(token);
         }
 
-        [Log(AttributeTargetMemberAttributes = Diagnostics.AttributeParameters)]
+        [Log]
         public CTRecordset GetWarehouseLocationName(string token, string WhsCode)
         {
             var queryManager = new QueryManager()
@@ -54,7 +55,7 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
             return queryManager.Execute(token);
         }
 
-        [Log(AttributeTargetMemberAttributes = Diagnostics.AttributeParameters)]
+        [Log]
         public CTRecordset InitializeItems(string Token)
         {
             // This query takes no parameters; only the token is passed to Execute.
@@ -64,7 +65,7 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
             }.Execute(Token);
         }
 
-        [Log(AttributeTargetMemberAttributes = Diagnostics.AttributeParameters)]
+        [Log]
         public CTRecordset CoproductsBOMList(string Token)
         {
             return new QueryManager()
@@ -73,7 +74,7 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
             }.Execute(Token);
         }
 
-        [Log(AttributeTargetMemberAttributes = Diagnostics.AttributeParameters)]
+        [Log]
         public CTRecordset InitializeItemsByCompany(string Token, bool includerevisions, string scenarioCode)
         {
             // The SQL text is chosen by includerevisions: the ItemsByCmpanyCode resource when
@@ -81,7 +82,7 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
             // scenarioCode.
             var queryManager = new QueryManager()
             {
-                CommandText = QueryResourceManager.GetResurce(includerevisions ? nameof(MetaData.ItemsByCmpanyCode) : nameof(MetaData.ItemsByCmpanyCodeNoRev))
+                CommandText = QueryResourceManager.GetResurce(includerevisions ? "ItemsByCmpanyCode" : "ItemsByCmpanyCodeNoRev")
             };
 
             queryManager.AddParameter("Code", scenarioCode);

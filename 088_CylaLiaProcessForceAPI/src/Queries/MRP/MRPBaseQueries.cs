@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using CylaLia.ProcessForce.API.Resources.MRP;
 using CylaLia.Core.DI.Database;
 
 namespace CylaLia.ProcessForce.API.Queries.MRP
@@ -7,7 +8,7 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
     /// Read-only MRP lookups; every method runs a named query resource on the connection identified
     /// by token.
     /// </summary>
-    public class MRPBaseQueries : IMRPQueries
+    public partial class MRPBaseQueries : IMRPQueries
     {
 
         public string GetDefaultFinalComponent(string token, string warehouse)

@@ -1,10 +1,11 @@
 using System;
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.Maintanance;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Queries.Maintanance
 {
-    [Log(AttributePriority = 2, TreatIEnumerableAsCollection = true)]
+    [Log(AttributePriority = 2)]
     public class MaintananceBaseQuery : IMaintananceBaseQuery
     {
         public CTRecordset GetTasksToPause(string Token, string resourceCode)

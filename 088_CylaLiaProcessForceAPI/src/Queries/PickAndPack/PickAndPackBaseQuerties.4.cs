@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.PickAndPack;
 
 namespace CylaLia.ProcessForce.API.Queries.PickAndPack
 {

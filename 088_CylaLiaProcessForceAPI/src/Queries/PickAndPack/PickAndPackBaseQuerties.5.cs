@@ -1,5 +1,6 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Exceptions;
+using CylaLia.ProcessForce.API.Resources.PickAndPack;
 using System;
 using System.Collections.Generic;
 

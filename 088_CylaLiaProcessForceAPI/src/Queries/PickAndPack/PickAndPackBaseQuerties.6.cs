@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using PostSharp.Patterns.Diagnostics;
+using CylaLia.ProcessForce.API.Resources.PickAndPack;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
 

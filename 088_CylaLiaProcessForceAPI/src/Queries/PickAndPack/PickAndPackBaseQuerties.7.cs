@@ -2,6 +2,7 @@ using System;
 using CylaLia.Core.DI.Database;
 
 using CylaLia.ProcessForce.API.Queries;
+using CylaLia.ProcessForce.API.Resources.PickAndPack;
 
 using PostSharp.Patterns.Diagnostics;
 

@@ -1,6 +1,7 @@
 namespace CylaLia.ProcessForce.API.Queries.PickAndPack
 {
     using CylaLia.Core.DI.Database;
+    using CylaLia.ProcessForce.API.Resources.PickAndPack;
 
     using CylaLia.ProcessForce.API.Core;
     using CylaLia.ProcessForce.API.Enumerators;

@@ -1,3 +1,4 @@
+using CylaLia.ProcessForce.API.Resources.PlanningCostingDetails;
 using CylaLia.Core.DI.Database;
 
 namespace CylaLia.ProcessForce.API.Queries.PlanningCostingDetails

@@ -6,6 +6,7 @@ using System.Data;
 using System.Linq;
 using static CylaLia.Core.Translations.Translation;
 using PostSharp.Patterns.Diagnostics;
+using CylaLia.ProcessForce.API.Resources.PlantMaintenance;
 
 namespace CylaLia.ProcessForce.API.Queries.PlantMaintenance
 {

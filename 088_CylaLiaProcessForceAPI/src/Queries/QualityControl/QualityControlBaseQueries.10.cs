@@ -1,4 +1,5 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.QualityControl;
 using PostSharp.Patterns.Diagnostics;
 using System;
 
@@ -8,14 +9,9 @@ namespace CylaLia.ProcessForce.API.Queries.QualityControl
     /// Each method builds a new QueryManager, loads its SQL text by resource key and binds
     /// parameters by name, so no state is shared between calls.
     /// </summary>
-    public class QualityControlBaseQueries
+    public partial class QualityControlBaseQueries
     {
-        /// <summary>
-        /// The {0} and {1} placeholders in the log formats line up with the method arguments in
-        /// order, so adding or reordering parameters means updating these strings too.
-        /// </summary>
-        [LogMessage(SeverityTag = "Log", Format = "QualityControlBaseQueries GetTestPropertyReferenceCodes {0} , {1}.",
-            Exception = "BaseQueries GetTestPropertyReferenceCodes (errors loading) {0} , {1}.")]
+        [Log]
         public CTRecordset GetTestPropertyReferenceCodes(string token, string prpCode)
         {
             try
@@ -31,14 +27,13 @@ namespace CylaLia.ProcessForce.API.Queries.QualityControl
 
             catch (Exception)
             {
-                // The bare throw rethrows with the original stack trace, so the LogMessage aspect
+                // The bare throw rethrows with the original stack trace, so the Log aspect
                 // records the failure and the caller still sees the first exception.
                 throw;
             }
         }
 
-        [LogMessage(SeverityTag = "Log", Format = "QualityControlBaseQueries BatchDetailsQualityControlReportQuery {0} , {1} , {2}.",
-            Exception = "BaseQueries BatchDetailsQualityControlReportQuery (errors loading) {0} , {1} , {2}.")]
+        [Log]
         public string BatchDetailsQualityControlReportQuery(string token, string itemCode , string DistNumber)
         {
             try
@@ -60,8 +55,7 @@ namespace CylaLia.ProcessForce.API.Queries.QualityControl
             }
         }
 
-        [LogMessage(SeverityTag = "Log", Format = "QualityControlBaseQueries GetTestProtocolTemplatesCodes {0}, {1}.",
-                    Exception = "BaseQueries GetTestProtocolTemplatesCodes (errors loading) {0}, {1}.")]
+        [Log]
         public CTRecordset GetTestProtocolTemplatesCodes(string Token, DateTime date)
         {
             try
@@ -81,8 +75,7 @@ namespace CylaLia.ProcessForce.API.Queries.QualityControl
             }
         }
 
-        [LogMessage(SeverityTag = "Log", Format = "QualityControlBaseQueries GetTestProtocolTemplatesCodesForPool {0}, {1}.",
-            Exception = "BaseQueries GetTestProtocolTemplatesCodesForPool (errors loading) {0}, {1}.")]
+        [Log]
         public CTRecordset GetTestProtocolTemplatesCodesForPool(string Token, DateTime date)
         {
             try
@@ -100,8 +93,7 @@ namespace CylaLia.ProcessForce.API.Queries.QualityControl
             }
         }
 
-        [LogMessage(SeverityTag = "Log", Format = "QualityControlBaseQueries GetTestProtocolTemplatesCodesItemCodeForRetest {0}, {1}, {2}, {3}.",
-            Exception = "BaseQueries GetTestProtocolTemplatesCodesItemCodeForRetest (errors loading) {0}, {1}, {2}, {3}.")]
+        [Log]
         public CTRecordset GetTestProtocolTemplatesCodesItemCodeForRetest(string Token, DateTime date,string itemcode,string revision)
         {
             try

@@ -1,5 +1,6 @@
 using System;
 
+using CylaLia.ProcessForce.API.Resources.QualityControl;
 using PostSharp.Patterns.Diagnostics;
 
 

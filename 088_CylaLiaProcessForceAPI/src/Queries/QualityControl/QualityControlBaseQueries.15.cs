@@ -1,4 +1,5 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.QualityControl;
 using System.Collections.Generic;
 using System.Linq;
 

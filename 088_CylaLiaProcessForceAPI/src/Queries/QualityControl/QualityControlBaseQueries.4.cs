@@ -1,3 +1,4 @@
+using CylaLia.ProcessForce.API.Resources.QualityControl;
 using PostSharp.Patterns.Diagnostics;
 using PostSharp.Extensibility;
 

@@ -1,9 +1,10 @@
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.QualityControl;
 
 namespace CylaLia.ProcessForce.API.Queries.QualityControl
 {
-    public class QualityControlBaseQueries
+    public partial class QualityControlBaseQueries
     {
         /// <summary>
         /// A serial system number of 0 is passed through as is when no serial number applies.
@@ -59,7 +60,7 @@ namespace CylaLia.ProcessForce.API.Queries.QualityControl
 
             // An empty or null revision falls back to the item's default revision, taken from the
             // first field of the lookup's first row.
-            string itemDefaultRevision = string.IsNullOrEmpty(revisionCode) ? CylaLia.ProcessForce.API.Query.ItemDetailsQueries.GetDefaultRevision(token, itemCode).Fields.Item(0).Value : revisionCode;
+            string itemDefaultRevision = string.IsNullOrEmpty(revisionCode) ? CylaLia.ProcessForce.API.Queries.Query.ItemDetailsQueries.GetDefaultRevision(token, itemCode).Fields.Item(0).Value : revisionCode;
             // For pick receipts the empty-partner rule comes from the
             // U_TrsMnfPickRcptEmptyBpNot4All column; otherwise it is fixed at 'N'.
             string includeEmptyBP = isPickReceipt ? "\"U_TrsMnfPickRcptEmptyBpNot4All\"" : "N'N'";

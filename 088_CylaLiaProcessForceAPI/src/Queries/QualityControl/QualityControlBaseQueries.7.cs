@@ -1,5 +1,6 @@
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.QualityControl;
 
 namespace CylaLia.ProcessForce.API.Queries.QualityControl
 {
@@ -9,7 +10,7 @@ namespace CylaLia.ProcessForce.API.Queries.QualityControl
     /// Quality control base queries.
     /// </summary>
     [Log]
-    public class QualityControlBaseQueries
+    public partial class QualityControlBaseQueries
     {
         /// <summary>
         /// Generates the SQL query that returns the quality control test protocols for an item.

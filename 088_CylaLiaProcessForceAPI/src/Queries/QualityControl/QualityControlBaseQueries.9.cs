@@ -1,11 +1,12 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.QualityControl;
 
 namespace CylaLia.ProcessForce.API.Queries.QualityControl
 {
     /// <summary>
     /// Every lookup builds a new QueryManager per call, so no query state is shared between calls.
     /// </summary>
-    public class QualityControlBaseQueries
+    public partial class QualityControlBaseQueries
     {
         public CTRecordset GetTestProtocolItemProperties(string token, string testProtocolNo)
         {

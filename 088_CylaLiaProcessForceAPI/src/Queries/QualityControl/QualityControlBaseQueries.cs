@@ -1,4 +1,5 @@
 using PostSharp.Patterns.Diagnostics;
+using CylaLia.ProcessForce.API.Resources.QualityControl;
 
 namespace CylaLia.ProcessForce.API.Queries.QualityControl
 {
@@ -7,16 +8,16 @@ namespace CylaLia.ProcessForce.API.Queries.QualityControl
     /// (including the token) may reach the trace output.
     /// </summary>
     [Log]
-    public class QualityControlBaseQueries
+    public partial class QualityControlBaseQueries
     {
         /// <summary>
         /// Each method pairs a resource key with one named parameter; the key must match a query
         /// text entry, or no command text is available to run.
         /// </summary>
-        public Core.DI.Database.CTRecordset GetTestProtocolItemsResourcesUserDataSources(string token, string testProtocolCode)
+        public CylaLia.Core.DI.Database.CTRecordset GetTestProtocolItemsResourcesUserDataSources(string token, string testProtocolCode)
         {
-            Core.DI.Database.CTRecordset ctRecordset = null;
-            Core.DI.Database.QueryManager qm = new Core.DI.Database.QueryManager()
+            CylaLia.Core.DI.Database.CTRecordset ctRecordset = null;
+            CylaLia.Core.DI.Database.QueryManager qm = new CylaLia.Core.DI.Database.QueryManager()
             {
                 CommandText = QueryResourceManager.GetResurce("GetTestProtocolItemsResourcesUserDataSources")
             };
@@ -30,10 +31,10 @@ namespace CylaLia.ProcessForce.API.Queries.QualityControl
             return ctRecordset;
         }
 
-        public Core.DI.Database.CTRecordset GetTestProtocolPropertiesUserDataSources(string token, string testProtocolCode)
+        public CylaLia.Core.DI.Database.CTRecordset GetTestProtocolPropertiesUserDataSources(string token, string testProtocolCode)
         {
-            Core.DI.Database.CTRecordset ctRecordset = null;
-            Core.DI.Database.QueryManager qm = new Core.DI.Database.QueryManager()
+            CylaLia.Core.DI.Database.CTRecordset ctRecordset = null;
+            CylaLia.Core.DI.Database.QueryManager qm = new CylaLia.Core.DI.Database.QueryManager()
             {
                 CommandText = QueryResourceManager.GetResurce("GetTestProtocolPropertiesUserDataSources")
             };
@@ -43,10 +44,10 @@ namespace CylaLia.ProcessForce.API.Queries.QualityControl
             return ctRecordset;
         }
 
-        public Core.DI.Database.CTRecordset GetTestProtocolHeaderUserDataSources(string token, string testProtocolCode)
+        public CylaLia.Core.DI.Database.CTRecordset GetTestProtocolHeaderUserDataSources(string token, string testProtocolCode)
         {
-            Core.DI.Database.CTRecordset ctRecordset = null;
-            Core.DI.Database.QueryManager qm = new Core.DI.Database.QueryManager()
+            CylaLia.Core.DI.Database.CTRecordset ctRecordset = null;
+            CylaLia.Core.DI.Database.QueryManager qm = new CylaLia.Core.DI.Database.QueryManager()
             {
                 CommandText = QueryResourceManager.GetResurce("GetTestProtocolHeaderUserDataSources")
             };
@@ -59,10 +60,10 @@ namespace CylaLia.ProcessForce.API.Queries.QualityControl
         /// <summary>
         /// Takes docId as an int, unlike the protocol lookups, which take a string code.
         /// </summary>
-        public Core.DI.Database.CTRecordset GetQualityControlComplaintDocEntry(string token, int docId)
+        public CylaLia.Core.DI.Database.CTRecordset GetQualityControlComplaintDocEntry(string token, int docId)
         {
-            Core.DI.Database.CTRecordset ctRecordset = null;
-            Core.DI.Database.QueryManager qm = new Core.DI.Database.QueryManager()
+            CylaLia.Core.DI.Database.CTRecordset ctRecordset = null;
+            CylaLia.Core.DI.Database.QueryManager qm = new CylaLia.Core.DI.Database.QueryManager()
             {
                 CommandText = QueryResourceManager.GetResurce("GetQualityControlComplaintDocEntry")
             };
@@ -74,10 +75,10 @@ namespace CylaLia.ProcessForce.API.Queries.QualityControl
             return ctRecordset;
         }
 
-        public Core.DI.Database.CTRecordset GetNcmrTransactionInspectorTableCode(string token, int docId)
+        public CylaLia.Core.DI.Database.CTRecordset GetNcmrTransactionInspectorTableCode(string token, int docId)
         {
-            Core.DI.Database.CTRecordset ctRecordset = null;
-            Core.DI.Database.QueryManager qm = new Core.DI.Database.QueryManager()
+            CylaLia.Core.DI.Database.CTRecordset ctRecordset = null;
+            CylaLia.Core.DI.Database.QueryManager qm = new CylaLia.Core.DI.Database.QueryManager()
             {
                 CommandText = QueryResourceManager.GetResurce("GetNcmrTransactionInspectorTableCode")
             };

@@ -1,4 +1,5 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.Scheduling;
 using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;
 
@@ -8,7 +9,7 @@ namespace CylaLia.ProcessForce.API.Queries.Scheduling
     /// Lookups for scheduling. Each method builds a fresh QueryManager per call, so calls share no
     /// query state.
     /// </summary>
-    public class SchedulingBaseQueries
+    public partial class SchedulingBaseQueries
     {
         [Log]
         public CTRecordset GetHolidayParam(string Token, string hldCode)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.Scheduling;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Queries.Scheduling

@@ -1,5 +1,6 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Enumerators;
+using CylaLia.ProcessForce.API.Resources.Scheduling;
 using System;
 using System.Collections.Generic;
 
@@ -8,7 +9,7 @@ namespace CylaLia.ProcessForce.API.Queries.Scheduling
     /// <summary>
     /// Queries for the resource load report used in scheduling.
     /// </summary>
-    public class SchedulingBaseQueries
+    public partial class SchedulingBaseQueries
     {
         /// <summary>
         /// Returns a dictionary keyed by resource code. Each value holds name, group code, group
@@ -42,7 +43,7 @@ namespace CylaLia.ProcessForce.API.Queries.Scheduling
                         listTableORQName.Add("ST");
                 }
                 var dbConnection = default(System.Data.Common.DbConnection);
-                if (Core.Connection.ConnectionHolder.DbType == Core.Connection.DatabaseType.HANADB)
+                if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.Hana)
                 {
                     QueryManager qm1 = new QueryManager();
                     qm1.CommandText = "CREATE LOCAL TEMPORARY TABLE #RSCLOADREPDOCENTRIES ( \"docEntry\" int, \"status\" nvarchar(255) )";
@@ -73,7 +74,7 @@ namespace CylaLia.ProcessForce.API.Queries.Scheduling
                 qm.AddParameter("Pperiod", period);
                 // Only MSSQL gets the omit and status filters as generated IN-list parameters.
                 // HANA reads them from the temporary table named by PtempTable.
-                if (Core.Connection.ConnectionHolder.DbType == Core.Connection.DatabaseType.MSSQL)
+                if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.SQL)
                 {
                     qm.AddParameter("PdocEntriesToOmit", QueryManager.GenerateSqlInStatment(docEntriesToOmit));
                     qm.AddParameter("Pstatus", QueryManager.GenerateSqlInStatment(listTableORQName));
@@ -111,7 +112,7 @@ namespace CylaLia.ProcessForce.API.Queries.Scheduling
                         int result8 = 0;
                         // The two engines return the result column as different types, so HANA
                         // needs an explicit int cast.
-                        if (Core.Connection.ConnectionHolder.DbType == Core.Connection.DatabaseType.HANADB)
+                        if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.Hana)
                             result8 = (int)cr.Fields.Item("result").Value;
                         else
                             result8 = cr.Fields.Item("result").Value;
@@ -171,7 +172,7 @@ namespace CylaLia.ProcessForce.API.Queries.Scheduling
 
                 // On HANA, a stored procedure removes the temporary table after reading. It runs
                 // only when the read succeeds, because an exception skips it.
-                if (Core.Connection.ConnectionHolder.DbType == Core.Connection.DatabaseType.HANADB)
+                if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.Hana)
                 {
                     QueryManager qm3 = new QueryManager();
                     qm3.CommandText = "call \"CT_PF_DeleteResourceLoadReportTemporaryTable2\" (@tempTable)";

@@ -1,5 +1,6 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
+using CylaLia.ProcessForce.API.Resources.Scheduling;
 using CylaLia.Core.Connection;
 using System.Collections.Generic;
 using System;
@@ -22,7 +23,7 @@ namespace CylaLia.ProcessForce.API.Queries.Scheduling
                 qm.CommandText = QueryResourceManager.GetResurce("GetResourceCalendarReportAvailability");
                 qm.AddParameter("Pstart", StartDate);
                 qm.AddParameter("Pend", EndDate);
-                if (ConnectionHolder.DbType == DatabaseType.MSSQL)
+                if (ConnectionHolder.DbType == DatabaseType.SQL)
                 {
                     // MSSQL takes the resource codes as one comma-separated string, for example
                     // "R1,R2". A code that contains a comma would be split in two.
@@ -32,7 +33,7 @@ namespace CylaLia.ProcessForce.API.Queries.Scheduling
 
                 using (CTRecordset rs = qm.Execute(Token))
                 {
-                    if (ConnectionHolder.DbType == DatabaseType.MSSQL)
+                    if (ConnectionHolder.DbType == DatabaseType.SQL)
                     {
                         // RecordCount is read again on every pass, and each row is read before
                         // MoveNext.
@@ -99,7 +100,7 @@ namespace CylaLia.ProcessForce.API.Queries.Scheduling
                 // The HANA path leaves its output in a temporary table, so it is dropped here even
                 // when reading failed. The MSSQL path gets its rows straight from the first query
                 // and has nothing to drop.
-                if (ConnectionHolder.DbType == DatabaseType.HANA)
+                if (ConnectionHolder.DbType == DatabaseType.Hana)
                 {
                     QueryManager qm = new QueryManager();
                     qm.CommandText = "call \"CT_PF_DeleteResourceLoadReportTemporaryTable\" (@tempTable)";

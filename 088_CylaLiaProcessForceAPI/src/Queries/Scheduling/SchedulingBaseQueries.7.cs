@@ -1,3 +1,4 @@
+using CylaLia.ProcessForce.API.Resources.Scheduling;
 using System;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.UI.Tools;

@@ -5,6 +5,7 @@ using CylaLia.Core;
 using CylaLia.Core.DI;
 using CylaLia.ProcessForce.API.Scheduling;
 using CylaLia.Core.Exceptions;
+using CylaLia.ProcessForce.API.Resources.Scheduling;
 
 namespace CylaLia.ProcessForce.API.Queries.Scheduling
 {

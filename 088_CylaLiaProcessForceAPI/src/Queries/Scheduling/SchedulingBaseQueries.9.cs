@@ -1,4 +1,5 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.Scheduling;
 using CylaLia.Core.UI.Tools;
 using System;
 

@@ -1,3 +1,4 @@
+using CylaLia.ProcessForce.API.Resources.SupplierScoreCard;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Queries.SupplierScoreCard
@@ -22,7 +23,7 @@ namespace CylaLia.ProcessForce.API.Queries.SupplierScoreCard
         {
             // A new QueryManager is built on each call, so no parameters carry over from one call
             // to the next.
-            CylaLia.Core.DI.Database.QueryManager qm = new Core.DI.Database.QueryManager()
+            CylaLia.Core.DI.Database.QueryManager qm = new CylaLia.Core.DI.Database.QueryManager()
             {
                 CommandText = SupplierScoreCardResourceManager.GetResurce("GetSSCDetails")
             };
@@ -72,7 +73,7 @@ namespace CylaLia.ProcessForce.API.Queries.SupplierScoreCard
             , double DeliveryWVpy, double QuantityWV, double QuantityWVmtd, double QuantityWVpm, double QuantityWVmytd
             , double QuantityWVpy)
         {
-            CylaLia.Core.DI.Database.QueryManager qm = new Core.DI.Database.QueryManager()
+            CylaLia.Core.DI.Database.QueryManager qm = new CylaLia.Core.DI.Database.QueryManager()
             {
                 CommandText = SupplierScoreCardResourceManager.GetResurce("GetSSCSummary")
             };

@@ -3,6 +3,7 @@ using CylaLia.Core.DI.Database;
 using System;
 
 using PostSharp.Patterns.Diagnostics;
+using CylaLia.ProcessForce.API.Resources.System;
 
 namespace CylaLia.ProcessForce.API.Queries.SystemQueries
 {

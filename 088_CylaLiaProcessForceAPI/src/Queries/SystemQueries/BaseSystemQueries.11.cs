@@ -1,5 +1,6 @@
 using System;
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.System;
 using PostSharp.Patterns.Diagnostics;
 using System.Collections.Generic;
 

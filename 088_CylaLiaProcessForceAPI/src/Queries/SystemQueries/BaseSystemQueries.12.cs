@@ -1,4 +1,5 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.System;
 using System.Collections.Generic;
 using CylaLia.Core.Connection;
 
@@ -32,7 +33,7 @@ namespace CylaLia.ProcessForce.API.Queries.SystemQueries
         {
             // HANA invokes stored procedures with "call" while other database types use "exec";
             // the procedure name is quoted so its mixed case is kept on HANA.
-            string query = ConnectionHolder.DbType == DatabaseType.HANA ? @"call ""CT_PF_GetUnsynchronizedBatchDetails""" : @"exec ""CT_PF_GetUnsynchronizedBatchDetails""";
+            string query = ConnectionHolder.DbType == DatabaseType.Hana ? @"call ""CT_PF_GetUnsynchronizedBatchDetails""" : @"exec ""CT_PF_GetUnsynchronizedBatchDetails""";
             QueryManager queryManager = new QueryManager();
             queryManager.CommandText = query;
             return queryManager.Execute(Token);

@@ -5,6 +5,7 @@ namespace CylaLia.ProcessForce.API.Queries.SystemQueries
     using System.Collections.Generic;
     using System.Linq;
     using CylaLia.Core.DI.Database;
+    using CylaLia.ProcessForce.API.Resources.System;
 
     public partial class BaseSystemQueries
     {

@@ -2,6 +2,7 @@
 
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Enumerators;
+using CylaLia.ProcessForce.API.Resources.System;
 using PostSharp.Patterns.Diagnostics;
 using System;
 

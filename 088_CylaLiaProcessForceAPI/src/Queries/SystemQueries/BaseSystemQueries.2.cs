@@ -1,4 +1,5 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.System;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Queries.SystemQueries

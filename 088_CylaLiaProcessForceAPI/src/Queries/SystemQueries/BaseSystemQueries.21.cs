@@ -1,6 +1,7 @@
 using System;
 using CylaLia.Core;
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.System;
 using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Queries.SystemQueries

@@ -2,6 +2,7 @@ using System;
 using System.Reflection;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Exceptions;
+using CylaLia.ProcessForce.API.Resources.System;
 
 namespace CylaLia.ProcessForce.API.Queries.SystemQueries
 {

@@ -1,3 +1,4 @@
+using CylaLia.ProcessForce.API.Resources.System;
 using CylaLia.Core.DI.Database;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -6,7 +7,7 @@ using PostSharp.Patterns.Diagnostics;
 namespace CylaLia.ProcessForce.API.Queries.SystemQueries
 {
     [Log(AttributePriority = int.MaxValue)]
-    public class BaseSystemQueries
+    public partial class BaseSystemQueries
     {
         public CTRecordset GetAlreadyDefinedAdditionaBatchDetails(string Token, string ItemCode, int SysNumber)
         {

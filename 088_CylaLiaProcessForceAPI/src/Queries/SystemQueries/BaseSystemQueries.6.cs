@@ -1,6 +1,8 @@
 using System;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Queries;
+using CylaLia.ProcessForce.API.Resources.System;
+using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Queries.SystemQueries
 {

@@ -1,6 +1,7 @@
 namespace CylaLia.ProcessForce.API.Queries.SystemQueries
 {
     using CylaLia.Core.DI.Database;
+    using CylaLia.ProcessForce.API.Resources.System;
 
     public partial class BaseSystemQueries
     {

@@ -1,6 +1,7 @@
 using CylaLia.Core.DI.Database;
 using PostSharp.Patterns.Diagnostics;
 using System;
+using CylaLia.ProcessForce.API.Resources.System;
 namespace CylaLia.ProcessForce.API.Queries.SystemQueries
 {
     public partial class BaseSystemQueries

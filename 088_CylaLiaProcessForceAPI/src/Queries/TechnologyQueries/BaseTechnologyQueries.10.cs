@@ -1,4 +1,5 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.Technology;
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -7,7 +8,7 @@ using System.Reflection;
 using PostSharp.Patterns.Diagnostics;
 namespace CylaLia.ProcessForce.API.Queries.TechnologyQueries
 {
-    public class BaseTechnologyQueries
+    public partial class BaseTechnologyQueries
     {
         public CTRecordset GetAlternativeResourcesFromOperationsGant(string Token, string OprCode)
         {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using CylaLia.ProcessForce.API.Resources.Technology;
 using CylaLia.Core.DI.Database;
 
 namespace CylaLia.ProcessForce.API.Queries.TechnologyQueries

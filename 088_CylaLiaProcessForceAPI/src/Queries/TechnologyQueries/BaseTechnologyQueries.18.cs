@@ -1,4 +1,5 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.Technology;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +10,7 @@ using PostSharp.Patterns.Diagnostics;
 namespace CylaLia.ProcessForce.API.Queries.TechnologyQueries
 {
     [Log]
-    public class BaseTechnologyQueries
+    public partial class BaseTechnologyQueries
     {
 
 

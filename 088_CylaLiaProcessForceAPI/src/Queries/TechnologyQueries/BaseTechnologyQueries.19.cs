@@ -1,6 +1,7 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Queries.TechnologyQueries.CechedQuery;
+using CylaLia.ProcessForce.API.Resources.Technology;
 using StructureMap;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,6 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Queries.TechnologyQueries.CechedQuery;
+using CylaLia.ProcessForce.API.Resources.Technology;
 using System.Collections.Generic;
 using PostSharp.Patterns.Diagnostics;
 

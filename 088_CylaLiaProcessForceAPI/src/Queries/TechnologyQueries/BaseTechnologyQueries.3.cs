@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.Technology;
 
 namespace CylaLia.ProcessForce.API.Queries.TechnologyQueries
 {
@@ -7,7 +8,7 @@ namespace CylaLia.ProcessForce.API.Queries.TechnologyQueries
     /// Each method loads its SQL from a named query resource and runs it on the connection
     /// identified by the token.
     /// </summary>
-    public class BaseTechnologyQueries
+    public partial class BaseTechnologyQueries
     {
         /// <summary>
         /// This method is checking if there is BOM (Bill of Materials) in SAP and it the child is Phantom BOM

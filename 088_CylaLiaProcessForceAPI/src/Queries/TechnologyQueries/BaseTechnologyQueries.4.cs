@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Dynamic;
 
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.Technology;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core;
 

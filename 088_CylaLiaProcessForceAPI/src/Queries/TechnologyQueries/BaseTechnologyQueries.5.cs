@@ -1,5 +1,6 @@
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.Technology;
 using System;
 
 namespace CylaLia.ProcessForce.API.Queries.TechnologyQueries
@@ -54,11 +55,11 @@ namespace CylaLia.ProcessForce.API.Queries.TechnologyQueries
             // The Date parameter is passed as text, so its format must match the active database.
             // For 5 March 2024 14:30, SQL Server gets "2024-03-05 14:30:00". Any other database
             // type gets no Date parameter.
-            if (ConnectionHolder.DbType == DatabaseType.SQL_SERVER)
+            if (ConnectionHolder.DbType == DatabaseType.SQL)
             {
                 queryMng.AddParameter("Date", date.ToString("yyyy-MM-dd HH:mm:ss"));
             }
-            else if (ConnectionHolder.DbType == DatabaseType.HANA)
+            else if (ConnectionHolder.DbType == DatabaseType.Hana)
             {
                 // On HANA only the calendar day is sent ("20240305"), so the time of day in the
                 // value is dropped.
@@ -78,11 +79,11 @@ namespace CylaLia.ProcessForce.API.Queries.TechnologyQueries
 
             // The same per-database formatting as the insert is used here, so both queries see the
             // date in the same form.
-            if (ConnectionHolder.DbType == DatabaseType.SQL_SERVER)
+            if (ConnectionHolder.DbType == DatabaseType.SQL)
             {
                 queryMng.AddParameter("Date", fromDate.ToString("yyyy-MM-dd HH:mm:ss"));
             }
-            else if (ConnectionHolder.DbType == DatabaseType.HANA)
+            else if (ConnectionHolder.DbType == DatabaseType.Hana)
             {
                 queryMng.AddParameter("Date", fromDate.ToString("yyyyMMdd"));
             }

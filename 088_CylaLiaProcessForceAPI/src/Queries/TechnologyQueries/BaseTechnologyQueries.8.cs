@@ -1,4 +1,5 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.Technology;
 using System.Collections.Generic;
 
 namespace CylaLia.ProcessForce.API.Queries.TechnologyQueries

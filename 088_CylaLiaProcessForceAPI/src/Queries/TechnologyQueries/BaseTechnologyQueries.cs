@@ -1,5 +1,6 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Queries;
+using CylaLia.ProcessForce.API.Resources.Technology;
 using NLog;
 using PostSharp.Patterns.Diagnostics;
 using StructureMap;

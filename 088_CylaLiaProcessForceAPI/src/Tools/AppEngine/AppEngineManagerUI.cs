@@ -27,6 +27,8 @@ using Microsoft.AspNet.SignalR.Client;
 using Newtonsoft.Json;
 using SAPbobsCOM;
 using SAPbouiCOM;
+using Message = CylaLia.AppEngine.EventBus.Message;
+using Credentials = CylaLia.AppEngine.Integration.SAP.Services.Users.Credentials;
 
 namespace CylaLia.ProcessForce.API.Tools.AppEngine
 {

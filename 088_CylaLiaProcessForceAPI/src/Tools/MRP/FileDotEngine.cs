@@ -1,5 +1,7 @@
 using PostSharp.Patterns.Diagnostics;
 using System.IO;
+using QuickGraph.Graphviz;
+using QuickGraph.Graphviz.Dot;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP
 {

@@ -106,7 +106,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP
             var pkg = GetPackage();
             pkg.CachedData = package.CachedData;
             pkg.LoadFromCache = true;
-            ConnectionHolder.DbType = (package.DBType == "H") ? DatabaseType.HANA : DatabaseType.MSSQLSERVER;
+            ConnectionHolder.DbType = (package.DBType == "H") ? DatabaseType.Hana : DatabaseType.SQL;
         }
 
         public MrpPackage GetPackage()

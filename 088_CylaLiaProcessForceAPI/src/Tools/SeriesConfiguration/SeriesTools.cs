@@ -21,21 +21,21 @@ namespace CylaLia.ProcessForce.API.Tools.SeriesConfiguration
                 queryManager.SetSimpleWhereFields(new[] { "ObjectCode", "UserSign" });
 
                 using (var recordset = queryManager.ExecuteSimpleParameters(token, objectCode,
-                    Core.Connection.ConnectionHolder.Company.UserSignature))
+                    CylaLia.Core.Connection.ConnectionHolder.Company.UserSignature))
                 {
                     // No row for this user and object code means no personal default, so the
                     // general one is used.
                     if (recordset.RecordCount == 0)
-                        return QueryManager.ExecuteSimpleQuery<int>(token, tableName: "ONNM", propertyName: "DfltSeries",
-                            fieldName: "ObjectCode", parameter: objectCode);
+                        return QueryManager.ExecuteSimpleQuery<int>(token, tableName: "ONNM", returnValue: "DfltSeries",
+                            whereColumn: "ObjectCode", whereValue: objectCode);
 
                     var defaultSeriesValue = recordset.Fields.Item("Series").Value;
 
                     // A stored zero counts as no personal default, the same as a missing row.
                     if (defaultSeriesValue == null
                         || defaultSeriesValue == 0)
-                        return QueryManager.ExecuteSimpleQuery<int>(token, tableName: "ONNM", propertyName: "DfltSeries",
-                                fieldName: "ObjectCode", parameter: objectCode);
+                        return QueryManager.ExecuteSimpleQuery<int>(token, tableName: "ONNM", returnValue: "DfltSeries",
+                                whereColumn: "ObjectCode", whereValue: objectCode);
 
                     return defaultSeriesValue;
                 }
@@ -54,8 +54,8 @@ namespace CylaLia.ProcessForce.API.Tools.SeriesConfiguration
                 if (string.IsNullOrEmpty(objectCode) || seriesId <= 0)
                     return 1;
                 // Reads NextNumber from NNM1 for the object code and series pair.
-                return QueryManager.ExecuteSimpleQuery<int>(token, tableName: "NNM1", propertyName: "NextNumber",
-                    fieldNames: new[] { "ObjectCode", "Series" }, parameters: new object[] { objectCode, seriesId });
+                return QueryManager.ExecuteSimpleQuery<int>(token, tableName: "NNM1", returnValue: "NextNumber",
+                    whereColumns: new[] { "ObjectCode", "Series" }, whereValues: new object[] { objectCode, seriesId });
             }
             catch (System.Exception)
             {

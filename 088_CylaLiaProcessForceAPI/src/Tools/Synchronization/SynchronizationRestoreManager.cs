@@ -60,7 +60,7 @@ namespace CylaLia.ProcessForce.API.Tools.Synchronization
                 // from Count.
                 GetAsynchronousManufacturingOrders();
 
-                if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.AddOn)
+                if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UIDI)
                 {
                     ConnectionHolder.Application.StatusBar.SetSystemMessage(CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_PF_ProductionOrderSynchronizationStarted"),
                         SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Warning);
@@ -83,7 +83,7 @@ namespace CylaLia.ProcessForce.API.Tools.Synchronization
 
                     // Every fifth order, queued timer messages are discarded from the client while
                     // this loop holds the UI thread.
-                    if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.AddOn && i % 5 == 0)
+                    if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UIDI && i % 5 == 0)
                     {
                         ConnectionHolder.Application.RemoveWindowsMessage(SAPbouiCOM.BoWindowsMessageType.bo_WM_TIMER, true);
                     }
@@ -92,7 +92,7 @@ namespace CylaLia.ProcessForce.API.Tools.Synchronization
                             Token, manufacturingOrderToSynchronize.Id)
                         .ForceSynchronization(Token, SAPbobsCOM.BoProductionOrderOriginEnum.bopooMRP);
 
-                    if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.AddOn)
+                    if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UIDI)
                     {
                         progressBar.Text = CylaLia.Core.Translations.Translation.GetTranslatedMessage(
                             "CT_PF_ProductionOrderProgressBarCaption",
@@ -109,7 +109,7 @@ namespace CylaLia.ProcessForce.API.Tools.Synchronization
                     }
                 }
 
-                if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.AddOn)
+                if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UIDI)
                 {
                     ConnectionHolder.Application.StatusBar.SetSystemMessage(CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_PF_ProductionOrderSynchronizationCompleted"),
                         SAPbouiCOM.BoMessageTime.bmt_Short, SAPbouiCOM.BoStatusBarMessageType.smt_Success);
@@ -120,7 +120,7 @@ namespace CylaLia.ProcessForce.API.Tools.Synchronization
             }
             catch (Exception)
             {
-                if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.AddOn)
+                if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UIDI)
                 {
                     // The bar is null when the failure happened while the queue was being
                     // gathered, before the bar was created.

@@ -56,7 +56,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools
             }
             catch (Exception e)
             {
-                ExceptionHandler.RegisterError(e.Message, showMessageBox: true, e);
+                ExceptionHandler.RegisterError(e.Message, writeToEventLog: true, e);
             }
         }
 
@@ -126,7 +126,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools
             }
             catch (Exception e)
             {
-                ExceptionHandler.RegisterError(e.Message, showMessageBox: true, e);
+                ExceptionHandler.RegisterError(e.Message, writeToEventLog: true, e);
             }
 
             // This sits in its own try block, so a failure while setting the status fields does
@@ -138,7 +138,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools
             }
             catch (Exception e)
             {
-                ExceptionHandler.RegisterErrorAndDisplay(e.Message, showMessageBox: true, e);
+                ExceptionHandler.RegisterErrorAndDisplay(e.Message, writeToEventLog: true, e);
             }
 
         }

@@ -292,7 +292,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools
 
             // Column ids are turned into positions through the column map stored for this form
             // under the key chosen above. The XML needs positions, not ids.
-            MatrixColumns columnIndexes = FormDataHolder.GetResource( form.UniqueID, resourceKeyName );
+            MatrixColumns columnIndexes = FormDataHolder.GetResource( form.UniqueID, resourceKeyName ) as MatrixColumns;
 
             bool isReferenceCodeNotNullOrQhiteSpace = !string.IsNullOrWhiteSpace(referenceCode);
 

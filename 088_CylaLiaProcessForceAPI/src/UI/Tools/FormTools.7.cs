@@ -163,7 +163,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools
 
             // Column indexes come from data stored per form UniqueID, so they must be registered
             // for this form before this is called.
-            MatrixColumns columnsIndexes = CylaLia.Core.UI.Tools.FormDataHolder.GetResource(form.UniqueID, columnsIndexesItemKey);
+            MatrixColumns columnsIndexes = CylaLia.Core.UI.Tools.FormDataHolder.GetResource(form.UniqueID, columnsIndexesItemKey) as MatrixColumns;
             if (columnsIndexes == null)
                 return cellsXMLRoot;
 

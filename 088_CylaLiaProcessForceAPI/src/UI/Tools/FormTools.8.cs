@@ -445,7 +445,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools
             bool result = false;
             // The user signature comes from the company connection held under the empty-string
             // key.
-            string current = CylaLia.Core.Connection.ConnectionHolder.GetCompany("").UserSignature;
+            int current = CylaLia.Core.Connection.ConnectionHolder.GetCompany("").UserSignature;
             // An empty string is passed as the first argument of the lookup.
             result = AuthorizationUtils.GetAuthorizationType(string.Empty, current, permissionId) == AuthorizationType.Full;
             return result;

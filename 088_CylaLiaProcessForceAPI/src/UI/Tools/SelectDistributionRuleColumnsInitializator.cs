@@ -43,7 +43,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools
                         {
                             // For matrix tables, the item UID is the child key itself.
                             responseMatrix = oForm.Items.Item(kvp.Value).Specific as SAPbouiCOM.Matrix;
-                            IUDOBean childBean = ((UDOBean)udoObject).Childs[kvp.Value];
+                            var childBean = ((UDOBean)udoObject).Childs[kvp.Value];
 
                             int dimensionCount = distributionRule.ChildBeansList[kvp.Value].DimensionsList.Count;
 
@@ -94,7 +94,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools
                                 if (distributionRule.ChildBeansList.ContainsKey(kvp.Value))
                                 {
                                     responseMatrix = oForm.Items.Item(kvp.Value).Specific as SAPbouiCOM.Matrix;
-                                    IUDOBean childBean = ((UDOBean)udoObject).Childs[kvp.Value];
+                                    var childBean = ((UDOBean)udoObject).Childs[kvp.Value];
 
                                     IDimension udsColumn = distributionRule.ChildBeansList[kvp.Value].UDSColumn;
                                     // Add throws if a column with this ID already exists on the
@@ -134,7 +134,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools
                                 if (distributionRule.ChildBeansList.ContainsKey(kvp.Value))
                                 {
                                     responseMatrix = oForm.Items.Item(kvp.Value).Specific as SAPbouiCOM.Matrix;
-                                    IUDOBean childBean = ((UDOBean)udoObject).Childs[kvp.Value];
+                                    var childBean = ((UDOBean)udoObject).Childs[kvp.Value];
 
                                     int dimensionCount = distributionRule.ChildBeansList[kvp.Value].DimensionsList.Count;
 
@@ -161,7 +161,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools
                                 if (distributionRule.ChildBeansList.ContainsKey(kvp.Value))
                                 {
                                     responseMatrix = oForm.Items.Item(kvp.Value).Specific as SAPbouiCOM.Matrix;
-                                    IUDOBean childBean = ((UDOBean)udoObject).Childs[kvp.Value];
+                                    var childBean = ((UDOBean)udoObject).Childs[kvp.Value];
 
                                     int dimensionCount = distributionRule.ChildBeansList[kvp.Value].DimensionsList.Count;
 
@@ -221,7 +221,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools
                             if (childs.MatixStyle)
                             {
                                 responseMatrix = oForm.Items.Item(kvp.Value).Specific as SAPbouiCOM.Matrix;
-                                IUDOBean childBean = ((UDOBean)udoObject).Childs[kvp.Value];
+                                var childBean = ((UDOBean)udoObject).Childs[kvp.Value];
 
                                 int dimensionCount = distributionRule.ChildBeansList[kvp.Value].DimensionsList.Count;
 
@@ -248,7 +248,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools
                                 // matrix columns, so a grid must use those IDs for its dimension
                                 // columns.
                                 var uds = (oForm.Items.Item(childs.GridUid).Specific as SAPbouiCOM.Grid);
-                                IUDOBean childBean = ((UDOBean)udoObject).Childs[kvp.Value];
+                                var childBean = ((UDOBean)udoObject).Childs[kvp.Value];
                                 var cols = uds.Columns;
 
                                 int dimensionCount = distributionRule.ChildBeansList[kvp.Value].DimensionsList.Count;
@@ -297,7 +297,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools
                                 if (distributionRule.ChildBeansList.ContainsKey(kvp.Value))
                                 {
                                     var childs = distributionRule.ChildBeansList[kvp.Value];
-                                    IUDOBean childBean = ((UDOBean)udoObject).Childs[kvp.Value];
+                                    var childBean = ((UDOBean)udoObject).Childs[kvp.Value];
                                     if (childs.MatixStyle)
                                     {
                                         responseMatrix = oForm.Items.Item(kvp.Value).Specific as SAPbouiCOM.Matrix;
@@ -366,7 +366,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools
                                 if (distributionRule.ChildBeansList.ContainsKey(kvp.Value))
                                 {
                                     var childs = distributionRule.ChildBeansList[kvp.Value];
-                                    IUDOBean childBean = ((UDOBean)udoObject).Childs[kvp.Value];
+                                    var childBean = ((UDOBean)udoObject).Childs[kvp.Value];
                                     if (childs.MatixStyle)
                                     {
                                         responseMatrix = oForm.Items.Item(kvp.Value).Specific as SAPbouiCOM.Matrix;
@@ -412,7 +412,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools
                                 if (distributionRule.ChildBeansList.ContainsKey(kvp.Value))
                                 {
                                     var childs = distributionRule.ChildBeansList[kvp.Value];
-                                    IUDOBean childBean = ((UDOBean)udoObject).Childs[kvp.Value];
+                                    var childBean = ((UDOBean)udoObject).Childs[kvp.Value];
                                     if (childs.MatixStyle)
                                     {
                                         responseMatrix = oForm.Items.Item(kvp.Value).Specific as SAPbouiCOM.Matrix;

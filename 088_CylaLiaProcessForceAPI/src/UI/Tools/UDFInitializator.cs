@@ -172,7 +172,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools
             try
             {
                 DataSource dataSources = form.DataSources;
-                DataTables tbs = dataSources.DataTables;
+                SAPbouiCOM.DataTables tbs = dataSources.DataTables;
                 DataTable dataTable = tbs.Item(dataTableId);
                 DataColumns columns = dataTable.Columns;
 

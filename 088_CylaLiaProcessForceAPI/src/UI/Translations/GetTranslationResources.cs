@@ -13,7 +13,7 @@ namespace CylaLia.ProcessForce.API.UI.Translations
 
             switch (translationsType)
             {
-                case TranslationsTypes.Messages:
+                case TranslationsTypes.messages:
                     Assembly assembly = Assembly.GetExecutingAssembly();
                     resourceName = "CylaLia.ProcessForce.API.UI.Translations.messages.xml";
                     // If no resource has this name, the call returns null rather than throwing.

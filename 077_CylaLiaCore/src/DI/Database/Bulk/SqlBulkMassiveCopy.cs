@@ -53,6 +53,7 @@ namespace CylaLia.Core.DI.Database.Bulk
                 case BulkMassiveCopyOptions.KeepIdentity: return SqlBulkCopyOptions.KeepIdentity;
                 case BulkMassiveCopyOptions.TableLock: return SqlBulkCopyOptions.TableLock;
                 case BulkMassiveCopyOptions.UseInternalTransaction: return SqlBulkCopyOptions.UseInternalTransaction;
+                case BulkMassiveCopyOptions.KeepNulls: return SqlBulkCopyOptions.KeepNulls;
                 default:
                     return SqlBulkCopyOptions.Default;
             }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core.Structures;
 using System.Linq;
+using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Core.Temporary.DbObjectInfo
 {

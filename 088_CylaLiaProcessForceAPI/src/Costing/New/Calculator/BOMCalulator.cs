@@ -9,6 +9,8 @@ using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Documents.Costing;
 using CylaLia.ProcessForce.API.Tools;
+using ItemStore = CylaLia.ProcessForce.API.Costing.New.Stores.ItemStore;
+using ItemCosting = CylaLia.ProcessForce.API.Documents.Costing.ItemCosting;
 using StructureMap;
 
 namespace CylaLia.ProcessForce.API.Costing.New.Calculator

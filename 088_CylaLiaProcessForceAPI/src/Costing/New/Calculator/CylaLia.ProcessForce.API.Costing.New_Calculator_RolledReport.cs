@@ -28,20 +28,20 @@ namespace CylaLia.ProcessForce.API.Costing.New.Calculator
 
 
         /// <summary>
-        /// Appends the sub-report's non-ingredient rows one level deeper under row. Does nothing
-        /// when the sub-report has only ingredient rows.
+        /// Appends the sub-report's rows, except its final-good header row, one level deeper under
+        /// row. Does nothing when the sub-report has only its header row.
         /// </summary>
         public void AddNextLevelBOM(IRolledReport semiReport, ICostRolledRow row, IContainer _container)
         {
-            if (semiReport.Rows.Any(p => p.U_LineType != CostedBomLineType.Ingredient))
+            if (semiReport.Rows.Any(p => p.U_LineType != CostedBomLineType.FinalGood))
             {
-                var first = semiReport.Rows.First(p => p.U_LineType != CostedBomLineType.Ingredient);
-                // Identifiers are rebuilt only when the sub-report's first non-ingredient row is
+                var first = semiReport.Rows.First(p => p.U_LineType != CostedBomLineType.FinalGood);
+                // Identifiers are rebuilt only when the sub-report's first non-header row is
                 // not already parented to row. Otherwise the copies are added as they are.
                 var rebuildGuid = first.U_ParentGuid != row.U_Guid;
                 var tempRows = new List<ICostRolledRow>();
                 foreach (var r in semiReport.Rows.Where(p =>
-                    p.U_LineType != CostedBomLineType.Ingredient))
+                    p.U_LineType != CostedBomLineType.FinalGood))
                 {
                     // Copies come from the container so the sub-report's own rows are never
                     // changed. Only the copies are re-leveled and re-keyed.

@@ -130,7 +130,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.DataProviders
                 // Co-product lines are looked up in the document's co-products. Any other line, or
                 // a co-product line with no match there, falls through to the document's scrap
                 // list.
-                if (item.DataType == Core.CoproductDataType.Coproduct
+                if (item.DataType == CPSCType.Coproduct
                     && itemCostingUdo.Coproducts.Any(p => p.U_LineNum == item.U_LineNum))
                 {
                     var tempUdoCp = itemCostingUdo.Coproducts.First(p => p.U_LineNum == item.U_LineNum);

@@ -10,7 +10,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
         private Documents.Costing.ItemCosting.IItemCosting exportUdo;
         public IEnumerable<IItemCostingEntry> DataToExport { get; private set; }
 
-        public Core.Exceptions.Result Export()
+        public CylaLia.Core.Exceptions.Result Export()
         {
             // Only the first entry whose costing key equals the record's key is exported; other
             // matching or non-matching entries are ignored.
@@ -19,7 +19,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
             // roll-up is silent.
             if (entry != null)
                 UpdateUdoCosting(entry, ref exportUdo);
-            return Core.Exceptions.Result.OK;
+            return CylaLia.Core.Exceptions.Result.OK;
             
         }
 

@@ -133,7 +133,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
 
                     // The user signature is inserted into the query text to fetch that user's
                     // separators.
-                    q.CommandText = string.Format(Core.Resources.QueryResourceManager.GetResurce("GetPrecisionForUser"),
+                    q.CommandText = string.Format(Resources.QueryResourceManager.GetResurce("GetPrecisionForUser"),
                        company.UserSignature);
 
                     using (CTRecordset resulSet = q.Execute(Token))
@@ -191,7 +191,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
             return (hour * 100) + min;
         }
 
-        public Core.Exceptions.Result Export()
+        public CylaLia.Core.Exceptions.Result Export()
         {
 
             try
@@ -200,7 +200,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
                 // is created or any connection is opened.
                 if (_itemCostEntries == null || !_itemCostEntries.Any())
                 {
-                    return new Core.Exceptions.Result("Nothing to export", 101, true);
+                    return new CylaLia.Core.Exceptions.Result("Nothing to export", 101, true);
                 }
                 // Every entry is validated before any database work starts, so one invalid entry
                 // throws and nothing is written.
@@ -405,7 +405,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
                     }
 
                 }
-                return Core.Exceptions.Result.OK;
+                return CylaLia.Core.Exceptions.Result.OK;
             }
             catch (Exception ex)
             {
@@ -523,7 +523,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
                 cmd.CommandTimeout = 0;
                 // The merge statement is kept in two forms because the merge syntax differs
                 // between HANA and SQL Server. The temp table name is the format argument.
-                if (DatabaseConnectionType == DatabaseType.dt_HANADB)
+                if (DatabaseConnectionType == DatabaseType.Hana)
                 {
                     cmd.CommandText = string.Format(DynamicCostingQueries.MergeITC1Hana, ITC1TempTableName);
                 }
@@ -547,7 +547,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
             using (DbCommand cmd = DataLayerConnection.CreateCommand())
             {
                 cmd.CommandTimeout = 0;
-                if (DatabaseConnectionType == DatabaseType.dt_HANADB)
+                if (DatabaseConnectionType == DatabaseType.Hana)
                 {
                     // One template serves both ITC2 and ITC3. The target table is passed as the
                     // first argument and the matching temp table as the second.
@@ -563,7 +563,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
             using (DbCommand cmd = DataLayerConnection.CreateCommand())
             {
                 cmd.CommandTimeout = 0;
-                if (DatabaseConnectionType == DatabaseType.dt_HANADB)
+                if (DatabaseConnectionType == DatabaseType.Hana)
                 {
                     cmd.CommandText = string.Format(DynamicCostingQueries.MergeITC2_3_Hana, "@CT_PF_ITC3", ITC3TempTableName);
                 }
@@ -586,7 +586,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
             using (DbCommand cmd = DataLayerConnection.CreateCommand())
             {
                 cmd.CommandTimeout = 0;
-                if (DatabaseConnectionType == DatabaseType.dt_HANADB)
+                if (DatabaseConnectionType == DatabaseType.Hana)
                 {
                     cmd.CommandText = string.Format(DynamicCostingQueries.MergeITC5Hana, ITC5TempTableName);
                 }
@@ -610,7 +610,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
             {
                 cmd.CommandTimeout = 0;
 
-                if (DatabaseConnectionType == DatabaseType.dt_HANADB)
+                if (DatabaseConnectionType == DatabaseType.Hana)
                 {
                     cmd.CommandText = string.Format(DynamicCostingQueries.MergeITC7Hana, ITC7TempTableName);
                 }
@@ -714,7 +714,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
             coproductsDataTable.Columns.Add("U_ItemCode", typeof(string));
             coproductsDataTable.Columns.Add("U_Type", typeof(string));
             coproductsDataTable.Columns.Add("U_PriceList", typeof(string));
-            if (DatabaseConnectionType == DatabaseType.dt_SQL)
+            if (DatabaseConnectionType == DatabaseType.SQL)
             {
                 coproductsDataTable.Columns.Add("U_WhenZero", typeof(double));
                 coproductsDataTable.Columns.Add("U_ItemCost", typeof(double));
@@ -760,7 +760,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
             {
                 // Each row is created from the table it will be added to, because a DataRow can
                 // only be added to the table that made it.
-                DataRow row = (coproductRow.DataType == CpScrDataType.Coproduct) ? coproductsDataTable.NewRow() : scrapsDataTable.NewRow();
+                DataRow row = (coproductRow.DataType == CPSCType.Coproduct) ? coproductsDataTable.NewRow() : scrapsDataTable.NewRow();
                 row.SetField("Code", coproductRow.Code);
                 row.SetField("LineId", coproductRow.LineId);
                 row.SetField("Object", "CT_PF_ItemCosting");
@@ -771,7 +771,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
                 row.SetField("U_ItemCode", coproductRow.U_ItemCode);
                 row.SetField("U_Type", coproductRow.U_Type);
                 row.SetField("U_PriceList", coproductRow.U_PriceList);
-                if (DatabaseConnectionType == DatabaseType.dt_SQL)
+                if (DatabaseConnectionType == DatabaseType.SQL)
                 {
                     // On SQL Server each value is converted to double with the invariant culture
                     // to match the double columns. On HANA the value is set as it is, into decimal
@@ -808,7 +808,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
                 }
                 row.SetField("U_Remarks", "");
 
-                if (coproductRow.DataType == CpScrDataType.Coproduct)
+                if (coproductRow.DataType == CPSCType.Coproduct)
                     coproductsDataTable.Rows.Add(row);
                 else
                     scrapsDataTable.Rows.Add(row);
@@ -836,7 +836,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
                     bulkCopy.BatchSize = BatchSize;
                     bulkCopy.BulkCopyTimeout = 300;
 
-                    if (DatabaseConnectionType == DatabaseType.dt_SQL)
+                    if (DatabaseConnectionType == DatabaseType.SQL)
                     {
                         // Identifier quoting differs by engine: square brackets on SQL Server,
                         // double quotes on HANA.
@@ -895,7 +895,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
                 {
                     bulkCopy.BatchSize = this.BatchSize;
                     bulkCopy.BulkCopyTimeout = 300;
-                    if (DatabaseConnectionType == DatabaseType.dt_SQL)
+                    if (DatabaseConnectionType == DatabaseType.SQL)
                     {
                         bulkCopy.DestinationTableName = $"[{ITC2TempTableName}]";
                     }
@@ -985,7 +985,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
             costedBomLinesDataTable.Columns.Add("U_RtgLineNo", typeof(string));
             costedBomLinesDataTable.Columns.Add("U_OprLineNo", typeof(string));
             costedBomLinesDataTable.Columns.Add("U_SequenceNo", typeof(string));
-            if (DatabaseConnectionType == DatabaseType.dt_SQL)
+            if (DatabaseConnectionType == DatabaseType.SQL)
             {
                 costedBomLinesDataTable.Columns.Add("U_QuantityEx", typeof(double));
                 costedBomLinesDataTable.Columns.Add("U_RscTimeQty", typeof(double));
@@ -996,7 +996,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
                 costedBomLinesDataTable.Columns.Add("U_RscTimeQty", typeof(decimal));
             }
             costedBomLinesDataTable.Columns.Add("U_RscTimeRate", typeof(string));
-            if (DatabaseConnectionType == DatabaseType.dt_SQL)
+            if (DatabaseConnectionType == DatabaseType.SQL)
             {
                 costedBomLinesDataTable.Columns.Add("U_ATLMaterialEx", typeof(double));
                 costedBomLinesDataTable.Columns.Add("U_ATLResourcesEx", typeof(double));
@@ -1085,7 +1085,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
                 // On SQL Server the numeric columns hold double and on HANA they hold decimal. The
                 // value placed here must match the DataTable column type chosen by the same check
                 // above, or the row add fails.
-                if (DatabaseConnectionType == DatabaseType.dt_SQL)
+                if (DatabaseConnectionType == DatabaseType.SQL)
                 {
                     objects[29] = (double)report.U_QuantityEx;
                     objects[30] = (double)report.U_RscTimeQty;
@@ -1096,7 +1096,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
                     objects[30] = (decimal)report.U_RscTimeQty;
                 }
                 objects[31] = report.U_RscTimeRate;
-                if (DatabaseConnectionType == DatabaseType.dt_SQL)
+                if (DatabaseConnectionType == DatabaseType.SQL)
                 {
                     objects[32] = (double)report.ATLMaterial;
                     objects[33] = (double)report.ATLResources;
@@ -1220,7 +1220,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
                         bulkCopy.BatchSize = BatchSize;
                         bulkCopy.BulkCopyTimeout = 300;
 
-                        if (DatabaseConnectionType == DatabaseType.dt_SQL)
+                        if (DatabaseConnectionType == DatabaseType.SQL)
                         {
                             bulkCopy.DestinationTableName = $"[{ITC7TempTableName}]";
                         }
@@ -1401,7 +1401,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
 
                     bulkCopy.BatchSize = BatchSize;
                     bulkCopy.BulkCopyTimeout = 300;
-                    if (DatabaseConnectionType == DatabaseType.dt_SQL)
+                    if (DatabaseConnectionType == DatabaseType.SQL)
                     {
                         bulkCopy.DestinationTableName = $"[{ITC5TempTableName}]";
                     }
@@ -1521,7 +1521,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
             };
             // The column type and the .NET type are chosen by engine, in the same way as in
             // FillITC7TempTable. The two must stay in step with the DataTable columns built there.
-            if (DatabaseConnectionType == DatabaseType.dt_SQL)
+            if (DatabaseConnectionType == DatabaseType.SQL)
             {
                 specifications.Add(new Tuple<string, string, Type>("U_QuantityEx", "numeric(19,6)", typeof(double)));
                 specifications.Add(new Tuple<string, string, Type>("U_RscTimeQty", "numeric(19,6)", typeof(double)));
@@ -1533,7 +1533,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
             }
 
             specifications.Add(new Tuple<string, string, Type>("U_RscTimeRate", "NVARCHAR(3)", typeof(string)));
-            if (DatabaseConnectionType == DatabaseType.dt_SQL)
+            if (DatabaseConnectionType == DatabaseType.SQL)
             {
                 specifications.Add(new Tuple<string, string, Type>("U_ATLMaterialEx", "numeric(19,6)", typeof(double)));
                 specifications.Add(new Tuple<string, string, Type>("U_ATLResourcesEx", "numeric(19,6)", typeof(double)));
@@ -1675,7 +1675,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
             costsDataTable.Columns.Add("U_WhsCode", typeof(string));
             costsDataTable.Columns.Add("U_Type", typeof(string));
             costsDataTable.Columns.Add("U_PriceList", typeof(string));
-            if (DatabaseConnectionType == DatabaseType.dt_SQL)
+            if (DatabaseConnectionType == DatabaseType.SQL)
             {
                 costsDataTable.Columns.Add("U_WhenZero", typeof(double));
                 costsDataTable.Columns.Add("U_ItemCost", typeof(double));
@@ -1720,7 +1720,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
                 row.SetField("U_WhsCode", costLine.U_WhsCode);
                 row.SetField("U_Type", costLine.U_Type);
                 row.SetField("U_PriceList", costLine.U_PriceList);
-                if (DatabaseConnectionType == DatabaseType.dt_SQL)
+                if (DatabaseConnectionType == DatabaseType.SQL)
                 {
                     row.SetField("U_WhenZero", (double)costLine.U_WhenZero);
                     row.SetField("U_ItemCost", (double)costLine.U_ItemCost);
@@ -1764,7 +1764,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
                 bulkCopy.BatchSize = BatchSize;
                 bulkCopy.BulkCopyTimeout = 300;
 
-                if (DatabaseConnectionType == DatabaseType.dt_SQL)
+                if (DatabaseConnectionType == DatabaseType.SQL)
                 {
                     bulkCopy.DestinationTableName = $"[{ITC1TempTableName}]";
                 }
@@ -1815,7 +1815,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
                 return;
             DataTable entriesCodes = new DataTable("AITC");
             entriesCodes.Columns.Add("Code", typeof(string));
-            if (DatabaseConnectionType == DatabaseType.dt_SQL)
+            if (DatabaseConnectionType == DatabaseType.SQL)
             {
                 entriesCodes.Columns.Add("BatchSize", typeof(double));
             }
@@ -1828,7 +1828,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
             {
                 DataRow row = entriesCodes.NewRow();
                 row.SetField("Code", costLine.Item1);
-                if (DatabaseConnectionType == DatabaseType.dt_SQL)
+                if (DatabaseConnectionType == DatabaseType.SQL)
                 {
                     row.SetField("BatchSize", (double)costLine.Item2);
                 }
@@ -1857,7 +1857,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
                     bulkCopy.BatchSize = BatchSize;
                     bulkCopy.BulkCopyTimeout = 300;
 
-                    if (DatabaseConnectionType == DatabaseType.dt_SQL)
+                    if (DatabaseConnectionType == DatabaseType.SQL)
                     {
                         bulkCopy.DestinationTableName = $"[{ItemCodesTempTableName}]";
                     }
@@ -1896,7 +1896,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
                 new Tuple<string, string, Type>("U_PriceList", "NVARCHAR(3)", typeof(string)),
             };
 
-            if (DatabaseConnectionType == DatabaseType.dt_SQL)
+            if (DatabaseConnectionType == DatabaseType.SQL)
             {
                 specifications.Add(new Tuple<string, string, Type>("U_WhenZero", "numeric(19,6)", typeof(double)));
                 specifications.Add(new Tuple<string, string, Type>("U_ItemCost", "numeric(19,6)", typeof(double)));
@@ -1959,7 +1959,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
 
             };
 
-            if (DatabaseConnectionType == DatabaseType.dt_SQL)
+            if (DatabaseConnectionType == DatabaseType.SQL)
             {
                 specifications.Add(new Tuple<string, string, Type>("U_WhenZero", "numeric(19,6)", typeof(double)));
                 specifications.Add(new Tuple<string, string, Type>("U_ItemCost", "numeric(19,6)", typeof(double)));
@@ -2008,7 +2008,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
             };
             // BatchSize uses numeric(19,6) on SQL Server and DECIMAL(21,6) on HANA. The .NET type
             // given here must match the column type used in FillCodesTempTable.
-            if (DatabaseConnectionType == DatabaseType.dt_SQL)
+            if (DatabaseConnectionType == DatabaseType.SQL)
             {
                 specifications.Add(new Tuple<string, string, Type>("BatchSize", "numeric(19,6)", typeof(double)));
             }
@@ -2050,7 +2050,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
 
                 // The date expression differs by engine: GETDATE cast to date on SQL Server,
                 // CURRENT_DATE on HANA. Both give the server's date with no time part.
-                if (DatabaseConnectionType == DatabaseType.dt_SQL)
+                if (DatabaseConnectionType == DatabaseType.SQL)
                 {
                     cmd.CommandText = string.Format(DynamicCostingQueries.UpdateCostingHeaderData, ItemCodesTempTableName, "CAST(GETDATE() as date)", Convert.ToInt16(GetTime()));
                 }

@@ -1,4 +1,5 @@
 using CylaLia.Core.DI.Tools;
+using ExcelLibrary.SpreadSheet;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections.Generic;

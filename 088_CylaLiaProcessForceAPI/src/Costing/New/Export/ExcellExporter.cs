@@ -32,14 +32,14 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
         /// Each entry writes its rolled rows, then its cost entities, then its rolled report rows,
         /// each into the sheet for its runtime type.
         /// </summary>
-        public void Export(IEnumerable<CostingExportSchemes.IItemCostingEntry> costs)
+        public void Export(IEnumerable<IItemCostingEntry> costs)
         {
-            foreach (CostingExportSchemes.IItemCostingEntry cost in costs)
+            foreach (IItemCostingEntry cost in costs)
             {
                 
-                foreach (CostingExportSchemes.IRolledCostsEntry r in cost.Rolled)
+                foreach (IRolledCostsEntry r in cost.Rolled)
                     Export(r, cost);
-                foreach (CostingExportSchemes.ICostEntity c in cost.Costs.GetValues())
+                foreach (ICostEntity c in cost.Costs.GetValues())
                     Export(c, cost);
                 if (cost.RolledReport != null)
                     foreach (var row in cost.RolledReport.Rows)

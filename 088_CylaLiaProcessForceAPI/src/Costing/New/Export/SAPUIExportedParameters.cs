@@ -104,7 +104,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
             QueryManager userQm = new QueryManager();
             // The user is identified by the connected company's UserSignature, which is inserted
             // into the stored query text.
-            userQm.CommandText = String.Format(CylaLia.Core.Resources.QueryResourceManager.GetResurce("GetPrecisionForUser"), company.UserSignature);
+            userQm.CommandText = String.Format(Resources.QueryResourceManager.GetResurce("GetPrecisionForUser"), company.UserSignature);
             using (var userRs = userQm.Execute(Token))
             {
                 // The user's own separators are applied only when exactly one row comes back, and

@@ -55,7 +55,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Stores
                     coScrEntry.CostKey = new ItemCostingKey(itemCode, revCode, coScrEntry.CostingCategoryCode);
                     // Any DataType other than "CP", including an empty value, is treated as scrap.
                     coScrEntry.DataType = resultCoproScrap.Fields.Item("DataType").Value == "CP"
-                        ? CPSCType.Production
+                        ? CPSCType.Coproduct
                         : CPSCType.Scrap;
 
                     coScrEntry.U_SequenceNo = resultCoproScrap.Fields.Item("U_SequenceNo").Value;

@@ -99,7 +99,7 @@ namespace CylaLia.ProcessForce.API.Documents.Calendars.ResourceCalendar
         /// <summary>
         /// Has no setter in this class and is tied to the header's Code through KeyProperty.
         /// </summary>
-        [KeyProperty(nameof(ResourceCalendarHeader.Code))]
+        [KeyProperty(nameof(ResourceCalendar.Code))]
         public string U_ParentCode
         {
             get { return FieldDictionary["U_ParentCode"].Value; }

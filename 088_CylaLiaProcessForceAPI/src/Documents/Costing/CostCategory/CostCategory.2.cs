@@ -2,9 +2,6 @@ using System;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Exceptions;
-using UF = CylaLia.Core.UserFields.UFCommands;
-using DAO = CylaLia.ProcessForce.API.Core.Repository;
-using QF = CylaLia.ProcessForce.API.Core.QueryFactories;
 using SBOCore = CylaLia.Core;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.CostCategory

@@ -3,7 +3,6 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.Core.DI.Database;
 
 using CylaLia.ProcessForce.API.Core;
-using DecimalPrecision = CylaLia.ProcessForce.API.Utils.PrecisionManager;
 namespace CylaLia.ProcessForce.API.Documents.Costing.CostCategory
 {
     internal partial class CostCategory:CylaLia.ProcessForce.API.Core.UDOBean, ICostCategory

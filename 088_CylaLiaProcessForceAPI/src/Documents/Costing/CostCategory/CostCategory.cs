@@ -9,6 +9,18 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.CostCategory
     {
         #region Properties
 
+        public string Code
+        {
+            get { return _code; }
+            set { _code = value; }
+        }
+
+        public string Name
+        {
+            get { return _name; }
+            set { _name = value; }
+        }
+
         #region Docentry
         public int DocEntry
         {

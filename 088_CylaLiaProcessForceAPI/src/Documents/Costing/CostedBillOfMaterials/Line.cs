@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.ProcessForce.API.Core;
 using PostSharp.Patterns.Diagnostics;
+using CylaLia.ProcessForce.API.Core.Annotations;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.CostedBillOfMaterials
 {
@@ -28,7 +29,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.CostedBillOfMaterials
                 /// The field name in LineProperty must match the FieldDictionary key that the
                 /// accessors use, or the property maps to a different field from the one it reads.
                 /// </summary>
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_LineLevel")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_LineLevel")]
                 public int U_LineLevel 
                 {
                         // Value is converted to int at run time. A stored value that cannot
@@ -38,7 +39,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.CostedBillOfMaterials
                         set => FieldDictionary[ "U_LineLevel" ].Value = ( object ) value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_LineType")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_LineType")]
                 public LineType U_LineType 
                 {
                         // The stored value must convert to LineType. LineType.Undefined makes
@@ -51,84 +52,84 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.CostedBillOfMaterials
                 /// U_Guid, U_ParentGuid and U_ParentBomGuid are stored as plain strings with no
                 /// format check on set.
                 /// </summary>
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_Guid")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_Guid")]
                 public string U_Guid 
                 {
                         get => FieldDictionary[ "U_Guid" ].Value;
                         set => FieldDictionary[ "U_Guid" ].Value = value;
                 }
 
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_ParentGuid")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_ParentGuid")]
                 public string U_ParentGuid 
                 {
                         get => FieldDictionary[ "U_ParentGuid" ].Value;
                         set => FieldDictionary[ "U_ParentGuid" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_ParentBomGuid")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_ParentBomGuid")]
                 public string U_ParentBomGuid 
                 {
                         get => FieldDictionary[ "U_ParentBomGuid" ].Value;
                         set => FieldDictionary[ "U_ParentBomGuid" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_BomCode")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_BomCode")]
                 public string U_BomCode 
                 {
                         get => FieldDictionary[ "U_BomCode" ].Value;
                         set => FieldDictionary[ "U_BomCode" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_BomItemType")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_BomItemType")]
                 public string U_BomItemType 
                 {
                         get => FieldDictionary[ "U_BomItemType" ].Value;
                         set => FieldDictionary[ "U_BomItemType" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_BomLineNo")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_BomLineNo")]
                 public string U_BomLineNo 
                 {
                         get => FieldDictionary[ "U_BomLineNo" ].Value;
                         set => FieldDictionary[ "U_BomLineNo" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_ItemCode")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_ItemCode")]
                 public string U_ItemCode 
                 {
                         get => FieldDictionary[ "U_ItemCode" ].Value;
                         set => FieldDictionary[ "U_ItemCode" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_RtgCode")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_RtgCode")]
                 public string U_RtgCode 
                 {
                         get => FieldDictionary[ "U_RtgCode" ].Value;
                         set => FieldDictionary[ "U_RtgCode" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_OprCode")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_OprCode")]
                 public string U_OprCode 
                 {
                         get => FieldDictionary[ "U_OprCode" ].Value;
                         set => FieldDictionary[ "U_OprCode" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_RscCode")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_RscCode")]
                 public string U_RscCode 
                 {
                         get => FieldDictionary[ "U_RscCode" ].Value;
                         set => FieldDictionary[ "U_RscCode" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_RevCode")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_RevCode")]
                 public string U_RevCode 
                 {
                         get => FieldDictionary[ "U_RevCode" ].Value;
                         set => FieldDictionary[ "U_RevCode" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_WhsCode")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_WhsCode")]
                 public string U_WhsCode 
                 {
                         get => FieldDictionary[ "U_WhsCode" ].Value;
@@ -139,14 +140,14 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.CostedBillOfMaterials
                 /// Quantity is kept as a string like the cost and time fields. Callers parse it
                 /// before doing arithmetic and format it when writing.
                 /// </summary>
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_Quantity")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_Quantity")]
                 public string U_Quantity 
                 {
                         get => FieldDictionary[ "U_Quantity" ].Value;
                         set => FieldDictionary[ "U_Quantity" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_InventoryUoM")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_InventoryUoM")]
                 public string U_InventoryUoM 
                 {
                         get => FieldDictionary[ "U_InventoryUoM" ].Value;
@@ -157,28 +158,28 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.CostedBillOfMaterials
                                /// U_RscTime and U_RscTimeInSec are separate fields. Setting one
                                /// never changes the other.
                                /// </summary>
-                               [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_RscTime")]
+                               [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_RscTime")]
                 public string U_RscTime 
                 {
                         get => FieldDictionary[ "U_RscTime" ].Value;
                         set => FieldDictionary[ "U_RscTime" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_RscTimeInSec")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_RscTimeInSec")]
                 public string U_RscTimeInSec 
                 {
                         get => FieldDictionary[ "U_RscTimeInSec" ].Value;
                         set => FieldDictionary[ "U_RscTimeInSec" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_CostingType")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_CostingType")]
                 public string U_CostingType 
                 {
                         get => FieldDictionary[ "U_CostingType" ].Value;
                         set => FieldDictionary[ "U_CostingType" ].Value = value;
                 } 
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_CostingPriceListId")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_CostingPriceListId")]
                 public string U_CostingPriceListId 
                 {
                         get => FieldDictionary[ "U_CostingPriceListId" ].Value;
@@ -190,140 +191,140 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.CostedBillOfMaterials
                 /// Total fields. The setters write only their own field, so the Total of a group is
                 /// not recalculated when a component changes.
                 /// </summary>
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_ATLMaterial")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_ATLMaterial")]
                 public string U_ATLMaterial 
                 {
                         get => FieldDictionary[ "U_ATLMaterial" ].Value;
                         set => FieldDictionary[ "U_ATLMaterial" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_ATLResources")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_ATLResources")]
                 public string U_ATLResources 
                 {
                         get => FieldDictionary[ "U_ATLResources" ].Value;
                         set => FieldDictionary[ "U_ATLResources" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_ATLFixOH")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_ATLFixOH")]
                 public string U_ATLFixOH 
                 {
                         get => FieldDictionary[ "U_ATLFixOH" ].Value;
                         set => FieldDictionary[ "U_ATLFixOH" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_ATLVarOH")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_ATLVarOH")]
                 public string U_ATLVarOH 
                 {
                         get => FieldDictionary[ "U_ATLVarOH" ].Value;
                         set => FieldDictionary[ "U_ATLVarOH" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_ATLTotal")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_ATLTotal")]
                 public string U_ATLTotal 
                 {
                         get => FieldDictionary[ "U_ATLTotal" ].Value;
                         set => FieldDictionary[ "U_ATLTotal" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_LLMaterial")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_LLMaterial")]
                 public string U_LLMaterial 
                 {
                         get => FieldDictionary[ "U_LLMaterial" ].Value;
                         set => FieldDictionary[ "U_LLMaterial" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_LLResources")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_LLResources")]
                 public string U_LLResources 
                 {
                         get => FieldDictionary[ "U_LLResources" ].Value;
                         set => FieldDictionary[ "U_LLResources" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_LLFixOH")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_LLFixOH")]
                 public string U_LLFixOH 
                 {
                         get => FieldDictionary[ "U_LLFixOH" ].Value;
                         set => FieldDictionary[ "U_LLFixOH" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_LLVarOH")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_LLVarOH")]
                 public string U_LLVarOH 
                 {
                         get => FieldDictionary[ "U_LLVarOH" ].Value;
                         set => FieldDictionary[ "U_LLVarOH" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_LLTotal")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_LLTotal")]
                 public string U_LLTotal 
                 {
                         get => FieldDictionary[ "U_LLTotal" ].Value;
                         set => FieldDictionary[ "U_LLTotal" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_CAMaterial")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_CAMaterial")]
                 public string U_CAMaterial 
                 {
                         get => FieldDictionary[ "U_CAMaterial" ].Value;
                         set => FieldDictionary[ "U_CAMaterial" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_CAResources")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_CAResources")]
                 public string U_CAResources 
                 {
                         get => FieldDictionary[ "U_CAResources" ].Value;
                         set => FieldDictionary[ "U_CAResources" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_CAFixOH")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_CAFixOH")]
                 public string U_CAFixOH 
                 {
                         get => FieldDictionary[ "U_CAFixOH" ].Value;
                         set => FieldDictionary[ "U_CAFixOH" ].Value = value;
                 }
 
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_CAVarOH")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_CAVarOH")]
                 public string U_CAVarOH 
                 {
                         get => FieldDictionary[ "U_CAVarOH" ].Value;
                         set => FieldDictionary[ "U_CAVarOH" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_CATotal")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_CATotal")]
                 public string U_CATotal 
                 {
                         get => FieldDictionary[ "U_CATotal" ].Value;
                         set => FieldDictionary[ "U_CATotal" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_TCMaterial")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_TCMaterial")]
                 public string U_TCMaterial 
                 {
                         get => FieldDictionary[ "U_TCMaterial" ].Value;
                         set => FieldDictionary[ "U_TCMaterial" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_TCResources")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_TCResources")]
                 public string U_TCResources 
                 {
                         get => FieldDictionary[ "U_TCResources" ].Value;
                         set => FieldDictionary[ "U_TCResources" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_TCFixOH")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_TCFixOH")]
                 public string U_TCFixOH 
                 {
                         get => FieldDictionary[ "U_TCFixOH" ].Value;
                         set => FieldDictionary[ "U_TCFixOH" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_TCVarOH")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_TCVarOH")]
                 public string U_TCVarOH 
                 {
                         get => FieldDictionary[ "U_TCVarOH" ].Value;
                         set => FieldDictionary[ "U_TCVarOH" ].Value = value;
                 }
     
-                [LineProperty(ProcessForceDocument.CostedBillOfMaterials, "U_TCTotal")]
+                [LineProperty(ObjectTypes.CostedBillOfMaterials, "U_TCTotal")]
                 public string U_TCTotal 
                 {
                         get => FieldDictionary[ "U_TCTotal" ].Value;

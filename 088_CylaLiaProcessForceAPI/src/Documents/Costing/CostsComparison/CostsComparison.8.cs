@@ -9,27 +9,8 @@ using CylaLia.Core.DI.Tools;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.CostsComparison
 {
-    internal class CostsComparison : CylaLia.ProcessForce.API.Core.UDOBean, ICostsComparison
+    internal partial class CostsComparison : CylaLia.ProcessForce.API.Core.UDOBean, ICostsComparison
     {
-        #region HeaderFields
-
-        public String U_ItemCode { get; set; }
-
-        public String U_RevisionCode { get; set; }
-
-        public String U_CostCategoryCode { get; set; }
-
-        public String U_RoutingCode { get; set; }
-
-        public String U_UseFGBatchSize
-        {
-            get; set;
-        }
-
-        public IExampleBatchSizes ExampleBatchSizes { get; set; }
-
-        #endregion
-
         public void Refresh()
         {
             var count = ExampleBatchSizes.Count;

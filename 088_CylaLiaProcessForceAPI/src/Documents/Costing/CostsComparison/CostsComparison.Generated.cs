@@ -8,8 +8,6 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.CostsComparison {
     {
         #region Filedls
 
-		private string _u_PFDBVersion;
-
         public event EventHandler U_PFDBVersionChanged;
 
         public string U_PFDBVersion
@@ -32,8 +30,6 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.CostsComparison {
 			}
 	    }
 
-		private string _u_ItemCode;
-
         public event EventHandler U_ItemCodeChanged;
 
         public string U_ItemCode
@@ -49,8 +45,6 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.CostsComparison {
 					}
 			}
 	    }
-
-		private string _u_RevisionCode;
 
         public event EventHandler U_RevisionCodeChanged;
 

@@ -102,6 +102,9 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
         [AppEnginePropertyIgnore]
         string DS_IsBomString { get; }
 
+        [AppEnginePropertyIgnore]
+        double DS_BatchSize { get; }
+
         // UDR Fields
         IItemCostingCostingDetails CostingDetails { get; set; }
 
@@ -161,5 +164,15 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
 
         void RecalculateRolledCostsForWarehouse( string whsCode );
 
+        /// <summary>
+        /// Adds and removes the lines of the given warehouses, co-products, scrap items and routings.
+        /// </summary>
+        Result SynchronizeWarehouses(List<string> warehousesToBeAdded, List<string> warehousesToBeRemoved);
+
+        Result SynchronizeCoproducts(List<string> coproductsToBeAdded, List<string> coproductsToBeRemoved);
+
+        Result SynchronizeScrap(List<string> scrapToBeAdded, List<string> scrapToBeRemoved);
+
+        Result SynchronizeRoutings(List<string> routingsToBeAdded, List<string> routingsToBeRemoved);
     }
 }

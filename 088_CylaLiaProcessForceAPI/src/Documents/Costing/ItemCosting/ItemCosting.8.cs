@@ -72,26 +72,26 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
             // level (ATL) and in total cost (TC), equal the new price; the double price is cast to
             // decimal here.
             void ResetRolledUpCost(IItemCostingRolledCostPrecision p) { p.Neutralize(); p.ATLMaterial = (decimal)price; p.ATLTotal = (decimal)price; p.TCMaterial = (decimal)price; p.TCTotal = (decimal)price; };
-            // When costs are kept per warehouse, only lines whose U_Warehouse matches exactly are
+            // When costs are kept per warehouse, only lines whose U_WhsCode matches exactly are
             // touched; an empty warehouse matches only lines with an empty warehouse.
             if (IsItemCostManagedPerWarehouse)
             {
-                foreach (var res in CostingDetails.Where(p => p.U_Warehouse == warehouse))
+                foreach (var res in CostingDetails.Where(p => p.U_WhsCode == warehouse))
                 {
                     SetValue(res);
                 }
 
-                foreach (var res in Coproducts.Where(p => p.U_Warehouse == warehouse))
+                foreach (var res in Coproducts.Where(p => p.U_WhsCode == warehouse))
                 {
                     NeutralizeCoProduct(res);
                 }
 
-                foreach (var res in Scrap.Where(p => p.U_Warehouse == warehouse))
+                foreach (var res in Scrap.Where(p => p.U_WhsCode == warehouse))
                 {
                     NeutralizeScrap(res);
                 }
 
-                var query = RolledCostPrecision.Where(p => p.U_Warehouse == warehouse);
+                var query = RolledCostPrecision.Where(p => p.U_WhsCode == warehouse);
                 foreach (var res in query)
                 {
                     ResetRolledUpCost(res);

@@ -447,6 +447,17 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
         }
 
         /// <summary>
+        /// Batch size of the item revision's bill of materials (1 when there is none).
+        /// </summary>
+        public double DS_BatchSize
+        {
+            get
+            {
+                return CylaLia.ProcessForce.API.Tools.ItemUtils.Technology.GetBillOfMaterialsBatchSize(this.Token, this.U_ItemCode, this.U_RevCode);
+            }
+        }
+
+        /// <summary>
         /// Any exception from the lookup is swallowed and reported as false. A failed lookup
         /// therefore looks exactly like an item revision with no bill of materials.
         /// </summary>

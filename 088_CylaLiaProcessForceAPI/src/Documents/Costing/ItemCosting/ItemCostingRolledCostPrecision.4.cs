@@ -1,5 +1,5 @@
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Resources;
+using CylaLia.ProcessForce.API.Resources;
 using CylaLia.ProcessForce.API.Core;
 using PostSharp.Patterns.Diagnostics;
 using System;

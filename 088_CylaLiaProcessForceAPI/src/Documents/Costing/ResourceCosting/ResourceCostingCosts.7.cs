@@ -5,13 +5,11 @@ using PostSharp.Patterns.Diagnostics;
 namespace CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting
 {
     [Log("extreeme")]
-    internal class ResourceCostingCosts : ChildBeans, IResourceCostingCosts
+    internal partial class ResourceCostingCosts : ChildBeans, IResourceCostingCosts
     {
         #region Private Fields
-        private double _u_Total;
      
         public event EventHandler U_TotalChanged;
-        private string _u_Remarks;
         public event EventHandler U_RemarksChanged;
       
         #endregion

@@ -7,12 +7,8 @@ using System.Collections.Generic;
 namespace CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting
 {
     [Log]
-    class ResourcesAccounting : UDOBean, IResourcesAccounting
+    partial class ResourcesAccounting : UDOBean, IResourcesAccounting
     {
-        Dictionary<string, int> _columnPosition;
-
-        Dictionary<string, string> accountTitles;
-
         public override void LoadFromForm(SAPbouiCOM.Form frm)
         {
             var grid = (frm.Items.Item("rscAcct").Specific as SAPbouiCOM.Grid);

@@ -1,7 +1,6 @@
 using System;
 using CylaLia.Core.DI;
 using CylaLia.ProcessForce.API.Core;
-using DataAnnotation = CylaLia.ProcessForce.API.Core.DataAnnotation;
 
 namespace CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting
 {

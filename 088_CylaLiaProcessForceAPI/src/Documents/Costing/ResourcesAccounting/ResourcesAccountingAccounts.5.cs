@@ -13,7 +13,6 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting
     /// </summary>
     internal partial class ResourcesAccountingAccounts : ChildBeans, IResourcesAccountingAccounts, IUDOChildBean, IEnumerable<IResourcesAccountingAccounts>, IEnumerable
     {
-        private string _u_SetupTFOA;
         public event EventHandler U_SetupTFOAChanged;
         public string U_SetupTFOA
         {
@@ -35,7 +34,6 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting
                 }
             }
         }
-        private string _u_SetupTVOA;
         public event EventHandler U_SetupTVOAChanged;
         public string U_SetupTVOA
         {
@@ -55,7 +53,6 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting
                 }
             }
         }
-        private string _u_RunTA;
         public event EventHandler U_RunTAChanged;
         public string U_RunTA
         {

@@ -9,7 +9,6 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting
         /// </summary>
         public event System.EventHandler U_SetupTFOVAChanged;
 
-        private string _u_SetupTFOVA;
 
         public string U_SetupTFOVA
         {
@@ -33,7 +32,6 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting
 
         public event System.EventHandler U_SetupTVOVAChanged;
 
-        private string _u_SetupTVOVA;
 
         public string U_SetupTVOVA
         {
@@ -53,7 +51,6 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting
 
         public event System.EventHandler U_RunTVAChanged;
 
-        private string _u_RunTVA;
 
         public string U_RunTVA
         {

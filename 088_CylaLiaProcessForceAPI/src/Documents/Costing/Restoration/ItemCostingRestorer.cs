@@ -139,7 +139,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Restoration
                 loopIndex = 0;
                 loopMax = MissingItemCostingData.Count;
 
-                if (ConnectionHolder.ConType == ConnectionType.Ui)
+                if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 {
                     // The maximum is the row count plus one, with an empty list counted as one
                     // row. For example, 5 rows give 6 and 0 rows give 2.
@@ -156,7 +156,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Restoration
 
                     loopIndex++;
 
-                    if (ConnectionHolder.ConType == ConnectionType.Ui)
+                    if (ConnectionHolder.ConType == ConnectionType.UIDI)
                     {
                         // Every 20 rows, queued timer messages are removed from the UI message
                         // queue.
@@ -200,7 +200,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Restoration
                 // warehouse and price phases.
                 recordsWereAdded = true;
 
-                if (ConnectionHolder.ConType == ConnectionType.Ui)
+                if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 {
                     // The previous phase's bar is released before the next one is created, so only
                     // one bar exists at a time.
@@ -217,7 +217,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Restoration
 
                     loopIndex++;
 
-                    if (ConnectionHolder.ConType == ConnectionType.Ui)
+                    if (ConnectionHolder.ConType == ConnectionType.UIDI)
                     {
                         if (loopIndex % 20 == 0)
                         {
@@ -267,7 +267,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Restoration
 
                 warehousesWereAdded = true;
 
-                if (ConnectionHolder.ConType == ConnectionType.Ui)
+                if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 {
                     Memory.ReleaseComObject(progressBar);
 
@@ -282,7 +282,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Restoration
 
                     loopIndex++;
 
-                    if (ConnectionHolder.ConType == ConnectionType.Ui)
+                    if (ConnectionHolder.ConType == ConnectionType.UIDI)
                     {
                         if (loopIndex % 20 == 0)
                         {
@@ -337,7 +337,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Restoration
                     ConnectionHolder.EndTransaction(Token, BoWfTransOpt.wf_Commit);
                 }
 
-                if (ConnectionHolder.ConType == ConnectionType.Ui)
+                if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 {
                     progressBar.Stop();
                     Memory.ReleaseComObject(progressBar);
@@ -388,7 +388,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Restoration
 
                 // The bar can be null here when the failure happened before it was created, or on
                 // a non-UI connection.
-                if (ConnectionHolder.ConType == ConnectionType.Ui && progressBar != null)
+                if (ConnectionHolder.ConType == ConnectionType.UIDI && progressBar != null)
                 {
                     progressBar.Stop();
                     Memory.ReleaseComObject(progressBar);

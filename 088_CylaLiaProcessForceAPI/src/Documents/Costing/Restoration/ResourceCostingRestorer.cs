@@ -65,7 +65,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Restoration
                 Initialize();
                 currentCount = 0;
                 totalCount = this.MissingResourceCosting.Count;
-                if (ConnectionHolder.ConType == ConnectionType.Gui)
+                if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 {
                     // The maximum is count + 1 and never below 2. For example, 5 records give 6,
                     // and 0 records give 2.
@@ -78,7 +78,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Restoration
                     currentResource = record.ResourceCode;
                     currentCategory = record.CostCategoryCode;
                     currentCount++;
-                    if (ConnectionHolder.ConType == ConnectionType.Gui)
+                    if (ConnectionHolder.ConType == ConnectionType.UIDI)
                     {
                         if (currentCount % 20 == 0)
                             ConnectionHolder.Application.RemoveWindowsMessage(BoWindowsMessageType.bo_WM_TIMER, true);
@@ -107,7 +107,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Restoration
                     startedTransaction = false;
                     ConnectionHolder.EndTransaction(Token, SAPbobsCOM.BoWfTransOpt.wf_Commit);
                 }
-                if (ConnectionHolder.ConType == ConnectionType.Gui)
+                if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 {
                     progressBar.Stop();
                     Memory.ReleaseComObject(progressBar);
@@ -127,7 +127,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Restoration
                     else
                         ConnectionHolder.EndTransaction(Token, SAPbobsCOM.BoWfTransOpt.wf_RollBack);
                 }
-                if (ConnectionHolder.ConType == ConnectionType.Gui && progressBar != null)
+                if (ConnectionHolder.ConType == ConnectionType.UIDI && progressBar != null)
                 {
                     progressBar.Stop();
                     Memory.ReleaseComObject(progressBar);

@@ -119,7 +119,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
                         // Interactive runs ask the user. Answering Yes (button 1) commits the work
                         // done so far, including earlier phases. Without a UI connection the
                         // transaction is always rolled back.
-                        if (ConnectionHolder.ConType == ConnectionType.Application)
+                        if (ConnectionHolder.ConType == ConnectionType.UIDI)
                         {
                             if (ConnectionHolder.Application.MessageBox(
                                     string.Format(
@@ -148,7 +148,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
                 {
                     if (useTransaction && ConnectionHolder.InTransaction(Token))
                     {
-                        if (ConnectionHolder.ConType == ConnectionType.Application)
+                        if (ConnectionHolder.ConType == ConnectionType.UIDI)
                         {
                             if (ConnectionHolder.Application.MessageBox(
                                     string.Format(
@@ -178,7 +178,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
                 {
                     if (useTransaction && ConnectionHolder.InTransaction(Token))
                     {
-                        if (ConnectionHolder.ConType == ConnectionType.Application)
+                        if (ConnectionHolder.ConType == ConnectionType.UIDI)
                         {
                             if (ConnectionHolder.Application.MessageBox(
                                     string.Format(
@@ -206,7 +206,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
                 {
                     if (useTransaction && ConnectionHolder.InTransaction(Token))
                     {
-                        if (ConnectionHolder.ConType == ConnectionType.Application)
+                        if (ConnectionHolder.ConType == ConnectionType.UIDI)
                         {
                             if (ConnectionHolder.Application.MessageBox(
                                     string.Format(
@@ -240,7 +240,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
                 // whose processing threw.
                 if (useTransaction && ConnectionHolder.InTransaction(Token))
                 {
-                    if (ConnectionHolder.ConType == ConnectionType.Application)
+                    if (ConnectionHolder.ConType == ConnectionType.UIDI)
                     {
                         var message = "";
                         // The flag checks run from the latest phase back to the earliest, so the
@@ -359,7 +359,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
             var quantity = ItemCostingToRemove.Count;
 
             // Start activity
-            if (ConnectionHolder.ConType == ConnectionType.Application)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
             {
                 // Maximum is count + 1, and at least 2 when the list is empty. For 3 records the
                 // maximum is 4.
@@ -374,7 +374,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
                 i++;
                 stopped = i;
 
-                if (ConnectionHolder.ConType == ConnectionType.Application)
+                if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 {
                     // Happens only on every 20th record, e.g. at records 20 and 40 out of 45.
                     if (i % 20 == 0)
@@ -416,7 +416,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
             var quantity = ResourceCostingToRemove.Count;
 
             // Start activity
-            if (ConnectionHolder.ConType == ConnectionType.Application)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
             {
                 // Releases the previous phase's bar before this phase creates its own.
                 Memory.ReleaseComObject(progressBar);
@@ -431,7 +431,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
                 i++;
                 stopped = i;
 
-                if (ConnectionHolder.ConType == ConnectionType.Application)
+                if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 {
                     if (i % 20 == 0)
                         ConnectionHolder.Application.RemoveWindowsMessage(BoWindowsMessageType.bo_WM_TIMER, true);
@@ -468,7 +468,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
             var quantity = ItemCostingToAdd.Count;
 
             // Start activity
-            if (ConnectionHolder.ConType == ConnectionType.Application)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
             {
                 Memory.ReleaseComObject(progressBar);
                 var progressBarMaximizer = (ItemCostingToAdd.Count == 0 ? 1 : ItemCostingToAdd.Count) + 1;
@@ -482,7 +482,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
                 i++;
                 stopped = i;
 
-                if (ConnectionHolder.ConType == ConnectionType.Application)
+                if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 {
                     if (i % 20 == 0)
                         ConnectionHolder.Application.RemoveWindowsMessage(BoWindowsMessageType.bo_WM_TIMER, true);
@@ -521,7 +521,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
             var quantity = ResourceCostingToAdd.Count;
 
             // Start activity
-            if (ConnectionHolder.ConType == ConnectionType.Application)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
             {
                 Memory.ReleaseComObject(progressBar);
                 var progressBarMaximizer = (ResourceCostingToAdd.Count == 0 ? 1 : ResourceCostingToAdd.Count) + 1;
@@ -535,7 +535,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
                 i++;
                 stopped = i;
 
-                if (ConnectionHolder.ConType == ConnectionType.Application)
+                if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 {
                     if (i % 20 == 0)
                         ConnectionHolder.Application.RemoveWindowsMessage(BoWindowsMessageType.bo_WM_TIMER, true);
@@ -561,7 +561,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
 
             // Only this last phase releases its own bar. Every earlier bar is released by the
             // phase that follows it.
-            if (ConnectionHolder.ConType == ConnectionType.Application)
+            if (ConnectionHolder.ConType == ConnectionType.UIDI)
                 Memory.ReleaseComObject(progressBar);
 
             return result;

@@ -40,12 +40,12 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails.PreferredVendors
                 case "Code":
                     // Each event fires only when it has a subscriber and RaiseEvents is true, so
                     // clearing RaiseEvents silences all of them at once.
-                    if (codeChangedHandler != null && RaiseEvents)
-                        codeChangedHandler(this, EventArgs.Empty);
+                    if (CodeChanged != null && RaiseEvents)
+                        CodeChanged(this, EventArgs.Empty);
                     break;
                   case "Name":
-                    if (nameChangedHandler != null && RaiseEvents)
-                        nameChangedHandler(this, EventArgs.Empty);
+                    if (NameChanged != null && RaiseEvents)
+                        NameChanged(this, EventArgs.Empty);
                     break;
                   case "DocEntry":
                     if (docEntryChangedHandler != null && RaiseEvents)
@@ -72,8 +72,8 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails.PreferredVendors
                         handlerSlotEight(this, EventArgs.Empty);
                     break;
                   case "CreateDate":
-                    if (createDateChangedHandler != null && RaiseEvents)
-                        createDateChangedHandler(this, EventArgs.Empty);
+                    if (afwe != null && RaiseEvents)
+                        afwe(this, EventArgs.Empty);
                     break;
                   case "CreateTime":
                     if (createTimeChangedHandler != null && RaiseEvents)

@@ -19,7 +19,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails.PreferredVendors
                 // later item master sync depend on it.
                 this.SetParentItemCode();
 
-                Validate(udoIsNew: true);
+                Validate(isAddMode: true);
                 // The code is assigned only when adding. An update keeps the code it already has.
                 SetCode();
                 return base.BeforeAdd();
@@ -37,7 +37,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails.PreferredVendors
             {
                 this.SetParentItemCode();
 
-                Validate(udoIsNew: false);
+                Validate(isAddMode: false);
                 return base.BeforeUpdate();
             }
 

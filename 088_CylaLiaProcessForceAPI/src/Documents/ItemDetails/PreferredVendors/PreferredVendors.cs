@@ -5,10 +5,6 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails.PreferredVendors
 {
     internal partial class PreferredVendors : UDOBean, IPreferredVendors
     {
-        /// <summary>
-        /// Nothing shown raises CodeChanged or NameChanged; the setters only write the field, so
-        /// subscribers rely on code elsewhere.
-        /// </summary>
         public event EventHandler CodeChanged;
         /// <summary>
         /// Reads and writes go straight through the "Code" entry of FieldDictionary, so that key

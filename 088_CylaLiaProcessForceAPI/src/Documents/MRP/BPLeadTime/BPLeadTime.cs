@@ -94,7 +94,7 @@ namespace CylaLia.ProcessForce.API.Documents.MRP.BPLeadTime
             CheckIfRuleIsUniqe();
         }
 
-        [PostSharp.Patterns.Diagnostics.Log(AttributePriority = 2, SkipNullCheck = false, SkipEntryMessage = true, SkipExceptionMessage = false, SkipExitMessage = true, SkipSuccessMessage = true)]
+        [PostSharp.Patterns.Diagnostics.Log(AttributePriority = 2)]
         public bool IsValid(out string ErrorMsg, out List<(string FieldName, string ErrorMessage)> FailedFields)
         {
             var result = MrpTools.ValidateRuleKeyParameters(Token, this.U_CardCode, this.U_Address, this.U_TrnspCode, out ErrorMsg, out FailedFields);

@@ -51,6 +51,6 @@ namespace CylaLia.ProcessForce.API.Documents.MRP.BPLeadTime
         /// Returns false and fills ErrorMsg and FailedFields with pairs of strings describing each
         /// failing field.
         /// </summary>
-        bool IsValid(out string ErrorMsg, out List<(string, string)> FailedFields);
+        bool IsValid(out string ErrorMsg, out List<(string FieldName, string ErrorMessage)> FailedFields);
     }
 }

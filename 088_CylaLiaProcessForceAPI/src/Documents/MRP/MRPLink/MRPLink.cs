@@ -8,7 +8,7 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.MRP.MRPLink
 {
-    [LogAspects.AroundFuncInfo]
+    [Log]
     [RequireLicence(RequiredLicenceType.ProductionPlanning)]
     internal class MRPLink : AutoIncrementUDOBean, IMRPLink
     {

@@ -9,6 +9,8 @@ using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.Connection;
 using CylaLia.ProcessForce.API.Tools.MRP;
 using CylaLia.ProcessForce.API.Queries.MRP;
+using BoFieldsType = SAPbouiCOM.BoFieldsType;
+using CylaLia.ProcessForce.API.Core.Annotations;
 
 namespace CylaLia.ProcessForce.API.Documents.MRP.Scenario
 {
@@ -16,7 +18,6 @@ namespace CylaLia.ProcessForce.API.Documents.MRP.Scenario
     /// PostSharp logging is applied to every type in this namespace at the MRP module log level.
     /// </summary>
     [Log(AttributeExclude = false, AttributeTargetTypes = "CylaLia.ProcessForce.API.Documents.MRP.Scenario.*")]
-    [LogLevel(CylaLia.ProcessForce.API.Core.Log.MRPModuleLogLevel)]
     [Log]
     internal class Scenario : UDOBean, IScenario
     {
@@ -91,7 +92,7 @@ namespace CylaLia.ProcessForce.API.Documents.MRP.Scenario
             {
                 if (this.U_Status == MRPStatus.Running)
                 {
-                    throw new UDOException(Code: UDOCode, Message: Translation.GetTranslatedMessage("MRP Scenario is currently Runnig, can't save changes."));
+                    throw new UDOException(udotype: UDOCode, message: Translation.GetTranslatedMessage("MRP Scenario is currently Runnig, can't save changes."));
                 }
             }
             // The editing user is stamped on every update, and only on update. DS_UpdatedBy
@@ -354,7 +355,7 @@ namespace CylaLia.ProcessForce.API.Documents.MRP.Scenario
             }
         }
 
-        [PropertyAttributes((BoFieldsType.ft_Alpha), "Name", 1, 100)]
+        [PropertyAttributes((BoFieldsType.ft_AlphaNumeric), "Name", 1, 100)]
         public string Name
         {
             get
@@ -412,7 +413,7 @@ namespace CylaLia.ProcessForce.API.Documents.MRP.Scenario
             }
         }
 
-        [PropertyAttributes((BoFieldsType.ft_Alpha), "U_Period", 5, 0)]
+        [PropertyAttributes((BoFieldsType.ft_AlphaNumeric), "U_Period", 5, 0)]
         public MRPPeriod U_Period
         {
             get
@@ -997,7 +998,7 @@ namespace CylaLia.ProcessForce.API.Documents.MRP.Scenario
             }
         }
 
-        [PropertyAttributes((BoFieldsType.ft_Alpha), "U_SortBy", 50, 0)]
+        [PropertyAttributes((BoFieldsType.ft_AlphaNumeric), "U_SortBy", 50, 0)]
         public MRPSortBy U_SortBy
         {
             get
@@ -1014,7 +1015,7 @@ namespace CylaLia.ProcessForce.API.Documents.MRP.Scenario
         /// BeforeUpdate reads this entry's change flag to decide whether the running-state lock
         /// applies.
         /// </summary>
-        [PropertyAttributes((BoFieldsType.ft_Alpha), "U_Status", 51, 0)]
+        [PropertyAttributes((BoFieldsType.ft_AlphaNumeric), "U_Status", 51, 0)]
         public MRPStatus U_Status
         {
             get
@@ -1144,7 +1145,7 @@ namespace CylaLia.ProcessForce.API.Documents.MRP.Scenario
             }
         }
 
-        [PropertyAttributes((BoFieldsType.ft_Alpha), "U_ReInvLvl", 61, 0)]
+        [PropertyAttributes((BoFieldsType.ft_AlphaNumeric), "U_ReInvLvl", 61, 0)]
         public MRPRecomendationInventoryLevel U_ReInvLvl
         {
             get
@@ -1235,7 +1236,7 @@ namespace CylaLia.ProcessForce.API.Documents.MRP.Scenario
             }
         }
 
-        [PropertyAttributes((BoFieldsType.ft_Alpha), "U_RcmConsumeMtd", 68, 0)]
+        [PropertyAttributes((BoFieldsType.ft_AlphaNumeric), "U_RcmConsumeMtd", 68, 0)]
         public MRPConsumtionMethod U_RcmConsumeMtd
         {
             get
@@ -1437,7 +1438,7 @@ namespace CylaLia.ProcessForce.API.Documents.MRP.Scenario
         /// When empty on save, it is filled from the configuration table, or with "Async" when that
         /// is empty too.
         /// </summary>
-        [PropertyAttributes((BoFieldsType.ft_Alpha), "U_MRPProcessingMethod", 83, 0)]
+        [PropertyAttributes((BoFieldsType.ft_AlphaNumeric), "U_MRPProcessingMethod", 83, 0)]
         public string U_MRPProcessingMethod
         {
             get

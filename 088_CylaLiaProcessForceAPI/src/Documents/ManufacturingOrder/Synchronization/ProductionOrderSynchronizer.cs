@@ -16,6 +16,7 @@ using CylaLia.ProcessForce.API.Queries.TechnologyQueries;
 using CylaLia.Core.Translations;
 using CylaLia.Core.Exceptions;
 using CylaLia.BaseLayer.Connection.Transactions;
+using ItemUtils = CylaLia.Core.DI.Tools.ItemUtils;
 
 namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Synchronization
 {
@@ -24,6 +25,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Synchronization
     /// </summary>
     internal partial class ProductionOrderSynchronizer : ISynchronization
     {
+        private static CylaLia.Core.UI.ProgressBars.ProgressBarManager progressBarManager;
         public static bool ChangeHrItemCode = true;
 
         /// <summary>
@@ -69,7 +71,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Synchronization
 
             // The status bar and progress bar are used only when running inside the client
             // application. Progress counts MORs only, not cancelled duplicates.
-            bool isInGui = ConnectionHolder.ConType == ConnectionType.Application;
+            bool isInGui = ConnectionHolder.ConType == ConnectionType.UIDI;
             if (isInGui)
             {
                 UI_ShowStartMessage(unsynchronizedMORs.Count);
@@ -128,7 +130,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Synchronization
                 int retVal = 0;
                 try
                 {
-                    IManufacturingOrder udo = Factory.UdoFactoryClass.CreateDocument(token, ObjectTypes.ManufacturingOrder) as IManufacturingOrder;
+                    IManufacturingOrder udo = Core.Factory.UdoFactoryClass.CreateDocument(token, ObjectTypes.ManufacturingOrder) as IManufacturingOrder;
                     if (udo.GetByKey(docEntry.ToString()) != 0)
                     {
                         resoult.Add(new Error(String.Format("Manufacturing Order retriving failure. DocEntry {0}", docEntry)));
@@ -219,7 +221,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Synchronization
             if (new DocumentExistenceValidator(this.morDocEntry).Validate(Token) != 0)
                 throw new DocumentExistingException("Invalid document entry.");
 
-            IManufacturingOrder morUdo = Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder) as IManufacturingOrder;
+            IManufacturingOrder morUdo = Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder) as IManufacturingOrder;
             if (morUdo.GetByKey(this.morDocEntry.ToString()) != 0)
                 throw new DocumentRetrievingException("Manufacturing Order retriving failure.", this.morDocEntry);
 
@@ -321,7 +323,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Synchronization
             if (new DocumentExistenceValidator(this.morDocEntry).Validate(Token) != 0)
                 throw new DocumentExistingException("Invalid document entry.");
 
-            IManufacturingOrder morUdo = Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder) as IManufacturingOrder;
+            IManufacturingOrder morUdo = Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder) as IManufacturingOrder;
             if (morUdo.GetByKey(this.morDocEntry.ToString()) != 0)
                 throw new DocumentRetrievingException("Manufacturing Order retriving failure.", this.morDocEntry);
 
@@ -464,7 +466,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder.Synchronization
             // in-memory values are synchronized.
             if (this.ManufacturingOrder == null)
             {
-                morUdo = Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder) as IManufacturingOrder;
+                morUdo = Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder) as IManufacturingOrder;
                 if (morUdo.GetByKey(morDocEntry.ToString()) != 0)
                     throw new DocumentRetrievingException("Manufacturing Order retriving failure.", morDocEntry);
             }

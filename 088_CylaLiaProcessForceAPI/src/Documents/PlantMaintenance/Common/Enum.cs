@@ -202,4 +202,16 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
 
         LinearlyDecreasing = 2
     }
+
+    /// <summary>
+    /// Priority of a maintenance order, stored as "L", "M" or "H" (see MaintenanceOrderPriorityConverter).
+    /// </summary>
+    public enum MaintenanceOrderPriority
+    {
+        Low = 1,
+
+        Medium = 2,
+
+        High = 3
+    }
 }

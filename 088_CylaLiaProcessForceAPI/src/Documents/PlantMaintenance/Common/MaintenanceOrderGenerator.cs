@@ -280,10 +280,10 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
                         maintenanceOrderData.PmSchMeterBased = servicedMI.U_MeterBased == YesNoType.Yes;
                         maintenanceOrderData.PmSchExclude = excluding;
                         // Forced wins. Otherwise both flags give TimeAndMeterBased, one flag gives
-                        // that kind, and neither gives Manual.
+                        // that kind, and neither gives None.
                         maintenanceOrderData.PmSchTriggeredBy = skipRules ? PMTriggeredBy.ManuallyForced
                             : (triggeredByTime ? (triggeredByMeter ? PMTriggeredBy.TimeAndMeterBased : PMTriggeredBy.TimeBased)
-                            : (triggeredByMeter ? PMTriggeredBy.MeterBased : PMTriggeredBy.Manual));
+                            : (triggeredByMeter ? PMTriggeredBy.MeterBased : PMTriggeredBy.None));
                         maintenanceOrderData.MeterReadingDocEntry = meterReadingEntryID;
                         // The generator records "0" as the creator, since these orders are made by
                         // the system rather than by a user.
@@ -784,7 +784,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
                     #endregion
 
                     #region AddCollectionsFromTemplate
-                    foreach (IRouteTask parentTask in parentMaintenanceOrder.RouteTasks.Where(x => x.U_MainOrderLineNo == routeMaintenanceOrderLineNo))
+                    foreach (MaintenanceOrder.IRouteTask parentTask in parentMaintenanceOrder.RouteTasks.Where(x => x.U_MainOrderLineNo == routeMaintenanceOrderLineNo))
                     {
                         // The line positions on the last row, which Add then appends as a new one.
                         // Fields are written to that current row before Add.
@@ -807,9 +807,9 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
                         #region Checklist
                         // Checklists belong to a route task by its line number, so each task gets
                         // only its own checkpoints.
-                        IEnumerable<IRouteChecklist> routeCheckps = parentMaintenanceOrder.RouteChecklists.Where(x => x.U_RouteTaskLineNum == parentMaintenanceOrderRouteTaskLineNo);
+                        IEnumerable<MaintenanceOrder.IRouteChecklist> routeCheckps = parentMaintenanceOrder.RouteChecklists.Where(x => x.U_RouteTaskLineNum == parentMaintenanceOrderRouteTaskLineNo);
 
-                        foreach (IRouteChecklist copyCheckpointData in routeCheckps)
+                        foreach (MaintenanceOrder.IRouteChecklist copyCheckpointData in routeCheckps)
                         {
                             CheckpointsData.CheckpointData dt = new CheckpointsData.CheckpointData();
 
@@ -838,7 +838,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
                         #endregion
                     }
 
-                    foreach (IRouteMaterial parentMat in parentMaintenanceOrder.RouteMaterials.Where(x => x.U_MainOrderLineNo == routeMaintenanceOrderLineNo))
+                    foreach (MaintenanceOrder.IRouteMaterial parentMat in parentMaintenanceOrder.RouteMaterials.Where(x => x.U_MainOrderLineNo == routeMaintenanceOrderLineNo))
                     {
                         maintenanceOrder.Materials.SetCurrentLine(maintenanceOrder.Materials.Count - 1);
 
@@ -870,7 +870,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
                         maintenanceOrder.Materials.Add();
                     }
 
-                    foreach (IRouteTool parentTool in parentMaintenanceOrder.RouteTools.Where(x => x.U_MainOrderLineNo == routeMaintenanceOrderLineNo))
+                    foreach (MaintenanceOrder.IRouteTool parentTool in parentMaintenanceOrder.RouteTools.Where(x => x.U_MainOrderLineNo == routeMaintenanceOrderLineNo))
                     {
                         maintenanceOrder.Tools.SetCurrentLine(maintenanceOrder.Tools.Count - 1);
 

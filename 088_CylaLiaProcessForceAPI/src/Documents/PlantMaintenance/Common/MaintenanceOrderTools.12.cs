@@ -1,6 +1,5 @@
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Queries.PlantMaintenance;
-using CheckpointsData = CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.Data.CheckpointsData;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -54,7 +54,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
             {
                 // The Items collection is a COM object taken from the form, so it is released even
                 // when loading the values throws.
-                Tools.Memory.ReleaseComObject(items);
+                CylaLia.Core.DI.Tools.Memory.ReleaseComObject(items);
             }
         }
 

@@ -57,7 +57,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
                 int routeMaintenanceOrderLineNum = udo.RouteMaintenanceOrders.U_LineNum;
                 // Tasks are copied in template sequence order, so the route task rows follow that
                 // order.
-                foreach (ITask tempTask in template.Tasks.OrderBy(x => x.U_Sequence))
+                foreach (MaintenanceOrderTemplate.ITask tempTask in template.Tasks.OrderBy(x => x.U_Sequence))
                 {
                     // Moves to the last row. An empty last row is filled in place, and a new row
                     // is added only when the last one already holds data.
@@ -82,7 +82,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
                     // All template checklists are scanned for every task, and only those of the
                     // current task are kept. Template tasks with no matching checklist get no
                     // checklist rows.
-                    foreach (IChecklist tempCheck in template.Checklists.OrderBy(x => x.U_Sequence))
+                    foreach (MaintenanceOrderTemplate.IChecklist tempCheck in template.Checklists.OrderBy(x => x.U_Sequence))
                     {
                         // Checklists are tied to tasks by the template task's line number. On the
                         // route side that link is replaced by the new route task's line number.
@@ -118,7 +118,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
                 #endregion
                 #region RouteMaterials
                 // Materials keep the template's own order, and no sorting is done.
-                foreach (IMaterial tempMat in template.Materials)
+                foreach (MaintenanceOrderTemplate.IMaterial tempMat in template.Materials)
                 {
                     udo.RouteMaterials.SetCurrentLine(udo.RouteMaterials.Count - 1);
                     if ((udo.RouteMaterials as ChildBeans).IsRowFilled())
@@ -149,7 +149,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
                 #region RouteTools
                 // Tools follow the same fill-then-add pattern as materials and are tied to the
                 // same route line.
-                foreach (ITool tempTool in template.Tools)
+                foreach (MaintenanceOrderTemplate.ITool tempTool in template.Tools)
                 {
                     udo.RouteTools.SetCurrentLine(udo.RouteTools.Count - 1);
                     if ((udo.RouteTools as ChildBeans).IsRowFilled())

@@ -48,7 +48,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
             var constraintsPart = string.Format("{0}WHERE\t{1}", Environment.NewLine, string.Join(string.Format(" AND{0}\t", Environment.NewLine), whereList));
 
 
-            var qm = new Core.DI.Database.QueryManager();
+            var qm = new CylaLia.Core.DI.Database.QueryManager();
             // The base query must end where a WHERE clause can follow, because the constraints are
             // appended as plain text.
             qm.CommandText = MaintenanceOrderToolsQueries.GetMaintenableItems + constraintsPart;
@@ -75,7 +75,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
 
         internal static List<string> GetMaintenanceOrderTemplates(string token, string classCode, string categoryCode, string templateCode = "")
         {
-            var qm = new Core.DI.Database.QueryManager();
+            var qm = new CylaLia.Core.DI.Database.QueryManager();
             qm.SimpleTableName = "@CT_PF_OMOT";
             qm.SetSimpleResultFields(new[] { "Code" });
             var whereFields = new List<string>();
@@ -146,7 +146,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
             }
 
 
-            var qm = new Core.DI.Database.QueryManager();
+            var qm = new CylaLia.Core.DI.Database.QueryManager();
             qm.CommandText = MaintenanceOrderToolsQueries.GetEMTypes + constraintsPart;
             var result = new List<string>();
             using (var rs = qm.Execute(token))

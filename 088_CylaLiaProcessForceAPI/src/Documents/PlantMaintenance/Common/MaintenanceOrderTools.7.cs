@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Resources;
+using CylaLia.ProcessForce.API.Resources.PlantMaintenance;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;

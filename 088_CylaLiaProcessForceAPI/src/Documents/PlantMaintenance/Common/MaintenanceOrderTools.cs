@@ -11,7 +11,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
     /// Refills SAP Business One drop-downs with code/description pairs, where the dictionary key is
     /// the stored value and the entry value is the shown description.
     /// </summary>
-    class MaintenanceOrderTools
+    partial class MaintenanceOrderTools
     {
         internal static void LoadValidValues(SAPbouiCOM.Items items, string comboBoxId, Dictionary<string, string> data, object selectValue = null)
         {

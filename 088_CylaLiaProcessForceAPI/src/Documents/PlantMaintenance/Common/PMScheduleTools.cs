@@ -160,7 +160,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
                             allControls.Add(Controls.RunButton);
 
                         //Init setup
-                        FormTools.SetControlsAutoManagedAttribute(items, rulesControls, allControls,
+                        API.UI.Tools.FormTools.SetControlsAutoManagedAttribute(items, rulesControls, allControls,
                             BoAutoFormMode.afm_All, BoModeVisualBehavior.mvb_False);
                     }
                     finally
@@ -366,7 +366,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
 
             try
             {
-                var obj = new FormTools.MatrixColumns(oItem);
+                var obj = new API.UI.Tools.FormTools.MatrixColumns(oItem);
                 FormDataHolder.SetResource(form.UniqueID, resourceName, obj);
             }
             finally

@@ -153,7 +153,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.InspectionReading
                 return;
 
             int docNum = 0;
-            this.Series = DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(Token), "CT_PF_InspectionRead", ref docNum);
+            this.Series = DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(Token), "CT_PF_InspectionRead", out docNum);
             this.DocNum = docNum;
 
         }
@@ -330,7 +330,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.InspectionReading
 
                     // The open maintenance order form is refreshed only in a UI connection and
                     // outside a transaction.
-                    if (ConnectionHolder.ConType == ConnectionType.SapUI &&
+                    if (ConnectionHolder.ConType == ConnectionType.UIDI &&
                         !ConnectionHolder.InTransaction(Token))
                     {
                         //Refresh the Maintenance Order form data also (if it is opened)

@@ -6,7 +6,7 @@ using PostSharp.Patterns.Diagnostics;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem
 {
-    [Log(AttributeInclusion.DerivedTypes | AttributeInclusion.Public)]
+    [Log]
     internal class Activity : ChildBeans, IActivity
     {
         public string Code

@@ -30,7 +30,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem
             return new ChildBeansEnum<ICondition>(this);
         }
 
-        IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 
         public override void InitChild()
         {
@@ -79,7 +79,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem
             if (string.IsNullOrEmpty(U_Aspect)) return;
             try
             {
-                var condition = UdoFactoryClass.CreateDocument(Token, ObjectTypes.InspectionAspect) as IAspect;
+                var condition = UdoFactoryClass.CreateDocument(Token, ObjectTypes.InspectionAspect) as Inspection.Aspect.IAspect;
                 // The variable is named condition, but it holds an aspect document.
                 if (condition.GetByKey(U_Aspect) == 0)
                     U_AspectDescription = condition.U_Description;

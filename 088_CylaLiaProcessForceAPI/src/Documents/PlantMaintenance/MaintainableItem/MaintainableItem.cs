@@ -125,7 +125,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem
 
         }
         [System.ComponentModel.DefaultValue(ResourceType.None)]
-        [EnumType(new int[] { 1, 2, 3 }, new string[] { "M", "T", "N" })]
+        [EnumType(new int[] { 1, 2, 3 }, new string[] { "M", "T", "N" }, 3)]
         public ResourceType U_ResourceType
         {
             get { return FieldDictionary["U_ResourceType"].Value; }
@@ -148,7 +148,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem
 
         }
         [System.ComponentModel.DefaultValue(ItemType.None)]
-        [EnumType(new int[] { 1, 2, 3, 4 }, new string[] { "T", "P", "M", "N" })]
+        [EnumType(new int[] { 1, 2, 3, 4 }, new string[] { "T", "P", "M", "N" }, 4)]
         public ItemType U_ItemType
         {
             get { return FieldDictionary["U_ItemType"].Value; }

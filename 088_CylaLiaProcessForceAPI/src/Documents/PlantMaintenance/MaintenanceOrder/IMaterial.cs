@@ -7,7 +7,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
 
     /// <summary>
     /// Material lines of the order (CT_PF_MTR3_CODE). No parent is declared, so they attach
-    /// directly to the header. Name, serial number, actual quantity and UoM are read-only here.
+    /// directly to the header. Name, serial number and UoM are read-only here.
     /// </summary>
     [AppEngineUDOChildBean(ObjectCode = "CT_PF_MTR3_CODE")]
     public interface IMaterial : IUDOChildBean, IEnumerable<IMaterial>
@@ -70,7 +70,12 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
         /// <summary>
         /// User-defined field  U_ActualQty
         /// </summary>
-        double U_ActualQty { get; }
+        double U_ActualQty { get; set; }
+
+        /// <summary>
+        /// User-defined field  U_ResidualQty
+        /// </summary>
+        double U_ResidualQty { get; set; }
 
         /// <summary>
         /// User-defined field  U_UoM

@@ -45,7 +45,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
 
             // The status bar is only available in a UI connection, so no warning is shown
             // otherwise.
-            if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UI && fillTaskWithMICode)
+            if (ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UIDI && fillTaskWithMICode)
             {
                 string warningMessage =
                     Translation.GetTranslatedMessage("CT_PF_MaintenanceOrder_EmptyMICodeInCheckListsAreFilledFromMICodeFromHeader",

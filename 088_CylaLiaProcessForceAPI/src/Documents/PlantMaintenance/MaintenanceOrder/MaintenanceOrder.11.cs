@@ -9,8 +9,6 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
 {
     internal partial class MaintenanceOrder : UDOBean, IMaintenanceOrder
     {
-        public IDocument Documents { get; set; }
-
         public int LogInst
         {
             // Each property reads and writes its own FieldDictionary entry. The key string must

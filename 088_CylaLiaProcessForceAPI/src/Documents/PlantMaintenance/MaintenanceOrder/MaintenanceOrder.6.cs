@@ -3,7 +3,6 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
 using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.ProcessForce.API.Queries.PlantMaintenance;
-using UDO = CylaLia.ProcessForce.API.Custom.UDO;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
 {

@@ -110,15 +110,15 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
                 var isFollowUp = Checklists.U_FollowUp == YesNoType.Yes;
                 var isFollowUpAtHeaderLevel = isFollowUp && (Checklists.U_SourceFollowUp == FollowUpSource.Header);
                 // The follow-up memo is kept when the line is not a follow-up, or when its source
-                // is Document or AspectPoint; a header-level follow-up gets an empty memo.
-                var requiresFollowUpDescription = !isFollowUp || Checklists.U_SourceFollowUp == FollowUpSource.Document || Checklists.U_SourceFollowUp == FollowUpSource.AspectPoint;
+                // is the default (Header) or AspectPoint.
+                var requiresFollowUpDescription = !isFollowUp || Checklists.U_SourceFollowUp == FollowUpSource.Header || Checklists.U_SourceFollowUp == FollowUpSource.AspectPoint;
 
                 FDUdoLine["U_MemoFollowUp"].SetValueWithoutValidation(requiresFollowUpDescription ? cp.MemoFollowUp : string.Empty);
                 FDUdoLine["U_Remarks"].SetValueWithoutValidation(cp.Remarks);
                 // Template order, status and priority come from the template only for a
-                // header-level follow-up; otherwise they are reset to empty text and Open.
+                // header-level follow-up; otherwise they are reset to empty text and NotSet.
                 FDUdoLine["U_TemplateMO"].SetValueWithoutValidation(isFollowUpAtHeaderLevel ? cp.TemplateMO : string.Empty);
-                FDUdoLine["U_MainOrderStatus"].SetValueWithoutValidation(isFollowUpAtHeaderLevel ? cp.MainOrderStatus : MaintenanceOrderStatus.Open);
+                FDUdoLine["U_MainOrderStatus"].SetValueWithoutValidation(isFollowUpAtHeaderLevel ? cp.MainOrderStatus : MaintenanceOrderStatus.NotSet);
                 FDUdoLine["U_MainOrderPriority"].SetValueWithoutValidation(isFollowUpAtHeaderLevel ? cp.MainOrderPriority : string.Empty);
                 Checklists.Add();
             }

@@ -34,9 +34,9 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
                 if (this.RouteChecklists.U_Sequence == 0)
                     this.RouteChecklists.U_Sequence = ((IEnumerable<IRouteChecklist>)this.RouteChecklists).Where<IRouteChecklist>((Func<IRouteChecklist, bool>)(x => x.U_RouteTaskLineNum == this.RouteChecklists.U_RouteTaskLineNum)).Select<IRouteChecklist, int>((Func<IRouteChecklist, int>)(x => x.U_Sequence)).Max() + 10;
                 bool flag1 = this.Checklists.U_FollowUp == YesNoType.Yes && this.Checklists.U_SourceFollowUp == FollowUpSource.Header;
-                // When follow-up is on but its source is neither None nor AspectPoint, the
+                // When follow-up is on but its source is neither the default (Header) nor AspectPoint, the
                 // template memo is dropped and the field is set to an empty string.
-                bool flag2 = this.Checklists.U_FollowUp != YesNoType.Yes || this.Checklists.U_SourceFollowUp == FollowUpSource.None || this.Checklists.U_SourceFollowUp == FollowUpSource.AspectPoint;
+                bool flag2 = this.Checklists.U_FollowUp != YesNoType.Yes || this.Checklists.U_SourceFollowUp == FollowUpSource.Header || this.Checklists.U_SourceFollowUp == FollowUpSource.AspectPoint;
                 var fieldDictionary = (this.RouteChecklists as ChildBeans).FieldDictionary;
                 // Values are written straight into the field dictionary without validation, so
                 // these fields skip the checks their setters would run.

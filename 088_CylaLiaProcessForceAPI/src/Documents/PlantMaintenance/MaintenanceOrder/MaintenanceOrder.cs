@@ -188,7 +188,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
                 return;
             try
             {
-                var MaintainableItem = Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.MaintainableItem) as IMaintainableItem;
+                var MaintainableItem = CylaLia.ProcessForce.API.Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.MaintainableItem) as IMaintainableItem;
                 if (MaintainableItem.GetByKey(U_MICode) == 0)
                 {
                     U_MIName = MaintainableItem.U_Description;
@@ -216,7 +216,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
                 return;
             try
             {
-                var Category = Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.Category) as ICategory;
+                var Category = CylaLia.ProcessForce.API.Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.Category) as ICategory;
                 if (Category.GetByKey(U_MICategoryCode) == 0)
                 {
                     U_MIClassCode = Category.U_ClassCode;
@@ -233,7 +233,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
                 return;
             try
             {
-                var Category = Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.Category) as ICategory;
+                var Category = CylaLia.ProcessForce.API.Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.Category) as ICategory;
                 if (Category.GetByKey(U_MOCategoryCode) == 0)
                 {
                     U_MOClassCode = Category.U_ClassCode;
@@ -270,7 +270,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
                 return;
             try
             {
-                var MaterialList = Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.MaterialList) as IMaterialList;
+                var MaterialList = CylaLia.ProcessForce.API.Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.MaterialList) as IMaterialList;
                 if (MaterialList.GetByKey(U_MaterialListCode) == 0)
                 {
                     U_MaterialListName = MaterialList.U_Description;

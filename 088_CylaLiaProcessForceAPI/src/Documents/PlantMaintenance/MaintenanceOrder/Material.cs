@@ -195,6 +195,12 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
             set { this.FieldDictionary[nameof(U_ActualQty)].Value = value; }
         }
 
+        public double U_ResidualQty
+        {
+            get { return this.FieldDictionary[nameof(U_ResidualQty)].Value; }
+            set { this.FieldDictionary[nameof(U_ResidualQty)].Value = value; }
+        }
+
         public string U_UoM
         {
             get { return this.FieldDictionary[nameof(U_UoM)].Value; }
@@ -226,7 +232,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
         }
 
         [System.ComponentModel.DefaultValue(YesNoType.No)]
-        [EnumType(new int[] { 1, 2 }, new string[] { "Y", "N" }, BoDbFieldTypes.db_Alpha)]
+        [EnumType(new int[] { 1, 2 }, new string[] { "Y", "N" }, (int)YesNoType.No)]
         public YesNoType U_Safety
         {
             get { return this.FieldDictionary[nameof(U_Safety)].Value; }
@@ -234,7 +240,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
         }
 
         [System.ComponentModel.DefaultValue(YesNoType.No)]
-        [EnumType(new int[] { 1, 2 }, new string[] { "Y", "N" }, BoDbFieldTypes.db_Alpha)]
+        [EnumType(new int[] { 1, 2 }, new string[] { "Y", "N" }, (int)YesNoType.No)]
         public YesNoType U_Locked
         {
             get

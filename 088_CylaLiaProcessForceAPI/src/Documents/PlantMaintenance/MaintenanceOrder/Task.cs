@@ -220,7 +220,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
         /// <summary>
         /// Stores Yes as "Y" (1) and No as "N" (2); a new line starts as No.
         /// </summary>
-        [CylaLia.Core.DI.Attributes.EnumTypeAttribute(new int[2] { 1, 2 }, new string[2] { "Y", "N" }, 2)]
+        [CylaLia.Core.DI.Attributes.EnumType(new int[2] { 1, 2 }, new string[2] { "Y", "N" }, 2)]
         [System.ComponentModel.DefaultValue(CylaLia.ProcessForce.API.Enumerators.YesNoType.No)]
         public CylaLia.ProcessForce.API.Enumerators.YesNoType U_Done
         {

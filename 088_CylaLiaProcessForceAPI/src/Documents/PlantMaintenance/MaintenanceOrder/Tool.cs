@@ -17,38 +17,6 @@ using PostSharp.Patterns.Diagnostics;
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
 {
     /// <summary>
-    /// A tool row of a maintenance order; the row also enumerates its sibling rows.
-    /// </summary>
-    public interface ITool : IUDOChildBean, IEnumerable<ITool>
-    {
-        int DocEntry { get; }
-        int LineId { get; }
-        int VisOrder { get; }
-        string Object { get; }
-        int LogInst { get; }
-        string U_ItemCode { get; set; }
-        string U_ItemName { get; set; }
-        string U_RevisionCode { get; set; }
-        string U_MICode { get; set; }
-        string U_MIName { get; set; }
-        string U_SerialNo { get; set; }
-        string U_EquipmentCard { get; set; }
-        string U_Description { get; set; }
-        double U_Quantity { get; set; }
-        string U_UoM { get; set; }
-        string U_WhsCode { get; set; }
-        string U_IssueType { get; set; }
-        [System.ComponentModel.DefaultValue(YesNoType.No)]
-        [EnumType(new int[] { (int)YesNoType.Yes, (int)YesNoType.No }, new string[] { "Y", "N" }, (int)YesNoType.No)]
-        YesNoType U_Safety { get; set; }
-        double U_Hours { get; set; }
-        double U_TotalHours { get; set; }
-        string U_MO { get; set; }
-        [TimeSpanType]
-        TimeSpan U_Duration { get; set; }
-    }
-
-    /// <summary>
     /// A child row collection whose field setters drive cascades through OnValueChanged.
     /// </summary>
     [Log]
@@ -157,7 +125,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
 
             try
             {
-                var factory = Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.MaintainableItem) as IMaintainableItem;
+                var factory = CylaLia.ProcessForce.API.Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.MaintainableItem) as IMaintainableItem;
                 // Zero from GetByKey means the record was found; any other result leaves the row's
                 // fields unchanged.
                 int result = factory.GetByKey(U_MICode);

@@ -118,7 +118,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTe
                 // the aspect and point; a header source keeps the memo empty and instead takes the
                 // main order fields below.
                 var canTakeFromLine =  !canTakeFollowUp || 
-                                            this.U_SourceFollowUp == FollowUpSource.Empty ||
+                                            this.U_SourceFollowUp == FollowUpSource.Header ||
                                             this.U_SourceFollowUp == FollowUpSource.AspectPoint;
 
                 this.U_MemoFollowUp = (canTakeFromLine)? checkpoint.U_Memo : "";

@@ -132,7 +132,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTe
                     // on and its source is Header. In every other case they are cleared, and the
                     // status falls back to the enum's zero value rather than its declared default.
                     var mainOrderEnable = isfollowup && this.U_SourceFollowUp == FollowUpSource.Header;
-                    var isUDOEnabled = !isfollowup || this.U_SourceFollowUp == FollowUpSource.None || this.U_SourceFollowUp == FollowUpSource.AspectPoint;
+                    var isUDOEnabled = !isfollowup || this.U_SourceFollowUp == FollowUpSource.Header || this.U_SourceFollowUp == FollowUpSource.AspectPoint;
                     this.U_MemoFollowUp = isUDOEnabled ? checkpointDoc.U_Memo : "";
                     this.U_Remarks = checkpointDoc.U_Remarks;
                     this.U_TemplateMO = mainOrderEnable ? checkpointDoc.U_TemplateMainOrder : "";

@@ -86,7 +86,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTe
             {
                 try
                 {
-                    IMaintainableItem mi = (Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.MaintainableItem) as IMaintainableItem);
+                    IMaintainableItem mi = (CylaLia.ProcessForce.API.Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.MaintainableItem) as IMaintainableItem);
                     // A return of 0 means the record was found; any other result leaves the row's
                     // fields untouched.
                     if (mi.GetByKey(U_MICode) == 0)

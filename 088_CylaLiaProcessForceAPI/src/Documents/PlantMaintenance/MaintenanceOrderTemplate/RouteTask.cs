@@ -6,7 +6,6 @@ using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Task;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PreDef = CylaLia.ProcessForce.API.Core.PreDefinedQueries.PlantMaintenance;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate
 {
@@ -70,7 +69,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTe
             if (string.IsNullOrEmpty(this.U_TaskCode)) return;
             try
             {
-                ITask task = UdoFactoryClass.CreateDocument(Token, ObjectTypes.Task) as ITask;
+                PlantMaintenance.Task.ITask task = UdoFactoryClass.CreateDocument(Token, ObjectTypes.Task) as PlantMaintenance.Task.ITask;
                 // A return value of 0 means the task was found; otherwise the name, trade,
                 // duration and people fields keep their current values.
                 if (task.GetByKey(U_TaskCode) == 0)

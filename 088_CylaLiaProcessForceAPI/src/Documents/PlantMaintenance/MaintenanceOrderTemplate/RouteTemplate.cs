@@ -13,6 +13,7 @@ using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem;
 using CylaLia.ProcessForce.API.Enumerators;
 using PostSharp.Patterns.Diagnostics;
 using PropertyChangedEventArgs = CylaLia.ProcessForce.API.Core.Structures.PropertyChangedEventArgs;
+using CylaLia.ProcessForce.API.Core.Annotations;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate
 {
@@ -330,13 +331,13 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTe
         /// This is derived from U_Duration, so direct writes are overwritten on the next duration
         /// change.
         /// </summary>
-        [EditBoxSettings(LabelAfterText_EN = "Duration", LabelAfterText_PL = "Czas wykonania", LabelAfterText_DE = "Dauer", ReadOnly = true,  Size = 9)]
+        [ReadOnlyEditBox(LabelAfterText_EN = "Duration", LabelAfterText_PL = "Czas wykonania", LabelAfterText_DE = "Dauer", Size = 9)]
         [DBField("DS_DurationString", 9)]     
         public string DS_DurationString { get { return FieldDictionary["DS_DurationString"].Value; } set { FieldDictionary["DS_DurationString"].Value = value; } }
         /// <summary>
         /// This is derived from U_HoursPerDay, so direct writes are overwritten on the next change.
         /// </summary>
-        [EditBoxSettings(LabelAfterText_EN = "Hours Per Day", LabelAfterText_PL = "Godzin na dzień", LabelAfterText_DE = "Stunden pro Tag", ReadOnly = true, Size = 9)]
+        [ReadOnlyEditBox(LabelAfterText_EN = "Hours Per Day", LabelAfterText_PL = "Godzin na dzień", LabelAfterText_DE = "Stunden pro Tag", Size = 9)]
         [DBField("DS_HoursPerDayString", 9)]
         public string DS_HoursPerDayString { get { return FieldDictionary["DS_HoursPerDayString"].Value; } set { FieldDictionary["DS_HoursPerDayString"].Value = value; } }
 

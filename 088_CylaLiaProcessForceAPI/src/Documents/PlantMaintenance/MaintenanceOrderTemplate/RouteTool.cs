@@ -279,7 +279,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTe
 
         /// <summary>Safety Operation</summary>
         [System.ComponentModel.DefaultValue(YesNoType.No)]
-        [EnumType(new[] { 0x1, 0x2 }, new[] { "Y", "N" }, Enums.SAPYESNO)]
+        [EnumType(new[] { 0x1, 0x2 }, new[] { "Y", "N" }, (int)YesNoType.No)]
         public YesNoType U_Safety
         {
             get => FieldDictionary["U_Safety"].Value;

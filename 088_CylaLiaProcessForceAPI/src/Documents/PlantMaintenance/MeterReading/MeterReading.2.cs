@@ -3,7 +3,7 @@ using CylaLia.Core;
 using CylaLia.Core.DI;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.Core.Resources;
+using CylaLia.ProcessForce.API.Resources.PlantMaintenance;
 using CylaLia.Core.Translations;
 using SAPbouiCOM;
 using CylaLia.Core.DI.Database;

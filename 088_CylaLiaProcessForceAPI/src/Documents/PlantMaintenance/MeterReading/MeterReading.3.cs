@@ -103,8 +103,8 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading
             mo.U_TemplateMO = U_TemplateMainOrder;
             mo.U_MICode = U_MICode;
 
-            // A Null status or empty priority leaves the new order's own defaults in place.
-            if (U_MainOrderStatus != MaintenanceOrderStatus.Null)
+            // A NotSet status or empty priority leaves the new order's own defaults in place.
+            if (U_MainOrderStatus != MaintenanceOrderStatus.NotSet)
                 mo.U_MOStatus = U_MainOrderStatus;
 
             if (!string.IsNullOrEmpty(U_MainOrderPriority))

@@ -5,7 +5,7 @@ using CylaLia.ProcessForce.API.Enumerators;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
-using CylaLia.Core.Resources;
+using CylaLia.ProcessForce.API.Resources.PlantMaintenance;
 using CylaLia.Core.Translations;
 
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading

@@ -1,7 +1,7 @@
 using CylaLia.Core;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Resources;
+using CylaLia.ProcessForce.API.Resources.PlantMaintenance;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
 using System;
@@ -184,7 +184,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading
                         // connection gets no report.
                         if (forceBreak)
                             throw new UDOException(ex, UDOCode);
-                        if (ConnectionHolder.ConType == ConnectionType.UI)
+                        if (ConnectionHolder.ConType == ConnectionType.UIDI)
                             ConnectionHolder.Application.StatusBar.SetText(ex, BoMessageTime.bmt_Short, BoStatusBarMessageType.smt_Error);
                     }
 
@@ -197,7 +197,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading
                         string ex = Translation.GetTranslatedMessage("CT_PF_MeterReading_CalculatedUsageSinceInstallIsLessThanZero", Inheritences.U_CalculatedUsageSinceInstall, Inheritences.U_Level, Inheritences.U_MICode);
                         if (forceBreak)
                             throw new UDOException(ex, UDOCode);
-                        if (ConnectionHolder.ConType == ConnectionType.UI)
+                        if (ConnectionHolder.ConType == ConnectionType.UIDI)
                             ConnectionHolder.Application.StatusBar.SetText(ex, BoMessageTime.bmt_Short, BoStatusBarMessageType.smt_Error);
                     }
                 }
@@ -217,7 +217,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading
                 // Without forceBreak a negative value is only reported and saving proceeds.
                 if (forceBreak)
                     throw new UDOException(ex, UDOCode);
-                if (ConnectionHolder.ConType == ConnectionType.UI)
+                if (ConnectionHolder.ConType == ConnectionType.UIDI)
                     ConnectionHolder.Application.StatusBar.SetText(ex, BoMessageTime.bmt_Short, BoStatusBarMessageType.smt_Error);
             }
         }

@@ -84,7 +84,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading
 			// nextNumber is filled by reference in the same call.
 			if (this.Series == 0)
 			{
-				series = DocumentsHelper.GetDefaultSeriesForDocument(CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token), UDOCode, ref nextNumber);
+				series = DocumentsHelper.GetDefaultSeriesForDocument(CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token), UDOCode, out nextNumber);
 				this.Series = series;
 				this.DocNum = nextNumber;
 			}
@@ -148,9 +148,9 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading
 				}
 
 
-				// The order screen is refreshed only after a commit, on a Company connection, and
+				// The order screen is refreshed only after a commit, on a UI connection, and
 				// once no transaction is open, so it shows committed data.
-				if (commit && CylaLia.Core.Connection.ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.Company && !CylaLia.Core.Connection.ConnectionHolder.InTransaction(Token))
+				if (commit && CylaLia.Core.Connection.ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UIDI && !CylaLia.Core.Connection.ConnectionHolder.InTransaction(Token))
 				{
 					FormOpener.FindFormAndRefresh("CT_PF_MainOrd", "@CT_PF_OMTR", "DocEntry", this.U_MaintenanceOrder.ToString(), ObjectTypes.MaintenanceOrder);
 				}
@@ -206,7 +206,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading
 				}
 
 
-				if (commit && CylaLia.Core.Connection.ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.Company && !CylaLia.Core.Connection.ConnectionHolder.InTransaction(Token))
+				if (commit && CylaLia.Core.Connection.ConnectionHolder.ConType == CylaLia.Core.Connection.ConnectionType.UIDI && !CylaLia.Core.Connection.ConnectionHolder.InTransaction(Token))
 				{
 					FormOpener.FindFormAndRefresh("CT_PF_MainOrd", "@CT_PF_OMTR", "DocEntry", this.U_MaintenanceOrder.ToString(), ObjectTypes.MaintenanceOrder);
 				}

@@ -47,10 +47,10 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule
         [DefaultValue(API.Enumerators.YesNoType.No)]
         public API.Enumerators.YesNoType U_FollowUp { get { return FieldDictionary["U_FollowUp"].Value; } set { FieldDictionary["U_FollowUp"].Value = value; } }
         /// <summary>
-        /// Stored codes map to the enum: Header "H", Fault "F", Work "V", Action "A"; Header is the
+        /// Stored codes map to the enum: Header "H", Findings "F", Values "V", AspectPoint "A"; Header is the
         /// fallback value.
         /// </summary>
-        [EnumType(new int[] { (int)Common.FollowUpSource.Header, (int)Common.FollowUpSource.Fault, (int)Common.FollowUpSource.Work, (int)Common.FollowUpSource.Action }, new string[] { "H", "F", "V", "A" }, (int)Common.FollowUpSource.Header)]
+        [EnumType(new int[] { (int)Common.FollowUpSource.Header, (int)Common.FollowUpSource.Findings, (int)Common.FollowUpSource.Values, (int)Common.FollowUpSource.AspectPoint }, new string[] { "H", "F", "V", "A" }, (int)Common.FollowUpSource.Header)]
         [DefaultValue(Common.FollowUpSource.Header)]
         public Common.FollowUpSource U_SourceFollowUp { get { return FieldDictionary["U_SourceFollowUp"].Value; } set { FieldDictionary["U_SourceFollowUp"].Value = value; } }
         public string U_MemoFollowUp { get { return FieldDictionary["U_MemoFollowUp"].Value; } set { FieldDictionary["U_MemoFollowUp"].Value = value; }}

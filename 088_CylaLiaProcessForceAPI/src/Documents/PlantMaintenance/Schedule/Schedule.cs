@@ -15,10 +15,7 @@ using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common;
 using CylaLia.ProcessForce.API.Enumerators;
 
-using IServicedMiCommitter = CylaLia.ProcessForce.API.Documents.PlantMaintenance.ServicedMI.IDocument;
 
-using ServicedMIDocumentFactory = CylaLia.ProcessForce.API.Documents.PlantMaintenance.ServicedMI.DocumentFactory;
-using RoutingTemplateDocumentFactory = CylaLia.ProcessForce.API.Documents.PlantMaintenance.RoutingTemplate.DocumentFactory;
 
 using System.ComponentModel;
 using System.Linq;

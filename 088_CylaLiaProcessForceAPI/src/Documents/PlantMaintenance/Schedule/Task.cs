@@ -1,3 +1,4 @@
+using CylaLia.ProcessForce.API.Core;
 using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections;

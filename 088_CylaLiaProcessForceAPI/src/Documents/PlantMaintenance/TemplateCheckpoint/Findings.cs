@@ -16,7 +16,6 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.TemplateCheckpoint
 {
     [Log(AttributeExclude = true)]
     [Log]
-    [HandleExceptions(FlowBehavior.Rethrow)]
 
     class Findings : ChildBeans, IFindings, IUDOChildBean, IEnumerable<IFindings>
     {

@@ -53,7 +53,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.TemplateCheckpoint
         [DefaultValue(YesNoType.No)]
         public YesNoType U_FollowUp { get { return FieldDictionary["U_FollowUp"].Value; } set { FieldDictionary["U_FollowUp"].Value = value; } }
         [DefaultValue(FollowUpSource.Header)]
-        [EnumType(new[] { (int)FollowUpSource.Header, (int)FollowUpSource.Finding, (int)FollowUpSource.Value, (int)FollowUpSource.ChecklistItem }, new[] { "H", "F", "V", "A" }, (int)FollowUpSource.Header)]
+        [EnumType(new[] { (int)FollowUpSource.Header, (int)FollowUpSource.Findings, (int)FollowUpSource.Values, (int)FollowUpSource.AspectPoint }, new[] { "H", "F", "V", "A" }, (int)FollowUpSource.Header)]
         public FollowUpSource U_SourceFollowUp { get { return FieldDictionary["U_SourceFollowUp"].Value; } set { FieldDictionary["U_SourceFollowUp"].Value = value; } }
 
         public string U_TemplateMainOrder { get { return FieldDictionary["U_TemplateMainOrder"].Value; } set { FieldDictionary["U_TemplateMainOrder"].Value = value; } }
@@ -61,14 +61,14 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.TemplateCheckpoint
         [EnumType(new[]
         {
                 (int) MaintenanceOrderStatus.WorkRequest,
-                (int) MaintenanceOrderStatus.NeedsScheduling,
+                (int) MaintenanceOrderStatus.NotScheduled,
                 (int) MaintenanceOrderStatus.Scheduled,
                 (int) MaintenanceOrderStatus.Released,
                 (int) MaintenanceOrderStatus.Started,
                 (int) MaintenanceOrderStatus.OnHold,
-                (int) MaintenanceOrderStatus.Planned,
-                (int) MaintenanceOrderStatus.Completed,
-                (int) MaintenanceOrderStatus.Closed
+                (int) MaintenanceOrderStatus.Finished,
+                (int) MaintenanceOrderStatus.Closed,
+                (int) MaintenanceOrderStatus.Cancelled
         }, new[]
                 {
                         "WR",
@@ -102,7 +102,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.TemplateCheckpoint
         [EnumType(new[]
                 {
                         (int) EntryType.NotSet,
-                        (int) EntryType.Regular,
+                        (int) EntryType.Reading,
                         (int) EntryType.Difference
                 }, new[]
                 {

@@ -10,7 +10,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Trade
     /// Maps the stored values "N" and "O" to 1 and 2. Reordering either array changes how existing
     /// rows are read.
     /// </summary>
-    [EnumType(new []{1, 2}, new string[]{"N", "O"})]
+    [EnumType(new []{1, 2}, new string[]{"N", "O"}, 1)]
     public enum HourType
     {
         NormalHours = 1,

@@ -22,7 +22,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Trade
       * Trade
       * Represents of Trade.
       */
-    [Core.DI.Attributes.RequireLicence(Core.DI.Attributes.RequiredLicenceType.Maintenance)]
+    [CylaLia.Core.DI.Attributes.RequireLicence(RequiredLicenceType.Maintenance)]
     class Trade : UDOBean, ITrade
     {
         /**

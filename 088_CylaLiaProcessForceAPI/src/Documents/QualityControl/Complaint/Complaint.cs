@@ -56,29 +56,29 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.Complaint
             this.DocumentType = UDOTypes.Document;
             // Each UDS name must match a DS_ property key in FieldDictionary below. These values
             // are display data filled by FillAllUserDataSource.
-            UDSDeclaration item = new UDSDeclaration(name: "DS_BpName", alias: "BpNamDs", fieldType: typeof(string));
+            UDSDeclaration item = new UDSDeclaration("DS_BpName", "BpNamDs", typeof(string));
             this.UDSDeclaration.Add(item);
-            item = new UDSDeclaration(name: "DS_BpContactName", alias: "BpCNamDs", fieldType: typeof(string));
+            item = new UDSDeclaration("DS_BpContactName", "BpCNamDs", typeof(string));
             this.UDSDeclaration.Add(item);
-            item = new UDSDeclaration(name: "DS_ItemName", alias: "ItmNamDs", fieldType: typeof(string));
+            item = new UDSDeclaration("DS_ItemName", "ItmNamDs", typeof(string));
             this.UDSDeclaration.Add(item);
-            item = new UDSDeclaration(name: "DS_OriginatorId", alias: "OrgIdDs", fieldType: typeof(string));
+            item = new UDSDeclaration("DS_OriginatorId", "OrgIdDs", typeof(string));
             this.UDSDeclaration.Add(item);
-            item = new UDSDeclaration(name: "DS_OriginatorFirstName", alias: "OrgFrNDs", fieldType: typeof(string));
+            item = new UDSDeclaration("DS_OriginatorFirstName", "OrgFrNDs", typeof(string));
             this.UDSDeclaration.Add(item);
-            item = new UDSDeclaration(name: "DS_OriginatorLastName", alias: "OrgLsNDs", fieldType: typeof(string));
+            item = new UDSDeclaration("DS_OriginatorLastName", "OrgLsNDs", typeof(string));
             this.UDSDeclaration.Add(item);
-            item = new UDSDeclaration(name: "DS_OriginatorFullName", alias: "OrgFlNDs", fieldType: typeof(string));
+            item = new UDSDeclaration("DS_OriginatorFullName", "OrgFlNDs", typeof(string));
             this.UDSDeclaration.Add(item);
-            item = new UDSDeclaration(name: "DS_OwnerId", alias: "OwnIdDs", fieldType: typeof(string));
+            item = new UDSDeclaration("DS_OwnerId", "OwnIdDs", typeof(string));
             this.UDSDeclaration.Add(item);
-            item = new UDSDeclaration(name: "DS_OwnerFirstName", alias: "OwnFrNDs", fieldType: typeof(string));
+            item = new UDSDeclaration("DS_OwnerFirstName", "OwnFrNDs", typeof(string));
             this.UDSDeclaration.Add(item);
-            item = new UDSDeclaration(name: "DS_OwnerLastName", alias: "OwnLsNDs", fieldType: typeof(string));
+            item = new UDSDeclaration("DS_OwnerLastName", "OwnLsNDs", typeof(string));
             this.UDSDeclaration.Add(item);
-            item = new UDSDeclaration(name: "DS_OwnerFullName", alias: "OwnFlNDs", fieldType: typeof(string));
+            item = new UDSDeclaration("DS_OwnerFullName", "OwnFlNDs", typeof(string));
             this.UDSDeclaration.Add(item);
-            item = new UDSDeclaration(name: "DS_DocNum", alias: "DocNumDs", fieldType: typeof(string));
+            item = new UDSDeclaration("DS_DocNum", "DocNumDs", typeof(string));
             this.UDSDeclaration.Add(item);
 
             
@@ -424,7 +424,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.Complaint
             if (this.Series == 0)
             {
                 series = DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(this.Token),
-                 this.UDOCode, ref docNum);
+                 this.UDOCode, out docNum);
                 this.Series = series;
                 this.DocNum = docNum;
             }
@@ -435,7 +435,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.Complaint
         /// </summary>
         public override bool CanDelete()
         {
-            return this.QualityControlTools.GetDeletability(this.Token, ObjectTypes.Complaint, this.U_ComplaintNo);
+            return QualityControlTools.GetDeletability(this.Token, ObjectTypes.Complaint, this.U_ComplaintNo);
         }
 
         /// <summary>
@@ -633,42 +633,42 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.Complaint
                 switch (comboBox.Value)
                 {
                     case "CR":
-                        FormTools.SetAutoManagedAttributeToAll(true, true, true, items: items);
+                        FormTools.SetAutoManagedAttributeToAll(true, true, true, null, items);
                         itemUIDs = new string[] { "StrDatTbx", "OnHDatTbx", "CldDatTbx" };
-                        FormTools.SetAutoManagedAttributeToItems(false, false, false, itemUIDs: itemUIDs, form: form);
+                        FormTools.SetAutoManagedAttributeToItems(false, false, false, null, itemUIDs, form);
                         break;
                     case "ST":
-                        FormTools.SetAutoManagedAttributeToAll(true, true, true, items : items);
+                        FormTools.SetAutoManagedAttributeToAll(true, true, true, null, items);
                         itemUIDs = new string[] { "CrdDatTbx", "OnHDatTbx", "CldDatTbx" };
-                        FormTools.SetAutoManagedAttributeToItems(false, false, false, itemUIDs: itemUIDs, form: form);
+                        FormTools.SetAutoManagedAttributeToItems(false, false, false, null, itemUIDs, form);
                         break;
                     case "OH":
-                        FormTools.SetAutoManagedAttributeToAll(true, true, true, items: items);
+                        FormTools.SetAutoManagedAttributeToAll(true, true, true, null, items);
                         itemUIDs = new string[] { "CrdDatTbx", "StrDatTbx", "CldDatTbx" };
-                        FormTools.SetAutoManagedAttributeToItems(false, false, false, itemUIDs: itemUIDs, form: form);
+                        FormTools.SetAutoManagedAttributeToItems(false, false, false, null, itemUIDs, form);
                         break;
                     case "CL":
-                        FormTools.SetAutoManagedAttributeToAll(false, false, false, items: items);
+                        FormTools.SetAutoManagedAttributeToAll(false, false, false, null, items);
                         if (beforeUpdate)
                         {
                             itemUIDs = new string[] { "CldDatTbx", "TrsRmkTbx", "StatusCmb" };
-                            FormTools.SetAutoManagedAttributeToItems(true, true, true, itemUIDs: itemUIDs, form: form);
+                            FormTools.SetAutoManagedAttributeToItems(true, true, true, null, itemUIDs, form);
                         }
                         break;
                     default:
-                        FormTools.SetAutoManagedAttributeToAll(true, true, true, items: items);
+                        FormTools.SetAutoManagedAttributeToAll(true, true, true, null, items);
                         break;
                 }
                 // These apply after the status switch, so they hold for every status. The name
                 // boxes are never editable, Series gets only its third flag, and the link buttons
                 // stay usable even on a closed complaint.
                 itemUIDs = new string[] { "BpNamTbx", "ItmNamTbx" };
-                FormTools.SetAutoManagedAttributeToItems(false, false, false, itemUIDs: itemUIDs, form: form);
+                FormTools.SetAutoManagedAttributeToItems(false, false, false, null, itemUIDs, form);
                 itemUIDs = new string[] { "SeriesTbx" };
-                FormTools.SetAutoManagedAttributeToItems(false, false, true, itemUIDs: itemUIDs, form: form);
+                FormTools.SetAutoManagedAttributeToItems(false, false, true, null, itemUIDs, form);
 
                 itemUIDs = new string[] { "BpCodLnk", "WhsCodLnk", "PrjCodLnk", "OrgLnk", "OwnLnk", "ItmCodLnk", "RevLnk", "DocNoLnk", "ActWhsLnk", "QcTestLnk" };
-                FormTools.SetAutoManagedAttributeToItems(true, true, true, itemUIDs: itemUIDs, form: form);
+                FormTools.SetAutoManagedAttributeToItems(true, true, true, null, itemUIDs, form);
 
                 FormTools.ActivateCflFix("BpCodTbx", "CFL_HdrBpCode", "CardCode", form);
             }

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Core;
-using CoreTable = CylaLia.Core.DI.Database.Table;
-using CoreQuery = CylaLia.Core.DI.Database.Query;
 using CylaLia.Core.Translations;
 using PostSharp.Patterns.Diagnostics;
 

@@ -6,7 +6,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.CounterScheme
     /// Maps the stored codes "OCC" through "BID" to the values 1 to 5, in the same order. The two
     /// arrays must stay aligned.
     /// </summary>
-    [EnumTypeAttribute(new[] { 1, 2, 3, 4, 5 }, new[] { "OCC", "ATP", "ASD", "BED", "BID"})]
+    [EnumType(new[] { 1, 2, 3, 4, 5 }, new[] { "OCC", "ATP", "ASD", "BED", "BID"})]
     public enum CounterSchemeType
     {
         Occurrences = 1,
@@ -19,7 +19,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.CounterScheme
     /// <summary>
     /// Maps the unit codes "T" through "M" to the values 1 to 7.
     /// </summary>
-    [EnumTypeAttribute(new[] { 1, 2, 3, 4, 5, 6, 7 }, new[] { "T", "B", "S", "I", "D", "W", "M" } )]
+    [EnumType(new[] { 1, 2, 3, 4, 5, 6, 7 }, new[] { "T", "B", "S", "I", "D", "W", "M" } )]
     public enum CounterSchemeUoMType
     {
         Transaction = 1,
@@ -34,7 +34,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.CounterScheme
     /// <summary>
     /// "QT" maps to 1 and "QP" maps to 2.
     /// </summary>
-    [EnumTypeAttribute(new[] { 1, 2 }, new[] { "QT", "QP" })]
+    [EnumType(new[] { 1, 2 }, new[] { "QT", "QP" })]
     public enum CounterSchemeQcDocument
     {
         QualityControlTest = 1,

@@ -382,7 +382,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.Inspector
                 }
                 else
                 {
-                    DS_WarehouseName = ItemUtils.GetWarehouseName(Token, U_WhsCode);
+                    DS_WarehouseName = CylaLia.ProcessForce.API.Tools.ItemUtils.GetWarehouseName(Token, U_WhsCode);
                 }
             }
             catch (Exception)

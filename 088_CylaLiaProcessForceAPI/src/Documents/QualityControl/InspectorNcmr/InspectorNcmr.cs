@@ -106,7 +106,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.InspectorNcmr
             }
             else
             {
-                this.DS_WarehouseName = ItemUtils.GetWarehouseName(this.Token, this.U_WhsCode);
+                this.DS_WarehouseName = CylaLia.ProcessForce.API.Tools.ItemUtils.GetWarehouseName(this.Token, this.U_WhsCode);
             }
         }
 

@@ -732,7 +732,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.NcmrTransaction
                 }
                 if (!string.IsNullOrEmpty(U_NcmrCrtCode))
                 {
-                    DS_NcmrCreatorTableCode = QualityControlTools.GetNcmrInspectorTableCode(Token, U_NcmrCrtCode);
+                    DS_NcmrCreatorTableCode = CylaLia.ProcessForce.API.Tools.QualityControlTools.GetNcmrInspectorTableCode(Token, U_NcmrCrtCode);
                 }
                 else
                 {
@@ -890,7 +890,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.NcmrTransaction
             int nNextNumber = 0;
             if (this.Series == 0)
             {
-                nDefaultSeries = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(Token), this.UDOCode, ref nNextNumber);
+                nDefaultSeries = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(Token), this.UDOCode, out nNextNumber);
                 this.Series = nDefaultSeries;
                 this.DocNum = nNextNumber;
             }
@@ -901,7 +901,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.NcmrTransaction
         /// </summary>
         public override bool CanDelete()
         {
-            bool result = QualityControlTools.GetDeletability(Token,  CylaLia.ProcessForce.API.Core.ObjectTypes.NcmrTransaction, DocEntry);
+            bool result = Documents.QualityControl.QualityControlTools.GetDeletability(Token,  CylaLia.ProcessForce.API.Core.ObjectTypes.NcmrTransaction, DocEntry);
             return result;
         }
 

@@ -2,14 +2,13 @@ using System;
 using System.Collections.Generic;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Exceptions;
-using com = CylaLia.ProcessForce.API.Core.CompanyConnector;
 using SAPbobsCOM;
 using CylaLia.ProcessForce.API.Core.Structures;
 using System.Collections;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.NcmrTransaction
 {
-    [PostSharp.Patterns.Diagnostics.Log, AppIncident]
+    [PostSharp.Patterns.Diagnostics.Log]
     class NcmrTransactionDefects : ChildBeans, INcmrTransactionDefects
     {
         #region  Fields

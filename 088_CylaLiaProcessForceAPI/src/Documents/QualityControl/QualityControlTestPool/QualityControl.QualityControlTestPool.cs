@@ -33,7 +33,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.QualityControlTestPo
                 U_AcceptanceNumberReq = 0;
                 U_RejectionNumberReq = 0;
 
-                var isUIMode = ConnectionHolder.ConType == ConnectionType.UI;
+                var isUIMode = ConnectionHolder.ConType == ConnectionType.UIDI;
 
                 // Validations
                 if (string.IsNullOrEmpty(U_ItemCode))

@@ -98,7 +98,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.QualityControlTestPo
             if (Series == 0)
             {
                 docNum = 0;
-                Series = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(Token), this.UDOCode, ref docNum);
+                Series = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(Token), this.UDOCode, out docNum);
                 DocNum = docNum;
             }
 

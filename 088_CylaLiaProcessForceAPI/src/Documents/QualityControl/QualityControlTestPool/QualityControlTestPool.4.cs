@@ -73,7 +73,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.QualityControlTestPo
    (select count(*) from ""@CT_PF_OQCT"" where ""U_QcPoolNo"" = @QcPoolNo and ""U_TestStatus"" <> N'PS' and ""U_TestStatus"" <> N'FL') TD";
 
             // HANA needs a table in a select, so the dummy table is added.
-            if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.HANA)
+            if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.Hana)
                 sql += " FROM DUMMY";
 
             var qm = new CylaLia.Core.DI.Database.QueryManager { CommandText = sql };

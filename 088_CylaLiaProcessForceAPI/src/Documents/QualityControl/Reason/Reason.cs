@@ -24,15 +24,15 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.Reason
             this.TableName = "CT_PF_ORSN";
 
             // User datasource:
-            Structures.UDSDeclaration udSD = new Structures.UDSDeclaration("DS_ReasonGroupTableCode", "RnGrCodDs", typeof(string));
+            Core.Structures.UDSDeclaration udSD = new Core.Structures.UDSDeclaration("DS_ReasonGroupTableCode", "RnGrCodDs", typeof(string));
             this.UDSDeclaration.Add(udSD);
-            Structures.UDSDeclaration udSD1 = new Structures.UDSDeclaration("DS_ReasonGroupName", "RnGrNamDs", typeof(string));
+            Core.Structures.UDSDeclaration udSD1 = new Core.Structures.UDSDeclaration("DS_ReasonGroupName", "RnGrNamDs", typeof(string));
             this.UDSDeclaration.Add(udSD1);
-            Structures.UDSDeclaration udSD2 = new Structures.UDSDeclaration("DS_ReasonGroupRemarks", "RnGrRmkDs", typeof(string));
+            Core.Structures.UDSDeclaration udSD2 = new Core.Structures.UDSDeclaration("DS_ReasonGroupRemarks", "RnGrRmkDs", typeof(string));
             this.UDSDeclaration.Add(udSD2);
             // The count is declared as a string, which is why FillAllUserDataSource stores
             // count.ToString().
-            Structures.UDSDeclaration udSD3 = new Structures.UDSDeclaration("DS_UsedCount", "RnUseDs", typeof(string));
+            Core.Structures.UDSDeclaration udSD3 = new Core.Structures.UDSDeclaration("DS_UsedCount", "RnUseDs", typeof(string));
             this.UDSDeclaration.Add(udSD3);
         }
 

@@ -221,7 +221,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol
         }
 
         /// <exclude />
-        [IgnoreAutoChangeNotification()]
+        [Log]
         public IEnumerator<ITestProtocolItemProperties> GetEnumerator()
         {
 

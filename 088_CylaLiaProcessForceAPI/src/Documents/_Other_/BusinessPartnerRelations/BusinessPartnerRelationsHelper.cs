@@ -31,9 +31,9 @@ namespace CylaLia.ProcessForce.API.Documents._Other_.BusinessPartnerRelations
             {
                 // Duplicates are judged per base line, so the same partner and dates may exist
                 // under other base lines.
-                if (!to.Any(t => t.U_BaseLineNum == baseLineNum && t.U_ToDate == item.U_ToDate && t.U_FromDate == item.U_FromDate && t.U_CardCode == item.U_CardCode))
+                if (!to.Any<IBusinessPartnerRelationsThridLevel>(t => t.U_BaseLineNum == baseLineNum && t.U_ToDate == item.U_ToDate && t.U_FromDate == item.U_FromDate && t.U_CardCode == item.U_CardCode))
                 {
-                    var newLine = to.Last();
+                    var newLine = to.Last<IBusinessPartnerRelationsThridLevel>();
                     CopyRelation(item, newLine);
                     newLine.U_BaseLineNum = baseLineNum;
                     to.Add();
@@ -67,7 +67,7 @@ namespace CylaLia.ProcessForce.API.Documents._Other_.BusinessPartnerRelations
         {
             // OrderByDescending collects every position before the first delete, and deleting from
             // the highest position down keeps the positions still waiting valid.
-            IOrderedEnumerable<int> pos = relations.Where(x => x.U_BaseLineNum == baseLineNum).Select(item => (item as ChildBeans).CurrentPos).OrderByDescending(item => item);
+            IOrderedEnumerable<int> pos = relations.Where<IBusinessPartnerRelationsThridLevel>(x => x.U_BaseLineNum == baseLineNum).Select(item => (item as ChildBeans).CurrentPos).OrderByDescending(item => item);
             foreach (int i in pos)
                 relations.DelRowAtPos(i);
         }

@@ -37,9 +37,9 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                     // An empty flag gives null, and the I, C and S cases then drop the row. Any
                     // value other than "Y" counts as not semi-finished.
                     bool? IsSemiGood = String.IsNullOrEmpty((string)Records.Fields.Item("IsSemiGood").Value) ? (bool?)null : Records.Fields.Item("IsSemiGood").Value == "Y" ? true : false;
-                    // Empty gives Unknown and "T" gives Time. Any other value, not just "Q", gives
-                    // Quantity.
-                    ScrapType ScrapType = String.IsNullOrEmpty((string)Records.Fields.Item("ScrapType").Value) ? ScrapType.Unknown : Records.Fields.Item("ScrapType").Value == "T" ? ScrapType.Time : ScrapType.Quantity;
+                    // Empty gives Unknown and "T" gives Technological. Any other value gives
+                    // Usefull.
+                    ScrapType scrapType = String.IsNullOrEmpty((string)Records.Fields.Item("ScrapType").Value) ? ScrapType.Unknown : Records.Fields.Item("ScrapType").Value == "T" ? ScrapType.Technological : ScrapType.Usefull;
                     string RoutingCode = Records.Fields.Item("RoutingCode").Value;
                     // Only "Y" turns the roll-up default on.
                     bool IsRollUpDefault = Records.Fields.Item("IsRollUpDefault").Value == "Y" ? true : false;
@@ -160,7 +160,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
 
                                     if (IsSemiGood.Value == false)
                                     {
-                                        Scrap Scrap = new Scrap(Data.Guid, Sequence, ItemCode, RevisionCode, WarehouseCode, Quantity, ScrapType);
+                                        Scrap Scrap = new Scrap(Data.Guid, Sequence, ItemCode, RevisionCode, WarehouseCode, Quantity, scrapType);
                                         Scrap.ItemName = ItemName;
                                         Scrap.SortKey = 3;
                                         Scrap.BillOfMaterialsLineNo = BomLineNo;

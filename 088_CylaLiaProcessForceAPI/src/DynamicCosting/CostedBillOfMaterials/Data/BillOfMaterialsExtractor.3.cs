@@ -28,7 +28,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                     // The exact type check means only plain BillOfMaterials entries are searched.
                     // Entries of a derived type are not descended into.
                     if (bom.RawMaterials[i].GetType() == typeof(BillOfMaterials))
-                        this.AddRawMaterial(rawMaterial, bom.RawMaterials[i]);
+                        this.AddRawMaterial(rawMaterial, (BillOfMaterials)bom.RawMaterials[i]);
                 }
             }
         }
@@ -44,7 +44,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                 for (int index = bom.RawMaterials.Count, i = 0; i < index; ++i)
                 {
                     if (bom.RawMaterials[i].GetType() == typeof(BillOfMaterials))
-                        this.AddSemiGood(semiGood, bom.RawMaterials[i]);
+                        this.AddSemiGood(semiGood, (BillOfMaterials)bom.RawMaterials[i]);
                 }
             }
         }
@@ -64,7 +64,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                 for (int index = bom.RawMaterials.Count, i = 0; i < index; ++i)
                 {
                     if (bom.RawMaterials[i].GetType() == typeof(BillOfMaterials))
-                        this.AddCoproduct(coproduct, bom.RawMaterials[i]);
+                        this.AddCoproduct(coproduct, (BillOfMaterials)bom.RawMaterials[i]);
                 }
             }
         }
@@ -80,7 +80,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                 for (int index = bom.RawMaterials.Count, i = 0; i < index; ++i)
                 {
                     if (bom.RawMaterials[i].GetType() == typeof(BillOfMaterials))
-                        this.AddScrap(scrap, bom.RawMaterials[i]);
+                        this.AddScrap(scrap, (BillOfMaterials)bom.RawMaterials[i]);
                 }
             }
         }
@@ -96,7 +96,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                 for (int index = bom.RawMaterials.Count, i = 0; i < index; ++i)
                 {
                     if (bom.RawMaterials[i].GetType() == typeof(BillOfMaterials))
-                        this.AddRouting(routing, bom.RawMaterials[i]);
+                        this.AddRouting(routing, (BillOfMaterials)bom.RawMaterials[i]);
                 }
             }
         }

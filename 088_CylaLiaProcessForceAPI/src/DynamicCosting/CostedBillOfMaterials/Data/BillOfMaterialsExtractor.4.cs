@@ -32,7 +32,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                 // BillOfMaterials, so operations under such items are never reached; the call
                 // dispatches dynamically on the element.
                 if (bom.RawMaterials[i].GetType() == typeof(BillOfMaterials))
-                    AddOperation(operation, bom.RawMaterials[i]);
+                    AddOperation(operation, (BillOfMaterials)bom.RawMaterials[i]);
             }
         }
         /// <summary>
@@ -57,7 +57,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
             for (var i = 0; i < bomsCount; i++)
             {
                 if (bom.RawMaterials[i].GetType() == typeof(BillOfMaterials))
-                    AddResource(resource, bom.RawMaterials[i]);
+                    AddResource(resource, (BillOfMaterials)bom.RawMaterials[i]);
             }
         }
 

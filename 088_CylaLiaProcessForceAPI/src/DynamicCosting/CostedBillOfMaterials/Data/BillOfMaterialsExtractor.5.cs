@@ -44,9 +44,9 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                     string warehouseCode = record.Fields.Item("U_WhsCode").Value;
                     double quantity = record.Fields.Item("U_QuantityEx").Value;
                     double batchSize = record.Fields.Item("BatchSize").Value;
-                    // An empty flag gives Unknown, "T" gives FgScrap, and any other non-empty
-                    // value gives ScrapInc.
-                    ScrapType type = String.IsNullOrEmpty(record.Fields.Item("ScrapType").Value) ? ScrapType.Unknown : (record.Fields.Item("ScrapType").Value == "T" ? ScrapType.FgScrap : ScrapType.ScrapInc);
+                    // An empty flag gives Unknown, "T" gives Technological, and any other non-empty
+                    // value gives Usefull.
+                    ScrapType type = String.IsNullOrEmpty(record.Fields.Item("ScrapType").Value) ? ScrapType.Unknown : (record.Fields.Item("ScrapType").Value == "T" ? ScrapType.Technological : ScrapType.Usefull);
                     string routingCode = record.Fields.Item("U_RtgCode").Value;
                     string routingName = record.Fields.Item("RoutingName").Value;
                     string routingLineNo = record.Fields.Item("U_RtgLineNo").Value;

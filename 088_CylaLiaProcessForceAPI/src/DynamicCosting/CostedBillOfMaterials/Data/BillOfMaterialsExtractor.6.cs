@@ -64,13 +64,13 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                                 operation.Guid,
                                 rs.Fields.Item("ResourceCode").Value,
                                 rs.Fields.Item("QueueTime").Value,
-                                ConvertToRateType(typeof(Resource), rs.Fields.Item("QueueRate").Value),
+                                Resource.ConvertToRateType(rs.Fields.Item("QueueRate").Value),
                                 rs.Fields.Item("RunTime").Value,
-                                ConvertToRateType(typeof(Resource), rs.Fields.Item("RunRate").Value),
+                                Resource.ConvertToRateType(rs.Fields.Item("RunRate").Value),
                                 rs.Fields.Item("SetupTime").Value,
-                                ConvertToRateType(typeof(Resource), rs.Fields.Item("SetupRate").Value),
+                                Resource.ConvertToRateType(rs.Fields.Item("SetupRate").Value),
                                 rs.Fields.Item("StockTime").Value,
-                                ConvertToRateType(typeof(Resource), rs.Fields.Item("StockRate").Value),
+                                Resource.ConvertToRateType(rs.Fields.Item("StockRate").Value),
                                 rs.Fields.Item("HasCycles").Value == "Y",
                                 rs.Fields.Item("CycleCapacity").Value,
                                 rs.Fields.Item("NoOfResources").Value)
@@ -97,7 +97,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                         }
                         else
                         {
-                            var rateType = ConvertToRateType(typeof(Resource), rs.Fields.Item("RunRate").Value);
+                            var rateType = Resource.ConvertToRateType(rs.Fields.Item("RunRate").Value);
                             double runTime = rs.Fields.Item("RunTime").Value;
 
                             // This uses the same scaling as the new-operation branch, applied
@@ -109,13 +109,13 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                                 operation.Guid,
                                 rs.Fields.Item("ResourceCode").Value,
                                 rs.Fields.Item("QueueTime").Value,
-                                ConvertToRateType(typeof(Resource), rs.Fields.Item("QueueRate").Value),
+                                Resource.ConvertToRateType(rs.Fields.Item("QueueRate").Value),
                                 runTime,
                                 rateType,
                                 rs.Fields.Item("SetupTime").Value,
-                                ConvertToRateType(typeof(Resource), rs.Fields.Item("SetupRate").Value),
+                                Resource.ConvertToRateType(rs.Fields.Item("SetupRate").Value),
                                 rs.Fields.Item("StockTime").Value,
-                                ConvertToRateType(typeof(Resource), rs.Fields.Item("StockRate").Value),
+                                Resource.ConvertToRateType(rs.Fields.Item("StockRate").Value),
                                 rs.Fields.Item("HasCycles").Value == "Y",
                                 rs.Fields.Item("CycleCapacity").Value,
                                 rs.Fields.Item("NoOfResources").Value);

@@ -24,8 +24,8 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
             double res = 0;
 
             // With time calculation on and a piece-based setup rate, the operation's result
-            // quantity stands in for setup time; fixed and percentage rates use SetupTimeInHours.
-            if (operation.UseInTimeCalculation && this.SetupRate != RateType.FixedHours && this.SetupRate != RateType.FixedMinutes && this.SetupRate != RateType.Percentage)
+            // quantity stands in for setup time; fixed rates use SetupTimeInHours.
+            if (operation.UseInTimeCalculation && this.SetupRate != RateType.FixedHours && this.SetupRate != RateType.FixedMinutes && this.SetupRate != RateType.FixedSeconds)
                 res = ((isDynamic ? NoOfResources : 1) * (operation.ResultQuantity * Costing.SetupVariableOverHead / batchSize));
             else
                 res = ((isDynamic ? NoOfResources : 1) * (SetupTimeInHours * yieldFactor * Costing.SetupVariableOverHead / batchSize));
@@ -51,7 +51,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
             double res = 0;
             // Same rule as the setup cost: piece-based stock rates under time calculation use the
             // operation's result quantity instead of StockTimeInHours.
-            if (operation.UseInTimeCalculation && this.StockRate != RateType.FixedHours && this.StockRate != RateType.FixedMinutes && this.StockRate != RateType.Percentage)
+            if (operation.UseInTimeCalculation && this.StockRate != RateType.FixedHours && this.StockRate != RateType.FixedMinutes && this.StockRate != RateType.FixedSeconds)
                 res = ((isDynamic ? NoOfResources : 1) * (operation.ResultQuantity * Costing.StockVariableOverHead / batchSize));
             else
                 res = ((isDynamic ? NoOfResources : 1) * (StockTimeInHours * yieldFactor * Costing.StockVariableOverHead / batchSize));
@@ -103,10 +103,10 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                             break;
                         case RateType.FixedHours:
                         case RateType.FixedMinutes:
-                        case RateType.Percentage:
+                        case RateType.FixedSeconds:
                             if (operation.UseInTimeCalculation)
                             {
-                                // Fixed, minute and percentage run rates are not multiplied by
+                                // Fixed hour, minute and second run rates are not multiplied by
                                 // NoOfResources, only piece rates are; the cost is spread over the
                                 // batch per cycle.
                                 double result = operation.ResultQuantity * Costing.RunHourlyRate * cycles / batchSize;
@@ -140,7 +140,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                             break;
                         case RateType.FixedHours:
                         case RateType.FixedMinutes:
-                        case RateType.Percentage:
+                        case RateType.FixedSeconds:
                             if (operation.UseInTimeCalculation)
                             {
                                 // Without cycles the fixed run cost is not divided by batchSize,
@@ -216,7 +216,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                             break;
                         case RateType.FixedHours:
                         case RateType.FixedMinutes:
-                        case RateType.Percentage:
+                        case RateType.FixedSeconds:
                             if (operation.UseInTimeCalculation)
                             {
                                 double result = operation.ResultQuantity * Costing.RunFixedOverHead * cycles / batchSize;
@@ -249,7 +249,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                             break;
                         case RateType.FixedHours:
                         case RateType.FixedMinutes:
-                        case RateType.Percentage:
+                        case RateType.FixedSeconds:
                             if (operation.UseInTimeCalculation)
                             {
                                 // Without cycles this fixed run overhead is not divided by

@@ -4,8 +4,8 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
     {
         /// <summary>
         /// Returns per-unit variable overhead from queue, run, setup and stock time. When isDynamic
-        /// is true each term is multiplied by NoOfResources, except the pieces-per-time and
-        /// per-batch run term.
+        /// is true each term is multiplied by NoOfResources, except the time-per-piece and
+        /// pieces-per-time run term.
         /// </summary>
         public double GetAtlVariableOverHeadCosts(double batchSize, Operation operation, double yield, double parentQty, bool isDynamic)
         {
@@ -55,11 +55,11 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
 
                     switch (RunRate)
                     {
-                        // Time-per-piece rates run once per batch of cycles. Pieces-per-time and
-                        // per-batch rates are handled by the second switch instead.
-                        case RateType.HoursPerPeace:
-                        case RateType.MinutesPerPeace:
-                        case RateType.SecondsPerPeace:
+                        // Fixed run times are spread over the batch per cycle. Time-per-piece and
+                        // pieces-per-time rates are handled by the second switch instead.
+                        case RateType.FixedHours:
+                        case RateType.FixedMinutes:
+                        case RateType.FixedSeconds:
                             {
                                 cost += (isDynamic ? NoOfResources : 1) * (this.RunTimeInHours * runTimeRatio * this.Costing.RunVariableOverHead * numberOfCycles / batchSize);
                                 break;
@@ -79,11 +79,11 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
 
                         case RateType.PiecesPerSecond:
 
-                        case RateType.HoursPerBatch:
+                        case RateType.HoursPerPiece:
 
-                        case RateType.MinutesPerBatch:
+                        case RateType.MinutesPerPiece:
 
-                        case RateType.SecondsPerBatch:
+                        case RateType.SecondsPerPiece:
                             {
                                 // This term is dropped when it comes out infinite or NaN, for
                                 // example with a zero batchSize, rather than letting it poison the
@@ -125,9 +125,9 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
 
                     switch (RunRate)
                     {
-                        case RateType.HoursPerPeace:
-                        case RateType.MinutesPerPeace:
-                        case RateType.SecondsPerPeace:
+                        case RateType.FixedHours:
+                        case RateType.FixedMinutes:
+                        case RateType.FixedSeconds:
                             {
                                 cost += (isDynamic ? NoOfResources : 1) * (this.RunTimeInHours * runTimeRatio * this.Costing.RunVariableOverHead / batchSize);
                                 break;
@@ -147,11 +147,11 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
 
                         case RateType.PiecesPerSecond:
 
-                        case RateType.HoursPerBatch:
+                        case RateType.HoursPerPiece:
 
-                        case RateType.MinutesPerBatch:
+                        case RateType.MinutesPerPiece:
 
-                        case RateType.SecondsPerBatch:
+                        case RateType.SecondsPerPiece:
                             {
                                 if (operation.UseInTimeCalculation)
                                 {

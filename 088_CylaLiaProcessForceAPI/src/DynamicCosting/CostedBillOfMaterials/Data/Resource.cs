@@ -5,7 +5,7 @@ using System;
 namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
 {
    [Log(AttributePriority = 20)]
-    class Resource
+    partial class Resource
     {
         public string LineNo { get; set; }
 

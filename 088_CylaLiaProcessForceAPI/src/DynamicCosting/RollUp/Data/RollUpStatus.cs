@@ -24,8 +24,8 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollUp.Data
         {
             Result = result;
             ErrorMessage = errorMessage;
-            // Only Success and None count as no error; any other result sets ErrorOccurred.
-            if (result == RollUpResult.Success || result == RollUpResult.None)
+            // Only Success and Unknown count as no error; any other result sets ErrorOccurred.
+            if (result == RollUpResult.Success || result == RollUpResult.Unknown)
                 ErrorOccurred = false;
             else
                 ErrorOccurred = true;

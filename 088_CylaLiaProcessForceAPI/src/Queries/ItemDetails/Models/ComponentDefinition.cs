@@ -1,4 +1,5 @@
 using PostSharp.Patterns.Diagnostics;
+using PostSharp.Extensibility;
 
 namespace CylaLia.ProcessForce.API.Queries.ItemDetails.Models
 {

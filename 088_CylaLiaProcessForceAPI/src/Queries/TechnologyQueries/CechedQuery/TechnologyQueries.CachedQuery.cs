@@ -4,6 +4,7 @@ using System.Collections.Concurrent;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
+using ItemRev = CylaLia.ProcessForce.API.Tools.MRP.Data.ItemRev;
 
 namespace CylaLia.ProcessForce.API.Queries.TechnologyQueries.CechedQuery
 {

@@ -55,8 +55,8 @@ namespace CylaLia.ProcessForce.API.Tools.InventoryRestrictions.Services {
                         itemCode: recordSet.Fields.Item("ItemCode").Value,
                         itemGroup: recordSet.Fields.Item("ItemGroup").Value,
                         itemGroupCode: recordSet.Fields.Item("ItemGroupCode").Value,
-                        inventoryUoM: recordSet.Fields.Item("InventoryUoM").Value,
-                        inventoryUomCode: recordSet.Fields.Item("InventoryUoMCode").Value,
+                        uomEntry: recordSet.Fields.Item("InventoryUoM").Value,
+                        uomCode: recordSet.Fields.Item("InventoryUoMCode").Value,
                         uomGroup: recordSet.Fields.Item("UoMGroup").Value,
                         uomGroupCode: recordSet.Fields.Item("UoMGroupCode").Value)
                     );

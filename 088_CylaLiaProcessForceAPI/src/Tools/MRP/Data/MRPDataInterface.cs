@@ -95,9 +95,9 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data
         IPathItem SupplyOwner { get; set; }
         bool IsBroken { get; set; }
         /// <summary>
-        /// Read-only, so the demand date kept at link time stays fixed when the demand is moved.
+        /// Set when the link is made, so the demand date kept at link time stays fixed when the demand is moved.
         /// </summary>
-        DateTime OriginalDemandDate { get; }
+        DateTime OriginalDemandDate { get; set; }
         string FromWhs { get; set; }
         bool IsFromPlannedStock { get; set; }
     }

@@ -57,11 +57,11 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data
                 var tempCalendar = new CompanyCallendarSerializedModel();
                 tempCalendar.ResourceCode = (calendar as LoaderCachedData<BaseCallendar>).Value.ResourceCode;
                 tempCalendar.ResourceName = (calendar as LoaderCachedData<BaseCallendar>).Value.ResourceName;
-                tempCalendar.IgnoreWeekend = (calendar as LoaderCachedData<BaseCallendar>).Value.IgnoreWeekend;
+                tempCalendar.IgnoreWeekend = ((calendar as LoaderCachedData<BaseCallendar>).Value as CompanyCallendar).IgnoreWeekend;
                 // The holidays value is assigned as is, not copied into a new collection.
                 tempCalendar.holidays = (calendar as LoaderCachedData<BaseCallendar>).Value.holidays;
-                tempCalendar.WeekendStart = (calendar as LoaderCachedData<BaseCallendar>).Value.WeekendStart;
-                tempCalendar.WeekendEnd = (calendar as LoaderCachedData<BaseCallendar>).Value.WeekendEnd;
+                tempCalendar.WeekendStart = ((calendar as LoaderCachedData<BaseCallendar>).Value as CompanyCallendar).WeekendStart;
+                tempCalendar.WeekendEnd = ((calendar as LoaderCachedData<BaseCallendar>).Value as CompanyCallendar).WeekendEnd;
                 preparedData.Add("Calendar", tempCalendar);
             }
             catch (System.Exception)

@@ -22,7 +22,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine
                 // is.
                 if (!isRunFromPackage)
                 {
-                    entity.Direction = docLine.Direction == Direction.OUT ? Direction.IN : Direction.OUT;
+                    entity.Direction = docLine.Direction == Direction.Out ? Direction.In : Direction.Out;
                     (docLine as BaseDocumentLine).Direction = entity.Direction;
                 }
                 else

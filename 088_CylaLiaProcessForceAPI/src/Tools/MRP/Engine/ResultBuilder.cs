@@ -16,9 +16,7 @@ using CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine.Managers;
 using CylaLia.ProcessForce.API.Tools.MRP.Enums;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
-using PriorityFactor = CylaLia.ProcessForce.API.Tools.MRP.Data.PriorityFactor;
 using Direction = CylaLia.ProcessForce.API.Tools.MRP.Data.Direction;
-using ItemType = CylaLia.Core.DI.Tools.ItemType;
 using MRPPeriod = CylaLia.ProcessForce.API.Tools.MRP.Data.MRPPeriod;
 using MRPPeriodType = CylaLia.ProcessForce.API.Enumerators.MRPPeriod;
 using CylaLia.ProcessForce.API.Core.Factory;
@@ -127,7 +125,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine
                                 // are doubled. HANA calls the procedure with call, other databases
                                 // with exec.
                                 string code = recommendation.Code?.Replace("'", "''");
-                                string query = ConnectionHolder.DbType == DatabaseType.HANA ?
+                                string query = ConnectionHolder.DbType == DatabaseType.Hana ?
                                     $"call \"CT_PF_SetDefaultClassificationForRecommendation\"(N'{code}')"
                                     : $"exec \"CT_PF_SetDefaultClassificationForRecommendation\" N'{code}'";
                                 using (var res = new QueryManager() { CommandText = query }.Execute(company))
@@ -302,7 +300,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine
             foreach (var itemManager in itemManagers)
             {
 
-                if (itemManager.DefaultItem.Type == CylaLia.Core.DI.Tools.ItemType.ProductionItem && !string.IsNullOrEmpty(itemManager.DefaultItem.BomCode))
+                if (itemManager.DefaultItem.Type == MRPType.Make && !string.IsNullOrEmpty(itemManager.DefaultItem.BomCode))
                 {
                     if (Manager.SupplyManager != null && Manager.SupplyManager.MorGenerator != null && Manager.SupplyManager.MorGenerator is SupplyGenerators.ProductionGenerator && (Manager.SupplyManager.MorGenerator as SupplyGenerators.ProductionGenerator).ReferenceDictionary.ContainsKey(itemManager.DefaultItem.BomCode))
                     {
@@ -588,7 +586,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine
             int defaultBranch = 0;
             try
             {
-                return DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(token), docType, ref defaultBranch);
+                return DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(token), docType, out defaultBranch);
             }
             catch (Exception)
             {
@@ -1154,6 +1152,6 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine
             }
 
         }
-        static readonly Logger _logger = LogManager.GetCurrentClassLogger();
+        static readonly NLog.Logger _logger = LogManager.GetCurrentClassLogger();
     }
 }

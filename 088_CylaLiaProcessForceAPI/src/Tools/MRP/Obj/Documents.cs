@@ -17,14 +17,14 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Obj
         string CardCode { get; set; }
         int DocEntry { get; set; }
         string Key { get; set; }
-        string DocType { get; set; }
+        string DocType { get; }
         /// <summary>
         /// Source tells an existing document apart from one MRP created.
         /// </summary>
         Source Source { get; set; }
         DateTime ReleaseDate { get; set; }
         bool Draft { get; set; }
-        List<IDocLine> Lines { get; set; }
+        List<IDocLine> Lines { get; }
         int DocNum { get; set; }
         string IdentifierName { get; set; }
         string Address { get; set; }

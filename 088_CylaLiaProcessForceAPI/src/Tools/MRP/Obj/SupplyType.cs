@@ -6,6 +6,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Obj
     public enum SupplyType
     {
         Reservation,
-        Stock
+        Stock,
+        None
     }
 }

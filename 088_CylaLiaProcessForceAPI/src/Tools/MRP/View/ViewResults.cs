@@ -2,6 +2,7 @@ using CylaLia.ProcessForce.API.Documents.MRP.Scenario;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
 using CylaLia.ProcessForce.API.Tools.MRP.Enums;
+using MRPPeriod = CylaLia.ProcessForce.API.Tools.MRP.Data.MRPPeriod;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -61,7 +61,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools.DataTables
             this.uidField = UID;
             // Only InOut builds columns; any other type leaves Columns null, and Rows stays null
             // until LoadItems runs.
-            if (Type == PredefinedDataTableType.InOut)
+            if (Type == PredefinedDataTableType.InOutDatadaTable)
             {
                 CreateInOutDataTable();
             }

@@ -225,8 +225,8 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.WhseJ
         void SetCurrentLine(int line);
         void Add();
         /// <summary>
-        /// Returns the rows as a list, not an IEnumerator, despite the method name.
+        /// Enumerates the rows, so the lines can be walked with foreach.
         /// </summary>
-        List<IWhseJournalLines> GetEnumerator();
+        List<IWhseJournalLines>.Enumerator GetEnumerator();
     }
 }

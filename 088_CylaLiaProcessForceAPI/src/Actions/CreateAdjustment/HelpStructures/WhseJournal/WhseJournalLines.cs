@@ -361,12 +361,11 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.WhseJ
         }
 
         /// <summary>
-        /// Returns the live list itself. Adding to or removing from the result changes this
-        /// object's entries and Count.
+        /// Enumerates the live list, so adding or removing lines while walking it throws.
         /// </summary>
-        public List<IWhseJournalLines> GetEnumerator()
+        public List<IWhseJournalLines>.Enumerator GetEnumerator()
         {
-            return lines;
+            return lines.GetEnumerator();
         }
     }
 }

@@ -1,7 +1,7 @@
 using System.Linq;
 using CylaLia.Core.DI.Database;
 
-namespace CylaLia.GarveLio.API.Tools
+namespace CylaLia.ProcessForce.API.Tools
 {
     internal partial class QualityControlTools
     {

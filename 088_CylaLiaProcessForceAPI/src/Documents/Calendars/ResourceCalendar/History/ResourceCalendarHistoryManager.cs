@@ -189,7 +189,7 @@ namespace CylaLia.ProcessForce.API.Documents.Calendars.ResourceCalendar.History
             {
                 return "";
             }
-            if (CylaLia.Core.Connection.ConnectionHolder.DbType != CylaLia.Core.Connection.DatabaseType.dt_MSSQL)
+            if (CylaLia.Core.Connection.ConnectionHolder.DbType != CylaLia.Core.Connection.DatabaseType.SQL)
             {
                 // On HANA several statements are sent as one anonymous DO BEGIN ... END block.
                 return String.Format("DO BEGIN {0} END", result);
@@ -248,11 +248,11 @@ namespace CylaLia.ProcessForce.API.Documents.Calendars.ResourceCalendar.History
 
             string dateStr = "";
             // MSSQL takes a date-time literal, HANA a compact yyyyMMdd date.
-            if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.dt_MSSQL)
+            if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.SQL)
             {
                 dateStr = date.ToString("yyyy-MM-dd HH:mm:ss");
             }
-            else if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.dt_HANADB)
+            else if (CylaLia.Core.Connection.ConnectionHolder.DbType == CylaLia.Core.Connection.DatabaseType.Hana)
             {
                 dateStr = date.ToString("yyyyMMdd");
             }

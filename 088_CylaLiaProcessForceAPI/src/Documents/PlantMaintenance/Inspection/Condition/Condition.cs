@@ -1,5 +1,6 @@
 namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.Condition {
     using CylaLia.Core.DI.Attributes;
+    using CylaLia.ProcessForce.API.Core;
     using System;
     using PostSharp.Patterns.Diagnostics;
 

@@ -6,7 +6,6 @@ using CylaLia.ProcessForce.API.Exceptions;
 using CylaLia.ProcessForce.API.Documents.BusinessPartnerRelations;
 using CylaLia.BaseLayer;
 using NLog;
-using QualityControlTestBatches = CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest.QualityControlTestBatches;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest2
 {

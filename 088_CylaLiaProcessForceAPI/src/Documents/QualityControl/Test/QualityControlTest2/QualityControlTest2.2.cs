@@ -92,7 +92,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlT
                         // are copied. They are keyed to the current line's U_LineNum, so this must
                         // run before Add.
                         BusinessPartnerRelationsHelper.CopyRelations(
-                            testProtocol.PropertiesBusinessPartnerRelations.Where(item =>
+                            testProtocol.PropertiesBusinessPartnerRelations.Where<IBusinessPartnerRelationsThridLevel>(item =>
                                 item.U_BaseLineNum == testResult.LineNum),
                             TestResultBusinessPartnerRelations,
                             this.TestResults.U_LineNum);
@@ -166,7 +166,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlT
                         this.ItemProperties.U_PassFail = QCPassFailConverter.Convert(DefaultPropertyTestStatus);
 
                         BusinessPartnerRelationsHelper.CopyRelations(
-                            testProtocol.ItemPropertiesBusinessPartnerRelations.Where(item =>
+                            testProtocol.ItemPropertiesBusinessPartnerRelations.Where<IBusinessPartnerRelationsThridLevel>(item =>
                                 item.U_BaseLineNum == prop.LineNum),
                             ItemPropertyBusinessPartnerRelations,
                             this.ItemProperties.U_LineNum);

@@ -165,7 +165,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlT
                 if (Series == 0)
                 {
                     int docNum = 0;
-                    Series = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(this.Token), this.UDOCode, ref docNum);
+                    Series = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(this.Token), this.UDOCode, out docNum);
                     DocNum = docNum;
                 }
             }

@@ -5,7 +5,6 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.Core.Connection;
-using Diapi = CylaLia.Core.DI.Interface;
 using StructureMap;
 using PostSharp.Patterns.Diagnostics;
 using CylaLia.Core.DI;

@@ -203,7 +203,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlT
                             {
                                 // The pool form is refreshed only with a full connection, where a
                                 // user interface exists.
-                                if (ConnectionHolder.ConType == ConnectionType.Full)
+                                if (ConnectionHolder.ConType == ConnectionType.UIDI)
                                     FormOpener.FindFormAndRefresh("CT_PF_QCPool", "@CT_PF_OQCP", "DocEntry", qcPoolDocEntry.ToString(), ObjectTypes.QualityControlTestPool);
                             }
                         }

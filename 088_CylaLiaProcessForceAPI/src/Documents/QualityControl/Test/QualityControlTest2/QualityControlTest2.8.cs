@@ -7,7 +7,6 @@ using CylaLia.ProcessForce.API.Queries.QualityControl;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Attributes;
-using ErrorQuery = CylaLia.ProcessForce.API.Queries.QualityControl.ErrorQuery;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest2
 {

@@ -7,6 +7,7 @@ using System.IO;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Structures;
 using CylaLia.Core;
+using CylaLia.ProcessForce.API.Core.Annotations;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest2
 {

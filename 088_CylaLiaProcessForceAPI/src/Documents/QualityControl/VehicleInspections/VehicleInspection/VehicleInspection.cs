@@ -484,7 +484,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.VehicleInspections.V
                 // helper writes back.
                 int docNum = 0;
                 int series = CylaLia.Core.DI.Tools.DocumentsHelper
-                    .GetDefaultSeriesForDocument(CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token), UDOCode, ref docNum);
+                    .GetDefaultSeriesForDocument(CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token), UDOCode, out docNum);
                 Series = series;
                 DocNum = docNum;
             }

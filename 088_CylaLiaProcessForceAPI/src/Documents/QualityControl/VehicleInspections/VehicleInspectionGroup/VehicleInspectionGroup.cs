@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 
 namespace CylaLia.ProcessForce.API.Documents.QualityControl.VehicleInspections.VehicleInspectionGroup
 {
-    [RequireLicence(RequiredLicenceTypeAttribute.Type.ProcessForce)]
+    [RequireLicence(RequiredLicenceType.ProcessForce)]
     [Log]
     internal class VehicleInspectionGroup : UDOBean, IVehicleInspectionGroup
     {

@@ -13,7 +13,7 @@ namespace CylaLia.ProcessForce.API.Documents._Item_Details_.ItemDetails.Revision
     using CylaLia.ProcessForce.API.Documents.ItemDetails.RevisionsHelper;
 
     /// <summary> Model code for Item Revisions  (CT_PF_OREV)     /// </summary>
-    [CylaLia.Core.DI.Attributes.RequireLicence(CylaLia.Core.DI.Attributes.RequiredLicenceType.ProcessForce)]
+    [CylaLia.Core.DI.Attributes.RequireLicence(RequiredLicenceType.ProcessForce)]
     internal partial class ItemRevisions : CylaLia.ProcessForce.API.Core.UDOBean, IItemRevisions
     {
         /// <summary> Default constructor </summary>

@@ -101,9 +101,9 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Implementations
             // Lead time and tolerance are stored in days and may be fractional, so 2.5 becomes 2
             // days 12 hours.
             LeadTime = TimeSpan.FromDays((double)fields.Item("U_LeadTime").Value);
-            // Only "B" makes the item Phantom; every other procurement value, including empty,
-            // gives Regular.
-            Type = (fields.Item("U_PrcrmntMtd").Value == "B") ? MRPType.Phantom : MRPType.Regular;
+            // Only "B" (buy) makes the item a purchased one; every other procurement value,
+            // including empty, gives Make.
+            Type = (fields.Item("U_PrcrmntMtd").Value == "B") ? MRPType.Buy : MRPType.Make;
             MaterialPhantom = (fields.Item("U_MaterialPhantom").Value as string).Equals("Y", StringComparison.InvariantCultureIgnoreCase);
             Tolerance = TimeSpan.FromDays((double)fields.Item("U_Tolerance").Value);
             Minimum = fields.Item("U_Minimum").Value;

@@ -30,7 +30,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
         /// </summary>
         [PostSharp.Patterns.Diagnostics.Log]
         [PostSharp.Patterns.Diagnostics.Log]
-        public static Exceptions.Result InitializeItems(MRPManager mrpManager)
+        public static CylaLia.Core.Exceptions.Result InitializeItems(MRPManager mrpManager)
         {
             try
             {
@@ -238,7 +238,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
 
         [PostSharp.Patterns.Diagnostics.Log]
         [PostSharp.Patterns.Diagnostics.Log]
-        public Exceptions.Result InitializeItems()
+        public CylaLia.Core.Exceptions.Result InitializeItems()
         {
             try
             {
@@ -275,7 +275,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
                                                     .GroupBy(f => f.ItemCode)
                                                     .ToDictionary(t => t.Key, t => t.Key);
                 }
-                return new Exceptions.Result();
+                return new CylaLia.Core.Exceptions.Result();
             }
             catch (Exception exc)
             {

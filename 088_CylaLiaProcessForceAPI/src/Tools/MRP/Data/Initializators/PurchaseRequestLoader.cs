@@ -2,7 +2,6 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.UI.Tools;
 using CylaLia.ProcessForce.API.Documents.MRP.Scenario;
 using CylaLia.ProcessForce.API.Queries;
-using CylaLia.ProcessForce.API.Tools.MRP.Engine;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 using System;
 using System.Collections.Generic;
@@ -10,28 +9,38 @@ using System.Linq;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
 {
-    public class PurchaseRequestLoader : ILoader
+    public class PurchaseRequestLoader : BaseLoader<List<IDoc>>, IBaseLoader
     {
-        public string DocType => "1470000113";
+        public override string DocType => "1470000113";
 
-        public List<IDoc> LoadData(IScenario configuration, DocumentManager manager)
+        public PurchaseRequestLoader(MRPManager manager) : base(manager)
         {
-            using (CTRecordset rs = Query.MRPQueries.PurchaseRequestLoader(configuration.Token,configuration.Code))
+        }
+
+        public override LoaderCachedData<List<IDoc>> LoadData(IScenario configuration)
+        {
+            var temp = new Dictionary<int, IDoc>();
+            using (CTRecordset rs = Query.MRPQueries.PurchaseRequestLoader(configuration.Token, configuration.Code, MrpManager._GUID))
             {
                 for (int i = 0; i < rs.RecordCount; i++)
                 {
-                    LoadDocument(manager, rs);
+                    LoadDocument(temp, rs);
                     rs.MoveNext();
                 }
-
-
-                // Returns every document of this type held by the manager, including ones loaded
-                // earlier, not only those read here.
-                return manager.Documents.Where(p => p.DocType == DocType).ToList();
             }
+
+            return new BaseDocumentCache(DocType)
+            {
+                Value = temp.Values.ToList(),
+            };
         }
 
-        private void LoadDocument(DocumentManager manager, CTRecordset rs)
+        public override List<IDoc> Transform(IScenario configuration, LoaderCachedData<List<IDoc>> cache)
+        {
+            return cache.Value;
+        }
+
+        private void LoadDocument(Dictionary<int, IDoc> temp, CTRecordset rs)
         {
             int docEntry = Convert.ToInt32(rs.Fields.Item("DocEntry").Value);
 
@@ -39,8 +48,8 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
 
             // Rows of one request share a DocEntry, so reusing the stored header keeps all its
             // lines under one document rather than one per row.
-            if (manager.ContainsDocument(DocType, docEntry.ToString()))
-                document = manager.GetDocument(DocType, docEntry.ToString());
+            if (temp.ContainsKey(docEntry))
+                document = temp[docEntry];
             else
             {
                 document = new BaseDocument()
@@ -55,14 +64,14 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
 
                 // Registered before its first line is attached, so later rows with the same
                 // DocEntry find and extend it.
-                manager.SetDocument(document);
+                temp.Add(docEntry, document);
             }
             var line = new BaseDocumentLine()
             {
                 Header = document,
                 ItemCode = rs.Fields.Item("ItemCode").Value,
-                InventoryQuantity = (decimal)rs.Fields.Item("OpenInvQty").Value,
-                Direction = Engine.Direction.In,
+                DocumentQuantity = (decimal)rs.Fields.Item("OpenInvQty").Value,
+                Direction = Direction.In,
                 LineNum = rs.Fields.Item("LineNum").Value,
                 Revision = rs.Fields.Item("U_Revision").Value,
                 WhsCode = rs.Fields.Item("WhsCode").Value,

@@ -127,7 +127,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.Managers
                         var itemManager = _mpManager.GetItemManager(docLine.ItemCode);
                         if (itemManager == null)
                         {
-                            _logger.Log(LogLevel.Info,
+                            _logger.Log(NLog.LogLevel.Info,
                                 $"Item {docLine.ItemCode} Excluded Not included in  initial data ");
                             continue;
                         }
@@ -221,7 +221,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.Managers
                     {
                         // Any failure in a line is logged with this fixed message and then
                         // rethrown, which aborts the whole initialisation.
-                        _logger.Log(LogLevel.Error, $"Item {docLine.ItemCode} not found in ItemManager scope");
+                        _logger.Log(NLog.LogLevel.Error, $"Item {docLine.ItemCode} not found in ItemManager scope");
                         throw;
                     }
 
@@ -402,7 +402,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.Managers
                             // When the parent's components use the parent's warehouse with
                             // backflush, each component line is moved to that warehouse before its
                             // path is resolved.
-                            if (parentPathItem != null && parentPathItem.Item.ComponentWhs == Item.ComponentsWarehouse.ParentWithBackflush)
+                            if (parentPathItem != null && parentPathItem.Item.ComponentWhs == ComponentWHS.Parent)
                             {
                                 docLine.WhsCode = parentPathItem.WhsCode;
                             }

@@ -1,3 +1,4 @@
+using QuikGraph;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators
 {

@@ -5,6 +5,7 @@ using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Enumerators;
 using System.Threading.Tasks;
 using System.Linq;
+using QuikGraph;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators
 {

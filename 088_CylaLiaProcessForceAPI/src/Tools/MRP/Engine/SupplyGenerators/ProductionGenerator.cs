@@ -18,6 +18,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using ItemRev = CylaLia.ProcessForce.API.Tools.MRP.Data.ItemRev;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators
 {
@@ -106,10 +107,10 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators
         public override bool CanGenerateSupply(System.Collections.Generic.LinkedListNode<IMRPEntity> entity, IScenario configuration)
         {
             // Only unprocessed outgoing demands qualify. Stock demands must have no mirror entity,
-            // and mirror-entity demands must have one.
+            // and reservation (mirror) demands must have one.
             return !entity.Value.Processed && entity.Value.Direction == Direction.Out &&
                 (entity.Value.SupplyType == SupplyType.Stock && entity.Value.MirrorEntity == null ? true :
-                entity.Value.SupplyType == SupplyType.MirrorEntity ? entity.Value.MirrorEntity != null : false);
+                entity.Value.SupplyType == SupplyType.Reservation ? entity.Value.MirrorEntity != null : false);
         }
         public override bool CanGenerateRecomendations(List<SupplyAggregation> data)
         {
@@ -348,7 +349,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators
                 else
                     (Doc as ManufacturingOrder).U_Quantity = (double)((decimal)(Doc as ManufacturingOrder).U_Quantity * inData.Quantity / resultForScrapAndCoproducts);
 
-                foreach (var line in Doc.Items)
+                foreach (IDocLine line in Doc.Items)
                 {
                     // Components are due at release, while co-products and scraps below are due at
                     // the required date.
@@ -367,7 +368,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators
                     line.U_OcrCode4ToSave = r3;
                     line.U_OcrCode5ToSave = r4;
                 }
-                foreach (var line in Doc.Coproducts)
+                foreach (IDocLine line in Doc.Coproducts)
                 {
                     line.DueDate = (Doc as ManufacturingOrder).U_RequiredDate;
                     line.Classification = oClassification;
@@ -384,7 +385,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators
                     line.U_OcrCode4ToSave = r3;
                     line.U_OcrCode5ToSave = r4;
                 }
-                foreach (var line in Doc.Scraps)
+                foreach (IDocLine line in Doc.Scraps)
                 {
                     line.DueDate = (Doc as ManufacturingOrder).U_RequiredDate;
                     line.Classification = oClassification;

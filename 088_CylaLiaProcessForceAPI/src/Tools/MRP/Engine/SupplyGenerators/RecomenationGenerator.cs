@@ -12,7 +12,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators
     using CylaLia.ProcessForce.API.Tools.MRP.Engine.Managers;
     using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 
-    using StructureMap;
+    using global::StructureMap;
 
     /// <summary>
     /// Subclasses choose when they apply and build the documents; this base handles the shared
@@ -186,7 +186,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators
                 {
                     IDoc retDocObj = new BaseDocument();
 
-                    retDocObj.DocType = "InventoryLevel";
+                    (retDocObj as BaseDocument).DocType = "InventoryLevel";
                     retDocObj.Draft = false;
                     retDocObj.Source = Source.Document;
 
@@ -284,7 +284,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators
                 {
                     IDoc retDocObj = new BaseDocument();
 
-                    retDocObj.DocType = "InventoryLevel";
+                    (retDocObj as BaseDocument).DocType = "InventoryLevel";
                     retDocObj.Draft = false;
                     retDocObj.Source = Source.Document;
 
@@ -325,7 +325,13 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators
 
         protected abstract void CreateRecomendations(RecomendationWorkingData<T> prepared);
 
-        protected abstract void UpdateRecomendationDates(T arg);
+        /// <summary>
+        /// Dates stay as prepared unless a generator overrides this; the creation strategies update
+        /// them through RecomendationArg.UpdateDatesInRecomendation.
+        /// </summary>
+        protected virtual void UpdateRecomendationDates(T arg)
+        {
+        }
 
         public abstract void LoadDefinitions(MRPManager manager);
 

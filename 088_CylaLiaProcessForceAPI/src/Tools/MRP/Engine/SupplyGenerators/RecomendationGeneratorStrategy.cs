@@ -2,7 +2,6 @@ using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API.Scheduling;
 using NLog;
 using System.Collections.Generic;
-using static CylaLia.ProcessForce.API.Tools.MRP.Engine.MRPEngine;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators
 {

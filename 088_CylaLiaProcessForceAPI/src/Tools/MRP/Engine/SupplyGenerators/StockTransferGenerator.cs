@@ -14,7 +14,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators
 
     using PostSharp.Patterns.Diagnostics;
 
-    using StructureMap;
+    using global::StructureMap;
 
     using System;
     using System.Collections.Generic;
@@ -157,7 +157,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators
                 return null;
             decimal minWsAvailableForTime = default(decimal);
             decimal availbeQty = path.GetAvailbleQuantityForDate(demand.Date, demand, ref sumFirstRunInQuantity, firstRun, minMaxElem, ref minWsAvailableForTime);
-            _logger.Log(LogLevel.Info, string.Format("Check stock transfer link: {0} {1} {2}  availbe {3}:{4} ", path.ItemCode, path.Revision, path.WhsCode, demand.Date, availbeQty));
+            _logger.Log(NLog.LogLevel.Info, string.Format("Check stock transfer link: {0} {1} {2}  availbe {3}:{4} ", path.ItemCode, path.Revision, path.WhsCode, demand.Date, availbeQty));
             // availbeQty is negative when the warehouse is short, so negating it gives the missing
             // quantity. Example: available -30 gives baseDiff 30. When it is zero or positive,
             // baseDiff is not positive and no links are generated.
@@ -181,7 +181,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators
                     // once the shortfall is covered, so later warehouses are left untouched.
                     if (baseDiff <= 0)
                         break;
-                    _logger.Log(LogLevel.Info, string.Format("Generating stock transfer link: {0} {1} {2}  qty: {3}:{4} ", path.ItemCode, path.Revision, path.WhsCode, baseDiff, demand.Print()));
+                    _logger.Log(NLog.LogLevel.Info, string.Format("Generating stock transfer link: {0} {1} {2}  qty: {3}:{4} ", path.ItemCode, path.Revision, path.WhsCode, baseDiff, demand.Print()));
                     decimal qtyFrmWhs = default(decimal);
                     // The link counts as coming from planned stock only when planned stock is in
                     // use and the free figure differs from the physical one. It also requires the

@@ -279,7 +279,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators
                 if (!supplyGenerators.Any())
                 {
                     _logger.Log(LogLevel.Info, $"for item {path.ItemManager.ItemCode} Cannot Find any supply generator");
-                    path.ItemManager.MarkAllAsVisited(skipOutgoingLinks: true);
+                    path.ItemManager.MarkAllAsVisited();
                     continue;
                 }
                 // The horizon for each path runs past the configured end date by the item's

@@ -66,7 +66,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Rules.Impl
             TimeSpan interlaLeadTime = TimeSpan.Zero;
             // Under Purchase scope the item's time always applies. Otherwise it applies only when
             // a line is given that is not a BaseDocumentLine, so a null or base line gives zero.
-            if ((pathItem.ItemManager.InternalLeadTimeScope == ILTScope.Purchase) || ((docLine != null) && !(docLine is BaseDocumentLine)))
+            if ((pathItem.ItemManager.InternalLeadTimeScope == ILTScope.PurchaseOrProduction) || ((docLine != null) && !(docLine is BaseDocumentLine)))
             {
                 // The warehouse comes from the path item, not from the document line.
                 interlaLeadTime = pathItem.ItemManager.GetInternalFormItem(revision, pathItem.WhsCode);

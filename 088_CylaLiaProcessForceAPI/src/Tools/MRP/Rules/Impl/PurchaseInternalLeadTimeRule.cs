@@ -12,9 +12,9 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Rules.Impl
     [Log]
     public class PurchaseInternalLeadTimeRule : IInternalLeadTimeRule<PurchaseRecomendationArg>
     {
-        private StructureMap.IContainer container;
+        private global::StructureMap.IContainer container;
 
-        public PurchaseInternalLeadTimeRule(StructureMap.IContainer _container)
+        public PurchaseInternalLeadTimeRule(global::StructureMap.IContainer _container)
         {
             container = _container;
         }
@@ -53,7 +53,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Rules.Impl
             // skipped.
             if (pathItem.ItemManager.InternalLeadTimeScope == Tools.MRP.Engine.Managers.ILTScope.Sales)
             {
-                _logger.Log(LogLevel.Info, $"{nameof(PurchaseInternalLeadTimeRule)} "+$"DocEntry:{docEntry} , DocType: {recomendationType} , CardCode: {cardCode}, "
+                _logger.Log(NLog.LogLevel.Info, $"{nameof(PurchaseInternalLeadTimeRule)} "+$"DocEntry:{docEntry} , DocType: {recomendationType} , CardCode: {cardCode}, "
                 +$"Addres: {address}, ItemCode: {itemCode}, Revision: {revision}, Total ILT = 0 due to Internal Lead Time Scope is Sales");
                 result = TimeSpan.Zero;
             }
@@ -62,7 +62,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Rules.Impl
                 // The lookup uses the path item's warehouse, not the recommendation's WhsCode, so
                 // both must match for the same warehouse to apply.
                 TimeSpan interlaLeadTime = pathItem.ItemManager.GetInternalFormItem(revision, pathItem.WhsCode);
-                _logger.Log(LogLevel.Info, $"{nameof(PurchaseInternalLeadTimeRule)} DocEntry:{docEntry} , DocType: {recomendationType} , CardCode: {cardCode}, " +
+                _logger.Log(NLog.LogLevel.Info, $"{nameof(PurchaseInternalLeadTimeRule)} DocEntry:{docEntry} , DocType: {recomendationType} , CardCode: {cardCode}, " +
                 $"Addres: {address}, ItemCode: {itemCode}, Revision: {revision}, ILT: {interlaLeadTime}");
                 result = interlaLeadTime;
             }

@@ -27,7 +27,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Rules.Impl
         {
             // Under Purchase scope sales documents get no internal lead time, mirroring the
             // production rule's Sales check.
-            if (pathItem.ItemManager.InternalLeadTimeScope == ILTScope.Purchase)
+            if (pathItem.ItemManager.InternalLeadTimeScope == ILTScope.PurchaseOrProduction)
             {
                 _logger.Log(LogLevel.Info, $"{nameof(SalesInternalLeadTimeRule)} DocEntry: {docEntry}, DocType: {docType} , CardCode: {cardCode}, "
                                + $"Addres: {address}, ItemCode: {itemCode}, Revision: {revision}, WhsCode: {whsCode}, Total ILT = 0 due to Internal Lead Time Scope is Purchase"

@@ -5,16 +5,17 @@ using System.Data;
 using System.Timers;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Attributes;
+using CylaLia.ProcessForce.API.Core;
+using CylaLia.ProcessForce.API.Enumerators;
+using CylaLia.ProcessForce.API.Documents.DistributionRules;
+using CylaLia.ProcessForce.Scheduling.ScheduleManager;
+using CylaLia.ProcessForce.Scheduling.Task;
 
-namespace CylaLia.GarveLio.API.Documents.BillOfMaterials
+namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
 {
     [RequireLicence(RequiredLicenceType.Silver)]
     internal partial class BillOfMaterial : Core.ExtendedUDO, IBillOfMaterial
     {
-        public IBillOfMaterialRouting Routings { get; set; }
-        public IBillOfMaterialRoutingOperations RoutingOperations { get; set; }
-
-        public IBillOfMaterialRoutingOperationRelations RoutingsOperationRelation { get; set; }
         /// <summary>
         /// Routing code that Operations filters on. ValidateAdvancedRelationsRules sets it to each
         /// routing it checks.
@@ -104,7 +105,7 @@ namespace CylaLia.GarveLio.API.Documents.BillOfMaterials
 
         /// <summary>
         /// Applies the relation rules to each operation of one routing. The relations of an
-        /// operation are the rows whose U_ChildOprID equals its LineId.
+        /// operation are the rows of its routing whose U_BaseLine equals its U_LineNum.
         /// </summary>
         private void ValidateAdvancedRelations(string rtgcode)
         {
@@ -113,7 +114,7 @@ namespace CylaLia.GarveLio.API.Documents.BillOfMaterials
             {
                 // This is a deferred query, so it is evaluated again each time it is enumerated,
                 // including after rows are deleted.
-                var itemOperations = RoutingsOperationRelation.Where(p => p.U_ChildOprID == item.LineId);
+                var itemOperations = RoutingsOperationRelation.Where(p => p.U_RtgCode == rtgcode && p.U_BaseLine == item.U_LineNum);
                 switch (item.U_RelationType)
                 {
                     // These types need at least one relation; an operation with none of them stops

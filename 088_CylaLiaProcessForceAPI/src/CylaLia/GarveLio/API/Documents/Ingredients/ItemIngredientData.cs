@@ -1,4 +1,5 @@
-namespace CylaLia.GarveLio.API.Documents.Ingredients
+using CylaLia.ProcessForce.API.Core;
+namespace CylaLia.ProcessForce.API.Documents.Ingredients
 {
   internal partial class ItemIngredientData : UDOBean, IItemIngredientData
 

@@ -1,7 +1,7 @@
 using PostSharp.Patterns.Diagnostics;
 using System;
 
-namespace CylaLia.GarveLio.API.Documents.ManufacturingOrder
+namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
 {
     /// <summary>
     /// No access modifier, so this class is internal and visible only inside this assembly.
@@ -119,27 +119,6 @@ namespace CylaLia.GarveLio.API.Documents.ManufacturingOrder
           System.Runtime.Serialization.SerializationInfo info,
           System.Runtime.Serialization.StreamingContext context)
           : base(info, context)
-        {
-        }
-    }
-    [Serializable]
-    public class CantChangeRevisionRelatedTransactionDetectedException : Exception
-    {
-        public CantChangeRevisionRelatedTransactionDetectedException()
-        {
-        }
-
-        public CantChangeRevisionRelatedTransactionDetectedException(string message)
-            : base(message)
-        {
-        }
-
-        public CantChangeRevisionRelatedTransactionDetectedException(string message, Exception inner)
-            : base(message, inner)
-        {
-        }
-
-        protected CantChangeRevisionRelatedTransactionDetectedException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
         {
         }
     }

@@ -1,13 +1,14 @@
 using CylaLia.Core.DI.Database;
 using System.Collections.Generic;
+using CylaLia.ProcessForce.API.Resources.System;
 
-namespace CylaLia.GarveLio.API.Queries.SystemQueries
+namespace CylaLia.ProcessForce.API.Queries.SystemQueries
 {
     /// <summary>
     /// Each method loads its SQL text by resource key, binds the named parameters and runs it under
     /// the caller's token, returning the raw recordset.
     /// </summary>
-    public class BaseSystemQueries
+    public partial class BaseSystemQueries
     {
         public CTRecordset FindBatchTampate(string Token, string ItemCode)
         {

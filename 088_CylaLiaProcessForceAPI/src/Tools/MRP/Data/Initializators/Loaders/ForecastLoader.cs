@@ -65,7 +65,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators.Loaders
             // fInt only advances, so each document built by this loader instance gets a distinct
             // DocEntry.
             doc.DocEntry = fInt++;
-            doc.DocType = DocType;
+            (doc as BaseDocument).DocType = DocType;
             doc.Source = Source.Document;
             ((doc as BaseDocument)).ForecastName = forecast.DS_ForecastName;
             IForecast forecastDB = UdoFactoryClass.CreateDocument(configuration.Token, ObjectTypes.Forecast);
@@ -124,7 +124,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators.Loaders
             {
                 IDoc doc = new BaseDocument();
                 doc.Draft = false;
-                doc.DocType = DocType;
+                (doc as BaseDocument).DocType = DocType;
                 doc.Source = Source.Document;
                 ((doc as BaseDocument)).ForecastName = cacheForecast.U_ForecastName;
                 doc.IdentifierName = cacheForecast.U_ForecastCode;

@@ -55,5 +55,19 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators.Loaders
         }
 
         public override string DocType => "RSA";
+
+        /// <summary>
+        /// No recurring sales transaction is read: the queries hold none (IMRPQueries has no
+        /// loader for them), so the cache stays empty.
+        /// </summary>
+        public override LoaderCachedData<List<IDoc>> LoadData(IScenario configuration)
+        {
+            return new BaseDocumentCache(DocType);
+        }
+
+        public override List<IDoc> Transform(IScenario configuration, LoaderCachedData<List<IDoc>> cache)
+        {
+            return cache.Value;
+        }
     }
 }

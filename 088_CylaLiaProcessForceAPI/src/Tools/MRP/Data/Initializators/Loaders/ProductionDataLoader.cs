@@ -31,9 +31,9 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators.Loaders
             var bomsCode = MrpManager.AllPaths.Where(p => !string.IsNullOrEmpty(p.Item.BomCode)).Select(p => p.Item.BomCode).Distinct()
                                             .Concat(GetCoproductsBOMsCode(token)).Distinct();
             IEnumerable<IBillOfMaterial> gotBoMs = null;          
-            // A buffered data layer uses the quick loader, which filters child tables through the
+            // A connected data layer uses the quick loader, which filters child tables through the
             // callbacks below. Otherwise bills are loaded whole, with no scenario filter.
-            if (CylaLia.Core.DI.Database.DataLayer.GetLayerState(MrpManager.Configuration.Token) == DataLayerState.InBuffer)
+            if (CylaLia.Core.DI.Database.DataLayer.GetLayerState(MrpManager.Configuration.Token) == DataLayerState.Connected)
                 gotBoMs = BulkUdoConverter.GetBulkObjectsReadOnlyQuick<IBillOfMaterial, string>(MrpManager.Configuration.Token, ObjectTypes.BillOfMaterial, bomsCode, canGenerateBOMChild, getCommandTextForBOMTables);
             else
                 gotBoMs = BulkUdoConverter.GetBulkObjectsReadOnly<IBillOfMaterial, string>(MrpManager.Configuration.Token, ObjectTypes.BillOfMaterial, bomsCode);

@@ -71,7 +71,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators.Loaders
             else
             {
                 doc = new BaseDocument();
-                doc.DocType = DocType;
+                (doc as BaseDocument).DocType = DocType;
                 doc.DocNum = rs.Fields.Item("DocNum").Value;
                 doc.CardCode = rs.Fields.Item("CardCode").Value;
                 doc.DocEntry = docEntry;

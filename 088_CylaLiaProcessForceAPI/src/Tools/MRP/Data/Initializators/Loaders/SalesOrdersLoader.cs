@@ -43,7 +43,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators.Loaders
             return cache.Value;
         }
 
-        private void LoadDocument(Dictionary<int, IDoc> dict, Core.DI.Database.CTRecordset rs, IScenario configuration)
+        private void LoadDocument(Dictionary<int, IDoc> dict, CylaLia.Core.DI.Database.CTRecordset rs, IScenario configuration)
         {
             int docEntry = rs.Fields.Item("DocEntry").Value;
             IDoc doc = null;
@@ -55,7 +55,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators.Loaders
             else
             {
                 doc = new BaseDocument();
-                doc.DocType = DocType;
+                (doc as BaseDocument).DocType = DocType;
                 doc.DocNum = rs.Fields.Item("DocNum").Value;
                 doc.ReleaseDate = rs.Fields.Item("DocDate").Value;
                 doc.CardCode = rs.Fields.Item("CardCode").Value;

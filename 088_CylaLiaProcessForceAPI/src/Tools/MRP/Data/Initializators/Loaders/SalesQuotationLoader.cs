@@ -67,7 +67,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators.Loaders
             else
             {
                 header = new BaseDocument();
-                header.DocType = DocType;
+                (header as BaseDocument).DocType = DocType;
                 header.DocNum = rs.Fields.Item("DocNum").Value;
                 header.ReleaseDate = rs.Fields.Item("DocDate").Value;
                 header.DocEntry = docEntry;
@@ -88,7 +88,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators.Loaders
                 LineNum = rs.Fields.Item("LineNum").Value,
                 Revision = rs.Fields.Item("U_Revision").Value,
                 WhsCode = rs.Fields.Item("WhsCode").Value,
-                DueDate = Core.UI.Tools.DateAndTimeConversionsToolClass.MakeDateTime((DateTime)rs.Fields.Item("ShipDate").Value, (int)rs.Fields.Item("ShipTime").Value),
+                DueDate = CylaLia.Core.UI.Tools.DateAndTimeConversionsToolClass.MakeDateTime((DateTime)rs.Fields.Item("ShipDate").Value, (int)rs.Fields.Item("ShipTime").Value),
 
                 IsConsumeForecast = rs.Fields.Item("ConsumeFCT").Value == "Y",
 

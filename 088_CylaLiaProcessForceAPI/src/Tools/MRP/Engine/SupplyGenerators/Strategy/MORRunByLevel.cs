@@ -8,6 +8,8 @@ using CylaLia.ProcessForce.API.Tools.MRP.Data;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine.Managers;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators.Strategy;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
+using QuikGraph;
+using QuikGraph.Algorithms.ConnectedComponents;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators.Strategy
 {

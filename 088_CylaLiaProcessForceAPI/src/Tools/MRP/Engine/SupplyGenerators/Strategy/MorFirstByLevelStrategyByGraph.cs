@@ -4,6 +4,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using CylaLia.ProcessForce.API.Tools.MRP.Obj;
 using NLog;
+using QuikGraph;
+using QuickGraph.Graphviz;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators.Strategy
 {

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators.Strategy;
+using QuikGraph;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators.Strategy
 {

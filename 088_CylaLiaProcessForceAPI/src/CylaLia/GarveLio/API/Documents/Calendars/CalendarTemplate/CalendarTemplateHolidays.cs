@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
+using CylaLia.ProcessForce.API.Core;
 
-namespace CylaLia.GarveLio.API.Documents.Calendars.CalendarTemplate
+namespace CylaLia.ProcessForce.API.Documents.Calendars.CalendarTemplate
 {
     /// <summary>
     /// The holiday rows of a calendar template. Each field setter marks the owning document for

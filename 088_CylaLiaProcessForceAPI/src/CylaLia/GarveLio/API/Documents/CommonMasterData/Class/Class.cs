@@ -4,8 +4,9 @@ using SAPbouiCOM;
 using System;
 using System.Collections.Generic;
 using Form = SAPbouiCOM.Form;
+using CylaLia.ProcessForce.API.Core;
 
-namespace CylaLia.GarveLio.API.Documents.CommonMasterData.Class {
+namespace CylaLia.ProcessForce.API.Documents.CommonMasterData.Class {
     [RequireLicence(RequiredLicenceType.MasterData)]
     internal class Class : UDOBean, IClass {
 #pragma warning disable

@@ -1,4 +1,4 @@
-namespace CylaLia.GarveLio.API.DynamicCosting.CostedBillOfMaterials.Data {
+namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data {
 	internal partial class Resource {
 		/// <summary>
 		/// Each getter returns the raw overhead value from Costing as stored, with no scaling or

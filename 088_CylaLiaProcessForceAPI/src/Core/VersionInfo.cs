@@ -1,0 +1,25 @@
+using System.Text.RegularExpressions;
+
+namespace CylaLia.ProcessForce.API.Core
+{
+    /// <summary>
+    /// The ProcessForce version and database version stamped on every saved object (U_PFVersion,
+    /// U_PFDBVersion).
+    /// </summary>
+    internal static class VersionInfo
+    {
+        /// <summary>The add-on version, e.g. "10.0.42.1".</summary>
+        internal static string AssemblyVersion
+        {
+            get
+            {
+                string addonVersion = ProcessForceVersionSettings.DatabaseSetup.AddonVersion;
+                var match = Regex.Match(addonVersion, @"\((\d+(\.\d+)+)\)");
+                return match.Success ? match.Groups[1].Value : addonVersion;
+            }
+        }
+
+        /// <summary>The database schema version, e.g. "4.4551".</summary>
+        internal static string DatabaseVersion => CylaLia.Core.UI.Tools.Converters.DoubleConverter.Converter.Convert(ProcessForceVersionSettings.DatabaseSetup.DatabaseVersion);
+    }
+}

@@ -1,0 +1,15 @@
+namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
+{
+    internal partial class CostedBillOfMaterialsDataManager
+    {
+        internal string Token { get; set; }
+
+        internal string CostCategoryCode { get; set; }
+
+        /// <summary>
+        /// True when the company does not run a continuous (perpetual) inventory system; the
+        /// stored costs are then read per warehouse.
+        /// </summary>
+        internal bool IsNonContinuousInventorySystem { get; set; }
+    }
+}
