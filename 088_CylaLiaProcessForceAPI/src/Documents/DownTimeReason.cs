@@ -11,7 +11,6 @@ namespace CylaLia.ProcessForce.API.Documents
     /// is looked up.
     /// </summary>
     [Log]
-    [Log]
     class DownTimeReason : UDOBean, IDownTimeReason
     {
         public string U_ReasonGroup { get => FieldDictionary["U_ReasonGroup"].Value; set => FieldDictionary["U_ReasonGroup"].Value = value; }

@@ -9,7 +9,6 @@ namespace CylaLia.ProcessForce.API.Documents
     /// Rework reason code master data. Its group's name is filled in when shown on a form.
     /// </summary>
     [Log]
-    [Log]
     class ReworkReason : UDOBean, IReworkReason
     {
         public string U_ReasonGroup { get => FieldDictionary["U_ReasonGroup"].Value; set => FieldDictionary["U_ReasonGroup"].Value = value; }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 namespace CylaLia.ProcessForce.API.Documents
 {
     [Log]
-    [Log]
     class ReworkReasonGroups : UDOBean, IReworkReasonGroups
     {
         public ReworkReasonGroups() : base()

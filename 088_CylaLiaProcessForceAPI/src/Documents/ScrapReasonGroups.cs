@@ -8,7 +8,6 @@ namespace CylaLia.ProcessForce.API.Documents
     /// Scrap reason group master data. Only the UDO and table are set, with no extra properties.
     /// </summary>
     [Log]
-    [Log]
     class ScrapReasonGroups : UDOBean, IScrapReasonGroups
     {
         public ScrapReasonGroups() : base()

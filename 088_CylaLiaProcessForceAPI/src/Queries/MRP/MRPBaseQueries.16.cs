@@ -16,7 +16,6 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
     /// not caught at compile time.
     /// </summary>
     [Log]
-    [Log]
     public CTRecordset GetParentSourceOrderRecommendations(string Token, string recommendationCode)
     {
       CTRecordset set = null;
@@ -40,7 +39,6 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
     /// feed all four queries.
     /// </summary>
     [Log]
-    [Log]
     public CTRecordset GetManufacturingOrdersHeaders(string Token, System.Collections.Generic.List<int> collection)
     {
       CTRecordset set = null;
@@ -60,7 +58,6 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
       return set;
     }
     [Log]
-    [Log]
     public CTRecordset GetManufacturingOrdersScraps(string Token, System.Collections.Generic.List<int> collection)
     {
       CTRecordset set = null;
@@ -79,7 +76,6 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
     }
 
     [Log]
-    [Log]
     public CTRecordset GetManufacturingOrdersCoproducts(string Token, System.Collections.Generic.List<int> collection)
     {
       CTRecordset set = null;
@@ -96,7 +92,6 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
       }
       return set;
     }
-    [Log]
     [Log]
     public CTRecordset GetManufacturingOrdersItems(string Token, System.Collections.Generic.List<int> collection)
     {

@@ -29,7 +29,6 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
         /// batch data against it.
         /// </summary>
         [PostSharp.Patterns.Diagnostics.Log]
-        [PostSharp.Patterns.Diagnostics.Log]
         public static CylaLia.Core.Exceptions.Result InitializeItems(MRPManager mrpManager)
         {
             try
@@ -237,7 +236,6 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
         }
 
         [PostSharp.Patterns.Diagnostics.Log]
-        [PostSharp.Patterns.Diagnostics.Log]
         public CylaLia.Core.Exceptions.Result InitializeItems()
         {
             try
@@ -311,7 +309,6 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
             });
         }
 
-        [PostSharp.Patterns.Diagnostics.Log]
         [PostSharp.Patterns.Diagnostics.Log]
         public static void SetMaxCumulativeLeadTime(MRPManager mrpManager)
         {

@@ -10,7 +10,6 @@ using System.Linq;
 
 namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.Managers {
     [Log]
-    [Log]
     internal class ForecastManager {
         private readonly IContainer _container;
         private Dictionary<IDoc, Dictionary<IDocLine, List<ConsumedForecastLineElem>>> consumedForecastDocs =
