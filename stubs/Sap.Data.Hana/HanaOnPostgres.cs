@@ -1,7 +1,8 @@
 // Stand-in for SAP HANA as the company database server: the HANA SQL dialect on a local PostgreSQL.
 // Shared by the Sap.Data.Hana and SAPbobsCOM stand-ins (compiled into both): it opens the company
 // database, gives it what HANA has and PostgreSQL lacks (a schema named after the company, the DUMMY
-// table, HANA's scalar functions) and rewrites the few statement forms that differ.
+// table, SYS.TABLES, HANA's scalar functions; the HANA ODBC stand-in's sessions find them there too) and
+// rewrites the few statement forms that differ.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -93,6 +94,9 @@ namespace Sap.Data.Hana
             // HANA's one-row table
             sql.Append($"CREATE TABLE IF NOT EXISTS {s}.\"DUMMY\" (\"DUMMY\" varchar(1));");
             sql.Append($"INSERT INTO {s}.\"DUMMY\" SELECT 'X' WHERE NOT EXISTS (SELECT 1 FROM {s}.\"DUMMY\");");
+            // HANA's catalogue of tables, as the code reads it (SCHEMA_NAME, TABLE_NAME), one for the database
+            sql.Append("CREATE SCHEMA IF NOT EXISTS \"SYS\";");
+            sql.Append("CREATE OR REPLACE VIEW \"SYS\".\"TABLES\" AS SELECT table_schema::varchar AS \"SCHEMA_NAME\", table_name::varchar AS \"TABLE_NAME\" FROM information_schema.tables;");
             // HANA scalar functions PostgreSQL does not have under these names (the check above looks for the last one)
             foreach (var f in Functions) sql.Append(f.Replace("{s}", s));
             using (var tx = connection.BeginTransaction())
@@ -111,6 +115,8 @@ namespace Sap.Data.Hana
             "CREATE OR REPLACE FUNCTION {s}.to_date(text) RETURNS date LANGUAGE sql IMMUTABLE AS 'SELECT $1::date';",
             "CREATE OR REPLACE FUNCTION {s}.to_date(timestamp) RETURNS date LANGUAGE sql IMMUTABLE AS 'SELECT $1::date';",
             "CREATE OR REPLACE FUNCTION {s}.add_seconds(timestamp, double precision) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT $1 + make_interval(secs => $2)';",
+            "CREATE OR REPLACE FUNCTION {s}.add_seconds(timestamptz, double precision) RETURNS timestamp LANGUAGE sql STABLE AS 'SELECT $1::timestamp + make_interval(secs => $2)';",
+            "CREATE OR REPLACE FUNCTION {s}.current_identity_value() RETURNS bigint LANGUAGE sql AS 'SELECT lastval()';",
             "CREATE OR REPLACE FUNCTION {s}.locate(text, text) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT strpos($1, $2)';",
             "CREATE OR REPLACE FUNCTION {s}.ucase(text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT upper($1)';",
         };
