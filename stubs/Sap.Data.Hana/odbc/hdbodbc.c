@@ -6,8 +6,8 @@
  *  - SQLExecDirect(W)/SQLPrepare(W): HANA's `SET SCHEMA "X"` and `USE"X"` become search_path "X",public; where
  *    a database X exists (the stand-in keeps each company in a database and a schema of its name, see
  *    HanaOnPostgres.cs), the connection is first moved there with the same login. `SELECT TOP n` becomes LIMIT n,
- *    NVARCHAR becomes VARCHAR, and an unquoted table name (after FROM, JOIN, INTO, UPDATE, TABLE) is folded to
- *    upper case and quoted, as HANA folds it.
+ *    NVARCHAR becomes VARCHAR, and an unquoted name (table, column) is folded to upper case and quoted, as HANA
+ *    folds it (PostgreSQL folds it to lower case).
  * What HANA has and PostgreSQL lacks on the database side (DUMMY, SYS.TABLES, IFNULL, ADD_SECONDS,
  * CURRENT_IDENTITY_VALUE …) is made in the company schema by HanaOnPostgres.cs.
  * Built and registered by .ci/run (gcc -shared -fPIC -DPSQLODBC='"…/psqlodbcw.so"' hdbodbc.c -ldl).
@@ -401,12 +401,45 @@ static const char *skip_space(const char *p)
     return p;
 }
 
-/* A HANA statement in PostgreSQL's form; NULL when it stays as it is. */
+/* Words that are SQL, not names: they keep their spelling (the list of HanaOnPostgres.cs, with CALL; without
+   DATETIME, which HANA does not reserve and 019 names a column). */
+static const char *const keywords[] = {
+    "ADD", "ALL", "ALTER", "AND", "ANY", "AS", "ASC", "AT", "BETWEEN", "BOTH", "BY", "CALL", "CASCADE", "CASE", "CHECK",
+    "COLLATE", "COLUMN", "CONSTRAINT", "CREATE", "CROSS", "CURRENT_DATE", "CURRENT_SCHEMA", "CURRENT_TIME",
+    "CURRENT_TIMESTAMP", "CURRENT_USER", "DEFAULT", "DELETE", "DESC", "DISTINCT", "DROP",
+    "ELSE", "END", "ESCAPE", "EXCEPT", "EXISTS", "FALSE", "FETCH", "FIRST", "FOR", "FOREIGN", "FROM", "FULL",
+    "GROUP", "HAVING", "IF", "ILIKE", "IN", "INDEX", "INNER", "INSERT", "INTERSECT", "INTERVAL", "INTO", "IS",
+    "JOIN", "KEY", "LAST", "LATERAL", "LEADING", "LEFT", "LIKE", "LIMIT", "LOCALTIMESTAMP", "MINUS", "NATURAL",
+    "NEXT", "NOT", "NULL", "NULLS", "OF", "OFFSET", "ON", "ONLY", "OR", "ORDER", "OUTER", "OVER", "PARTITION",
+    "PRIMARY", "RECURSIVE", "REFERENCES", "REPLACE", "RESTRICT", "RETURNING", "RIGHT", "ROW", "ROWS", "SELECT",
+    "SESSION_USER", "SET", "SIMILAR", "SOME", "TABLE", "TEMP", "TEMPORARY", "THEN", "TIES", "TO", "TOP",
+    "TRAILING", "TRUE", "TRUNCATE", "UNION", "UNIQUE", "UNKNOWN", "UPDATE", "USING", "VALUES", "VIEW", "WHEN",
+    "WHERE", "WINDOW", "WITH", "WITHOUT", "ZONE", "YEAR", "MONTH", "DAY", "HOUR", "MINUTE", "SECOND", "EPOCH",
+    "DOW", "DOY", "WEEK", "QUARTER", "SEQUENCE", "START", "INCREMENT", "BEGIN", "COMMIT", "ROLLBACK",
+    "TRANSACTION", "SCHEMA", "GRANT", "FUNCTION", "RETURNS", "LANGUAGE", "ELSEIF", "DO", "UPSERT",
+    "BIGINT", "BINARY", "BLOB", "BOOLEAN", "BYTEA", "CHAR", "CHARACTER", "CLOB", "DATE", "DEC",
+    "DECIMAL", "DOUBLE", "FLOAT", "INT", "INTEGER", "NCHAR", "NCLOB", "NUMERIC", "NVARCHAR", "PRECISION",
+    "REAL", "SECONDDATE", "SMALLDECIMAL", "SMALLINT", "TEXT", "TIME", "TIMESTAMP", "TINYINT", "VARBINARY",
+    "VARCHAR", "VARYING", "ALPHANUM", "SERIAL",
+};
+
+static int keyword(const char *w, size_t n)
+{
+    for (size_t i = 0; i < sizeof keywords / sizeof keywords[0]; i++) if (word_is(w, n, keywords[i])) return 1;
+    return 0;
+}
+
+/*
+ * A HANA statement in PostgreSQL's form; NULL when it stays as it is. SELECT TOP n becomes LIMIT n, NVARCHAR
+ * VARCHAR, and an unquoted name (table, column, alias) is folded to upper case and quoted, as HANA folds it
+ * (PostgreSQL would fold it to lower case). SQL words, function names (a name before "(", unless it follows
+ * TABLE, INTO, UPDATE or REFERENCES), parameters and N'…' prefixes stay as they are.
+ */
 static char *rewrite(const char *sql)
 {
     char *out = NULL, limit[32] = "";
     size_t len = 0;
-    int changed = 0, first = 1, after_select = 0, table = 0, table_strict = 0;
+    int changed = 0, first = 1, after_select = 0, after_table_word = 0;
     append(&out, &len, "", 0);
     const char *p = sql;
     while (*p) {
@@ -417,15 +450,21 @@ static char *rewrite(const char *sql)
             char q = *p++;
             for (; *p; p++) if (*p == q) { if (p[1] == q) p++; else { p++; break; } }
             append(&out, &len, t, p - t);
-            if (q == '"') table = table && *p == '.';
-            else table = 0;
-            first = after_select = 0;
+            first = after_select = after_table_word = 0;
+            continue;
+        }
+        if (isdigit((unsigned char)*p)) {
+            while (isalnum((unsigned char)*p) || *p == '.') p++;
+            append(&out, &len, t, p - t);
+            first = after_select = after_table_word = 0;
             continue;
         }
         if (isalpha((unsigned char)*p) || *p == '_') {
             while (isalnum((unsigned char)*p) || *p == '_' || *p == '#' || *p == '$') p++;
             size_t n = p - t;
-            if (first && word_is(t, n, "SELECT")) { first = 0; after_select = 1; table = 0; append(&out, &len, t, n); continue; }
+            int table_word = after_table_word;
+            after_table_word = word_is(t, n, "TABLE") || word_is(t, n, "INTO") || word_is(t, n, "UPDATE") || word_is(t, n, "REFERENCES");
+            if (first && word_is(t, n, "SELECT")) { first = 0; after_select = 1; append(&out, &len, t, n); continue; }
             first = 0;
             if (after_select && word_is(t, n, "TOP")) {
                 const char *d = skip_space(p), *e = d;
@@ -440,25 +479,21 @@ static char *rewrite(const char *sql)
                 }
             }
             after_select = 0;
-            if (table && !(!table_strict && *skip_space(p) == '(')) {
-                /* a table's name, unquoted: HANA folds it to upper case */
-                append(&out, &len, "\"", 1);
-                for (size_t i = 0; i < n; i++) { char u = (char)toupper((unsigned char)t[i]); append(&out, &len, &u, 1); }
-                append(&out, &len, "\"", 1);
-                table = *p == '.';
-                changed = 1;
-                continue;
-            }
-            if (word_is(t, n, "NVARCHAR")) { append(&out, &len, "VARCHAR", 7); changed = 1; table = 0; continue; }
-            table_strict = word_is(t, n, "INTO") || word_is(t, n, "UPDATE") || word_is(t, n, "TABLE");
-            table = table_strict || word_is(t, n, "FROM") || word_is(t, n, "JOIN");
-            append(&out, &len, t, n);
+            if (word_is(t, n, "NVARCHAR")) { append(&out, &len, "VARCHAR", 7); changed = 1; continue; }
+            int call = *skip_space(p) == '(' && !table_word;
+            int parameter = t > sql && (t[-1] == ':' || t[-1] == '@');
+            int prefix = n == 1 && *p == '\'' && strchr("NnEe", *t);
+            if (keyword(t, n) || call || parameter || prefix) { append(&out, &len, t, n); continue; }
+            append(&out, &len, "\"", 1);
+            for (size_t i = 0; i < n; i++) { char u = (char)toupper((unsigned char)t[i]); append(&out, &len, &u, 1); }
+            append(&out, &len, "\"", 1);
+            changed = 1;
             continue;
         }
         p++;
         append(&out, &len, t, 1);
-        if (*t != '.') table = 0;
         first = after_select = 0;
+        if (*t != '.') after_table_word = 0;
     }
     if (*limit) {
         /* LIMIT goes before the statement's closing ";" and blanks */
