@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
-using CylaLia.LabelPrinting.Core.Database.DataStructure.Enumerations;
-using CylaLia.LabelPrinting.Core.Database.DataTier.Enumerations;
 using CylaLia.LabelPrinting.Core.Database.Models;
 using CylaLia.LabelPrinting.Core.Services.Mappers.Raw;
 using Npgsql;
@@ -41,16 +39,9 @@ namespace CylaLia.LabelPrinting.API.Tests
                 });
                 long id = Convert.ToInt64(mapper.GetLatestId());
 
-                // The mapper's select (GetObjects selects only Default/Select entities; the service tables' TRs are DataEntity)
-                var columns = new RequestTR().GetColumns();
-                RequestTR request;
-                using (var reader = mapper.SelectCommand("CT_LP_REQUESTS", columns, BaseModelTypes.Select, TargetDbType.SQL, new DbParameters(Schema,
-                    new BaseParameters { Name = "Printer", Value = printer.ToLowerInvariant(), ParameterType = typeof(string) }) { RecordCount = 1 }))
-                {
-                    Assert.True(reader.Read());
-                    request = mapper.Map<RequestTR>(reader);
-                    Assert.False(reader.Read());
-                }
+                // The request read back as the service reads it (GetObject: a table entity's select, SELECT TOP)
+                var request = mapper.GetObject<RequestTR>(new DbParameters(Schema,
+                    new BaseParameters { Name = "Printer", Value = printer.ToLowerInvariant(), ParameterType = typeof(string) }) { RecordCount = 1 });
                 Assert.Equal(id, request.RequestId);
                 Assert.Equal("O'Brien", request.Requester);
                 Assert.Equal(1.5m, request.Weight);

@@ -8,7 +8,10 @@ namespace CylaLia.LabelPrinting.Core.Database.DataTier.Enumerations
         DataEntity,
         ProcedureEntity, 
         Select,
-        Default,
-        Request
+
+        // A table entity under the names its callers give it: RawDataMapper selects a Default entity, and RequestBM
+        // marks the request it processes a Request, whose status it then writes as the entity it is.
+        Default = DataEntity,
+        Request = DataEntity
     }
 }
