@@ -85,7 +85,7 @@ namespace Sap.Data.Hana
                 "SELECT to_regclass(@t) IS NOT NULL AND to_regprocedure(@f) IS NOT NULL", connection))
             {
                 check.Parameters.AddWithValue("t", s + ".\"DUMMY\"");
-                check.Parameters.AddWithValue("f", s + ".ucase(text)");
+                check.Parameters.AddWithValue("f", s + ".ucase(bigint)");
                 if ((bool)check.ExecuteScalar()) return;
             }
             var sql = new StringBuilder();
@@ -119,6 +119,8 @@ namespace Sap.Data.Hana
             "CREATE OR REPLACE FUNCTION {s}.current_identity_value() RETURNS bigint LANGUAGE sql AS 'SELECT lastval()';",
             "CREATE OR REPLACE FUNCTION {s}.locate(text, text) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT strpos($1, $2)';",
             "CREATE OR REPLACE FUNCTION {s}.ucase(text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT upper($1)';",
+            // HANA's UCASE of a number (label printing compares its ids as text) takes the number's text
+            "CREATE OR REPLACE FUNCTION {s}.ucase(bigint) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT $1::text';",
         };
 
         internal static string QuoteIdentifier(string name)

@@ -11,9 +11,10 @@ namespace CylaLia.LabelPrinting.WinService.Tests
     /// The service as mono-service runs it, with its profile da.xml in the common application data folder
     /// (the one it reads) and the licence server (035) started here, which grants no label licence.
     /// </summary>
+    [Collection("Profile")]
     public class ServiceStartTests
     {
-        private static readonly string ProfileFolder = Path.Combine(
+        internal static readonly string ProfileFolder = Path.Combine(
             Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "CylaLia", "CT Label Printing", "Profiles");
 
         [Fact]

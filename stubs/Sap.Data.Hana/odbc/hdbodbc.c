@@ -289,6 +289,8 @@ static char *with_database(const char *connstr, const char *database)
         append(&out, &len, database, strlen(database));
         append(&out, &len, ";", 1);
     }
+    /* HANA hands a BOOLEAN column over as a boolean (SQL_BIT), psqlODBC by default as text */
+    append(&out, &len, "BoolsAsChar=0;", 14);
     return out;
 }
 

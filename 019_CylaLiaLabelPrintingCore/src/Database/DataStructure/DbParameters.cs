@@ -5,7 +5,8 @@ namespace CylaLia.LabelPrinting.Core.Database.DataStructure
 {
     /// <summary>
     /// The filter and paging inputs of a select: equal, in, not in and between conditions, the order and the
-    /// row limit (0 = all), and the database the table lives in.
+    /// row limit (0 = all), and the database the table lives in: the service's own database NORRAZO (the one the
+    /// mappers name) unless a company's is given.
     /// </summary>
     public class DbParameters : IParameterList
     {
@@ -15,7 +16,7 @@ namespace CylaLia.LabelPrinting.Core.Database.DataStructure
         public IList<BetweenParameters> BetweenParameters { get; set; } = new List<BetweenParameters>();
         public IList<string> OrderBy { get; set; } = new List<string>();
         public int RecordCount { get; set; }
-        public string DatabaseName { get; set; }
+        public string DatabaseName { get; set; } = "NORRAZO";
 
         public DbParameters()
         {
