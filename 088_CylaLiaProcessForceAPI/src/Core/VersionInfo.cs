@@ -19,7 +19,10 @@ namespace CylaLia.ProcessForce.API.Core
             }
         }
 
-        /// <summary>The database schema version, e.g. "4.4551".</summary>
-        internal static string DatabaseVersion => CylaLia.Core.UI.Tools.Converters.DoubleConverter.Converter.Convert(ProcessForceVersionSettings.DatabaseSetup.DatabaseVersion);
+        /// <summary>
+        /// The database schema version with a dot, e.g. "4.4551", as DoubleConverter writes it (which asks the SAP
+        /// client's company for its separators, so a DI program cannot use it).
+        /// </summary>
+        internal static string DatabaseVersion => ProcessForceVersionSettings.DatabaseSetup.DatabaseVersion.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for SAP Business One's DI API (SAPbobsCOM): CompanyService and the general service of a
 // user-defined object. GeneralService reads and writes the UDO's tables as recorded by UserObjectsMD
 // (OUDO/UDO1): the main table keyed by Code (master data) or DocEntry (document), and its child
-// tables, whose rows carry the parent's key and a LineId.
+// tables, whose rows carry the parent's key and a LineId. Where the UDO has log tables, each added or
+// updated instance of a record (LogInst) is kept there too.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -29,12 +30,13 @@ namespace SAPbobsCOM
         internal string Table;
         internal bool IsDocument;
         internal readonly List<KeyValuePair<string, string>> Children = new List<KeyValuePair<string, string>>(); // table (with @), object name
+        internal readonly Dictionary<string, string> Logs = new Dictionary<string, string>(); // table (with @) → its log table (with @)
 
         internal string Key => IsDocument ? "DocEntry" : "Code";
 
         internal static UdoInfo Read(CompanyDatabase db, string code)
         {
-            var t = db.Query("SELECT \"Code\", \"TableName\", \"TYPE\", \"Name\" FROM \"OUDO\" WHERE \"Code\" = @p0", code);
+            var t = db.Query("SELECT \"Code\", \"TableName\", \"TYPE\", \"Name\", \"LogTable\" FROM \"OUDO\" WHERE \"Code\" = @p0", code);
             if (t.Rows.Count == 0) throw CompanyDatabase.Error("Invalid UDO code \"" + code + "\"", -1);
             var info = new UdoInfo
             {
@@ -43,9 +45,29 @@ namespace SAPbobsCOM
                 Name = Convert.ToString(t.Rows[0][3]),
                 IsDocument = Convert.ToString(t.Rows[0][2]) == ((int)BoUDOObjType.boud_Document).ToString(CultureInfo.InvariantCulture)
             };
-            foreach (DataRow r in db.Query("SELECT \"TableName\", \"SonName\" FROM \"UDO1\" WHERE \"Code\" = @p0 ORDER BY \"SonNum\"", code).Rows)
+            info.AddLog(db, info.Table, t.Rows[0][4]);
+            foreach (DataRow r in db.Query("SELECT \"TableName\", \"SonName\", \"LogName\" FROM \"UDO1\" WHERE \"Code\" = @p0 ORDER BY \"SonNum\"", code).Rows)
+            {
                 info.Children.Add(new KeyValuePair<string, string>("@" + Convert.ToString(r[0]), Convert.ToString(r[1])));
+                info.AddLog(db, "@" + Convert.ToString(r[0]), r[2]);
+            }
             return info;
+        }
+
+        private void AddLog(CompanyDatabase db, string table, object logTable)
+        {
+            var log = "@" + Convert.ToString(logTable).TrimStart('@');
+            if (log.Length > 1 && db.TableExists(log)) Logs[table] = log;
+        }
+
+        /// <summary>Keeps this instance of the record (the main row and its lines) in the UDO's log tables.</summary>
+        internal void WriteLog(CompanyDatabase db, object key)
+        {
+            foreach (var table in Logs.Keys)
+            {
+                var columns = string.Join(", ", db.Columns(Logs[table]).Keys.Where(c => db.Column(table, c) != null).Select(CompanyDatabase.Q));
+                db.Execute($"INSERT INTO {CompanyDatabase.Q(Logs[table])} ({columns}) SELECT {columns} FROM {CompanyDatabase.Q(table)} WHERE {CompanyDatabase.Q(Key)} = @p0", key);
+            }
         }
 
         internal string ChildTable(string name)
@@ -110,8 +132,10 @@ namespace SAPbobsCOM
                         throw CompanyDatabase.Error("Code is missing", -1);
                     if (!values.ContainsKey("Name")) values["Name"] = key;
                 }
+                if (udo.Logs.Count > 0) values["LogInst"] = 1;
                 Records.Insert(db, udo.Table, values);
-                WriteChildren(db, data, key);
+                WriteChildren(db, data, key, values);
+                udo.WriteLog(db, key);
             }));
             data.Values[udo.Key] = key;
             company.NewObjectKey = Convert.ToString(key, CultureInfo.InvariantCulture);
@@ -121,7 +145,7 @@ namespace SAPbobsCOM
             return result;
         }
 
-        private void WriteChildren(CompanyDatabase db, GeneralData data, object key)
+        private void WriteChildren(CompanyDatabase db, GeneralData data, object key, IDictionary<string, object> header)
         {
             foreach (var child in udo.Children)
             {
@@ -135,6 +159,7 @@ namespace SAPbobsCOM
                     if (!line.TryGetValue("LineId", out var id) || Convert.ToInt32(id ?? 0) <= 0) line["LineId"] = next++;
                     line["VisOrder"] = i;
                     line["Object"] = udo.Code;
+                    if (header.TryGetValue("LogInst", out var instance)) line["LogInst"] = instance;
                     Records.Insert(db, child.Key, line);
                     rows.Rows[i].Values["LineId"] = line["LineId"];
                 }
@@ -180,9 +205,12 @@ namespace SAPbobsCOM
                 values["UpdateTime"] = now.Hour * 100 + now.Minute;
                 foreach (var fixedColumn in new[] { "DocEntry", "Object", "CreateDate", "CreateTime", "UserSign" })
                     if (fixedColumn != udo.Key) values.Remove(fixedColumn);
+                if (udo.Logs.TryGetValue(udo.Table, out var log))
+                    values["LogInst"] = Convert.ToInt32(db.Scalar($"SELECT COALESCE(MAX(\"LogInst\"), 0) + 1 FROM {CompanyDatabase.Q(log)} WHERE {CompanyDatabase.Q(udo.Key)} = @p0", key));
                 if (Records.Update(db, udo.Table, values, udo.Key) == 0)
                     throw CompanyDatabase.Error("No matching records found (ODBC -2028)", -2028);
-                WriteChildren(db, pIGeneralData, key);
+                WriteChildren(db, pIGeneralData, key, values);
+                udo.WriteLog(db, key);
             }));
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for SAP Business One's DI API (SAPbobsCOM): the metadata installers. UserTablesMD,
 // UserFieldsMD, UserObjectsMD and UserKeysMD create real tables, columns and indexes in the company
-// database and record them where SAP does (OUTB, CUFD/UFD1, OUDO/UDO1/UDO2/UDO3, OUKD/UKD1).
+// database and record them where SAP does (OUTB, CUFD/UFD1, OUDO/UDO1/UDO2/UDO3, OUKD/UKD1); a UDO that
+// names log tables gets them.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -89,6 +90,29 @@ namespace SAPbobsCOM
             });
         }
 
+        /// <summary>
+        /// The log table of a UDO's table (SAP creates it when the UDO names one): the table's columns,
+        /// one row per instance of a record (LogInst).
+        /// </summary>
+        internal static void CreateLogTable(CompanyDatabase db, string table, string logTable, params string[] keys)
+        {
+            if (string.IsNullOrEmpty(logTable)) return;
+            var log = "@" + logTable.TrimStart('@');
+            if (db.TableExists(log) || !db.TableExists(table)) return;
+            db.Execute($"CREATE TABLE {CompanyDatabase.Q(log)} (LIKE {CompanyDatabase.Q(table)} INCLUDING DEFAULTS)");
+            db.Execute($"ALTER TABLE {CompanyDatabase.Q(log)} ADD PRIMARY KEY ({string.Join(", ", keys.Concat(new[] { "LogInst" }).Select(CompanyDatabase.Q))})");
+            db.Forget(log);
+        }
+
+        /// <summary>The log tables that keep the instances of a table's rows.</summary>
+        internal static IEnumerable<string> LogTablesOf(CompanyDatabase db, string table)
+        {
+            var name = table.TrimStart('@');
+            return db.Query("SELECT \"LogTable\" FROM \"OUDO\" WHERE \"TableName\" = @p0 UNION SELECT \"LogName\" FROM \"UDO1\" WHERE \"TableName\" = @p0", name)
+                     .Rows.Cast<DataRow>().Select(r => Convert.ToString(r[0])).Where(l => !string.IsNullOrEmpty(l))
+                     .Select(l => "@" + l.TrimStart('@')).Where(db.TableExists).ToList();
+        }
+
         internal static string YesNo(BoYesNoEnum v) => v == BoYesNoEnum.tYES ? "Y" : "N";
 
         internal static BoYesNoEnum YesNo(object v) => Convert.ToString(v) == "Y" ? BoYesNoEnum.tYES : BoYesNoEnum.tNO;
@@ -127,6 +151,9 @@ namespace SAPbobsCOM
                 default: return "A";
             }
         }
+
+        /// <summary>CUFD's SizeID: SAP keeps a numeric field as a small (6) or a whole (11) integer.</summary>
+        internal static int SizeId(BoFieldTypes type, int editSize) => type == BoFieldTypes.db_Numeric ? (editSize <= 6 ? 6 : 11) : editSize;
 
         internal static BoFieldTypes FieldType(string typeId)
         {
@@ -272,11 +299,13 @@ namespace SAPbobsCOM
                     // the stand-in database has only the system tables the code has touched
                     if (!db.TableExists(table)) db.CreateTable(table, CompanyDatabase.Q(Column) + " " + sql);
                     else db.AddColumn(table, Column, sql);
+                    if (table.StartsWith("@", StringComparison.Ordinal))
+                        foreach (var log in Metadata.LogTablesOf(db, table)) db.AddColumn(log, Column, sql);
                     var id = Convert.ToInt32(db.Scalar("SELECT COALESCE(MAX(\"FieldID\") + 1, 0) FROM \"CUFD\" WHERE \"TableID\" = @p0", table));
                     db.Execute("INSERT INTO \"CUFD\" (\"TableID\", \"FieldID\", \"AliasID\", \"Descr\", \"TypeID\", \"EditType\", \"SizeID\", \"EditSize\", \"Dflt\", \"NotNull\", \"RTable\", \"RelUDO\", \"RelSO\", \"Sys\") " +
                                "VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, 'N')",
                                table, id, Name, Description ?? "", Metadata.TypeId(Type, SubType), SubType == BoFldSubTypes.st_None ? "" : ((char)(int)SubType).ToString(),
-                               size, size, DefaultValue ?? "", Metadata.YesNo(Mandatory), LinkedTable ?? "", LinkedUDO ?? "",
+                               Metadata.SizeId(Type, size), size, DefaultValue ?? "", Metadata.YesNo(Mandatory), LinkedTable ?? "", LinkedUDO ?? "",
                                LinkedSystemObject == 0 ? "" : ((int)LinkedSystemObject).ToString(CultureInfo.InvariantCulture));
                     WriteValidValues(db, table, id);
                     Set("FieldID", id);
@@ -337,8 +366,8 @@ namespace SAPbobsCOM
                 {
                     if (Type == BoFieldTypes.db_Alpha && EditSize > 0)
                         db.Execute($"ALTER TABLE {CompanyDatabase.Q(table)} ALTER COLUMN {CompanyDatabase.Q(Column)} TYPE varchar({EditSize.ToString(CultureInfo.InvariantCulture)})");
-                    db.Execute("UPDATE \"CUFD\" SET \"Descr\" = @p2, \"EditSize\" = @p3, \"SizeID\" = @p3, \"Dflt\" = @p4 WHERE \"TableID\" = @p0 AND \"FieldID\" = @p1",
-                               table, id, Description ?? "", EditSize, DefaultValue ?? "");
+                    db.Execute("UPDATE \"CUFD\" SET \"Descr\" = @p2, \"EditSize\" = @p3, \"SizeID\" = @p5, \"Dflt\" = @p4 WHERE \"TableID\" = @p0 AND \"FieldID\" = @p1",
+                               table, id, Description ?? "", EditSize, DefaultValue ?? "", Metadata.SizeId(Type, EditSize));
                     WriteValidValues(db, table, id);
                     db.Forget(table);
                 });
@@ -435,10 +464,15 @@ namespace SAPbobsCOM
             db.Execute("DELETE FROM \"UDO1\" WHERE \"Code\" = @p0", Code);
             db.Execute("DELETE FROM \"UDO2\" WHERE \"Code\" = @p0", Code);
             db.Execute("DELETE FROM \"UDO3\" WHERE \"Code\" = @p0", Code);
+            var key = ObjectType == BoUDOObjType.boud_Document ? "DocEntry" : "Code";
+            Metadata.CreateLogTable(db, "@" + TableName.TrimStart('@'), LogTableName, key);
             int n = 0;
             foreach (var l in ChildTables.Filled("TableName"))
+            {
                 db.Execute("INSERT INTO \"UDO1\" (\"Code\", \"SonNum\", \"TableName\", \"LogName\", \"SonName\") VALUES (@p0, @p1, @p2, @p3, @p4)",
                            Code, ++n, Convert.ToString(l["TableName"]).TrimStart('@'), Text(l, "LogTableName"), Text(l, "ObjectName"));
+                Metadata.CreateLogTable(db, "@" + Convert.ToString(l["TableName"]).TrimStart('@'), Text(l, "LogTableName"), key, "LineId");
+            }
             n = 0;
             foreach (var l in FindColumns.Filled("ColumnAlias"))
                 db.Execute("INSERT INTO \"UDO2\" (\"Code\", \"ColumnNum\", \"ColAlias\", \"ColumnDesc\") VALUES (@p0, @p1, @p2, @p3)",
@@ -551,6 +585,9 @@ namespace SAPbobsCOM
             {
                 var db = company.Database;
                 var table = TableName ?? "";
+                // A user table is named without its "@" (as UserTablesMD names it); OUKD records it with the "@".
+                if (!table.StartsWith("@", StringComparison.Ordinal) && db.Scalar("SELECT 1 FROM \"OUTB\" WHERE \"TableName\" = @p0", table) != null)
+                    table = "@" + table;
                 var aliases = Elements.Filled("ColumnAlias").Select(l => Convert.ToString(l["ColumnAlias"])).ToList();
                 if (table.Length == 0 || string.IsNullOrEmpty(KeyName) || aliases.Count == 0)
                     return company.SetError(-1, "Table, key name or key columns are missing");

@@ -189,10 +189,10 @@ namespace CylaLia.Serialization.Objects.SerializationAttribute
 
         public int UserSign { get { return FieldDictionary["UserSign"].Value; } set { FieldDictionary["UserSign"].Value = value; } }
 
-        public DateTime CreateDate { get { return FieldDictionary["CreateDate"].Value; } set { FieldDictionary["CreateDate"].Value = value; } }
+        public DateTime CreateDate { get { return FieldDictionary["CreateDate"].Value ?? DateTime.MinValue; } set { FieldDictionary["CreateDate"].Value = value; } }
 
         [TimeType]
-        public DateTime CreateTime { get { return FieldDictionary["CreateTime"].Value; } set { FieldDictionary["CreateTime"].Value = value; } }
+        public DateTime CreateTime { get { return FieldDictionary["CreateTime"].Value ?? DateTime.MinValue; } set { FieldDictionary["CreateTime"].Value = value; } }
 
         public DateTime UpdateDate { get { return FieldDictionary["UpdateDate"].Value; } set { FieldDictionary["UpdateDate"].Value = value; } }
 

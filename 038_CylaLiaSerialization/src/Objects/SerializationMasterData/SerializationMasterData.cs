@@ -257,7 +257,7 @@ namespace CylaLia.Serialization.Objects.SerializationMasterData
         {
             get
             {
-                return FieldDictionary["CreateDate"].Value;
+                return FieldDictionary["CreateDate"].Value ?? DateTime.MinValue;
             }
             set
             {
@@ -273,7 +273,7 @@ namespace CylaLia.Serialization.Objects.SerializationMasterData
         {
             get
             {
-                return FieldDictionary["CreateTime"].Value;
+                return FieldDictionary["CreateTime"].Value ?? DateTime.MinValue;
             }
             set
             {

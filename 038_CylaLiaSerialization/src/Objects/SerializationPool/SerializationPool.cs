@@ -173,14 +173,14 @@ namespace CylaLia.Serialization.Objects.SerializationPool
 
         public DateTime CreateDate
         {
-            get { return FieldDictionary["CreateDate"].Value; }
+            get { return FieldDictionary["CreateDate"].Value ?? DateTime.MinValue; }
             set { FieldDictionary["CreateDate"].Value = value; }
         }
 
         [TimeType]
         public DateTime CreateTime
         {
-            get { return FieldDictionary["CreateTime"].Value; }
+            get { return FieldDictionary["CreateTime"].Value ?? DateTime.MinValue; }
             set { FieldDictionary["CreateTime"].Value = value; }
         }
 

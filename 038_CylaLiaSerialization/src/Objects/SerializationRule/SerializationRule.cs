@@ -178,14 +178,14 @@ namespace CylaLia.Serialization.Objects.SerializationRule
 
         public DateTime CreateDate
         {
-            get { return (DateTime)FieldDictionary["CreateDate"].Value; }
+            get { return (DateTime)(FieldDictionary["CreateDate"].Value ?? DateTime.MinValue); }
             set { FieldDictionary["CreateDate"].Value = value; }
         }
 
         [TimeType]
         public DateTime CreateTime
         {
-            get { return (DateTime)FieldDictionary["CreateTime"].Value; }
+            get { return (DateTime)(FieldDictionary["CreateTime"].Value ?? DateTime.MinValue); }
             set { FieldDictionary["CreateTime"].Value = value; }
         }
 

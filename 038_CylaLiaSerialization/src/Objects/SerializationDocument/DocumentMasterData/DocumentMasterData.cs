@@ -64,8 +64,8 @@ namespace CylaLia.Serialization.Objects.SerializationDocument.DocumentMasterData
         public string Object { get { return FieldDictionary["Object"].Value; } set { FieldDictionary["Object"].Value = value; } }
         public int LogInst { get { return FieldDictionary["LogInst"].Value; } set { FieldDictionary["LogInst"].Value = value; } }
         public int UserSign { get { return FieldDictionary["UserSign"].Value; } set { FieldDictionary["UserSign"].Value = value; } }
-        public DateTime CreateDate { get { return FieldDictionary["CreateDate"].Value; } set { FieldDictionary["CreateDate"].Value = value; } }
-        [TimeType] public DateTime CreateTime { get { return FieldDictionary["CreateTime"].Value; } set { FieldDictionary["CreateTime"].Value = value; } }
+        public DateTime CreateDate { get { return FieldDictionary["CreateDate"].Value ?? DateTime.MinValue; } set { FieldDictionary["CreateDate"].Value = value; } }
+        [TimeType] public DateTime CreateTime { get { return FieldDictionary["CreateTime"].Value ?? DateTime.MinValue; } set { FieldDictionary["CreateTime"].Value = value; } }
         public DateTime UpdateDate { get { return FieldDictionary["UpdateDate"].Value; } set { FieldDictionary["UpdateDate"].Value = value; } }
         [TimeType] public DateTime UpdateTime { get { return FieldDictionary["UpdateTime"].Value; } set { FieldDictionary["UpdateTime"].Value = value; } }
         public string DataSource { get { return FieldDictionary["DataSource"].Value; } set { FieldDictionary["DataSource"].Value = value; } }

@@ -38,14 +38,14 @@ namespace CylaLia.Serialization.Objects.SerializationDocument.PackagingStandard
         public String Object { get { return (String)FieldDictionary["Object"].Value; } set { FieldDictionary["Object"].Value = value; } }
         public Int32 LogInst { get { return (Int32)FieldDictionary["LogInst"].Value; } set { FieldDictionary["LogInst"].Value = value; } }
         public Int32 UserSign { get { return (Int32)FieldDictionary["UserSign"].Value; } set { FieldDictionary["UserSign"].Value = value; } }
-        public DateTime CreateDate { get { return (DateTime)FieldDictionary["CreateDate"].Value; } set { FieldDictionary["CreateDate"].Value = value; } }
+        public DateTime CreateDate { get { return (DateTime)(FieldDictionary["CreateDate"].Value ?? DateTime.MinValue); } set { FieldDictionary["CreateDate"].Value = value; } }
         
         /// <summary>
         /// Marks the field as a time of day, so only its time part is meaningful; the date part of
         /// the DateTime carries no data.
         /// </summary>
         [TimeType()]
-        public DateTime CreateTime { get { return (DateTime)FieldDictionary["CreateTime"].Value; } set { FieldDictionary["CreateTime"].Value = value; } }
+        public DateTime CreateTime { get { return (DateTime)(FieldDictionary["CreateTime"].Value ?? DateTime.MinValue); } set { FieldDictionary["CreateTime"].Value = value; } }
         
         public DateTime UpdateDate { get { return (DateTime)FieldDictionary["UpdateDate"].Value; } set { FieldDictionary["UpdateDate"].Value = value; } }
         

@@ -41,10 +41,10 @@ namespace CylaLia.Serialization.Objects.SerializationDocument.TransactionBatchNu
         public int UserSign
         { get { return this.FieldDictionary["UserSign"].Value; } set { this.FieldDictionary["UserSign"].Value = value; } }
         public DateTime CreateDate
-        { get { return this.FieldDictionary["CreateDate"].Value; } set { this.FieldDictionary["CreateDate"].Value = value; } }
+        { get { return this.FieldDictionary["CreateDate"].Value ?? DateTime.MinValue; } set { this.FieldDictionary["CreateDate"].Value = value; } }
         [TimeType]
         public DateTime CreateTime
-        { get { return this.FieldDictionary["CreateTime"].Value; } set { this.FieldDictionary["CreateTime"].Value = value; } }
+        { get { return this.FieldDictionary["CreateTime"].Value ?? DateTime.MinValue; } set { this.FieldDictionary["CreateTime"].Value = value; } }
         public DateTime UpdateDate
         { get { return this.FieldDictionary["UpdateDate"].Value; } set { this.FieldDictionary["UpdateDate"].Value = value; } }
         [TimeType]

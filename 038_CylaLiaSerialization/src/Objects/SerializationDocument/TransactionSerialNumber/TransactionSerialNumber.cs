@@ -82,13 +82,13 @@ namespace CylaLia.Serialization.Objects.SerializationDocument.TransactionSerialN
         public string Object { get => FieldDictionary["Object"].Value; set => FieldDictionary["Object"].Value = value; }
         public int LogInst { get => FieldDictionary["LogInst"].Value; set => FieldDictionary["LogInst"].Value = value; }
         public int UserSign { get => FieldDictionary["UserSign"].Value; set => FieldDictionary["UserSign"].Value = value; }
-        public DateTime CreateDate { get => FieldDictionary["CreateDate"].Value; set => FieldDictionary["CreateDate"].Value = value; }
+        public DateTime CreateDate { get => FieldDictionary["CreateDate"].Value ?? DateTime.MinValue; set => FieldDictionary["CreateDate"].Value = value; }
         /// <summary>
         /// Only the date part of these values is used as a date. The TimeType attribute marks
         /// CreateTime and UpdateTime so they are handled as times of day.
         /// </summary>
         [TimeType]
-        public DateTime CreateTime { get => FieldDictionary["CreateTime"].Value; set => FieldDictionary["CreateTime"].Value = value; }
+        public DateTime CreateTime { get => FieldDictionary["CreateTime"].Value ?? DateTime.MinValue; set => FieldDictionary["CreateTime"].Value = value; }
         public DateTime UpdateDate { get => FieldDictionary["UpdateDate"].Value; set => FieldDictionary["UpdateDate"].Value = value; }
         [TimeType]
         public DateTime UpdateTime { get => FieldDictionary["UpdateTime"].Value; set => FieldDictionary["UpdateTime"].Value = value; }

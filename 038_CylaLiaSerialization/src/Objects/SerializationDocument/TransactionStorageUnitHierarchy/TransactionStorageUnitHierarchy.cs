@@ -120,7 +120,7 @@ namespace CylaLia.Serialization.Objects.SerializationDocument.TransactionStorage
 		/// </summary>
 		public DateTime CreateDate
 		{
-			get { return this.FieldDictionary["CreateDate"].Value; }
+			get { return this.FieldDictionary["CreateDate"].Value ?? DateTime.MinValue; }
 			set { this.FieldDictionary["CreateDate"].Value = value; }
 		}
 		/// <summary>
@@ -130,7 +130,7 @@ namespace CylaLia.Serialization.Objects.SerializationDocument.TransactionStorage
 		[TimeType()]
 		public DateTime CreateTime
 		{
-			get { return this.FieldDictionary["CreateTime"].Value; }
+			get { return this.FieldDictionary["CreateTime"].Value ?? DateTime.MinValue; }
 			set { this.FieldDictionary["CreateTime"].Value = value; }
 		}
 		/// <summary>
