@@ -1,8 +1,9 @@
 using CylaLia.AppEngine.Base.Infrastructure.Plugins;
 using System.Reflection;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 using StructureMap;
 using CylaLia.AppEngine.Base.Infrastructure.Translations;
+using CylaLia.Core2;
 
 namespace CylaLia.AppEngine.MI360.Plugin.AppStart
 {
@@ -20,6 +21,11 @@ namespace CylaLia.AppEngine.MI360.Plugin.AppStart
                  };
             }
         }
+        public override void BeforeInitialize()
+        {
+            CoreManager.InitializeLibrary(new Info());
+        }
+
         public override ODataBuilderDelegate ODataBuilderDelegate
         {
             get

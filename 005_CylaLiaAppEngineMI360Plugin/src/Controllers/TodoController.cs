@@ -6,7 +6,7 @@ using CylaLia.AppEngine.MI360.Plugin.Models.Todo;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
+using Microsoft.AspNet.OData;
 
 namespace CylaLia.AppEngine.MI360.Plugin.Controllers
 {

@@ -1,4 +1,5 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
+using System.ComponentModel.DataAnnotations;
 
 namespace CylaLia.AppEngine.MI360.Plugin.Models.Todo
 {
@@ -12,5 +13,9 @@ namespace CylaLia.AppEngine.MI360.Plugin.Models.Todo
         public Task()
         {
         }
+
+        /// <summary>The to-do's key (the OData entity set's key; the service gives it to a new to-do).</summary>
+        [Key]
+        public string Id { get; set; }
     }
 }

@@ -424,10 +424,26 @@ namespace SAPbobsCOM
                                Metadata.YesNo(CanFind), Metadata.YesNo(CanYearTransfer), Metadata.YesNo(CanCreateDefaultForm), Metadata.YesNo(CanLog),
                                Metadata.YesNo(CanArchive), Metadata.YesNo(MenuItem), MenuCaption ?? "", FatherMenuID, Position, MenuUID ?? "", ExtensionName ?? "");
                     WriteChildren(db);
+                    // SAP makes the log (archive) tables of an object that logs: the table's columns and the log instance.
+                    if (CanLog == BoYesNoEnum.tYES)
+                    {
+                        CreateLogTable(db, TableName, LogTableName);
+                        foreach (var l in ChildTables.Filled("TableName"))
+                            CreateLogTable(db, Convert.ToString(l["TableName"]), Text(l, "LogTableName"));
+                    }
                 });
                 return company.SetError(0, "");
             }
             catch (Exception e) { return company.Fail(e); }
+        }
+
+        private static void CreateLogTable(CompanyDatabase db, string table, string logTable)
+        {
+            if (string.IsNullOrEmpty(logTable)) return;
+            var log = "@" + logTable.TrimStart('@');
+            if (db.TableExists(log)) return;
+            db.Execute($"CREATE TABLE {CompanyDatabase.Q(log)} (LIKE {CompanyDatabase.Q("@" + table.TrimStart('@'))})");
+            db.Execute($"ALTER TABLE {CompanyDatabase.Q(log)} ADD COLUMN IF NOT EXISTS \"LogInst\" integer");
         }
 
         private void WriteChildren(CompanyDatabase db)
@@ -551,6 +567,8 @@ namespace SAPbobsCOM
             {
                 var db = company.Database;
                 var table = TableName ?? "";
+                // A user table is named without its '@', as in UserTablesMD; OUKD keeps it with the '@'.
+                if (table.Length > 0 && !table.StartsWith("@") && !db.TableExists(table) && db.TableExists("@" + table)) table = "@" + table;
                 var aliases = Elements.Filled("ColumnAlias").Select(l => Convert.ToString(l["ColumnAlias"])).ToList();
                 if (table.Length == 0 || string.IsNullOrEmpty(KeyName) || aliases.Count == 0)
                     return company.SetError(-1, "Table, key name or key columns are missing");

@@ -2,6 +2,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using CylaLia.AppEngine.MI360.Plugin.Models.Models.Objects;
 using CylaLia.AppEngine.MI360.Objects;
+using Starred = CylaLia.AppEngine.MI360.Plugin.Models.Models.Objects.Starred;
 
 namespace CylaLia.AppEngine.MI360.Plugin.Controllers.Api
 {

@@ -2,7 +2,8 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using CylaLia.AppEngine.MI360.Plugin.Models.Models.Objects;
 using CylaLia.AppEngine.MI360.Objects;
-using System.Web.OData.Routing;
+using Starred = CylaLia.AppEngine.MI360.Plugin.Models.Models.Objects.Starred;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.AppEngine.MI360.Plugin.Controllers.OData
 {

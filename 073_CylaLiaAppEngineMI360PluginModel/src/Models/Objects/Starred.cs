@@ -23,7 +23,7 @@ namespace CylaLia.AppEngine.MI360.Plugin.Models.Models.Objects
 
         public Int32? U_CheckpointCode { get; set; }
 
-        public Enums.StarredType? U_Type { get; set; }
+        public CylaLia.AppEngine.MI360.Objects.StarredType? U_Type { get; set; }
         public string U_User { get; set; }
 
 
@@ -44,18 +44,5 @@ namespace CylaLia.AppEngine.MI360.Plugin.Models.Models.Objects
         {
             return (Starred)this.MemberwiseClone();
         }
-    }
-}
-
-namespace Enums
-{
-    /// <summary>
-    /// Starts at 1, so 0 names no type.
-    /// </summary>
-    public enum StarredType
-    {
-        MainOrder = 1,
-        Task = 2,
-        Checkpoint = 3
     }
 }

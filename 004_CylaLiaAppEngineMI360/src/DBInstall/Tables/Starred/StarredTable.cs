@@ -28,9 +28,9 @@ namespace CylaLia.AppEngine.MI360.DBInstall.Tables.Starred
         protected override IUDOTable CreateUDOTable()
         {
             List<IUDOField> udoFields = CreateFieldsForHeaderTable();
-            // Declared as a document table with the keys from CreateKeys, so uniqueness is
-            // enforced by the database and not only by the business object.
-            UDOTable udoTable = new UDOTable(udoFields, TABLE_NAME, TABLE_DESCRIPTION, BoUTBTableType.bott_Document, CreateKeys())
+            // A master-data table (its rows are keyed by Code, as Starred and the controllers read them) with the
+            // keys from CreateKeys, so uniqueness is enforced by the database and not only by the business object.
+            UDOTable udoTable = new UDOTable(udoFields, TABLE_NAME, TABLE_DESCRIPTION, BoUTBTableType.bott_MasterData, CreateKeys())
             {
                 RegisteredUDOName = TABLE_NAME,
                 RegisteredUDOCode = OBJECT_CODE,
