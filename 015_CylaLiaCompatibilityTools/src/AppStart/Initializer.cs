@@ -2,7 +2,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Plugins;
 using CylaLia.AppEngine.Base.Infrastructure.Translations;
 using CylaLia.Compatibility.Tools.Resources;
 using System.Reflection;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 
 namespace CylaLia.Compatibility.Tools.AppStart
 {

@@ -63,33 +63,33 @@ namespace CylaLia.Compatibility.Tools.Jobs
                     try
                     {
                         pfcompany.StartTransaction();
-                        IAdditionalBatchDetails abd = pfcompany.CreatePFObject(ObjectTypes.cot_AdditionalBatch);
+                        IAdditionalBatchDetails abd = pfcompany.CreatePFObject(ObjectTypes.AdditionalBatchDetails);
                         int result = abd.GetByKey(code);
                         // Defaults to R, so a new status other than R, A or L is written as R;
                         // matching here is case-sensitive, unlike the comparison above.
-                        CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus status = CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus.R;
+                        CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus status = CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus.Released;
                         switch(batchStatusData.NewStatus)
                         {
                             case "R":
-                                status = CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus.R; break;
+                                status = CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus.Released; break;
                             case "A":
-                                status = CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus.A; break;
+                                status = CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus.NotAccesible; break;
                             case "L":
-                                status = CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus.L; break;
+                                status = CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus.Locked; break;
                         }
                         abd.U_Status = status;
                         abd.Update();
                         
                         // Commit only after Update so the status change and transaction end
                         // together.
-                        pfcompany.EndTransaction(StopTransactionType.commit);
+                        pfcompany.EndTransaction(StopTransactionType.Commit);
                         _logger.Info($"Batch {code} updated with new status '{batchStatusData.NewStatus ?? string.Empty}'");
                     }
                     catch (System.Exception ex)
                     {
                         // Rollback is guarded because the failure may occur before the transaction
                         // started or after it ended.
-                        if (pfcompany.InTransaction) pfcompany.EndTransaction(StopTransactionType.rollback);
+                        if (pfcompany.InTransaction) pfcompany.EndTransaction(StopTransactionType.Rollback);
                         _logger.Error(ex, $"Error during {nameof(SynchronizeBatchStatus)}");
                     }
                 }

@@ -22,7 +22,7 @@ namespace CylaLia.Compatibility.Tools.Resources
                         case DatabaseType.SQL:
                             _manager = new ResourceManager(typeof(MSSQLQueries));
                             break;
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _manager = new ResourceManager(typeof(HANAQueries));
                             break;
                     }
