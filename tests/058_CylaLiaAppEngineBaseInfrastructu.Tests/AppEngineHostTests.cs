@@ -70,6 +70,39 @@ namespace CylaLia.AppEngine.Host.Tests
             Assert.True(Wait(() => Count("BUS") == 1), "the event-bus job did not run");
         }
 
+        [Fact]
+        public void ODataFilterAnswersTheMatchingRowsOfAnEntitySet()
+        {
+            Assert.NotNull(host.Token);
+            Assert.True(Wait(() => Count("STAMP") == 1), "the job Stamp did not run");
+
+            var answer = host.Get("test/odata/Colors?$filter=U_Shade eq 'Grey'");
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            var rows = (JArray)JObject.Parse(answer.Content.ReadAsStringAsync().Result)["value"];
+            Assert.Contains(rows, row => (string)row["Code"] == "STAMP");
+            Assert.All(rows, row => Assert.Equal("Grey", (string)row["U_Shade"]));
+        }
+
+        [Fact]
+        public void MissingKeyAnswersNotFoundWithTheTranslatedMessage()
+        {
+            var answer = host.Get("test/odata/Colors('NONE')");
+            Assert.Equal(HttpStatusCode.NotFound, answer.StatusCode);
+            Assert.Contains("No TU NONE", answer.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void MenuItemsAreTheFormsOfThePluginsManifests()
+        {
+            var answer = host.Get("api/SAPIntegration/GetMenuItemsByCompanyId?language=ln_English&companyId=" + host.CompanyId, signedIn: false);
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            var form = JArray.Parse(answer.Content.ReadAsStringAsync().Result).Single(f => (string)f["UniqueID"] == "CYL_COLORS");
+            Assert.Equal("test", (string)form["RoutePrefix"]);
+            Assert.Equal("43520", (string)form["FatherUID"]);
+            Assert.True((bool)form["AddToMenu"]);
+            Assert.True((bool)form["Active"]);
+        }
+
         private long Count(string code) =>
             Convert.ToInt64(host.Scalar("SELECT count(*) FROM \"@CYL_COLOR\" WHERE \"Code\" = @p0", code));
 

@@ -104,8 +104,7 @@ namespace CylaLia.AppEngine.Host.Tests.Plugin
         public static void Ensure(string token, string code, string shade)
         {
             var color = CoreManager.GetUDO<Color>(token);
-            // The DI API answers a missing key with an error (No matching records found).
-            try { if (color.GetByKey(code) == 0) return; } catch (System.Runtime.InteropServices.COMException) { }
+            if (color.GetByKey(code) == 0) return;
             color = CoreManager.GetUDO<Color>(token);
             color.Code = code;
             color.Name = code;

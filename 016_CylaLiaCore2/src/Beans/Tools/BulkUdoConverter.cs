@@ -49,10 +49,12 @@ namespace CylaLia.Core2.Beans.Tools
             {
                 element.Name = udo.udoinformation.UdoName;
             }
+            // No header row: the key is reported missing as the DI API reports it.
+            if (headerElements.Length == 0)
+                throw new System.Runtime.InteropServices.COMException("No matching records found", UDOBean.NoMatchingRecords);
             inDoc.Add(headerElements);
 
-            // Child collections hang under the first header element; if the query returns no
-            // header row, First throws.
+            // Child collections hang under the first header element.
             XElement docroot = inDoc.Elements().First();
             foreach (var item in udo.ChildDictionary)
             {
