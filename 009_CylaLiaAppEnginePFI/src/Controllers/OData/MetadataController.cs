@@ -1,6 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using System.Web.Http;
-using System.Web.OData;
+using Microsoft.AspNet.OData;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using Microsoft.OData.Edm;
