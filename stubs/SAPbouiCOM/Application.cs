@@ -9,6 +9,8 @@ namespace SAPbouiCOM
 {
     public delegate void _IApplicationEvents_ItemEventEventHandler(string FormUID, ref ItemEvent pVal, out bool BubbleEvent);
     public delegate void _IApplicationEvents_MenuEventEventHandler(ref MenuEvent pVal, out bool BubbleEvent);
+    public delegate void _IApplicationEvents_AppEventEventHandler(BoAppEventTypes EventType);
+    public delegate void _IApplicationEvents_FormDataEventEventHandler(ref BusinessObjectInfo BusinessObjectInfo, out bool BubbleEvent);
 
     public class SboGuiApi : StandIn
     {
@@ -56,6 +58,7 @@ namespace SAPbouiCOM
             Forms = new Forms(this);
             Menus = new Menus(this, null);
             StatusBar = new StatusBar();
+            StartUserInput();
         }
 
         public Company Company { get; }
@@ -71,9 +74,12 @@ namespace SAPbouiCOM
 
         public event _IApplicationEvents_ItemEventEventHandler ItemEvent;
         public event _IApplicationEvents_MenuEventEventHandler MenuEvent;
+        public event _IApplicationEvents_AppEventEventHandler AppEvent;
+        public event _IApplicationEvents_FormDataEventEventHandler FormDataEvent;
 
         public int MessageBox(string Text, int DefaultBtn = 1, string Btn1Caption = "Ok", string Btn2Caption = "", string Btn3Caption = "")
         {
+            Show("message " + Text);
             return DefaultBtn;
         }
 
@@ -171,6 +177,7 @@ namespace SAPbouiCOM
 
         public void SetText(string Text, BoMessageTime Seconds = BoMessageTime.bmt_Short, BoStatusBarMessageType Type = BoStatusBarMessageType.smt_Error)
         {
+            Application.Show("status " + Type + " " + Text);
         }
 
         public ProgressBar CreateProgressBar(string Text, int Maximum, bool Stoppable)
@@ -227,5 +234,15 @@ namespace SAPbouiCOM
         }
 
         public void LoadBatchActions(string XmlStr) { LoadBatchActions(ref XmlStr); }
+
+        /// <summary>
+        /// Opens the form of a system object (its form type is the object type) or of a user-defined
+        /// object (its form type is the UDO's code).
+        /// </summary>
+        public Form OpenForm(BoFormObjectEnum sysObjectType, string bstrUDOObjectType, string bstrObjectKey)
+        {
+            string type = sysObjectType == BoFormObjectEnum.fo_UserDefinedObject ? bstrUDOObjectType : ((int)sysObjectType).ToString();
+            return Forms.AddEx(new FormCreationParams { FormType = type });
+        }
     }
 }

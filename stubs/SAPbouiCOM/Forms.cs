@@ -82,8 +82,9 @@ namespace SAPbouiCOM
 
         public IEnumerator GetEnumerator() { return _forms.ToList().GetEnumerator(); }
 
-        /// <summary>Opens a form of the type: the load event goes to the add-on, then the form is shown.</summary>
-        private Form Open(string type, string uid)
+        /// <summary>Opens a form of the type (the client's own forms get their items and data by setup): the load
+        /// event goes to the add-on, then the form is shown.</summary>
+        internal Form Open(string type, string uid, Action<Form> setup = null)
         {
             if (_forms.Any(f => f.UniqueID == uid))
                 throw new System.Runtime.InteropServices.COMException("Form - Already exists  [66000-11]", -7020);
@@ -91,6 +92,7 @@ namespace SAPbouiCOM
             _forms.ForEach(f => f.Selected = false);
             _forms.Add(form);
             form.Selected = true;
+            setup?.Invoke(form);
             form.Raise(BoEventTypes.et_FORM_LOAD, "");
             return form;
         }
@@ -239,10 +241,10 @@ namespace SAPbouiCOM
             switch (type)
             {
                 case BoFormItemTypes.it_EDIT:
-                case BoFormItemTypes.it_EXTEDIT: return new EditText { DataBind = new DataBind() };
+                case BoFormItemTypes.it_EXTEDIT: return new EditText { DataBind = new DataBind(), Item = this };
                 case BoFormItemTypes.it_BUTTON: return new Button { Item = this };
-                case BoFormItemTypes.it_STATIC: return new StaticText();
-                case BoFormItemTypes.it_COMBO_BOX: return new ComboBox { DataBind = new DataBind(), ValidValues = new ValidValues() };
+                case BoFormItemTypes.it_STATIC: return new StaticText { Item = this };
+                case BoFormItemTypes.it_COMBO_BOX: return new ComboBox { DataBind = new DataBind(), ValidValues = new ValidValues(), Item = this };
                 case BoFormItemTypes.it_CHECK_BOX: return new CheckBox { DataBind = new DataBind() };
                 case BoFormItemTypes.it_FOLDER: return new Folder { DataBind = new DataBind() };
                 case BoFormItemTypes.it_OPTION_BUTTON: return new OptionBtn { DataBind = new DataBind() };

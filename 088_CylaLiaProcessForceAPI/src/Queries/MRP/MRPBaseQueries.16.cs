@@ -1,4 +1,5 @@
 using CylaLia.Core.DI.Database;
+using CylaLia.ProcessForce.API.Resources.MRP;
 using static CylaLia.Core.DI.Database.QueryManager;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -15,11 +16,10 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
     /// not caught at compile time.
     /// </summary>
     [Log]
-    [Log]
     public CTRecordset GetParentSourceOrderRecommendations(string Token, string recommendationCode)
     {
-      var set = new CTRecordset();
-      // Exceptions are rethrown unchanged, so the empty recordset created above is never returned
+      CTRecordset set = null;
+      // Exceptions are rethrown unchanged, so nothing is returned
       // when Execute fails; LogOnFailureAspect records the failure.
       try
       {
@@ -39,10 +39,9 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
     /// feed all four queries.
     /// </summary>
     [Log]
-    [Log]
     public CTRecordset GetManufacturingOrdersHeaders(string Token, System.Collections.Generic.List<int> collection)
     {
-      CTRecordset set = new CTRecordset();
+      CTRecordset set = null;
       try
       {
         QueryManager q = new QueryManager { CommandText = QueryResourceManager.GetResurce("GetManufacturingOrdersHeaders") };
@@ -59,10 +58,9 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
       return set;
     }
     [Log]
-    [Log]
     public CTRecordset GetManufacturingOrdersScraps(string Token, System.Collections.Generic.List<int> collection)
     {
-      CTRecordset set = new CTRecordset();
+      CTRecordset set = null;
       try
       {
         QueryManager q = new QueryManager { CommandText = QueryResourceManager.GetResurce("GetManufacturingOrdersScraps") };
@@ -78,10 +76,9 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
     }
 
     [Log]
-    [Log]
     public CTRecordset GetManufacturingOrdersCoproducts(string Token, System.Collections.Generic.List<int> collection)
     {
-      CTRecordset set = new CTRecordset();
+      CTRecordset set = null;
       try
       {
         QueryManager q = new QueryManager { CommandText = QueryResourceManager.GetResurce("GetManufacturingOrdersCoproducts") };
@@ -96,10 +93,9 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
       return set;
     }
     [Log]
-    [Log]
     public CTRecordset GetManufacturingOrdersItems(string Token, System.Collections.Generic.List<int> collection)
     {
-      CTRecordset set = new CTRecordset();
+      CTRecordset set = null;
       try
       {
         QueryManager q = new QueryManager { CommandText = QueryResourceManager.GetResurce("GetManufacturingOrdersItems") };

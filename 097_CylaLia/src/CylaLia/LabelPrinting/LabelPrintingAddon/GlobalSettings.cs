@@ -193,8 +193,8 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
                 }
                 finally
                 {
-                    if (fields != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(fields);
-                    if (record != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(record);
+                    if (fields != null) Memory.ReleaseComObject(fields);
+                    if (record != null) Memory.ReleaseComObject(record);
                 }
             }
         }
@@ -224,19 +224,20 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
             }
             finally
             {
-                if (fields != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(fields);
-                if (record != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(record);
+                if (fields != null) Memory.ReleaseComObject(fields);
+                if (record != null) Memory.ReleaseComObject(record);
             }
         }
 
         /// <summary>
         /// Runs the U_AddQuery configured for the transaction type, with the document key
-        /// substituted, and builds one request per result row. It also appends one
-        /// dynamic-parameter list per row to dynamicParameters. Any error is logged with the SQL
+        /// substituted, and builds one request per result row. It also returns one
+        /// dynamic-parameter list per row in dynamicParameters. Any error is logged with the SQL
         /// and rethrown.
         /// </summary>
-        public List<RequestFields> GetAddQuery(string transactiontype, string docentry, string printercode, ref List<List<DictionaryKeyValue>> dynamicParameters)
+        public List<RequestFields> GetAddQuery(string transactiontype, string docentry, string printercode, out List<List<DictionaryKeyValue>> dynamicParameters)
         {
+            dynamicParameters = new List<List<DictionaryKeyValue>>();
             Recordset record = null;
             List<RequestFields> RequestFields = new List<RequestFields>();
             string sql = "";
@@ -286,16 +287,18 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(record);
+                Memory.ReleaseComObject(record);
             }
         }
 
         /// <summary>
-        /// Same as GetAddQuery, but uses U_UpdateQuery. When sapTypes is not null, it also records
-        /// every column's name, type and value for each row.
+        /// Same as GetAddQuery, but uses U_UpdateQuery. It also returns every column's name, type
+        /// and value for each row in sapTypes.
         /// </summary>
-        public List<RequestFields> GetUpdateQuery(string transactiontype, string docentry, string printercode, ref List<List<DictionaryKeyValue>> dynamicParameters, ref List<List<DictionaryKeyObject>> sapTypes)
+        public List<RequestFields> GetUpdateQuery(string transactiontype, string docentry, string printercode, out List<List<DictionaryKeyValue>> dynamicParameters, out List<List<DictionaryKeyObject>> sapTypes)
         {
+            dynamicParameters = new List<List<DictionaryKeyValue>>();
+            sapTypes = new List<List<DictionaryKeyObject>>();
             Recordset record = null;
             List<RequestFields> RequestFields = new List<RequestFields>();
             string sql = "";
@@ -331,8 +334,8 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
                     RequestFields.Last().PrinterName = printercode;
                     record.MoveNext();
                 }
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(q);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(fields);
+                Memory.ReleaseComObject(q);
+                Memory.ReleaseComObject(fields);
                 return RequestFields;
             }
             catch (Exception e)
@@ -342,7 +345,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(record);
+                Memory.ReleaseComObject(record);
             }
         }
 
@@ -372,7 +375,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(record);
+                Memory.ReleaseComObject(record);
             }
         }
 
@@ -718,7 +721,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
                 finally
                 {
                     // record stays null if GetBusinessObject throws.
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(record);
+                    Memory.ReleaseComObject(record);
                 }
             }
             return UserID;
@@ -740,7 +743,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(record);
+                Memory.ReleaseComObject(record);
             }
             return UserSettingsName;
         }
@@ -761,7 +764,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(record);
+                Memory.ReleaseComObject(record);
             }
             return UserPrinter;
         }
@@ -814,7 +817,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(record);
+                Memory.ReleaseComObject(record);
             }
             return WebAddress;
         }

@@ -29,8 +29,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
         /// batch data against it.
         /// </summary>
         [PostSharp.Patterns.Diagnostics.Log]
-        [PostSharp.Patterns.Diagnostics.Log]
-        public static Exceptions.Result InitializeItems(MRPManager mrpManager)
+        public static CylaLia.Core.Exceptions.Result InitializeItems(MRPManager mrpManager)
         {
             try
             {
@@ -237,8 +236,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
         }
 
         [PostSharp.Patterns.Diagnostics.Log]
-        [PostSharp.Patterns.Diagnostics.Log]
-        public Exceptions.Result InitializeItems()
+        public CylaLia.Core.Exceptions.Result InitializeItems()
         {
             try
             {
@@ -275,7 +273,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
                                                     .GroupBy(f => f.ItemCode)
                                                     .ToDictionary(t => t.Key, t => t.Key);
                 }
-                return new Exceptions.Result();
+                return new CylaLia.Core.Exceptions.Result();
             }
             catch (Exception exc)
             {
@@ -311,7 +309,6 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
             });
         }
 
-        [PostSharp.Patterns.Diagnostics.Log]
         [PostSharp.Patterns.Diagnostics.Log]
         public static void SetMaxCumulativeLeadTime(MRPManager mrpManager)
         {
