@@ -22,6 +22,8 @@ namespace CylaLia.AppEngine.Host
             public string Id, SLDServer, Server, CompanyDB, UserName, Password;
             public BoSuppLangs Language;
             public string ServiceSessionId;
+            /// <summary>Set once the plug-ins' setups have run: the company's jobs run from then on.</summary>
+            public volatile bool Ready;
         }
 
         private readonly AppEngineHost _host;
@@ -44,7 +46,7 @@ namespace CylaLia.AppEngine.Host
                 return string.Concat(sha.ComputeHash(Encoding.UTF8.GetBytes(text)).Take(8).Select(b => b.ToString("x2")));
         }
 
-        public IEnumerable<string> Ids => _logins.Keys;
+        public IEnumerable<string> Ids => _logins.Values.Where(l => l.Ready).Select(l => l.Id);
 
         public string SignedIn(string sldServer, string server, string companyDB, string userName, string password,
             BoSuppLangs language, Session session)
@@ -56,7 +58,10 @@ namespace CylaLia.AppEngine.Host
                 Language = language
             };
             if (_logins.TryAdd(id, login))
+            {
                 _host.RunSetups(id, session);
+                login.Ready = true;
+            }
             else
                 _logins[id].Password = password;
             return id;
@@ -79,7 +84,7 @@ namespace CylaLia.AppEngine.Host
 
         /// <summary>The companies a message is about: its company schema (and server, where it names one).</summary>
         public IEnumerable<string> Of(Message message) =>
-            _logins.Values.Where(l =>
+            _logins.Values.Where(l => l.Ready &&
                     (string.IsNullOrEmpty(message.CompanySchema) || message.CompanySchema == "*" ||
                      string.Equals(message.CompanySchema, l.CompanyDB, StringComparison.OrdinalIgnoreCase)) &&
                     (string.IsNullOrEmpty(message.ServerInstance) || message.ServerInstance == "*" ||

@@ -62,12 +62,15 @@ namespace CylaLia.AppEngine.Host.Tests
             Assert.NotNull(host.Token);
             var publisher = new EventBusClient(host.Hub.Url);
             Assert.True(publisher.InitConnection().Wait(10000));
-            // The host subscribes once its client has connected to the hub.
+            // The host subscribes once its client has connected to the hub: until then a message finds no subscriber,
+            // so it is published again until the job has run.
             Assert.True(Wait(() => host.Hub.Connections.Count() >= 2));
-            Thread.Sleep(500);
-            publisher.Publish("BUS", companySchema: host.CompanyDB, contentType: "CYL_COLOR", actionType: "A");
-
-            Assert.True(Wait(() => Count("BUS") == 1), "the event-bus job did not run");
+            Assert.True(Wait(() =>
+            {
+                publisher.Publish("BUS", companySchema: host.CompanyDB, contentType: "CYL_COLOR", actionType: "A");
+                Thread.Sleep(1000);
+                return Count("BUS") == 1;
+            }), "the event-bus job did not run");
         }
 
         [Fact]
