@@ -76,6 +76,7 @@ namespace CylaLia.AppEngine.Host
             // The company stand-in's DI API and Core2's transactions, as an add-on connects.
             CylaLiaBaseLayer.Loader = new SAPDIAPILoader();
             TransactionManager.SetTransactionIvoker(new TransactionInvoker());
+            CoreConnections.Initialize();
             if (settings.ConfigurationFolder != null) JsonConfiguration.Folder = settings.ConfigurationFolder;
 
             var configurationFactory = new ConfigurationFactory();

@@ -77,6 +77,7 @@ namespace CylaLia.AppEngine.Host
                 if (session != null) return session;
                 session = _host.Authentication.Login(AppType.Bus, login.SLDServer, login.Server, login.CompanyDB, login.Language,
                     login.UserName, login.Password);
+                CoreConnections.Register(session);
                 login.ServiceSessionId = session.Id;
                 return session;
             }

@@ -40,6 +40,7 @@ namespace CylaLia.AppEngine.Host
             {
                 var session = host.Authentication.Login(appType, form.Get("SLDServer"), form.Get("ServerInstance"), form.Get("CompanySchema"),
                     language, form.Get("UserName"), form.Get("Password"));
+                CoreConnections.Register(session);
                 host.Companies.SignedIn(form.Get("SLDServer"), form.Get("ServerInstance"), form.Get("CompanySchema"), form.Get("UserName"),
                     form.Get("Password"), language, session);
                 return Request.CreateResponse(HttpStatusCode.OK, new Dictionary<string, object>

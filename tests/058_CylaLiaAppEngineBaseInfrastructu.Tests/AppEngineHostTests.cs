@@ -106,6 +106,15 @@ namespace CylaLia.AppEngine.Host.Tests
             Assert.True((bool)form["Active"]);
         }
 
+        [Fact]
+        public void PfiGivesTheFieldsOfAnObjectCode()
+        {
+            var answer = host.Get("pfi/api/ExtendedMetadataInfo/GetAllFieldsForObjectCode/CYL_COLOR");
+            var body = answer.Content.ReadAsStringAsync().Result;
+            Assert.True(answer.StatusCode == HttpStatusCode.OK, body);
+            Assert.Contains(JArray.Parse(body), field => (string)field["Name"] == "U_Shade");
+        }
+
         private long Count(string code) =>
             Convert.ToInt64(host.Scalar("SELECT count(*) FROM \"@CYL_COLOR\" WHERE \"Code\" = @p0", code));
 
