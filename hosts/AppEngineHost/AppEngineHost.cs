@@ -95,7 +95,7 @@ namespace CylaLia.AppEngine.Host
                 c.For<IPluginStore>().Use(store);
             });
 
-            Plugins = store.Get().Select(plugin => Load(plugin, configurationFactory, serializers)).ToList();
+            Plugins = store.Get().Select(plugin => Load(plugin, configurationFactory, serializers, companyInitializers)).ToList();
 
             Configuration = (AppEngineConfiguration)configurationFactory.GetConfigurationManager<IAppEngineConfiguration>();
             Container.Configure(c =>
@@ -133,7 +133,8 @@ namespace CylaLia.AppEngine.Host
         /// Runs the plug-in's initializers (BeforeInitialize, translations under its id), adds its registries,
         /// registers its serializers and loads its settings collections.
         /// </summary>
-        private LoadedPlugin Load(IPlugin plugin, ConfigurationFactory configurationFactory, SerializerHandler serializers)
+        private LoadedPlugin Load(IPlugin plugin, ConfigurationFactory configurationFactory, SerializerHandler serializers,
+            PluginCompanyInitializerFactory companyInitializers)
         {
             var assemblies = ((IPluginRuntimeConfig)plugin);
             var types = AppDomain.CurrentDomain.GetAssemblies()
@@ -165,8 +166,28 @@ namespace CylaLia.AppEngine.Host
             foreach (var assembly in types.Select(t => t.Assembly).Distinct())
                 configurationFactory.LoadSettingCollection(assembly, plugin.Id);
 
+            // The company of an API the plug-in uses (a static class with CreateCompany(), as ProcessForce's
+            // ProcessForceCompanyInitializator): Session.GetCompany<T>() of its company type creates and connects it.
+            var company = types.Select(t => t.Assembly).Distinct().SelectMany(a => a.GetReferencedAssemblies())
+                .Select(name => LoadOrNull(plugin.Directory, name)).Where(a => a != null).SelectMany(a => a.GetTypesIgnoreExcaptions())
+                .Where(t => t.IsAbstract && t.IsSealed)
+                .Select(t => Tuple.Create(t.GetMethod("CreateCompany", Type.EmptyTypes)?.ReturnType, t))
+                .FirstOrDefault(i => i.Item1 != null && i.Item1.IsInterface);
+            if (company != null)
+                companyInitializers.RegisterCompanyInitializer(plugin.Id, company);
+
             Log.Info($"Plug-in {plugin.Id} loaded from {plugin.Directory}");
             return loaded;
+        }
+
+        /// <summary>A referenced assembly: as the host has it, else from the plug-in's folder.</summary>
+        private static System.Reflection.Assembly LoadOrNull(string directory, System.Reflection.AssemblyName name)
+        {
+            try { return System.Reflection.Assembly.Load(name); }
+            catch (Exception) { }
+            var file = Path.Combine(directory, name.Name + ".dll");
+            try { return File.Exists(file) ? System.Reflection.Assembly.LoadFrom(file) : null; }
+            catch (Exception) { return null; }
         }
 
         private static bool IsSerializer(Type type)

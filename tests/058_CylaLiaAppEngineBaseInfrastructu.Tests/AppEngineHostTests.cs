@@ -115,6 +115,15 @@ namespace CylaLia.AppEngine.Host.Tests
             Assert.Contains(JArray.Parse(body), field => (string)field["Name"] == "U_Shade");
         }
 
+        [Fact]
+        public void SessionGivesTheProcessForceCompanyOnItsConnection()
+        {
+            var answer = host.Get("test/api/ProcessForce/Company");
+            var body = answer.Content.ReadAsStringAsync().Result;
+            Assert.True(answer.StatusCode == HttpStatusCode.OK, body);
+            Assert.True((bool)JObject.Parse(body)["IsConnected"]);
+        }
+
         private long Count(string code) =>
             Convert.ToInt64(host.Scalar("SELECT count(*) FROM \"@CYL_COLOR\" WHERE \"Code\" = @p0", code));
 

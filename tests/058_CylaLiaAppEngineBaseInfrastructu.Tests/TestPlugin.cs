@@ -4,6 +4,7 @@ using System.ComponentModel.DataAnnotations;
 using System.IO;
 using System.Text;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
+using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.AppEngine.Base.Infrastructure.Jobs;
@@ -155,6 +156,17 @@ namespace CylaLia.AppEngine.Host.Tests.Plugin
         protected override string TableName => "@CYL_COLOR";
         protected override string KeyName => "Code";
         protected override string ObjectType => "CYL_COLOR";
+    }
+
+    /// <summary>The ProcessForce company of the caller's session (Session.GetCompany).</summary>
+    public class ProcessForceController : AppEngineSecureController
+    {
+        [System.Web.Http.HttpGet, System.Web.Http.Route("Company")]
+        public System.Web.Http.IHttpActionResult Company()
+        {
+            var company = Session.GetCompany<CylaLia.ProcessForce.API.IProcessForceCompany>();
+            return Ok(new { company.Token, company.IsConnected });
+        }
     }
 
     [RecurringJob(JobId = "Stamp", CronExpression = "*/1 * * * * *", Description = "Adds the color STAMP")]
