@@ -19,8 +19,7 @@ namespace CylaLia.AppEngine.Host
 
         public static void Register(Session session)
         {
-            // 081's CompanySap (internal to it) holds the DI API's company as OriginalSapObject.
-            var company = (SAPbobsCOM.Company)session.Company.GetType().GetProperty("OriginalSapObject").GetValue(session.Company);
+            var company = (SAPbobsCOM.Company)session.Company.GetCompany();
             ConnectionHolder.DbType = company.DbServerType == SAPbobsCOM.BoDataServerTypes.dst_HANADB ? DatabaseType.Hana : DatabaseType.SQL;
             ConnectionHolder.SetConnection(session.Token, new SessionConnection(session.Token, company));
         }
