@@ -4,6 +4,7 @@ using System.ComponentModel.DataAnnotations;
 using System.IO;
 using System.Text;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
+using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.AppEngine.Base.Infrastructure.Jobs;
@@ -104,8 +105,7 @@ namespace CylaLia.AppEngine.Host.Tests.Plugin
         public static void Ensure(string token, string code, string shade)
         {
             var color = CoreManager.GetUDO<Color>(token);
-            // The DI API answers a missing key with an error (No matching records found).
-            try { if (color.GetByKey(code) == 0) return; } catch (System.Runtime.InteropServices.COMException) { }
+            if (color.GetByKey(code) == 0) return;
             color = CoreManager.GetUDO<Color>(token);
             color.Code = code;
             color.Name = code;
@@ -156,6 +156,17 @@ namespace CylaLia.AppEngine.Host.Tests.Plugin
         protected override string TableName => "@CYL_COLOR";
         protected override string KeyName => "Code";
         protected override string ObjectType => "CYL_COLOR";
+    }
+
+    /// <summary>The ProcessForce company of the caller's session (Session.GetCompany).</summary>
+    public class ProcessForceController : AppEngineSecureController
+    {
+        [System.Web.Http.HttpGet, System.Web.Http.Route("Company")]
+        public System.Web.Http.IHttpActionResult Company()
+        {
+            var company = Session.GetCompany<CylaLia.ProcessForce.API.IProcessForceCompany>();
+            return Ok(new { company.Token, company.IsConnected });
+        }
     }
 
     [RecurringJob(JobId = "Stamp", CronExpression = "*/1 * * * * *", Description = "Adds the color STAMP")]
