@@ -1,31 +1,15 @@
 using System.Web.Http;
-using CylaLia.Base.BS.Printer;
 using CylaLia.Connection;
 using CylaLia.Base.CustomConfig;
-using CylaLia.Base.Tools.Resources;
 using CylaLia.Barcode;
 using CylaLia.ConfigurationWMS;
 using CylaLia.License.Client;
 using CylaLia.WebAPI.Model.Interfaces;
 using CylaLia.Tools.CustomConfig;
-using CylaLia.WebAPI.Model.Barcodes;
-using CylaLia.WebAPI.Model.BarcodeType;
 using CylaLia.WebAPI.Model.BusinessItem;
-using CylaLia.WebAPI.Model.BusinessItem.Inventory;
-using CylaLia.WebAPI.Model.BusinessItem.Printing;
-using CylaLia.WebAPI.Model.Controls;
-using CylaLia.WebAPI.Model.EndPointTypes;
-using CylaLia.WebAPI.Model.Help;
-using CylaLia.WebAPI.Model.Licences;
 using CylaLia.WebAPI.Model.Printer;
-using CylaLia.WebAPI.Model.Processes;
-using CylaLia.WebAPI.Model.ProductionOrder;
-using CylaLia.WebAPI.Model.Resources;
 using CylaLia.WebAPI.Model.UI.Workflows;
-using CylaLia.WebAPI.Model.UserManager;
-using CylaLia.WebAPI.Model.Warehouses;
 using CylaLia.Configuration;
-using CylaLia.WebAPI.Model.BusinessItem.ReceiptFromProduction;
 
 namespace CylaLia.Base
 {

@@ -5,19 +5,15 @@ using CylaLia.Base.CustomConfig;
 using CylaLia.Base.Extensions;
 using CylaLia.Base.Extensions.Batches;
 using CylaLia.Base.Extensions.Warehouse;
-using CylaLia.Base.Tools.BatchTools;
+using static CylaLia.Base.Tools.BatchTools;
 using CylaLia.Connection;
 using CylaLia.Tools.BatchManager;
 using CylaLia.Tools.BatchManager.Settings;
 using CylaLia.Tools.Documents;
-using CylaLia.Tools.Exceptions;
-using CylaLia.Tools.ExtensionMethods;
 using CylaLia.Tools.Translations;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.BusinessItem.Base;
 using CylaLia.WebAPI.Tools.Extensions;
-using CylaLia.WebAPI.Tools.Extensions.Batches;
-using CylaLia.WebAPI.Tools.Extensions.Warehouse;
 using NLog;
 
 namespace CylaLia.Base.BatchManager

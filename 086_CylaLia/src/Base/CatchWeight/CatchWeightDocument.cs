@@ -3,11 +3,6 @@ using CylaLia.Core2;
 using CylaLia.Tools.Documents;
 using CylaLia.WebAPI.Model;
 using CylaLia.WebAPI.Model.BusinessItem;
-using CylaLia.WebAPI.Model.BusinessItem.Batch;
-using CylaLia.WebAPI.Model.BusinessItem.Batch.Data;
-using CylaLia.WebAPI.Model.BusinessItem.Serial;
-using CylaLia.WebAPI.Model.BusinessItem.Serial.Data;
-using CylaLia.WebAPI.Model.CRUD;
 using Newtonsoft.Json;
 
 namespace CylaLia.Base.CatchWeight

@@ -6,7 +6,6 @@ using CylaLia.Core2.DI.Database;
 using CylaLia.LabelPrinting.WebApiData;
 using CylaLia.Tools;
 using CylaLia.Tools.Documents;
-using CylaLia.Tools.Documents.AddOn;
 using CylaLia.Tools.Translations;
 using CylaLia.Tools.WMSConfiguration;
 using CylaLia.WebAPI.Model.BusinessItem;

@@ -80,7 +80,7 @@ namespace CylaLia.Base.CheckPointValidation
             return udf;
         }
 
-        public Tools.CheckPointValidation.Configuration.CheckPointTypeEnum GetCheckPointPickedType(string typeItem)
+        public CylaLia.Tools.CheckPointValidation.Configuration.CheckPointTypeEnum GetCheckPointPickedType(string typeItem)
         {
             // Codes "B"/"BN" map to bin picking and "S"/"SN" to storage unit picking, ignoring
             // case; any other code, including empty, means product picking.

@@ -9,7 +9,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using CylaLia.Base.Resources;
-using CylaLia.Base.Tools.TransactionManager;
 using CylaLia.Base.Tools.Http;
 using CylaLia.WebAPI.Model.BusinessItem.Base;
 

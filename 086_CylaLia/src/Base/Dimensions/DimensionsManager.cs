@@ -5,8 +5,6 @@ using CylaLia.Tools;
 using CylaLia.Tools.Documents;
 using CylaLia.Tools.SQL;
 using CylaLia.WebAPI.Model.BusinessItem;
-using CylaLia.WebAPI.Model.Masterdata;
-using CylaLia.WebAPI.Model.Models.Warehouse;
 using CylaLia.WMS.API.Dimensions;
 using System.Collections.Generic;
 using System.Net.Http;

@@ -1,7 +1,6 @@
 using CylaLia.BaseLayer;
 using CylaLia.BaseLayer.DI;
 using CylaLia.Core2.DI.Database;
-using CylaLia.Core2.DI.PackageServices;
 
 namespace CylaLia.Base.Managers
 {

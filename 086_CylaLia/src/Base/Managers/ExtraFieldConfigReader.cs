@@ -240,7 +240,7 @@ namespace CylaLia.Base.Managers
             }
         }
 
-        public string GetSQLQueryForTransaction(Connection.WMSConnection conn, Tools.Documents.TransactionWMS transactionType, int numberExtraField)
+        public string GetSQLQueryForTransaction(CylaLia.Connection.WMSConnection conn, CylaLia.Tools.Documents.TransactionWMS transactionType, int numberExtraField)
         {
             string transactionTypeName = transactionType.ToString();
             return GetSQLQueryForTransaction(conn, transactionTypeName, numberExtraField);
@@ -252,7 +252,7 @@ namespace CylaLia.Base.Managers
         /// adds no suffix and reads the bare "ExtraFieldConfigReader" + type key. Example:
         /// ("Delivery", 2) reads "ExtraFieldConfigReaderDeliveryExtraFieldTwo".
         /// </summary>
-        public string GetSQLQueryForTransaction(Connection.WMSConnection conn, string transactionType, int numberExtraField)
+        public string GetSQLQueryForTransaction(CylaLia.Connection.WMSConnection conn, string transactionType, int numberExtraField)
         {
             if (numberExtraField == 1)
             {
@@ -271,7 +271,7 @@ namespace CylaLia.Base.Managers
             return CylaLia.Base.CustomConfig.CustomConfigurationManager.GetReader(conn).ReadValue("ExtraFieldConfigReader" + transactionType);
         }
 
-        public void SaveSQLQueryForTransaction(Connection.WMSConnection conn, Tools.Documents.TransactionWMS transactionType, int numberExtraField, string sqlQuery)
+        public void SaveSQLQueryForTransaction(CylaLia.Connection.WMSConnection conn, CylaLia.Tools.Documents.TransactionWMS transactionType, int numberExtraField, string sqlQuery)
         {
             string transactionTypeName = transactionType.ToString();
             SaveSQLQueryForTransaction(conn, transactionTypeName, numberExtraField, sqlQuery);
@@ -280,7 +280,7 @@ namespace CylaLia.Base.Managers
         /// <summary>
         /// Suffix rules must match the reader exactly, or saved queries become unreadable.
         /// </summary>
-        public void SaveSQLQueryForTransaction(Connection.WMSConnection conn, string transactionType, int numberExtraField, string sqlQuery)
+        public void SaveSQLQueryForTransaction(CylaLia.Connection.WMSConnection conn, string transactionType, int numberExtraField, string sqlQuery)
         {
             if (numberExtraField == 1)
             {
@@ -306,7 +306,7 @@ namespace CylaLia.Base.Managers
         /// sqlQuery argument, null skips that field, empty (the default) reads the configured
         /// query, and any other text is run as given.
         /// </summary>
-        public static void LoadExtraFieldsValueToLine(Tools.Documents.TransactionWMS transactionType, CylaLia.WebAPI.Model.BusinessItem.BusinessItem value, CylaLia.WebAPI.Model.BusinessItem.SubBusinessItemContainer line, Connection.WMSConnection conn, CylaLia.WebAPI.Model.BusinessItem.BusinessProperties udf = null, bool? mngExtFldSQLInMainListItemOnTrans = null, string sqlQueryOne_ = "", string sqlQueryTwo_ = "")
+        public static void LoadExtraFieldsValueToLine(CylaLia.Tools.Documents.TransactionWMS transactionType, CylaLia.WebAPI.Model.BusinessItem.BusinessItem value, CylaLia.WebAPI.Model.BusinessItem.SubBusinessItemContainer line, CylaLia.Connection.WMSConnection conn, CylaLia.WebAPI.Model.BusinessItem.BusinessProperties udf = null, bool? mngExtFldSQLInMainListItemOnTrans = null, string sqlQueryOne_ = "", string sqlQueryTwo_ = "")
         {
             // Both fields are blanked first so that a disabled switch or a missing query never
             // leaves values from an earlier load.
@@ -322,7 +322,7 @@ namespace CylaLia.Base.Managers
 
             // A draft is resolved to its real transaction before the key is built, because queries
             // are stored under those names.
-            if(transactionType == Tools.Documents.TransactionWMS.Draft)
+            if(transactionType == CylaLia.Tools.Documents.TransactionWMS.Draft)
             {
                 transactionType = extraFieldConfigReaderManager.SetTransactionTypeFromDraft(value);
             }
@@ -345,13 +345,13 @@ namespace CylaLia.Base.Managers
         /// Unlike the line fields, this runs with no enable switch; only an empty configured query
         /// skips it.
         /// </summary>
-        public static void LoadHeaderExtraField(Tools.Documents.TransactionWMS transactionType, CylaLia.WebAPI.Model.BusinessItem.BusinessItem bi, Connection.WMSConnection conn)
+        public static void LoadHeaderExtraField(CylaLia.Tools.Documents.TransactionWMS transactionType, CylaLia.WebAPI.Model.BusinessItem.BusinessItem bi, CylaLia.Connection.WMSConnection conn)
         {
             bi["HeaderAddtionalField"] = "";
 
             var extraFieldConfigReaderManager = new ExtraFieldConfigReader();
 
-            if (transactionType == Tools.Documents.TransactionWMS.Draft)
+            if (transactionType == CylaLia.Tools.Documents.TransactionWMS.Draft)
             {
                 transactionType = extraFieldConfigReaderManager.SetTransactionTypeFromDraft(bi);
             }
@@ -369,17 +369,17 @@ namespace CylaLia.Base.Managers
         /// Only GoodsReceiptPO, GoodsReceipt and Delivery drafts resolve; other workflows stay
         /// Draft and look up Draft keys. WorkflowID must not be null.
         /// </summary>
-        private Tools.Documents.TransactionWMS SetTransactionTypeFromDraft(CylaLia.WebAPI.Model.BusinessItem.BusinessItem value)
+        private CylaLia.Tools.Documents.TransactionWMS SetTransactionTypeFromDraft(CylaLia.WebAPI.Model.BusinessItem.BusinessItem value)
         {
             // The workflow ID is lower-cased with the invariant culture, so the match does not
             // depend on the server locale.
             switch(value.WorkflowID.ToLower(CultureInfo.InvariantCulture))
             {
-                case "goodsreceiptpo": return Tools.Documents.TransactionWMS.GoodsReceiptPO;
-                case "goodsreceipt": return Tools.Documents.TransactionWMS.GoodsReceipt;
-                case "delivery": return Tools.Documents.TransactionWMS.Delivery;
+                case "goodsreceiptpo": return CylaLia.Tools.Documents.TransactionWMS.GoodsReceiptPO;
+                case "goodsreceipt": return CylaLia.Tools.Documents.TransactionWMS.GoodsReceipt;
+                case "delivery": return CylaLia.Tools.Documents.TransactionWMS.Delivery;
 
-                default: return Tools.Documents.TransactionWMS.Draft;
+                default: return CylaLia.Tools.Documents.TransactionWMS.Draft;
             }
         }
     }

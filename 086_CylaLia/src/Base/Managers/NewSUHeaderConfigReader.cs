@@ -74,7 +74,7 @@ namespace CylaLia.Base.Managers
             }
         }
 
-        public string GetSQLQueryForTransaction(Connection.WMSConnection conn, CylaLia.Tools.Documents.TransactionWMS transactionType)
+        public string GetSQLQueryForTransaction(CylaLia.Connection.WMSConnection conn, CylaLia.Tools.Documents.TransactionWMS transactionType)
         {
             string transactionTypeName = transactionType.ToString();
             return GetSQLQueryForTransaction(conn, transactionTypeName);
@@ -85,19 +85,19 @@ namespace CylaLia.Base.Managers
         /// "NewSUHeaderConfigReaderGRPONewSUHeaderField"; renaming an enum member orphans its saved
         /// query.
         /// </summary>
-        public string GetSQLQueryForTransaction(Connection.WMSConnection conn, string transactionType)
+        public string GetSQLQueryForTransaction(CylaLia.Connection.WMSConnection conn, string transactionType)
         {
             transactionType += "NewSUHeaderField";
             return CylaLia.Base.CustomConfig.CustomConfigurationManager.GetReader(conn).ReadValue("NewSUHeaderConfigReader" + transactionType);
         }
 
-        public void SaveSQLQueryForTransaction(Connection.WMSConnection conn, Tools.Documents.TransactionWMS transactionType, string sqlQuery)
+        public void SaveSQLQueryForTransaction(CylaLia.Connection.WMSConnection conn, CylaLia.Tools.Documents.TransactionWMS transactionType, string sqlQuery)
         {
             string transactionTypeName = transactionType.ToString();
             SaveSQLQueryForTransaction(conn, transactionTypeName, sqlQuery);
         }
 
-        public void SaveSQLQueryForTransaction(Connection.WMSConnection conn, string transactionType, string sqlQuery)
+        public void SaveSQLQueryForTransaction(CylaLia.Connection.WMSConnection conn, string transactionType, string sqlQuery)
         {
             // Must build the same key as the reader, or a saved query is never found.
             transactionType += "NewSUHeaderField";
@@ -112,7 +112,7 @@ namespace CylaLia.Base.Managers
         /// Clears "AreaInfo" before the switch check, so a disabled feature or an empty query
         /// leaves the header blank rather than holding a stale value.
         /// </summary>
-        public static void LoadNewSUHeaderValueToHeader(Tools.Documents.TransactionWMS transactionType, CylaLia.WebAPI.Model.BusinessItem.BusinessItem value, CylaLia.WebAPI.Model.BusinessItem.SubBusinessItemContainer line, Connection.WMSConnection conn, CylaLia.WebAPI.Model.BusinessItem.BusinessProperties udf = null)
+        public static void LoadNewSUHeaderValueToHeader(CylaLia.Tools.Documents.TransactionWMS transactionType, CylaLia.WebAPI.Model.BusinessItem.BusinessItem value, CylaLia.WebAPI.Model.BusinessItem.SubBusinessItemContainer line, CylaLia.Connection.WMSConnection conn, CylaLia.WebAPI.Model.BusinessItem.BusinessProperties udf = null)
         {
             value["AreaInfo"] = "";
 

@@ -3,8 +3,6 @@ using CylaLia.Configuration;
 using CylaLia.Connection;
 using CylaLia.Tools;
 using CylaLia.Tools.StarWorkflowManager;
-using CylaLia.Tools.StarWorkflowManager.Repository;
-using CylaLia.Tools.StarWorkflowManager.ScreenModePresenters;
 using System;
 using System.Collections.Generic;
 using System.IO;

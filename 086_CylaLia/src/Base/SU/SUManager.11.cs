@@ -5,10 +5,6 @@ namespace CylaLia.Base.SU
 
     public partial class SUManager 
     {
-        /// <summary>
-        /// Both delegates share the standard event-handler signature.
-        /// </summary>
-        public delegate void SUDocPrintDelegate(object oSender, EventArgs oEventArgs);
 
         public delegate void SUListItemPrintDelegate(object oSender, EventArgs oEventArgs);
 

@@ -1,8 +1,6 @@
 using CylaLia.Base.Managers;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Core2.Addon;
 using CylaLia.Core2.Beans;
-using CylaLia.Core2.DataTable;
 using CylaLia.WebAPI.Model;
 using CylaLia.WebAPI.Model.BO;
 using CylaLia.WebAPI.Model.BusinessItem;
@@ -19,7 +17,6 @@ using CylaLia.Core2;
 using CylaLia.Base.Extensions;
 using CylaLia.Base.Extensions.SU;
 using CylaLia.Base.Extensions.Warehouse;
-using CylaLia.Base.Extensions.InventoryAudit;
 
 namespace CylaLia.Base.SU
 {

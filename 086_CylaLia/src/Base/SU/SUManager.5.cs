@@ -5,7 +5,6 @@ using CylaLia.Base.CustomConfig;
 using CylaLia.Base.Extensions.Warehouse;
 using CylaLia.Base.Tools;
 using CylaLia.Base.UDF;
-using CylaLia.Client.Configuration;
 using CylaLia.Configuration;
 using CylaLia.Connection;
 using CylaLia.Core.DI.Tools;
@@ -14,7 +13,6 @@ using CylaLia.Tools.Translations;
 using CylaLia.WebAPI.Model.BO;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Tools.Extensions;
-using CylaLia.l10n;
 
 namespace CylaLia.Base.SU
 {

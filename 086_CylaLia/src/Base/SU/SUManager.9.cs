@@ -10,7 +10,6 @@ using CylaLia.WMS.API.BusinessObjects.StorageUnit;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using PropertyDataType = CylaLia.WebAPI.Model.BO.PropertyDataType;
 
 namespace CylaLia.Base.SU
 {

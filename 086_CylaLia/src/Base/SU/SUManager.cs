@@ -10,7 +10,6 @@ using CylaLia.Base.Tools.SSCC;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.Connection;
 using CylaLia.WebAPI.Tools;
-using CylaLia.Base.Forms;
 
 using CylaLia.WebAPI.Model.BO;
 using System.Xml.Serialization;
@@ -20,7 +19,7 @@ using CylaLia.Base.Extensions.SU;
 #endregion
 
 namespace CylaLia.Base.SU {
-	public class SUManager {
+	public partial class SUManager {
 		public string docType;
 		private NLog.Logger _log = NLog.LogManager.GetLogger("CylaLia WMS Server");
 		#region Constructor

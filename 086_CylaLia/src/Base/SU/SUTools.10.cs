@@ -15,9 +15,8 @@ using System.Xml.Serialization;
 
 namespace CylaLia.Base.SU
 {
-    public class SUTools
+    public partial class SUTools
     {
-        public WMSConnection Connection { get; set; }
         public List<LicensePlate> GetLicensePlateFromShortValue(WMSConnection conn, List<LicensePlate> listLicensePlateShowSource, bool checkIfIsShort = true)
         {
             SUManager suManager = new SUManager(conn);

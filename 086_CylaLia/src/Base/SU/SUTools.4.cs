@@ -1,14 +1,9 @@
-using CylaLia.Base.Common;
-using CylaLia.Base.Web;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.QueryManager;
-using CylaLia.Settings.DataModel.References;
 using CylaLia.WebAPI.Model.BusinessItem;
 using System;
 using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using XmlDocument = CylaLia.Web.Xml.XmlDocument;
 
 namespace CylaLia.Base.SU
 {

@@ -1,14 +1,8 @@
 using System;
 using System.Linq;
-using CylaLia.Base.WMSDocument;
-using CylaLia.Base.WMSItem;
 using CylaLia.Base.Session;
 using CylaLia.WebAPI.Model.BusinessItem;
-using CylaLia.Base.WMSDocument.WMSDocument;
-using CylaLia.Base.WMSDocument.CRPPlanItem;
 using CylaLia.WebAPI.Model.BusinessItem.Base;
-using CylaLia.Base.WMSDocument.Entities;
-using CylaLia.WebAPI.Model.WMSDocument;
 using CylaLia.Base.Extensions;
 using CylaLia.Base.Extensions.Warehouse;
 using CylaLia.WebAPI.Tools.Extensions;
@@ -16,9 +10,6 @@ using static CylaLia.Base.Extensions.BusinessItemExtensions;
 using CylaLia.Base.CustomConfig;
 using CylaLia.Base.ServiceLayer;
 using static CylaLia.Base.Extensions.ArrayExtensions;
-using CylaLia.WebAPI.Model.BusinessItem.Log;
-using CylaLia.Base.Logs;
-using CylaLia.Core.ComponentModel;
 using CylaLia.Tools.WMSConfiguration;
 using Newtonsoft.Json;
 

@@ -1,16 +1,10 @@
-using CylaLia.WebAPI.Model.Extensions.Base;
+using static CylaLia.WebAPI.Model.BusinessItem.SubBusinessItems;
 using System;
 using System.Linq;
-using CylaLia.Base.Utils;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.Connection;
-using CylaLia.Base.Enum;
-using CylaLia.WebAPI.Model.Document;
 using CylaLia.Base.Extensions;
-using CylaLia.Base.Extensions.Locations;
 using CylaLia.Base.Extensions.Warehouse;
-using CylaLia.WebAPI.Model.WebApiModel;
-using CylaLia.WebAPI.Model.BusinessItem.SubBusinessItems;
 
 namespace CylaLia.Base.SU
 {

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace CylaLia.Base.SU
 {
-    public class SUTools
+    public partial class SUTools
     {
         public List<ItemIndex> ListItemInSU(LicensePlate licensePlate, List<ItemIndex> listItemCodeInSU)
         {

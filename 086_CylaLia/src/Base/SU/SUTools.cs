@@ -12,7 +12,7 @@ namespace CylaLia.Base.SU
     /// <summary>
     /// Matches unit batch and serial numbers to stock records and validates units for delivery.
     /// </summary>
-    public class SUTools
+    public partial class SUTools
     {
         public WMSConnection Connection { get; set; }
 

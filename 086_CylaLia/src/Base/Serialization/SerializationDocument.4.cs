@@ -11,21 +11,16 @@ namespace CylaLia.Base.Serialization
     using CylaLia.Connection;
     using CylaLia.Core.DI;
     using CylaLia.LabelPrinting.WebApiClient;
-    using CylaLia.LabelPrinting.WebApiClient.BatchPrint;
     using CylaLia.LabelPrinting.WebApiData;
-    using CylaLia.LabelPrinting.WebApiData.BatchPrint;
     using CylaLia.ProcessForce.API.Exceptions;
     using CylaLia.Tools.Translations;
     using CylaLia.Tools.WMSConfiguration;
-    using CylaLia.WebAPI.Helpers.Base.ValidationExclusion;
     using CylaLia.WebAPI.Model.BusinessItem;
     using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber;
     using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy;
     using CylaLia.Base.Extensions;
     using CylaLia.Base.ServiceLayer;
-    using CylaLia.WebAPI.Helpers.BataTypes.Date;
     using CylaLia.WebAPI.Model.BusinessItem.Base;
-    using CylaLia.WebAPI.Model.Util;
 
     using Newtonsoft.Json;
 

@@ -4,28 +4,15 @@ using System.Linq;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.BusinessItem.Base;
 using CylaLia.Core.DI.Database;
-using CylaLia.Base.SystemNoSeries.Core;
 using CylaLia.Tools.Translations;
 using System.Reflection;
 using CylaLia.Base.Extensions;
 using CylaLia.Connection;
 using static StringExtension.StringExtensions;
-using CylaLia.Base.Serialization.Model.Entity;
-using CylaLia.Tools.Core.Application;
-using CylaLia.Tools.Core.License.Client;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber;
 using CylaLia.Base.Serialization.Model.SerializationTransactionInput;
-using CylaLia.Base.Serialization.Model.LayerModel;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTemplate;
-using ModelUtility = CylaLia.Base.Serialization.Common.ModelUtility;
-using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionInventoryAdjustment;
-using CylaLia.AppEngine.SerializationPlugin.Models.Models.ODSU;
-using CylaLia.AppEngine.SerializationPlugin.Models.Models.OWSU;
-using CylaLia.WebAPI.Model.BusinessItem.Exceptions;
-using StringExtension;
-using CylaLia.AppEngine.SerializationPlugin.Models.Models.PurchaseOrderTransactionDate;
-using CylaLia.Tools.WebApi.Client.Base;
 
 namespace CylaLia.Base.Serialization
 {

@@ -5,12 +5,6 @@ using NLog;
 
 using CylaLia.Base.Serialization.Model;
 using CylaLia.Base.Serialization.Model.SerializationTransactionInput;
-using CylaLia.Base.Serialization.Service;
-using CylaLia.Base.Serialization.Service.Implementation;
-using CylaLia.Core2.Logging;
-using CylaLia.Core2.Logging.Serialization;
-using CylaLia.Core2.Serialization.Monitoring;
-using CylaLia.Core2.Serialization.TransactionMonitoring.Implementations;
 
 namespace CylaLia.Base.Serialization
 {

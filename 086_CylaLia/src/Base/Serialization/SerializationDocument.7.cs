@@ -8,7 +8,6 @@ using CylaLia.Connection;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.Placeholders;
 
-using CylaLia.Barcode.Data;
 
 using Microsoft.CSharp.RuntimeBinder;
 using System.Globalization;

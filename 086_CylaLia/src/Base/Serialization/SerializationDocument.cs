@@ -1,12 +1,9 @@
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTemplate;
 using CylaLia.Base.CheckPointValidation;
 using CylaLia.Base.Extensions.Http;
-using CylaLia.Base.InternalModels.Models;
-using CylaLia.Base.Helpers;
 using CylaLia.Base.Serialization.Extensions;
 using CylaLia.Base.Serialization.Model.SerializationTransactionInput;
 using CylaLia.Base.Session;
-using CylaLia.Base.User2Validation;
 using CylaLia.WebAPI.Tools.Extensions;
 using CylaLia.Connection;
 using CylaLia.Core2.DI.Database;

@@ -5,24 +5,18 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
-using CylaLia.AppEngine.SerializationPlugin.DI.SerializationMasterData;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationMasterData;
 using CylaLia.Base.Extensions.Warehouse;
 using CylaLia.Base.Serialization.Extensions;
 using CylaLia.Connection;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Server.Tools.ConfigurationService.Queries;
 using CylaLia.Tools;
 using CylaLia.Tools.Documents;
 using CylaLia.Tools.WMSConfiguration;
-using CylaLia.Tools.WMSConfiguration.Queries;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.UI.Workflows;
 using CylaLia.WebAPI.Tools.Extensions;
-using CylaLia.WebAPI.Tools.Formatter;
-using CylaLia.WebAPI.Tools.Formatter.Formatters;
-using CylaLia.WebAPI.Tools.Formatter.Queries;
 using NLog;
 
 namespace CylaLia.Base.Serialization

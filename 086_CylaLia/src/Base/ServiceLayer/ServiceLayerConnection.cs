@@ -7,8 +7,6 @@ using CylaLia.Base.Session;
 using CylaLia.Connection;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.Query;
-using CylaLia.Core.DI.Database.Query.Util;
 using CylaLia.WMS.API.Model;
 using Newtonsoft.Json;
 using NLog;

@@ -9,7 +9,6 @@ using CylaLia.Connection;
 using CylaLia.Tools.Translations;
 using CylaLia.Tools.Documents;
 using CylaLia.Base.Extensions;
-using CylaLia.WebAPI.Exceptions;
 using CylaLia.WebAPI.Model.Placeholders;
 using System.Threading;
 using CylaLia.WebAPI.Tools;

@@ -4,19 +4,13 @@ using System.Linq;
 
 using CylaLia.Connection;
 using CylaLia.Core.DI.Tools;
-using CylaLia.Tools.Extensions;
 using CylaLia.WebAPI.Model.BusinessItem;
 using System.Data;
 using CylaLia.Base.Extensions.Warehouse;
-using CylaLia.Tools.Logic;
 using CylaLia.WebAPI.Model;
 using CylaLia.Tools.Documents;
 using CylaLia.Base.Tools;
-using CylaLia.Tools.HANA;
 
-using CylaLia.Tools.Third;
-using CylaLia.WebAPI.Model.Warehouse;
-using CylaLia.Base.Extensions.BusinessItem;
 
 namespace CylaLia.Base.Tools
 {

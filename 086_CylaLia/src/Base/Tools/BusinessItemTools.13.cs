@@ -1,32 +1,19 @@
 using CylaLia.Base.Extensions;
-using CylaLia.Base.WarehouseLocation;
 using CylaLia.Barcode.Decoder;
 using CylaLia.Core2.DI;
-using CylaLia.DataMapper;
-using CylaLia.LabelPrinting.WebApiData.ItemLabel;
-using CylaLia.ProcessForce.API.Items;
 using CylaLia.Tools;
 using CylaLia.Tools.Documents;
 using CylaLia.Tools.WMSConfiguration;
-using CylaLia.Tools.WMSConfiguration.SQLParameters;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.BusinessItem.Base;
-using CylaLia.WebAPI.Model.BusinessItem.ProcessForce;
-using CylaLia.WebAPI.Model.BusinessItem.Warehouses;
 using CylaLia.WebAPI.Model.Enums;
-using CylaLia.WebAPI.Model.Sales;
-using CylaLia.WMS.API.Documents.Transactions;
 using Newtonsoft.Json;
 using NLog;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
-using CylaLia.Base.Content;
-using CylaLia.Base.EntityAccess;
 using CylaLia.Base.SU;
-using CylaLia.Base.Tools.Extensions;
-using CylaLia.Base.WarehouseAccess;
 
 namespace CylaLia.Base.Tools
 {

@@ -1,7 +1,4 @@
 using CylaLia.Base.Extensions;
-using CylaLia.BaseAppEngine.Tools;
-using CylaLia.LabelPrinting.WebApiData.ObjectExtentions;
-using CylaLia.WebAPI.EngineData.Constants;
 using CylaLia.WebAPI.Model.BusinessItem;
 using System;
 using System.Collections.Generic;

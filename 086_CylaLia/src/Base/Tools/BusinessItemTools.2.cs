@@ -7,7 +7,6 @@ using CylaLia.Tools.CustomQuery.Configuration;
 using CylaLia.Tools.Documents;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Tools.Extensions;
-using ItemQuantityTools.ManageBatch;
 using NLog;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,11 +1,9 @@
 using CylaLia.Base.Extensions;
 using CylaLia.Base.Extensions.Warehouse;
 using CylaLia.BaseLayer.DI;
-using CylaLia.BaseLayer.WinFormsTools.Tools;
 using CylaLia.Connection;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.BusinessItem.Base;
-using CylaLia.WebAPI.Model.BusinessItem.ItemManagement;
 using CylaLia.WebAPI.Tools.Extensions;
 using System;
 using System.Linq;

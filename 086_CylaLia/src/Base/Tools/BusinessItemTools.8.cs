@@ -4,11 +4,10 @@ using System.Linq;
 using System;
 
 using CylaLia.Base.Extensions;
-using CylaLia.WebAPI.Model.DataStructures;
 
 namespace CylaLia.Base.Tools
 {
-    public class BusinessItemTools
+    public partial class BusinessItemTools
     {
         /// <summary>
         /// Returns the container that was added, so callers can change it after insertion.

@@ -9,7 +9,7 @@ namespace CylaLia.Base.Tools
     using OpenNETCF.IoC;
     using BusinessItem = WebAPI.Model.BusinessItem.BusinessItem;
 
-    public class BusinessItemTools
+    public partial class BusinessItemTools
     {
         public static System.Xml.Serialization.XmlSerializer BusinessObjectSerializer
         {

@@ -3,7 +3,6 @@ using System.Linq;
 
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.Barcode.Decoder;
-using CylaLia.Barcode.Decoder.BarcodeObject;
 using CylaLia.Base.Extensions;
 using CylaLia.ProcessForce.API;
 

@@ -8,7 +8,7 @@ namespace CylaLia.Base.Tools
 {
     public class DocumentSeriesTool
     {
-        public static int DefaultSeriesForUer(Connection.WMSConnection connection, string documentType)
+        public static int DefaultSeriesForUer(CylaLia.Connection.WMSConnection connection, string documentType)
         {
             int series = 0;
             bool seriesSet = false;

@@ -11,16 +11,8 @@ namespace CylaLia.Base.Tools
     {
         public partial class ManageBatch
         {
-            /// <summary>
-            /// Doubles single quotes so a value cannot close the SQL literal. A null value stays
-            /// null and String.Format renders it as empty.
-            /// </summary>
-            private static string EscapeSqlLiteral(string value)
-            {
-                return value?.Replace("'", "''");
-            }
 
-            private double GetBatchQtyOtherThanBin(Connection.WMSConnection conn, string itemCode, string distNumber, string whsCode, int apartFromBinAbs)
+            private double GetBatchQtyOtherThanBin(CylaLia.Connection.WMSConnection conn, string itemCode, string distNumber, string whsCode, int apartFromBinAbs)
             {
                 // Bin stock of the batch outside one bin, minus what open storage units outside
                 // that bin hold. Example: 10 on hand in other bins and 4 packed in an open unit
@@ -65,7 +57,7 @@ ORDER BY MAX(T0.""SysNumber"") ASC
                 return fq;
             }
 
-            public double GetBatchQtyForBin(Connection.WMSConnection conn, string itemCode, string distNumber, string whsCode, int binAbsEntry, bool excludeSU = true)
+            public double GetBatchQtyForBin(CylaLia.Connection.WMSConnection conn, string itemCode, string distNumber, string whsCode, int binAbsEntry, bool excludeSU = true)
             {
                 StringBuilder queryString = new StringBuilder();
                 queryString.Append(@"
@@ -111,7 +103,7 @@ ORDER BY MAX(T0.""SysNumber"") ASC
             /// <summary>
             /// Sums warehouse-level batch stock from OBTQ, so no bin filter applies.
             /// </summary>
-            private double GetBatchQtyForWhs(Connection.WMSConnection conn, string itemCode, string distNumber, string whsCode, bool excludeSU = true)
+            private double GetBatchQtyForWhs(CylaLia.Connection.WMSConnection conn, string itemCode, string distNumber, string whsCode, bool excludeSU = true)
             {
                 var queryString = new StringBuilder();
                 queryString.Append(@"SELECT SUM(T0.""Quantity"") FROM(

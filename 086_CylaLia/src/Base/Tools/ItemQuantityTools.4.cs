@@ -1,11 +1,7 @@
 using CylaLia.Base.Extensions;
-using CylaLia.BaseLayer.Models;
 using CylaLia.Connection;
-using CylaLia.Server.Tools.Utilities;
 using CylaLia.Tools.Documents;
 using CylaLia.WebAPI.Model.BusinessItem;
-using CylaLia.WebAPI.Model.BusinessItem.Enums;
-using CylaLia.WMS.Core.Preferences;
 using System;
 using System.Collections.Generic;
 using System.Linq;

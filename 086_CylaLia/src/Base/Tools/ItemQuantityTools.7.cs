@@ -1,6 +1,5 @@
 using CylaLia.Connection;
 using CylaLia.Tools.Documents;
-using CylaLia.WebAPI.Model.BusinessBody.Body;
 using CylaLia.WebAPI.Model.BusinessItem;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using CylaLia.Base.Extensions;
-using CylaLia.Tools.Extensions;
 using System;
 using CylaLia.Tools.Documents;
 using System.Collections.Generic;
@@ -7,12 +6,7 @@ using System.Linq;
 using System.Text;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.BusinessItem.Base;
-using CylaLia.WebAPI.Model.Base;
-using CylaLia.WebAPI.Model.PickList;
-using CylaLia.LabelPrinting.API.Data;
-using CylaLia.Core2.Data;
 using CylaLia.Connection;
-using CylaLia.Core.Logging;
 
 namespace CylaLia.Base.Tools
 {

@@ -4,13 +4,9 @@ using System.Linq;
 using System.Text;
 using CylaLia.Connection;
 using CylaLia.Base.Extensions;
-using CylaLia.JsonModels.Rest;
 using CylaLia.Base.Extensions.Batches;
 using CylaLia.Tools.Documents;
 using CylaLia.Core2.DI.Database;
-using CylaLia.Core2.DI.Database.OSRN;
-using CylaLia.Base.DIExtensions;
-using CylaLia.JsonModels;
 using CylaLia.WebAPI.Model.BusinessItem;
 using SAPbobsCOM;
 

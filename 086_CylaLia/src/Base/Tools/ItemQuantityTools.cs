@@ -1,6 +1,5 @@
 using CylaLia.Base.CustomConfig;
 using CylaLia.Base.Extensions.Batches;
-using CylaLia.Base.Extentions;
 using CylaLia.Connection;
 using CylaLia.Core2.DI.Database;
 using CylaLia.Tools.CustomQuery.Configuration;

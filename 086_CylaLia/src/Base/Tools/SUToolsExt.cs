@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using CylaLia.Base.Extensions;
-using CylaLia.Core2.Interfaces;
 using CylaLia.WebAPI.Model.BusinessItem;
 
 namespace CylaLia.Base.Tools

@@ -1,5 +1,4 @@
 using CylaLia.Base.Managers;
-using CylaLia.Base.Services;
 using CylaLia.Base.Tools;
 using CylaLia.Connection;
 using System;

@@ -1,12 +1,9 @@
-using CylaLia.Base.Core2;
 using CylaLia.Base.CustomConfig;
 using CylaLia.Base.Extensions;
 using static CylaLia.ProcessForce.API.Generators.SerialNumberGenerator;
 using CylaLia.Tools.Documents;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.BusinessItem.Base;
-using CylaLia.WebAPI.Model.BusinessItem.Extensions;
-using CylaLia.WebAPI.Model.JSON;
 using CylaLia.WebAPI.Model.Placeholders;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +11,6 @@ using System.Net.Http;
 using System.Threading;
 using System;
 using CylaLia.Connection;
-using CylaLia.Base.CommonLogic;
 
 namespace CylaLia.Base.Tools
 {

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using CylaLia.Core2.BusinessEntities.UDF.Configuration;
-using CylaLia.Core2.BusinessEntities.UDF.QueryMagic;
 using CylaLia.Connection;
 using CylaLia.Tools.CustomConfig;
 using CylaLia.Tools.UDF;
@@ -9,8 +7,6 @@ using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.UI.AppDescription;
 using System.Linq;
 using System;
-using CylaLia.Tools.QueryMagic.Model;
-using CylaLia.Core2.BusinessEntities.DocumentSerie;
 using CylaLia.Tools;
 using CylaLia.Tools.SQL;
 using System.Net.Http;

@@ -1,13 +1,9 @@
 using CylaLia.Base.CustomConfig;
 using CylaLia.Base.Extensions;
 using CylaLia.Connection;
-using CylaLia.Core2.IoC;
 using CylaLia.Tools;
 using CylaLia.Tools.Documents;
 using CylaLia.Tools.Documents.Enums;
-using CylaLia.Tools.Documents.Rules.WorkflowStep;
-using CylaLia.Tools.FileSystem;
-using CylaLia.Tools.Serializers;
 using CylaLia.Tools.SQL;
 using CylaLia.WebAPI.Model.BusinessItem;
 using NLog;

@@ -1,12 +1,9 @@
 using CylaLia.Base.Extensions;
 using CylaLia.BaseLayer.DI;
 using CylaLia.Connection;
-using CylaLia.WebAPI.Core.BaseObjects.Bo.Tools;
-using CylaLia.WebAPI.Core.BaseObjects.DI;
 using CylaLia.WebAPI.Tools;
 
 using CylaLia.WebAPI.Model.BusinessItem;
-using CylaLia.WebAPI.Tools.Querries;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,6 @@ using CylaLia.Base.SU;
 using CylaLia.Connection;
 using CylaLia.Core2;
 using CylaLia.Core2.Beans;
-using CylaLia.WebAPI.LicensePlates.SAP;
 using CylaLia.WebAPI.Model.BO;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WMS.API.BusinessObjects;

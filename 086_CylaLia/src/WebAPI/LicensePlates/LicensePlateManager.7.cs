@@ -10,7 +10,7 @@ using System.Linq;
 
 namespace CylaLia.WebAPI.LicensePlates
 {
-    public class LicensePlateManager
+    public partial class LicensePlateManager
     {
         public static void TransferLicensePlates(WMSConnection conn, List<LicensePlate> licensePlates, int baseDocEntry, int baseDocType)
         {

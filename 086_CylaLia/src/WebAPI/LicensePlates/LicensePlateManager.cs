@@ -1,21 +1,13 @@
 using CylaLia.AppEngine;
 
-using CylaLia.WebAPI.Security;
 namespace CylaLia.WebAPI.LicensePlates
 {
-    using CylaLia.AppEngine.DB.QueryGenerators;
-    using CylaLia.Core2.Data;
-    using CylaLia.WebAPI.Model.Exceptions;
     using CylaLia.WebAPI.Tools;
-    using CylaLia.Core2.BusinessObjects;
-    using CylaLia.WMS.API.Interfaces;
-    using CylaLia.WMS.API.Models;
     using OpenNETCF.IoC;
     using System;
     using System.Collections.Generic;
     using System.Linq;
 
-    using ObjectTypeEnum = CylaLia.Core2.Data.ObjectTypeEnum;
     using B1Alerts = CylaLia.WMS.API.Models.Alerts;
 
     using PickingProcedureTypeEnum = CylaLia.WMS.API.Models.PickingProcedureTypeEnum;

@@ -1,8 +1,6 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.Connection;
-using CylaLia.Core.CodeGenerators;
 using CylaLia.WebAPI.Model.BusinessItem;
-using CylaLia.WebAPI.Tools.CodeGenerators;
 using OpenNETCF.IoC;
 using System;
 

@@ -1,7 +1,6 @@
 using CylaLia.Base.Extensions;
 using CylaLia.Connection;
 using CylaLia.Core2;
-using CylaLia.Core2.Extensions.BaseFramework;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.BusinessItem.Base;
 using CylaLia.WMS.API.BusinessObjects.CatchWeight;

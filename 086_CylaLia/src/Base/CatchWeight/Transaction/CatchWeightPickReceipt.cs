@@ -1,4 +1,3 @@
-using CylaLia.Base.Document;
 using CylaLia.Base.Extensions;
 using CylaLia.Connection;
 using CylaLia.WebAPI.Model.BusinessItem;

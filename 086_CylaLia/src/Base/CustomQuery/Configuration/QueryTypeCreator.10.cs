@@ -8,16 +8,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
     using CylaLia.Tools.ExtraFieldSQL;
     public partial class QueryTypeCreator
     {
-        private static QueryTypeCreator instance;
 
-        /// <summary>
-        /// The instance is created lazily without a lock, so concurrent first calls can each create
-        /// their own instance. The last one assigned is the one kept.
-        /// </summary>
-        public static QueryTypeCreator Manager
-        {
-            get { return instance ?? (instance = new QueryTypeCreator()); }
-        }
         /// <summary>
         /// Builds the lookup-query definition for one query type of the production pick-receipt
         /// step. Any query type not listed in the switch falls through and returns a model holding

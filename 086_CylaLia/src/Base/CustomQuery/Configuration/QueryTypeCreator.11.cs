@@ -3,7 +3,6 @@ using System.Linq;
 using CylaLia.Tools.CustomQuery;
 using CylaLia.Tools.CustomQuery.Configuration;
 using CylaLia.Tools.ExtraFieldSQL;
-using CylaLia.Tools.Extensions;
 using CylaLia.Tools.Documents;
 using CylaLia.Connection;
 
@@ -11,11 +10,6 @@ namespace CylaLia.Base.CustomQuery.Configuration
 {
     public partial class QueryTypeCreator
     {
-        /// <summary>
-        /// A single shared instance, created once when the type is first used. The CLR guarantees
-        /// that this static initializer runs only once, even with several threads.
-        /// </summary>
-        public static QueryTypeCreator Manager { get; } = new QueryTypeCreator();
         /// <summary>
         /// Builds the lookup-list definition for one receiving or picking query type. Every case
         /// here files its filter parameters and stored SQL under TransactionWMS.PurchavingDocument.

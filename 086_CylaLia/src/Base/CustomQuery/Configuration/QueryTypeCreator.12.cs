@@ -12,12 +12,6 @@ namespace CylaLia.Base.CustomQuery.Configuration
     {
 
         /// <summary>
-        /// Shared instance that callers use to build query settings. The class keeps no state in
-        /// the shown members, so one instance serves every caller.
-        /// </summary>
-        public static QueryTypeCreator Manager { get; } = new QueryTypeCreator();
-
-        /// <summary>
         /// Builds the lookup query settings for a plain inventory transfer request. A query type
         /// without a case here returns a model with only the base parameters: no required fields,
         /// no bind field, no SQL, and TransactionWMS and QueryTypeEnum left at their defaults.

@@ -1,11 +1,8 @@
 using CylaLia.Connection;
 using CylaLia.Tools.CustomQuery;
 using CylaLia.Tools.CustomQuery.Configuration;
-using CylaLia.Tools.DBExtraField;
-using CylaLia.Tools.DBExtraField.SystemTables;
 using CylaLia.Tools.Documents;
 using CylaLia.Tools.ExtraFieldSQL;
-using CylaLia.Tools.Txt;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -13,10 +10,6 @@ namespace CylaLia.Base.CustomQuery.Configuration
 {
     public partial class QueryTypeCreator
     {
-        /// <summary>
-        /// Get-only static accessor. Its value is assigned outside this part of the class.
-        /// </summary>
-        public static QueryTypeCreator Manager { get; }
 
         /// <summary>
         /// Returns a fresh model on every call, and its filter and SQL are read from the connection

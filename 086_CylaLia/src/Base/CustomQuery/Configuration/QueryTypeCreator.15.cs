@@ -12,11 +12,6 @@ namespace CylaLia.Base.CustomQuery.Configuration
     public partial class QueryTypeCreator
     {
         /// <summary>
-        /// Single shared instance; the class holds no state of its own, so every query definition
-        /// is built fresh on each call.
-        /// </summary>
-        public static QueryTypeCreator Manager { get; } = new QueryTypeCreator();
-        /// <summary>
         /// Builds the definition of one warehouse-info query. A query type with no case here
         /// returns a model that only carries the base parameters, with no transaction, required
         /// fields, SQL or resource name set.

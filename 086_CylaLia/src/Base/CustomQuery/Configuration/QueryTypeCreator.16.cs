@@ -8,11 +8,6 @@ namespace CylaLia.Base.CustomQuery.Configuration
 {
     public partial class QueryTypeCreator
     {
-        /// <summary>
-        /// A single shared instance. No instance fields are shown, so each call depends only on its
-        /// arguments and on what the config reader returns.
-        /// </summary>
-        public static QueryTypeCreator Manager { get; } = new QueryTypeCreator();
 
         /// <summary>
         /// Builds the query setting for one batch or serial screen on the ItemInfo transaction.
@@ -54,10 +49,10 @@ namespace CylaLia.Base.CustomQuery.Configuration
                         model.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.ItemInfo, QueryTypeEnum.ClientBatchInfoQueryType);
                         // Both the raw type parameters and their translated variants are offered,
                         // so the query can return either the code or the display text for Type.
-                        model.AvailableParameters.Add(Tools.ExtraFieldSQL.Parameters.TypeBatch);
-                        model.AvailableParameters.Add(Tools.ExtraFieldSQL.Parameters.TypeSerial);
-                        model.AvailableParameters.Add(Tools.ExtraFieldSQL.Parameters.TypeTranslateBatch);
-                        model.AvailableParameters.Add(Tools.ExtraFieldSQL.Parameters.TypeTranslateSerial);
+                        model.AvailableParameters.Add(CylaLia.Tools.ExtraFieldSQL.Parameters.TypeBatch);
+                        model.AvailableParameters.Add(CylaLia.Tools.ExtraFieldSQL.Parameters.TypeSerial);
+                        model.AvailableParameters.Add(CylaLia.Tools.ExtraFieldSQL.Parameters.TypeTranslateBatch);
+                        model.AvailableParameters.Add(CylaLia.Tools.ExtraFieldSQL.Parameters.TypeTranslateSerial);
                         model.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.ItemInfo, QueryTypeEnum.ClientBatchInfoQueryType);
                         model.ResourceName = "BatchAndSerialInfoList";
                         break;
@@ -71,7 +66,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                         model.BindField = "AbsEntry";
                         model.CountAvailableFields = 4;
                         model.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.ItemInfo, QueryTypeEnum.ClientBatchInfoItemQueryType);
-                        model.AvailableParameters.Add(Tools.ExtraFieldSQL.Parameters.DistNumber);
+                        model.AvailableParameters.Add(CylaLia.Tools.ExtraFieldSQL.Parameters.DistNumber);
                         model.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.ItemInfo, QueryTypeEnum.ClientBatchInfoItemQueryType);
                         model.ResourceName = "BatchInfoItemList";
                         break;
@@ -85,7 +80,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                         model.BindField = "AbsEntry";
                         model.CountAvailableFields = 4;
                         model.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.ItemInfo, QueryTypeEnum.ClientSerialInfoQueryType);
-                        model.AvailableParameters.Add(Tools.ExtraFieldSQL.Parameters.DistNumber);
+                        model.AvailableParameters.Add(CylaLia.Tools.ExtraFieldSQL.Parameters.DistNumber);
                         model.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.ItemInfo, QueryTypeEnum.ClientSerialInfoQueryType);
                         model.ResourceName = "SerialInfoItemList";
                         break;
@@ -100,7 +95,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                         model.BindField = "DistNumber";
                         model.CountAvailableFields = 0;
                         model.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.ItemInfo, QueryTypeEnum.BatchInfoHistoryDetailsQuery);
-                        model.AvailableParameters.Add(Tools.ExtraFieldSQL.Parameters.BatchOrSerialAbsEntry);
+                        model.AvailableParameters.Add(CylaLia.Tools.ExtraFieldSQL.Parameters.BatchOrSerialAbsEntry);
                         model.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.ItemInfo, QueryTypeEnum.BatchInfoHistoryDetailsQuery);
                         model.ResourceName = "BatchInfoDetailsList";
                         break;
@@ -115,7 +110,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                         model.BindField = "";
                         model.CountAvailableFields = 1;
                         model.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.ItemInfo, QueryTypeEnum.BatchInfoHistoryShortLocationsQuery);
-                        model.AvailableParameters.Add(Tools.ExtraFieldSQL.Parameters.BatchOrSerialAbsEntry);
+                        model.AvailableParameters.Add(CylaLia.Tools.ExtraFieldSQL.Parameters.BatchOrSerialAbsEntry);
                         model.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.ItemInfo, QueryTypeEnum.BatchInfoHistoryShortLocationsQuery);
                         model.ResourceName = "BatchInfoShortLocationsQuery";
                         break;
@@ -131,7 +126,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                         model.BindField = "";
                         model.CountAvailableFields = 4;
                         model.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.ItemInfo, QueryTypeEnum.ClientBatchInfoLocationsQueryType);
-                        model.AvailableParameters.Add(Tools.ExtraFieldSQL.Parameters.BatchOrSerialAbsEntry);
+                        model.AvailableParameters.Add(CylaLia.Tools.ExtraFieldSQL.Parameters.BatchOrSerialAbsEntry);
                         model.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.ItemInfo, QueryTypeEnum.ClientBatchInfoLocationsQueryType);
                         model.ResourceName = "BatchInfoLocationsQuery";
                         break;
@@ -144,7 +139,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                         model.BindField = "";
                         model.CountAvailableFields = 4;
                         model.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.ItemInfo, QueryTypeEnum.BatchInfoCatchWeightBox);
-                        model.AvailableParameters.Add(Tools.ExtraFieldSQL.Parameters.BatchOrSerialAbsEntry);
+                        model.AvailableParameters.Add(CylaLia.Tools.ExtraFieldSQL.Parameters.BatchOrSerialAbsEntry);
                         model.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.ItemInfo, QueryTypeEnum.BatchInfoCatchWeightBox);
                         model.ResourceName = "BatchInfoCatchWeightBox";
 
@@ -166,7 +161,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                         model.BindField = "";
                         model.CountAvailableFields = 0;
                         model.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.ItemInfo, QueryTypeEnum.ClientSerialInfoDetailsQueryType);
-                        model.AvailableParameters.Add(Tools.ExtraFieldSQL.Parameters.BatchOrSerialAbsEntry);
+                        model.AvailableParameters.Add(CylaLia.Tools.ExtraFieldSQL.Parameters.BatchOrSerialAbsEntry);
                         model.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.ItemInfo, QueryTypeEnum.ClientSerialInfoDetailsQueryType);
                         model.ResourceName = "SerialInfoDetailsList";
                         break;
@@ -179,7 +174,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                         model.BindField = "";
                         model.CountAvailableFields = 1;
                         model.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.ItemInfo, QueryTypeEnum.ClientSerialInfoShortLocationsQueryType);
-                        model.AvailableParameters.Add(Tools.ExtraFieldSQL.Parameters.BatchOrSerialAbsEntry);
+                        model.AvailableParameters.Add(CylaLia.Tools.ExtraFieldSQL.Parameters.BatchOrSerialAbsEntry);
                         model.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.ItemInfo, QueryTypeEnum.ClientSerialInfoShortLocationsQueryType);
                         model.ResourceName = "SerialInfoShortLocationsQuery";
                         break;
@@ -195,7 +190,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                         model.BindField = "";
                         model.CountAvailableFields = 4;
                         model.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.ItemInfo, QueryTypeEnum.ClientSerialInfoLocationsQueryType);
-                        model.AvailableParameters.Add(Tools.ExtraFieldSQL.Parameters.BatchOrSerialAbsEntry);
+                        model.AvailableParameters.Add(CylaLia.Tools.ExtraFieldSQL.Parameters.BatchOrSerialAbsEntry);
                         model.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.ItemInfo, QueryTypeEnum.ClientSerialInfoLocationsQueryType);
                         model.ResourceName = "SerialInfoLocationsQuery";
                         break;
@@ -279,7 +274,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                         model.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.ItemInfoList, QueryTypeEnum.ItemInfoLocationsListWithQuantitiesQueryType);
                         // The ItemCode parameter carries the item chosen in the item list into
                         // this query.
-                        model.AvailableParameters.Add(Tools.ExtraFieldSQL.Parameters.ItemCode);
+                        model.AvailableParameters.Add(CylaLia.Tools.ExtraFieldSQL.Parameters.ItemCode);
                         model.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.ItemInfoList, QueryTypeEnum.ItemInfoLocationsListWithQuantitiesQueryType);
                         model.ResourceName = "ItemInfoLocationsListWithQty";
                         break;
@@ -350,8 +345,8 @@ namespace CylaLia.Base.CustomQuery.Configuration
                         model.RequiredFields.Add(new KeyValuePair<string, string>("ItemCode", "ItemCode from OITM"));
                         // Item selection for a new batch line can read the current input document
                         // entry and the chosen revision.
-                        model.AvailableParameters.Add(Tools.ExtraFieldSQL.Parameters.SerialiationInputDocEntry);
-                        model.AvailableParameters.Add(Tools.ExtraFieldSQL.Parameters.Revision);
+                        model.AvailableParameters.Add(CylaLia.Tools.ExtraFieldSQL.Parameters.SerialiationInputDocEntry);
+                        model.AvailableParameters.Add(CylaLia.Tools.ExtraFieldSQL.Parameters.Revision);
                         model.BindField = "ItemCode";
                         model.CountAvailableFields = 4;
                         model.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.SerializationInputDoc, QueryTypeEnum.AddNewBatchSerializationItemQueryType);
@@ -368,8 +363,8 @@ namespace CylaLia.Base.CustomQuery.Configuration
                         model.RequiredFields.Add(new KeyValuePair<string, string>("RevisionCode", "U_Code from @CT_PF_IDT1"));
                         // The revision list is filtered by the document and the item, so its query
                         // sees both SerialiationInputDocEntry and ItemCode.
-                        model.AvailableParameters.Add(Tools.ExtraFieldSQL.Parameters.SerialiationInputDocEntry);
-                        model.AvailableParameters.Add(Tools.ExtraFieldSQL.Parameters.ItemCode);
+                        model.AvailableParameters.Add(CylaLia.Tools.ExtraFieldSQL.Parameters.SerialiationInputDocEntry);
+                        model.AvailableParameters.Add(CylaLia.Tools.ExtraFieldSQL.Parameters.ItemCode);
                         model.BindField = "RevisionCode";
                         model.CountAvailableFields = 4;
                         model.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.SerializationInputDoc, QueryTypeEnum.RevisionListQueryType);

@@ -11,7 +11,6 @@ namespace CylaLia.Base.CustomQuery.Configuration
 {
     public partial class QueryTypeCreator
     {
-        public static QueryTypeCreator Manager { get; } = new QueryTypeCreator();
 
         /// <summary>
         /// Builds the custom query model for one query type of the serialization receipt

@@ -4,17 +4,12 @@ using CylaLia.Connection;
 using CylaLia.Tools.CustomQuery;
 using CylaLia.Tools.CustomQuery.Configuration;
 using CylaLia.Tools.Documents;
-using CylaLia.Tools.ExtraFieldSQL.Parameters;
+using static CylaLia.Tools.ExtraFieldSQL.Parameters;
 
 namespace CylaLia.Base.CustomQuery.Configuration
 {
     public partial class QueryTypeCreator
     {
-        /// <summary>
-        /// Shared singleton; the class holds no state of its own here, so one instance serves every
-        /// caller.
-        /// </summary>
-        public static QueryTypeCreator Manager { get; } = new QueryTypeCreator();
 
         //Konifguracja dla SU/Disassembly Create
         public CustomQueryModel SUDisassemblyQueryTypeModel(WMSConnection conn, QueryTypeEnum queryType)

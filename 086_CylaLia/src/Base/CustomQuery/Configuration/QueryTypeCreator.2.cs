@@ -39,7 +39,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     // stock unit ones, is keyed by InventoryTransferPickingInput. Stored
                     // configuration is looked up by the pair of this transaction and the query
                     // kind, so changing the transaction here orphans existing saved queries.
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.InventoryActionInputWarehouse;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("WhsCode", "Warehouse Code"));
                     result.BindField = "WhsCode";
@@ -59,7 +59,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                 #region InventoryTransferPicking
 
                 case QueryTypeEnum.InventoryTransferWarehousePicking:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.InventoryTransferWarehousePicking;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("WhsCode", "Warehouse Code"));
                     result.BindField = "WhsCode";
@@ -72,7 +72,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     break;
 
                 case QueryTypeEnum.InventoryTransferRequestListPicking:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.InventoryTransferRequestListPicking;
                     // The bound DocEntry identifies the chosen transfer request document, so a
                     // custom query must return that column under exactly this name.
@@ -93,7 +93,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                 // The PF and SAP item lists are configured identically. Separate query kinds let
                 // each have its own stored SQL and resource name.
                 case QueryTypeEnum.AddNewInventoryItemListPFPick:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.AddNewInventoryItemListPFPick;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("ItemCode", "ItemCode from OITM"));
                     result.BindField = "ItemCode";
@@ -108,7 +108,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     break;
 
                 case QueryTypeEnum.AddNewInventoryItemListSAPPick:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.AddNewInventoryItemListSAPPick;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("ItemCode", "ItemCode from OITM"));
                     result.BindField = "ItemCode";
@@ -126,7 +126,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                 // batch. The serial bin lists below do not offer it, and the None list offers
                 // neither.
                 case QueryTypeEnum.BinLocationListPickBatchPF:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.BinLocationListPickBatchPF;
                     // All three columns must be present in a custom query's result. AbsEntry is
                     // bound, while BinCode and OnHandQty are also required by name.
@@ -148,7 +148,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     break;
 
                 case QueryTypeEnum.BinLocationListPickBatchSAP:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.BinLocationListPickBatchSAP;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("AbsEntry", "AbsEntry Bin Location"));
                     result.RequiredFields.Add(new KeyValuePair<string, string>("BinCode", "BinCode FROM OBIN"));
@@ -168,7 +168,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     break;
 
                 case QueryTypeEnum.BinLocationListPickSerialPF:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.BinLocationListPickSerialPF;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("AbsEntry", "AbsEntry Bin Location"));
                     result.RequiredFields.Add(new KeyValuePair<string, string>("BinCode", "BinCode FROM OBIN"));
@@ -187,7 +187,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     break;
 
                 case QueryTypeEnum.BinLocationListPickSerialSAP:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.BinLocationListPickSerialSAP;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("AbsEntry", "AbsEntry Bin Location"));
                     result.RequiredFields.Add(new KeyValuePair<string, string>("BinCode", "BinCode FROM OBIN"));
@@ -208,7 +208,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                 // The resource name ends in None without a PF suffix, unlike the batch and serial
                 // bin lists, which have PF and SAP pairs.
                 case QueryTypeEnum.BinLocationListPickNonePF:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.BinLocationListPickNonePF;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("AbsEntry", "AbsEntry Bin Location"));
                     result.RequiredFields.Add(new KeyValuePair<string, string>("BinCode", "BinCode FROM OBIN"));
@@ -229,7 +229,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                 // Binds on DistNumber, the serial number, not on AbsEntry, although AbsEntry is
                 // also required. BinAbsEntry is offered so the list can be limited to one bin.
                 case QueryTypeEnum.SerialListForWhsAndItemPF:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.SerialListForWhsAndItemPF;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("DistNumber", "DistNumber from OSRN"));
                     result.RequiredFields.Add(new KeyValuePair<string, string>("AbsEntry", "AbsEntry from OSRN"));
@@ -249,7 +249,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     break;
 
                 case QueryTypeEnum.SerialListForWhsAndItemSAP:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.SerialListForWhsAndItemSAP;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("DistNumber", "DistNumber from OSRN"));
                     result.RequiredFields.Add(new KeyValuePair<string, string>("AbsEntry", "AbsEntry from OSRN"));
@@ -269,7 +269,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     break;
 
                 case QueryTypeEnum.BatchListForWhsAndItemSAP:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.BatchListForWhsAndItemSAP;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("DistNumber", "DistNumber from OBTN"));
                     result.RequiredFields.Add(new KeyValuePair<string, string>("AbsEntry", "AbsEntry from OBTN"));
@@ -297,7 +297,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                 // above does not offer. Apart from that, the two carry the same columns and
                 // parameters.
                 case QueryTypeEnum.BatchListForWhsAndItemPF:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.BatchListForWhsAndItemPF;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("DistNumber", "DistNumber from OBTN"));
                     result.RequiredFields.Add(new KeyValuePair<string, string>("AbsEntry", "AbsEntry from OBTN"));
@@ -323,7 +323,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                 // The SAP variant of this next bin list offers both BinEnabled and BinAbsEntry.
                 // The PF variant below offers BinEnabled but not BinAbsEntry.
                 case QueryTypeEnum.BatchNextBinListForWhsAndItemFilteredSAP:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.BatchNextBinListForWhsAndItemFilteredSAP;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("DistNumber", "DistNumber from OBTN"));
                     result.RequiredFields.Add(new KeyValuePair<string, string>("AbsEntry", "AbsEntry from OBTN"));
@@ -348,7 +348,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     break;
 
                 case QueryTypeEnum.BatchNextBinListForWhsAndItemFilteredPF:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.BatchNextBinListForWhsAndItemFilteredPF;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("DistNumber", "DistNumber from OBTN"));
                     result.RequiredFields.Add(new KeyValuePair<string, string>("AbsEntry", "AbsEntry from OBTN"));
@@ -372,7 +372,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                 // Loc must be a bin code here, unlike the plain batch list, where it may also be a
                 // warehouse code. BinAbsEntry is not offered, but BinEnabled is.
                 case QueryTypeEnum.BatchWithBinListForWhsAndItemSAP:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.BatchWithBinListForWhsAndItemSAP;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("DistNumber", "DistNumber from OBTN"));
                     result.RequiredFields.Add(new KeyValuePair<string, string>("AbsEntry", "AbsEntry from OBTN"));
@@ -397,7 +397,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                 // As with the plain batch lists, only the PF variant offers
                 // RevisionPickingBasedOnBaseDoc.
                 case QueryTypeEnum.BatchWithBinListForWhsAndItemPF:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.BatchWithBinListForWhsAndItemPF;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("DistNumber", "DistNumber from OBTN"));
                     result.RequiredFields.Add(new KeyValuePair<string, string>("AbsEntry", "AbsEntry from OBTN"));
@@ -428,7 +428,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                 // warehouse from the target warehouse. PutAwaySelectedBinAbs carries the bin
                 // already chosen.
                 case QueryTypeEnum.BinLocationListToWarehouse:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.BinLocationListToWarehouse;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("AbsEntry", "AbsEntry from OBIN"));
                     result.BindField = "AbsEntry";
@@ -447,7 +447,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
 
                 // Offers StockTransferDocEntry rather than BaseDocEntry, unlike the picking lists.
                 case QueryTypeEnum.SuListPutAwayFromWarehouse:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.SuListPutAwayFromWarehouse;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("Cde", "SU Code"));
                     result.BindField = "Cde";
@@ -465,7 +465,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     break;
 
                 case QueryTypeEnum.ProjectListForPutAwayInput:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.ProjectListForPutAwayInput;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("PrjCode", "Project Code"));
                     result.BindField = "PrjCode";
@@ -486,7 +486,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                 // stored configuration sits with the transfer picking records. It is the only case
                 // offering CardCode and PickAbsEntry.
                 case QueryTypeEnum.AddNewSalesItemListPFPick:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.AddNewSalesItemListPFPick;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("ItemCode", "ItemCode from OITM"));
                     result.BindField = "ItemCode";
@@ -507,7 +507,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                 #region Common with GroupRadioButtons
 
                 case QueryTypeEnum.BinLocationListWarehouse:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.BinLocationListWarehouse;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("AbsEntry", "AbsEntry Bin Location"));
                     result.RequiredFields.Add(new KeyValuePair<string, string>("BinCode", "BinCode FROM OBIN"));
@@ -522,7 +522,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     // text with every screen that reads this query kind under None. Changing the
                     // key to InventoryTransferPickingInput would stop loading any configuration
                     // already saved under None.
-                    result.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, Tools.Documents.TransactionWMS.None, result.QueryTypeEnum);
+                    result.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, CylaLia.Tools.Documents.TransactionWMS.None, result.QueryTypeEnum);
                     result.AvailableParameters.Add(Parameters.DocumentSeries);
                     result.AvailableParameters.Add(Parameters.BaseDocEntry);
                     result.AvailableParameters.Add(Parameters.BaseDocLineNum);
@@ -530,7 +530,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     result.AvailableParameters.Add(Parameters.ItemCode);
                     // Must use the same None key as the filter read above. Otherwise the query
                     // text and the filter would come from two different stored records.
-                    result.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, Tools.Documents.TransactionWMS.None, result.QueryTypeEnum);
+                    result.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, CylaLia.Tools.Documents.TransactionWMS.None, result.QueryTypeEnum);
                     result.ResourceName = "BinLocationListForWarehouse";
 
                     break;
@@ -544,7 +544,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     // InventoryTransferPickingInput. The stored filter and SQL for this list live
                     // under the picking transaction, while the model reports the stock unit
                     // transaction.
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.StockUnits;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.StockUnits;
                     result.QueryTypeEnum = QueryTypeEnum.SULocationsList;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("Location", "Bin Location"));
                     result.BindField = "Location";
@@ -552,14 +552,14 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     // The picking transaction is passed here on purpose instead of
                     // result.TransactionWMS. Passing StockUnits would look up a different stored
                     // record.
-                    result.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, Tools.Documents.TransactionWMS.InventoryTransferPickingInput, result.QueryTypeEnum);
+                    result.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput, result.QueryTypeEnum);
                     result.AvailableParameters.Add(Parameters.DocumentSeries);
                     result.AvailableParameters.Add(Parameters.WhsCode);
                     result.AvailableParameters.Add(Parameters.ItemCode);
                     result.AvailableParameters.Add(Parameters.BinCode);
                     // Keep this key in step with the filter read above. Both use
                     // InventoryTransferPickingInput, not the StockUnits value set on the model.
-                    result.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, Tools.Documents.TransactionWMS.InventoryTransferPickingInput, result.QueryTypeEnum);
+                    result.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput, result.QueryTypeEnum);
                     result.ResourceName = "SULocationsList";
 
                     break;
@@ -567,7 +567,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                 // Unlike most cases, DocumentSeries is not offered here. Only the warehouse, item
                 // and bin code are available to the stored query.
                 case QueryTypeEnum.ExistingSUList:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.ExistingSUList;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("Cde", "SU Code"));
                     result.BindField = "Cde";
@@ -586,7 +586,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                 #region PickList
 
                 case QueryTypeEnum.InventoryTransferPickLists:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.InventoryTransferPickLists;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("AbsEntry", "AbsEntry from OPKL"));
                     // Status and BaseObject are required as column names whose data is to be
@@ -609,7 +609,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                 #region DocumentSeries
 
                 case QueryTypeEnum.DocumentSeries:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.DocumentSeries;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("Series", "Series Code"));
                     result.RequiredFields.Add(new KeyValuePair<string, string>("SeriesName", "Series Name"));
@@ -632,7 +632,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                 // The first location queries set no BindField, so it keeps its default value. They
                 // require only BinCode, with a count of 1.
                 case QueryTypeEnum.FirstLocationForNonManagedItem:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.FirstLocationForNonManagedItem;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("BinCode", "Bin Location Code"));
                     result.CountAvailableFields = 1;
@@ -645,7 +645,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     break;
 
                 case QueryTypeEnum.FirstLocationForBatchManagedItem:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.FirstLocationForBatchManagedItem;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("BinCode", "Bin Location Code"));
                     result.CountAvailableFields = 1;
@@ -664,7 +664,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     break;
 
                 case QueryTypeEnum.FirstLocationForSerialManagedItem:
-                    result.TransactionWMS = Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
+                    result.TransactionWMS = CylaLia.Tools.Documents.TransactionWMS.InventoryTransferPickingInput;
                     result.QueryTypeEnum = QueryTypeEnum.FirstLocationForSerialManagedItem;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("BinCode", "Bin Location Code"));
                     result.CountAvailableFields = 1;

@@ -9,11 +9,6 @@ namespace CylaLia.Base.CustomQuery.Configuration
 {
     public partial class QueryTypeCreator
     {
-        /// <summary>
-        /// Shared instance used by callers; a fresh QueryTypeCreator also works because the shown
-        /// method keeps no state between calls.
-        /// </summary>
-        public static QueryTypeCreator Manager { get; } = new QueryTypeCreator();
 
         /// <summary>
         /// Builds the lookup definition for one query type. An unlisted queryType falls to the

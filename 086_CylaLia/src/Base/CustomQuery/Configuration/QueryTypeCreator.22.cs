@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using CylaLia.Connection;
-using CylaLia.Models.QueryManager;
 using CylaLia.Tools;
 using CylaLia.Tools.CustomQuery;
 using CylaLia.Tools.CustomQuery.Configuration;
-using CylaLia.Tools.CustomQuery.DataProviders;
 using CylaLia.Tools.Documents;
 using CylaLia.Tools.ExtraFieldSQL;
 
@@ -12,11 +10,6 @@ namespace CylaLia.Base.CustomQuery.Configuration
 {
     public partial class QueryTypeCreator
     {
-        /// <summary>
-        /// One shared instance. The class keeps no state of its own between calls, because every
-        /// call builds and returns a new model.
-        /// </summary>
-        public static QueryTypeCreator Manager { get; } = new QueryTypeCreator();
 
         /// <summary>
         /// Every list reads its filters and query text keyed by transaction and query type, so each

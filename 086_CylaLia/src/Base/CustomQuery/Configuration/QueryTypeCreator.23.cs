@@ -9,11 +9,6 @@ namespace CylaLia.Base.CustomQuery.Configuration
 {
     public partial class QueryTypeCreator
     {
-        /// <summary>
-        /// One shared instance. The builder keeps no state of its own, and each call returns a new
-        /// model.
-        /// </summary>
-        public static QueryTypeCreator Manager { get; } = new QueryTypeCreator();
 
         /// <summary>
         /// Builds the lookup settings for one query type of goods receipt into storage units.

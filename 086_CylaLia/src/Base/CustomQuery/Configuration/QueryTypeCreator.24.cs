@@ -11,19 +11,8 @@ using CylaLia.Base.CustomQuery.Configuration;
 
 namespace CylaLia.Base.CustomQuery.Configuration
 {
-    public class QueryTypeCreator
+    public partial class QueryTypeCreator
     {
-        /// <summary>
-        /// Each read of Manager builds a new instance. No state is shared between callers, and the
-        /// class keeps no fields, so callers can use it freely without holding on to an instance.
-        /// </summary>
-        public static QueryTypeCreator Manager
-        {
-            get
-            {
-                return new QueryTypeCreator();
-            }
-        }
 
         /// <summary>
         /// Builds the setting for one lookup query: required result columns, bound column, allowed

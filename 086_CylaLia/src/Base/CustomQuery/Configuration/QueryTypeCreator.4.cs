@@ -11,11 +11,6 @@ namespace CylaLia.Base.CustomQuery.Configuration
     public partial class QueryTypeCreator
     {
         #region MANAGER
-        /// <summary>
-        /// A single shared instance, created once when the type is first used. Callers go through
-        /// Manager rather than building their own.
-        /// </summary>
-        public static QueryTypeCreator Manager { get; } = new QueryTypeCreator();
         #endregion
 
         #region GET

@@ -11,18 +11,6 @@ namespace CylaLia.Base.CustomQuery.Configuration
     {
         #region SigletonManager
 
-        /// <summary>
-        /// Shared instance, obtained from the custom query manager's getInstanceOf rather than
-        /// created here, so every caller works with the same creator.
-        /// </summary>
-        public static QueryTypeCreator Manager
-        {
-            get
-            {
-                return com.ConstManagerForCustomQuery.getInstanceOf<QueryTypeCreator>();
-            }
-        }
-
         #endregion
 
         /// <summary>

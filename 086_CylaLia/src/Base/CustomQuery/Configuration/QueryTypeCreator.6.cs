@@ -10,11 +10,6 @@ namespace CylaLia.Base.CustomQuery.Configuration
 {
     public partial class QueryTypeCreator
     {
-        /// <summary>
-        /// Shared instance; the class has no state of its own shown here, so callers reach the
-        /// builders through this property.
-        /// </summary>
-        public static QueryTypeCreator Manager { get; } = new QueryTypeCreator();
 
         /// <summary>
         /// Builds the configuration for one lookup query of the goods-return-to-supplier

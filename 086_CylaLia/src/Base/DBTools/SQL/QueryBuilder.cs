@@ -12,8 +12,6 @@ using CylaLia.Tools;
 using CylaLia.Tools.Documents;
 using CylaLia.Base.Tools;
 using CylaLia.Tools.SQL;
-using CylaLia.WebAPI.Model.Masterdata;
-using CylaLia.WebAPI.Model.Models.Warehouse;
 
 namespace CylaLia.Base.DBTools.SQL
 {
@@ -120,7 +118,7 @@ namespace CylaLia.Base.DBTools.SQL
             query.Append(") ");
             return query.ToString();
         }
-        public static string DocumentsOrderByQuery(Connection.WMSConnection conn, string configKey, string tablePrefix = "")
+        public static string DocumentsOrderByQuery(CylaLia.Connection.WMSConnection conn, string configKey, string tablePrefix = "")
         {
             var sortConfigString = Base.CustomConfig.CustomConfigurationManager.GetReader(conn).ReadEnumValue<BaseDocumentSortOrder>(configKey);
 

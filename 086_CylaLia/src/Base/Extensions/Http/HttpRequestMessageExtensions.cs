@@ -56,7 +56,7 @@ namespace CylaLia.Base.Extensions.Http
         /// throwError false, a missing token or unknown connection returns null instead of
         /// throwing.
         /// </summary>
-        public static Connection.WMSConnection GetWMSConnection(this HttpRequestMessage request,bool throwError = true)
+        public static CylaLia.Connection.WMSConnection GetWMSConnection(this HttpRequestMessage request,bool throwError = true)
         {
             var tokenValue = request.GetHeader("token");
             if (string.IsNullOrEmpty(tokenValue))

@@ -1,7 +1,5 @@
 using CylaLia.Base.SU;
-using CylaLia.Base.Stock;
 using CylaLia.Connection;
-using CylaLia.WebAPI.Model.BusinessItem.Helpers;
 using System.Xml.Linq;
 
 namespace CylaLia.Base.Extensions.SU

@@ -1,11 +1,8 @@
-using CylaLia.Base.Tools.ItemQuantityTools.ManageBatch;
-using CylaLia.Base.Tools.ItemQuantityTools.ManageNone;
-using CylaLia.Barcode.Parser;
+using static CylaLia.Base.Tools.ItemQuantityTools.ManageBatch;
+using static CylaLia.Base.Tools.ItemQuantityTools.ManageNone;
 using CylaLia.Connection;
 using CylaLia.Core2.DI.Database;
 using CylaLia.Tools.Documents;
-using CylaLia.WMS.API.Models.Models.Base;
-using CylaLia.WMS.API.Models.Models.Warehouse;
 using CylaLia.WebAPI.Model.BusinessItem;
 using System;
 using System.Collections.Generic;

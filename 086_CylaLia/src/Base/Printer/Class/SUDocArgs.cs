@@ -37,7 +37,7 @@ namespace CylaLia.Base.Printer.Class
         /// Copies every header field of the storage unit; a key missing from the header fails here
         /// or yields whatever the indexer returns, so all listed keys must be present.
         /// </summary>
-        public SUDocArgs(BusinessItem su, Connection.WMSConnection conn,string documentType)
+        public SUDocArgs(BusinessItem su, CylaLia.Connection.WMSConnection conn,string documentType)
         {
             // _WMSConnection is declared in another part of this partial class; this overload
             // keeps the connection the caller passes, which may be null.

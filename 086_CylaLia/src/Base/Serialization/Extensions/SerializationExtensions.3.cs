@@ -1,9 +1,5 @@
-using CylaLia.AppEngine.SerializationPlugin.Models.ExtensionClasses;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationMasterData;
-using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationSchemes;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTransactions;
-using CylaLia.AppEngine.SerializationPlugin.Models.Models.SoftwareUnitSerialNumber;
-using CylaLia.AppEngine.SerializationPlugin.Models.Models.SoftwareUnits;
 using CylaLia.Base.Extensions;
 using CylaLia.Base.ServiceLayer;
 using CylaLia.WebAPI.Model.BusinessItem;

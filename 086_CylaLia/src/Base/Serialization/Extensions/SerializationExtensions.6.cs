@@ -6,7 +6,6 @@ using System.Net.NetworkInformation;
 using System.Text;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTemplate;
 using CylaLia.Base.Enums.Serialization;
-using CylaLia.Base.Models;
 using CylaLia.Base.ServiceLayer;
 using CylaLia.Base.Session;
 using CylaLia.Connection;

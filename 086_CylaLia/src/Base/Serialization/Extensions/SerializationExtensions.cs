@@ -1,7 +1,6 @@
 using CylaLia.Base.Enums.Serialization;
 using CylaLia.Base.ServiceLayer;
 using CylaLia.Connection;
-using CylaLia.Core2.BaseLayer.Types;
 using CylaLia.Core2.DI.Database;
 using CylaLia.WebAPI.Model.BusinessItem;
 using Newtonsoft.Json;
@@ -18,7 +17,7 @@ namespace CylaLia.Base.Serialization.Extensions
     /// Wraps calls to the serialization plugin's search endpoints and a database lookup of already
     /// picked serials.
     /// </summary>
-    public class SerializationExtensions
+    public partial class SerializationExtensions
     {
         private static SerializationExtensions _manager { get; set; }
         public static SerializationExtensions Manager

@@ -6,7 +6,6 @@ using CylaLia.Connection;
 using CylaLia.WebAPI.Tools;
 using CylaLia.Base.Session;
 using System;
-using CylaLia.WebAPI.Model.Helpers;
 using CylaLia.Base.Extensions;
 using CylaLia.Base.ServiceLayer;
 using CylaLia.Base.Serialization.SerializationVerification.Services;

@@ -1,5 +1,4 @@
 using CylaLia.Base.Extensions.Http;
-using CylaLia.Base.Helpers;
 using System;
 using System.Linq;
 using System.Net.Http;

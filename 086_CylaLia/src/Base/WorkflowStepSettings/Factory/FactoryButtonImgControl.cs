@@ -1,7 +1,6 @@
 #region
 
 using CylaLia.Base.Extensions;
-using CylaLia.Base.Helpers;
 using CylaLia.WebAPI.Model.UI.AppDescription;
 using Specific = CylaLia.WebAPI.Model.UI.AppDescription.Specific;
 

@@ -1,4 +1,3 @@
-using CylaLia.Base.WorkflowStepSettings.Exceptions;
 using CylaLia.WebAPI.Model.UI.AppDescription;
 using System;
 using System.Collections.Generic;

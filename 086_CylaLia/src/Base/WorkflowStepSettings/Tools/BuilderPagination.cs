@@ -1,11 +1,9 @@
 using CylaLia.Base.Extensions;
 using CylaLia.Base.WorkflowStepSettings.Factory;
-using CylaLia.Server.Tools.Documents.Rules.Barcodes;
 using CylaLia.Tools.Documents;
 using System.Linq;
 using System.Collections.Generic;
 using System;
-using CylaLia.Base.Rules.Barcodes;
 using CylaLia.WebAPI.Model.UI.Workflows;
 using CylaLia.WebAPI.Model.UI.AppDescription;
 

@@ -1,6 +1,5 @@
 using CylaLia.LabelPrinting.WebApiClient;
 using CylaLia.WebAPI.Model.BusinessItem;
-using CylaLia.WebAPI.Model.Http;
 using CylaLia.WebAPI.Model.Printer.Interface;
 using NLog;
 using System;

@@ -1,5 +1,3 @@
-using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialBatch;
-using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialItem;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using CylaLia.Base.Helpers;
 using CylaLia.Connection;
 using CylaLia.WebAPI.Model.BusinessItem;
 using System;

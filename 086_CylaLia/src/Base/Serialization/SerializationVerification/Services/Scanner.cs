@@ -1,6 +1,5 @@
 using CylaLia.Base.Enums.Serialization;
 using CylaLia.Base.Extensions;
-using CylaLia.Base.ParserHelpers;
 using CylaLia.Base.Serialization.Extensions;
 using CylaLia.Base.ServiceLayer;
 using CylaLia.Base.Session;
@@ -8,7 +7,6 @@ using CylaLia.Barcode.Decoder;
 using CylaLia.Connection;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.Placeholders;
-using CylaLia.WebAPI.Model.ScannerModel;
 using CylaLia.WebAPI.Tools;
 using System;
 using System.Collections.Generic;

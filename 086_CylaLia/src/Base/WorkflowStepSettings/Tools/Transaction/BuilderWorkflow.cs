@@ -1,17 +1,10 @@
 using System.Collections.Generic;
 using CylaLia.Base.WorkflowStepSettings.Factory;
-using CylaLia.Base.WorkflowStepSettings.Tools.Controls;
-using CylaLia.Base.WorkflowStepSettings.Tools.Controls.BusinessPartners;
-using CylaLia.Base.WorkflowStepSettings.Tools.Controls.Items;
-using CylaLia.Base.WorkflowStepSettings.Tools.Controls.New.AlternateUoM;
-using CylaLia.Base.WorkflowStepSettings.Tools.Controls.New.Counting;
 using CylaLia.Connection;
 using CylaLia.WebAPI;
 using CylaLia.WMS.API;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.Tools.Documents;
-using CylaLia.Core2.Extentions.Array;
-using CylaLia.Base.WorkflowStepSettings.Factory.Controls;
 
 namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction
 {

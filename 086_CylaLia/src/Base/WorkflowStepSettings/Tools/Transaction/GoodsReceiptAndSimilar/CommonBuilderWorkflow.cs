@@ -4,20 +4,13 @@ using System.Linq;
 using System.Net.Http;
 using CylaLia.Base.Extensions;
 using CylaLia.BaseLayer.DI;
-using CylaLia.Base.WMSThread;
 using CylaLia.Base.WorkflowStepSettings.Factory;
-using CylaLia.Base.WorkflowStepSettings.Manager;
 using CylaLia.Base.UDF;
 using CylaLia.Connection;
-using CylaLia.Core2.DB;
 using CylaLia.Core2.DI.Setup.UDO.Model;
 using CylaLia.Tools.Documents;
 using CylaLia.Tools.Documents.Enums;
-using CylaLia.Tools.UDF.Extension;
 using CylaLia.WebAPI.Model.BusinessItem;
-using CylaLia.WebAPI.Model.Result;
-using CylaLia.WebAPI.Model.Result.Exceptions;
-using CylaLia.WebAPI.Model.Result.Extensions;
 using CylaLia.WebAPI.Tools.Extensions;
 
 namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSimilar
