@@ -2,9 +2,9 @@ using System;
 using System.ComponentModel;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using System.ComponentModel.DataAnnotations;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 using CylaLia.AppEngine.Base.Infrastructure;
-using Enums = CylaLia.ProcessForce.AppEngine.Enums;
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BPLeadTime
 {

@@ -7,7 +7,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials
 
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 
-    using System.Web.OData.Builder;
+    using Microsoft.AspNet.OData.Builder;
 
     /// <summary>
     /// Represents a child of the BillOfMaterial. Bill Of Materials' Routings 

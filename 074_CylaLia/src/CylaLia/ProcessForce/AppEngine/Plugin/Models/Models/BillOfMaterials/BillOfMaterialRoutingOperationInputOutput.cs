@@ -8,7 +8,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
     using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
-    using System.Web.OData.Builder;
+    using Microsoft.AspNet.OData.Builder;
 
     /// <summary>
     /// Represents a child of the BillOfMaterialRouting. Bill Of Materials' Routings Operation Input Output

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-using Enums = CylaLia.ProcessForce.AppEngine.Enums;
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.CalendarTemplate
 {

@@ -2,7 +2,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.HelpConfig
 {

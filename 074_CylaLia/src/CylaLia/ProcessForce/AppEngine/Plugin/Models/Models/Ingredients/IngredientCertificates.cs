@@ -1,4 +1,4 @@
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;

@@ -1,10 +1,10 @@
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.InventoryRegister
 {
@@ -60,7 +60,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.InventoryRegister
                 /// Contained makes the lines reachable only through their parent register in OData,
                 /// with no entity set of their own.
                 /// </summary>
-                [System.Web.OData.Builder.ContainedAttribute] public List<InventoryRegisterLines> Lines { get; set; }
+                [Microsoft.AspNet.OData.Builder.ContainedAttribute] public List<InventoryRegisterLines> Lines { get; set; }
 		                                        
 		/// <summary>
 		/// MemberwiseClone copies the Lines reference, not the list. A clone and its original share

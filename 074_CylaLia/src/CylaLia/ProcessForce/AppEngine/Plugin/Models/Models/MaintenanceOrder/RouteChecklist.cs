@@ -1,7 +1,5 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-using CylaLia.AppEngine.Base.Infrastructure.Context;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.AppEngine.Base.Infrastructure.Interfaces;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System;
 using System.ComponentModel;

@@ -45,8 +45,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder
         public string U_Project { get; set; }
         public double? U_Price { get; set; }
         [ReadOnly(true)]
-        public Models.Enums.YesNoType U_Locked { get; set; }
-        public Models.Enums.ItemOriginType? U_Origin { get; set; }
+        public Enums.YesNoType U_Locked { get; set; }
+        public Enums.ItemOriginType? U_Origin { get; set; }
         public double? U_ItemCost { get; set; }
         public double? U_FixedCost { get; set; }
         public double? U_VariableCost { get; set; }

@@ -46,17 +46,17 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder
         public string U_OcrCode4 { get; set; }
         public string U_OcrCode5 { get; set; }
         public string U_Project { get; set; }
-        public Models.Enums.YesNoType? U_AcptLowerQty { get; set; }
+        public Enums.YesNoType? U_AcptLowerQty { get; set; }
         public DateTime? U_StartDate { get; set; }
         public DateTime? U_EndDate { get; set; }
         [ReadOnly(true)]
-        public Models.Enums.YesNoType U_Locked { get; set; }
+        public Enums.YesNoType U_Locked { get; set; }
         /// <summary>
         /// Read-only, so it is reported by the server rather than entered by the client.
         /// </summary>
         [ReadOnly(true)]
         public double U_ResidualQty { get; set; }
-        public Models.Enums.ItemOriginType? U_Origin { get; set; }
+        public Enums.ItemOriginType? U_Origin { get; set; }
         public double? U_ItemCost { get; set; }
         public double? U_FixedCost { get; set; }
         public double? U_VariableCost { get; set; }
@@ -65,7 +65,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder
         /// <summary>
         /// The name is spelled this way in the model, and clients have to use that spelling.
         /// </summary>
-        public Models.Enums.YesNoType? U_SubRecepitItem { get; set; }
+        public Enums.YesNoType? U_SubRecepitItem { get; set; }
         [ReadOnly(true)]
         public string U_BOMBaseCode { get; set; }
         public double? U_Yield { get; set; }

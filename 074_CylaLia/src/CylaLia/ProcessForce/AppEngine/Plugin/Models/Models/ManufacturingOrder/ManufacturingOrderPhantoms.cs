@@ -30,7 +30,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder
         public string U_Editable { get; set; }
         public string U_Revision { get; set; }
         public int? U_BaseLine { get; set; }
-        public Models.Enums.ItemOriginType? U_Origin { get; set; }
+        public Enums.ItemOriginType? U_Origin { get; set; }
 
         /// <summary>
         /// The key of the phantom line, unique within the order and read-only for clients.

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder
 {
@@ -23,10 +23,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder
         public string U_RevCode { get; set; }
         public int? U_IOOprCode { get; set; }
         public string U_ItemCode { get; set; }
-        public Models.Enums.ItemDirection? U_Direction { get; set; }
-        public Models.Enums.ManufacturingComponentType? U_ItemType { get; set; }
+        public Enums.ItemDirection? U_Direction { get; set; }
+        public Enums.ManufacturingComponentType? U_ItemType { get; set; }
         public int? U_BaseLine { get; set; }
-        public Models.Enums.YesNoType? U_InTimeCalc { get; set; }
+        public Enums.YesNoType? U_InTimeCalc { get; set; }
         public double? U_Quantity { get; set; }
         public double? U_Ratio { get; set; }
         [ReadOnly(true)]

@@ -15,7 +15,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder
         [ReadOnly(true)]
         public string U_RevCode { get; set; }
         public string U_PrpCode { get; set; }
-        public Models.Enums.ConditionType? U_PrpConType { get; set; }
+        public Enums.ConditionType? U_PrpConType { get; set; }
         /// <summary>
         /// Together with U_PrpConValueTo this can hold a range, and how the two are read depends on
         /// U_PrpConType.

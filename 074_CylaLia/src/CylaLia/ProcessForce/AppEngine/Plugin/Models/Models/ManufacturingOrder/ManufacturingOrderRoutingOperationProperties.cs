@@ -17,7 +17,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder
 
         public string U_PrpCode { get; set; }
 
-        public Models.Enums.ConditionType? U_PrpConType { get; set; }
+        public Enums.ConditionType? U_PrpConType { get; set; }
 
         /// <summary>
         /// This value and U_PrpConValueTo are read according to U_PrpConType. A null value means it

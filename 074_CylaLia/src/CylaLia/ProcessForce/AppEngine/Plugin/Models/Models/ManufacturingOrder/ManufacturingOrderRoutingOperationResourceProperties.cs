@@ -22,7 +22,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder
 
         public string U_PrpCode { get; set; }
 
-        public Models.Enums.ConditionType? U_PrpConType { get; set; }
+        public Enums.ConditionType? U_PrpConType { get; set; }
 
         public double? U_PrpConValue { get; set; }
 

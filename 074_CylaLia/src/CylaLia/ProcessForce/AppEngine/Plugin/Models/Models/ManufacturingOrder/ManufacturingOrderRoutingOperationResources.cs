@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder
 {
@@ -62,16 +62,16 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder
 
         public double? U_LVariableCost { get; set; }
         [ReadOnly(true)]
-         public Models.Enums.ResourceType U_RscType { get; set; }
+         public Enums.ResourceType U_RscType { get; set; }
         public string U_MachineCode { get; set; }
         public int? U_MachineLineNum { get; set; }
-        public Models.Enums.RateType? U_RunRate { get; set; }
-        public Models.Enums.RateType? U_StockRate { get; set; }
-        public Models.Enums.RateType? U_SetupRate { get; set; }
-        public Models.Enums.RateType? U_QueueRate { get; set; }
+        public Enums.RateType? U_RunRate { get; set; }
+        public Enums.RateType? U_StockRate { get; set; }
+        public Enums.RateType? U_SetupRate { get; set; }
+        public Enums.RateType? U_QueueRate { get; set; }
 
         public string U_Remarks { get; set; }
-        public Models.Enums.YesNoType? U_HasCycles { get; set; }
+        public Enums.YesNoType? U_HasCycles { get; set; }
         public double? U_CycleCap { get; set; }
         public int? U_NrOfResources { get; set; }
         /// <summary>
@@ -128,7 +128,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder
         /// <summary>
         /// Nullable and not read-only, unlike the read-only quantity fields that follow.
         /// </summary>
-        public Models.Enums.IssueType? U_IssueType { get; set; }
+        public Enums.IssueType? U_IssueType { get; set; }
         [ReadOnly(true)]
          public double U_Qty { get; set; }
         [ReadOnly(true)]
@@ -136,14 +136,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder
         [ReadOnly(true)]
          public int U_BaseRscLine { get; set; }
       [ReadOnly(true)]
-        public Models.Enums.YesNoType U_Active { get; set; }
+        public Enums.YesNoType U_Active { get; set; }
          public string U_Project { get; set; }
          public string U_OcrCode { get; set; }
          public string U_OcrCode2 { get; set; }
          public string U_OcrCode3 { get; set; }
          public string U_OcrCode4 { get; set; }
          public string U_OcrCode5 { get; set; }
-        public Models.Enums.YesNoType? U_Freeze { get; set; }
+        public Enums.YesNoType? U_Freeze { get; set; }
         public double? U_ActRun { get; set; }
         public double? U_ActSetup { get; set; }
         public double? U_ActQueue { get; set; }

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder
 {
@@ -25,14 +25,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder
         public int? U_OprOverlayId { get; set; }
         public string U_OprOverlayCode { get; set; }
         public double? U_OprOverlayQty { get; set; }
-        public Models.Enums.PFOperationStatus? U_Status { get; set; }
+        public Enums.PFOperationStatus? U_Status { get; set; }
         public int? U_BaseLine { get; set; }
         public string U_Remarks { get; set; }
-        public Models.Enums.ItemOriginType? U_Origin { get; set; }
+        public Enums.ItemOriginType? U_Origin { get; set; }
         public string U_TestProtocolNo { get; set; }
-        public Models.Enums.YesNoType? U_QCActive { get; set; }
-        public Models.Enums.YesNoType? U_Rounding { get; set; }
-        public Models.Enums.YesNoType? U_ForceExecOrder { get; set; }
+        public Enums.YesNoType? U_QCActive { get; set; }
+        public Enums.YesNoType? U_Rounding { get; set; }
+        public Enums.YesNoType? U_ForceExecOrder { get; set; }
         public int? U_QCTestDocEntry { get; set; }
         /// <summary>
         /// Start and end each come as a separate date field and time field, both read-only DateTime
@@ -62,13 +62,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder
         public string U_BaseRtgCode { get; set; }
         [ReadOnly(true)]
         public int U_BaseRtgOprCode { get; set; }
-        public Models.Enums.YesNoType? U_IgnoreYield { get; set; }
+        public Enums.YesNoType? U_IgnoreYield { get; set; }
         /// <summary>
         /// Flags whether this operation has relation rows. The relation rows themselves are in
         /// RoutingOperationRelations.
         /// </summary>
-        public Models.Enums.YesNoType? U_HasRelations { get; set; }
-        public Models.Enums.OperationRelationType? U_RelationType { get; set; }
+        public Enums.YesNoType? U_HasRelations { get; set; }
+        public Enums.OperationRelationType? U_RelationType { get; set; }
 
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder
         public string U_ItemName { get; set; }
         public double? U_Quantity { get; set; }
         public string U_WhsCode { get; set; }
-        public Models.Enums.YesNoType? U_IsViaMRP { get; set; }
+        public Enums.YesNoType? U_IsViaMRP { get; set; }
         /// <summary>
         /// Key of the link row within the order. It is distinct from U_LineNo, which holds the line
         /// number within the sales order.

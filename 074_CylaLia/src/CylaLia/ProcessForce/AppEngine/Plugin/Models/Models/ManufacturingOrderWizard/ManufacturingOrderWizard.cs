@@ -1,13 +1,11 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-using CylaLia.AppEngine.Base.Infrastructure.Context;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.AppEngine.Base.Infrastructure.Interfaces;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 
 
 

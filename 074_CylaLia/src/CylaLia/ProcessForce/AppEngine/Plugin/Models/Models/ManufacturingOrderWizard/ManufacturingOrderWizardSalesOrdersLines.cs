@@ -1,4 +1,4 @@
-using Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
@@ -51,7 +51,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder
         }
     }
 }
-namespace Enums
+namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums
 {
     /// <summary>
     /// Values are fixed at 1 and 2; stored data depends on these numbers, so do not renumber them.

@@ -1,6 +1,6 @@
 using System;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 
 using System.ComponentModel.DataAnnotations;
 

@@ -5,7 +5,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Priority
 
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 
-    using Enums;
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
     /// <summary>
     /// A priority keyed by Code. U_Order ranks it, and U_IsDefault marks it as the default.

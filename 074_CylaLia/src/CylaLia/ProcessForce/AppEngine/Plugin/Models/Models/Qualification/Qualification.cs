@@ -5,7 +5,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Qualification
 
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 
-    using Enums;
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
     /// <summary>
     /// A qualification record with active and training-record flags, kept apart from Qualification,

@@ -7,9 +7,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.QualityControlTest
 
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 
-    using Enums;
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
-    using global::CylaLia.AppEngine.Base.Infrastructure.Resources;
 
     /// <summary>
     /// Quality control test document keyed by DocEntry. It holds nine contained line collections,
@@ -168,31 +167,31 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.QualityControlTest
         /// Contained collections are reachable only through their parent test. A null list and an
         /// empty list are different states to a client.
         /// </summary>
-        [System.Web.OData.Builder.Contained]
+        [Microsoft.AspNet.OData.Builder.Contained]
         public List<QualityControlTestTestResults> TestResults { get; set; }
 
-        [System.Web.OData.Builder.Contained]
+        [Microsoft.AspNet.OData.Builder.Contained]
         public List<QualityControlTestItemProperties> ItemProperties { get; set; }
 
-        [System.Web.OData.Builder.Contained]
+        [Microsoft.AspNet.OData.Builder.Contained]
         public List<QualityControlTestBatches> Batches { get; set; }
 
-        [System.Web.OData.Builder.Contained]
+        [Microsoft.AspNet.OData.Builder.Contained]
         public List<QualityControlTestMultipleTestResults> MultipleTestResults { get; set; }
 
-        [System.Web.OData.Builder.Contained]
+        [Microsoft.AspNet.OData.Builder.Contained]
         public List<QualityControlTestSerialNumbers> SerialNumbers { get; set; }
 
-        [System.Web.OData.Builder.Contained]
+        [Microsoft.AspNet.OData.Builder.Contained]
         public List<QualityControlTestDefects> Defects { get; set; }
 
-        [System.Web.OData.Builder.Contained]
+        [Microsoft.AspNet.OData.Builder.Contained]
         public List<QualityControlTestResources> Resources { get; set; }
 
-        [System.Web.OData.Builder.Contained]
+        [Microsoft.AspNet.OData.Builder.Contained]
         public List<QualityControlTestItems> Items { get; set; }
 
-        [System.Web.OData.Builder.Contained]
+        [Microsoft.AspNet.OData.Builder.Contained]
         public List<QualityControlTestAttachments> Attachments { get; set; }
 
         object ICloneable.Clone()

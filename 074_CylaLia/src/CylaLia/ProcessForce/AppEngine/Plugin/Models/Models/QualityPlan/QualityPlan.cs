@@ -7,9 +7,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.QualityPlan
 
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 
-    using Enums;
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
-    using global::CylaLia.AppEngine.Base.Infrastructure.Resources;
 
     /// <summary>
     /// Quality plan header. Code is the key but is not read-only, so the client supplies it on
@@ -38,7 +37,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.QualityPlan
         /// Contained, so OData addresses these lines only through their plan and never as a
         /// top-level set.
         /// </summary>
-        [System.Web.OData.Builder.Contained]
+        [Microsoft.AspNet.OData.Builder.Contained]
         public List<QualityPlanLines> QualityPlanLines { get; set; }
 
         object ICloneable.Clone()

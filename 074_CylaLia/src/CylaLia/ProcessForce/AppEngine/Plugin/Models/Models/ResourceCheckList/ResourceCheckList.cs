@@ -1,7 +1,7 @@
 using System;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using System.ComponentModel.DataAnnotations;
-using static CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ResourceCheckList
 {

@@ -44,7 +44,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Routing
         /// <summary>
         /// Contained, so operations are reached only through their routing. The list may be null.
         /// </summary>
-        [System.Web.OData.Builder.Contained]
+        [Microsoft.AspNet.OData.Builder.Contained]
         public List<RoutingOperations> Operations { get; set; }
 
         object ICloneable.Clone()

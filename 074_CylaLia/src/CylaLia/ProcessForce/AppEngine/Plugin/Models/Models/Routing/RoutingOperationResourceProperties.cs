@@ -5,7 +5,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Routing
     using System.ComponentModel.DataAnnotations;
 
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Enums;
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
     /// <summary>
     /// The same condition fields as RoutingOperationProperties, but without the read-only Code,

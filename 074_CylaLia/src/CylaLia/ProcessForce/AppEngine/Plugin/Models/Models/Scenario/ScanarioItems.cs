@@ -6,7 +6,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Scenario
     using System.ComponentModel.DataAnnotations;
 
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Enums;
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
     /// <summary>
     /// An item line in a scenario. Each U_Cust* flag sits beside the value it governs, such as
@@ -77,10 +77,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Scenario
         /// Contained marks these vendor lead time lines as owned by the item, so the data service
         /// reaches them only through their parent.
         /// </summary>
-        [System.Web.OData.Builder.Contained]
+        [Microsoft.AspNet.OData.Builder.Contained]
         public List<ScenarioItemsVendorLeadTimes> ItemsVendorLeadTimes { get; set; }
         
-        [System.Web.OData.Builder.Contained]
+        [Microsoft.AspNet.OData.Builder.Contained]
         public List<ScenarioItemsInternalVendorLeadTimes> ItemsVendorInternalLeadTimes { get; set; }
         /// <summary>
         /// The typed Clone and this explicit member return the same shallow copy.

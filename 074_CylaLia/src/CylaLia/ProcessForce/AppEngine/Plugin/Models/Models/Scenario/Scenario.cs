@@ -6,7 +6,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Scenario
     using System.ComponentModel.DataAnnotations;
 
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Enums;
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
     /// <summary>
     /// A planning scenario keyed by its string Code. The five child collections are contained, so
@@ -224,19 +224,19 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Scenario
         /// <summary>
         /// Contained child lines. Any of these lists may be null when no lines are present.
         /// </summary>
-        [System.Web.OData.Builder.Contained]
+        [Microsoft.AspNet.OData.Builder.Contained]
         public List<ScenarioWhsInfo> Warehouses { get; set; }
 
-        [System.Web.OData.Builder.Contained]
+        [Microsoft.AspNet.OData.Builder.Contained]
         public List<ScenarioRestrictions> Restrictions { get; set; }
 
-        [System.Web.OData.Builder.Contained]
+        [Microsoft.AspNet.OData.Builder.Contained]
         public List<ScanarioItems> Items { get; set; }
 
-        [System.Web.OData.Builder.Contained]
+        [Microsoft.AspNet.OData.Builder.Contained]
         public List<ScenarioForecast> Forecasts { get; set; }
 
-        [System.Web.OData.Builder.Contained]
+        [Microsoft.AspNet.OData.Builder.Contained]
         public List<ScenarioExtractedDocuments> ScenarioExtractedDocuments { get; set; }
 
         /// <summary>

@@ -5,7 +5,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Scenario
     using System.ComponentModel.DataAnnotations;
 
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Enums;
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
     /// <summary>
     /// A forecast selected into a scenario, keyed by line number.

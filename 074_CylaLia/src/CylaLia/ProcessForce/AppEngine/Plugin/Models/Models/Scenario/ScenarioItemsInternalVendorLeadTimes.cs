@@ -4,7 +4,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Scenario
     using System.ComponentModel;
     using System.ComponentModel.DataAnnotations;
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Enums;
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
     /// <summary>
     /// Internal lead time for one vendor and address. Here U_ILeadTime is numeric, while the parent
     /// item stores it as a string.

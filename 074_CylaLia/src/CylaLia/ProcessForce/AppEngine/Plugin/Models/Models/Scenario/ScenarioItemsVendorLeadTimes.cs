@@ -5,7 +5,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Scenario
     using System.ComponentModel.DataAnnotations;
 
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Enums;
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
     /// <summary>
     /// A vendor lead time line under a scenario item. U_Priority is marked read-only, so it is not

@@ -5,7 +5,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Scenario
     using System.ComponentModel.DataAnnotations;
 
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Enums;
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
     /// <summary>
     /// A restriction line pointing to an object code and an optional document entry. U_Selected

@@ -3,7 +3,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Schedule
 {

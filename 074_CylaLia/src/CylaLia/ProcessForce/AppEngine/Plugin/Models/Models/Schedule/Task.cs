@@ -7,7 +7,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Schedule
     using System.ComponentModel;
     using System.ComponentModel.DataAnnotations;
 
-    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Enums;
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
     using System.ComponentModel.DataAnnotations.Schema;
 

@@ -1,10 +1,9 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.EPPlanningBoard;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.SimpleProductionPlanning
 {

@@ -3,7 +3,7 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System.Collections.Generic;
 using System;
 using System.ComponentModel.DataAnnotations;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Task
 {

@@ -1,9 +1,9 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using static CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Enums.Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TemplateCheckpoint
 {

@@ -3,8 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using System.Web.OData.Builder;
-using static CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Enums.Enums;
+using Microsoft.AspNet.OData.Builder;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TestProtocol
 {

@@ -1,6 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.WeightProcess

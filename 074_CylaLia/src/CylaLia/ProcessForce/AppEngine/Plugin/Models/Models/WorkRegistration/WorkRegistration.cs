@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Resource;

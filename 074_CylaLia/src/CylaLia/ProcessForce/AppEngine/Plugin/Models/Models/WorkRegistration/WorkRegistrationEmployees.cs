@@ -1,9 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Employee;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.WorkRegistration
 {
