@@ -1,7 +1,7 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.AdditionalBatchDetails;
-using static CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.AdditionalBatchDetails
 {
@@ -48,7 +48,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Addition
             if (model.U_PrpCode != null)
                 udoChild.U_PrpCode = model.U_PrpCode;
             if (model.U_Expression.HasValue)
-                udoChild.U_Expression = model.U_Expression.Value;
+                udoChild.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_Expression.Value);
             if (model.U_RangeValueFrom.HasValue)
                 udoChild.U_RangeValueFrom = model.U_RangeValueFrom.Value;
             if (model.U_RangeValueTo.HasValue)
@@ -72,7 +72,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Addition
             if (model.U_PrpCode != null)
                 udoChild.U_PrpCode = model.U_PrpCode;
             if (model.U_Expression.HasValue)
-                udoChild.U_Expression = model.U_Expression.Value;
+                udoChild.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_Expression.Value);
             if (model.U_RangeValueFrom.HasValue)
                 udoChild.U_RangeValueFrom = model.U_RangeValueFrom.Value;
             if (model.U_RangeValueTo.HasValue)
@@ -94,7 +94,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Addition
             if (model.U_PrpCode != null)
                 udoChild.U_PrpCode = model.U_PrpCode;
             if (model.U_Expression.HasValue)
-                udoChild.U_Expression = model.U_Expression.Value;
+                udoChild.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_Expression.Value);
             if (model.U_RangeValueFrom.HasValue)
                 udoChild.U_RangeValueFrom = model.U_RangeValueFrom.Value;
             if (model.U_RangeValueTo.HasValue)

@@ -2,7 +2,6 @@ using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.AdditionalBatchDetails;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Core;
 using System;
 using System.Linq;
 using AdditionalBatchDetailsModel = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.AdditionalBatchDetails.AdditionalBatchDetails;
@@ -45,12 +44,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Addition
 				U_DistNumber = udo.U_DistNumber,
 				U_Revision = udo.U_Revision,
 				U_RevisionDesc = udo.U_RevisionDesc,
-				U_Status = udo.U_Status,
+				U_Status = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.BatchStatus?)(udo.U_Status),
 				U_Notes = udo.U_Notes,
 				U_AdmDate = udo.U_AdmDate,
 				U_LotNumber = udo.U_LotNumber,
-				U_QCAction = udo.U_QCAction,
-				U_QCStatus = udo.U_QCStatus,
+				U_QCAction = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.QCAction?)(udo.U_QCAction),
+				U_QCStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.QCStatus?)(udo.U_QCStatus),
 				U_QCSDate = udo.U_QCSDate,
 				U_QCADate = udo.U_QCADate,
 				U_Remarks = udo.U_Remarks,
@@ -66,7 +65,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Addition
 				var properties = new AdditionalBatchDetailsProperties()
 				{
 					U_PrpCode = udoProperties.U_PrpCode,
-					U_Expression = udoProperties.U_Expression,
+					U_Expression = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoProperties.U_Expression),
 					U_RangeValueFrom = udoProperties.U_RangeValueFrom,
 					U_RangeValueTo = udoProperties.U_RangeValueTo,
 					U_WordCode = udoProperties.U_WordCode,
@@ -167,7 +166,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Addition
 			}
 			if (model.U_Status != null)
 			{
-				udo.U_Status = model.U_Status.Value;
+				udo.U_Status = (global::CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus)(model.U_Status.Value);
 			}
 			if (model.U_Notes != null)
 			{
@@ -183,11 +182,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Addition
 			}
 			if (model.U_QCAction != null)
 			{
-				udo.U_QCAction = model.U_QCAction.Value;
+				udo.U_QCAction = (global::CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.QCAction)(model.U_QCAction.Value);
 			}
 			if (model.U_QCStatus != null)
 			{
-				udo.U_QCStatus = model.U_QCStatus.Value;
+				udo.U_QCStatus = (global::CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.QCStatus)(model.U_QCStatus.Value);
 			}
 			if (model.U_QCSDate != null)
 			{
@@ -260,7 +259,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Addition
 				}
 				if (properties.U_Expression != null)
 				{
-					udoProperties.U_Expression = properties.U_Expression.Value;
+					udoProperties.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(properties.U_Expression.Value);
 				}
 				if (properties.U_RangeValueFrom != null)
 				{
@@ -421,7 +420,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Addition
 			}
 			if (model.U_Status != null)
 			{
-				udo.U_Status = model.U_Status.Value;
+				udo.U_Status = (global::CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus)(model.U_Status.Value);
 			}
 			if (model.U_Notes != null)
 			{
@@ -437,11 +436,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Addition
 			}
 			if (model.U_QCAction != null)
 			{
-				udo.U_QCAction = model.U_QCAction.Value;
+				udo.U_QCAction = (global::CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.QCAction)(model.U_QCAction.Value);
 			}
 			if (model.U_QCStatus != null)
 			{
-				udo.U_QCStatus = model.U_QCStatus.Value;
+				udo.U_QCStatus = (global::CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.QCStatus)(model.U_QCStatus.Value);
 			}
 			if (model.U_QCSDate != null)
 			{
@@ -493,7 +492,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Addition
 				}
 				if (properties.U_Expression != null)
 				{
-					udo.Properties.U_Expression = properties.U_Expression.Value;
+					udo.Properties.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(properties.U_Expression.Value);
 				}
 				if (properties.U_RangeValueFrom != null)
 				{
@@ -656,7 +655,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Addition
 			}
 			if (model.U_Status != null)
 			{
-				udo.U_Status = model.U_Status.Value;
+				udo.U_Status = (global::CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus)(model.U_Status.Value);
 			}
 			if (model.U_Notes != null)
 			{
@@ -672,11 +671,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Addition
 			}
 			if (model.U_QCAction != null)
 			{
-				udo.U_QCAction = model.U_QCAction.Value;
+				udo.U_QCAction = (global::CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.QCAction)(model.U_QCAction.Value);
 			}
 			if (model.U_QCStatus != null)
 			{
-				udo.U_QCStatus = model.U_QCStatus.Value;
+				udo.U_QCStatus = (global::CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.QCStatus)(model.U_QCStatus.Value);
 			}
 			if (model.U_QCSDate != null)
 			{
@@ -725,7 +724,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Addition
 				}
 				if (properties.U_Expression != null)
 				{
-					udo.Properties.U_Expression = properties.U_Expression.Value;
+					udo.Properties.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(properties.U_Expression.Value);
 				}
 				if (properties.U_RangeValueFrom != null)
 				{

@@ -1,6 +1,6 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.Aspect;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Aspect;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Enums;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Aspect;

@@ -1,5 +1,5 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API.Documents.MRP.BPLeadTime;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Core.Base;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BPLeadTime;
@@ -42,9 +42,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BPLeadTi
       if (model.U_Address != null)
         udo.U_Address = model.U_Address;
       if (model.U_Active.HasValue)
-        udo.U_Active = model.U_Active.Value;
+        udo.U_Active = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Active.Value);
       if (model.U_Add.HasValue)
-        udo.U_Add = model.U_Add.Value;
+        udo.U_Add = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Add.Value);
       // Lead time is assigned unconditionally, unlike the guarded fields above.
       udo.U_LeadTime = model.U_LeadTime;
       this.UDFsToUdo(udo, model, true);
@@ -62,9 +62,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BPLeadTi
       if (model.U_Address != null)
         udo.U_Address = model.U_Address;
       if (model.U_Active.HasValue)
-        udo.U_Active = model.U_Active.Value;
+        udo.U_Active = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Active.Value);
       if (model.U_Add.HasValue)
-        udo.U_Add = model.U_Add.Value;
+        udo.U_Add = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Add.Value);
       udo.U_LeadTime = model.U_LeadTime;
       this.UDFsToUdo(udo, model, true);
       return udo;
@@ -82,9 +82,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BPLeadTi
       if (model.U_Address != null)
         udo.U_Address = model.U_Address;
       if (model.U_Active.HasValue)
-        udo.U_Active = model.U_Active.Value;
+        udo.U_Active = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Active.Value);
       if (model.U_Add.HasValue)
-        udo.U_Add = model.U_Add.Value;
+        udo.U_Add = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Add.Value);
       udo.U_LeadTime = model.U_LeadTime;
       this.UDFsToUdo(udo, model, true);
       return udo;

@@ -1,5 +1,4 @@
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Core.Base;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;

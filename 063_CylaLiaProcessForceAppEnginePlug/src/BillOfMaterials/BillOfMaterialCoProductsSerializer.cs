@@ -1,5 +1,5 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Core.Base;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
@@ -95,7 +95,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
       if (model.U_CostPrcnt.HasValue)
         udoChild.U_CostPrcnt = (double) model.U_CostPrcnt.Value;
       if (model.U_CostType.HasValue)
-        udoChild.U_CostType = model.U_CostType.Value;
+        udoChild.U_CostType = (global::CylaLia.ProcessForce.API.Enumerators.CoproductScrapCostType)(model.U_CostType.Value);
       if (model.U_Yield.HasValue)
         udoChild.U_Yield = (double) model.U_Yield.Value;
       // User-defined fields are applied after the standard ones.
@@ -149,7 +149,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
       if (model.U_CostPrcnt.HasValue)
         udoChild.U_CostPrcnt = (double) model.U_CostPrcnt.Value;
       if (model.U_CostType.HasValue)
-        udoChild.U_CostType = model.U_CostType.Value;
+        udoChild.U_CostType = (global::CylaLia.ProcessForce.API.Enumerators.CoproductScrapCostType)(model.U_CostType.Value);
       if (model.U_Yield.HasValue)
         udoChild.U_Yield = (double) model.U_Yield.Value;
       this.UDFsToUdo(udoChild, model, true);
@@ -209,7 +209,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
       if (model.U_CostPrcnt.HasValue)
         udoChild.U_CostPrcnt = (double) model.U_CostPrcnt.Value;
       if (model.U_CostType.HasValue)
-        udoChild.U_CostType = model.U_CostType.Value;
+        udoChild.U_CostType = (global::CylaLia.ProcessForce.API.Enumerators.CoproductScrapCostType)(model.U_CostType.Value);
       if (model.U_Yield.HasValue)
         udoChild.U_Yield = (double) model.U_Yield.Value;
       this.UDFsToUdo(udoChild, model, true);

@@ -48,7 +48,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
 			model.U_OcrCode4 = udoChild.U_OcrCode4;
 			model.U_OcrCode5 = udoChild.U_OcrCode5;
 			model.U_Project = udoChild.U_Project;
-			model.U_SubRecepitItem = udoChild.U_SubRecepitItem;
+			model.U_SubRecepitItem = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_SubRecepitItem);
 			model.U_Yield = udoChild.U_Yield;
 
 
@@ -174,7 +174,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
     		}
     		if (model.U_SubRecepitItem.HasValue)
     		{
-    			udoChild.U_SubRecepitItem = model.U_SubRecepitItem.Value;
+    			udoChild.U_SubRecepitItem = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_SubRecepitItem.Value);
     		}
     		if (model.U_Yield.HasValue)
     		{
@@ -297,7 +297,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
     		}
     		if (model.U_SubRecepitItem.HasValue)
     		{
-    			udoChild.U_SubRecepitItem = model.U_SubRecepitItem.Value;
+    			udoChild.U_SubRecepitItem = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_SubRecepitItem.Value);
     		}
     		if (model.U_Yield.HasValue)
     		{
@@ -424,7 +424,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
 			}
 			if (model.U_SubRecepitItem.HasValue)
 			{
-				udoChild.U_SubRecepitItem = model.U_SubRecepitItem.Value;
+				udoChild.U_SubRecepitItem = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_SubRecepitItem.Value);
 			}
 			if (model.U_Yield.HasValue)
 			{

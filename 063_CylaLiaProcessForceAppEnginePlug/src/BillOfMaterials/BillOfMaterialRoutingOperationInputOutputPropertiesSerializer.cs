@@ -21,7 +21,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
 
             model.U_PrpCode = udoChild.U_PrpCode;
 			model.U_OprCode = udoChild.U_OprCode;
-			model.U_PrpConType = udoChild.U_PrpConType;
+			model.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoChild.U_PrpConType);
 			model.U_PrpConValue = udoChild.U_PrpConValue;
 			model.U_PrpConValueTo = udoChild.U_PrpConValueTo;
 			model.U_UnitOfMeasure = udoChild.U_UnitOfMeasure;
@@ -57,7 +57,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
     		// cast to double.
     		if (model.U_PrpConType.HasValue)
     		{
-    			udoChild.U_PrpConType = model.U_PrpConType.Value;
+    			udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
     		}
     		if (model.U_PrpConValue.HasValue)
     		{
@@ -103,7 +103,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
     		}
     		if (model.U_PrpConType.HasValue)
     		{
-    			udoChild.U_PrpConType = model.U_PrpConType.Value;
+    			udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
     		}
     		if (model.U_PrpConValue.HasValue)
     		{
@@ -152,7 +152,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
 			}
 			if (model.U_PrpConType.HasValue)
 			{
-				udoChild.U_PrpConType = model.U_PrpConType.Value;
+				udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
 			}
 			if (model.U_PrpConValue.HasValue)
 			{

@@ -23,10 +23,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             {
                 U_IOOprCode = udoChild.U_IOOprCode,
                 U_ItemCode = udoChild.U_ItemCode,
-                U_ItemType = udoChild.U_ItemType,
+                U_ItemType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ManufacturingComponentType?)(udoChild.U_ItemType),
                 U_BaseLine = udoChild.U_BaseLine,
-                U_Direction = udoChild.U_Direction,
-                U_InTimeCalc = udoChild.U_InTimeCalc,
+                U_Direction = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ItemDirection?)(udoChild.U_Direction),
+                U_InTimeCalc = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_InTimeCalc),
                 U_Quantity = udoChild.U_Quantity,
                 U_Ratio = udoChild.U_Ratio,
                 U_LineNum = udoChild.U_LineNum
@@ -48,7 +48,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
 
                     routingsOperationInputOutputProperties.U_PrpCode = udoRoutingsOperationInputOutputProperties.U_PrpCode;
                     routingsOperationInputOutputProperties.U_OprCode = udoRoutingsOperationInputOutputProperties.U_OprCode;
-                    routingsOperationInputOutputProperties.U_PrpConType = udoRoutingsOperationInputOutputProperties.U_PrpConType;
+                    routingsOperationInputOutputProperties.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoRoutingsOperationInputOutputProperties.U_PrpConType);
                     routingsOperationInputOutputProperties.U_PrpConValue = udoRoutingsOperationInputOutputProperties.U_PrpConValue;
                     routingsOperationInputOutputProperties.U_PrpConValueTo = udoRoutingsOperationInputOutputProperties.U_PrpConValueTo;
                     routingsOperationInputOutputProperties.U_UnitOfMeasure = udoRoutingsOperationInputOutputProperties.U_UnitOfMeasure;
@@ -77,10 +77,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             // other stored values as they were. Quantity and ratio are cast to double before
             // storing; for example a decimal 2.5 is stored as 2.5.
             if (model.U_ItemCode != null) udoChild.U_ItemCode = model.U_ItemCode;
-            if (model.U_ItemType != null) udoChild.U_ItemType = model.U_ItemType.Value;
+            if (model.U_ItemType != null) udoChild.U_ItemType = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingComponentType)(model.U_ItemType.Value);
             if (model.U_BaseLine != null) udoChild.U_BaseLine = model.U_BaseLine.Value;
-            if (model.U_Direction != null) udoChild.U_Direction = model.U_Direction.Value;
-            if (model.U_InTimeCalc != null) udoChild.U_InTimeCalc = model.U_InTimeCalc.Value;
+            if (model.U_Direction != null) udoChild.U_Direction = (global::CylaLia.ProcessForce.API.Enumerators.ItemDirection)(model.U_Direction.Value);
+            if (model.U_InTimeCalc != null) udoChild.U_InTimeCalc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_InTimeCalc.Value);
             if (model.U_Quantity != null) udoChild.U_Quantity = (double)model.U_Quantity.Value;
             if (model.U_Ratio != null) udoChild.U_Ratio = (double)model.U_Ratio.Value;
             UDFsToUdo(udoChild, model, true);
@@ -136,7 +136,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 routingsOperationInputOutputPropertieslDocument.U_IOOprCode = udoChild.U_IOOprCode;
                 if (routingsOperationInputOutputProperties.U_PrpCode != null) routingsOperationInputOutputPropertieslDocument.U_PrpCode = routingsOperationInputOutputProperties.U_PrpCode;
                 if (routingsOperationInputOutputProperties.U_OprCode != null) routingsOperationInputOutputPropertieslDocument.U_OprCode = routingsOperationInputOutputProperties.U_OprCode;
-                if (routingsOperationInputOutputProperties.U_PrpConType != null) routingsOperationInputOutputPropertieslDocument.U_PrpConType = routingsOperationInputOutputProperties.U_PrpConType.Value;
+                if (routingsOperationInputOutputProperties.U_PrpConType != null) routingsOperationInputOutputPropertieslDocument.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(routingsOperationInputOutputProperties.U_PrpConType.Value);
                 if (routingsOperationInputOutputProperties.U_PrpConValue != null) routingsOperationInputOutputPropertieslDocument.U_PrpConValue = (double)routingsOperationInputOutputProperties.U_PrpConValue.Value;
                 if (routingsOperationInputOutputProperties.U_PrpConValueTo != null) routingsOperationInputOutputPropertieslDocument.U_PrpConValueTo = (double)routingsOperationInputOutputProperties.U_PrpConValueTo.Value;
                 if (routingsOperationInputOutputProperties.U_UnitOfMeasure != null) routingsOperationInputOutputPropertieslDocument.U_UnitOfMeasure = routingsOperationInputOutputProperties.U_UnitOfMeasure;
@@ -154,10 +154,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             udoChild.U_RtgOprCode = udo.RoutingOperations.U_RtgOprCode;
             udoChild.U_OprCode = udo.RoutingOperations.U_OprCode;
             if (model.U_ItemCode != null) udoChild.U_ItemCode = model.U_ItemCode;
-            if (model.U_ItemType != null) udoChild.U_ItemType = model.U_ItemType.Value;
+            if (model.U_ItemType != null) udoChild.U_ItemType = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingComponentType)(model.U_ItemType.Value);
             if (model.U_BaseLine != null) udoChild.U_BaseLine = model.U_BaseLine.Value;
-            if (model.U_Direction != null) udoChild.U_Direction = model.U_Direction.Value;
-            if (model.U_InTimeCalc != null) udoChild.U_InTimeCalc = model.U_InTimeCalc.Value;
+            if (model.U_Direction != null) udoChild.U_Direction = (global::CylaLia.ProcessForce.API.Enumerators.ItemDirection)(model.U_Direction.Value);
+            if (model.U_InTimeCalc != null) udoChild.U_InTimeCalc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_InTimeCalc.Value);
             if (model.U_Quantity != null) udoChild.U_Quantity = (double)model.U_Quantity.Value;
             if (model.U_Ratio != null) udoChild.U_Ratio = (double)model.U_Ratio.Value;
             UDFsToUdo(udoChild, model, true);
@@ -193,7 +193,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 udo.RoutingsOperationInputOutputProperties.U_IOOprCode = udoChild.U_IOOprCode;
                 if (routingsOperationInputOutputProperties.U_PrpCode != null) udo.RoutingsOperationInputOutputProperties.U_PrpCode = routingsOperationInputOutputProperties.U_PrpCode;
                 if (routingsOperationInputOutputProperties.U_OprCode != null) udo.RoutingsOperationInputOutputProperties.U_OprCode = routingsOperationInputOutputProperties.U_OprCode;
-                if (routingsOperationInputOutputProperties.U_PrpConType != null) udo.RoutingsOperationInputOutputProperties.U_PrpConType = routingsOperationInputOutputProperties.U_PrpConType.Value;
+                if (routingsOperationInputOutputProperties.U_PrpConType != null) udo.RoutingsOperationInputOutputProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(routingsOperationInputOutputProperties.U_PrpConType.Value);
                 if (routingsOperationInputOutputProperties.U_PrpConValue != null) udo.RoutingsOperationInputOutputProperties.U_PrpConValue = (double)routingsOperationInputOutputProperties.U_PrpConValue.Value;
                 if (routingsOperationInputOutputProperties.U_PrpConValueTo != null) udo.RoutingsOperationInputOutputProperties.U_PrpConValueTo = (double)routingsOperationInputOutputProperties.U_PrpConValueTo.Value;
                 if (routingsOperationInputOutputProperties.U_UnitOfMeasure != null) udo.RoutingsOperationInputOutputProperties.U_UnitOfMeasure = routingsOperationInputOutputProperties.U_UnitOfMeasure;
@@ -219,10 +219,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             udoChild.U_RtgOprCode = udo.RoutingOperations.U_RtgOprCode;
             udoChild.U_OprCode = udo.RoutingOperations.U_OprCode;
             if (model.U_ItemCode != null) udoChild.U_ItemCode = model.U_ItemCode;
-            if (model.U_ItemType != null) udoChild.U_ItemType = model.U_ItemType.Value;
+            if (model.U_ItemType != null) udoChild.U_ItemType = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingComponentType)(model.U_ItemType.Value);
             if (model.U_BaseLine != null) udoChild.U_BaseLine = model.U_BaseLine.Value;
-            if (model.U_Direction != null) udoChild.U_Direction = model.U_Direction.Value;
-            if (model.U_InTimeCalc != null) udoChild.U_InTimeCalc = model.U_InTimeCalc.Value;
+            if (model.U_Direction != null) udoChild.U_Direction = (global::CylaLia.ProcessForce.API.Enumerators.ItemDirection)(model.U_Direction.Value);
+            if (model.U_InTimeCalc != null) udoChild.U_InTimeCalc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_InTimeCalc.Value);
             if (model.U_Quantity != null) udoChild.U_Quantity = (double)model.U_Quantity.Value;
             if (model.U_Ratio != null) udoChild.U_Ratio = (double)model.U_Ratio.Value;
             UDFsToUdo(udoChild, model, true);
@@ -254,7 +254,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 udo.RoutingsOperationInputOutputProperties.U_IOOprCode = udoChild.U_IOOprCode;
                 if (routingsOperationInputOutputProperties.U_PrpCode != null) udo.RoutingsOperationInputOutputProperties.U_PrpCode = routingsOperationInputOutputProperties.U_PrpCode;
                 if (routingsOperationInputOutputProperties.U_OprCode != null) udo.RoutingsOperationInputOutputProperties.U_OprCode = routingsOperationInputOutputProperties.U_OprCode;
-                if (routingsOperationInputOutputProperties.U_PrpConType != null) udo.RoutingsOperationInputOutputProperties.U_PrpConType = routingsOperationInputOutputProperties.U_PrpConType.Value;
+                if (routingsOperationInputOutputProperties.U_PrpConType != null) udo.RoutingsOperationInputOutputProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(routingsOperationInputOutputProperties.U_PrpConType.Value);
                 if (routingsOperationInputOutputProperties.U_PrpConValue != null) udo.RoutingsOperationInputOutputProperties.U_PrpConValue = (double)routingsOperationInputOutputProperties.U_PrpConValue.Value;
                 if (routingsOperationInputOutputProperties.U_PrpConValueTo != null) udo.RoutingsOperationInputOutputProperties.U_PrpConValueTo = (double)routingsOperationInputOutputProperties.U_PrpConValueTo.Value;
                 if (routingsOperationInputOutputProperties.U_UnitOfMeasure != null) udo.RoutingsOperationInputOutputProperties.U_UnitOfMeasure = routingsOperationInputOutputProperties.U_UnitOfMeasure;

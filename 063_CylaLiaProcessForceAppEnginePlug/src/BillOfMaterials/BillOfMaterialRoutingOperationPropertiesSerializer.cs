@@ -24,7 +24,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             {
                 U_OprCode = udoChild.U_OprCode,
                 U_PrpCode = udoChild.U_PrpCode,
-                U_PrpConType = udoChild.U_PrpConType,
+                U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoChild.U_PrpConType),
                 U_PrpConValue = (double?)udoChild.U_PrpConValue,
                 U_PrpConValueTo = (double?)udoChild.U_PrpConValueTo,
                 U_UnitOfMeasure = udoChild.U_UnitOfMeasure,
@@ -54,7 +54,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             if (model.U_PrpCode != null)
                 udoChild.U_PrpCode = model.U_PrpCode;
             if (model.U_PrpConType.HasValue)
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             if (model.U_PrpConValue.HasValue)
                 udoChild.U_PrpConValue = (double)model.U_PrpConValue.Value;
             if (model.U_PrpConValueTo.HasValue)
@@ -82,7 +82,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             if (model.U_PrpCode != null)
                 udoChild.U_PrpCode = model.U_PrpCode;
             if (model.U_PrpConType.HasValue)
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             if (model.U_PrpConValue.HasValue)
                 udoChild.U_PrpConValue = (double)model.U_PrpConValue.Value;
             if (model.U_PrpConValueTo.HasValue)
@@ -113,7 +113,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             if (model.U_PrpCode != null)
                 udoChild.U_PrpCode = model.U_PrpCode;
             if (model.U_PrpConType.HasValue)
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             if (model.U_PrpConValue.HasValue)
                 udoChild.U_PrpConValue = (double)model.U_PrpConValue.Value;
             if (model.U_PrpConValueTo.HasValue)

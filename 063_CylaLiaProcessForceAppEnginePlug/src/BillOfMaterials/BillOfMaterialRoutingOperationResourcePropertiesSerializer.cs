@@ -19,7 +19,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             {
                 U_PrpCode = udoChild.U_PrpCode,
                 U_OprCode = udoChild.U_OprCode,
-                U_PrpConType = udoChild.U_PrpConType,
+                U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoChild.U_PrpConType),
                 U_PrpConValue = (double?)udoChild.U_PrpConValue,
                 U_PrpConValueTo = (double?)udoChild.U_PrpConValueTo,
                 U_UnitOfMeasure = udoChild.U_UnitOfMeasure,
@@ -52,7 +52,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             if (model.U_OprCode != null)
                 udoChild.U_OprCode = model.U_OprCode;
             if (model.U_PrpConType.HasValue)
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             // A lower bound and an upper bound are copied on their own, so one can change while
             // the other stays as it was.
             if (model.U_PrpConValue.HasValue)
@@ -84,7 +84,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             if (model.U_OprCode != null)
                 udoChild.U_OprCode = model.U_OprCode;
             if (model.U_PrpConType.HasValue)
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             if (model.U_PrpConValue.HasValue)
                 udoChild.U_PrpConValue = (double)model.U_PrpConValue.Value;
             if (model.U_PrpConValueTo.HasValue)
@@ -116,7 +116,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             if (model.U_OprCode != null)
                 udoChild.U_OprCode = model.U_OprCode;
             if (model.U_PrpConType.HasValue)
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             if (model.U_PrpConValue.HasValue)
                 udoChild.U_PrpConValue = (double)model.U_PrpConValue.Value;
             if (model.U_PrpConValueTo.HasValue)

@@ -30,22 +30,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 U_RscCode = udoChild.U_RscCode,
                 U_BomCode = udoChild.U_BomCode,
                 U_RevCode = udoChild.U_RevCode,
-                U_RscType = udoChild.U_RscType,
+                U_RscType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ResourceType)(udoChild.U_RscType),
                 U_IsDefault = udoChild.U_IsDefault,
                 U_MachineCode = udoChild.U_MachineCode,
                 U_QueueTime = udoChild.U_QueueTime,
                 U_SetupTime = udoChild.U_SetupTime,
                 U_RunTime = udoChild.U_RunTime,
                 U_StockTime = udoChild.U_StockTime,
-                U_RunRate = udoChild.U_RunRate,
-                U_StockRate = udoChild.U_StockRate,
-                U_SetupRate = udoChild.U_SetupRate,
-                U_QueueRate = udoChild.U_QueueRate,
+                U_RunRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoChild.U_RunRate),
+                U_StockRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoChild.U_StockRate),
+                U_SetupRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoChild.U_SetupRate),
+                U_QueueRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoChild.U_QueueRate),
                 U_Remarks = udoChild.U_Remarks,
-                U_HasCycles = udoChild.U_HasCycles,
+                U_HasCycles = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_HasCycles),
                 U_CycleCap = udoChild.U_CycleCap,
                 U_NrOfResources = udoChild.U_NrOfResources,
-                U_IssueType = udoChild.U_IssueType,
+                U_IssueType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.IssueType?)(udoChild.U_IssueType),
                 U_Project = udoChild.U_Project,
                 U_OcrCode = udoChild.U_OcrCode,
                 U_OcrCode2 = udoChild.U_OcrCode2,
@@ -72,7 +72,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 model.RoutingsOperationResourceProperties.Add(routingsOperationResourceProperties);
                 routingsOperationResourceProperties.U_PrpCode = udoRoutingsOperationResourceProperties.U_PrpCode;
                 routingsOperationResourceProperties.U_OprCode = udoRoutingsOperationResourceProperties.U_OprCode;
-                routingsOperationResourceProperties.U_PrpConType = udoRoutingsOperationResourceProperties.U_PrpConType;
+                routingsOperationResourceProperties.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoRoutingsOperationResourceProperties.U_PrpConType);
                 routingsOperationResourceProperties.U_PrpConValue = udoRoutingsOperationResourceProperties.U_PrpConValue;
                 routingsOperationResourceProperties.U_PrpConValueTo = udoRoutingsOperationResourceProperties.U_PrpConValueTo;
                 routingsOperationResourceProperties.U_UnitOfMeasure = udoRoutingsOperationResourceProperties.U_UnitOfMeasure;
@@ -107,15 +107,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             if (model.U_SetupTime.HasValue) udoChild.U_SetupTime = model.U_SetupTime.Value;
             if (model.U_RunTime.HasValue) udoChild.U_RunTime = model.U_RunTime.Value;
             if (model.U_StockTime.HasValue) udoChild.U_StockTime = model.U_StockTime.Value;
-            if (model.U_RunRate.HasValue) udoChild.U_RunRate = model.U_RunRate.Value;
-            if (model.U_StockRate.HasValue) udoChild.U_StockRate = model.U_StockRate.Value;
-            if (model.U_SetupRate.HasValue) udoChild.U_SetupRate = model.U_SetupRate.Value;
-            if (model.U_QueueRate.HasValue) udoChild.U_QueueRate = model.U_QueueRate.Value;
+            if (model.U_RunRate.HasValue) udoChild.U_RunRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_RunRate.Value);
+            if (model.U_StockRate.HasValue) udoChild.U_StockRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_StockRate.Value);
+            if (model.U_SetupRate.HasValue) udoChild.U_SetupRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_SetupRate.Value);
+            if (model.U_QueueRate.HasValue) udoChild.U_QueueRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_QueueRate.Value);
             if (model.U_Remarks != null) udoChild.U_Remarks = model.U_Remarks;
-            if (model.U_HasCycles.HasValue) udoChild.U_HasCycles = model.U_HasCycles.Value;
+            if (model.U_HasCycles.HasValue) udoChild.U_HasCycles = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasCycles.Value);
             if (model.U_CycleCap.HasValue) udoChild.U_CycleCap = model.U_CycleCap.Value;
             if (model.U_NrOfResources.HasValue) udoChild.U_NrOfResources = model.U_NrOfResources.Value;
-            if (model.U_IssueType.HasValue) udoChild.U_IssueType = model.U_IssueType.Value;
+            if (model.U_IssueType.HasValue) udoChild.U_IssueType = (global::CylaLia.ProcessForce.API.Enumerators.IssueType)(model.U_IssueType.Value);
             if (model.U_Project != null) udoChild.U_Project = model.U_Project;
             if (model.U_OcrCode != null) udoChild.U_OcrCode = model.U_OcrCode;
             if (model.U_OcrCode2 != null) udoChild.U_OcrCode2 = model.U_OcrCode2;
@@ -179,7 +179,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 // row, that is whatever the row started with.
                 if (routingsOperationResourceProperties.U_PrpCode != null) udoRoutingsOperationResourceProperties.U_PrpCode = routingsOperationResourceProperties.U_PrpCode;
                 if (routingsOperationResourceProperties.U_OprCode != null) udoRoutingsOperationResourceProperties.U_OprCode = routingsOperationResourceProperties.U_OprCode;
-                if (routingsOperationResourceProperties.U_PrpConType.HasValue) udoRoutingsOperationResourceProperties.U_PrpConType = routingsOperationResourceProperties.U_PrpConType.Value;
+                if (routingsOperationResourceProperties.U_PrpConType.HasValue) udoRoutingsOperationResourceProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(routingsOperationResourceProperties.U_PrpConType.Value);
                 if (routingsOperationResourceProperties.U_PrpConValue.HasValue) udoRoutingsOperationResourceProperties.U_PrpConValue = routingsOperationResourceProperties.U_PrpConValue.Value;
                 if (routingsOperationResourceProperties.U_PrpConValueTo.HasValue) udoRoutingsOperationResourceProperties.U_PrpConValueTo = routingsOperationResourceProperties.U_PrpConValueTo.Value;
                 if (routingsOperationResourceProperties.U_UnitOfMeasure != null) udoRoutingsOperationResourceProperties.U_UnitOfMeasure = routingsOperationResourceProperties.U_UnitOfMeasure;
@@ -206,15 +206,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             if (model.U_SetupTime.HasValue) udoChild.U_SetupTime = model.U_SetupTime.Value;
             if (model.U_RunTime.HasValue) udoChild.U_RunTime = model.U_RunTime.Value;
             if (model.U_StockTime.HasValue) udoChild.U_StockTime = model.U_StockTime.Value;
-            if (model.U_RunRate.HasValue) udoChild.U_RunRate = model.U_RunRate.Value;
-            if (model.U_StockRate.HasValue) udoChild.U_StockRate = model.U_StockRate.Value;
-            if (model.U_SetupRate.HasValue) udoChild.U_SetupRate = model.U_SetupRate.Value;
-            if (model.U_QueueRate.HasValue) udoChild.U_QueueRate = model.U_QueueRate.Value;
+            if (model.U_RunRate.HasValue) udoChild.U_RunRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_RunRate.Value);
+            if (model.U_StockRate.HasValue) udoChild.U_StockRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_StockRate.Value);
+            if (model.U_SetupRate.HasValue) udoChild.U_SetupRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_SetupRate.Value);
+            if (model.U_QueueRate.HasValue) udoChild.U_QueueRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_QueueRate.Value);
             if (model.U_Remarks != null) udoChild.U_Remarks = model.U_Remarks;
-            if (model.U_HasCycles.HasValue) udoChild.U_HasCycles = model.U_HasCycles.Value;
+            if (model.U_HasCycles.HasValue) udoChild.U_HasCycles = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasCycles.Value);
             if (model.U_CycleCap.HasValue) udoChild.U_CycleCap = model.U_CycleCap.Value;
             if (model.U_NrOfResources.HasValue) udoChild.U_NrOfResources = model.U_NrOfResources.Value;
-            if (model.U_IssueType.HasValue) udoChild.U_IssueType = model.U_IssueType.Value;
+            if (model.U_IssueType.HasValue) udoChild.U_IssueType = (global::CylaLia.ProcessForce.API.Enumerators.IssueType)(model.U_IssueType.Value);
             if (model.U_Project != null) udoChild.U_Project = model.U_Project;
             if (model.U_OcrCode != null) udoChild.U_OcrCode = model.U_OcrCode;
             if (model.U_OcrCode2 != null) udoChild.U_OcrCode2 = model.U_OcrCode2;
@@ -253,7 +253,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 udo.RoutingsOperationResourceProperties.U_RtOpRscCode = udoChild.U_RtgOprRscCode;
                 if (routingsOperationResourceProperties.U_PrpCode != null) udo.RoutingsOperationResourceProperties.U_PrpCode = routingsOperationResourceProperties.U_PrpCode;
                 if (routingsOperationResourceProperties.U_OprCode != null) udo.RoutingsOperationResourceProperties.U_OprCode = routingsOperationResourceProperties.U_OprCode;
-                if (routingsOperationResourceProperties.U_PrpConType.HasValue) udo.RoutingsOperationResourceProperties.U_PrpConType = routingsOperationResourceProperties.U_PrpConType.Value;
+                if (routingsOperationResourceProperties.U_PrpConType.HasValue) udo.RoutingsOperationResourceProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(routingsOperationResourceProperties.U_PrpConType.Value);
                 if (routingsOperationResourceProperties.U_PrpConValue.HasValue) udo.RoutingsOperationResourceProperties.U_PrpConValue = routingsOperationResourceProperties.U_PrpConValue.Value;
                 if (routingsOperationResourceProperties.U_PrpConValueTo.HasValue) udo.RoutingsOperationResourceProperties.U_PrpConValueTo = routingsOperationResourceProperties.U_PrpConValueTo.Value;
                 if (routingsOperationResourceProperties.U_UnitOfMeasure != null) udo.RoutingsOperationResourceProperties.U_UnitOfMeasure = routingsOperationResourceProperties.U_UnitOfMeasure;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.AppEngine.Base.Interfaces;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
 

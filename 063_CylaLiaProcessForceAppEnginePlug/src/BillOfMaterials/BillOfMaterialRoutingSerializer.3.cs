@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Factories;
 using CP=CylaLia.ProcessForce.API;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMaterials
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
-using CylaLia.ProcessForce.API.Nodes;
-using Resources;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Core;
@@ -15,7 +13,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
     /// are kept in flat collections on the parent record and tied to their operation by U_RtgCode
     /// and U_RtgOprCode.
     /// </summary>
-    public class BillOfMaterialRoutingSerializer : ProcessForceUdoChildBeanSerializer<BillOfMaterialRouting, IBillOfMaterialRouting>
+    public partial class BillOfMaterialRoutingSerializer : ProcessForceUdoChildBeanSerializer<BillOfMaterialRouting, IBillOfMaterialRouting>
     {
         /// <summary>
         /// Reading uses only the base mapping. Operations and their child rows are not read back

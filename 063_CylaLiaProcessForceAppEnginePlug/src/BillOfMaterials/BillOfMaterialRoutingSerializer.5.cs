@@ -8,7 +8,7 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMaterials
 {
-    public class BillOfMaterialRoutingSerializer : ProcessForceUdoChildBeanSerializer<BillOfMaterialRouting, IBillOfMaterialRouting>
+    public partial class BillOfMaterialRoutingSerializer : ProcessForceUdoChildBeanSerializer<BillOfMaterialRouting, IBillOfMaterialRouting>
     {
         protected override void UdfToModel(IBillOfMaterialRouting udo, BillOfMaterialRouting model)
         {

@@ -1,13 +1,10 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
-using CylaLia.ProcessForce.API.Items;
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.ProcessForce.API.Documents;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
-using CylaLia.ProcessForce.API.SBOCrossReferences;
 using CylaLia.ProcessForce.API;
-using CylaLia.ProcessForce.Serialization;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMaterials
 {
@@ -18,7 +15,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
     /// and only when its list in the data model is not null, so a null list leaves those document
     /// rows untouched.
     /// </summary>
-    public class BillOfMaterialRoutingSerializer : ProcessForceUdoChildBeanSerializer<BillOfMaterialRouting, IBillOfMaterialRouting>
+    public partial class BillOfMaterialRoutingSerializer : ProcessForceUdoChildBeanSerializer<BillOfMaterialRouting, IBillOfMaterialRouting>
     {
         /// <summary>
         /// Writes the data-model lists into the document's child tables. The row keys are always

@@ -1,4 +1,3 @@
-using CylaLia.AppEngine.Base.Infrastructure.Interfaces.EntityBean;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
@@ -13,7 +12,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
     /// Writes a routing from the request model onto the routing child of a bill of materials and
     /// fills the related operation tables on the parent record.
     /// </summary>
-    public class BillOfMaterialRoutingSerializer : ProcessForceUdoChildBeanSerializer<BillOfMaterialRouting, CylaLia.ProcessForce.API.Documents.BillOfMaterials.IBillOfMaterialRouting>
+    public partial class BillOfMaterialRoutingSerializer : ProcessForceUdoChildBeanSerializer<BillOfMaterialRouting, CylaLia.ProcessForce.API.Documents.BillOfMaterials.IBillOfMaterialRouting>
     {
         /// <summary>
         /// For each requested operation, this appends an operation row and then handles resources,

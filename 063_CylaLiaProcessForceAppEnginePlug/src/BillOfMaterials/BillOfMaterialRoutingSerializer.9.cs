@@ -1,4 +1,3 @@
-using CylaLia.AppEngine.Base.Infrastructure.Helpers;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
@@ -10,7 +9,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
     /// routing collections rather than the child row itself, so one call covers every input/output
     /// line, property line and operation relation of that routing.
     /// </summary>
-    public class BillOfMaterialRoutingSerializer : ProcessForceUdoChildBeanSerializer<BillOfMaterialRouting, IBillOfMaterialRouting>
+    public partial class BillOfMaterialRoutingSerializer : ProcessForceUdoChildBeanSerializer<BillOfMaterialRouting, IBillOfMaterialRouting>
     {
         /// <summary>
         /// Nested lists are rebuilt by matching codes and line numbers, so lines whose keys match

@@ -2,14 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-using CylaLia.AppEngine.Base.Infrastructure.Helpers;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.UserDataSources;
-using CylaLia.ProcessForce.Models;
 using System.Data;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
-using CylaLia.ProcessForce.AppEngine.Plugin.Infrastructure.CoreExtensions;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMaterials
 {
@@ -17,7 +13,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
     /// This class maps one routing child of a bill of materials to and from its web model, together
     /// with the routing operations in the parent that share its routing code.
     /// </summary>
-    public class BillOfMaterialRoutingSerializer : CylaLia.ProcessForce.AppEngine.Plugin.Serializers.ProcessForceUdoChildBeanSerializer<BillOfMaterialRouting, IBillOfMaterialRouting>
+    public partial class BillOfMaterialRoutingSerializer : ProcessForceUdoChildBeanSerializer<BillOfMaterialRouting, IBillOfMaterialRouting>
     {
 
         public override BillOfMaterialRouting ToModel(IBillOfMaterialRouting udoChild)

@@ -33,7 +33,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             model.U_BatchResult = udoChild.U_BatchResult;
             model.U_Formula = udoChild.U_Formula;
             model.U_InventoryUoM = udoChild.U_InventoryUoM;
-            model.U_Type = udoChild.U_Type;
+            model.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ScrapType?)(udoChild.U_Type);
             model.U_IssueType = udoChild.U_IssueType;
             model.U_Remarks = udoChild.U_Remarks;
             model.U_WhsCode = udoChild.U_WhsCode;
@@ -45,7 +45,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             model.U_Project = udoChild.U_Project;
             model.U_Yield = udoChild.U_Yield;
             model.U_CostPrcnt = udoChild.U_CostPrcnt;
-            model.U_CostType = udoChild.U_CostType;
+            model.U_CostType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CoproductScrapCostType?)(udoChild.U_CostType);
 
             model.U_LineNum = ((IUDOChildBean)udoChild).U_LineNum;
 
@@ -74,7 +74,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             if (model.U_Quantity != null) { udoChild.U_Quantity = (double)model.U_Quantity; }
             if (model.U_Formula != null) { udoChild.U_Formula = model.U_Formula; }
             if (model.U_InventoryUoM != null) { udoChild.U_InventoryUoM = model.U_InventoryUoM; }
-            if (model.U_Type != null) { udoChild.U_Type = model.U_Type.Value; }
+            if (model.U_Type != null) { udoChild.U_Type = (global::CylaLia.ProcessForce.API.Enumerators.ScrapType)(model.U_Type.Value); }
             if (model.U_IssueType != null) { udoChild.U_IssueType = model.U_IssueType; }
             if (model.U_Remarks != null) { udoChild.U_Remarks = model.U_Remarks; }
             if (model.U_WhsCode != null) { udoChild.U_WhsCode = model.U_WhsCode; }
@@ -86,7 +86,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             if (model.U_Project != null) { udoChild.U_Project = model.U_Project; }
             if (model.U_Yield != null) { udoChild.U_Yield = (double)model.U_Yield; }
             if (model.U_CostPrcnt != null) { udoChild.U_CostPrcnt = (double)model.U_CostPrcnt; }
-            if (model.U_CostType != null) { udoChild.U_CostType = model.U_CostType.Value; }
+            if (model.U_CostType != null) { udoChild.U_CostType = (global::CylaLia.ProcessForce.API.Enumerators.CoproductScrapCostType)(model.U_CostType.Value); }
 
             UDFsToUdo(udoChild, model, true);
             return udoChild;
@@ -109,7 +109,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             if (model.U_Quantity != null) { udoChild.U_Quantity = (double)model.U_Quantity; }
             if (model.U_Formula != null) { udoChild.U_Formula = model.U_Formula; }
             if (model.U_InventoryUoM != null) { udoChild.U_InventoryUoM = model.U_InventoryUoM; }
-            if (model.U_Type != null) { udoChild.U_Type = model.U_Type.Value; }
+            if (model.U_Type != null) { udoChild.U_Type = (global::CylaLia.ProcessForce.API.Enumerators.ScrapType)(model.U_Type.Value); }
             if (model.U_IssueType != null) { udoChild.U_IssueType = model.U_IssueType; }
             if (model.U_Remarks != null) { udoChild.U_Remarks = model.U_Remarks; }
             if (model.U_WhsCode != null) { udoChild.U_WhsCode = model.U_WhsCode; }
@@ -121,7 +121,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             if (model.U_Project != null) { udoChild.U_Project = model.U_Project; }
             if (model.U_Yield != null) { udoChild.U_Yield = (double)model.U_Yield; }
             if (model.U_CostPrcnt != null) { udoChild.U_CostPrcnt = (double)model.U_CostPrcnt; }
-            if (model.U_CostType != null) { udoChild.U_CostType = model.U_CostType.Value; }
+            if (model.U_CostType != null) { udoChild.U_CostType = (global::CylaLia.ProcessForce.API.Enumerators.CoproductScrapCostType)(model.U_CostType.Value); }
 
             UDFsToUdo(udoChild, model, true);
             return udoChild;
@@ -155,7 +155,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             if (model.U_Quantity != null) { udoChild.U_Quantity = (double)model.U_Quantity; }
             if (model.U_Formula != null) { udoChild.U_Formula = model.U_Formula; }
             if (model.U_InventoryUoM != null) { udoChild.U_InventoryUoM = model.U_InventoryUoM; }
-            if (model.U_Type != null) { udoChild.U_Type = model.U_Type.Value; }
+            if (model.U_Type != null) { udoChild.U_Type = (global::CylaLia.ProcessForce.API.Enumerators.ScrapType)(model.U_Type.Value); }
             if (model.U_IssueType != null) { udoChild.U_IssueType = model.U_IssueType; }
             if (model.U_Remarks != null) { udoChild.U_Remarks = model.U_Remarks; }
             if (model.U_WhsCode != null) { udoChild.U_WhsCode = model.U_WhsCode; }
@@ -167,7 +167,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             if (model.U_Project != null) { udoChild.U_Project = model.U_Project; }
             if (model.U_Yield != null) { udoChild.U_Yield = (double)model.U_Yield; }
             if (model.U_CostPrcnt != null) { udoChild.U_CostPrcnt = (double)model.U_CostPrcnt; }
-            if (model.U_CostType != null) { udoChild.U_CostType = model.U_CostType.Value; }
+            if (model.U_CostType != null) { udoChild.U_CostType = (global::CylaLia.ProcessForce.API.Enumerators.CoproductScrapCostType)(model.U_CostType.Value); }
 
             UDFsToUdo(udoChild, model, true);
             return udoChild;

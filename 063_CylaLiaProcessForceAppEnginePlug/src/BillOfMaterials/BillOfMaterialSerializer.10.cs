@@ -114,7 +114,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
 
                 if (routingOperationProperties.U_PrpConType.HasValue)
                 {
-                    billOfMaterialRoutingOperationProperties.U_PrpConType = routingOperationProperties.U_PrpConType.Value;
+                    billOfMaterialRoutingOperationProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(routingOperationProperties.U_PrpConType.Value);
                 }
                 if (routingOperationProperties.U_PrpConValue.HasValue)
                 {
@@ -221,7 +221,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
 
                 if (routingsOperationInputOutput.U_ItemType.HasValue)
                 {
-                    routingsOperationInputOutputItem.U_ItemType = routingsOperationInputOutput.U_ItemType.Value;
+                    routingsOperationInputOutputItem.U_ItemType = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingComponentType)(routingsOperationInputOutput.U_ItemType.Value);
                 }
                 if (routingsOperationInputOutput.U_BaseLine.HasValue)
                 {
@@ -229,11 +229,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 }
                 if (routingsOperationInputOutput.U_Direction.HasValue)
                 {
-                    routingsOperationInputOutputItem.U_Direction = routingsOperationInputOutput.U_Direction.Value;
+                    routingsOperationInputOutputItem.U_Direction = (global::CylaLia.ProcessForce.API.Enumerators.ItemDirection)(routingsOperationInputOutput.U_Direction.Value);
                 }
                 if (routingsOperationInputOutput.U_InTimeCalc.HasValue)
                 {
-                    routingsOperationInputOutputItem.U_InTimeCalc = routingsOperationInputOutput.U_InTimeCalc.Value;
+                    routingsOperationInputOutputItem.U_InTimeCalc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routingsOperationInputOutput.U_InTimeCalc.Value);
                 }
                 if (routingsOperationInputOutput.U_Quantity.HasValue)
                 {
@@ -505,7 +505,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
 
                 if (routingsOperationResourceProperties.U_PrpConType.HasValue)
                 {
-                    billOfMaterialRoutingOperationResourceProperties.U_PrpConType = routingsOperationResourceProperties.U_PrpConType.Value;
+                    billOfMaterialRoutingOperationResourceProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(routingsOperationResourceProperties.U_PrpConType.Value);
                 }
                 if (routingsOperationResourceProperties.U_PrpConValue.HasValue)
                 {

@@ -52,7 +52,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
       if (items.U_OcrCode4 != null) udo.Items.U_OcrCode4 = items.U_OcrCode4;
       if (items.U_OcrCode5 != null) udo.Items.U_OcrCode5 = items.U_OcrCode5;
       if (items.U_Project != null) udo.Items.U_Project = items.U_Project;
-      if (items.U_SubRecepitItem.HasValue) udo.Items.U_SubRecepitItem = items.U_SubRecepitItem.Value;
+      if (items.U_SubRecepitItem.HasValue) udo.Items.U_SubRecepitItem = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(items.U_SubRecepitItem.Value);
       if (items.U_Yield.HasValue) udo.Items.U_Yield = (double) items.U_Yield.Value;
       if (items.U_BinCode != null) udo.Items.U_BinCode = items.U_BinCode;
 
@@ -92,7 +92,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
       if (coProducts.U_OcrCode5 != null) udo.CoProducts.U_OcrCode5 = coProducts.U_OcrCode5;
       if (coProducts.U_Project != null) udo.CoProducts.U_Project = coProducts.U_Project;
       if (coProducts.U_CostPrcnt.HasValue) udo.CoProducts.U_CostPrcnt = (double) coProducts.U_CostPrcnt.Value;
-      if (coProducts.U_CostType.HasValue) udo.CoProducts.U_CostType = coProducts.U_CostType.Value;
+      if (coProducts.U_CostType.HasValue) udo.CoProducts.U_CostType = (global::CylaLia.ProcessForce.API.Enumerators.CoproductScrapCostType)(coProducts.U_CostType.Value);
       if (coProducts.U_Yield.HasValue) udo.CoProducts.U_Yield = (double) coProducts.U_Yield.Value;
 
       //UDFs
@@ -121,7 +121,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
       if (scraps.U_Quantity.HasValue) udo.Scraps.U_Quantity = (double) scraps.U_Quantity.Value;
       if (scraps.U_Formula != null) udo.Scraps.U_Formula = scraps.U_Formula;
       if (scraps.U_InventoryUoM != null) udo.Scraps.U_InventoryUoM = scraps.U_InventoryUoM;
-      if (scraps.U_Type.HasValue) udo.Scraps.U_Type = scraps.U_Type.Value;
+      if (scraps.U_Type.HasValue) udo.Scraps.U_Type = (global::CylaLia.ProcessForce.API.Enumerators.ScrapType)(scraps.U_Type.Value);
       if (scraps.U_IssueType != null) udo.Scraps.U_IssueType = scraps.U_IssueType;
       if (scraps.U_Remarks != null) udo.Scraps.U_Remarks = scraps.U_Remarks;
       if (scraps.U_WhsCode != null) udo.Scraps.U_WhsCode = scraps.U_WhsCode;
@@ -133,7 +133,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
       if (scraps.U_Project != null) udo.Scraps.U_Project = scraps.U_Project;
       if (scraps.U_Yield.HasValue) udo.Scraps.U_Yield = (double) scraps.U_Yield.Value;
       if (scraps.U_CostPrcnt.HasValue) udo.Scraps.U_CostPrcnt = (double) scraps.U_CostPrcnt.Value;
-      if (scraps.U_CostType.HasValue) udo.Scraps.U_CostType = scraps.U_CostType.Value;
+      if (scraps.U_CostType.HasValue) udo.Scraps.U_CostType = (global::CylaLia.ProcessForce.API.Enumerators.CoproductScrapCostType)(scraps.U_CostType.Value);
 
       //UDFs
       UDFsToUdo(udo.Scraps, scraps, true);
@@ -370,7 +370,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
       udo.RoutingOperationProperties.U_RtgOprCode = routingsOperationProperties.U_RtgOprCode;
       if (routingsOperationProperties.U_OprCode != null) udo.RoutingOperationProperties.U_OprCode = routingsOperationProperties.U_OprCode;
       if (routingsOperationProperties.U_PrpCode != null) udo.RoutingOperationProperties.U_PrpCode = routingsOperationProperties.U_PrpCode;
-      if (routingsOperationProperties.U_PrpConType.HasValue) udo.RoutingOperationProperties.U_PrpConType = routingsOperationProperties.U_PrpConType.Value;
+      if (routingsOperationProperties.U_PrpConType.HasValue) udo.RoutingOperationProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(routingsOperationProperties.U_PrpConType.Value);
       if (routingsOperationProperties.U_PrpConValue.HasValue) udo.RoutingOperationProperties.U_PrpConValue = (double) routingsOperationProperties.U_PrpConValue.Value;
       if (routingsOperationProperties.U_PrpConValueTo.HasValue)
         udo.RoutingOperationProperties.U_PrpConValueTo = (double) routingsOperationProperties.U_PrpConValueTo.Value;
@@ -422,7 +422,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
       properties.U_IOOprCode = routingsOperationInputOutputItem.U_IOOprCode;
       if (routingsOperationInputOutputProperties.U_PrpCode != null) properties.U_PrpCode = routingsOperationInputOutputProperties.U_PrpCode;
       if (routingsOperationInputOutputProperties.U_OprCode != null) properties.U_OprCode = routingsOperationInputOutputProperties.U_OprCode;
-      if (routingsOperationInputOutputProperties.U_PrpConType.HasValue) properties.U_PrpConType = routingsOperationInputOutputProperties.U_PrpConType.Value;
+      if (routingsOperationInputOutputProperties.U_PrpConType.HasValue) properties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(routingsOperationInputOutputProperties.U_PrpConType.Value);
       if (routingsOperationInputOutputProperties.U_PrpConValue.HasValue) properties.U_PrpConValue = (double) routingsOperationInputOutputProperties.U_PrpConValue.Value;
       if (routingsOperationInputOutputProperties.U_PrpConValueTo.HasValue)
         properties.U_PrpConValueTo = (double) routingsOperationInputOutputProperties.U_PrpConValueTo.Value;

@@ -11,7 +11,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
     /// collection. Values that are null in the source are skipped, and existing rows are cleared
     /// only where the defaults flags are off.
     /// </summary>
-    public class BillOfMaterialSerializer: ProcessForceUdoBeanSerializer<BillOfMaterial, IBillOfMaterial>
+    public partial class BillOfMaterialSerializer: ProcessForceUdoBeanSerializer<BillOfMaterial, IBillOfMaterial>
     {
         /// <summary>
         /// Fills the line collections in a fixed order: items, co-products, scraps, phantoms,

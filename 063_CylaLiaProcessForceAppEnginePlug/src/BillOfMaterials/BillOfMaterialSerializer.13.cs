@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.AppEngine.Core.ParameterTypes;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
@@ -14,7 +13,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
     /// properties, inputs/outputs and relations. Each child row is tied to its parent by copying
     /// the parent's codes onto it.
     /// </summary>
-    public class BillOfMaterialSerializer : ProcessForceUdoBeanSerializer<BillOfMaterial, IBillOfMaterial>
+    public partial class BillOfMaterialSerializer : ProcessForceUdoBeanSerializer<BillOfMaterial, IBillOfMaterial>
     {
         /// <summary>
         /// Returns null when the model's base object is not an IBillOfMaterial. Only non-null model

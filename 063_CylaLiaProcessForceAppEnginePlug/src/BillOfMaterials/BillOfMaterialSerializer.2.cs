@@ -9,7 +9,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
     /// field mapping and differ only in how existing child rows are removed before the model's rows
     /// are added.
     /// </summary>
-    public class BillOfMaterialSerializer : ProcessForceUdoBeanSerializer<BillOfMaterial, IBillOfMaterial>
+    public partial class BillOfMaterialSerializer : ProcessForceUdoBeanSerializer<BillOfMaterial, IBillOfMaterial>
     {
         /// <summary>
         /// Applies the model to an existing document. Header fields that are null in the model keep
@@ -58,7 +58,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             if (model.U_Yield != null)
                 udo.U_Yield = (double) model.U_Yield;
             if (model.U_ProdType != null)
-                udo.U_ProdType = (Models.Enums.ProductionType) model.U_ProdType;
+                udo.U_ProdType = (global::CylaLia.ProcessForce.API.Enumerators.ProductionType)((Models.Enums.ProductionType) model.U_ProdType);
             if (model.U_BatchSize != null)
                 udo.U_BatchSize = (double) model.U_BatchSize;
             if (model.U_Remarks != null)
@@ -300,7 +300,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             if (model.U_Yield != null)
                 udo.U_Yield = (double) model.U_Yield;
             if (model.U_ProdType != null)
-                udo.U_ProdType = (Models.Enums.ProductionType) model.U_ProdType;
+                udo.U_ProdType = (global::CylaLia.ProcessForce.API.Enumerators.ProductionType)((Models.Enums.ProductionType) model.U_ProdType);
             if (model.U_BatchSize != null)
                 udo.U_BatchSize = (double) model.U_BatchSize;
             if (model.U_Remarks != null)

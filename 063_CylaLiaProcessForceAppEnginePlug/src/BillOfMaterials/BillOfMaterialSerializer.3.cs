@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,4 @@
-using CylaLia.AppEngine.Serializers.Infrastructure.BaseClasses;
 using CylaLia.Core.DI;
-using CylaLia.Core2.PluginTools;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using System.Collections.Generic;

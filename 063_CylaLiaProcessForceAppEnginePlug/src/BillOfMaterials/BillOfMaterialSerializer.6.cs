@@ -12,7 +12,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
     /// collection on the model is rebuilt from the source, so anything already in those lists on
     /// the model is replaced, not merged.
     /// </summary>
-    public class BillOfMaterialSerializer : ProcessForceUdoBeanSerializer<BillOfMaterial, IBillOfMaterial>
+    public partial class BillOfMaterialSerializer : ProcessForceUdoBeanSerializer<BillOfMaterial, IBillOfMaterial>
     {
         public override void Serialize(IBillOfMaterial udo, BillOfMaterial model)
         {

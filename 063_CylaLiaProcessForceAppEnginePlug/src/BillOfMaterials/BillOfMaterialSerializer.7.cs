@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.AppEngine.Base.Infrastructure.PoCos;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
@@ -272,7 +271,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 }
                 if (items.U_SubRecepitItem.HasValue)
                 {
-                    line.U_SubRecepitItem = items.U_SubRecepitItem.Value;
+                    line.U_SubRecepitItem = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(items.U_SubRecepitItem.Value);
                 }
                 if (items.U_Yield.HasValue)
                 {
@@ -409,7 +408,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 }
                 if (coProducts.U_CostType.HasValue)
                 {
-                    line.U_CostType = coProducts.U_CostType.Value;
+                    line.U_CostType = (global::CylaLia.ProcessForce.API.Enumerators.CoproductScrapCostType)(coProducts.U_CostType.Value);
                 }
                 if (coProducts.U_Yield.HasValue)
                 {
@@ -497,7 +496,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 }
                 if (scraps.U_Type.HasValue)
                 {
-                    line.U_Type = scraps.U_Type.Value;
+                    line.U_Type = (global::CylaLia.ProcessForce.API.Enumerators.ScrapType)(scraps.U_Type.Value);
                 }
                 if (scraps.U_IssueType != null)
                 {
@@ -545,7 +544,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 }
                 if (scraps.U_CostType.HasValue)
                 {
-                    line.U_CostType = scraps.U_CostType.Value;
+                    line.U_CostType = (global::CylaLia.ProcessForce.API.Enumerators.CoproductScrapCostType)(scraps.U_CostType.Value);
                 }
                 // Must stay after the field copies, while the cursor is on this scrap row.
                 serializer.UDFsToUdo(line, scraps, true);

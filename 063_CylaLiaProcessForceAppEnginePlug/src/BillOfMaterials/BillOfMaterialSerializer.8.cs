@@ -1,10 +1,8 @@
-using CylaLia.AppEngine.Base.Infrastructure.Plugin.Serializer;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
 using System.Linq;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.AppEngine.Plugin.Serializers;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMaterials
 {
     /// <summary>
@@ -14,7 +12,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
     /// absent from the input are removed. A null collection clears that whole table, while an empty
     /// one removes every stored row of it.
     /// </summary>
-    public class BillOfMaterialSerializer : ProcessForceUdoBeanSerializer<BillOfMaterial, IBillOfMaterial>
+    public partial class BillOfMaterialSerializer : ProcessForceUdoBeanSerializer<BillOfMaterial, IBillOfMaterial>
     {
         protected override void DoUdoMapping(BillOfMaterial model, IBillOfMaterial udo)
         {

@@ -92,12 +92,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
 
             if (routingOperations.U_IgnoreYield != null)
             {
-                routingOperationsItem.U_IgnoreYield = routingOperations.U_IgnoreYield.Value;
+                routingOperationsItem.U_IgnoreYield = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routingOperations.U_IgnoreYield.Value);
             }
 
             if (routingOperations.U_HasRelations != null)
             {
-                routingOperationsItem.U_HasRelations = routingOperations.U_HasRelations.Value;
+                routingOperationsItem.U_HasRelations = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routingOperations.U_HasRelations.Value);
             }
 
             if (routingOperations.U_TestProtocolNo != null)
@@ -107,22 +107,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
 
             if (routingOperations.U_QCActive != null)
             {
-                routingOperationsItem.U_QCActive = routingOperations.U_QCActive.Value;
+                routingOperationsItem.U_QCActive = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routingOperations.U_QCActive.Value);
             }
 
             if (routingOperations.U_Rounding != null)
             {
-                routingOperationsItem.U_Rounding = routingOperations.U_Rounding.Value;
+                routingOperationsItem.U_Rounding = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routingOperations.U_Rounding.Value);
             }
 
             if (routingOperations.U_ForceExecOrder != null)
             {
-                routingOperationsItem.U_ForceExecOrder = routingOperations.U_ForceExecOrder.Value;
+                routingOperationsItem.U_ForceExecOrder = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routingOperations.U_ForceExecOrder.Value);
             }
 
             if (routingOperations.U_RelationType != null)
             {
-                routingOperationsItem.U_RelationType = routingOperations.U_RelationType.Value;
+                routingOperationsItem.U_RelationType = (global::CylaLia.ProcessForce.API.Enumerators.OperationRelationType)(routingOperations.U_RelationType.Value);
             }
 
             if (routingOperations.U_PhantomBOMCode != null)
@@ -132,7 +132,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
 
             if (routingOperations.U_BindPhantom != null)
             {
-                routingOperationsItem.U_BindPhantom = routingOperations.U_BindPhantom.Value;
+                routingOperationsItem.U_BindPhantom = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routingOperations.U_BindPhantom.Value);
             }
 
             // UDFs are copied after the standard fields. The final argument is passed as true.
@@ -250,22 +250,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
 
                 if (routingOperationResources.U_RunRate != null)
                 {
-                    routingOperationResourcesItem.U_RunRate = routingOperationResources.U_RunRate.Value;
+                    routingOperationResourcesItem.U_RunRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(routingOperationResources.U_RunRate.Value);
                 }
 
                 if (routingOperationResources.U_StockRate != null)
                 {
-                    routingOperationResourcesItem.U_StockRate = routingOperationResources.U_StockRate.Value;
+                    routingOperationResourcesItem.U_StockRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(routingOperationResources.U_StockRate.Value);
                 }
 
                 if (routingOperationResources.U_SetupRate != null)
                 {
-                    routingOperationResourcesItem.U_SetupRate = routingOperationResources.U_SetupRate.Value;
+                    routingOperationResourcesItem.U_SetupRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(routingOperationResources.U_SetupRate.Value);
                 }
 
                 if (routingOperationResources.U_QueueRate != null)
                 {
-                    routingOperationResourcesItem.U_QueueRate = routingOperationResources.U_QueueRate.Value;
+                    routingOperationResourcesItem.U_QueueRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(routingOperationResources.U_QueueRate.Value);
                 }
 
                 if (routingOperationResources.U_Remarks != null)
@@ -275,7 +275,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
 
                 if (routingOperationResources.U_HasCycles != null)
                 {
-                    routingOperationResourcesItem.U_HasCycles = routingOperationResources.U_HasCycles.Value;
+                    routingOperationResourcesItem.U_HasCycles = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routingOperationResources.U_HasCycles.Value);
                 }
 
                 if (routingOperationResources.U_CycleCap != null)
@@ -291,7 +291,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
 
                 if (routingOperationResources.U_IssueType != null)
                 {
-                    routingOperationResourcesItem.U_IssueType = routingOperationResources.U_IssueType.Value;
+                    routingOperationResourcesItem.U_IssueType = (global::CylaLia.ProcessForce.API.Enumerators.IssueType)(routingOperationResources.U_IssueType.Value);
                 }
 
                 if (routingOperationResources.U_Project != null)

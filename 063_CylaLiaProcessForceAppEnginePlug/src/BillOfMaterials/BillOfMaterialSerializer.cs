@@ -1,8 +1,6 @@
 using CylaLia.ProcessForce.API.Core;
 using System.Linq;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Localizer;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Validations;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMaterials
@@ -12,16 +10,16 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
     /// object and are regrouped here into a tree: routings hold operations, and operations hold
     /// resources, properties, inputs/outputs and relations.
     /// </summary>
-    public class BillOfMaterialSerializer : ProcessForceUdoBeanSerializer<Models.BillOfMaterials.BillOfMaterial, IBillOfMaterial>
+    public partial class BillOfMaterialSerializer : ProcessForceUdoBeanSerializer<Models.Models.BillOfMaterials.BillOfMaterial, IBillOfMaterial>
     {
         /// <summary>
         /// The source object and every child collection it exposes must be non-null. Rows for which
         /// IsRowFilled() returns false are dropped at every level, so a record with only unfilled
         /// rows yields empty lists, never null ones.
         /// </summary>
-        public override Models.BillOfMaterials.BillOfMaterial ToModel(IBillOfMaterial udo)
+        public override Models.Models.BillOfMaterials.BillOfMaterial ToModel(IBillOfMaterial udo)
         {
-            Models.BillOfMaterials.BillOfMaterial model = new Models.BillOfMaterials.BillOfMaterial();
+            Models.Models.BillOfMaterials.BillOfMaterial model = new Models.Models.BillOfMaterials.BillOfMaterial();
             model.U_ItemCode = udo.U_ItemCode;
             model.Code = udo.Code;
             model.Name = udo.Name;
@@ -47,7 +45,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             model.U_PriceList = udo.U_PriceList;
             model.U_Currency = udo.U_Currency;
             model.U_Yield = udo.U_Yield;
-            model.U_ProdType = udo.U_ProdType;
+            model.U_ProdType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ProductionType?)(udo.U_ProdType);
             model.U_BatchSize = udo.U_BatchSize;
             model.U_Remarks = udo.U_Remarks;
             model.U_YieldFormula = udo.U_YieldFormula;
@@ -65,7 +63,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             // skipped.
             udo.Items.Where(udoItems => ((IAdvancedUDOChildBean)udoItems).IsRowFilled()).ToList().ForEach(udoItems =>
             {
-                Models.BillOfMaterials.BillOfMaterialItems i = new Models.BillOfMaterials.BillOfMaterialItems();
+                Models.Models.BillOfMaterials.BillOfMaterialItems i = new Models.Models.BillOfMaterials.BillOfMaterialItems();
                 model.Items.Add(i);
                 i.U_Sequence = udoItems.U_Sequence;
                 i.U_ItemCode = udoItems.U_ItemCode;
@@ -92,7 +90,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 i.U_OcrCode4 = udoItems.U_OcrCode4;
                 i.U_OcrCode5 = udoItems.U_OcrCode5;
                 i.U_Project = udoItems.U_Project;
-                i.U_SubRecepitItem = udoItems.U_SubRecepitItem;
+                i.U_SubRecepitItem = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoItems.U_SubRecepitItem);
                 i.U_Yield = udoItems.U_Yield;
                 i.U_BinCode = udoItems.U_BinCode;
                 // The line number is read through IUDOChildBean. Relations further down are
@@ -107,7 +105,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             // They also carry DS_ItemName.
             udo.CoProducts.Where(udoCoProducts => ((IAdvancedUDOChildBean)udoCoProducts).IsRowFilled()).ToList().ForEach(udoCoProducts =>
             {
-                Models.BillOfMaterials.BillOfMaterialCoProducts i = new Models.BillOfMaterials.BillOfMaterialCoProducts();
+                Models.Models.BillOfMaterials.BillOfMaterialCoProducts i = new Models.Models.BillOfMaterials.BillOfMaterialCoProducts();
                 model.CoProducts.Add(i);
                 i.U_Sequence = udoCoProducts.U_Sequence;
                 i.U_ItemCode = udoCoProducts.U_ItemCode;
@@ -130,7 +128,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 i.U_OcrCode5 = udoCoProducts.U_OcrCode5;
                 i.U_Project = udoCoProducts.U_Project;
                 i.U_CostPrcnt = udoCoProducts.U_CostPrcnt;
-                i.U_CostType = udoCoProducts.U_CostType;
+                i.U_CostType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CoproductScrapCostType?)(udoCoProducts.U_CostType);
                 i.DS_ItemName = udoCoProducts.DS_ItemName;
                 i.U_Yield = udoCoProducts.U_Yield;
                 i.U_LineNum = ((IUDOChildBean)udoCoProducts).U_LineNum;
@@ -142,7 +140,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             // copy.
             udo.Scraps.Where(udoScraps => ((IAdvancedUDOChildBean)udoScraps).IsRowFilled()).ToList().ForEach(udoScraps =>
             {
-                Models.BillOfMaterials.BillOfMaterialScraps i = new Models.BillOfMaterials.BillOfMaterialScraps();
+                Models.Models.BillOfMaterials.BillOfMaterialScraps i = new Models.Models.BillOfMaterials.BillOfMaterialScraps();
                 model.Scraps.Add(i);
                 i.U_Sequence = udoScraps.U_Sequence;
                 i.U_ItemCode = udoScraps.U_ItemCode;
@@ -158,7 +156,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 i.U_BatchResult = udoScraps.U_BatchResult;
                 i.U_Formula = udoScraps.U_Formula;
                 i.U_InventoryUoM = udoScraps.U_InventoryUoM;
-                i.U_Type = udoScraps.U_Type;
+                i.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ScrapType?)(udoScraps.U_Type);
                 i.U_IssueType = udoScraps.U_IssueType;
                 i.U_Remarks = udoScraps.U_Remarks;
                 i.U_WhsCode = udoScraps.U_WhsCode;
@@ -170,7 +168,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 i.U_Project = udoScraps.U_Project;
                 i.U_Yield = udoScraps.U_Yield;
                 i.U_CostPrcnt = udoScraps.U_CostPrcnt;
-                i.U_CostType = udoScraps.U_CostType;
+                i.U_CostType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CoproductScrapCostType?)(udoScraps.U_CostType);
                 i.U_LineNum = ((IUDOChildBean)udoScraps).U_LineNum;
                 UDFsToModel(udoScraps, i);
             });
@@ -180,7 +178,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             // price or cost-center values are carried for them.
             udo.Phantoms.Where(udoPhantoms => ((IAdvancedUDOChildBean)udoPhantoms).IsRowFilled()).ToList().ForEach(udoPhantoms =>
             {
-                Models.BillOfMaterials.BillOfMaterialPhantoms i = new Models.BillOfMaterials.BillOfMaterialPhantoms();
+                Models.Models.BillOfMaterials.BillOfMaterialPhantoms i = new Models.Models.BillOfMaterials.BillOfMaterialPhantoms();
                 model.Phantoms.Add(i);
                 i.U_ItemCode = udoPhantoms.U_ItemCode;
                 i.U_Sequence = udoPhantoms.U_Sequence;
@@ -202,7 +200,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             // the file path.
             udo.Attachments.Where(udoAttachments => ((IAdvancedUDOChildBean)udoAttachments).IsRowFilled()).ToList().ForEach(udoAttachments =>
             {
-                Models.BillOfMaterials.BillOfMaterialAttachments i = new Models.BillOfMaterials.BillOfMaterialAttachments();
+                Models.Models.BillOfMaterials.BillOfMaterialAttachments i = new Models.Models.BillOfMaterials.BillOfMaterialAttachments();
                 model.Attachments.Add(i);
                 i.LogInst = udoAttachments.LogInst;
                 i.U_FullPath = udoAttachments.U_FullPath;
@@ -218,7 +216,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             // flat table on the header object and then filtered down to the current parent.
             udo.Routings.Where(udoRoutings => ((IAdvancedUDOChildBean)udoRoutings).IsRowFilled()).ToList().ForEach(udoRoutings =>
             {
-                Models.BillOfMaterials.BillOfMaterialRouting routings = new Models.BillOfMaterials.BillOfMaterialRouting();
+                Models.Models.BillOfMaterials.BillOfMaterialRouting routings = new Models.Models.BillOfMaterials.BillOfMaterialRouting();
                 model.Routings.Add(routings);
                 routings.U_RtgCode = udoRoutings.U_RtgCode;
                 routings.U_IsDefault = udoRoutings.U_IsDefault;
@@ -237,7 +235,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 // routings share a code, each one gets its own copy of the same operations.
                 udo.RoutingOperations.Where(udoRoutingOperations => udoRoutings.U_RtgCode == udoRoutingOperations.U_RtgCode && ((IAdvancedUDOChildBean)udoRoutingOperations).IsRowFilled()).ToList().ForEach(udoRoutingOperations =>
                 {
-                    Models.BillOfMaterials.BillOfMaterialRoutingOperations routingOperations = new Models.BillOfMaterials.BillOfMaterialRoutingOperations();
+                    Models.Models.BillOfMaterials.BillOfMaterialRoutingOperations routingOperations = new Models.Models.BillOfMaterials.BillOfMaterialRoutingOperations();
                     routings.RoutingOperations.Add(routingOperations);
                     routingOperations.U_OprCode = udoRoutingOperations.U_OprCode;
                     routingOperations.U_OprSequence = udoRoutingOperations.U_OprSequence;
@@ -246,15 +244,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                     routingOperations.U_RtgOprCode = udoRoutingOperations.U_RtgOprCode;
                     routingOperations.U_OprOverlayQty = udoRoutingOperations.U_OprOverlayQty;
                     routingOperations.U_Remarks = udoRoutingOperations.U_Remarks;
-                    routingOperations.U_IgnoreYield = udoRoutingOperations.U_IgnoreYield;
-                    routingOperations.U_HasRelations = udoRoutingOperations.U_HasRelations;
+                    routingOperations.U_IgnoreYield = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingOperations.U_IgnoreYield);
+                    routingOperations.U_HasRelations = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingOperations.U_HasRelations);
                     routingOperations.U_TestProtocolNo = udoRoutingOperations.U_TestProtocolNo;
-                    routingOperations.U_QCActive = udoRoutingOperations.U_QCActive;
-                    routingOperations.U_Rounding = udoRoutingOperations.U_Rounding;
-                    routingOperations.U_ForceExecOrder = udoRoutingOperations.U_ForceExecOrder;
-                    routingOperations.U_RelationType = udoRoutingOperations.U_RelationType;
+                    routingOperations.U_QCActive = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingOperations.U_QCActive);
+                    routingOperations.U_Rounding = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingOperations.U_Rounding);
+                    routingOperations.U_ForceExecOrder = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingOperations.U_ForceExecOrder);
+                    routingOperations.U_RelationType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.OperationRelationType?)(udoRoutingOperations.U_RelationType);
                     routingOperations.U_PhantomBOMCode = udoRoutingOperations.U_PhantomBOMCode;
-                    routingOperations.U_BindPhantom = udoRoutingOperations.U_BindPhantom;
+                    routingOperations.U_BindPhantom = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingOperations.U_BindPhantom);
                     routingOperations.U_LineNum = ((IUDOChildBean)udoRoutingOperations).U_LineNum;
 
                     // Custom user fields of the operation are copied before its child collections
@@ -268,29 +266,29 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                     // of every operation in that routing to each operation.
                     udo.RoutingOperationResources.Where(udoRoutingOperationResources => udoRoutings.U_RtgCode == udoRoutingOperationResources.U_RtgCode && udoRoutingOperations.U_RtgOprCode == udoRoutingOperationResources.U_RtgOprCode && ((IAdvancedUDOChildBean)udoRoutingOperationResources).IsRowFilled()).ToList().ForEach(udoRoutingOperationResources =>
                     {
-                        Models.BillOfMaterials.BillOfMaterialRoutingOperationResources routingOperationResources = new Models.BillOfMaterials.BillOfMaterialRoutingOperationResources();
+                        Models.Models.BillOfMaterials.BillOfMaterialRoutingOperationResources routingOperationResources = new Models.Models.BillOfMaterials.BillOfMaterialRoutingOperationResources();
                         routingOperations.RoutingOperationResources.Add(routingOperationResources);
                         routingOperationResources.U_OprCode = udoRoutingOperationResources.U_OprCode;
                         routingOperationResources.U_RtgOprRscCode = udoRoutingOperationResources.U_RtgOprRscCode;
                         routingOperationResources.U_RscCode = udoRoutingOperationResources.U_RscCode;
                         routingOperationResources.U_BomCode = udoRoutingOperationResources.U_BomCode;
                         routingOperationResources.U_RevCode = udoRoutingOperationResources.U_RevCode;
-                        routingOperationResources.U_RscType = udoRoutingOperationResources.U_RscType;
+                        routingOperationResources.U_RscType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ResourceType)(udoRoutingOperationResources.U_RscType);
                         routingOperationResources.U_IsDefault = udoRoutingOperationResources.U_IsDefault;
                         routingOperationResources.U_MachineCode = udoRoutingOperationResources.U_MachineCode;
                         routingOperationResources.U_QueueTime = udoRoutingOperationResources.U_QueueTime;
                         routingOperationResources.U_SetupTime = udoRoutingOperationResources.U_SetupTime;
                         routingOperationResources.U_RunTime = udoRoutingOperationResources.U_RunTime;
                         routingOperationResources.U_StockTime = udoRoutingOperationResources.U_StockTime;
-                        routingOperationResources.U_RunRate = udoRoutingOperationResources.U_RunRate;
-                        routingOperationResources.U_StockRate = udoRoutingOperationResources.U_StockRate;
-                        routingOperationResources.U_SetupRate = udoRoutingOperationResources.U_SetupRate;
-                        routingOperationResources.U_QueueRate = udoRoutingOperationResources.U_QueueRate;
+                        routingOperationResources.U_RunRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoRoutingOperationResources.U_RunRate);
+                        routingOperationResources.U_StockRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoRoutingOperationResources.U_StockRate);
+                        routingOperationResources.U_SetupRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoRoutingOperationResources.U_SetupRate);
+                        routingOperationResources.U_QueueRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoRoutingOperationResources.U_QueueRate);
                         routingOperationResources.U_Remarks = udoRoutingOperationResources.U_Remarks;
-                        routingOperationResources.U_HasCycles = udoRoutingOperationResources.U_HasCycles;
+                        routingOperationResources.U_HasCycles = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingOperationResources.U_HasCycles);
                         routingOperationResources.U_CycleCap = udoRoutingOperationResources.U_CycleCap;
                         routingOperationResources.U_NrOfResources = udoRoutingOperationResources.U_NrOfResources;
-                        routingOperationResources.U_IssueType = udoRoutingOperationResources.U_IssueType;
+                        routingOperationResources.U_IssueType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.IssueType?)(udoRoutingOperationResources.U_IssueType);
                         routingOperationResources.U_Project = udoRoutingOperationResources.U_Project;
                         routingOperationResources.U_OcrCode = udoRoutingOperationResources.U_OcrCode;
                         routingOperationResources.U_OcrCode2 = udoRoutingOperationResources.U_OcrCode2;
@@ -314,11 +312,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                         udo.RoutingsOperationResourceProperties.Where(udoRoutingsOperationResourceProperties => udoRoutingOperationResources.U_RtgCode == udoRoutingsOperationResourceProperties.U_RtgCode && udoRoutingOperationResources.U_RtgOprCode == udoRoutingsOperationResourceProperties.U_RtgOprCode && udoRoutingOperationResources.U_RtgOprRscCode == udoRoutingsOperationResourceProperties.U_RtOpRscCode && ((IAdvancedUDOChildBean)udoRoutingsOperationResourceProperties).IsRowFilled())
                         .ToList().ForEach(udoRoutingsOperationResourceProperties =>
                         {
-                            Models.BillOfMaterials.BillOfMaterialRoutingOperationResourceProperties i = new Models.BillOfMaterials.BillOfMaterialRoutingOperationResourceProperties();
+                            Models.Models.BillOfMaterials.BillOfMaterialRoutingOperationResourceProperties i = new Models.Models.BillOfMaterials.BillOfMaterialRoutingOperationResourceProperties();
                             routingOperationResources.RoutingsOperationResourceProperties.Add(i);
                             i.U_PrpCode = udoRoutingsOperationResourceProperties.U_PrpCode;
                             i.U_OprCode = udoRoutingsOperationResourceProperties.U_OprCode;
-                            i.U_PrpConType = udoRoutingsOperationResourceProperties.U_PrpConType;
+                            i.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoRoutingsOperationResourceProperties.U_PrpConType);
                             i.U_PrpConValue = udoRoutingsOperationResourceProperties.U_PrpConValue;
                             i.U_PrpConValueTo = udoRoutingsOperationResourceProperties.U_PrpConValueTo;
                             i.U_UnitOfMeasure = udoRoutingsOperationResourceProperties.U_UnitOfMeasure;
@@ -334,11 +332,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                     // plus U_RtgOprCode, but they are not tied to any resource.
                     udo.RoutingOperationProperties.Where(udoRoutingOperationProperties => udoRoutings.U_RtgCode == udoRoutingOperationProperties.U_RtgCode && udoRoutingOperations.U_RtgOprCode == udoRoutingOperationProperties.U_RtgOprCode && ((IAdvancedUDOChildBean)udoRoutingOperationProperties).IsRowFilled()).ToList().ForEach(udoRoutingOperationProperties =>
                     {
-                        Models.BillOfMaterials.BillOfMaterialRoutingOperationProperties i = new Models.BillOfMaterials.BillOfMaterialRoutingOperationProperties();
+                        Models.Models.BillOfMaterials.BillOfMaterialRoutingOperationProperties i = new Models.Models.BillOfMaterials.BillOfMaterialRoutingOperationProperties();
                         routingOperations.RoutingOperationProperties.Add(i);
                         i.U_OprCode = udoRoutingOperationProperties.U_OprCode;
                         i.U_PrpCode = udoRoutingOperationProperties.U_PrpCode;
-                        i.U_PrpConType = udoRoutingOperationProperties.U_PrpConType;
+                        i.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoRoutingOperationProperties.U_PrpConType);
                         i.U_PrpConValue = udoRoutingOperationProperties.U_PrpConValue;
                         i.U_PrpConValueTo = udoRoutingOperationProperties.U_PrpConValueTo;
                         i.U_UnitOfMeasure = udoRoutingOperationProperties.U_UnitOfMeasure;
@@ -355,14 +353,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                     udo.RoutingsOperationInputOutput.Where(udoRoutingsOperationInputOutput => udoRoutings.U_RtgCode == udoRoutingsOperationInputOutput.U_RtgCode && udoRoutingOperations.U_RtgOprCode == udoRoutingsOperationInputOutput.U_RtgOprCode && udoRoutingOperations.U_OprCode == udoRoutingsOperationInputOutput.U_OprCode && ((IAdvancedUDOChildBean)udoRoutingsOperationInputOutput).IsRowFilled())
                     .ToList().ForEach(udoRoutingsOperationInputOutput =>
                     {
-                        Models.BillOfMaterials.BillOfMaterialRoutingOperationInputOutput routingsOperationInputOutput = new Models.BillOfMaterials.BillOfMaterialRoutingOperationInputOutput();
+                        Models.Models.BillOfMaterials.BillOfMaterialRoutingOperationInputOutput routingsOperationInputOutput = new Models.Models.BillOfMaterials.BillOfMaterialRoutingOperationInputOutput();
                         routingOperations.RoutingsOperationInputOutput.Add(routingsOperationInputOutput);
                         routingsOperationInputOutput.U_IOOprCode = udoRoutingsOperationInputOutput.U_IOOprCode;
                         routingsOperationInputOutput.U_ItemCode = udoRoutingsOperationInputOutput.U_ItemCode;
-                        routingsOperationInputOutput.U_ItemType = udoRoutingsOperationInputOutput.U_ItemType;
+                        routingsOperationInputOutput.U_ItemType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ManufacturingComponentType?)(udoRoutingsOperationInputOutput.U_ItemType);
                         routingsOperationInputOutput.U_BaseLine = udoRoutingsOperationInputOutput.U_BaseLine;
-                        routingsOperationInputOutput.U_Direction = udoRoutingsOperationInputOutput.U_Direction;
-                        routingsOperationInputOutput.U_InTimeCalc = udoRoutingsOperationInputOutput.U_InTimeCalc;
+                        routingsOperationInputOutput.U_Direction = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ItemDirection?)(udoRoutingsOperationInputOutput.U_Direction);
+                        routingsOperationInputOutput.U_InTimeCalc = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingsOperationInputOutput.U_InTimeCalc);
                         routingsOperationInputOutput.U_Quantity = udoRoutingsOperationInputOutput.U_Quantity;
                         routingsOperationInputOutput.U_Ratio = udoRoutingsOperationInputOutput.U_Ratio;
                         routingsOperationInputOutput.U_LineNum = ((IUDOChildBean)udoRoutingsOperationInputOutput).U_LineNum;
@@ -375,11 +373,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                         udo.RoutingsOperationInputOutputProperties.Where(udoRoutingsOperationInputOutputProperties => udoRoutingsOperationInputOutput.U_RtgCode == udoRoutingsOperationInputOutputProperties.U_RtgCode && udoRoutingsOperationInputOutput.U_RtgOprCode == udoRoutingsOperationInputOutputProperties.U_RtgOprCode && udoRoutingsOperationInputOutput.U_IOOprCode == udoRoutingsOperationInputOutputProperties.U_IOOprCode && ((IAdvancedUDOChildBean)udoRoutingsOperationInputOutputProperties).IsRowFilled())
                             .ToList().ForEach(udoRoutingsOperationInputOutputProperties =>
                             {
-                                Models.BillOfMaterials.BillOfMaterialRoutingOperationInputOutputProperties i = new Models.BillOfMaterials.BillOfMaterialRoutingOperationInputOutputProperties();
+                                Models.Models.BillOfMaterials.BillOfMaterialRoutingOperationInputOutputProperties i = new Models.Models.BillOfMaterials.BillOfMaterialRoutingOperationInputOutputProperties();
                                 routingsOperationInputOutput.RoutingsOperationInputOutputProperties.Add(i);
                                 i.U_PrpCode = udoRoutingsOperationInputOutputProperties.U_PrpCode;
                                 i.U_OprCode = udoRoutingsOperationInputOutputProperties.U_OprCode;
-                                i.U_PrpConType = udoRoutingsOperationInputOutputProperties.U_PrpConType;
+                                i.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoRoutingsOperationInputOutputProperties.U_PrpConType);
                                 i.U_PrpConValue = udoRoutingsOperationInputOutputProperties.U_PrpConValue;
                                 i.U_PrpConValueTo = udoRoutingsOperationInputOutputProperties.U_PrpConValueTo;
                                 i.U_UnitOfMeasure = udoRoutingsOperationInputOutputProperties.U_UnitOfMeasure;
@@ -397,7 +395,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                     // the same line number, a relation attaches under each of them.
                     udo.RoutingsOperationRelation.Where(udoRoutingsOperationRelation => ((CylaLia.ProcessForce.API.Core.IUDOChildBean)udoRoutingOperations).U_LineNum == udoRoutingsOperationRelation.U_BaseLine && ((IAdvancedUDOChildBean)udoRoutingsOperationRelation).IsRowFilled()).ToList().ForEach(udoRoutingsOperationRelation =>
                     {
-                        Models.BillOfMaterials.BillOfMaterialRoutingOperationRelations i = new Models.BillOfMaterials.BillOfMaterialRoutingOperationRelations();
+                        Models.Models.BillOfMaterials.BillOfMaterialRoutingOperationRelations i = new Models.Models.BillOfMaterials.BillOfMaterialRoutingOperationRelations();
                         routingOperations.RoutingsOperationRelation.Add(i);
                         i.U_POprLine = udoRoutingsOperationRelation.U_POprLine;
                         i.U_PhantomOprCode = udoRoutingsOperationRelation.U_PhantomOprCode;

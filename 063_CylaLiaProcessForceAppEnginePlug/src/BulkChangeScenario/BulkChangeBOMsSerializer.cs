@@ -1,7 +1,6 @@
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BulkChangeScenario;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Base;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Interfaces;
 using CylaLia.ProcessForce.API.Documents.BulkChangeScenario;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChangeScenario
@@ -23,10 +22,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             bulkchangebomsModel.U_BOMCode = udoChild.U_BOMCode;
             bulkchangebomsModel.U_ItemCode = udoChild.U_ItemCode;
             bulkchangebomsModel.U_Revision = udoChild.U_Revision;
-            bulkchangebomsModel.U_Selected = udoChild.U_Selected;
-            bulkchangebomsModel.U_NewRevision = udoChild.U_NewRevision;
+            bulkchangebomsModel.U_Selected = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Selected);
+            bulkchangebomsModel.U_NewRevision = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_NewRevision);
             bulkchangebomsModel.U_NewRevCode = udoChild.U_NewRevCode;
-            bulkchangebomsModel.U_NewRevStatus = udoChild.U_NewRevStatus;
+            bulkchangebomsModel.U_NewRevStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RevisionStatus?)(udoChild.U_NewRevStatus);
             bulkchangebomsModel.U_LineNum = udoChild.U_LineNum;
 
             UDFsToModel(udoChild, bulkchangebomsModel);
@@ -44,10 +43,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             if (model.U_Revision != null) udoChild.U_Revision = model.U_Revision;
             // U_Selected, U_NewRevision and U_NewRevStatus are nullable on the model and are
             // unwrapped with .Value after the null check.
-            if (model.U_Selected != null) udoChild.U_Selected = model.U_Selected.Value;
-            if (model.U_NewRevision != null) udoChild.U_NewRevision = model.U_NewRevision.Value;
+            if (model.U_Selected != null) udoChild.U_Selected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Selected.Value);
+            if (model.U_NewRevision != null) udoChild.U_NewRevision = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_NewRevision.Value);
             if (model.U_NewRevCode != null) udoChild.U_NewRevCode = model.U_NewRevCode;
-            if (model.U_NewRevStatus != null) udoChild.U_NewRevStatus = model.U_NewRevStatus.Value;
+            if (model.U_NewRevStatus != null) udoChild.U_NewRevStatus = (global::CylaLia.ProcessForce.API.Documents.ItemDetails.RevisionStatus)(model.U_NewRevStatus.Value);
 
             UDFsToUdo(udoChild, model, note: true);
 
@@ -60,10 +59,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             if (model.U_BOMCode != null) udoChild.U_BOMCode = model.U_BOMCode;
             if (model.U_ItemCode != null) udoChild.U_ItemCode = model.U_ItemCode;
             if (model.U_Revision != null) udoChild.U_Revision = model.U_Revision;
-            if (model.U_Selected != null) udoChild.U_Selected = model.U_Selected.Value;
-            if (model.U_NewRevision != null) udoChild.U_NewRevision = model.U_NewRevision.Value;
+            if (model.U_Selected != null) udoChild.U_Selected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Selected.Value);
+            if (model.U_NewRevision != null) udoChild.U_NewRevision = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_NewRevision.Value);
             if (model.U_NewRevCode != null) udoChild.U_NewRevCode = model.U_NewRevCode;
-            if (model.U_NewRevStatus != null) udoChild.U_NewRevStatus = model.U_NewRevStatus.Value;
+            if (model.U_NewRevStatus != null) udoChild.U_NewRevStatus = (global::CylaLia.ProcessForce.API.Documents.ItemDetails.RevisionStatus)(model.U_NewRevStatus.Value);
 
             UDFsToUdo(udoChild, model, note: true);
 
@@ -78,10 +77,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             if (model.U_BOMCode != null) udoChild.U_BOMCode = model.U_BOMCode;
             if (model.U_ItemCode != null) udoChild.U_ItemCode = model.U_ItemCode;
             if (model.U_Revision != null) udoChild.U_Revision = model.U_Revision;
-            if (model.U_Selected != null) udoChild.U_Selected = model.U_Selected.Value;
-            if (model.U_NewRevision != null) udoChild.U_NewRevision = model.U_NewRevision.Value;
+            if (model.U_Selected != null) udoChild.U_Selected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Selected.Value);
+            if (model.U_NewRevision != null) udoChild.U_NewRevision = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_NewRevision.Value);
             if (model.U_NewRevCode != null) udoChild.U_NewRevCode = model.U_NewRevCode;
-            if (model.U_NewRevStatus != null) udoChild.U_NewRevStatus = model.U_NewRevStatus.Value;
+            if (model.U_NewRevStatus != null) udoChild.U_NewRevStatus = (global::CylaLia.ProcessForce.API.Documents.ItemDetails.RevisionStatus)(model.U_NewRevStatus.Value);
 
             UDFsToUdo(udoChild, model, note: true);
 

@@ -1,7 +1,6 @@
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BulkChangeScenario;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Base;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Interfaces;
 using CylaLia.ProcessForce.API.Documents.BulkChangeScenario;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChangeScenario
@@ -23,7 +22,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             // and U_LineNum, which Update and FillNew never write.
             bulkchangeitemsModel.U_ItemCode = udoChild.U_ItemCode;
             bulkchangeitemsModel.U_Revision = udoChild.U_Revision;
-            bulkchangeitemsModel.U_BCComponentType = udoChild.U_BCComponentType;
+            bulkchangeitemsModel.U_BCComponentType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ManufacturingComponentType?)(udoChild.U_BCComponentType);
             bulkchangeitemsModel.U_BCBaseLineNum = udoChild.U_BCBaseLineNum;
             bulkchangeitemsModel.U_BCBOMCode = udoChild.U_BCBOMCode;
             bulkchangeitemsModel.U_BCBOMItemCode = udoChild.U_BCBOMItemCode;
@@ -31,9 +30,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             bulkchangeitemsModel.U_BCNewItemCode = udoChild.U_BCNewItemCode;
             bulkchangeitemsModel.U_BCNewRevision = udoChild.U_BCNewRevision;
             bulkchangeitemsModel.U_BCChangedFields = udoChild.U_BCChangedFields;
-            bulkchangeitemsModel.U_BCSelected = udoChild.U_BCSelected;
-            bulkchangeitemsModel.U_BCIsNew = udoChild.U_BCIsNew;
-            bulkchangeitemsModel.U_BCToDelete = udoChild.U_BCToDelete;
+            bulkchangeitemsModel.U_BCSelected = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_BCSelected);
+            bulkchangeitemsModel.U_BCIsNew = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_BCIsNew);
+            bulkchangeitemsModel.U_BCToDelete = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_BCToDelete);
             bulkchangeitemsModel.U_Sequence = udoChild.U_Sequence;
             bulkchangeitemsModel.U_Description = udoChild.U_Description;
             bulkchangeitemsModel.U_Factor = udoChild.U_Factor;
@@ -59,7 +58,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             bulkchangeitemsModel.U_OcrCode4 = udoChild.U_OcrCode4;
             bulkchangeitemsModel.U_OcrCode5 = udoChild.U_OcrCode5;
             bulkchangeitemsModel.U_Project = udoChild.U_Project;
-            bulkchangeitemsModel.U_SubRecepitItem = udoChild.U_SubRecepitItem;
+            bulkchangeitemsModel.U_SubRecepitItem = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_SubRecepitItem);
             bulkchangeitemsModel.U_Yield = udoChild.U_Yield;
             bulkchangeitemsModel.U_LineNum = udoChild.U_LineNum;
 
@@ -78,7 +77,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             if (model.U_Revision != null) udoChild.U_Revision = model.U_Revision;
             // Value-typed fields such as U_BCComponentType, U_BCBaseLineNum and the flags are
             // nullable on the model and unwrapped with .Value once checked.
-            if (model.U_BCComponentType != null) udoChild.U_BCComponentType = model.U_BCComponentType.Value;
+            if (model.U_BCComponentType != null) udoChild.U_BCComponentType = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingComponentType)(model.U_BCComponentType.Value);
             if (model.U_BCBaseLineNum != null) udoChild.U_BCBaseLineNum = model.U_BCBaseLineNum.Value;
             if (model.U_BCBOMCode != null) udoChild.U_BCBOMCode = model.U_BCBOMCode;
             if (model.U_BCBOMItemCode != null) udoChild.U_BCBOMItemCode = model.U_BCBOMItemCode;
@@ -86,9 +85,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             if (model.U_BCNewItemCode != null) udoChild.U_BCNewItemCode = model.U_BCNewItemCode;
             if (model.U_BCNewRevision != null) udoChild.U_BCNewRevision = model.U_BCNewRevision;
             if (model.U_BCChangedFields != null) udoChild.U_BCChangedFields = model.U_BCChangedFields;
-            if (model.U_BCSelected != null) udoChild.U_BCSelected = model.U_BCSelected.Value;
-            if (model.U_BCIsNew != null) udoChild.U_BCIsNew = model.U_BCIsNew.Value;
-            if (model.U_BCToDelete != null) udoChild.U_BCToDelete = model.U_BCToDelete.Value;
+            if (model.U_BCSelected != null) udoChild.U_BCSelected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BCSelected.Value);
+            if (model.U_BCIsNew != null) udoChild.U_BCIsNew = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BCIsNew.Value);
+            if (model.U_BCToDelete != null) udoChild.U_BCToDelete = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BCToDelete.Value);
             if (model.U_Sequence != null) udoChild.U_Sequence = model.U_Sequence.Value;
             if (model.U_Description != null) udoChild.U_Description = model.U_Description;
             if (model.U_Factor != null) udoChild.U_Factor = model.U_Factor.Value;
@@ -113,7 +112,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             if (model.U_OcrCode5 != null) udoChild.U_OcrCode5 = model.U_OcrCode5;
             if (model.U_Project != null) udoChild.U_Project = model.U_Project;
             // U_SubRecepitItem keeps that spelling to match the row's property name.
-            if (model.U_SubRecepitItem != null) udoChild.U_SubRecepitItem = model.U_SubRecepitItem.Value;
+            if (model.U_SubRecepitItem != null) udoChild.U_SubRecepitItem = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_SubRecepitItem.Value);
             if (model.U_Yield != null) udoChild.U_Yield = model.U_Yield.Value;
 
             // User-defined fields follow the fixed fields, with note set to true as in every
@@ -130,7 +129,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             // U_BatchResult nor U_LineNum is set here.
             if (model.U_ItemCode != null) udoChild.U_ItemCode = model.U_ItemCode;
             if (model.U_Revision != null) udoChild.U_Revision = model.U_Revision;
-            if (model.U_BCComponentType != null) udoChild.U_BCComponentType = model.U_BCComponentType.Value;
+            if (model.U_BCComponentType != null) udoChild.U_BCComponentType = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingComponentType)(model.U_BCComponentType.Value);
             if (model.U_BCBaseLineNum != null) udoChild.U_BCBaseLineNum = model.U_BCBaseLineNum.Value;
             if (model.U_BCBOMCode != null) udoChild.U_BCBOMCode = model.U_BCBOMCode;
             if (model.U_BCBOMItemCode != null) udoChild.U_BCBOMItemCode = model.U_BCBOMItemCode;
@@ -138,9 +137,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             if (model.U_BCNewItemCode != null) udoChild.U_BCNewItemCode = model.U_BCNewItemCode;
             if (model.U_BCNewRevision != null) udoChild.U_BCNewRevision = model.U_BCNewRevision;
             if (model.U_BCChangedFields != null) udoChild.U_BCChangedFields = model.U_BCChangedFields;
-            if (model.U_BCSelected != null) udoChild.U_BCSelected = model.U_BCSelected.Value;
-            if (model.U_BCIsNew != null) udoChild.U_BCIsNew = model.U_BCIsNew.Value;
-            if (model.U_BCToDelete != null) udoChild.U_BCToDelete = model.U_BCToDelete.Value;
+            if (model.U_BCSelected != null) udoChild.U_BCSelected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BCSelected.Value);
+            if (model.U_BCIsNew != null) udoChild.U_BCIsNew = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BCIsNew.Value);
+            if (model.U_BCToDelete != null) udoChild.U_BCToDelete = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BCToDelete.Value);
             if (model.U_Sequence != null) udoChild.U_Sequence = model.U_Sequence.Value;
             if (model.U_Description != null) udoChild.U_Description = model.U_Description;
             if (model.U_Factor != null) udoChild.U_Factor = model.U_Factor.Value;
@@ -162,7 +161,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             if (model.U_OcrCode4 != null) udoChild.U_OcrCode4 = model.U_OcrCode4;
             if (model.U_OcrCode5 != null) udoChild.U_OcrCode5 = model.U_OcrCode5;
             if (model.U_Project != null) udoChild.U_Project = model.U_Project;
-            if (model.U_SubRecepitItem != null) udoChild.U_SubRecepitItem = model.U_SubRecepitItem.Value;
+            if (model.U_SubRecepitItem != null) udoChild.U_SubRecepitItem = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_SubRecepitItem.Value);
             if (model.U_Yield != null) udoChild.U_Yield = model.U_Yield.Value;
 
             UDFsToUdo(udoChild, model, note: true);
@@ -182,7 +181,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             // From here on this repeats FillNew's supplied-only assignments.
             if (model.U_ItemCode != null) udoChild.U_ItemCode = model.U_ItemCode;
             if (model.U_Revision != null) udoChild.U_Revision = model.U_Revision;
-            if (model.U_BCComponentType != null) udoChild.U_BCComponentType = model.U_BCComponentType.Value;
+            if (model.U_BCComponentType != null) udoChild.U_BCComponentType = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingComponentType)(model.U_BCComponentType.Value);
             if (model.U_BCBaseLineNum != null) udoChild.U_BCBaseLineNum = model.U_BCBaseLineNum.Value;
             if (model.U_BCBOMCode != null) udoChild.U_BCBOMCode = model.U_BCBOMCode;
             if (model.U_BCBOMItemCode != null) udoChild.U_BCBOMItemCode = model.U_BCBOMItemCode;
@@ -190,9 +189,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             if (model.U_BCNewItemCode != null) udoChild.U_BCNewItemCode = model.U_BCNewItemCode;
             if (model.U_BCNewRevision != null) udoChild.U_BCNewRevision = model.U_BCNewRevision;
             if (model.U_BCChangedFields != null) udoChild.U_BCChangedFields = model.U_BCChangedFields;
-            if (model.U_BCSelected != null) udoChild.U_BCSelected = model.U_BCSelected.Value;
-            if (model.U_BCIsNew != null) udoChild.U_BCIsNew = model.U_BCIsNew.Value;
-            if (model.U_BCToDelete != null) udoChild.U_BCToDelete = model.U_BCToDelete.Value;
+            if (model.U_BCSelected != null) udoChild.U_BCSelected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BCSelected.Value);
+            if (model.U_BCIsNew != null) udoChild.U_BCIsNew = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BCIsNew.Value);
+            if (model.U_BCToDelete != null) udoChild.U_BCToDelete = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BCToDelete.Value);
             if (model.U_Sequence != null) udoChild.U_Sequence = model.U_Sequence.Value;
             if (model.U_Description != null) udoChild.U_Description = model.U_Description;
             if (model.U_Factor != null) udoChild.U_Factor = model.U_Factor.Value;
@@ -214,7 +213,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             if (model.U_OcrCode4 != null) udoChild.U_OcrCode4 = model.U_OcrCode4;
             if (model.U_OcrCode5 != null) udoChild.U_OcrCode5 = model.U_OcrCode5;
             if (model.U_Project != null) udoChild.U_Project = model.U_Project;
-            if (model.U_SubRecepitItem != null) udoChild.U_SubRecepitItem = model.U_SubRecepitItem.Value;
+            if (model.U_SubRecepitItem != null) udoChild.U_SubRecepitItem = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_SubRecepitItem.Value);
             if (model.U_Yield != null) udoChild.U_Yield = model.U_Yield.Value;
 
             UDFsToUdo(udoChild, model, note: true);

@@ -1,7 +1,7 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BulkChangeScenario;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BulkChangeScenario;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Serializers.Serializers;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChangeScenario
 {
@@ -46,7 +46,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             model.U_OprOverlayQty = udoChild.U_OprOverlayQty;
             model.U_Remarks = udoChild.U_Remarks;
             model.U_IgnoreYield = (Enums.YesNoType?)udoChild.U_IgnoreYield;
-            model.U_HasRelations = udoChild.U_HasRelations;
+            model.U_HasRelations = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoChild.U_HasRelations);
             model.U_TestProtocolNo = udoChild.U_TestProtocolNo;
             model.U_QCActive = (Enums.YesNoType?)udoChild.U_QCActive;
             model.U_ForceExecOrder = (Enums.YesNoType?)udoChild.U_ForceExecOrder;
@@ -101,15 +101,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             }
             if (model.U_BCSelected != null)
             {
-                udoChild.U_BCSelected = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_BCSelected;
+                udoChild.U_BCSelected = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_BCSelected;
             }
             if (model.U_BCIsNew != null)
             {
-                udoChild.U_BCIsNew = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_BCIsNew;
+                udoChild.U_BCIsNew = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_BCIsNew;
             }
             if (model.U_BCToDelete != null)
             {
-                udoChild.U_BCToDelete = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_BCToDelete;
+                udoChild.U_BCToDelete = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_BCToDelete;
             }
             // The routing operation code is read in ToModel but is not written back here.
             // U_HasRelations is not written back either, so changes to them in the model are
@@ -144,7 +144,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             }
             if (model.U_IgnoreYield != null)
             {
-                udoChild.U_IgnoreYield = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_IgnoreYield;
+                udoChild.U_IgnoreYield = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_IgnoreYield;
             }
             if (model.U_TestProtocolNo != null)
             {
@@ -152,15 +152,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             }
             if (model.U_QCActive != null)
             {
-                udoChild.U_QCActive = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_QCActive;
+                udoChild.U_QCActive = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_QCActive;
             }
             if (model.U_ForceExecOrder != null)
             {
-                udoChild.U_ForceExecOrder = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_ForceExecOrder;
+                udoChild.U_ForceExecOrder = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_ForceExecOrder;
             }
             if (model.U_RelationType != null)
             {
-                udoChild.U_RelationType = (CylaLia.ProcessForce.API.Core.Enumerators.OperationRelationType)model.U_RelationType;
+                udoChild.U_RelationType = (CylaLia.ProcessForce.API.Enumerators.OperationRelationType)model.U_RelationType;
             }
 
             // UDFs are copied after the fixed fields, with the same third argument that FillNew
@@ -208,15 +208,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             }
             if (model.U_BCSelected != null)
             {
-                udoChild.U_BCSelected = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_BCSelected;
+                udoChild.U_BCSelected = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_BCSelected;
             }
             if (model.U_BCIsNew != null)
             {
-                udoChild.U_BCIsNew = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_BCIsNew;
+                udoChild.U_BCIsNew = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_BCIsNew;
             }
             if (model.U_BCToDelete != null)
             {
-                udoChild.U_BCToDelete = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_BCToDelete;
+                udoChild.U_BCToDelete = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_BCToDelete;
             }
             if (model.U_RtgCode != null)
             {
@@ -248,7 +248,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             }
             if (model.U_IgnoreYield != null)
             {
-                udoChild.U_IgnoreYield = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_IgnoreYield;
+                udoChild.U_IgnoreYield = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_IgnoreYield;
             }
             if (model.U_TestProtocolNo != null)
             {
@@ -256,15 +256,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             }
             if (model.U_QCActive != null)
             {
-                udoChild.U_QCActive = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_QCActive;
+                udoChild.U_QCActive = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_QCActive;
             }
             if (model.U_ForceExecOrder != null)
             {
-                udoChild.U_ForceExecOrder = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_ForceExecOrder;
+                udoChild.U_ForceExecOrder = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_ForceExecOrder;
             }
             if (model.U_RelationType != null)
             {
-                udoChild.U_RelationType = (CylaLia.ProcessForce.API.Core.Enumerators.OperationRelationType)model.U_RelationType;
+                udoChild.U_RelationType = (CylaLia.ProcessForce.API.Enumerators.OperationRelationType)model.U_RelationType;
             }
 
             // UDFs are copied last here as well, matching Update.

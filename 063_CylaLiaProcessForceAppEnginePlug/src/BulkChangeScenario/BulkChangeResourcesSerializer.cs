@@ -1,7 +1,7 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BulkChangeScenario;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BulkChangeScenario;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Serializers.Serializers;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChangeScenario
 {
@@ -39,7 +39,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             model.U_OprCode = udoChild.U_OprCode;
             model.U_RtgOprRscCode = udoChild.U_RtgOprRscCode;
             // U_RscType is read into the model, but Update and FillNew never write it back.
-            model.U_RscType = udoChild.U_RscType;
+            model.U_RscType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ResourceType)(udoChild.U_RscType);
             model.U_IsDefault = udoChild.U_IsDefault;
             model.U_MachineCode = udoChild.U_MachineCode;
             model.U_QueueTime = udoChild.U_QueueTime;
@@ -120,15 +120,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             }
             if (model.U_BCSelected != null)
             {
-                udoChild.U_BCSelected = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_BCSelected;
+                udoChild.U_BCSelected = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_BCSelected;
             }
             if (model.U_BCIsNew != null)
             {
-                udoChild.U_BCIsNew = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_BCIsNew;
+                udoChild.U_BCIsNew = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_BCIsNew;
             }
             if (model.U_BCToDelete != null)
             {
-                udoChild.U_BCToDelete = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_BCToDelete;
+                udoChild.U_BCToDelete = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_BCToDelete;
             }
             if (model.U_RtgCode != null)
             {
@@ -175,19 +175,19 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             }
             if (model.U_RunRate != null)
             {
-                udoChild.U_RunRate = (CylaLia.ProcessForce.API.Core.Enumerators.RateType)model.U_RunRate;
+                udoChild.U_RunRate = (CylaLia.ProcessForce.API.Enumerators.RateType)model.U_RunRate;
             }
             if (model.U_StockRate != null)
             {
-                udoChild.U_StockRate = (CylaLia.ProcessForce.API.Core.Enumerators.RateType)model.U_StockRate;
+                udoChild.U_StockRate = (CylaLia.ProcessForce.API.Enumerators.RateType)model.U_StockRate;
             }
             if (model.U_SetupRate != null)
             {
-                udoChild.U_SetupRate = (CylaLia.ProcessForce.API.Core.Enumerators.RateType)model.U_SetupRate;
+                udoChild.U_SetupRate = (CylaLia.ProcessForce.API.Enumerators.RateType)model.U_SetupRate;
             }
             if (model.U_QueueRate != null)
             {
-                udoChild.U_QueueRate = (CylaLia.ProcessForce.API.Core.Enumerators.RateType)model.U_QueueRate;
+                udoChild.U_QueueRate = (CylaLia.ProcessForce.API.Enumerators.RateType)model.U_QueueRate;
             }
             if (model.U_Remarks != null)
             {
@@ -195,7 +195,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             }
             if (model.U_HasCycles != null)
             {
-                udoChild.U_HasCycles = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_HasCycles;
+                udoChild.U_HasCycles = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_HasCycles;
             }
             if (model.U_CycleCap != null)
             {
@@ -207,7 +207,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             }
             if (model.U_IssueType != null)
             {
-                udoChild.U_IssueType = (CylaLia.ProcessForce.API.Core.Enumerators.IssueType)model.U_IssueType;
+                udoChild.U_IssueType = (CylaLia.ProcessForce.API.Enumerators.IssueType)model.U_IssueType;
             }
             // U_RtgOprRscCode and U_RscType are read in ToModel but are skipped here, so the model
             // cannot change them on the line.
@@ -284,15 +284,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             }
             if (model.U_BCSelected != null)
             {
-                udoChild.U_BCSelected = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_BCSelected;
+                udoChild.U_BCSelected = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_BCSelected;
             }
             if (model.U_BCIsNew != null)
             {
-                udoChild.U_BCIsNew = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_BCIsNew;
+                udoChild.U_BCIsNew = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_BCIsNew;
             }
             if (model.U_BCToDelete != null)
             {
-                udoChild.U_BCToDelete = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_BCToDelete;
+                udoChild.U_BCToDelete = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_BCToDelete;
             }
             if (model.U_RtgCode != null)
             {
@@ -332,19 +332,19 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             }
             if (model.U_RunRate != null)
             {
-                udoChild.U_RunRate = (CylaLia.ProcessForce.API.Core.Enumerators.RateType)model.U_RunRate;
+                udoChild.U_RunRate = (CylaLia.ProcessForce.API.Enumerators.RateType)model.U_RunRate;
             }
             if (model.U_StockRate != null)
             {
-                udoChild.U_StockRate = (CylaLia.ProcessForce.API.Core.Enumerators.RateType)model.U_StockRate;
+                udoChild.U_StockRate = (CylaLia.ProcessForce.API.Enumerators.RateType)model.U_StockRate;
             }
             if (model.U_SetupRate != null)
             {
-                udoChild.U_SetupRate = (CylaLia.ProcessForce.API.Core.Enumerators.RateType)model.U_SetupRate;
+                udoChild.U_SetupRate = (CylaLia.ProcessForce.API.Enumerators.RateType)model.U_SetupRate;
             }
             if (model.U_QueueRate != null)
             {
-                udoChild.U_QueueRate = (CylaLia.ProcessForce.API.Core.Enumerators.RateType)model.U_QueueRate;
+                udoChild.U_QueueRate = (CylaLia.ProcessForce.API.Enumerators.RateType)model.U_QueueRate;
             }
             if (model.U_Remarks != null)
             {
@@ -352,7 +352,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             }
             if (model.U_HasCycles != null)
             {
-                udoChild.U_HasCycles = (CylaLia.ProcessForce.API.Core.YesNoType)model.U_HasCycles;
+                udoChild.U_HasCycles = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_HasCycles;
             }
             if (model.U_CycleCap != null)
             {
@@ -364,7 +364,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             }
             if (model.U_IssueType != null)
             {
-                udoChild.U_IssueType = (CylaLia.ProcessForce.API.Core.Enumerators.IssueType)model.U_IssueType;
+                udoChild.U_IssueType = (CylaLia.ProcessForce.API.Enumerators.IssueType)model.U_IssueType;
             }
             if (model.U_Project != null)
             {

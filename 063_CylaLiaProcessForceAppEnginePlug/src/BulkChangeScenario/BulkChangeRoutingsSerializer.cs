@@ -1,7 +1,5 @@
 using CylaLia.ProcessForce.API.Documents;
-using CylaLia.ProcessForce.API.Documents.Products;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BulkChangeScenario;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Mappers;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BulkChangeScenario;
 
@@ -28,9 +26,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
 			model.U_BCBOMRevision = udoChild.U_BCBOMRevision;
 			model.U_BCNewRtgCode = udoChild.U_BCNewRtgCode;
 			model.U_BCChangedFields = udoChild.U_BCChangedFields;
-			model.U_BCSelected = udoChild.U_BCSelected;
-			model.U_BCIsNew = udoChild.U_BCIsNew;
-			model.U_BCToDelete = udoChild.U_BCToDelete;
+			model.U_BCSelected = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_BCSelected);
+			model.U_BCIsNew = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_BCIsNew);
+			model.U_BCToDelete = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_BCToDelete);
 			model.U_RtgCode = udoChild.U_RtgCode;
 			model.U_IsDefault = udoChild.U_IsDefault;
 			model.U_IsRollUpDefault = udoChild.U_IsRollUpDefault;
@@ -81,15 +79,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
 			}
 			if(model.U_BCSelected != null)
 			{
-				udoChild.U_BCSelected = model.U_BCSelected.Value;
+				udoChild.U_BCSelected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BCSelected.Value);
 			}
 			if(model.U_BCIsNew != null)
 			{
-				udoChild.U_BCIsNew = model.U_BCIsNew.Value;
+				udoChild.U_BCIsNew = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BCIsNew.Value);
 			}
 			if(model.U_BCToDelete != null)
 			{
-				udoChild.U_BCToDelete = model.U_BCToDelete.Value;
+				udoChild.U_BCToDelete = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BCToDelete.Value);
 			}
 			if(model.U_RtgCode != null)
 			{
@@ -158,15 +156,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
 			}
 			if(model.U_BCSelected != null)
 			{
-				udoChild.U_BCSelected = model.U_BCSelected.Value;
+				udoChild.U_BCSelected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BCSelected.Value);
 			}
 			if(model.U_BCIsNew != null)
 			{
-				udoChild.U_BCIsNew = model.U_BCIsNew.Value;
+				udoChild.U_BCIsNew = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BCIsNew.Value);
 			}
 			if(model.U_BCToDelete != null)
 			{
-				udoChild.U_BCToDelete = model.U_BCToDelete.Value;
+				udoChild.U_BCToDelete = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BCToDelete.Value);
 			}
 			if(model.U_RtgCode != null)
 			{
@@ -238,15 +236,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
 			}
 			if(model.U_BCSelected != null)
 			{
-				udoChild.U_BCSelected = model.U_BCSelected.Value;
+				udoChild.U_BCSelected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BCSelected.Value);
 			}
 			if(model.U_BCIsNew != null)
 			{
-				udoChild.U_BCIsNew = model.U_BCIsNew.Value;
+				udoChild.U_BCIsNew = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BCIsNew.Value);
 			}
 			if(model.U_BCToDelete != null)
 			{
-				udoChild.U_BCToDelete = model.U_BCToDelete.Value;
+				udoChild.U_BCToDelete = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BCToDelete.Value);
 			}
 			if(model.U_RtgCode != null)
 			{

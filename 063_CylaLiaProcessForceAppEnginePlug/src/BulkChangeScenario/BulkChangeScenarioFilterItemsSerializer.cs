@@ -1,7 +1,5 @@
 using CylaLia.ProcessForce.API.Documents;
-using CylaLia.ProcessForce.API.Documents.Products;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BulkChangeScenario;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Mappers;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BulkChangeScenario;
 
@@ -18,7 +16,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             var parent = (udoChild as IAdvancedUDOChildBean).Parent;
             var model = new BulkChangeScenarioFilterItems();
 			model.U_ItemCode = udoChild.U_ItemCode;
-			model.U_ComponentType = udoChild.U_ComponentType;
+			model.U_ComponentType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ManufacturingComponentType?)(udoChild.U_ComponentType);
 			// The line number is read through the base child-bean interface. The typed interface
 			// is not used for it.
 			model.U_LineNum = (udoChild as IUDOChildBean).U_LineNum;
@@ -40,7 +38,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
 			{
 				// The component type is nullable in the model, so it is unwrapped only after the
 				// null check.
-				udoChild.U_ComponentType = model.U_ComponentType.Value;
+				udoChild.U_ComponentType = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingComponentType)(model.U_ComponentType.Value);
 			}
 
             UDFsToUdo(udoChild, model, true);
@@ -55,7 +53,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
 			}
 			if(model.U_ComponentType != null)
 			{
-				udoChild.U_ComponentType = model.U_ComponentType.Value;
+				udoChild.U_ComponentType = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingComponentType)(model.U_ComponentType.Value);
 			}
 
             UDFsToUdo(udoChild, model, true);
@@ -76,7 +74,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
 			}
 			if(model.U_ComponentType != null)
 			{
-				udoChild.U_ComponentType = model.U_ComponentType.Value;
+				udoChild.U_ComponentType = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingComponentType)(model.U_ComponentType.Value);
 			}
 
             UDFsToUdo(udoChild, model, true);

@@ -1,7 +1,5 @@
 using CylaLia.ProcessForce.API.Documents;
-using CylaLia.ProcessForce.API.Documents.Products;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BulkChangeScenario;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Mappers;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BulkChangeScenario;
 
@@ -18,7 +16,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             var parent = (udoChild as IAdvancedUDOChildBean).Parent;
             var model = new BulkChangeScenarioFilterProperties();
 			model.U_PropertyCode = udoChild.U_PropertyCode;
-			model.U_Selected = udoChild.U_Selected;
+			model.U_Selected = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Selected);
 			// The line number is read through the base child-bean interface rather than the typed
 			// one.
 			model.U_LineNum = (udoChild as IUDOChildBean).U_LineNum;
@@ -40,7 +38,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
 			{
 				// The selected flag is nullable in the model, so it is unwrapped only after the
 				// null check.
-				udoChild.U_Selected = model.U_Selected.Value;
+				udoChild.U_Selected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Selected.Value);
 			}
 
             UDFsToUdo(udoChild, model, true);
@@ -55,7 +53,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
 			}
 			if(model.U_Selected != null)
 			{
-				udoChild.U_Selected = model.U_Selected.Value;
+				udoChild.U_Selected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Selected.Value);
 			}
 
             UDFsToUdo(udoChild, model, true);
@@ -76,7 +74,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
 			}
 			if(model.U_Selected != null)
 			{
-				udoChild.U_Selected = model.U_Selected.Value;
+				udoChild.U_Selected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Selected.Value);
 			}
 
             UDFsToUdo(udoChild, model, true);

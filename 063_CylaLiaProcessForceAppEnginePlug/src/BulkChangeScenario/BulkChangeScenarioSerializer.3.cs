@@ -11,7 +11,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
     /// The filter collections follow, then the BOM, item, routing, operation and resource
     /// collections, each in its own region.
     /// </summary>
-    public class BulkChangeScenarioSerializer : ProcessForceUdoBeanSerializer<BulkChangeScenarioModel, IBulkChangeScenario>
+    public partial class BulkChangeScenarioSerializer : ProcessForceUdoBeanSerializer<BulkChangeScenarioModel, IBulkChangeScenario>
     {
         /// <summary>
         /// Fills the given object in place and returns that same instance. A null model value is
@@ -52,12 +52,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
 
             if (model.U_ChangeScope != null)
             {
-                udo.U_ChangeScope = model.U_ChangeScope.Value;
+                udo.U_ChangeScope = (global::CylaLia.ProcessForce.API.Documents.BulkChangeScenario.BulkChangeScope)(model.U_ChangeScope.Value);
             }
 
             if (model.U_Status != null)
             {
-                udo.U_Status = model.U_Status.Value;
+                udo.U_Status = (global::CylaLia.ProcessForce.API.Documents.BulkChangeScenario.BulkChangeScenarioStatus)(model.U_Status.Value);
             }
 
             if (model.U_FItemCodeFrom != null)
@@ -77,72 +77,72 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
 
             if (model.U_FRevStatus != null)
             {
-                udo.U_FRevStatus = model.U_FRevStatus.Value;
+                udo.U_FRevStatus = (global::CylaLia.ProcessForce.API.Documents.BulkChangeScenario.BulkChangeRevisionStatus)(model.U_FRevStatus.Value);
             }
 
             if (model.U_FRevDefault != null)
             {
-                udo.U_FRevDefault = model.U_FRevDefault.Value;
+                udo.U_FRevDefault = (global::CylaLia.ProcessForce.API.Documents.BulkChangeScenario.BulkChangeYesNoType)(model.U_FRevDefault.Value);
             }
 
             if (model.U_FRevMrpDefault != null)
             {
-                udo.U_FRevMrpDefault = model.U_FRevMrpDefault.Value;
+                udo.U_FRevMrpDefault = (global::CylaLia.ProcessForce.API.Documents.BulkChangeScenario.BulkChangeYesNoType)(model.U_FRevMrpDefault.Value);
             }
 
             if (model.U_FIgnoreProperties != null)
             {
-                udo.U_FIgnoreProperties = model.U_FIgnoreProperties.Value;
+                udo.U_FIgnoreProperties = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FIgnoreProperties.Value);
             }
 
             if (model.U_FPropExactlyMatch != null)
             {
-                udo.U_FPropExactlyMatch = model.U_FPropExactlyMatch.Value;
+                udo.U_FPropExactlyMatch = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FPropExactlyMatch.Value);
             }
 
             if (model.U_FPropLinkAnd != null)
             {
-                udo.U_FPropLinkAnd = model.U_FPropLinkAnd.Value;
+                udo.U_FPropLinkAnd = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FPropLinkAnd.Value);
             }
 
             if (model.U_FTPPRtgAnd != null)
             {
-                udo.U_FTPPRtgAnd = model.U_FTPPRtgAnd.Value;
+                udo.U_FTPPRtgAnd = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FTPPRtgAnd.Value);
             }
 
             if (model.U_FTPPOprAnd != null)
             {
-                udo.U_FTPPOprAnd = model.U_FTPPOprAnd.Value;
+                udo.U_FTPPOprAnd = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FTPPOprAnd.Value);
             }
 
             if (model.U_FTItmRevStatus != null)
             {
-                udo.U_FTItmRevStatus = model.U_FTItmRevStatus.Value;
+                udo.U_FTItmRevStatus = (global::CylaLia.ProcessForce.API.Documents.BulkChangeScenario.BulkChangeRevisionStatus)(model.U_FTItmRevStatus.Value);
             }
 
             if (model.U_FTCpRevStatus != null)
             {
-                udo.U_FTCpRevStatus = model.U_FTCpRevStatus.Value;
+                udo.U_FTCpRevStatus = (global::CylaLia.ProcessForce.API.Documents.BulkChangeScenario.BulkChangeRevisionStatus)(model.U_FTCpRevStatus.Value);
             }
 
             if (model.U_FTScRevStatus != null)
             {
-                udo.U_FTScRevStatus = model.U_FTScRevStatus.Value;
+                udo.U_FTScRevStatus = (global::CylaLia.ProcessForce.API.Documents.BulkChangeScenario.BulkChangeRevisionStatus)(model.U_FTScRevStatus.Value);
             }
 
             if (model.U_FTItemsAnd != null)
             {
-                udo.U_FTItemsAnd = model.U_FTItemsAnd.Value;
+                udo.U_FTItemsAnd = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FTItemsAnd.Value);
             }
 
             if (model.U_FTCoproductsAnd != null)
             {
-                udo.U_FTCoproductsAnd = model.U_FTCoproductsAnd.Value;
+                udo.U_FTCoproductsAnd = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FTCoproductsAnd.Value);
             }
 
             if (model.U_FTItemsProdProcesAnd != null)
             {
-                udo.U_FTItemsProdProcesAnd = model.U_FTItemsProdProcesAnd.Value;
+                udo.U_FTItemsProdProcesAnd = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FTItemsProdProcesAnd.Value);
             }
 
 			//UDO
@@ -208,7 +208,7 @@ udo.FilterItems.U_ItemCode = filterItems.U_ItemCode;
 
 if (filterItems.U_ComponentType != null)
 {
-udo.FilterItems.U_ComponentType = filterItems.U_ComponentType.Value;
+udo.FilterItems.U_ComponentType = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingComponentType)(filterItems.U_ComponentType.Value);
 }
 
 
@@ -259,7 +259,7 @@ udo.FilterProperties.U_PropertyCode = filterProperties.U_PropertyCode;
 
 if (filterProperties.U_Selected != null)
 {
-udo.FilterProperties.U_Selected = filterProperties.U_Selected.Value;
+udo.FilterProperties.U_Selected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(filterProperties.U_Selected.Value);
 }
 
 
@@ -435,12 +435,12 @@ udo.BOMs.U_Revision = bOMs.U_Revision;
 
 if (bOMs.U_Selected != null)
 {
-udo.BOMs.U_Selected = bOMs.U_Selected.Value;
+udo.BOMs.U_Selected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(bOMs.U_Selected.Value);
 }
 
 if (bOMs.U_NewRevision != null)
 {
-udo.BOMs.U_NewRevision = bOMs.U_NewRevision.Value;
+udo.BOMs.U_NewRevision = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(bOMs.U_NewRevision.Value);
 }
 
 if (bOMs.U_NewRevCode != null)
@@ -450,7 +450,7 @@ udo.BOMs.U_NewRevCode = bOMs.U_NewRevCode;
 
 if (bOMs.U_NewRevStatus != null)
 {
-udo.BOMs.U_NewRevStatus = bOMs.U_NewRevStatus.Value;
+udo.BOMs.U_NewRevStatus = (global::CylaLia.ProcessForce.API.Documents.ItemDetails.RevisionStatus)(bOMs.U_NewRevStatus.Value);
 }
 
 
@@ -536,7 +536,7 @@ udo.Items.U_Revision = items.U_Revision;
 
 if (items.U_BCComponentType != null)
 {
-udo.Items.U_BCComponentType = items.U_BCComponentType.Value;
+udo.Items.U_BCComponentType = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingComponentType)(items.U_BCComponentType.Value);
 }
 
 if (items.U_BCBaseLineNum != null)
@@ -576,17 +576,17 @@ udo.Items.U_BCChangedFields = items.U_BCChangedFields;
 
 if (items.U_BCSelected != null)
 {
-udo.Items.U_BCSelected = items.U_BCSelected.Value;
+udo.Items.U_BCSelected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(items.U_BCSelected.Value);
 }
 
 if (items.U_BCIsNew != null)
 {
-udo.Items.U_BCIsNew = items.U_BCIsNew.Value;
+udo.Items.U_BCIsNew = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(items.U_BCIsNew.Value);
 }
 
 if (items.U_BCToDelete != null)
 {
-udo.Items.U_BCToDelete = items.U_BCToDelete.Value;
+udo.Items.U_BCToDelete = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(items.U_BCToDelete.Value);
 }
 
 if (items.U_Sequence != null)
@@ -702,7 +702,7 @@ udo.Items.U_Project = items.U_Project;
 
 if (items.U_SubRecepitItem != null)
 {
-udo.Items.U_SubRecepitItem = items.U_SubRecepitItem.Value;
+udo.Items.U_SubRecepitItem = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(items.U_SubRecepitItem.Value);
 }
 
 
@@ -817,17 +817,17 @@ udo.Routings.U_BCChangedFields = routings.U_BCChangedFields;
 
 if (routings.U_BCSelected != null)
 {
-udo.Routings.U_BCSelected = routings.U_BCSelected.Value;
+udo.Routings.U_BCSelected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routings.U_BCSelected.Value);
 }
 
 if (routings.U_BCIsNew != null)
 {
-udo.Routings.U_BCIsNew = routings.U_BCIsNew.Value;
+udo.Routings.U_BCIsNew = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routings.U_BCIsNew.Value);
 }
 
 if (routings.U_BCToDelete != null)
 {
-udo.Routings.U_BCToDelete = routings.U_BCToDelete.Value;
+udo.Routings.U_BCToDelete = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routings.U_BCToDelete.Value);
 }
 
 if (routings.U_RtgCode != null)
@@ -956,17 +956,17 @@ udo.Operations.U_BCChangedFields = operations.U_BCChangedFields;
 
 if (operations.U_BCSelected != null)
 {
-udo.Operations.U_BCSelected = operations.U_BCSelected.Value;
+udo.Operations.U_BCSelected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(operations.U_BCSelected.Value);
 }
 
 if (operations.U_BCIsNew != null)
 {
-udo.Operations.U_BCIsNew = operations.U_BCIsNew.Value;
+udo.Operations.U_BCIsNew = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(operations.U_BCIsNew.Value);
 }
 
 if (operations.U_BCToDelete != null)
 {
-udo.Operations.U_BCToDelete = operations.U_BCToDelete.Value;
+udo.Operations.U_BCToDelete = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(operations.U_BCToDelete.Value);
 }
 
 if (operations.U_RtgCode != null)
@@ -1007,7 +1007,7 @@ udo.Operations.U_Remarks = operations.U_Remarks;
 
 if (operations.U_IgnoreYield != null)
 {
-udo.Operations.U_IgnoreYield = operations.U_IgnoreYield.Value;
+udo.Operations.U_IgnoreYield = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(operations.U_IgnoreYield.Value);
 }
 
 if (operations.U_TestProtocolNo != null)
@@ -1017,17 +1017,17 @@ udo.Operations.U_TestProtocolNo = operations.U_TestProtocolNo;
 
 if (operations.U_QCActive != null)
 {
-udo.Operations.U_QCActive = operations.U_QCActive.Value;
+udo.Operations.U_QCActive = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(operations.U_QCActive.Value);
 }
 
 if (operations.U_ForceExecOrder != null)
 {
-udo.Operations.U_ForceExecOrder = operations.U_ForceExecOrder.Value;
+udo.Operations.U_ForceExecOrder = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(operations.U_ForceExecOrder.Value);
 }
 
 if (operations.U_RelationType != null)
 {
-udo.Operations.U_RelationType = operations.U_RelationType.Value;
+udo.Operations.U_RelationType = (global::CylaLia.ProcessForce.API.Enumerators.OperationRelationType)(operations.U_RelationType.Value);
 }
 
 
@@ -1122,17 +1122,17 @@ udo.Resources.U_BCChangedFields = resources.U_BCChangedFields;
 
 if (resources.U_BCSelected != null)
 {
-udo.Resources.U_BCSelected = resources.U_BCSelected.Value;
+udo.Resources.U_BCSelected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(resources.U_BCSelected.Value);
 }
 
 if (resources.U_BCIsNew != null)
 {
-udo.Resources.U_BCIsNew = resources.U_BCIsNew.Value;
+udo.Resources.U_BCIsNew = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(resources.U_BCIsNew.Value);
 }
 
 if (resources.U_BCToDelete != null)
 {
-udo.Resources.U_BCToDelete = resources.U_BCToDelete.Value;
+udo.Resources.U_BCToDelete = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(resources.U_BCToDelete.Value);
 }
 
 if (resources.U_RtgCode != null)
@@ -1185,22 +1185,22 @@ udo.Resources.U_StockTime = (double)resources.U_StockTime.Value;
 
 if (resources.U_RunRate != null)
 {
-udo.Resources.U_RunRate = resources.U_RunRate.Value;
+udo.Resources.U_RunRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(resources.U_RunRate.Value);
 }
 
 if (resources.U_StockRate != null)
 {
-udo.Resources.U_StockRate = resources.U_StockRate.Value;
+udo.Resources.U_StockRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(resources.U_StockRate.Value);
 }
 
 if (resources.U_SetupRate != null)
 {
-udo.Resources.U_SetupRate = resources.U_SetupRate.Value;
+udo.Resources.U_SetupRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(resources.U_SetupRate.Value);
 }
 
 if (resources.U_QueueRate != null)
 {
-udo.Resources.U_QueueRate = resources.U_QueueRate.Value;
+udo.Resources.U_QueueRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(resources.U_QueueRate.Value);
 }
 
 if (resources.U_Remarks != null)
@@ -1210,7 +1210,7 @@ udo.Resources.U_Remarks = resources.U_Remarks;
 
 if (resources.U_HasCycles != null)
 {
-udo.Resources.U_HasCycles = resources.U_HasCycles.Value;
+udo.Resources.U_HasCycles = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(resources.U_HasCycles.Value);
 }
 
 if (resources.U_CycleCap != null)
@@ -1226,7 +1226,7 @@ udo.Resources.U_NrOfResources = resources.U_NrOfResources.Value;
 
 if (resources.U_IssueType != null)
 {
-udo.Resources.U_IssueType = resources.U_IssueType.Value;
+udo.Resources.U_IssueType = (global::CylaLia.ProcessForce.API.Enumerators.IssueType)(resources.U_IssueType.Value);
 }
 
 if (resources.U_Project != null)

@@ -1,10 +1,10 @@
 using System.Linq;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BulkChangeScenario;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BulkChangeScenario;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChangeScenario
 {
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BulkChangeScenario;
     public partial class BulkChangeScenarioSerializer : ProcessForceUdoBeanSerializer<BulkChangeScenario, IBulkChangeScenario>
     {
         /// <summary>
@@ -25,25 +25,25 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             if (model.UserSign != null) udo.UserSign = model.UserSign.Value;
             if (model.U_LastExecutedBy != null) udo.U_LastExecutedBy = model.U_LastExecutedBy.Value;
             if (model.U_LastExecutedDate != null) udo.U_LastExecutedDate = model.U_LastExecutedDate.Value;
-            if (model.U_ChangeScope != null) udo.U_ChangeScope = model.U_ChangeScope.Value;
-            if (model.U_Status != null) udo.U_Status = model.U_Status.Value;
+            if (model.U_ChangeScope != null) udo.U_ChangeScope = (global::CylaLia.ProcessForce.API.Documents.BulkChangeScenario.BulkChangeScope)(model.U_ChangeScope.Value);
+            if (model.U_Status != null) udo.U_Status = (global::CylaLia.ProcessForce.API.Documents.BulkChangeScenario.BulkChangeScenarioStatus)(model.U_Status.Value);
             if (model.U_FItemCodeFrom != null) udo.U_FItemCodeFrom = model.U_FItemCodeFrom;
             if (model.U_FItemCodeTo != null) udo.U_FItemCodeTo = model.U_FItemCodeTo;
             if (model.U_FItmsGrpCod != null) udo.U_FItmsGrpCod = model.U_FItmsGrpCod;
-            if (model.U_FRevStatus != null) udo.U_FRevStatus = model.U_FRevStatus.Value;
-            if (model.U_FRevDefault != null) udo.U_FRevDefault = model.U_FRevDefault.Value;
-            if (model.U_FRevMrpDefault != null) udo.U_FRevMrpDefault = model.U_FRevMrpDefault.Value;
-            if (model.U_FIgnoreProperties != null) udo.U_FIgnoreProperties = model.U_FIgnoreProperties.Value;
-            if (model.U_FPropExactlyMatch != null) udo.U_FPropExactlyMatch = model.U_FPropExactlyMatch.Value;
-            if (model.U_FPropLinkAnd != null) udo.U_FPropLinkAnd = model.U_FPropLinkAnd.Value;
-            if (model.U_FTPPRtgAnd != null) udo.U_FTPPRtgAnd = model.U_FTPPRtgAnd.Value;
-            if (model.U_FTPPOprAnd != null) udo.U_FTPPOprAnd = model.U_FTPPOprAnd.Value;
-            if (model.U_FTItmRevStatus != null) udo.U_FTItmRevStatus = model.U_FTItmRevStatus.Value;
-            if (model.U_FTCpRevStatus != null) udo.U_FTCpRevStatus = model.U_FTCpRevStatus.Value;
-            if (model.U_FTScRevStatus != null) udo.U_FTScRevStatus = model.U_FTScRevStatus.Value;
-            if (model.U_FTItemsAnd != null) udo.U_FTItemsAnd = model.U_FTItemsAnd.Value;
-            if (model.U_FTCoproductsAnd != null) udo.U_FTCoproductsAnd = model.U_FTCoproductsAnd.Value;
-            if (model.U_FTItemsProdProcesAnd != null) udo.U_FTItemsProdProcesAnd = model.U_FTItemsProdProcesAnd.Value;
+            if (model.U_FRevStatus != null) udo.U_FRevStatus = (global::CylaLia.ProcessForce.API.Documents.BulkChangeScenario.BulkChangeRevisionStatus)(model.U_FRevStatus.Value);
+            if (model.U_FRevDefault != null) udo.U_FRevDefault = (global::CylaLia.ProcessForce.API.Documents.BulkChangeScenario.BulkChangeYesNoType)(model.U_FRevDefault.Value);
+            if (model.U_FRevMrpDefault != null) udo.U_FRevMrpDefault = (global::CylaLia.ProcessForce.API.Documents.BulkChangeScenario.BulkChangeYesNoType)(model.U_FRevMrpDefault.Value);
+            if (model.U_FIgnoreProperties != null) udo.U_FIgnoreProperties = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FIgnoreProperties.Value);
+            if (model.U_FPropExactlyMatch != null) udo.U_FPropExactlyMatch = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FPropExactlyMatch.Value);
+            if (model.U_FPropLinkAnd != null) udo.U_FPropLinkAnd = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FPropLinkAnd.Value);
+            if (model.U_FTPPRtgAnd != null) udo.U_FTPPRtgAnd = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FTPPRtgAnd.Value);
+            if (model.U_FTPPOprAnd != null) udo.U_FTPPOprAnd = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FTPPOprAnd.Value);
+            if (model.U_FTItmRevStatus != null) udo.U_FTItmRevStatus = (global::CylaLia.ProcessForce.API.Documents.BulkChangeScenario.BulkChangeRevisionStatus)(model.U_FTItmRevStatus.Value);
+            if (model.U_FTCpRevStatus != null) udo.U_FTCpRevStatus = (global::CylaLia.ProcessForce.API.Documents.BulkChangeScenario.BulkChangeRevisionStatus)(model.U_FTCpRevStatus.Value);
+            if (model.U_FTScRevStatus != null) udo.U_FTScRevStatus = (global::CylaLia.ProcessForce.API.Documents.BulkChangeScenario.BulkChangeRevisionStatus)(model.U_FTScRevStatus.Value);
+            if (model.U_FTItemsAnd != null) udo.U_FTItemsAnd = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FTItemsAnd.Value);
+            if (model.U_FTCoproductsAnd != null) udo.U_FTCoproductsAnd = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FTCoproductsAnd.Value);
+            if (model.U_FTItemsProdProcesAnd != null) udo.U_FTItemsProdProcesAnd = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FTItemsProdProcesAnd.Value);
             // Copies the user-defined fields after the fixed header fields.
             UDFsToUdo(udo, model, true);
 
@@ -92,7 +92,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 // model field is not null.
                 if (udoFilterItems.U_ItemCode != null) udo.FilterItems.U_ItemCode = udoFilterItems.U_ItemCode;
                 if (udoFilterItems.U_ComponentType != null)
-                    udo.FilterItems.U_ComponentType = udoFilterItems.U_ComponentType.Value;
+                    udo.FilterItems.U_ComponentType = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingComponentType)(udoFilterItems.U_ComponentType.Value);
                 // Zero is treated as "no line number supplied", so a zero never overwrites an
                 // existing line number.
                 if (udoFilterItems.U_LineNum != 0) udo.FilterItems.U_LineNum = udoFilterItems.U_LineNum;
@@ -133,7 +133,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (udoFilterProperties.U_PropertyCode != null)
                     udo.FilterProperties.U_PropertyCode = udoFilterProperties.U_PropertyCode;
-                if (udoFilterProperties.U_Selected != null) udo.FilterProperties.U_Selected = udoFilterProperties.U_Selected.Value;
+                if (udoFilterProperties.U_Selected != null) udo.FilterProperties.U_Selected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(udoFilterProperties.U_Selected.Value);
                 // A line number of zero means none was supplied and leaves the row's value
                 // unchanged.
                 if (udoFilterProperties.U_LineNum != 0) udo.FilterProperties.U_LineNum = udoFilterProperties.U_LineNum;
@@ -279,10 +279,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 if (udoBOMs.U_BOMCode != null) udo.BOMs.U_BOMCode = udoBOMs.U_BOMCode;
                 if (udoBOMs.U_ItemCode != null) udo.BOMs.U_ItemCode = udoBOMs.U_ItemCode;
                 if (udoBOMs.U_Revision != null) udo.BOMs.U_Revision = udoBOMs.U_Revision;
-                if (udoBOMs.U_Selected != null) udo.BOMs.U_Selected = udoBOMs.U_Selected.Value;
-                if (udoBOMs.U_NewRevision != null) udo.BOMs.U_NewRevision = udoBOMs.U_NewRevision.Value;
+                if (udoBOMs.U_Selected != null) udo.BOMs.U_Selected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(udoBOMs.U_Selected.Value);
+                if (udoBOMs.U_NewRevision != null) udo.BOMs.U_NewRevision = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(udoBOMs.U_NewRevision.Value);
                 if (udoBOMs.U_NewRevCode != null) udo.BOMs.U_NewRevCode = udoBOMs.U_NewRevCode;
-                if (udoBOMs.U_NewRevStatus != null) udo.BOMs.U_NewRevStatus = udoBOMs.U_NewRevStatus.Value;
+                if (udoBOMs.U_NewRevStatus != null) udo.BOMs.U_NewRevStatus = (global::CylaLia.ProcessForce.API.Documents.ItemDetails.RevisionStatus)(udoBOMs.U_NewRevStatus.Value);
                 if (udoBOMs.U_LineNum != 0) udo.BOMs.U_LineNum = udoBOMs.U_LineNum;
                 UDFsToUdo(udo.BOMs, udoBOMs);
 

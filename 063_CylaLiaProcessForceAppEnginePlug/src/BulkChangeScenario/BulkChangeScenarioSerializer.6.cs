@@ -2,7 +2,6 @@ using System.Linq;
 
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 
-using Models = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BulkChangeScenario;
 
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers;
 using CylaLia.ProcessForce.API.Core;
@@ -10,6 +9,7 @@ using CylaLia.ProcessForce.API.Documents.BulkChangeScenario;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChangeScenario
 {
+    using Models = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BulkChangeScenario;
     public partial class BulkChangeScenarioSerializer : ProcessForceUdoBeanSerializer<Models.BulkChangeScenario,IBulkChangeScenario>
     {
 	    /// <summary>

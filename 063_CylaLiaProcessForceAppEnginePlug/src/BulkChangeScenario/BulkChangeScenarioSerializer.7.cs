@@ -13,7 +13,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
     /// both directions, covering the header, the filter lines and the routing, operation and
     /// resource change lines.
     /// </summary>
-    public class BulkChangeScenarioSerializer : ProcessForceUdoBeanSerializer<BulkChangeScenario, IBulkChangeScenario>
+    public partial class BulkChangeScenarioSerializer : ProcessForceUdoBeanSerializer<BulkChangeScenario, IBulkChangeScenario>
     {
         /// <summary>
         /// Copies every header field without a null check, so null document values reach the model

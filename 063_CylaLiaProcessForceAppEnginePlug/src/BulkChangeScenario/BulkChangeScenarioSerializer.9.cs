@@ -1,5 +1,4 @@
 using CylaLia.ProcessForce.API.Documents.BulkChangeScenario;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Core.Base;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BulkChangeScenario;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMaterials;
 using CylaLia.ProcessForce.API;

@@ -8,7 +8,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
     /// Copies a stored mass-change scenario into its transfer model: header fields first, then
     /// every child collection, keeping only rows that report IsRowFilled().
     /// </summary>
-    public class BulkChangeScenarioSerializer : ProcessForceUdoBeanSerializer<BulkChangeScenario, IBulkChangeScenario>
+    public partial class BulkChangeScenarioSerializer : ProcessForceUdoBeanSerializer<BulkChangeScenario, IBulkChangeScenario>
     {
         /// <summary>
         /// Each child list on the result is always a new List, so a scenario with no filled rows
@@ -24,25 +24,25 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 UserSign = udo.UserSign,
                 U_LastExecutedBy = udo.U_LastExecutedBy,
                 U_LastExecutedDate = udo.U_LastExecutedDate,
-                U_ChangeScope = udo.U_ChangeScope,
-                U_Status = udo.U_Status,
+                U_ChangeScope = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.BulkChangeScope?)(udo.U_ChangeScope),
+                U_Status = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.BulkChangeScenarioStatus?)(udo.U_Status),
                 U_FItemCodeFrom = udo.U_FItemCodeFrom,
                 U_FItemCodeTo = udo.U_FItemCodeTo,
                 U_FItmsGrpCod = udo.U_FItmsGrpCod,
-                U_FRevStatus = udo.U_FRevStatus,
-                U_FRevDefault = udo.U_FRevDefault,
-                U_FRevMrpDefault = udo.U_FRevMrpDefault,
-                U_FIgnoreProperties = udo.U_FIgnoreProperties,
-                U_FPropExactlyMatch = udo.U_FPropExactlyMatch,
-                U_FPropLinkAnd = udo.U_FPropLinkAnd,
-                U_FTPPRtgAnd = udo.U_FTPPRtgAnd,
-                U_FTPPOprAnd = udo.U_FTPPOprAnd,
-                U_FTItmRevStatus = udo.U_FTItmRevStatus,
-                U_FTCpRevStatus = udo.U_FTCpRevStatus,
-                U_FTScRevStatus = udo.U_FTScRevStatus,
-                U_FTItemsAnd = udo.U_FTItemsAnd,
-                U_FTCoproductsAnd = udo.U_FTCoproductsAnd,
-                U_FTItemsProdProcesAnd = udo.U_FTItemsProdProcesAnd
+                U_FRevStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.BulkChangeRevisionStatus?)(udo.U_FRevStatus),
+                U_FRevDefault = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.BulkChangeYesNoType?)(udo.U_FRevDefault),
+                U_FRevMrpDefault = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.BulkChangeYesNoType?)(udo.U_FRevMrpDefault),
+                U_FIgnoreProperties = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_FIgnoreProperties),
+                U_FPropExactlyMatch = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_FPropExactlyMatch),
+                U_FPropLinkAnd = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_FPropLinkAnd),
+                U_FTPPRtgAnd = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_FTPPRtgAnd),
+                U_FTPPOprAnd = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_FTPPOprAnd),
+                U_FTItmRevStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.BulkChangeRevisionStatus?)(udo.U_FTItmRevStatus),
+                U_FTCpRevStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.BulkChangeRevisionStatus?)(udo.U_FTCpRevStatus),
+                U_FTScRevStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.BulkChangeRevisionStatus?)(udo.U_FTScRevStatus),
+                U_FTItemsAnd = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_FTItemsAnd),
+                U_FTCoproductsAnd = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_FTCoproductsAnd),
+                U_FTItemsProdProcesAnd = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_FTItemsProdProcesAnd)
             };
 
             // Header custom fields are copied after the fixed properties so that the model object

@@ -1,7 +1,6 @@
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.CalendarTemplate;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Base;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Interfaces;
 using CylaLia.ProcessForce.API.Documents.Calendars.CalendarTemplate;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.CalendarTemplate

@@ -1,7 +1,6 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.CapacityCalendar;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Interfaces.CapacityCalendar;
 using CylaLia.ProcessForce.API.Documents.CapacityCalendar;
 using System;
 using System.Collections.Generic;

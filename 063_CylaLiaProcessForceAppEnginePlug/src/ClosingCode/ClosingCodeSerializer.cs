@@ -16,7 +16,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ClosingC
                 Code = udo.Code,
                 Name = udo.Name,
                 U_ClosingCodeName = udo.U_ClosingCodeName,
-                U_Type = udo.U_Type
+                U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ClosingCodeType?)(udo.U_Type)
             };
 
             this.UDFsToModel(udo, model);
@@ -42,7 +42,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ClosingC
 			// U_Type is nullable in the model, so it is unwrapped with Value, and only after the
 			// null check.
 			if (model.U_Type != null)
-				udo.U_Type = model.U_Type.Value;
+				udo.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.ClosingCode.ClosingCodeType)(model.U_Type.Value);
             this.UDFsToUdo(udo, model, true);
             return udo;
         }
@@ -60,7 +60,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ClosingC
 				udo.U_ClosingCodeName = model.U_ClosingCodeName;
 
 			if (model.U_Type != null)
-				udo.U_Type = model.U_Type.Value;
+				udo.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.ClosingCode.ClosingCodeType)(model.U_Type.Value);
             this.UDFsToUdo(udo, model, true);
 
             return udo;
@@ -83,7 +83,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ClosingC
 				udo.U_ClosingCodeName = model.U_ClosingCodeName;
 
 			if (model.U_Type != null)
-				udo.U_Type = model.U_Type.Value;
+				udo.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.ClosingCode.ClosingCodeType)(model.U_Type.Value);
             this.UDFsToUdo(udo, model, true);
 
             return udo;

@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API.Documents.Costing.CostedBillOfMaterials;
 using System;
 using G = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.CostedBillOfMaterials;
@@ -36,10 +37,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.CostedBi
             model.U_BatchSize=(udo.U_BatchSize);
             model.U_CCBatchSize=(udo.U_CCBatchSize);
             model.U_Yield=(udo.U_Yield);
-            model.U_UseRealRMCosts=(udo.U_UseRealRMCosts);
-            model.U_UseFGBatchSize=(udo.U_UseFGBatchSize);
-            model.U_UseCPCosts=(udo.U_UseCPCosts);
-            model.U_UseSCCosts=(udo.U_UseSCCosts);
+            model.U_UseRealRMCosts=((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_UseRealRMCosts));
+            model.U_UseFGBatchSize=((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_UseFGBatchSize));
+            model.U_UseCPCosts=((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_UseCPCosts));
+            model.U_UseSCCosts=((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_UseSCCosts));
             model.U_TCMaterial=(udo.U_TCMaterial);
             model.U_TCResources=(udo.U_TCResources);
             model.U_TCFixedOH=(udo.U_TCFixedOH);

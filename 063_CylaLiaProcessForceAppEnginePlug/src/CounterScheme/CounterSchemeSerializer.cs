@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.CounterScheme;
 using CylaLia.ProcessForce.API.Documents.QualityControl.CounterScheme;
 
@@ -19,20 +20,20 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.CounterS
             counterScheme.Code = udo.Code;
             counterScheme.Name = udo.Name;
 
-            counterScheme.U_Type = udo.U_Type;
+            counterScheme.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CounterSchemeType?)(udo.U_Type);
             counterScheme.U_Value = udo.U_Value;
-            counterScheme.U_UoMType = udo.U_UoMType;
-            counterScheme.U_GoodsReceiptPo = udo.U_GoodsReceiptPo;
-            counterScheme.U_PenaltyQcTest = udo.U_PenaltyQcTest;
+            counterScheme.U_UoMType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CounterSchemeUoMType?)(udo.U_UoMType);
+            counterScheme.U_GoodsReceiptPo = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_GoodsReceiptPo);
+            counterScheme.U_PenaltyQcTest = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_PenaltyQcTest);
             counterScheme.U_PenaltyCounterVal = udo.U_PenaltyCounterVal;
-            counterScheme.U_QcDocument = udo.U_QcDocument;
-            counterScheme.U_BusinessPartner = udo.U_BusinessPartner;
-            counterScheme.U_TransactionType = udo.U_TransactionType;
-            counterScheme.U_Item = udo.U_Item;
-            counterScheme.U_Revision = udo.U_Revision;
-            counterScheme.U_TestProtocol = udo.U_TestProtocol;
-            counterScheme.U_Batch = udo.U_Batch;
-            counterScheme.U_Serial = udo.U_Serial;
+            counterScheme.U_QcDocument = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CounterSchemeQcDocument?)(udo.U_QcDocument);
+            counterScheme.U_BusinessPartner = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_BusinessPartner);
+            counterScheme.U_TransactionType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_TransactionType);
+            counterScheme.U_Item = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Item);
+            counterScheme.U_Revision = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Revision);
+            counterScheme.U_TestProtocol = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_TestProtocol);
+            counterScheme.U_Batch = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Batch);
+            counterScheme.U_Serial = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Serial);
             counterScheme.U_Remarks = udo.U_Remarks;
             UDFsToModel(udo, counterScheme);
             return counterScheme;

@@ -53,7 +53,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.DownTime
 
             model.U_ClosedBy = udo.U_ClosedBy;
 
-            model.U_Status = udo.U_Status;
+            model.U_Status = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.DownTimeStatus?)(udo.U_Status);
 
             model.U_DocDate = udo.U_DocDate;
 
@@ -148,7 +148,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.DownTime
 
             if (model.U_Status.HasValue)
             {
-                udo.U_Status = model.U_Status.Value;
+                udo.U_Status = (global::CylaLia.ProcessForce.API.Enumerators.DownTimeStatus)(model.U_Status.Value);
             }
 
             // This is assigned unconditionally, unlike the fields around it, so the model value
@@ -315,7 +315,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.DownTime
 
             if (model.U_Status.HasValue)
             {
-                udo.U_Status = model.U_Status.Value;
+                udo.U_Status = (global::CylaLia.ProcessForce.API.Enumerators.DownTimeStatus)(model.U_Status.Value);
             }
 
             udo.U_DocDate = model.U_DocDate;
@@ -477,7 +477,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.DownTime
 
             if (model.U_Status.HasValue)
             {
-                udo.U_Status = model.U_Status.Value;
+                udo.U_Status = (global::CylaLia.ProcessForce.API.Enumerators.DownTimeStatus)(model.U_Status.Value);
             }
 
             udo.U_DocDate = model.U_DocDate;

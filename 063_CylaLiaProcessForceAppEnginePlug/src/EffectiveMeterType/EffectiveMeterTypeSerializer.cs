@@ -1,4 +1,5 @@
-using Enums;
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.EffectiveMeterType;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.EffectiveMeterType;
 
@@ -36,7 +37,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Effectiv
             // The enum is copied only when the model has a value. A default enum value on the bean
             // is never overwritten by an absent field.
             if (model.U_EntryType.HasValue)
-                udo.U_EntryType = model.U_EntryType.Value;
+                udo.U_EntryType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading.EntryType)(model.U_EntryType.Value);
             if (model.U_MeterUnit != null)
                 udo.U_MeterUnit = model.U_MeterUnit;
             if (model.U_MeterUnitName != null)
@@ -55,7 +56,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Effectiv
             if (model.U_TypeName != null)
                 udo.U_TypeName = model.U_TypeName;
             if (model.U_EntryType.HasValue)
-                udo.U_EntryType = model.U_EntryType.Value;
+                udo.U_EntryType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading.EntryType)(model.U_EntryType.Value);
             if (model.U_MeterUnit != null)
                 udo.U_MeterUnit = model.U_MeterUnit;
             if (model.U_MeterUnitName != null)
@@ -78,7 +79,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Effectiv
             if (model.U_TypeName != null)
                 udo.U_TypeName = model.U_TypeName;
             if (model.U_EntryType.HasValue)
-                udo.U_EntryType = model.U_EntryType.Value;
+                udo.U_EntryType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading.EntryType)(model.U_EntryType.Value);
             if (model.U_MeterUnit != null)
                 udo.U_MeterUnit = model.U_MeterUnit;
             if (model.U_MeterUnitName != null)

@@ -23,7 +23,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Finding
             model.Code = udo.Code;
             model.Name = udo.Name;
             model.U_Description = udo.U_Description;
-            model.U_General = udo.U_General;
+            model.U_General = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_General);
             UDFsToModel(udo, model);
 
             model.Classes = new List<Models.Models.Finding.Class>();
@@ -51,7 +51,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Finding
             if (model.U_Description != null)
                 udo.U_Description = model.U_Description;
             if (model.U_General.HasValue)
-                udo.U_General = model.U_General.Value;
+                udo.U_General = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_General.Value);
             UDFsToUdo(udo, model, true);
 
             // A null Classes list is treated as empty, which makes Update delete every existing
@@ -109,7 +109,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Finding
             if (model.U_Description != null)
                 udo.U_Description = model.U_Description;
             if (model.U_General.HasValue)
-                udo.U_General = model.U_General.Value;
+                udo.U_General = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_General.Value);
             UDFsToUdo(udo, model, true);
 
             if (model.Classes == null)
@@ -155,7 +155,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Finding
             if (model.U_Description != null)
                 udo.U_Description = model.U_Description;
             if (model.U_General.HasValue)
-                udo.U_General = model.U_General.Value;
+                udo.U_General = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_General.Value);
             UDFsToUdo(udo, model, true);
 
             if (model.Classes == null)

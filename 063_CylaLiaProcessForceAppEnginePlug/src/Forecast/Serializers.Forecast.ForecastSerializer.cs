@@ -4,7 +4,6 @@ using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Documents.MRP.Forecast;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Forecast;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Forecast.Enums;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Forecast
 {
@@ -28,7 +27,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Forecast
             model.U_StartDate = udo.U_StartDate;
             model.U_EndDate = udo.U_EndDate;
             model.U_OwnerCode = udo.U_OwnerCode;
-            model.U_View = udo.U_View;
+            model.U_View = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ViewType?)(udo.U_View);
             UDFsToModel(udo, model);
 
             model.Rows = new List<Rows>();
@@ -63,7 +62,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Forecast
             if (model.U_StartDate != null) udo.U_StartDate = model.U_StartDate.Value;
             if (model.U_EndDate != null) udo.U_EndDate = model.U_EndDate.Value;
             if (model.U_OwnerCode != null) udo.U_OwnerCode = model.U_OwnerCode;
-            if (model.U_View != null) udo.U_View = model.U_View.Value;
+            if (model.U_View != null) udo.U_View = (global::CylaLia.ProcessForce.API.Documents.MRP.Forecast.ViewType)(model.U_View.Value);
 
             UDFsToUdo(udo, model);
 
@@ -130,7 +129,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Forecast
             if (model.U_StartDate != null) udo.U_StartDate = model.U_StartDate.Value;
             if (model.U_EndDate != null) udo.U_EndDate = model.U_EndDate.Value;
             if (model.U_OwnerCode != null) udo.U_OwnerCode = model.U_OwnerCode;
-            if (model.U_View != null) udo.U_View = model.U_View.Value;
+            if (model.U_View != null) udo.U_View = (global::CylaLia.ProcessForce.API.Documents.MRP.Forecast.ViewType)(model.U_View.Value);
 
             UDFsToUdo(udo, model);
 
@@ -185,7 +184,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Forecast
             if (model.U_StartDate != null) udo.U_StartDate = model.U_StartDate.Value;
             if (model.U_EndDate != null) udo.U_EndDate = model.U_EndDate.Value;
             if (model.U_OwnerCode != null) udo.U_OwnerCode = model.U_OwnerCode;
-            if (model.U_View != null) udo.U_View = model.U_View.Value;
+            if (model.U_View != null) udo.U_View = (global::CylaLia.ProcessForce.API.Documents.MRP.Forecast.ViewType)(model.U_View.Value);
 
             UDFsToUdo(udo, model);
 

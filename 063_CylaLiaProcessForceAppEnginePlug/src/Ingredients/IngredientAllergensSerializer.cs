@@ -1,13 +1,9 @@
-using CylaLia.Core.DI.Database.UserDefinedFields;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents;
 using CylaLia.ProcessForce.API.Documents.Ingredients;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Ingredients;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Core;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Core.Attributes;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Core.Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredients
 {
     /// <summary>

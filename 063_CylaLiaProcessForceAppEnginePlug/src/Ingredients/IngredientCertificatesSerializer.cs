@@ -1,13 +1,9 @@
-using CylaLia.Core.DI.Database.UserDefinedFields;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents;
 using CylaLia.ProcessForce.API.Documents.Ingredients;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Ingredients;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Core;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Core.Attributes;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Core.Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredients
 {
     /// <summary>
@@ -27,7 +23,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
              model.U_BPCode = udoChild.U_BPCode;
 model.U_CertNum = udoChild.U_CertNum;
 model.U_CertDate = udoChild.U_CertDate;
-model.U_Status = udoChild.U_Status;
+model.U_Status = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.IngredientClasificationStatus?)(udoChild.U_Status);
 model.U_StatDate = udoChild.U_StatDate;
 model.U_Attachment = udoChild.U_Attachment;
 model.U_Remarks = udoChild.U_Remarks;
@@ -55,7 +51,7 @@ if (model.U_CertNum != null)
 if (model.U_CertDate.HasValue)
                 udoChild.U_CertDate = model.U_CertDate.Value;
 if (model.U_Status.HasValue)
-                udoChild.U_Status = model.U_Status.Value;
+                udoChild.U_Status = (global::CylaLia.ProcessForce.API.Documents.Ingredients.IngredientClasificationStatus)(model.U_Status.Value);
 if (model.U_StatDate.HasValue)
                 udoChild.U_StatDate = model.U_StatDate.Value;
 if (model.U_Attachment != null)
@@ -85,7 +81,7 @@ if (model.U_ClassCode != null)
             if (model.U_CertDate.HasValue)
                 udoChild.U_CertDate = model.U_CertDate.Value;
             if (model.U_Status.HasValue)
-                udoChild.U_Status = model.U_Status.Value;
+                udoChild.U_Status = (global::CylaLia.ProcessForce.API.Documents.Ingredients.IngredientClasificationStatus)(model.U_Status.Value);
             if (model.U_StatDate.HasValue)
                 udoChild.U_StatDate = model.U_StatDate.Value;
             if (model.U_Attachment != null)
@@ -115,7 +111,7 @@ if (model.U_ClassCode != null)
             if (model.U_CertDate.HasValue)
                 udoChild.U_CertDate = model.U_CertDate.Value;
             if (model.U_Status.HasValue)
-                udoChild.U_Status = model.U_Status.Value;
+                udoChild.U_Status = (global::CylaLia.ProcessForce.API.Documents.Ingredients.IngredientClasificationStatus)(model.U_Status.Value);
             if (model.U_StatDate.HasValue)
                 udoChild.U_StatDate = model.U_StatDate.Value;
             if (model.U_Attachment != null)

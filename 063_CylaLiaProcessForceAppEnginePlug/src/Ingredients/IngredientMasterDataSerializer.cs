@@ -73,7 +73,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
                     certificates.U_BPCode = udoCertificates.U_BPCode;
                     certificates.U_CertNum = udoCertificates.U_CertNum;
                     certificates.U_CertDate = udoCertificates.U_CertDate;
-                    certificates.U_Status = udoCertificates.U_Status;
+                    certificates.U_Status = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.IngredientClasificationStatus?)(udoCertificates.U_Status);
                     certificates.U_StatDate = udoCertificates.U_StatDate;
                     certificates.U_Attachment = udoCertificates.U_Attachment;
                     certificates.U_Remarks = udoCertificates.U_Remarks;
@@ -93,7 +93,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
                     specifications.U_BPCode = udoSpecifications.U_BPCode;
                     specifications.U_SpecNum = udoSpecifications.U_SpecNum;
                     specifications.U_SpecDate = udoSpecifications.U_SpecDate;
-                    specifications.U_Status = udoSpecifications.U_Status;
+                    specifications.U_Status = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.IngredientSpecificationStatus?)(udoSpecifications.U_Status);
                     specifications.U_StatDate = udoSpecifications.U_StatDate;
                     specifications.U_Attachment = udoSpecifications.U_Attachment;
                     specifications.U_Remarks = udoSpecifications.U_Remarks;
@@ -281,7 +281,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
                 }
                 if (certificates.U_Status != null)
                 {
-                    childBean.U_Status = certificates.U_Status.Value;
+                    childBean.U_Status = (global::CylaLia.ProcessForce.API.Documents.Ingredients.IngredientClasificationStatus)(certificates.U_Status.Value);
                 }
                 if (certificates.U_StatDate != null)
                 {
@@ -348,7 +348,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
                 }
                 if (specifications.U_Status != null)
                 {
-                    childBean.U_Status = specifications.U_Status.Value;
+                    childBean.U_Status = (global::CylaLia.ProcessForce.API.Documents.Ingredients.IngredientSpecificationStatus)(specifications.U_Status.Value);
                 }
                 if (specifications.U_StatDate != null)
                 {
@@ -492,7 +492,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
                 }
                 if (certificates.U_Status != null)
                 {
-                    udo.Certificates.U_Status = certificates.U_Status.Value;
+                    udo.Certificates.U_Status = (global::CylaLia.ProcessForce.API.Documents.Ingredients.IngredientClasificationStatus)(certificates.U_Status.Value);
                 }
                 if (certificates.U_StatDate != null)
                 {
@@ -547,7 +547,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
                 }
                 if (specifications.U_Status != null)
                 {
-                    udo.Specifications.U_Status = specifications.U_Status.Value;
+                    udo.Specifications.U_Status = (global::CylaLia.ProcessForce.API.Documents.Ingredients.IngredientSpecificationStatus)(specifications.U_Status.Value);
                 }
                 if (specifications.U_StatDate != null)
                 {
@@ -699,7 +699,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
                 }
                 if (certificates.U_Status != null)
                 {
-                    udo.Certificates.U_Status = certificates.U_Status.Value;
+                    udo.Certificates.U_Status = (global::CylaLia.ProcessForce.API.Documents.Ingredients.IngredientClasificationStatus)(certificates.U_Status.Value);
                 }
                 if (certificates.U_StatDate != null)
                 {
@@ -755,7 +755,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
                 }
                 if (specifications.U_Status != null)
                 {
-                    udo.Specifications.U_Status = specifications.U_Status.Value;
+                    udo.Specifications.U_Status = (global::CylaLia.ProcessForce.API.Documents.Ingredients.IngredientSpecificationStatus)(specifications.U_Status.Value);
                 }
                 if (specifications.U_StatDate != null)
                 {

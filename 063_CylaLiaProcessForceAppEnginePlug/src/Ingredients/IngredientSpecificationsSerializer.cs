@@ -21,7 +21,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
                 U_BPCode = udoChild.U_BPCode,
                 U_SpecNum = udoChild.U_SpecNum,
                 U_SpecDate = udoChild.U_SpecDate,
-                U_Status = udoChild.U_Status,
+                U_Status = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.IngredientSpecificationStatus?)(udoChild.U_Status),
                 U_StatDate = udoChild.U_StatDate,
                 U_Attachment = udoChild.U_Attachment,
                 U_Remarks = udoChild.U_Remarks,
@@ -55,7 +55,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
             }
             if (model.U_Status.HasValue)
             {
-                udoChild.U_Status = model.U_Status.Value;
+                udoChild.U_Status = (global::CylaLia.ProcessForce.API.Documents.Ingredients.IngredientSpecificationStatus)(model.U_Status.Value);
             }
             if (model.U_StatDate.HasValue)
             {
@@ -96,7 +96,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
             }
             if (model.U_Status.HasValue)
             {
-                udoChild.U_Status = model.U_Status.Value;
+                udoChild.U_Status = (global::CylaLia.ProcessForce.API.Documents.Ingredients.IngredientSpecificationStatus)(model.U_Status.Value);
             }
             if (model.U_StatDate.HasValue)
             {
@@ -139,7 +139,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
             }
             if (model.U_Status.HasValue)
             {
-                udoChild.U_Status = model.U_Status.Value;
+                udoChild.U_Status = (global::CylaLia.ProcessForce.API.Documents.Ingredients.IngredientSpecificationStatus)(model.U_Status.Value);
             }
             if (model.U_StatDate.HasValue)
             {

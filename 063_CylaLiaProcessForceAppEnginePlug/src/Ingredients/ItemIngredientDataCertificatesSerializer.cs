@@ -23,7 +23,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
             m.U_BPCode = udoChild.U_BPCode;
             m.U_CertNum = udoChild.U_CertNum;
             m.U_CertDate = udoChild.U_CertDate;
-            m.U_Status = udoChild.U_Status;
+            m.U_Status = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.IngredientClasificationStatus?)(udoChild.U_Status);
             m.U_StatDate = udoChild.U_StatDate;
             m.U_Attachment = udoChild.U_Attachment;
             m.U_Remarks = udoChild.U_Remarks;
@@ -46,7 +46,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
             if (model.U_CertDate != null)
                 udoChild.U_CertDate = (System.DateTime)model.U_CertDate;
             if (model.U_Status != null)
-                udoChild.U_Status = model.U_Status.Value;
+                udoChild.U_Status = (global::CylaLia.ProcessForce.API.Documents.Ingredients.IngredientClasificationStatus)(model.U_Status.Value);
             if (model.U_StatDate != null)
                 udoChild.U_StatDate = (System.DateTime)model.U_StatDate;
             if (model.U_Attachment != null)
@@ -73,7 +73,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
             if (model.U_CertDate != null)
                 udoChild.U_CertDate = (System.DateTime)model.U_CertDate;
             if (model.U_Status != null)
-                udoChild.U_Status = model.U_Status.Value;
+                udoChild.U_Status = (global::CylaLia.ProcessForce.API.Documents.Ingredients.IngredientClasificationStatus)(model.U_Status.Value);
             if (model.U_StatDate != null)
                 udoChild.U_StatDate = (System.DateTime)model.U_StatDate;
             if (model.U_Attachment != null)
@@ -99,7 +99,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
             if (model.U_CertDate != null)
                 udoChild.U_CertDate = (System.DateTime)model.U_CertDate;
             if (model.U_Status != null)
-                udoChild.U_Status = model.U_Status.Value;
+                udoChild.U_Status = (global::CylaLia.ProcessForce.API.Documents.Ingredients.IngredientClasificationStatus)(model.U_Status.Value);
             if (model.U_StatDate != null)
                 udoChild.U_StatDate = (System.DateTime)model.U_StatDate;
             if (model.U_Attachment != null)

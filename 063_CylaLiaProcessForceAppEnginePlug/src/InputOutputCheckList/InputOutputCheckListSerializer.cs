@@ -1,22 +1,11 @@
-using CylaLia.Core.DI.Database.UserDefinedFields;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents;
 using CylaLia.ProcessForce.API.Documents.InputOutputCheckList;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.InputOutputCheckList;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Core;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Core.Attributes;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Core.Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API.Documents.Ingredients;
 using CylaLia.Core.DI.Database;
-using Enums = CylaLia.ProcessForce.API.Enums;
-using CylaLia.ProcessForce.API.Documents.Routings;
-using CylaLia.ProcessForce.API.Documents.ProductionOrders.Items;
-using ItemCode = CylaLia.ProcessForce.API.Items.Item;
-using Resource = CylaLia.ProcessForce.API.Documents.Resources.Resource;
-using Operation = CylaLia.ProcessForce.API.Documents.Routings.Operation;
-using OperationResourcePrototype = CylaLia.ProcessForce.API.Documents.Routings.OperationResourcePrototype;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.InputOutputCheckList
 {
@@ -47,7 +36,7 @@ model.U_Remarks = udo.U_Remarks;
 model.U_CurrentWordCode = udo.U_CurrentWordCode;
 model.U_CurrentRemarks = udo.U_CurrentRemarks;
 model.U_Value = udo.U_Value;
-model.U_Checked = udo.U_Checked;
+model.U_Checked = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Checked);
 model.U_EmplID = udo.U_EmplID;
 model.U_ItemCode = udo.U_ItemCode;
 model.U_Direction = udo.U_Direction;
@@ -95,7 +84,7 @@ if (model.U_CurrentRemarks != null)
 if (model.U_Value.HasValue)
                 udo.U_Value = (double)model.U_Value.Value;
 if (model.U_Checked.HasValue)
-                udo.U_Checked = model.U_Checked.Value;
+                udo.U_Checked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Checked.Value);
 if (model.U_EmplID.HasValue)
                 udo.U_EmplID = model.U_EmplID.Value;
 if (model.U_ItemCode != null)
@@ -147,7 +136,7 @@ if (model.U_Direction != null)
             if (model.U_Value.HasValue)
                 udo.U_Value = (double)model.U_Value.Value;
             if (model.U_Checked.HasValue)
-                udo.U_Checked = model.U_Checked.Value;
+                udo.U_Checked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Checked.Value);
             if (model.U_EmplID.HasValue)
                 udo.U_EmplID = model.U_EmplID.Value;
             if (model.U_ItemCode != null)
@@ -194,7 +183,7 @@ if (model.U_Direction != null)
             if (model.U_Value.HasValue)
                 udo.U_Value = (double)model.U_Value.Value;
             if (model.U_Checked.HasValue)
-                udo.U_Checked = model.U_Checked.Value;
+                udo.U_Checked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Checked.Value);
             if (model.U_EmplID.HasValue)
                 udo.U_EmplID = model.U_EmplID.Value;
             if (model.U_ItemCode != null)

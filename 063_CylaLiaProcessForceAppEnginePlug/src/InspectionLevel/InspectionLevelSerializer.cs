@@ -1,23 +1,12 @@
-using CylaLia.Core.DI.Database.UserDefinedFields;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents;
 using CylaLia.ProcessForce.API.Documents.QualityControl.InspectionLevel;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.InspectionLevel;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Core;
 using System;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Core.Attributes;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Core.Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API.Documents.Ingredients;
 using CylaLia.Core.DI.Database;
-using Enums = CylaLia.ProcessForce.API.Enums;
-using CylaLia.ProcessForce.API.Documents.Routings;
-using CylaLia.ProcessForce.API.Documents.ProductionOrders.Items;
-using ItemCode = CylaLia.ProcessForce.API.Items.Item;
-using Resource = CylaLia.ProcessForce.API.Documents.Resources.Resource;
-using Operation = CylaLia.ProcessForce.API.Documents.Routings.Operation;
-using OperationResourcePrototype = CylaLia.ProcessForce.API.Documents.Routings.OperationResourcePrototype;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.InspectionLevel
 {

@@ -29,7 +29,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecti
                 Status = udo.Status,
                 U_MICode = udo.U_MICode,
                 U_Value = udo.U_Value,
-                U_ConfirmZero = udo.U_ConfirmZero,
+                U_ConfirmZero = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_ConfirmZero),
                 U_MaintenanceOrder = udo.U_MaintenanceOrder,
                 U_MESIPCode = udo.U_MESIPCode,
                 U_MaintenanceOrderCheckpointLineNum = udo.U_MaintenanceOrderCheckpointLineNum,
@@ -38,18 +38,18 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecti
                 U_Time = udo.U_Time,
                 U_AspectPointId = udo.U_AspectPointId,
                 U_UoM = udo.U_UoM,
-                U_Status = udo.U_Status,
+                U_Status = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.InspectionReadingStatus?)(udo.U_Status),
                 U_CheckCode = udo.U_CheckCode,
                 U_CheckScope = udo.U_CheckScope,
-                U_CheckpointType = udo.U_CheckpointType,
+                U_CheckpointType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CheckpointType?)(udo.U_CheckpointType),
                 U_FindCode = udo.U_FindCode,
-                U_RequiredEntry = udo.U_RequiredEntry,
-                U_Done = udo.U_Done,
-                U_FollowUp = udo.U_FollowUp,
-                U_SourceFollowUp = udo.U_SourceFollowUp,
+                U_RequiredEntry = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_RequiredEntry),
+                U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Done),
+                U_FollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_FollowUp),
+                U_SourceFollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FollowUpSource?)(udo.U_SourceFollowUp),
                 U_Critical = udo.U_Critical,
                 U_TemplateMainOrder = udo.U_TemplateMainOrder,
-                U_MainOrderStatus = udo.U_MainOrderStatus,
+                U_MainOrderStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udo.U_MainOrderStatus),
                 U_MainOrderPriority = udo.U_MainOrderPriority,
                 U_Memo = udo.U_Memo,
                 U_Remarks = udo.U_Remarks
@@ -83,7 +83,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecti
 
             // Like U_Value, an explicit false is written; only a missing value is skipped.
             if (model.U_ConfirmZero.HasValue)
-                udo.U_ConfirmZero = model.U_ConfirmZero.Value;
+                udo.U_ConfirmZero = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ConfirmZero.Value);
 
             if (model.U_MaintenanceOrder != null)
                 udo.U_MaintenanceOrder = model.U_MaintenanceOrder;
@@ -112,7 +112,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecti
                 udo.U_UoM = model.U_UoM;
 
             if (model.U_Status.HasValue)
-                udo.U_Status = model.U_Status.Value;
+                udo.U_Status = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.InspectionReadingStatus)(model.U_Status.Value);
 
             if (model.U_CheckCode != null)
                 udo.U_CheckCode = model.U_CheckCode;
@@ -121,22 +121,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecti
                 udo.U_CheckScope = model.U_CheckScope;
 
             if (model.U_CheckpointType.HasValue)
-                udo.U_CheckpointType = model.U_CheckpointType.Value;
+                udo.U_CheckpointType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(model.U_CheckpointType.Value);
 
             if (model.U_FindCode != null)
                 udo.U_FindCode = model.U_FindCode;
 
             if (model.U_RequiredEntry.HasValue)
-                udo.U_RequiredEntry = model.U_RequiredEntry.Value;
+                udo.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RequiredEntry.Value);
 
             if (model.U_Done.HasValue)
-                udo.U_Done = model.U_Done.Value;
+                udo.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Done.Value);
 
             if (model.U_FollowUp.HasValue)
-                udo.U_FollowUp = model.U_FollowUp.Value;
+                udo.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FollowUp.Value);
 
             if (model.U_SourceFollowUp.HasValue)
-                udo.U_SourceFollowUp = model.U_SourceFollowUp.Value;
+                udo.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(model.U_SourceFollowUp.Value);
 
             if (model.U_Critical != null)
                 udo.U_Critical = model.U_Critical;
@@ -145,7 +145,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecti
                 udo.U_TemplateMainOrder = model.U_TemplateMainOrder;
 
             if (model.U_MainOrderStatus.HasValue)
-                udo.U_MainOrderStatus = model.U_MainOrderStatus.Value;
+                udo.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MainOrderStatus.Value);
 
             if (model.U_MainOrderPriority != null)
                 udo.U_MainOrderPriority = model.U_MainOrderPriority;
@@ -180,7 +180,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecti
                 udo.U_Value = model.U_Value.Value;
 
             if (model.U_ConfirmZero.HasValue)
-                udo.U_ConfirmZero = model.U_ConfirmZero.Value;
+                udo.U_ConfirmZero = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ConfirmZero.Value);
 
             if (model.U_MaintenanceOrder != null)
                 udo.U_MaintenanceOrder = model.U_MaintenanceOrder;
@@ -207,7 +207,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecti
                 udo.U_UoM = model.U_UoM;
 
             if (model.U_Status.HasValue)
-                udo.U_Status = model.U_Status.Value;
+                udo.U_Status = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.InspectionReadingStatus)(model.U_Status.Value);
 
             if (model.U_CheckCode != null)
                 udo.U_CheckCode = model.U_CheckCode;
@@ -216,22 +216,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecti
                 udo.U_CheckScope = model.U_CheckScope;
 
             if (model.U_CheckpointType.HasValue)
-                udo.U_CheckpointType = model.U_CheckpointType.Value;
+                udo.U_CheckpointType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(model.U_CheckpointType.Value);
 
             if (model.U_FindCode != null)
                 udo.U_FindCode = model.U_FindCode;
 
             if (model.U_RequiredEntry.HasValue)
-                udo.U_RequiredEntry = model.U_RequiredEntry.Value;
+                udo.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RequiredEntry.Value);
 
             if (model.U_Done.HasValue)
-                udo.U_Done = model.U_Done.Value;
+                udo.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Done.Value);
 
             if (model.U_FollowUp.HasValue)
-                udo.U_FollowUp = model.U_FollowUp.Value;
+                udo.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FollowUp.Value);
 
             if (model.U_SourceFollowUp.HasValue)
-                udo.U_SourceFollowUp = model.U_SourceFollowUp.Value;
+                udo.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(model.U_SourceFollowUp.Value);
 
             if (model.U_Critical != null)
                 udo.U_Critical = model.U_Critical;
@@ -240,7 +240,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecti
                 udo.U_TemplateMainOrder = model.U_TemplateMainOrder;
 
             if (model.U_MainOrderStatus.HasValue)
-                udo.U_MainOrderStatus = model.U_MainOrderStatus.Value;
+                udo.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MainOrderStatus.Value);
 
             if (model.U_MainOrderPriority != null)
                 udo.U_MainOrderPriority = model.U_MainOrderPriority;
@@ -283,7 +283,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecti
                 udo.U_Value = model.U_Value.Value;
 
             if (model.U_ConfirmZero.HasValue)
-                udo.U_ConfirmZero = model.U_ConfirmZero.Value;
+                udo.U_ConfirmZero = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ConfirmZero.Value);
 
             if (model.U_MaintenanceOrder != null)
                 udo.U_MaintenanceOrder = model.U_MaintenanceOrder;
@@ -310,7 +310,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecti
                 udo.U_UoM = model.U_UoM;
 
             if (model.U_Status.HasValue)
-                udo.U_Status = model.U_Status.Value;
+                udo.U_Status = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.InspectionReadingStatus)(model.U_Status.Value);
 
             if (model.U_CheckCode != null)
                 udo.U_CheckCode = model.U_CheckCode;
@@ -319,22 +319,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecti
                 udo.U_CheckScope = model.U_CheckScope;
 
             if (model.U_CheckpointType.HasValue)
-                udo.U_CheckpointType = model.U_CheckpointType.Value;
+                udo.U_CheckpointType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(model.U_CheckpointType.Value);
 
             if (model.U_FindCode != null)
                 udo.U_FindCode = model.U_FindCode;
 
             if (model.U_RequiredEntry.HasValue)
-                udo.U_RequiredEntry = model.U_RequiredEntry.Value;
+                udo.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RequiredEntry.Value);
 
             if (model.U_Done.HasValue)
-                udo.U_Done = model.U_Done.Value;
+                udo.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Done.Value);
 
             if (model.U_FollowUp.HasValue)
-                udo.U_FollowUp = model.U_FollowUp.Value;
+                udo.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FollowUp.Value);
 
             if (model.U_SourceFollowUp.HasValue)
-                udo.U_SourceFollowUp = model.U_SourceFollowUp.Value;
+                udo.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(model.U_SourceFollowUp.Value);
 
             if (model.U_Critical != null)
                 udo.U_Critical = model.U_Critical;
@@ -343,7 +343,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecti
                 udo.U_TemplateMainOrder = model.U_TemplateMainOrder;
 
             if (model.U_MainOrderStatus.HasValue)
-                udo.U_MainOrderStatus = model.U_MainOrderStatus.Value;
+                udo.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MainOrderStatus.Value);
 
             if (model.U_MainOrderPriority != null)
                 udo.U_MainOrderPriority = model.U_MainOrderPriority;

@@ -31,7 +31,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inventor
                 Status = udo.Status,
                 U_PFVersion = udo.U_PFVersion,
                 U_PFDBVersion = udo.U_PFDBVersion,
-                U_Status = udo.U_Status,
+                U_Status = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.InventoryRegisterStatus?)(udo.U_Status),
                 U_DocDate = udo.U_DocDate,
                 U_TrgDocEnt = udo.U_TrgDocEnt,
                 U_TrgDocTpe = udo.U_TrgDocTpe,
@@ -71,7 +71,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inventor
             if (model.U_PFDBVersion != null)
                 udo.U_PFDBVersion = model.U_PFDBVersion;
             if (model.U_Status != null)
-                udo.U_Status = model.U_Status.Value;
+                udo.U_Status = (global::CylaLia.ProcessForce.API.Documents.InventoryRegister.InventoryRegisterStatus)(model.U_Status.Value);
             if (model.U_DocDate != null)
                 udo.U_DocDate = model.U_DocDate.Value;
             if (model.U_TrgDocEnt != null)
@@ -151,7 +151,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inventor
             if (model.U_PFDBVersion != null)
                 udo.U_PFDBVersion = model.U_PFDBVersion;
             if (model.U_Status != null)
-                udo.U_Status = model.U_Status.Value;
+                udo.U_Status = (global::CylaLia.ProcessForce.API.Documents.InventoryRegister.InventoryRegisterStatus)(model.U_Status.Value);
             if (model.U_DocDate != null)
                 udo.U_DocDate = model.U_DocDate.Value;
             if (model.U_TrgDocEnt != null)
@@ -216,7 +216,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inventor
             if (model.U_PFDBVersion != null)
                 udo.U_PFDBVersion = model.U_PFDBVersion;
             if (model.U_Status != null)
-                udo.U_Status = model.U_Status.Value;
+                udo.U_Status = (global::CylaLia.ProcessForce.API.Documents.InventoryRegister.InventoryRegisterStatus)(model.U_Status.Value);
             if (model.U_DocDate != null)
                 udo.U_DocDate = model.U_DocDate.Value;
             if (model.U_TrgDocEnt != null)

@@ -26,13 +26,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemClas
             model.U_ClsName = udo.U_ClsName;
             model.U_GrpCode = udo.U_GrpCode;
             model.U_Remarks = udo.U_Remarks;
-            model.U_ProdOrders = udo.U_ProdOrders;
-            model.U_ShipDoc = udo.U_ShipDoc;
-            model.U_PickLists = udo.U_PickLists;
-            model.U_MSDS = udo.U_MSDS;
-            model.U_PurOrders = udo.U_PurOrders;
-            model.U_Returns = udo.U_Returns;
-            model.U_Other = udo.U_Other;
+            model.U_ProdOrders = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_ProdOrders);
+            model.U_ShipDoc = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_ShipDoc);
+            model.U_PickLists = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_PickLists);
+            model.U_MSDS = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_MSDS);
+            model.U_PurOrders = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_PurOrders);
+            model.U_Returns = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Returns);
+            model.U_Other = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Other);
 
             // Runs after the fixed fields, so user-defined fields are added to a model that
             // already holds the record's own values.
@@ -66,31 +66,31 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemClas
             {
                 // These flags are nullable in the model and written through .Value only once a
                 // value is present, so an unset flag is never sent as a default.
-                udo.U_ProdOrders = model.U_ProdOrders.Value;
+                udo.U_ProdOrders = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ProdOrders.Value);
             };
             if (model.U_ShipDoc != null)
             {
-                udo.U_ShipDoc = model.U_ShipDoc.Value;
+                udo.U_ShipDoc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ShipDoc.Value);
             };
             if (model.U_PickLists != null)
             {
-                udo.U_PickLists = model.U_PickLists.Value;
+                udo.U_PickLists = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PickLists.Value);
             };
             if (model.U_MSDS != null)
             {
-                udo.U_MSDS = model.U_MSDS.Value;
+                udo.U_MSDS = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MSDS.Value);
             };
             if (model.U_PurOrders != null)
             {
-                udo.U_PurOrders = model.U_PurOrders.Value;
+                udo.U_PurOrders = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PurOrders.Value);
             };
             if (model.U_Returns != null)
             {
-                udo.U_Returns = model.U_Returns.Value;
+                udo.U_Returns = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Returns.Value);
             };
             if (model.U_Other != null)
             {
-                udo.U_Other = model.U_Other.Value;
+                udo.U_Other = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Other.Value);
             };
 
             // Runs after the fixed fields, so the user-defined fields are written last.
@@ -119,31 +119,31 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemClas
             };
             if (model.U_ProdOrders != null)
             {
-                udo.U_ProdOrders = model.U_ProdOrders.Value;
+                udo.U_ProdOrders = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ProdOrders.Value);
             };
             if (model.U_ShipDoc != null)
             {
-                udo.U_ShipDoc = model.U_ShipDoc.Value;
+                udo.U_ShipDoc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ShipDoc.Value);
             };
             if (model.U_PickLists != null)
             {
-                udo.U_PickLists = model.U_PickLists.Value;
+                udo.U_PickLists = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PickLists.Value);
             };
             if (model.U_MSDS != null)
             {
-                udo.U_MSDS = model.U_MSDS.Value;
+                udo.U_MSDS = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MSDS.Value);
             };
             if (model.U_PurOrders != null)
             {
-                udo.U_PurOrders = model.U_PurOrders.Value;
+                udo.U_PurOrders = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PurOrders.Value);
             };
             if (model.U_Returns != null)
             {
-                udo.U_Returns = model.U_Returns.Value;
+                udo.U_Returns = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Returns.Value);
             };
             if (model.U_Other != null)
             {
-                udo.U_Other = model.U_Other.Value;
+                udo.U_Other = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Other.Value);
             };
 
             UDFsToUdo(udo, model, true);
@@ -179,31 +179,31 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemClas
             };
             if (model.U_ProdOrders != null)
             {
-                udo.U_ProdOrders = model.U_ProdOrders.Value;
+                udo.U_ProdOrders = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ProdOrders.Value);
             };
             if (model.U_ShipDoc != null)
             {
-                udo.U_ShipDoc = model.U_ShipDoc.Value;
+                udo.U_ShipDoc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ShipDoc.Value);
             };
             if (model.U_PickLists != null)
             {
-                udo.U_PickLists = model.U_PickLists.Value;
+                udo.U_PickLists = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PickLists.Value);
             };
             if (model.U_MSDS != null)
             {
-                udo.U_MSDS = model.U_MSDS.Value;
+                udo.U_MSDS = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MSDS.Value);
             };
             if (model.U_PurOrders != null)
             {
-                udo.U_PurOrders = model.U_PurOrders.Value;
+                udo.U_PurOrders = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PurOrders.Value);
             };
             if (model.U_Returns != null)
             {
-                udo.U_Returns = model.U_Returns.Value;
+                udo.U_Returns = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Returns.Value);
             };
             if (model.U_Other != null)
             {
-                udo.U_Other = model.U_Other.Value;
+                udo.U_Other = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Other.Value);
             };
 
             UDFsToUdo(udo, model, true);

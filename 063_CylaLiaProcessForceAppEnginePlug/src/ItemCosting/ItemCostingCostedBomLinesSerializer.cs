@@ -17,7 +17,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
             var model = new Models.Models.ItemCosting.ItemCostingCostedBomLines();
             {
                 model.U_LineLevel = udoChild.U_LineLevel;
-                model.U_LineType = udoChild.U_LineType;
+                model.U_LineType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CostedBomLineType?)(udoChild.U_LineType);
                 model.U_Guid = udoChild.U_Guid;
                 model.U_ParentGuid = udoChild.U_ParentGuid;
                 model.U_ParentBomGuid = udoChild.U_ParentBomGuid;
@@ -88,7 +88,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 
             if (model.U_LineType != null)
             {
-                udoChild.U_LineType = model.U_LineType.Value;
+                udoChild.U_LineType = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.CostedBomLineType)(model.U_LineType.Value);
             }
 
             // Reference-typed fields such as this one are checked only for null. An empty string
@@ -351,7 +351,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 
             if (model.U_LineType != null)
             {
-                udoChild.U_LineType = model.U_LineType.Value;
+                udoChild.U_LineType = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.CostedBomLineType)(model.U_LineType.Value);
             }
 
             if (model.U_Guid != null)
@@ -596,7 +596,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 
             if (model.U_LineType != null)
             {
-                udoChild.U_LineType = model.U_LineType.Value;
+                udoChild.U_LineType = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.CostedBomLineType)(model.U_LineType.Value);
             }
 
             if (model.U_Guid != null)

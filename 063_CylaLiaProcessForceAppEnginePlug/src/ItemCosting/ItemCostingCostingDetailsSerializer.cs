@@ -1,9 +1,9 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.Costing.ItemCosting;
-using Models = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemCosting;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCosting
 {
+    using Models = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemCosting;
     /// <summary>
     /// Maps one cost-detail line of an item costing document between the ERP child object and the
     /// plugin model, one line per warehouse with its fixed and variable overhead breakdown.

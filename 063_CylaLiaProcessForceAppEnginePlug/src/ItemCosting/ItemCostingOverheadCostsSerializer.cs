@@ -1,11 +1,11 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.Costing.ItemCosting;
-using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemCosting.Enums;
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
-using Models = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemCosting;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCosting
 {
+    using Models = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemCosting;
     /// <summary>
     /// Maps one overhead-cost line, with its warehouse, overhead type code and name, type, subtype
     /// and value.
@@ -62,7 +62,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
                 udoChild.U_OverheadType = model.U_OverheadType.Value;
 
             if (model.U_OverheadSubtype.HasValue)
-                udoChild.U_OverheadSubtype = model.U_OverheadSubtype.Value;
+                udoChild.U_OverheadSubtype = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.OverheadSubtype)(model.U_OverheadSubtype.Value);
 
             if (model.U_Value.HasValue)
                 udoChild.U_Value = model.U_Value.Value;
@@ -93,7 +93,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
                 udoChild.U_OverheadType = model.U_OverheadType.Value;
 
             if (model.U_OverheadSubtype.HasValue)
-                udoChild.U_OverheadSubtype = model.U_OverheadSubtype.Value;
+                udoChild.U_OverheadSubtype = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.OverheadSubtype)(model.U_OverheadSubtype.Value);
 
             if (model.U_Value.HasValue)
                 udoChild.U_Value = model.U_Value.Value;
@@ -127,7 +127,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
                 udoChild.U_OverheadType = model.U_OverheadType.Value;
 
             if (model.U_OverheadSubtype.HasValue)
-                udoChild.U_OverheadSubtype = model.U_OverheadSubtype.Value;
+                udoChild.U_OverheadSubtype = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.OverheadSubtype)(model.U_OverheadSubtype.Value);
 
             if (model.U_Value.HasValue)
                 udoChild.U_Value = model.U_Value.Value;

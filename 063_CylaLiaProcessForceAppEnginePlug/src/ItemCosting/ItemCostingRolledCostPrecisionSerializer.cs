@@ -1,9 +1,9 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.Costing.ItemCosting;
-using Models = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemCosting;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCosting
 {
+    using Models = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemCosting;
     /// <summary>
     /// Maps one rolled-up cost line for a routing and warehouse, holding material, resources, fixed
     /// and variable overhead and total for four groups of columns (ATL, LL, CA, TC).

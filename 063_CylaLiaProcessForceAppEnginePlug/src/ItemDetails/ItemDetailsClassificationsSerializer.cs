@@ -1,9 +1,9 @@
 using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
-using Models = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails;
 using Udos = CylaLia.ProcessForce.API.Documents.ItemDetails;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDetails
 {
+    using Models = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails;
     /// <summary>
     /// Maps one classification row of an item's details between the add-on child object and the
     /// plugin model, including user-defined fields.
@@ -27,13 +27,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
 			model.U_ToDate = udoChild.U_ToDate;
 			model.U_AddDate = udoChild.U_AddDate;
 			model.U_UpdateDate = udoChild.U_UpdateDate;
-			model.U_ProdOrders = udoChild.U_ProdOrders;
-			model.U_ShipDoc = udoChild.U_ShipDoc;
-			model.U_PickLists = udoChild.U_PickLists;
-			model.U_MSDS = udoChild.U_MSDS;
-			model.U_PurOrders = udoChild.U_PurOrders;
-			model.U_Returns = udoChild.U_Returns;
-			model.U_Other = udoChild.U_Other;
+			model.U_ProdOrders = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_ProdOrders);
+			model.U_ShipDoc = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_ShipDoc);
+			model.U_PickLists = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_PickLists);
+			model.U_MSDS = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_MSDS);
+			model.U_PurOrders = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_PurOrders);
+			model.U_Returns = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Returns);
+			model.U_Other = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Other);
 			model.U_LineNum = udoChild.U_LineNum;
 			UDFsToModel(udoChild, model);
 			return model;
@@ -72,31 +72,31 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
 			}
 			if(model.U_ProdOrders != null)
 			{
-				udoChild.U_ProdOrders = model.U_ProdOrders.Value;
+				udoChild.U_ProdOrders = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ProdOrders.Value);
 			}
 			if(model.U_ShipDoc != null)
 			{
-				udoChild.U_ShipDoc = model.U_ShipDoc.Value;
+				udoChild.U_ShipDoc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ShipDoc.Value);
 			}
 			if(model.U_PickLists != null)
 			{
-				udoChild.U_PickLists = model.U_PickLists.Value;
+				udoChild.U_PickLists = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PickLists.Value);
 			}
 			if(model.U_MSDS != null)
 			{
-				udoChild.U_MSDS = model.U_MSDS.Value;
+				udoChild.U_MSDS = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MSDS.Value);
 			}
 			if(model.U_PurOrders != null)
 			{
-				udoChild.U_PurOrders = model.U_PurOrders.Value;
+				udoChild.U_PurOrders = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PurOrders.Value);
 			}
 			if(model.U_Returns != null)
 			{
-				udoChild.U_Returns = model.U_Returns.Value;
+				udoChild.U_Returns = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Returns.Value);
 			}
 			if(model.U_Other != null)
 			{
-				udoChild.U_Other = model.U_Other.Value;
+				udoChild.U_Other = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Other.Value);
 			}
 			// User-defined fields are written last, after the fixed fields. This call passes no
 			// third argument, unlike the other item-detail serializers.
@@ -135,31 +135,31 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
 			}
 			if(model.U_ProdOrders != null)
 			{
-				udoChild.U_ProdOrders = model.U_ProdOrders.Value;
+				udoChild.U_ProdOrders = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ProdOrders.Value);
 			}
 			if(model.U_ShipDoc != null)
 			{
-				udoChild.U_ShipDoc = model.U_ShipDoc.Value;
+				udoChild.U_ShipDoc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ShipDoc.Value);
 			}
 			if(model.U_PickLists != null)
 			{
-				udoChild.U_PickLists = model.U_PickLists.Value;
+				udoChild.U_PickLists = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PickLists.Value);
 			}
 			if(model.U_MSDS != null)
 			{
-				udoChild.U_MSDS = model.U_MSDS.Value;
+				udoChild.U_MSDS = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MSDS.Value);
 			}
 			if(model.U_PurOrders != null)
 			{
-				udoChild.U_PurOrders = model.U_PurOrders.Value;
+				udoChild.U_PurOrders = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PurOrders.Value);
 			}
 			if(model.U_Returns != null)
 			{
-				udoChild.U_Returns = model.U_Returns.Value;
+				udoChild.U_Returns = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Returns.Value);
 			}
 			if(model.U_Other != null)
 			{
-				udoChild.U_Other = model.U_Other.Value;
+				udoChild.U_Other = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Other.Value);
 			}
 			UDFsToUdo(udoChild, model);
 			return udoChild;
@@ -198,31 +198,31 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
 			}
 			if(model.U_ProdOrders != null)
 			{
-				udoChild.U_ProdOrders = model.U_ProdOrders.Value;
+				udoChild.U_ProdOrders = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ProdOrders.Value);
 			}
 			if(model.U_ShipDoc != null)
 			{
-				udoChild.U_ShipDoc = model.U_ShipDoc.Value;
+				udoChild.U_ShipDoc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ShipDoc.Value);
 			}
 			if(model.U_PickLists != null)
 			{
-				udoChild.U_PickLists = model.U_PickLists.Value;
+				udoChild.U_PickLists = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PickLists.Value);
 			}
 			if(model.U_MSDS != null)
 			{
-				udoChild.U_MSDS = model.U_MSDS.Value;
+				udoChild.U_MSDS = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MSDS.Value);
 			}
 			if(model.U_PurOrders != null)
 			{
-				udoChild.U_PurOrders = model.U_PurOrders.Value;
+				udoChild.U_PurOrders = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PurOrders.Value);
 			}
 			if(model.U_Returns != null)
 			{
-				udoChild.U_Returns = model.U_Returns.Value;
+				udoChild.U_Returns = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Returns.Value);
 			}
 			if(model.U_Other != null)
 			{
-				udoChild.U_Other = model.U_Other.Value;
+				udoChild.U_Other = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Other.Value);
 			}
 			UDFsToUdo(udoChild, model);
 			return udoChild;

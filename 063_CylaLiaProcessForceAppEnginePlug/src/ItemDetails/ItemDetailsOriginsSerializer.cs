@@ -1,9 +1,9 @@
 using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
-using Models = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails;
 using Udos = CylaLia.ProcessForce.API.Documents.ItemDetails;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDetails
 {
+    using Models = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails;
     /// <summary>
     /// Maps one country-of-origin row of an item's details between the add-on child object and the
     /// plugin model.

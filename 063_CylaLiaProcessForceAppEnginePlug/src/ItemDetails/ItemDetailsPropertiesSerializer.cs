@@ -23,7 +23,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             var model = new ItemDetailsProperties
             {
                 U_PrpCode =  udoChild.U_PrpCode,
-                U_Expression =  udoChild.U_Expression,
+                U_Expression =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoChild.U_Expression),
                 U_RangeValueFrom =  udoChild.U_RangeValueFrom,
                 U_RangeValueTo =  udoChild.U_RangeValueTo,
                 U_WordCode =  udoChild.U_WordCode,
@@ -47,7 +47,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             if(model.U_Expression != null) {
                 // U_Expression is nullable in the model and is unwrapped only after the null
                 // check.
-                udoChild.U_Expression =  model.U_Expression.Value;
+                udoChild.U_Expression =  (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_Expression.Value);
             }
             if(model.U_RangeValueFrom != null) {
                 // Range bounds are cast to double before storing, so the model's numeric type is
@@ -77,7 +77,7 @@ if(model.U_PrpCode != null) {
                 udoChild.U_PrpCode = model.U_PrpCode;
             }
             if(model.U_Expression != null) {
-                udoChild.U_Expression =  model.U_Expression.Value;
+                udoChild.U_Expression =  (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_Expression.Value);
             }
             if(model.U_RangeValueFrom != null) {
                 udoChild.U_RangeValueFrom =    (double) model.U_RangeValueFrom.Value;
@@ -105,7 +105,7 @@ if(model.U_PrpCode != null) {
                 udoChild.U_PrpCode = model.U_PrpCode;
             }
             if(model.U_Expression != null) {
-                udoChild.U_Expression =  model.U_Expression.Value;
+                udoChild.U_Expression =  (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_Expression.Value);
             }
             if(model.U_RangeValueFrom != null) {
                 udoChild.U_RangeValueFrom =    (double) model.U_RangeValueFrom.Value;

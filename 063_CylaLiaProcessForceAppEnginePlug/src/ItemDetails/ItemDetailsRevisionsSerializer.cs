@@ -25,17 +25,17 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 U_Code =  udoChild.U_Code,
                 U_ParentItemCode =  udoChild.U_ParentItemCode,
                 U_Description =  udoChild.U_Description,
-                U_Status =  udoChild.U_Status,
+                U_Status =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RevisionStatus?)(udoChild.U_Status),
                 U_ValidFrom =  udoChild.U_ValidFrom,
                 U_ValidTo =  udoChild.U_ValidTo,
                 U_Remarks =  udoChild.U_Remarks,
-                U_Default =  udoChild.U_Default,
-                U_IsCostingDefault =  udoChild.U_IsCostingDefault,
-                U_IsMrpDefault =  udoChild.U_IsMrpDefault,
-                U_MatPhantom =  udoChild.U_MatPhantom,
+                U_Default =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Default),
+                U_IsCostingDefault =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_IsCostingDefault),
+                U_IsMrpDefault =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_IsMrpDefault),
+                U_MatPhantom =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_MatPhantom),
                 U_ILeadTime =  udoChild.U_ILeadTime,
                 U_ILeadTimeScope =  udoChild.U_ILeadTimeScope,
-                U_ManagInvByWhs =  udoChild.U_ManagInvByWhs,
+                U_ManagInvByWhs =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_ManagInvByWhs),
                 U_MinStock =  udoChild.U_MinStock,
                 U_MaxStock =  udoChild.U_MaxStock,
                 U_ReqStock =  udoChild.U_ReqStock,
@@ -48,8 +48,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 U_ToleranceDays =  udoChild.U_ToleranceDays,
                 U_MinOrderQty =  udoChild.U_MinOrderQty,
                 U_MaxOrderQty =  udoChild.U_MaxOrderQty,
-                U_ForcePrimaryDemand =  udoChild.U_ForcePrimaryDemand,
-                U_UseItmPerPurchUnit =  udoChild.U_UseItmPerPurchUnit,
+                U_ForcePrimaryDemand =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_ForcePrimaryDemand),
+                U_UseItmPerPurchUnit =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_UseItmPerPurchUnit),
                 U_InternalLeadTimeTransfer =  udoChild.U_InternalLeadTimeTransfer,
                 U_PlanerI =  udoChild.U_PlanerI,
                 U_PlanerII =  udoChild.U_PlanerII,
@@ -80,7 +80,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             // Status is nullable in the model and is unwrapped only once it is known to be
             // present.
             if(model.U_Status != null) {
-                udoChild.U_Status =  model.U_Status.Value;
+                udoChild.U_Status =  (global::CylaLia.ProcessForce.API.Documents.ItemDetails.RevisionStatus)(model.U_Status.Value);
             }
             // Validity dates are copied independently; no check here keeps U_ValidFrom before
             // U_ValidTo.
@@ -96,16 +96,16 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             // The three default flags are set independently; nothing here clears the flag on other
             // revisions when one becomes default.
             if(model.U_Default != null) {
-                udoChild.U_Default =  model.U_Default.Value;
+                udoChild.U_Default =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Default.Value);
             }
             if(model.U_IsCostingDefault != null) {
-                udoChild.U_IsCostingDefault =  model.U_IsCostingDefault.Value;
+                udoChild.U_IsCostingDefault =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsCostingDefault.Value);
             }
             if(model.U_IsMrpDefault != null) {
-                udoChild.U_IsMrpDefault =  model.U_IsMrpDefault.Value;
+                udoChild.U_IsMrpDefault =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsMrpDefault.Value);
             }
             if(model.U_MatPhantom != null) {
-                udoChild.U_MatPhantom =  model.U_MatPhantom.Value;
+                udoChild.U_MatPhantom =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MatPhantom.Value);
             }
             // U_ILeadTime and U_ILeadTimeScope are assigned without .Value, so the model and row
             // share the same type for these two fields.
@@ -116,7 +116,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 udoChild.U_ILeadTimeScope = model.U_ILeadTimeScope;
             }
             if(model.U_ManagInvByWhs != null) {
-                udoChild.U_ManagInvByWhs =  model.U_ManagInvByWhs.Value;
+                udoChild.U_ManagInvByWhs =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ManagInvByWhs.Value);
             }
             // Stock levels are cast to double for the row; nothing here requires min at or below
             // max, or any value to be non-negative.
@@ -161,10 +161,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 udoChild.U_MaxOrderQty =    (double) model.U_MaxOrderQty.Value;
             }
             if(model.U_ForcePrimaryDemand != null) {
-                udoChild.U_ForcePrimaryDemand =  model.U_ForcePrimaryDemand.Value;
+                udoChild.U_ForcePrimaryDemand =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ForcePrimaryDemand.Value);
             }
             if(model.U_UseItmPerPurchUnit != null) {
-                udoChild.U_UseItmPerPurchUnit =  model.U_UseItmPerPurchUnit.Value;
+                udoChild.U_UseItmPerPurchUnit =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_UseItmPerPurchUnit.Value);
             }
             if(model.U_InternalLeadTimeTransfer != null) {
                 udoChild.U_InternalLeadTimeTransfer =  model.U_InternalLeadTimeTransfer.Value;
@@ -198,7 +198,7 @@ if(model.U_Code != null) {
                 udoChild.U_Description = model.U_Description;
             }
             if(model.U_Status != null) {
-                udoChild.U_Status =  model.U_Status.Value;
+                udoChild.U_Status =  (global::CylaLia.ProcessForce.API.Documents.ItemDetails.RevisionStatus)(model.U_Status.Value);
             }
             if(model.U_ValidFrom != null) {
                 udoChild.U_ValidFrom =  model.U_ValidFrom.Value;
@@ -210,16 +210,16 @@ if(model.U_Code != null) {
                 udoChild.U_Remarks = model.U_Remarks;
             }
             if(model.U_Default != null) {
-                udoChild.U_Default =  model.U_Default.Value;
+                udoChild.U_Default =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Default.Value);
             }
             if(model.U_IsCostingDefault != null) {
-                udoChild.U_IsCostingDefault =  model.U_IsCostingDefault.Value;
+                udoChild.U_IsCostingDefault =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsCostingDefault.Value);
             }
             if(model.U_IsMrpDefault != null) {
-                udoChild.U_IsMrpDefault =  model.U_IsMrpDefault.Value;
+                udoChild.U_IsMrpDefault =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsMrpDefault.Value);
             }
             if(model.U_MatPhantom != null) {
-                udoChild.U_MatPhantom =  model.U_MatPhantom.Value;
+                udoChild.U_MatPhantom =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MatPhantom.Value);
             }
             if(model.U_ILeadTime != null) {
                 udoChild.U_ILeadTime = model.U_ILeadTime;
@@ -228,7 +228,7 @@ if(model.U_Code != null) {
                 udoChild.U_ILeadTimeScope = model.U_ILeadTimeScope;
             }
             if(model.U_ManagInvByWhs != null) {
-                udoChild.U_ManagInvByWhs =  model.U_ManagInvByWhs.Value;
+                udoChild.U_ManagInvByWhs =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ManagInvByWhs.Value);
             }
             if(model.U_MinStock != null) {
                 udoChild.U_MinStock =    (double) model.U_MinStock.Value;
@@ -267,10 +267,10 @@ if(model.U_Code != null) {
                 udoChild.U_MaxOrderQty =    (double) model.U_MaxOrderQty.Value;
             }
             if(model.U_ForcePrimaryDemand != null) {
-                udoChild.U_ForcePrimaryDemand =  model.U_ForcePrimaryDemand.Value;
+                udoChild.U_ForcePrimaryDemand =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ForcePrimaryDemand.Value);
             }
             if(model.U_UseItmPerPurchUnit != null) {
-                udoChild.U_UseItmPerPurchUnit =  model.U_UseItmPerPurchUnit.Value;
+                udoChild.U_UseItmPerPurchUnit =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_UseItmPerPurchUnit.Value);
             }
             if(model.U_InternalLeadTimeTransfer != null) {
                 udoChild.U_InternalLeadTimeTransfer =  model.U_InternalLeadTimeTransfer.Value;
@@ -303,7 +303,7 @@ if(model.U_Code != null) {
                 udoChild.U_Description = model.U_Description;
             }
             if(model.U_Status != null) {
-                udoChild.U_Status =  model.U_Status.Value;
+                udoChild.U_Status =  (global::CylaLia.ProcessForce.API.Documents.ItemDetails.RevisionStatus)(model.U_Status.Value);
             }
             if(model.U_ValidFrom != null) {
                 udoChild.U_ValidFrom =  model.U_ValidFrom.Value;
@@ -315,16 +315,16 @@ if(model.U_Code != null) {
                 udoChild.U_Remarks = model.U_Remarks;
             }
             if(model.U_Default != null) {
-                udoChild.U_Default =  model.U_Default.Value;
+                udoChild.U_Default =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Default.Value);
             }
             if(model.U_IsCostingDefault != null) {
-                udoChild.U_IsCostingDefault =  model.U_IsCostingDefault.Value;
+                udoChild.U_IsCostingDefault =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsCostingDefault.Value);
             }
             if(model.U_IsMrpDefault != null) {
-                udoChild.U_IsMrpDefault =  model.U_IsMrpDefault.Value;
+                udoChild.U_IsMrpDefault =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsMrpDefault.Value);
             }
             if(model.U_MatPhantom != null) {
-                udoChild.U_MatPhantom =  model.U_MatPhantom.Value;
+                udoChild.U_MatPhantom =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MatPhantom.Value);
             }
             if(model.U_ILeadTime != null) {
                 udoChild.U_ILeadTime = model.U_ILeadTime;
@@ -333,7 +333,7 @@ if(model.U_Code != null) {
                 udoChild.U_ILeadTimeScope = model.U_ILeadTimeScope;
             }
             if(model.U_ManagInvByWhs != null) {
-                udoChild.U_ManagInvByWhs =  model.U_ManagInvByWhs.Value;
+                udoChild.U_ManagInvByWhs =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ManagInvByWhs.Value);
             }
             if(model.U_MinStock != null) {
                 udoChild.U_MinStock =    (double) model.U_MinStock.Value;
@@ -372,10 +372,10 @@ if(model.U_Code != null) {
                 udoChild.U_MaxOrderQty =    (double) model.U_MaxOrderQty.Value;
             }
             if(model.U_ForcePrimaryDemand != null) {
-                udoChild.U_ForcePrimaryDemand =  model.U_ForcePrimaryDemand.Value;
+                udoChild.U_ForcePrimaryDemand =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ForcePrimaryDemand.Value);
             }
             if(model.U_UseItmPerPurchUnit != null) {
-                udoChild.U_UseItmPerPurchUnit =  model.U_UseItmPerPurchUnit.Value;
+                udoChild.U_UseItmPerPurchUnit =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_UseItmPerPurchUnit.Value);
             }
             if(model.U_InternalLeadTimeTransfer != null) {
                 udoChild.U_InternalLeadTimeTransfer =  model.U_InternalLeadTimeTransfer.Value;

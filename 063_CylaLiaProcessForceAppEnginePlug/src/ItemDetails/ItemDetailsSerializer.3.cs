@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails;
 using CylaLia.ProcessForce.API.Documents.ItemDetails;
 using System;
@@ -10,7 +11,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
 	/// Serializer for item details. It maps the request model onto the ProcessForce item-details
 	/// object field by field and table by table before the object is saved.
 	/// </summary>
-	public class ItemDetailsSerializer : ProcessForceUdoBeanSerializer<CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetails, CylaLia.ProcessForce.API.Documents.ItemDetails.IItemDetails>
+	public partial class ItemDetailsSerializer : ProcessForceUdoBeanSerializer<CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetails, CylaLia.ProcessForce.API.Documents.ItemDetails.IItemDetails>
 	{
         /// <summary>
         /// Fills a fresh or loaded object from the model. Header fields come first, then the child

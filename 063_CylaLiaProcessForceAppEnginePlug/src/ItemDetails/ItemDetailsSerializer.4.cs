@@ -2,20 +2,20 @@ using System;
 using System.Linq;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.ProcessForce.API.Documents.ItemDetails;
-using ItemDetails = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetails;
-using ItemDetailsAttachments = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetailsAttachments;
-using ItemDetailsClassifications = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetailsClassifications;
-using ItemDetailsGroups = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetailsGroups;
-using ItemDetailsInventoryLines = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetailsInventoryLines;
-using ItemDetailsOrigins = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetailsOrigins;
-using ItemDetailsPhrases = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetailsPhrases;
-using ItemDetailsProperties = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetailsProperties;
-using ItemDetailsRevisions = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetailsRevisions;
-using ItemDetailsTexts = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetailsTexts;
 
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDetails
 {
+    using ItemDetails = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetails;
+    using ItemDetailsAttachments = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetailsAttachments;
+    using ItemDetailsClassifications = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetailsClassifications;
+    using ItemDetailsGroups = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetailsGroups;
+    using ItemDetailsInventoryLines = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetailsInventoryLines;
+    using ItemDetailsOrigins = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetailsOrigins;
+    using ItemDetailsPhrases = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetailsPhrases;
+    using ItemDetailsProperties = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetailsProperties;
+    using ItemDetailsRevisions = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetailsRevisions;
+    using ItemDetailsTexts = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails.ItemDetailsTexts;
     public partial class ItemDetailsSerializer : ProcessForceUdoBeanSerializer<ItemDetails, IItemDetails>
     {
         /// <summary>
@@ -53,7 +53,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             }
             if (model.U_AcptLowerQty != null)
             {
-                udo.U_AcptLowerQty = model.U_AcptLowerQty.Value;
+                udo.U_AcptLowerQty = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_AcptLowerQty.Value);
             }
             if (model.U_InspDays != null)
             {
@@ -69,11 +69,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             }
             if (model.U_Expiry != null)
             {
-                udo.U_Expiry = model.U_Expiry.Value;
+                udo.U_Expiry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Expiry.Value);
             }
             if (model.U_Consume != null)
             {
-                udo.U_Consume = model.U_Consume.Value;
+                udo.U_Consume = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Consume.Value);
             }
             if (model.U_ShelfTime != null)
             {
@@ -81,15 +81,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             }
             if (model.U_Inherit != null)
             {
-                udo.U_Inherit = model.U_Inherit.Value;
+                udo.U_Inherit = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Inherit.Value);
             }
             if (model.U_InheritSerial != null)
             {
-                udo.U_InheritSerial = model.U_InheritSerial.Value;
+                udo.U_InheritSerial = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_InheritSerial.Value);
             }
             if (model.U_InheritBatch != null)
             {
-                udo.U_InheritBatch = model.U_InheritBatch.Value;
+                udo.U_InheritBatch = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_InheritBatch.Value);
             }
             // The explicit cast narrows the model value to double. Digits beyond double precision
             // are rounded away. For example, a 20-significant-digit quantity keeps only about 15
@@ -100,31 +100,31 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             }
             if (model.U_BatchQueue != null)
             {
-                udo.U_BatchQueue = model.U_BatchQueue.Value;
+                udo.U_BatchQueue = (global::CylaLia.ProcessForce.API.Enumerators.BatchQueueType)(model.U_BatchQueue.Value);
             }
             if (model.U_InheritQueue != null)
             {
-                udo.U_InheritQueue = model.U_InheritQueue.Value;
+                udo.U_InheritQueue = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_InheritQueue.Value);
             }
             if (model.U_InheritStatus != null)
             {
-                udo.U_InheritStatus = model.U_InheritStatus.Value;
+                udo.U_InheritStatus = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_InheritStatus.Value);
             }
             if (model.U_SapDfBS != null)
             {
-                udo.U_SapDfBS = model.U_SapDfBS.Value;
+                udo.U_SapDfBS = (global::CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus)(model.U_SapDfBS.Value);
             }
             if (model.U_PFDfBS != null)
             {
-                udo.U_PFDfBS = model.U_PFDfBS.Value;
+                udo.U_PFDfBS = (global::CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus)(model.U_PFDfBS.Value);
             }
             if (model.U_SapDfQCS != null)
             {
-                udo.U_SapDfQCS = model.U_SapDfQCS.Value;
+                udo.U_SapDfQCS = (global::CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.QCStatus)(model.U_SapDfQCS.Value);
             }
             if (model.U_PFDfQCS != null)
             {
-                udo.U_PFDfQCS = model.U_PFDfQCS.Value;
+                udo.U_PFDfQCS = (global::CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.QCStatus)(model.U_PFDfQCS.Value);
             }
             if (model.U_ExpTmpl != null)
             {
@@ -132,7 +132,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             }
             if (model.U_ExpTyp != null)
             {
-                udo.U_ExpTyp = model.U_ExpTyp.Value;
+                udo.U_ExpTyp = (global::CylaLia.ProcessForce.API.Enumerators.ExpiryDateEvaluation)(model.U_ExpTyp.Value);
             }
             if (model.U_DftOrigin != null)
             {
@@ -140,19 +140,19 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             }
             if (model.U_InheritFromItmGrp != null)
             {
-                udo.U_InheritFromItmGrp = model.U_InheritFromItmGrp.Value;
+                udo.U_InheritFromItmGrp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_InheritFromItmGrp.Value);
             }
             if (model.U_BatchCreate != null)
             {
-                udo.U_BatchCreate = model.U_BatchCreate.Value;
+                udo.U_BatchCreate = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BatchCreate.Value);
             }
             if (model.U_GenBatchPoint != null)
             {
-                udo.U_GenBatchPoint = model.U_GenBatchPoint.Value;
+                udo.U_GenBatchPoint = (global::CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.GeneratingBatchStatus)(model.U_GenBatchPoint.Value);
             }
             if (model.U_InhCstTpFromItmGrp != null)
             {
-                udo.U_InhCstTpFromItmGrp = model.U_InhCstTpFromItmGrp.Value;
+                udo.U_InhCstTpFromItmGrp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_InhCstTpFromItmGrp.Value);
             }
             if (model.U_DfltCostType != null)
             {
@@ -168,7 +168,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             }
             if (model.U_IgnoreYield != null)
             {
-                udo.U_IgnoreYield = model.U_IgnoreYield.Value;
+                udo.U_IgnoreYield = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IgnoreYield.Value);
             }
             // Same narrowing to double as the batch size above.
             if (model.U_Yield != null)
@@ -237,7 +237,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 }
                 if (revisions.U_Status != null)
                 {
-                    udo.Revisions.U_Status = revisions.U_Status.Value;
+                    udo.Revisions.U_Status = (global::CylaLia.ProcessForce.API.Documents.ItemDetails.RevisionStatus)(revisions.U_Status.Value);
                 }
                 if (revisions.U_ValidFrom != null)
                 {
@@ -253,19 +253,19 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 }
                 if (revisions.U_Default != null)
                 {
-                    udo.Revisions.U_Default = revisions.U_Default.Value;
+                    udo.Revisions.U_Default = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(revisions.U_Default.Value);
                 }
                 if (revisions.U_IsCostingDefault != null)
                 {
-                    udo.Revisions.U_IsCostingDefault = revisions.U_IsCostingDefault.Value;
+                    udo.Revisions.U_IsCostingDefault = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(revisions.U_IsCostingDefault.Value);
                 }
                 if (revisions.U_IsMrpDefault != null)
                 {
-                    udo.Revisions.U_IsMrpDefault = revisions.U_IsMrpDefault.Value;
+                    udo.Revisions.U_IsMrpDefault = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(revisions.U_IsMrpDefault.Value);
                 }
                 if (revisions.U_MatPhantom != null)
                 {
-                    udo.Revisions.U_MatPhantom = revisions.U_MatPhantom.Value;
+                    udo.Revisions.U_MatPhantom = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(revisions.U_MatPhantom.Value);
                 }
                 if (revisions.U_ILeadTime != null)
                 {
@@ -277,7 +277,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 }
                 if (revisions.U_ManagInvByWhs != null)
                 {
-                    udo.Revisions.U_ManagInvByWhs = revisions.U_ManagInvByWhs.Value;
+                    udo.Revisions.U_ManagInvByWhs = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(revisions.U_ManagInvByWhs.Value);
                 }
                 // Stock and order quantities are narrowed to double with the same possible loss of
                 // precision as the header quantities.
@@ -331,11 +331,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 }
                 if (revisions.U_ForcePrimaryDemand != null)
                 {
-                    udo.Revisions.U_ForcePrimaryDemand = revisions.U_ForcePrimaryDemand.Value;
+                    udo.Revisions.U_ForcePrimaryDemand = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(revisions.U_ForcePrimaryDemand.Value);
                 }
                 if (revisions.U_UseItmPerPurchUnit != null)
                 {
-                    udo.Revisions.U_UseItmPerPurchUnit = revisions.U_UseItmPerPurchUnit.Value;
+                    udo.Revisions.U_UseItmPerPurchUnit = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(revisions.U_UseItmPerPurchUnit.Value);
                 }
                 if (revisions.U_InternalLeadTimeTransfer != null)
                 {
@@ -453,31 +453,31 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 // fields on groups, phrases and texts are assigned directly.
                 if (classifications.U_ProdOrders != null)
                 {
-                    udo.Classifications.U_ProdOrders = classifications.U_ProdOrders.Value;
+                    udo.Classifications.U_ProdOrders = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(classifications.U_ProdOrders.Value);
                 }
                 if (classifications.U_ShipDoc != null)
                 {
-                    udo.Classifications.U_ShipDoc = classifications.U_ShipDoc.Value;
+                    udo.Classifications.U_ShipDoc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(classifications.U_ShipDoc.Value);
                 }
                 if (classifications.U_PickLists != null)
                 {
-                    udo.Classifications.U_PickLists = classifications.U_PickLists.Value;
+                    udo.Classifications.U_PickLists = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(classifications.U_PickLists.Value);
                 }
                 if (classifications.U_MSDS != null)
                 {
-                    udo.Classifications.U_MSDS = classifications.U_MSDS.Value;
+                    udo.Classifications.U_MSDS = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(classifications.U_MSDS.Value);
                 }
                 if (classifications.U_PurOrders != null)
                 {
-                    udo.Classifications.U_PurOrders = classifications.U_PurOrders.Value;
+                    udo.Classifications.U_PurOrders = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(classifications.U_PurOrders.Value);
                 }
                 if (classifications.U_Returns != null)
                 {
-                    udo.Classifications.U_Returns = classifications.U_Returns.Value;
+                    udo.Classifications.U_Returns = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(classifications.U_Returns.Value);
                 }
                 if (classifications.U_Other != null)
                 {
-                    udo.Classifications.U_Other = classifications.U_Other.Value;
+                    udo.Classifications.U_Other = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(classifications.U_Other.Value);
                 }
                 this.UDFsToUdo(udo.Classifications, classifications, true);
             });
@@ -512,7 +512,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 }
                 if (properties.U_Expression != null)
                 {
-                    udo.Properties.U_Expression = properties.U_Expression.Value;
+                    udo.Properties.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(properties.U_Expression.Value);
                 }
                 // The range bounds are narrowed to double. Neither bound is checked against the
                 // other here.

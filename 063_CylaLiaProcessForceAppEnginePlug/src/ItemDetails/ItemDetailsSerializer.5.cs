@@ -6,7 +6,7 @@ using CylaLia.ProcessForce.API.Core;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDetails
 {
-    public class ItemDetailsSerializer : ProcessForceUdoBeanSerializer<ItemDetails, IItemDetails>
+    public partial class ItemDetailsSerializer : ProcessForceUdoBeanSerializer<ItemDetails, IItemDetails>
     {
 
         /// <summary>

@@ -4,7 +4,6 @@ using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ItemDetails;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Interfaces;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDetails
 {

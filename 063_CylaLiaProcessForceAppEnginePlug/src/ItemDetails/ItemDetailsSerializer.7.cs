@@ -7,7 +7,7 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDetails
 {
-    public class ItemDetailsSerializer : ProcessForceUdoBeanSerializer<ItemDetails, IItemDetails>
+    public partial class ItemDetailsSerializer : ProcessForceUdoBeanSerializer<ItemDetails, IItemDetails>
     {
         /// <summary>
         ///     Perform additional, specific serialization actions

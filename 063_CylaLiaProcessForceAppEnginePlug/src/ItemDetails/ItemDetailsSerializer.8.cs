@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using CylaLia.AppEngine.Base.Models;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ItemDetails;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails;
@@ -269,7 +268,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             
             if (revisions.U_Status.HasValue)
             {
-                udo.Revisions.U_Status = revisions.U_Status.Value;
+                udo.Revisions.U_Status = (global::CylaLia.ProcessForce.API.Documents.ItemDetails.RevisionStatus)(revisions.U_Status.Value);
             }
             
             if (revisions.U_ValidFrom.HasValue)
@@ -289,22 +288,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             
             if (revisions.U_Default.HasValue)
             {
-                udo.Revisions.U_Default = revisions.U_Default.Value;
+                udo.Revisions.U_Default = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(revisions.U_Default.Value);
             }
             
             if (revisions.U_IsCostingDefault.HasValue)
             {
-                udo.Revisions.U_IsCostingDefault = revisions.U_IsCostingDefault.Value;
+                udo.Revisions.U_IsCostingDefault = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(revisions.U_IsCostingDefault.Value);
             }
             
             if (revisions.U_IsMrpDefault.HasValue)
             {
-                udo.Revisions.U_IsMrpDefault = revisions.U_IsMrpDefault.Value;
+                udo.Revisions.U_IsMrpDefault = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(revisions.U_IsMrpDefault.Value);
             }
             
             if (revisions.U_MatPhantom.HasValue)
             {
-                udo.Revisions.U_MatPhantom = revisions.U_MatPhantom.Value;
+                udo.Revisions.U_MatPhantom = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(revisions.U_MatPhantom.Value);
             }
             
             if (revisions.U_ILeadTime != null)
@@ -319,7 +318,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             
             if (revisions.U_ManagInvByWhs.HasValue)
             {
-                udo.Revisions.U_ManagInvByWhs = revisions.U_ManagInvByWhs.Value;
+                udo.Revisions.U_ManagInvByWhs = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(revisions.U_ManagInvByWhs.Value);
             }
             
             if (revisions.U_MinStock.HasValue)
@@ -386,12 +385,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             
             if (revisions.U_ForcePrimaryDemand.HasValue)
             {
-                udo.Revisions.U_ForcePrimaryDemand = revisions.U_ForcePrimaryDemand.Value;
+                udo.Revisions.U_ForcePrimaryDemand = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(revisions.U_ForcePrimaryDemand.Value);
             }
             
             if (revisions.U_UseItmPerPurchUnit.HasValue)
             {
-                udo.Revisions.U_UseItmPerPurchUnit = revisions.U_UseItmPerPurchUnit.Value;
+                udo.Revisions.U_UseItmPerPurchUnit = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(revisions.U_UseItmPerPurchUnit.Value);
             }
             
             if (revisions.U_InternalLeadTimeTransfer.HasValue)
@@ -488,37 +487,37 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             // The flag is applied only when set. An unset flag leaves the row's value unchanged.
             if (classifications.U_ProdOrders.HasValue)
             {
-                udo.Classifications.U_ProdOrders = classifications.U_ProdOrders.Value;
+                udo.Classifications.U_ProdOrders = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(classifications.U_ProdOrders.Value);
             }
             
             if (classifications.U_ShipDoc.HasValue)
             {
-                udo.Classifications.U_ShipDoc = classifications.U_ShipDoc.Value;
+                udo.Classifications.U_ShipDoc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(classifications.U_ShipDoc.Value);
             }
             
             if (classifications.U_PickLists.HasValue)
             {
-                udo.Classifications.U_PickLists = classifications.U_PickLists.Value;
+                udo.Classifications.U_PickLists = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(classifications.U_PickLists.Value);
             }
             
             if (classifications.U_MSDS.HasValue)
             {
-                udo.Classifications.U_MSDS = classifications.U_MSDS.Value;
+                udo.Classifications.U_MSDS = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(classifications.U_MSDS.Value);
             }
             
             if (classifications.U_PurOrders.HasValue)
             {
-                udo.Classifications.U_PurOrders = classifications.U_PurOrders.Value;
+                udo.Classifications.U_PurOrders = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(classifications.U_PurOrders.Value);
             }
             
             if (classifications.U_Returns.HasValue)
             {
-                udo.Classifications.U_Returns = classifications.U_Returns.Value;
+                udo.Classifications.U_Returns = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(classifications.U_Returns.Value);
             }
             
             if (classifications.U_Other.HasValue)
             {
-                udo.Classifications.U_Other = classifications.U_Other.Value;
+                udo.Classifications.U_Other = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(classifications.U_Other.Value);
             }
             UDFsToUdo(udo.Classifications, classifications, true);
         }
@@ -540,7 +539,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             
             if (properties.U_Expression.HasValue)
             {
-                udo.Properties.U_Expression = properties.U_Expression.Value;
+                udo.Properties.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(properties.U_Expression.Value);
             }
             
             if (properties.U_RangeValueFrom.HasValue)

@@ -1,6 +1,4 @@
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Core;
 using CylaLia.ProcessForce.API.Core;
-using Models = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails;
 using Beans = CylaLia.ProcessForce.API.Documents.ItemDetails;
 using System;
 using System.Collections.Generic;
@@ -8,6 +6,7 @@ using System.Linq;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDetails
 {
+    using Models = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails;
     public partial class ItemDetailsSerializer : ProcessForceUdoBeanSerializer<Models.ItemDetails, Beans.IItemDetails>
     {
         /// <summary>
@@ -30,35 +29,35 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             model.U_Remarks = udo.U_Remarks;
             model.U_BtchTmpl = udo.U_BtchTmpl;
             model.U_SrlTmpl = udo.U_SrlTmpl;
-            model.U_AcptLowerQty = udo.U_AcptLowerQty;
+            model.U_AcptLowerQty = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_AcptLowerQty);
             model.U_InspDays = udo.U_InspDays;
             model.U_ExpWarn = udo.U_ExpWarn;
             model.U_ConsWarn = udo.U_ConsWarn;
-            model.U_Expiry = udo.U_Expiry;
-            model.U_Consume = udo.U_Consume;
+            model.U_Expiry = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Expiry);
+            model.U_Consume = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Consume);
             model.U_ShelfTime = udo.U_ShelfTime;
-            model.U_Inherit = udo.U_Inherit;
-            model.U_InheritSerial = udo.U_InheritSerial;
-            model.U_InheritBatch = udo.U_InheritBatch;
+            model.U_Inherit = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Inherit);
+            model.U_InheritSerial = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_InheritSerial);
+            model.U_InheritBatch = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_InheritBatch);
             model.U_BatchSize = udo.U_BatchSize;
-            model.U_BatchQueue = udo.U_BatchQueue;
-            model.U_InheritQueue = udo.U_InheritQueue;
-            model.U_InheritStatus = udo.U_InheritStatus;
-            model.U_SapDfBS = udo.U_SapDfBS;
-            model.U_PFDfBS = udo.U_PFDfBS;
-            model.U_SapDfQCS = udo.U_SapDfQCS;
-            model.U_PFDfQCS = udo.U_PFDfQCS;
+            model.U_BatchQueue = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.BatchQueueType?)(udo.U_BatchQueue);
+            model.U_InheritQueue = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_InheritQueue);
+            model.U_InheritStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_InheritStatus);
+            model.U_SapDfBS = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.BatchStatus?)(udo.U_SapDfBS);
+            model.U_PFDfBS = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.BatchStatus?)(udo.U_PFDfBS);
+            model.U_SapDfQCS = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.QCStatus?)(udo.U_SapDfQCS);
+            model.U_PFDfQCS = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.QCStatus?)(udo.U_PFDfQCS);
             model.U_ExpTmpl = udo.U_ExpTmpl;
-            model.U_ExpTyp = udo.U_ExpTyp;
+            model.U_ExpTyp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ExpiryDateEvaluation?)(udo.U_ExpTyp);
             model.U_DftOrigin = udo.U_DftOrigin;
-            model.U_InheritFromItmGrp = udo.U_InheritFromItmGrp;
-            model.U_BatchCreate = udo.U_BatchCreate;
-            model.U_GenBatchPoint = udo.U_GenBatchPoint;
-            model.U_InhCstTpFromItmGrp = udo.U_InhCstTpFromItmGrp;
+            model.U_InheritFromItmGrp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_InheritFromItmGrp);
+            model.U_BatchCreate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_BatchCreate);
+            model.U_GenBatchPoint = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.GeneratingBatchStatus?)(udo.U_GenBatchPoint);
+            model.U_InhCstTpFromItmGrp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_InhCstTpFromItmGrp);
             model.U_DfltCostType = udo.U_DfltCostType;
             model.U_DfltCostPriceList = udo.U_DfltCostPriceList;
             model.U_DfltPrMod = udo.U_DfltPrMod;
-            model.U_IgnoreYield = udo.U_IgnoreYield;
+            model.U_IgnoreYield = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_IgnoreYield);
             model.U_Yield = udo.U_Yield;
             // Header custom fields are copied after all fixed header fields and before any child
             // rows, so a value this call writes to a header property replaces the one copied
@@ -79,17 +78,17 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 subModel.U_Code = udoRevisions.U_Code;
                 subModel.U_ParentItemCode = udoRevisions.U_ParentItemCode;
                 subModel.U_Description = udoRevisions.U_Description;
-                subModel.U_Status = udoRevisions.U_Status;
+                subModel.U_Status = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RevisionStatus?)(udoRevisions.U_Status);
                 subModel.U_ValidFrom = udoRevisions.U_ValidFrom;
                 subModel.U_ValidTo = udoRevisions.U_ValidTo;
                 subModel.U_Remarks = udoRevisions.U_Remarks;
-                subModel.U_Default = udoRevisions.U_Default;
-                subModel.U_IsCostingDefault = udoRevisions.U_IsCostingDefault;
-                subModel.U_IsMrpDefault = udoRevisions.U_IsMrpDefault;
-                subModel.U_MatPhantom = udoRevisions.U_MatPhantom;
+                subModel.U_Default = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRevisions.U_Default);
+                subModel.U_IsCostingDefault = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRevisions.U_IsCostingDefault);
+                subModel.U_IsMrpDefault = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRevisions.U_IsMrpDefault);
+                subModel.U_MatPhantom = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRevisions.U_MatPhantom);
                 subModel.U_ILeadTime = udoRevisions.U_ILeadTime;
                 subModel.U_ILeadTimeScope = udoRevisions.U_ILeadTimeScope;
-                subModel.U_ManagInvByWhs = udoRevisions.U_ManagInvByWhs;
+                subModel.U_ManagInvByWhs = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRevisions.U_ManagInvByWhs);
                 subModel.U_MinStock = udoRevisions.U_MinStock;
                 subModel.U_MaxStock = udoRevisions.U_MaxStock;
                 subModel.U_ReqStock = udoRevisions.U_ReqStock;
@@ -102,8 +101,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 subModel.U_ToleranceDays = udoRevisions.U_ToleranceDays;
                 subModel.U_MinOrderQty = udoRevisions.U_MinOrderQty;
                 subModel.U_MaxOrderQty = udoRevisions.U_MaxOrderQty;
-                subModel.U_ForcePrimaryDemand = udoRevisions.U_ForcePrimaryDemand;
-                subModel.U_UseItmPerPurchUnit = udoRevisions.U_UseItmPerPurchUnit;
+                subModel.U_ForcePrimaryDemand = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRevisions.U_ForcePrimaryDemand);
+                subModel.U_UseItmPerPurchUnit = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRevisions.U_UseItmPerPurchUnit);
                 subModel.U_InternalLeadTimeTransfer = udoRevisions.U_InternalLeadTimeTransfer;
                 subModel.U_PlanerI = udoRevisions.U_PlanerI;
                 subModel.U_PlanerII = udoRevisions.U_PlanerII;
@@ -147,13 +146,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 subModel.U_ToDate = udoClassifications.U_ToDate;
                 subModel.U_AddDate = udoClassifications.U_AddDate;
                 subModel.U_UpdateDate = udoClassifications.U_UpdateDate;
-                subModel.U_ProdOrders = udoClassifications.U_ProdOrders;
-                subModel.U_ShipDoc = udoClassifications.U_ShipDoc;
-                subModel.U_PickLists = udoClassifications.U_PickLists;
-                subModel.U_MSDS = udoClassifications.U_MSDS;
-                subModel.U_PurOrders = udoClassifications.U_PurOrders;
-                subModel.U_Returns = udoClassifications.U_Returns;
-                subModel.U_Other = udoClassifications.U_Other;
+                subModel.U_ProdOrders = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoClassifications.U_ProdOrders);
+                subModel.U_ShipDoc = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoClassifications.U_ShipDoc);
+                subModel.U_PickLists = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoClassifications.U_PickLists);
+                subModel.U_MSDS = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoClassifications.U_MSDS);
+                subModel.U_PurOrders = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoClassifications.U_PurOrders);
+                subModel.U_Returns = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoClassifications.U_Returns);
+                subModel.U_Other = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoClassifications.U_Other);
                 subModel.U_LineNum = ((IUDOChildBean)udoClassifications).U_LineNum;
                 UDFsToModel(udoClassifications, subModel);
             });
@@ -163,7 +162,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 var subModel = new Models.ItemDetailsProperties();
                 model.Properties.Add(subModel);
                 subModel.U_PrpCode = udoProperties.U_PrpCode;
-                subModel.U_Expression = udoProperties.U_Expression;
+                subModel.U_Expression = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoProperties.U_Expression);
                 subModel.U_RangeValueFrom = udoProperties.U_RangeValueFrom;
                 subModel.U_RangeValueTo = udoProperties.U_RangeValueTo;
                 subModel.U_WordCode = udoProperties.U_WordCode;

@@ -1,8 +1,4 @@
 using CylaLia.ProcessForce.API.Documents.ItemGroup;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Extensions;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemType;
-using CylaLia.ProcessForce.Models;
-using CylaLia.ProcessForce.Models.Extensions;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemGroup
 {
     /// <summary>

@@ -1,9 +1,5 @@
 using CylaLia.ProcessForce.API.Documents.ItemPhrase;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Extensions;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemPhrase;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemType;
-using CylaLia.ProcessForce.Models;
-using CylaLia.ProcessForce.Models.Extensions;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemPhrase
 {
     /// <summary>

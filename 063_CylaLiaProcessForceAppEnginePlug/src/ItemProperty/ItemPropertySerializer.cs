@@ -1,12 +1,9 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemProperty;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.ProcessForceUdoBeanSerializer;
 using CylaLia.ProcessForce.API.Documents.ItemProperty;
-using CylaLia.ProcessForce.Models;
 using System.Linq;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using System.Collections.Generic;
-using CylaLia.ProcessForce.API.Core.UDORepository2;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProperty
 {

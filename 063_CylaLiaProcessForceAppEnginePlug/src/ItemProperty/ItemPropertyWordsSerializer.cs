@@ -1,6 +1,5 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemProperty;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.ProcessForceUdoChildBeanSerializer;
 using CylaLia.ProcessForce.API.Documents.ItemProperty;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProperty

@@ -1,11 +1,6 @@
 using CylaLia.ProcessForce.API.Documents.ItemPropertyCheckList;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Extensions;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Item;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemPropertyCheckList;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemType;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Resource;
-using CylaLia.ProcessForce.Models;
-using CylaLia.ProcessForce.Models.Extensions;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemPropertyCheckList
 {
     /// <summary>
@@ -35,7 +30,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProp
             fVal.U_CurrentWordCode = udo.U_CurrentWordCode;
             fVal.U_CurrentRemarks = udo.U_CurrentRemarks;
             fVal.U_Value = udo.U_Value;
-            fVal.U_Checked = udo.U_Checked;
+            fVal.U_Checked = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Checked);
             fVal.U_EmplID = udo.U_EmplID;
 
             this.UDFsToModel(udo, fVal);
@@ -78,7 +73,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProp
             if (model.U_Value.HasValue)
                 udo.U_Value = (double)model.U_Value.Value;
             if (model.U_Checked.HasValue)
-                udo.U_Checked = model.U_Checked.Value;
+                udo.U_Checked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Checked.Value);
             if (model.U_EmplID.HasValue)
                 udo.U_EmplID = model.U_EmplID.Value;
 
@@ -119,7 +114,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProp
             if (model.U_Value.HasValue)
                 udo.U_Value = (double)model.U_Value.Value;
             if (model.U_Checked.HasValue)
-                udo.U_Checked = model.U_Checked.Value;
+                udo.U_Checked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Checked.Value);
             if (model.U_EmplID.HasValue)
                 udo.U_EmplID = model.U_EmplID.Value;
             
@@ -159,7 +154,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProp
             if (model.U_Value.HasValue)
                 udo.U_Value = (double)model.U_Value.Value;
             if (model.U_Checked.HasValue)
-                udo.U_Checked = model.U_Checked.Value;
+                udo.U_Checked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Checked.Value);
             if (model.U_EmplID.HasValue)
                 udo.U_EmplID = model.U_EmplID.Value;
             

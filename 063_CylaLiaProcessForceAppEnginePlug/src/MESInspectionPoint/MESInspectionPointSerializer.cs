@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MESInspectionPoint
 {
     using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.MESInspectionPoint;
@@ -59,9 +60,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MESInspe
             // For the enums, HasValue decides whether to write, so a caller that sends no data
             // type keeps the stored one.
             if (model.U_DataType.HasValue)
-                udo.U_DataType = model.U_DataType.Value;
+                udo.U_DataType = (global::CylaLia.ProcessForce.API.Enumerators.SQLDatatype)(model.U_DataType.Value);
             if (model.U_DirectionType.HasValue)
-                udo.U_DirectionType = model.U_DirectionType.Value;
+                udo.U_DirectionType = (global::CylaLia.ProcessForce.API.Enumerators.Directiontype)(model.U_DirectionType.Value);
             if (model.U_Server != null)
                 udo.U_Server = model.U_Server;
             if (model.U_Database != null)
@@ -92,9 +93,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MESInspe
             if (model.U_Category != null)
                 udo.U_Category = model.U_Category;
             if (model.U_DataType.HasValue)
-                udo.U_DataType = model.U_DataType.Value;
+                udo.U_DataType = (global::CylaLia.ProcessForce.API.Enumerators.SQLDatatype)(model.U_DataType.Value);
             if (model.U_DirectionType.HasValue)
-                udo.U_DirectionType = model.U_DirectionType.Value;
+                udo.U_DirectionType = (global::CylaLia.ProcessForce.API.Enumerators.Directiontype)(model.U_DirectionType.Value);
             if (model.U_Server != null)
                 udo.U_Server = model.U_Server;
             if (model.U_Database != null)
@@ -125,9 +126,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MESInspe
             if (model.U_Category != null)
                 udo.U_Category = model.U_Category;
             if (model.U_DataType.HasValue)
-                udo.U_DataType = model.U_DataType.Value;
+                udo.U_DataType = (global::CylaLia.ProcessForce.API.Enumerators.SQLDatatype)(model.U_DataType.Value);
             if (model.U_DirectionType.HasValue)
-                udo.U_DirectionType = model.U_DirectionType.Value;
+                udo.U_DirectionType = (global::CylaLia.ProcessForce.API.Enumerators.Directiontype)(model.U_DirectionType.Value);
             if (model.U_Server != null)
                 udo.U_Server = model.U_Server;
             if (model.U_Database != null)

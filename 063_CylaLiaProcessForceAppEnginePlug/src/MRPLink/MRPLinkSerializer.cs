@@ -2,7 +2,6 @@ using CylaLia.ProcessForce.API.Documents;
 using CylaLia.ProcessForce.API.Documents.MRP.MRPLink;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MRPLink;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.BaseImplementations.ProcessForce;
 using CylaLia.ProcessForce.API.Core;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MRPLink
 {

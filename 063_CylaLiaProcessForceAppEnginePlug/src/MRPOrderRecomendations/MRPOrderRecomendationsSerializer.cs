@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.MRPOrderRecomendations;
@@ -26,7 +27,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MRPOrder
             model.LogInst = udo.LogInst;
             model.UserSign = udo.UserSign;
             {
-                model.U_Opened = udo.U_Opened;
+                model.U_Opened = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RecommendationStatus?)(udo.U_Opened);
                 model.U_ScenarioCode = udo.U_ScenarioCode;
                 model.U_RecToken = udo.U_RecToken;
                 model.U_RecomendationDate = udo.U_RecomendationDate;
@@ -45,23 +46,23 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MRPOrder
                 model.U_WhsCode = udo.U_WhsCode;
                 model.U_ToWhsCode = udo.U_ToWhsCode;
                 model.U_Remarks = udo.U_Remarks;
-                model.U_CustomRcmDateSet = udo.U_CustomRcmDateSet;
+                model.U_CustomRcmDateSet = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_CustomRcmDateSet);
                 model.U_CustomRcmDate = udo.U_CustomRcmDate;
                 model.U_CustomRcmTime = udo.U_CustomRcmTime;
-                model.U_CustomPriceSet = udo.U_CustomPriceSet;
+                model.U_CustomPriceSet = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_CustomPriceSet);
                 model.U_CustomPrice = udo.U_CustomPrice;
                 model.U_CustomCurrency = udo.U_CustomCurrency;
-                model.U_CustomDiscountSet = udo.U_CustomDiscountSet;
+                model.U_CustomDiscountSet = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_CustomDiscountSet);
                 model.U_CusDiscount = udo.U_CusDiscount;
-                model.U_Create = udo.U_Create;
-                model.U_IsExtraRecommendation = udo.U_IsExtraRecommendation;
-                model.U_IsExtraRecommendationBOM = udo.U_IsExtraRecommendationBOM;
+                model.U_Create = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Create);
+                model.U_IsExtraRecommendation = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_IsExtraRecommendation);
+                model.U_IsExtraRecommendationBOM = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_IsExtraRecommendationBOM);
                 model.U_RunId = udo.U_RunId;
                 model.U_DocSeries = udo.U_DocSeries;
                 model.U_InvntUoMCode = udo.U_InvntUoMCode;
                 model.U_InvntUoMGroupName = udo.U_InvntUoMGroupName;
-                model.U_IsFromPlannedStock = udo.U_IsFromPlannedStock;
-                model.U_IsDelayedSupply = udo.U_IsDelayedSupply;
+                model.U_IsFromPlannedStock = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_IsFromPlannedStock);
+                model.U_IsDelayedSupply = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_IsDelayedSupply);
                 model.U_Classification = udo.U_Classification;
                 model.U_Project = udo.U_Project;
                 model.U_OcrCode = udo.U_OcrCode;
@@ -119,7 +120,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MRPOrder
                 // A null value means "leave unchanged". A field therefore cannot be cleared
                 // through Update by sending null.
                 if (model.U_Opened != null)
-                    udo.U_Opened = (CylaLia.ProcessForce.API.Enums.RecommendationStatus)model.U_Opened;
+                    udo.U_Opened = (CylaLia.ProcessForce.API.Enumerators.RecommendationStatus)model.U_Opened;
 
                 if (model.U_ScenarioCode != null)
                     udo.U_ScenarioCode = model.U_ScenarioCode;
@@ -164,7 +165,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MRPOrder
                     udo.U_Remarks = model.U_Remarks;
 
                 if (model.U_CustomRcmDateSet != null)
-                    udo.U_CustomRcmDateSet = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_CustomRcmDateSet;
+                    udo.U_CustomRcmDateSet = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_CustomRcmDateSet;
 
                 if (model.U_CustomRcmDate != null)
                     udo.U_CustomRcmDate = (System.DateTime)model.U_CustomRcmDate;
@@ -173,7 +174,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MRPOrder
                     udo.U_CustomRcmTime = (System.DateTime)model.U_CustomRcmTime;
 
                 if (model.U_CustomPriceSet != null)
-                    udo.U_CustomPriceSet = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_CustomPriceSet;
+                    udo.U_CustomPriceSet = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_CustomPriceSet;
 
                 if (model.U_CustomPrice != null)
                     udo.U_CustomPrice = (double)model.U_CustomPrice;
@@ -182,19 +183,19 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MRPOrder
                     udo.U_CustomCurrency = model.U_CustomCurrency;
 
                 if (model.U_CustomDiscountSet != null)
-                    udo.U_CustomDiscountSet = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_CustomDiscountSet;
+                    udo.U_CustomDiscountSet = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_CustomDiscountSet;
 
                 if (model.U_CusDiscount != null)
                     udo.U_CusDiscount = (double)model.U_CusDiscount;
 
                 if (model.U_Create != null)
-                    udo.U_Create = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_Create;
+                    udo.U_Create = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Create;
 
                 if (model.U_IsExtraRecommendation != null)
-                    udo.U_IsExtraRecommendation = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_IsExtraRecommendation;
+                    udo.U_IsExtraRecommendation = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_IsExtraRecommendation;
 
                 if (model.U_IsExtraRecommendationBOM != null)
-                    udo.U_IsExtraRecommendationBOM = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_IsExtraRecommendationBOM;
+                    udo.U_IsExtraRecommendationBOM = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_IsExtraRecommendationBOM;
 
                 if (model.U_DocSeries != null)
                     udo.U_DocSeries = (int)model.U_DocSeries;
@@ -206,10 +207,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MRPOrder
                     udo.U_InvntUoMGroupName = model.U_InvntUoMGroupName;
 
                 if (model.U_IsFromPlannedStock != null)
-                    udo.U_IsFromPlannedStock = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_IsFromPlannedStock;
+                    udo.U_IsFromPlannedStock = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_IsFromPlannedStock;
 
                 if (model.U_IsDelayedSupply != null)
-                    udo.U_IsDelayedSupply = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_IsDelayedSupply;
+                    udo.U_IsDelayedSupply = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_IsDelayedSupply;
 
                 if (model.U_Classification != null)
                     udo.U_Classification = model.U_Classification;
@@ -319,7 +320,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MRPOrder
         public override IMRPOrderRecomendations FillNew(API.Documents.MRPOrderRecomendations.IMRPOrderRecomendations udo, Models.Models.MRPOrderRecomendations.MRPOrderRecomendations model)
         {
             {
-                if (model.U_Opened != null) udo.U_Opened = (CylaLia.ProcessForce.API.Enums.RecommendationStatus)model.U_Opened;
+                if (model.U_Opened != null) udo.U_Opened = (CylaLia.ProcessForce.API.Enumerators.RecommendationStatus)model.U_Opened;
                 if (model.U_ScenarioCode != null) udo.U_ScenarioCode = model.U_ScenarioCode;
                 if (model.U_DocumentType != null) udo.U_DocumentType = model.U_DocumentType;
                 if (model.U_CardCode != null) udo.U_CardCode = model.U_CardCode;
@@ -334,22 +335,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MRPOrder
                 if (model.U_WhsCode != null) udo.U_WhsCode = model.U_WhsCode;
                 if (model.U_ToWhsCode != null) udo.U_ToWhsCode = model.U_ToWhsCode;
                 if (model.U_Remarks != null) udo.U_Remarks = model.U_Remarks;
-                if (model.U_CustomRcmDateSet != null) udo.U_CustomRcmDateSet = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_CustomRcmDateSet;
+                if (model.U_CustomRcmDateSet != null) udo.U_CustomRcmDateSet = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_CustomRcmDateSet;
                 if (model.U_CustomRcmDate != null) udo.U_CustomRcmDate = (System.DateTime)model.U_CustomRcmDate;
                 if (model.U_CustomRcmTime != null) udo.U_CustomRcmTime = (System.DateTime)model.U_CustomRcmTime;
-                if (model.U_CustomPriceSet != null) udo.U_CustomPriceSet = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_CustomPriceSet;
+                if (model.U_CustomPriceSet != null) udo.U_CustomPriceSet = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_CustomPriceSet;
                 if (model.U_CustomPrice != null) udo.U_CustomPrice = (double)model.U_CustomPrice;
                 if (model.U_CustomCurrency != null) udo.U_CustomCurrency = model.U_CustomCurrency;
-                if (model.U_CustomDiscountSet != null) udo.U_CustomDiscountSet = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_CustomDiscountSet;
+                if (model.U_CustomDiscountSet != null) udo.U_CustomDiscountSet = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_CustomDiscountSet;
                 if (model.U_CusDiscount != null) udo.U_CusDiscount = (double)model.U_CusDiscount;
-                if (model.U_Create != null) udo.U_Create = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_Create;
-                if (model.U_IsExtraRecommendation != null) udo.U_IsExtraRecommendation = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_IsExtraRecommendation;
-                if (model.U_IsExtraRecommendationBOM != null) udo.U_IsExtraRecommendationBOM = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_IsExtraRecommendationBOM;
+                if (model.U_Create != null) udo.U_Create = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Create;
+                if (model.U_IsExtraRecommendation != null) udo.U_IsExtraRecommendation = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_IsExtraRecommendation;
+                if (model.U_IsExtraRecommendationBOM != null) udo.U_IsExtraRecommendationBOM = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_IsExtraRecommendationBOM;
                 if (model.U_DocSeries != null) udo.U_DocSeries = (int)model.U_DocSeries;
                 if (model.U_InvntUoMCode != null) udo.U_InvntUoMCode = model.U_InvntUoMCode;
                 if (model.U_InvntUoMGroupName != null) udo.U_InvntUoMGroupName = model.U_InvntUoMGroupName;
-                if (model.U_IsFromPlannedStock != null) udo.U_IsFromPlannedStock = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_IsFromPlannedStock;
-                if (model.U_IsDelayedSupply != null) udo.U_IsDelayedSupply = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_IsDelayedSupply;
+                if (model.U_IsFromPlannedStock != null) udo.U_IsFromPlannedStock = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_IsFromPlannedStock;
+                if (model.U_IsDelayedSupply != null) udo.U_IsDelayedSupply = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_IsDelayedSupply;
                 if (model.U_Classification != null) udo.U_Classification = model.U_Classification;
                 if (model.U_Project != null) udo.U_Project = model.U_Project;
                 if (model.U_OcrCode != null) udo.U_OcrCode = model.U_OcrCode;
@@ -436,7 +437,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MRPOrder
                 udo[nameof(model.U_BaseInvntQty)] = model.U_BaseInvntQty;
                 udo[nameof(model.U_RunId)] = model.U_RunId;
 
-                if (model.U_Opened != null) udo.U_Opened = (CylaLia.ProcessForce.API.Enums.RecommendationStatus)model.U_Opened;
+                if (model.U_Opened != null) udo.U_Opened = (CylaLia.ProcessForce.API.Enumerators.RecommendationStatus)model.U_Opened;
                 if (model.U_ScenarioCode != null) udo.U_ScenarioCode = model.U_ScenarioCode;
                 if (model.U_DocumentType != null) udo.U_DocumentType = model.U_DocumentType;
                 if (model.U_CardCode != null) udo.U_CardCode = model.U_CardCode;
@@ -451,22 +452,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MRPOrder
                 if (model.U_WhsCode != null) udo.U_WhsCode = model.U_WhsCode;
                 if (model.U_ToWhsCode != null) udo.U_ToWhsCode = model.U_ToWhsCode;
                 if (model.U_Remarks != null) udo.U_Remarks = model.U_Remarks;
-                if (model.U_CustomRcmDateSet != null) udo.U_CustomRcmDateSet = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_CustomRcmDateSet;
+                if (model.U_CustomRcmDateSet != null) udo.U_CustomRcmDateSet = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_CustomRcmDateSet;
                 if (model.U_CustomRcmDate != null) udo.U_CustomRcmDate = (System.DateTime)model.U_CustomRcmDate;
                 if (model.U_CustomRcmTime != null) udo.U_CustomRcmTime = (System.DateTime)model.U_CustomRcmTime;
-                if (model.U_CustomPriceSet != null) udo.U_CustomPriceSet = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_CustomPriceSet;
+                if (model.U_CustomPriceSet != null) udo.U_CustomPriceSet = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_CustomPriceSet;
                 if (model.U_CustomPrice != null) udo.U_CustomPrice = (double)model.U_CustomPrice;
                 if (model.U_CustomCurrency != null) udo.U_CustomCurrency = model.U_CustomCurrency;
-                if (model.U_CustomDiscountSet != null) udo.U_CustomDiscountSet = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_CustomDiscountSet;
+                if (model.U_CustomDiscountSet != null) udo.U_CustomDiscountSet = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_CustomDiscountSet;
                 if (model.U_CusDiscount != null) udo.U_CusDiscount = (double)model.U_CusDiscount;
-                if (model.U_Create != null) udo.U_Create = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_Create;
-                if (model.U_IsExtraRecommendation != null) udo.U_IsExtraRecommendation = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_IsExtraRecommendation;
-                if (model.U_IsExtraRecommendationBOM != null) udo.U_IsExtraRecommendationBOM = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_IsExtraRecommendationBOM;
+                if (model.U_Create != null) udo.U_Create = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Create;
+                if (model.U_IsExtraRecommendation != null) udo.U_IsExtraRecommendation = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_IsExtraRecommendation;
+                if (model.U_IsExtraRecommendationBOM != null) udo.U_IsExtraRecommendationBOM = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_IsExtraRecommendationBOM;
                 if (model.U_DocSeries != null) udo.U_DocSeries = (int)model.U_DocSeries;
                 if (model.U_InvntUoMCode != null) udo.U_InvntUoMCode = model.U_InvntUoMCode;
                 if (model.U_InvntUoMGroupName != null) udo.U_InvntUoMGroupName = model.U_InvntUoMGroupName;
-                if (model.U_IsFromPlannedStock != null) udo.U_IsFromPlannedStock = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_IsFromPlannedStock;
-                if (model.U_IsDelayedSupply != null) udo.U_IsDelayedSupply = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_IsDelayedSupply;
+                if (model.U_IsFromPlannedStock != null) udo.U_IsFromPlannedStock = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_IsFromPlannedStock;
+                if (model.U_IsDelayedSupply != null) udo.U_IsDelayedSupply = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_IsDelayedSupply;
                 if (model.U_Classification != null) udo.U_Classification = model.U_Classification;
                 if (model.U_Project != null) udo.U_Project = model.U_Project;
                 if (model.U_OcrCode != null) udo.U_OcrCode = model.U_OcrCode;

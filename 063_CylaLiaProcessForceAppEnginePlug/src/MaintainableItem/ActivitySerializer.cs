@@ -1,8 +1,6 @@
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintainableItem;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Interfaces;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Common;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.AppEngine.Base.Infrastructure;
 using CylaLia.ProcessForce.API;

@@ -1,11 +1,11 @@
 using CylaLia.ProcessForce.API;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintainableItem;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MaintainableItem;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MaintainableItem
 {
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintainableItem;
     /// <summary>
     /// Maps an aspect child row of a maintainable item to and from the API model; the row is
     /// reached through IAspect, IUDOChildBean and IAdvancedUDOChildBean views of the same object.

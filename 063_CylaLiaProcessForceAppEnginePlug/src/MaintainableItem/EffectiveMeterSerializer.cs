@@ -23,9 +23,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
             model.U_EMType = udoChild.U_EMType;
             model.U_TypeName = udoChild.U_TypeName;
             model.U_MeterUnit = udoChild.U_MeterUnit;
-            model.U_Inherited = udoChild.U_Inherited;
+            model.U_Inherited = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Inherited);
             model.U_PhysicalMICode = udoChild.U_PhysicalMICode;
-            model.U_EntryType = udoChild.U_EntryType;
+            model.U_EntryType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.EntryType)(udoChild.U_EntryType);
             model.U_Reading = udoChild.U_Reading;
             model.U_DerivedReading = udoChild.U_DerivedReading;
             model.U_TotalUsage = udoChild.U_TotalUsage;
@@ -54,7 +54,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
             // U_Inherited is a nullable on the model; .Value is reached only after the null check,
             // so null leaves the flag as stored.
             if (model.U_Inherited != null)
-                udoChild.U_Inherited = model.U_Inherited.Value;
+                udoChild.U_Inherited = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Inherited.Value);
             if (model.U_AspectPointId != null)
                 udoChild.U_AspectPointId = model.U_AspectPointId;
 
@@ -74,7 +74,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
                 udoChild.U_EMType = model.U_EMType;
 
             if (model.U_Inherited != null)
-                udoChild.U_Inherited = model.U_Inherited.Value;
+                udoChild.U_Inherited = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Inherited.Value);
             if (model.U_AspectPointId != null)
                 udoChild.U_AspectPointId = model.U_AspectPointId;
 

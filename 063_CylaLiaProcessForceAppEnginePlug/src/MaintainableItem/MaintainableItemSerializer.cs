@@ -1,14 +1,13 @@
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintainableItem;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem;
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MaintainableItem
 {
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintainableItem;
     using MaintainableItem = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintainableItem.MaintainableItem;
 
     /// <summary>
@@ -31,23 +30,23 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
               model.Name = udo.Name;
               model.DocEntry = udo.DocEntry;
               model.U_Description = udo.U_Description;
-              model.U_MIType = udo.U_MIType;
+              model.U_MIType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintainableItemType?)(udo.U_MIType);
               model.U_MIClass = udo.U_MIClass;
               model.U_MICategory = udo.U_MICategory;
-              model.U_MIStatus = udo.U_MIStatus;
+              model.U_MIStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintainableItemStatus?)(udo.U_MIStatus);
               model.U_CommissionDate = udo.U_CommissionDate;
               model.U_WithdrawalDate = udo.U_WithdrawalDate;
               model.U_ParentMICode = udo.U_ParentMICode;
               model.U_ParentMIName = udo.U_ParentMIName;
-              model.U_ParentMIType = udo.U_ParentMIType;
-              model.U_Dependent = udo.U_Dependent;
-              model.U_AssignedObjects = udo.U_AssignedObjects;
+              model.U_ParentMIType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintainableItemType)(udo.U_ParentMIType);
+              model.U_Dependent = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Dependent);
+              model.U_AssignedObjects = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_AssignedObjects);
               model.U_ResourceCode = udo.U_ResourceCode;
               model.U_ResourceName = udo.U_ResourceName;
               model.U_ItemCode = udo.U_ItemCode;
               model.U_RevisionCode = udo.U_RevisionCode;
               model.U_ItemName = udo.U_ItemName;
-              model.U_ItemType = udo.U_ItemType;
+              model.U_ItemType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ItemType?)(udo.U_ItemType);
               model.U_EquipmentCard = udo.U_EquipmentCard;
               model.U_FixedAssetNo = udo.U_FixedAssetNo;
               model.U_FixedAssetName = udo.U_FixedAssetName;
@@ -56,12 +55,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
               model.U_AssignedBy = udo.U_AssignedBy;
               model.U_AssignedTo = udo.U_AssignedTo;
               model.U_DetailsFixAsset = udo.U_DetailsFixAsset;
-              model.U_Inactive = udo.U_Inactive;
+              model.U_Inactive = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Inactive);
               model.U_InactiveStartDate = udo.U_InactiveStartDate;
               model.U_InactiveStartTime = udo.U_InactiveStartTime;
               model.U_InactiveEndDate = udo.U_InactiveEndDate;
               model.U_InactiveEndTime = udo.U_InactiveEndTime;
-              model.U_Occurrence = udo.U_Occurrence;
+              model.U_Occurrence = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.Occurrence?)(udo.U_Occurrence);
               model.U_MeterUnit = udo.U_MeterUnit;
               model.U_MaxValue = udo.U_MaxValue;
               model.U_InputValue = udo.U_InputValue;
@@ -71,7 +70,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
               model.U_CurrentUsage = udo.U_CurrentUsage;
               model.U_ReadingDocNo = udo.U_ReadingDocNo;
               model.U_LastReadingDate = udo.U_LastReadingDate;
-              model.U_ParametersFreezed = udo.U_ParametersFreezed;
+              model.U_ParametersFreezed = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_ParametersFreezed);
               model.U_FinancialProject = udo.U_FinancialProject;
               model.U_Dimension1 = udo.U_Dimension1;
               model.U_Dimension2 = udo.U_Dimension2;
@@ -98,9 +97,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
                     EffectiveMeters.U_EMType = udoEffectiveMeters.U_EMType;
                     EffectiveMeters.U_TypeName = udoEffectiveMeters.U_TypeName;
                     EffectiveMeters.U_MeterUnit = udoEffectiveMeters.U_MeterUnit;
-                    EffectiveMeters.U_Inherited = udoEffectiveMeters.U_Inherited;
+                    EffectiveMeters.U_Inherited = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoEffectiveMeters.U_Inherited);
                     EffectiveMeters.U_PhysicalMICode = udoEffectiveMeters.U_PhysicalMICode;
-                    EffectiveMeters.U_EntryType = udoEffectiveMeters.U_EntryType;
+                    EffectiveMeters.U_EntryType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.EntryType)(udoEffectiveMeters.U_EntryType);
                     EffectiveMeters.U_Reading = udoEffectiveMeters.U_Reading;
                     EffectiveMeters.U_DerivedReading = udoEffectiveMeters.U_DerivedReading;
                     EffectiveMeters.U_TotalUsage = udoEffectiveMeters.U_TotalUsage;
@@ -251,13 +250,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
             if (model.U_Description!=null)
                 udo.U_Description = model.U_Description;
             if (model.U_MIType!=null)
-                udo.U_MIType = model.U_MIType.Value;
+                udo.U_MIType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem.MaintainableItemType)(model.U_MIType.Value);
             if (model.U_MIClass!=null)
                 udo.U_MIClass = model.U_MIClass;
             if (model.U_MICategory!=null)
                 udo.U_MICategory = model.U_MICategory;
             if (model.U_MIStatus!=null)
-                udo.U_MIStatus = model.U_MIStatus.Value;
+                udo.U_MIStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem.MaintainableItemStatus)(model.U_MIStatus.Value);
             if (model.U_CommissionDate!=null)
                 udo.U_CommissionDate = model.U_CommissionDate.Value;
             if (model.U_WithdrawalDate!=null)
@@ -265,9 +264,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
             if (model.U_ParentMICode!=null)
                 udo.U_ParentMICode = model.U_ParentMICode;
             if (model.U_Dependent!=null)
-                udo.U_Dependent = model.U_Dependent.Value;
+                udo.U_Dependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Dependent.Value);
             if (model.U_AssignedObjects!=null)
-                udo.U_AssignedObjects = model.U_AssignedObjects.Value;
+                udo.U_AssignedObjects = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_AssignedObjects.Value);
             if (model.U_ResourceCode!=null)
                 udo.U_ResourceCode = model.U_ResourceCode;
             if (model.U_ItemCode!=null)
@@ -275,7 +274,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
             if (model.U_RevisionCode!=null)
                 udo.U_RevisionCode = model.U_RevisionCode;
             if (model.U_ItemType!=null)
-                udo.U_ItemType = model.U_ItemType.Value;
+                udo.U_ItemType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem.ItemType)(model.U_ItemType.Value);
             if (model.U_EquipmentCard!=null)
                 udo.U_EquipmentCard = model.U_EquipmentCard;
             if (model.U_FixedAssetNo!=null)
@@ -291,7 +290,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
             if (model.U_DetailsFixAsset!=null)
                 udo.U_DetailsFixAsset = model.U_DetailsFixAsset;
             if (model.U_Inactive!=null)
-                udo.U_Inactive = model.U_Inactive.Value;
+                udo.U_Inactive = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Inactive.Value);
             if (model.U_InactiveStartDate!=null)
                 udo.U_InactiveStartDate = model.U_InactiveStartDate.Value;
             if (model.U_InactiveStartTime!=null)
@@ -301,13 +300,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
             if (model.U_InactiveEndTime!=null)
                 udo.U_InactiveEndTime = model.U_InactiveEndTime.Value;
             if (model.U_Occurrence!=null)
-                udo.U_Occurrence = model.U_Occurrence.Value;
+                udo.U_Occurrence = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem.Occurrence)(model.U_Occurrence.Value);
             if (model.U_MeterUnit!=null)
                 udo.U_MeterUnit = model.U_MeterUnit;
             if (model.U_MaxValue!=null)
                 udo.U_MaxValue = model.U_MaxValue.Value;
             if (model.U_ParametersFreezed!=null)
-                udo.U_ParametersFreezed = model.U_ParametersFreezed.Value;
+                udo.U_ParametersFreezed = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ParametersFreezed.Value);
             if (model.U_FinancialProject!=null)
                 udo.U_FinancialProject = model.U_FinancialProject;
             if (model.U_Dimension1!=null)
@@ -381,7 +380,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
                 if (effectiveMeters.U_EMType!=null)
                     udoEffectiveMeters.U_EMType = effectiveMeters.U_EMType;
                 if (effectiveMeters.U_Inherited!=null)
-                    udoEffectiveMeters.U_Inherited = effectiveMeters.U_Inherited.Value;
+                    udoEffectiveMeters.U_Inherited = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(effectiveMeters.U_Inherited.Value);
                 if (effectiveMeters.U_AspectPointId!=null)
                     udoEffectiveMeters.U_AspectPointId = effectiveMeters.U_AspectPointId;
 
@@ -656,13 +655,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
             if (model.U_Description!=null)
                 udo.U_Description = model.U_Description;
             if (model.U_MIType!=null)
-                udo.U_MIType = model.U_MIType.Value;
+                udo.U_MIType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem.MaintainableItemType)(model.U_MIType.Value);
             if (model.U_MIClass!=null)
                 udo.U_MIClass = model.U_MIClass;
             if (model.U_MICategory!=null)
                 udo.U_MICategory = model.U_MICategory;
             if (model.U_MIStatus!=null)
-                udo.U_MIStatus = model.U_MIStatus.Value;
+                udo.U_MIStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem.MaintainableItemStatus)(model.U_MIStatus.Value);
             if (model.U_CommissionDate!=null)
                 udo.U_CommissionDate = model.U_CommissionDate.Value;
             if (model.U_WithdrawalDate!=null)
@@ -670,9 +669,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
             if (model.U_ParentMICode!=null)
                 udo.U_ParentMICode = model.U_ParentMICode;
             if (model.U_Dependent!=null)
-                udo.U_Dependent = model.U_Dependent.Value;
+                udo.U_Dependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Dependent.Value);
             if (model.U_AssignedObjects!=null)
-                udo.U_AssignedObjects = model.U_AssignedObjects.Value;
+                udo.U_AssignedObjects = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_AssignedObjects.Value);
             if (model.U_ResourceCode!=null)
                 udo.U_ResourceCode = model.U_ResourceCode;
             if (model.U_ItemCode!=null)
@@ -680,7 +679,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
             if (model.U_RevisionCode!=null)
                 udo.U_RevisionCode = model.U_RevisionCode;
             if (model.U_ItemType!=null)
-                udo.U_ItemType = model.U_ItemType.Value;
+                udo.U_ItemType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem.ItemType)(model.U_ItemType.Value);
             if (model.U_EquipmentCard!=null)
                 udo.U_EquipmentCard = model.U_EquipmentCard;
             if (model.U_FixedAssetNo!=null)
@@ -696,7 +695,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
             if (model.U_DetailsFixAsset!=null)
                 udo.U_DetailsFixAsset = model.U_DetailsFixAsset;
             if (model.U_Inactive!=null)
-                udo.U_Inactive = model.U_Inactive.Value;
+                udo.U_Inactive = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Inactive.Value);
             if (model.U_InactiveStartDate!=null)
                 udo.U_InactiveStartDate = model.U_InactiveStartDate.Value;
             if (model.U_InactiveStartTime!=null)
@@ -706,13 +705,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
             if (model.U_InactiveEndTime!=null)
                 udo.U_InactiveEndTime = model.U_InactiveEndTime.Value;
             if (model.U_Occurrence!=null)
-                udo.U_Occurrence = model.U_Occurrence.Value;
+                udo.U_Occurrence = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem.Occurrence)(model.U_Occurrence.Value);
             if (model.U_MeterUnit!=null)
                 udo.U_MeterUnit = model.U_MeterUnit;
             if (model.U_MaxValue!=null)
                 udo.U_MaxValue = model.U_MaxValue.Value;
             if (model.U_ParametersFreezed!=null)
-                udo.U_ParametersFreezed = model.U_ParametersFreezed.Value;
+                udo.U_ParametersFreezed = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ParametersFreezed.Value);
             if (model.U_FinancialProject!=null)
                 udo.U_FinancialProject = model.U_FinancialProject;
             if (model.U_Dimension1!=null)
@@ -757,7 +756,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
                 if (effectiveMeters.U_EMType!=null)
                     udo.EffectiveMeters.U_EMType = effectiveMeters.U_EMType;
                 if (effectiveMeters.U_Inherited!=null)
-                    udo.EffectiveMeters.U_Inherited = effectiveMeters.U_Inherited.Value;
+                    udo.EffectiveMeters.U_Inherited = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(effectiveMeters.U_Inherited.Value);
                 if (effectiveMeters.U_AspectPointId!=null)
                     udo.EffectiveMeters.U_AspectPointId = effectiveMeters.U_AspectPointId;
 

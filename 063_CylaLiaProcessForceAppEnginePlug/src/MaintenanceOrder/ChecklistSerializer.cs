@@ -25,9 +25,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             model.U_Sequence = udoChild.U_Sequence;
             model.U_CheckCode = udoChild.U_CheckCode;
             model.U_CheckScope = udoChild.U_CheckScope;
-            model.U_Type = udoChild.U_Type;
-            model.U_RequiredEntry = udoChild.U_RequiredEntry;
-            model.U_Done = udoChild.U_Done;
+            model.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CheckpointType?)(udoChild.U_Type);
+            model.U_RequiredEntry = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_RequiredEntry);
+            model.U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Done);
             model.U_MeterType = udoChild.U_MeterType;
             model.U_ReadingDocNo = udoChild.U_ReadingDocNo;
             model.U_InspectionDocNo = udoChild.U_InspectionDocNo;
@@ -36,21 +36,21 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             model.U_MethodCode = udoChild.U_MethodCode;
             model.U_Condition = udoChild.U_Condition;
             model.U_EMReading = udoChild.U_EMReading;
-            model.U_MRStatus = udoChild.U_MRStatus;
+            model.U_MRStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MeterReadingStatus?)(udoChild.U_MRStatus);
             model.U_InspectionValue = udoChild.U_InspectionValue;
-            model.U_InspStatus = udoChild.U_InspStatus;
+            model.U_InspStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.InspectionReadingStatus?)(udoChild.U_InspStatus);
             model.U_Findings = udoChild.U_Findings;
             model.U_MICode = udoChild.U_MICode;
-            model.U_FollowUp = udoChild.U_FollowUp;
-            model.U_SourceFollowUp = udoChild.U_SourceFollowUp;
+            model.U_FollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_FollowUp);
+            model.U_SourceFollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FollowUpSource?)(udoChild.U_SourceFollowUp);
             model.U_MemoFollowUp = udoChild.U_MemoFollowUp;
             model.U_Remarks = udoChild.U_Remarks;
             model.U_TemplateMO = udoChild.U_TemplateMO;
-            model.U_MainOrderStatus = udoChild.U_MainOrderStatus;
+            model.U_MainOrderStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udoChild.U_MainOrderStatus);
             model.U_MainOrderPriority = udoChild.U_MainOrderPriority;
             model.U_MainOrderDocument = udoChild.U_MainOrderDocument;
-            model.U_ConfidenceRating = udoChild.U_ConfidenceRating;
-            model.U_Completed = udoChild.U_Completed;
+            model.U_ConfidenceRating = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConfidenceRating?)(udoChild.U_ConfidenceRating);
+            model.U_Completed = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Completed);
             // User-defined fields come after the fixed fields so that both end up on the same
             // model instance.
             UDFsToModel(udoChild, model);
@@ -87,15 +87,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_Type != null)
             {
-                udoChild.U_Type = model.U_Type.Value;
+                udoChild.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(model.U_Type.Value);
             }
             if (model.U_RequiredEntry != null)
             {
-                udoChild.U_RequiredEntry = model.U_RequiredEntry.Value;
+                udoChild.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RequiredEntry.Value);
             }
             if (model.U_Done != null)
             {
-                udoChild.U_Done = model.U_Done.Value;
+                udoChild.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Done.Value);
             }
             if (model.U_MeterType != null)
             {
@@ -132,7 +132,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_MRStatus != null)
             {
-                udoChild.U_MRStatus = model.U_MRStatus.Value;
+                udoChild.U_MRStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MeterReadingStatus)(model.U_MRStatus.Value);
             }
             if (model.U_InspectionValue != null)
             {
@@ -140,7 +140,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_InspStatus != null)
             {
-                udoChild.U_InspStatus = model.U_InspStatus.Value;
+                udoChild.U_InspStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.InspectionReadingStatus)(model.U_InspStatus.Value);
             }
             if (model.U_Findings != null)
             {
@@ -152,11 +152,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_FollowUp != null)
             {
-                udoChild.U_FollowUp = model.U_FollowUp.Value;
+                udoChild.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FollowUp.Value);
             }
             if (model.U_SourceFollowUp != null)
             {
-                udoChild.U_SourceFollowUp = model.U_SourceFollowUp.Value;
+                udoChild.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(model.U_SourceFollowUp.Value);
             }
             if (model.U_MemoFollowUp != null)
             {
@@ -172,7 +172,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_MainOrderStatus != null)
             {
-                udoChild.U_MainOrderStatus = model.U_MainOrderStatus.Value;
+                udoChild.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MainOrderStatus.Value);
             }
             if (model.U_MainOrderPriority != null)
             {
@@ -184,11 +184,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_ConfidenceRating != null)
             {
-                udoChild.U_ConfidenceRating = model.U_ConfidenceRating.Value;
+                udoChild.U_ConfidenceRating = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.ConfidenceRating)(model.U_ConfidenceRating.Value);
             }
             if (model.U_Completed != null)
             {
-                udoChild.U_Completed = model.U_Completed.Value;
+                udoChild.U_Completed = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Completed.Value);
             }
             // The true flag is passed to the user-defined field copy in every write path of both
             // serializers.
@@ -220,15 +220,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_Type != null)
             {
-                udoChild.U_Type = model.U_Type.Value;
+                udoChild.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(model.U_Type.Value);
             }
             if (model.U_RequiredEntry != null)
             {
-                udoChild.U_RequiredEntry = model.U_RequiredEntry.Value;
+                udoChild.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RequiredEntry.Value);
             }
             if (model.U_Done != null)
             {
-                udoChild.U_Done = model.U_Done.Value;
+                udoChild.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Done.Value);
             }
             if (model.U_MeterType != null)
             {
@@ -264,7 +264,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_MRStatus != null)
             {
-                udoChild.U_MRStatus = model.U_MRStatus.Value;
+                udoChild.U_MRStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MeterReadingStatus)(model.U_MRStatus.Value);
             }
             if (model.U_InspectionValue != null)
             {
@@ -272,7 +272,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_InspStatus != null)
             {
-                udoChild.U_InspStatus = model.U_InspStatus.Value;
+                udoChild.U_InspStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.InspectionReadingStatus)(model.U_InspStatus.Value);
             }
             if (model.U_Findings != null)
             {
@@ -284,11 +284,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_FollowUp != null)
             {
-                udoChild.U_FollowUp = model.U_FollowUp.Value;
+                udoChild.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FollowUp.Value);
             }
             if (model.U_SourceFollowUp != null)
             {
-                udoChild.U_SourceFollowUp = model.U_SourceFollowUp.Value;
+                udoChild.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(model.U_SourceFollowUp.Value);
             }
             if (model.U_MemoFollowUp != null)
             {
@@ -304,7 +304,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_MainOrderStatus != null)
             {
-                udoChild.U_MainOrderStatus = model.U_MainOrderStatus.Value;
+                udoChild.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MainOrderStatus.Value);
             }
             if (model.U_MainOrderPriority != null)
             {
@@ -316,11 +316,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_ConfidenceRating != null)
             {
-                udoChild.U_ConfidenceRating = model.U_ConfidenceRating.Value;
+                udoChild.U_ConfidenceRating = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.ConfidenceRating)(model.U_ConfidenceRating.Value);
             }
             if (model.U_Completed != null)
             {
-                udoChild.U_Completed = model.U_Completed.Value;
+                udoChild.U_Completed = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Completed.Value);
             }
             // User-defined fields are copied last, after all the fixed fields.
             UDFsToUdo(udoChild, model, true);
@@ -352,15 +352,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_Type != null)
             {
-                udoChild.U_Type = model.U_Type.Value;
+                udoChild.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(model.U_Type.Value);
             }
             if (model.U_RequiredEntry != null)
             {
-                udoChild.U_RequiredEntry = model.U_RequiredEntry.Value;
+                udoChild.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RequiredEntry.Value);
             }
             if (model.U_Done != null)
             {
-                udoChild.U_Done = model.U_Done.Value;
+                udoChild.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Done.Value);
             }
             if (model.U_MeterType != null)
             {
@@ -396,7 +396,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_MRStatus != null)
             {
-                udoChild.U_MRStatus = model.U_MRStatus.Value;
+                udoChild.U_MRStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MeterReadingStatus)(model.U_MRStatus.Value);
             }
             if (model.U_InspectionValue != null)
             {
@@ -404,7 +404,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_InspStatus != null)
             {
-                udoChild.U_InspStatus = model.U_InspStatus.Value;
+                udoChild.U_InspStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.InspectionReadingStatus)(model.U_InspStatus.Value);
             }
             if (model.U_Findings != null)
             {
@@ -416,11 +416,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_FollowUp != null)
             {
-                udoChild.U_FollowUp = model.U_FollowUp.Value;
+                udoChild.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FollowUp.Value);
             }
             if (model.U_SourceFollowUp != null)
             {
-                udoChild.U_SourceFollowUp = model.U_SourceFollowUp.Value;
+                udoChild.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(model.U_SourceFollowUp.Value);
             }
             if (model.U_MemoFollowUp != null)
             {
@@ -436,7 +436,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_MainOrderStatus != null)
             {
-                udoChild.U_MainOrderStatus = model.U_MainOrderStatus.Value;
+                udoChild.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MainOrderStatus.Value);
             }
             if (model.U_MainOrderPriority != null)
             {
@@ -448,11 +448,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_ConfidenceRating != null)
             {
-                udoChild.U_ConfidenceRating = model.U_ConfidenceRating.Value;
+                udoChild.U_ConfidenceRating = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.ConfidenceRating)(model.U_ConfidenceRating.Value);
             }
             if (model.U_Completed != null)
             {
-                udoChild.U_Completed = model.U_Completed.Value;
+                udoChild.U_Completed = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Completed.Value);
             }
             // From here on the fields follow the same null-means-skip rule as FillNew.
             UDFsToUdo(udoChild, model, true);

@@ -121,7 +121,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                        if (routeTools.U_Safety != null)
                        {
-                           udo.RouteTools.U_Safety = routeTools.U_Safety.Value;
+                           udo.RouteTools.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeTools.U_Safety.Value);
                        }
 
                        // User-defined fields are copied after the standard fields. A UDF with the
@@ -179,7 +179,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (tasks.U_Done != null)
                 {
-                    udo.Tasks.U_Done = tasks.U_Done.Value;
+                    udo.Tasks.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(tasks.U_Done.Value);
                 }
 
                 // Task UDFs must be copied before the checklist section runs. After that point,
@@ -229,15 +229,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         }
                         if (checklists.U_Type != null)
                         {
-                            udo.Checklists.U_Type = checklists.U_Type.Value;
+                            udo.Checklists.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(checklists.U_Type.Value);
                         }
                         if (checklists.U_RequiredEntry != null)
                         {
-                            udo.Checklists.U_RequiredEntry = checklists.U_RequiredEntry.Value;
+                            udo.Checklists.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_RequiredEntry.Value);
                         }
                         if (checklists.U_Done != null)
                         {
-                            udo.Checklists.U_Done = checklists.U_Done.Value;
+                            udo.Checklists.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_Done.Value);
                         }
                         if (checklists.U_MeterType != null)
                         {
@@ -273,7 +273,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         }
                         if (checklists.U_MRStatus != null)
                         {
-                            udo.Checklists.U_MRStatus = checklists.U_MRStatus.Value;
+                            udo.Checklists.U_MRStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MeterReadingStatus)(checklists.U_MRStatus.Value);
                         }
                         if (checklists.U_InspectionValue != null)
                         {
@@ -281,7 +281,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         }
                         if (checklists.U_InspStatus.HasValue)
                         {
-                            udo.Checklists.U_InspStatus = checklists.U_InspStatus.Value;
+                            udo.Checklists.U_InspStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.InspectionReadingStatus)(checklists.U_InspStatus.Value);
                         }
                         if (checklists.U_Findings != null)
                         {
@@ -293,11 +293,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         }
                         if (checklists.U_FollowUp != null)
                         {
-                            udo.Checklists.U_FollowUp = checklists.U_FollowUp.Value;
+                            udo.Checklists.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_FollowUp.Value);
                         }
                         if (checklists.U_SourceFollowUp != null)
                         {
-                            udo.Checklists.U_SourceFollowUp = checklists.U_SourceFollowUp.Value;
+                            udo.Checklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(checklists.U_SourceFollowUp.Value);
                         }
                         if (checklists.U_MemoFollowUp != null)
                         {
@@ -313,7 +313,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         }
                         if (checklists.U_MainOrderStatus != null)
                         {
-                            udo.Checklists.U_MainOrderStatus =checklists.U_MainOrderStatus.Value;
+                            udo.Checklists.U_MainOrderStatus =(global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(checklists.U_MainOrderStatus.Value);
                         }
                         if (checklists.U_MainOrderPriority != null)
                         {
@@ -330,7 +330,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         }
                         if (checklists.U_Completed != null)
                         {
-                            udo.Checklists.U_Completed = checklists.U_Completed.Value;
+                            udo.Checklists.U_Completed = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_Completed.Value);
                         }
                         
                         // Checklist UDFs are copied after the standard fields, while the cursor is
@@ -417,12 +417,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                if (materials.U_Safety != null)
                {
-                   udo.Materials.U_Safety = materials.U_Safety.Value;
+                   udo.Materials.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(materials.U_Safety.Value);
                }
 
                if (materials.U_Locked != null)
                {
-                   udo.Materials.U_Locked = materials.U_Locked.Value;
+                   udo.Materials.U_Locked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(materials.U_Locked.Value);
                }
                #endregion
 
@@ -514,7 +514,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                if (tools.U_Safety != null)
                {
-                   udo.Tools.U_Safety = tools.U_Safety.Value;
+                   udo.Tools.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(tools.U_Safety.Value);
                }
                #endregion
 

@@ -64,7 +64,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (routeMaintenanceOrders.U_MI != null)
                 {
-                    udo.RouteMaintenanceOrders.U_MI = routeMaintenanceOrders.U_MI.Value;
+                    udo.RouteMaintenanceOrders.U_MI = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeMaintenanceOrders.U_MI.Value);
                 }
                 if (routeMaintenanceOrders.U_MODoc != null)
                 {
@@ -72,11 +72,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (routeMaintenanceOrders.U_MIExclude != null)
                 {
-                    udo.RouteMaintenanceOrders.U_MIExclude = routeMaintenanceOrders.U_MIExclude.Value;
+                    udo.RouteMaintenanceOrders.U_MIExclude = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeMaintenanceOrders.U_MIExclude.Value);
                 }
                 if (routeMaintenanceOrders.U_MODependent != null)
                 {
-                    udo.RouteMaintenanceOrders.U_MODependent = routeMaintenanceOrders.U_MODependent.Value;
+                    udo.RouteMaintenanceOrders.U_MODependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeMaintenanceOrders.U_MODependent.Value);
                 }
                 if (routeMaintenanceOrders.U_JobScope != null)
                 {
@@ -84,11 +84,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (routeMaintenanceOrders.U_MOType != null)
                 {
-                    udo.RouteMaintenanceOrders.U_MOType = routeMaintenanceOrders.U_MOType.Value;
+                    udo.RouteMaintenanceOrders.U_MOType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderType)(routeMaintenanceOrders.U_MOType.Value);
                 }
                 if (routeMaintenanceOrders.U_HasAdvRelation != null)
                 {
-                    udo.RouteMaintenanceOrders.U_HasAdvRelation = routeMaintenanceOrders.U_HasAdvRelation.Value;
+                    udo.RouteMaintenanceOrders.U_HasAdvRelation = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeMaintenanceOrders.U_HasAdvRelation.Value);
                 }
                 if (routeMaintenanceOrders.U_AdvRelationType != null)
                 {
@@ -120,11 +120,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (routeMaintenanceOrders.U_Warranty != null)
                 {
-                    udo.RouteMaintenanceOrders.U_Warranty = routeMaintenanceOrders.U_Warranty.Value;
+                    udo.RouteMaintenanceOrders.U_Warranty = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeMaintenanceOrders.U_Warranty.Value);
                 }
                 if (routeMaintenanceOrders.U_Complete != null)
                 {
-                    udo.RouteMaintenanceOrders.U_Complete = routeMaintenanceOrders.U_Complete.Value;
+                    udo.RouteMaintenanceOrders.U_Complete = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeMaintenanceOrders.U_Complete.Value);
                 }
                 if (routeMaintenanceOrders.U_StartDate != null)
                 {
@@ -150,7 +150,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (routeMaintenanceOrders.U_Dependent != null)
                 {
-                    udo.RouteMaintenanceOrders.U_Dependent = routeMaintenanceOrders.U_Dependent.Value;
+                    udo.RouteMaintenanceOrders.U_Dependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeMaintenanceOrders.U_Dependent.Value);
                 }
                 if (routeMaintenanceOrders.U_Source != null)
                 {
@@ -170,7 +170,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (routeMaintenanceOrders.U_Print != null)
                 {
-                    udo.RouteMaintenanceOrders.U_Print = routeMaintenanceOrders.U_Print.Value;
+                    udo.RouteMaintenanceOrders.U_Print = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeMaintenanceOrders.U_Print.Value);
                 }
 
                 // The trailing flag is passed the same way for every level of the route, so
@@ -246,7 +246,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     }
                     if (routeTasks.U_Done != null)
                     {
-                        udo.RouteTasks.U_Done = routeTasks.U_Done.Value;
+                        udo.RouteTasks.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeTasks.U_Done.Value);
                     }
 
                     UDFsToUdo(udo.RouteTasks, routeTasks, true);
@@ -302,15 +302,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         }
                         if (routeChecklists.U_Type != null)
                         {
-                            udo.RouteChecklists.U_Type = routeChecklists.U_Type.Value;
+                            udo.RouteChecklists.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(routeChecklists.U_Type.Value);
                         }
                         if (routeChecklists.U_RequiredEntry != null)
                         {
-                            udo.RouteChecklists.U_RequiredEntry = routeChecklists.U_RequiredEntry.Value;
+                            udo.RouteChecklists.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_RequiredEntry.Value);
                         }
                         if (routeChecklists.U_Done != null)
                         {
-                            udo.RouteChecklists.U_Done = routeChecklists.U_Done.Value;
+                            udo.RouteChecklists.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_Done.Value);
                         }
                         if (routeChecklists.U_MeterType != null)
                         {
@@ -354,11 +354,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         }
                         if (routeChecklists.U_FollowUp != null)
                         {
-                            udo.RouteChecklists.U_FollowUp = routeChecklists.U_FollowUp.Value;
+                            udo.RouteChecklists.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_FollowUp.Value);
                         }
                         if (routeChecklists.U_SourceFollowUp != null)
                         {
-                            udo.RouteChecklists.U_SourceFollowUp = routeChecklists.U_SourceFollowUp.Value;
+                            udo.RouteChecklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(routeChecklists.U_SourceFollowUp.Value);
                         }
                         if (routeChecklists.U_MemoFollowUp != null)
                         {
@@ -374,7 +374,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         }
                         if (routeChecklists.U_MainOrderStatus != null)
                         {
-                            udo.RouteChecklists.U_MainOrderStatus = routeChecklists.U_MainOrderStatus.Value;
+                            udo.RouteChecklists.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(routeChecklists.U_MainOrderStatus.Value);
                         }
                         if (routeChecklists.U_MainOrderPriority != null)
                         {

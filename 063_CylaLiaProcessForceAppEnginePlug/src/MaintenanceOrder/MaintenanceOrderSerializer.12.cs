@@ -1,4 +1,3 @@
-using CylaLia.AppEngine.Base.Infrastructure.BasicInterfaces;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder;

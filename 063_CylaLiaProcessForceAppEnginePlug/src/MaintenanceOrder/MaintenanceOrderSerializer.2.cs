@@ -1,10 +1,10 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Interfaces;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MaintenanceOrder

@@ -30,11 +30,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             if (model.DocNum.HasValue) udo.DocNum = model.DocNum.Value;
             if (model.Series.HasValue) udo.Series = model.Series.Value;
             if (model.U_MIName != null) udo.U_MIName = model.U_MIName;
-            if (model.U_MIExclude.HasValue) udo.U_MIExclude = model.U_MIExclude.Value;
-            if (model.U_MODependent.HasValue) udo.U_MODependent = model.U_MODependent.Value;
+            if (model.U_MIExclude.HasValue) udo.U_MIExclude = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MIExclude.Value);
+            if (model.U_MODependent.HasValue) udo.U_MODependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MODependent.Value);
             if (model.U_JobScope != null) udo.U_JobScope = model.U_JobScope;
-            if (model.U_MOType.HasValue) udo.U_MOType = model.U_MOType.Value;
-            if (model.U_MOStatus.HasValue) udo.U_MOStatus = model.U_MOStatus.Value;
+            if (model.U_MOType.HasValue) udo.U_MOType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderType)(model.U_MOType.Value);
+            if (model.U_MOStatus.HasValue) udo.U_MOStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MOStatus.Value);
             if (model.U_MOPriority != null) udo.U_MOPriority = model.U_MOPriority;
             if (model.U_MOClassCode != null) udo.U_MOClassCode = model.U_MOClassCode;
             if (model.U_MOCategoryCode != null) udo.U_MOCategoryCode = model.U_MOCategoryCode;
@@ -49,7 +49,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             if (model.U_Dependence != null) udo.U_Dependence = model.U_Dependence;
             if (model.U_SourceMOR != null) udo.U_SourceMOR = model.U_SourceMOR;
             if (model.U_Downtime != null) udo.U_Downtime = model.U_Downtime;
-            if (model.U_Warranty.HasValue) udo.U_Warranty = model.U_Warranty.Value;
+            if (model.U_Warranty.HasValue) udo.U_Warranty = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Warranty.Value);
             if (model.U_CreatedBy != null) udo.U_CreatedBy = model.U_CreatedBy;
             if (model.U_ReportedBy != null) udo.U_ReportedBy = model.U_ReportedBy;
             if (model.U_ReportDate.HasValue) udo.U_ReportDate = model.U_ReportDate.Value;
@@ -127,7 +127,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 if (m.U_Trade != null) udo.Tasks.U_Trade = m.U_Trade;
                 if (m.U_EstimatedDuration.HasValue) udo.Tasks.U_EstimatedDuration = m.U_EstimatedDuration.Value;
                 if (m.U_PeopleRequired.HasValue) udo.Tasks.U_PeopleRequired = m.U_PeopleRequired.Value;
-                if (m.U_Done.HasValue) udo.Tasks.U_Done = m.U_Done.Value;
+                if (m.U_Done.HasValue) udo.Tasks.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(m.U_Done.Value);
                 // Custom fields for the row are set on the same current line before Add(), so they
                 // land on this task and not on the next empty row.
                 UDFsToUdo(udo.Tasks, m);
@@ -150,9 +150,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         if (mc.U_Sequence.HasValue) udo.Checklists.U_Sequence = mc.U_Sequence.Value;
                         if (mc.U_CheckCode != null) udo.Checklists.U_CheckCode = mc.U_CheckCode;
                         if (mc.U_CheckScope != null) udo.Checklists.U_CheckScope = mc.U_CheckScope;
-                        if (mc.U_Type.HasValue) udo.Checklists.U_Type = mc.U_Type.Value;
-                        if (mc.U_RequiredEntry.HasValue) udo.Checklists.U_RequiredEntry = mc.U_RequiredEntry.Value;
-                        if (mc.U_Done.HasValue) udo.Checklists.U_Done = mc.U_Done.Value;
+                        if (mc.U_Type.HasValue) udo.Checklists.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(mc.U_Type.Value);
+                        if (mc.U_RequiredEntry.HasValue) udo.Checklists.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(mc.U_RequiredEntry.Value);
+                        if (mc.U_Done.HasValue) udo.Checklists.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(mc.U_Done.Value);
                         if (mc.U_MeterType != null) udo.Checklists.U_MeterType = mc.U_MeterType;
                         if (mc.U_AspectPointId != null) udo.Checklists.U_AspectPointId = mc.U_AspectPointId;
                         if (mc.U_AspectPointDescription != null) udo.Checklists.U_AspectPointDescription = mc.U_AspectPointDescription;
@@ -162,14 +162,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         if (mc.U_InspectionValue.HasValue) udo.Checklists.U_InspectionValue = mc.U_InspectionValue.Value;
                         if (mc.U_Findings != null) udo.Checklists.U_Findings = mc.U_Findings;
                         if (mc.U_MICode != null) udo.Checklists.U_MICode = mc.U_MICode;
-                        if (mc.U_FollowUp.HasValue) udo.Checklists.U_FollowUp = mc.U_FollowUp.Value;
-                        if (mc.U_SourceFollowUp.HasValue) udo.Checklists.U_SourceFollowUp = mc.U_SourceFollowUp.Value;
+                        if (mc.U_FollowUp.HasValue) udo.Checklists.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(mc.U_FollowUp.Value);
+                        if (mc.U_SourceFollowUp.HasValue) udo.Checklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(mc.U_SourceFollowUp.Value);
                         if (mc.U_MemoFollowUp != null) udo.Checklists.U_MemoFollowUp = mc.U_MemoFollowUp;
                         if (mc.U_Remarks != null) udo.Checklists.U_Remarks = mc.U_Remarks;
                         if (mc.U_TemplateMO != null) udo.Checklists.U_TemplateMO = mc.U_TemplateMO;
                         if (mc.U_MainOrderPriority != null) udo.Checklists.U_MainOrderPriority = mc.U_MainOrderPriority;
-                        if (mc.U_ConfidenceRating.HasValue) udo.Checklists.U_ConfidenceRating = mc.U_ConfidenceRating.Value;
-                        if (mc.U_Completed.HasValue) udo.Checklists.U_Completed = mc.U_Completed.Value;
+                        if (mc.U_ConfidenceRating.HasValue) udo.Checklists.U_ConfidenceRating = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.ConfidenceRating)(mc.U_ConfidenceRating.Value);
+                        if (mc.U_Completed.HasValue) udo.Checklists.U_Completed = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(mc.U_Completed.Value);
                         UDFsToUdo(udo.Checklists, mc);
                         // Commits the checklist row and opens the next empty one, in the same way
                         // as for tasks.
@@ -213,8 +213,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 if (ml.U_IssueType != null) udo.Materials.U_IssueType = ml.U_IssueType;
                 if (ml.U_Hours.HasValue) udo.Materials.U_Hours = ml.U_Hours.Value;
                 if (ml.U_TotalHours.HasValue) udo.Materials.U_TotalHours = ml.U_TotalHours.Value;
-                if (ml.U_Safety.HasValue) udo.Materials.U_Safety = ml.U_Safety.Value;
-                if (ml.U_Locked.HasValue) udo.Materials.U_Locked = ml.U_Locked.Value;
+                if (ml.U_Safety.HasValue) udo.Materials.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(ml.U_Safety.Value);
+                if (ml.U_Locked.HasValue) udo.Materials.U_Locked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(ml.U_Locked.Value);
                 UDFsToUdo(udo.Materials, ml);
                 udo.Materials.Add();
             });
@@ -246,7 +246,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 if (m.U_TotalHours.HasValue) udo.Tools.U_TotalHours = m.U_TotalHours.Value;
                 if (m.U_AvailableQty.HasValue) udo.Tools.U_AvailableQty = m.U_AvailableQty.Value;
                 if (m.U_MICode != null) udo.Tools.U_MICode = m.U_MICode;
-                if (m.U_Safety.HasValue) udo.Tools.U_Safety = m.U_Safety.Value;
+                if (m.U_Safety.HasValue) udo.Tools.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(m.U_Safety.Value);
                 UDFsToUdo(udo.Tools, m);
                 udo.Tools.Add();
             });

@@ -7,7 +7,6 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder;
 using ChildModels = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder;
 using CylaLia.ProcessForce.API.Documents;
-using CylaLia.ProcessForce.API.Documents.Common;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
 
@@ -17,7 +16,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 	/// Maps a maintenance order between the business-object bean and the plugin model. ModelToUDO
 	/// writes the model into the bean, and UDOToModel reads the bean into a model.
 	/// </summary>
-	public class MaintenanceOrderSerializer : ProcessForceUdoBeanSerializer<CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder.MaintenanceOrder, CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.IMaintenanceOrder>
+	public partial class MaintenanceOrderSerializer : ProcessForceUdoBeanSerializer<CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder.MaintenanceOrder, CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.IMaintenanceOrder>
 	{
 		/// <summary>
 		/// Order matters here: the before-callback, then the header, then each child table, then

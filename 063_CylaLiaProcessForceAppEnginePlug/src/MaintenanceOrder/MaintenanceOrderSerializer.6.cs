@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.AppEngine.Base.Infrastructure.Extensions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder;
@@ -18,7 +17,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
     /// are copied only when the model value is not null, so a null leaves the stored value
     /// unchanged.
     /// </summary>
-    public class MaintenanceOrderSerializer : ProcessForceUdoBeanSerializer<CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder.MaintenanceOrder, IMaintenanceOrder>
+    public partial class MaintenanceOrderSerializer : ProcessForceUdoBeanSerializer<CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder.MaintenanceOrder, IMaintenanceOrder>
     {
         /// <summary>
         /// Despite the method name, data flows from the model into the udo here, as in ModelToUdo.

@@ -1,12 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Common;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CheckList = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder.Checklist;
 
+using CheckList = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder.Checklist;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MaintenanceOrder
 {
@@ -210,7 +209,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                 if (routeTasks.U_Done.HasValue)
                 {
-                    routeTasksItem.U_Done = routeTasks.U_Done.Value;
+                    routeTasksItem.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeTasks.U_Done.Value);
                 }
 
                 // Runs for each task before its checklists, so checklist handling sees the task's
@@ -287,17 +286,17 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                     if (routeChecklists.U_Type.HasValue)
                     {
-                        routeChecklistsItem.U_Type = routeChecklists.U_Type.Value;
+                        routeChecklistsItem.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(routeChecklists.U_Type.Value);
                     }
 
                     if (routeChecklists.U_RequiredEntry.HasValue)
                     {
-                        routeChecklistsItem.U_RequiredEntry = routeChecklists.U_RequiredEntry.Value;
+                        routeChecklistsItem.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_RequiredEntry.Value);
                     }
 
                     if (routeChecklists.U_Done.HasValue)
                     {
-                        routeChecklistsItem.U_Done = routeChecklists.U_Done.Value;
+                        routeChecklistsItem.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_Done.Value);
                     }
 
                     if (routeChecklists.U_MeterType != null)
@@ -352,12 +351,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                     if (routeChecklists.U_FollowUp.HasValue)
                     {
-                        routeChecklistsItem.U_FollowUp = routeChecklists.U_FollowUp.Value;
+                        routeChecklistsItem.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_FollowUp.Value);
                     }
 
                     if (routeChecklists.U_SourceFollowUp.HasValue)
                     {
-                        routeChecklistsItem.U_SourceFollowUp = routeChecklists.U_SourceFollowUp.Value;
+                        routeChecklistsItem.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(routeChecklists.U_SourceFollowUp.Value);
                     }
 
                     if (routeChecklists.U_MemoFollowUp != null)
@@ -377,7 +376,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                     if (routeChecklists.U_MainOrderStatus.HasValue)
                     {
-                        routeChecklistsItem.U_MainOrderStatus = routeChecklists.U_MainOrderStatus.Value;
+                        routeChecklistsItem.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(routeChecklists.U_MainOrderStatus.Value);
                     }
 
                     if (routeChecklists.U_MainOrderPriority != null)
@@ -527,7 +526,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                 if (routeMaterials.U_Safety.HasValue)
                 {
-                    routeMaterialsItem.U_Safety = routeMaterials.U_Safety.Value;
+                    routeMaterialsItem.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeMaterials.U_Safety.Value);
                 }
 
                 _serializerServiceFacade.UDFsToUdo(routeMaterialsItem, routeMaterials, true);
@@ -665,7 +664,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                 if (routeTools.U_Safety.HasValue)
                 {
-                    routeToolsItem.U_Safety = routeTools.U_Safety.Value;
+                    routeToolsItem.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeTools.U_Safety.Value);
                 }
 
                 _serializerServiceFacade.UDFsToUdo(routeToolsItem, routeTools, true);

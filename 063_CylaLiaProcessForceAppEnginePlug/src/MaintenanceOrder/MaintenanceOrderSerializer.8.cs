@@ -1,8 +1,5 @@
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
-using CylaLia.ProcessForce.API.UserFields;
-using CylaLia.ProcessForce.AppEngine.Plugin.Interfaces.Serializers;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.General;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +11,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
     /// fields first, then tasks with their checklists, then materials, tools, attachments and
     /// documents.
     /// </summary>
-    public class MaintenanceOrderSerializer : ProcessForceUdoBeanSerializer<Models.Models.MaintenanceOrder.MaintenanceOrder, IMaintenanceOrder>
+    public partial class MaintenanceOrderSerializer : ProcessForceUdoBeanSerializer<Models.Models.MaintenanceOrder.MaintenanceOrder, IMaintenanceOrder>
     {
         public override void SerializeRelatedTo(Models.Models.MaintenanceOrder.MaintenanceOrder data, IMaintenanceOrder udo)
         {

@@ -1,22 +1,21 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.AppEngine.Plugin.Base.Helpers;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder;
-using Material = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder.Material;
-using Task = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder.Task;
-using Tool = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder.Tool;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MaintenanceOrder
 {
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder;
+    using Material = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder.Material;
+    using Task = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder.Task;
+    using Tool = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder.Tool;
     using MaintenanceOrder = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder.MaintenanceOrder;
 
     /// <summary>
     /// Maps a maintenance order document to the plugin model. Header values, user-defined fields
     /// and filled child rows are copied; nothing is written back to the source.
     /// </summary>
-    public class MaintenanceOrderSerializer : ProcessForceUdoBeanSerializer<MaintenanceOrder, IMaintenanceOrder>
+    public partial class MaintenanceOrderSerializer : ProcessForceUdoBeanSerializer<MaintenanceOrder, IMaintenanceOrder>
     {
         /// <summary>
         /// Builds a new model on every call. Header fields are always copied. Child rows are copied
@@ -44,11 +43,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 UserSign = udo.UserSign,
                 Status = udo.Status,
                 U_MIName = udo.U_MIName,
-                U_MIExclude = udo.U_MIExclude,
-                U_MODependent = udo.U_MODependent,
+                U_MIExclude = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_MIExclude),
+                U_MODependent = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_MODependent),
                 U_JobScope = udo.U_JobScope,
-                U_MOType = udo.U_MOType,
-                U_MOStatus = udo.U_MOStatus,
+                U_MOType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderType?)(udo.U_MOType),
+                U_MOStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udo.U_MOStatus),
                 U_MOPriority = udo.U_MOPriority,
                 U_MOClassCode = udo.U_MOClassCode,
                 U_MOCategoryCode = udo.U_MOCategoryCode,
@@ -62,7 +61,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 U_SourceMO = udo.U_SourceMO,
                 U_Dependence = udo.U_Dependence,
                 U_PMSchedule = udo.U_PMSchedule,
-                U_PmSchType = udo.U_PmSchType,
+                U_PmSchType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.PMScheduleType)(udo.U_PmSchType),
                 U_PmSchLineId = udo.U_PmSchLineId,
                 U_PmSchTriggerDate = udo.U_PmSchTriggerDate,
                 U_PmSchTriggerTime = udo.U_PmSchTriggerTime,
@@ -72,13 +71,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 U_PmSchRequiredValue = udo.U_PmSchRequiredValue,
                 U_PmSchEMType = udo.U_PmSchEMType,
                 U_PmSchMeterUnit = udo.U_PmSchMeterUnit,
-                U_PmSchTimeBased = udo.U_PmSchTimeBased,
-                U_PmSchMeterBased = udo.U_PmSchMeterBased,
-                U_PmSchExclude = udo.U_PmSchExclude,
-                U_PmSchTriggeredBy = udo.U_PmSchTriggeredBy,
+                U_PmSchTimeBased = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udo.U_PmSchTimeBased),
+                U_PmSchMeterBased = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udo.U_PmSchMeterBased),
+                U_PmSchExclude = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udo.U_PmSchExclude),
+                U_PmSchTriggeredBy = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.PMTriggeredBy)(udo.U_PmSchTriggeredBy),
                 U_SourceMOR = udo.U_SourceMOR,
                 U_Downtime = udo.U_Downtime,
-                U_Warranty = udo.U_Warranty,
+                U_Warranty = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Warranty),
                 U_CreatedBy = udo.U_CreatedBy,
                 U_ReportedBy = udo.U_ReportedBy,
                 U_ReportDate = udo.U_ReportDate,

@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder;
@@ -34,8 +35,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             model.U_IssueType = udoChild.U_IssueType;
             model.U_Hours = udoChild.U_Hours;
             model.U_TotalHours = udoChild.U_TotalHours;
-            model.U_Safety = udoChild.U_Safety;
-            model.U_Locked = udoChild.U_Locked;
+            model.U_Safety = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Safety);
+            model.U_Locked = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Locked);
             model.U_LineNum = udoChild.U_LineNum;
             this.UDFsToModel(udoChild, model);
             return model;

@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder;
@@ -22,9 +23,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             model.U_Sequence = udoChild.U_Sequence;
             model.U_CheckCode = udoChild.U_CheckCode;
             model.U_CheckScope = udoChild.U_CheckScope;
-            model.U_Type = udoChild.U_Type;
-            model.U_RequiredEntry = udoChild.U_RequiredEntry;
-            model.U_Done = udoChild.U_Done;
+            model.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CheckpointType?)(udoChild.U_Type);
+            model.U_RequiredEntry = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_RequiredEntry);
+            model.U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Done);
             model.U_MeterType = udoChild.U_MeterType;
             model.U_ReadingDocNo = udoChild.U_ReadingDocNo;
             model.U_Aspect = udoChild.U_Aspect;
@@ -35,12 +36,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             model.U_Condition = udoChild.U_Condition;
             model.U_Findings = udoChild.U_Findings;
             model.U_MICode = udoChild.U_MICode;
-            model.U_FollowUp = udoChild.U_FollowUp;
-            model.U_SourceFollowUp = udoChild.U_SourceFollowUp;
+            model.U_FollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_FollowUp);
+            model.U_SourceFollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FollowUpSource?)(udoChild.U_SourceFollowUp);
             model.U_MemoFollowUp = udoChild.U_MemoFollowUp;
             model.U_Remarks = udoChild.U_Remarks;
             model.U_TemplateMO = udoChild.U_TemplateMO;
-            model.U_MainOrderStatus = udoChild.U_MainOrderStatus;
+            model.U_MainOrderStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udoChild.U_MainOrderStatus);
             model.U_MainOrderPriority = udoChild.U_MainOrderPriority;
             model.U_LineNum = udoChild.U_LineNum;
             this.UDFsToModel(udoChild, model);

@@ -1,6 +1,5 @@
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Extensions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
 using System;
@@ -35,13 +34,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             model.U_ProblemCode = udoChild.U_ProblemCode;
             model.U_MIClassCode = udoChild.U_MIClassCode;
             model.U_MICategoryCode = udoChild.U_MICategoryCode;
-            model.U_MI = udoChild.U_MI;
+            model.U_MI = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_MI);
             model.U_MODoc = udoChild.U_MODoc;
-            model.U_MIExclude = udoChild.U_MIExclude;
-            model.U_MODependent = udoChild.U_MODependent;
+            model.U_MIExclude = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_MIExclude);
+            model.U_MODependent = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_MODependent);
             model.U_JobScope = udoChild.U_JobScope;
-            model.U_MOType = udoChild.U_MOType;
-            model.U_HasAdvRelation = udoChild.U_HasAdvRelation;
+            model.U_MOType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderType?)(udoChild.U_MOType);
+            model.U_HasAdvRelation = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_HasAdvRelation);
             model.U_AdvRelationType = udoChild.U_AdvRelationType;
             model.U_MOPriority = udoChild.U_MOPriority;
             model.U_MOClassCode = udoChild.U_MOClassCode;
@@ -49,19 +48,19 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             model.U_Duration = udoChild.U_Duration;
             model.U_HoursPerDay = udoChild.U_HoursPerDay;
             model.U_Remaining = udoChild.U_Remaining;
-            model.U_Warranty = udoChild.U_Warranty;
-            model.U_Complete = udoChild.U_Complete;
+            model.U_Warranty = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Warranty);
+            model.U_Complete = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Complete);
             model.U_StartDate = udoChild.U_StartDate;
             model.U_StartTime = udoChild.U_StartTime;
             model.U_EndDate = udoChild.U_EndDate;
             model.U_EndTime = udoChild.U_EndTime;
             model.U_Percent = udoChild.U_Percent;
-            model.U_Dependent = udoChild.U_Dependent;
+            model.U_Dependent = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Dependent);
             model.U_Source = udoChild.U_Source;
             model.U_Dependence = udoChild.U_Dependence;
             model.U_Branch = udoChild.U_Branch;
             model.U_MO = udoChild.U_MO;
-            model.U_Print = udoChild.U_Print;
+            model.U_Print = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Print);
             // The user-defined fields are copied after the standard fields of the route line.
             UDFsToModel(udoChild, model);
 
@@ -81,7 +80,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 routeTasks.U_Trade = udoRouteTasks.U_Trade;
                 routeTasks.U_EstimatedDuration = udoRouteTasks.U_EstimatedDuration;
                 routeTasks.U_PeopleRequired = udoRouteTasks.U_PeopleRequired;
-                routeTasks.U_Done = udoRouteTasks.U_Done;
+                routeTasks.U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRouteTasks.U_Done);
                 UDFsToModel(udoRouteTasks, routeTasks);
 
                 routeTasks.RouteChecklists = new List<RouteChecklist>();
@@ -96,9 +95,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     i.U_Sequence = udoRouteChecklists.U_Sequence;
                     i.U_CheckCode = udoRouteChecklists.U_CheckCode;
                     i.U_CheckScope = udoRouteChecklists.U_CheckScope;
-                    i.U_Type = udoRouteChecklists.U_Type;
-                    i.U_RequiredEntry = udoRouteChecklists.U_RequiredEntry;
-                    i.U_Done = udoRouteChecklists.U_Done;
+                    i.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CheckpointType?)(udoRouteChecklists.U_Type);
+                    i.U_RequiredEntry = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRouteChecklists.U_RequiredEntry);
+                    i.U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRouteChecklists.U_Done);
                     i.U_MeterType = udoRouteChecklists.U_MeterType;
                     i.U_ReadingDocNo = udoRouteChecklists.U_ReadingDocNo;
                     i.U_Aspect = udoRouteChecklists.U_Aspect;
@@ -109,12 +108,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     i.U_Condition = udoRouteChecklists.U_Condition;
                     i.U_Findings = udoRouteChecklists.U_Findings;
                     i.U_MICode = udoRouteChecklists.U_MICode;
-                    i.U_FollowUp = udoRouteChecklists.U_FollowUp;
-                    i.U_SourceFollowUp = udoRouteChecklists.U_SourceFollowUp;
+                    i.U_FollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRouteChecklists.U_FollowUp);
+                    i.U_SourceFollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FollowUpSource?)(udoRouteChecklists.U_SourceFollowUp);
                     i.U_MemoFollowUp = udoRouteChecklists.U_MemoFollowUp;
                     i.U_Remarks = udoRouteChecklists.U_Remarks;
                     i.U_TemplateMO = udoRouteChecklists.U_TemplateMO;
-                    i.U_MainOrderStatus = udoRouteChecklists.U_MainOrderStatus;
+                    i.U_MainOrderStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udoRouteChecklists.U_MainOrderStatus);
                     i.U_MainOrderPriority = udoRouteChecklists.U_MainOrderPriority;
                     i.U_LineNum = udoRouteChecklists.U_LineNum;
                     UDFsToModel(udoRouteChecklists, i);
@@ -145,7 +144,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 i.U_IssueType = udoRouteMaterials.U_IssueType;
                 i.U_Hours = udoRouteMaterials.U_Hours;
                 i.U_TotalHours = udoRouteMaterials.U_TotalHours;
-                i.U_Safety = udoRouteMaterials.U_Safety;
+                i.U_Safety = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRouteMaterials.U_Safety);
                 i.U_LineNum = udoRouteMaterials.U_LineNum;
                 UDFsToModel(udoRouteMaterials, i);
             });
@@ -174,7 +173,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 i.U_TotalHours = udoRouteTools.U_TotalHours;
                 i.U_MO = udoRouteTools.U_MO;
                 i.U_Duration = udoRouteTools.U_Duration;
-                i.U_Safety = udoRouteTools.U_Safety;
+                i.U_Safety = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRouteTools.U_Safety);
                 i.U_LineNum = udoRouteTools.U_LineNum;
                 UDFsToModel(udoRouteTools, i);
             });
@@ -229,7 +228,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
             if (model.U_MI != null)
             {
-                udoChild.U_MI = model.U_MI.Value;
+                udoChild.U_MI = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MI.Value);
             }
 
             if (model.U_MODoc != null)
@@ -239,12 +238,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
             if (model.U_MIExclude != null)
             {
-                udoChild.U_MIExclude = model.U_MIExclude.Value;
+                udoChild.U_MIExclude = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MIExclude.Value);
             }
 
             if (model.U_MODependent != null)
             {
-                udoChild.U_MODependent = model.U_MODependent.Value;
+                udoChild.U_MODependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MODependent.Value);
             }
 
             if (model.U_JobScope != null)
@@ -254,12 +253,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
             if (model.U_MOType != null)
             {
-                udoChild.U_MOType = model.U_MOType.Value;
+                udoChild.U_MOType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderType)(model.U_MOType.Value);
             }
 
             if (model.U_HasAdvRelation != null)
             {
-                udoChild.U_HasAdvRelation = model.U_HasAdvRelation.Value;
+                udoChild.U_HasAdvRelation = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasAdvRelation.Value);
             }
 
             if (model.U_AdvRelationType != null)
@@ -299,12 +298,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
             if (model.U_Warranty != null)
             {
-                udoChild.U_Warranty = model.U_Warranty.Value;
+                udoChild.U_Warranty = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Warranty.Value);
             }
 
             if (model.U_Complete != null)
             {
-                udoChild.U_Complete = model.U_Complete.Value;
+                udoChild.U_Complete = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Complete.Value);
             }
 
             if (model.U_StartDate != null)
@@ -334,7 +333,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
             if (model.U_Dependent != null)
             {
-                udoChild.U_Dependent = model.U_Dependent.Value;
+                udoChild.U_Dependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Dependent.Value);
             }
 
             if (model.U_Source != null)
@@ -359,7 +358,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
             if (model.U_Print != null)
             {
-                udoChild.U_Print = model.U_Print.Value;
+                udoChild.U_Print = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Print.Value);
             }
 
             // The user-defined fields are copied after the standard fields and before the child
@@ -454,7 +453,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                 if (routeTasks.U_Done != null)
                 {
-                    routeTasksItem.U_Done = routeTasks.U_Done.Value;
+                    routeTasksItem.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeTasks.U_Done.Value);
                 }
 
                 UDFsToUdo(routeTasksItem, routeTasks, true);
@@ -523,17 +522,17 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                     if (routeChecklists.U_Type != null)
                     {
-                        routeChecklistsItem.U_Type = routeChecklists.U_Type.Value;
+                        routeChecklistsItem.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(routeChecklists.U_Type.Value);
                     }
 
                     if (routeChecklists.U_RequiredEntry != null)
                     {
-                        routeChecklistsItem.U_RequiredEntry = routeChecklists.U_RequiredEntry.Value;
+                        routeChecklistsItem.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_RequiredEntry.Value);
                     }
 
                     if (routeChecklists.U_Done != null)
                     {
-                        routeChecklistsItem.U_Done = routeChecklists.U_Done.Value;
+                        routeChecklistsItem.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_Done.Value);
                     }
 
                     if (routeChecklists.U_MeterType != null)
@@ -588,12 +587,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                     if (routeChecklists.U_FollowUp != null)
                     {
-                        routeChecklistsItem.U_FollowUp = routeChecklists.U_FollowUp.Value;
+                        routeChecklistsItem.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_FollowUp.Value);
                     }
 
                     if (routeChecklists.U_SourceFollowUp != null)
                     {
-                        routeChecklistsItem.U_SourceFollowUp = routeChecklists.U_SourceFollowUp.Value;
+                        routeChecklistsItem.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(routeChecklists.U_SourceFollowUp.Value);
                     }
 
                     if (routeChecklists.U_MemoFollowUp != null)
@@ -613,7 +612,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                     if (routeChecklists.U_MainOrderStatus != null)
                     {
-                        routeChecklistsItem.U_MainOrderStatus = routeChecklists.U_MainOrderStatus.Value;
+                        routeChecklistsItem.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(routeChecklists.U_MainOrderStatus.Value);
                     }
 
                     if (routeChecklists.U_MainOrderPriority != null)
@@ -759,7 +758,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                 if (routeMaterials.U_Safety != null)
                 {
-                    routeMaterialsItem.U_Safety = routeMaterials.U_Safety.Value;
+                    routeMaterialsItem.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeMaterials.U_Safety.Value);
                 }
 
                 UDFsToUdo(routeMaterialsItem, routeMaterials, true);
@@ -895,7 +894,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                 if (routeTools.U_Safety != null)
                 {
-                    routeToolsItem.U_Safety = routeTools.U_Safety.Value;
+                    routeToolsItem.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeTools.U_Safety.Value);
                 }
 
                 UDFsToUdo(routeToolsItem, routeTools, true);
@@ -951,7 +950,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
             if (model.U_MI != null)
             {
-                udoChild.U_MI = model.U_MI.Value;
+                udoChild.U_MI = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MI.Value);
             }
 
             if (model.U_MODoc != null)
@@ -961,12 +960,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
             if (model.U_MIExclude != null)
             {
-                udoChild.U_MIExclude = model.U_MIExclude.Value;
+                udoChild.U_MIExclude = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MIExclude.Value);
             }
 
             if (model.U_MODependent != null)
             {
-                udoChild.U_MODependent = model.U_MODependent.Value;
+                udoChild.U_MODependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MODependent.Value);
             }
 
             if (model.U_JobScope != null)
@@ -976,12 +975,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
             if (model.U_MOType != null)
             {
-                udoChild.U_MOType = model.U_MOType.Value;
+                udoChild.U_MOType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderType)(model.U_MOType.Value);
             }
 
             if (model.U_HasAdvRelation != null)
             {
-                udoChild.U_HasAdvRelation = model.U_HasAdvRelation.Value;
+                udoChild.U_HasAdvRelation = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasAdvRelation.Value);
             }
 
             if (model.U_AdvRelationType != null)
@@ -1021,12 +1020,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
             if (model.U_Warranty != null)
             {
-                udoChild.U_Warranty = model.U_Warranty.Value;
+                udoChild.U_Warranty = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Warranty.Value);
             }
 
             if (model.U_Complete != null)
             {
-                udoChild.U_Complete = model.U_Complete.Value;
+                udoChild.U_Complete = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Complete.Value);
             }
 
             if (model.U_StartDate != null)
@@ -1056,7 +1055,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
             if (model.U_Dependent != null)
             {
-                udoChild.U_Dependent = model.U_Dependent.Value;
+                udoChild.U_Dependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Dependent.Value);
             }
 
             if (model.U_Source != null)
@@ -1081,7 +1080,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
             if (model.U_Print != null)
             {
-                udoChild.U_Print = model.U_Print.Value;
+                udoChild.U_Print = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Print.Value);
             }
 
             // The user-defined fields of the route line are written before its children.
@@ -1152,7 +1151,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                 if (routeTasks.U_Done != null)
                 {
-                    udo.RouteTasks.U_Done = routeTasks.U_Done.Value;
+                    udo.RouteTasks.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeTasks.U_Done.Value);
                 }
 
                 UDFsToUdo(udo.RouteTasks, routeTasks, true);
@@ -1207,17 +1206,17 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                     if (routeChecklists.U_Type != null)
                     {
-                        udo.RouteChecklists.U_Type = routeChecklists.U_Type.Value;
+                        udo.RouteChecklists.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(routeChecklists.U_Type.Value);
                     }
 
                     if (routeChecklists.U_RequiredEntry != null)
                     {
-                        udo.RouteChecklists.U_RequiredEntry = routeChecklists.U_RequiredEntry.Value;
+                        udo.RouteChecklists.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_RequiredEntry.Value);
                     }
 
                     if (routeChecklists.U_Done != null)
                     {
-                        udo.RouteChecklists.U_Done = routeChecklists.U_Done.Value;
+                        udo.RouteChecklists.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_Done.Value);
                     }
 
                     if (routeChecklists.U_MeterType != null)
@@ -1272,12 +1271,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                     if (routeChecklists.U_FollowUp != null)
                     {
-                        udo.RouteChecklists.U_FollowUp = routeChecklists.U_FollowUp.Value;
+                        udo.RouteChecklists.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_FollowUp.Value);
                     }
 
                     if (routeChecklists.U_SourceFollowUp != null)
                     {
-                        udo.RouteChecklists.U_SourceFollowUp = routeChecklists.U_SourceFollowUp.Value;
+                        udo.RouteChecklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(routeChecklists.U_SourceFollowUp.Value);
                     }
 
                     if (routeChecklists.U_MemoFollowUp != null)
@@ -1297,7 +1296,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                     if (routeChecklists.U_MainOrderStatus != null)
                     {
-                        udo.RouteChecklists.U_MainOrderStatus = routeChecklists.U_MainOrderStatus.Value;
+                        udo.RouteChecklists.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(routeChecklists.U_MainOrderStatus.Value);
                     }
 
                     if (routeChecklists.U_MainOrderPriority != null)
@@ -1425,7 +1424,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                 if (routeMaterials.U_Safety != null)
                 {
-                    udo.RouteMaterials.U_Safety = routeMaterials.U_Safety.Value;
+                    udo.RouteMaterials.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeMaterials.U_Safety.Value);
                 }
 
                 UDFsToUdo(udo.RouteMaterials, routeMaterials, true);
@@ -1543,7 +1542,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                 if (routeTools.U_Safety != null)
                 {
-                    udo.RouteTools.U_Safety = routeTools.U_Safety.Value;
+                    udo.RouteTools.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeTools.U_Safety.Value);
                 }
 
                 UDFsToUdo(udo.RouteTools, routeTools, true);
@@ -1604,7 +1603,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
             if (model.U_MI != null)
             {
-                udoChild.U_MI = model.U_MI.Value;
+                udoChild.U_MI = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MI.Value);
             }
 
             if (model.U_MODoc != null)
@@ -1614,12 +1613,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
             if (model.U_MIExclude != null)
             {
-                udoChild.U_MIExclude = model.U_MIExclude.Value;
+                udoChild.U_MIExclude = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MIExclude.Value);
             }
 
             if (model.U_MODependent != null)
             {
-                udoChild.U_MODependent = model.U_MODependent.Value;
+                udoChild.U_MODependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MODependent.Value);
             }
 
             if (model.U_JobScope != null)
@@ -1629,12 +1628,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
             if (model.U_MOType != null)
             {
-                udoChild.U_MOType = model.U_MOType.Value;
+                udoChild.U_MOType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderType)(model.U_MOType.Value);
             }
 
             if (model.U_HasAdvRelation != null)
             {
-                udoChild.U_HasAdvRelation = model.U_HasAdvRelation.Value;
+                udoChild.U_HasAdvRelation = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasAdvRelation.Value);
             }
 
             if (model.U_AdvRelationType != null)
@@ -1674,12 +1673,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
             if (model.U_Warranty != null)
             {
-                udoChild.U_Warranty = model.U_Warranty.Value;
+                udoChild.U_Warranty = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Warranty.Value);
             }
 
             if (model.U_Complete != null)
             {
-                udoChild.U_Complete = model.U_Complete.Value;
+                udoChild.U_Complete = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Complete.Value);
             }
 
             if (model.U_StartDate != null)
@@ -1709,7 +1708,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
             if (model.U_Dependent != null)
             {
-                udoChild.U_Dependent = model.U_Dependent.Value;
+                udoChild.U_Dependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Dependent.Value);
             }
 
             if (model.U_Source != null)
@@ -1734,7 +1733,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
             if (model.U_Print != null)
             {
-                udoChild.U_Print = model.U_Print.Value;
+                udoChild.U_Print = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Print.Value);
             }
 
             UDFsToUdo(udoChild, model, true);
@@ -1803,7 +1802,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                 if (routeTasks.U_Done != null)
                 {
-                    udo.RouteTasks.U_Done = routeTasks.U_Done.Value;
+                    udo.RouteTasks.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeTasks.U_Done.Value);
                 }
 
                 UDFsToUdo(udo.RouteTasks, routeTasks, true);
@@ -1857,17 +1856,17 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                     if (routeChecklists.U_Type != null)
                     {
-                        udo.RouteChecklists.U_Type = routeChecklists.U_Type.Value;
+                        udo.RouteChecklists.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(routeChecklists.U_Type.Value);
                     }
 
                     if (routeChecklists.U_RequiredEntry != null)
                     {
-                        udo.RouteChecklists.U_RequiredEntry = routeChecklists.U_RequiredEntry.Value;
+                        udo.RouteChecklists.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_RequiredEntry.Value);
                     }
 
                     if (routeChecklists.U_Done != null)
                     {
-                        udo.RouteChecklists.U_Done = routeChecklists.U_Done.Value;
+                        udo.RouteChecklists.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_Done.Value);
                     }
 
                     if (routeChecklists.U_MeterType != null)
@@ -1922,12 +1921,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                     if (routeChecklists.U_FollowUp != null)
                     {
-                        udo.RouteChecklists.U_FollowUp = routeChecklists.U_FollowUp.Value;
+                        udo.RouteChecklists.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_FollowUp.Value);
                     }
 
                     if (routeChecklists.U_SourceFollowUp != null)
                     {
-                        udo.RouteChecklists.U_SourceFollowUp = routeChecklists.U_SourceFollowUp.Value;
+                        udo.RouteChecklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(routeChecklists.U_SourceFollowUp.Value);
                     }
 
                     if (routeChecklists.U_MemoFollowUp != null)
@@ -1947,7 +1946,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                     if (routeChecklists.U_MainOrderStatus != null)
                     {
-                        udo.RouteChecklists.U_MainOrderStatus = routeChecklists.U_MainOrderStatus.Value;
+                        udo.RouteChecklists.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(routeChecklists.U_MainOrderStatus.Value);
                     }
 
                     if (routeChecklists.U_MainOrderPriority != null)
@@ -2077,7 +2076,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                 if (routeMaterials.U_Safety != null)
                 {
-                    udo.RouteMaterials.U_Safety = routeMaterials.U_Safety.Value;
+                    udo.RouteMaterials.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeMaterials.U_Safety.Value);
                 }
 
                 UDFsToUdo(udo.RouteMaterials, routeMaterials, true);
@@ -2198,7 +2197,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
                 if (routeTools.U_Safety != null)
                 {
-                    udo.RouteTools.U_Safety = routeTools.U_Safety.Value;
+                    udo.RouteTools.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeTools.U_Safety.Value);
                 }
 
                 UDFsToUdo(udo.RouteTools, routeTools, true);

@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
 using CylaLia.ProcessForce.API.Core;
@@ -33,7 +34,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 U_IssueType = udoChild.U_IssueType,
                 U_Hours = udoChild.U_Hours,
                 U_TotalHours = udoChild.U_TotalHours,
-                U_Safety = udoChild.U_Safety,
+                U_Safety = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Safety),
                 U_LineNum = udoChild.U_LineNum
             };
             // UDFs are read after the fixed fields are set, so they add to the model without

@@ -36,7 +36,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             routeTool.U_TotalHours = udoChild.U_TotalHours;
             routeTool.U_MO = udoChild.U_MO;
             routeTool.U_Duration = udoChild.U_Duration;
-            routeTool.U_Safety = udoChild.U_Safety;
+            routeTool.U_Safety = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Safety);
             // U_LineNum is read here but written back only by FillNewExtended. Update never
             // changes it, so a changed value in the model is ignored there.
             routeTool.U_LineNum = udoChild.U_LineNum;
@@ -125,7 +125,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_Safety.HasValue)
             {
-                udoChild.U_Safety = model.U_Safety.Value;
+                udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Safety.Value);
             }
             // Custom fields are carried over after the standard fields, using the same flag as the
             // other write paths.
@@ -209,7 +209,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_Safety.HasValue)
             {
-                udoChild.U_Safety = model.U_Safety.Value;
+                udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Safety.Value);
             }
             UDFsToUdo(udoChild, model, true);
             return udoChild;
@@ -291,7 +291,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_Safety.HasValue)
             {
-                udoChild.U_Safety = model.U_Safety.Value;
+                udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Safety.Value);
             }
             UDFsToUdo(udoChild, model, true);
             return udoChild;

@@ -2,10 +2,10 @@ using System.Linq;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MaintenanceOrder
 {
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder;
     /// <summary>
     /// Maps one maintenance order task line, together with the checklist rows whose U_TaskLineNum
     /// points at it, between the order business object and the web service Task model. Checklist
@@ -34,7 +34,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 U_Trade = udoChild.U_Trade,
                 U_EstimatedDuration = udoChild.U_EstimatedDuration,
                 U_PeopleRequired = udoChild.U_PeopleRequired,
-                U_Done = udoChild.U_Done,
+                U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Done),
             };
 
             UDFsToModel(udoChild, model);
@@ -53,9 +53,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     U_Sequence = udoChecklists.U_Sequence,
                     U_CheckCode = udoChecklists.U_CheckCode,
                     U_CheckScope = udoChecklists.U_CheckScope,
-                    U_Type = udoChecklists.U_Type,
-                    U_RequiredEntry = udoChecklists.U_RequiredEntry,
-                    U_Done = udoChecklists.U_Done,
+                    U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CheckpointType?)(udoChecklists.U_Type),
+                    U_RequiredEntry = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChecklists.U_RequiredEntry),
+                    U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChecklists.U_Done),
                     U_MeterType = udoChecklists.U_MeterType,
                     U_ReadingDocNo = udoChecklists.U_ReadingDocNo,
                     U_InspectionDocNo = udoChecklists.U_InspectionDocNo,
@@ -64,21 +64,21 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     U_MethodCode = udoChecklists.U_MethodCode,
                     U_Condition = udoChecklists.U_Condition,
                     U_EMReading = udoChecklists.U_EMReading,
-                    U_MRStatus = udoChecklists.U_MRStatus,
+                    U_MRStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MeterReadingStatus?)(udoChecklists.U_MRStatus),
                     U_InspectionValue = udoChecklists.U_InspectionValue,
-                    U_InspStatus = udoChecklists.U_InspStatus,
+                    U_InspStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.InspectionReadingStatus?)(udoChecklists.U_InspStatus),
                     U_Findings = udoChecklists.U_Findings,
                     U_MICode = udoChecklists.U_MICode,
-                    U_FollowUp = udoChecklists.U_FollowUp,
-                    U_SourceFollowUp = udoChecklists.U_SourceFollowUp,
+                    U_FollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChecklists.U_FollowUp),
+                    U_SourceFollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FollowUpSource?)(udoChecklists.U_SourceFollowUp),
                     U_MemoFollowUp = udoChecklists.U_MemoFollowUp,
                     U_Remarks = udoChecklists.U_Remarks,
                     U_TemplateMO = udoChecklists.U_TemplateMO,
-                    U_MainOrderStatus = udoChecklists.U_MainOrderStatus,
+                    U_MainOrderStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udoChecklists.U_MainOrderStatus),
                     U_MainOrderPriority = udoChecklists.U_MainOrderPriority,
                     U_MainOrderDocument = udoChecklists.U_MainOrderDocument,
-                    U_ConfidenceRating = udoChecklists.U_ConfidenceRating,
-                    U_Completed = udoChecklists.U_Completed,
+                    U_ConfidenceRating = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConfidenceRating?)(udoChecklists.U_ConfidenceRating),
+                    U_Completed = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChecklists.U_Completed),
 
                 };
 
@@ -128,7 +128,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_Done.HasValue)
             {
-                udoChild.U_Done = model.U_Done.Value;
+                udoChild.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Done.Value);
             }
 
             // UDFs
@@ -210,15 +210,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (checklists.U_Type.HasValue)
                 {
-                    udoChecklists.U_Type = checklists.U_Type.Value;
+                    udoChecklists.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(checklists.U_Type.Value);
                 }
                 if (checklists.U_RequiredEntry.HasValue)
                 {
-                    udoChecklists.U_RequiredEntry = checklists.U_RequiredEntry.Value;
+                    udoChecklists.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_RequiredEntry.Value);
                 }
                 if (checklists.U_Done.HasValue)
                 {
-                    udoChecklists.U_Done = checklists.U_Done.Value;
+                    udoChecklists.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_Done.Value);
                 }
                 if (checklists.U_MeterType != null)
                 {
@@ -254,7 +254,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (checklists.U_MRStatus.HasValue)
                 {
-                    udoChecklists.U_MRStatus = checklists.U_MRStatus.Value;
+                    udoChecklists.U_MRStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MeterReadingStatus)(checklists.U_MRStatus.Value);
                 }
                 if (checklists.U_InspectionValue.HasValue)
                 {
@@ -262,7 +262,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (checklists.U_InspStatus.HasValue)
                 {
-                    udoChecklists.U_InspStatus = checklists.U_InspStatus.Value;
+                    udoChecklists.U_InspStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.InspectionReadingStatus)(checklists.U_InspStatus.Value);
                 }
                 if (checklists.U_Findings != null)
                 {
@@ -274,11 +274,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (checklists.U_FollowUp.HasValue)
                 {
-                    udoChecklists.U_FollowUp = checklists.U_FollowUp.Value;
+                    udoChecklists.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_FollowUp.Value);
                 }
                 if (checklists.U_SourceFollowUp.HasValue)
                 {
-                    udoChecklists.U_SourceFollowUp = checklists.U_SourceFollowUp.Value;
+                    udoChecklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(checklists.U_SourceFollowUp.Value);
                 }
                 if (checklists.U_MemoFollowUp != null)
                 {
@@ -294,7 +294,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (checklists.U_MainOrderStatus.HasValue)
                 {
-                    udoChecklists.U_MainOrderStatus = checklists.U_MainOrderStatus.Value;
+                    udoChecklists.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(checklists.U_MainOrderStatus.Value);
                 }
                 if (checklists.U_MainOrderPriority != null)
                 {
@@ -306,11 +306,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (checklists.U_ConfidenceRating.HasValue)
                 {
-                    udoChecklists.U_ConfidenceRating = checklists.U_ConfidenceRating.Value;
+                    udoChecklists.U_ConfidenceRating = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.ConfidenceRating)(checklists.U_ConfidenceRating.Value);
                 }
                 if (checklists.U_Completed.HasValue)
                 {
-                    udoChecklists.U_Completed = checklists.U_Completed.Value;
+                    udoChecklists.U_Completed = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_Completed.Value);
                 }
 
                 // UDFs
@@ -356,7 +356,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_Done.HasValue)
             {
-                udoChild.U_Done = model.U_Done.Value;
+                udoChild.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Done.Value);
             }
 
             // UDFs
@@ -412,15 +412,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (checklists.U_Type.HasValue)
                 {
-                    udo.Checklists.U_Type = checklists.U_Type.Value;
+                    udo.Checklists.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(checklists.U_Type.Value);
                 }
                 if (checklists.U_RequiredEntry.HasValue)
                 {
-                    udo.Checklists.U_RequiredEntry = checklists.U_RequiredEntry.Value;
+                    udo.Checklists.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_RequiredEntry.Value);
                 }
                 if (checklists.U_Done.HasValue)
                 {
-                    udo.Checklists.U_Done = checklists.U_Done.Value;
+                    udo.Checklists.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_Done.Value);
                 }
                 if (checklists.U_MeterType != null)
                 {
@@ -456,7 +456,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (checklists.U_MRStatus.HasValue)
                 {
-                    udo.Checklists.U_MRStatus = checklists.U_MRStatus.Value;
+                    udo.Checklists.U_MRStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MeterReadingStatus)(checklists.U_MRStatus.Value);
                 }
                 if (checklists.U_InspectionValue.HasValue)
                 {
@@ -464,7 +464,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (checklists.U_InspStatus.HasValue)
                 {
-                    udo.Checklists.U_InspStatus = checklists.U_InspStatus.Value;
+                    udo.Checklists.U_InspStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.InspectionReadingStatus)(checklists.U_InspStatus.Value);
                 }
                 if (checklists.U_Findings != null)
                 {
@@ -476,11 +476,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (checklists.U_FollowUp.HasValue)
                 {
-                    udo.Checklists.U_FollowUp = checklists.U_FollowUp.Value;
+                    udo.Checklists.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_FollowUp.Value);
                 }
                 if (checklists.U_SourceFollowUp.HasValue)
                 {
-                    udo.Checklists.U_SourceFollowUp = checklists.U_SourceFollowUp.Value;
+                    udo.Checklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(checklists.U_SourceFollowUp.Value);
                 }
                 if (checklists.U_MemoFollowUp != null)
                 {
@@ -496,7 +496,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (checklists.U_MainOrderStatus.HasValue)
                 {
-                    udo.Checklists.U_MainOrderStatus = checklists.U_MainOrderStatus.Value;
+                    udo.Checklists.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(checklists.U_MainOrderStatus.Value);
                 }
                 if (checklists.U_MainOrderPriority != null)
                 {
@@ -508,11 +508,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (checklists.U_ConfidenceRating.HasValue)
                 {
-                    udo.Checklists.U_ConfidenceRating = checklists.U_ConfidenceRating.Value;
+                    udo.Checklists.U_ConfidenceRating = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.ConfidenceRating)(checklists.U_ConfidenceRating.Value);
                 }
                 if (checklists.U_Completed.HasValue)
                 {
-                    udo.Checklists.U_Completed = checklists.U_Completed.Value;
+                    udo.Checklists.U_Completed = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_Completed.Value);
                 }
 
                 // UDFs
@@ -561,7 +561,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_Done.HasValue)
             {
-                udoChild.U_Done = model.U_Done.Value;
+                udoChild.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Done.Value);
             }
 
             // UDFs
@@ -618,15 +618,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (checklists.U_Type.HasValue)
                 {
-                    udo.Checklists.U_Type = checklists.U_Type.Value;
+                    udo.Checklists.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(checklists.U_Type.Value);
                 }
                 if (checklists.U_RequiredEntry.HasValue)
                 {
-                    udo.Checklists.U_RequiredEntry = checklists.U_RequiredEntry.Value;
+                    udo.Checklists.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_RequiredEntry.Value);
                 }
                 if (checklists.U_Done.HasValue)
                 {
-                    udo.Checklists.U_Done = checklists.U_Done.Value;
+                    udo.Checklists.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_Done.Value);
                 }
                 if (checklists.U_MeterType != null)
                 {
@@ -662,7 +662,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (checklists.U_MRStatus.HasValue)
                 {
-                    udo.Checklists.U_MRStatus = checklists.U_MRStatus.Value;
+                    udo.Checklists.U_MRStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MeterReadingStatus)(checklists.U_MRStatus.Value);
                 }
                 if (checklists.U_InspectionValue.HasValue)
                 {
@@ -670,7 +670,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (checklists.U_InspStatus.HasValue)
                 {
-                    udo.Checklists.U_InspStatus = checklists.U_InspStatus.Value;
+                    udo.Checklists.U_InspStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.InspectionReadingStatus)(checklists.U_InspStatus.Value);
                 }
                 if (checklists.U_Findings != null)
                 {
@@ -682,11 +682,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (checklists.U_FollowUp.HasValue)
                 {
-                    udo.Checklists.U_FollowUp = checklists.U_FollowUp.Value;
+                    udo.Checklists.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_FollowUp.Value);
                 }
                 if (checklists.U_SourceFollowUp.HasValue)
                 {
-                    udo.Checklists.U_SourceFollowUp = checklists.U_SourceFollowUp.Value;
+                    udo.Checklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(checklists.U_SourceFollowUp.Value);
                 }
                 if (checklists.U_MemoFollowUp != null)
                 {
@@ -702,7 +702,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (checklists.U_MainOrderStatus.HasValue)
                 {
-                    udo.Checklists.U_MainOrderStatus = checklists.U_MainOrderStatus.Value;
+                    udo.Checklists.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(checklists.U_MainOrderStatus.Value);
                 }
                 if (checklists.U_MainOrderPriority != null)
                 {
@@ -714,11 +714,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (checklists.U_ConfidenceRating.HasValue)
                 {
-                    udo.Checklists.U_ConfidenceRating = checklists.U_ConfidenceRating.Value;
+                    udo.Checklists.U_ConfidenceRating = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.ConfidenceRating)(checklists.U_ConfidenceRating.Value);
                 }
                 if (checklists.U_Completed.HasValue)
                 {
-                    udo.Checklists.U_Completed = checklists.U_Completed.Value;
+                    udo.Checklists.U_Completed = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_Completed.Value);
                 }
 
                 // UDFs

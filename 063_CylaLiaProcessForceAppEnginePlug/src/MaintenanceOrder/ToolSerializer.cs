@@ -1,7 +1,5 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Enums;
-using Enums=CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Enums;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MaintenanceOrder
 {
@@ -40,7 +38,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             model.U_TotalHours = udoChild.U_TotalHours;
             model.U_MO = udoChild.U_MO;
             model.U_Duration = udoChild.U_Duration;
-            model.U_Safety = udoChild.U_Safety;
+            model.U_Safety = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Safety);
             model.U_LineNum = udoChild.U_LineNum;
   
  
@@ -75,7 +73,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             if (model.U_TotalHours.HasValue) { udoChild.U_TotalHours = model.U_TotalHours.Value; }
             if (model.U_MO != null) { udoChild.U_MO = model.U_MO; }
             if (model.U_Duration.HasValue) { udoChild.U_Duration = model.U_Duration.Value; }
-            if (model.U_Safety.HasValue) { udoChild.U_Safety = model.U_Safety.Value; }
+            if (model.U_Safety.HasValue) { udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Safety.Value); }
  
             // Called after the fixed fields, so a UDF of the same name set by this call is the
             // value left on the line.
@@ -105,7 +103,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 if (model.U_TotalHours.HasValue) { udoChild.U_TotalHours = model.U_TotalHours.Value; }
                 if (model.U_MO != null) { udoChild.U_MO = model.U_MO; }
                 if (model.U_Duration.HasValue) { udoChild.U_Duration = model.U_Duration.Value; }
-                if (model.U_Safety.HasValue) { udoChild.U_Safety = model.U_Safety.Value; }
+                if (model.U_Safety.HasValue) { udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Safety.Value); }
  
       
             UDFsToUdo(udoChild, model);
@@ -140,7 +138,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 if (model.U_TotalHours.HasValue) { udoChild.U_TotalHours = model.U_TotalHours.Value; }
                 if (model.U_MO != null) { udoChild.U_MO = model.U_MO; }
                 if (model.U_Duration.HasValue) { udoChild.U_Duration = model.U_Duration.Value; }
-                if (model.U_Safety.HasValue) { udoChild.U_Safety = model.U_Safety.Value; }
+                if (model.U_Safety.HasValue) { udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Safety.Value); }
  
       
             UDFsToUdo(udoChild, model);

@@ -1,7 +1,5 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Enums;
-using Enums=CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Enums;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MaintenanceOrderTemplate
 {
@@ -24,11 +22,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             model.U_Sequence = udoChild.U_Sequence;
             model.U_CheckCode = udoChild.U_CheckCode;
             model.U_CheckScope = udoChild.U_CheckScope;
-            model.U_Type = udoChild.U_Type;
+            model.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CheckpointType)(udoChild.U_Type);
             // U_Done, U_Type and the aspect and point-type descriptions are read here but never
             // written by Update or FillNew.
-            model.U_RequiredEntry = udoChild.U_RequiredEntry;
-            model.U_Done = udoChild.U_Done;
+            model.U_RequiredEntry = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_RequiredEntry);
+            model.U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoChild.U_Done);
             model.U_MeterType = udoChild.U_MeterType;
             model.U_Aspect = udoChild.U_Aspect;
             model.U_AspectDescription = udoChild.U_AspectDescription;
@@ -36,12 +34,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             model.U_PointTypeDescription = udoChild.U_PointTypeDescription;
             model.U_Findings = udoChild.U_Findings;
             model.U_MICode = udoChild.U_MICode;
-            model.U_FollowUp = udoChild.U_FollowUp;
-            model.U_SourceFollowUp = udoChild.U_SourceFollowUp;
+            model.U_FollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_FollowUp);
+            model.U_SourceFollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FollowUpSource?)(udoChild.U_SourceFollowUp);
             model.U_MemoFollowUp = udoChild.U_MemoFollowUp;
             model.U_Remarks = udoChild.U_Remarks;
             model.U_TemplateMO = udoChild.U_TemplateMO;
-            model.U_MainOrderStatus = udoChild.U_MainOrderStatus;
+            model.U_MainOrderStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udoChild.U_MainOrderStatus);
             model.U_MainOrderPriority = udoChild.U_MainOrderPriority;
   
  
@@ -73,18 +71,18 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             if (model.U_Sequence.HasValue) { udoChild.U_Sequence = model.U_Sequence.Value; }
             if (model.U_CheckCode != null) { udoChild.U_CheckCode = model.U_CheckCode; }
             if (model.U_CheckScope != null) { udoChild.U_CheckScope = model.U_CheckScope; }
-            if (model.U_RequiredEntry.HasValue) { udoChild.U_RequiredEntry = model.U_RequiredEntry.Value; }
+            if (model.U_RequiredEntry.HasValue) { udoChild.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RequiredEntry.Value); }
             if (model.U_MeterType != null) { udoChild.U_MeterType = model.U_MeterType; }
             if (model.U_Aspect != null) { udoChild.U_Aspect = model.U_Aspect; }
             if (model.U_PointType != null) { udoChild.U_PointType = model.U_PointType; }
             if (model.U_Findings != null) { udoChild.U_Findings = model.U_Findings; }
             if (model.U_MICode != null) { udoChild.U_MICode = model.U_MICode; }
-            if (model.U_FollowUp.HasValue) { udoChild.U_FollowUp = model.U_FollowUp.Value; }
-            if (model.U_SourceFollowUp.HasValue) { udoChild.U_SourceFollowUp = model.U_SourceFollowUp.Value; }
+            if (model.U_FollowUp.HasValue) { udoChild.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FollowUp.Value); }
+            if (model.U_SourceFollowUp.HasValue) { udoChild.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(model.U_SourceFollowUp.Value); }
             if (model.U_MemoFollowUp != null) { udoChild.U_MemoFollowUp = model.U_MemoFollowUp; }
             if (model.U_Remarks != null) { udoChild.U_Remarks = model.U_Remarks; }
             if (model.U_TemplateMO != null) { udoChild.U_TemplateMO = model.U_TemplateMO; }
-            if (model.U_MainOrderStatus.HasValue) { udoChild.U_MainOrderStatus = model.U_MainOrderStatus.Value; }
+            if (model.U_MainOrderStatus.HasValue) { udoChild.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MainOrderStatus.Value); }
             if (model.U_MainOrderPriority != null) { udoChild.U_MainOrderPriority = model.U_MainOrderPriority; }
  
             // Runs last, after the fixed fields and the task link.
@@ -110,18 +108,18 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 if (model.U_Sequence.HasValue) { udoChild.U_Sequence = model.U_Sequence.Value; }
                 if (model.U_CheckCode != null) { udoChild.U_CheckCode = model.U_CheckCode; }
                 if (model.U_CheckScope != null) { udoChild.U_CheckScope = model.U_CheckScope; }
-                if (model.U_RequiredEntry.HasValue) { udoChild.U_RequiredEntry = model.U_RequiredEntry.Value; }
+                if (model.U_RequiredEntry.HasValue) { udoChild.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RequiredEntry.Value); }
                 if (model.U_MeterType != null) { udoChild.U_MeterType = model.U_MeterType; }
                 if (model.U_Aspect != null) { udoChild.U_Aspect = model.U_Aspect; }
                 if (model.U_PointType != null) { udoChild.U_PointType = model.U_PointType; }
                 if (model.U_Findings != null) { udoChild.U_Findings = model.U_Findings; }
                 if (model.U_MICode != null) { udoChild.U_MICode = model.U_MICode; }
-                if (model.U_FollowUp.HasValue) { udoChild.U_FollowUp = model.U_FollowUp.Value; }
-                if (model.U_SourceFollowUp.HasValue) { udoChild.U_SourceFollowUp = model.U_SourceFollowUp.Value; }
+                if (model.U_FollowUp.HasValue) { udoChild.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FollowUp.Value); }
+                if (model.U_SourceFollowUp.HasValue) { udoChild.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(model.U_SourceFollowUp.Value); }
                 if (model.U_MemoFollowUp != null) { udoChild.U_MemoFollowUp = model.U_MemoFollowUp; }
                 if (model.U_Remarks != null) { udoChild.U_Remarks = model.U_Remarks; }
                 if (model.U_TemplateMO != null) { udoChild.U_TemplateMO = model.U_TemplateMO; }
-                if (model.U_MainOrderStatus.HasValue) { udoChild.U_MainOrderStatus = model.U_MainOrderStatus.Value; }
+                if (model.U_MainOrderStatus.HasValue) { udoChild.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MainOrderStatus.Value); }
                 if (model.U_MainOrderPriority != null) { udoChild.U_MainOrderPriority = model.U_MainOrderPriority; }
  
       

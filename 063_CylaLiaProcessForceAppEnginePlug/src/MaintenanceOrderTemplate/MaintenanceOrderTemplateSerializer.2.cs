@@ -1,6 +1,4 @@
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Material;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Tool;
 using CylaLia.ProcessForce.API.Core;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +11,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
     /// record and FillNew fills a newly created one. In both, the header is applied before the row
     /// collections.
     /// </summary>
-    public class MaintenanceOrderTemplateSerializer : ProcessForceUdoBeanSerializer<
+    public partial class MaintenanceOrderTemplateSerializer : ProcessForceUdoBeanSerializer<
         AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.MaintenanceOrderTemplate,
         API.Documents.PlantMaintenance.MaintenanceOrderTemplate.IMaintenanceOrderTemplate>
     {
@@ -28,16 +26,16 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             if (model.U_MIClassCode != null) { udo.U_MIClassCode = model.U_MIClassCode; }
             if (model.U_MICategoryCode != null) { udo.U_MICategoryCode = model.U_MICategoryCode; }
             if (model.U_MICode != null) { udo.U_MICode = model.U_MICode; }
-            if (model.U_MIDefaultsMO.HasValue) { udo.U_MIDefaultsMO = model.U_MIDefaultsMO.Value; }
-            if (model.U_MIExclude.HasValue) { udo.U_MIExclude = model.U_MIExclude.Value; }
+            if (model.U_MIDefaultsMO.HasValue) { udo.U_MIDefaultsMO = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MIDefaultsMO.Value); }
+            if (model.U_MIExclude.HasValue) { udo.U_MIExclude = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MIExclude.Value); }
             if (model.U_JobScope != null) { udo.U_JobScope = model.U_JobScope; }
             if (model.U_MOClassCode != null) { udo.U_MOClassCode = model.U_MOClassCode; }
             if (model.U_MOCategoryCode != null) { udo.U_MOCategoryCode = model.U_MOCategoryCode; }
-            if (model.U_MODependent.HasValue) { udo.U_MODependent = model.U_MODependent.Value; }
-            if (model.U_MOType.HasValue) { udo.U_MOType = model.U_MOType.Value; }
+            if (model.U_MODependent.HasValue) { udo.U_MODependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MODependent.Value); }
+            if (model.U_MOType.HasValue) { udo.U_MOType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderType)(model.U_MOType.Value); }
             if (model.U_Duration.HasValue) { udo.U_Duration = model.U_Duration.Value; }
             if (model.U_HoursPerDay.HasValue) { udo.U_HoursPerDay = model.U_HoursPerDay.Value; }
-            if (model.U_MOStatus.HasValue) { udo.U_MOStatus = model.U_MOStatus.Value; }
+            if (model.U_MOStatus.HasValue) { udo.U_MOStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MOStatus.Value); }
             if (model.U_MOPriority != null) { udo.U_MOPriority = model.U_MOPriority; }
             if (model.U_MaterialListCode != null) { udo.U_MaterialListCode = model.U_MaterialListCode; }
             if (model.U_MaterialListName != null) { udo.U_MaterialListName = model.U_MaterialListName; }
@@ -123,16 +121,16 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             if (model.U_MIClassCode != null) { udo.U_MIClassCode = model.U_MIClassCode; }
             if (model.U_MICategoryCode != null) { udo.U_MICategoryCode = model.U_MICategoryCode; }
             if (model.U_MICode != null) { udo.U_MICode = model.U_MICode; }
-            if (model.U_MIDefaultsMO.HasValue) { udo.U_MIDefaultsMO = model.U_MIDefaultsMO.Value; }
-            if (model.U_MIExclude.HasValue) { udo.U_MIExclude = model.U_MIExclude.Value; }
+            if (model.U_MIDefaultsMO.HasValue) { udo.U_MIDefaultsMO = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MIDefaultsMO.Value); }
+            if (model.U_MIExclude.HasValue) { udo.U_MIExclude = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MIExclude.Value); }
             if (model.U_JobScope != null) { udo.U_JobScope = model.U_JobScope; }
             if (model.U_MOClassCode != null) { udo.U_MOClassCode = model.U_MOClassCode; }
             if (model.U_MOCategoryCode != null) { udo.U_MOCategoryCode = model.U_MOCategoryCode; }
-            if (model.U_MODependent.HasValue) { udo.U_MODependent = model.U_MODependent.Value; }
-            if (model.U_MOType.HasValue) { udo.U_MOType = model.U_MOType.Value; }
+            if (model.U_MODependent.HasValue) { udo.U_MODependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MODependent.Value); }
+            if (model.U_MOType.HasValue) { udo.U_MOType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderType)(model.U_MOType.Value); }
             if (model.U_Duration.HasValue) { udo.U_Duration = model.U_Duration.Value; }
             if (model.U_HoursPerDay.HasValue) { udo.U_HoursPerDay = model.U_HoursPerDay.Value; }
-            if (model.U_MOStatus.HasValue) { udo.U_MOStatus = model.U_MOStatus.Value; }
+            if (model.U_MOStatus.HasValue) { udo.U_MOStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MOStatus.Value); }
             if (model.U_MOPriority != null) { udo.U_MOPriority = model.U_MOPriority; }
             if (model.U_MaterialListCode != null) { udo.U_MaterialListCode = model.U_MaterialListCode; }
             if (model.U_MaterialListName != null) { udo.U_MaterialListName = model.U_MaterialListName; }

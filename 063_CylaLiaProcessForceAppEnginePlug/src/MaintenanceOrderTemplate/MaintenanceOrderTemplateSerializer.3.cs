@@ -1,13 +1,14 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MaintenanceOrderTemplate
 {
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate;
     public partial class MaintenanceOrderTemplateSerializer : ProcessForceUdoBeanSerializer<CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.MaintenanceOrderTemplate, IMaintenanceOrderTemplate>
     {
         protected override IMaintenanceOrderTemplate FillNewExtended(IMaintenanceOrderTemplate udo, CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.MaintenanceOrderTemplate model)
@@ -47,11 +48,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 {
                     // The model's nullable value is converted to the API enum by numeric value, so
                     // both enums must use the same numbering.
-                    udo.U_MIDefaultsMO = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_MIDefaultsMO;
+                    udo.U_MIDefaultsMO = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_MIDefaultsMO;
                 }
                 if(model.U_MIExclude != null)
                 {
-                    udo.U_MIExclude = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_MIExclude;
+                    udo.U_MIExclude = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_MIExclude;
                 }
                 if (model.U_JobScope != null)
                 {
@@ -68,11 +69,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 
                 if(model.U_MODependent != null)
                 {
-                    udo.U_MODependent = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_MODependent;
+                    udo.U_MODependent = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_MODependent;
                 }
                 if(model.U_MOType != null)
                 {
-                    udo.U_MOType = (CylaLia.ProcessForce.API.Enums.MaintenanceOrderType)model.U_MOType;
+                    udo.U_MOType = (CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderType)model.U_MOType;
                 }
                 if(model.U_Duration != null)
                 {
@@ -86,7 +87,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }                
                 if(model.U_MOStatus != null)
                 {
-                    udo.U_MOStatus = (CylaLia.ProcessForce.API.Enums.MaintenanceOrderStatus)model.U_MOStatus;
+                    udo.U_MOStatus = (CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)model.U_MOStatus;
                 }
                 if(model.U_MOPriority != null)
                 {
@@ -184,9 +185,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                                 modelChecklist.U_Sequence = (int)udoChecklists.U_Sequence;
                                 modelChecklist.U_CheckCode = udoChecklists.U_CheckCode;
                                 modelChecklist.U_CheckScope = udoChecklists.U_CheckScope;
-                                modelChecklist.U_Type = udoChecklists.U_Type;
+                                modelChecklist.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CheckpointType)(udoChecklists.U_Type);
                                 modelChecklist.U_RequiredEntry = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)udoChecklists.U_RequiredEntry;
-                                modelChecklist.U_Done = udoChecklists.U_Done;
+                                modelChecklist.U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoChecklists.U_Done);
                                 modelChecklist.U_MeterType = udoChecklists.U_MeterType;
                                 modelChecklist.U_Aspect = udoChecklists.U_Aspect;
                                 modelChecklist.U_AspectDescription = udoChecklists.U_AspectDescription;
@@ -248,7 +249,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     udoMaterials.U_IssueType=modelMaterials.U_IssueType; 
                     udoMaterials.U_Hours=(double)modelMaterials.U_Hours; 
                     udoMaterials.U_TotalHours=(double)modelMaterials.U_TotalHours; 
-                    udoMaterials.U_Safety=(CylaLia.ProcessForce.API.Enums.YesNoType)modelMaterials.U_Safety; 
+                    udoMaterials.U_Safety=(CylaLia.ProcessForce.API.Enumerators.YesNoType)modelMaterials.U_Safety; 
                         udoMaterials.U_LineNum = (int)modelMaterials.U_LineNum;                    
                     #region UDFs
                         UDFsToUdo(udoMaterials, modelMaterials);                    
@@ -297,7 +298,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     udoTools.U_TotalHours=(double)modelTools.U_TotalHours; 
                     udoTools.U_MO=modelTools.U_MO; 
                     udoTools.U_Duration=(TimeSpan)modelTools.U_Duration; 
-                    udoTools.U_Safety=(CylaLia.ProcessForce.API.Enums.YesNoType)modelTools.U_Safety; 
+                    udoTools.U_Safety=(CylaLia.ProcessForce.API.Enumerators.YesNoType)modelTools.U_Safety; 
                         udoTools.U_LineNum = (int)modelTools.U_LineNum;                    
                     #region UDFs
                         UDFsToUdo(udoTools, modelTools);                    

@@ -10,7 +10,7 @@ using MaintenanceOrderTemplateModel = CylaLia.ProcessForce.AppEngine.Plugin.Mode
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MaintenanceOrderTemplate
 {
-    public class MaintenanceOrderTemplateSerializer : ProcessForceUdoBeanSerializer<MaintenanceOrderTemplateModel, IMaintenanceOrderTemplate>
+    public partial class MaintenanceOrderTemplateSerializer : ProcessForceUdoBeanSerializer<MaintenanceOrderTemplateModel, IMaintenanceOrderTemplate>
     {
         public override void UdoToModel(MaintenanceOrderTemplateModel model, IMaintenanceOrderTemplate udo)
         {

@@ -2,12 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents;
-using CylaLia.ProcessForce.API.Documents.Common;
-using CylaLia.ProcessForce.API.Documents.Production.ProductionOrderProcessType.TypesOfProcess;
 using CylaLia.ProcessForce.API.Services;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PlantMaintanance;
-using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using doc = CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MaintenanceOrderTemplate

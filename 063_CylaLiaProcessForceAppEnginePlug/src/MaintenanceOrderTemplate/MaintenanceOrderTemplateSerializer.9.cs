@@ -1,32 +1,28 @@
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.AppEngine.Base.Infrastructure;
-using CylaLia.AppEngine.Base.Infrastructure.Attributes;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate;
-using CylaLia.ProcessForce.API.Forms;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.CaseFormViews;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ChecklistTemplate;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate;
 using Checklist = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.Checklist;
 using Material = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.Material;
-using MaintenanceOrderTemplate = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.MaintenanceOrderTemplate;
 using RouteChecklist = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.RouteChecklist;
+using Tool = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.Tool;
+
+namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MaintenanceOrderTemplate
+using MaintenanceOrderTemplate = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.MaintenanceOrderTemplate;
+{
 using RouteMaterial = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.RouteMaterial;
 using RouteTask = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.RouteTask;
 using RouteTool = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.RouteTool;
 using Task = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.Task;
-using Tool = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.Tool;
-
-namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MaintenanceOrderTemplate
-{
     /// <summary>
     /// Writes a maintenance order template model into the ERP record. Each task is written before
     /// its checklists, materials and tools, because those child rows take their task link from the
     /// task row that is current at that moment.
     /// </summary>
-    public class MaintenanceOrderTemplateSerializer : ProcessForceUdoBeanSerializer<Models.Models.MaintenanceOrderTemplate.MaintenanceOrderTemplate, IMaintenanceOrderTemplate>
+    public partial class MaintenanceOrderTemplateSerializer : ProcessForceUdoBeanSerializer<Models.Models.MaintenanceOrderTemplate.MaintenanceOrderTemplate, IMaintenanceOrderTemplate>
     {
         #region Overrides of UdoBeanSerializer<Models.Models.MaintenanceOrderTemplate.MaintenanceOrderTemplate,IMaintenanceOrderTemplate>                           
 

@@ -1,17 +1,17 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using System.Linq;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MaintenanceOrderTemplate
 {
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate;
 	/// <summary>
 	/// Maps a maintenance order template into the plugin's transfer model in one direction. It
 	/// builds the hierarchy header, then tasks with checklists, materials, tools, and route
 	/// templates with route tasks, route checklists, route materials and route tools.
 	/// </summary>
-	public class MaintenanceOrderTemplateSerializer : ProcessForceUdoBeanSerializer<Plugin.Models.Models.MaintenanceOrderTemplate.MaintenanceOrderTemplate, IMaintenanceOrderTemplate>
+	public partial class MaintenanceOrderTemplateSerializer : ProcessForceUdoBeanSerializer<Plugin.Models.Models.MaintenanceOrderTemplate.MaintenanceOrderTemplate, IMaintenanceOrderTemplate>
 	{
 		/// <summary>
 		/// Every child list on the result is assigned, even when the template has no filled rows.
@@ -31,16 +31,16 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 			model.U_MICategoryCode = udo.U_MICategoryCode;
 			model.U_MICode = udo.U_MICode;
 			model.U_MIName = udo.U_MIName;
-			model.U_MIDefaultsMO = udo.U_MIDefaultsMO;
-			model.U_MIExclude = udo.U_MIExclude;
+			model.U_MIDefaultsMO = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_MIDefaultsMO);
+			model.U_MIExclude = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_MIExclude);
 			model.U_JobScope = udo.U_JobScope;
 			model.U_MOClassCode = udo.U_MOClassCode;
 			model.U_MOCategoryCode = udo.U_MOCategoryCode;
-			model.U_MODependent = udo.U_MODependent;
-			model.U_MOType = udo.U_MOType;
+			model.U_MODependent = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_MODependent);
+			model.U_MOType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderType?)(udo.U_MOType);
 			model.U_Duration = udo.U_Duration;
 			model.U_HoursPerDay = udo.U_HoursPerDay;
-			model.U_MOStatus = udo.U_MOStatus;
+			model.U_MOStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udo.U_MOStatus);
 			model.U_MOPriority = udo.U_MOPriority;
 			model.U_MaterialListCode = udo.U_MaterialListCode;
 			model.U_MaterialListName = udo.U_MaterialListName;
@@ -92,9 +92,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 					Checklists.U_Sequence = udoChecklists.U_Sequence;
 					Checklists.U_CheckCode = udoChecklists.U_CheckCode;
 					Checklists.U_CheckScope = udoChecklists.U_CheckScope;
-					Checklists.U_Type = udoChecklists.U_Type;
-					Checklists.U_RequiredEntry = udoChecklists.U_RequiredEntry;
-					Checklists.U_Done = udoChecklists.U_Done;
+					Checklists.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CheckpointType)(udoChecklists.U_Type);
+					Checklists.U_RequiredEntry = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChecklists.U_RequiredEntry);
+					Checklists.U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoChecklists.U_Done);
 					Checklists.U_MeterType = udoChecklists.U_MeterType;
 					Checklists.U_Aspect = udoChecklists.U_Aspect;
 					Checklists.U_AspectDescription = udoChecklists.U_AspectDescription;
@@ -102,12 +102,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 					Checklists.U_PointTypeDescription = udoChecklists.U_PointTypeDescription;
 					Checklists.U_Findings = udoChecklists.U_Findings;
 					Checklists.U_MICode = udoChecklists.U_MICode;
-					Checklists.U_FollowUp = udoChecklists.U_FollowUp;
-					Checklists.U_SourceFollowUp = udoChecklists.U_SourceFollowUp;
+					Checklists.U_FollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChecklists.U_FollowUp);
+					Checklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FollowUpSource?)(udoChecklists.U_SourceFollowUp);
 					Checklists.U_MemoFollowUp = udoChecklists.U_MemoFollowUp;
 					Checklists.U_Remarks = udoChecklists.U_Remarks;
 					Checklists.U_TemplateMO = udoChecklists.U_TemplateMO;
-					Checklists.U_MainOrderStatus = udoChecklists.U_MainOrderStatus;
+					Checklists.U_MainOrderStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udoChecklists.U_MainOrderStatus);
 					Checklists.U_MainOrderPriority = udoChecklists.U_MainOrderPriority;
 
 					UDFsToModel(udoChecklists, Checklists);
@@ -135,7 +135,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 				Materials.U_IssueType = udoMaterials.U_IssueType;
 				Materials.U_Hours = udoMaterials.U_Hours;
 				Materials.U_TotalHours = udoMaterials.U_TotalHours;
-				Materials.U_Safety = udoMaterials.U_Safety;
+				Materials.U_Safety = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoMaterials.U_Safety);
 				// The line number is read through IUDOChildBean, not through the material row's
 				// own members.
 				Materials.U_LineNum = ((IUDOChildBean)udoMaterials).U_LineNum;
@@ -167,7 +167,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 				Tools.U_TotalHours = udoTools.U_TotalHours;
 				Tools.U_MO = udoTools.U_MO;
 				Tools.U_Duration = udoTools.U_Duration;
-				Tools.U_Safety = udoTools.U_Safety;
+				Tools.U_Safety = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoTools.U_Safety);
 				// The line number is read through IUDOChildBean, as for materials.
 				Tools.U_LineNum = ((IUDOChildBean)udoTools).U_LineNum;
 
@@ -186,7 +186,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 				RouteTemplates.U_Sequence = udoRouteTemplates.U_Sequence;
 				RouteTemplates.U_TemplateCode = udoRouteTemplates.U_TemplateCode;
 				RouteTemplates.U_JobScope = udoRouteTemplates.U_JobScope;
-				RouteTemplates.U_MOType = udoRouteTemplates.U_MOType;
+				RouteTemplates.U_MOType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderType?)(udoRouteTemplates.U_MOType);
 				RouteTemplates.U_MICode = udoRouteTemplates.U_MICode;
 				RouteTemplates.U_MIName = udoRouteTemplates.U_MIName;
 				RouteTemplates.U_ProblemCode = udoRouteTemplates.U_ProblemCode;
@@ -195,9 +195,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 				RouteTemplates.U_MOClassCode = udoRouteTemplates.U_MOClassCode;
 				RouteTemplates.U_MOCategoryCode = udoRouteTemplates.U_MOCategoryCode;
 				RouteTemplates.U_Description = udoRouteTemplates.U_Description;
-				RouteTemplates.U_MIExclude = udoRouteTemplates.U_MIExclude;
-				RouteTemplates.U_Dependent = udoRouteTemplates.U_Dependent;
-				RouteTemplates.U_HasAdvRelation = udoRouteTemplates.U_HasAdvRelation;
+				RouteTemplates.U_MIExclude = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRouteTemplates.U_MIExclude);
+				RouteTemplates.U_Dependent = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRouteTemplates.U_Dependent);
+				RouteTemplates.U_HasAdvRelation = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoRouteTemplates.U_HasAdvRelation);
 				RouteTemplates.U_AdvRelationType = udoRouteTemplates.U_AdvRelationType;
 				RouteTemplates.U_Duration = udoRouteTemplates.U_Duration;
 				RouteTemplates.U_HoursPerDay = udoRouteTemplates.U_HoursPerDay;
@@ -241,9 +241,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 						RouteChecklists.U_Sequence = udoRouteChecklists.U_Sequence;
 						RouteChecklists.U_CheckCode = udoRouteChecklists.U_CheckCode;
 						RouteChecklists.U_CheckScope = udoRouteChecklists.U_CheckScope;
-						RouteChecklists.U_Type = udoRouteChecklists.U_Type;
-						RouteChecklists.U_RequiredEntry = udoRouteChecklists.U_RequiredEntry;
-						RouteChecklists.U_Done = udoRouteChecklists.U_Done;
+						RouteChecklists.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CheckpointType)(udoRouteChecklists.U_Type);
+						RouteChecklists.U_RequiredEntry = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRouteChecklists.U_RequiredEntry);
+						RouteChecklists.U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoRouteChecklists.U_Done);
 						RouteChecklists.U_MeterType = udoRouteChecklists.U_MeterType;
 						RouteChecklists.U_Aspect = udoRouteChecklists.U_Aspect;
 						RouteChecklists.U_AspectDescription = udoRouteChecklists.U_AspectDescription;
@@ -251,12 +251,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 						RouteChecklists.U_PointTypeDescription = udoRouteChecklists.U_PointTypeDescription;
 						RouteChecklists.U_Findings = udoRouteChecklists.U_Findings;
 						RouteChecklists.U_MICode = udoRouteChecklists.U_MICode;
-						RouteChecklists.U_FollowUp = udoRouteChecklists.U_FollowUp;
-						RouteChecklists.U_SourceFollowUp = udoRouteChecklists.U_SourceFollowUp;
+						RouteChecklists.U_FollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRouteChecklists.U_FollowUp);
+						RouteChecklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FollowUpSource?)(udoRouteChecklists.U_SourceFollowUp);
 						RouteChecklists.U_MemoFollowUp = udoRouteChecklists.U_MemoFollowUp;
 						RouteChecklists.U_Remarks = udoRouteChecklists.U_Remarks;
 						RouteChecklists.U_TemplateMO = udoRouteChecklists.U_TemplateMO;
-						RouteChecklists.U_MainOrderStatus = udoRouteChecklists.U_MainOrderStatus;
+						RouteChecklists.U_MainOrderStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udoRouteChecklists.U_MainOrderStatus);
 						RouteChecklists.U_MainOrderPriority = udoRouteChecklists.U_MainOrderPriority;
 						// Unlike task checklists, this line number comes through IUDOChildBean and
 						// is set after the other fields.
@@ -291,7 +291,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 					RouteMaterials.U_IssueType = udoRouteMaterials.U_IssueType;
 					RouteMaterials.U_Hours = udoRouteMaterials.U_Hours;
 					RouteMaterials.U_TotalHours = udoRouteMaterials.U_TotalHours;
-					RouteMaterials.U_Safety = udoRouteMaterials.U_Safety;
+					RouteMaterials.U_Safety = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRouteMaterials.U_Safety);
 					// Line number through IUDOChildBean, as for top-level materials.
 					RouteMaterials.U_LineNum = ((IUDOChildBean)udoRouteMaterials).U_LineNum;
 
@@ -323,7 +323,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 					RouteTools.U_TotalHours = udoRouteTools.U_TotalHours;
 					RouteTools.U_MO = udoRouteTools.U_MO;
 					RouteTools.U_Duration = udoRouteTools.U_Duration;
-					RouteTools.U_Safety = udoRouteTools.U_Safety;
+					RouteTools.U_Safety = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRouteTools.U_Safety);
 					// Line number through IUDOChildBean, as for top-level tools.
 					RouteTools.U_LineNum = ((IUDOChildBean)udoRouteTools).U_LineNum;
 

@@ -1,5 +1,4 @@
 using CylaLia.AppEngine.Base.Infrastructure;
-using CylaLia.AppEngine.Base.Infrastructure.Attributes;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate;
 using Material = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.Material;
 
@@ -34,7 +33,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             model.U_IssueType = udoChild.U_IssueType;
             model.U_Hours = udoChild.U_Hours;
             model.U_TotalHours = udoChild.U_TotalHours;
-            model.U_Safety = udoChild.U_Safety;
+            model.U_Safety = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Safety);
             model.U_LineNum = udoChild.U_LineNum;
             UDFsToModel(udoChild, model);
             return model;
@@ -56,7 +55,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             if (model.U_IssueType != null) udoChild.U_IssueType = model.U_IssueType;
             if (model.U_Hours != null) udoChild.U_Hours = (double)model.U_Hours.Value;
             if (model.U_TotalHours != null) udoChild.U_TotalHours = (double)model.U_TotalHours.Value;
-            if (model.U_Safety != null) udoChild.U_Safety = model.U_Safety.Value;
+            if (model.U_Safety != null) udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Safety.Value);
 
             UDFsToUdo(udoChild, model);
             return udoChild;
@@ -77,7 +76,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             if (model.U_IssueType != null) udoChild.U_IssueType = model.U_IssueType;
             if (model.U_Hours != null) udoChild.U_Hours = (double)model.U_Hours.Value;
             if (model.U_TotalHours != null) udoChild.U_TotalHours = (double)model.U_TotalHours.Value;
-            if (model.U_Safety != null) udoChild.U_Safety = model.U_Safety.Value;
+            if (model.U_Safety != null) udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Safety.Value);
             UDFsToUdo(udoChild, model);
             return udoChild;
         }
@@ -104,7 +103,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             if (model.U_IssueType != null) udoChild.U_IssueType = model.U_IssueType;
             if (model.U_Hours != null) udoChild.U_Hours = (double)model.U_Hours.Value;
             if (model.U_TotalHours != null) udoChild.U_TotalHours = (double)model.U_TotalHours.Value;
-            if (model.U_Safety != null) udoChild.U_Safety = model.U_Safety.Value;
+            if (model.U_Safety != null) udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Safety.Value);
             UDFsToUdo(udoChild, model);
             return udoChild;
         }

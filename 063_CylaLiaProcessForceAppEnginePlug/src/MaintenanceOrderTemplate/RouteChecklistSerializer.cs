@@ -1,4 +1,3 @@
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Base;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate;
@@ -22,9 +21,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 U_Sequence = udoChild.U_Sequence,
                 U_CheckCode = udoChild.U_CheckCode,
                 U_CheckScope = udoChild.U_CheckScope,
-                U_Type = udoChild.U_Type,
-                U_RequiredEntry = udoChild.U_RequiredEntry,
-                U_Done = udoChild.U_Done,
+                U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CheckpointType)(udoChild.U_Type),
+                U_RequiredEntry = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_RequiredEntry),
+                U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoChild.U_Done),
                 U_MeterType = udoChild.U_MeterType,
                 U_Aspect = udoChild.U_Aspect,
                 U_AspectDescription = udoChild.U_AspectDescription,
@@ -32,12 +31,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 U_PointTypeDescription = udoChild.U_PointTypeDescription,
                 U_Findings = udoChild.U_Findings,
                 U_MICode = udoChild.U_MICode,
-                U_FollowUp = udoChild.U_FollowUp,
-                U_SourceFollowUp = udoChild.U_SourceFollowUp,
+                U_FollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_FollowUp),
+                U_SourceFollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FollowUpSource?)(udoChild.U_SourceFollowUp),
                 U_MemoFollowUp = udoChild.U_MemoFollowUp,
                 U_Remarks = udoChild.U_Remarks,
                 U_TemplateMO = udoChild.U_TemplateMO,
-                U_MainOrderStatus = udoChild.U_MainOrderStatus,
+                U_MainOrderStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udoChild.U_MainOrderStatus),
                 U_MainOrderPriority = udoChild.U_MainOrderPriority,
                 U_LineNum = udoChild.U_LineNum,
             };
@@ -74,7 +73,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_RequiredEntry.HasValue)
             {
-                udoChild.U_RequiredEntry = model.U_RequiredEntry.Value;
+                udoChild.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RequiredEntry.Value);
             }
             if (model.U_MeterType != null)
             {
@@ -98,11 +97,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_FollowUp.HasValue)
             {
-                udoChild.U_FollowUp = model.U_FollowUp.Value;
+                udoChild.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FollowUp.Value);
             }
             if (model.U_SourceFollowUp.HasValue)
             {
-                udoChild.U_SourceFollowUp = model.U_SourceFollowUp.Value;
+                udoChild.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(model.U_SourceFollowUp.Value);
             }
             if (model.U_MemoFollowUp != null)
             {
@@ -118,7 +117,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_MainOrderStatus.HasValue)
             {
-                udoChild.U_MainOrderStatus = model.U_MainOrderStatus.Value;
+                udoChild.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MainOrderStatus.Value);
             }
             if (model.U_MainOrderPriority != null)
             {
@@ -153,7 +152,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_RequiredEntry.HasValue)
             {
-                udoChild.U_RequiredEntry = model.U_RequiredEntry.Value;
+                udoChild.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RequiredEntry.Value);
             }
             if (model.U_MeterType != null)
             {
@@ -177,11 +176,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_FollowUp.HasValue)
             {
-                udoChild.U_FollowUp = model.U_FollowUp.Value;
+                udoChild.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FollowUp.Value);
             }
             if (model.U_SourceFollowUp.HasValue)
             {
-                udoChild.U_SourceFollowUp = model.U_SourceFollowUp.Value;
+                udoChild.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(model.U_SourceFollowUp.Value);
             }
             if (model.U_MemoFollowUp != null)
             {
@@ -197,7 +196,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_MainOrderStatus.HasValue)
             {
-                udoChild.U_MainOrderStatus = model.U_MainOrderStatus.Value;
+                udoChild.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MainOrderStatus.Value);
             }
             if (model.U_MainOrderPriority != null)
             {

@@ -1,4 +1,3 @@
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Base;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate;
@@ -34,7 +33,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 U_IssueType = udoChild.U_IssueType,
                 U_Hours = udoChild.U_Hours ,
                 U_TotalHours = udoChild.U_TotalHours,
-                U_Safety = udoChild.U_Safety ,
+                U_Safety = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Safety) ,
                 U_LineNum = udoChild.U_LineNum ,
             };
             // User-defined fields are added after the built-in values are copied.
@@ -109,7 +108,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_Safety.HasValue)
             {
-                udoChild.U_Safety = model.U_Safety.Value;
+                udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Safety.Value);
             }
             UDFsToUdo(udoChild, model, true);
             return udoChild;
@@ -175,7 +174,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_Safety.HasValue)
             {
-                udoChild.U_Safety = model.U_Safety.Value;
+                udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Safety.Value);
             }
             UDFsToUdo(udoChild, model, true);
             return udoChild;
@@ -249,7 +248,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_Safety.HasValue)
             {
-                udoChild.U_Safety = model.U_Safety.Value;
+                udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Safety.Value);
             }
             UDFsToUdo(udoChild, model, true);
             return udoChild;

@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate;
@@ -38,9 +39,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     newModel.U_Sequence = udoRouteChecklists.U_Sequence;
                     newModel.U_CheckCode = udoRouteChecklists.U_CheckCode;
                     newModel.U_CheckScope = udoRouteChecklists.U_CheckScope;
-                    newModel.U_Type = udoRouteChecklists.U_Type;
-                    newModel.U_RequiredEntry = udoRouteChecklists.U_RequiredEntry;
-                    newModel.U_Done = udoRouteChecklists.U_Done;
+                    newModel.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CheckpointType)(udoRouteChecklists.U_Type);
+                    newModel.U_RequiredEntry = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRouteChecklists.U_RequiredEntry);
+                    newModel.U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoRouteChecklists.U_Done);
                     newModel.U_MeterType = udoRouteChecklists.U_MeterType;
                     newModel.U_Aspect = udoRouteChecklists.U_Aspect;
                     newModel.U_AspectDescription = udoRouteChecklists.U_AspectDescription;
@@ -48,12 +49,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     newModel.U_PointTypeDescription = udoRouteChecklists.U_PointTypeDescription;
                     newModel.U_Findings = udoRouteChecklists.U_Findings;
                     newModel.U_MICode = udoRouteChecklists.U_MICode;
-                    newModel.U_FollowUp = udoRouteChecklists.U_FollowUp;
-                    newModel.U_SourceFollowUp = udoRouteChecklists.U_SourceFollowUp;
+                    newModel.U_FollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRouteChecklists.U_FollowUp);
+                    newModel.U_SourceFollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FollowUpSource?)(udoRouteChecklists.U_SourceFollowUp);
                     newModel.U_MemoFollowUp = udoRouteChecklists.U_MemoFollowUp;
                     newModel.U_Remarks = udoRouteChecklists.U_Remarks;
                     newModel.U_TemplateMO = udoRouteChecklists.U_TemplateMO;
-                    newModel.U_MainOrderStatus = udoRouteChecklists.U_MainOrderStatus;
+                    newModel.U_MainOrderStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udoRouteChecklists.U_MainOrderStatus);
                     newModel.U_MainOrderPriority = udoRouteChecklists.U_MainOrderPriority;
                     // The line number is returned so that a later Update can address this exact
                     // line; a client sending 0 instead creates a new line.

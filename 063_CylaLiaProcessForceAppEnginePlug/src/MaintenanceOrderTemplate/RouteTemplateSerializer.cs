@@ -26,7 +26,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             model.U_Sequence = udoChild.U_Sequence;
             model.U_TemplateCode = udoChild.U_TemplateCode;
             model.U_JobScope = udoChild.U_JobScope;
-            model.U_MOType = udoChild.U_MOType;
+            model.U_MOType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderType?)(udoChild.U_MOType);
             model.U_MICode = udoChild.U_MICode;
             model.U_MIName = udoChild.U_MIName;
             model.U_ProblemCode = udoChild.U_ProblemCode;
@@ -35,9 +35,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             model.U_MOClassCode = udoChild.U_MOClassCode;
             model.U_MOCategoryCode = udoChild.U_MOCategoryCode;
             model.U_Description = udoChild.U_Description;
-            model.U_MIExclude = udoChild.U_MIExclude;
-            model.U_Dependent = udoChild.U_Dependent;
-            model.U_HasAdvRelation = udoChild.U_HasAdvRelation;
+            model.U_MIExclude = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_MIExclude);
+            model.U_Dependent = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Dependent);
+            model.U_HasAdvRelation = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoChild.U_HasAdvRelation);
             model.U_AdvRelationType = udoChild.U_AdvRelationType;
             model.U_Duration = udoChild.U_Duration;
             model.U_HoursPerDay = udoChild.U_HoursPerDay;
@@ -73,9 +73,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     routeChecklists.U_Sequence = udoRouteChecklists.U_Sequence;
                     routeChecklists.U_CheckCode = udoRouteChecklists.U_CheckCode;
                     routeChecklists.U_CheckScope = udoRouteChecklists.U_CheckScope;
-                    routeChecklists.U_Type = udoRouteChecklists.U_Type;
-                    routeChecklists.U_RequiredEntry = udoRouteChecklists.U_RequiredEntry;
-                    routeChecklists.U_Done = udoRouteChecklists.U_Done;
+                    routeChecklists.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CheckpointType)(udoRouteChecklists.U_Type);
+                    routeChecklists.U_RequiredEntry = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRouteChecklists.U_RequiredEntry);
+                    routeChecklists.U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoRouteChecklists.U_Done);
                     routeChecklists.U_MeterType = udoRouteChecklists.U_MeterType;
                     routeChecklists.U_Aspect = udoRouteChecklists.U_Aspect;
                     routeChecklists.U_AspectDescription = udoRouteChecklists.U_AspectDescription;
@@ -83,12 +83,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     routeChecklists.U_PointTypeDescription = udoRouteChecklists.U_PointTypeDescription;
                     routeChecklists.U_Findings = udoRouteChecklists.U_Findings;
                     routeChecklists.U_MICode = udoRouteChecklists.U_MICode;
-                    routeChecklists.U_FollowUp = udoRouteChecklists.U_FollowUp;
-                    routeChecklists.U_SourceFollowUp = udoRouteChecklists.U_SourceFollowUp;
+                    routeChecklists.U_FollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRouteChecklists.U_FollowUp);
+                    routeChecklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FollowUpSource?)(udoRouteChecklists.U_SourceFollowUp);
                     routeChecklists.U_MemoFollowUp = udoRouteChecklists.U_MemoFollowUp;
                     routeChecklists.U_Remarks = udoRouteChecklists.U_Remarks;
                     routeChecklists.U_TemplateMO = udoRouteChecklists.U_TemplateMO;
-                    routeChecklists.U_MainOrderStatus = udoRouteChecklists.U_MainOrderStatus;
+                    routeChecklists.U_MainOrderStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udoRouteChecklists.U_MainOrderStatus);
                     routeChecklists.U_MainOrderPriority = udoRouteChecklists.U_MainOrderPriority;
                     routeChecklists.U_LineNum = udoRouteChecklists.U_LineNum;
                     UDFsToModel(udoRouteChecklists, routeChecklists);
@@ -117,7 +117,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 routeMaterials.U_IssueType = udoRouteMaterials.U_IssueType;
                 routeMaterials.U_Hours = udoRouteMaterials.U_Hours;
                 routeMaterials.U_TotalHours = udoRouteMaterials.U_TotalHours;
-                routeMaterials.U_Safety = udoRouteMaterials.U_Safety;
+                routeMaterials.U_Safety = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRouteMaterials.U_Safety);
                 routeMaterials.U_LineNum = udoRouteMaterials.U_LineNum;
                 UDFsToModel(udoRouteMaterials, routeMaterials);
             });
@@ -143,7 +143,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 routeTools.U_TotalHours = udoRouteTools.U_TotalHours;
                 routeTools.U_MO = udoRouteTools.U_MO;
                 routeTools.U_Duration = udoRouteTools.U_Duration;
-                routeTools.U_Safety = udoRouteTools.U_Safety;
+                routeTools.U_Safety = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRouteTools.U_Safety);
                 routeTools.U_LineNum = udoRouteTools.U_LineNum;
                 UDFsToModel(udoRouteTools, routeTools);
             });
@@ -175,7 +175,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_MOType != null)
             {
-                udoChild.U_MOType = model.U_MOType.Value;
+                udoChild.U_MOType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderType)(model.U_MOType.Value);
             }
             if (model.U_MICode != null)
             {
@@ -183,11 +183,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_MIExclude != null)
             {
-                udoChild.U_MIExclude = model.U_MIExclude.Value;
+                udoChild.U_MIExclude = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MIExclude.Value);
             }
             if (model.U_Dependent != null)
             {
-                udoChild.U_Dependent = model.U_Dependent.Value;
+                udoChild.U_Dependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Dependent.Value);
             }
             if (model.U_Duration != null)
             {
@@ -332,7 +332,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     }
                     if (routeChecklists.U_RequiredEntry != null)
                     {
-                        routeChecklistsItem.U_RequiredEntry = routeChecklists.U_RequiredEntry.Value;
+                        routeChecklistsItem.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_RequiredEntry.Value);
                     }
                     if (routeChecklists.U_MeterType != null)
                     {
@@ -356,11 +356,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     }
                     if (routeChecklists.U_FollowUp != null)
                     {
-                        routeChecklistsItem.U_FollowUp = routeChecklists.U_FollowUp.Value;
+                        routeChecklistsItem.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_FollowUp.Value);
                     }
                     if (routeChecklists.U_SourceFollowUp != null)
                     {
-                        routeChecklistsItem.U_SourceFollowUp = routeChecklists.U_SourceFollowUp.Value;
+                        routeChecklistsItem.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(routeChecklists.U_SourceFollowUp.Value);
                     }
                     if (routeChecklists.U_MemoFollowUp != null)
                     {
@@ -376,7 +376,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     }
                     if (routeChecklists.U_MainOrderStatus != null)
                     {
-                        routeChecklistsItem.U_MainOrderStatus = routeChecklists.U_MainOrderStatus.Value;
+                        routeChecklistsItem.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(routeChecklists.U_MainOrderStatus.Value);
                     }
                     if (routeChecklists.U_MainOrderPriority != null)
                     {
@@ -473,7 +473,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (routeMaterials.U_Safety != null)
                 {
-                    routeMaterialsItem.U_Safety = routeMaterials.U_Safety.Value;
+                    routeMaterialsItem.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeMaterials.U_Safety.Value);
                 }
                 UDFsToUdo(routeMaterialsItem, routeMaterials, true);
             });
@@ -559,7 +559,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (routeTools.U_Safety != null)
                 {
-                    routeToolsItem.U_Safety = routeTools.U_Safety.Value;
+                    routeToolsItem.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeTools.U_Safety.Value);
                 }
                 UDFsToUdo(routeToolsItem, routeTools, true);
             });
@@ -589,7 +589,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_MOType != null)
             {
-                udoChild.U_MOType = model.U_MOType.Value;
+                udoChild.U_MOType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderType)(model.U_MOType.Value);
             }
             if (model.U_MICode != null)
             {
@@ -597,11 +597,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_MIExclude != null)
             {
-                udoChild.U_MIExclude = model.U_MIExclude.Value;
+                udoChild.U_MIExclude = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MIExclude.Value);
             }
             if (model.U_Dependent != null)
             {
-                udoChild.U_Dependent = model.U_Dependent.Value;
+                udoChild.U_Dependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Dependent.Value);
             }
             if (model.U_Duration != null)
             {
@@ -719,7 +719,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     }
                     if (routeChecklists.U_RequiredEntry != null)
                     {
-                        udo.RouteChecklists.U_RequiredEntry = routeChecklists.U_RequiredEntry.Value;
+                        udo.RouteChecklists.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_RequiredEntry.Value);
                     }
                     if (routeChecklists.U_MeterType != null)
                     {
@@ -743,11 +743,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     }
                     if (routeChecklists.U_FollowUp != null)
                     {
-                        udo.RouteChecklists.U_FollowUp = routeChecklists.U_FollowUp.Value;
+                        udo.RouteChecklists.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_FollowUp.Value);
                     }
                     if (routeChecklists.U_SourceFollowUp != null)
                     {
-                        udo.RouteChecklists.U_SourceFollowUp = routeChecklists.U_SourceFollowUp.Value;
+                        udo.RouteChecklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(routeChecklists.U_SourceFollowUp.Value);
                     }
                     if (routeChecklists.U_MemoFollowUp != null)
                     {
@@ -763,7 +763,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     }
                     if (routeChecklists.U_MainOrderStatus != null)
                     {
-                        udo.RouteChecklists.U_MainOrderStatus = routeChecklists.U_MainOrderStatus.Value;
+                        udo.RouteChecklists.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(routeChecklists.U_MainOrderStatus.Value);
                     }
                     if (routeChecklists.U_MainOrderPriority != null)
                     {
@@ -848,7 +848,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (routeMaterials.U_Safety != null)
                 {
-                    udo.RouteMaterials.U_Safety = routeMaterials.U_Safety.Value;
+                    udo.RouteMaterials.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeMaterials.U_Safety.Value);
                 }
                 UDFsToUdo(udo.RouteMaterials, routeMaterials, true);
             });
@@ -922,7 +922,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 }
                 if (routeTools.U_Safety != null)
                 {
-                    udo.RouteTools.U_Safety = routeTools.U_Safety.Value;
+                    udo.RouteTools.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeTools.U_Safety.Value);
                 }
                 UDFsToUdo(udo.RouteTools, routeTools, true);
             });

@@ -1,9 +1,8 @@
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Common;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate;
-using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MaintenanceOrderTemplate
 {
     /// <summary>
@@ -32,7 +31,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 			model.U_TotalHours = udoChild.U_TotalHours;
 			model.U_MO = udoChild.U_MO;
 			model.U_Duration = udoChild.U_Duration;
-			model.U_Safety = udoChild.U_Safety;
+			model.U_Safety = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Safety);
 			// The line number is read through IUDOChildBean.
 			model.U_LineNum = (udoChild as IUDOChildBean).U_LineNum;
             // User-defined fields are copied after the fixed fields.
@@ -73,7 +72,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 			if (model.U_Duration.HasValue)
 				udoChild.U_Duration = model.U_Duration.Value;
 			if (model.U_Safety.HasValue)
-                udoChild.U_Safety = model.U_Safety.Value;
+                udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Safety.Value);
             // UDFs are applied after the fixed fields, with the same third argument in all three
             // write paths.
             UDFsToUdo(udoChild, model, true);
@@ -113,7 +112,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 			if (model.U_Duration.HasValue)
 				udoChild.U_Duration = model.U_Duration.Value;
 			if (model.U_Safety.HasValue)
-                udoChild.U_Safety = model.U_Safety.Value;
+                udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Safety.Value);
             UDFsToUdo(udoChild, model, true);
             return udoChild;
         }
@@ -158,7 +157,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 			if (model.U_Duration.HasValue)
 				udoChild.U_Duration = model.U_Duration.Value;
 			if (model.U_Safety.HasValue)
-                udoChild.U_Safety = model.U_Safety.Value;
+                udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Safety.Value);
             UDFsToUdo(udoChild, model, true);
             return udoChild;
         }

@@ -3,11 +3,10 @@ using System.Linq;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Interfaces;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MaintenanceOrderTemplate
 {
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate;
     /// <summary>
     /// Maps one task row of a maintenance order template, plus the checklist rows linked to it by
     /// U_TaskLineNum, between the Task model and the business-object child bean. Checklists are not
@@ -52,9 +51,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 checklists.U_Sequence = udoChecklists.U_Sequence;
                 checklists.U_CheckCode = udoChecklists.U_CheckCode;
                 checklists.U_CheckScope = udoChecklists.U_CheckScope;
-                checklists.U_Type = udoChecklists.U_Type;
-                checklists.U_RequiredEntry = udoChecklists.U_RequiredEntry;
-                checklists.U_Done = udoChecklists.U_Done;
+                checklists.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CheckpointType)(udoChecklists.U_Type);
+                checklists.U_RequiredEntry = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChecklists.U_RequiredEntry);
+                checklists.U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoChecklists.U_Done);
                 checklists.U_MeterType = udoChecklists.U_MeterType;
                 checklists.U_Aspect = udoChecklists.U_Aspect;
                 checklists.U_AspectDescription = udoChecklists.U_AspectDescription;
@@ -62,12 +61,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 checklists.U_PointTypeDescription = udoChecklists.U_PointTypeDescription;
                 checklists.U_Findings = udoChecklists.U_Findings;
                 checklists.U_MICode = udoChecklists.U_MICode;
-                checklists.U_FollowUp = udoChecklists.U_FollowUp;
-                checklists.U_SourceFollowUp = udoChecklists.U_SourceFollowUp;
+                checklists.U_FollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChecklists.U_FollowUp);
+                checklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FollowUpSource?)(udoChecklists.U_SourceFollowUp);
                 checklists.U_MemoFollowUp = udoChecklists.U_MemoFollowUp;
                 checklists.U_Remarks = udoChecklists.U_Remarks;
                 checklists.U_TemplateMO = udoChecklists.U_TemplateMO;
-                checklists.U_MainOrderStatus = udoChecklists.U_MainOrderStatus;
+                checklists.U_MainOrderStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udoChecklists.U_MainOrderStatus);
                 checklists.U_MainOrderPriority = udoChecklists.U_MainOrderPriority;
                 
                 UDFsToModel(udoChecklists, checklists);
@@ -199,7 +198,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         
                 if (checklists.U_RequiredEntry.HasValue)
                 {
-                    udoChecklists.U_RequiredEntry = (checklists.U_RequiredEntry.Value);
+                    udoChecklists.U_RequiredEntry = ((global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_RequiredEntry.Value));
                 }
                         
                 
@@ -239,12 +238,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         
                 if (checklists.U_FollowUp.HasValue)
                 {
-                    udoChecklists.U_FollowUp = (checklists.U_FollowUp.Value);
+                    udoChecklists.U_FollowUp = ((global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_FollowUp.Value));
                 }
                         
                 if (checklists.U_SourceFollowUp.HasValue)
                 {
-                    udoChecklists.U_SourceFollowUp = (checklists.U_SourceFollowUp.Value);
+                    udoChecklists.U_SourceFollowUp = ((global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(checklists.U_SourceFollowUp.Value));
                 }
                         
                 if (checklists.U_MemoFollowUp != null)
@@ -264,7 +263,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         
                 if (checklists.U_MainOrderStatus.HasValue)
                 {
-                    udoChecklists.U_MainOrderStatus = (checklists.U_MainOrderStatus.Value);
+                    udoChecklists.U_MainOrderStatus = ((global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(checklists.U_MainOrderStatus.Value));
                 }
                         
                 if (checklists.U_MainOrderPriority != null)
@@ -368,7 +367,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         
                 if (checklists.U_RequiredEntry.HasValue)
                 {
-                    udo.Checklists.U_RequiredEntry = (checklists.U_RequiredEntry.Value);
+                    udo.Checklists.U_RequiredEntry = ((global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_RequiredEntry.Value));
                 }
                         
                 
@@ -406,12 +405,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         
                 if (checklists.U_FollowUp.HasValue)
                 {
-                    udo.Checklists.U_FollowUp = (checklists.U_FollowUp.Value);
+                    udo.Checklists.U_FollowUp = ((global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_FollowUp.Value));
                 }
                         
                 if (checklists.U_SourceFollowUp.HasValue)
                 {
-                    udo.Checklists.U_SourceFollowUp = (checklists.U_SourceFollowUp.Value);
+                    udo.Checklists.U_SourceFollowUp = ((global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(checklists.U_SourceFollowUp.Value));
                 }
                         
                 if (checklists.U_MemoFollowUp != null)
@@ -431,7 +430,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         
                 if (checklists.U_MainOrderStatus.HasValue)
                 {
-                    udo.Checklists.U_MainOrderStatus = (checklists.U_MainOrderStatus.Value);
+                    udo.Checklists.U_MainOrderStatus = ((global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(checklists.U_MainOrderStatus.Value));
                 }
                         
                 if (checklists.U_MainOrderPriority != null)
@@ -532,7 +531,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         
                 if (checklists.U_RequiredEntry.HasValue)
                 {
-                    udo.Checklists.U_RequiredEntry = (checklists.U_RequiredEntry.Value);
+                    udo.Checklists.U_RequiredEntry = ((global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_RequiredEntry.Value));
                 }
                         
                 
@@ -570,12 +569,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         
                 if (checklists.U_FollowUp.HasValue)
                 {
-                    udo.Checklists.U_FollowUp = (checklists.U_FollowUp.Value);
+                    udo.Checklists.U_FollowUp = ((global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_FollowUp.Value));
                 }
                         
                 if (checklists.U_SourceFollowUp.HasValue)
                 {
-                    udo.Checklists.U_SourceFollowUp = (checklists.U_SourceFollowUp.Value);
+                    udo.Checklists.U_SourceFollowUp = ((global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(checklists.U_SourceFollowUp.Value));
                 }
                         
                 if (checklists.U_MemoFollowUp != null)
@@ -595,7 +594,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         
                 if (checklists.U_MainOrderStatus.HasValue)
                 {
-                    udo.Checklists.U_MainOrderStatus = (checklists.U_MainOrderStatus.Value);
+                    udo.Checklists.U_MainOrderStatus = ((global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(checklists.U_MainOrderStatus.Value));
                 }
                         
                 if (checklists.U_MainOrderPriority != null)

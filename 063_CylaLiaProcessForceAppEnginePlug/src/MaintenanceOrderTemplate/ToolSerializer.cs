@@ -37,7 +37,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 				 U_TotalHours = udoChild.U_TotalHours, 
 				 U_MO = udoChild.U_MO, 
 				 U_Duration = udoChild.U_Duration, 
-				 U_Safety = udoChild.U_Safety, 
+				 U_Safety = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Safety), 
 				U_LineNum = udoChild.U_LineNum, 
 				
             };
@@ -105,7 +105,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
 			if (model.U_Safety.HasValue)
             {
-                udoChild.U_Safety = model.U_Safety.Value;
+                udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Safety.Value);
             }
 
             // User-defined fields are copied after the typed fields. If a UDF shares a name with a
@@ -170,7 +170,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
 			if (model.U_Safety.HasValue)
             {
-                udoChild.U_Safety = model.U_Safety.Value;
+                udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Safety.Value);
             }
 
             this.UDFsToUdo(udoChild, model);
@@ -238,7 +238,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
 			if (model.U_Safety.HasValue)
             {
-                udoChild.U_Safety = model.U_Safety.Value;
+                udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Safety.Value);
             }
 
             this.UDFsToUdo(udoChild, model);

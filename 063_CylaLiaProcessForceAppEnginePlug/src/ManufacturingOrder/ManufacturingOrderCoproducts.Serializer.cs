@@ -50,8 +50,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
         U_OcrCode5 = udoChild.U_OcrCode5,
         U_Project = udoChild.U_Project,
         U_Price = udoChild.U_Price,
-        U_Locked = udoChild.U_Locked,
-        U_Origin = udoChild.U_Origin,
+        U_Locked = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoChild.U_Locked),
+        U_Origin = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ItemOriginType?)(udoChild.U_Origin),
         U_ItemCost = udoChild.U_ItemCost,
         U_FixedCost = udoChild.U_FixedCost,
         U_VariableCost = udoChild.U_VariableCost,
@@ -137,7 +137,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
       if (model.U_Price != null)
         udoChild.U_Price = model.U_Price.Value;
       if (model.U_Origin != null)
-        udoChild.U_Origin = model.U_Origin.Value;
+        udoChild.U_Origin = (global::CylaLia.ProcessForce.API.Enumerators.ItemOriginType)(model.U_Origin.Value);
       if (model.U_ItemCost != null)
         udoChild.U_ItemCost = model.U_ItemCost.Value;
       if (model.U_FixedCost != null)
@@ -226,7 +226,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
       if (model.U_Price != null)
         udoChild.U_Price = model.U_Price.Value;
       if (model.U_Origin != null)
-        udoChild.U_Origin = model.U_Origin.Value;
+        udoChild.U_Origin = (global::CylaLia.ProcessForce.API.Enumerators.ItemOriginType)(model.U_Origin.Value);
       if (model.U_ItemCost != null)
         udoChild.U_ItemCost = model.U_ItemCost.Value;
       if (model.U_FixedCost != null)

@@ -48,18 +48,18 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             item.U_OcrCode4 = udoChild.U_OcrCode4;
             item.U_OcrCode5 = udoChild.U_OcrCode5;
             item.U_Project = udoChild.U_Project;
-            item.U_AcptLowerQty = udoChild.U_AcptLowerQty;
+            item.U_AcptLowerQty = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_AcptLowerQty);
             item.U_StartDate = udoChild.U_StartDate;
             item.U_EndDate = udoChild.U_EndDate;
-            item.U_Locked = udoChild.U_Locked;
+            item.U_Locked = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoChild.U_Locked);
             item.U_ResidualQty = udoChild.U_ResidualQty;
-            item.U_Origin = udoChild.U_Origin;
+            item.U_Origin = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ItemOriginType?)(udoChild.U_Origin);
             item.U_ItemCost = udoChild.U_ItemCost;
             item.U_FixedCost = udoChild.U_FixedCost;
             item.U_VariableCost = udoChild.U_VariableCost;
             item.U_ItemResources = udoChild.U_ItemResources;
             item.U_CostTotal = udoChild.U_CostTotal;
-            item.U_SubRecepitItem = udoChild.U_SubRecepitItem;
+            item.U_SubRecepitItem = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_SubRecepitItem);
             item.U_BOMBaseCode = udoChild.U_BOMBaseCode;
             item.U_Yield = udoChild.U_Yield;
             item.U_ActCost = udoChild.U_ActCost;
@@ -109,16 +109,16 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             if (model.U_OcrCode4 != null) { udoChild.U_OcrCode4 = model.U_OcrCode4; }
             if (model.U_OcrCode5 != null) { udoChild.U_OcrCode5 = model.U_OcrCode5; }
             if (model.U_Project != null) { udoChild.U_Project = model.U_Project; }
-            if (model.U_AcptLowerQty.HasValue) { udoChild.U_AcptLowerQty = model.U_AcptLowerQty.Value; }
+            if (model.U_AcptLowerQty.HasValue) { udoChild.U_AcptLowerQty = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_AcptLowerQty.Value); }
             if (model.U_StartDate.HasValue) { udoChild.U_StartDate = model.U_StartDate.Value; }
             if (model.U_EndDate.HasValue) { udoChild.U_EndDate = model.U_EndDate.Value; }
-            if (model.U_Origin.HasValue) { udoChild.U_Origin = model.U_Origin.Value; }
+            if (model.U_Origin.HasValue) { udoChild.U_Origin = (global::CylaLia.ProcessForce.API.Enumerators.ItemOriginType)(model.U_Origin.Value); }
             if (model.U_ItemCost.HasValue) { udoChild.U_ItemCost = model.U_ItemCost.Value; }
             if (model.U_FixedCost.HasValue) { udoChild.U_FixedCost = model.U_FixedCost.Value; }
             if (model.U_VariableCost.HasValue) { udoChild.U_VariableCost = model.U_VariableCost.Value; }
             if (model.U_ItemResources.HasValue) { udoChild.U_ItemResources = model.U_ItemResources.Value; }
             if (model.U_CostTotal.HasValue) { udoChild.U_CostTotal = model.U_CostTotal.Value; }
-            if (model.U_SubRecepitItem.HasValue) { udoChild.U_SubRecepitItem = model.U_SubRecepitItem.Value; }
+            if (model.U_SubRecepitItem.HasValue) { udoChild.U_SubRecepitItem = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_SubRecepitItem.Value); }
             if (model.U_Yield.HasValue) { udoChild.U_Yield = model.U_Yield.Value; }
             if (model.U_ActCost.HasValue) { udoChild.U_ActCost = model.U_ActCost.Value; }
             if (model.U_BinCode != null) { udoChild.U_BinCode = model.U_BinCode; }
@@ -159,16 +159,16 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             if (model.U_OcrCode4 != null) { udoChild.U_OcrCode4 = model.U_OcrCode4; }
             if (model.U_OcrCode5 != null) { udoChild.U_OcrCode5 = model.U_OcrCode5; }
             if (model.U_Project != null) { udoChild.U_Project = model.U_Project; }
-            if (model.U_AcptLowerQty.HasValue) { udoChild.U_AcptLowerQty = model.U_AcptLowerQty.Value; }
+            if (model.U_AcptLowerQty.HasValue) { udoChild.U_AcptLowerQty = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_AcptLowerQty.Value); }
             if (model.U_StartDate.HasValue) { udoChild.U_StartDate = model.U_StartDate.Value; }
             if (model.U_EndDate.HasValue) { udoChild.U_EndDate = model.U_EndDate.Value; }
-            if (model.U_Origin.HasValue) { udoChild.U_Origin = model.U_Origin.Value; }
+            if (model.U_Origin.HasValue) { udoChild.U_Origin = (global::CylaLia.ProcessForce.API.Enumerators.ItemOriginType)(model.U_Origin.Value); }
             if (model.U_ItemCost.HasValue) { udoChild.U_ItemCost = model.U_ItemCost.Value; }
             if (model.U_FixedCost.HasValue) { udoChild.U_FixedCost = model.U_FixedCost.Value; }
             if (model.U_VariableCost.HasValue) { udoChild.U_VariableCost = model.U_VariableCost.Value; }
             if (model.U_ItemResources.HasValue) { udoChild.U_ItemResources = model.U_ItemResources.Value; }
             if (model.U_CostTotal.HasValue) { udoChild.U_CostTotal = model.U_CostTotal.Value; }
-            if (model.U_SubRecepitItem.HasValue) { udoChild.U_SubRecepitItem = model.U_SubRecepitItem.Value; }
+            if (model.U_SubRecepitItem.HasValue) { udoChild.U_SubRecepitItem = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_SubRecepitItem.Value); }
             if (model.U_Yield.HasValue) { udoChild.U_Yield = model.U_Yield.Value; }
             if (model.U_ActCost.HasValue) { udoChild.U_ActCost = model.U_ActCost.Value; }
             if (model.U_BinCode != null) { udoChild.U_BinCode = model.U_BinCode; }

@@ -36,7 +36,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             item.U_Editable = udoChild.U_Editable;
             item.U_Revision = udoChild.U_Revision;
             item.U_BaseLine = udoChild.U_BaseLine;
-            item.U_Origin = udoChild.U_Origin;
+            item.U_Origin = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ItemOriginType?)(udoChild.U_Origin);
             item.U_LineNum = udoChild.U_LineNum;
             UDFsToModel(udoChild, item);
             return item;
@@ -67,7 +67,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             if (model.U_Editable != null) { udoChild.U_Editable = model.U_Editable; }
             if (model.U_Revision != null) { udoChild.U_Revision = model.U_Revision; }
             if (model.U_BaseLine.HasValue) { udoChild.U_BaseLine = model.U_BaseLine.Value; }
-            if (model.U_Origin.HasValue) { udoChild.U_Origin = model.U_Origin.Value; }
+            if (model.U_Origin.HasValue) { udoChild.U_Origin = (global::CylaLia.ProcessForce.API.Enumerators.ItemOriginType)(model.U_Origin.Value); }
             UDFsToUdo(udoChild, model, true);
             return udoChild;
         }
@@ -93,7 +93,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             if (model.U_Editable != null) { udoChild.U_Editable = model.U_Editable; }
             if (model.U_Revision != null) { udoChild.U_Revision = model.U_Revision; }
             if (model.U_BaseLine.HasValue) { udoChild.U_BaseLine = model.U_BaseLine.Value; }
-            if (model.U_Origin.HasValue) { udoChild.U_Origin = model.U_Origin.Value; }
+            if (model.U_Origin.HasValue) { udoChild.U_Origin = (global::CylaLia.ProcessForce.API.Enumerators.ItemOriginType)(model.U_Origin.Value); }
             UDFsToUdo(udoChild, model, true);
             return udoChild;
         }
@@ -128,7 +128,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             if (model.U_Editable != null) { udoChild.U_Editable = model.U_Editable; }
             if (model.U_Revision != null) { udoChild.U_Revision = model.U_Revision; }
             if (model.U_BaseLine.HasValue) { udoChild.U_BaseLine = model.U_BaseLine.Value; }
-            if (model.U_Origin.HasValue) { udoChild.U_Origin = model.U_Origin.Value; }
+            if (model.U_Origin.HasValue) { udoChild.U_Origin = (global::CylaLia.ProcessForce.API.Enumerators.ItemOriginType)(model.U_Origin.Value); }
             // User-defined fields are applied last, after both the indexed and the typed fields.
             UDFsToUdo(udoChild, model, true);
             return udoChild;

@@ -34,7 +34,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
     
                     
             
-                            model.U_PrpConType = udoChild.U_PrpConType;
+                            model.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoChild.U_PrpConType);
                         
             
     
@@ -112,7 +112,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             // The nullable value types are unwrapped with .Value only after the null check, so a
             // missing condition type or value leaves the stored one unchanged.
             if (model.U_PrpConType != null)
-            udoChild.U_PrpConType = model.U_PrpConType.Value;
+            udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
     
 
                     
@@ -185,7 +185,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                     
             
             if (model.U_PrpConType != null)
-            udoChild.U_PrpConType = model.U_PrpConType.Value;
+            udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
     
 
                     
@@ -279,7 +279,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                     
             
             if (model.U_PrpConType != null)
-            udoChild.U_PrpConType = model.U_PrpConType.Value;
+            udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
     
 
                     

@@ -23,10 +23,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             model.U_ItemCode = udoChild.U_ItemCode;
             model.U_MorCode = udoChild.U_MorCode;
             model.U_RevCode = udoChild.U_RevCode;
-            model.U_Direction = udoChild.U_Direction;
-            model.U_ItemType = udoChild.U_ItemType;
+            model.U_Direction = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ItemDirection?)(udoChild.U_Direction);
+            model.U_ItemType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ManufacturingComponentType?)(udoChild.U_ItemType);
             model.U_BaseLine = udoChild.U_BaseLine;
-            model.U_InTimeCalc = udoChild.U_InTimeCalc;
+            model.U_InTimeCalc = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_InTimeCalc);
             model.U_Quantity = udoChild.U_Quantity;
             model.U_Ratio = udoChild.U_Ratio;
             model.U_LineNum = udoChild.U_LineNum;
@@ -50,7 +50,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                     ROIOProperties.U_PrpCode = udoRoutingOperationInputOutputProperties.U_PrpCode;
                     ROIOProperties.U_MorCode = udoRoutingOperationInputOutputProperties.U_MorCode;
                     ROIOProperties.U_RevCode = udoRoutingOperationInputOutputProperties.U_RevCode;
-                    ROIOProperties.U_PrpConType = udoRoutingOperationInputOutputProperties.U_PrpConType;
+                    ROIOProperties.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoRoutingOperationInputOutputProperties.U_PrpConType);
                     ROIOProperties.U_PrpConValue = udoRoutingOperationInputOutputProperties.U_PrpConValue;
                     ROIOProperties.U_PrpConValueTo = udoRoutingOperationInputOutputProperties.U_PrpConValueTo;
                     ROIOProperties.U_UnitOfMeasure = udoRoutingOperationInputOutputProperties.U_UnitOfMeasure;
@@ -86,12 +86,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
             if (model.U_Direction != null)
             {
-                udoChild.U_Direction = model.U_Direction.Value;
+                udoChild.U_Direction = (global::CylaLia.ProcessForce.API.Enumerators.ItemDirection)(model.U_Direction.Value);
             }
 
             if (model.U_ItemType != null)
             {
-                udoChild.U_ItemType = model.U_ItemType.Value;
+                udoChild.U_ItemType = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingComponentType)(model.U_ItemType.Value);
             }
 
             if (model.U_BaseLine != null)
@@ -101,7 +101,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
             if (model.U_InTimeCalc != null)
             {
-                udoChild.U_InTimeCalc = model.U_InTimeCalc.Value;
+                udoChild.U_InTimeCalc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_InTimeCalc.Value);
             }
 
             if (model.U_Quantity != null)
@@ -188,7 +188,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
                     if (routingOperationInputOutputProperties.U_PrpConType != null)
                     {
-                        udoRoutingOperationInputOutputProperties.U_PrpConType = routingOperationInputOutputProperties.U_PrpConType.Value;
+                        udoRoutingOperationInputOutputProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(routingOperationInputOutputProperties.U_PrpConType.Value);
                     }
 
                     if (routingOperationInputOutputProperties.U_PrpConValue != null)
@@ -242,12 +242,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
             if (model.U_Direction != null)
             {
-                udoChild.U_Direction = model.U_Direction.Value;
+                udoChild.U_Direction = (global::CylaLia.ProcessForce.API.Enumerators.ItemDirection)(model.U_Direction.Value);
             }
 
             if (model.U_ItemType != null)
             {
-                udoChild.U_ItemType = model.U_ItemType.Value;
+                udoChild.U_ItemType = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingComponentType)(model.U_ItemType.Value);
             }
 
             if (model.U_BaseLine != null)
@@ -257,7 +257,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
             if (model.U_InTimeCalc != null)
             {
-                udoChild.U_InTimeCalc = model.U_InTimeCalc.Value;
+                udoChild.U_InTimeCalc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_InTimeCalc.Value);
             }
 
             if (model.U_Quantity != null)
@@ -306,7 +306,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
                     if (routingOperationInputOutputProperties.U_PrpConType != null)
                     {
-                        udo.RoutingOperationInputOutputProperties.U_PrpConType = routingOperationInputOutputProperties.U_PrpConType.Value;
+                        udo.RoutingOperationInputOutputProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(routingOperationInputOutputProperties.U_PrpConType.Value);
                     }
 
                     if (routingOperationInputOutputProperties.U_PrpConValue != null)
@@ -363,12 +363,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
             if (model.U_Direction != null)
             {
-                udoChild.U_Direction = model.U_Direction.Value;
+                udoChild.U_Direction = (global::CylaLia.ProcessForce.API.Enumerators.ItemDirection)(model.U_Direction.Value);
             }
 
             if (model.U_ItemType != null)
             {
-                udoChild.U_ItemType = model.U_ItemType.Value;
+                udoChild.U_ItemType = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingComponentType)(model.U_ItemType.Value);
             }
 
             if (model.U_BaseLine != null)
@@ -378,7 +378,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
             if (model.U_InTimeCalc != null)
             {
-                udoChild.U_InTimeCalc = model.U_InTimeCalc.Value;
+                udoChild.U_InTimeCalc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_InTimeCalc.Value);
             }
 
             if (model.U_Quantity != null)
@@ -434,7 +434,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
                     if (routingOperationInputOutputProperties.U_PrpConType != null)
                     {
-                        udo.RoutingOperationInputOutputProperties.U_PrpConType = routingOperationInputOutputProperties.U_PrpConType.Value;
+                        udo.RoutingOperationInputOutputProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(routingOperationInputOutputProperties.U_PrpConType.Value);
                     }
 
                     if (routingOperationInputOutputProperties.U_PrpConValue != null)

@@ -1,7 +1,5 @@
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Helpers;
-using Enums = CylaLia.ProcessForce.AppEngine.PluginEnums;
 using CylaLia.ProcessForce.API.Core;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ManufacturingOrder
@@ -25,7 +23,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 U_PrpCode = udoChild.U_PrpCode,
                 U_MorCode = udoChild.U_MorCode,
                 U_RevCode = udoChild.U_RevCode,
-                U_PrpConType = udoChild.U_PrpConType,
+                U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoChild.U_PrpConType),
                 U_PrpConValue = udoChild.U_PrpConValue,
                 U_PrpConValueTo = udoChild.U_PrpConValueTo,
                 U_UnitOfMeasure = udoChild.U_UnitOfMeasure,
@@ -56,7 +54,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             }
             if (model.U_PrpConType.HasValue)
             {
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             }
             if (model.U_PrpConValue.HasValue)
             {
@@ -99,7 +97,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             }
             if (model.U_PrpConType.HasValue)
             {
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             }
             if (model.U_PrpConValue.HasValue)
             {
@@ -147,7 +145,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             }
             if (model.U_PrpConType.HasValue)
             {
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             }
             if (model.U_PrpConValue.HasValue)
             {

@@ -1,7 +1,5 @@
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Helpers;
-using Enums = CylaLia.ProcessForce.AppEngine.PluginEnums;
 using CylaLia.ProcessForce.API.Core;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ManufacturingOrder

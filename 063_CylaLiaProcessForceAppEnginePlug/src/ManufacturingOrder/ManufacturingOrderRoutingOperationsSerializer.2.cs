@@ -42,7 +42,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 udoChild.U_OprOverlayQty = (double) model.U_OprOverlayQty.Value;
 
             if (model.U_Status.HasValue)
-                udoChild.U_Status =  model.U_Status.Value;
+                udoChild.U_Status =  (global::CylaLia.ProcessForce.API.Documents.ManufacturingOrder.PFOperationStatus)(model.U_Status.Value);
 
             if (model.U_BaseLine.HasValue)
                 udoChild.U_BaseLine =  model.U_BaseLine.Value;
@@ -51,31 +51,31 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 udoChild.U_Remarks = model.U_Remarks; 
 
             if (model.U_Origin.HasValue)
-                udoChild.U_Origin =  model.U_Origin.Value;
+                udoChild.U_Origin =  (global::CylaLia.ProcessForce.API.Enumerators.ItemOriginType)(model.U_Origin.Value);
 
             if (model.U_TestProtocolNo != null)
                 udoChild.U_TestProtocolNo = model.U_TestProtocolNo; 
 
             if (model.U_QCActive.HasValue)
-                udoChild.U_QCActive =  model.U_QCActive.Value;
+                udoChild.U_QCActive =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_QCActive.Value);
 
             if (model.U_Rounding.HasValue)
-                udoChild.U_Rounding =  model.U_Rounding.Value;
+                udoChild.U_Rounding =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Rounding.Value);
 
             if (model.U_ForceExecOrder.HasValue)
-                udoChild.U_ForceExecOrder =  model.U_ForceExecOrder.Value;
+                udoChild.U_ForceExecOrder =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ForceExecOrder.Value);
 
             if (model.U_QCTestDocEntry.HasValue)
                 udoChild.U_QCTestDocEntry =  model.U_QCTestDocEntry.Value;
 
             if (model.U_IgnoreYield.HasValue)
-                udoChild.U_IgnoreYield =  model.U_IgnoreYield.Value;
+                udoChild.U_IgnoreYield =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IgnoreYield.Value);
 
             if (model.U_HasRelations.HasValue)
-                udoChild.U_HasRelations =  model.U_HasRelations.Value;
+                udoChild.U_HasRelations =  (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasRelations.Value);
 
             if (model.U_RelationType.HasValue)
-                udoChild.U_RelationType =  model.U_RelationType.Value;
+                udoChild.U_RelationType =  (global::CylaLia.ProcessForce.API.Enumerators.OperationRelationType)(model.U_RelationType.Value);
 
             // User-defined fields are copied after the fixed fields. If a UDF shares a name with
             // one of them, the UDF value is the one that remains.
@@ -158,7 +158,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 udoChild.U_OprOverlayQty = (double) model.U_OprOverlayQty.Value;
 
             if (model.U_Status.HasValue)
-                udoChild.U_Status = model.U_Status.Value;
+                udoChild.U_Status = (global::CylaLia.ProcessForce.API.Documents.ManufacturingOrder.PFOperationStatus)(model.U_Status.Value);
 
             if (model.U_BaseLine.HasValue)
                 udoChild.U_BaseLine = model.U_BaseLine.Value;
@@ -167,31 +167,31 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 udoChild.U_Remarks = model.U_Remarks; 
 
             if (model.U_Origin.HasValue)
-                udoChild.U_Origin = model.U_Origin.Value;
+                udoChild.U_Origin = (global::CylaLia.ProcessForce.API.Enumerators.ItemOriginType)(model.U_Origin.Value);
 
             if (model.U_TestProtocolNo != null)
                 udoChild.U_TestProtocolNo = model.U_TestProtocolNo; 
 
             if (model.U_QCActive.HasValue)
-                udoChild.U_QCActive = model.U_QCActive.Value;
+                udoChild.U_QCActive = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_QCActive.Value);
 
             if (model.U_Rounding.HasValue)
-                udoChild.U_Rounding = model.U_Rounding.Value;
+                udoChild.U_Rounding = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Rounding.Value);
 
             if (model.U_ForceExecOrder.HasValue)
-                udoChild.U_ForceExecOrder = model.U_ForceExecOrder.Value;
+                udoChild.U_ForceExecOrder = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ForceExecOrder.Value);
 
             if (model.U_QCTestDocEntry.HasValue)
                 udoChild.U_QCTestDocEntry = model.U_QCTestDocEntry.Value;
 
             if (model.U_IgnoreYield.HasValue)
-                udoChild.U_IgnoreYield = model.U_IgnoreYield.Value;
+                udoChild.U_IgnoreYield = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IgnoreYield.Value);
 
             if (model.U_HasRelations.HasValue)
-                udoChild.U_HasRelations = model.U_HasRelations.Value;
+                udoChild.U_HasRelations = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasRelations.Value);
 
             if (model.U_RelationType.HasValue)
-                udoChild.U_RelationType = model.U_RelationType.Value;
+                udoChild.U_RelationType = (global::CylaLia.ProcessForce.API.Enumerators.OperationRelationType)(model.U_RelationType.Value);
 
             UDFsToUdo(udoChild, model, true);
             #endregion

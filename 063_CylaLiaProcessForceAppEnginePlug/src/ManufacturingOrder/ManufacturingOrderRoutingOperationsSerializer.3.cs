@@ -1,6 +1,5 @@
 using System.Linq;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-using CylaLia.AppEngine.Base.Infrastructure.Serializers.UDO;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models;
@@ -47,29 +46,29 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             if (model.U_OprOverlayQty.HasValue)
                 udoChild.U_OprOverlayQty = (double)model.U_OprOverlayQty.Value;
             if (model.U_Status.HasValue)
-                udoChild.U_Status = model.U_Status.Value;
+                udoChild.U_Status = (global::CylaLia.ProcessForce.API.Documents.ManufacturingOrder.PFOperationStatus)(model.U_Status.Value);
             if (model.U_BaseLine.HasValue)
                 udoChild.U_BaseLine = model.U_BaseLine.Value;
             if (model.U_Remarks != null)
                 udoChild.U_Remarks = model.U_Remarks;
             if (model.U_Origin.HasValue)
-                udoChild.U_Origin = model.U_Origin.Value;
+                udoChild.U_Origin = (global::CylaLia.ProcessForce.API.Enumerators.ItemOriginType)(model.U_Origin.Value);
             if (model.U_TestProtocolNo != null)
                 udoChild.U_TestProtocolNo = model.U_TestProtocolNo;
             if (model.U_QCActive.HasValue)
-                udoChild.U_QCActive = model.U_QCActive.Value;
+                udoChild.U_QCActive = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_QCActive.Value);
             if (model.U_Rounding.HasValue)
-                udoChild.U_Rounding = model.U_Rounding.Value;
+                udoChild.U_Rounding = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Rounding.Value);
             if (model.U_ForceExecOrder.HasValue)
-                udoChild.U_ForceExecOrder = model.U_ForceExecOrder.Value;
+                udoChild.U_ForceExecOrder = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ForceExecOrder.Value);
             if (model.U_QCTestDocEntry.HasValue)
                 udoChild.U_QCTestDocEntry = model.U_QCTestDocEntry.Value;
             if (model.U_IgnoreYield.HasValue)
-                udoChild.U_IgnoreYield = model.U_IgnoreYield.Value;
+                udoChild.U_IgnoreYield = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IgnoreYield.Value);
             if (model.U_HasRelations.HasValue)
-                udoChild.U_HasRelations = model.U_HasRelations.Value;
+                udoChild.U_HasRelations = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasRelations.Value);
             if (model.U_RelationType.HasValue)
-                udoChild.U_RelationType = model.U_RelationType.Value;
+                udoChild.U_RelationType = (global::CylaLia.ProcessForce.API.Enumerators.OperationRelationType)(model.U_RelationType.Value);
             // Custom fields are applied after the fixed fields above.
             UDFsToUdo(udoChild, model, true);
 
@@ -110,15 +109,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 if (routingOperationInputOutput.U_RevCode != null)
                     udo.RoutingOperationInputOutput.U_RevCode = routingOperationInputOutput.U_RevCode;
                 if (routingOperationInputOutput.U_Direction.HasValue)
-                    udo.RoutingOperationInputOutput.U_Direction = routingOperationInputOutput.U_Direction.Value;
+                    udo.RoutingOperationInputOutput.U_Direction = (global::CylaLia.ProcessForce.API.Enumerators.ItemDirection)(routingOperationInputOutput.U_Direction.Value);
                 if (routingOperationInputOutput.U_ItemType.HasValue)
-                    udo.RoutingOperationInputOutput.U_ItemType = routingOperationInputOutput.U_ItemType.Value;
+                    udo.RoutingOperationInputOutput.U_ItemType = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingComponentType)(routingOperationInputOutput.U_ItemType.Value);
                 // U_BaseLine is cast to int only when it has a value. Otherwise the new row keeps
                 // its default.
                 if (routingOperationInputOutput.U_BaseLine.HasValue)
                     udo.RoutingOperationInputOutput.U_BaseLine = (int)routingOperationInputOutput.U_BaseLine;
                 if (routingOperationInputOutput.U_InTimeCalc.HasValue)
-                    udo.RoutingOperationInputOutput.U_InTimeCalc = routingOperationInputOutput.U_InTimeCalc.Value;
+                    udo.RoutingOperationInputOutput.U_InTimeCalc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routingOperationInputOutput.U_InTimeCalc.Value);
                 // The model's quantity is converted explicitly to the row's double field.
                 if (routingOperationInputOutput.U_Quantity.HasValue)
                     udo.RoutingOperationInputOutput.U_Quantity = (double)routingOperationInputOutput.U_Quantity;
@@ -163,7 +162,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 if (routingOperationProperties.U_RevCode != null)
                     udo.RoutingOperationProperties.U_RevCode = routingOperationProperties.U_RevCode;
                 if (routingOperationProperties.U_PrpConType.HasValue)
-                    udo.RoutingOperationProperties.U_PrpConType = routingOperationProperties.U_PrpConType.Value;
+                    udo.RoutingOperationProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(routingOperationProperties.U_PrpConType.Value);
                 // The model's value is converted explicitly to the row's double field.
                 if (routingOperationProperties.U_PrpConValue.HasValue)
                     udo.RoutingOperationProperties.U_PrpConValue = (double)routingOperationProperties.U_PrpConValue;

@@ -13,7 +13,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 	/// flat child tables of the same order document, using the operation's routing and operation
 	/// codes as the link.
 	/// </summary>
-	public class ManufacturingOrderRoutingOperationsSerializer : ProcessForceUdoChildBeanSerializer<ManufacturingOrderRoutingOperations, IManufacturingOrderRoutingOperations>
+	public partial class ManufacturingOrderRoutingOperationsSerializer : ProcessForceUdoChildBeanSerializer<ManufacturingOrderRoutingOperations, IManufacturingOrderRoutingOperations>
 	{
 		/// <summary>
 		/// Builds the model side from the order document. Resources, inputs/outputs and relations

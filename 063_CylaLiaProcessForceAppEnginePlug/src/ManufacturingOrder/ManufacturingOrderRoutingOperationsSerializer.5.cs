@@ -1,4 +1,3 @@
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.ModelSerializers;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
@@ -17,7 +16,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
     /// rows are deleted first. Then each model row either goes into a new or reused trailing row
     /// (when its U_LineNum is 0) or updates the existing row with that U_LineNum.
     /// </summary>
-    public class ManufacturingOrderRoutingOperationsSerializer : ProcessForceUdoChildBeanSerializer<ManufacturingOrderRoutingOperations,
+    public partial class ManufacturingOrderRoutingOperationsSerializer : ProcessForceUdoChildBeanSerializer<ManufacturingOrderRoutingOperations,
         IManufacturingOrderRoutingOperations>
     {
         protected override void FillUdoChild(IManufacturingOrderRoutingOperations udoChild, ManufacturingOrderRoutingOperations model)

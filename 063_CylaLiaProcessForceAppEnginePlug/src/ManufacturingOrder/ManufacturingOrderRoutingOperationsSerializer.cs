@@ -10,7 +10,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
     /// Builds the transfer model for one routing operation of a manufacturing order. It also
     /// attaches the nested rows that the order document keeps as separate flat collections.
     /// </summary>
-    public class ManufacturingOrderRoutingOperationsSerializer : ProcessForceUdoChildBeanSerializer<ManufacturingOrderRoutingOperations, IManufacturingOrderRoutingOperations>
+    public partial class ManufacturingOrderRoutingOperationsSerializer : ProcessForceUdoChildBeanSerializer<ManufacturingOrderRoutingOperations, IManufacturingOrderRoutingOperations>
     {
         /// <summary>
         /// Reads only and never changes the business object. Every nested list in the result is
@@ -36,14 +36,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 U_OprOverlayId = udoChild.U_OprOverlayId,
                 U_OprOverlayCode = udoChild.U_OprOverlayCode,
                 U_OprOverlayQty = udoChild.U_OprOverlayQty,
-                U_Status = udoChild.U_Status,
+                U_Status = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.PFOperationStatus?)(udoChild.U_Status),
                 U_BaseLine = udoChild.U_BaseLine,
                 U_Remarks = udoChild.U_Remarks,
-                U_Origin = udoChild.U_Origin,
+                U_Origin = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ItemOriginType?)(udoChild.U_Origin),
                 U_TestProtocolNo = udoChild.U_TestProtocolNo,
-                U_QCActive = udoChild.U_QCActive,
-                U_Rounding = udoChild.U_Rounding,
-                U_ForceExecOrder = udoChild.U_ForceExecOrder,
+                U_QCActive = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_QCActive),
+                U_Rounding = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Rounding),
+                U_ForceExecOrder = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_ForceExecOrder),
                 U_QCTestDocEntry = udoChild.U_QCTestDocEntry,
                 U_OperStartTime = udoChild.U_OperStartTime,
                 U_OperStartDate = udoChild.U_OperStartDate,
@@ -55,9 +55,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 U_BaseRevCode = udoChild.U_BaseRevCode,
                 U_BaseRtgCode = udoChild.U_BaseRtgCode,
                 U_BaseRtgOprCode = udoChild.U_BaseRtgOprCode,
-                U_IgnoreYield = udoChild.U_IgnoreYield,
-                U_HasRelations = udoChild.U_HasRelations,
-                U_RelationType = udoChild.U_RelationType,
+                U_IgnoreYield = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_IgnoreYield),
+                U_HasRelations = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_HasRelations),
+                U_RelationType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.OperationRelationType?)(udoChild.U_RelationType),
                 U_LineNum = udoChild.U_LineNum
             };
 
@@ -85,10 +85,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 routingOperationInputOutput.U_ItemCode = udoRoutingOperationInputOutput.U_ItemCode;
                 routingOperationInputOutput.U_MorCode = udoRoutingOperationInputOutput.U_MorCode;
                 routingOperationInputOutput.U_RevCode = udoRoutingOperationInputOutput.U_RevCode;
-                routingOperationInputOutput.U_Direction = udoRoutingOperationInputOutput.U_Direction;
-                routingOperationInputOutput.U_ItemType = udoRoutingOperationInputOutput.U_ItemType;
+                routingOperationInputOutput.U_Direction = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ItemDirection?)(udoRoutingOperationInputOutput.U_Direction);
+                routingOperationInputOutput.U_ItemType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ManufacturingComponentType?)(udoRoutingOperationInputOutput.U_ItemType);
                 routingOperationInputOutput.U_BaseLine = udoRoutingOperationInputOutput.U_BaseLine;
-                routingOperationInputOutput.U_InTimeCalc = udoRoutingOperationInputOutput.U_InTimeCalc;
+                routingOperationInputOutput.U_InTimeCalc = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingOperationInputOutput.U_InTimeCalc);
                 routingOperationInputOutput.U_Quantity = udoRoutingOperationInputOutput.U_Quantity;
                 routingOperationInputOutput.U_Ratio = udoRoutingOperationInputOutput.U_Ratio;
                 routingOperationInputOutput.U_LineNum = udoRoutingOperationInputOutput.U_LineNum;
@@ -109,7 +109,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                     i.U_PrpCode = udoRoutingOperationInputOutputProperties.U_PrpCode;
                     i.U_MorCode = udoRoutingOperationInputOutputProperties.U_MorCode;
                     i.U_RevCode = udoRoutingOperationInputOutputProperties.U_RevCode;
-                    i.U_PrpConType = udoRoutingOperationInputOutputProperties.U_PrpConType;
+                    i.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoRoutingOperationInputOutputProperties.U_PrpConType);
                     i.U_PrpConValue = udoRoutingOperationInputOutputProperties.U_PrpConValue;
                     i.U_PrpConValueTo = udoRoutingOperationInputOutputProperties.U_PrpConValueTo;
                     i.U_UnitOfMeasure = udoRoutingOperationInputOutputProperties.U_UnitOfMeasure;
@@ -134,7 +134,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 i.U_PrpCode = udoRoutingOperationProperties.U_PrpCode;
                 i.U_MorCode = udoRoutingOperationProperties.U_MorCode;
                 i.U_RevCode = udoRoutingOperationProperties.U_RevCode;
-                i.U_PrpConType = udoRoutingOperationProperties.U_PrpConType;
+                i.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoRoutingOperationProperties.U_PrpConType);
                 i.U_PrpConValue = udoRoutingOperationProperties.U_PrpConValue;
                 i.U_PrpConValueTo = udoRoutingOperationProperties.U_PrpConValueTo;
                 i.U_UnitOfMeasure = udoRoutingOperationProperties.U_UnitOfMeasure;
@@ -196,15 +196,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 routingOperationResources.U_LTimeCost = udoRoutingOperationResources.U_LTimeCost;
                 routingOperationResources.U_LFixedCost = udoRoutingOperationResources.U_LFixedCost;
                 routingOperationResources.U_LVariableCost = udoRoutingOperationResources.U_LVariableCost;
-                routingOperationResources.U_RscType = udoRoutingOperationResources.U_RscType;
+                routingOperationResources.U_RscType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ResourceType)(udoRoutingOperationResources.U_RscType);
                 routingOperationResources.U_MachineCode = udoRoutingOperationResources.U_MachineCode;
                 routingOperationResources.U_MachineLineNum = udoRoutingOperationResources.U_MachineLineNum;
-                routingOperationResources.U_RunRate = udoRoutingOperationResources.U_RunRate;
-                routingOperationResources.U_StockRate = udoRoutingOperationResources.U_StockRate;
-                routingOperationResources.U_SetupRate = udoRoutingOperationResources.U_SetupRate;
-                routingOperationResources.U_QueueRate = udoRoutingOperationResources.U_QueueRate;
+                routingOperationResources.U_RunRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoRoutingOperationResources.U_RunRate);
+                routingOperationResources.U_StockRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoRoutingOperationResources.U_StockRate);
+                routingOperationResources.U_SetupRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoRoutingOperationResources.U_SetupRate);
+                routingOperationResources.U_QueueRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoRoutingOperationResources.U_QueueRate);
                 routingOperationResources.U_Remarks = udoRoutingOperationResources.U_Remarks;
-                routingOperationResources.U_HasCycles = udoRoutingOperationResources.U_HasCycles;
+                routingOperationResources.U_HasCycles = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingOperationResources.U_HasCycles);
                 routingOperationResources.U_CycleCap = udoRoutingOperationResources.U_CycleCap;
                 routingOperationResources.U_NrOfResources = udoRoutingOperationResources.U_NrOfResources;
                 routingOperationResources.U_TotalSeconds = udoRoutingOperationResources.U_TotalSeconds;
@@ -228,18 +228,18 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 routingOperationResources.U_QueueEndTime = udoRoutingOperationResources.U_QueueEndTime;
                 routingOperationResources.U_StockEndDate = udoRoutingOperationResources.U_StockEndDate;
                 routingOperationResources.U_StockEndTime = udoRoutingOperationResources.U_StockEndTime;
-                routingOperationResources.U_IssueType = udoRoutingOperationResources.U_IssueType;
+                routingOperationResources.U_IssueType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.IssueType?)(udoRoutingOperationResources.U_IssueType);
                 routingOperationResources.U_Qty = udoRoutingOperationResources.U_Qty;
                 routingOperationResources.U_PlannedQty = udoRoutingOperationResources.U_PlannedQty;
                 routingOperationResources.U_BaseRscLine = udoRoutingOperationResources.U_BaseRscLine;
-                routingOperationResources.U_Active = udoRoutingOperationResources.U_Active;
+                routingOperationResources.U_Active = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoRoutingOperationResources.U_Active);
                 routingOperationResources.U_Project = udoRoutingOperationResources.U_Project;
                 routingOperationResources.U_OcrCode = udoRoutingOperationResources.U_OcrCode;
                 routingOperationResources.U_OcrCode2 = udoRoutingOperationResources.U_OcrCode2;
                 routingOperationResources.U_OcrCode3 = udoRoutingOperationResources.U_OcrCode3;
                 routingOperationResources.U_OcrCode4 = udoRoutingOperationResources.U_OcrCode4;
                 routingOperationResources.U_OcrCode5 = udoRoutingOperationResources.U_OcrCode5;
-                routingOperationResources.U_Freeze = udoRoutingOperationResources.U_Freeze;
+                routingOperationResources.U_Freeze = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingOperationResources.U_Freeze);
                 routingOperationResources.U_ActRun = udoRoutingOperationResources.U_ActRun;
                 routingOperationResources.U_ActSetup = udoRoutingOperationResources.U_ActSetup;
                 routingOperationResources.U_ActQueue = udoRoutingOperationResources.U_ActQueue;
@@ -266,7 +266,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                     i.U_PrpCode = udoRoutingOperationResourceProperties.U_PrpCode;
                     i.U_MorCode = udoRoutingOperationResourceProperties.U_MorCode;
                     i.U_RevCode = udoRoutingOperationResourceProperties.U_RevCode;
-                    i.U_PrpConType = udoRoutingOperationResourceProperties.U_PrpConType;
+                    i.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoRoutingOperationResourceProperties.U_PrpConType);
                     i.U_PrpConValue = udoRoutingOperationResourceProperties.U_PrpConValue;
                     i.U_PrpConValueTo = udoRoutingOperationResourceProperties.U_PrpConValueTo;
                     i.U_UnitOfMeasure = udoRoutingOperationResourceProperties.U_UnitOfMeasure;

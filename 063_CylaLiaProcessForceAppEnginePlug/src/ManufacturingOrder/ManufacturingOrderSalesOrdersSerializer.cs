@@ -2,7 +2,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 {
     using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
     using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;
-    using Enums;
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
     public class ManufacturingOrderSalesOrdersSerializer : ProcessForceUdoChildBeanSerializer<ManufacturingOrderSalesOrders, IManufacturingOrderSalesOrders>
     {
@@ -30,7 +30,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 U_ItemName = udoChild.U_ItemName,
                 U_Quantity = udoChild.U_Quantity,
                 U_WhsCode = udoChild.U_WhsCode,
-                U_IsViaMRP = udoChild.U_IsViaMRP,
+                U_IsViaMRP = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_IsViaMRP),
                 U_LineNum = udoChild.U_LineNum
             };
             UDFsToModel(udoChild, model);
@@ -53,7 +53,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             if (model.U_ItemName != null) udoChild.U_ItemName = model.U_ItemName;
             if (model.U_Quantity.HasValue) udoChild.U_Quantity = model.U_Quantity.Value;
             if (model.U_WhsCode != null) udoChild.U_WhsCode = model.U_WhsCode;
-            if (model.U_IsViaMRP.HasValue) udoChild.U_IsViaMRP = model.U_IsViaMRP.Value;
+            if (model.U_IsViaMRP.HasValue) udoChild.U_IsViaMRP = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsViaMRP.Value);
 
             UDFsToUdo(udoChild, model, true);
             return udoChild;
@@ -74,7 +74,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             if (model.U_ItemName != null) udoChild.U_ItemName = model.U_ItemName;
             if (model.U_Quantity.HasValue) udoChild.U_Quantity = model.U_Quantity.Value;
             if (model.U_WhsCode != null) udoChild.U_WhsCode = model.U_WhsCode;
-            if (model.U_IsViaMRP.HasValue) udoChild.U_IsViaMRP = model.U_IsViaMRP.Value;
+            if (model.U_IsViaMRP.HasValue) udoChild.U_IsViaMRP = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsViaMRP.Value);
 
             UDFsToUdo(udoChild, model, true);
             return udoChild;
@@ -98,7 +98,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             if (model.U_ItemName != null) udoChild.U_ItemName = model.U_ItemName;
             if (model.U_Quantity.HasValue) udoChild.U_Quantity = model.U_Quantity.Value;
             if (model.U_WhsCode != null) udoChild.U_WhsCode = model.U_WhsCode;
-            if (model.U_IsViaMRP.HasValue) udoChild.U_IsViaMRP = model.U_IsViaMRP.Value;
+            if (model.U_IsViaMRP.HasValue) udoChild.U_IsViaMRP = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsViaMRP.Value);
 
             UDFsToUdo(udoChild, model, true);
             return udoChild;

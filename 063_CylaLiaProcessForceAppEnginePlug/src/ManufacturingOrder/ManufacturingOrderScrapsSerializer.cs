@@ -2,7 +2,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 {
     using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
     using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;
-    using Enums;
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
     public class ManufacturingOrderScrapsSerializer : ProcessForceUdoChildBeanSerializer<ManufacturingOrderScraps, IManufacturingOrderScraps>
     {
@@ -52,7 +52,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 U_OcrCode5 = udoChild.U_OcrCode5,
                 U_Project = udoChild.U_Project,
                 U_Price = udoChild.U_Price,
-                U_Locked = udoChild.U_Locked,
+                U_Locked = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoChild.U_Locked),
                 U_Origin = (ItemOriginType?)udoChild.U_Origin,
                 U_ItemCost = udoChild.U_ItemCost,
                 U_FixedCost = udoChild.U_FixedCost,
@@ -89,7 +89,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             if (model.U_Quantity.HasValue) udoChild.U_Quantity = model.U_Quantity.Value;
             if (model.U_Formula != null) udoChild.U_Formula = model.U_Formula;
             if (model.U_InventoryUoM != null) udoChild.U_InventoryUoM = model.U_InventoryUoM;
-            if (model.U_Type.HasValue) udoChild.U_Type = model.U_Type.Value;
+            if (model.U_Type.HasValue) udoChild.U_Type = (global::CylaLia.ProcessForce.API.Enumerators.ScrapType)(model.U_Type.Value);
             if (model.U_IssueType != null) udoChild.U_IssueType = model.U_IssueType;
             if (model.U_Remarks != null) udoChild.U_Remarks = model.U_Remarks;
             if (model.U_BaseQty.HasValue) udoChild.U_BaseQty = model.U_BaseQty.Value;
@@ -107,7 +107,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             if (model.U_Price.HasValue) udoChild.U_Price = model.U_Price.Value;
             // The model holds the origin as a nullable enum. Its value is cast back to the enum
             // type the row expects.
-            if (model.U_Origin.HasValue) udoChild.U_Origin = (ItemOriginType)model.U_Origin.Value;
+            if (model.U_Origin.HasValue) udoChild.U_Origin = (global::CylaLia.ProcessForce.API.Enumerators.ItemOriginType)((ItemOriginType)model.U_Origin.Value);
             if (model.U_ItemCost.HasValue) udoChild.U_ItemCost = model.U_ItemCost.Value;
             if (model.U_FixedCost.HasValue) udoChild.U_FixedCost = model.U_FixedCost.Value;
             if (model.U_VariableCost.HasValue) udoChild.U_VariableCost = model.U_VariableCost.Value;
@@ -142,7 +142,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             if (model.U_Quantity.HasValue) udoChild.U_Quantity = model.U_Quantity.Value;
             if (model.U_Formula != null) udoChild.U_Formula = model.U_Formula;
             if (model.U_InventoryUoM != null) udoChild.U_InventoryUoM = model.U_InventoryUoM;
-            if (model.U_Type.HasValue) udoChild.U_Type = model.U_Type.Value;
+            if (model.U_Type.HasValue) udoChild.U_Type = (global::CylaLia.ProcessForce.API.Enumerators.ScrapType)(model.U_Type.Value);
             if (model.U_IssueType != null) udoChild.U_IssueType = model.U_IssueType;
             if (model.U_Remarks != null) udoChild.U_Remarks = model.U_Remarks;
             if (model.U_BaseQty.HasValue) udoChild.U_BaseQty = model.U_BaseQty.Value;
@@ -159,7 +159,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             if (model.U_Project != null) udoChild.U_Project = model.U_Project;
             if (model.U_Price.HasValue) udoChild.U_Price = model.U_Price.Value;
             // The same origin cast as in Update applies here.
-            if (model.U_Origin.HasValue) udoChild.U_Origin = (ItemOriginType)model.U_Origin.Value;
+            if (model.U_Origin.HasValue) udoChild.U_Origin = (global::CylaLia.ProcessForce.API.Enumerators.ItemOriginType)((ItemOriginType)model.U_Origin.Value);
             if (model.U_ItemCost.HasValue) udoChild.U_ItemCost = model.U_ItemCost.Value;
             if (model.U_FixedCost.HasValue) udoChild.U_FixedCost = model.U_FixedCost.Value;
             if (model.U_VariableCost.HasValue) udoChild.U_VariableCost = model.U_VariableCost.Value;

@@ -1,7 +1,7 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System;
 using System.Linq;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ManufacturingOrder
 {
@@ -10,7 +10,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
     /// and line field is nullable on the model, and a null always means "leave as is", never "clear
     /// the value".
     /// </summary>
-    public class ManufacturingOrderSerializer : ProcessForceUdoBeanSerializer<CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder.ManufacturingOrder, API.Documents.ManufacturingOrder.IManufacturingOrder>
+    public partial class ManufacturingOrderSerializer : ProcessForceUdoBeanSerializer<CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder.ManufacturingOrder, API.Documents.ManufacturingOrder.IManufacturingOrder>
     {
 		/// <summary>
 		/// Returns the same udo instance it was given, after changing it in place. The model is

@@ -1,9 +1,7 @@
-using CylaLia.AppEngine.Base.Infrastructure.Common;
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Models;
-using CylaLia.AppEngine.Base.Infrastructure.Models.Column;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
-using CylaLia.ProcessForce.AppEngine.Plugin.Common.Common.UdoWrappers;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;
 using System;
@@ -14,6 +12,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 {
     public partial class ManufacturingOrderSerializer : ProcessForceUdoBeanSerializer<Models.Models.ManufacturingOrder.ManufacturingOrder, API.Documents.ManufacturingOrder.IManufacturingOrder>
     {
+        /// <summary>A new order is filled as FillNewExtended fills it (the controllers call FillNew).</summary>
+        public override IManufacturingOrder FillNew(IManufacturingOrder udo, Models.Models.ManufacturingOrder.ManufacturingOrder model) => FillNewExtended(udo, model);
 
         /// <summary>
         /// Copies a model onto a new production object. Header fields are written first, then
@@ -389,18 +389,18 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             i.U_OcrCode4 = ((string)udoItems.U_OcrCode4);
             i.U_OcrCode5 = ((string)udoItems.U_OcrCode5);
             i.U_Project = ((string)udoItems.U_Project);
-            i.U_AcptLowerQty = (udoItems.U_AcptLowerQty);
+            i.U_AcptLowerQty = ((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoItems.U_AcptLowerQty));
             i.U_StartDate = (udoItems.U_StartDate);
             i.U_EndDate = (udoItems.U_EndDate);
             i.U_Locked = ((string)udoItems.U_Locked);
             i.U_ResidualQty = ((string)udoItems.U_ResidualQty);
-            i.U_Origin = (udoItems.U_Origin);
+            i.U_Origin = ((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ItemOriginType?)(udoItems.U_Origin));
             i.U_ItemCost = (udoItems.U_ItemCost);
             i.U_FixedCost = (udoItems.U_FixedCost);
             i.U_VariableCost = (udoItems.U_VariableCost);
             i.U_ItemResources = (udoItems.U_ItemResources);
             i.U_CostTotal = (udoItems.U_CostTotal);
-            i.U_SubRecepitItem = (udoItems.U_SubRecepitItem);
+            i.U_SubRecepitItem = ((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoItems.U_SubRecepitItem));
             i.U_BOMBaseCode = ((string)udoItems.U_BOMBaseCode);
             i.U_Yield = (udoItems.U_Yield);
             i.U_ActCost = (udoItems.U_ActCost);

@@ -1,6 +1,4 @@
-using CylaLia.Core2.Utils;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
-using CylaLia.ProcessForce.AppEngine.Base.Api.Contracts.Serializers;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;
 using System.Linq;
 

@@ -1,9 +1,5 @@
-using CylaLia.AppEngine.Base.Contract.Data.Patterns.Serializer;
-using CylaLia.AppEngine.Base.Contract.Data.Serializer;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;
-using CylaLia.ProcessForce.AppEngine.Plugin.Services.Services;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.Base.Extensions;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-using CylaLia.AppEngine.Common.Interfaces;
-using CylaLia.ProcessForce.AppEngine.Plugin.Common.Extensions;
 using CylaLia.ProcessForce.API.Documents;
 using CylaLia.ProcessForce.API;
-using CylaLia.ProcessForce.AppEngine.Plugin.Common.Constants;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;

@@ -1,6 +1,4 @@
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Items;
-using CylaLia.ProcessForce.API.MasterData.Addons;
 using CylaLia.ProcessForce.API.Resources;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;
@@ -16,7 +14,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
   /// model. Each child list on the model is always created, even when empty, so consumers never see
   /// null collections.
   /// </summary>
-  public class ManufacturingOrderSerializer : ProcessForceUdoBeanSerializer<Models.Models.ManufacturingOrder.ManufacturingOrder, API.Documents.ManufacturingOrder.IManufacturingOrder>
+  public partial class ManufacturingOrderSerializer : ProcessForceUdoBeanSerializer<Models.Models.ManufacturingOrder.ManufacturingOrder, API.Documents.ManufacturingOrder.IManufacturingOrder>
   {
     /// <summary>
     /// Builds a new model on each call and only reads from the UDO. The order of rows within each
@@ -41,7 +39,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
       model.UserSign = udo.UserSign;
       model.Status = udo.Status;
       model.U_Description = udo.U_Description;
-      model.U_Status = udo.U_Status;
+      model.U_Status = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ManufacturingOrderStatus?)(udo.U_Status);
       model.U_Revision = udo.U_Revision;
       model.U_RevisionName = udo.U_RevisionName;
       model.U_Quantity = udo.U_Quantity;
@@ -55,7 +53,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
       model.U_PlannedEndDate = udo.U_PlannedEndDate;
       model.U_PlannedEndTime = udo.U_PlannedEndTime;
       model.U_Priority = udo.U_Priority;
-      model.U_SchedulingMtd = udo.U_SchedulingMtd;
+      model.U_SchedulingMtd = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.PF_MORSchedulingMthd?)(udo.U_SchedulingMtd);
       model.U_Warehouse = udo.U_Warehouse;
       model.U_Factor = udo.U_Factor;
       model.U_OcrCode = udo.U_OcrCode;
@@ -72,7 +70,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
       model.U_ItemResources = udo.U_ItemResources;
       model.U_CostTotal = udo.U_CostTotal;
       model.U_Price = udo.U_Price;
-      model.U_ProdType = udo.U_ProdType;
+      model.U_ProdType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ProductionType?)(udo.U_ProdType);
       model.U_ParentMorDocEntry = udo.U_ParentMorDocEntry;
       model.U_ParentMorDocNum = udo.U_ParentMorDocNum;
       model.U_AbsManTime = udo.U_AbsManTime;
@@ -93,13 +91,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
       model.U_TechInstructions = udo.U_TechInstructions;
       model.U_DistNumber = udo.U_DistNumber;
       model.U_Classification = udo.U_Classification;
-      model.U_Freeze = udo.U_Freeze;
+      model.U_Freeze = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Freeze);
       model.U_ReworkQty = udo.U_ReworkQty;
       model.U_RecommendationStartDate = udo.U_RecommendationStartDate;
       model.U_RecommendationStartTime = udo.U_RecommendationStartTime;
       model.U_RecommendationEndDate = udo.U_RecommendationEndDate;
       model.U_RecommendationEndTime = udo.U_RecommendationEndTime;
-      model.U_IsRescheduled = udo.U_IsRescheduled;
+      model.U_IsRescheduled = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_IsRescheduled);
 
       // Copies user-defined fields after the fixed header fields.
       UDFsToModel(udo, model);
@@ -143,18 +141,18 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
         item.U_OcrCode4 = udoItems.U_OcrCode4;
         item.U_OcrCode5 = udoItems.U_OcrCode5;
         item.U_Project = udoItems.U_Project;
-        item.U_AcptLowerQty = udoItems.U_AcptLowerQty;
+        item.U_AcptLowerQty = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoItems.U_AcptLowerQty);
         item.U_StartDate = udoItems.U_StartDate;
         item.U_EndDate = udoItems.U_EndDate;
-        item.U_Locked = udoItems.U_Locked;
+        item.U_Locked = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoItems.U_Locked);
         item.U_ResidualQty = udoItems.U_ResidualQty;
-        item.U_Origin = udoItems.U_Origin;
+        item.U_Origin = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ItemOriginType?)(udoItems.U_Origin);
         item.U_ItemCost = udoItems.U_ItemCost;
         item.U_FixedCost = udoItems.U_FixedCost;
         item.U_VariableCost = udoItems.U_VariableCost;
         item.U_ItemResources = udoItems.U_ItemResources;
         item.U_CostTotal = udoItems.U_CostTotal;
-        item.U_SubRecepitItem = udoItems.U_SubRecepitItem;
+        item.U_SubRecepitItem = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoItems.U_SubRecepitItem);
         item.U_BOMBaseCode = udoItems.U_BOMBaseCode;
         item.U_Yield = udoItems.U_Yield;
         item.U_ActCost = udoItems.U_ActCost;
@@ -200,8 +198,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
         item.U_OcrCode5 = udoCoproducts.U_OcrCode5;
         item.U_Project = udoCoproducts.U_Project;
         item.U_Price = udoCoproducts.U_Price;
-        item.U_Locked = udoCoproducts.U_Locked;
-        item.U_Origin = udoCoproducts.U_Origin;
+        item.U_Locked = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoCoproducts.U_Locked);
+        item.U_Origin = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ItemOriginType?)(udoCoproducts.U_Origin);
         item.U_ItemCost = udoCoproducts.U_ItemCost;
         item.U_FixedCost = udoCoproducts.U_FixedCost;
         item.U_VariableCost = udoCoproducts.U_VariableCost;
@@ -235,7 +233,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
         item.U_BatchResult = udoScraps.U_BatchResult;
         item.U_Formula = udoScraps.U_Formula;
         item.U_InventoryUoM = udoScraps.U_InventoryUoM;
-        item.U_Type = udoScraps.U_Type;
+        item.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ScrapType?)(udoScraps.U_Type);
         item.U_IssueType = udoScraps.U_IssueType;
         item.U_Remarks = udoScraps.U_Remarks;
         item.U_BaseQty = udoScraps.U_BaseQty;
@@ -251,8 +249,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
         item.U_OcrCode5 = udoScraps.U_OcrCode5;
         item.U_Project = udoScraps.U_Project;
         item.U_Price = udoScraps.U_Price;
-        item.U_Locked = udoScraps.U_Locked;
-        item.U_Origin = udoScraps.U_Origin;
+        item.U_Locked = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoScraps.U_Locked);
+        item.U_Origin = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ItemOriginType?)(udoScraps.U_Origin);
         item.U_ItemCost = udoScraps.U_ItemCost;
         item.U_FixedCost = udoScraps.U_FixedCost;
         item.U_VariableCost = udoScraps.U_VariableCost;
@@ -293,7 +291,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
         item.U_Editable = udoPhantoms.U_Editable;
         item.U_Revision = udoPhantoms.U_Revision;
         item.U_BaseLine = udoPhantoms.U_BaseLine;
-        item.U_Origin = udoPhantoms.U_Origin;
+        item.U_Origin = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ItemOriginType?)(udoPhantoms.U_Origin);
         item.U_LineNum = udoPhantoms.U_LineNum;
 
         UDFsToModel(udoPhantoms, item);
@@ -314,7 +312,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
         item.U_ItemName = udoSalesOrders.U_ItemName;
         item.U_Quantity = udoSalesOrders.U_Quantity;
         item.U_WhsCode = udoSalesOrders.U_WhsCode;
-        item.U_IsViaMRP = udoSalesOrders.U_IsViaMRP;
+        item.U_IsViaMRP = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoSalesOrders.U_IsViaMRP);
         item.U_LineNum = udoSalesOrders.U_LineNum;
 
         UDFsToModel(udoSalesOrders, item);
@@ -338,14 +336,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
         item.U_OprOverlayId = udoRoutingOperations.U_OprOverlayId;
         item.U_OprOverlayCode = udoRoutingOperations.U_OprOverlayCode;
         item.U_OprOverlayQty = udoRoutingOperations.U_OprOverlayQty;
-        item.U_Status = udoRoutingOperations.U_Status;
+        item.U_Status = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.PFOperationStatus?)(udoRoutingOperations.U_Status);
         item.U_BaseLine = udoRoutingOperations.U_BaseLine;
         item.U_Remarks = udoRoutingOperations.U_Remarks;
-        item.U_Origin = udoRoutingOperations.U_Origin;
+        item.U_Origin = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ItemOriginType?)(udoRoutingOperations.U_Origin);
         item.U_TestProtocolNo = udoRoutingOperations.U_TestProtocolNo;
-        item.U_QCActive = udoRoutingOperations.U_QCActive;
-        item.U_Rounding = udoRoutingOperations.U_Rounding;
-        item.U_ForceExecOrder = udoRoutingOperations.U_ForceExecOrder;
+        item.U_QCActive = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingOperations.U_QCActive);
+        item.U_Rounding = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingOperations.U_Rounding);
+        item.U_ForceExecOrder = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingOperations.U_ForceExecOrder);
         item.U_QCTestDocEntry = udoRoutingOperations.U_QCTestDocEntry;
         item.U_OperStartTime = udoRoutingOperations.U_OperStartTime;
         item.U_OperStartDate = udoRoutingOperations.U_OperStartDate;
@@ -357,9 +355,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
         item.U_BaseRevCode = udoRoutingOperations.U_BaseRevCode;
         item.U_BaseRtgCode = udoRoutingOperations.U_BaseRtgCode;
         item.U_BaseRtgOprCode = udoRoutingOperations.U_BaseRtgOprCode;
-        item.U_IgnoreYield = udoRoutingOperations.U_IgnoreYield;
-        item.U_HasRelations = udoRoutingOperations.U_HasRelations;
-        item.U_RelationType = udoRoutingOperations.U_RelationType;
+        item.U_IgnoreYield = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingOperations.U_IgnoreYield);
+        item.U_HasRelations = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingOperations.U_HasRelations);
+        item.U_RelationType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.OperationRelationType?)(udoRoutingOperations.U_RelationType);
         item.U_LineNum = udoRoutingOperations.U_LineNum;
 
         // User-defined fields are copied before the nested lists are built. The nested lists are
@@ -382,10 +380,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             subItem.U_ItemCode = udoRoutingOperationInputOutput.U_ItemCode;
             subItem.U_MorCode = udoRoutingOperationInputOutput.U_MorCode;
             subItem.U_RevCode = udoRoutingOperationInputOutput.U_RevCode;
-            subItem.U_Direction = udoRoutingOperationInputOutput.U_Direction;
-            subItem.U_ItemType = udoRoutingOperationInputOutput.U_ItemType;
+            subItem.U_Direction = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ItemDirection?)(udoRoutingOperationInputOutput.U_Direction);
+            subItem.U_ItemType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ManufacturingComponentType?)(udoRoutingOperationInputOutput.U_ItemType);
             subItem.U_BaseLine = udoRoutingOperationInputOutput.U_BaseLine;
-            subItem.U_InTimeCalc = udoRoutingOperationInputOutput.U_InTimeCalc;
+            subItem.U_InTimeCalc = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingOperationInputOutput.U_InTimeCalc);
             subItem.U_Quantity = udoRoutingOperationInputOutput.U_Quantity;
             subItem.U_Ratio = udoRoutingOperationInputOutput.U_Ratio;
             subItem.U_LineNum = udoRoutingOperationInputOutput.U_LineNum;
@@ -409,7 +407,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 subIteminner.U_PrpCode = udoRoutingOperationInputOutputProperties.U_PrpCode;
                 subIteminner.U_MorCode = udoRoutingOperationInputOutputProperties.U_MorCode;
                 subIteminner.U_RevCode = udoRoutingOperationInputOutputProperties.U_RevCode;
-                subIteminner.U_PrpConType = udoRoutingOperationInputOutputProperties.U_PrpConType;
+                subIteminner.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoRoutingOperationInputOutputProperties.U_PrpConType);
                 subIteminner.U_PrpConValue = udoRoutingOperationInputOutputProperties.U_PrpConValue;
                 subIteminner.U_PrpConValueTo = udoRoutingOperationInputOutputProperties.U_PrpConValueTo;
                 subIteminner.U_UnitOfMeasure = udoRoutingOperationInputOutputProperties.U_UnitOfMeasure;
@@ -439,7 +437,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             subItem.U_PrpCode = udoRoutingOperationProperties.U_PrpCode;
             subItem.U_MorCode = udoRoutingOperationProperties.U_MorCode;
             subItem.U_RevCode = udoRoutingOperationProperties.U_RevCode;
-            subItem.U_PrpConType = udoRoutingOperationProperties.U_PrpConType;
+            subItem.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoRoutingOperationProperties.U_PrpConType);
             subItem.U_PrpConValue = udoRoutingOperationProperties.U_PrpConValue;
             subItem.U_PrpConValueTo = udoRoutingOperationProperties.U_PrpConValueTo;
             subItem.U_UnitOfMeasure = udoRoutingOperationProperties.U_UnitOfMeasure;
@@ -500,15 +498,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             subItem.U_LTimeCost = udoRoutingOperationResources.U_LTimeCost;
             subItem.U_LFixedCost = udoRoutingOperationResources.U_LFixedCost;
             subItem.U_LVariableCost = udoRoutingOperationResources.U_LVariableCost;
-            subItem.U_RscType = udoRoutingOperationResources.U_RscType;
+            subItem.U_RscType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ResourceType)(udoRoutingOperationResources.U_RscType);
             subItem.U_MachineCode = udoRoutingOperationResources.U_MachineCode;
             subItem.U_MachineLineNum = udoRoutingOperationResources.U_MachineLineNum;
-            subItem.U_RunRate = udoRoutingOperationResources.U_RunRate;
-            subItem.U_StockRate = udoRoutingOperationResources.U_StockRate;
-            subItem.U_SetupRate = udoRoutingOperationResources.U_SetupRate;
-            subItem.U_QueueRate = udoRoutingOperationResources.U_QueueRate;
+            subItem.U_RunRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoRoutingOperationResources.U_RunRate);
+            subItem.U_StockRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoRoutingOperationResources.U_StockRate);
+            subItem.U_SetupRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoRoutingOperationResources.U_SetupRate);
+            subItem.U_QueueRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoRoutingOperationResources.U_QueueRate);
             subItem.U_Remarks = udoRoutingOperationResources.U_Remarks;
-            subItem.U_HasCycles = udoRoutingOperationResources.U_HasCycles;
+            subItem.U_HasCycles = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingOperationResources.U_HasCycles);
             subItem.U_CycleCap = udoRoutingOperationResources.U_CycleCap;
             subItem.U_NrOfResources = udoRoutingOperationResources.U_NrOfResources;
             subItem.U_TotalSeconds = udoRoutingOperationResources.U_TotalSeconds;
@@ -532,18 +530,18 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             subItem.U_QueueEndTime = udoRoutingOperationResources.U_QueueEndTime;
             subItem.U_StockEndDate = udoRoutingOperationResources.U_StockEndDate;
             subItem.U_StockEndTime = udoRoutingOperationResources.U_StockEndTime;
-            subItem.U_IssueType = udoRoutingOperationResources.U_IssueType;
+            subItem.U_IssueType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.IssueType?)(udoRoutingOperationResources.U_IssueType);
             subItem.U_Qty = udoRoutingOperationResources.U_Qty;
             subItem.U_PlannedQty = udoRoutingOperationResources.U_PlannedQty;
             subItem.U_BaseRscLine = udoRoutingOperationResources.U_BaseRscLine;
-            subItem.U_Active = udoRoutingOperationResources.U_Active;
+            subItem.U_Active = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoRoutingOperationResources.U_Active);
             subItem.U_Project = udoRoutingOperationResources.U_Project;
             subItem.U_OcrCode = udoRoutingOperationResources.U_OcrCode;
             subItem.U_OcrCode2 = udoRoutingOperationResources.U_OcrCode2;
             subItem.U_OcrCode3 = udoRoutingOperationResources.U_OcrCode3;
             subItem.U_OcrCode4 = udoRoutingOperationResources.U_OcrCode4;
             subItem.U_OcrCode5 = udoRoutingOperationResources.U_OcrCode5;
-            subItem.U_Freeze = udoRoutingOperationResources.U_Freeze;
+            subItem.U_Freeze = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoRoutingOperationResources.U_Freeze);
             subItem.U_ActRun = udoRoutingOperationResources.U_ActRun;
             subItem.U_ActSetup = udoRoutingOperationResources.U_ActSetup;
             subItem.U_ActQueue = udoRoutingOperationResources.U_ActQueue;
@@ -570,7 +568,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 subItemInner.U_PrpCode = udoRoutingOperationResourceProperties.U_PrpCode;
                 subItemInner.U_MorCode = udoRoutingOperationResourceProperties.U_MorCode;
                 subItemInner.U_RevCode = udoRoutingOperationResourceProperties.U_RevCode;
-                subItemInner.U_PrpConType = udoRoutingOperationResourceProperties.U_PrpConType;
+                subItemInner.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoRoutingOperationResourceProperties.U_PrpConType);
                 subItemInner.U_PrpConValue = udoRoutingOperationResourceProperties.U_PrpConValue;
                 subItemInner.U_PrpConValueTo = udoRoutingOperationResourceProperties.U_PrpConValueTo;
                 subItemInner.U_UnitOfMeasure = udoRoutingOperationResourceProperties.U_UnitOfMeasure;

@@ -28,7 +28,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             rtn.U_ItemCode = udoChild.U_ItemCode;
             rtn.U_Revision = udoChild.U_Revision;
             rtn.U_Quantity = udoChild.U_Quantity;
-            rtn.U_RelationType = udoChild.U_RelationType;
+            rtn.U_RelationType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MORWizardRelationType?)(udoChild.U_RelationType);
             rtn.U_LineNum = udoChild.U_LineNum;
             this.UDFsToModel(udoChild, rtn);
 
@@ -55,7 +55,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             if (model.U_Revision != null) { udoChild.U_Revision = model.U_Revision; }
             // Quantity is stored as a double on the document, so the cast may round.
             if (model.U_Quantity.HasValue) { udoChild.U_Quantity = (double)model.U_Quantity.Value; }
-            if (model.U_RelationType.HasValue) { udoChild.U_RelationType = model.U_RelationType.Value; }
+            if (model.U_RelationType.HasValue) { udoChild.U_RelationType = (global::CylaLia.ProcessForce.API.Enumerators.MORWizardRelationType)(model.U_RelationType.Value); }
             this.UDFsToUdo(udoChild, model, true);
 
             #endregion Properties
@@ -79,7 +79,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             if (model.U_ItemCode != null) { udoChild.U_ItemCode = model.U_ItemCode; }
             if (model.U_Revision != null) { udoChild.U_Revision = model.U_Revision; }
             if (model.U_Quantity.HasValue) { udoChild.U_Quantity = (double)model.U_Quantity.Value; }
-            if (model.U_RelationType.HasValue) { udoChild.U_RelationType = model.U_RelationType.Value; }
+            if (model.U_RelationType.HasValue) { udoChild.U_RelationType = (global::CylaLia.ProcessForce.API.Enumerators.MORWizardRelationType)(model.U_RelationType.Value); }
             this.UDFsToUdo(udoChild, model, true);
 
             #endregion Properties
@@ -105,7 +105,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             if (model.U_ItemCode != null) { udoChild.U_ItemCode = model.U_ItemCode; }
             if (model.U_Revision != null) { udoChild.U_Revision = model.U_Revision; }
             if (model.U_Quantity.HasValue) { udoChild.U_Quantity = (double)model.U_Quantity.Value; }
-            if (model.U_RelationType.HasValue) { udoChild.U_RelationType = model.U_RelationType.Value; }
+            if (model.U_RelationType.HasValue) { udoChild.U_RelationType = (global::CylaLia.ProcessForce.API.Enumerators.MORWizardRelationType)(model.U_RelationType.Value); }
             this.UDFsToUdo(udoChild, model, true);
 
             #endregion Properties

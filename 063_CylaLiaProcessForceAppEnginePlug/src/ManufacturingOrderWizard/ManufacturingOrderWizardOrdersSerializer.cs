@@ -25,12 +25,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 			var udo = (udoChild as IAdvancedUDOChildBean).Parent as IManufacturingOrderWizard;
 			ManufacturingOrderWizardOrders model = new ManufacturingOrderWizardOrders();
 
-			model.U_IsParent = udoChild.U_IsParent;
-			model.U_IsIndirectParent = udoChild.U_IsIndirectParent;
+			model.U_IsParent = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_IsParent);
+			model.U_IsIndirectParent = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_IsIndirectParent);
 			model.U_BaseLineNum = udoChild.U_BaseLineNum;
 			model.U_BaseQty = udoChild.U_BaseQty;
 			model.U_CreatedQty = udoChild.U_CreatedQty;
-			model.U_Create = udoChild.U_Create;
+			model.U_Create = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Create);
 			model.U_Priority = udoChild.U_Priority;
 			model.U_Level = udoChild.U_Level;
 			model.U_Quantity = udoChild.U_Quantity;
@@ -54,13 +54,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 			model.U_Factor = udoChild.U_Factor;
 			model.U_BOMCode = udoChild.U_BOMCode;
 			model.U_RtgCode = udoChild.U_RtgCode;
-			model.U_Status = udoChild.U_Status;
-			model.U_OrderStatus = udoChild.U_OrderStatus;
+			model.U_Status = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MORWizardOrderStatus?)(udoChild.U_Status);
+			model.U_OrderStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ManufacturingOrderStatus?)(udoChild.U_OrderStatus);
 			model.U_Series = udoChild.U_Series;
 			model.U_TargetEntry = udoChild.U_TargetEntry;
 			model.U_TargetDocNum = udoChild.U_TargetDocNum;
 			model.U_LastErrorMsg = udoChild.U_LastErrorMsg;
-			model.U_SchedulingMtd = udoChild.U_SchedulingMtd;
+			model.U_SchedulingMtd = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.PF_MORSchedulingMthd?)(udoChild.U_SchedulingMtd);
 			model.U_ParentType = udoChild.U_ParentType;
 			model.U_ParentKey = udoChild.U_ParentKey;
 			model.U_ParentLineNum = udoChild.U_ParentLineNum;
@@ -98,9 +98,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 			// therefore cannot be cleared through this method. U_LineNum is never written here,
 			// because it identifies the row.
 			if (model.U_IsParent.HasValue)
-				udoChild.U_IsParent = model.U_IsParent.Value;
+				udoChild.U_IsParent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsParent.Value);
 			if (model.U_IsIndirectParent.HasValue)
-				udoChild.U_IsIndirectParent = model.U_IsIndirectParent.Value;
+				udoChild.U_IsIndirectParent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsIndirectParent.Value);
 			if (model.U_BaseLineNum.HasValue)
 				udoChild.U_BaseLineNum = model.U_BaseLineNum.Value;
 			if (model.U_BaseQty.HasValue)
@@ -108,7 +108,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 			if (model.U_CreatedQty.HasValue)
 				udoChild.U_CreatedQty = model.U_CreatedQty.Value;
 			if (model.U_Create.HasValue)
-				udoChild.U_Create = model.U_Create.Value;
+				udoChild.U_Create = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Create.Value);
 			if (model.U_Priority.HasValue)
 				udoChild.U_Priority = model.U_Priority.Value;
 			if (model.U_Level.HasValue)
@@ -156,9 +156,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 			if (model.U_RtgCode != null)
 				udoChild.U_RtgCode = model.U_RtgCode;
 			if (model.U_Status.HasValue)
-				udoChild.U_Status = model.U_Status.Value;
+				udoChild.U_Status = (global::CylaLia.ProcessForce.API.Enumerators.MORWizardOrderStatus)(model.U_Status.Value);
 			if (model.U_OrderStatus.HasValue)
-				udoChild.U_OrderStatus = model.U_OrderStatus.Value;
+				udoChild.U_OrderStatus = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingOrderStatus)(model.U_OrderStatus.Value);
 			if (model.U_Series.HasValue)
 				udoChild.U_Series = model.U_Series.Value;
 			if (model.U_TargetEntry.HasValue)
@@ -168,7 +168,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 			if (model.U_LastErrorMsg != null)
 				udoChild.U_LastErrorMsg = model.U_LastErrorMsg;
 			if (model.U_SchedulingMtd.HasValue)
-				udoChild.U_SchedulingMtd = model.U_SchedulingMtd.Value;
+				udoChild.U_SchedulingMtd = (global::CylaLia.ProcessForce.API.Documents.ManufacturingOrder.PF_MORSchedulingMthd)(model.U_SchedulingMtd.Value);
 			if (model.U_ParentType != null)
 				udoChild.U_ParentType = model.U_ParentType;
 			if (model.U_ParentKey != null)
@@ -247,9 +247,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 			// Field copying follows the same rule as in Update: only fields the request sets are
 			// written, so anything left null keeps the value the new row already has.
 			if (model.U_IsParent.HasValue)
-				udoChild.U_IsParent = model.U_IsParent.Value;
+				udoChild.U_IsParent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsParent.Value);
 			if (model.U_IsIndirectParent.HasValue)
-				udoChild.U_IsIndirectParent = model.U_IsIndirectParent.Value;
+				udoChild.U_IsIndirectParent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsIndirectParent.Value);
 			if (model.U_BaseLineNum.HasValue)
 				udoChild.U_BaseLineNum = model.U_BaseLineNum.Value;
 			if (model.U_BaseQty.HasValue)
@@ -257,7 +257,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 			if (model.U_CreatedQty.HasValue)
 				udoChild.U_CreatedQty = model.U_CreatedQty.Value;
 			if (model.U_Create.HasValue)
-				udoChild.U_Create = model.U_Create.Value;
+				udoChild.U_Create = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Create.Value);
 			if (model.U_Priority.HasValue)
 				udoChild.U_Priority = model.U_Priority.Value;
 			if (model.U_Level.HasValue)
@@ -305,9 +305,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 			if (model.U_RtgCode != null)
 				udoChild.U_RtgCode = model.U_RtgCode;
 			if (model.U_Status.HasValue)
-				udoChild.U_Status = model.U_Status.Value;
+				udoChild.U_Status = (global::CylaLia.ProcessForce.API.Enumerators.MORWizardOrderStatus)(model.U_Status.Value);
 			if (model.U_OrderStatus.HasValue)
-				udoChild.U_OrderStatus = model.U_OrderStatus.Value;
+				udoChild.U_OrderStatus = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingOrderStatus)(model.U_OrderStatus.Value);
 			if (model.U_Series.HasValue)
 				udoChild.U_Series = model.U_Series.Value;
 			if (model.U_TargetEntry.HasValue)
@@ -317,7 +317,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 			if (model.U_LastErrorMsg != null)
 				udoChild.U_LastErrorMsg = model.U_LastErrorMsg;
 			if (model.U_SchedulingMtd.HasValue)
-				udoChild.U_SchedulingMtd = model.U_SchedulingMtd.Value;
+				udoChild.U_SchedulingMtd = (global::CylaLia.ProcessForce.API.Documents.ManufacturingOrder.PF_MORSchedulingMthd)(model.U_SchedulingMtd.Value);
 			if (model.U_ParentType != null)
 				udoChild.U_ParentType = model.U_ParentType;
 			if (model.U_ParentKey != null)
@@ -378,9 +378,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 			// field indexer, so the numbers given in the request are kept.
 			udoChild["U_LineNum"] = model.U_LineNum;
 			if (model.U_IsParent.HasValue)
-				udoChild.U_IsParent = model.U_IsParent.Value;
+				udoChild.U_IsParent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsParent.Value);
 			if (model.U_IsIndirectParent.HasValue)
-				udoChild.U_IsIndirectParent = model.U_IsIndirectParent.Value;
+				udoChild.U_IsIndirectParent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsIndirectParent.Value);
 			if (model.U_BaseLineNum.HasValue)
 				udoChild.U_BaseLineNum = model.U_BaseLineNum.Value;
 			if (model.U_BaseQty.HasValue)
@@ -388,7 +388,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 			if (model.U_CreatedQty.HasValue)
 				udoChild.U_CreatedQty = model.U_CreatedQty.Value;
 			if (model.U_Create.HasValue)
-				udoChild.U_Create = model.U_Create.Value;
+				udoChild.U_Create = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Create.Value);
 			if (model.U_Priority.HasValue)
 				udoChild.U_Priority = model.U_Priority.Value;
 			if (model.U_Level.HasValue)
@@ -436,9 +436,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 			if (model.U_RtgCode != null)
 				udoChild.U_RtgCode = model.U_RtgCode;
 			if (model.U_Status.HasValue)
-				udoChild.U_Status = model.U_Status.Value;
+				udoChild.U_Status = (global::CylaLia.ProcessForce.API.Enumerators.MORWizardOrderStatus)(model.U_Status.Value);
 			if (model.U_OrderStatus.HasValue)
-				udoChild.U_OrderStatus = model.U_OrderStatus.Value;
+				udoChild.U_OrderStatus = (global::CylaLia.ProcessForce.API.Enumerators.ManufacturingOrderStatus)(model.U_OrderStatus.Value);
 			if (model.U_Series.HasValue)
 				udoChild.U_Series = model.U_Series.Value;
 			if (model.U_TargetEntry.HasValue)
@@ -448,7 +448,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 			if (model.U_LastErrorMsg != null)
 				udoChild.U_LastErrorMsg = model.U_LastErrorMsg;
 			if (model.U_SchedulingMtd.HasValue)
-				udoChild.U_SchedulingMtd = model.U_SchedulingMtd.Value;
+				udoChild.U_SchedulingMtd = (global::CylaLia.ProcessForce.API.Documents.ManufacturingOrder.PF_MORSchedulingMthd)(model.U_SchedulingMtd.Value);
 			if (model.U_ParentType != null)
 				udoChild.U_ParentType = model.U_ParentType;
 			if (model.U_ParentKey != null)

@@ -1,4 +1,3 @@
-using CylaLia.ProcessForce.AppEngine.SDK.Serializers;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrderWizard;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard;
 using CylaLia.ProcessForce.API.Core;

@@ -39,7 +39,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 model.U_InventoryUoM = udoChild.U_InventoryUoM;
                 model.U_DueDate = udoChild.U_DueDate;
                 model.U_DueTime = udoChild.U_DueTime;
-                model.U_LineStatus = udoChild.U_LineStatus;
+                model.U_LineStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MORWizardSourceLineStatus?)(udoChild.U_LineStatus);
                 model.U_Project = udoChild.U_Project;
                 model.U_Classification = udoChild.U_Classification;
                 // U_LineNum is read here and written only by FillNewExtended; Update and FillNew
@@ -132,7 +132,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             }
             if (model.U_LineStatus != null)
             {
-                udoChild.U_LineStatus = model.U_LineStatus.Value;
+                udoChild.U_LineStatus = (global::CylaLia.ProcessForce.API.Enumerators.MORWizardSourceLineStatus)(model.U_LineStatus.Value);
             }
             if (model.U_Project != null)
             {
@@ -227,7 +227,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             }
             if (model.U_LineStatus != null)
             {
-                udoChild.U_LineStatus = model.U_LineStatus.Value;
+                udoChild.U_LineStatus = (global::CylaLia.ProcessForce.API.Enumerators.MORWizardSourceLineStatus)(model.U_LineStatus.Value);
             }
             if (model.U_Project != null)
             {
@@ -323,7 +323,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             }
             if (model.U_LineStatus != null)
             {
-                udoChild.U_LineStatus = model.U_LineStatus.Value;
+                udoChild.U_LineStatus = (global::CylaLia.ProcessForce.API.Enumerators.MORWizardSourceLineStatus)(model.U_LineStatus.Value);
             }
             if (model.U_Project != null)
             {

@@ -2,7 +2,6 @@ using CylaLia.ProcessForce.API.Documents;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MeterReading;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.BaseImplementations.ProcessForce;
 using System;
 using CylaLia.ProcessForce.API.Core;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MeterReading
@@ -30,7 +29,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MeterRea
             model.U_MICode = udoChild.U_MICode;
             model.U_MeterType = udoChild.U_MeterType;
             model.U_MeterUnit = udoChild.U_MeterUnit;
-            model.U_Inherited = udoChild.U_Inherited;
+            model.U_Inherited = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Inherited);
             model.U_Reading = udoChild.U_Reading;
             model.U_DerivedReading = udoChild.U_DerivedReading;
             model.U_CalculatedTotalUsage = udoChild.U_CalculatedTotalUsage;
@@ -57,7 +56,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MeterRea
             if (model.U_MeterUnit != null)
                 udoChild.U_MeterUnit = model.U_MeterUnit;
             if (model.U_Inherited.HasValue)
-                udoChild.U_Inherited = model.U_Inherited.Value;
+                udoChild.U_Inherited = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Inherited.Value);
             // Readings and usage totals are converted to double; a model value of zero is written,
             // since only a missing value is skipped.
             if (model.U_Reading.HasValue)
@@ -91,7 +90,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MeterRea
             if (model.U_MeterUnit != null)
                 udoChild.U_MeterUnit = model.U_MeterUnit;
             if (model.U_Inherited.HasValue)
-                udoChild.U_Inherited = model.U_Inherited.Value;
+                udoChild.U_Inherited = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Inherited.Value);
             if (model.U_Reading.HasValue)
                 udoChild.U_Reading = (double)model.U_Reading.Value;
             if (model.U_DerivedReading.HasValue)
@@ -129,7 +128,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.MeterRea
             if (model.U_MeterUnit != null)
                 udoChild.U_MeterUnit = model.U_MeterUnit;
             if (model.U_Inherited.HasValue)
-                udoChild.U_Inherited = model.U_Inherited.Value;
+                udoChild.U_Inherited = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Inherited.Value);
             if (model.U_Reading.HasValue)
                 udoChild.U_Reading = (double)model.U_Reading.Value;
             if (model.U_DerivedReading.HasValue)

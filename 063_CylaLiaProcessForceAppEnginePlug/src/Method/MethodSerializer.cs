@@ -2,7 +2,6 @@ using CylaLia.ProcessForce.API.Documents;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.Method;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Method;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.BaseImplementations.ProcessForce;
 using CylaLia.ProcessForce.API.Core;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Method
 {

@@ -15,7 +15,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
             Models.Models.Operation.OperationProperties model = new Models.Models.Operation.OperationProperties();
             model.U_PrpCode = udoChild.U_PrpCode;
             model.U_OprCode = udoChild.U_OprCode;
-            model.U_PrpConType = udoChild.U_PrpConType;
+            model.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoChild.U_PrpConType);
             model.U_PrpConValue = udoChild.U_PrpConValue;
             model.U_PrpConValueTo = udoChild.U_PrpConValueTo;
             model.U_UnitOfMeasure = udoChild.U_UnitOfMeasure;
@@ -36,7 +36,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
             }
             if (model.U_PrpConType.HasValue)
             {
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             }
             if (model.U_PrpConValue.HasValue)
             {
@@ -74,7 +74,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
             }
             if (model.U_PrpConType.HasValue)
             {
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             }
             if (model.U_PrpConValue.HasValue)
             {
@@ -116,7 +116,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
             }
             if (model.U_PrpConType.HasValue)
             {
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             }
             if (model.U_PrpConValue.HasValue)
             {

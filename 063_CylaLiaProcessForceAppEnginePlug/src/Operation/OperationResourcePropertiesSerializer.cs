@@ -3,13 +3,10 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.Operation;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Operation;
-using Enums = CylaLia.ProcessForce.API.Enums;
 #endregion
 #endregion
 using CylaLia.AppEngine.Base.Infrastructure;
 
-using CylaLia.AppEngine.Base.Logic;
-using CylaLia.AppEngine.Base.Infrastructure.Mapping;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operation {
   /// <summary>
   /// Maps a resource property row of an operation to and from its web service model. Update,
@@ -24,7 +21,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
       var result = new OperationResourceProperties
       {
         U_PrpCode = udoChild.U_PrpCode,
-        U_PrpConType = udoChild.U_PrpConType,
+        U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoChild.U_PrpConType),
         U_PrpConValue = udoChild.U_PrpConValue,
         U_PrpConValueTo = udoChild.U_PrpConValueTo,
         U_UnitOfMeasure = udoChild.U_UnitOfMeasure,
@@ -50,7 +47,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
 			udoChild.U_OprCode = operation.OperationResources.U_OprCode;
 			udoChild.U_OprRscCode = operation.OperationResources.U_OprRscCode;
       if (model.U_PrpConType.HasValue) {
-        udoChild.U_PrpConType = model.U_PrpConType.Value;
+        udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
       }
       if (model.U_PrpConValue.HasValue) {
         // The stored condition values are doubles, so the model value is converted here.
@@ -84,7 +81,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
 			udoChild.U_OprCode = operation.OperationResources.U_OprCode;
 			udoChild.U_OprRscCode = operation.OperationResources.U_OprRscCode;
       if(model.U_PrpConType.HasValue) {
-        udoChild.U_PrpConType = model.U_PrpConType.Value;
+        udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
       }
       if(model.U_PrpConValue.HasValue) {
         udoChild.U_PrpConValue = (double)model.U_PrpConValue.Value;
@@ -118,7 +115,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
 			udoChild.U_OprCode = operation.OperationResources.U_OprCode;
 			udoChild.U_OprRscCode = operation.OperationResources.U_OprRscCode; 
       if(model.U_PrpConType.HasValue) {
-        udoChild.U_PrpConType = model.U_PrpConType.Value;
+        udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
       }
       if(model.U_PrpConValue.HasValue) {
         udoChild.U_PrpConValue = (double)model.U_PrpConValue.Value;

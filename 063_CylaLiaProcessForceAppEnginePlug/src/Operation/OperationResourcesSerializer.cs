@@ -3,8 +3,6 @@ using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operation
 {
     using System.Linq;
-    using CylaLia.AppEngine.Base.Infrastructure.Helpers;
-    using CylaLia.AppEngine.Base.Infrastructure.Serialization;
     using CylaLia.ProcessForce.API.Core;
     using CylaLia.ProcessForce.API.Documents.Operation;
     using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Operation;
@@ -31,8 +29,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
             {
                 U_RscCode = udoChild.U_RscCode,
                 LogInst = udoChild.LogInst,
-                U_RscType = udoChild.U_RscType,
-                U_IssueType = udoChild.U_IssueType,
+                U_RscType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ResourceType)(udoChild.U_RscType),
+                U_IssueType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.IssueType?)(udoChild.U_IssueType),
                 U_MachineCode = udoChild.U_MachineCode,
                 U_OprCode = udoChild.U_OprCode,
                 U_IsDefault = udoChild.U_IsDefault,
@@ -40,11 +38,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                 U_SetupTime = udoChild.U_SetupTime,
                 U_RunTime = udoChild.U_RunTime,
                 U_StockTime = udoChild.U_StockTime,
-                U_RunRate = udoChild.U_RunRate,
-                U_StockRate = udoChild.U_StockRate,
-                U_SetupRate = udoChild.U_SetupRate,
-                U_QueueRate = udoChild.U_QueueRate,
-                U_HasCycles = udoChild.U_HasCycles,
+                U_RunRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoChild.U_RunRate),
+                U_StockRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoChild.U_StockRate),
+                U_SetupRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoChild.U_SetupRate),
+                U_QueueRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoChild.U_QueueRate),
+                U_HasCycles = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_HasCycles),
                 U_CycleCap = udoChild.U_CycleCap,
                 U_Remarks = udoChild.U_Remarks,
                 U_Project = udoChild.U_Project,
@@ -75,7 +73,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                     model.OperationResourceProperties.Add(operationResourceProperties);
 
                     operationResourceProperties.U_PrpCode = udoOperationResourceProperties.U_PrpCode;
-                    operationResourceProperties.U_PrpConType = udoOperationResourceProperties.U_PrpConType;
+                    operationResourceProperties.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoOperationResourceProperties.U_PrpConType);
                     operationResourceProperties.U_PrpConValue = udoOperationResourceProperties.U_PrpConValue;
                     operationResourceProperties.U_PrpConValueTo = udoOperationResourceProperties.U_PrpConValueTo;
                     operationResourceProperties.U_UnitOfMeasure = udoOperationResourceProperties.U_UnitOfMeasure;
@@ -104,7 +102,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
 
             if (model.U_IssueType != null)
             {
-                udoChild.U_IssueType = model.U_IssueType.Value;
+                udoChild.U_IssueType = (global::CylaLia.ProcessForce.API.Enumerators.IssueType)(model.U_IssueType.Value);
             }
 
             if (model.U_MachineCode != null)
@@ -146,27 +144,27 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
 
             if (model.U_RunRate != null)
             {
-                udoChild.U_RunRate = model.U_RunRate.Value;
+                udoChild.U_RunRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_RunRate.Value);
             }
 
             if (model.U_StockRate != null)
             {
-                udoChild.U_StockRate = model.U_StockRate.Value;
+                udoChild.U_StockRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_StockRate.Value);
             }
 
             if (model.U_SetupRate != null)
             {
-                udoChild.U_SetupRate = model.U_SetupRate.Value;
+                udoChild.U_SetupRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_SetupRate.Value);
             }
 
             if (model.U_QueueRate != null)
             {
-                udoChild.U_QueueRate = model.U_QueueRate.Value;
+                udoChild.U_QueueRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_QueueRate.Value);
             }
 
             if (model.U_HasCycles != null)
             {
-                udoChild.U_HasCycles = model.U_HasCycles.Value;
+                udoChild.U_HasCycles = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasCycles.Value);
             }
 
             if (model.U_CycleCap != null)
@@ -296,7 +294,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
 
                     if (operationResourceProperties.U_PrpConType != null)
                     {
-                        udoOperationResourceProperties.U_PrpConType = operationResourceProperties.U_PrpConType.Value;
+                        udoOperationResourceProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(operationResourceProperties.U_PrpConType.Value);
                     }
 
                     if (operationResourceProperties.U_PrpConValue != null)
@@ -347,7 +345,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
 
             if (model.U_IssueType != null)
             {
-                udoChild.U_IssueType = model.U_IssueType.Value;
+                udoChild.U_IssueType = (global::CylaLia.ProcessForce.API.Enumerators.IssueType)(model.U_IssueType.Value);
             }
 
             if (model.U_MachineCode != null)
@@ -387,27 +385,27 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
 
             if (model.U_RunRate != null)
             {
-                udoChild.U_RunRate = model.U_RunRate.Value;
+                udoChild.U_RunRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_RunRate.Value);
             }
 
             if (model.U_StockRate != null)
             {
-                udoChild.U_StockRate = model.U_StockRate.Value;
+                udoChild.U_StockRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_StockRate.Value);
             }
 
             if (model.U_SetupRate != null)
             {
-                udoChild.U_SetupRate = model.U_SetupRate.Value;
+                udoChild.U_SetupRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_SetupRate.Value);
             }
 
             if (model.U_QueueRate != null)
             {
-                udoChild.U_QueueRate = model.U_QueueRate.Value;
+                udoChild.U_QueueRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_QueueRate.Value);
             }
 
             if (model.U_HasCycles != null)
             {
-                udoChild.U_HasCycles = model.U_HasCycles.Value;
+                udoChild.U_HasCycles = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasCycles.Value);
             }
 
             if (model.U_CycleCap != null)
@@ -507,7 +505,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
 
                     if (operationResourceProperties.U_PrpConType != null)
                     {
-                        udo.OperationResourceProperties.U_PrpConType = operationResourceProperties.U_PrpConType.Value;
+                        udo.OperationResourceProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(operationResourceProperties.U_PrpConType.Value);
                     }
 
                     if (operationResourceProperties.U_PrpConValue != null)

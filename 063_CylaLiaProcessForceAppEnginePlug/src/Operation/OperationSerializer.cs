@@ -1,7 +1,6 @@
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.Operation;
-using CylaLia.ProcessForce.AppEngine.Plugin.Interfaces;
 using System;
 using System.Linq;
 
@@ -19,8 +18,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
         {
             var model = new Models.Models.Operation.Operation();
                        model.U_OprCode = udo.U_OprCode;                       model.Code = udo.Code;                       model.Name = udo.Name;                       model.DocEntry = udo.DocEntry;                       model.Object = udo.Object;                       model.LogInst = udo.LogInst;                       model.UserSign = udo.UserSign;                       model.U_OprName = udo.U_OprName;
-                       model.U_Remarks = udo.U_Remarks;                       model.U_TestProtocolNo = udo.U_TestProtocolNo;                       model.U_QCActive = udo.U_QCActive;                       model.U_Rounding = udo.U_Rounding;
-                       model.U_ForceExecOrder = udo.U_ForceExecOrder;                       model.U_IgnoreYield = udo.U_IgnoreYield;UDFsToModel(udo, model);
+                       model.U_Remarks = udo.U_Remarks;                       model.U_TestProtocolNo = udo.U_TestProtocolNo;                       model.U_QCActive = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_QCActive);                       model.U_Rounding = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Rounding);
+                       model.U_ForceExecOrder = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_ForceExecOrder);                       model.U_IgnoreYield = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_IgnoreYield);UDFsToModel(udo, model);
             // Both child lists are created even when there are no rows, so model consumers never
             // see null collections.
             model.OperationProperties = new System.Collections.Generic.List<Models.Models.Operation.OperationProperties>();
@@ -31,7 +30,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                 {
                     var modelItem = new Models.Models.Operation.OperationProperties();
                                         model.OperationProperties.Add(modelItem);
-                                        modelItem.U_PrpCode = udoOperationProperties.U_PrpCode;                                        modelItem.U_OprCode = udoOperationProperties.U_OprCode;                                        modelItem.U_PrpConType = udoOperationProperties.U_PrpConType;                                        modelItem.U_PrpConValue = udoOperationProperties.U_PrpConValue;                                        modelItem.U_PrpConValueTo = udoOperationProperties.U_PrpConValueTo;                                        modelItem.U_UnitOfMeasure = udoOperationProperties.U_UnitOfMeasure;                                        modelItem.U_WordCode = udoOperationProperties.U_WordCode;                                        modelItem.U_Remarks = udoOperationProperties.U_Remarks;                                        modelItem.U_LineNum = udoOperationProperties.U_LineNum;                    UDFsToModel(udoOperationProperties, modelItem);
+                                        modelItem.U_PrpCode = udoOperationProperties.U_PrpCode;                                        modelItem.U_OprCode = udoOperationProperties.U_OprCode;                                        modelItem.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoOperationProperties.U_PrpConType);                                        modelItem.U_PrpConValue = udoOperationProperties.U_PrpConValue;                                        modelItem.U_PrpConValueTo = udoOperationProperties.U_PrpConValueTo;                                        modelItem.U_UnitOfMeasure = udoOperationProperties.U_UnitOfMeasure;                                        modelItem.U_WordCode = udoOperationProperties.U_WordCode;                                        modelItem.U_Remarks = udoOperationProperties.U_Remarks;                                        modelItem.U_LineNum = udoOperationProperties.U_LineNum;                    UDFsToModel(udoOperationProperties, modelItem);
                 });
               model.OperationResources = new System.Collections.Generic.List<Models.Models.Operation.OperationResources>();
             udo.OperationResources.Where(udoOperationResources => (udoOperationResources as IAdvancedUDOChildBean).IsRowFilled()).ToList()
@@ -39,7 +38,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                 {
                     var modelItem = new Models.Models.Operation.OperationResources();
                                         model.OperationResources.Add(modelItem);
-                                        modelItem.U_RscCode = udoOperationResources.U_RscCode;                                        modelItem.LogInst = udoOperationResources.LogInst;                                        modelItem.U_RscType = udoOperationResources.U_RscType;                                        modelItem.U_IssueType = udoOperationResources.U_IssueType;                                        modelItem.U_MachineCode = udoOperationResources.U_MachineCode;                                        modelItem.U_OprCode = udoOperationResources.U_OprCode;                                        modelItem.U_IsDefault = udoOperationResources.U_IsDefault;                                        modelItem.U_QueueTime = udoOperationResources.U_QueueTime;                                        modelItem.U_SetupTime = udoOperationResources.U_SetupTime;                                        modelItem.U_RunTime = udoOperationResources.U_RunTime;                                        modelItem.U_StockTime = udoOperationResources.U_StockTime;                                        modelItem.U_RunRate = udoOperationResources.U_RunRate;                                        modelItem.U_StockRate = udoOperationResources.U_StockRate;                                        modelItem.U_SetupRate = udoOperationResources.U_SetupRate;                                        modelItem.U_QueueRate = udoOperationResources.U_QueueRate;                                        modelItem.U_HasCycles = udoOperationResources.U_HasCycles;                                        modelItem.U_CycleCap = udoOperationResources.U_CycleCap;                                        modelItem.U_Remarks = udoOperationResources.U_Remarks;                                        modelItem.U_Project = udoOperationResources.U_Project;                                        modelItem.U_OcrCode = udoOperationResources.U_OcrCode;                                        modelItem.U_OcrCode2 = udoOperationResources.U_OcrCode2;                                        modelItem.U_OcrCode3 = udoOperationResources.U_OcrCode3;                                        modelItem.U_OcrCode4 = udoOperationResources.U_OcrCode4;                                        modelItem.U_OcrCode5 = udoOperationResources.U_OcrCode5;                                        modelItem.U_LineNum = udoOperationResources.U_LineNum;                    UDFsToModel(udoOperationResources, modelItem);
+                                        modelItem.U_RscCode = udoOperationResources.U_RscCode;                                        modelItem.LogInst = udoOperationResources.LogInst;                                        modelItem.U_RscType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ResourceType)(udoOperationResources.U_RscType);                                        modelItem.U_IssueType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.IssueType?)(udoOperationResources.U_IssueType);                                        modelItem.U_MachineCode = udoOperationResources.U_MachineCode;                                        modelItem.U_OprCode = udoOperationResources.U_OprCode;                                        modelItem.U_IsDefault = udoOperationResources.U_IsDefault;                                        modelItem.U_QueueTime = udoOperationResources.U_QueueTime;                                        modelItem.U_SetupTime = udoOperationResources.U_SetupTime;                                        modelItem.U_RunTime = udoOperationResources.U_RunTime;                                        modelItem.U_StockTime = udoOperationResources.U_StockTime;                                        modelItem.U_RunRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoOperationResources.U_RunRate);                                        modelItem.U_StockRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoOperationResources.U_StockRate);                                        modelItem.U_SetupRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoOperationResources.U_SetupRate);                                        modelItem.U_QueueRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udoOperationResources.U_QueueRate);                                        modelItem.U_HasCycles = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoOperationResources.U_HasCycles);                                        modelItem.U_CycleCap = udoOperationResources.U_CycleCap;                                        modelItem.U_Remarks = udoOperationResources.U_Remarks;                                        modelItem.U_Project = udoOperationResources.U_Project;                                        modelItem.U_OcrCode = udoOperationResources.U_OcrCode;                                        modelItem.U_OcrCode2 = udoOperationResources.U_OcrCode2;                                        modelItem.U_OcrCode3 = udoOperationResources.U_OcrCode3;                                        modelItem.U_OcrCode4 = udoOperationResources.U_OcrCode4;                                        modelItem.U_OcrCode5 = udoOperationResources.U_OcrCode5;                                        modelItem.U_LineNum = udoOperationResources.U_LineNum;                    UDFsToModel(udoOperationResources, modelItem);
                     // The list is always created, so a resource with no properties gets an empty
                     // list rather than null.
                     modelItem.OperationResourceProperties =
@@ -56,7 +55,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                         {
                             var modelItem1 = new Models.Models.Operation.OperationResourceProperties();
                             modelItem.OperationResourceProperties.Add(modelItem1);
-                            modelItem1.U_PrpCode = udoOperationResourceProperties.U_PrpCode;                            modelItem1.U_PrpConType = udoOperationResourceProperties.U_PrpConType;                            modelItem1.U_PrpConValue = udoOperationResourceProperties.U_PrpConValue;                            modelItem1.U_PrpConValueTo = udoOperationResourceProperties.U_PrpConValueTo;                            modelItem1.U_UnitOfMeasure = udoOperationResourceProperties.U_UnitOfMeasure;                            modelItem1.U_WordCode = udoOperationResourceProperties.U_WordCode;                            modelItem1.U_Remarks = udoOperationResourceProperties.U_Remarks;                            modelItem1.U_LineNum = udoOperationResourceProperties.U_LineNum;
+                            modelItem1.U_PrpCode = udoOperationResourceProperties.U_PrpCode;                            modelItem1.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoOperationResourceProperties.U_PrpConType);                            modelItem1.U_PrpConValue = udoOperationResourceProperties.U_PrpConValue;                            modelItem1.U_PrpConValueTo = udoOperationResourceProperties.U_PrpConValueTo;                            modelItem1.U_UnitOfMeasure = udoOperationResourceProperties.U_UnitOfMeasure;                            modelItem1.U_WordCode = udoOperationResourceProperties.U_WordCode;                            modelItem1.U_Remarks = udoOperationResourceProperties.U_Remarks;                            modelItem1.U_LineNum = udoOperationResourceProperties.U_LineNum;
                             UDFsToModel(udoOperationResourceProperties, modelItem1);
                         });
                                     });
@@ -80,10 +79,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                         udo.U_OprName = model.U_OprName;                    if (model.U_Remarks != null)
                         udo.U_Remarks = model.U_Remarks;                    if (model.U_TestProtocolNo != null)
                         udo.U_TestProtocolNo = model.U_TestProtocolNo;                    if (model.U_QCActive.HasValue)
-                        udo.U_QCActive = model.U_QCActive.Value;                    if (model.U_Rounding.HasValue)
-                        udo.U_Rounding = model.U_Rounding.Value;                    if (model.U_ForceExecOrder.HasValue)
-                        udo.U_ForceExecOrder = model.U_ForceExecOrder.Value;                    if (model.U_IgnoreYield.HasValue)
-                        udo.U_IgnoreYield = model.U_IgnoreYield.Value;
+                        udo.U_QCActive = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_QCActive.Value);                    if (model.U_Rounding.HasValue)
+                        udo.U_Rounding = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Rounding.Value);                    if (model.U_ForceExecOrder.HasValue)
+                        udo.U_ForceExecOrder = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ForceExecOrder.Value);                    if (model.U_IgnoreYield.HasValue)
+                        udo.U_IgnoreYield = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IgnoreYield.Value);
             UDFsToUdo(udo, model, true);
             
             // A null child list is replaced on the caller's model with an empty one, which then
@@ -151,7 +150,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                     // value.
                     if (operationProperties.U_PrpCode != null)
                         udoOperationProperties.U_PrpCode = operationProperties.U_PrpCode;                    if (operationProperties.U_PrpConType.HasValue)
-                        udoOperationProperties.U_PrpConType = operationProperties.U_PrpConType.Value;                    if (operationProperties.U_PrpConValue.HasValue)
+                        udoOperationProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(operationProperties.U_PrpConType.Value);                    if (operationProperties.U_PrpConValue.HasValue)
                         udoOperationProperties.U_PrpConValue = operationProperties.U_PrpConValue.Value;                    if (operationProperties.U_PrpConValueTo.HasValue)
                         udoOperationProperties.U_PrpConValueTo = operationProperties.U_PrpConValueTo.Value;                    if (operationProperties.U_UnitOfMeasure != null)
                         udoOperationProperties.U_UnitOfMeasure = operationProperties.U_UnitOfMeasure;                    if (operationProperties.U_WordCode != null)
@@ -214,7 +213,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                     // lets a partial model update selected columns.
                     if (operationResources.U_RscCode != null)
                         operationResourcesItem.U_RscCode = operationResources.U_RscCode;                    if (operationResources.U_IssueType.HasValue)
-                        operationResourcesItem.U_IssueType = operationResources.U_IssueType.Value;                    if (operationResources.U_MachineCode != null)
+                        operationResourcesItem.U_IssueType = (global::CylaLia.ProcessForce.API.Enumerators.IssueType)(operationResources.U_IssueType.Value);                    if (operationResources.U_MachineCode != null)
                         operationResourcesItem.U_MachineCode = operationResources.U_MachineCode;                    if (operationResources.U_OprCode != null)
                         operationResourcesItem.U_OprCode = operationResources.U_OprCode;                    if (operationResources.U_IsDefault != null)
                         operationResourcesItem.U_IsDefault = operationResources.U_IsDefault;                    if (operationResources.U_QueueTime.HasValue)
@@ -222,11 +221,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                         operationResourcesItem.U_SetupTime = operationResources.U_SetupTime.Value;                    if (operationResources.U_RunTime.HasValue)
                         operationResourcesItem.U_RunTime = operationResources.U_RunTime.Value;                    if (operationResources.U_StockTime.HasValue)
                         operationResourcesItem.U_StockTime = operationResources.U_StockTime.Value;                    if (operationResources.U_RunRate.HasValue)
-                        operationResourcesItem.U_RunRate = operationResources.U_RunRate.Value;                    if (operationResources.U_StockRate.HasValue)
-                        operationResourcesItem.U_StockRate = operationResources.U_StockRate.Value;                    if (operationResources.U_SetupRate.HasValue)
-                        operationResourcesItem.U_SetupRate = operationResources.U_SetupRate.Value;                    if (operationResources.U_QueueRate.HasValue)
-                        operationResourcesItem.U_QueueRate = operationResources.U_QueueRate.Value;                    if (operationResources.U_HasCycles.HasValue)
-                        operationResourcesItem.U_HasCycles = operationResources.U_HasCycles.Value;                    if (operationResources.U_CycleCap.HasValue)
+                        operationResourcesItem.U_RunRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_RunRate.Value);                    if (operationResources.U_StockRate.HasValue)
+                        operationResourcesItem.U_StockRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_StockRate.Value);                    if (operationResources.U_SetupRate.HasValue)
+                        operationResourcesItem.U_SetupRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_SetupRate.Value);                    if (operationResources.U_QueueRate.HasValue)
+                        operationResourcesItem.U_QueueRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_QueueRate.Value);                    if (operationResources.U_HasCycles.HasValue)
+                        operationResourcesItem.U_HasCycles = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(operationResources.U_HasCycles.Value);                    if (operationResources.U_CycleCap.HasValue)
                         operationResourcesItem.U_CycleCap = operationResources.U_CycleCap.Value;                    if (operationResources.U_Remarks != null)
                         operationResourcesItem.U_Remarks = operationResources.U_Remarks;                    if (operationResources.U_Project != null)
                         operationResourcesItem.U_Project = operationResources.U_Project;                    if (operationResources.U_OcrCode != null)
@@ -306,7 +305,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                             udoOperationResourceProperties.U_OprCode = operationResourcesItem.U_OprCode;
                             udoOperationResourceProperties.U_OprRscCode = operationResourcesItem.U_OprRscCode;                    
                             if (operationResourceProperties.U_PrpConType.HasValue)
-                                udoOperationResourceProperties.U_PrpConType = operationResourceProperties.U_PrpConType.Value;                    if (operationResourceProperties.U_PrpConValue.HasValue)
+                                udoOperationResourceProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(operationResourceProperties.U_PrpConType.Value);                    if (operationResourceProperties.U_PrpConValue.HasValue)
                                 udoOperationResourceProperties.U_PrpConValue = operationResourceProperties.U_PrpConValue.Value;                    if (operationResourceProperties.U_PrpConValueTo.HasValue)
                                 udoOperationResourceProperties.U_PrpConValueTo = operationResourceProperties.U_PrpConValueTo.Value;                    if (operationResourceProperties.U_UnitOfMeasure != null)
                                 udoOperationResourceProperties.U_UnitOfMeasure = operationResourceProperties.U_UnitOfMeasure;                    if (operationResourceProperties.U_WordCode != null)
@@ -330,10 +329,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                         udo.U_OprName = model.U_OprName;                    if (model.U_Remarks != null)
                         udo.U_Remarks = model.U_Remarks;                    if (model.U_TestProtocolNo != null)
                         udo.U_TestProtocolNo = model.U_TestProtocolNo;                    if (model.U_QCActive.HasValue)
-                        udo.U_QCActive = model.U_QCActive.Value;                    if (model.U_Rounding.HasValue)
-                        udo.U_Rounding = model.U_Rounding.Value;                    if (model.U_ForceExecOrder.HasValue)
-                        udo.U_ForceExecOrder = model.U_ForceExecOrder.Value;                    if (model.U_IgnoreYield.HasValue)
-                        udo.U_IgnoreYield = model.U_IgnoreYield.Value;
+                        udo.U_QCActive = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_QCActive.Value);                    if (model.U_Rounding.HasValue)
+                        udo.U_Rounding = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Rounding.Value);                    if (model.U_ForceExecOrder.HasValue)
+                        udo.U_ForceExecOrder = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ForceExecOrder.Value);                    if (model.U_IgnoreYield.HasValue)
+                        udo.U_IgnoreYield = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IgnoreYield.Value);
             UDFsToUdo(udo, model, true);
             
             if (model.OperationProperties == null)
@@ -364,7 +363,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                 }
                                         if (operationProperties.U_PrpCode != null)
                             udo.OperationProperties.U_PrpCode = operationProperties.U_PrpCode;                        if (operationProperties.U_PrpConType.HasValue)
-                            udo.OperationProperties.U_PrpConType = operationProperties.U_PrpConType.Value;                        if (operationProperties.U_PrpConValue.HasValue)
+                            udo.OperationProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(operationProperties.U_PrpConType.Value);                        if (operationProperties.U_PrpConValue.HasValue)
                             udo.OperationProperties.U_PrpConValue = operationProperties.U_PrpConValue.Value;                        if (operationProperties.U_PrpConValueTo.HasValue)
                             udo.OperationProperties.U_PrpConValueTo = operationProperties.U_PrpConValueTo.Value;                        if (operationProperties.U_UnitOfMeasure != null)
                             udo.OperationProperties.U_UnitOfMeasure = operationProperties.U_UnitOfMeasure;                        if (operationProperties.U_WordCode != null)
@@ -398,7 +397,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                 }
                                         if (operationResources.U_RscCode != null)
                             udo.OperationResources.U_RscCode = operationResources.U_RscCode;                        if (operationResources.U_IssueType.HasValue)
-                            udo.OperationResources.U_IssueType = operationResources.U_IssueType.Value;                        if (operationResources.U_MachineCode != null)
+                            udo.OperationResources.U_IssueType = (global::CylaLia.ProcessForce.API.Enumerators.IssueType)(operationResources.U_IssueType.Value);                        if (operationResources.U_MachineCode != null)
                             udo.OperationResources.U_MachineCode = operationResources.U_MachineCode;                        if (operationResources.U_OprCode != null)
                             udo.OperationResources.U_OprCode = operationResources.U_OprCode;                        if (operationResources.U_IsDefault != null)
                             udo.OperationResources.U_IsDefault = operationResources.U_IsDefault;                        if (operationResources.U_QueueTime.HasValue)
@@ -406,11 +405,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                             udo.OperationResources.U_SetupTime = operationResources.U_SetupTime.Value;                        if (operationResources.U_RunTime.HasValue)
                             udo.OperationResources.U_RunTime = operationResources.U_RunTime.Value;                        if (operationResources.U_StockTime.HasValue)
                             udo.OperationResources.U_StockTime = operationResources.U_StockTime.Value;                        if (operationResources.U_RunRate.HasValue)
-                            udo.OperationResources.U_RunRate = operationResources.U_RunRate.Value;                        if (operationResources.U_StockRate.HasValue)
-                            udo.OperationResources.U_StockRate = operationResources.U_StockRate.Value;                        if (operationResources.U_SetupRate.HasValue)
-                            udo.OperationResources.U_SetupRate = operationResources.U_SetupRate.Value;                        if (operationResources.U_QueueRate.HasValue)
-                            udo.OperationResources.U_QueueRate = operationResources.U_QueueRate.Value;                        if (operationResources.U_HasCycles.HasValue)
-                            udo.OperationResources.U_HasCycles = operationResources.U_HasCycles.Value;                        if (operationResources.U_CycleCap.HasValue)
+                            udo.OperationResources.U_RunRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_RunRate.Value);                        if (operationResources.U_StockRate.HasValue)
+                            udo.OperationResources.U_StockRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_StockRate.Value);                        if (operationResources.U_SetupRate.HasValue)
+                            udo.OperationResources.U_SetupRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_SetupRate.Value);                        if (operationResources.U_QueueRate.HasValue)
+                            udo.OperationResources.U_QueueRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_QueueRate.Value);                        if (operationResources.U_HasCycles.HasValue)
+                            udo.OperationResources.U_HasCycles = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(operationResources.U_HasCycles.Value);                        if (operationResources.U_CycleCap.HasValue)
                             udo.OperationResources.U_CycleCap = operationResources.U_CycleCap.Value;                        if (operationResources.U_Remarks != null)
                             udo.OperationResources.U_Remarks = operationResources.U_Remarks;                        if (operationResources.U_Project != null)
                             udo.OperationResources.U_Project = operationResources.U_Project;                        if (operationResources.U_OcrCode != null)
@@ -459,7 +458,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                                         // the resource being filled.
                                         if (operationResourceProperties.U_PrpCode != null)
                             udo.OperationResourceProperties.U_PrpCode = operationResourceProperties.U_PrpCode;                    udo.OperationResourceProperties.U_OprCode = udo.OperationResources.U_OprCode;                    udo.OperationResourceProperties.U_OprRscCode = udo.OperationResources.U_OprRscCode;                        if (operationResourceProperties.U_PrpConType.HasValue)
-                            udo.OperationResourceProperties.U_PrpConType = operationResourceProperties.U_PrpConType.Value;                        if (operationResourceProperties.U_PrpConValue.HasValue)
+                            udo.OperationResourceProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(operationResourceProperties.U_PrpConType.Value);                        if (operationResourceProperties.U_PrpConValue.HasValue)
                             udo.OperationResourceProperties.U_PrpConValue = operationResourceProperties.U_PrpConValue.Value;                        if (operationResourceProperties.U_PrpConValueTo.HasValue)
                             udo.OperationResourceProperties.U_PrpConValueTo = operationResourceProperties.U_PrpConValueTo.Value;                        if (operationResourceProperties.U_UnitOfMeasure != null)
                             udo.OperationResourceProperties.U_UnitOfMeasure = operationResourceProperties.U_UnitOfMeasure;                        if (operationResourceProperties.U_WordCode != null)
@@ -486,10 +485,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                         udo.U_OprName = model.U_OprName;                    if (model.U_Remarks != null)
                         udo.U_Remarks = model.U_Remarks;                    if (model.U_TestProtocolNo != null)
                         udo.U_TestProtocolNo = model.U_TestProtocolNo;                    if (model.U_QCActive.HasValue)
-                        udo.U_QCActive = model.U_QCActive.Value;                    if (model.U_Rounding.HasValue)
-                        udo.U_Rounding = model.U_Rounding.Value;                    if (model.U_ForceExecOrder.HasValue)
-                        udo.U_ForceExecOrder = model.U_ForceExecOrder.Value;                    if (model.U_IgnoreYield.HasValue)
-                        udo.U_IgnoreYield = model.U_IgnoreYield.Value;
+                        udo.U_QCActive = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_QCActive.Value);                    if (model.U_Rounding.HasValue)
+                        udo.U_Rounding = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Rounding.Value);                    if (model.U_ForceExecOrder.HasValue)
+                        udo.U_ForceExecOrder = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ForceExecOrder.Value);                    if (model.U_IgnoreYield.HasValue)
+                        udo.U_IgnoreYield = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IgnoreYield.Value);
             UDFsToUdo(udo, model, true);
             
             if (model.OperationProperties == null)
@@ -519,7 +518,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                 udo.OperationProperties["U_OprCode"] = operationProperties.U_OprCode;udo.OperationProperties["U_LineNum"] = operationProperties.U_LineNum;
                                         if (operationProperties.U_PrpCode != null)
                             udo.OperationProperties.U_PrpCode = operationProperties.U_PrpCode;                        if (operationProperties.U_PrpConType.HasValue)
-                            udo.OperationProperties.U_PrpConType = operationProperties.U_PrpConType.Value;                        if (operationProperties.U_PrpConValue.HasValue)
+                            udo.OperationProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(operationProperties.U_PrpConType.Value);                        if (operationProperties.U_PrpConValue.HasValue)
                             udo.OperationProperties.U_PrpConValue = operationProperties.U_PrpConValue.Value;                        if (operationProperties.U_PrpConValueTo.HasValue)
                             udo.OperationProperties.U_PrpConValueTo = operationProperties.U_PrpConValueTo.Value;                        if (operationProperties.U_UnitOfMeasure != null)
                             udo.OperationProperties.U_UnitOfMeasure = operationProperties.U_UnitOfMeasure;                        if (operationProperties.U_WordCode != null)
@@ -549,7 +548,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                 }
                                         if (operationResources.U_RscCode != null)
                             udo.OperationResources.U_RscCode = operationResources.U_RscCode;                        if (operationResources.U_IssueType.HasValue)
-                            udo.OperationResources.U_IssueType = operationResources.U_IssueType.Value;                        if (operationResources.U_MachineCode != null)
+                            udo.OperationResources.U_IssueType = (global::CylaLia.ProcessForce.API.Enumerators.IssueType)(operationResources.U_IssueType.Value);                        if (operationResources.U_MachineCode != null)
                             udo.OperationResources.U_MachineCode = operationResources.U_MachineCode;                        if (operationResources.U_OprCode != null)
                             udo.OperationResources.U_OprCode = operationResources.U_OprCode;                        if (operationResources.U_IsDefault != null)
                             udo.OperationResources.U_IsDefault = operationResources.U_IsDefault;                        if (operationResources.U_QueueTime.HasValue)
@@ -557,11 +556,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                             udo.OperationResources.U_SetupTime = operationResources.U_SetupTime.Value;                        if (operationResources.U_RunTime.HasValue)
                             udo.OperationResources.U_RunTime = operationResources.U_RunTime.Value;                        if (operationResources.U_StockTime.HasValue)
                             udo.OperationResources.U_StockTime = operationResources.U_StockTime.Value;                        if (operationResources.U_RunRate.HasValue)
-                            udo.OperationResources.U_RunRate = operationResources.U_RunRate.Value;                        if (operationResources.U_StockRate.HasValue)
-                            udo.OperationResources.U_StockRate = operationResources.U_StockRate.Value;                        if (operationResources.U_SetupRate.HasValue)
-                            udo.OperationResources.U_SetupRate = operationResources.U_SetupRate.Value;                        if (operationResources.U_QueueRate.HasValue)
-                            udo.OperationResources.U_QueueRate = operationResources.U_QueueRate.Value;                        if (operationResources.U_HasCycles.HasValue)
-                            udo.OperationResources.U_HasCycles = operationResources.U_HasCycles.Value;                        if (operationResources.U_CycleCap.HasValue)
+                            udo.OperationResources.U_RunRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_RunRate.Value);                        if (operationResources.U_StockRate.HasValue)
+                            udo.OperationResources.U_StockRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_StockRate.Value);                        if (operationResources.U_SetupRate.HasValue)
+                            udo.OperationResources.U_SetupRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_SetupRate.Value);                        if (operationResources.U_QueueRate.HasValue)
+                            udo.OperationResources.U_QueueRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_QueueRate.Value);                        if (operationResources.U_HasCycles.HasValue)
+                            udo.OperationResources.U_HasCycles = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(operationResources.U_HasCycles.Value);                        if (operationResources.U_CycleCap.HasValue)
                             udo.OperationResources.U_CycleCap = operationResources.U_CycleCap.Value;                        if (operationResources.U_Remarks != null)
                             udo.OperationResources.U_Remarks = operationResources.U_Remarks;                        if (operationResources.U_Project != null)
                             udo.OperationResources.U_Project = operationResources.U_Project;                        if (operationResources.U_OcrCode != null)
@@ -603,7 +602,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                 // link consistent.
                 udo.OperationResourceProperties["U_LineNum"] = operationResourceProperties.U_LineNum;                    if (operationResourceProperties.U_PrpCode != null)
                             udo.OperationResourceProperties.U_PrpCode = operationResourceProperties.U_PrpCode;                    udo.OperationResourceProperties.U_OprCode = udo.OperationResources.U_OprCode;                    udo.OperationResourceProperties.U_OprRscCode = udo.OperationResources.U_OprRscCode;                        if (operationResourceProperties.U_PrpConType.HasValue)
-                            udo.OperationResourceProperties.U_PrpConType = operationResourceProperties.U_PrpConType.Value;                        if (operationResourceProperties.U_PrpConValue.HasValue)
+                            udo.OperationResourceProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(operationResourceProperties.U_PrpConType.Value);                        if (operationResourceProperties.U_PrpConValue.HasValue)
                             udo.OperationResourceProperties.U_PrpConValue = operationResourceProperties.U_PrpConValue.Value;                        if (operationResourceProperties.U_PrpConValueTo.HasValue)
                             udo.OperationResourceProperties.U_PrpConValueTo = operationResourceProperties.U_PrpConValueTo.Value;                        if (operationResourceProperties.U_UnitOfMeasure != null)
                             udo.OperationResourceProperties.U_UnitOfMeasure = operationResourceProperties.U_UnitOfMeasure;                        if (operationResourceProperties.U_WordCode != null)

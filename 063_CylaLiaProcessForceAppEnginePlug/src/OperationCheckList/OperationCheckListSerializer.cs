@@ -26,7 +26,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                 U_CurrentWordCode = udo.U_CurrentWordCode,
                 U_CurrentRemarks = udo.U_CurrentRemarks,
                 U_Value = udo.U_Value,
-                U_Checked = udo.U_Checked,
+                U_Checked = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Checked),
                 U_EmplID = udo.U_EmplID,
             };
             UDFsToModel(udo, operationCheckListModel);
@@ -101,7 +101,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
 
             if (model.U_Checked.HasValue)
             {
-                udo.U_Checked = model.U_Checked.Value;
+                udo.U_Checked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Checked.Value);
             }
 
             if (model.U_EmplID.HasValue)
@@ -183,7 +183,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
 
             if (model.U_Checked.HasValue)
             {
-                udo.U_Checked = model.U_Checked.Value;
+                udo.U_Checked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Checked.Value);
             }
 
             if (model.U_EmplID.HasValue)
@@ -263,7 +263,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
 
             if (model.U_Checked.HasValue)
             {
-                udo.U_Checked = model.U_Checked.Value;
+                udo.U_Checked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Checked.Value);
             }
 
             if (model.U_EmplID.HasValue)

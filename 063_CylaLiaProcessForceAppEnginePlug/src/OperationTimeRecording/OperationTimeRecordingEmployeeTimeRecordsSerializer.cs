@@ -1,7 +1,5 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.OperationTimeRecording;
-using CylaLia.ProcessForce.API.Master.Holidays;
-using CylaLia.ProcessForce.AppEngine.Plugin.Interfaces.API;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OperationTimeRecording;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.OperationTimeRecording

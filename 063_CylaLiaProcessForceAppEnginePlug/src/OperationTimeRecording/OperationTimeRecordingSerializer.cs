@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.OperationTimeRecording;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OperationTimeRecording;
@@ -32,10 +33,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
       recording.U_PFDBVersion = udo.U_PFDBVersion;
       DateTime? nullable1 = new DateTime?(udo.U_DocDate);
       recording.U_DocDate = nullable1;
-      recording.U_Closed = udo.U_Closed;
+      recording.U_Closed = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udo.U_Closed);
       recording.U_Remarks = udo.U_Remarks;
       recording.U_Ref2 = udo.U_Ref2;
-      recording.U_Backflushed = udo.U_Backflushed;
+      recording.U_Backflushed = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udo.U_Backflushed);
       nullable1 = new DateTime?(udo.U_PostingDate);
       recording.U_PostingDate = nullable1;
       recording.U_TransId = udo.U_TransId;
@@ -105,7 +106,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
         item1.U_ReworkQty = nullable6;
         Enums.YesNoType? nullable7 = new Enums.YesNoType?(udoLines.U_CloseTask);
         item1.U_CloseTask = nullable7;
-        item1.U_Closed = udoLines.U_Closed;
+        item1.U_Closed = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoLines.U_Closed);
         nullable7 = new Enums.YesNoType?(udoLines.U_IsCleared);
         item1.U_IsCleared = nullable7;
 

@@ -1,4 +1,3 @@
-using CylaLia.AppEngine.Base.Infrastructure.Attributes;
 using CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OperationTimeRecordingAdjustment;
 

@@ -22,7 +22,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                 U_BaseEntry = udoChild.U_BaseEntry,
                 U_BaseType = udoChild.U_BaseType,
                 U_BaseLineNum = udoChild.U_BaseLineNum,
-                U_TimeType = udoChild.U_TimeType,
+                U_TimeType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RecordingTimeType)(udoChild.U_TimeType),
                 U_StartDate = udoChild.U_StartDate,
                 U_StartTime = udoChild.U_StartTime,
                 U_EndDate = udoChild.U_EndDate,
@@ -58,9 +58,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                 U_OcrCode4 = udoChild.U_OcrCode4,
                 U_OcrCode5 = udoChild.U_OcrCode5,
                 U_ScrapQty = udoChild.U_ScrapQty,
-                U_CloseTask = udoChild.U_CloseTask,
-                U_Closed = udoChild.U_Closed,
-                U_IsCleared = udoChild.U_IsCleared
+                U_CloseTask = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_CloseTask),
+                U_Closed = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoChild.U_Closed),
+                U_IsCleared = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_IsCleared)
             };
             // Copies user-defined fields once the standard fields are set.
             UDFsToModel(udoChild, model);
@@ -236,12 +236,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
 
             if (model.U_CloseTask.HasValue)
             {
-                udoChild.U_CloseTask = model.U_CloseTask.Value;
+                udoChild.U_CloseTask = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_CloseTask.Value);
             }
 
             if (model.U_IsCleared.HasValue)
             {
-                udoChild.U_IsCleared = model.U_IsCleared.Value;
+                udoChild.U_IsCleared = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsCleared.Value);
             }
 
             // UDFs are copied after the standard fields and before the sub-rows, once the line's
@@ -520,12 +520,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
 
             if (model.U_CloseTask.HasValue)
             {
-                udoChild.U_CloseTask = model.U_CloseTask.Value;
+                udoChild.U_CloseTask = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_CloseTask.Value);
             }
 
             if (model.U_IsCleared.HasValue)
             {
-                udoChild.U_IsCleared = model.U_IsCleared.Value;
+                udoChild.U_IsCleared = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsCleared.Value);
             }
 
             UDFsToUdo(udoChild, model, true);

@@ -42,10 +42,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
             model.U_PFVersion = udo.U_PFVersion;
             model.U_PFDBVersion = udo.U_PFDBVersion;
             model.U_DocDate = udo.U_DocDate;
-            model.U_Closed = udo.U_Closed;
+            model.U_Closed = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udo.U_Closed);
             model.U_Ref2 = udo.U_Ref2;
             model.U_BaseEntry = udo.U_BaseEntry;
-            model.U_Backflushed = udo.U_Backflushed;
+            model.U_Backflushed = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udo.U_Backflushed);
             model.U_BaseType = udo.U_BaseType;
             model.U_Remarks = udo.U_Remarks;
             model.U_PostingDate = udo.U_PostingDate;
@@ -62,7 +62,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                 lines.U_BaseEntry = udoLines.U_BaseEntry;
                 lines.U_BaseType = udoLines.U_BaseType;
                 lines.U_BaseLineNum = udoLines.U_BaseLineNum;
-                lines.U_TimeType = udoLines.U_TimeType;
+                lines.U_TimeType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RecordingTimeType)(udoLines.U_TimeType);
                 lines.U_StartDate = udoLines.U_StartDate;
                 lines.U_StartTime = udoLines.U_StartTime;
                 lines.U_EndDate = udoLines.U_EndDate;
@@ -98,9 +98,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                 lines.U_OcrCode4 = udoLines.U_OcrCode4;
                 lines.U_OcrCode5 = udoLines.U_OcrCode5;
                 lines.U_ScrapQty = udoLines.U_ScrapQty;
-                lines.U_CloseTask = udoLines.U_CloseTask;
-                lines.U_Closed = udoLines.U_Closed;
-                lines.U_IsCleared = udoLines.U_IsCleared;
+                lines.U_CloseTask = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoLines.U_CloseTask);
+                lines.U_Closed = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoLines.U_Closed);
+                lines.U_IsCleared = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoLines.U_IsCleared);
                 UDFsToModel(udoLines, lines);
 
                 lines.EmployeeTimeRecords = new List<childModelEmployeesTimeRecordings>();
@@ -211,8 +211,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
 				if(lines.U_OcrCode4!=null) linesItem.U_OcrCode4 = lines.U_OcrCode4;
 				if(lines.U_OcrCode5!=null) linesItem.U_OcrCode5 = lines.U_OcrCode5;
 				if(lines.U_ScrapQty.HasValue) linesItem.U_ScrapQty = (double)lines.U_ScrapQty.Value;
-				if(lines.U_CloseTask.HasValue) linesItem.U_CloseTask = lines.U_CloseTask.Value;
-				if(lines.U_IsCleared.HasValue) linesItem.U_IsCleared = lines.U_IsCleared.Value;
+				if(lines.U_CloseTask.HasValue) linesItem.U_CloseTask = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(lines.U_CloseTask.Value);
+				if(lines.U_IsCleared.HasValue) linesItem.U_IsCleared = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(lines.U_IsCleared.Value);
                 UDFsToUdo(linesItem,lines,true);
 
                 if(lines.EmployeeTimeRecords == null) lines.EmployeeTimeRecords = new List<childModelEmployeesTimeRecordings>();
@@ -356,8 +356,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
 				if(lines.U_OcrCode4!=null) udo.Lines.U_OcrCode4 = lines.U_OcrCode4;
 				if(lines.U_OcrCode5!=null) udo.Lines.U_OcrCode5 = lines.U_OcrCode5;
 				if(lines.U_ScrapQty.HasValue) udo.Lines.U_ScrapQty = (double)lines.U_ScrapQty.Value;
-				if(lines.U_CloseTask.HasValue) udo.Lines.U_CloseTask = lines.U_CloseTask.Value;
-				if(lines.U_IsCleared.HasValue) udo.Lines.U_IsCleared = lines.U_IsCleared.Value;
+				if(lines.U_CloseTask.HasValue) udo.Lines.U_CloseTask = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(lines.U_CloseTask.Value);
+				if(lines.U_IsCleared.HasValue) udo.Lines.U_IsCleared = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(lines.U_IsCleared.Value);
                 UDFsToUdo(udo.Lines,lines,true);
 
                 if(lines.EmployeeTimeRecords == null) lines.EmployeeTimeRecords = new List<childModelEmployeesTimeRecordings>();

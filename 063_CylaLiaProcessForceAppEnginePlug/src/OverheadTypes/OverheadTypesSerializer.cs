@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API.Documents.Costing.OverheadTypes;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OverheadTypes;
 
@@ -16,7 +17,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Overhead
             Models.Models.OverheadTypes.OverheadTypes i = new Models.Models.OverheadTypes.OverheadTypes();
 			i.Code = udo.Code;
 			i.Name = udo.Name;
-			i.U_Type = udo.U_Type;
+			i.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.OverheadType?)(udo.U_Type);
 
             this.UDFsToModel(udo, i);
             return i;
@@ -28,14 +29,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Overhead
         /// </summary>
         public override IOverheadTypes Update(IOverheadTypes udo, Models.Models.OverheadTypes.OverheadTypes model)
         {
-            if (model.U_Type != default(Enums.OverheadType?)) udo.U_Type = model.U_Type.Value;
+            if (model.U_Type != default(Enums.OverheadType?)) udo.U_Type = (global::CylaLia.ProcessForce.API.Enumerators.OverheadType)(model.U_Type.Value);
             this.UDFsToUdo(udo, model, true);
             return udo;
         }
 
         public override IOverheadTypes FillNew(IOverheadTypes udo, Models.Models.OverheadTypes.OverheadTypes model)
         {
-            if (model.U_Type != default(Enums.OverheadType?)) udo.U_Type = model.U_Type.Value;
+            if (model.U_Type != default(Enums.OverheadType?)) udo.U_Type = (global::CylaLia.ProcessForce.API.Enumerators.OverheadType)(model.U_Type.Value);
             this.UDFsToUdo(udo, model, true);
             return udo;
         }
@@ -48,7 +49,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Overhead
         {
             udo["Code"] = model.Code;
 			udo["Name"] = model.Name;
-            if (model.U_Type != default(Enums.OverheadType?)) udo.U_Type = model.U_Type.Value;
+            if (model.U_Type != default(Enums.OverheadType?)) udo.U_Type = (global::CylaLia.ProcessForce.API.Enumerators.OverheadType)(model.U_Type.Value);
             this.UDFsToUdo(udo, model, true);
             return udo;
         }

@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API.Documents.PDCLog;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PDCLog;
 
@@ -26,7 +27,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCLog
 			i.U_EmplID = udo.U_EmplID;
 			i.U_PDCLogin = udo.U_PDCLogin;
 			i.U_ActType = udo.U_ActType;
-			i.U_DirAcces = udo.U_DirAcces;
+			i.U_DirAcces = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_DirAcces);
 			i.U_Client = udo.U_Client;
 			i.U_User = udo.U_User;
 			i.U_SAPUSerID = udo.U_SAPUSerID;
@@ -46,7 +47,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCLog
             if (model.U_EmplID != default(int?)) udo.U_EmplID = model.U_EmplID.Value;
 			if (model.U_PDCLogin != default(string)) udo.U_PDCLogin = model.U_PDCLogin;
 			if (model.U_ActType != default(string)) udo.U_ActType = model.U_ActType;
-			if (model.U_DirAcces != default(Enums.YesNoType?)) udo.U_DirAcces = model.U_DirAcces.Value;
+			if (model.U_DirAcces != default(Enums.YesNoType?)) udo.U_DirAcces = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_DirAcces.Value);
 			if (model.U_Client != default(string)) udo.U_Client = model.U_Client;
 			if (model.U_User != default(string)) udo.U_User = model.U_User;
 			if (model.U_SAPUSerID != default(int?)) udo.U_SAPUSerID = model.U_SAPUSerID.Value;
@@ -67,7 +68,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCLog
             if (model.U_EmplID != default(int?)) udo.U_EmplID = model.U_EmplID.Value;
 			if (model.U_PDCLogin != default(string)) udo.U_PDCLogin = model.U_PDCLogin;
 			if (model.U_ActType != default(string)) udo.U_ActType = model.U_ActType;
-			if (model.U_DirAcces != default(Enums.YesNoType?)) udo.U_DirAcces = model.U_DirAcces.Value;
+			if (model.U_DirAcces != default(Enums.YesNoType?)) udo.U_DirAcces = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_DirAcces.Value);
 			if (model.U_Client != default(string)) udo.U_Client = model.U_Client;
 			if (model.U_User != default(string)) udo.U_User = model.U_User;
 			if (model.U_SAPUSerID != default(int?)) udo.U_SAPUSerID = model.U_SAPUSerID.Value;
@@ -91,7 +92,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCLog
             if (model.U_EmplID != default(int?)) udo.U_EmplID = model.U_EmplID.Value;
 			if (model.U_PDCLogin != default(string)) udo.U_PDCLogin = model.U_PDCLogin;
 			if (model.U_ActType != default(string)) udo.U_ActType = model.U_ActType;
-			if (model.U_DirAcces != default(Enums.YesNoType?)) udo.U_DirAcces = model.U_DirAcces.Value;
+			if (model.U_DirAcces != default(Enums.YesNoType?)) udo.U_DirAcces = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_DirAcces.Value);
 			if (model.U_Client != default(string)) udo.U_Client = model.U_Client;
 			if (model.U_User != default(string)) udo.U_User = model.U_User;
 			if (model.U_SAPUSerID != default(int?)) udo.U_SAPUSerID = model.U_SAPUSerID.Value;

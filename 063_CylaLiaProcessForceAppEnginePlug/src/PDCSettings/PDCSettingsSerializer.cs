@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API.Documents.PDCSettings;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PDCSettings;
 
@@ -28,11 +29,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			i.U_Theme = udo.U_Theme;
 			i.U_Color = udo.U_Color;
 			i.U_Language = udo.U_Language;
-			i.U_ScrKeyboard = udo.U_ScrKeyboard;
-			i.U_WMSSwitchBtn = udo.U_WMSSwitchBtn;
+			i.U_ScrKeyboard = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_ScrKeyboard);
+			i.U_WMSSwitchBtn = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_WMSSwitchBtn);
 			i.U_DflSearch = udo.U_DflSearch;
-			i.U_MngBoard = udo.U_MngBoard;
-			i.U_PdcSetEn = udo.U_PdcSetEn;
+			i.U_MngBoard = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_MngBoard);
+			i.U_PdcSetEn = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_PdcSetEn);
 			i.U_RscCode = udo.U_RscCode;
 			i.U_AutLftQty = udo.U_AutLftQty;
 			i.U_Activity = udo.U_Activity;
@@ -56,9 +57,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			i.U_PDCConfirmEveryWeight = udo.U_PDCConfirmEveryWeight;
 			i.U_MultipleResourcesView = udo.U_MultipleResourcesView;
 			i.U_PDCDfltWhsFromMO = udo.U_PDCDfltWhsFromMO;
-			i.U_DisRscOccupWrng = udo.U_DisRscOccupWrng;
-			i.U_PDCAirM = udo.U_PDCAirM;
-			i.U_PDCDOb = udo.U_PDCDOb;
+			i.U_DisRscOccupWrng = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_DisRscOccupWrng);
+			i.U_PDCAirM = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_PDCAirM);
+			i.U_PDCDOb = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_PDCDOb);
 			i.U_ItemDescriptionFunction = udo.U_ItemDescriptionFunction;
 			i.U_IssueReceiptFunction = udo.U_IssueReceiptFunction;
 
@@ -85,11 +86,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			if (model.U_Language != default(string)) udo.U_Language = model.U_Language;
 			// The comparison with a null YesNoType? guards the .Value read; without it, an absent
 			// value would throw InvalidOperationException.
-			if (model.U_ScrKeyboard != default(Enums.YesNoType?)) udo.U_ScrKeyboard = model.U_ScrKeyboard.Value;
-			if (model.U_WMSSwitchBtn != default(Enums.YesNoType?)) udo.U_WMSSwitchBtn = model.U_WMSSwitchBtn.Value;
+			if (model.U_ScrKeyboard != default(Enums.YesNoType?)) udo.U_ScrKeyboard = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ScrKeyboard.Value);
+			if (model.U_WMSSwitchBtn != default(Enums.YesNoType?)) udo.U_WMSSwitchBtn = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_WMSSwitchBtn.Value);
 			if (model.U_DflSearch != default(string)) udo.U_DflSearch = model.U_DflSearch;
-			if (model.U_MngBoard != default(Enums.YesNoType?)) udo.U_MngBoard = model.U_MngBoard.Value;
-			if (model.U_PdcSetEn != default(Enums.YesNoType?)) udo.U_PdcSetEn = model.U_PdcSetEn.Value;
+			if (model.U_MngBoard != default(Enums.YesNoType?)) udo.U_MngBoard = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MngBoard.Value);
+			if (model.U_PdcSetEn != default(Enums.YesNoType?)) udo.U_PdcSetEn = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PdcSetEn.Value);
 			if (model.U_RscCode != default(string)) udo.U_RscCode = model.U_RscCode;
 			if (model.U_AutLftQty != default(string)) udo.U_AutLftQty = model.U_AutLftQty;
 			if (model.U_Activity != default(string)) udo.U_Activity = model.U_Activity;
@@ -115,9 +116,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			if (model.U_PDCConfirmEveryWeight != default(string)) udo.U_PDCConfirmEveryWeight = model.U_PDCConfirmEveryWeight;
 			if (model.U_MultipleResourcesView != default(string)) udo.U_MultipleResourcesView = model.U_MultipleResourcesView;
 			if (model.U_PDCDfltWhsFromMO != default(string)) udo.U_PDCDfltWhsFromMO = model.U_PDCDfltWhsFromMO;
-			if (model.U_DisRscOccupWrng != default(Enums.YesNoType?)) udo.U_DisRscOccupWrng = model.U_DisRscOccupWrng.Value;
-			if (model.U_PDCAirM != default(Enums.YesNoType?)) udo.U_PDCAirM = model.U_PDCAirM.Value;
-			if (model.U_PDCDOb != default(Enums.YesNoType?)) udo.U_PDCDOb = model.U_PDCDOb.Value;
+			if (model.U_DisRscOccupWrng != default(Enums.YesNoType?)) udo.U_DisRscOccupWrng = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_DisRscOccupWrng.Value);
+			if (model.U_PDCAirM != default(Enums.YesNoType?)) udo.U_PDCAirM = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PDCAirM.Value);
+			if (model.U_PDCDOb != default(Enums.YesNoType?)) udo.U_PDCDOb = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PDCDOb.Value);
 			if (model.U_ItemDescriptionFunction != default(string)) udo.U_ItemDescriptionFunction = model.U_ItemDescriptionFunction;
 			if (model.U_IssueReceiptFunction != default(string)) udo.U_IssueReceiptFunction = model.U_IssueReceiptFunction;
             // Runs after the fixed fields, with the same flag as the create paths. User-defined
@@ -137,11 +138,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			if (model.U_Theme != default(string)) udo.U_Theme = model.U_Theme;
 			if (model.U_Color != default(string)) udo.U_Color = model.U_Color;
 			if (model.U_Language != default(string)) udo.U_Language = model.U_Language;
-			if (model.U_ScrKeyboard != default(Enums.YesNoType?)) udo.U_ScrKeyboard = model.U_ScrKeyboard.Value;
-			if (model.U_WMSSwitchBtn != default(Enums.YesNoType?)) udo.U_WMSSwitchBtn = model.U_WMSSwitchBtn.Value;
+			if (model.U_ScrKeyboard != default(Enums.YesNoType?)) udo.U_ScrKeyboard = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ScrKeyboard.Value);
+			if (model.U_WMSSwitchBtn != default(Enums.YesNoType?)) udo.U_WMSSwitchBtn = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_WMSSwitchBtn.Value);
 			if (model.U_DflSearch != default(string)) udo.U_DflSearch = model.U_DflSearch;
-			if (model.U_MngBoard != default(Enums.YesNoType?)) udo.U_MngBoard = model.U_MngBoard.Value;
-			if (model.U_PdcSetEn != default(Enums.YesNoType?)) udo.U_PdcSetEn = model.U_PdcSetEn.Value;
+			if (model.U_MngBoard != default(Enums.YesNoType?)) udo.U_MngBoard = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MngBoard.Value);
+			if (model.U_PdcSetEn != default(Enums.YesNoType?)) udo.U_PdcSetEn = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PdcSetEn.Value);
 			if (model.U_RscCode != default(string)) udo.U_RscCode = model.U_RscCode;
 			if (model.U_AutLftQty != default(string)) udo.U_AutLftQty = model.U_AutLftQty;
 			if (model.U_Activity != default(string)) udo.U_Activity = model.U_Activity;
@@ -165,9 +166,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			if (model.U_PDCConfirmEveryWeight != default(string)) udo.U_PDCConfirmEveryWeight = model.U_PDCConfirmEveryWeight;
 			if (model.U_MultipleResourcesView != default(string)) udo.U_MultipleResourcesView = model.U_MultipleResourcesView;
 			if (model.U_PDCDfltWhsFromMO != default(string)) udo.U_PDCDfltWhsFromMO = model.U_PDCDfltWhsFromMO;
-			if (model.U_DisRscOccupWrng != default(Enums.YesNoType?)) udo.U_DisRscOccupWrng = model.U_DisRscOccupWrng.Value;
-			if (model.U_PDCAirM != default(Enums.YesNoType?)) udo.U_PDCAirM = model.U_PDCAirM.Value;
-			if (model.U_PDCDOb != default(Enums.YesNoType?)) udo.U_PDCDOb = model.U_PDCDOb.Value;
+			if (model.U_DisRscOccupWrng != default(Enums.YesNoType?)) udo.U_DisRscOccupWrng = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_DisRscOccupWrng.Value);
+			if (model.U_PDCAirM != default(Enums.YesNoType?)) udo.U_PDCAirM = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PDCAirM.Value);
+			if (model.U_PDCDOb != default(Enums.YesNoType?)) udo.U_PDCDOb = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PDCDOb.Value);
 			if (model.U_ItemDescriptionFunction != default(string)) udo.U_ItemDescriptionFunction = model.U_ItemDescriptionFunction;
 			if (model.U_IssueReceiptFunction != default(string)) udo.U_IssueReceiptFunction = model.U_IssueReceiptFunction;
             this.UDFsToUdo(udo, model, true);
@@ -193,11 +194,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			if (model.U_Theme != default(string)) udo.U_Theme = model.U_Theme;
 			if (model.U_Color != default(string)) udo.U_Color = model.U_Color;
 			if (model.U_Language != default(string)) udo.U_Language = model.U_Language;
-			if (model.U_ScrKeyboard != default(Enums.YesNoType?)) udo.U_ScrKeyboard = model.U_ScrKeyboard.Value;
-			if (model.U_WMSSwitchBtn != default(Enums.YesNoType?)) udo.U_WMSSwitchBtn = model.U_WMSSwitchBtn.Value;
+			if (model.U_ScrKeyboard != default(Enums.YesNoType?)) udo.U_ScrKeyboard = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ScrKeyboard.Value);
+			if (model.U_WMSSwitchBtn != default(Enums.YesNoType?)) udo.U_WMSSwitchBtn = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_WMSSwitchBtn.Value);
 			if (model.U_DflSearch != default(string)) udo.U_DflSearch = model.U_DflSearch;
-			if (model.U_MngBoard != default(Enums.YesNoType?)) udo.U_MngBoard = model.U_MngBoard.Value;
-			if (model.U_PdcSetEn != default(Enums.YesNoType?)) udo.U_PdcSetEn = model.U_PdcSetEn.Value;
+			if (model.U_MngBoard != default(Enums.YesNoType?)) udo.U_MngBoard = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MngBoard.Value);
+			if (model.U_PdcSetEn != default(Enums.YesNoType?)) udo.U_PdcSetEn = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PdcSetEn.Value);
 			if (model.U_RscCode != default(string)) udo.U_RscCode = model.U_RscCode;
 			if (model.U_AutLftQty != default(string)) udo.U_AutLftQty = model.U_AutLftQty;
 			if (model.U_Activity != default(string)) udo.U_Activity = model.U_Activity;
@@ -221,9 +222,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			if (model.U_PDCConfirmEveryWeight != default(string)) udo.U_PDCConfirmEveryWeight = model.U_PDCConfirmEveryWeight;
 			if (model.U_MultipleResourcesView != default(string)) udo.U_MultipleResourcesView = model.U_MultipleResourcesView;
 			if (model.U_PDCDfltWhsFromMO != default(string)) udo.U_PDCDfltWhsFromMO = model.U_PDCDfltWhsFromMO;
-			if (model.U_DisRscOccupWrng != default(Enums.YesNoType?)) udo.U_DisRscOccupWrng = model.U_DisRscOccupWrng.Value;
-			if (model.U_PDCAirM != default(Enums.YesNoType?)) udo.U_PDCAirM = model.U_PDCAirM.Value;
-			if (model.U_PDCDOb != default(Enums.YesNoType?)) udo.U_PDCDOb = model.U_PDCDOb.Value;
+			if (model.U_DisRscOccupWrng != default(Enums.YesNoType?)) udo.U_DisRscOccupWrng = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_DisRscOccupWrng.Value);
+			if (model.U_PDCAirM != default(Enums.YesNoType?)) udo.U_PDCAirM = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PDCAirM.Value);
+			if (model.U_PDCDOb != default(Enums.YesNoType?)) udo.U_PDCDOb = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PDCDOb.Value);
 			if (model.U_ItemDescriptionFunction != default(string)) udo.U_ItemDescriptionFunction = model.U_ItemDescriptionFunction;
 			if (model.U_IssueReceiptFunction != default(string)) udo.U_IssueReceiptFunction = model.U_IssueReceiptFunction;
 

@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ItemDetails.PreferredVendors;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PreferredVendors;
@@ -47,7 +48,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Preferre
             if (model.U_VendorCode != null)
               udoChild.U_VendorCode = model.U_VendorCode;            
             if (model.U_IsDefault.HasValue)
-              udoChild.U_IsDefault = model.U_IsDefault.Value;            
+              udoChild.U_IsDefault = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsDefault.Value);            
             if (model.U_Percentage.HasValue)
               udoChild.U_Percentage = (double)model.U_Percentage.Value;            
             if (model.U_StartDate.HasValue)
@@ -69,7 +70,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Preferre
             if (model.U_VendorCode != null)
               udoChild.U_VendorCode = model.U_VendorCode;            
             if (model.U_IsDefault.HasValue)
-              udoChild.U_IsDefault = model.U_IsDefault.Value;            
+              udoChild.U_IsDefault = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsDefault.Value);            
             if (model.U_Percentage.HasValue)
               udoChild.U_Percentage = (double)model.U_Percentage.Value;            
             if (model.U_StartDate.HasValue)
@@ -96,7 +97,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Preferre
             if (model.U_VendorCode != null)
               udoChild.U_VendorCode = model.U_VendorCode;            
             if (model.U_IsDefault.HasValue)
-              udoChild.U_IsDefault = model.U_IsDefault.Value;            
+              udoChild.U_IsDefault = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsDefault.Value);            
             if (model.U_Percentage.HasValue)
               udoChild.U_Percentage = (double)model.U_Percentage.Value;            
             if (model.U_StartDate.HasValue)

@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Core;
@@ -99,7 +100,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Preferre
                 if (rows.U_VendorCode != null)
                   udoRows.U_VendorCode = rows.U_VendorCode;                
                 if (rows.U_IsDefault.HasValue)
-                  udoRows.U_IsDefault = rows.U_IsDefault.Value;                
+                  udoRows.U_IsDefault = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(rows.U_IsDefault.Value);                
                 if (rows.U_Percentage.HasValue)
                   udoRows.U_Percentage = (double)rows.U_Percentage.Value;                
                 if (rows.U_StartDate.HasValue)
@@ -147,7 +148,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Preferre
               if (rows.U_VendorCode != null)
                 udo.Rows.U_VendorCode = rows.U_VendorCode;              
               if (rows.U_IsDefault.HasValue)
-                udo.Rows.U_IsDefault = rows.U_IsDefault.Value;              
+                udo.Rows.U_IsDefault = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(rows.U_IsDefault.Value);              
               if (rows.U_Percentage.HasValue)
                 udo.Rows.U_Percentage = (double)rows.U_Percentage.Value;              
               if (rows.U_StartDate.HasValue)
@@ -203,7 +204,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Preferre
               if (rows.U_VendorCode != null)
                 udo.Rows.U_VendorCode = rows.U_VendorCode;              
               if (rows.U_IsDefault.HasValue)
-                udo.Rows.U_IsDefault = rows.U_IsDefault.Value;              
+                udo.Rows.U_IsDefault = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(rows.U_IsDefault.Value);              
               if (rows.U_Percentage.HasValue)
                 udo.Rows.U_Percentage = (double)rows.U_Percentage.Value;              
               if (rows.U_StartDate.HasValue)

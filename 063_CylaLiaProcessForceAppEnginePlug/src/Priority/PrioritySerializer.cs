@@ -1,6 +1,6 @@
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Priority;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Priority;
-using static CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Priority
 {
@@ -35,7 +35,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Priority
             if (model.U_Description != null) udo.U_Description = (string) model.U_Description;
             // U_Order must hold a boxed int for the unboxing cast to succeed.
             if (model.U_Order != null) udo.U_Order = (int) model.U_Order;
-            if (model.U_IsDefault != null) udo.U_IsDefault = (YesNoType) model.U_IsDefault;
+            if (model.U_IsDefault != null) udo.U_IsDefault = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType) model.U_IsDefault);
             UDFsToUdo(udo, model, true);
             return udo;
         }
@@ -49,7 +49,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Priority
             if (model.Name != null) udo.Name = (string) model.Name;
             if (model.U_Description != null) udo.U_Description = (string) model.U_Description;
             if (model.U_Order != null) udo.U_Order = (int) model.U_Order;
-            if (model.U_IsDefault != null) udo.U_IsDefault = (YesNoType) model.U_IsDefault;
+            if (model.U_IsDefault != null) udo.U_IsDefault = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType) model.U_IsDefault);
             UDFsToUdo(udo, model, true);
             return udo;
         }
@@ -63,7 +63,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Priority
             if (model.Name != null) udo.Name = (string) model.Name;
             if (model.U_Description != null) udo.U_Description = (string) model.U_Description;
             if (model.U_Order != null) udo.U_Order = (int) model.U_Order;
-            if (model.U_IsDefault != null) udo.U_IsDefault = (YesNoType) model.U_IsDefault;
+            if (model.U_IsDefault != null) udo.U_IsDefault = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType) model.U_IsDefault);
             UDFsToUdo(udo, model, true);
             return udo;
         }

@@ -1,6 +1,6 @@
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Qualification;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Qualification;
-using static CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Qualification
 {
@@ -37,8 +37,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Qualific
             if (model.Name != null) udo.Name = (string) model.Name;
             if (model.U_Description != null) udo.U_Description = (string) model.U_Description;
             if (model.U_Class != null) udo.U_Class = (string) model.U_Class;
-            if (model.U_Active != null) udo.U_Active = (YesNoType) model.U_Active;
-            if (model.U_TrainingRecord != null) udo.U_TrainingRecord = (YesNoType) model.U_TrainingRecord;
+            if (model.U_Active != null) udo.U_Active = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType) model.U_Active);
+            if (model.U_TrainingRecord != null) udo.U_TrainingRecord = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType) model.U_TrainingRecord);
             UDFsToUdo(udo, model, true);
             return udo;
         }
@@ -53,8 +53,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Qualific
             if (model.Name != null) udo.Name = (string) model.Name;
             if (model.U_Description != null) udo.U_Description = (string) model.U_Description;
             if (model.U_Class != null) udo.U_Class = (string) model.U_Class;
-            if (model.U_Active != null) udo.U_Active = (YesNoType) model.U_Active;
-            if (model.U_TrainingRecord != null) udo.U_TrainingRecord = (YesNoType) model.U_TrainingRecord;
+            if (model.U_Active != null) udo.U_Active = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType) model.U_Active);
+            if (model.U_TrainingRecord != null) udo.U_TrainingRecord = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType) model.U_TrainingRecord);
             UDFsToUdo(udo, model, true);
             return udo;
         }
@@ -65,8 +65,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Qualific
             if (model.Name != null) udo.Name = (string) model.Name;
             if (model.U_Description != null) udo.U_Description = (string) model.U_Description;
             if (model.U_Class != null) udo.U_Class = (string) model.U_Class;
-            if (model.U_Active != null) udo.U_Active = (YesNoType) model.U_Active;
-            if (model.U_TrainingRecord != null) udo.U_TrainingRecord = (YesNoType) model.U_TrainingRecord;
+            if (model.U_Active != null) udo.U_Active = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType) model.U_Active);
+            if (model.U_TrainingRecord != null) udo.U_TrainingRecord = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType) model.U_TrainingRecord);
             // User-defined fields follow the fixed fields so they see the filled record.
             UDFsToUdo(udo, model, true);
             return udo;

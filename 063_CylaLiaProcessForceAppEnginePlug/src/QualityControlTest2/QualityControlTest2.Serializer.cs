@@ -8,7 +8,7 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.QualityControlTest2;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityControlTest2
 {
-    public class QualityControlTest2Serializer : ProcessForceUdoBeanSerializer<QualityControlTest2, IQualityControlTest2>
+    public partial class QualityControlTest2Serializer : ProcessForceUdoBeanSerializer<QualityControlTest2, IQualityControlTest2>
     {
         /// <summary>
         /// Copies the model into the business object, child table by child table. Each table is

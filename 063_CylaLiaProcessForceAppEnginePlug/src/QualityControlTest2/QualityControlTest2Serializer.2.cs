@@ -1,20 +1,20 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest2;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Abstractions;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.QualityControlTest2;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityControlTest2
 {
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.QualityControlTest2;
 	/// <summary>
 	/// Maps the QualityControlTest2 transfer model onto the live IQualityControlTest2 document
 	/// object. Header fields are merged. Each child table is brought in line with the model: rows
 	/// are deleted, added or updated.
 	/// </summary>
-	public class QualityControlTest2Serializer : ProcessForceUdoBeanSerializer<QualityControlTest2,IQualityControlTest2>
+	public partial class QualityControlTest2Serializer : ProcessForceUdoBeanSerializer<QualityControlTest2,IQualityControlTest2>
 	{
         /// <summary>
         /// Changes the udo passed in and returns that same instance. Every null child list on the

@@ -13,7 +13,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
     /// Maps the web-service model onto the document object, header first and then each child list.
     /// The model is changed too: any child list that is null is replaced with an empty one.
     /// </summary>
-    public class QualityControlTest2Serializer : ProcessForceUdoBeanSerializer<QualityControlTest2, IQualityControlTest2>
+    public partial class QualityControlTest2Serializer : ProcessForceUdoBeanSerializer<QualityControlTest2, IQualityControlTest2>
     {
         /// <summary>
         /// Returns the same udo it was given. A header field is written only when the model carries
@@ -42,11 +42,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
             if (model.U_TestProtocolNo != null) udo.U_TestProtocolNo = model.U_TestProtocolNo;
             if (model.U_Description != null) udo.U_Description = model.U_Description;
             if (model.U_ElectronicSign != null) udo.U_ElectronicSign = model.U_ElectronicSign;
-            if (model.U_Status.HasValue) udo.U_Status = model.U_Status.Value;
+            if (model.U_Status.HasValue) udo.U_Status = (global::CylaLia.ProcessForce.API.Enumerators.QCDocumentStatus)(model.U_Status.Value);
             if (model.U_OnHold.HasValue) udo.U_OnHold = model.U_OnHold.Value;
             if (model.U_WaitingNcmr.HasValue) udo.U_WaitingNcmr = model.U_WaitingNcmr.Value;
             if (model.U_Closed.HasValue) udo.U_Closed = model.U_Closed.Value;
-            if (model.U_TestStatus.HasValue) udo.U_TestStatus = model.U_TestStatus.Value;
+            if (model.U_TestStatus.HasValue) udo.U_TestStatus = (global::CylaLia.ProcessForce.API.Enumerators.QCTestStatus)(model.U_TestStatus.Value);
             if (model.U_PassFailDate.HasValue) udo.U_PassFailDate = model.U_PassFailDate.Value;
             if (model.U_TransType != null) udo.U_TransType = model.U_TransType;
             // The numeric model value is cast to double for the document field, so any precision
@@ -57,11 +57,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
             if (model.U_AcceptanceNumber.HasValue) udo.U_AcceptanceNumber = model.U_AcceptanceNumber.Value;
             if (model.U_RejectionNumber.HasValue) udo.U_RejectionNumber = model.U_RejectionNumber.Value;
             if (model.U_RefersTo != null) udo.U_RefersTo = model.U_RefersTo;
-            if (model.U_AutoCreate.HasValue) udo.U_AutoCreate = model.U_AutoCreate.Value;
-            if (model.U_CreateQCTestPool.HasValue) udo.U_CreateQCTestPool = model.U_CreateQCTestPool.Value;
-            if (model.U_ParamsFromQPlan.HasValue) udo.U_ParamsFromQPlan = model.U_ParamsFromQPlan.Value;
-            if (model.U_AcReObligatory.HasValue) udo.U_AcReObligatory = model.U_AcReObligatory.Value;
-            if (model.U_LinkSNsBatchesAuto.HasValue) udo.U_LinkSNsBatchesAuto = model.U_LinkSNsBatchesAuto.Value;
+            if (model.U_AutoCreate.HasValue) udo.U_AutoCreate = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_AutoCreate.Value);
+            if (model.U_CreateQCTestPool.HasValue) udo.U_CreateQCTestPool = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_CreateQCTestPool.Value);
+            if (model.U_ParamsFromQPlan.HasValue) udo.U_ParamsFromQPlan = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ParamsFromQPlan.Value);
+            if (model.U_AcReObligatory.HasValue) udo.U_AcReObligatory = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_AcReObligatory.Value);
+            if (model.U_LinkSNsBatchesAuto.HasValue) udo.U_LinkSNsBatchesAuto = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_LinkSNsBatchesAuto.Value);
             if (model.U_UoM != null) udo.U_UoM = model.U_UoM;
             if (model.U_PassedQty.HasValue) udo.U_PassedQty = (double) model.U_PassedQty.Value;
             if (model.U_DefectQty.HasValue) udo.U_DefectQty = (double) model.U_DefectQty.Value;
@@ -76,7 +76,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
             if (model.U_MnfOprCode != null) udo.U_MnfOprCode = model.U_MnfOprCode;
             if (model.U_Footer != null) udo.U_Footer = model.U_Footer;
             if (model.U_Header != null) udo.U_Header = model.U_Header;
-            if (model.U_Origin.HasValue) udo.U_Origin = model.U_Origin.Value;
+            if (model.U_Origin.HasValue) udo.U_Origin = (global::CylaLia.ProcessForce.API.Enumerators.QCTestOrigin)(model.U_Origin.Value);
             // Custom header fields are copied after the fixed ones and before any child list is
             // rebuilt.
             UDFsToUdo(udo, model, true);
@@ -114,10 +114,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
                       udo.TestResults.SetCurrentLine(((IUDOChildBean) udo.TestResults).Count - 1);
                   }
 
-                  if (testResults.U_PassFail.HasValue) udo.TestResults.U_PassFail = testResults.U_PassFail.Value;
+                  if (testResults.U_PassFail.HasValue) udo.TestResults.U_PassFail = (global::CylaLia.ProcessForce.API.Enumerators.PassFailType)(testResults.U_PassFail.Value);
                   if (testResults.U_PrpCode != null) udo.TestResults.U_PrpCode = testResults.U_PrpCode;
                   if (testResults.U_Expression.HasValue)
-                      udo.TestResults.U_Expression = testResults.U_Expression.Value;
+                      udo.TestResults.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(testResults.U_Expression.Value);
                   if (testResults.U_RangeValueFrom.HasValue)
                       udo.TestResults.U_RangeValueFrom = (double) testResults.U_RangeValueFrom.Value;
                   if (testResults.U_RangeValueTo.HasValue)
@@ -158,10 +158,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
                       udo.ItemProperties.SetCurrentLine(((IUDOChildBean) udo.ItemProperties).Count - 1);
                   }
 
-                  if (itemProperties.U_PassFail.HasValue) udo.ItemProperties.U_PassFail = itemProperties.U_PassFail.Value;
+                  if (itemProperties.U_PassFail.HasValue) udo.ItemProperties.U_PassFail = (global::CylaLia.ProcessForce.API.Enumerators.PassFailType)(itemProperties.U_PassFail.Value);
                   if (itemProperties.U_PrpCode != null) udo.ItemProperties.U_PrpCode = itemProperties.U_PrpCode;
                   if (itemProperties.U_Expression.HasValue)
-                      udo.ItemProperties.U_Expression = itemProperties.U_Expression.Value;
+                      udo.ItemProperties.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(itemProperties.U_Expression.Value);
                   if (itemProperties.U_RangeValueFrom.HasValue)
                       udo.ItemProperties.U_RangeValueFrom = (double) itemProperties.U_RangeValueFrom.Value;
                   if (itemProperties.U_RangeValueTo.HasValue)

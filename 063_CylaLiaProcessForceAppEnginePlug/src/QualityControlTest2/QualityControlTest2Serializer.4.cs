@@ -1,12 +1,12 @@
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest2;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.QualityControlTest2;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityControlTest2
 {
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.QualityControlTest2;
 	public partial class QualityControlTest2Serializer : ProcessForceUdoBeanSerializer<QualityControlTest2, IQualityControlTest2>
 	{
 		/// <summary>
@@ -47,11 +47,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 			if (model.U_TestProtocolNo != null) udo.U_TestProtocolNo = model.U_TestProtocolNo;
 			if (model.U_Description != null) udo.U_Description = model.U_Description;
 			if (model.U_ElectronicSign != null) udo.U_ElectronicSign = model.U_ElectronicSign;
-			if (model.U_Status != null) udo.U_Status = model.U_Status.Value;
+			if (model.U_Status != null) udo.U_Status = (global::CylaLia.ProcessForce.API.Enumerators.QCDocumentStatus)(model.U_Status.Value);
 			if (model.U_OnHold != null) udo.U_OnHold = model.U_OnHold.Value;
 			if (model.U_WaitingNcmr != null) udo.U_WaitingNcmr = model.U_WaitingNcmr.Value;
 			if (model.U_Closed != null) udo.U_Closed = model.U_Closed.Value;
-			if (model.U_TestStatus != null) udo.U_TestStatus = model.U_TestStatus.Value;
+			if (model.U_TestStatus != null) udo.U_TestStatus = (global::CylaLia.ProcessForce.API.Enumerators.QCTestStatus)(model.U_TestStatus.Value);
 			if (model.U_PassFailDate != null) udo.U_PassFailDate = model.U_PassFailDate.Value;
 			if (model.U_TransType != null) udo.U_TransType = model.U_TransType;
 			// The model holds this quantity in a type that needs an explicit cast to the double
@@ -63,11 +63,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 			if (model.U_AcceptanceNumber != null) udo.U_AcceptanceNumber = model.U_AcceptanceNumber.Value;
 			if (model.U_RejectionNumber != null) udo.U_RejectionNumber = model.U_RejectionNumber.Value;
 			if (model.U_RefersTo != null) udo.U_RefersTo = model.U_RefersTo;
-			if (model.U_AutoCreate != null) udo.U_AutoCreate = model.U_AutoCreate.Value;
-			if (model.U_CreateQCTestPool != null) udo.U_CreateQCTestPool = model.U_CreateQCTestPool.Value;
-			if (model.U_ParamsFromQPlan != null) udo.U_ParamsFromQPlan = model.U_ParamsFromQPlan.Value;
-			if (model.U_AcReObligatory != null) udo.U_AcReObligatory = model.U_AcReObligatory.Value;
-			if (model.U_LinkSNsBatchesAuto != null) udo.U_LinkSNsBatchesAuto = model.U_LinkSNsBatchesAuto.Value;
+			if (model.U_AutoCreate != null) udo.U_AutoCreate = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_AutoCreate.Value);
+			if (model.U_CreateQCTestPool != null) udo.U_CreateQCTestPool = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_CreateQCTestPool.Value);
+			if (model.U_ParamsFromQPlan != null) udo.U_ParamsFromQPlan = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ParamsFromQPlan.Value);
+			if (model.U_AcReObligatory != null) udo.U_AcReObligatory = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_AcReObligatory.Value);
+			if (model.U_LinkSNsBatchesAuto != null) udo.U_LinkSNsBatchesAuto = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_LinkSNsBatchesAuto.Value);
 			if (model.U_UoM != null) udo.U_UoM = model.U_UoM;
 			if (model.U_PassedQty != null) udo.U_PassedQty = (double)model.U_PassedQty.Value;
 			if (model.U_DefectQty != null) udo.U_DefectQty = (double)model.U_DefectQty.Value;
@@ -82,7 +82,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 			if (model.U_MnfOprCode != null) udo.U_MnfOprCode = model.U_MnfOprCode;
 			if (model.U_Footer != null) udo.U_Footer = model.U_Footer;
 			if (model.U_Header != null) udo.U_Header = model.U_Header;
-			if (model.U_Origin != null) udo.U_Origin = model.U_Origin.Value;
+			if (model.U_Origin != null) udo.U_Origin = (global::CylaLia.ProcessForce.API.Enumerators.QCTestOrigin)(model.U_Origin.Value);
 
 
 			// Custom fields are copied after the typed header fields, so a custom field with the
@@ -131,9 +131,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 				// Object value here.
 				udo.TestResults["LogInst"] = testResults.LogInst;
 				udo.TestResults["U_LineNum"] = testResults.U_LineNum;
-				if (testResults.U_PassFail != null) udo.TestResults.U_PassFail = testResults.U_PassFail.Value;
+				if (testResults.U_PassFail != null) udo.TestResults.U_PassFail = (global::CylaLia.ProcessForce.API.Enumerators.PassFailType)(testResults.U_PassFail.Value);
 				if (testResults.U_PrpCode != null) udo.TestResults.U_PrpCode = testResults.U_PrpCode;
-				if (testResults.U_Expression != null) udo.TestResults.U_Expression = testResults.U_Expression.Value;
+				if (testResults.U_Expression != null) udo.TestResults.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(testResults.U_Expression.Value);
 				if (testResults.U_RangeValueFrom != null) udo.TestResults.U_RangeValueFrom = (double)testResults.U_RangeValueFrom.Value;
 				if (testResults.U_RangeValueTo != null) udo.TestResults.U_RangeValueTo = (double)testResults.U_RangeValueTo.Value;
 				if (testResults.U_UnitOfMeasure != null) udo.TestResults.U_UnitOfMeasure = testResults.U_UnitOfMeasure;
@@ -173,9 +173,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 				udo.ItemProperties["Object"] = itemProperties.Object;
 				udo.ItemProperties["LogInst"] = itemProperties.LogInst;
 				udo.ItemProperties["U_LineNum"] = itemProperties.U_LineNum;
-				if (itemProperties.U_PassFail != null) udo.ItemProperties.U_PassFail = itemProperties.U_PassFail.Value;
+				if (itemProperties.U_PassFail != null) udo.ItemProperties.U_PassFail = (global::CylaLia.ProcessForce.API.Enumerators.PassFailType)(itemProperties.U_PassFail.Value);
 				if (itemProperties.U_PrpCode != null) udo.ItemProperties.U_PrpCode = itemProperties.U_PrpCode;
-				if (itemProperties.U_Expression != null) udo.ItemProperties.U_Expression = itemProperties.U_Expression.Value;
+				if (itemProperties.U_Expression != null) udo.ItemProperties.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(itemProperties.U_Expression.Value);
 				if (itemProperties.U_RangeValueFrom != null) udo.ItemProperties.U_RangeValueFrom = (double)itemProperties.U_RangeValueFrom.Value;
 				if (itemProperties.U_RangeValueTo != null) udo.ItemProperties.U_RangeValueTo = (double)itemProperties.U_RangeValueTo.Value;
 				if (itemProperties.U_ValidFromDate != null) udo.ItemProperties.U_ValidFromDate = itemProperties.U_ValidFromDate.Value;

@@ -4,7 +4,6 @@ using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest2;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.QualityControlTest2;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Common;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityControlTest2
 {
@@ -13,7 +12,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
     /// business object. The fully qualified model type keeps it apart from the API type with the
     /// same name.
     /// </summary>
-    public class QualityControlTest2Serializer : ProcessForceUdoBeanSerializer<CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.QualityControlTest2.QualityControlTest2, IQualityControlTest2>
+    public partial class QualityControlTest2Serializer : ProcessForceUdoBeanSerializer<CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.QualityControlTest2.QualityControlTest2, IQualityControlTest2>
     {
         /// <summary>
         /// The header is copied first, then each child list in a fixed order. An unknown line

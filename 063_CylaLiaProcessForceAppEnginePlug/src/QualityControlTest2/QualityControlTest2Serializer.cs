@@ -14,7 +14,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
     /// Turns a quality-control test API object into a plain model, one way only. Header fields,
     /// user-defined fields and the filled rows of each child collection are copied.
     /// </summary>
-    public class QualityControlTest2Serializer : ProcessForceUdoBeanSerializer<Models.Models.QualityControlTest2.QualityControlTest2, IQualityControlTest2>
+    public partial class QualityControlTest2Serializer : ProcessForceUdoBeanSerializer<Models.Models.QualityControlTest2.QualityControlTest2, IQualityControlTest2>
     {
         public override Models.Models.QualityControlTest2.QualityControlTest2 ToModel(IQualityControlTest2 udo)
         {
@@ -45,11 +45,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
             model.U_TestProtocolNo = udo.U_TestProtocolNo;
             model.U_Description = udo.U_Description;
             model.U_ElectronicSign = udo.U_ElectronicSign;
-            model.U_Status = udo.U_Status;
+            model.U_Status = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.QCDocumentStatus?)(udo.U_Status);
             model.U_OnHold = udo.U_OnHold;
             model.U_WaitingNcmr = udo.U_WaitingNcmr;
             model.U_Closed = udo.U_Closed;
-            model.U_TestStatus = udo.U_TestStatus;
+            model.U_TestStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.QCTestStatus?)(udo.U_TestStatus);
             model.U_PassFailDate = udo.U_PassFailDate;
             model.U_TransType = udo.U_TransType;
             model.U_SampleSize = udo.U_SampleSize;
@@ -58,11 +58,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
             model.U_AcceptanceNumber = udo.U_AcceptanceNumber;
             model.U_RejectionNumber = udo.U_RejectionNumber;
             model.U_RefersTo = udo.U_RefersTo;
-            model.U_AutoCreate = udo.U_AutoCreate;
-            model.U_CreateQCTestPool = udo.U_CreateQCTestPool;
-            model.U_ParamsFromQPlan = udo.U_ParamsFromQPlan;
-            model.U_AcReObligatory = udo.U_AcReObligatory;
-            model.U_LinkSNsBatchesAuto = udo.U_LinkSNsBatchesAuto;
+            model.U_AutoCreate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_AutoCreate);
+            model.U_CreateQCTestPool = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_CreateQCTestPool);
+            model.U_ParamsFromQPlan = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_ParamsFromQPlan);
+            model.U_AcReObligatory = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_AcReObligatory);
+            model.U_LinkSNsBatchesAuto = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_LinkSNsBatchesAuto);
             model.U_UoM = udo.U_UoM;
             model.U_PassedQty = udo.U_PassedQty;
             model.U_DefectQty = udo.U_DefectQty;
@@ -77,7 +77,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
             model.U_MnfOprCode = udo.U_MnfOprCode;
             model.U_Footer = udo.U_Footer;
             model.U_Header = udo.U_Header;
-            model.U_Origin = udo.U_Origin;
+            model.U_Origin = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.QCTestOrigin?)(udo.U_Origin);
 			
 			// Header user-defined fields are copied before the child collections. Nothing below
 			// depends on them.
@@ -96,10 +96,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 				// holds the same reference that is filled in below.
 				model.TestResults.Add(i);
 				
-            i.U_PassFail = udoTestResults.U_PassFail;
+            i.U_PassFail = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.PassFailType?)(udoTestResults.U_PassFail);
             i.LogInst = udoTestResults.LogInst;
             i.U_PrpCode = udoTestResults.U_PrpCode;
-            i.U_Expression = udoTestResults.U_Expression;
+            i.U_Expression = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoTestResults.U_Expression);
             i.U_RangeValueFrom = udoTestResults.U_RangeValueFrom;
             i.U_RangeValueTo = udoTestResults.U_RangeValueTo;
             i.U_UnitOfMeasure = udoTestResults.U_UnitOfMeasure;
@@ -125,11 +125,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 				var i = new QualityControlTestItemProperties();
 				model.ItemProperties.Add(i);
 				
-            i.U_PassFail = udoItemProperties.U_PassFail;
+            i.U_PassFail = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.PassFailType?)(udoItemProperties.U_PassFail);
             i.Object = udoItemProperties.Object;
             i.LogInst = udoItemProperties.LogInst;
             i.U_PrpCode = udoItemProperties.U_PrpCode;
-            i.U_Expression = udoItemProperties.U_Expression;
+            i.U_Expression = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoItemProperties.U_Expression);
             i.U_RangeValueFrom = udoItemProperties.U_RangeValueFrom;
             i.U_RangeValueTo = udoItemProperties.U_RangeValueTo;
             i.U_ValidFromDate = udoItemProperties.U_ValidFromDate;

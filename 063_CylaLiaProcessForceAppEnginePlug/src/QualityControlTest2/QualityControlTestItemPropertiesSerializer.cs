@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.QualityControlTest2;
 using CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest2;
 using CylaLia.ProcessForce.API.Core;
@@ -25,8 +26,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 		// Every field is copied as read, with no check that the tested value lies within the range
 		// or that the validity dates are in order.
 		result.U_PrpCode = udoChild.U_PrpCode; 
-		result.U_PassFail = udoChild.U_PassFail; 
-		result.U_Expression = udoChild.U_Expression; 
+		result.U_PassFail = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.PassFailType?)(udoChild.U_PassFail); 
+		result.U_Expression = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoChild.U_Expression); 
 		result.U_RangeValueFrom = udoChild.U_RangeValueFrom; 
 		result.U_RangeValueTo = udoChild.U_RangeValueTo; 
 		result.U_ValidFromDate = udoChild.U_ValidFromDate; 

@@ -1,7 +1,7 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest2;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.QualityControlTest2;
-using static CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityControlTest2
 {
@@ -46,9 +46,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
         public override IQualityControlTestTestResults Update(IQualityControlTestTestResults udoChild, QualityControlTestTestResults model)
         {
             var parentBean = (udoChild as IAdvancedUDOChildBean).Parent;
-            if (model.U_PassFail != null) udoChild.U_PassFail = (PassFailType) model.U_PassFail;
+            if (model.U_PassFail != null) udoChild.U_PassFail = (global::CylaLia.ProcessForce.API.Enumerators.PassFailType)((PassFailType) model.U_PassFail);
             if (model.U_PrpCode != null) udoChild.U_PrpCode = (string) model.U_PrpCode;
-            if (model.U_Expression != null) udoChild.U_Expression = (ConditionType) model.U_Expression;
+            if (model.U_Expression != null) udoChild.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)((ConditionType) model.U_Expression);
             // The unboxing cast needs the model value to be a double or a nullable double holding
             // one; any other numeric type would throw an InvalidCastException.
             if (model.U_RangeValueFrom != null) udoChild.U_RangeValueFrom = (double) model.U_RangeValueFrom;
@@ -71,9 +71,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
         public override IQualityControlTestTestResults FillNew(IQualityControlTestTestResults udoChild, QualityControlTestTestResults model)
         {
             var parentBean = (udoChild as IAdvancedUDOChildBean).Parent;
-            if (model.U_PassFail != null) udoChild.U_PassFail = (PassFailType) model.U_PassFail;
+            if (model.U_PassFail != null) udoChild.U_PassFail = (global::CylaLia.ProcessForce.API.Enumerators.PassFailType)((PassFailType) model.U_PassFail);
             if (model.U_PrpCode != null) udoChild.U_PrpCode = (string) model.U_PrpCode;
-            if (model.U_Expression != null) udoChild.U_Expression = (ConditionType) model.U_Expression;
+            if (model.U_Expression != null) udoChild.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)((ConditionType) model.U_Expression);
             if (model.U_RangeValueFrom != null) udoChild.U_RangeValueFrom = (double) model.U_RangeValueFrom;
             if (model.U_RangeValueTo != null) udoChild.U_RangeValueTo = (double) model.U_RangeValueTo;
             if (model.U_UnitOfMeasure != null) udoChild.U_UnitOfMeasure = (string) model.U_UnitOfMeasure;
@@ -96,9 +96,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
             var parentBean = (udoChild as IAdvancedUDOChildBean).Parent;
             udoChild["LogInst"] = (object) model.LogInst;
             udoChild["U_LineNum"] = (object) model.U_LineNum;
-            if (model.U_PassFail != null) udoChild.U_PassFail = (PassFailType) model.U_PassFail;
+            if (model.U_PassFail != null) udoChild.U_PassFail = (global::CylaLia.ProcessForce.API.Enumerators.PassFailType)((PassFailType) model.U_PassFail);
             if (model.U_PrpCode != null) udoChild.U_PrpCode = (string) model.U_PrpCode;
-            if (model.U_Expression != null) udoChild.U_Expression = (ConditionType) model.U_Expression;
+            if (model.U_Expression != null) udoChild.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)((ConditionType) model.U_Expression);
             if (model.U_RangeValueFrom != null) udoChild.U_RangeValueFrom = (double) model.U_RangeValueFrom;
             if (model.U_RangeValueTo != null) udoChild.U_RangeValueTo = (double) model.U_RangeValueTo;
             if (model.U_UnitOfMeasure != null) udoChild.U_UnitOfMeasure = (string) model.U_UnitOfMeasure;

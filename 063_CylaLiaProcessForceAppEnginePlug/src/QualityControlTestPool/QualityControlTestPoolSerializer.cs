@@ -1,6 +1,7 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.QualityControlTestPool;
 using CylaLia.ProcessForce.API.Documents.QualityControl.QualityControlTestPool;
-using Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityControlTestPool
@@ -165,7 +166,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
             }
             if (model.U_ParamsFromQPlan != null)
             {
-                udo.U_ParamsFromQPlan = (YesNoType)model.U_ParamsFromQPlan;
+                udo.U_ParamsFromQPlan = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType)model.U_ParamsFromQPlan);
             }
             if (model.U_QualityPlanCode != null)
             {
@@ -185,7 +186,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
             }
             if (model.U_AcReObligatory != null)
             {
-                udo.U_AcReObligatory = (YesNoType)model.U_AcReObligatory;
+                udo.U_AcReObligatory = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType)model.U_AcReObligatory);
             }
             if (model.U_BpCode != null)
             {
@@ -217,7 +218,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
             }
             if (model.U_Origin != null)
             {
-                udo.U_Origin = (QCTestOrigin)model.U_Origin;
+                udo.U_Origin = (global::CylaLia.ProcessForce.API.Enumerators.QCTestOrigin)((QCTestOrigin)model.U_Origin);
             }
 
             // Custom user fields are copied after the fixed fields. If a custom field shares a
@@ -313,7 +314,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
             }
             if (model.U_ParamsFromQPlan != null)
             {
-                udo.U_ParamsFromQPlan = (YesNoType)model.U_ParamsFromQPlan;
+                udo.U_ParamsFromQPlan = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType)model.U_ParamsFromQPlan);
             }
             if (model.U_QualityPlanCode != null)
             {
@@ -333,7 +334,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
             }
             if (model.U_AcReObligatory != null)
             {
-                udo.U_AcReObligatory = (YesNoType)model.U_AcReObligatory;
+                udo.U_AcReObligatory = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType)model.U_AcReObligatory);
             }
             if (model.U_BpCode != null)
             {
@@ -365,7 +366,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
             }
             if (model.U_Origin != null)
             {
-                udo.U_Origin = (QCTestOrigin)model.U_Origin;
+                udo.U_Origin = (global::CylaLia.ProcessForce.API.Enumerators.QCTestOrigin)((QCTestOrigin)model.U_Origin);
             }
 
             UDFsToUdo(udo, model, true);
@@ -471,7 +472,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
             }
             if (model.U_ParamsFromQPlan != null)
             {
-                udo.U_ParamsFromQPlan = (YesNoType)model.U_ParamsFromQPlan;
+                udo.U_ParamsFromQPlan = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType)model.U_ParamsFromQPlan);
             }
             if (model.U_QualityPlanCode != null)
             {
@@ -491,7 +492,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
             }
             if (model.U_AcReObligatory != null)
             {
-                udo.U_AcReObligatory = (YesNoType)model.U_AcReObligatory;
+                udo.U_AcReObligatory = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType)model.U_AcReObligatory);
             }
             if (model.U_BpCode != null)
             {
@@ -523,7 +524,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
             }
             if (model.U_Origin != null)
             {
-                udo.U_Origin = (QCTestOrigin)model.U_Origin;
+                udo.U_Origin = (global::CylaLia.ProcessForce.API.Enumerators.QCTestOrigin)((QCTestOrigin)model.U_Origin);
             }
 
             UDFsToUdo(udo, model, true);

@@ -20,8 +20,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityP
 
 			model.Code = udo.Code;
 			model.Name = udo.Name;
-			model.U_Type = udo.U_Type;
-			model.U_SeverityType = udo.U_SeverityType;
+			model.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.QualityPlanType?)(udo.U_Type);
+			model.U_SeverityType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.QualityPlanInspectionSeverityType?)(udo.U_SeverityType);
 			model.U_SamplingTable = udo.U_SamplingTable;
 			model.U_InspectionLevel = udo.U_InspectionLevel;
 			model.U_AcceptanceQualityLimit = udo.U_AcceptanceQualityLimit;
@@ -74,8 +74,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityP
 			if (model.Name != null) udo.Name = model.Name;
 			// The cast assumes the model's value maps onto the stored enum type. Any nullable
 			// wrapper is unwrapped here, so this runs only after the null check.
-			if (model.U_Type != null) udo.U_Type = (Enums.QualityPlanType)model.U_Type;
-			if (model.U_SeverityType != null) udo.U_SeverityType = (Enums.QualityPlanInspectionSeverityType)model.U_SeverityType;
+			if (model.U_Type != null) udo.U_Type = (global::CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan.QualityPlanType)((Enums.QualityPlanType)model.U_Type);
+			if (model.U_SeverityType != null) udo.U_SeverityType = (global::CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan.QualityPlanInspectionSeverityType)((Enums.QualityPlanInspectionSeverityType)model.U_SeverityType);
 			if (model.U_SamplingTable != null) udo.U_SamplingTable = model.U_SamplingTable;
 			if (model.U_InspectionLevel != null) udo.U_InspectionLevel = model.U_InspectionLevel;
 			if (model.U_AcceptanceQualityLimit != null) udo.U_AcceptanceQualityLimit = model.U_AcceptanceQualityLimit;
@@ -148,8 +148,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityP
 		{
 			if (model.Code != null) udo.Code = model.Code;
 			if (model.Name != null) udo.Name = model.Name;
-			if (model.U_Type != null) udo.U_Type = (Enums.QualityPlanType)model.U_Type;
-			if (model.U_SeverityType != null) udo.U_SeverityType = (Enums.QualityPlanInspectionSeverityType)model.U_SeverityType;
+			if (model.U_Type != null) udo.U_Type = (global::CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan.QualityPlanType)((Enums.QualityPlanType)model.U_Type);
+			if (model.U_SeverityType != null) udo.U_SeverityType = (global::CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan.QualityPlanInspectionSeverityType)((Enums.QualityPlanInspectionSeverityType)model.U_SeverityType);
 			if (model.U_SamplingTable != null) udo.U_SamplingTable = model.U_SamplingTable;
 			if (model.U_InspectionLevel != null) udo.U_InspectionLevel = model.U_InspectionLevel;
 			if (model.U_AcceptanceQualityLimit != null) udo.U_AcceptanceQualityLimit = model.U_AcceptanceQualityLimit;
@@ -205,8 +205,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityP
 		{
 			if (model.Code != null) udo.Code = model.Code;
 			if (model.Name != null) udo.Name = model.Name;
-			if (model.U_Type != null) udo.U_Type = (Enums.QualityPlanType)model.U_Type;
-			if (model.U_SeverityType != null) udo.U_SeverityType = (Enums.QualityPlanInspectionSeverityType)model.U_SeverityType;
+			if (model.U_Type != null) udo.U_Type = (global::CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan.QualityPlanType)((Enums.QualityPlanType)model.U_Type);
+			if (model.U_SeverityType != null) udo.U_SeverityType = (global::CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan.QualityPlanInspectionSeverityType)((Enums.QualityPlanInspectionSeverityType)model.U_SeverityType);
 			if (model.U_SamplingTable != null) udo.U_SamplingTable = model.U_SamplingTable;
 			if (model.U_InspectionLevel != null) udo.U_InspectionLevel = model.U_InspectionLevel;
 			if (model.U_AcceptanceQualityLimit != null) udo.U_AcceptanceQualityLimit = model.U_AcceptanceQualityLimit;

@@ -1,9 +1,7 @@
 using System;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Interfaces;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ReasonGroup;
 using CylaLia.ProcessForce.API.Documents.ReasonGroup;
 using CylaLia.ProcessForce.API.Exceptions;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Common;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.AppEngine.Base.Infrastructure;
 using CylaLia.ProcessForce.API;

@@ -15,10 +15,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
             var parent = (udoChild as IAdvancedUDOChildBean).Parent;
             var result = new ResourcePlanningInformation();
             result.U_PlanningInfo = udoChild.U_PlanningInfo;
-            result.U_Table = udoChild.U_Table;
+            result.U_Table = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ResourcePlanningInformationTableType?)(udoChild.U_Table);
             result.U_Field = udoChild.U_Field;
             result.U_SqlVariable = udoChild.U_SqlVariable;
-            result.U_IsSqlQueryEnabled = udoChild.U_IsSqlQueryEnabled;
+            result.U_IsSqlQueryEnabled = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_IsSqlQueryEnabled);
             result.U_SqlQuery = udoChild.U_SqlQuery;
             result.U_LineNum = udoChild.U_LineNum;
             UDFsToModel(udoChild, result);
@@ -37,7 +37,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
             }
             if (model.U_Table.HasValue)
             {
-                udoChild.U_Table = model.U_Table.Value;
+                udoChild.U_Table = (global::CylaLia.ProcessForce.API.Documents.Resource.ResourcePlanningInformationTableType)(model.U_Table.Value);
             }
             if (model.U_Field != null)
             {
@@ -51,7 +51,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
             // query off; only an absent value is skipped.
             if (model.U_IsSqlQueryEnabled.HasValue)
             {
-                udoChild.U_IsSqlQueryEnabled = model.U_IsSqlQueryEnabled.Value;
+                udoChild.U_IsSqlQueryEnabled = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsSqlQueryEnabled.Value);
             }
             if (model.U_SqlQuery != null)
             {
@@ -74,7 +74,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
             }
             if (model.U_Table.HasValue)
             {
-                udoChild.U_Table = model.U_Table.Value;
+                udoChild.U_Table = (global::CylaLia.ProcessForce.API.Documents.Resource.ResourcePlanningInformationTableType)(model.U_Table.Value);
             }
             if (model.U_Field != null)
             {
@@ -86,7 +86,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
             }
             if (model.U_IsSqlQueryEnabled.HasValue)
             {
-                udoChild.U_IsSqlQueryEnabled = model.U_IsSqlQueryEnabled.Value;
+                udoChild.U_IsSqlQueryEnabled = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsSqlQueryEnabled.Value);
             }
             if (model.U_SqlQuery != null)
             {
@@ -111,7 +111,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
             }
             if (model.U_Table.HasValue)
             {
-                udoChild.U_Table = model.U_Table.Value;
+                udoChild.U_Table = (global::CylaLia.ProcessForce.API.Documents.Resource.ResourcePlanningInformationTableType)(model.U_Table.Value);
             }
             if (model.U_Field != null)
             {
@@ -123,7 +123,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
             }
             if (model.U_IsSqlQueryEnabled.HasValue)
             {
-                udoChild.U_IsSqlQueryEnabled = model.U_IsSqlQueryEnabled.Value;
+                udoChild.U_IsSqlQueryEnabled = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsSqlQueryEnabled.Value);
             }
             if (model.U_SqlQuery != null)
             {

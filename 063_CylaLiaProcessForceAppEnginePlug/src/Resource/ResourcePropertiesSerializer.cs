@@ -19,7 +19,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
             var result = new ResourceProperties();
             result.U_RscCode = udoChild.U_RscCode;
             result.U_PrpCode = udoChild.U_PrpCode;
-            result.U_PrpConType = udoChild.U_PrpConType;
+            result.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoChild.U_PrpConType);
             result.U_PrpConValue = udoChild.U_PrpConValue;
             result.U_PrpConValueTo = udoChild.U_PrpConValueTo;
             result.U_WordCode = udoChild.U_WordCode;
@@ -42,7 +42,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
             }
             if (model.U_PrpConType.HasValue)
             {
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             }
             // The model value is cast to double for the record, so precision beyond a double is
             // lost; for example 0.1 from the model is stored as the nearest double.
@@ -82,7 +82,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
             }
             if (model.U_PrpConType.HasValue)
             {
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             }
             if (model.U_PrpConValue.HasValue)
             {
@@ -124,7 +124,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
             }
             if (model.U_PrpConType.HasValue)
             {
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             }
             if (model.U_PrpConValue.HasValue)
             {

@@ -2,7 +2,6 @@ using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.Resource;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Resource;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.QueryArgs;
 using System.Linq;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
@@ -30,23 +29,23 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
             model.UserSign = udo.UserSign;
             model.U_RscCode = udo.U_RscCode;
             model.U_RscName = udo.U_RscName;
-            model.U_RscType = udo.U_RscType;
+            model.U_RscType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ResourceType?)(udo.U_RscType);
             model.U_RscGrpCode = udo.U_RscGrpCode;
             model.U_QueueTime = udo.U_QueueTime;
             model.U_SetupTime = udo.U_SetupTime;
             model.U_RunTime = udo.U_RunTime;
             model.U_StockTime = udo.U_StockTime;
-            model.U_RunRate = udo.U_RunRate;
-            model.U_StockRate = udo.U_StockRate;
-            model.U_SetupRate = udo.U_SetupRate;
-            model.U_QueueRate = udo.U_QueueRate;
-            model.U_HasCycles = udo.U_HasCycles;
+            model.U_RunRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udo.U_RunRate);
+            model.U_StockRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udo.U_StockRate);
+            model.U_SetupRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udo.U_SetupRate);
+            model.U_QueueRate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RateType?)(udo.U_QueueRate);
+            model.U_HasCycles = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_HasCycles);
             model.U_CycleCap = udo.U_CycleCap;
             model.U_ResourceCount = udo.U_ResourceCount;
             model.U_ResActCode = udo.U_ResActCode;
             model.U_Remarks = udo.U_Remarks;
             model.U_Activity = udo.U_Activity;
-            model.U_Infinite = udo.U_Infinite;
+            model.U_Infinite = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Infinite);
             model.U_VendorCode = udo.U_VendorCode;
             model.U_ItemCode = udo.U_ItemCode;
             model.U_Project = udo.U_Project;
@@ -77,13 +76,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
             model.U_RWhsCode = udo.U_RWhsCode;
             model.U_RBinAbs = udo.U_RBinAbs;
             model.U_GSort = udo.U_GSort;
-            model.U_WarningTable = udo.U_WarningTable;
+            model.U_WarningTable = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ResourcePlanningInformationTableType?)(udo.U_WarningTable);
             model.U_WarningField = udo.U_WarningField;
             model.U_WarningSqlVariable = udo.U_WarningSqlVariable;
-            model.U_IsWarnSqlEnabled = udo.U_IsWarnSqlEnabled;
+            model.U_IsWarnSqlEnabled = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_IsWarnSqlEnabled);
             model.U_WarningSqlQuery = udo.U_WarningSqlQuery;
             model.U_ResourceImage = udo.U_ResourceImage;
-            model.U_IssueMthd = udo.U_IssueMthd;
+            model.U_IssueMthd = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.IssueType?)(udo.U_IssueMthd);
             model.U_AvailbleResources = udo.U_AvailbleResources;
 
             // Copies user-defined fields after the fixed ones, so the model carries both standard
@@ -105,7 +104,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
                 {
                     properties.U_RscCode = udoProperties.U_RscCode;
                     properties.U_PrpCode = udoProperties.U_PrpCode;
-                    properties.U_PrpConType = udoProperties.U_PrpConType;
+                    properties.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoProperties.U_PrpConType);
                     properties.U_PrpConValue = udoProperties.U_PrpConValue;
                     properties.U_PrpConValueTo = udoProperties.U_PrpConValueTo;
                     properties.U_WordCode = udoProperties.U_WordCode;
@@ -164,10 +163,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
                 model.PlanningInformation.Add(planningInformation);
                 {
                     planningInformation.U_PlanningInfo = udoPlanningInformation.U_PlanningInfo;
-                    planningInformation.U_Table = udoPlanningInformation.U_Table;
+                    planningInformation.U_Table = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ResourcePlanningInformationTableType?)(udoPlanningInformation.U_Table);
                     planningInformation.U_Field = udoPlanningInformation.U_Field;
                     planningInformation.U_SqlVariable = udoPlanningInformation.U_SqlVariable;
-                    planningInformation.U_IsSqlQueryEnabled = udoPlanningInformation.U_IsSqlQueryEnabled;
+                    planningInformation.U_IsSqlQueryEnabled = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoPlanningInformation.U_IsSqlQueryEnabled);
                     planningInformation.U_SqlQuery = udoPlanningInformation.U_SqlQuery;
                     planningInformation.U_LineNum = udoPlanningInformation.U_LineNum;
 
@@ -190,23 +189,23 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
         {
             if (model.U_RscCode != null) udo.U_RscCode = model.U_RscCode;
             if (model.U_RscName != null) udo.U_RscName = model.U_RscName;
-            if (model.U_RscType.HasValue) udo.U_RscType = model.U_RscType.Value;
+            if (model.U_RscType.HasValue) udo.U_RscType = (global::CylaLia.ProcessForce.API.Enumerators.ResourceType)(model.U_RscType.Value);
             if (model.U_RscGrpCode != null) udo.U_RscGrpCode = model.U_RscGrpCode;
             if (model.U_QueueTime.HasValue) udo.U_QueueTime = model.U_QueueTime.Value;
             if (model.U_SetupTime.HasValue) udo.U_SetupTime = model.U_SetupTime.Value;
             if (model.U_RunTime.HasValue) udo.U_RunTime = model.U_RunTime.Value;
             if (model.U_StockTime.HasValue) udo.U_StockTime = model.U_StockTime.Value;
-            if (model.U_RunRate.HasValue) udo.U_RunRate = model.U_RunRate.Value;
-            if (model.U_StockRate.HasValue) udo.U_StockRate = model.U_StockRate.Value;
-            if (model.U_SetupRate.HasValue) udo.U_SetupRate = model.U_SetupRate.Value;
-            if (model.U_QueueRate.HasValue) udo.U_QueueRate = model.U_QueueRate.Value;
-            if (model.U_HasCycles.HasValue) udo.U_HasCycles = model.U_HasCycles.Value;
+            if (model.U_RunRate.HasValue) udo.U_RunRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_RunRate.Value);
+            if (model.U_StockRate.HasValue) udo.U_StockRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_StockRate.Value);
+            if (model.U_SetupRate.HasValue) udo.U_SetupRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_SetupRate.Value);
+            if (model.U_QueueRate.HasValue) udo.U_QueueRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_QueueRate.Value);
+            if (model.U_HasCycles.HasValue) udo.U_HasCycles = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasCycles.Value);
             if (model.U_CycleCap.HasValue) udo.U_CycleCap = model.U_CycleCap.Value;
             if (model.U_ResourceCount.HasValue) udo.U_ResourceCount = model.U_ResourceCount.Value;
             if (model.U_ResActCode != null) udo.U_ResActCode = model.U_ResActCode;
             if (model.U_Remarks != null) udo.U_Remarks = model.U_Remarks;
             if (model.U_Activity != null) udo.U_Activity = model.U_Activity;
-            if (model.U_Infinite.HasValue) udo.U_Infinite = model.U_Infinite.Value;
+            if (model.U_Infinite.HasValue) udo.U_Infinite = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Infinite.Value);
             if (model.U_VendorCode != null) udo.U_VendorCode = model.U_VendorCode;
             if (model.U_ItemCode != null) udo.U_ItemCode = model.U_ItemCode;
             if (model.U_Project != null) udo.U_Project = model.U_Project;
@@ -236,13 +235,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
             if (model.U_BinAbs.HasValue) udo.U_BinAbs = model.U_BinAbs.Value;
             if (model.U_RWhsCode != null) udo.U_RWhsCode = model.U_RWhsCode;
             if (model.U_RBinAbs.HasValue) udo.U_RBinAbs = model.U_RBinAbs.Value;
-            if (model.U_WarningTable.HasValue) udo.U_WarningTable = model.U_WarningTable.Value;
+            if (model.U_WarningTable.HasValue) udo.U_WarningTable = (global::CylaLia.ProcessForce.API.Documents.Resource.ResourcePlanningInformationTableType)(model.U_WarningTable.Value);
             if (model.U_WarningField != null) udo.U_WarningField = model.U_WarningField;
             if (model.U_WarningSqlVariable != null) udo.U_WarningSqlVariable = model.U_WarningSqlVariable;
-            if (model.U_IsWarnSqlEnabled.HasValue) udo.U_IsWarnSqlEnabled = model.U_IsWarnSqlEnabled.Value;
+            if (model.U_IsWarnSqlEnabled.HasValue) udo.U_IsWarnSqlEnabled = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsWarnSqlEnabled.Value);
             if (model.U_WarningSqlQuery != null) udo.U_WarningSqlQuery = model.U_WarningSqlQuery;
             if (model.U_ResourceImage != null) udo.U_ResourceImage = model.U_ResourceImage;
-            if (model.U_IssueMthd.HasValue) udo.U_IssueMthd = model.U_IssueMthd.Value;
+            if (model.U_IssueMthd.HasValue) udo.U_IssueMthd = (global::CylaLia.ProcessForce.API.Enumerators.IssueType)(model.U_IssueMthd.Value);
             if (model.U_AvailbleResources.HasValue) udo.U_AvailbleResources = model.U_AvailbleResources.Value;
 
             // Header user-defined fields are written before the child tables are reconciled.
@@ -300,7 +299,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
                     // Only fields with a value are written. U_RscCode and U_LineNum are not set
                     // here and keep whatever the business object assigns.
                     if (properties.U_PrpCode != null) udoProperties.U_PrpCode = properties.U_PrpCode;
-                    if (properties.U_PrpConType.HasValue) udoProperties.U_PrpConType = properties.U_PrpConType.Value;
+                    if (properties.U_PrpConType.HasValue) udoProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(properties.U_PrpConType.Value);
                     if (properties.U_PrpConValue.HasValue) udoProperties.U_PrpConValue = properties.U_PrpConValue.Value;
                     if (properties.U_PrpConValueTo.HasValue) udoProperties.U_PrpConValueTo = properties.U_PrpConValueTo.Value;
                     if (properties.U_WordCode != null) udoProperties.U_WordCode = properties.U_WordCode;
@@ -424,10 +423,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
                 }
                 {
                     if (planningInformation.U_PlanningInfo != null) udoPlanningInformation.U_PlanningInfo = planningInformation.U_PlanningInfo;
-                    if (planningInformation.U_Table.HasValue) udoPlanningInformation.U_Table = planningInformation.U_Table.Value;
+                    if (planningInformation.U_Table.HasValue) udoPlanningInformation.U_Table = (global::CylaLia.ProcessForce.API.Documents.Resource.ResourcePlanningInformationTableType)(planningInformation.U_Table.Value);
                     if (planningInformation.U_Field != null) udoPlanningInformation.U_Field = planningInformation.U_Field;
                     if (planningInformation.U_SqlVariable != null) udoPlanningInformation.U_SqlVariable = planningInformation.U_SqlVariable;
-                    if (planningInformation.U_IsSqlQueryEnabled.HasValue) udoPlanningInformation.U_IsSqlQueryEnabled = planningInformation.U_IsSqlQueryEnabled.Value;
+                    if (planningInformation.U_IsSqlQueryEnabled.HasValue) udoPlanningInformation.U_IsSqlQueryEnabled = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(planningInformation.U_IsSqlQueryEnabled.Value);
                     if (planningInformation.U_SqlQuery != null) udoPlanningInformation.U_SqlQuery = planningInformation.U_SqlQuery;
 
                     UDFsToUdo(udoPlanningInformation, planningInformation, true);
@@ -447,23 +446,23 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
         {
             if (model.U_RscCode != null) udo.U_RscCode = model.U_RscCode;
             if (model.U_RscName != null) udo.U_RscName = model.U_RscName;
-            if (model.U_RscType.HasValue) udo.U_RscType = model.U_RscType.Value;
+            if (model.U_RscType.HasValue) udo.U_RscType = (global::CylaLia.ProcessForce.API.Enumerators.ResourceType)(model.U_RscType.Value);
             if (model.U_RscGrpCode != null) udo.U_RscGrpCode = model.U_RscGrpCode;
             if (model.U_QueueTime.HasValue) udo.U_QueueTime = model.U_QueueTime.Value;
             if (model.U_SetupTime.HasValue) udo.U_SetupTime = model.U_SetupTime.Value;
             if (model.U_RunTime.HasValue) udo.U_RunTime = model.U_RunTime.Value;
             if (model.U_StockTime.HasValue) udo.U_StockTime = model.U_StockTime.Value;
-            if (model.U_RunRate.HasValue) udo.U_RunRate = model.U_RunRate.Value;
-            if (model.U_StockRate.HasValue) udo.U_StockRate = model.U_StockRate.Value;
-            if (model.U_SetupRate.HasValue) udo.U_SetupRate = model.U_SetupRate.Value;
-            if (model.U_QueueRate.HasValue) udo.U_QueueRate = model.U_QueueRate.Value;
-            if (model.U_HasCycles.HasValue) udo.U_HasCycles = model.U_HasCycles.Value;
+            if (model.U_RunRate.HasValue) udo.U_RunRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_RunRate.Value);
+            if (model.U_StockRate.HasValue) udo.U_StockRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_StockRate.Value);
+            if (model.U_SetupRate.HasValue) udo.U_SetupRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_SetupRate.Value);
+            if (model.U_QueueRate.HasValue) udo.U_QueueRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_QueueRate.Value);
+            if (model.U_HasCycles.HasValue) udo.U_HasCycles = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasCycles.Value);
             if (model.U_CycleCap.HasValue) udo.U_CycleCap = model.U_CycleCap.Value;
             if (model.U_ResourceCount.HasValue) udo.U_ResourceCount = model.U_ResourceCount.Value;
             if (model.U_ResActCode != null) udo.U_ResActCode = model.U_ResActCode;
             if (model.U_Remarks != null) udo.U_Remarks = model.U_Remarks;
             if (model.U_Activity != null) udo.U_Activity = model.U_Activity;
-            if (model.U_Infinite.HasValue) udo.U_Infinite = model.U_Infinite.Value;
+            if (model.U_Infinite.HasValue) udo.U_Infinite = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Infinite.Value);
             if (model.U_VendorCode != null) udo.U_VendorCode = model.U_VendorCode;
             if (model.U_ItemCode != null) udo.U_ItemCode = model.U_ItemCode;
             if (model.U_Project != null) udo.U_Project = model.U_Project;
@@ -493,13 +492,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
             if (model.U_BinAbs.HasValue) udo.U_BinAbs = model.U_BinAbs.Value;
             if (model.U_RWhsCode != null) udo.U_RWhsCode = model.U_RWhsCode;
             if (model.U_RBinAbs.HasValue) udo.U_RBinAbs = model.U_RBinAbs.Value;
-            if (model.U_WarningTable.HasValue) udo.U_WarningTable = model.U_WarningTable.Value;
+            if (model.U_WarningTable.HasValue) udo.U_WarningTable = (global::CylaLia.ProcessForce.API.Documents.Resource.ResourcePlanningInformationTableType)(model.U_WarningTable.Value);
             if (model.U_WarningField != null) udo.U_WarningField = model.U_WarningField;
             if (model.U_WarningSqlVariable != null) udo.U_WarningSqlVariable = model.U_WarningSqlVariable;
-            if (model.U_IsWarnSqlEnabled.HasValue) udo.U_IsWarnSqlEnabled = model.U_IsWarnSqlEnabled.Value;
+            if (model.U_IsWarnSqlEnabled.HasValue) udo.U_IsWarnSqlEnabled = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsWarnSqlEnabled.Value);
             if (model.U_WarningSqlQuery != null) udo.U_WarningSqlQuery = model.U_WarningSqlQuery;
             if (model.U_ResourceImage != null) udo.U_ResourceImage = model.U_ResourceImage;
-            if (model.U_IssueMthd.HasValue) udo.U_IssueMthd = model.U_IssueMthd.Value;
+            if (model.U_IssueMthd.HasValue) udo.U_IssueMthd = (global::CylaLia.ProcessForce.API.Enumerators.IssueType)(model.U_IssueMthd.Value);
             if (model.U_AvailbleResources.HasValue) udo.U_AvailbleResources = model.U_AvailbleResources.Value;
 
             UDFsToUdo(udo, model, true);
@@ -531,7 +530,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
                 // Writes target the current line through udo.Properties, which was just positioned
                 // on the row to fill.
                 if (properties.U_PrpCode != null) udo.Properties.U_PrpCode = properties.U_PrpCode;
-                if (properties.U_PrpConType.HasValue) udo.Properties.U_PrpConType = properties.U_PrpConType.Value;
+                if (properties.U_PrpConType.HasValue) udo.Properties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(properties.U_PrpConType.Value);
                 if (properties.U_PrpConValue.HasValue) udo.Properties.U_PrpConValue = properties.U_PrpConValue.Value;
                 if (properties.U_PrpConValueTo.HasValue) udo.Properties.U_PrpConValueTo = properties.U_PrpConValueTo.Value;
                 if (properties.U_WordCode != null) udo.Properties.U_WordCode = properties.U_WordCode;
@@ -612,10 +611,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
                 }
 
                 if (planningInformation.U_PlanningInfo != null) udo.PlanningInformation.U_PlanningInfo = planningInformation.U_PlanningInfo;
-                if (planningInformation.U_Table.HasValue) udo.PlanningInformation.U_Table = planningInformation.U_Table.Value;
+                if (planningInformation.U_Table.HasValue) udo.PlanningInformation.U_Table = (global::CylaLia.ProcessForce.API.Documents.Resource.ResourcePlanningInformationTableType)(planningInformation.U_Table.Value);
                 if (planningInformation.U_Field != null) udo.PlanningInformation.U_Field = planningInformation.U_Field;
                 if (planningInformation.U_SqlVariable != null) udo.PlanningInformation.U_SqlVariable = planningInformation.U_SqlVariable;
-                if (planningInformation.U_IsSqlQueryEnabled.HasValue) udo.PlanningInformation.U_IsSqlQueryEnabled = planningInformation.U_IsSqlQueryEnabled.Value;
+                if (planningInformation.U_IsSqlQueryEnabled.HasValue) udo.PlanningInformation.U_IsSqlQueryEnabled = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(planningInformation.U_IsSqlQueryEnabled.Value);
                 if (planningInformation.U_SqlQuery != null) udo.PlanningInformation.U_SqlQuery = planningInformation.U_SqlQuery;
 
                 UDFsToUdo(udo.PlanningInformation, planningInformation, true);
@@ -642,23 +641,23 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
             udo["U_GSort"] = model.U_GSort;
             if (model.U_RscCode != null) udo.U_RscCode = model.U_RscCode;
             if (model.U_RscName != null) udo.U_RscName = model.U_RscName;
-            if (model.U_RscType.HasValue) udo.U_RscType = model.U_RscType.Value;
+            if (model.U_RscType.HasValue) udo.U_RscType = (global::CylaLia.ProcessForce.API.Enumerators.ResourceType)(model.U_RscType.Value);
             if (model.U_RscGrpCode != null) udo.U_RscGrpCode = model.U_RscGrpCode;
             if (model.U_QueueTime.HasValue) udo.U_QueueTime = model.U_QueueTime.Value;
             if (model.U_SetupTime.HasValue) udo.U_SetupTime = model.U_SetupTime.Value;
             if (model.U_RunTime.HasValue) udo.U_RunTime = model.U_RunTime.Value;
             if (model.U_StockTime.HasValue) udo.U_StockTime = model.U_StockTime.Value;
-            if (model.U_RunRate.HasValue) udo.U_RunRate = model.U_RunRate.Value;
-            if (model.U_StockRate.HasValue) udo.U_StockRate = model.U_StockRate.Value;
-            if (model.U_SetupRate.HasValue) udo.U_SetupRate = model.U_SetupRate.Value;
-            if (model.U_QueueRate.HasValue) udo.U_QueueRate = model.U_QueueRate.Value;
-            if (model.U_HasCycles.HasValue) udo.U_HasCycles = model.U_HasCycles.Value;
+            if (model.U_RunRate.HasValue) udo.U_RunRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_RunRate.Value);
+            if (model.U_StockRate.HasValue) udo.U_StockRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_StockRate.Value);
+            if (model.U_SetupRate.HasValue) udo.U_SetupRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_SetupRate.Value);
+            if (model.U_QueueRate.HasValue) udo.U_QueueRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(model.U_QueueRate.Value);
+            if (model.U_HasCycles.HasValue) udo.U_HasCycles = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasCycles.Value);
             if (model.U_CycleCap.HasValue) udo.U_CycleCap = model.U_CycleCap.Value;
             if (model.U_ResourceCount.HasValue) udo.U_ResourceCount = model.U_ResourceCount.Value;
             if (model.U_ResActCode != null) udo.U_ResActCode = model.U_ResActCode;
             if (model.U_Remarks != null) udo.U_Remarks = model.U_Remarks;
             if (model.U_Activity != null) udo.U_Activity = model.U_Activity;
-            if (model.U_Infinite.HasValue) udo.U_Infinite = model.U_Infinite.Value;
+            if (model.U_Infinite.HasValue) udo.U_Infinite = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Infinite.Value);
             if (model.U_VendorCode != null) udo.U_VendorCode = model.U_VendorCode;
             if (model.U_ItemCode != null) udo.U_ItemCode = model.U_ItemCode;
             if (model.U_Project != null) udo.U_Project = model.U_Project;
@@ -688,13 +687,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
             if (model.U_BinAbs.HasValue) udo.U_BinAbs = model.U_BinAbs.Value;
             if (model.U_RWhsCode != null) udo.U_RWhsCode = model.U_RWhsCode;
             if (model.U_RBinAbs.HasValue) udo.U_RBinAbs = model.U_RBinAbs.Value;
-            if (model.U_WarningTable.HasValue) udo.U_WarningTable = model.U_WarningTable.Value;
+            if (model.U_WarningTable.HasValue) udo.U_WarningTable = (global::CylaLia.ProcessForce.API.Documents.Resource.ResourcePlanningInformationTableType)(model.U_WarningTable.Value);
             if (model.U_WarningField != null) udo.U_WarningField = model.U_WarningField;
             if (model.U_WarningSqlVariable != null) udo.U_WarningSqlVariable = model.U_WarningSqlVariable;
-            if (model.U_IsWarnSqlEnabled.HasValue) udo.U_IsWarnSqlEnabled = model.U_IsWarnSqlEnabled.Value;
+            if (model.U_IsWarnSqlEnabled.HasValue) udo.U_IsWarnSqlEnabled = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsWarnSqlEnabled.Value);
             if (model.U_WarningSqlQuery != null) udo.U_WarningSqlQuery = model.U_WarningSqlQuery;
             if (model.U_ResourceImage != null) udo.U_ResourceImage = model.U_ResourceImage;
-            if (model.U_IssueMthd.HasValue) udo.U_IssueMthd = model.U_IssueMthd.Value;
+            if (model.U_IssueMthd.HasValue) udo.U_IssueMthd = (global::CylaLia.ProcessForce.API.Enumerators.IssueType)(model.U_IssueMthd.Value);
             if (model.U_AvailbleResources.HasValue) udo.U_AvailbleResources = model.U_AvailbleResources.Value;
 
             UDFsToUdo(udo, model, true);
@@ -720,7 +719,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
                 udo.Properties["U_RscCode"] = properties.U_RscCode;
                 udo.Properties["U_LineNum"] = properties.U_LineNum;
                 if (properties.U_PrpCode != null) udo.Properties.U_PrpCode = properties.U_PrpCode;
-                if (properties.U_PrpConType.HasValue) udo.Properties.U_PrpConType = properties.U_PrpConType.Value;
+                if (properties.U_PrpConType.HasValue) udo.Properties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(properties.U_PrpConType.Value);
                 if (properties.U_PrpConValue.HasValue) udo.Properties.U_PrpConValue = properties.U_PrpConValue.Value;
                 if (properties.U_PrpConValueTo.HasValue) udo.Properties.U_PrpConValueTo = properties.U_PrpConValueTo.Value;
                 if (properties.U_WordCode != null) udo.Properties.U_WordCode = properties.U_WordCode;
@@ -808,10 +807,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
                 // The model's U_LineNum is written as is, so numbering follows the caller.
                 udo.PlanningInformation["U_LineNum"] = planningInformation.U_LineNum;
                 if (planningInformation.U_PlanningInfo != null) udo.PlanningInformation.U_PlanningInfo = planningInformation.U_PlanningInfo;
-                if (planningInformation.U_Table.HasValue) udo.PlanningInformation.U_Table = planningInformation.U_Table.Value;
+                if (planningInformation.U_Table.HasValue) udo.PlanningInformation.U_Table = (global::CylaLia.ProcessForce.API.Documents.Resource.ResourcePlanningInformationTableType)(planningInformation.U_Table.Value);
                 if (planningInformation.U_Field != null) udo.PlanningInformation.U_Field = planningInformation.U_Field;
                 if (planningInformation.U_SqlVariable != null) udo.PlanningInformation.U_SqlVariable = planningInformation.U_SqlVariable;
-                if (planningInformation.U_IsSqlQueryEnabled.HasValue) udo.PlanningInformation.U_IsSqlQueryEnabled = planningInformation.U_IsSqlQueryEnabled.Value;
+                if (planningInformation.U_IsSqlQueryEnabled.HasValue) udo.PlanningInformation.U_IsSqlQueryEnabled = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(planningInformation.U_IsSqlQueryEnabled.Value);
                 if (planningInformation.U_SqlQuery != null) udo.PlanningInformation.U_SqlQuery = planningInformation.U_SqlQuery;
 
                 UDFsToUdo(udo.PlanningInformation, planningInformation, true);

@@ -30,7 +30,7 @@ public class ResourceCheckListSerializer : ProcessForceUdoBeanSerializer<Resourc
         model.U_CurrentWordCode = udo.U_CurrentWordCode;
         model.U_CurrentRemarks = udo.U_CurrentRemarks;
         model.U_Value = udo.U_Value;
-        model.U_Checked = udo.U_Checked;
+        model.U_Checked = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Checked);
         model.U_EmplID = udo.U_EmplID;
         UDFsToModel(udo, model);
         return model;
@@ -120,7 +120,7 @@ public class ResourceCheckListSerializer : ProcessForceUdoBeanSerializer<Resourc
 
         if (model.U_Checked != null)
         {
-            udo.U_Checked = model.U_Checked.Value;
+            udo.U_Checked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Checked.Value);
         }
 
         if (model.U_EmplID != null)
@@ -210,7 +210,7 @@ public class ResourceCheckListSerializer : ProcessForceUdoBeanSerializer<Resourc
 
         if (model.U_Checked != null)
         {
-            udo.U_Checked = model.U_Checked.Value;
+            udo.U_Checked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Checked.Value);
         }
 
         if (model.U_EmplID != null)
@@ -298,7 +298,7 @@ public class ResourceCheckListSerializer : ProcessForceUdoBeanSerializer<Resourc
 
         if (model.U_Checked != null)
         {
-            udo.U_Checked = model.U_Checked.Value;
+            udo.U_Checked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Checked.Value);
         }
 
         if (model.U_EmplID != null)

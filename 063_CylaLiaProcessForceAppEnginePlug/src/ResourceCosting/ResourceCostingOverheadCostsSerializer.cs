@@ -18,7 +18,7 @@ public class ResourceCostingOverheadCostsSerializer
 		var parent = udoChild.Parent;
 
 		var model = new Models.Models.ResourceCosting.ResourceCostingOverheadCosts {
-			U_ResourceTimeType  = udoChild.U_ResourceTimeType,
+			U_ResourceTimeType  = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ResourceTimeType?)(udoChild.U_ResourceTimeType),
 			U_OverheadTypeCode  = udoChild.U_OverheadTypeCode,
 			U_OverheadTypeName  = udoChild.U_OverheadTypeName,
 			U_OverheadType      = udoChild.U_OverheadType,
@@ -39,7 +39,7 @@ public class ResourceCostingOverheadCostsSerializer
 		var parent = udoChild.Parent;
 
 		if (model.U_ResourceTimeType.HasValue) {
-			udoChild.U_ResourceTimeType = model.U_ResourceTimeType.Value;
+			udoChild.U_ResourceTimeType = (global::CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.ResourceTimeType)(model.U_ResourceTimeType.Value);
 		}
 
 		// Strings are checked against null only, so an empty string still overwrites the stored
@@ -77,7 +77,7 @@ public class ResourceCostingOverheadCostsSerializer
 	public override IResourceCostingOverheadCosts FillNew(IResourceCostingOverheadCosts udoChild, Models.Models.ResourceCosting.ResourceCostingOverheadCosts model) {
 		var parent = udoChild.Parent;
 		if (model.U_ResourceTimeType.HasValue) {
-			udoChild.U_ResourceTimeType = model.U_ResourceTimeType.Value;
+			udoChild.U_ResourceTimeType = (global::CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.ResourceTimeType)(model.U_ResourceTimeType.Value);
 		}
 
 		if (model.U_OverheadTypeCode is not null) {
@@ -113,7 +113,7 @@ public class ResourceCostingOverheadCostsSerializer
 		udoChild["U_LineNum"] = model.U_LineNum;
 
 		if (model.U_ResourceTimeType.HasValue) {
-			udoChild.U_ResourceTimeType = model.U_ResourceTimeType.Value;
+			udoChild.U_ResourceTimeType = (global::CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.ResourceTimeType)(model.U_ResourceTimeType.Value);
 		}
 
 		if (model.U_OverheadTypeCode is not null) {

@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,15 +14,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
     /// service model.
     /// </summary>
     public class ResourceCostingSerializer :
-        ProcessForceUdoBeanSerializer<Models.ResourceCosting.ResourceCosting, IResourceCosting>
+        ProcessForceUdoBeanSerializer<Models.Models.ResourceCosting.ResourceCosting, IResourceCosting>
     {
         /// <summary>
         /// Copies header fields and only the filled child rows. Unfilled placeholder rows are left
         /// out, so the model lists may be shorter than the child collections.
         /// </summary>
-        public override Models.ResourceCosting.ResourceCosting ToModel(IResourceCosting udo)
+        public override Models.Models.ResourceCosting.ResourceCosting ToModel(IResourceCosting udo)
         {
-            var model = new Models.ResourceCosting.ResourceCosting();
+            var model = new Models.Models.ResourceCosting.ResourceCosting();
 
             model.Code = udo.Code;
 
@@ -103,7 +104,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
 
                     model.OverheadCosts.Add(modelOverheadCosts);
 
-                    modelOverheadCosts.U_ResourceTimeType = udoOverheadCosts.U_ResourceTimeType;
+                    modelOverheadCosts.U_ResourceTimeType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ResourceTimeType?)(udoOverheadCosts.U_ResourceTimeType);
 
                     modelOverheadCosts.U_OverheadTypeCode = udoOverheadCosts.U_OverheadTypeCode;
 
@@ -131,7 +132,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
         /// model omits are deleted, lines with U_LineNum 0 are added, and other lines are updated
         /// in place.
         /// </summary>
-        public override IResourceCosting Update(IResourceCosting udo, Models.ResourceCosting.ResourceCosting model)
+        public override IResourceCosting Update(IResourceCosting udo, Models.Models.ResourceCosting.ResourceCosting model)
         {
             // Null fields are skipped so an update keeps their stored values. U_RscCode is always
             // assigned, null included.
@@ -308,7 +309,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
         /// Fills a new record. Model line numbers are ignored, and every model line is written as a
         /// new row.
         /// </summary>
-        public override IResourceCosting FillNew(IResourceCosting udo, Models.ResourceCosting.ResourceCosting model)
+        public override IResourceCosting FillNew(IResourceCosting udo, Models.Models.ResourceCosting.ResourceCosting model)
         {
             if (model.U_PFVersion != null)
                 udo.U_PFVersion = model.U_PFVersion;
@@ -438,7 +439,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
         /// through the indexer, because the typed interface does not set them. This lets a record
         /// be recreated with its original identity.
         /// </summary>
-        protected override IResourceCosting FillNewExtended(IResourceCosting udo, Models.ResourceCosting.ResourceCosting model)
+        protected override IResourceCosting FillNewExtended(IResourceCosting udo, Models.Models.ResourceCosting.ResourceCosting model)
         {
 
 

@@ -1,9 +1,7 @@
 using System;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.AppEngine.Base.Infrastructure.Services.Db;
 using CylaLia.ProcessForce.API.Documents.ResourceGroup;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ResourceGroup;
-using CylaLia.ProcessForce.API.Serializers;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ResourceGroup
 {

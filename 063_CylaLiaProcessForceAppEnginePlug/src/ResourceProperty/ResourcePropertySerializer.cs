@@ -1,12 +1,10 @@
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.AppEngine.Base.Infrastructure.Services.Db;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ResourceProperty;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ResourceProperty;
-using CylaLia.ProcessForce.API.Serializers;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ResourceProperty
 {

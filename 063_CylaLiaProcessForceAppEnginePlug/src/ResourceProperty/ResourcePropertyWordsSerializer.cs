@@ -1,7 +1,6 @@
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ResourceProperty;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ResourceProperty;
-using CylaLia.ProcessForce.API.Serializers;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ResourceProperty
 {

@@ -1,6 +1,5 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting;
-using CylaLia.ProcessForce.AppEngine.Plugin.Core.Serializers.Interfaces;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ResourcesAccounting;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 

@@ -1,7 +1,6 @@
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Documents.Routing;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Routing;
-using CylaLia.AppEngine.Base.Serializers.Serializer;
 using System;
 using CylaLia.ProcessForce.API.Core;
 
@@ -21,7 +20,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             model.Code = udoChild.Code;
             model.Object = udoChild.Object;
             model.LogInst = udoChild.LogInst;
-            model.U_PrpConType = udoChild.U_PrpConType;
+            model.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoChild.U_PrpConType);
             model.U_PrpConValue = udoChild.U_PrpConValue;
             model.U_PrpConValueTo = udoChild.U_PrpConValueTo;
             model.U_UnitOfMeasure = udoChild.U_UnitOfMeasure;
@@ -51,7 +50,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             }
             if (model.U_PrpConType != null)
             {
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             }
             if (model.U_PrpConValue != null)
             {
@@ -89,7 +88,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             }
             if (model.U_PrpConType != null)
             {
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             }
             if (model.U_PrpConValue != null)
             {
@@ -136,7 +135,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             }
             if (model.U_PrpConType != null)
             {
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             }
             if (model.U_PrpConValue != null)
             {

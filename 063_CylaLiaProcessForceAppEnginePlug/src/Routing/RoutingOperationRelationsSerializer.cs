@@ -1,7 +1,6 @@
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Documents.Routing;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Routing;
-using CylaLia.AppEngine.Base.Serializers.Serializer;
 using System;
 using CylaLia.ProcessForce.API.Core;
 

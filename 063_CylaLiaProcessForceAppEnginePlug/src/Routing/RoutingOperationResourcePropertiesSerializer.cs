@@ -19,7 +19,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             var oRouting = (udoChild as IAdvancedUDOChildBean).Parent;
             RoutingOperationResourceProperties oOperationProperties = new RoutingOperationResourceProperties();
             oOperationProperties.U_PrpCode = udoChild.U_PrpCode;
-            oOperationProperties.U_PrpConType = udoChild.U_PrpConType;
+            oOperationProperties.U_PrpConType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoChild.U_PrpConType);
             oOperationProperties.U_PrpConValue = udoChild.U_PrpConValue;
             oOperationProperties.U_PrpConValueTo = udoChild.U_PrpConValueTo;
             oOperationProperties.U_UnitOfMeasure = udoChild.U_UnitOfMeasure;
@@ -49,7 +49,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             if (model.U_PrpCode != null)
                 udoChild.U_PrpCode = model.U_PrpCode;
             if (model.U_PrpConType.HasValue)
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             if (model.U_PrpConValue.HasValue)
                 udoChild.U_PrpConValue = (double)model.U_PrpConValue.Value;
             if (model.U_PrpConValueTo.HasValue)
@@ -76,7 +76,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             if (model.U_PrpCode != null)
                 udoChild.U_PrpCode = model.U_PrpCode;
             if (model.U_PrpConType.HasValue)
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             if (model.U_PrpConValue.HasValue)
                 udoChild.U_PrpConValue = (double)model.U_PrpConValue.Value;
             if (model.U_PrpConValueTo.HasValue)
@@ -103,7 +103,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             if (model.U_PrpCode != null)
                 udoChild.U_PrpCode = model.U_PrpCode;
             if (model.U_PrpConType.HasValue)
-                udoChild.U_PrpConType = model.U_PrpConType.Value;
+                udoChild.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_PrpConType.Value);
             if (model.U_PrpConValue.HasValue)
                 udoChild.U_PrpConValue = (double)model.U_PrpConValue.Value;
             if (model.U_PrpConValueTo.HasValue)

@@ -74,7 +74,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
                 operationResources.U_SetupTime = udoOperationResources.U_SetupTime;
                 operationResources.U_RunTime = udoOperationResources.U_RunTime;
                 operationResources.U_StockTime = udoOperationResources.U_StockTime;
-                operationResources.U_RscType = udoOperationResources.U_RscType;
+                operationResources.U_RscType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ResourceType)(udoOperationResources.U_RscType);
                 operationResources.U_MachineCode = udoOperationResources.U_MachineCode;
                 operationResources.U_QueueRate = (Enums.RateType?)udoOperationResources.U_QueueRate;
                 operationResources.U_SetupRate = (Enums.RateType?)udoOperationResources.U_SetupRate;
@@ -164,22 +164,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
                 udoChild.U_TestProtocolNo = model.U_TestProtocolNo;
 
             if (model.U_QCActive.HasValue)
-                udoChild.U_QCActive = model.U_QCActive.Value;
+                udoChild.U_QCActive = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_QCActive.Value);
 
             if (model.U_Rounding.HasValue)
-                udoChild.U_Rounding = model.U_Rounding.Value;
+                udoChild.U_Rounding = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Rounding.Value);
 
             if (model.U_ForceExecOrder.HasValue)
-                udoChild.U_ForceExecOrder = model.U_ForceExecOrder.Value;
+                udoChild.U_ForceExecOrder = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ForceExecOrder.Value);
 
             if (model.U_HasRelations.HasValue)
-                udoChild.U_HasRelations = model.U_HasRelations.Value;
+                udoChild.U_HasRelations = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasRelations.Value);
 
             if (model.U_RelationType.HasValue)
-                udoChild.U_RelationType = model.U_RelationType.Value;
+                udoChild.U_RelationType = (global::CylaLia.ProcessForce.API.Enumerators.OperationRelationType)(model.U_RelationType.Value);
 
             if (model.U_IgnoreYield.HasValue)
-                udoChild.U_IgnoreYield = model.U_IgnoreYield.Value;
+                udoChild.U_IgnoreYield = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IgnoreYield.Value);
             UDFsToUdo(udoChild, model, true);
             // A null list becomes an empty list before the delete pass. So omitting
             // OperationProperties from an update removes every existing property row of this
@@ -233,7 +233,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
                 if (operationProperties.U_PrpCode != null)
                     udoOperationProperties.U_PrpCode = operationProperties.U_PrpCode;
                 if (operationProperties.U_PrpConType.HasValue)
-                    udoOperationProperties.U_PrpConType = operationProperties.U_PrpConType.Value;
+                    udoOperationProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(operationProperties.U_PrpConType.Value);
                 if (operationProperties.U_PrpConValue.HasValue)
                     udoOperationProperties.U_PrpConValue = operationProperties.U_PrpConValue.Value;
                 if (operationProperties.U_PrpConValueTo.HasValue)
@@ -291,19 +291,19 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
                 if (operationResources.U_MachineCode != null)
                     operationResourcesItem.U_MachineCode = operationResources.U_MachineCode;
                 if (operationResources.U_QueueRate.HasValue)
-                    operationResourcesItem.U_QueueRate = operationResources.U_QueueRate.Value;
+                    operationResourcesItem.U_QueueRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_QueueRate.Value);
                 if (operationResources.U_SetupRate.HasValue)
-                    operationResourcesItem.U_SetupRate = operationResources.U_SetupRate.Value;
+                    operationResourcesItem.U_SetupRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_SetupRate.Value);
                 if (operationResources.U_RunRate.HasValue)
-                    operationResourcesItem.U_RunRate = operationResources.U_RunRate.Value;
+                    operationResourcesItem.U_RunRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_RunRate.Value);
                 if (operationResources.U_StockRate.HasValue)
-                    operationResourcesItem.U_StockRate = operationResources.U_StockRate.Value;
+                    operationResourcesItem.U_StockRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_StockRate.Value);
                 if (operationResources.U_HasCycles.HasValue)
-                    operationResourcesItem.U_HasCycles = operationResources.U_HasCycles.Value;
+                    operationResourcesItem.U_HasCycles = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(operationResources.U_HasCycles.Value);
                 if (operationResources.U_CycleCap.HasValue)
                     operationResourcesItem.U_CycleCap = operationResources.U_CycleCap.Value;
                 if (operationResources.U_IssueType.HasValue)
-                    operationResourcesItem.U_IssueType = operationResources.U_IssueType.Value;
+                    operationResourcesItem.U_IssueType = (global::CylaLia.ProcessForce.API.Enumerators.IssueType)(operationResources.U_IssueType.Value);
                 if (operationResources.U_Remarks != null)
                     operationResourcesItem.U_Remarks = operationResources.U_Remarks;
                 if (operationResources.U_Project != null)
@@ -358,7 +358,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
                     if (operationResourceProperties.U_PrpCode != null)
                         udoOperationResourceProperties.U_PrpCode = operationResourceProperties.U_PrpCode;
                     if (operationResourceProperties.U_PrpConType.HasValue)
-                        udoOperationResourceProperties.U_PrpConType = operationResourceProperties.U_PrpConType.Value;
+                        udoOperationResourceProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(operationResourceProperties.U_PrpConType.Value);
                     if (operationResourceProperties.U_PrpConValue.HasValue)
                         udoOperationResourceProperties.U_PrpConValue = operationResourceProperties.U_PrpConValue.Value;
                     if (operationResourceProperties.U_PrpConValueTo.HasValue)
@@ -444,22 +444,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
                 udoChild.U_TestProtocolNo = model.U_TestProtocolNo;
 
             if (model.U_QCActive.HasValue)
-                udoChild.U_QCActive = model.U_QCActive.Value;
+                udoChild.U_QCActive = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_QCActive.Value);
 
             if (model.U_Rounding.HasValue)
-                udoChild.U_Rounding = model.U_Rounding.Value;
+                udoChild.U_Rounding = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Rounding.Value);
 
             if (model.U_ForceExecOrder.HasValue)
-                udoChild.U_ForceExecOrder = model.U_ForceExecOrder.Value;
+                udoChild.U_ForceExecOrder = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ForceExecOrder.Value);
 
             if (model.U_HasRelations.HasValue)
-                udoChild.U_HasRelations = model.U_HasRelations.Value;
+                udoChild.U_HasRelations = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasRelations.Value);
 
             if (model.U_RelationType.HasValue)
-                udoChild.U_RelationType = model.U_RelationType.Value;
+                udoChild.U_RelationType = (global::CylaLia.ProcessForce.API.Enumerators.OperationRelationType)(model.U_RelationType.Value);
 
             if (model.U_IgnoreYield.HasValue)
-                udoChild.U_IgnoreYield = model.U_IgnoreYield.Value;
+                udoChild.U_IgnoreYield = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IgnoreYield.Value);
             UDFsToUdo(udoChild, model, true);
             if (model.OperationProperties == null)
                 model.OperationProperties = new List<RoutingOperationProperties>();
@@ -488,7 +488,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
                 if (operationProperties.U_PrpCode != null)
                     udo.OperationProperties.U_PrpCode = operationProperties.U_PrpCode;
                 if (operationProperties.U_PrpConType.HasValue)
-                    udo.OperationProperties.U_PrpConType = operationProperties.U_PrpConType.Value;
+                    udo.OperationProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(operationProperties.U_PrpConType.Value);
                 if (operationProperties.U_PrpConValue.HasValue)
                     udo.OperationProperties.U_PrpConValue = operationProperties.U_PrpConValue.Value;
                 if (operationProperties.U_PrpConValueTo.HasValue)
@@ -537,19 +537,19 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
                 if (operationResources.U_MachineCode != null)
                     udo.OperationResources.U_MachineCode = operationResources.U_MachineCode;
                 if (operationResources.U_QueueRate.HasValue)
-                    udo.OperationResources.U_QueueRate = operationResources.U_QueueRate.Value;
+                    udo.OperationResources.U_QueueRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_QueueRate.Value);
                 if (operationResources.U_SetupRate.HasValue)
-                    udo.OperationResources.U_SetupRate = operationResources.U_SetupRate.Value;
+                    udo.OperationResources.U_SetupRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_SetupRate.Value);
                 if (operationResources.U_RunRate.HasValue)
-                    udo.OperationResources.U_RunRate = operationResources.U_RunRate.Value;
+                    udo.OperationResources.U_RunRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_RunRate.Value);
                 if (operationResources.U_StockRate.HasValue)
-                    udo.OperationResources.U_StockRate = operationResources.U_StockRate.Value;
+                    udo.OperationResources.U_StockRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_StockRate.Value);
                 if (operationResources.U_HasCycles.HasValue)
-                    udo.OperationResources.U_HasCycles = operationResources.U_HasCycles.Value;
+                    udo.OperationResources.U_HasCycles = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(operationResources.U_HasCycles.Value);
                 if (operationResources.U_CycleCap.HasValue)
                     udo.OperationResources.U_CycleCap = operationResources.U_CycleCap.Value;
                 if (operationResources.U_IssueType.HasValue)
-                    udo.OperationResources.U_IssueType = operationResources.U_IssueType.Value;
+                    udo.OperationResources.U_IssueType = (global::CylaLia.ProcessForce.API.Enumerators.IssueType)(operationResources.U_IssueType.Value);
                 if (operationResources.U_Remarks != null)
                     udo.OperationResources.U_Remarks = operationResources.U_Remarks;
                 if (operationResources.U_Project != null)
@@ -592,7 +592,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
                     if (operationResourceProperties.U_PrpCode != null)
                         udo.OperationResourceProperties.U_PrpCode = operationResourceProperties.U_PrpCode;
                     if (operationResourceProperties.U_PrpConType.HasValue)
-                        udo.OperationResourceProperties.U_PrpConType = operationResourceProperties.U_PrpConType.Value;
+                        udo.OperationResourceProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(operationResourceProperties.U_PrpConType.Value);
                     if (operationResourceProperties.U_PrpConValue.HasValue)
                         udo.OperationResourceProperties.U_PrpConValue = operationResourceProperties.U_PrpConValue.Value;
                     if (operationResourceProperties.U_PrpConValueTo.HasValue)
@@ -670,22 +670,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
                 udoChild.U_TestProtocolNo = model.U_TestProtocolNo;
 
             if (model.U_QCActive.HasValue)
-                udoChild.U_QCActive = model.U_QCActive.Value;
+                udoChild.U_QCActive = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_QCActive.Value);
 
             if (model.U_Rounding.HasValue)
-                udoChild.U_Rounding = model.U_Rounding.Value;
+                udoChild.U_Rounding = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Rounding.Value);
 
             if (model.U_ForceExecOrder.HasValue)
-                udoChild.U_ForceExecOrder = model.U_ForceExecOrder.Value;
+                udoChild.U_ForceExecOrder = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ForceExecOrder.Value);
 
             if (model.U_HasRelations.HasValue)
-                udoChild.U_HasRelations = model.U_HasRelations.Value;
+                udoChild.U_HasRelations = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasRelations.Value);
 
             if (model.U_RelationType.HasValue)
-                udoChild.U_RelationType = model.U_RelationType.Value;
+                udoChild.U_RelationType = (global::CylaLia.ProcessForce.API.Enumerators.OperationRelationType)(model.U_RelationType.Value);
 
             if (model.U_IgnoreYield.HasValue)
-                udoChild.U_IgnoreYield = model.U_IgnoreYield.Value;
+                udoChild.U_IgnoreYield = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IgnoreYield.Value);
             UDFsToUdo(udoChild, model, true);
             if (model.OperationProperties == null)
                 model.OperationProperties = new List<RoutingOperationProperties>();
@@ -717,7 +717,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
                 if (operationProperties.U_PrpCode != null)
                     udo.OperationProperties.U_PrpCode = operationProperties.U_PrpCode;
                 if (operationProperties.U_PrpConType.HasValue)
-                    udo.OperationProperties.U_PrpConType = operationProperties.U_PrpConType.Value;
+                    udo.OperationProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(operationProperties.U_PrpConType.Value);
                 if (operationProperties.U_PrpConValue.HasValue)
                     udo.OperationProperties.U_PrpConValue = operationProperties.U_PrpConValue.Value;
                 if (operationProperties.U_PrpConValueTo.HasValue)
@@ -764,19 +764,19 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
                 if (operationResources.U_MachineCode != null)
                     udo.OperationResources.U_MachineCode = operationResources.U_MachineCode;
                 if (operationResources.U_QueueRate.HasValue)
-                    udo.OperationResources.U_QueueRate = operationResources.U_QueueRate.Value;
+                    udo.OperationResources.U_QueueRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_QueueRate.Value);
                 if (operationResources.U_SetupRate.HasValue)
-                    udo.OperationResources.U_SetupRate = operationResources.U_SetupRate.Value;
+                    udo.OperationResources.U_SetupRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_SetupRate.Value);
                 if (operationResources.U_RunRate.HasValue)
-                    udo.OperationResources.U_RunRate = operationResources.U_RunRate.Value;
+                    udo.OperationResources.U_RunRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_RunRate.Value);
                 if (operationResources.U_StockRate.HasValue)
-                    udo.OperationResources.U_StockRate = operationResources.U_StockRate.Value;
+                    udo.OperationResources.U_StockRate = (global::CylaLia.ProcessForce.API.Enumerators.RateType)(operationResources.U_StockRate.Value);
                 if (operationResources.U_HasCycles.HasValue)
-                    udo.OperationResources.U_HasCycles = operationResources.U_HasCycles.Value;
+                    udo.OperationResources.U_HasCycles = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(operationResources.U_HasCycles.Value);
                 if (operationResources.U_CycleCap.HasValue)
                     udo.OperationResources.U_CycleCap = operationResources.U_CycleCap.Value;
                 if (operationResources.U_IssueType.HasValue)
-                    udo.OperationResources.U_IssueType = operationResources.U_IssueType.Value;
+                    udo.OperationResources.U_IssueType = (global::CylaLia.ProcessForce.API.Enumerators.IssueType)(operationResources.U_IssueType.Value);
                 if (operationResources.U_Remarks != null)
                     udo.OperationResources.U_Remarks = operationResources.U_Remarks;
                 if (operationResources.U_Project != null)
@@ -819,7 +819,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
                     if (operationResourceProperties.U_PrpCode != null)
                         udo.OperationResourceProperties.U_PrpCode = operationResourceProperties.U_PrpCode;
                     if (operationResourceProperties.U_PrpConType.HasValue)
-                        udo.OperationResourceProperties.U_PrpConType = operationResourceProperties.U_PrpConType.Value;
+                        udo.OperationResourceProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(operationResourceProperties.U_PrpConType.Value);
                     if (operationResourceProperties.U_PrpConValue.HasValue)
                         udo.OperationResourceProperties.U_PrpConValue = operationResourceProperties.U_PrpConValue.Value;
                     if (operationResourceProperties.U_PrpConValueTo.HasValue)

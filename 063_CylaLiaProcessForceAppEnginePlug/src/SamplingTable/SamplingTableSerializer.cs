@@ -1,24 +1,21 @@
 using CylaLia.ProcessForce.API;
-using CylaLia.ProcessForce.API.Bean;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Core.UDO;
 using CylaLia.ProcessForce.API.Documents;
 using CylaLia.ProcessForce.API.Documents.QualityControl;
 using CylaLia.ProcessForce.API.Documents.QualityControl.SamplingTable;
 using System;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.SamplingTable;
-using CylaLia.AppEngine.Base.Serializers.Serializer;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.SamplingTable
 {
     /// <summary>
     /// Maps sampling table headers. No child lines are handled.
     /// </summary>
-    public class SamplingTableSerializer : ProcessForceUdoBeanSerializer<Models.SamplingTable.SamplingTable, ISamplingTable>
+    public class SamplingTableSerializer : ProcessForceUdoBeanSerializer<Models.Models.SamplingTable.SamplingTable, ISamplingTable>
     {
-        public override Models.SamplingTable.SamplingTable ToModel(ISamplingTable udo)
+        public override Models.Models.SamplingTable.SamplingTable ToModel(ISamplingTable udo)
         {
-            var model = new Models.SamplingTable.SamplingTable();
+            var model = new Models.Models.SamplingTable.SamplingTable();
             model.Code = udo.Code;
             model.Name = udo.Name;
             model.DocEntry = udo.DocEntry;
@@ -36,7 +33,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Sampling
         /// U_Code is always assigned, even when it is null, unlike U_Name and U_Remarks, which are
         /// skipped when null. A model that leaves out U_Code overwrites the stored code.
         /// </summary>
-        public override ISamplingTable Update(ISamplingTable udo, Models.SamplingTable.SamplingTable model)
+        public override ISamplingTable Update(ISamplingTable udo, Models.Models.SamplingTable.SamplingTable model)
         {
             udo.U_Code = model.U_Code;
             if(model.U_Name != null)
@@ -51,7 +48,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Sampling
             return udo;
         }
 
-        public override ISamplingTable FillNew(ISamplingTable udo, Models.SamplingTable.SamplingTable model)
+        public override ISamplingTable FillNew(ISamplingTable udo, Models.Models.SamplingTable.SamplingTable model)
         {
             udo.U_Code = model.U_Code;
             if(model.U_Name != null)
@@ -70,7 +67,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Sampling
         /// Also writes the system columns from the model with no null checks, then fills the record
         /// like FillNew.
         /// </summary>
-        protected override ISamplingTable FillNewExtended(ISamplingTable udo, Models.SamplingTable.SamplingTable model)
+        protected override ISamplingTable FillNewExtended(ISamplingTable udo, Models.Models.SamplingTable.SamplingTable model)
         {
             udo["Code"] = model.Code;
             udo["Name"] = model.Name;

@@ -15,13 +15,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
 
 
             model.U_DocType = udoChild.U_DocType;
-            model.U_ExtractProject = udoChild.U_ExtractProject;
-            model.U_ExtractClassification = udoChild.U_ExtractClassification;
-            model.U_ExtractOcrCode = udoChild.U_ExtractOcrCode;
-            model.U_ExtractOcrCode2 = udoChild.U_ExtractOcrCode2;
-            model.U_ExtractOcrCode3 = udoChild.U_ExtractOcrCode3;
-            model.U_ExtractOcrCode4 = udoChild.U_ExtractOcrCode4;
-            model.U_ExtractOcrCode5 = udoChild.U_ExtractOcrCode5;
+            model.U_ExtractProject = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_ExtractProject);
+            model.U_ExtractClassification = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_ExtractClassification);
+            model.U_ExtractOcrCode = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_ExtractOcrCode);
+            model.U_ExtractOcrCode2 = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_ExtractOcrCode2);
+            model.U_ExtractOcrCode3 = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_ExtractOcrCode3);
+            model.U_ExtractOcrCode4 = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_ExtractOcrCode4);
+            model.U_ExtractOcrCode5 = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_ExtractOcrCode5);
 
             model.U_LineNum = udoChild.U_LineNum;
 
@@ -38,31 +38,31 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_ExtractProject != null)
             {
-                udoChild.U_ExtractProject = model.U_ExtractProject.Value;
+                udoChild.U_ExtractProject = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractProject.Value);
             }
             if (model.U_ExtractClassification != null)
             {
-                udoChild.U_ExtractClassification = model.U_ExtractClassification.Value;
+                udoChild.U_ExtractClassification = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractClassification.Value);
             }
             if (model.U_ExtractOcrCode != null)
             {
-                udoChild.U_ExtractOcrCode = model.U_ExtractOcrCode.Value;
+                udoChild.U_ExtractOcrCode = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractOcrCode.Value);
             }
             if (model.U_ExtractOcrCode2 != null)
             {
-                udoChild.U_ExtractOcrCode2 = model.U_ExtractOcrCode2.Value;
+                udoChild.U_ExtractOcrCode2 = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractOcrCode2.Value);
             }
             if (model.U_ExtractOcrCode3 != null)
             {
-                udoChild.U_ExtractOcrCode3 = model.U_ExtractOcrCode3.Value;
+                udoChild.U_ExtractOcrCode3 = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractOcrCode3.Value);
             }
             if (model.U_ExtractOcrCode4 != null)
             {
-                udoChild.U_ExtractOcrCode4 = model.U_ExtractOcrCode4.Value;
+                udoChild.U_ExtractOcrCode4 = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractOcrCode4.Value);
             }
             if (model.U_ExtractOcrCode5 != null)
             {
-                udoChild.U_ExtractOcrCode5 = model.U_ExtractOcrCode5.Value;
+                udoChild.U_ExtractOcrCode5 = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractOcrCode5.Value);
             }
             UDFsToUdo(udoChild, model, true);
             return udoChild;
@@ -77,31 +77,31 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_ExtractProject != null)
             {
-                udoChild.U_ExtractProject = model.U_ExtractProject.Value;
+                udoChild.U_ExtractProject = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractProject.Value);
             }
             if (model.U_ExtractClassification != null)
             {
-                udoChild.U_ExtractClassification = model.U_ExtractClassification.Value;
+                udoChild.U_ExtractClassification = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractClassification.Value);
             }
             if (model.U_ExtractOcrCode != null)
             {
-                udoChild.U_ExtractOcrCode = model.U_ExtractOcrCode.Value;
+                udoChild.U_ExtractOcrCode = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractOcrCode.Value);
             }
             if (model.U_ExtractOcrCode2 != null)
             {
-                udoChild.U_ExtractOcrCode2 = model.U_ExtractOcrCode2.Value;
+                udoChild.U_ExtractOcrCode2 = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractOcrCode2.Value);
             }
             if (model.U_ExtractOcrCode3 != null)
             {
-                udoChild.U_ExtractOcrCode3 = model.U_ExtractOcrCode3.Value;
+                udoChild.U_ExtractOcrCode3 = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractOcrCode3.Value);
             }
             if (model.U_ExtractOcrCode4 != null)
             {
-                udoChild.U_ExtractOcrCode4 = model.U_ExtractOcrCode4.Value;
+                udoChild.U_ExtractOcrCode4 = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractOcrCode4.Value);
             }
             if (model.U_ExtractOcrCode5 != null)
             {
-                udoChild.U_ExtractOcrCode5 = model.U_ExtractOcrCode5.Value;
+                udoChild.U_ExtractOcrCode5 = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractOcrCode5.Value);
             }
             UDFsToUdo(udoChild, model, true);
             return udoChild;
@@ -119,31 +119,31 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_ExtractProject != null)
             {
-                udoChild.U_ExtractProject = model.U_ExtractProject.Value;
+                udoChild.U_ExtractProject = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractProject.Value);
             }
             if (model.U_ExtractClassification != null)
             {
-                udoChild.U_ExtractClassification = model.U_ExtractClassification.Value;
+                udoChild.U_ExtractClassification = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractClassification.Value);
             }
             if (model.U_ExtractOcrCode != null)
             {
-                udoChild.U_ExtractOcrCode = model.U_ExtractOcrCode.Value;
+                udoChild.U_ExtractOcrCode = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractOcrCode.Value);
             }
             if (model.U_ExtractOcrCode2 != null)
             {
-                udoChild.U_ExtractOcrCode2 = model.U_ExtractOcrCode2.Value;
+                udoChild.U_ExtractOcrCode2 = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractOcrCode2.Value);
             }
             if (model.U_ExtractOcrCode3 != null)
             {
-                udoChild.U_ExtractOcrCode3 = model.U_ExtractOcrCode3.Value;
+                udoChild.U_ExtractOcrCode3 = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractOcrCode3.Value);
             }
             if (model.U_ExtractOcrCode4 != null)
             {
-                udoChild.U_ExtractOcrCode4 = model.U_ExtractOcrCode4.Value;
+                udoChild.U_ExtractOcrCode4 = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractOcrCode4.Value);
             }
             if (model.U_ExtractOcrCode5 != null)
             {
-                udoChild.U_ExtractOcrCode5 = model.U_ExtractOcrCode5.Value;
+                udoChild.U_ExtractOcrCode5 = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ExtractOcrCode5.Value);
             }
             UDFsToUdo(udoChild, model, true);
             return udoChild;

@@ -15,7 +15,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
 
 
             model.U_ForecastCode = udoChild.U_ForecastCode;
-            model.U_Selected = udoChild.U_Selected;
+            model.U_Selected = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Selected);
 
             model.U_LineNum = udoChild.U_LineNum;
 
@@ -32,7 +32,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_Selected != null)
             {
-                udoChild.U_Selected = model.U_Selected.Value;
+                udoChild.U_Selected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Selected.Value);
             }
             UDFsToUdo(udoChild, model, true);
             return udoChild;
@@ -47,7 +47,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_Selected != null)
             {
-                udoChild.U_Selected = model.U_Selected.Value;
+                udoChild.U_Selected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Selected.Value);
             }
             UDFsToUdo(udoChild, model, true);
             return udoChild;
@@ -65,7 +65,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_Selected != null)
             {
-                udoChild.U_Selected = model.U_Selected.Value;
+                udoChild.U_Selected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Selected.Value);
             }
             UDFsToUdo(udoChild, model, true);
             return udoChild;

@@ -16,7 +16,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
 
             model.U_CardCode = udoChild.U_CardCode;
             model.U_Address = udoChild.U_Address;
-            model.U_CustILeadTime = udoChild.U_CustILeadTime;
+            model.U_CustILeadTime = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_CustILeadTime);
             model.U_ILeadTime = udoChild.U_ILeadTime;
 
             model.U_LineNum = udoChild.U_LineNum;
@@ -40,7 +40,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_CustILeadTime != null)
             {
-                udoChild.U_CustILeadTime = model.U_CustILeadTime.Value;
+                udoChild.U_CustILeadTime = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_CustILeadTime.Value);
             }
             if (model.U_ILeadTime != null)
             {
@@ -65,7 +65,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_CustILeadTime != null)
             {
-                udoChild.U_CustILeadTime = model.U_CustILeadTime.Value;
+                udoChild.U_CustILeadTime = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_CustILeadTime.Value);
             }
             if (model.U_ILeadTime != null)
             {
@@ -93,7 +93,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_CustILeadTime != null)
             {
-                udoChild.U_CustILeadTime = model.U_CustILeadTime.Value;
+                udoChild.U_CustILeadTime = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_CustILeadTime.Value);
             }
             if (model.U_ILeadTime != null)
             {

@@ -16,11 +16,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
 
             model.U_Priority = udoChild.U_Priority;
             model.U_CardCode = udoChild.U_CardCode;
-            model.U_CustomRule = udoChild.U_CustomRule;
+            model.U_CustomRule = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_CustomRule);
             model.U_TrnspCode = udoChild.U_TrnspCode;
             model.U_Address = udoChild.U_Address;
-            model.U_Active = udoChild.U_Active;
-            model.U_Add = udoChild.U_Add;
+            model.U_Active = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Active);
+            model.U_Add = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Add);
             model.U_LeadTime = udoChild.U_LeadTime;
 
             model.U_LineNum = udoChild.U_LineNum;
@@ -40,7 +40,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_CustomRule != null)
             {
-                udoChild.U_CustomRule = model.U_CustomRule.Value;
+                udoChild.U_CustomRule = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_CustomRule.Value);
             }
             if (model.U_TrnspCode != null)
             {
@@ -52,11 +52,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_Active != null)
             {
-                udoChild.U_Active = model.U_Active.Value;
+                udoChild.U_Active = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Active.Value);
             }
             if (model.U_Add != null)
             {
-                udoChild.U_Add = model.U_Add.Value;
+                udoChild.U_Add = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Add.Value);
             }
             udoChild.U_LeadTime = model.U_LeadTime;
             UDFsToUdo(udoChild, model, true);
@@ -74,7 +74,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_CustomRule != null)
             {
-                udoChild.U_CustomRule = model.U_CustomRule.Value;
+                udoChild.U_CustomRule = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_CustomRule.Value);
             }
             if (model.U_TrnspCode != null)
             {
@@ -86,11 +86,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_Active != null)
             {
-                udoChild.U_Active = model.U_Active.Value;
+                udoChild.U_Active = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Active.Value);
             }
             if (model.U_Add != null)
             {
-                udoChild.U_Add = model.U_Add.Value;
+                udoChild.U_Add = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Add.Value);
             }
             udoChild.U_LeadTime = model.U_LeadTime;
             UDFsToUdo(udoChild, model, true);
@@ -113,7 +113,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_CustomRule != null)
             {
-                udoChild.U_CustomRule = model.U_CustomRule.Value;
+                udoChild.U_CustomRule = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_CustomRule.Value);
             }
             if (model.U_TrnspCode != null)
             {
@@ -125,11 +125,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_Active != null)
             {
-                udoChild.U_Active = model.U_Active.Value;
+                udoChild.U_Active = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Active.Value);
             }
             if (model.U_Add != null)
             {
-                udoChild.U_Add = model.U_Add.Value;
+                udoChild.U_Add = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Add.Value);
             }
             udoChild.U_LeadTime = model.U_LeadTime;
             UDFsToUdo(udoChild, model, true);

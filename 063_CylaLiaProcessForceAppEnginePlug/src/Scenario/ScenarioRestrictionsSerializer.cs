@@ -17,8 +17,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             model.U_Code = udoChild.U_Code;
             model.U_ObjectCode = udoChild.U_ObjectCode;
             model.U_DocEntry = udoChild.U_DocEntry;
-            model.U_Selected = udoChild.U_Selected;
-            model.U_BpType = udoChild.U_BpType;
+            model.U_Selected = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Selected);
+            model.U_BpType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CardType?)(udoChild.U_BpType);
 
             model.U_LineNum = udoChild.U_LineNum;
 
@@ -43,11 +43,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_Selected != null)
             {
-                udoChild.U_Selected = model.U_Selected.Value;
+                udoChild.U_Selected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Selected.Value);
             }
             if (model.U_BpType != null)
             {
-                udoChild.U_BpType = model.U_BpType.Value;
+                udoChild.U_BpType = (global::CylaLia.ProcessForce.API.Enumerators.CardType)(model.U_BpType.Value);
             }
             UDFsToUdo(udoChild, model, true);
             return udoChild;
@@ -70,11 +70,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_Selected != null)
             {
-                udoChild.U_Selected = model.U_Selected.Value;
+                udoChild.U_Selected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Selected.Value);
             }
             if (model.U_BpType != null)
             {
-                udoChild.U_BpType = model.U_BpType.Value;
+                udoChild.U_BpType = (global::CylaLia.ProcessForce.API.Enumerators.CardType)(model.U_BpType.Value);
             }
             UDFsToUdo(udoChild, model, true);
             return udoChild;
@@ -100,11 +100,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_Selected != null)
             {
-                udoChild.U_Selected = model.U_Selected.Value;
+                udoChild.U_Selected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Selected.Value);
             }
             if (model.U_BpType != null)
             {
-                udoChild.U_BpType = model.U_BpType.Value;
+                udoChild.U_BpType = (global::CylaLia.ProcessForce.API.Enumerators.CardType)(model.U_BpType.Value);
             }
             UDFsToUdo(udoChild, model, true);
             return udoChild;

@@ -19,7 +19,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
     /// already exists. Every field is copied only when the model supplies a non-null value, so
     /// omitted fields keep what the document already holds.
     /// </summary>
-    public class ScenarioSerializer : ProcessForceUdoBeanSerializer<Scenario, IScenario>
+    public partial class ScenarioSerializer : ProcessForceUdoBeanSerializer<Scenario, IScenario>
     {
         protected override void UpdateMasterBean(Scenario model, IScenario udo)
         {

@@ -1,10 +1,6 @@
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.MRP.Scenario;
-using CylaLia.ProcessForce.AppEngine.Plugin.Helpers;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Base;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Extensions;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Scenario;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.UDF;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,11 +1,9 @@
 using CylaLia.ProcessForce.API;
-using CylaLia.ProcessForce.API.Bean;
 using CylaLia.ProcessForce.API.Documents.MRP;
 using CylaLia.ProcessForce.API.Documents.MRP.Scenario;
 using System;
 using System.Runtime.CompilerServices;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Scenario;
-using CylaLia.AppEngine.Base.Serializers.Serializer;
 using CylaLia.ProcessForce.API.Core;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario

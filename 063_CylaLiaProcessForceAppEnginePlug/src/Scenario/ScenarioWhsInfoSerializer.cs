@@ -2,7 +2,6 @@ using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Documents.MRP;
 using CylaLia.ProcessForce.API.Documents.MRP.Scenario;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Scenario;
-using CylaLia.AppEngine.Base.Serializers.Serializer;
 using CylaLia.ProcessForce.API.Core;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
@@ -21,15 +20,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             var Parent = (udoChild as IAdvancedUDOChildBean).Parent;
             var model = new ScenarioWhsInfo();
             model.U_WhsCode = udoChild.U_WhsCode;
-            model.U_Demand = udoChild.U_Demand;
-            model.U_Supply = udoChild.U_Supply;
-            model.U_BatchReleased = udoChild.U_BatchReleased;
-            model.U_BatchNotAcc = udoChild.U_BatchNotAcc;
-            model.U_BatchLocked = udoChild.U_BatchLocked;
-            model.U_BatchExpDate = udoChild.U_BatchExpDate;
+            model.U_Demand = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Demand);
+            model.U_Supply = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Supply);
+            model.U_BatchReleased = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_BatchReleased);
+            model.U_BatchNotAcc = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_BatchNotAcc);
+            model.U_BatchLocked = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_BatchLocked);
+            model.U_BatchExpDate = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_BatchExpDate);
             model.U_BatchExpFrom = udoChild.U_BatchExpFrom;
             model.U_BatchExpTo = udoChild.U_BatchExpTo;
-            model.U_InclInventory = udoChild.U_InclInventory;
+            model.U_InclInventory = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_InclInventory);
             model.U_LineNum = udoChild.U_LineNum;
             UDFsToModel(udoChild, model);
             return model;
@@ -48,27 +47,27 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_Demand != null)
             {
-                udoChild.U_Demand = model.U_Demand.Value;
+                udoChild.U_Demand = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Demand.Value);
             }
             if (model.U_Supply != null)
             {
-                udoChild.U_Supply = model.U_Supply.Value;
+                udoChild.U_Supply = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Supply.Value);
             }
             if (model.U_BatchReleased != null)
             {
-                udoChild.U_BatchReleased = model.U_BatchReleased.Value;
+                udoChild.U_BatchReleased = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BatchReleased.Value);
             }
             if (model.U_BatchNotAcc != null)
             {
-                udoChild.U_BatchNotAcc = model.U_BatchNotAcc.Value;
+                udoChild.U_BatchNotAcc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BatchNotAcc.Value);
             }
             if (model.U_BatchLocked != null)
             {
-                udoChild.U_BatchLocked = model.U_BatchLocked.Value;
+                udoChild.U_BatchLocked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BatchLocked.Value);
             }
             if (model.U_BatchExpDate != null)
             {
-                udoChild.U_BatchExpDate = model.U_BatchExpDate.Value;
+                udoChild.U_BatchExpDate = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BatchExpDate.Value);
             }
             if (model.U_BatchExpFrom != null)
             {
@@ -80,7 +79,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_InclInventory != null)
             {
-                udoChild.U_InclInventory = model.U_InclInventory.Value;
+                udoChild.U_InclInventory = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_InclInventory.Value);
             }
             UDFsToUdo(udoChild, model, updateIfChanged: true);
             return udoChild;
@@ -95,27 +94,27 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_Demand != null)
             {
-                udoChild.U_Demand = model.U_Demand.Value;
+                udoChild.U_Demand = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Demand.Value);
             }
             if (model.U_Supply != null)
             {
-                udoChild.U_Supply = model.U_Supply.Value;
+                udoChild.U_Supply = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Supply.Value);
             }
             if (model.U_BatchReleased != null)
             {
-                udoChild.U_BatchReleased = model.U_BatchReleased.Value;
+                udoChild.U_BatchReleased = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BatchReleased.Value);
             }
             if (model.U_BatchNotAcc != null)
             {
-                udoChild.U_BatchNotAcc = model.U_BatchNotAcc.Value;
+                udoChild.U_BatchNotAcc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BatchNotAcc.Value);
             }
             if (model.U_BatchLocked != null)
             {
-                udoChild.U_BatchLocked = model.U_BatchLocked.Value;
+                udoChild.U_BatchLocked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BatchLocked.Value);
             }
             if (model.U_BatchExpDate != null)
             {
-                udoChild.U_BatchExpDate = model.U_BatchExpDate.Value;
+                udoChild.U_BatchExpDate = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BatchExpDate.Value);
             }
             if (model.U_BatchExpFrom != null)
             {
@@ -127,7 +126,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_InclInventory != null)
             {
-                udoChild.U_InclInventory = model.U_InclInventory.Value;
+                udoChild.U_InclInventory = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_InclInventory.Value);
             }
             UDFsToUdo(udoChild, model, updateIfChanged: true);
             return udoChild;
@@ -147,27 +146,27 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_Demand != null)
             {
-                udoChild.U_Demand = model.U_Demand.Value;
+                udoChild.U_Demand = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Demand.Value);
             }
             if (model.U_Supply != null)
             {
-                udoChild.U_Supply = model.U_Supply.Value;
+                udoChild.U_Supply = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Supply.Value);
             }
             if (model.U_BatchReleased != null)
             {
-                udoChild.U_BatchReleased = model.U_BatchReleased.Value;
+                udoChild.U_BatchReleased = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BatchReleased.Value);
             }
             if (model.U_BatchNotAcc != null)
             {
-                udoChild.U_BatchNotAcc = model.U_BatchNotAcc.Value;
+                udoChild.U_BatchNotAcc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BatchNotAcc.Value);
             }
             if (model.U_BatchLocked != null)
             {
-                udoChild.U_BatchLocked = model.U_BatchLocked.Value;
+                udoChild.U_BatchLocked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BatchLocked.Value);
             }
             if (model.U_BatchExpDate != null)
             {
-                udoChild.U_BatchExpDate = model.U_BatchExpDate.Value;
+                udoChild.U_BatchExpDate = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_BatchExpDate.Value);
             }
             if (model.U_BatchExpFrom != null)
             {
@@ -179,7 +178,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             if (model.U_InclInventory != null)
             {
-                udoChild.U_InclInventory = model.U_InclInventory.Value;
+                udoChild.U_InclInventory = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_InclInventory.Value);
             }
             UDFsToUdo(udoChild, model, updateIfChanged: true);
             return udoChild;

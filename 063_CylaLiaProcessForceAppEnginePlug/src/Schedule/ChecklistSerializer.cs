@@ -23,14 +23,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 				,U_Sequence = udoChild.U_Sequence
 				,U_CheckCode = udoChild.U_CheckCode
 				,U_CheckScope = udoChild.U_CheckScope
-				,U_Type = udoChild.U_Type
-				,U_RequiredEntry = udoChild.U_RequiredEntry
-				,U_Done = udoChild.U_Done
+				,U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CheckpointType?)(udoChild.U_Type)
+				,U_RequiredEntry = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_RequiredEntry)
+				,U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Done)
 				,U_MeterType = udoChild.U_MeterType
 				,U_Findings = udoChild.U_Findings
 				,U_MICode = udoChild.U_MICode
-				,U_FollowUp = udoChild.U_FollowUp
-				,U_SourceFollowUp = udoChild.U_SourceFollowUp
+				,U_FollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_FollowUp)
+				,U_SourceFollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FollowUpSource?)(udoChild.U_SourceFollowUp)
 				,U_MemoFollowUp = udoChild.U_MemoFollowUp
 				,U_Remarks = udoChild.U_Remarks
 				,U_LineNum = udoChild.U_LineNum
@@ -72,15 +72,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			// model sets them. A false or zero value that is set is still written.
 			if(model.U_Type.HasValue)
 			{
-				udoChild.U_Type = model.U_Type.Value;
+				udoChild.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(model.U_Type.Value);
 			}
 			if(model.U_RequiredEntry.HasValue)
 			{
-				udoChild.U_RequiredEntry = model.U_RequiredEntry.Value;
+				udoChild.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RequiredEntry.Value);
 			}
 			if(model.U_Done.HasValue)
 			{
-				udoChild.U_Done = model.U_Done.Value;
+				udoChild.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Done.Value);
 			}
 			if(model.U_MeterType != null)
 			{
@@ -96,11 +96,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			}
 			if(model.U_FollowUp.HasValue)
 			{
-				udoChild.U_FollowUp = model.U_FollowUp.Value;
+				udoChild.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FollowUp.Value);
 			}
 			if(model.U_SourceFollowUp.HasValue)
 			{
-				udoChild.U_SourceFollowUp = model.U_SourceFollowUp.Value;
+				udoChild.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(model.U_SourceFollowUp.Value);
 			}
 			if(model.U_MemoFollowUp != null)
 			{
@@ -141,15 +141,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			}
 			if(model.U_Type.HasValue)
 			{
-				udoChild.U_Type = model.U_Type.Value;
+				udoChild.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(model.U_Type.Value);
 			}
 			if(model.U_RequiredEntry.HasValue)
 			{
-				udoChild.U_RequiredEntry = model.U_RequiredEntry.Value;
+				udoChild.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RequiredEntry.Value);
 			}
 			if(model.U_Done.HasValue)
 			{
-				udoChild.U_Done = model.U_Done.Value;
+				udoChild.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Done.Value);
 			}
 			if(model.U_MeterType != null)
 			{
@@ -165,11 +165,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			}
 			if(model.U_FollowUp.HasValue)
 			{
-				udoChild.U_FollowUp = model.U_FollowUp.Value;
+				udoChild.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FollowUp.Value);
 			}
 			if(model.U_SourceFollowUp.HasValue)
 			{
-				udoChild.U_SourceFollowUp = model.U_SourceFollowUp.Value;
+				udoChild.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(model.U_SourceFollowUp.Value);
 			}
 			if(model.U_MemoFollowUp != null)
 			{
@@ -215,15 +215,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			}
 			if(model.U_Type.HasValue)
 			{
-				udoChild.U_Type = model.U_Type.Value;
+				udoChild.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(model.U_Type.Value);
 			}
 			if(model.U_RequiredEntry.HasValue)
 			{
-				udoChild.U_RequiredEntry = model.U_RequiredEntry.Value;
+				udoChild.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RequiredEntry.Value);
 			}
 			if(model.U_Done.HasValue)
 			{
-				udoChild.U_Done = model.U_Done.Value;
+				udoChild.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Done.Value);
 			}
 			if(model.U_MeterType != null)
 			{
@@ -239,11 +239,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			}
 			if(model.U_FollowUp.HasValue)
 			{
-				udoChild.U_FollowUp = model.U_FollowUp.Value;
+				udoChild.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FollowUp.Value);
 			}
 			if(model.U_SourceFollowUp.HasValue)
 			{
-				udoChild.U_SourceFollowUp = model.U_SourceFollowUp.Value;
+				udoChild.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(model.U_SourceFollowUp.Value);
 			}
 			if(model.U_MemoFollowUp != null)
 			{

@@ -26,9 +26,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 				U_JobScope = udoChild.U_JobScope,
 				U_MICode = udoChild.U_MICode,
 				U_Description = udoChild.U_Description,
-				U_MIExclude = udoChild.U_MIExclude,
-				U_Dependent = udoChild.U_Dependent,
-				U_HasAdvRelation = udoChild.U_HasAdvRelation,
+				U_MIExclude = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_MIExclude),
+				U_Dependent = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Dependent),
+				U_HasAdvRelation = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_HasAdvRelation),
 				U_AdvRelationType = udoChild.U_AdvRelationType,
 				U_Duration = udoChild.U_Duration,
 				U_HoursPerDay = udoChild.U_HoursPerDay,
@@ -55,9 +55,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			if (model.U_Description != null) { udoChild.U_Description = model.U_Description; }
 			// The three flags need a supplied value to change; an omitted flag keeps its stored
 			// state.
-			if (model.U_MIExclude.HasValue) { udoChild.U_MIExclude = model.U_MIExclude.Value; }
-			if (model.U_Dependent.HasValue) { udoChild.U_Dependent = model.U_Dependent.Value; }
-			if (model.U_HasAdvRelation.HasValue) { udoChild.U_HasAdvRelation = model.U_HasAdvRelation.Value; }
+			if (model.U_MIExclude.HasValue) { udoChild.U_MIExclude = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MIExclude.Value); }
+			if (model.U_Dependent.HasValue) { udoChild.U_Dependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Dependent.Value); }
+			if (model.U_HasAdvRelation.HasValue) { udoChild.U_HasAdvRelation = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasAdvRelation.Value); }
 			if (model.U_AdvRelationType != null) { udoChild.U_AdvRelationType = model.U_AdvRelationType; }
 			// Duration and hours per day are copied unchecked; zero is written when supplied,
 			// since only a missing value is skipped.
@@ -82,9 +82,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			if (model.U_JobScope != null) { udoChild.U_JobScope = model.U_JobScope; }
 			if (model.U_MICode != null) { udoChild.U_MICode = model.U_MICode; }
 			if (model.U_Description != null) { udoChild.U_Description = model.U_Description; }
-			if (model.U_MIExclude.HasValue) { udoChild.U_MIExclude = model.U_MIExclude.Value; }
-			if (model.U_Dependent.HasValue) { udoChild.U_Dependent = model.U_Dependent.Value; }
-			if (model.U_HasAdvRelation.HasValue) { udoChild.U_HasAdvRelation = model.U_HasAdvRelation.Value; }
+			if (model.U_MIExclude.HasValue) { udoChild.U_MIExclude = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MIExclude.Value); }
+			if (model.U_Dependent.HasValue) { udoChild.U_Dependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Dependent.Value); }
+			if (model.U_HasAdvRelation.HasValue) { udoChild.U_HasAdvRelation = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasAdvRelation.Value); }
 			if (model.U_AdvRelationType != null) { udoChild.U_AdvRelationType = model.U_AdvRelationType; }
 			if (model.U_Duration.HasValue) { udoChild.U_Duration = model.U_Duration.Value; }
 			if (model.U_HoursPerDay.HasValue) { udoChild.U_HoursPerDay = model.U_HoursPerDay.Value; }
@@ -112,9 +112,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			if (model.U_JobScope != null) { udoChild.U_JobScope = model.U_JobScope; }
 			if (model.U_MICode != null) { udoChild.U_MICode = model.U_MICode; }
 			if (model.U_Description != null) { udoChild.U_Description = model.U_Description; }
-			if (model.U_MIExclude.HasValue) { udoChild.U_MIExclude = model.U_MIExclude.Value; }
-			if (model.U_Dependent.HasValue) { udoChild.U_Dependent = model.U_Dependent.Value; }
-			if (model.U_HasAdvRelation.HasValue) { udoChild.U_HasAdvRelation = model.U_HasAdvRelation.Value; }
+			if (model.U_MIExclude.HasValue) { udoChild.U_MIExclude = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MIExclude.Value); }
+			if (model.U_Dependent.HasValue) { udoChild.U_Dependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Dependent.Value); }
+			if (model.U_HasAdvRelation.HasValue) { udoChild.U_HasAdvRelation = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_HasAdvRelation.Value); }
 			if (model.U_AdvRelationType != null) { udoChild.U_AdvRelationType = model.U_AdvRelationType; }
 			if (model.U_Duration.HasValue) { udoChild.U_Duration = model.U_Duration.Value; }
 			if (model.U_HoursPerDay.HasValue) { udoChild.U_HoursPerDay = model.U_HoursPerDay.Value; }

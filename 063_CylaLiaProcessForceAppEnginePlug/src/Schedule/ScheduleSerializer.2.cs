@@ -1,9 +1,9 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using CylaLia.ProcessForce.API;
-using CylaLia.AppEngine.Base.Infrastructure.Attributes;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Schedule;
 
@@ -15,7 +15,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
     /// Maps a plant-maintenance schedule model onto the schedule business object. Header fields
     /// follow patch rules, while every child list is written row by row from the model.
     /// </summary>
-    public class ScheduleSerializer : ProcessForceUdoBeanSerializer<Models.Models.Schedule.Schedule, ISchedule>
+    public partial class ScheduleSerializer : ProcessForceUdoBeanSerializer<Models.Models.Schedule.Schedule, ISchedule>
     {
         /// <summary>
         /// Returns the same udo instance it was given, after the changes, so callers may use either
@@ -29,22 +29,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
             if (model.Name != null) udo.Name = model.Name;
             // Nullable numeric values are cast straight to the API enums. The number must match a
             // defined member, because the cast does not check it.
-            if (model.U_PMType != null) udo.U_PMType = (CylaLia.ProcessForce.API.Enums.PMScheduleType)model.U_PMType;
+            if (model.U_PMType != null) udo.U_PMType = (CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.PMScheduleType)model.U_PMType;
             if (model.U_PMClassCode != null) udo.U_PMClassCode = model.U_PMClassCode;
             if (model.U_Supervisor != null) udo.U_Supervisor = model.U_Supervisor;
             // The cast unwraps the nullable value. The null check above is what keeps it from
             // throwing.
             if (model.U_DeactivatedDate != null) udo.U_DeactivatedDate = (DateTime)model.U_DeactivatedDate;
-            if (model.U_OutOfService != null) udo.U_OutOfService = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_OutOfService;
-            if (model.U_TimeBased != null) udo.U_TimeBased = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_TimeBased;
-            if (model.U_MeterBased != null) udo.U_MeterBased = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_MeterBased;
-            if (model.U_Extluding != null) udo.U_Extluding = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_Extluding;
+            if (model.U_OutOfService != null) udo.U_OutOfService = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_OutOfService;
+            if (model.U_TimeBased != null) udo.U_TimeBased = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_TimeBased;
+            if (model.U_MeterBased != null) udo.U_MeterBased = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_MeterBased;
+            if (model.U_Extluding != null) udo.U_Extluding = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Extluding;
             // Integer and double casts here only unwrap the nullable value, so no rounding or
             // narrowing happens.
             if (model.U_PerformEvery != null) udo.U_PerformEvery = (int)model.U_PerformEvery;
-            if (model.U_PerformEveryType != null) udo.U_PerformEveryType = (CylaLia.ProcessForce.API.Enums.PerformEveryType)model.U_PerformEveryType;
+            if (model.U_PerformEveryType != null) udo.U_PerformEveryType = (CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.PerformEveryType)model.U_PerformEveryType;
             if (model.U_FreqWarning != null) udo.U_FreqWarning = (int)model.U_FreqWarning;
-            if (model.U_FreqWarningType != null) udo.U_FreqWarningType = (CylaLia.ProcessForce.API.Enums.FrequencyWarningType)model.U_FreqWarningType;
+            if (model.U_FreqWarningType != null) udo.U_FreqWarningType = (CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule.FrequencyWarningType)model.U_FreqWarningType;
             if (model.U_StartingValue != null) udo.U_StartingValue = (double)model.U_StartingValue;
             if (model.U_MeterInterval != null) udo.U_MeterInterval = (double)model.U_MeterInterval;
             if (model.U_MeterWarning != null) udo.U_MeterWarning = (double)model.U_MeterWarning;
@@ -61,8 +61,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
             if (model.U_MaterialListCode != null) udo.U_MaterialListCode = model.U_MaterialListCode;
             if (model.U_MaterialListName != null) udo.U_MaterialListName = model.U_MaterialListName;
             if (model.U_MaterialListClass != null) udo.U_MaterialListClass = model.U_MaterialListClass;
-            if (model.U_ManualTrigger != null) udo.U_ManualTrigger = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_ManualTrigger;
-            if (model.U_SkipRules != null) udo.U_SkipRules = (CylaLia.ProcessForce.API.Enums.YesNoType)model.U_SkipRules;
+            if (model.U_ManualTrigger != null) udo.U_ManualTrigger = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_ManualTrigger;
+            if (model.U_SkipRules != null) udo.U_SkipRules = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_SkipRules;
             if (model.U_Remarks != null) udo.U_Remarks = model.U_Remarks;
 
             // User-defined fields are transferred after the standard header fields and before any

@@ -37,7 +37,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 
             if (model.U_PMType.HasValue)
             {
-                udo.U_PMType = model.U_PMType.Value;
+                udo.U_PMType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.PMScheduleType)(model.U_PMType.Value);
             }
 
             if (model.U_PMClassCode != null)
@@ -57,22 +57,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 
             if (model.U_OutOfService.HasValue)
             {
-                udo.U_OutOfService = model.U_OutOfService.Value;
+                udo.U_OutOfService = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_OutOfService.Value);
             }
 
             if (model.U_TimeBased.HasValue)
             {
-                udo.U_TimeBased = model.U_TimeBased.Value;
+                udo.U_TimeBased = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_TimeBased.Value);
             }
 
             if (model.U_MeterBased.HasValue)
             {
-                udo.U_MeterBased = model.U_MeterBased.Value;
+                udo.U_MeterBased = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MeterBased.Value);
             }
 
             if (model.U_Extluding.HasValue)
             {
-                udo.U_Extluding = model.U_Extluding.Value;
+                udo.U_Extluding = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Extluding.Value);
             }
 
             if (model.U_PerformEvery.HasValue)
@@ -82,7 +82,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 
             if (model.U_PerformEveryType.HasValue)
             {
-                udo.U_PerformEveryType = model.U_PerformEveryType.Value;
+                udo.U_PerformEveryType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.PerformEveryType)(model.U_PerformEveryType.Value);
             }
 
             if (model.U_FreqWarning.HasValue)
@@ -92,7 +92,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 
             if (model.U_FreqWarningType.HasValue)
             {
-                udo.U_FreqWarningType = model.U_FreqWarningType.Value;
+                udo.U_FreqWarningType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule.FrequencyWarningType)(model.U_FreqWarningType.Value);
             }
 
             // The model value is explicitly converted to double for the target field. The same
@@ -179,12 +179,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 
             if (model.U_ManualTrigger.HasValue)
             {
-                udo.U_ManualTrigger = model.U_ManualTrigger.Value;
+                udo.U_ManualTrigger = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_ManualTrigger.Value);
             }
 
             if (model.U_SkipRules.HasValue)
             {
-                udo.U_SkipRules = model.U_SkipRules.Value;
+                udo.U_SkipRules = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_SkipRules.Value);
             }
 
             if (model.U_Remarks != null)
@@ -246,7 +246,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 
                                                   if (servicedMIs.U_PMType.HasValue)
                                                   {
-                                                      udo.ServicedMIs.U_PMType = servicedMIs.U_PMType.Value;
+                                                      udo.ServicedMIs.U_PMType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.PMScheduleType)(servicedMIs.U_PMType.Value);
                                                   }
 
                                                   if (servicedMIs.U_MICode != null)
@@ -296,12 +296,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 
                                                   if (servicedMIs.U_MOType.HasValue)
                                                   {
-                                                      udo.ServicedMIs.U_MOType = servicedMIs.U_MOType.Value;
+                                                      udo.ServicedMIs.U_MOType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderType)(servicedMIs.U_MOType.Value);
                                                   }
 
                                                   if (servicedMIs.U_MOStatus.HasValue)
                                                   {
-                                                      udo.ServicedMIs.U_MOStatus = servicedMIs.U_MOStatus.Value;
+                                                      udo.ServicedMIs.U_MOStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(servicedMIs.U_MOStatus.Value);
                                                   }
 
                                                   if (servicedMIs.U_MOPriority != null)
@@ -321,7 +321,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 
                                                   if (servicedMIs.U_TimeBased.HasValue)
                                                   {
-                                                      udo.ServicedMIs.U_TimeBased = servicedMIs.U_TimeBased.Value;
+                                                      udo.ServicedMIs.U_TimeBased = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(servicedMIs.U_TimeBased.Value);
                                                   }
 
                                                   if (servicedMIs.U_StartingDate.HasValue)
@@ -381,7 +381,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 
                                                   if (servicedMIs.U_PerformEveryType.HasValue)
                                                   {
-                                                      udo.ServicedMIs.U_PerformEveryType = servicedMIs.U_PerformEveryType.Value;
+                                                      udo.ServicedMIs.U_PerformEveryType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.PerformEveryType)(servicedMIs.U_PerformEveryType.Value);
                                                   }
 
                                                   if (servicedMIs.U_FreqWarning.HasValue)
@@ -391,22 +391,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 
                                                   if (servicedMIs.U_FreqWarningType.HasValue)
                                                   {
-                                                      udo.ServicedMIs.U_FreqWarningType = servicedMIs.U_FreqWarningType.Value;
+                                                      udo.ServicedMIs.U_FreqWarningType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule.FrequencyWarningType)(servicedMIs.U_FreqWarningType.Value);
                                                   }
 
                                                   if (servicedMIs.U_MeterBased.HasValue)
                                                   {
-                                                      udo.ServicedMIs.U_MeterBased = servicedMIs.U_MeterBased.Value;
+                                                      udo.ServicedMIs.U_MeterBased = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(servicedMIs.U_MeterBased.Value);
                                                   }
 
                                                   if (servicedMIs.U_Extluding.HasValue)
                                                   {
-                                                      udo.ServicedMIs.U_Extluding = servicedMIs.U_Extluding.Value;
+                                                      udo.ServicedMIs.U_Extluding = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(servicedMIs.U_Extluding.Value);
                                                   }
 
                                                   if (servicedMIs.U_TriggeredBy.HasValue)
                                                   {
-                                                      udo.ServicedMIs.U_TriggeredBy = servicedMIs.U_TriggeredBy.Value;
+                                                      udo.ServicedMIs.U_TriggeredBy = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.PMTriggeredBy)(servicedMIs.U_TriggeredBy.Value);
                                                   }
 
                                                   if (servicedMIs.U_StartingValue.HasValue)
@@ -474,7 +474,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 
                                                   if (servicedMIs.U_OutOfService.HasValue)
                                                   {
-                                                      udo.ServicedMIs.U_OutOfService = servicedMIs.U_OutOfService.Value;
+                                                      udo.ServicedMIs.U_OutOfService = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(servicedMIs.U_OutOfService.Value);
                                                   }
 
                                                   // User-defined fields of the serviced-item row are
@@ -581,17 +581,17 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 
                                                   if (checklists.U_Type.HasValue)
                                                   {
-                                                      udo.Checklists.U_Type = checklists.U_Type.Value;
+                                                      udo.Checklists.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(checklists.U_Type.Value);
                                                   }
 
                                                   if (checklists.U_RequiredEntry.HasValue)
                                                   {
-                                                      udo.Checklists.U_RequiredEntry = checklists.U_RequiredEntry.Value;
+                                                      udo.Checklists.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_RequiredEntry.Value);
                                                   }
 
                                                   if (checklists.U_Done.HasValue)
                                                   {
-                                                      udo.Checklists.U_Done = checklists.U_Done.Value;
+                                                      udo.Checklists.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_Done.Value);
                                                   }
 
                                                   if (checklists.U_MeterType != null)
@@ -611,12 +611,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 
                                                   if (checklists.U_FollowUp.HasValue)
                                                   {
-                                                      udo.Checklists.U_FollowUp = checklists.U_FollowUp.Value;
+                                                      udo.Checklists.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_FollowUp.Value);
                                                   }
 
                                                   if (checklists.U_SourceFollowUp.HasValue)
                                                   {
-                                                      udo.Checklists.U_SourceFollowUp = checklists.U_SourceFollowUp.Value;
+                                                      udo.Checklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(checklists.U_SourceFollowUp.Value);
                                                   }
 
                                                   if (checklists.U_MemoFollowUp != null)
@@ -682,17 +682,17 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 
                                                   if (routeTemplates.U_MIExclude.HasValue)
                                                   {
-                                                      udo.RouteTemplates.U_MIExclude = routeTemplates.U_MIExclude.Value;
+                                                      udo.RouteTemplates.U_MIExclude = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeTemplates.U_MIExclude.Value);
                                                   }
 
                                                   if (routeTemplates.U_Dependent.HasValue)
                                                   {
-                                                      udo.RouteTemplates.U_Dependent = routeTemplates.U_Dependent.Value;
+                                                      udo.RouteTemplates.U_Dependent = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeTemplates.U_Dependent.Value);
                                                   }
 
                                                   if (routeTemplates.U_HasAdvRelation.HasValue)
                                                   {
-                                                      udo.RouteTemplates.U_HasAdvRelation = routeTemplates.U_HasAdvRelation.Value;
+                                                      udo.RouteTemplates.U_HasAdvRelation = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeTemplates.U_HasAdvRelation.Value);
                                                   }
 
                                                   if (routeTemplates.U_AdvRelationType != null)
@@ -825,17 +825,17 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 
                                                   if (routeChecklists.U_Type.HasValue)
                                                   {
-                                                      udo.RouteChecklists.U_Type = routeChecklists.U_Type.Value;
+                                                      udo.RouteChecklists.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(routeChecklists.U_Type.Value);
                                                   }
 
                                                   if (routeChecklists.U_RequiredEntry.HasValue)
                                                   {
-                                                      udo.RouteChecklists.U_RequiredEntry = routeChecklists.U_RequiredEntry.Value;
+                                                      udo.RouteChecklists.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_RequiredEntry.Value);
                                                   }
 
                                                   if (routeChecklists.U_Done.HasValue)
                                                   {
-                                                      udo.RouteChecklists.U_Done = routeChecklists.U_Done.Value;
+                                                      udo.RouteChecklists.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_Done.Value);
                                                   }
 
                                                   if (routeChecklists.U_MeterType != null)
@@ -855,12 +855,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 
                                                   if (routeChecklists.U_FollowUp.HasValue)
                                                   {
-                                                      udo.RouteChecklists.U_FollowUp = routeChecklists.U_FollowUp.Value;
+                                                      udo.RouteChecklists.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(routeChecklists.U_FollowUp.Value);
                                                   }
 
                                                   if (routeChecklists.U_SourceFollowUp.HasValue)
                                                   {
-                                                      udo.RouteChecklists.U_SourceFollowUp = routeChecklists.U_SourceFollowUp.Value;
+                                                      udo.RouteChecklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(routeChecklists.U_SourceFollowUp.Value);
                                                   }
 
                                                   if (routeChecklists.U_MemoFollowUp != null)

@@ -5,7 +5,6 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
     using CylaLia.ProcessForce.API;
     using CylaLia.ProcessForce.API.Core;
     using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule;
-    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Converters;
     using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Schedule;
 
 

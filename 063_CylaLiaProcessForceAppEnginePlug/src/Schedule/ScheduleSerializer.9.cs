@@ -1,9 +1,5 @@
-using CylaLia.AppEngine.Base.Infrastructure.Serializer;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Schedule;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.WorkOrder;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.WorkOrder;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Utils;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 {

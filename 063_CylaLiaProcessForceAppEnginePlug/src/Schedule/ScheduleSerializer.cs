@@ -1,18 +1,18 @@
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Schedule;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule;
 using System.Linq;
 using System.Collections.Generic;
-using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Enums;
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API.Core;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 {
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Schedule;
     /// <summary>
     /// Maps one stored schedule, read through ISchedule, into a Schedule model made of plain
     /// properties. Only this read direction is defined here; nothing in this class writes a model
     /// back to the stored object.
     /// </summary>
-    public class ScheduleSerializer : ProcessForceUdoBeanSerializer<Models.Models.Schedule.Schedule, ISchedule>
+    public partial class ScheduleSerializer : ProcessForceUdoBeanSerializer<Models.Models.Schedule.Schedule, ISchedule>
     {
         /// <summary>
         /// Builds a new model on every call and only reads from udo. Header fields are copied

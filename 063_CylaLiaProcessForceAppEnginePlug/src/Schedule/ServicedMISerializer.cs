@@ -1,6 +1,6 @@
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Schedule;
-using Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 {
@@ -25,7 +25,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
             var result = new ServicedMI()
             {
                 U_LineCode = udoChild.U_LineCode,
-                U_PMType = (udoChild.U_PMType),
+                U_PMType = ((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.PMScheduleType?)(udoChild.U_PMType)),
                 U_MICode = udoChild.U_MICode,
                 U_Description = udoChild.U_Description,
                 U_MIClassCode = udoChild.U_MIClassCode,
@@ -35,12 +35,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
                 U_MOTemplate = udoChild.U_MOTemplate,
                 U_MOClassCode = udoChild.U_MOClassCode,
                 U_MOCategoryCode = udoChild.U_MOCategoryCode,
-                U_MOType = (udoChild.U_MOType),
-                U_MOStatus = (udoChild.U_MOStatus),
+                U_MOType = ((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderType?)(udoChild.U_MOType)),
+                U_MOStatus = ((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udoChild.U_MOStatus)),
                 U_MOPriority = udoChild.U_MOPriority,
                 U_MODuration = (udoChild.U_MODuration),
                 U_HoursPerDay = (udoChild.U_HoursPerDay),
-                U_TimeBased = (udoChild.U_TimeBased),
+                U_TimeBased = ((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_TimeBased)),
                 U_StartingDate = (udoChild.U_StartingDate),
                 U_StartingTime = (udoChild.U_StartingTime),
                 U_RequiredDate = (udoChild.U_RequiredDate),
@@ -52,12 +52,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
                 U_LastServiceEndDate = (udoChild.U_LastServiceEndDate),
                 U_LastServiceEndTime = (udoChild.U_LastServiceEndTime),
                 U_PerformEvery = (udoChild.U_PerformEvery),
-                U_PerformEveryType = (udoChild.U_PerformEveryType),
+                U_PerformEveryType = ((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.PerformEveryType?)(udoChild.U_PerformEveryType)),
                 U_FreqWarning = (udoChild.U_FreqWarning),
-                U_FreqWarningType = (udoChild.U_FreqWarningType),
-                U_MeterBased = (udoChild.U_MeterBased),
-                U_Extluding = (udoChild.U_Extluding),
-                U_TriggeredBy = (udoChild.U_TriggeredBy),
+                U_FreqWarningType = ((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FrequencyWarningType?)(udoChild.U_FreqWarningType)),
+                U_MeterBased = ((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_MeterBased)),
+                U_Extluding = ((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Extluding)),
+                U_TriggeredBy = ((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.PMTriggeredBy?)(udoChild.U_TriggeredBy)),
 
                 U_StartingValue = (udoChild.U_StartingValue),
                 U_RequiredMeterValue = (udoChild.U_RequiredMeterValue),
@@ -72,7 +72,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
                 U_AssignedTo = udoChild.U_AssignedTo,
                 U_LastMODocEntry = (udoChild.U_LastMODocEntry),
                 U_DeactivatedDate = (udoChild.U_DeactivatedDate),
-                U_OutOfService = (udoChild.U_OutOfService),
+                U_OutOfService = ((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_OutOfService)),
 
 
                 U_LineNum = udoChild.U_LineNum
@@ -98,7 +98,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
             // Nullable value fields are unwrapped with .Value only after the null check, so .Value
             // cannot throw here.
             if (model.U_PMType != null)
-                udoChild.U_PMType = model.U_PMType.Value;
+                udoChild.U_PMType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.PMScheduleType)(model.U_PMType.Value);
 
             if (model.U_MICode != null)
                 udoChild.U_MICode = model.U_MICode;
@@ -128,10 +128,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
                 udoChild.U_MOCategoryCode = model.U_MOCategoryCode;
 
             if (model.U_MOType != null)
-                udoChild.U_MOType = model.U_MOType.Value;
+                udoChild.U_MOType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderType)(model.U_MOType.Value);
 
             if (model.U_MOStatus != null)
-                udoChild.U_MOStatus = model.U_MOStatus.Value;
+                udoChild.U_MOStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MOStatus.Value);
 
             if (model.U_MOPriority != null)
                 udoChild.U_MOPriority = model.U_MOPriority;
@@ -143,7 +143,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
                 udoChild.U_HoursPerDay = model.U_HoursPerDay.Value;
 
             if (model.U_TimeBased != null)
-                udoChild.U_TimeBased = model.U_TimeBased.Value;
+                udoChild.U_TimeBased = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_TimeBased.Value);
 
             if (model.U_StartingDate != null)
                 udoChild.U_StartingDate = model.U_StartingDate.Value;
@@ -179,22 +179,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
                 udoChild.U_PerformEvery = model.U_PerformEvery.Value;
 
             if (model.U_PerformEveryType != null)
-                udoChild.U_PerformEveryType = model.U_PerformEveryType.Value;
+                udoChild.U_PerformEveryType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.PerformEveryType)(model.U_PerformEveryType.Value);
 
             if (model.U_FreqWarning != null)
                 udoChild.U_FreqWarning = model.U_FreqWarning.Value;
 
             if (model.U_FreqWarningType != null)
-                udoChild.U_FreqWarningType = model.U_FreqWarningType.Value;
+                udoChild.U_FreqWarningType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule.FrequencyWarningType)(model.U_FreqWarningType.Value);
 
             if (model.U_MeterBased != null)
-                udoChild.U_MeterBased = model.U_MeterBased.Value;
+                udoChild.U_MeterBased = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MeterBased.Value);
 
             if (model.U_Extluding != null)
-                udoChild.U_Extluding = model.U_Extluding.Value;
+                udoChild.U_Extluding = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Extluding.Value);
 
             if (model.U_TriggeredBy != null)
-                udoChild.U_TriggeredBy = model.U_TriggeredBy.Value;
+                udoChild.U_TriggeredBy = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.PMTriggeredBy)(model.U_TriggeredBy.Value);
 
             // The model holds these meter values in a type that needs an explicit cast to double.
             // If that type is decimal, the cast can round values that double cannot represent
@@ -238,7 +238,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
                 udoChild.U_DeactivatedDate = model.U_DeactivatedDate.Value;
 
             if (model.U_OutOfService != null)
-                udoChild.U_OutOfService = model.U_OutOfService.Value;
+                udoChild.U_OutOfService = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_OutOfService.Value);
 
 
             // User-defined fields are applied after the fixed fields. The value true is passed to
@@ -261,7 +261,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
                 udoChild.U_LineCode = model.U_LineCode;
 
             if (model.U_PMType != null)
-                udoChild.U_PMType = model.U_PMType.Value;
+                udoChild.U_PMType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.PMScheduleType)(model.U_PMType.Value);
 
             if (model.U_MICode != null)
                 udoChild.U_MICode = model.U_MICode;
@@ -291,10 +291,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
                 udoChild.U_MOCategoryCode = model.U_MOCategoryCode;
 
             if (model.U_MOType != null)
-                udoChild.U_MOType = model.U_MOType.Value;
+                udoChild.U_MOType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderType)(model.U_MOType.Value);
 
             if (model.U_MOStatus != null)
-                udoChild.U_MOStatus = model.U_MOStatus.Value;
+                udoChild.U_MOStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MOStatus.Value);
 
             if (model.U_MOPriority != null)
                 udoChild.U_MOPriority = model.U_MOPriority;
@@ -306,7 +306,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
                 udoChild.U_HoursPerDay = model.U_HoursPerDay.Value;
 
             if (model.U_TimeBased != null)
-                udoChild.U_TimeBased = model.U_TimeBased.Value;
+                udoChild.U_TimeBased = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_TimeBased.Value);
 
             if (model.U_StartingDate != null)
                 udoChild.U_StartingDate = model.U_StartingDate.Value;
@@ -342,22 +342,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
                 udoChild.U_PerformEvery = model.U_PerformEvery.Value;
 
             if (model.U_PerformEveryType != null)
-                udoChild.U_PerformEveryType = model.U_PerformEveryType.Value;
+                udoChild.U_PerformEveryType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.PerformEveryType)(model.U_PerformEveryType.Value);
 
             if (model.U_FreqWarning != null)
                 udoChild.U_FreqWarning = model.U_FreqWarning.Value;
 
             if (model.U_FreqWarningType != null)
-                udoChild.U_FreqWarningType = model.U_FreqWarningType.Value;
+                udoChild.U_FreqWarningType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule.FrequencyWarningType)(model.U_FreqWarningType.Value);
 
             if (model.U_MeterBased != null)
-                udoChild.U_MeterBased = model.U_MeterBased.Value;
+                udoChild.U_MeterBased = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MeterBased.Value);
 
             if (model.U_Extluding != null)
-                udoChild.U_Extluding = model.U_Extluding.Value;
+                udoChild.U_Extluding = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Extluding.Value);
 
             if (model.U_TriggeredBy != null)
-                udoChild.U_TriggeredBy = model.U_TriggeredBy.Value;
+                udoChild.U_TriggeredBy = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.PMTriggeredBy)(model.U_TriggeredBy.Value);
 
             if (model.U_StartingValue != null)
                 udoChild.U_StartingValue = (double)model.U_StartingValue.Value;
@@ -396,7 +396,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
                 udoChild.U_DeactivatedDate = model.U_DeactivatedDate.Value;
 
             if (model.U_OutOfService != null)
-                udoChild.U_OutOfService = model.U_OutOfService.Value;
+                udoChild.U_OutOfService = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_OutOfService.Value);
 
             UDFsToUdo(udoChild, model, true);
 
@@ -419,7 +419,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
                 udoChild.U_LineCode = model.U_LineCode;
 
             if (model.U_PMType != null)
-                udoChild.U_PMType = model.U_PMType.Value;
+                udoChild.U_PMType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.PMScheduleType)(model.U_PMType.Value);
 
             if (model.U_MICode != null)
                 udoChild.U_MICode = model.U_MICode;
@@ -449,10 +449,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
                 udoChild.U_MOCategoryCode = model.U_MOCategoryCode;
 
             if (model.U_MOType != null)
-                udoChild.U_MOType = model.U_MOType.Value;
+                udoChild.U_MOType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderType)(model.U_MOType.Value);
 
             if (model.U_MOStatus != null)
-                udoChild.U_MOStatus = model.U_MOStatus.Value;
+                udoChild.U_MOStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MOStatus.Value);
 
             if (model.U_MOPriority != null)
                 udoChild.U_MOPriority = model.U_MOPriority;
@@ -464,7 +464,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
                 udoChild.U_HoursPerDay = model.U_HoursPerDay.Value;
 
             if (model.U_TimeBased != null)
-                udoChild.U_TimeBased = model.U_TimeBased.Value;
+                udoChild.U_TimeBased = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_TimeBased.Value);
 
             if (model.U_StartingDate != null)
                 udoChild.U_StartingDate = model.U_StartingDate.Value;
@@ -500,22 +500,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
                 udoChild.U_PerformEvery = model.U_PerformEvery.Value;
 
             if (model.U_PerformEveryType != null)
-                udoChild.U_PerformEveryType = model.U_PerformEveryType.Value;
+                udoChild.U_PerformEveryType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.PerformEveryType)(model.U_PerformEveryType.Value);
 
             if (model.U_FreqWarning != null)
                 udoChild.U_FreqWarning = model.U_FreqWarning.Value;
 
             if (model.U_FreqWarningType != null)
-                udoChild.U_FreqWarningType = model.U_FreqWarningType.Value;
+                udoChild.U_FreqWarningType = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule.FrequencyWarningType)(model.U_FreqWarningType.Value);
 
             if (model.U_MeterBased != null)
-                udoChild.U_MeterBased = model.U_MeterBased.Value;
+                udoChild.U_MeterBased = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_MeterBased.Value);
 
             if (model.U_Extluding != null)
-                udoChild.U_Extluding = model.U_Extluding.Value;
+                udoChild.U_Extluding = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Extluding.Value);
 
             if (model.U_TriggeredBy != null)
-                udoChild.U_TriggeredBy = model.U_TriggeredBy.Value;
+                udoChild.U_TriggeredBy = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.PMTriggeredBy)(model.U_TriggeredBy.Value);
 
             if (model.U_StartingValue != null)
                 udoChild.U_StartingValue = (double)model.U_StartingValue.Value;
@@ -554,7 +554,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
                 udoChild.U_DeactivatedDate = model.U_DeactivatedDate.Value;
 
             if (model.U_OutOfService != null)
-                udoChild.U_OutOfService = model.U_OutOfService.Value;
+                udoChild.U_OutOfService = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_OutOfService.Value);
 
             UDFsToUdo(udoChild, model, true);
 

@@ -1,7 +1,6 @@
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Schedule;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule;
 using CylaLia.ProcessForce.API.Enumerators;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Documents.Schedule;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 {

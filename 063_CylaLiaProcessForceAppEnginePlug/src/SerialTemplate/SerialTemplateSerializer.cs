@@ -38,7 +38,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.SerialTe
 				,U_LotCntr = udo.U_LotCntr
 				,U_LotTempl = udo.U_LotTempl
 				,U_LotDtFrmt = udo.U_LotDtFrmt
-				,U_UseProcedure = udo.U_UseProcedure
+				,U_UseProcedure = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_UseProcedure)
 				,U_ProcedureName = udo.U_ProcedureName
             };
             // User-defined fields go in after the fixed fields, so an entry there with the same
@@ -104,7 +104,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.SerialTe
 			}
 			if(model.U_UseProcedure.HasValue)
 			{
-				udo.U_UseProcedure = model.U_UseProcedure.Value;
+				udo.U_UseProcedure = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_UseProcedure.Value);
 			}
 			if(model.U_ProcedureName != null)
 			{
@@ -171,7 +171,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.SerialTe
 			}
 			if(model.U_UseProcedure.HasValue)
 			{
-				udo.U_UseProcedure = model.U_UseProcedure.Value;
+				udo.U_UseProcedure = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_UseProcedure.Value);
 			}
 			if(model.U_ProcedureName != null)
 			{
@@ -245,7 +245,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.SerialTe
 			}
 			if(model.U_UseProcedure.HasValue)
 			{
-				udo.U_UseProcedure = model.U_UseProcedure.Value;
+				udo.U_UseProcedure = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_UseProcedure.Value);
 			}
 			if(model.U_ProcedureName != null)
 			{

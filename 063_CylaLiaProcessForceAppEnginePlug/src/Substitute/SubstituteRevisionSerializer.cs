@@ -1,6 +1,5 @@
 using CylaLia.ProcessForce.API.Core;
-using Enums;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.UserFieldsProvider;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Substitute;
 using CylaLia.ProcessForce.API.Documents.Inventory.Substitute;
 
@@ -24,13 +23,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Substitu
 				U_Revision = udoChild.U_Revision,
 				U_SItemCode = udoChild.U_SItemCode,
 				U_SRevision = udoChild.U_SRevision,
-				U_IsDefault = udoChild.U_IsDefault,
+				U_IsDefault = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_IsDefault),
 				U_ValidFrom = udoChild.U_ValidFrom,
 				U_ValidTo = udoChild.U_ValidTo,
 				U_Ratio = udoChild.U_Ratio,
-				U_RplItm = udoChild.U_RplItm,
-				U_RplCp = udoChild.U_RplCp,
-				U_RplSc = udoChild.U_RplSc,
+				U_RplItm = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_RplItm),
+				U_RplCp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_RplCp),
+				U_RplSc = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_RplSc),
 				U_Remarks = udoChild.U_Remarks,
 				U_LineNum = udoChild.U_LineNum
 			};
@@ -69,7 +68,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Substitu
             // still written, so only a missing value is skipped.
             if (model.U_IsDefault.HasValue)
             {
-                udoChild.U_IsDefault = model.U_IsDefault.Value;
+                udoChild.U_IsDefault = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsDefault.Value);
             }
             
             if (model.U_ValidFrom.HasValue)
@@ -89,17 +88,17 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Substitu
             
             if (model.U_RplItm.HasValue)
             {
-                udoChild.U_RplItm = model.U_RplItm.Value;
+                udoChild.U_RplItm = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RplItm.Value);
             }
             
             if (model.U_RplCp.HasValue)
             {
-                udoChild.U_RplCp = model.U_RplCp.Value;
+                udoChild.U_RplCp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RplCp.Value);
             }
             
             if (model.U_RplSc.HasValue)
             {
-                udoChild.U_RplSc = model.U_RplSc.Value;
+                udoChild.U_RplSc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RplSc.Value);
             }
             
             if (model.U_Remarks != null)
@@ -136,7 +135,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Substitu
             
             if (model.U_IsDefault.HasValue)
             {
-                udoChild.U_IsDefault = model.U_IsDefault.Value;
+                udoChild.U_IsDefault = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsDefault.Value);
             }
             
             if (model.U_ValidFrom.HasValue)
@@ -156,17 +155,17 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Substitu
             
             if (model.U_RplItm.HasValue)
             {
-                udoChild.U_RplItm = model.U_RplItm.Value;
+                udoChild.U_RplItm = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RplItm.Value);
             }
             
             if (model.U_RplCp.HasValue)
             {
-                udoChild.U_RplCp = model.U_RplCp.Value;
+                udoChild.U_RplCp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RplCp.Value);
             }
             
             if (model.U_RplSc.HasValue)
             {
-                udoChild.U_RplSc = model.U_RplSc.Value;
+                udoChild.U_RplSc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RplSc.Value);
             }
             
             if (model.U_Remarks != null)
@@ -205,7 +204,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Substitu
             
             if (model.U_IsDefault.HasValue)
             {
-                udoChild.U_IsDefault = model.U_IsDefault.Value;
+                udoChild.U_IsDefault = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_IsDefault.Value);
             }
             
             if (model.U_ValidFrom.HasValue)
@@ -225,17 +224,17 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Substitu
             
             if (model.U_RplItm.HasValue)
             {
-                udoChild.U_RplItm = model.U_RplItm.Value;
+                udoChild.U_RplItm = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RplItm.Value);
             }
             
             if (model.U_RplCp.HasValue)
             {
-                udoChild.U_RplCp = model.U_RplCp.Value;
+                udoChild.U_RplCp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RplCp.Value);
             }
             
             if (model.U_RplSc.HasValue)
             {
-                udoChild.U_RplSc = model.U_RplSc.Value;
+                udoChild.U_RplSc = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RplSc.Value);
             }
             
             if (model.U_Remarks != null)

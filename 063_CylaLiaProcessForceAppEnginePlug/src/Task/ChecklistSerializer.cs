@@ -23,9 +23,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task{
             model.U_CheckCode = udoChild.U_CheckCode;
             model.U_Sequence = udoChild.U_Sequence;
             model.U_CheckScope = udoChild.U_CheckScope;
-            model.U_Type = udoChild.U_Type;
-            model.U_RequiredEntry = udoChild.U_RequiredEntry;
-            model.U_Done = udoChild.U_Done;
+            model.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CheckpointType)(udoChild.U_Type);
+            model.U_RequiredEntry = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_RequiredEntry);
+            model.U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoChild.U_Done);
             model.U_MeterType = udoChild.U_MeterType;
             model.U_Aspect = udoChild.U_Aspect;
             model.U_AspectDescription = udoChild.U_AspectDescription;
@@ -33,12 +33,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task{
             model.U_PointTypeDescription = udoChild.U_PointTypeDescription;
             model.U_Findings = udoChild.U_Findings;
             model.U_MICode = udoChild.U_MICode;
-            model.U_FollowUp = udoChild.U_FollowUp;
-            model.U_SourceFollowUp = udoChild.U_SourceFollowUp;
+            model.U_FollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_FollowUp);
+            model.U_SourceFollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FollowUpSource?)(udoChild.U_SourceFollowUp);
             model.U_MemoFollowUp = udoChild.U_MemoFollowUp;
             model.U_Remarks = udoChild.U_Remarks;
             model.U_TemplateMainOrder = udoChild.U_TemplateMainOrder;
-            model.U_MainOrderStatus = udoChild.U_MainOrderStatus;
+            model.U_MainOrderStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udoChild.U_MainOrderStatus);
             model.U_MainOrderPriority = udoChild.U_MainOrderPriority;
             model.U_UpdatedBy = udoChild.U_UpdatedBy;
             model.U_UpdateDate = udoChild.U_UpdateDate;
@@ -72,7 +72,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task{
             // model and written only when HasValue is true.
             if (model.U_RequiredEntry.HasValue)
             {
-                udoChild.U_RequiredEntry = model.U_RequiredEntry.Value;
+                udoChild.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RequiredEntry.Value);
             }
             if (model.U_MICode != null)
             {
@@ -80,11 +80,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task{
             }
             if (model.U_FollowUp.HasValue)
             {
-                udoChild.U_FollowUp = model.U_FollowUp.Value;
+                udoChild.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FollowUp.Value);
             }
             if (model.U_SourceFollowUp.HasValue)
             {
-                udoChild.U_SourceFollowUp = model.U_SourceFollowUp.Value;
+                udoChild.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(model.U_SourceFollowUp.Value);
             }
             if (model.U_MemoFollowUp != null)
             {
@@ -100,7 +100,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task{
             }
             if (model.U_MainOrderStatus.HasValue)
             {
-                udoChild.U_MainOrderStatus = model.U_MainOrderStatus.Value;
+                udoChild.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MainOrderStatus.Value);
             }
             if (model.U_MainOrderPriority != null)
             {
@@ -134,7 +134,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task{
             }
             if (model.U_RequiredEntry.HasValue)
             {
-                udoChild.U_RequiredEntry = model.U_RequiredEntry.Value;
+                udoChild.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RequiredEntry.Value);
             }
             if (model.U_MICode != null)
             {
@@ -142,11 +142,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task{
             }
             if (model.U_FollowUp.HasValue)
             {
-                udoChild.U_FollowUp = model.U_FollowUp.Value;
+                udoChild.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FollowUp.Value);
             }
             if (model.U_SourceFollowUp.HasValue)
             {
-                udoChild.U_SourceFollowUp = model.U_SourceFollowUp.Value;
+                udoChild.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(model.U_SourceFollowUp.Value);
             }
             if (model.U_MemoFollowUp != null)
             {
@@ -162,7 +162,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task{
             }
             if (model.U_MainOrderStatus.HasValue)
             {
-                udoChild.U_MainOrderStatus = model.U_MainOrderStatus.Value;
+                udoChild.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MainOrderStatus.Value);
             }
             if (model.U_MainOrderPriority != null)
             {

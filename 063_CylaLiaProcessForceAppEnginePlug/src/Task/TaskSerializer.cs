@@ -24,9 +24,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task
             model.U_Trade = udo.U_Trade;
             model.U_EstimatedDuration = udo.U_EstimatedDuration;
             model.U_PeopleRequired = udo.U_PeopleRequired;
-            model.U_OutOfService = udo.U_OutOfService;
+            model.U_OutOfService = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_OutOfService);
             model.U_Language = udo.U_Language;
-            model.U_PrintWithDocument = udo.U_PrintWithDocument;
+            model.U_PrintWithDocument = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_PrintWithDocument);
             model.U_Instructions = udo.U_Instructions;
             model.U_Remarks = udo.U_Remarks;
 
@@ -50,9 +50,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task
                 i.U_CheckCode = udoChecklists.U_CheckCode;
                 i.U_Sequence = udoChecklists.U_Sequence;
                 i.U_CheckScope = udoChecklists.U_CheckScope;
-                i.U_Type = udoChecklists.U_Type;
-                i.U_RequiredEntry = udoChecklists.U_RequiredEntry;
-                i.U_Done = udoChecklists.U_Done;
+                i.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CheckpointType)(udoChecklists.U_Type);
+                i.U_RequiredEntry = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChecklists.U_RequiredEntry);
+                i.U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoChecklists.U_Done);
                 i.U_MeterType = udoChecklists.U_MeterType;
                 i.U_Aspect = udoChecklists.U_Aspect;
                 i.U_AspectDescription = udoChecklists.U_AspectDescription;
@@ -60,12 +60,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task
                 i.U_PointTypeDescription = udoChecklists.U_PointTypeDescription;
                 i.U_Findings = udoChecklists.U_Findings;
                 i.U_MICode = udoChecklists.U_MICode;
-                i.U_FollowUp = udoChecklists.U_FollowUp;
-                i.U_SourceFollowUp = udoChecklists.U_SourceFollowUp;
+                i.U_FollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChecklists.U_FollowUp);
+                i.U_SourceFollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FollowUpSource?)(udoChecklists.U_SourceFollowUp);
                 i.U_MemoFollowUp = udoChecklists.U_MemoFollowUp;
                 i.U_Remarks = udoChecklists.U_Remarks;
                 i.U_TemplateMainOrder = udoChecklists.U_TemplateMainOrder;
-                i.U_MainOrderStatus = udoChecklists.U_MainOrderStatus;
+                i.U_MainOrderStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udoChecklists.U_MainOrderStatus);
                 i.U_MainOrderPriority = udoChecklists.U_MainOrderPriority;
                 i.U_UpdatedBy = udoChecklists.U_UpdatedBy;
                 i.U_UpdateDate = udoChecklists.U_UpdateDate;
@@ -118,7 +118,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task
 
             if (model.U_OutOfService.HasValue)
             {
-                udo.U_OutOfService = model.U_OutOfService.Value;
+                udo.U_OutOfService = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_OutOfService.Value);
             }
 
             if (model.U_Language != null)
@@ -128,7 +128,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task
 
             if (model.U_PrintWithDocument.HasValue)
             {
-                udo.U_PrintWithDocument = model.U_PrintWithDocument.Value;
+                udo.U_PrintWithDocument = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PrintWithDocument.Value);
             }
 
             if (model.U_Instructions != null)
@@ -220,7 +220,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task
 
                 if (checklists.U_RequiredEntry.HasValue)
                 {
-                    existingChecklist.U_RequiredEntry = checklists.U_RequiredEntry.Value;
+                    existingChecklist.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_RequiredEntry.Value);
                 }
 
                 if (checklists.U_MICode != null)
@@ -230,12 +230,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task
 
                 if (checklists.U_FollowUp.HasValue)
                 {
-                    existingChecklist.U_FollowUp = checklists.U_FollowUp.Value;
+                    existingChecklist.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_FollowUp.Value);
                 }
 
                 if (checklists.U_SourceFollowUp.HasValue)
                 {
-                    existingChecklist.U_SourceFollowUp = checklists.U_SourceFollowUp.Value;
+                    existingChecklist.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(checklists.U_SourceFollowUp.Value);
                 }
 
                 if (checklists.U_MemoFollowUp != null)
@@ -255,7 +255,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task
 
                 if (checklists.U_MainOrderStatus.HasValue)
                 {
-                    existingChecklist.U_MainOrderStatus = checklists.U_MainOrderStatus.Value;
+                    existingChecklist.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(checklists.U_MainOrderStatus.Value);
                 }
 
                 if (checklists.U_MainOrderPriority != null)
@@ -306,7 +306,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task
 
             if (model.U_OutOfService.HasValue)
             {
-                udo.U_OutOfService = model.U_OutOfService.Value;
+                udo.U_OutOfService = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_OutOfService.Value);
             }
 
             if (model.U_Language != null)
@@ -316,7 +316,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task
 
             if (model.U_PrintWithDocument.HasValue)
             {
-                udo.U_PrintWithDocument = model.U_PrintWithDocument.Value;
+                udo.U_PrintWithDocument = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PrintWithDocument.Value);
             }
 
             if (model.U_Instructions != null)
@@ -379,7 +379,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task
 
                 if (checklists.U_RequiredEntry.HasValue)
                 {
-                    udo.Checklists.U_RequiredEntry = checklists.U_RequiredEntry.Value;
+                    udo.Checklists.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_RequiredEntry.Value);
                 }
 
                 if (checklists.U_MICode != null)
@@ -389,12 +389,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task
 
                 if (checklists.U_FollowUp.HasValue)
                 {
-                    udo.Checklists.U_FollowUp = checklists.U_FollowUp.Value;
+                    udo.Checklists.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_FollowUp.Value);
                 }
 
                 if (checklists.U_SourceFollowUp.HasValue)
                 {
-                    udo.Checklists.U_SourceFollowUp = checklists.U_SourceFollowUp.Value;
+                    udo.Checklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(checklists.U_SourceFollowUp.Value);
                 }
 
                 if (checklists.U_MemoFollowUp != null)
@@ -414,7 +414,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task
 
                 if (checklists.U_MainOrderStatus.HasValue)
                 {
-                    udo.Checklists.U_MainOrderStatus = checklists.U_MainOrderStatus.Value;
+                    udo.Checklists.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(checklists.U_MainOrderStatus.Value);
                 }
 
                 if (checklists.U_MainOrderPriority != null)
@@ -467,7 +467,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task
 
             if (model.U_OutOfService.HasValue)
             {
-                udo.U_OutOfService = model.U_OutOfService.Value;
+                udo.U_OutOfService = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_OutOfService.Value);
             }
 
             if (model.U_Language != null)
@@ -477,7 +477,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task
 
             if (model.U_PrintWithDocument.HasValue)
             {
-                udo.U_PrintWithDocument = model.U_PrintWithDocument.Value;
+                udo.U_PrintWithDocument = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_PrintWithDocument.Value);
             }
 
             if (model.U_Instructions != null)
@@ -534,7 +534,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task
 
                 if (checklists.U_RequiredEntry.HasValue)
                 {
-                    udo.Checklists.U_RequiredEntry = checklists.U_RequiredEntry.Value;
+                    udo.Checklists.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_RequiredEntry.Value);
                 }
 
                 if (checklists.U_MICode != null)
@@ -544,12 +544,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task
 
                 if (checklists.U_FollowUp.HasValue)
                 {
-                    udo.Checklists.U_FollowUp = checklists.U_FollowUp.Value;
+                    udo.Checklists.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(checklists.U_FollowUp.Value);
                 }
 
                 if (checklists.U_SourceFollowUp.HasValue)
                 {
-                    udo.Checklists.U_SourceFollowUp = checklists.U_SourceFollowUp.Value;
+                    udo.Checklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(checklists.U_SourceFollowUp.Value);
                 }
 
                 if (checklists.U_MemoFollowUp != null)
@@ -569,7 +569,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Task
 
                 if (checklists.U_MainOrderStatus.HasValue)
                 {
-                    udo.Checklists.U_MainOrderStatus = checklists.U_MainOrderStatus.Value;
+                    udo.Checklists.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(checklists.U_MainOrderStatus.Value);
                 }
 
                 if (checklists.U_MainOrderPriority != null)

@@ -1,4 +1,3 @@
-using CylaLia.AppEngine.Base.Infrastructure.Serializers;
 using CylaLia.ProcessForce.API.Documents.Other.TempTablesManager;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TempTablesManager;
 

@@ -1,5 +1,4 @@
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TemplateCheckpoint;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TemplateMO;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.TemplateCheckpoint;
 using CylaLia.ProcessForce.API.Core;
 
@@ -22,7 +21,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
             i.U_RangeValueFrom = udoChild.U_RangeValueFrom;
             i.U_RangeValueTo = udoChild.U_RangeValueTo;
             i.U_TemplateMO = udoChild.U_TemplateMO;
-            i.U_MOStatus = udoChild.U_MOStatus;
+            i.U_MOStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udoChild.U_MOStatus);
             i.U_MOPriority = udoChild.U_MOPriority;
             i.U_Memo = udoChild.U_Memo;
             i.U_LineNum = udoChild.U_LineNum;
@@ -54,7 +53,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
             }
             if (model.U_MOStatus != null)
             {
-                udoChild.U_MOStatus = model.U_MOStatus.Value;
+                udoChild.U_MOStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MOStatus.Value);
             }
             if (model.U_MOPriority != null)
             {
@@ -92,7 +91,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
             }
             if (model.U_MOStatus != null)
             {
-                udoChild.U_MOStatus = model.U_MOStatus.Value;
+                udoChild.U_MOStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MOStatus.Value);
             }
             if (model.U_MOPriority != null)
             {
@@ -131,7 +130,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
             }
             if (model.U_MOStatus != null)
             {
-                udoChild.U_MOStatus = model.U_MOStatus.Value;
+                udoChild.U_MOStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MOStatus.Value);
             }
             if (model.U_MOPriority != null)
             {

@@ -1,5 +1,4 @@
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TemplateCheckpoint;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TemplateMO;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.TemplateCheckpoint;
 using CylaLia.ProcessForce.API.Core;
 
@@ -19,14 +18,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
         {
             var root = (udoChild as IAdvancedUDOChildBean).Parent;
             var i = new Findings();
-            i.U_Select = udoChild.U_Select;
+            i.U_Select = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoChild.U_Select);
             i.U_FindCode = udoChild.U_FindCode;
             i.U_Description = udoChild.U_Description;
-            i.U_General = udoChild.U_General;
+            i.U_General = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoChild.U_General);
             i.U_MIClass = udoChild.U_MIClass;
             i.U_MICategory = udoChild.U_MICategory;
             i.U_TemplateMO = udoChild.U_TemplateMO;
-            i.U_MOStatus = udoChild.U_MOStatus;
+            i.U_MOStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udoChild.U_MOStatus);
             i.U_MOPriority = udoChild.U_MOPriority;
             i.U_Memo = udoChild.U_Memo;
             i.U_LineNum = udoChild.U_LineNum;
@@ -47,7 +46,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
             {
                 // Value unwraps the nullable selection flag; the null check keeps this from
                 // throwing.
-                udoChild.U_Select = model.U_Select.Value;
+                udoChild.U_Select = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Select.Value);
             }
             if (model.U_FindCode != null)
             {
@@ -59,7 +58,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
             }
             if (model.U_MOStatus != null)
             {
-                udoChild.U_MOStatus = model.U_MOStatus.Value;
+                udoChild.U_MOStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MOStatus.Value);
             }
             if (model.U_MOPriority != null)
             {
@@ -83,7 +82,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
             //updated fields
             if (model.U_Select != null)
             {
-                udoChild.U_Select = model.U_Select.Value;
+                udoChild.U_Select = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Select.Value);
             }
             if (model.U_FindCode != null)
             {
@@ -95,7 +94,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
             }
             if (model.U_MOStatus != null)
             {
-                udoChild.U_MOStatus = model.U_MOStatus.Value;
+                udoChild.U_MOStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MOStatus.Value);
             }
             if (model.U_MOPriority != null)
             {

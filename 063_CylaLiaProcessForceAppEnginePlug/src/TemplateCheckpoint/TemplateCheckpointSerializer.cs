@@ -3,7 +3,7 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.TemplateCheckpoint;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TemplateCheckpoint;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
-using Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -25,7 +25,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
             model.Code = udo.Code;
             model.Name = udo.Name;
             model.U_CheckScope = udo.U_CheckScope;
-            model.U_Type = udo.U_Type;
+            model.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CheckpointType?)(udo.U_Type);
             model.U_MIClass = udo.U_MIClass;
             model.U_MICategory = udo.U_MICategory;
             model.U_MICode = udo.U_MICode;
@@ -37,12 +37,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
             model.U_PointTypeDescription = udo.U_PointTypeDescription;
             model.U_UoM = udo.U_UoM;
             model.U_Remarks = udo.U_Remarks;
-            model.U_RequiredEntry = udo.U_RequiredEntry;
-            model.U_Done = udo.U_Done;
-            model.U_FollowUp = udo.U_FollowUp;
-            model.U_SourceFollowUp = udo.U_SourceFollowUp;
+            model.U_RequiredEntry = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_RequiredEntry);
+            model.U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Done);
+            model.U_FollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_FollowUp);
+            model.U_SourceFollowUp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FollowUpSource?)(udo.U_SourceFollowUp);
             model.U_TemplateMainOrder = udo.U_TemplateMainOrder;
-            model.U_MainOrderStatus = udo.U_MainOrderStatus;
+            model.U_MainOrderStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udo.U_MainOrderStatus);
             model.U_MainOrderPriority = udo.U_MainOrderPriority;
             model.U_Memo = udo.U_Memo;
 
@@ -57,14 +57,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
             {
                 var i = new Models.Models.TemplateCheckpoint.Findings();
                 model.Findings.Add(i);
-                 i.U_Select = udoFindings.U_Select;
+                 i.U_Select = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoFindings.U_Select);
                  i.U_FindCode = udoFindings.U_FindCode;
                  i.U_Description = udoFindings.U_Description;
-                 i.U_General = udoFindings.U_General;
+                 i.U_General = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoFindings.U_General);
                  i.U_MIClass = udoFindings.U_MIClass;
                  i.U_MICategory = udoFindings.U_MICategory;
                  i.U_TemplateMO = udoFindings.U_TemplateMO;
-                 i.U_MOStatus = udoFindings.U_MOStatus;
+                 i.U_MOStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udoFindings.U_MOStatus);
                  i.U_MOPriority = udoFindings.U_MOPriority;
                  i.U_Memo = udoFindings.U_Memo;
                  i.U_LineNum = udoFindings.U_LineNum;
@@ -82,7 +82,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
                  i.U_RangeValueFrom = udoCheckPointValues.U_RangeValueFrom;
                  i.U_RangeValueTo = udoCheckPointValues.U_RangeValueTo;
                  i.U_TemplateMO = udoCheckPointValues.U_TemplateMO;
-                 i.U_MOStatus = udoCheckPointValues.U_MOStatus;
+                 i.U_MOStatus = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus?)(udoCheckPointValues.U_MOStatus);
                  i.U_MOPriority = udoCheckPointValues.U_MOPriority;
                  i.U_Memo = udoCheckPointValues.U_Memo;
                  i.U_LineNum = udoCheckPointValues.U_LineNum;
@@ -104,7 +104,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
             // it carries. Name is not among the fields written here.
             if (model.Code != null) { udo.Code = model.Code; }
             if (model.U_CheckScope != null) { udo.U_CheckScope = model.U_CheckScope; }
-            if (model.U_Type != null) { udo.U_Type = model.U_Type.Value; }
+            if (model.U_Type != null) { udo.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(model.U_Type.Value); }
             if (model.U_MIClass != null) { udo.U_MIClass = model.U_MIClass; }
             if (model.U_MICategory != null) { udo.U_MICategory = model.U_MICategory; }
             if (model.U_MICode != null) { udo.U_MICode = model.U_MICode; }
@@ -116,12 +116,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
             if (model.U_PointTypeDescription != null) { udo.U_PointTypeDescription = model.U_PointTypeDescription; }
             if (model.U_UoM != null) { udo.U_UoM = model.U_UoM; }
             if (model.U_Remarks != null) { udo.U_Remarks = model.U_Remarks; }
-            if (model.U_RequiredEntry != null) { udo.U_RequiredEntry = model.U_RequiredEntry.Value; }
-            if (model.U_Done != null) { udo.U_Done = model.U_Done.Value; }
-            if (model.U_FollowUp != null) { udo.U_FollowUp = model.U_FollowUp.Value; }
-            if (model.U_SourceFollowUp != null) { udo.U_SourceFollowUp = model.U_SourceFollowUp.Value; }
+            if (model.U_RequiredEntry != null) { udo.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RequiredEntry.Value); }
+            if (model.U_Done != null) { udo.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Done.Value); }
+            if (model.U_FollowUp != null) { udo.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FollowUp.Value); }
+            if (model.U_SourceFollowUp != null) { udo.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(model.U_SourceFollowUp.Value); }
             if (model.U_TemplateMainOrder != null) { udo.U_TemplateMainOrder = model.U_TemplateMainOrder; }
-            if (model.U_MainOrderStatus != null) { udo.U_MainOrderStatus = model.U_MainOrderStatus.Value; }
+            if (model.U_MainOrderStatus != null) { udo.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MainOrderStatus.Value); }
             if (model.U_MainOrderPriority != null) { udo.U_MainOrderPriority = model.U_MainOrderPriority; }
             if (model.U_Memo != null) { udo.U_Memo = model.U_Memo; }
             UDFsToUdo(udo, model, true);
@@ -172,10 +172,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
 
 				// Per-line fields follow the same rule: null keeps the stored value, and a new row
 				// keeps whatever the business object gives it by default.
-				if (findings.U_Select != null) { newRow.U_Select = findings.U_Select.Value; }
+				if (findings.U_Select != null) { newRow.U_Select = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(findings.U_Select.Value); }
 				if (findings.U_FindCode != null) { newRow.U_FindCode = findings.U_FindCode; }
 				if (findings.U_TemplateMO != null) { newRow.U_TemplateMO = findings.U_TemplateMO; }
-				if (findings.U_MOStatus != null) { newRow.U_MOStatus = findings.U_MOStatus.Value; }
+				if (findings.U_MOStatus != null) { newRow.U_MOStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(findings.U_MOStatus.Value); }
 				if (findings.U_MOPriority != null) { newRow.U_MOPriority = findings.U_MOPriority; }
 				if (findings.U_Memo != null) { newRow.U_Memo = findings.U_Memo; }
 				UDFsToUdo(newRow, findings, true);
@@ -220,7 +220,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
 				if (checkPointValues.U_RangeValueFrom != null) { newRow.U_RangeValueFrom = (double)checkPointValues.U_RangeValueFrom.Value; }
 				if (checkPointValues.U_RangeValueTo != null) { newRow.U_RangeValueTo = (double)checkPointValues.U_RangeValueTo.Value; }
 				if (checkPointValues.U_TemplateMO != null) { newRow.U_TemplateMO = checkPointValues.U_TemplateMO; }
-				if (checkPointValues.U_MOStatus != null) { newRow.U_MOStatus = checkPointValues.U_MOStatus.Value; }
+				if (checkPointValues.U_MOStatus != null) { newRow.U_MOStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(checkPointValues.U_MOStatus.Value); }
 				if (checkPointValues.U_MOPriority != null) { newRow.U_MOPriority = checkPointValues.U_MOPriority; }
 				if (checkPointValues.U_Memo != null) { newRow.U_Memo = checkPointValues.U_Memo; }
 				UDFsToUdo(newRow, checkPointValues, true);
@@ -238,7 +238,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
         {
             if (model.Code != null) { udo.Code = model.Code; }
             if (model.U_CheckScope != null) { udo.U_CheckScope = model.U_CheckScope; }
-            if (model.U_Type != null) { udo.U_Type = model.U_Type.Value; }
+            if (model.U_Type != null) { udo.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(model.U_Type.Value); }
             if (model.U_MIClass != null) { udo.U_MIClass = model.U_MIClass; }
             if (model.U_MICategory != null) { udo.U_MICategory = model.U_MICategory; }
             if (model.U_MICode != null) { udo.U_MICode = model.U_MICode; }
@@ -250,12 +250,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
             if (model.U_PointTypeDescription != null) { udo.U_PointTypeDescription = model.U_PointTypeDescription; }
             if (model.U_UoM != null) { udo.U_UoM = model.U_UoM; }
             if (model.U_Remarks != null) { udo.U_Remarks = model.U_Remarks; }
-            if (model.U_RequiredEntry != null) { udo.U_RequiredEntry = model.U_RequiredEntry.Value; }
-            if (model.U_Done != null) { udo.U_Done = model.U_Done.Value; }
-            if (model.U_FollowUp != null) { udo.U_FollowUp = model.U_FollowUp.Value; }
-            if (model.U_SourceFollowUp != null) { udo.U_SourceFollowUp = model.U_SourceFollowUp.Value; }
+            if (model.U_RequiredEntry != null) { udo.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RequiredEntry.Value); }
+            if (model.U_Done != null) { udo.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Done.Value); }
+            if (model.U_FollowUp != null) { udo.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FollowUp.Value); }
+            if (model.U_SourceFollowUp != null) { udo.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(model.U_SourceFollowUp.Value); }
             if (model.U_TemplateMainOrder != null) { udo.U_TemplateMainOrder = model.U_TemplateMainOrder; }
-            if (model.U_MainOrderStatus != null) { udo.U_MainOrderStatus = model.U_MainOrderStatus.Value; }
+            if (model.U_MainOrderStatus != null) { udo.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MainOrderStatus.Value); }
             if (model.U_MainOrderPriority != null) { udo.U_MainOrderPriority = model.U_MainOrderPriority; }
             if (model.U_Memo != null) { udo.U_Memo = model.U_Memo; }
             UDFsToUdo(udo, model, true);
@@ -285,10 +285,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
                     udo.Findings.SetCurrentLine(udo.Findings.Count - 1);
                 }
 
-                if (findings.U_Select != null) { udo.Findings.U_Select = findings.U_Select.Value; }
+                if (findings.U_Select != null) { udo.Findings.U_Select = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(findings.U_Select.Value); }
                 if (findings.U_FindCode != null) { udo.Findings.U_FindCode = findings.U_FindCode; }
                 if (findings.U_TemplateMO != null) { udo.Findings.U_TemplateMO = findings.U_TemplateMO; }
-                if (findings.U_MOStatus != null) { udo.Findings.U_MOStatus = findings.U_MOStatus.Value; }
+                if (findings.U_MOStatus != null) { udo.Findings.U_MOStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(findings.U_MOStatus.Value); }
                 if (findings.U_MOPriority != null) { udo.Findings.U_MOPriority = findings.U_MOPriority; }
                 if (findings.U_Memo != null) { udo.Findings.U_Memo = findings.U_Memo; }
                 UDFsToUdo(udo.Findings, findings, true);
@@ -318,7 +318,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
                 if (checkPointValues.U_RangeValueFrom != null) { udo.CheckPointValues.U_RangeValueFrom = (double)checkPointValues.U_RangeValueFrom.Value; }
                 if (checkPointValues.U_RangeValueTo != null) { udo.CheckPointValues.U_RangeValueTo = (double)checkPointValues.U_RangeValueTo.Value; }
                 if (checkPointValues.U_TemplateMO != null) { udo.CheckPointValues.U_TemplateMO = checkPointValues.U_TemplateMO; }
-                if (checkPointValues.U_MOStatus != null) { udo.CheckPointValues.U_MOStatus = checkPointValues.U_MOStatus.Value; }
+                if (checkPointValues.U_MOStatus != null) { udo.CheckPointValues.U_MOStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(checkPointValues.U_MOStatus.Value); }
                 if (checkPointValues.U_MOPriority != null) { udo.CheckPointValues.U_MOPriority = checkPointValues.U_MOPriority; }
                 if (checkPointValues.U_Memo != null) { udo.CheckPointValues.U_Memo = checkPointValues.U_Memo; }
                 UDFsToUdo(udo.CheckPointValues, checkPointValues, true);
@@ -339,7 +339,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
             udo["Name"] = model.Name;
             if (model.Code != null) { udo.Code = model.Code; }
             if (model.U_CheckScope != null) { udo.U_CheckScope = model.U_CheckScope; }
-            if (model.U_Type != null) { udo.U_Type = model.U_Type.Value; }
+            if (model.U_Type != null) { udo.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)(model.U_Type.Value); }
             if (model.U_MIClass != null) { udo.U_MIClass = model.U_MIClass; }
             if (model.U_MICategory != null) { udo.U_MICategory = model.U_MICategory; }
             if (model.U_MICode != null) { udo.U_MICode = model.U_MICode; }
@@ -351,12 +351,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
             if (model.U_PointTypeDescription != null) { udo.U_PointTypeDescription = model.U_PointTypeDescription; }
             if (model.U_UoM != null) { udo.U_UoM = model.U_UoM; }
             if (model.U_Remarks != null) { udo.U_Remarks = model.U_Remarks; }
-            if (model.U_RequiredEntry != null) { udo.U_RequiredEntry = model.U_RequiredEntry.Value; }
-            if (model.U_Done != null) { udo.U_Done = model.U_Done.Value; }
-            if (model.U_FollowUp != null) { udo.U_FollowUp = model.U_FollowUp.Value; }
-            if (model.U_SourceFollowUp != null) { udo.U_SourceFollowUp = model.U_SourceFollowUp.Value; }
+            if (model.U_RequiredEntry != null) { udo.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_RequiredEntry.Value); }
+            if (model.U_Done != null) { udo.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Done.Value); }
+            if (model.U_FollowUp != null) { udo.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FollowUp.Value); }
+            if (model.U_SourceFollowUp != null) { udo.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)(model.U_SourceFollowUp.Value); }
             if (model.U_TemplateMainOrder != null) { udo.U_TemplateMainOrder = model.U_TemplateMainOrder; }
-            if (model.U_MainOrderStatus != null) { udo.U_MainOrderStatus = model.U_MainOrderStatus.Value; }
+            if (model.U_MainOrderStatus != null) { udo.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(model.U_MainOrderStatus.Value); }
             if (model.U_MainOrderPriority != null) { udo.U_MainOrderPriority = model.U_MainOrderPriority; }
             if (model.U_Memo != null) { udo.U_Memo = model.U_Memo; }
             UDFsToUdo(udo, model, true);
@@ -381,10 +381,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
                     udo.Findings.SetCurrentLine(udo.Findings.Count - 1);
                 }
 
-                if (findings.U_Select != null) { udo.Findings.U_Select = findings.U_Select.Value; }
+                if (findings.U_Select != null) { udo.Findings.U_Select = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(findings.U_Select.Value); }
                 if (findings.U_FindCode != null) { udo.Findings.U_FindCode = findings.U_FindCode; }
                 if (findings.U_TemplateMO != null) { udo.Findings.U_TemplateMO = findings.U_TemplateMO; }
-                if (findings.U_MOStatus != null) { udo.Findings.U_MOStatus = findings.U_MOStatus.Value; }
+                if (findings.U_MOStatus != null) { udo.Findings.U_MOStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(findings.U_MOStatus.Value); }
                 if (findings.U_MOPriority != null) { udo.Findings.U_MOPriority = findings.U_MOPriority; }
                 if (findings.U_Memo != null) { udo.Findings.U_Memo = findings.U_Memo; }
                 UDFsToUdo(udo.Findings, findings, true);
@@ -414,7 +414,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Template
                 if (checkPointValues.U_RangeValueFrom != null) { udo.CheckPointValues.U_RangeValueFrom = (double)checkPointValues.U_RangeValueFrom.Value; }
                 if (checkPointValues.U_RangeValueTo != null) { udo.CheckPointValues.U_RangeValueTo = (double)checkPointValues.U_RangeValueTo.Value; }
                 if (checkPointValues.U_TemplateMO != null) { udo.CheckPointValues.U_TemplateMO = checkPointValues.U_TemplateMO; }
-                if (checkPointValues.U_MOStatus != null) { udo.CheckPointValues.U_MOStatus = checkPointValues.U_MOStatus.Value; }
+                if (checkPointValues.U_MOStatus != null) { udo.CheckPointValues.U_MOStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)(checkPointValues.U_MOStatus.Value); }
                 if (checkPointValues.U_MOPriority != null) { udo.CheckPointValues.U_MOPriority = checkPointValues.U_MOPriority; }
                 if (checkPointValues.U_Memo != null) { udo.CheckPointValues.U_Memo = checkPointValues.U_Memo; }
                 UDFsToUdo(udo.CheckPointValues, checkPointValues, true);

@@ -1,6 +1,5 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.AppEngine.Base.Infrastructure.Serializers;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.QualityControl.TestProperty;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TestProperty;

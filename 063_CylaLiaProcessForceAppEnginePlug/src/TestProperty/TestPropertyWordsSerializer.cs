@@ -1,4 +1,3 @@
-using CylaLia.AppEngine.Base.Infrastructure.Serializers;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.QualityControl.TestProperty;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TestProperty;

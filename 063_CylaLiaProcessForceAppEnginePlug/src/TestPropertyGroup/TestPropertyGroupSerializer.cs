@@ -1,4 +1,3 @@
-using CylaLia.AppEngine.Base.Infrastructure.Serializers;
 using CylaLia.ProcessForce.API.Documents.QualityControl.TestPropertyGroup;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TestPropertyGroup;
 using System;

@@ -1,6 +1,6 @@
 using CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TestProtocol;
-using Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProtocol
 {
@@ -23,7 +23,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
                 U_RuleCode = udoChild.U_RuleCode,
                 U_CounterSchemeCode = udoChild.U_CounterSchemeCode,
                 U_Active = udoChild.U_Active,
-                U_UseFor = udoChild.U_UseFor,
+                U_UseFor = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FrequencyRuleUseFor?)(udoChild.U_UseFor),
                 U_BPQualCodeFrom = udoChild.U_BPQualCodeFrom,
                 U_BPQualCodeTo = udoChild.U_BPQualCodeTo,
                 U_BPQualRatingFrom = udoChild.U_BPQualRatingFrom,

@@ -1,10 +1,7 @@
-using CylaLia.ProcessForce.AppEngine.Plugin.Interfaces;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Base.Attributes;
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TestProtocol;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Base;
-using CylaLia.AppEngine.Base.Infrastructure.Logging.LogEntities;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProtocol
 {
@@ -60,7 +57,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
             if (model.U_PrpCode != null) udoChild.U_PrpCode = model.U_PrpCode;
             // For nullable value fields, HasValue is checked and .Value is written, so the row
             // gets the plain value, not a null.
-            if (model.U_Expression != null) udoChild.U_Expression = model.U_Expression.Value;
+            if (model.U_Expression != null) udoChild.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_Expression.Value);
             if (model.U_RangeValueFrom != null) udoChild.U_RangeValueFrom = model.U_RangeValueFrom.Value;
             if (model.U_RangeValueTo != null) udoChild.U_RangeValueTo = model.U_RangeValueTo.Value;
             if (model.U_ValidFromDate != null) udoChild.U_ValidFromDate = model.U_ValidFromDate.Value;
@@ -83,7 +80,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
             var xParent = udoChild as IAdvancedUDOChildBean;
             var xTestProtocol = xParent.Parent;
             if (model.U_PrpCode != null) udoChild.U_PrpCode = model.U_PrpCode;
-            if (model.U_Expression != null) udoChild.U_Expression = model.U_Expression.Value;
+            if (model.U_Expression != null) udoChild.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_Expression.Value);
             if (model.U_RangeValueFrom != null) udoChild.U_RangeValueFrom = model.U_RangeValueFrom.Value;
             if (model.U_RangeValueTo != null) udoChild.U_RangeValueTo = model.U_RangeValueTo.Value;
             if (model.U_ValidFromDate != null) udoChild.U_ValidFromDate = model.U_ValidFromDate.Value;
@@ -108,7 +105,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
             udoChild["LogInst"] = model.LogInst;
             udoChild["U_LineNum"] = model.U_LineNum;
             if (model.U_PrpCode != null) udoChild.U_PrpCode = model.U_PrpCode;
-            if (model.U_Expression != null) udoChild.U_Expression = model.U_Expression.Value;
+            if (model.U_Expression != null) udoChild.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_Expression.Value);
             if (model.U_RangeValueFrom != null) udoChild.U_RangeValueFrom = model.U_RangeValueFrom.Value;
             if (model.U_RangeValueTo != null) udoChild.U_RangeValueTo = model.U_RangeValueTo.Value;
             if (model.U_ValidFromDate != null) udoChild.U_ValidFromDate = model.U_ValidFromDate.Value;

@@ -1,10 +1,6 @@
-using CylaLia.ProcessForce.AppEngine.Plugin.Interfaces;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Base.Attributes;
 using CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TestProtocol;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Base;
-using CylaLia.AppEngine.Base.Infrastructure.Logging.LogEntities;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProtocol
 {

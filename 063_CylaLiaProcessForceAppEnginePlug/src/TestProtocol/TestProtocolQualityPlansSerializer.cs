@@ -1,10 +1,7 @@
-using CylaLia.ProcessForce.AppEngine.Plugin.Interfaces;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Base.Attributes;
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TestProtocol;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Base;
-using CylaLia.AppEngine.Base.Infrastructure.Logging.LogEntities;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProtocol
 {
@@ -52,8 +49,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
             var xTestProtocol = xParent.Parent;
             if (model.U_QualityPlanCode != null) udoChild.U_QualityPlanCode = model.U_QualityPlanCode;
             // An explicit "No" in U_Active is still written, since only a null is skipped.
-            if (model.U_Active != null) udoChild.U_Active = model.U_Active.Value;
-            if (model.U_UseFor != null) udoChild.U_UseFor = model.U_UseFor.Value;
+            if (model.U_Active != null) udoChild.U_Active = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Active.Value);
+            if (model.U_UseFor != null) udoChild.U_UseFor = (global::CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol.FrequencyRuleUseFor)(model.U_UseFor.Value);
             if (model.U_BPQualCodeFrom != null) udoChild.U_BPQualCodeFrom = model.U_BPQualCodeFrom;
             if (model.U_BPQualCodeTo != null) udoChild.U_BPQualCodeTo = model.U_BPQualCodeTo;
             if (model.U_BPQualRatingFrom != null) udoChild.U_BPQualRatingFrom = model.U_BPQualRatingFrom.Value;
@@ -72,8 +69,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
             var xParent = udoChild as IAdvancedUDOChildBean;
             var xTestProtocol = xParent.Parent;
             if (model.U_QualityPlanCode != null) udoChild.U_QualityPlanCode = model.U_QualityPlanCode;
-            if (model.U_Active != null) udoChild.U_Active = model.U_Active.Value;
-            if (model.U_UseFor != null) udoChild.U_UseFor = model.U_UseFor.Value;
+            if (model.U_Active != null) udoChild.U_Active = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Active.Value);
+            if (model.U_UseFor != null) udoChild.U_UseFor = (global::CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol.FrequencyRuleUseFor)(model.U_UseFor.Value);
             if (model.U_BPQualCodeFrom != null) udoChild.U_BPQualCodeFrom = model.U_BPQualCodeFrom;
             if (model.U_BPQualCodeTo != null) udoChild.U_BPQualCodeTo = model.U_BPQualCodeTo;
             if (model.U_BPQualRatingFrom != null) udoChild.U_BPQualRatingFrom = model.U_BPQualRatingFrom.Value;
@@ -93,8 +90,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
             var xTestProtocol = xParent.Parent;
             udoChild["U_LineNum"] = model.U_LineNum;
             if (model.U_QualityPlanCode != null) udoChild.U_QualityPlanCode = model.U_QualityPlanCode;
-            if (model.U_Active != null) udoChild.U_Active = model.U_Active.Value;
-            if (model.U_UseFor != null) udoChild.U_UseFor = model.U_UseFor.Value;
+            if (model.U_Active != null) udoChild.U_Active = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_Active.Value);
+            if (model.U_UseFor != null) udoChild.U_UseFor = (global::CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol.FrequencyRuleUseFor)(model.U_UseFor.Value);
             if (model.U_BPQualCodeFrom != null) udoChild.U_BPQualCodeFrom = model.U_BPQualCodeFrom;
             if (model.U_BPQualCodeTo != null) udoChild.U_BPQualCodeTo = model.U_BPQualCodeTo;
             if (model.U_BPQualRatingFrom != null) udoChild.U_BPQualRatingFrom = model.U_BPQualRatingFrom.Value;

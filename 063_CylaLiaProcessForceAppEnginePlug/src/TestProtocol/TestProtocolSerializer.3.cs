@@ -43,33 +43,33 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
             if (model.U_FrqSpecDate != null) udo.U_FrqSpecDate = model.U_FrqSpecDate.Value;
             if (model.U_FrqLastTestDate != null) udo.U_FrqLastTestDate = model.U_FrqLastTestDate.Value;
             if (model.U_FrqNextTestDate != null) udo.U_FrqNextTestDate = model.U_FrqNextTestDate.Value;
-            if (model.U_TrsPurGdsRcptPo != null) udo.U_TrsPurGdsRcptPo = model.U_TrsPurGdsRcptPo.Value;
+            if (model.U_TrsPurGdsRcptPo != null) udo.U_TrsPurGdsRcptPo = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_TrsPurGdsRcptPo.Value);
             if (model.U_TrsPurGdsRcptPoBp != null) udo.U_TrsPurGdsRcptPoBp = model.U_TrsPurGdsRcptPoBp;
-            if (model.U_TrsPurApInv != null) udo.U_TrsPurApInv = model.U_TrsPurApInv.Value;
-            if (model.U_TrsMnfPickRcpt != null) udo.U_TrsMnfPickRcpt = model.U_TrsMnfPickRcpt.Value;
+            if (model.U_TrsPurApInv != null) udo.U_TrsPurApInv = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_TrsPurApInv.Value);
+            if (model.U_TrsMnfPickRcpt != null) udo.U_TrsMnfPickRcpt = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_TrsMnfPickRcpt.Value);
             if (model.U_TrsMnfPickRcptBp != null) udo.U_TrsMnfPickRcptBp = model.U_TrsMnfPickRcptBp;
-            if (model.U_TrsMnfPickRcptEmptyBpNot4All != null) udo.U_TrsMnfPickRcptEmptyBpNot4All = model.U_TrsMnfPickRcptEmptyBpNot4All.Value;
-            if (model.U_TrsMnfGdsRcpt != null) udo.U_TrsMnfGdsRcpt = model.U_TrsMnfGdsRcpt.Value;
-            if (model.U_TrsMnfOrder != null) udo.U_TrsMnfOrder = model.U_TrsMnfOrder.Value;
-            if (model.U_TrsLinkSNsBatchesAuto != null) udo.U_TrsLinkSNsBatchesAuto = model.U_TrsLinkSNsBatchesAuto.Value;
+            if (model.U_TrsMnfPickRcptEmptyBpNot4All != null) udo.U_TrsMnfPickRcptEmptyBpNot4All = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_TrsMnfPickRcptEmptyBpNot4All.Value);
+            if (model.U_TrsMnfGdsRcpt != null) udo.U_TrsMnfGdsRcpt = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_TrsMnfGdsRcpt.Value);
+            if (model.U_TrsMnfOrder != null) udo.U_TrsMnfOrder = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_TrsMnfOrder.Value);
+            if (model.U_TrsLinkSNsBatchesAuto != null) udo.U_TrsLinkSNsBatchesAuto = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_TrsLinkSNsBatchesAuto.Value);
             if (model.U_TrsOprCode != null) udo.U_TrsOprCode = model.U_TrsOprCode;
-            if (model.U_TsrOnly4MorWithOperation != null) udo.U_TsrOnly4MorWithOperation = model.U_TsrOnly4MorWithOperation.Value;
-            if (model.U_TrsInvBtchReTest != null) udo.U_TrsInvBtchReTest = model.U_TrsInvBtchReTest.Value;
-            if (model.U_TrsInvSnReTest != null) udo.U_TrsInvSnReTest = model.U_TrsInvSnReTest.Value;
+            if (model.U_TsrOnly4MorWithOperation != null) udo.U_TsrOnly4MorWithOperation = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_TsrOnly4MorWithOperation.Value);
+            if (model.U_TrsInvBtchReTest != null) udo.U_TrsInvBtchReTest = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_TrsInvBtchReTest.Value);
+            if (model.U_TrsInvSnReTest != null) udo.U_TrsInvSnReTest = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_TrsInvSnReTest.Value);
             if (model.U_Instructions != null) udo.U_Instructions = model.U_Instructions;
             if (model.U_StockTrans != null) udo.U_StockTrans = model.U_StockTrans;
             if (model.U_TrsCpl != null) udo.U_TrsCpl = model.U_TrsCpl;
-            if (model.U_UseFreqRules != null) udo.U_UseFreqRules = model.U_UseFreqRules.Value;
-            if (model.U_FrqParamsFromQPlan != null) udo.U_FrqParamsFromQPlan = model.U_FrqParamsFromQPlan.Value;
+            if (model.U_UseFreqRules != null) udo.U_UseFreqRules = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_UseFreqRules.Value);
+            if (model.U_FrqParamsFromQPlan != null) udo.U_FrqParamsFromQPlan = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FrqParamsFromQPlan.Value);
             if (model.U_FrqNumberOfSamples != null) udo.U_FrqNumberOfSamples = model.U_FrqNumberOfSamples.Value;
             if (model.U_FrqInputQuantityFrom != null) udo.U_FrqInputQuantityFrom = model.U_FrqInputQuantityFrom.Value;
             if (model.U_FrqInputQuantityTo != null) udo.U_FrqInputQuantityTo = model.U_FrqInputQuantityTo.Value;
             if (model.U_FrqAcceptanceNumber != null) udo.U_FrqAcceptanceNumber = model.U_FrqAcceptanceNumber.Value;
-            if (model.U_FrqAutoCreate != null) udo.U_FrqAutoCreate = model.U_FrqAutoCreate.Value;
+            if (model.U_FrqAutoCreate != null) udo.U_FrqAutoCreate = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FrqAutoCreate.Value);
             if (model.U_FrqRejectionNumber != null) udo.U_FrqRejectionNumber = model.U_FrqRejectionNumber.Value;
-            if (model.U_FrqCreatePool != null) udo.U_FrqCreatePool = model.U_FrqCreatePool.Value;
+            if (model.U_FrqCreatePool != null) udo.U_FrqCreatePool = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FrqCreatePool.Value);
             if (model.U_FrqRefersTo != null) udo.U_FrqRefersTo = model.U_FrqRefersTo;
-            if (model.U_FrqARObligatory != null) udo.U_FrqARObligatory = model.U_FrqARObligatory.Value;
+            if (model.U_FrqARObligatory != null) udo.U_FrqARObligatory = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_FrqARObligatory.Value);
 
             // User-defined fields are copied after the fixed header fields, so any user field that
             // targets the same property wins over the assignments above.
@@ -115,7 +115,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
                 // Per-row fields follow the same rule as the header: a null in the incoming row
                 // leaves whatever the reused or new row already holds.
                 if (properties.U_PrpCode != null) udo.Properties.U_PrpCode = properties.U_PrpCode;
-                if (properties.U_Expression != null) udo.Properties.U_Expression = properties.U_Expression.Value;
+                if (properties.U_Expression != null) udo.Properties.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(properties.U_Expression.Value);
                 if (properties.U_RangeValueFrom != null) udo.Properties.U_RangeValueFrom = properties.U_RangeValueFrom.Value;
                 if (properties.U_RangeValueTo != null) udo.Properties.U_RangeValueTo = properties.U_RangeValueTo.Value;
                 if (properties.U_ValidFromDate != null) udo.Properties.U_ValidFromDate = properties.U_ValidFromDate.Value;
@@ -219,7 +219,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
                 if (frequencyRules.U_RuleCode != null) udo.FrequencyRules.U_RuleCode = frequencyRules.U_RuleCode;
                 if (frequencyRules.U_CounterSchemeCode != null) udo.FrequencyRules.U_CounterSchemeCode = frequencyRules.U_CounterSchemeCode;
                 if (frequencyRules.U_Active != null) udo.FrequencyRules.U_Active = frequencyRules.U_Active;
-                if (frequencyRules.U_UseFor != null) udo.FrequencyRules.U_UseFor = frequencyRules.U_UseFor.Value;
+                if (frequencyRules.U_UseFor != null) udo.FrequencyRules.U_UseFor = (global::CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol.FrequencyRuleUseFor)(frequencyRules.U_UseFor.Value);
                 if (frequencyRules.U_BPQualCodeFrom != null) udo.FrequencyRules.U_BPQualCodeFrom = frequencyRules.U_BPQualCodeFrom;
                 if (frequencyRules.U_BPQualCodeTo != null) udo.FrequencyRules.U_BPQualCodeTo = frequencyRules.U_BPQualCodeTo;
                 if (frequencyRules.U_BPQualRatingFrom != null) udo.FrequencyRules.U_BPQualRatingFrom = frequencyRules.U_BPQualRatingFrom.Value;
@@ -254,8 +254,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
                 }
 
                 if (qualityPlans.U_QualityPlanCode != null) udo.QualityPlans.U_QualityPlanCode = qualityPlans.U_QualityPlanCode;
-                if (qualityPlans.U_Active != null) udo.QualityPlans.U_Active = qualityPlans.U_Active.Value;
-                if (qualityPlans.U_UseFor != null) udo.QualityPlans.U_UseFor = qualityPlans.U_UseFor.Value;
+                if (qualityPlans.U_Active != null) udo.QualityPlans.U_Active = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(qualityPlans.U_Active.Value);
+                if (qualityPlans.U_UseFor != null) udo.QualityPlans.U_UseFor = (global::CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol.FrequencyRuleUseFor)(qualityPlans.U_UseFor.Value);
                 if (qualityPlans.U_BPQualCodeFrom != null) udo.QualityPlans.U_BPQualCodeFrom = qualityPlans.U_BPQualCodeFrom;
                 if (qualityPlans.U_BPQualCodeTo != null) udo.QualityPlans.U_BPQualCodeTo = qualityPlans.U_BPQualCodeTo;
                 if (qualityPlans.U_BPQualRatingFrom != null) udo.QualityPlans.U_BPQualRatingFrom = qualityPlans.U_BPQualRatingFrom.Value;
@@ -316,7 +316,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
                 }
 
                 if (itemProperties.U_PrpCode != null) udo.ItemProperties.U_PrpCode = itemProperties.U_PrpCode;
-                if (itemProperties.U_Expression != null) udo.ItemProperties.U_Expression = itemProperties.U_Expression.Value;
+                if (itemProperties.U_Expression != null) udo.ItemProperties.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(itemProperties.U_Expression.Value);
                 if (itemProperties.U_RangeValueFrom != null) udo.ItemProperties.U_RangeValueFrom = itemProperties.U_RangeValueFrom.Value;
                 if (itemProperties.U_RangeValueTo != null) udo.ItemProperties.U_RangeValueTo = itemProperties.U_RangeValueTo.Value;
                 if (itemProperties.U_ValidFromDate != null) udo.ItemProperties.U_ValidFromDate = itemProperties.U_ValidFromDate.Value;

@@ -1,3 +1,4 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.ProcessForce.API.Core;

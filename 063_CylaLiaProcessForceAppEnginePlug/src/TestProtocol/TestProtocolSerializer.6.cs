@@ -3,12 +3,11 @@ using System.Linq;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol;
-using CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol.Bean.Fields.Edit;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TestProtocol;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProtocol
 {
-    public class TestProtocolSerializer : ProcessForceUdoBeanSerializer<Models.Models.TestProtocol.TestProtocol, ITestProtocol>
+    public partial class TestProtocolSerializer : ProcessForceUdoBeanSerializer<Models.Models.TestProtocol.TestProtocol, ITestProtocol>
     {
         /// <summary>
         /// Fills the business object from the model. Properties and Resources are appended only;

@@ -9,7 +9,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
     /// Maps an ITestProtocol bean to the TestProtocol model. Each child collection is filtered and
     /// copied the same way, one block per collection.
     /// </summary>
-    public class TestProtocolSerializer : ProcessForceUdoBeanSerializer<modelsTestProtocol.TestProtocol, ITestProtocol>
+    public partial class TestProtocolSerializer : ProcessForceUdoBeanSerializer<modelsTestProtocol.TestProtocol, ITestProtocol>
     {
         /// <summary>
         /// Builds a new model from the bean on every call. The bean is read only and never changed.
@@ -49,33 +49,33 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
             model.U_FrqSpecDate  = udo.U_FrqSpecDate;
             model.U_FrqLastTestDate = udo.U_FrqLastTestDate;
             model.U_FrqNextTestDate = udo.U_FrqNextTestDate;
-            model.U_TrsPurGdsRcptPo =  udo.U_TrsPurGdsRcptPo;
+            model.U_TrsPurGdsRcptPo =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_TrsPurGdsRcptPo);
             model.U_TrsPurGdsRcptPoBp =  udo.U_TrsPurGdsRcptPoBp;
-            model.U_TrsPurApInv  =  udo.U_TrsPurApInv;
-            model.U_TrsMnfPickRcpt  =  udo.U_TrsMnfPickRcpt;
+            model.U_TrsPurApInv  =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_TrsPurApInv);
+            model.U_TrsMnfPickRcpt  =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_TrsMnfPickRcpt);
             model.U_TrsMnfPickRcptBp =  udo.U_TrsMnfPickRcptBp;
-            model.U_TrsMnfPickRcptEmptyBpNot4All =  udo.U_TrsMnfPickRcptEmptyBpNot4All;
-            model.U_TrsMnfGdsRcpt =  udo.U_TrsMnfGdsRcpt;
-            model.U_TrsMnfOrder  =  udo.U_TrsMnfOrder;
-            model.U_TrsLinkSNsBatchesAuto =  udo.U_TrsLinkSNsBatchesAuto;
+            model.U_TrsMnfPickRcptEmptyBpNot4All =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_TrsMnfPickRcptEmptyBpNot4All);
+            model.U_TrsMnfGdsRcpt =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_TrsMnfGdsRcpt);
+            model.U_TrsMnfOrder  =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_TrsMnfOrder);
+            model.U_TrsLinkSNsBatchesAuto =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_TrsLinkSNsBatchesAuto);
             model.U_TrsOprCode   =  udo.U_TrsOprCode;
-            model.U_TsrOnly4MorWithOperation =  udo.U_TsrOnly4MorWithOperation;
-            model.U_TrsInvBtchReTest =  udo.U_TrsInvBtchReTest;
-            model.U_TrsInvSnReTest =  udo.U_TrsInvSnReTest;
+            model.U_TsrOnly4MorWithOperation =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_TsrOnly4MorWithOperation);
+            model.U_TrsInvBtchReTest =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_TrsInvBtchReTest);
+            model.U_TrsInvSnReTest =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_TrsInvSnReTest);
             model.U_Instructions =  udo.U_Instructions;
             model.U_StockTrans   =  udo.U_StockTrans;
             model.U_TrsCpl       =  udo.U_TrsCpl;
-            model.U_UseFreqRules =  udo.U_UseFreqRules;
-            model.U_FrqParamsFromQPlan =  udo.U_FrqParamsFromQPlan;
+            model.U_UseFreqRules =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_UseFreqRules);
+            model.U_FrqParamsFromQPlan =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_FrqParamsFromQPlan);
             model.U_FrqNumberOfSamples = udo.U_FrqNumberOfSamples;
             model.U_FrqInputQuantityFrom = udo.U_FrqInputQuantityFrom;
             model.U_FrqInputQuantityTo = udo.U_FrqInputQuantityTo;
             model.U_FrqAcceptanceNumber = udo.U_FrqAcceptanceNumber;
-            model.U_FrqAutoCreate =  udo.U_FrqAutoCreate;
+            model.U_FrqAutoCreate =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_FrqAutoCreate);
             model.U_FrqRejectionNumber = udo.U_FrqRejectionNumber;
-            model.U_FrqCreatePool =  udo.U_FrqCreatePool;
+            model.U_FrqCreatePool =  (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_FrqCreatePool);
             model.U_FrqRefersTo  =  udo.U_FrqRefersTo;
-            model.U_FrqARObligatory = udo.U_FrqARObligatory;
+            model.U_FrqARObligatory = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_FrqARObligatory);
             // Header user-defined fields are copied after the fixed fields and before any child
             // rows. Each child row below gets its own UDFsToModel call with that row as the
             // source.
@@ -96,7 +96,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
                 modelItem.Object = udoProperties.Object;
                 modelItem.LogInst = udoProperties.LogInst;
                 modelItem.U_PrpCode = udoProperties.U_PrpCode;
-                modelItem.U_Expression = udoProperties.U_Expression;
+                modelItem.U_Expression = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoProperties.U_Expression);
                 modelItem.U_RangeValueFrom = udoProperties.U_RangeValueFrom;
                 modelItem.U_RangeValueTo = udoProperties.U_RangeValueTo;
                 modelItem.U_ValidFromDate = udoProperties.U_ValidFromDate;
@@ -153,7 +153,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
                 modelItem.U_RuleCode = udoFrequencyRules.U_RuleCode;
                 modelItem.U_CounterSchemeCode = udoFrequencyRules.U_CounterSchemeCode;
                 modelItem.U_Active = udoFrequencyRules.U_Active;
-                modelItem.U_UseFor = udoFrequencyRules.U_UseFor;
+                modelItem.U_UseFor = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FrequencyRuleUseFor?)(udoFrequencyRules.U_UseFor);
                 modelItem.U_BPQualCodeFrom = udoFrequencyRules.U_BPQualCodeFrom;
                 modelItem.U_BPQualCodeTo = udoFrequencyRules.U_BPQualCodeTo;
                 modelItem.U_BPQualRatingFrom = udoFrequencyRules.U_BPQualRatingFrom;
@@ -175,8 +175,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
                 // Quality plan rows copy no Object or LogInst. Those model properties keep their
                 // defaults.
                 modelItem.U_QualityPlanCode = udoQualityPlans.U_QualityPlanCode;
-                modelItem.U_Active = udoQualityPlans.U_Active;
-                modelItem.U_UseFor = udoQualityPlans.U_UseFor;
+                modelItem.U_Active = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoQualityPlans.U_Active);
+                modelItem.U_UseFor = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FrequencyRuleUseFor?)(udoQualityPlans.U_UseFor);
                 modelItem.U_BPQualCodeFrom = udoQualityPlans.U_BPQualCodeFrom;
                 modelItem.U_BPQualCodeTo = udoQualityPlans.U_BPQualCodeTo;
                 modelItem.U_BPQualRatingFrom = udoQualityPlans.U_BPQualRatingFrom;
@@ -213,7 +213,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
                 // field, unlike the Properties rows above.
                 modelItem.LogInst = udoItemProperties.LogInst;
                 modelItem.U_PrpCode = udoItemProperties.U_PrpCode;
-                modelItem.U_Expression = udoItemProperties.U_Expression;
+                modelItem.U_Expression = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoItemProperties.U_Expression);
                 modelItem.U_RangeValueFrom = udoItemProperties.U_RangeValueFrom;
                 modelItem.U_RangeValueTo = udoItemProperties.U_RangeValueTo;
                 modelItem.U_ValidFromDate = udoItemProperties.U_ValidFromDate;

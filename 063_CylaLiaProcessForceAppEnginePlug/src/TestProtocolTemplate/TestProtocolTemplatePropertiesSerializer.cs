@@ -16,7 +16,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
             var model = new TestProtocolTemplateProperties();
             model.LogInst = udoChild.LogInst;
             model.U_PrpCode = udoChild.U_PrpCode;
-            model.U_Expression = udoChild.U_Expression;
+            model.U_Expression = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoChild.U_Expression);
             model.U_RangeValueFrom = udoChild.U_RangeValueFrom;
             model.U_RangeValueTo = udoChild.U_RangeValueTo;
             model.U_ValidFromDate = udoChild.U_ValidFromDate;
@@ -40,7 +40,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
             // A null model field means "leave the line's value alone", so a partial model changes
             // only the fields it carries and a field can't be cleared to empty this way.
             if (model.U_PrpCode != null) udoChild.U_PrpCode = model.U_PrpCode;
-            if (model.U_Expression != null) udoChild.U_Expression = model.U_Expression.Value;
+            if (model.U_Expression != null) udoChild.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_Expression.Value);
             // The model holds these ranges as nullable values; the cast runs only after the null
             // check, so it never throws here.
             if (model.U_RangeValueFrom != null) udoChild.U_RangeValueFrom = (double)model.U_RangeValueFrom;
@@ -64,7 +64,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
         {
             var udoObject = udoChild?.Parent;
             if (model.U_PrpCode != null) udoChild.U_PrpCode = model.U_PrpCode;
-            if (model.U_Expression != null) udoChild.U_Expression = model.U_Expression.Value;
+            if (model.U_Expression != null) udoChild.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_Expression.Value);
             if (model.U_RangeValueFrom != null) udoChild.U_RangeValueFrom = (double)model.U_RangeValueFrom;
             if (model.U_RangeValueTo != null) udoChild.U_RangeValueTo = (double)model.U_RangeValueTo;
             if (model.U_ValidFromDate != null) udoChild.U_ValidFromDate = model.U_ValidFromDate.Value;
@@ -88,7 +88,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
             udoChild["LogInst"] = model.LogInst;
             udoChild["U_LineNum"] = model.U_LineNum;
             if (model.U_PrpCode != null) udoChild.U_PrpCode = model.U_PrpCode;
-            if (model.U_Expression != null) udoChild.U_Expression = model.U_Expression.Value;
+            if (model.U_Expression != null) udoChild.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_Expression.Value);
             if (model.U_RangeValueFrom != null) udoChild.U_RangeValueFrom = (double)model.U_RangeValueFrom;
             if (model.U_RangeValueTo != null) udoChild.U_RangeValueTo = (double)model.U_RangeValueTo;
             if (model.U_ValidFromDate != null) udoChild.U_ValidFromDate = model.U_ValidFromDate.Value;

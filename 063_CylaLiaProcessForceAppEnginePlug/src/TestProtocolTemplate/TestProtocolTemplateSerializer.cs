@@ -55,7 +55,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
                         model.Properties.Add(properties);
                         properties.LogInst = udoProperties.LogInst;
                         properties.U_PrpCode = udoProperties.U_PrpCode;
-                        properties.U_Expression = udoProperties.U_Expression;
+                        properties.U_Expression = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ConditionType?)(udoProperties.U_Expression);
                         properties.U_RangeValueFrom = udoProperties.U_RangeValueFrom;
                         properties.U_RangeValueTo = udoProperties.U_RangeValueTo;
                         properties.U_ValidFromDate = udoProperties.U_ValidFromDate;
@@ -164,7 +164,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
                     }
                     if (properties.U_Expression.HasValue)
                     {
-                        propertiesChildBean.U_Expression = properties.U_Expression.Value;
+                        propertiesChildBean.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(properties.U_Expression.Value);
                     }
                     if (properties.U_RangeValueFrom.HasValue)
                     {
@@ -269,7 +269,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
                     }
                     if (properties.U_Expression.HasValue)
                     {
-                        udo.Properties.U_Expression = properties.U_Expression.Value;
+                        udo.Properties.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(properties.U_Expression.Value);
                     }
                     if (properties.U_RangeValueFrom.HasValue)
                     {
@@ -381,7 +381,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
                     }
                     if (properties.U_Expression.HasValue)
                     {
-                        udo.Properties.U_Expression = properties.U_Expression.Value;
+                        udo.Properties.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(properties.U_Expression.Value);
                     }
                     if (properties.U_RangeValueFrom.HasValue)
                     {

@@ -1,9 +1,9 @@
 using System;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Trade;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Trade;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Trade
 {
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Trade;
     /// <summary>
     /// Maps a trade qualification line, a child row of a trade; system fields and U_LineNum are
     /// read but only written when creating through FillNewExtended.

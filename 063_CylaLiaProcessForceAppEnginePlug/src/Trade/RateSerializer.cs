@@ -22,7 +22,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Trade
 			
 			result.LogInst = udoChild.LogInst;
 			
-			result.U_TypeOfHours = udoChild.U_TypeOfHours;
+			result.U_TypeOfHours = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.HourType?)(udoChild.U_TypeOfHours);
 			
 			result.U_Department = udoChild.U_Department;
 			
@@ -48,7 +48,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Trade
             // present value is always written.
             if (model.U_TypeOfHours != default)
 			{
-				udoChild.U_TypeOfHours = model.U_TypeOfHours.Value;
+				udoChild.U_TypeOfHours = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Trade.HourType)(model.U_TypeOfHours.Value);
 			}
 
 			if (model.U_Department != default)
@@ -91,7 +91,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Trade
             
             if (model.U_TypeOfHours != default)
 			{
-				udoChild.U_TypeOfHours = model.U_TypeOfHours.Value;
+				udoChild.U_TypeOfHours = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Trade.HourType)(model.U_TypeOfHours.Value);
 			}
 
 			if (model.U_Department != default)
@@ -139,7 +139,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Trade
 			
 			if (model.U_TypeOfHours != default)
 			{
-				udoChild.U_TypeOfHours = model.U_TypeOfHours.Value;
+				udoChild.U_TypeOfHours = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Trade.HourType)(model.U_TypeOfHours.Value);
 			}
 
 			if (model.U_Department != default)

@@ -1,15 +1,13 @@
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Constraints;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Trade;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Trade;
-using Enums = CylaLia.ProcessForce.API.Enumerations;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Trade
 {
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Trade;
     public class TradeSerializer : ProcessForceUdoBeanSerializer<Models.Models.Trade.Trade, ITrade>
     {
         /// <summary>
@@ -36,7 +34,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Trade
                 Rates.Code = udoRates.Code;
                 Rates.Object = udoRates.Object;
                 Rates.LogInst = udoRates.LogInst;
-                Rates.U_TypeOfHours = udoRates.U_TypeOfHours;
+                Rates.U_TypeOfHours = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.HourType?)(udoRates.U_TypeOfHours);
                 Rates.U_Department = udoRates.U_Department;
                 Rates.U_HourlyRate = udoRates.U_HourlyRate;
                 Rates.U_StartDate = udoRates.U_StartDate;
@@ -121,7 +119,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Trade
                 }
                 // Only non-null model values are written, so a partial model leaves the other
                 // fields of the row unchanged.
-                if(rates.U_TypeOfHours != null) udoRates.U_TypeOfHours = rates.U_TypeOfHours.Value;
+                if(rates.U_TypeOfHours != null) udoRates.U_TypeOfHours = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Trade.HourType)(rates.U_TypeOfHours.Value);
                 if(rates.U_Department != null) udoRates.U_Department = rates.U_Department;
                 if(rates.U_HourlyRate != null) udoRates.U_HourlyRate = rates.U_HourlyRate.Value;
                 if(rates.U_StartDate != null) udoRates.U_StartDate = rates.U_StartDate.Value;
@@ -206,7 +204,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Trade
                     udo.Rates.Add();
                     udo.Rates.SetCurrentLine(udo.Rates.Count - 1);
                 }
-                if(rates.U_TypeOfHours != null) udo.Rates.U_TypeOfHours = rates.U_TypeOfHours.Value;
+                if(rates.U_TypeOfHours != null) udo.Rates.U_TypeOfHours = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Trade.HourType)(rates.U_TypeOfHours.Value);
                 if(rates.U_Department != null) udo.Rates.U_Department = rates.U_Department;
                 if(rates.U_HourlyRate != null) udo.Rates.U_HourlyRate = rates.U_HourlyRate.Value;
                 if(rates.U_StartDate != null) udo.Rates.U_StartDate = rates.U_StartDate.Value;
@@ -278,7 +276,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Trade
                 udo.Rates["Object"] = rates.Object;
                 udo.Rates["LogInst"] = rates.LogInst;
                 udo.Rates["U_LineNum"] = rates.U_LineNum;
-                if(rates.U_TypeOfHours != null) udo.Rates.U_TypeOfHours = rates.U_TypeOfHours.Value;
+                if(rates.U_TypeOfHours != null) udo.Rates.U_TypeOfHours = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Trade.HourType)(rates.U_TypeOfHours.Value);
                 if(rates.U_Department != null) udo.Rates.U_Department = rates.U_Department;
                 if(rates.U_HourlyRate != null) udo.Rates.U_HourlyRate = rates.U_HourlyRate.Value;
                 if(rates.U_StartDate != null) udo.Rates.U_StartDate = rates.U_StartDate.Value;

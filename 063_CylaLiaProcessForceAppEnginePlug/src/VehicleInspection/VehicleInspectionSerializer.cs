@@ -1,7 +1,7 @@
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.VehicleInspection;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.QualityControl;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.VehicleInspection
 {
@@ -42,17 +42,17 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.VehicleI
             model.U_TrackLicPlate = udo.U_TrackLicPlate;
             model.U_TrailerNumber = udo.U_TrailerNumber;
             model.U_ContainerNumber = udo.U_ContainerNumber;
-            model.U_Covered = udo.U_Covered;
-            model.U_Closed = udo.U_Closed;
-            model.U_Clean = udo.U_Clean;
-            model.U_Dry = udo.U_Dry;
-            model.U_ChemSp = udo.U_ChemSp;
-            model.U_Rubbish = udo.U_Rubbish;
-            model.U_SpProd = udo.U_SpProd;
-            model.U_OdorInsp = udo.U_OdorInsp;
-            model.U_PestInsp = udo.U_PestInsp;
-            model.U_PgInsp = udo.U_PgInsp;
-            model.U_Temp = udo.U_Temp;
+            model.U_Covered = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Covered);
+            model.U_Closed = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Closed);
+            model.U_Clean = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Clean);
+            model.U_Dry = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Dry);
+            model.U_ChemSp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_ChemSp);
+            model.U_Rubbish = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Rubbish);
+            model.U_SpProd = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_SpProd);
+            model.U_OdorInsp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_OdorInsp);
+            model.U_PestInsp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_PestInsp);
+            model.U_PgInsp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_PgInsp);
+            model.U_Temp = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udo.U_Temp);
             model.U_RC_ChemSpills_1 = udo.U_RC_ChemSpills_1;
             model.U_RC_ChemSpills_2 = udo.U_RC_ChemSpills_2;
             model.U_RC_ChemSpills_3 = udo.U_RC_ChemSpills_3;

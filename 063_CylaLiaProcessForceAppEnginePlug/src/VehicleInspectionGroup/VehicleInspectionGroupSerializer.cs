@@ -1,9 +1,9 @@
 using System;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.VehicleInspectionGroup;
 using CylaLia.ProcessForce.API.Documents.QualityControl.VehicleInspections.VehicleInspectionGroup;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.VehicleInspectionGroup
 {
+    using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.VehicleInspectionGroup;
     /// <summary>
     /// Maps a vehicle inspection group; the group code is written unconditionally and the name only
     /// when non-default.

@@ -1,4 +1,4 @@
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Core;
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.WeightProcess
 {

@@ -1,6 +1,5 @@
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Wordbook;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Core;
 using System;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Wordbook

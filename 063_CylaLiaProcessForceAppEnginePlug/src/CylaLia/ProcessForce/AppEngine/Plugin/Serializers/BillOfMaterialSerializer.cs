@@ -3,7 +3,7 @@ using System.Linq;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
-using Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers
 {
     namespace Serializers.BillOfMaterials
@@ -14,7 +14,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers
         /// resource, operation properties, inputs/outputs and relations. A field whose request
         /// value is null leaves the value already on the row untouched.
         /// </summary>
-        public class BillOfMaterialSerializer : ProcessForceUdoBeanSerializer<BillOfMaterial, IBillOfMaterial>
+        public partial class BillOfMaterialSerializer : ProcessForceUdoBeanSerializer<BillOfMaterial, IBillOfMaterial>
         {
             /// <summary>
             /// The child tables are flat tables for the whole document. Each child row is tied to
