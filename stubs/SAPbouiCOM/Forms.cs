@@ -114,6 +114,7 @@ namespace SAPbouiCOM
             Type = t;
             Items = new Items(this);
             DataSources = new DataSources();
+            DataSources.DataTables.Application = application;
             Menu = new Menus(application, null);
             Visible = true;
             Mode = BoFormMode.fm_OK_MODE;

@@ -250,8 +250,9 @@ namespace SAPbouiCOM
 
     public partial class DataCells : StandIn
     {
-        public int Count { get; set; }
-        public DataCell Item(object index) { throw NotOffered("Item"); }
+        internal readonly System.Collections.Generic.List<DataCell> List = new System.Collections.Generic.List<DataCell>();
+        public int Count => List.Count;
+        public DataCell Item(object index) { return List[Convert.ToInt32(index)]; }
     }
 
     public partial class DataColumn : StandIn
@@ -264,9 +265,15 @@ namespace SAPbouiCOM
 
     public partial class DataColumns : StandIn
     {
+        internal readonly System.Collections.Generic.List<DataColumn> List = new System.Collections.Generic.List<DataColumn>();
         public DataColumn Add(string UID, BoFieldsType ColFieldType, int DataSize = 254) { throw NotOffered("Add"); }
-        public int Count { get; set; }
-        public DataColumn Item(object index) { throw NotOffered("Item"); }
+        public int Count => List.Count;
+        public DataColumn Item(object index)
+        {
+            var column = index is string name ? List.Find(c => c.Name == name) : List[Convert.ToInt32(index)];
+            if (column == null) throw new System.Runtime.InteropServices.COMException("Column - Invalid column", -7020);
+            return column;
+        }
         public void Remove(object Index) { throw NotOffered("Remove"); }
     }
 
@@ -284,7 +291,27 @@ namespace SAPbouiCOM
         public void Clear() { throw NotOffered("Clear"); }
         public DataColumns Columns { get; set; }
         public void CopyFrom(DataTable iSource) { throw NotOffered("CopyFrom"); }
-        public void ExecuteQuery(string Query) { throw NotOffered("ExecuteQuery"); }
+        internal Application Application;
+
+        /// <summary>Runs the query on the company (the DI stand-in's recordset): the table takes its columns and rows.</summary>
+        public void ExecuteQuery(string Query)
+        {
+            object company = Application.Company.GetDICompany(), recordsetObject = ((SAPbobsCOM.Company)company).GetBusinessObject(SAPbobsCOM.BoObjectTypes.BoRecordset);
+            var recordset = (SAPbobsCOM.Recordset)recordsetObject;
+            recordset.DoQuery(Query);
+            Columns = new DataColumns();
+            for (int i = 0; i < recordset.Fields.Count; i++)
+            {
+                var field = recordset.Fields.Item(i);
+                var type = field.Type == SAPbobsCOM.BoFieldTypes.db_Numeric ? BoFieldsType.ft_Integer : field.Type == SAPbobsCOM.BoFieldTypes.db_Float ? BoFieldsType.ft_Float
+                    : field.Type == SAPbobsCOM.BoFieldTypes.db_Date ? BoFieldsType.ft_Date : field.Type == SAPbobsCOM.BoFieldTypes.db_Memo ? BoFieldsType.ft_Text : BoFieldsType.ft_AlphaNumeric;
+                Columns.List.Add(new DataColumn { Name = field.Name, Type = type, MaxLength = field.Size, Cells = new DataCells() });
+            }
+            for (; !recordset.EoF; recordset.MoveNext())
+                for (int i = 0; i < Columns.Count; i++) { object value = recordset.Fields.Item(i).Value; Columns.List[i].Cells.List.Add(new DataCell { Value = value }); }
+            Rows = new DataRows { Count = recordset.RecordCount };
+            IsEmpty = recordset.RecordCount == 0;
+        }
         public string GetAsXML() { throw NotOffered("GetAsXML"); }
         public string GetSchema() { throw NotOffered("GetSchema"); }
         public dynamic GetValue(object Column, int rowIndex) { throw NotOffered("GetValue"); }
@@ -299,9 +326,23 @@ namespace SAPbouiCOM
 
     public partial class DataTables : StandIn
     {
-        public DataTable Add(string UniqueID) { throw NotOffered("Add"); }
-        public int Count { get; set; }
-        public DataTable Item(object index) { throw NotOffered("Item"); }
+        internal Application Application;
+        private readonly System.Collections.Generic.List<DataTable> list = new System.Collections.Generic.List<DataTable>();
+        public DataTable Add(string UniqueID)
+        {
+            if (list.Exists(t => t.UniqueID == UniqueID))
+                throw new System.Runtime.InteropServices.COMException("DataTable - Already exists", -7020);
+            var table = new DataTable { UniqueID = UniqueID, Application = Application, Columns = new DataColumns(), Rows = new DataRows(), IsEmpty = true };
+            list.Add(table);
+            return table;
+        }
+        public int Count => list.Count;
+        public DataTable Item(object index)
+        {
+            var table = index is string uid ? list.Find(t => t.UniqueID == uid) : Convert.ToInt32(index) < list.Count ? list[Convert.ToInt32(index)] : null;
+            if (table == null) throw new System.Runtime.InteropServices.COMException("DataTable - Not found", -7020);
+            return table;
+        }
     }
 
     public partial class EditText : StandIn
@@ -387,14 +428,31 @@ namespace SAPbouiCOM
 
     public partial class Grid : StandIn
     {
-        public void AutoResizeColumns() { throw NotOffered("AutoResizeColumns"); }
+        public void AutoResizeColumns() { }
         public int CollapseLevel { get; set; }
-        public GridColumns Columns { get; set; }
+        public GridColumns Columns { get; set; } = new GridColumns();
         public CommonSetting CommonSetting { get; set; }
-        public DataTable DataTable { get; set; }
+        private DataTable dataTable;
+
+        /// <summary>Binding a data table rebuilds the grid's columns, one editable text column per table column.</summary>
+        public DataTable DataTable
+        {
+            get => dataTable;
+            set
+            {
+                dataTable = value;
+                Columns = new GridColumns();
+                for (int i = 0; i < value.Columns.Count; i++)
+                {
+                    string name = value.Columns.Item(i).Name;
+                    Columns.List.Add(new GridColumn { UniqueID = name, Editable = true, Visible = true, Type = BoGridColumnType.gct_EditText, TitleObject = new ColumnTitle { Caption = name } });
+                }
+                Rows = new GridRows { Count = value.Rows.Count };
+            }
+        }
         public CellPosition GetCellFocus() { throw NotOffered("GetCellFocus"); }
         public int GetDataTableRowIndex(int rowIndex) { throw NotOffered("GetDataTableRowIndex"); }
-        public RowHeaders RowHeaders { get; set; }
+        public RowHeaders RowHeaders { get; set; } = new RowHeaders { TitleObject = new ColumnTitle() };
         public GridRows Rows { get; set; }
         public BoMatrixSelect SelectionMode { get; set; }
         public void SetCellFocus(int RowNum, int colNum) { throw NotOffered("SetCellFocus"); }
@@ -420,8 +478,14 @@ namespace SAPbouiCOM
 
     public partial class GridColumns : StandIn
     {
-        public int Count { get; set; }
-        public GridColumn Item(object index) { throw NotOffered("Item"); }
+        internal readonly System.Collections.Generic.List<GridColumn> List = new System.Collections.Generic.List<GridColumn>();
+        public int Count => List.Count;
+        public GridColumn Item(object index)
+        {
+            var column = index is string uid ? List.Find(c => c.UniqueID == uid) : List[Convert.ToInt32(index)];
+            if (column == null) throw new System.Runtime.InteropServices.COMException("Column - Invalid column", -7020);
+            return column;
+        }
     }
 
     public partial class GridRows : StandIn

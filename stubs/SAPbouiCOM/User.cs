@@ -6,7 +6,8 @@
 //   menus <menu uid>          lists the entries under the menu: "client: menu <uid> \"<caption>\" enabled|disabled"
 //   menu <menu uid>           chooses the menu
 //   add|update <object type>  adds or updates the active form's document (the form data event, before and after)
-//   items                     lists the active form's items: "client: item <uid> <type> <caption or value>"
+//   items                     lists the active form's items: "client: item <uid> <type> <caption or value>" (a grid:
+//                             "<n> rows <column captions>")
 // after each action "client: done <action>". Status bar texts and message boxes show as "client: status <type> <text>"
 // and "client: message <text>".
 using System;
@@ -87,7 +88,8 @@ namespace SAPbouiCOM
                     {
                         object specific = item.Specific;
                         string text = specific is StaticText s ? s.Caption : specific is ComboBox c ? c.Value
-                            : specific is EditText e ? e.Value : "";
+                            : specific is EditText e ? e.Value
+                            : specific is Grid g && g.DataTable != null ? g.Rows.Count + " rows " + string.Join(" ", g.Columns.List.Select(col => col.TitleObject.Caption)) : "";
                         Show("item " + item.UniqueID + " " + item.Type + " " + text);
                     }
                     break;

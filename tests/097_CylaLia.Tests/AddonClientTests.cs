@@ -46,6 +46,17 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon.Tests
         }
 
         [Fact]
+        public void PrintPreview_ShowsTheDocumentsLabelsInItsGrid()
+        {
+            client.Do("open 140 ODLN.DocEntry=6");
+            client.Do("menu CT_LP_PrintCustomId");
+            var items = client.Do("items");
+
+            Assert.Contains("client: item GrdPr it_GRID 1 rows Print CompanyDatabase Header ItemCode Quantity", items);
+            Assert.False(client.Requests.TryTake(out _, 500));
+        }
+
+        [Fact]
         public void DeliveryAdded_WithAnAddTrigger_SendsItsLabels()
         {
             client.Do("open 140 ODLN.DocEntry=7");
