@@ -68,6 +68,7 @@ namespace Sap.Data.Hana
             try
             {
                 Prepare(connection, schema);
+                ReachServiceSchema(connection, connectionString);
             }
             catch
             {
@@ -105,6 +106,66 @@ namespace Sap.Data.Hana
                 cmd.ExecuteNonQuery();
                 tx.Commit();
             }
+        }
+
+        /// <summary>The label print service's database, a schema beside the companies' on HANA.</summary>
+        internal const string ServiceSchema = "NORRAZO";
+
+        /// <summary>
+        /// On HANA the label print service's tables (schema NORRAZO) and the companies are schemas of one database, and
+        /// a company's session names "NORRAZO"."CT_LP_…" outright. Here each is a database of its own: a company's
+        /// database gets a schema NORRAZO of foreign tables (postgres_fdw, where the database has it) on the NORRAZO
+        /// database's tables, with the same login, once, when NORRAZO exists. A foreign table's insert hands every
+        /// column on, NULL for one it does not name: NORRAZO's identity columns take their next value for a NULL, as for
+        /// an insert that leaves them out.
+        /// </summary>
+        private static void ReachServiceSchema(NpgsqlConnection connection, string connectionString)
+        {
+            using (var check = new NpgsqlCommand(
+                "SELECT current_database() <> @n AND to_regnamespace(@q) IS NULL AND EXISTS (SELECT 1 FROM pg_database WHERE datname = @n) " +
+                "AND EXISTS (SELECT 1 FROM pg_extension WHERE extname = 'postgres_fdw')", connection))
+            {
+                check.Parameters.AddWithValue("n", ServiceSchema);
+                check.Parameters.AddWithValue("q", QuoteIdentifier(ServiceSchema));
+                if (!(bool)check.ExecuteScalar()) return;
+            }
+            var b = new NpgsqlConnectionStringBuilder(connectionString);
+            string s = QuoteIdentifier(ServiceSchema);
+            var sql = new StringBuilder("SELECT pg_advisory_xact_lock(7306081);");
+            sql.Append($"CREATE SERVER IF NOT EXISTS {s} FOREIGN DATA WRAPPER postgres_fdw OPTIONS (host {Literal(b.Host)}, port {Literal(b.Port.ToString())}, dbname {Literal(ServiceSchema)});");
+            sql.Append($"CREATE USER MAPPING IF NOT EXISTS FOR CURRENT_USER SERVER {s} OPTIONS (user {Literal(b.Username)}, password {Literal(b.Password)});");
+            sql.Append($"CREATE SCHEMA IF NOT EXISTS {s};");
+            sql.Append($"IMPORT FOREIGN SCHEMA {s} FROM SERVER {s} INTO {s};");
+            using (var tx = connection.BeginTransaction())
+            using (var cmd = new NpgsqlCommand(sql.ToString(), connection, tx))
+            {
+                cmd.ExecuteNonQuery();
+                tx.Commit();
+            }
+            b.Database = ServiceSchema;
+            b.SearchPath = s;
+            b.Pooling = false;
+            using (var service = new NpgsqlConnection(b.ToString()))
+            using (var cmd = new NpgsqlCommand(IdentityOnNull, service))
+            {
+                service.Open();
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        private const string IdentityOnNull =
+            "SELECT pg_advisory_xact_lock(7306081);" +
+            "CREATE OR REPLACE FUNCTION \"NORRAZO\".identity_on_null() RETURNS trigger LANGUAGE plpgsql AS $$ BEGIN " +
+            "IF to_jsonb(NEW) ->> TG_ARGV[0] IS NULL THEN NEW := jsonb_populate_record(NEW, jsonb_build_object(TG_ARGV[0], nextval(TG_ARGV[1]))); END IF; " +
+            "RETURN NEW; END $$;" +
+            "DO $$ DECLARE c record; BEGIN FOR c IN SELECT table_name, column_name FROM information_schema.columns " +
+            "WHERE table_schema = 'NORRAZO' AND is_identity = 'YES' LOOP " +
+            "EXECUTE format('CREATE OR REPLACE TRIGGER identity_on_null BEFORE INSERT ON \"NORRAZO\".%I FOR EACH ROW EXECUTE FUNCTION \"NORRAZO\".identity_on_null(%L, %L)', " +
+            "c.table_name, c.column_name, pg_get_serial_sequence(format('\"NORRAZO\".%I', c.table_name), c.column_name)); END LOOP; END $$;";
+
+        private static string Literal(string value)
+        {
+            return "'" + (value ?? "").Replace("'", "''") + "'";
         }
 
         private static readonly string[] Functions =

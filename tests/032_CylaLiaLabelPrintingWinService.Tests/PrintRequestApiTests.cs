@@ -114,7 +114,7 @@ namespace CylaLia.LabelPrinting.WinService.Tests
         /// CT_LP_* tables as 019's table representations name them: upper-case columns (the mapper names them
         /// unquoted, which HANA folds), the auto-increment column an identity.
         /// </summary>
-        private static void ServiceTables()
+        internal static void ServiceTables()
         {
             try { Sql("postgres", "CREATE DATABASE \"" + Schema + "\"", null); }
             catch (PostgresException e) when (e.SqlState == "42P04") { }
@@ -142,7 +142,7 @@ namespace CylaLia.LabelPrinting.WinService.Tests
 
         private static void Sql(string sql, string value) { Sql(Schema, sql, value); }
 
-        private static void Sql(string database, string sql, string value)
+        internal static void Sql(string database, string sql, string value)
         {
             var parts = Server.Split(':');
             var connectionString = new NpgsqlConnectionStringBuilder

@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using CylaLia.LabelPrinting.API;
+using CylaLia.LabelPrinting.API.Models;
+using CylaLia.LabelPrinting.API.Models.BaseModels;
+using CylaLia.LabelPrinting.API.Services;
+using CylaLia.LabelPrinting.API.Services.DbServices;
+using CylaLia.LabelPrinting.Core;
+using CylaLia.LabelPrinting.Core.Database;
+using CylaLia.LabelPrinting.Core.Database.DataStructure;
+using CylaLia.LabelPrinting.Core.Database.Models;
+using CylaLia.LabelPrinting.Core.Services.Connections;
+using CylaLia.LabelPrinting.Database.SAPSetup;
+using Npgsql;
+using SAPbobsCOM;
+using Xunit;
+
+namespace CylaLia.LabelPrinting.WinService.Tests
+{
+    /// <summary>
+    /// A print request processed by the request manager behind the licence gate: the test itself does, in its own
+    /// process, what PrintingService does after a granted licence (the default database service of the profile, the
+    /// licensed printers, the request manager's pickup and processing). The company is set up by 020 on a database of
+    /// the test's own, made after the service database NORRAZO, whose tables the company's session reaches as on HANA.
+    /// </summary>
+    [Collection("Profile")]
+    public class RequestProcessingTests : IDisposable
+    {
+        private static readonly string Server = Setting("CYLALIA_SAP_SERVER", "127.0.0.1:5432");
+        private static readonly string UserName = Setting("CYLALIA_SAP_USER", "manager");
+        private static readonly string Password = Setting("CYLALIA_SAP_PASSWORD", "manager");
+        private readonly string company = "LPREQ_" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+        private readonly string profile = Path.Combine(ServiceStartTests.ProfileFolder, "da.xml");
+        private readonly string savedProfile;
+        private readonly IDbService dbService;
+
+        public RequestProcessingTests()
+        {
+            // The profile first: the company setup reads it too.
+            savedProfile = File.Exists(profile) ? File.ReadAllText(profile) : null;
+            Directory.CreateDirectory(ServiceStartTests.ProfileFolder);
+            File.WriteAllText(profile,
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?><DatabaseAdmin><DBName>NORRAZO</DBName><DbType>9</DbType>" +
+                $"<DBConnectionString>DRIVER={{HDBODBC}};SERVERNODE={Server};DATABASENAME=NORRAZO;UID={UserName};PWD={Password}</DBConnectionString>" +
+                "</DatabaseAdmin>");
+            PrintRequestApiTests.ServiceTables();
+            PrintRequestApiTests.Sql("postgres", "CREATE DATABASE \"" + company + "\"", null);
+            Sql("CREATE SCHEMA \"" + company + "\"");
+            Sql("CREATE TABLE \"" + company + "\".\"OHEM\" (\"empID\" integer PRIMARY KEY, \"userId\" integer)");
+            Sql("CREATE TABLE \"" + company + "\".\"OUDG\" (\"Code\" varchar(8) PRIMARY KEY)");
+            var sap = new Company { Server = Server, CompanyDB = company, UserName = UserName, Password = Password, DbServerType = BoDataServerTypes.dst_HANADB };
+            Assert.Equal(0, sap.Connect());
+            new DBInstaller { connection = new SapDbConnection(sap, company, "HANA") }.BuildDB();
+            sap.Disconnect();
+            Sql("INSERT INTO \"" + company + "\".\"@CT_LP_CONF\" (\"DocEntry\", \"U_CurrentVersion\", \"U_UseProcedures\") VALUES (1, '1', 0)");
+            Service("INSERT INTO \"CT_LP_COMPANIES\" (\"COMPANYDATABASE\", \"COMPANYNAME\", \"ISACTIVE\", \"ISINSTALLED\", \"INSTALLATIONVERSION\") VALUES (@p0, 'Labels Ltd', true, true, '3.0')");
+            Service("INSERT INTO \"CT_LP_PRINTERS\" (\"PRINTERCODE\", \"PRINTERNAME\", \"ISENABLED\", \"TYPE\", \"PRINTERTYPE\") VALUES (@p0, 'Zebra', true, 'L', @p0)");
+            // The printer's type names the CT Gateway proxy driver (057), which prints to the gateway's LabelHub
+            Service("INSERT INTO \"CT_LP_PRINTERTYPES\" (\"PRINTERTYPECODE\", \"PRINTERTYPENAME\", \"PRINTERDRIVERNAME\") VALUES (@p0, 'CT Gateway', 'ProxyDriver.dll')");
+            dbService = SingletonBaseClass<DBServiceFactory>.Instance.GetDefaultService();
+        }
+
+        [Fact]
+        public void Request_WithoutAMatchingTemplate_EndsDone()
+        {
+            SingletonBaseClass<LazyValuesClass>.Instance.UpdatePrinters(new List<string> { company });
+            long id = NewRequest();
+
+            Assert.Equal("D", Process(id));
+            // written from the company's session into the service's error log
+            Assert.Equal("No templates were found for this request", Scalar("SELECT \"MESSAGE\" FROM \"CT_LP_ERRORLOGS\" WHERE \"REQUESTID\" = " + id));
+        }
+
+        [Fact]
+        public void Request_ForAnUnlicensedPrinter_IsRefused()
+        {
+            SingletonBaseClass<LazyValuesClass>.Instance.UpdatePrinters(new List<string>());
+            long id = NewRequest();
+
+            // refused before its templates are looked for: nothing printed, nothing in the error log
+            Assert.Equal("D", Process(id));
+            Assert.Null(Scalar("SELECT \"MESSAGE\" FROM \"CT_LP_ERRORLOGS\" WHERE \"REQUESTID\" = " + id));
+        }
+
+        private long NewRequest()
+        {
+            var request = new RequestTR
+            {
+                CompanyDatabase = company, Printer = company, TransactionType = "P", Requester = "SAP", DocumentType = "15",
+                DocumentKey = 42, ItemCode = "A1", CardCode = "C1", Quantity = 2, Status = "C", ReportStatus = "C", Header = "Y",
+                UoM = "pcs", DistNumber = "", Remarks = "", WhsCode = "", Branch = "", DateTime = DateTime.Now
+            };
+            return new RequestBM(dbService, request, new List<RequestDetailsBM>()).AddWithRet();
+        }
+
+        /// <summary>The request manager picks the request up and processes it; its status once it has ended.</summary>
+        private string Process(long id)
+        {
+            var manager = new RequestManager(dbService);
+            manager.QueryRequests();
+            string status = null;
+            for (int i = 0; i < 120 && !new[] { "D", "F", "FE", "E" }.Contains(status); i++)
+            {
+                if (manager.AreThereRequests) manager.ProcessRequest();
+                Thread.Sleep(250);
+                status = dbService.GetObject<RequestTR>(new DbParameters(
+                    new BaseParameters { Name = "RequestId", ParameterType = typeof(long), Value = id })).Status;
+            }
+            return status;
+        }
+
+        public void Dispose()
+        {
+            if (savedProfile != null) File.WriteAllText(profile, savedProfile); else File.Delete(profile);
+            foreach (var table in new[] { "CT_LP_REQUESTDETAILS", "CT_LP_ERRORLOGS" })
+                Service("DELETE FROM \"" + table + "\" WHERE \"REQUESTID\" IN (SELECT \"REQUESTID\" FROM \"CT_LP_REQUESTS\" WHERE \"COMPANYDATABASE\" = @p0)");
+            Service("DELETE FROM \"CT_LP_REQUESTS\" WHERE \"COMPANYDATABASE\" = @p0");
+            Service("DELETE FROM \"CT_LP_COMPANIES\" WHERE \"COMPANYDATABASE\" = @p0");
+            Service("DELETE FROM \"CT_LP_PRINTERS\" WHERE \"PRINTERCODE\" = @p0");
+            Service("DELETE FROM \"CT_LP_PRINTERTYPES\" WHERE \"PRINTERTYPECODE\" = @p0");
+            NpgsqlConnection.ClearAllPools();
+            PrintRequestApiTests.Sql("postgres", "DROP DATABASE IF EXISTS \"" + company + "\" WITH (FORCE)", null);
+        }
+
+        private void Sql(string sql) { PrintRequestApiTests.Sql(company, sql, null); }
+
+        private static object Scalar(string sql)
+        {
+            var parts = Server.Split(':');
+            using (var c = new NpgsqlConnection(new NpgsqlConnectionStringBuilder { Host = parts[0], Port = parts.Length > 1 ? int.Parse(parts[1]) : 5432,
+                Database = "NORRAZO", Username = UserName, Password = Password, Pooling = false, SearchPath = "\"NORRAZO\"" }.ToString()))
+            using (var cmd = new NpgsqlCommand(sql, c))
+            {
+                c.Open();
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        private void Service(string sql) { PrintRequestApiTests.Sql("NORRAZO", sql, company); }
+
+        private static string Setting(string name, string fallback)
+        {
+            var value = Environment.GetEnvironmentVariable(name);
+            return string.IsNullOrEmpty(value) ? fallback : value;
+        }
+    }
+}
