@@ -131,15 +131,19 @@ namespace Sap.Data.Hana
             }
             var b = new NpgsqlConnectionStringBuilder(connectionString);
             string s = QuoteIdentifier(ServiceSchema);
-            var sql = new StringBuilder("SELECT pg_advisory_xact_lock(7306081);");
+            var sql = new StringBuilder();
             sql.Append($"CREATE SERVER IF NOT EXISTS {s} FOREIGN DATA WRAPPER postgres_fdw OPTIONS (host {Literal(b.Host)}, port {Literal(b.Port.ToString())}, dbname {Literal(ServiceSchema)});");
             sql.Append($"CREATE USER MAPPING IF NOT EXISTS FOR CURRENT_USER SERVER {s} OPTIONS (user {Literal(b.Username)}, password {Literal(b.Password)});");
             sql.Append($"CREATE SCHEMA IF NOT EXISTS {s};");
             sql.Append($"IMPORT FOREIGN SCHEMA {s} FROM SERVER {s} INTO {s};");
             using (var tx = connection.BeginTransaction())
-            using (var cmd = new NpgsqlCommand(sql.ToString(), connection, tx))
             {
-                cmd.ExecuteNonQuery();
+                // one session makes it; another that checked meanwhile finds it made once it has the lock
+                new NpgsqlCommand("SELECT pg_advisory_xact_lock(7306081)", connection, tx).ExecuteNonQuery();
+                var made = new NpgsqlCommand("SELECT to_regnamespace(@q) IS NOT NULL", connection, tx);
+                made.Parameters.AddWithValue("q", s);
+                if ((bool)made.ExecuteScalar()) return;
+                new NpgsqlCommand(sql.ToString(), connection, tx).ExecuteNonQuery();
                 tx.Commit();
             }
             b.Database = ServiceSchema;

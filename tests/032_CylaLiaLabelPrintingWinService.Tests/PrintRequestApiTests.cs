@@ -112,7 +112,8 @@ namespace CylaLia.LabelPrinting.WinService.Tests
         /// <summary>
         /// The service database NORRAZO (opened once on the HANA client stand-in, for its HANA functions) and its
         /// CT_LP_* tables as 019's table representations name them: upper-case columns (the mapper names them
-        /// unquoted, which HANA folds), the auto-increment column an identity.
+        /// unquoted, which HANA folds), the auto-increment column an identity; a view on a table (ParametersViewTR on
+        /// RunParametersTR's) is no table of its own.
         /// </summary>
         internal static void ServiceTables()
         {
@@ -120,7 +121,7 @@ namespace CylaLia.LabelPrinting.WinService.Tests
             catch (PostgresException e) when (e.SqlState == "42P04") { }
             using (var hana = new HanaConnection($"Server={Server};UserName={UserName};Password={Password};CurrentSchema={Schema};Pooling=false"))
                 hana.Open();
-            foreach (var type in typeof(RequestTR).Assembly.GetTypes().Where(t => t.Namespace == typeof(RequestTR).Namespace && typeof(BaseTR).IsAssignableFrom(t)))
+            foreach (var type in typeof(RequestTR).Assembly.GetTypes().Where(t => t.Namespace == typeof(RequestTR).Namespace && t.BaseType == typeof(BaseTR)))
             {
                 var tr = (BaseTR)Activator.CreateInstance(type);
                 var columns = tr.GetColumns().Select(c => "\"" + c.ColumnName.ToUpperInvariant() + "\" " +

@@ -14,6 +14,8 @@ using CylaLia.LabelPrinting.Core.Database.DataStructure;
 using CylaLia.LabelPrinting.Core.Database.Models;
 using CylaLia.LabelPrinting.Core.Services.Connections;
 using CylaLia.LabelPrinting.Database.SAPSetup;
+using CylaLia.LabelsService.Hub;
+using Newtonsoft.Json.Linq;
 using Npgsql;
 using SAPbobsCOM;
 using Xunit;
@@ -39,6 +41,10 @@ namespace CylaLia.LabelPrinting.WinService.Tests
 
         public RequestProcessingTests()
         {
+            // The driver plug-in where DriverManager loads them from: Drivers beside the service's assemblies
+            string bin = Path.GetDirectoryName(typeof(DriverManager).Assembly.Location);
+            Directory.CreateDirectory(Path.Combine(bin, "Drivers"));
+            File.Copy(Path.Combine(bin, "ProxyDriver.dll"), Path.Combine(bin, "Drivers", "ProxyDriver.dll"), true);
             // The profile first: the company setup reads it too.
             savedProfile = File.Exists(profile) ? File.ReadAllText(profile) : null;
             Directory.CreateDirectory(ServiceStartTests.ProfileFolder);
@@ -61,6 +67,37 @@ namespace CylaLia.LabelPrinting.WinService.Tests
             // The printer's type names the CT Gateway proxy driver (057), which prints to the gateway's LabelHub
             Service("INSERT INTO \"CT_LP_PRINTERTYPES\" (\"PRINTERTYPECODE\", \"PRINTERTYPENAME\", \"PRINTERDRIVERNAME\") VALUES (@p0, 'CT Gateway', 'ProxyDriver.dll')");
             dbService = SingletonBaseClass<DBServiceFactory>.Instance.GetDefaultService();
+        }
+
+        [Fact]
+        public void Request_WithATemplate_IsPrintedThroughTheProxyDriver()
+        {
+            // The template rule of the request's transaction type and requester, its template and the template's label
+            // design for the printer; the printer's CT Gateway at the LabelHub stand-in.
+            Sql("INSERT INTO \"" + company + "\".\"@CT_LP_TPLD\" (\"DocEntry\", \"U_Name\") VALUES (1, 'PALLET')");
+            Sql("INSERT INTO \"" + company + "\".\"@CT_LP_TPLR\" (\"DocEntry\", \"U_RuleIndex\", \"U_TransactionType\", \"U_Requester\", \"U_EmpID\", \"U_UserSign\", " +
+                "\"U_DocumentType\", \"U_ItemCode\", \"U_ItemGroup\", \"U_CardCode\", \"U_CardGroup\", \"U_IgnoreAllOthers\", \"U_TemplateCode\", \"U_Header\") " +
+                "VALUES (1, 1, 'P', 'SAP', -666, -666, 'All', 'All', 'All', 'All', 'All', 'N', '1', 'Y')");
+            Service("INSERT INTO \"CT_LP_REPORTREPRESENTATION\" (\"PRINTERCODE\", \"TEMPLATECODE\", \"FILENAME\", \"BLOBDATA\") " +
+                "VALUES (@p0, 'PALLET', 'Pallet.rpt', convert_to('C:\\ProgramData\\Reports\\Labels\\Pallet.rpt', 'UTF8'))");
+            string output = Path.Combine(Path.GetTempPath(), "labelhub-" + Guid.NewGuid().ToString("N"));
+            using (var hub = new LabelHub(0, output))
+            {
+                PrintRequestApiTests.Sql("NORRAZO", "INSERT INTO \"CT_LP_PRINTERPARAMETERS\" (\"PRINTERCODE\", \"PARAMETERNAME\", \"PRINTERTYPE\", \"NVARCHARVALUE\") " +
+                    "VALUES ('" + company + "', 'CTServiceLayer', '" + company + "', @p0), ('" + company + "', 'PrinterName', '" + company + "', 'ZEBRA1')", hub.Address);
+                SingletonBaseClass<LazyValuesClass>.Instance.UpdatePrinters(new List<string> { company });
+                long id = NewRequest();
+
+                Assert.Equal("F", Process(id));
+                JObject print;
+                do Assert.True(hub.Invocations.TryTake(out print, 10000)); while ((string)print["M"] != "Print");
+                // to the printer's physical name, with the request's run parameters for the template
+                Assert.Equal("ZEBRA1", (string)print["A"][0]);
+                string printed = File.ReadAllText(Path.Combine(output, "print-1.xml"));
+                Assert.Contains("&lt;RequestId&gt;" + id + "&lt;/RequestId&gt;", printed);
+                Assert.Contains("&lt;TemplateCode&gt;PALLET&lt;/TemplateCode&gt;", printed);
+            }
+            Directory.Delete(output, true);
         }
 
         [Fact]
@@ -115,12 +152,14 @@ namespace CylaLia.LabelPrinting.WinService.Tests
         public void Dispose()
         {
             if (savedProfile != null) File.WriteAllText(profile, savedProfile); else File.Delete(profile);
-            foreach (var table in new[] { "CT_LP_REQUESTDETAILS", "CT_LP_ERRORLOGS" })
+            foreach (var table in new[] { "CT_LP_REQUESTDETAILS", "CT_LP_RUNPARAMETERS", "CT_LP_ERRORLOGS" })
                 Service("DELETE FROM \"" + table + "\" WHERE \"REQUESTID\" IN (SELECT \"REQUESTID\" FROM \"CT_LP_REQUESTS\" WHERE \"COMPANYDATABASE\" = @p0)");
             Service("DELETE FROM \"CT_LP_REQUESTS\" WHERE \"COMPANYDATABASE\" = @p0");
             Service("DELETE FROM \"CT_LP_COMPANIES\" WHERE \"COMPANYDATABASE\" = @p0");
             Service("DELETE FROM \"CT_LP_PRINTERS\" WHERE \"PRINTERCODE\" = @p0");
             Service("DELETE FROM \"CT_LP_PRINTERTYPES\" WHERE \"PRINTERTYPECODE\" = @p0");
+            Service("DELETE FROM \"CT_LP_PRINTERPARAMETERS\" WHERE \"PRINTERCODE\" = @p0");
+            Service("DELETE FROM \"CT_LP_REPORTREPRESENTATION\" WHERE \"PRINTERCODE\" = @p0");
             NpgsqlConnection.ClearAllPools();
             PrintRequestApiTests.Sql("postgres", "DROP DATABASE IF EXISTS \"" + company + "\" WITH (FORCE)", null);
         }
