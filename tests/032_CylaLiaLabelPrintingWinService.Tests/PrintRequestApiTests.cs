@@ -112,15 +112,16 @@ namespace CylaLia.LabelPrinting.WinService.Tests
         /// <summary>
         /// The service database NORRAZO (opened once on the HANA client stand-in, for its HANA functions) and its
         /// CT_LP_* tables as 019's table representations name them: upper-case columns (the mapper names them
-        /// unquoted, which HANA folds), the auto-increment column an identity.
+        /// unquoted, which HANA folds), the auto-increment column an identity; a view on a table (ParametersViewTR on
+        /// RunParametersTR's) is no table of its own.
         /// </summary>
-        private static void ServiceTables()
+        internal static void ServiceTables()
         {
             try { Sql("postgres", "CREATE DATABASE \"" + Schema + "\"", null); }
             catch (PostgresException e) when (e.SqlState == "42P04") { }
             using (var hana = new HanaConnection($"Server={Server};UserName={UserName};Password={Password};CurrentSchema={Schema};Pooling=false"))
                 hana.Open();
-            foreach (var type in typeof(RequestTR).Assembly.GetTypes().Where(t => t.Namespace == typeof(RequestTR).Namespace && typeof(BaseTR).IsAssignableFrom(t)))
+            foreach (var type in typeof(RequestTR).Assembly.GetTypes().Where(t => t.Namespace == typeof(RequestTR).Namespace && t.BaseType == typeof(BaseTR)))
             {
                 var tr = (BaseTR)Activator.CreateInstance(type);
                 var columns = tr.GetColumns().Select(c => "\"" + c.ColumnName.ToUpperInvariant() + "\" " +
@@ -142,7 +143,7 @@ namespace CylaLia.LabelPrinting.WinService.Tests
 
         private static void Sql(string sql, string value) { Sql(Schema, sql, value); }
 
-        private static void Sql(string database, string sql, string value)
+        internal static void Sql(string database, string sql, string value)
         {
             var parts = Server.Split(':');
             var connectionString = new NpgsqlConnectionStringBuilder
