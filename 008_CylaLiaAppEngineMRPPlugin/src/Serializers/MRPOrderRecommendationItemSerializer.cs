@@ -1,7 +1,6 @@
 using CylaLia.AppEngine.MRPPlugin.Models;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core2.DI.Attributes;
-using CylaLia.ProcessForce.API.Items;
 using System.Collections.Generic;
 
 

@@ -164,7 +164,7 @@ namespace CylaLia.AppEngine.MRPPlugin.Services
                 {
                     case PURCHASE_ORDER:
 
-                        using (var rs = BaseQueries.GetDocumentNumbersForPurchaseOrders(Token, docTypeList[DocumentType]))
+                        using (var rs = Query.BaseQueries.GetDocumentNumbersForPurchaseOrders(Token, docTypeList[DocumentType]))
                         {
                             while (!rs.EoF)
                             {
@@ -180,7 +180,7 @@ namespace CylaLia.AppEngine.MRPPlugin.Services
 
                     case MANUFACTURING_ORDER:
 
-                        using (var rs = BaseQueries.GetDocumentNumbersForMORs(Token, docTypeList[DocumentType]))
+                        using (var rs = Query.BaseQueries.GetDocumentNumbersForMORs(Token, docTypeList[DocumentType]))
                         {
                             while (!rs.EoF)
                             {
@@ -193,7 +193,7 @@ namespace CylaLia.AppEngine.MRPPlugin.Services
 
                     case INVENTORY_TRANSFER_REQUEST:
 
-                        using (var rs = BaseQueries.GetDocumentNumbersForInventoryTR(Token, docTypeList[DocumentType]))
+                        using (var rs = Query.BaseQueries.GetDocumentNumbersForInventoryTR(Token, docTypeList[DocumentType]))
                         {
                             while (!rs.EoF)
                             {
@@ -206,7 +206,7 @@ namespace CylaLia.AppEngine.MRPPlugin.Services
 
                     case PURCHASE_REQUEST:
 
-                        using (var rs = BaseQueries.GetDocumentNumbersForPurchaseRequest(Token, docTypeList[DocumentType]))
+                        using (var rs = Query.BaseQueries.GetDocumentNumbersForPurchaseRequest(Token, docTypeList[DocumentType]))
                         {
                             while (!rs.EoF)
                             {
@@ -219,7 +219,7 @@ namespace CylaLia.AppEngine.MRPPlugin.Services
 
                     case PURCHASE_QUOTATION:
 
-                        using (var rs = BaseQueries.GetDocumentNumbersForPurchaseQuotation(Token, docTypeList[DocumentType]))
+                        using (var rs = Query.BaseQueries.GetDocumentNumbersForPurchaseQuotation(Token, docTypeList[DocumentType]))
                         {
                             while (!rs.EoF)
                             {
@@ -250,7 +250,7 @@ namespace CylaLia.AppEngine.MRPPlugin.Services
         /// </summary>
         private IMRPOrderRecomendations GetRecommendation(string recommendationCode)
         {
-            IMRPOrderRecomendations recommendation = Company.CreatePFObject(ObjectTypes.CT_PF_MRPOrderRecomen);
+            IMRPOrderRecomendations recommendation = Company.CreatePFObject(ObjectTypes.MRPOrderRecomendation);
             var getByKeyResult = recommendation.GetByKey(recommendationCode);
             if (getByKeyResult == 0)
             {
@@ -276,7 +276,7 @@ namespace CylaLia.AppEngine.MRPPlugin.Services
         {
             try
             {
-                return BulkUdoConverter.GetBulkObjects<string, IMRPLink>(Token, ObjectTypes.CT_PF_MRPLk, linksCodes);
+                return BulkUdoConverter.GetBulkObjects<string, IMRPLink>(Token, ObjectTypes.MRPLink, linksCodes);
             }
             catch (Exception ex)
             {

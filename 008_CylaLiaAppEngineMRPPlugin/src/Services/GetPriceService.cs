@@ -3,7 +3,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.AppEngine.Base.Infrastructure.Security;
 using CylaLia.AppEngine.Base.Infrastructure.Services;
 using CylaLia.AppEngine.MRPPlugin.Tools.Price;
-using CylaLia.AppEngine.MRPPlugin.Tools.Tools;
+using static CylaLia.AppEngine.MRPPlugin.Tools.Tools;
 using StructureMap;
 
 namespace CylaLia.AppEngine.MRPPlugin.Services

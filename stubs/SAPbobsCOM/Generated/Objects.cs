@@ -85,7 +85,6 @@ namespace SAPbobsCOM
 
     public partial class CompanyService : StandInObject, ICompanyService
     {
-        public dynamic GetDataInterface(CompanyServiceDataInterfaces enumMSDI) => throw NotOffered("GetDataInterface");
         public dynamic GetDataInterfaceFromXMLFile(String bstrFileName) => throw NotOffered("GetDataInterfaceFromXMLFile");
         public dynamic GetDataInterfaceFromXMLString(String bstrXMLString) => throw NotOffered("GetDataInterfaceFromXMLString");
         public CompanyInfo GetCompanyInfo() => throw NotOffered("GetCompanyInfo");
@@ -111,7 +110,6 @@ namespace SAPbobsCOM
         public bool IsUserLicensed(String bstrUserName, String bstrLicType) => throw NotOffered("IsUserLicensed");
         public String GetServiceMetaData(ServiceTypes ServiceCode) => throw NotOffered("GetServiceMetaData");
         public RoundedData RoundDecimal(DecimalData pIDecimalData) => throw NotOffered("RoundDecimal");
-        public ItemPriceReturnParams GetItemPrice(ItemPriceParams pIItemPriceParams) => throw NotOffered("GetItemPrice");
         public AdvancedGLAccountReturnParams GetAdvancedGLAccount(AdvancedGLAccountParams pIAdvancedGLAccountParams) => throw NotOffered("GetAdvancedGLAccount");
     }
 

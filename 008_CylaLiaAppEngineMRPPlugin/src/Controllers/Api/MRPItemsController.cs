@@ -1,9 +1,8 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.AppEngine.Base.Infrastructure.Extensions;
 using CylaLia.AppEngine.MRPPlugin.Resources;
 using CylaLia.AppEngine.MRPPlugin.Tools.Query;
-using CylaLia.AppEngine.MRPPlugin.Tools.Tools;
+using static CylaLia.AppEngine.MRPPlugin.Tools.Tools;
 using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API;
 using System;

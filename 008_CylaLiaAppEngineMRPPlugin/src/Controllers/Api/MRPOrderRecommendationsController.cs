@@ -1,6 +1,5 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.AppEngine.Base.Infrastructure.Extensions;
 using CylaLia.AppEngine.MRPPlugin.Models;
 using CylaLia.AppEngine.MRPPlugin.Services;
 using System;
@@ -9,7 +8,7 @@ using CylaLia.AppEngine.MRPPlugin.Models.CreatedDocuments;
 using CylaLia.AppEngine.MRPPlugin.Tools.Query;
 using CylaLia.Core2.DI.Database;
 using CylaLia.Core;
-using CylaLia.AppEngine.MRPPlugin.Tools.Tools;
+using static CylaLia.AppEngine.MRPPlugin.Tools.Tools;
 using CylaLia.AppEngine.MRPPlugin.Tools.Price;
 using CylaLia.AppEngine.MRPPlugin.Models.RecommendationsPriceConditions;
 using CylaLia.AppEngine.MRPPlugin.Models.RecommendationsConditions;
