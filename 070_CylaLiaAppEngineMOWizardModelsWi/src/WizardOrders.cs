@@ -160,7 +160,7 @@ namespace CylaLia.AppEngine.MOWizard.Models.WizardOrders
         public string U_CardCode { get; set; }
         public DateTime? U_ShipDate { get; set; }
         public string U_Project { get; set; }
-        public MORWizardSalesOrderLineStatus? U_Status { get; set; }
+        public MORWizardSourceLineStatus? U_Status { get; set; }
         public DateTime? U_DelTime { get; set; }
         public int U_LineNum { get; set; }
         #endregion //Field definitions

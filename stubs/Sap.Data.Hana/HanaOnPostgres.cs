@@ -119,6 +119,7 @@ namespace Sap.Data.Hana
             "CREATE OR REPLACE FUNCTION {s}.current_identity_value() RETURNS bigint LANGUAGE sql AS 'SELECT lastval()';",
             "CREATE OR REPLACE FUNCTION {s}.locate(text, text) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT strpos($1, $2)';",
             "CREATE OR REPLACE FUNCTION {s}.ucase(text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT upper($1)';",
+            "CREATE OR REPLACE FUNCTION {s}.seconds_between(timestamptz, timestamptz) RETURNS bigint LANGUAGE sql IMMUTABLE AS 'SELECT floor(extract(epoch from ($2 - $1)))::bigint';",
             // HANA's UCASE of a number (label printing compares its ids as text) takes the number's text
             "CREATE OR REPLACE FUNCTION {s}.ucase(bigint) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT $1::text';",
         };
@@ -137,7 +138,7 @@ namespace Sap.Data.Hana
         {
             "ADD", "ALL", "ALTER", "AND", "ANY", "AS", "ASC", "AT", "BETWEEN", "BOTH", "BY", "CASCADE", "CASE", "CHECK",
             "COLLATE", "COLUMN", "CONSTRAINT", "CREATE", "CROSS", "CURRENT_DATE", "CURRENT_SCHEMA", "CURRENT_TIME",
-            "CURRENT_TIMESTAMP", "CURRENT_USER", "DEFAULT", "DELETE", "DESC", "DISTINCT", "DROP",
+            "CURRENT_TIMESTAMP", "CURRENT_UTCTIMESTAMP", "CURRENT_USER", "DEFAULT", "DELETE", "DESC", "DISTINCT", "DROP",
             "ELSE", "END", "ESCAPE", "EXCEPT", "EXISTS", "FALSE", "FETCH", "FIRST", "FOR", "FOREIGN", "FROM", "FULL",
             "GROUP", "HAVING", "IF", "ILIKE", "IN", "INDEX", "INNER", "INSERT", "INTERSECT", "INTERVAL", "INTO", "IS",
             "JOIN", "KEY", "LAST", "LATERAL", "LEADING", "LEFT", "LIKE", "LIMIT", "LOCALTIMESTAMP", "MINUS", "NATURAL",
@@ -171,6 +172,7 @@ namespace Sap.Data.Hana
             Pair(@"^SECONDDATE$", "TIMESTAMP"),
             Pair(@"^ALPHANUM$", "VARCHAR"),
             Pair(@"^SMALLDECIMAL$", "DECIMAL"),
+            Pair(@"^CURRENT_UTCTIMESTAMP$", "(now() AT TIME ZONE 'UTC')"),
         };
 
         private static KeyValuePair<Regex, string> Pair(string pattern, string value)

@@ -3,8 +3,6 @@ using CylaLia.AppEngine.Base.Infrastructure.Plugins;
 using CylaLia.AppEngine.Base.Infrastructure.Translations;
 using CylaLia.AppEngine.MOWizard.Api.Services;
 using StructureMap;
-using System.Web.OData.Builder;
-using System.Web.OData.Extensions;
 
 namespace CylaLia.AppEngine.MOWizard.AppStart
 {
@@ -38,6 +36,7 @@ namespace CylaLia.AppEngine.MOWizard.AppStart
         {
             // Each request for IWizardOrdersService resolves to WizardOrdersService.
             For<IWizardOrdersService>().Use<WizardOrdersService>();
+            For<IDocumentSeriesService>().Use<DocumentSeriesService>();
         }
     }
 }
