@@ -39,6 +39,22 @@ namespace CylaLia.AppEngine.MRPPlugin.Tests
         }
 
         [Fact]
+        public void DocumentSelectionReturnsThePurchaseOrdersOfThePartnerRange()
+        {
+            host.Execute("CREATE TABLE \"OPOR\" (\"DocEntry\" integer PRIMARY KEY, \"DocNum\" integer, \"CardCode\" varchar(15), \"ReqDate\" timestamp, " +
+                         "\"TaxDate\" timestamp, \"DocDate\" timestamp, \"DocDueDate\" timestamp, \"DocStatus\" char(1), \"CANCELED\" char(1), \"Confirmed\" char(1))");
+            host.Execute("CREATE TABLE \"POR1\" (\"DocEntry\" integer, \"LineNum\" integer, \"ItemCode\" varchar(50), \"WhsCode\" varchar(8), \"LineStatus\" char(1), \"Quantity\" numeric(19,6), PRIMARY KEY (\"DocEntry\", \"LineNum\"))");
+            host.Execute("INSERT INTO \"OPOR\" VALUES (1, 501, 'V1', '2026-12-20', '2026-12-01', '2026-12-01', '2026-12-20', 'O', 'N', 'Y'), " +
+                         "(2, 502, 'V2', '2026-12-20', '2026-12-01', '2026-12-01', '2026-12-20', 'O', 'N', 'Y')");
+            host.Execute("INSERT INTO \"POR1\" VALUES (1, 0, 'A1', '01', 'O', 5), (2, 0, 'A1', '01', 'O', 5)");
+
+            var reply = host.Send(HttpMethod.Post, "mrp/api/MRPDocuments", new { DocumentType = 2, AllItems = true, SupplyWarehouses = new[] { "01" }, DemandWarehouses = new string[0], BPCodeFrom = "V1", BPCodeTo = "V1" });
+            Assert.True(reply.IsSuccessStatusCode, reply.Content.ReadAsStringAsync().Result);
+            var documents = host.Json(reply);
+            Assert.Equal("501", (string)Assert.Single(documents)["DocumentNumber"]);
+        }
+
+        [Fact]
         public void PriceIsThePartnersSpecialPriceElseTheItemsPriceInThePartnersPriceList()
         {
             host.Execute("CREATE TABLE IF NOT EXISTS \"OCRD\" (\"CardCode\" varchar(15) PRIMARY KEY, \"CardName\" varchar(100), \"ListNum\" integer)");
