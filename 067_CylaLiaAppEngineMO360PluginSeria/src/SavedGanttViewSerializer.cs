@@ -3,6 +3,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.AppEngine.MO360.Objects;
 using CylaLia.AppEngine.MO360.Plugin.Models.Models.Objects;
+using SavedGanttView = CylaLia.AppEngine.MO360.Plugin.Models.Models.Objects.SavedGanttView;
 using CylaLia.Core2.Beans;
 using System;
 using System.Linq;

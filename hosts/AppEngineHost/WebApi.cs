@@ -163,8 +163,11 @@ namespace CylaLia.AppEngine.Host
         protected override IReadOnlyList<IDirectRouteFactory> GetControllerRouteFactories(HttpControllerDescriptor controllerDescriptor) =>
             controllerDescriptor.GetCustomAttributes<IDirectRouteFactory>(inherit: true);
 
+        // Mono gives the attributes of a virtual action declared in a generic base controller twice (as
+        // AppEngineCore2Controller's GetByKey): each route is taken once.
         protected override IReadOnlyList<IDirectRouteFactory> GetActionRouteFactories(HttpActionDescriptor actionDescriptor) =>
-            actionDescriptor.GetCustomAttributes<IDirectRouteFactory>(inherit: true);
+            actionDescriptor.GetCustomAttributes<IDirectRouteFactory>(inherit: true)
+                .GroupBy(f => f is IHttpRouteInfoProvider r ? (object)(r.Template, r.Name, r.Order) : f).Select(g => g.First()).ToList();
     }
 
     /// <summary>

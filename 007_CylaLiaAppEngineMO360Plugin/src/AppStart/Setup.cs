@@ -1,6 +1,5 @@
 namespace CylaLia.AppEngine.MO360.Plugin.AppStart
 {
-  using CylaLia.AppEngine.Base.Data;
   using CylaLia.AppEngine.Base.Infrastructure.Plugins;
   using CylaLia.Core2;
   using System;
@@ -13,12 +12,12 @@ namespace CylaLia.AppEngine.MO360.Plugin.AppStart
   public class Setup : PluginSetup
   {
     /// <summary>
-    /// True only while the installed version is below Version; raise Version to make Update run
-    /// again.
+    /// True while nothing is installed or the installed version is below Version; raise Version to make
+    /// Update run again.
     /// </summary>
     public override bool CheckUpdate(Version currentVersion)
     {
-      return currentVersion < Version;
+      return currentVersion == null || currentVersion < Version;
     }
 
     public override Version Update(string token)

@@ -104,17 +104,29 @@ namespace CylaLia.Core2.Beans
       UDOLogManager udoLogManager = new UDOLogManager();
     }
 
+    /// <summary>The DI API's error code of a key that no record has (No matching records found).</summary>
+    internal const int NoMatchingRecords = -2028;
+
     public virtual int GetByKey(string key)
     {
       XDocument xDocument = null;
       UDOLogManager.GetLastLogEntry(this, key);
-      if (this.CanWeGetUdoDirectlyFromQuery())
+      try
       {
-        xDocument = this.GetXmlFromDataLayerService(key);
+        if (this.CanWeGetUdoDirectlyFromQuery())
+        {
+          xDocument = this.GetXmlFromDataLayerService(key);
+        }
+        else
+        {
+          xDocument = this.GetXmlFromSAPService(key);
+        }
       }
-      else
+      catch (System.Runtime.InteropServices.COMException e) when (e.ErrorCode == NoMatchingRecords)
       {
-        xDocument = this.GetXmlFromSAPService(key);
+        // A missing key is answered with the DI error code (its callers test the result), its text in ErrorDescription.
+        this._Error = e.Message;
+        return e.ErrorCode;
       }
       this.InitializeUdoFromXml20(xDocument);
       // The loaded key is kept only for master data.

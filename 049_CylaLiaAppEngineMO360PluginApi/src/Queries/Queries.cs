@@ -1,7 +1,5 @@
 using CylaLia.AppEngine.MO360.Plugin.Api.Resources;
 using CylaLia.Core2.DI.Database;
-using CylaLia.Core2.DI.Database.Book;
-using CylaLia.ProcessForce.API.Constants.CT_PF_OPOR;
 using System;
 using System.Collections.Generic;
 
@@ -229,10 +227,10 @@ namespace CylaLia.AppEngine.MO360.Plugin.Api.Queries
                     // returns null. The next call then tries the switch again.
                     switch (CylaLia.Core2.Connection.ConnectionHolder.DbType)
                     {
-                        case CylaLia.Core2.Connection.DatabaseType.MSSQL:
+                        case CylaLia.Core2.Connection.DatabaseType.SQL:
                             _queries = new QueriesMSSQL();
                             break;
-                        case CylaLia.Core2.Connection.DatabaseType.HANA:
+                        case CylaLia.Core2.Connection.DatabaseType.Hana:
                             _queries = new QueriesHANA();
                             break;
                     }

@@ -12,10 +12,10 @@ namespace CylaLia.AppEngine.MO360.Plugin.Api.Resources {
                 {
                     switch(ConnectionHolder.DbType)
                     {
-                        case DatabaseType.MSSQL:
+                        case DatabaseType.SQL:
                             _manager = new global::System.Resources.ResourceManager(typeof(MSSQL));
                             break;
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _manager = new global::System.Resources.ResourceManager(typeof(HANA));
                             break;
                     }

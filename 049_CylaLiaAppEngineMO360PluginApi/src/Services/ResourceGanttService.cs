@@ -43,7 +43,7 @@ namespace CylaLia.AppEngine.MO360.Plugin.Api.Services
                 // A nonzero result from GetByKey means the view was not found.
                 if (svBean.GetByKey(ViewCode) != 0)
                     throw new Exception("Saved View with Code " + ViewCode + " don't exists");
-                if (svBean.U_AllResources == YesNoType.yntNo)
+                if (svBean.U_AllResources == YesNoType.No)
                     additionalFilterMode = true;
             }
 

@@ -1,7 +1,6 @@
 using CylaLia.AppEngine.MO360.Plugin.Models.Models.Enums;
 using CylaLia.AppEngine.MO360.Plugin.Models.ResourceGantt;
 using CylaLia.Core2.DI.Database;
-using CollectionProdRep = CylaLia.Core.DI.Database.ProductionReporting.Collections;
 namespace CylaLia.AppEngine.MO360.Plugin.Api.Tools
 {
     public interface ICommonTools

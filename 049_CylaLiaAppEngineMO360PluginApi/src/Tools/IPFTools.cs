@@ -2,7 +2,6 @@ using CylaLia.AppEngine.Base.Infrastructure.Security;
 using CylaLia.AppEngine.MO360.Plugin.Models.Models.Enums;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
-using CollectionApi = CylaLia.ProcessForce.API.Collections;
 
 namespace CylaLia.AppEngine.MO360.Plugin.Api.Tools
 {

@@ -24,7 +24,7 @@ namespace CylaLia.AppEngine.MO360.Plugin.Api.Tools
 
         public IManufacturingOrder GetManufacturingOrder(IProcessForceCompany pfCompany, int DocEntry)
         {
-            IManufacturingOrder mo = pfCompany.CreatePFObject(ObjectTypes.MOR_OManufacturingOrder);
+            IManufacturingOrder mo = pfCompany.CreatePFObject(ObjectTypes.ManufacturingOrder);
 
             // GetByKey returns zero on success, so any other code means the order could not be
             // loaded and the caller gets an exception instead of an empty object.

@@ -155,6 +155,8 @@ namespace CylaLia.AppEngine.MO360.Objects
         }
         #endregion
 
+        // Stored as the codes ViewTypeEnum declares (Core2 reads the conversion from the property).
+        [EnumType(new int[] { 1, 2 }, new string[] { "R", "M" }, 1)]
         public ViewTypeEnum U_ViewType
         {
             get { return FieldDictionary[SavedGanttViewSystem.Fields.U_ViewType].Value; }
@@ -179,6 +181,7 @@ namespace CylaLia.AppEngine.MO360.Objects
             set { FieldDictionary[SavedGanttViewSystem.Fields.U_VisibleTimeSpan].Value = value; }
         }
 
+        [EnumType(new int[] { 1, 2 }, new string[] { "Y", "N" }, 2)]
         public YesNoType U_AllResources
         {
             get { return FieldDictionary[SavedGanttViewSystem.Fields.U_AllResources].Value; }

@@ -80,11 +80,12 @@ namespace CylaLia.AppEngine.MO360.Objects
         #region ISavedGanttViewResources Members
 
         /// <summary>
-        /// Write-only explicit member, reachable only through the interface. It forwards to
+        /// Explicit member, reachable only through the interface. It forwards to the row's
         /// U_LineNum.
         /// </summary>
         int ISavedGanttViewResources.U_LineNum
         {
+            get { return U_LineNum; }
             set { U_LineNum = value; }
         }
 

@@ -424,6 +424,14 @@ namespace SAPbobsCOM
                                Metadata.YesNo(CanFind), Metadata.YesNo(CanYearTransfer), Metadata.YesNo(CanCreateDefaultForm), Metadata.YesNo(CanLog),
                                Metadata.YesNo(CanArchive), Metadata.YesNo(MenuItem), MenuCaption ?? "", FatherMenuID, Position, MenuUID ?? "", ExtensionName ?? "");
                     WriteChildren(db);
+                    // An object that keeps a log (CanLog) gets its log tables, as SAP makes them: the columns of the
+                    // object's tables, one row for each logged version.
+                    if (CanLog == BoYesNoEnum.tYES)
+                    {
+                        CreateLogTable(db, TableName, LogTableName);
+                        foreach (var l in ChildTables.Filled("TableName"))
+                            CreateLogTable(db, Convert.ToString(l["TableName"]), Text(l, "LogTableName"));
+                    }
                 });
                 return company.SetError(0, "");
             }
@@ -448,6 +456,12 @@ namespace SAPbobsCOM
                 db.Execute("INSERT INTO \"UDO3\" (\"Code\", \"ColumnNum\", \"SonNum\", \"ColAlias\", \"ColumnDesc\", \"Editable\") VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
                            Code, ++n, l.TryGetValue("SonNumber", out var s) ? Convert.ToInt32(s) : 0, Convert.ToString(l["FormColumnAlias"]),
                            Text(l, "FormColumnDescription"), l.TryGetValue("Editable", out var e) && e is BoYesNoEnum y ? Metadata.YesNo(y) : "N");
+        }
+
+        private static void CreateLogTable(CompanyDatabase db, string table, string logTable)
+        {
+            if (string.IsNullOrEmpty(logTable)) return;
+            db.CreateTable("@" + logTable.TrimStart('@'), "LIKE " + CompanyDatabase.Q("@" + table.TrimStart('@')));
         }
 
         private static string Text(Dictionary<string, object> line, string key) => line.TryGetValue(key, out var v) ? Convert.ToString(v) : "";

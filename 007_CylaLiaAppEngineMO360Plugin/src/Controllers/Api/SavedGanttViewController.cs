@@ -2,6 +2,7 @@ namespace CylaLia.AppEngine.MO360.Plugin.Controllers.Api
 {
   using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
   using CylaLia.AppEngine.MO360.Plugin.Models.Models.Objects;
+  using SavedGanttView = CylaLia.AppEngine.MO360.Plugin.Models.Models.Objects.SavedGanttView;
   using CylaLia.AppEngine.MO360.Objects;
   using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 

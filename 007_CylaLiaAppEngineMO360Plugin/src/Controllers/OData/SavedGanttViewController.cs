@@ -4,12 +4,13 @@ namespace CylaLia.AppEngine.MO360.Plugin.Controllers.OData
   using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
   using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
   using CylaLia.AppEngine.MO360.Plugin.Models.Models.Objects;
+  using SavedGanttView = CylaLia.AppEngine.MO360.Plugin.Models.Models.Objects.SavedGanttView;
   using CylaLia.AppEngine.MO360.Objects;
   using System.Collections.Generic;
   using System.Linq;
   using System.Web.Http;
-  using System.Web.OData;
-  using System.Web.OData.Routing;
+  using Microsoft.AspNet.OData;
+  using Microsoft.AspNet.OData.Routing;
   using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 
   /// <summary>
