@@ -1,16 +1,11 @@
 namespace CylaLia.AppEngine.BulkChangePlugin
 {
     using Base.Infrastructure.Configuration;
-    using BulkChange;
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Upgrade;
     using Models.BTM;
     using Base.Infrastructure.Plugins;
-    using Base.Infrastructure.Plugins.BulkChange;
-    using BulkChangePluginHelper.Processing;
-    using BulkChangePluginHelper.UpgradeManager;
     using Core2;
 
     /// <summary>

@@ -15,7 +15,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.AppStart
     {
         public override bool CheckUpdate(Version currentVersion)
         {
-            return currentVersion < new Version("1.0.0.0");
+            return currentVersion == null || currentVersion < new Version("1.0.0.0");
         }
 
         public override Version Update(string token)

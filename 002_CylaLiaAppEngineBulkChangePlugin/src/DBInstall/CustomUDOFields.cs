@@ -25,7 +25,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.DBInstall
             List<ICustomField> customFields = new List<ICustomField>();
 
             TableCustomField MORStatus = new TableCustomField();
-            MORStatus.SetTableName("CT_PF_OBOM");
+            MORStatus.SetTableName("@CT_PF_OBOM");
             MORStatus.SetName(_MORUpdateStatusFieldName);
             MORStatus.SetDescription("MOR Update Status");
             MORStatus.SetType(BoFieldTypes.db_Alpha);
@@ -43,7 +43,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.DBInstall
 
 
             TableCustomField MORLastStatusMsg = new TableCustomField();
-            MORLastStatusMsg.SetTableName("CT_PF_OBOM");
+            MORLastStatusMsg.SetTableName("@CT_PF_OBOM");
             MORLastStatusMsg.SetName(_MORUpdateLastStatusMsg);
             MORLastStatusMsg.SetDescription("MOR Update Last Status");
             // Memo type, so long status messages are not cut to a short alpha length.

@@ -11,6 +11,7 @@ using Newtonsoft.Json;
 using CylaLia.AppEngine.BulkChangePlugin.Resources;
 using CylaLia.Core2.Connection;
 using CylaLia.Core2.DI.Database;
+using CylaLia.AppEngine.Base.Infrastructure.Configuration;
 using CylaLia.AppEngine.Base.Infrastructure.Plugins;
 namespace CylaLia.AppEngine.BulkChangePlugin.Jobs
 {

@@ -23,11 +23,11 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Queries
                 {
                     switch (ConnectionHolder.DbType)
                     {
-                        case DatabaseType.MSSQL:
+                        case DatabaseType.SQL:
                             _queries = new QueriesMSSQL();
                             break;
 
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _queries = new QueriesHANA();
                             break;
                     }

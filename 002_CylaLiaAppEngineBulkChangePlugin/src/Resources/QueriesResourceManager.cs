@@ -21,11 +21,11 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Resources
                 {
                     switch (ConnectionHolder.DbType)
                     {
-                        case DatabaseType.MSSQL:
+                        case DatabaseType.SQL:
                             _manager = new System.Resources.ResourceManager(typeof(MSSQL));
                             break;
 
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _manager = new System.Resources.ResourceManager(typeof(HANA));
                             break;
                     }

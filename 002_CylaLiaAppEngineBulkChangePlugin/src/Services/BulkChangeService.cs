@@ -12,7 +12,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Services
     using CylaLia.AppEngine.BulkChangePlugin.Exceptions;
     using CylaLia.AppEngine.BulkChangePlugin.Helper;
     using CylaLia.AppEngine.BulkChangePlugin.Models.BulkChange;
-    using CylaLia.AppEngine.BulkChangePlugin.Tools.Tools;
+    using static CylaLia.AppEngine.BulkChangePlugin.Tools.Tools;
     using CylaLia.ProcessForce.API;
     using CylaLia.ProcessForce.API.Core;
     using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
@@ -45,7 +45,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Services
             // update user and stats (IN Progres)
             bulkChangeScenario.U_LastExecutedBy = this.Session.Comapny.UserSignature;
             bulkChangeScenario.U_LastExecutedDate = DateTime.Now;
-            bulkChangeScenario.U_Status = BulkChangeScenarioStatus.InProgres;
+            bulkChangeScenario.U_Status = BulkChangeScenarioStatus.Executing;
             bulkChangeScenario.Update();
 
             // Read Proposed Changes
@@ -216,7 +216,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Services
                     // A new JSON file is written holding the per-bill statuses, and U_Result now
                     // points to it. U_ResultSign is not changed here.
                     bulkChangeScenario.U_Result = this.SaveProposedChanges(proposedChanges, out string hash);
-                    bulkChangeScenario.U_Status = BulkChangeScenarioStatus.Done;
+                    bulkChangeScenario.U_Status = BulkChangeScenarioStatus.Executed;
 
                     bulkChangeScenario.Update();
                 }
@@ -554,7 +554,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Services
                                 // Item lines are matched to statuses by component type, line
                                 // number and child type. Components, co-products and scraps share
                                 // ChildType.Components and differ only by component type.
-                                ChangeStatus status = this.GetStatusBaseOnComponentAndLineNumAndChildType(statuses, ManufacturingComponentType.Component, bomItem.U_LineNum, ChildType.Components);
+                                ChangeStatus status = this.GetStatusBaseOnComponentAndLineNumAndChildType(statuses, ManufacturingComponentType.Item, bomItem.U_LineNum, ChildType.Components);
                                 BCItems bcBomItem = FillProposedChanges<BCItems>(bomItem);
 
                                 this.SetChangeItemBaseOnChangeStatus(status, bcBomItem, bom.Code);
@@ -570,7 +570,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Services
 
                     // Deleted lines no longer exist on the bill, so they are rebuilt from their
                     // change statuses.
-                    BCBOMRow bcDeletedItems = GetBulkChangeDeletedRows(statuses, bom.Code, RowType.Items, ChildType.Components, ManufacturingComponentType.Component);
+                    BCBOMRow bcDeletedItems = GetBulkChangeDeletedRows(statuses, bom.Code, RowType.Items, ChildType.Components, ManufacturingComponentType.Item);
 
                     if (bcDeletedItems != null)
                     {
@@ -597,7 +597,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Services
                         {
                             try
                             {
-                                ChangeStatus status = this.GetStatusBaseOnComponentAndLineNumAndChildType(statuses, ManufacturingComponentType.CoProduct, bomItem.U_LineNum, ChildType.Components);
+                                ChangeStatus status = this.GetStatusBaseOnComponentAndLineNumAndChildType(statuses, ManufacturingComponentType.Cooproduct, bomItem.U_LineNum, ChildType.Components);
                                 BCItems bcBomItem = FillProposedChanges<BCItems>(bomItem);
 
                                 this.SetChangeItemBaseOnChangeStatus(status, bcBomItem, bom.Code);
@@ -611,7 +611,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Services
                         }
                     }
 
-                    BCBOMRow bcDeletedCoProducts = GetBulkChangeDeletedRows(statuses, bom.Code, RowType.CoProducts, ChildType.Components, ManufacturingComponentType.CoProduct);
+                    BCBOMRow bcDeletedCoProducts = GetBulkChangeDeletedRows(statuses, bom.Code, RowType.CoProducts, ChildType.Components, ManufacturingComponentType.Cooproduct);
 
                     if (bcDeletedCoProducts != null)
                     {
@@ -970,7 +970,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Services
                 }
 
                 if (bomProperty.Name == nameof(IBillOfMaterialItems.U_Description) ||
-                    bomProperty.Name == nameof(IBillOfMaterialRoutingOperations.RtgNameDS))
+                    bomProperty.Name == nameof(IBillOfMaterialRouting.RtgNameDS))
                 {
                     bcFieldName = "Name";
                 }
@@ -1080,19 +1080,19 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Services
 
             changeStatuses = changeStatuses.Concat(itemBasedChangeStatuses).ToList();
 
-            if (bulkChangeScenario.U_ChangeScope == BulkChangeScope.Routings)
+            if (bulkChangeScenario.U_ChangeScope == BulkChangeScope.Routing)
             {
                 List<ChangeStatus> routingChangeStatuses = this.ApplyChangesToBOMRoutings(bom, bulkChangeScenario);
                 changeStatuses = changeStatuses.Concat(routingChangeStatuses).ToList();
             }
 
-            if (bulkChangeScenario.U_ChangeScope == BulkChangeScope.Operations)
+            if (bulkChangeScenario.U_ChangeScope == BulkChangeScope.Operation)
             {
                 List<ChangeStatus> opertaionChangeStatuses = this.ApplyChangesToBOMOperations(bom, bulkChangeScenario);
                 changeStatuses = changeStatuses.Concat(opertaionChangeStatuses).ToList();
             }
 
-            if (bulkChangeScenario.U_ChangeScope == BulkChangeScope.Resources)
+            if (bulkChangeScenario.U_ChangeScope == BulkChangeScope.Resource)
             {
                 List<ChangeStatus> resourceChangeStatuses = this.ApplyChangesToBOMResources(bom, bulkChangeScenario);
                 changeStatuses = changeStatuses.Concat(resourceChangeStatuses).ToList();
@@ -1580,7 +1580,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Services
                     {
                         switch (BULKItem.U_BCComponentType)
                         {
-                            case ManufacturingComponentType.Component:
+                            case ManufacturingComponentType.Item:
                                 // The current row is reused while its item code is blank.
                                 // Otherwise a new row is added.
                                 if (!string.IsNullOrWhiteSpace(bom.Items.U_ItemCode))
@@ -1605,7 +1605,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Services
 
                                 break;
 
-                            case ManufacturingComponentType.CoProduct:
+                            case ManufacturingComponentType.Cooproduct:
                                 if (!string.IsNullOrWhiteSpace(bom.CoProducts.U_ItemCode))
                                 {
                                     bom.CoProducts.Add();
@@ -1658,7 +1658,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Services
 
                         switch (BULKItem.U_BCComponentType)
                         {
-                            case ManufacturingComponentType.Component:
+                            case ManufacturingComponentType.Item:
                                 positionToRemove = this.GetPositionBaseOnLineNum(bom.Items, BULKItem.U_BCBaseLineNum);
 
                                 if (positionToRemove > -1)
@@ -1668,7 +1668,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Services
 
                                 break;
 
-                            case ManufacturingComponentType.CoProduct:
+                            case ManufacturingComponentType.Cooproduct:
                                 positionToRemove = this.GetPositionBaseOnLineNum(bom.CoProducts, BULKItem.U_BCBaseLineNum);
 
                                 if (positionToRemove > -1)
@@ -1716,12 +1716,12 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Services
 
                             switch (BULKItem.U_BCComponentType)
                             {
-                                case ManufacturingComponentType.Component:
+                                case ManufacturingComponentType.Item:
                                     IBillOfMaterialItems updatedBOMComponent = this.FillChildsChangedFields(bom, bom.Items, BULKItem, fieldsToChange);
                                     this.CheckIfItemsMatch(BULKItem, updatedBOMComponent.U_ItemCode, updatedBOMComponent.U_Revision);
                                     break;
 
-                                case ManufacturingComponentType.CoProduct:
+                                case ManufacturingComponentType.Cooproduct:
                                     IBillOfMaterialCoProducts updatedBOMCoProduct = this.FillChildsChangedFields(bom, bom.CoProducts, BULKItem, fieldsToChange);
                                     this.CheckIfItemsMatch(BULKItem, updatedBOMCoProduct.U_ItemCode, updatedBOMCoProduct.U_Revision);
 

@@ -2,8 +2,7 @@ using CylaLia.AppEngine.BulkChangePlugin.DBInstall;
 using CylaLia.AppEngine.BulkChangePlugin.Enumerators;
 using CylaLia.AppEngine.BulkChangePlugin.Helper;
 using CylaLia.AppEngine.BulkChangePlugin.Models.BTM;
-using CylaLia.AppEngine.BulkChangePlugin.Models.BTM.Response;
-using CylaLia.AppEngine.BulkChangePlugin.Queries.Query;
+using CylaLia.AppEngine.BulkChangePlugin.Queries;
 using CylaLia.AppEngine.Base.Infrastructure.Security;
 using CylaLia.AppEngine.Base.Infrastructure.Translations;
 using CylaLia.Core2.DI.Database;
@@ -170,7 +169,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tools
                                 // exception is rethrown to the outer handler, which marks the bill
                                 // as failed.
                                 if (pfCompany.InTransaction)
-                                    pfCompany.EndTransaction(StopTransactionType.RollBack);
+                                    pfCompany.EndTransaction(StopTransactionType.Rollback);
                                 throw;
                             }
                         }
@@ -372,7 +371,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tools
             catch (Exception ex)
             {
                 if (CreateTransaction && pfCompany.InTransaction)
-                    pfCompany.EndTransaction(StopTransactionType.RollBack);
+                    pfCompany.EndTransaction(StopTransactionType.Rollback);
                 throw new Exception($"Exception occured while updating Manufacturing Order with DocNum: {DocNum} and DocEntry: {DocEntry}. {ex.Message}");
             }
         }
@@ -454,7 +453,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tools
                     try
                     {
                         ApplyChangesToPositions(mor.Coproducts, tmp.Coproducts, subOrders, out var changeRes);
-                        changeRes.ForEach(r => r.ComponentType = ManufacturingComponentType.Coproduct);
+                        changeRes.ForEach(r => r.ComponentType = ManufacturingComponentType.Cooproduct);
                         changeResults.AddRange(changeRes);
                     }
                     catch (Exception ex)
@@ -772,7 +771,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tools
         {
             Func<CTRecordset, string, dynamic> GetFieldValue = (CTRecordset r, string Key) => r.Fields.Item(Key).Value;
             var subOrders = new List<RelationToSubOrder>();
-            using (var r = Query.Queries.GetAdvancedRelationsForMORs(Token, MORDocEntry))
+            using (var r = Queries.Query.Queries.GetAdvancedRelationsForMORs(Token, MORDocEntry))
             {
                 while (!r.EoF)
                 {
@@ -796,7 +795,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tools
             }
 
 
-            using (var r = Query.Queries.GetSimpleRelationsForMORs(Token, MORDocEntry))
+            using (var r = Queries.Query.Queries.GetSimpleRelationsForMORs(Token, MORDocEntry))
             {
                 while (!r.EoF)
                 {
@@ -853,7 +852,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tools
                 statuses.Add(GetMORStatusDBValue(ManufacturingOrderStatus.Scheduled));
             if (Configuration.IncludedMORStatusReleased)
                 statuses.Add(GetMORStatusDBValue(ManufacturingOrderStatus.Released));
-            using (var r = Query.Queries.GetMORDocEntriesForBOMCodeAndStatuses(Token, BOMCode, statuses))
+            using (var r = Queries.Query.Queries.GetMORDocEntriesForBOMCodeAndStatuses(Token, BOMCode, statuses))
             {
                 while (!r.EoF)
                 {
@@ -873,7 +872,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tools
             switch (componentType)
             {
                 case ManufacturingComponentType.Item: c = mor.Items; break;
-                case ManufacturingComponentType.Coproduct: c = mor.Coproducts; break;
+                case ManufacturingComponentType.Cooproduct: c = mor.Coproducts; break;
                 case ManufacturingComponentType.Scrap: c = mor.Scraps; break;
             }
             return c.GetValue<T>(PropertyKey);
@@ -884,7 +883,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tools
         }
         private IBillOfMaterial GetBillOfMaterials(string BOMCode)
         {
-            IBillOfMaterial bom = pfCompany.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.BillOfMaterials);
+            IBillOfMaterial bom = pfCompany.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.BillOfMaterial);
             if (bom.GetByKey(BOMCode) != 0)
             {
                 var lang = GetUserLang(bom);

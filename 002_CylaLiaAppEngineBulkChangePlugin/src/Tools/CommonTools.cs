@@ -10,12 +10,12 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Attributes;
 using CylaLia.ProcessForce.API.Enumerators;
 
-using CylaLia.AppEngine.Base.Infrastructure.Messages;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Documents;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using static CylaLia.AppEngine.BulkChangePlugin.Helper.ProcessForceAPIFieldDictionaryFacade;
 using System.Security.Cryptography;
+using CylaLia.AppEngine.Base.Infrastructure.Security;
 
 namespace CylaLia.AppEngine.BulkChangePlugin.Tools
 {
@@ -92,6 +92,29 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tools
             StringComparer comparer = StringComparer.OrdinalIgnoreCase;
             if (comparer.Compare(hashOfInput, hash) == 0) return true;
             else return false;
+        }
+
+        /// <summary>
+        /// Sends the user (its internal key) an internal SAP Business One message through the DI API's Messages,
+        /// from the session's company.
+        /// </summary>
+        public void SendUserSAPB1Alert(Session session, int userSign, string header, string message)
+        {
+            var company = session.GetCompany<IProcessForceCompany>().SapCompany;
+            var user = (SAPbobsCOM.Users)company.GetBusinessObject(SAPbobsCOM.BoObjectTypes.oUsers);
+            if (!user.GetByKey(userSign))
+                throw new Exception($"User {userSign} not found");
+
+            var msg = (SAPbobsCOM.Messages)company.GetBusinessObject(SAPbobsCOM.BoObjectTypes.oMessages);
+            msg.Subject = header;
+            msg.MessageText = message;
+            msg.Recipients.Add();
+            msg.Recipients.SetCurrentLine(0);
+            msg.Recipients.UserCode = user.UserCode;
+            msg.Recipients.NameTo = user.UserCode;
+            msg.Recipients.SendInternal = SAPbobsCOM.BoYesNoEnum.tYES;
+            if (msg.Add() != 0)
+                throw new Exception(company.GetLastErrorDescription());
         }
 
     }

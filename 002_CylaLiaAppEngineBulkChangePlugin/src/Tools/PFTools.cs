@@ -8,6 +8,10 @@ using CylaLia.ProcessForce.API.Documents;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.AppEngine.BulkChangePlugin.Helper;
+using CylaLia.AppEngine.BulkChangePlugin.Enumerators;
+using CylaLia.AppEngine.BulkChangePlugin.Queries;
+using CylaLia.Core.DI.Attributes;
+using SAPbobsCOM;
 
 namespace CylaLia.AppEngine.BulkChangePlugin.Tools
 {
@@ -138,6 +142,45 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tools
         public int? GetOperationSequence(IBillOfMaterial bom, int RtgOprCode)
         {
             return  bom.RoutingOperations.Where(ro => ro.U_RtgOprCode == RtgOprCode).FirstOrDefault()?.U_OprSequence;
+        }
+
+        /// <summary>The code a BOM-to-MOR update status is stored as (BTMStatus's EnumType, e.g. StartUpdate is "U").</summary>
+        public static string GetBTMStatusDBValue(BTMStatus status)
+        {
+            return Tools.CommonTools.GetAttributeCodeFromEnum(status);
+        }
+
+        /// <summary>The code a manufacturing order status is stored as (e.g. Released is "RL").</summary>
+        public static string GetMORStatusDBValue(ManufacturingOrderStatus status)
+        {
+            return Tools.CommonTools.GetAttributeCodeFromEnum(status);
+        }
+
+        /// <summary>The manufacturing order status of its stored code.</summary>
+        public static ManufacturingOrderStatus GetMORStatusFromDBValue(string value)
+        {
+            var codes = (EnumType)typeof(ManufacturingOrderStatus).GetCustomAttributes(typeof(EnumType), true)[0];
+            return (ManufacturingOrderStatus)codes.getValue(value);
+        }
+
+        /// <summary>
+        /// The user of the last logged version of the bill of materials (of the item and revision); null when the log
+        /// holds none.
+        /// </summary>
+        public static int? GetUpdateUserSignFromLog(string token, string itemCode, string revision)
+        {
+            using (var r = Queries.Query.Queries.GetUpdateUserSignForBOM(token, itemCode, revision))
+            {
+                if (r.EoF) return null;
+                return Convert.ToInt32(r.Fields.Item("UserSign").Value);
+            }
+        }
+
+        /// <summary>The SAP Business One user of the internal key; null when there is none.</summary>
+        public static IUsers GetUser(IProcessForceCompany company, int userSign)
+        {
+            var user = (IUsers)company.SapCompany.GetBusinessObject(BoObjectTypes.oUsers);
+            return user.GetByKey(userSign) ? user : null;
         }
     }
 }

@@ -1,5 +1,5 @@
-using CylaLia.AppEngine.Base.Dto.Configuration;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
+using CylaLia.AppEngine.Base.Infrastructure.Configuration;
 using CylaLia.AppEngine.Base.Infrastructure.Plugins;
 using System.Net.Http;
 using System.Web.Http;
