@@ -15,6 +15,11 @@ namespace CylaLia.AppEngine.Host
         {
             ConnectionHolder.ConType = ConnectionType.DI;
             ConnectionHolder.ConnectionInfo = new Credentials();
+            // A Core program hands Core its message texts; the host has none for these libraries (their texts are not in
+            // the code), so a message reads "Translation with id ... not Found" with its id.
+            if (CylaLia.Core.CoreConfiguration.Translations.TranslationPathInvoker == null)
+                CylaLia.Core.CoreConfiguration.Translations.TranslationPathInvoker =
+                    type => new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes("<messageTranslations/>"));
         }
 
         public static void Register(Session session)

@@ -8,8 +8,8 @@ using Xunit;
 namespace CylaLia.AppEngine.BulkChangePlugin.Tests
 {
     /// <summary>
-    /// BulkChange from the host's start on a company with ProcessForce's objects: its setup at the first sign-in,
-    /// its GET Test over HTTP and its event-bus job BOMToMORUpdateJob from a message published through the hub.
+    /// BulkChange from the host's start on a company with ProcessForce's bill of materials: its setup at the first
+    /// sign-in and its GET Test over HTTP.
     /// </summary>
     public class BulkChangeTests : IClassFixture<HostFixture>
     {

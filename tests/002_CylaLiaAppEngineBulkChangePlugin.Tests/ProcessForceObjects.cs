@@ -7,9 +7,9 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tests
 {
     /// <summary>
     /// Installs into the test's company, through the DI API's metadata objects as an add-on installer does, the
-    /// ProcessForce objects the plug-in works on: the bill of materials (UDO CT_PF_OBOMCode, @CT_PF_OBOM, its line
-    /// tables, its log @CT_PF_ABOM) and the manufacturing orders' table @CT_PF_OMOR. 088 holds no installer of its
-    /// @CT_PF_* objects, so each is read off its bean in 088: its UDO code and tables, and a field for each U_ property.
+    /// ProcessForce table the plug-in's setup adds its fields to: the bills of materials' @CT_PF_OBOM. 088 holds no
+    /// installer of its @CT_PF_* objects, so the table is read off its bean in 088: its name and a field for each U_
+    /// property.
     /// </summary>
     internal static class ProcessForceObjects
     {
@@ -23,31 +23,6 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tests
                 var bom = Activator.CreateInstance(pf.GetType("CylaLia.ProcessForce.API.Documents.BillOfMaterials.BillOfMaterial", true), true);
                 var table = (string)Field(bom, "TableName");
                 Table(company, table, BoUTBTableType.bott_MasterData, bom.GetType());
-                var childs = (System.Collections.IDictionary)Field(bom, "Childs");
-                var children = ((Dictionary<string, string>)Field(bom, "ChildDictionary")).ToList();
-                foreach (var child in children)
-                    Table(company, child.Key, BoUTBTableType.bott_MasterDataLines, childs[child.Value].GetType());
-
-                var udo = (UserObjectsMD)company.GetBusinessObject(BoObjectTypes.oUserObjectsMD);
-                udo.Code = (string)Field(bom, "UDOCode");
-                udo.Name = table;
-                udo.TableName = table;
-                udo.ObjectType = BoUDOObjType.boud_MasterData;
-                udo.CanDelete = BoYesNoEnum.tYES;
-                udo.CanFind = BoYesNoEnum.tYES;
-                udo.CanLog = BoYesNoEnum.tYES;
-                udo.LogTableName = "CT_PF_ABOM";
-                for (int i = 0; i < children.Count; i++)
-                {
-                    if (i > 0) udo.ChildTables.Add();
-                    udo.ChildTables.SetCurrentLine(i);
-                    udo.ChildTables.TableName = children[i].Key;
-                    udo.ChildTables.ObjectName = children[i].Key;
-                }
-                Check(company, udo.Add());
-
-                var mor = Activator.CreateInstance(pf.GetType("CylaLia.ProcessForce.API.Documents.ManufacturingOrder.ManufacturingOrder", true), true);
-                Table(company, (string)Field(mor, "TableName"), BoUTBTableType.bott_Document, mor.GetType());
             }
             finally
             {
@@ -72,7 +47,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tests
             md.TableDescription = table;
             md.TableType = type;
             Check(company, md.Add());
-            foreach (var property in bean.GetProperties().Where(p => p.Name.StartsWith("U_", StringComparison.Ordinal) && p.Name != "U_LineNum")
+            foreach (var property in bean.GetProperties().Where(p => p.Name.StartsWith("U_", StringComparison.Ordinal))
                          .GroupBy(p => p.Name).Select(g => g.First()))
             {
                 var field = (UserFieldsMD)company.GetBusinessObject(BoObjectTypes.oUserFields);

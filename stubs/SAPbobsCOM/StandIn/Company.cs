@@ -194,6 +194,7 @@ namespace SAPbobsCOM
                 case BoObjectTypes.oProductionOrders: return new ProductionOrders(this);
                 case BoObjectTypes.oProductTrees: return new ProductTrees(this);
                 case BoObjectTypes.oUsers: return new Users(this);
+                case BoObjectTypes.oMessages: return new MessagesObject(this);
                 case BoObjectTypes.oUserPermissionTree: return new UserPermissionTree(this);
             }
             if (Documents.Tables.ContainsKey(Object)) return new Documents(this, Object);
