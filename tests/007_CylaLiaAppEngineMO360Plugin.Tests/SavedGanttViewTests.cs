@@ -76,6 +76,33 @@ namespace CylaLia.AppEngine.MO360.Plugin.Tests
             Assert.Equal(HttpStatusCode.NotFound, host.Get("mo360/api/SavedGanttView/NONE").StatusCode);
         }
 
+        [Fact]
+        public void EmployeeAvatarIsReadFromTheSapBitmapsFolder()
+        {
+            // The folder the code names, C:\Program Files (x86)\sap\SAP Business One\Bitmaps, as Mono maps it: under the
+            // working directory (here the test's folder), with "C:" a folder.
+            var cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = host.Folder;
+            try
+            {
+                var bitmaps = System.IO.Path.Combine(host.Folder, "C:", "Program Files (x86)", "sap", "SAP Business One", "Bitmaps");
+                System.IO.Directory.CreateDirectory(bitmaps);
+                System.IO.File.WriteAllBytes(System.IO.Path.Combine(bitmaps, "emp1.jpg"), new byte[] { 0xFF, 0xD8, 0xFF });
+                System.IO.File.WriteAllBytes(System.IO.Path.Combine(host.Folder, "C:", "Program Files (x86)", "sap", "SAP Business One", "outside.jpg"), new byte[] { 1 });
+
+                var picture = host.Get("mo360/api/EmployeeAvatar/GetEmployeeAvatar/emp1.jpg", signedIn: false);
+                Assert.Equal(HttpStatusCode.OK, picture.StatusCode);
+                Assert.Equal("image/jpg", picture.Content.Headers.ContentType.MediaType);
+                Assert.Equal(new byte[] { 0xFF, 0xD8, 0xFF }, picture.Content.ReadAsByteArrayAsync().Result);
+                // A name that leads out of the folder answers 404.
+                Assert.Equal(HttpStatusCode.NotFound, host.Get("mo360/api/EmployeeAvatar/GetEmployeeAvatar/..%5Coutside.jpg", signedIn: false).StatusCode);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+            }
+        }
+
         private HttpResponseMessage Send(HttpMethod method, string path, object body)
         {
             var request = new HttpRequestMessage(method, path)

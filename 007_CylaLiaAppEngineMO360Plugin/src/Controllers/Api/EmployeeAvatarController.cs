@@ -14,7 +14,9 @@ namespace CylaLia.AppEngine.MO360.Plugin.Controllers.Api
     [Route("GetEmployeeAvatar/{picture}")]
     public HttpResponseMessage GetOperationsForMorResourceLine(string picture)
     {
-      var basePath = Path.GetFullPath(@"C:\\Program Files (x86)\\sap\\SAP Business One\\Bitmaps");
+      // Canonicalized as the picture's path below is (Mono maps the separators of a path it combines, not of a bare
+      // name), so the check that the picture is inside the folder compares like with like.
+      var basePath = Path.GetFullPath(Path.Combine(@"C:\\Program Files (x86)\\sap\\SAP Business One\\Bitmaps", "."));
       var baseDirectory = basePath.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
       // The name is resolved against the pictures folder. Anything that lands outside it, such as
       // "..\x.jpg" or an absolute path, gets a 404.
