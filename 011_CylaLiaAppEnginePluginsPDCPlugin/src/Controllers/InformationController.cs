@@ -4,7 +4,6 @@ using System.Web.Http;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.Core.Connection;
 using CylaLia.ProcessForce.API;
-using CylaLia.ProcessForce.API.Code;
 
 namespace CylaLia.AppEngine.Plugins.PDCPlugin.Controllers
 {

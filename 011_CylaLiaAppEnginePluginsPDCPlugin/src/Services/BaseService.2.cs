@@ -1,17 +1,8 @@
 using System;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.CompletionAndReceiptIssueFromProduction;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.EmployeeTask;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.GoodsIssueAndReceipt;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.ResourceTask;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.DI.Database.ParameterHandling;
 using CylaLia.ProcessForce.API;
-using CylaLia.ProcessForce.API.Documents.QCTests;
-using CylaLia.ProcessForce.Models;
-using CylaLia.ProcessForce.Models.Documents.ManufacturingDocuments;
-using CylaLia.ProcessForce.Models.Documents.QualityDocuments;
-using CylaLia.ProcessForce.Models.ParametersObjects;
 using StructureMap;
 
 namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services

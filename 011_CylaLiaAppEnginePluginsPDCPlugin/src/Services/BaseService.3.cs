@@ -4,7 +4,6 @@ using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Core.Factory;
-using CylaLia.ProcessForce.API.Interfaces;
 using CylaLia.ProcessForce.API.Tools;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OperationTimeRecording;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
@@ -163,7 +162,7 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
                 CylaLia.ProcessForce.API.Documents.OperationTimeRecording.IOperationTimeRecording employeeTimeBookingUDO = null;
                 if (employeeTimeBooking != null)
                 {
-                    employeeTimeBookingUDO = company.CreatePFObject(ObjectTypes.PFUDO_OperationTimeRecording);
+                    employeeTimeBookingUDO = company.CreatePFObject(ObjectTypes.OperationTimeRecording);
                     // The empty catch lets a missing SyncChildLines property, or a failing setter,
                     // pass without stopping the booking.
                     try
@@ -187,7 +186,7 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
                         employeeTimeBookingUDO.Lines.U_BaseDocNum = line.U_BaseDocNum;
                         employeeTimeBookingUDO.Lines.U_BaseLineNum = line.U_BaseLineNum.Value;
                         employeeTimeBookingUDO.Lines.U_OprCode = line.U_OprCode;
-                        employeeTimeBookingUDO.Lines.U_TimeType = line.U_TimeType.Value;
+                        employeeTimeBookingUDO.Lines.U_TimeType = (CylaLia.ProcessForce.API.Enumerators.RecordingTimeType)line.U_TimeType.Value;
                         employeeTimeBookingUDO.Lines.U_Remarks = line.U_Remarks;
                         employeeTimeBookingUDO.Lines.U_NrOfResources = line.U_NrOfResources.Value;
                         employeeTimeBookingUDO.Lines.U_StartDate = line.U_StartDate.Value;
@@ -251,12 +250,12 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
                     // copied into the entry.
                     if (timeBookingModel.newEntry.U_RscLine == 0)
                     {
-                        var baseDoc = UdoFactoryClass.CreateDocument(company.Token, ObjectTypes.PFUDO_ManufacturingOrderDocument) as IManufacturingOrder;
+                        var baseDoc = UdoFactoryClass.CreateDocument(company.Token, ObjectTypes.ManufacturingOrder) as IManufacturingOrder;
                         baseDoc.GetByKey(timeBookingModel.newEntry.U_BaseEntry.ToString());
                         timeBookingModel.newEntry.U_RscLine = PDCTools.ChangeResourceOnMOR(baseDoc, timeBookingModel.ResourceLine, timeBookingModel.PassRscCode);
                     }
 
-                    var timeTemporaryRegistrationEntry = (CylaLia.ProcessForce.API.Documents.TimeTempRegEntry.ITimeTempRegEntry)company.CreatePFObject(ObjectTypes.PFUDO_TimeTempRegEntry);
+                    var timeTemporaryRegistrationEntry = (CylaLia.ProcessForce.API.Documents.TimeTempRegEntry.ITimeTempRegEntry)company.CreatePFObject(ObjectTypes.TimeTempRegEntry);
 
                     timeTemporaryRegistrationEntry.U_ParentCode = timeBookingModel.newEntry.U_ParentCode;
                     timeTemporaryRegistrationEntry.U_BaseEntry = timeBookingModel.newEntry.U_BaseEntry.Value;
@@ -293,7 +292,7 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
             {
                 if (company.InTransaction)
                 {
-                    company.EndTransaction(StopTransactionType.RollBack);
+                    company.EndTransaction(StopTransactionType.Rollback);
                 }
                 throw new Exception("Post time booking error - " + ex.Message, ex);
             }

@@ -13,7 +13,6 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Actions.CreatePickOrderForProductionIssue;
-using CylaLia.ProcessForce.API.Actions.PickCreatePickOrder;
 using CylaLia.ProcessForce.API.Documents.PickOrder;
 using CylaLia.ProcessForce.API.Generators;
 using CylaLia.ProcessForce.API.Queries.PickAndPack;
@@ -28,7 +27,7 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
         /// Returns a list of BatchSerialModel for the item's batches in the warehouse, or in one
         /// bin when hasBin is true, including the batches' user-defined fields.
         /// </summary>
-        public object GetBatches(string itemCode, string revisionCode, string WhsCode, int BinLocation, bool hasBin, IProcessForceCompany company)
+        public List<BatchSerialModel> GetBatches(string itemCode, string revisionCode, string WhsCode, int BinLocation, bool hasBin, IProcessForceCompany company)
         {
             var query = string.Empty;
             if (hasBin)
@@ -107,7 +106,7 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
             
             try
             {
-                ICreatePickOrderForProductionIssue action = company.CreatePFAction(CylaLia.ProcessForce.API.Core.ActionType.CreatePickOrderProductionIssue);
+                ICreatePickOrderForProductionIssue action = company.CreatePFAction(CylaLia.ProcessForce.API.Core.ActionType.CreatePickOrderForProductionIssue);
                 IPickOrder pickOrder = company.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.PickOrder);
                 pickOrderModel.U_Date = ConnectionHolder.GetCompanyDateTime(company.Token);
 

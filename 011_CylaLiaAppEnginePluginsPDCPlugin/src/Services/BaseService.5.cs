@@ -7,13 +7,10 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PickReceipt;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Actions.CreatePickReceiptForProductionReceipt;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.MachineResourceSetup;
 using CylaLia.ProcessForce.API.Documents.PickReceipt;
 using CylaLia.ProcessForce.API.Documents.TimeTempRegEntry;
-using CylaLia.ProcessForce.API.Documents.WorkInstructions;
 using CylaLia.ProcessForce.API.Tools;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core.Models.GET.Update;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PickReceipt;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.EmployeeTask;
 using CylaLia.Core.Connection;
@@ -163,7 +160,7 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
         /// </summary>
         public UDFITems GetUDFs(Models.Custom.ObjectTypes type, string tableName, IProcessForceCompany company)
         {
-            return getUDF(PDCTools.GetUDFs(company.CreatePFObject(type) as IUDOBean, tableName));
+            return getUDF(PDCTools.GetUDFs(company.CreatePFObject((CylaLia.ProcessForce.API.Core.ObjectTypes)type) as IUDOBean, tableName));
         }
 
         private static UDFITems getUDF(IUDFItems items)
@@ -329,7 +326,7 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
         /// </summary>
         public bool RemoveTimeTempEntryLine(TimeTempEntryLine line, IProcessForceCompany company)
         {
-            ITimeTempRegEntry taskTempEntry = company.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.TimeTempEntry);
+            ITimeTempRegEntry taskTempEntry = company.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.TimeTempRegEntry);
             try
             {
                 taskTempEntry.GetByKey(line.TaskCode);

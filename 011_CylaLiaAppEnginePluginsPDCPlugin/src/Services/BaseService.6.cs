@@ -1,4 +1,3 @@
-using CylaLia.AppEngine.Plugins.PDCPlugin.Helpers;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.PickAndPack;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
@@ -8,7 +7,6 @@ using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Tools;
 using CylaLia.Core.DI.Setup.UDO.Model;
 using CylaLia.Core.Connection;
-using CylaLia.Core.Services;
 using SAPbobsCOM;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Tools;
@@ -18,12 +16,12 @@ using System.Linq;
 using System.Text;
 using Activity = SAPbobsCOM.Activity;
 using ColumnInformation = CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom.ColumnInformation;
+using Query = CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries.Query;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Documents.PickReceipt;
 using CylaLia.ProcessForce.API.Documents.TimeTempRegEntry;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Linq;
 using CylaLia.ProcessForce.API.Configuration.Label;
 
 namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
@@ -35,7 +33,7 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
             if (model != null && model.MorDocEntry > 0)
             {
                 // FIRST CHANGE RESOURCE: 
-                var mOR = CylaLia.ProcessForce.API.Core.Factory.UdoFactoryClass.CreateDocument(company.Token,ObjectTypes.oManufacturingOrder) as IManufacturingOrder;
+                var mOR = CylaLia.ProcessForce.API.Core.Factory.UdoFactoryClass.CreateDocument(company.Token,CylaLia.ProcessForce.API.Core.ObjectTypes.ManufacturingOrder) as IManufacturingOrder;
 
                 mOR.GetByKey(model.MorDocEntry.ToString());
 
@@ -44,7 +42,7 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
                 if (model.newEntry != null && model.IsPassToOtherRsc)
                 {
                     ITimeTempRegEntry timeEntry = (ITimeTempRegEntry)(
-                    company.CreatePFObject(ObjectTypes.oTimeTemporaryResourceRegistrationEntry)
+                    company.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.TimeTempRegEntry)
                     );
 
                     timeEntry.U_BaseEntry = mOR.DocEntry;
@@ -279,7 +277,7 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
             for(int i = 0; i < serialRequiredData.NumberOfSerials; i ++)
             {
                 var serialData = new GeneratedSerialData();
-                serialData.SerialNumber = company.GenerateSerial(serialRequiredData.ItemCode, serialRequiredData.Classification, ref lotNumber, ref manSerial);
+                serialData.SerialNumber = company.GenerateSerial(serialRequiredData.ItemCode, serialRequiredData.Classification, out lotNumber, out manSerial);
                 serialData.LotNumber = lotNumber;
                 serialData.ManufacturingSerialNumber = manSerial;
                 outList.Add(serialData);
@@ -372,7 +370,7 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
             int reqLineNum = tuple.Item3;
 
             double qty = 0;
-            IPickReceipt pickReceipt = company.CreatePFObject(ObjectTypes.oPickReceipt);
+            IPickReceipt pickReceipt = company.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.PickReceipt);
 
             pickReceipt.GetByKey(docEntry.ToString());
 

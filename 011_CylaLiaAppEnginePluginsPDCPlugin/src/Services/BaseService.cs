@@ -23,7 +23,7 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
             var PDCWaySet = QueryManager.ExecuteSimpleQuery<string>(Company.Token, "@CT_PF_CONFIG", "U_PDWaySet");
             var codeForEmpliyee = QueryManager.ExecuteSimpleQuery<string>(Company.Token, "OHEM", "U_PDC_SETTINGS", "empID", employeeID);
 
-            var obj = Company.CreatePFObject(ObjectTypes.ptPDCSettings) as IPDCSettings;
+            var obj = Company.CreatePFObject(ObjectTypes.PDCSettings) as IPDCSettings;
             //code from employee
             if (PDCWaySet.Equals("e", StringComparison.InvariantCultureIgnoreCase) && !string.IsNullOrEmpty(codeForEmpliyee))
             {
@@ -81,12 +81,12 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
             if (objs.Count < 10)
                 foreach (var item in objs)
                 {
-                    ITimeTempRegEntry obj = company.CreatePFObject(ObjectTypes.ptTimeTempRegEntry);
+                    ITimeTempRegEntry obj = company.CreatePFObject(ObjectTypes.TimeTempRegEntry);
                     obj.GetByKey(item);
                     res.Add(obj);
                 }
             else
-                res = BulkUdoConverter.GetBulkObjects<string, ITimeTempRegEntry>(company.Token, ObjectTypes.ptTimeTempRegEntry, objs);
+                res = BulkUdoConverter.GetBulkObjects<string, ITimeTempRegEntry>(company.Token, ObjectTypes.TimeTempRegEntry, objs);
             return res;
         }
         public BaseTaskInformation GetBaseTaskInformation(int morEntry, string rscCode, IProcessForceCompany company)

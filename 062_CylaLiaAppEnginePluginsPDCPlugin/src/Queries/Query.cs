@@ -91,6 +91,13 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries
         GetPickedLinesForEmpReport,
         GetTimeBookingsData,
         GetAvailableWarehouses,
-        GetSalesOrderByResource
+        GetSalesOrderByResource,
+        GetMOLines,
+        Q0,
+        Q48MOR17Items,
+        Q50MOR18Items,
+        GetDefaultPrintForm,
+        GetAvailableSerial,
+        GetAvailableSerialBinMngm
     }
 }

@@ -2,6 +2,8 @@ using CylaLia.ProcessForce.API.Documents.PDCSettings;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PDCSettings;
 
 using System;
+using CylaLia.ProcessForce.API.Enumerators;
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSettings
 {
@@ -28,11 +30,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			i.U_Theme = udo.U_Theme;
 			i.U_Color = udo.U_Color;
 			i.U_Language = udo.U_Language;
-			i.U_ScrKeyboard = udo.U_ScrKeyboard;
-			i.U_WMSSwitchBtn = udo.U_WMSSwitchBtn;
+			i.U_ScrKeyboard = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)udo.U_ScrKeyboard;
+			i.U_WMSSwitchBtn = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)udo.U_WMSSwitchBtn;
 			i.U_DflSearch = udo.U_DflSearch;
-			i.U_MngBoard = udo.U_MngBoard;
-			i.U_PdcSetEn = udo.U_PdcSetEn;
+			i.U_MngBoard = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)udo.U_MngBoard;
+			i.U_PdcSetEn = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)udo.U_PdcSetEn;
 			i.U_RscCode = udo.U_RscCode;
 			i.U_AutLftQty = udo.U_AutLftQty;
 			i.U_Activity = udo.U_Activity;
@@ -56,9 +58,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			i.U_PDCConfirmEveryWeight = udo.U_PDCConfirmEveryWeight;
 			i.U_MultipleResourcesView = udo.U_MultipleResourcesView;
 			i.U_PDCDfltWhsFromMO = udo.U_PDCDfltWhsFromMO;
-			i.U_DisRscOccupWrng = udo.U_DisRscOccupWrng;
-			i.U_PDCAirM = udo.U_PDCAirM;
-			i.U_PDCDOb = udo.U_PDCDOb;
+			i.U_DisRscOccupWrng = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)udo.U_DisRscOccupWrng;
+			i.U_PDCAirM = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)udo.U_PDCAirM;
+			i.U_PDCDOb = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)udo.U_PDCDOb;
 			i.U_ItemDescriptionFunction = udo.U_ItemDescriptionFunction;
 			i.U_IssueReceiptFunction = udo.U_IssueReceiptFunction;
 
@@ -85,11 +87,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			if (model.U_Language != default(string)) udo.U_Language = model.U_Language;
 			// The comparison with a null YesNoType? guards the .Value read; without it, an absent
 			// value would throw InvalidOperationException.
-			if (model.U_ScrKeyboard != default(Enums.YesNoType?)) udo.U_ScrKeyboard = model.U_ScrKeyboard.Value;
-			if (model.U_WMSSwitchBtn != default(Enums.YesNoType?)) udo.U_WMSSwitchBtn = model.U_WMSSwitchBtn.Value;
+			if (model.U_ScrKeyboard != default(Enums.YesNoType?)) udo.U_ScrKeyboard = (YesNoType)model.U_ScrKeyboard.Value;
+			if (model.U_WMSSwitchBtn != default(Enums.YesNoType?)) udo.U_WMSSwitchBtn = (YesNoType)model.U_WMSSwitchBtn.Value;
 			if (model.U_DflSearch != default(string)) udo.U_DflSearch = model.U_DflSearch;
-			if (model.U_MngBoard != default(Enums.YesNoType?)) udo.U_MngBoard = model.U_MngBoard.Value;
-			if (model.U_PdcSetEn != default(Enums.YesNoType?)) udo.U_PdcSetEn = model.U_PdcSetEn.Value;
+			if (model.U_MngBoard != default(Enums.YesNoType?)) udo.U_MngBoard = (YesNoType)model.U_MngBoard.Value;
+			if (model.U_PdcSetEn != default(Enums.YesNoType?)) udo.U_PdcSetEn = (YesNoType)model.U_PdcSetEn.Value;
 			if (model.U_RscCode != default(string)) udo.U_RscCode = model.U_RscCode;
 			if (model.U_AutLftQty != default(string)) udo.U_AutLftQty = model.U_AutLftQty;
 			if (model.U_Activity != default(string)) udo.U_Activity = model.U_Activity;
@@ -98,7 +100,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			if (model.U_UserSettings != default(string)) udo.U_UserSettings = model.U_UserSettings;
 			// Zero is a supplied value, not an absent one: a model holding 0 writes 0, and only
 			// null skips the field.
-			if (model.U_TaskListID != default(int?)) udo.U_TaskListID = model.U_TaskListID.Value;
+			if (model.U_TaskListID != default(int?)) udo.U_TaskListID = (int)(YesNoType)model.U_TaskListID.Value;
 			if (model.U_ShowDatePick != default(string)) udo.U_ShowDatePick = model.U_ShowDatePick;
 			if (model.U_AttFromMOR != default(string)) udo.U_AttFromMOR = model.U_AttFromMOR;
 			if (model.U_AttFromBOM != default(string)) udo.U_AttFromBOM = model.U_AttFromBOM;
@@ -106,7 +108,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			if (model.U_PDCMemo != default(string)) udo.U_PDCMemo = model.U_PDCMemo;
 			if (model.U_PDCLocalizations != default(string)) udo.U_PDCLocalizations = model.U_PDCLocalizations;
 			if (model.U_PDCSynchLines != default(string)) udo.U_PDCSynchLines = model.U_PDCSynchLines;
-			if (model.U_DelayClDialog != default(int?)) udo.U_DelayClDialog = model.U_DelayClDialog.Value;
+			if (model.U_DelayClDialog != default(int?)) udo.U_DelayClDialog = (int)(YesNoType)model.U_DelayClDialog.Value;
 			if (model.U_PDCForceTare != default(string)) udo.U_PDCForceTare = model.U_PDCForceTare;
 			if (model.U_PDCShowAllTasks != default(string)) udo.U_PDCShowAllTasks = model.U_PDCShowAllTasks;
 			if (model.U_PDCReceiptMode != default(string)) udo.U_PDCReceiptMode = model.U_PDCReceiptMode;
@@ -115,9 +117,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			if (model.U_PDCConfirmEveryWeight != default(string)) udo.U_PDCConfirmEveryWeight = model.U_PDCConfirmEveryWeight;
 			if (model.U_MultipleResourcesView != default(string)) udo.U_MultipleResourcesView = model.U_MultipleResourcesView;
 			if (model.U_PDCDfltWhsFromMO != default(string)) udo.U_PDCDfltWhsFromMO = model.U_PDCDfltWhsFromMO;
-			if (model.U_DisRscOccupWrng != default(Enums.YesNoType?)) udo.U_DisRscOccupWrng = model.U_DisRscOccupWrng.Value;
-			if (model.U_PDCAirM != default(Enums.YesNoType?)) udo.U_PDCAirM = model.U_PDCAirM.Value;
-			if (model.U_PDCDOb != default(Enums.YesNoType?)) udo.U_PDCDOb = model.U_PDCDOb.Value;
+			if (model.U_DisRscOccupWrng != default(Enums.YesNoType?)) udo.U_DisRscOccupWrng = (YesNoType)model.U_DisRscOccupWrng.Value;
+			if (model.U_PDCAirM != default(Enums.YesNoType?)) udo.U_PDCAirM = (YesNoType)model.U_PDCAirM.Value;
+			if (model.U_PDCDOb != default(Enums.YesNoType?)) udo.U_PDCDOb = (YesNoType)model.U_PDCDOb.Value;
 			if (model.U_ItemDescriptionFunction != default(string)) udo.U_ItemDescriptionFunction = model.U_ItemDescriptionFunction;
 			if (model.U_IssueReceiptFunction != default(string)) udo.U_IssueReceiptFunction = model.U_IssueReceiptFunction;
             // Runs after the fixed fields, with the same flag as the create paths. User-defined
@@ -137,18 +139,18 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			if (model.U_Theme != default(string)) udo.U_Theme = model.U_Theme;
 			if (model.U_Color != default(string)) udo.U_Color = model.U_Color;
 			if (model.U_Language != default(string)) udo.U_Language = model.U_Language;
-			if (model.U_ScrKeyboard != default(Enums.YesNoType?)) udo.U_ScrKeyboard = model.U_ScrKeyboard.Value;
-			if (model.U_WMSSwitchBtn != default(Enums.YesNoType?)) udo.U_WMSSwitchBtn = model.U_WMSSwitchBtn.Value;
+			if (model.U_ScrKeyboard != default(Enums.YesNoType?)) udo.U_ScrKeyboard = (YesNoType)model.U_ScrKeyboard.Value;
+			if (model.U_WMSSwitchBtn != default(Enums.YesNoType?)) udo.U_WMSSwitchBtn = (YesNoType)model.U_WMSSwitchBtn.Value;
 			if (model.U_DflSearch != default(string)) udo.U_DflSearch = model.U_DflSearch;
-			if (model.U_MngBoard != default(Enums.YesNoType?)) udo.U_MngBoard = model.U_MngBoard.Value;
-			if (model.U_PdcSetEn != default(Enums.YesNoType?)) udo.U_PdcSetEn = model.U_PdcSetEn.Value;
+			if (model.U_MngBoard != default(Enums.YesNoType?)) udo.U_MngBoard = (YesNoType)model.U_MngBoard.Value;
+			if (model.U_PdcSetEn != default(Enums.YesNoType?)) udo.U_PdcSetEn = (YesNoType)model.U_PdcSetEn.Value;
 			if (model.U_RscCode != default(string)) udo.U_RscCode = model.U_RscCode;
 			if (model.U_AutLftQty != default(string)) udo.U_AutLftQty = model.U_AutLftQty;
 			if (model.U_Activity != default(string)) udo.U_Activity = model.U_Activity;
 			if (model.U_ActType != default(string)) udo.U_ActType = model.U_ActType;
 			if (model.U_PdcDefView != default(string)) udo.U_PdcDefView = model.U_PdcDefView;
 			if (model.U_UserSettings != default(string)) udo.U_UserSettings = model.U_UserSettings;
-			if (model.U_TaskListID != default(int?)) udo.U_TaskListID = model.U_TaskListID.Value;
+			if (model.U_TaskListID != default(int?)) udo.U_TaskListID = (int)(YesNoType)model.U_TaskListID.Value;
 			if (model.U_ShowDatePick != default(string)) udo.U_ShowDatePick = model.U_ShowDatePick;
 			if (model.U_AttFromMOR != default(string)) udo.U_AttFromMOR = model.U_AttFromMOR;
 			if (model.U_AttFromBOM != default(string)) udo.U_AttFromBOM = model.U_AttFromBOM;
@@ -156,7 +158,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			if (model.U_PDCMemo != default(string)) udo.U_PDCMemo = model.U_PDCMemo;
 			if (model.U_PDCLocalizations != default(string)) udo.U_PDCLocalizations = model.U_PDCLocalizations;
 			if (model.U_PDCSynchLines != default(string)) udo.U_PDCSynchLines = model.U_PDCSynchLines;
-			if (model.U_DelayClDialog != default(int?)) udo.U_DelayClDialog = model.U_DelayClDialog.Value;
+			if (model.U_DelayClDialog != default(int?)) udo.U_DelayClDialog = (int)(YesNoType)model.U_DelayClDialog.Value;
 			if (model.U_PDCForceTare != default(string)) udo.U_PDCForceTare = model.U_PDCForceTare;
 			if (model.U_PDCShowAllTasks != default(string)) udo.U_PDCShowAllTasks = model.U_PDCShowAllTasks;
 			if (model.U_PDCReceiptMode != default(string)) udo.U_PDCReceiptMode = model.U_PDCReceiptMode;
@@ -165,9 +167,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			if (model.U_PDCConfirmEveryWeight != default(string)) udo.U_PDCConfirmEveryWeight = model.U_PDCConfirmEveryWeight;
 			if (model.U_MultipleResourcesView != default(string)) udo.U_MultipleResourcesView = model.U_MultipleResourcesView;
 			if (model.U_PDCDfltWhsFromMO != default(string)) udo.U_PDCDfltWhsFromMO = model.U_PDCDfltWhsFromMO;
-			if (model.U_DisRscOccupWrng != default(Enums.YesNoType?)) udo.U_DisRscOccupWrng = model.U_DisRscOccupWrng.Value;
-			if (model.U_PDCAirM != default(Enums.YesNoType?)) udo.U_PDCAirM = model.U_PDCAirM.Value;
-			if (model.U_PDCDOb != default(Enums.YesNoType?)) udo.U_PDCDOb = model.U_PDCDOb.Value;
+			if (model.U_DisRscOccupWrng != default(Enums.YesNoType?)) udo.U_DisRscOccupWrng = (YesNoType)model.U_DisRscOccupWrng.Value;
+			if (model.U_PDCAirM != default(Enums.YesNoType?)) udo.U_PDCAirM = (YesNoType)model.U_PDCAirM.Value;
+			if (model.U_PDCDOb != default(Enums.YesNoType?)) udo.U_PDCDOb = (YesNoType)model.U_PDCDOb.Value;
 			if (model.U_ItemDescriptionFunction != default(string)) udo.U_ItemDescriptionFunction = model.U_ItemDescriptionFunction;
 			if (model.U_IssueReceiptFunction != default(string)) udo.U_IssueReceiptFunction = model.U_IssueReceiptFunction;
             this.UDFsToUdo(udo, model, true);
@@ -193,18 +195,18 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			if (model.U_Theme != default(string)) udo.U_Theme = model.U_Theme;
 			if (model.U_Color != default(string)) udo.U_Color = model.U_Color;
 			if (model.U_Language != default(string)) udo.U_Language = model.U_Language;
-			if (model.U_ScrKeyboard != default(Enums.YesNoType?)) udo.U_ScrKeyboard = model.U_ScrKeyboard.Value;
-			if (model.U_WMSSwitchBtn != default(Enums.YesNoType?)) udo.U_WMSSwitchBtn = model.U_WMSSwitchBtn.Value;
+			if (model.U_ScrKeyboard != default(Enums.YesNoType?)) udo.U_ScrKeyboard = (YesNoType)model.U_ScrKeyboard.Value;
+			if (model.U_WMSSwitchBtn != default(Enums.YesNoType?)) udo.U_WMSSwitchBtn = (YesNoType)model.U_WMSSwitchBtn.Value;
 			if (model.U_DflSearch != default(string)) udo.U_DflSearch = model.U_DflSearch;
-			if (model.U_MngBoard != default(Enums.YesNoType?)) udo.U_MngBoard = model.U_MngBoard.Value;
-			if (model.U_PdcSetEn != default(Enums.YesNoType?)) udo.U_PdcSetEn = model.U_PdcSetEn.Value;
+			if (model.U_MngBoard != default(Enums.YesNoType?)) udo.U_MngBoard = (YesNoType)model.U_MngBoard.Value;
+			if (model.U_PdcSetEn != default(Enums.YesNoType?)) udo.U_PdcSetEn = (YesNoType)model.U_PdcSetEn.Value;
 			if (model.U_RscCode != default(string)) udo.U_RscCode = model.U_RscCode;
 			if (model.U_AutLftQty != default(string)) udo.U_AutLftQty = model.U_AutLftQty;
 			if (model.U_Activity != default(string)) udo.U_Activity = model.U_Activity;
 			if (model.U_ActType != default(string)) udo.U_ActType = model.U_ActType;
 			if (model.U_PdcDefView != default(string)) udo.U_PdcDefView = model.U_PdcDefView;
 			if (model.U_UserSettings != default(string)) udo.U_UserSettings = model.U_UserSettings;
-			if (model.U_TaskListID != default(int?)) udo.U_TaskListID = model.U_TaskListID.Value;
+			if (model.U_TaskListID != default(int?)) udo.U_TaskListID = (int)(YesNoType)model.U_TaskListID.Value;
 			if (model.U_ShowDatePick != default(string)) udo.U_ShowDatePick = model.U_ShowDatePick;
 			if (model.U_AttFromMOR != default(string)) udo.U_AttFromMOR = model.U_AttFromMOR;
 			if (model.U_AttFromBOM != default(string)) udo.U_AttFromBOM = model.U_AttFromBOM;
@@ -212,7 +214,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			if (model.U_PDCMemo != default(string)) udo.U_PDCMemo = model.U_PDCMemo;
 			if (model.U_PDCLocalizations != default(string)) udo.U_PDCLocalizations = model.U_PDCLocalizations;
 			if (model.U_PDCSynchLines != default(string)) udo.U_PDCSynchLines = model.U_PDCSynchLines;
-			if (model.U_DelayClDialog != default(int?)) udo.U_DelayClDialog = model.U_DelayClDialog.Value;
+			if (model.U_DelayClDialog != default(int?)) udo.U_DelayClDialog = (int)(YesNoType)model.U_DelayClDialog.Value;
 			if (model.U_PDCForceTare != default(string)) udo.U_PDCForceTare = model.U_PDCForceTare;
 			if (model.U_PDCShowAllTasks != default(string)) udo.U_PDCShowAllTasks = model.U_PDCShowAllTasks;
 			if (model.U_PDCReceiptMode != default(string)) udo.U_PDCReceiptMode = model.U_PDCReceiptMode;
@@ -221,9 +223,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PDCSetti
 			if (model.U_PDCConfirmEveryWeight != default(string)) udo.U_PDCConfirmEveryWeight = model.U_PDCConfirmEveryWeight;
 			if (model.U_MultipleResourcesView != default(string)) udo.U_MultipleResourcesView = model.U_MultipleResourcesView;
 			if (model.U_PDCDfltWhsFromMO != default(string)) udo.U_PDCDfltWhsFromMO = model.U_PDCDfltWhsFromMO;
-			if (model.U_DisRscOccupWrng != default(Enums.YesNoType?)) udo.U_DisRscOccupWrng = model.U_DisRscOccupWrng.Value;
-			if (model.U_PDCAirM != default(Enums.YesNoType?)) udo.U_PDCAirM = model.U_PDCAirM.Value;
-			if (model.U_PDCDOb != default(Enums.YesNoType?)) udo.U_PDCDOb = model.U_PDCDOb.Value;
+			if (model.U_DisRscOccupWrng != default(Enums.YesNoType?)) udo.U_DisRscOccupWrng = (YesNoType)model.U_DisRscOccupWrng.Value;
+			if (model.U_PDCAirM != default(Enums.YesNoType?)) udo.U_PDCAirM = (YesNoType)model.U_PDCAirM.Value;
+			if (model.U_PDCDOb != default(Enums.YesNoType?)) udo.U_PDCDOb = (YesNoType)model.U_PDCDOb.Value;
 			if (model.U_ItemDescriptionFunction != default(string)) udo.U_ItemDescriptionFunction = model.U_ItemDescriptionFunction;
 			if (model.U_IssueReceiptFunction != default(string)) udo.U_IssueReceiptFunction = model.U_IssueReceiptFunction;
 

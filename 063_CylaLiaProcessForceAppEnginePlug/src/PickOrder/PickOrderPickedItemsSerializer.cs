@@ -1,5 +1,4 @@
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.AppEngine.Base.Infrastructure.Logger;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PickOrder;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PickOrder;

@@ -23,7 +23,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PickOrde
 		U_Remarks = udo.U_Remarks,
 		U_Employee = udo.U_Employee,
 		U_Ref2 = udo.U_Ref2,
-		U_Status = udo.U_Status,
+		U_Status = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.PickStatus?)udo.U_Status,
         DocEntry = udo.DocEntry,
         DocNum = udo.DocNum,
         Period = udo.Period,
@@ -155,7 +155,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PickOrde
       }
       if (model.U_Status.HasValue)
       {
-        udo.U_Status = model.U_Status.Value;
+        udo.U_Status = (CylaLia.ProcessForce.API.Enumerators.PickStatus)model.U_Status.Value;
       }
       if (model.Series.HasValue)
       {
@@ -492,7 +492,7 @@ binAllocationsItem.U_Quantity = binAllocations.U_Quantity.Value;
       }
       if (model.U_Status.HasValue)
       {
-        udo.U_Status = model.U_Status.Value;
+        udo.U_Status = (CylaLia.ProcessForce.API.Enumerators.PickStatus)model.U_Status.Value;
       }
       if (model.Series.HasValue)
       {
@@ -775,7 +775,7 @@ udo.BinAllocations.U_Quantity = binAllocations.U_Quantity.Value;
       }
       if (model.U_Status.HasValue)
       {
-        udo.U_Status = model.U_Status.Value;
+        udo.U_Status = (CylaLia.ProcessForce.API.Enumerators.PickStatus)model.U_Status.Value;
       }
       if (model.Series.HasValue)
       {

@@ -41,8 +41,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PickRece
                 U_BnInspDate = udoChild.U_BnInspDate,
                 U_BnLInspDate = udoChild.U_BnLInspDate,
                 U_BnNInspDate = udoChild.U_BnNInspDate,
-                U_BnStatus = udoChild.U_BnStatus,
-                U_BnQCStatus = udoChild.U_BnQCStatus,
+                U_BnStatus = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.BatchStatus?)udoChild.U_BnStatus,
+                U_BnQCStatus = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.QCStatus?)udoChild.U_BnQCStatus,
                 U_BnNotes = udoChild.U_BnNotes,
                 U_SupNumber = udoChild.U_SupNumber,
                 U_Remarks = udoChild.U_Remarks,
@@ -129,9 +129,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PickRece
             if (model.U_BnNInspDate.HasValue)
                 udoChild.U_BnNInspDate = model.U_BnNInspDate.Value;
             if (model.U_BnStatus.HasValue)
-                udoChild.U_BnStatus = model.U_BnStatus.Value;
+                udoChild.U_BnStatus = (CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus)model.U_BnStatus.Value;
             if (model.U_BnQCStatus.HasValue)
-                udoChild.U_BnQCStatus = model.U_BnQCStatus.Value;
+                udoChild.U_BnQCStatus = (CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.QCStatus)model.U_BnQCStatus.Value;
             if (model.U_BnNotes != null)
                 udoChild.U_BnNotes = model.U_BnNotes;
             if (model.U_SupNumber != null)
@@ -257,9 +257,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PickRece
             if (model.U_BnNInspDate.HasValue)
                 udoChild.U_BnNInspDate = model.U_BnNInspDate.Value;
             if (model.U_BnStatus.HasValue)
-                udoChild.U_BnStatus = model.U_BnStatus.Value;
+                udoChild.U_BnStatus = (CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus)model.U_BnStatus.Value;
             if (model.U_BnQCStatus.HasValue)
-                udoChild.U_BnQCStatus = model.U_BnQCStatus.Value;
+                udoChild.U_BnQCStatus = (CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.QCStatus)model.U_BnQCStatus.Value;
             if (model.U_BnNotes != null)
                 udoChild.U_BnNotes = model.U_BnNotes;
             if (model.U_SupNumber != null)
@@ -370,9 +370,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PickRece
             if (model.U_BnNInspDate.HasValue)
                 udoChild.U_BnNInspDate = model.U_BnNInspDate.Value;
             if (model.U_BnStatus.HasValue)
-                udoChild.U_BnStatus = model.U_BnStatus.Value;
+                udoChild.U_BnStatus = (CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus)model.U_BnStatus.Value;
             if (model.U_BnQCStatus.HasValue)
-                udoChild.U_BnQCStatus = model.U_BnQCStatus.Value;
+                udoChild.U_BnQCStatus = (CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.QCStatus)model.U_BnQCStatus.Value;
             if (model.U_BnNotes != null)
                 udoChild.U_BnNotes = model.U_BnNotes;
             if (model.U_SupNumber != null)

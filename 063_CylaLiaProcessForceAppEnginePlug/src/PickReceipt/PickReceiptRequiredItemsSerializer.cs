@@ -7,7 +7,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PickReceipt
 {
-    public class PickReceiptRequiredItemsSerializer : CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Templates.ProcessForceUdoChildBeanSerializer<CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PickReceipt.PickReceiptRequiredItems, IPickReceiptRequiredItems>
+    public class PickReceiptRequiredItemsSerializer : ProcessForceUdoChildBeanSerializer<CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PickReceipt.PickReceiptRequiredItems, IPickReceiptRequiredItems>
     {
         /// <summary>
         /// This builds the API model of one required line together with its picked rows and their
@@ -44,7 +44,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PickRece
             model.U_RevisionCode = udoChild.U_RevisionCode;
             model.U_Price = udoChild.U_Price;
             model.U_Classification = udoChild.U_Classification;
-            model.U_HandAssigned = udoChild.U_HandAssigned;
+            model.U_HandAssigned = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)udoChild.U_HandAssigned;
             model.U_OprCode = udoChild.U_OprCode;
             model.U_SuppRef = udoChild.U_SuppRef;
             model.U_LineNum = udoChild.U_LineNum;
@@ -82,8 +82,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PickRece
                 pickedItems.U_BnInspDate = udoPickedItems.U_BnInspDate;
                 pickedItems.U_BnLInspDate = udoPickedItems.U_BnLInspDate;
                 pickedItems.U_BnNInspDate = udoPickedItems.U_BnNInspDate;
-                pickedItems.U_BnStatus = udoPickedItems.U_BnStatus;
-                pickedItems.U_BnQCStatus = udoPickedItems.U_BnQCStatus;
+                pickedItems.U_BnStatus = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.BatchStatus?)udoPickedItems.U_BnStatus;
+                pickedItems.U_BnQCStatus = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.QCStatus?)udoPickedItems.U_BnQCStatus;
                 pickedItems.U_BnNotes = udoPickedItems.U_BnNotes;
                 pickedItems.U_SupNumber = udoPickedItems.U_SupNumber;
                 pickedItems.U_Remarks = udoPickedItems.U_Remarks;
@@ -215,7 +215,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PickRece
             }
             if (model.U_HandAssigned != null)
             {
-                udoChild.U_HandAssigned = model.U_HandAssigned.Value;
+                udoChild.U_HandAssigned = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_HandAssigned.Value;
             }
             if (model.U_SuppRef != null)
             {
@@ -376,11 +376,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PickRece
                 }
                 if (pickedItems.U_BnStatus != null)
                 {
-                    pickedItemsItem.U_BnStatus = pickedItems.U_BnStatus.Value;
+                    pickedItemsItem.U_BnStatus = (CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus)pickedItems.U_BnStatus.Value;
                 }
                 if (pickedItems.U_BnQCStatus != null)
                 {
-                    pickedItemsItem.U_BnQCStatus = pickedItems.U_BnQCStatus.Value;
+                    pickedItemsItem.U_BnQCStatus = (CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.QCStatus)pickedItems.U_BnQCStatus.Value;
                 }
                 if (pickedItems.U_BnNotes != null)
                 {
@@ -563,7 +563,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PickRece
             }
             if (model.U_HandAssigned != null)
             {
-                udoChild.U_HandAssigned = model.U_HandAssigned.Value;
+                udoChild.U_HandAssigned = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_HandAssigned.Value;
             }
             if (model.U_SuppRef != null)
             {
@@ -699,11 +699,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PickRece
                 }
                 if (pickedItems.U_BnStatus != null)
                 {
-                    udo.PickedItems.U_BnStatus = pickedItems.U_BnStatus.Value;
+                    udo.PickedItems.U_BnStatus = (CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus)pickedItems.U_BnStatus.Value;
                 }
                 if (pickedItems.U_BnQCStatus != null)
                 {
-                    udo.PickedItems.U_BnQCStatus = pickedItems.U_BnQCStatus.Value;
+                    udo.PickedItems.U_BnQCStatus = (CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.QCStatus)pickedItems.U_BnQCStatus.Value;
                 }
                 if (pickedItems.U_BnNotes != null)
                 {
@@ -879,7 +879,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PickRece
             }
             if (model.U_HandAssigned != null)
             {
-                udoChild.U_HandAssigned = model.U_HandAssigned.Value;
+                udoChild.U_HandAssigned = (CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_HandAssigned.Value;
             }
             if (model.U_SuppRef != null)
             {
@@ -1012,11 +1012,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PickRece
                 }
                 if (pickedItems.U_BnStatus != null)
                 {
-                    udo.PickedItems.U_BnStatus = pickedItems.U_BnStatus.Value;
+                    udo.PickedItems.U_BnStatus = (CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus)pickedItems.U_BnStatus.Value;
                 }
                 if (pickedItems.U_BnQCStatus != null)
                 {
-                    udo.PickedItems.U_BnQCStatus = pickedItems.U_BnQCStatus.Value;
+                    udo.PickedItems.U_BnQCStatus = (CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.QCStatus)pickedItems.U_BnQCStatus.Value;
                 }
                 if (pickedItems.U_BnNotes != null)
                 {

@@ -37,7 +37,7 @@ public class PickReceiptSerializer : ProcessForceUdoBeanSerializer<CylaLia.Proce
             model.U_Remarks = udo.U_Remarks;
             model.U_Employee = udo.U_Employee;
             model.U_Ref2 = udo.U_Ref2;
-            model.U_Status = udo.U_Status;
+            model.U_Status = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.PickStatus?)udo.U_Status;
             this.UDFsToModel(udo, model);
             model.RequiredItems = new List<PickReceiptRequiredItems>();
             // Empty rows are skipped, so the model never contains the blank row a document may
@@ -70,7 +70,7 @@ public class PickReceiptSerializer : ProcessForceUdoBeanSerializer<CylaLia.Proce
                 requiredItems.U_RevisionCode = udoRequiredItems.U_RevisionCode;
                 requiredItems.U_Price = udoRequiredItems.U_Price;
                 requiredItems.U_Classification = udoRequiredItems.U_Classification;
-                requiredItems.U_HandAssigned = udoRequiredItems.U_HandAssigned;
+                requiredItems.U_HandAssigned = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)udoRequiredItems.U_HandAssigned;
                 requiredItems.U_OprCode = udoRequiredItems.U_OprCode;
                 requiredItems.U_SuppRef = udoRequiredItems.U_SuppRef;
                 requiredItems.U_LineNum = udoRequiredItems.U_LineNum;
@@ -107,8 +107,8 @@ public class PickReceiptSerializer : ProcessForceUdoBeanSerializer<CylaLia.Proce
                     pickedItems.U_BnInspDate = udoPickedItems.U_BnInspDate;
                     pickedItems.U_BnLInspDate = udoPickedItems.U_BnLInspDate;
                     pickedItems.U_BnNInspDate = udoPickedItems.U_BnNInspDate;
-                    pickedItems.U_BnStatus = udoPickedItems.U_BnStatus;
-                    pickedItems.U_BnQCStatus = udoPickedItems.U_BnQCStatus;
+                    pickedItems.U_BnStatus = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.BatchStatus?)udoPickedItems.U_BnStatus;
+                    pickedItems.U_BnQCStatus = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.QCStatus?)udoPickedItems.U_BnQCStatus;
                     pickedItems.U_BnNotes = udoPickedItems.U_BnNotes;
                     pickedItems.U_SupNumber = udoPickedItems.U_SupNumber;
                     pickedItems.U_Remarks = udoPickedItems.U_Remarks;
@@ -147,7 +147,7 @@ public class PickReceiptSerializer : ProcessForceUdoBeanSerializer<CylaLia.Proce
             if (model.U_Remarks != null) udo.U_Remarks = model.U_Remarks;
             if (model.U_Employee.HasValue) udo.U_Employee = model.U_Employee.Value;
             if (model.U_Ref2 != null) udo.U_Ref2 = model.U_Ref2;
-            if (model.U_Status.HasValue) udo.U_Status = model.U_Status.Value;
+            if (model.U_Status.HasValue) udo.U_Status = (CylaLia.ProcessForce.API.Enumerators.PickStatus)model.U_Status.Value;
             // The true flag is passed at every level by all three writers.
             this.UDFsToUdo(udo, model, true);
             // The model is changed here, so the caller's object is left with empty lists instead
@@ -217,7 +217,7 @@ public class PickReceiptSerializer : ProcessForceUdoBeanSerializer<CylaLia.Proce
                 if (requiredItems.U_RevisionCode != null) requiredItemsItem.U_RevisionCode = requiredItems.U_RevisionCode;
                 if (requiredItems.U_Price.HasValue) requiredItemsItem.U_Price = requiredItems.U_Price.Value;
                 if (requiredItems.U_Classification != null) requiredItemsItem.U_Classification = requiredItems.U_Classification;
-                if (requiredItems.U_HandAssigned.HasValue) requiredItemsItem.U_HandAssigned = requiredItems.U_HandAssigned.Value;
+                if (requiredItems.U_HandAssigned.HasValue) requiredItemsItem.U_HandAssigned = (CylaLia.ProcessForce.API.Enumerators.YesNoType)requiredItems.U_HandAssigned.Value;
                 if (requiredItems.U_SuppRef != null) requiredItemsItem.U_SuppRef = requiredItems.U_SuppRef;
                 this.UDFsToUdo(requiredItemsItem, requiredItems, true);
                 if (requiredItems.PickedItems == null) requiredItems.PickedItems = new List<PickReceiptPickedItems>();
@@ -277,8 +277,8 @@ public class PickReceiptSerializer : ProcessForceUdoBeanSerializer<CylaLia.Proce
                     if (pickedItems.U_BnInspDate.HasValue) pickedItemsItem.U_BnInspDate = pickedItems.U_BnInspDate.Value;
                     if (pickedItems.U_BnLInspDate.HasValue) pickedItemsItem.U_BnLInspDate = pickedItems.U_BnLInspDate.Value;
                     if (pickedItems.U_BnNInspDate.HasValue) pickedItemsItem.U_BnNInspDate = pickedItems.U_BnNInspDate.Value;
-                    if (pickedItems.U_BnStatus.HasValue) pickedItemsItem.U_BnStatus = pickedItems.U_BnStatus.Value;
-                    if (pickedItems.U_BnQCStatus.HasValue) pickedItemsItem.U_BnQCStatus = pickedItems.U_BnQCStatus.Value;
+                    if (pickedItems.U_BnStatus.HasValue) pickedItemsItem.U_BnStatus = (CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus)pickedItems.U_BnStatus.Value;
+                    if (pickedItems.U_BnQCStatus.HasValue) pickedItemsItem.U_BnQCStatus = (CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.QCStatus)pickedItems.U_BnQCStatus.Value;
                     if (pickedItems.U_BnNotes != null) pickedItemsItem.U_BnNotes = pickedItems.U_BnNotes;
                     if (pickedItems.U_SupNumber != null) pickedItemsItem.U_SupNumber = pickedItems.U_SupNumber;
                     if (pickedItems.U_Remarks != null) pickedItemsItem.U_Remarks = pickedItems.U_Remarks;
@@ -336,7 +336,7 @@ public class PickReceiptSerializer : ProcessForceUdoBeanSerializer<CylaLia.Proce
             if (model.U_Remarks != null) udo.U_Remarks = model.U_Remarks;
             if (model.U_Employee.HasValue) udo.U_Employee = model.U_Employee.Value;
             if (model.U_Ref2 != null) udo.U_Ref2 = model.U_Ref2;
-            if (model.U_Status.HasValue) udo.U_Status = model.U_Status.Value;
+            if (model.U_Status.HasValue) udo.U_Status = (CylaLia.ProcessForce.API.Enumerators.PickStatus)model.U_Status.Value;
             this.UDFsToUdo(udo, model, true);
             if (model.RequiredItems == null) model.RequiredItems = new List<PickReceiptRequiredItems>();
             var requiredItemsMasterBean = (udo.RequiredItems as IAdvancedUDOChildBean).IMasterBean.Childs;
@@ -378,7 +378,7 @@ public class PickReceiptSerializer : ProcessForceUdoBeanSerializer<CylaLia.Proce
                 if (requiredItems.U_RevisionCode != null) udo.RequiredItems.U_RevisionCode = requiredItems.U_RevisionCode;
                 if (requiredItems.U_Price.HasValue) udo.RequiredItems.U_Price = requiredItems.U_Price.Value;
                 if (requiredItems.U_Classification != null) udo.RequiredItems.U_Classification = requiredItems.U_Classification;
-                if (requiredItems.U_HandAssigned.HasValue) udo.RequiredItems.U_HandAssigned = requiredItems.U_HandAssigned.Value;
+                if (requiredItems.U_HandAssigned.HasValue) udo.RequiredItems.U_HandAssigned = (CylaLia.ProcessForce.API.Enumerators.YesNoType)requiredItems.U_HandAssigned.Value;
                 if (requiredItems.U_SuppRef != null) udo.RequiredItems.U_SuppRef = requiredItems.U_SuppRef;
                 this.UDFsToUdo(udo.RequiredItems, requiredItems, true);
                 if (requiredItems.PickedItems == null) requiredItems.PickedItems = new List<PickReceiptPickedItems>();
@@ -425,8 +425,8 @@ public class PickReceiptSerializer : ProcessForceUdoBeanSerializer<CylaLia.Proce
                     if (pickedItems.U_BnInspDate.HasValue) udo.PickedItems.U_BnInspDate = pickedItems.U_BnInspDate.Value;
                     if (pickedItems.U_BnLInspDate.HasValue) udo.PickedItems.U_BnLInspDate = pickedItems.U_BnLInspDate.Value;
                     if (pickedItems.U_BnNInspDate.HasValue) udo.PickedItems.U_BnNInspDate = pickedItems.U_BnNInspDate.Value;
-                    if (pickedItems.U_BnStatus.HasValue) udo.PickedItems.U_BnStatus = pickedItems.U_BnStatus.Value;
-                    if (pickedItems.U_BnQCStatus.HasValue) udo.PickedItems.U_BnQCStatus = pickedItems.U_BnQCStatus.Value;
+                    if (pickedItems.U_BnStatus.HasValue) udo.PickedItems.U_BnStatus = (CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus)pickedItems.U_BnStatus.Value;
+                    if (pickedItems.U_BnQCStatus.HasValue) udo.PickedItems.U_BnQCStatus = (CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.QCStatus)pickedItems.U_BnQCStatus.Value;
                     if (pickedItems.U_BnNotes != null) udo.PickedItems.U_BnNotes = pickedItems.U_BnNotes;
                     if (pickedItems.U_SupNumber != null) udo.PickedItems.U_SupNumber = pickedItems.U_SupNumber;
                     if (pickedItems.U_Remarks != null) udo.PickedItems.U_Remarks = pickedItems.U_Remarks;
@@ -483,7 +483,7 @@ public class PickReceiptSerializer : ProcessForceUdoBeanSerializer<CylaLia.Proce
             if (model.U_Remarks != null) udo.U_Remarks = model.U_Remarks;
             if (model.U_Employee.HasValue) udo.U_Employee = model.U_Employee.Value;
             if (model.U_Ref2 != null) udo.U_Ref2 = model.U_Ref2;
-            if (model.U_Status.HasValue) udo.U_Status = model.U_Status.Value;
+            if (model.U_Status.HasValue) udo.U_Status = (CylaLia.ProcessForce.API.Enumerators.PickStatus)model.U_Status.Value;
             this.UDFsToUdo(udo, model, true);
             if (model.RequiredItems == null) model.RequiredItems = new List<PickReceiptRequiredItems>();
             var requiredItemsMasterBean = (udo.RequiredItems as IAdvancedUDOChildBean).IMasterBean.Childs;
@@ -527,7 +527,7 @@ public class PickReceiptSerializer : ProcessForceUdoBeanSerializer<CylaLia.Proce
                 if (requiredItems.U_RevisionCode != null) udo.RequiredItems.U_RevisionCode = requiredItems.U_RevisionCode;
                 if (requiredItems.U_Price.HasValue) udo.RequiredItems.U_Price = requiredItems.U_Price.Value;
                 if (requiredItems.U_Classification != null) udo.RequiredItems.U_Classification = requiredItems.U_Classification;
-                if (requiredItems.U_HandAssigned.HasValue) udo.RequiredItems.U_HandAssigned = requiredItems.U_HandAssigned.Value;
+                if (requiredItems.U_HandAssigned.HasValue) udo.RequiredItems.U_HandAssigned = (CylaLia.ProcessForce.API.Enumerators.YesNoType)requiredItems.U_HandAssigned.Value;
                 if (requiredItems.U_SuppRef != null) udo.RequiredItems.U_SuppRef = requiredItems.U_SuppRef;
                 this.UDFsToUdo(udo.RequiredItems, requiredItems, true);
                 if (requiredItems.PickedItems == null) requiredItems.PickedItems = new List<PickReceiptPickedItems>();
@@ -572,8 +572,8 @@ public class PickReceiptSerializer : ProcessForceUdoBeanSerializer<CylaLia.Proce
                     if (pickedItems.U_BnInspDate.HasValue) udo.PickedItems.U_BnInspDate = pickedItems.U_BnInspDate.Value;
                     if (pickedItems.U_BnLInspDate.HasValue) udo.PickedItems.U_BnLInspDate = pickedItems.U_BnLInspDate.Value;
                     if (pickedItems.U_BnNInspDate.HasValue) udo.PickedItems.U_BnNInspDate = pickedItems.U_BnNInspDate.Value;
-                    if (pickedItems.U_BnStatus.HasValue) udo.PickedItems.U_BnStatus = pickedItems.U_BnStatus.Value;
-                    if (pickedItems.U_BnQCStatus.HasValue) udo.PickedItems.U_BnQCStatus = pickedItems.U_BnQCStatus.Value;
+                    if (pickedItems.U_BnStatus.HasValue) udo.PickedItems.U_BnStatus = (CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus)pickedItems.U_BnStatus.Value;
+                    if (pickedItems.U_BnQCStatus.HasValue) udo.PickedItems.U_BnQCStatus = (CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.QCStatus)pickedItems.U_BnQCStatus.Value;
                     if (pickedItems.U_BnNotes != null) udo.PickedItems.U_BnNotes = pickedItems.U_BnNotes;
                     if (pickedItems.U_SupNumber != null) udo.PickedItems.U_SupNumber = pickedItems.U_SupNumber;
                     if (pickedItems.U_Remarks != null) udo.PickedItems.U_Remarks = pickedItems.U_Remarks;

@@ -42,7 +42,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TimeTemp
                 if (model.U_TargetNumber.HasValue)
                     udoChild.U_TargetNumber = model.U_TargetNumber.Value;
 
-                UDFsToUdo(udoChild, model, root: true);
+                UDFsToUdo(udoChild, model, patch: true);
             };
             return udoChild;
         }
@@ -58,7 +58,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TimeTemp
                 if (model.U_TargetNumber.HasValue)
                     udoChild.U_TargetNumber = model.U_TargetNumber.Value;
 
-                UDFsToUdo(udoChild, model, root: true);
+                UDFsToUdo(udoChild, model, patch: true);
             };
             return udoChild;
         }
@@ -77,7 +77,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TimeTemp
                 if (model.U_TargetNumber.HasValue)
                     udoChild.U_TargetNumber = model.U_TargetNumber.Value;
 
-                UDFsToUdo(udoChild, model, root: true);
+                UDFsToUdo(udoChild, model, patch: true);
             };
             return udoChild;
         }

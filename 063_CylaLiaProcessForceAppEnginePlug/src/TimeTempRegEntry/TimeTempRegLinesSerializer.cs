@@ -1,4 +1,5 @@
 using System;
+using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.TimeTempRegEntry;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
 
@@ -12,7 +13,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TimeTemp
     {
         public override TimeTempRegLines ToModel(ITimeTempRegLines udoChild)
         {
-            var parent = udoChild.Parent;
+            var parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
             var model = new TimeTempRegLines
             {
@@ -34,7 +35,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TimeTemp
         /// </summary>
         public override ITimeTempRegLines Update(ITimeTempRegLines udoChild, TimeTempRegLines model)
         {
-            var parent = udoChild.Parent;
+            var parent = (udoChild as IAdvancedUDOChildBean).Parent;
             // The cast unwraps the nullable value, which the null check above guarantees is
             // present.
             if (model.U_StartDate != null) udoChild.U_StartDate = (DateTime)model.U_StartDate;
@@ -49,7 +50,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TimeTemp
 
         public override ITimeTempRegLines FillNew(ITimeTempRegLines udoChild, TimeTempRegLines model)
         {
-            var parent = udoChild.Parent;
+            var parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
             if (model.U_StartDate != null) udoChild.U_StartDate = (DateTime)model.U_StartDate;
             if (model.U_EndDate != null) udoChild.U_EndDate = (DateTime)model.U_EndDate;
@@ -67,7 +68,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TimeTemp
         /// </summary>
         protected override ITimeTempRegLines FillNewExtended(ITimeTempRegLines udoChild, TimeTempRegLines model)
         {
-            var parent = udoChild.Parent;
+            var parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
             // The line number is written without a null check, so whatever the model holds,
             // including its default, becomes the line's number.

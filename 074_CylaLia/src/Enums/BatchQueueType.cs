@@ -1,4 +1,4 @@
-namespace Enums
+namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums
 {
     /// <summary>
     /// Queue order for picking batches. The values start at 1, so 0 is not a valid member.

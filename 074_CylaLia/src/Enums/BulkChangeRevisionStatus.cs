@@ -1,4 +1,4 @@
-namespace Enums
+namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums
 {
     /// <summary>
     /// All = 0 is a filter choice; the other values line up with RevisionStatus.

@@ -1,4 +1,4 @@
-namespace Enums
+namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums
 {
     /// <summary>
     /// The values run in order through the preparation and execution steps.

@@ -1,4 +1,4 @@
-namespace Enums
+namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums
 {
     /// <summary>
     /// The numbers do not follow the order of the test steps; ToBeDetermined is 6.

@@ -1,4 +1,4 @@
-namespace Enums
+namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums
 {
     /// <summary>
     /// Source that created a QC test. Values 3 to 19 are automatic origins, and new members should

@@ -1,4 +1,4 @@
-namespace Enums
+namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums
 {
     /// <summary>
     /// Values 1 to 3 are fixed times, 4 to 6 are time per piece, and 7 to 9 are pieces per unit of

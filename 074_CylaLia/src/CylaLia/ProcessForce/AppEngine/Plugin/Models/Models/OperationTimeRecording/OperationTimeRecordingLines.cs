@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OperationTimeRecording
 {

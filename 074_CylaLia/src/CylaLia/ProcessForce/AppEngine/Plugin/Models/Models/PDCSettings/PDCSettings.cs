@@ -1,4 +1,4 @@
-using Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using System.ComponentModel.DataAnnotations;

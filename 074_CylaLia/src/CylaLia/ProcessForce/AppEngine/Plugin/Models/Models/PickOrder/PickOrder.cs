@@ -1,8 +1,8 @@
-using Enums;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using System.Collections.Generic;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel;

@@ -1,5 +1,4 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-using CylaLia.AppEngine.Base.Infrastructure.Controllers.Attributes;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry

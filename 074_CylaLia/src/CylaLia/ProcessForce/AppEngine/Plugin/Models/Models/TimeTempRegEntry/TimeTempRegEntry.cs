@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry
