@@ -138,8 +138,13 @@ namespace CylaLia.ProcessForce.API
         [Log]
         public void Connect(string Token)
         {
-            // Throws when no connection is held under the token.
-            ConnectionHolder.GetCompany(Token);
+            // Throws when no connection is held under the token. The logon properties are those of that connection.
+            var company = ConnectionHolder.GetCompany(Token);
+            SQLServer = company.Server;
+            Databasename = company.CompanyDB;
+            UserName = company.UserName;
+            DbServerType = company.DbServerType;
+            Language = company.language;
             this.Token = Token ?? string.Empty;
             ownsConnection = false;
         }

@@ -85,7 +85,7 @@ namespace Sap.Data.Hana
                 "SELECT to_regclass(@t) IS NOT NULL AND to_regprocedure(@f) IS NOT NULL", connection))
             {
                 check.Parameters.AddWithValue("t", s + ".\"DUMMY\"");
-                check.Parameters.AddWithValue("f", s + ".ucase(bigint)");
+                check.Parameters.AddWithValue("f", s + ".to_integer(numeric)");
                 if ((bool)check.ExecuteScalar()) return;
             }
             var sql = new StringBuilder();
@@ -121,6 +121,9 @@ namespace Sap.Data.Hana
             "CREATE OR REPLACE FUNCTION {s}.ucase(text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT upper($1)';",
             // HANA's UCASE of a number (label printing compares its ids as text) takes the number's text
             "CREATE OR REPLACE FUNCTION {s}.ucase(bigint) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT $1::text';",
+            // HANA's SECONDS_BETWEEN(from, to) and TO_INTEGER (a company's time zone offset: UTC to local time)
+            "CREATE OR REPLACE FUNCTION {s}.seconds_between(timestamp, timestamptz) RETURNS bigint LANGUAGE sql STABLE AS 'SELECT extract(epoch from ($2::timestamp - $1))::bigint';",
+            "CREATE OR REPLACE FUNCTION {s}.to_integer(numeric) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT trunc($1)::integer';",
         };
 
         internal static string QuoteIdentifier(string name)
@@ -251,6 +254,12 @@ namespace Sap.Data.Hana
                         && next >= 0 && tokens[next].Value.Equals("TABLE", StringComparison.OrdinalIgnoreCase))
                     {
                         i = next - 1;
+                        continue;
+                    }
+                    // HANA's CURRENT_UTCTIMESTAMP: the time now in UTC
+                    if (text.Equals("CURRENT_UTCTIMESTAMP", StringComparison.OrdinalIgnoreCase))
+                    {
+                        statement.Append("(CURRENT_TIMESTAMP AT TIME ZONE 'UTC')");
                         continue;
                     }
                     if (Keywords.Contains(text))

@@ -37,7 +37,7 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
             {
                 // The link uses only the bare file name, which DownloadFile resolves against the
                 // same folder.
-                DownloadModel.FilesProporties file = new DownloadModel.FilesProporties() { FileName = Path.GetFileName(fileName), DownloadLink = @"\api\PDC\Download\DownloadFile\" + Path.GetFileName(fileName) };
+                DownloadModel.FilesProporties file = new DownloadModel.FilesProporties() { FileName = Path.GetFileName(fileName), DownloadLink = @"\pdc\api\Download\DownloadFile\" + Path.GetFileName(fileName) };
                 model.Files.Add(file);
             }
             return model;
