@@ -268,6 +268,9 @@ namespace Sap.Data.Hana
                         statement.Append(text);
                         continue;
                     }
+                    // N'…' is HANA's NVARCHAR literal, which HANA also compares with a number column by converting it;
+                    // PostgreSQL's N'…' is typed character and is not, its plain '…' takes the column's type
+                    if (prefix && (text == "N" || text == "n")) continue;
                     if (call || afterCast || parameter || prefix)
                     {
                         statement.Append(text);

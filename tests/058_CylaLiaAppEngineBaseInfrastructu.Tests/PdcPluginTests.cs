@@ -36,6 +36,20 @@ namespace CylaLia.AppEngine.Host.Tests
                     ProcessForceTables.Field("PDCBlockTimeType", BoFieldTypes.db_Alpha, 1)
                 });
                 host.Scalar("INSERT INTO \"@CT_PF_CONFIG\" (\"Code\", \"Name\", \"U_TimeZone\", \"U_PDWaySet\") VALUES ('1', '1', 'N', 'S')");
+                ProcessForceTables.Install(company, "Documents.ManufacturingOrder.ManufacturingOrder");
+                ProcessForceTables.Install(company, "Documents.TimeTempRegEntry.TimeTempRegEntry");
+                // A user's own field on the time entries (what GetUDFs lists).
+                var field = (UserFieldsMD)company.GetBusinessObject(BoObjectTypes.oUserFields);
+                field.TableName = "@CT_PF_OTRT";
+                field.Name = "Shift";
+                field.Description = "Shift";
+                field.Type = BoFieldTypes.db_Alpha;
+                field.EditSize = 10;
+                Assert.Equal(0, field.Add());
+                // A released manufacturing order of the test: operation OP10 on resource RSC1 (line 1).
+                host.Scalar("INSERT INTO \"@CT_PF_OMOR\" (\"DocEntry\", \"DocNum\", \"U_Status\") VALUES (1, 1, 'RL')");
+                host.Scalar("INSERT INTO \"@CT_PF_MOR12\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_OprCode\", \"U_ForceExecOrder\") VALUES (1, 1, 1, 'OP10', 'N')");
+                host.Scalar("INSERT INTO \"@CT_PF_MOR16\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_RscCode\", \"U_Active\") VALUES (1, 1, 1, 'RSC1', 'Y')");
             }
         }
 
@@ -51,7 +65,9 @@ namespace CylaLia.AppEngine.Host.Tests
         [Fact]
         public void DownloadListsTheFilesBesideThePluginAndServesOne()
         {
-            var folder = Path.Combine(host.Folder, "Plugins", "PDC", "Download");
+            // Beside the plug-in's assembly as the process loaded it (the first host of the test run loaded it).
+            var plugin = AppDomain.CurrentDomain.GetAssemblies().Single(a => a.GetName().Name == "CylaLia.AppEngine.Plugins.PDCPlugin");
+            var folder = Path.Combine(Path.GetDirectoryName(plugin.Location), "Download");
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "terminal.txt"), "PDC terminal");
 
@@ -66,6 +82,30 @@ namespace CylaLia.AppEngine.Host.Tests
             Assert.Equal(HttpStatusCode.NotFound, host.Get("pdc/api/Download/DownloadFile/missing.txt").StatusCode);
         }
 
+        [Fact]
+        public void UdfsListTheUsersOwnFieldsOfAProcessForceTable()
+        {
+            var udfs = Post("pdc/api/UDFs/GetUDFs", new { Type = "TimeTempRegEntry", TableName = "CT_PF_OTRT" })["UDFItems"];
+            Assert.Equal("Shift", (string)udfs["U_Shift"]["Description"]);
+            Assert.DoesNotContain("U_RscCode", ((JObject)udfs).Properties().Select(p => p.Name));
+        }
+
+        [Fact]
+        public void TimeBookingOpensAnEntryThatTheEmployeesTimeEntriesList()
+        {
+            var booked = Post("pdc/api/Employee/CreateTimeBooking", new
+            {
+                newEntry = new { U_BaseEntry = 1, U_BaseNum = 1, U_EmplID = 7, U_OprCode = "OP10", U_OprName = "Cutting", U_OprSequence = 10, U_RscCode = "RSC1", U_RscLine = 1 }
+            });
+            Assert.Equal(-1, (int)booked["CreatedTimeBookingDocEntry"]);
+            Assert.Equal("O", host.Scalar("SELECT \"U_Status\" FROM \"@CT_PF_OTRT\" WHERE \"U_EmplID\" = 7 AND \"U_RscCode\" = 'RSC1'"));
+
+            var entry = Post("pdc/api/Employee/GetTimeEntries", new { EmployeeID = 7, RscCode = "RSC1" }).Single();
+            Assert.Equal("OP10", (string)entry["U_OprCode"]);
+            Assert.Equal(1, (int)entry["U_RscLine"]);
+            Assert.Empty(Post("pdc/api/Employee/GetTimeEntries", new { EmployeeID = 8, RscCode = "Empty" }));
+        }
+
         /// <summary>The DI company of the test's session (the host keeps it in Core's ConnectionHolder under the session's token).</summary>
         private Company Company
         {
@@ -76,7 +116,18 @@ namespace CylaLia.AppEngine.Host.Tests
             }
         }
 
-        private string SessionToken => DIConnectionFactory.Connections.Values.First(c => c.GetCompany().CompanyDB == host.CompanyDB).Token;
+        private JToken Post(string path, object body)
+        {
+            var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, path)
+            {
+                Content = new System.Net.Http.StringContent(Newtonsoft.Json.JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json")
+            };
+            request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", host.Token);
+            var answer = host.Http.SendAsync(request).Result;
+            var text = answer.Content.ReadAsStringAsync().Result;
+            Assert.True(answer.StatusCode == HttpStatusCode.OK, path + ": " + text);
+            return JToken.Parse(text);
+        }
 
         private JToken Read(string path)
         {

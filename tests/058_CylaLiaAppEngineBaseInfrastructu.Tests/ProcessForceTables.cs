@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.Core.Connection;
 using CylaLia.ProcessForce.API;
-using CylaLia.ProcessForce.API.Core;
 using SAPbobsCOM;
 
 namespace CylaLia.AppEngine.Host.Tests
@@ -11,20 +9,21 @@ namespace CylaLia.AppEngine.Host.Tests
     /// <summary>
     /// The ProcessForce tables a test company needs, put in by the test through the DI API (ProcessForce's own
     /// setup is not part of the suite): a ProcessForce object's header and child tables with the fields of its
-    /// beans and its UDO, and the configuration table @CT_PF_CONFIG. The test is behind the licence gate when it
-    /// creates the object whose tables it reads.
+    /// beans and its UDO, and the configuration table @CT_PF_CONFIG.
     /// </summary>
     internal static class ProcessForceTables
     {
-        public static void Install(string token, ObjectTypes type)
+        /// <summary>The tables of a ProcessForce object, by its bean's name in 088 (as Documents.Wordbook.Wordbook).</summary>
+        public static void Install(Company company, string bean)
         {
-            var pf = ProcessForceCompanyInitializator.CreateCompany();
-            pf.Connect(token);
-            var bean = pf.CreatePFObject(type);
-            var beanType = bean.GetType();
+            var beanType = typeof(IProcessForceCompany).Assembly.GetType("CylaLia.ProcessForce.API." + bean, true);
+            Install(company, beanType, Activator.CreateInstance(beanType, true));
+        }
+
+        private static void Install(Company company, Type beanType, object bean)
+        {
             var table = (string)beanType.GetField("TableName").GetValue(bean);
             var document = beanType.GetProperty("DocEntry") != null;
-            var company = ConnectionHolder.GetCompany(token);
             if (Exists(company, table)) return;
 
             Table(company, table, document ? BoUTBTableType.bott_Document : BoUTBTableType.bott_MasterData, Fields(beanType));
