@@ -38,6 +38,7 @@ namespace CylaLia.AppEngine.Host.Tests
                 host.Scalar("INSERT INTO \"@CT_PF_CONFIG\" (\"Code\", \"Name\", \"U_TimeZone\", \"U_PDWaySet\") VALUES ('1', '1', 'N', 'S')");
                 ProcessForceTables.Install(company, "Documents.ManufacturingOrder.ManufacturingOrder");
                 ProcessForceTables.Install(company, "Documents.TimeTempRegEntry.TimeTempRegEntry");
+                ProcessForceTables.Install(company, "Documents.Resource.Resource");
                 // A user's own field on the time entries (what GetUDFs lists).
                 var field = (UserFieldsMD)company.GetBusinessObject(BoObjectTypes.oUserFields);
                 field.TableName = "@CT_PF_OTRT";
@@ -46,8 +47,14 @@ namespace CylaLia.AppEngine.Host.Tests
                 field.Type = BoFieldTypes.db_Alpha;
                 field.EditSize = 10;
                 Assert.Equal(0, field.Add());
-                // A released manufacturing order of the test: operation OP10 on resource RSC1 (line 1).
-                host.Scalar("INSERT INTO \"@CT_PF_OMOR\" (\"DocEntry\", \"DocNum\", \"U_Status\") VALUES (1, 1, 'RL')");
+                // A released manufacturing order of the test for 5 pumps: operation OP10 on resource RSC1 (line 1).
+                var item = (Items)company.GetBusinessObject(BoObjectTypes.oItems);
+                item.ItemCode = "PUMP";
+                item.ItemName = "Pump";
+                item.InventoryUOM = "pcs";
+                Assert.Equal(0, item.Add());
+                host.Scalar("INSERT INTO \"@CT_PF_ORSC\" (\"DocEntry\", \"U_RscCode\", \"U_RscName\") VALUES (1, 'RSC1', 'Saw')");
+                host.Scalar("INSERT INTO \"@CT_PF_OMOR\" (\"DocEntry\", \"DocNum\", \"U_Status\", \"U_ItemCode\", \"U_Description\", \"U_Quantity\") VALUES (1, 1, 'RL', 'PUMP', 'Pump', 5)");
                 host.Scalar("INSERT INTO \"@CT_PF_MOR12\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_OprCode\", \"U_ForceExecOrder\") VALUES (1, 1, 1, 'OP10', 'N')");
                 host.Scalar("INSERT INTO \"@CT_PF_MOR16\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_RscCode\", \"U_Active\") VALUES (1, 1, 1, 'RSC1', 'Y')");
             }
@@ -80,6 +87,28 @@ namespace CylaLia.AppEngine.Host.Tests
             Assert.Equal("PDC terminal", Encoding.UTF8.GetString(answer.Content.ReadAsByteArrayAsync().Result));
 
             Assert.Equal(HttpStatusCode.NotFound, host.Get("pdc/api/Download/DownloadFile/missing.txt").StatusCode);
+        }
+
+        [Fact]
+        public void TaskBaseInfoGivesTheManufacturingOrdersItemAndResource()
+        {
+            var info = Post("pdc/api/Task/GetBaseInfo", new { ManOrderDocEntry = 1, RscCode = "RSC1" });
+            Assert.Equal("PUMP", (string)info["ItemCode"]);
+            Assert.Equal("Pump", (string)info["ItemDescription"]);
+            Assert.Equal(5.0, (double)info["Qty"]);
+            Assert.Equal("pcs", (string)info["UOM"]);
+            Assert.Equal("Saw", (string)info["ResourceName"]);
+            // The tile view asks its own controller the same.
+            Assert.True(JToken.DeepEquals(info, Post("pdc/api/PDCTile/GetBaseInfo", new { ManOrderDocEntry = 1, RscCode = "RSC1" })));
+        }
+
+        [Fact]
+        public void TaskBaseInfoOfAMissingManufacturingOrderHasNoItem()
+        {
+            var info = Post("pdc/api/Task/GetBaseInfo", new { ManOrderDocEntry = 999, RscCode = "RSC1" });
+            Assert.Null((string)info["ItemCode"]);
+            Assert.Null((string)info["UOM"]);
+            Assert.Equal(0.0, (double)info["Qty"]);
         }
 
         [Fact]
