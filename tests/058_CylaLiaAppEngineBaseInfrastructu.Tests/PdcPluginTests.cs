@@ -39,6 +39,7 @@ namespace CylaLia.AppEngine.Host.Tests
                 ProcessForceTables.Install(company, "Documents.ManufacturingOrder.ManufacturingOrder");
                 ProcessForceTables.Install(company, "Documents.TimeTempRegEntry.TimeTempRegEntry");
                 ProcessForceTables.Install(company, "Documents.Resource.Resource");
+                ProcessForceTables.Install(company, "Documents.PDCSettings.PDCSettings");
                 // A user's own field on the time entries (what GetUDFs lists).
                 var field = (UserFieldsMD)company.GetBusinessObject(BoObjectTypes.oUserFields);
                 field.TableName = "@CT_PF_OTRT";
@@ -53,7 +54,7 @@ namespace CylaLia.AppEngine.Host.Tests
                 item.ItemName = "Pump";
                 item.InventoryUOM = "pcs";
                 Assert.Equal(0, item.Add());
-                host.Scalar("INSERT INTO \"@CT_PF_ORSC\" (\"DocEntry\", \"U_RscCode\", \"U_RscName\") VALUES (1, 'RSC1', 'Saw')");
+                host.Scalar("INSERT INTO \"@CT_PF_ORSC\" (\"Code\", \"Name\", \"DocEntry\", \"U_RscCode\", \"U_RscName\") VALUES ('RSC1', 'RSC1', 1, 'RSC1', 'Saw')");
                 host.Scalar("INSERT INTO \"@CT_PF_OMOR\" (\"DocEntry\", \"DocNum\", \"U_Status\", \"U_ItemCode\", \"U_Description\", \"U_Quantity\") VALUES (1, 1, 'RL', 'PUMP', 'Pump', 5)");
                 host.Scalar("INSERT INTO \"@CT_PF_MOR12\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_OprCode\", \"U_ForceExecOrder\") VALUES (1, 1, 1, 'OP10', 'N')");
                 host.Scalar("INSERT INTO \"@CT_PF_MOR16\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_RscCode\", \"U_Active\") VALUES (1, 1, 1, 'RSC1', 'Y')");
@@ -109,6 +110,19 @@ namespace CylaLia.AppEngine.Host.Tests
             Assert.Null((string)info["ItemCode"]);
             Assert.Null((string)info["UOM"]);
             Assert.Equal(0.0, (double)info["Qty"]);
+        }
+
+        [Fact]
+        public void PdcSettingsOfAnEmployeeAreTheSelectedSettings()
+        {
+            // SAP's employees (OHEM) with the PDC settings field ProcessForce adds; employee 7 has none of their own.
+            host.Scalar("CREATE TABLE IF NOT EXISTS \"OHEM\" (\"empID\" integer PRIMARY KEY, \"U_PDC_SETTINGS\" varchar(50))");
+            host.Scalar("INSERT INTO \"OHEM\" (\"empID\") VALUES (7) ON CONFLICT DO NOTHING");
+            host.Scalar("INSERT INTO \"@CT_PF_OPDC\" (\"Code\", \"Name\", \"DocEntry\", \"U_PDCShowAllTasks\", \"U_PDCAirM\") VALUES ('LINE1', 'Line 1', 1, 'Y', 'N')");
+
+            var settings = Post("pdc/api/Employee/GetPdcSettingsForEmployee", new { EmployeeID = 7, SettingsCode = "LINE1" });
+            Assert.Equal("LINE1", (string)settings["Code"]);
+            Assert.Equal("Y", (string)settings["U_PDCShowAllTasks"]);
         }
 
         [Fact]

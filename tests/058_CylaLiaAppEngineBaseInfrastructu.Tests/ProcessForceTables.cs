@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using CylaLia.ProcessForce.API;
 using SAPbobsCOM;
 
@@ -23,7 +24,8 @@ namespace CylaLia.AppEngine.Host.Tests
         private static void Install(Company company, Type beanType, object bean)
         {
             var table = (string)beanType.GetField("TableName").GetValue(bean);
-            var document = beanType.GetProperty("DocEntry") != null;
+            // A master-data object declares its key Code; a document is keyed by DocEntry.
+            var document = !beanType.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Any(p => p.Name == "Code");
             if (Exists(company, table)) return;
 
             Table(company, table, document ? BoUTBTableType.bott_Document : BoUTBTableType.bott_MasterData, Fields(beanType));
