@@ -86,7 +86,7 @@ namespace Sap.Data.Hana
                 "SELECT to_regclass(@t) IS NOT NULL AND to_regprocedure(@f) IS NOT NULL", connection))
             {
                 check.Parameters.AddWithValue("t", s + ".\"DUMMY\"");
-                check.Parameters.AddWithValue("f", s + ".ucase(bigint)");
+                check.Parameters.AddWithValue("f", s + ".to_integer(numeric)");
                 if ((bool)check.ExecuteScalar()) return;
             }
             var sql = new StringBuilder();
@@ -187,6 +187,9 @@ namespace Sap.Data.Hana
             "CREATE OR REPLACE FUNCTION {s}.seconds_between(timestamptz, timestamptz) RETURNS bigint LANGUAGE sql IMMUTABLE AS 'SELECT floor(extract(epoch from ($2 - $1)))::bigint';",
             // HANA's UCASE of a number (label printing compares its ids as text) takes the number's text
             "CREATE OR REPLACE FUNCTION {s}.ucase(bigint) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT $1::text';",
+            // HANA's SECONDS_BETWEEN(from, to) and TO_INTEGER (a company's time zone offset: UTC to local time)
+            "CREATE OR REPLACE FUNCTION {s}.seconds_between(timestamp, timestamptz) RETURNS bigint LANGUAGE sql STABLE AS 'SELECT extract(epoch from ($2::timestamp - $1))::bigint';",
+            "CREATE OR REPLACE FUNCTION {s}.to_integer(numeric) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT trunc($1)::integer';",
         };
 
         internal static string QuoteIdentifier(string name)
@@ -320,12 +323,21 @@ namespace Sap.Data.Hana
                         i = next - 1;
                         continue;
                     }
+                    // HANA's CURRENT_UTCTIMESTAMP: the time now in UTC
+                    if (text.Equals("CURRENT_UTCTIMESTAMP", StringComparison.OrdinalIgnoreCase))
+                    {
+                        statement.Append("(CURRENT_TIMESTAMP AT TIME ZONE 'UTC')");
+                        continue;
+                    }
                     if (Keywords.Contains(text))
                     {
                         foreach (var t in TypeNames) if (t.Key.IsMatch(text)) { text = t.Value; break; }
                         statement.Append(text);
                         continue;
                     }
+                    // N'…' is HANA's NVARCHAR literal, which HANA also compares with a number column by converting it;
+                    // PostgreSQL's N'…' is typed character and is not, its plain '…' takes the column's type
+                    if (prefix && (text == "N" || text == "n")) continue;
                     if (call || afterCast || parameter || prefix)
                     {
                         statement.Append(text);
