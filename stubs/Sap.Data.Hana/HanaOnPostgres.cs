@@ -187,8 +187,7 @@ namespace Sap.Data.Hana
             "CREATE OR REPLACE FUNCTION {s}.seconds_between(timestamptz, timestamptz) RETURNS bigint LANGUAGE sql IMMUTABLE AS 'SELECT floor(extract(epoch from ($2 - $1)))::bigint';",
             // HANA's UCASE of a number (label printing compares its ids as text) takes the number's text
             "CREATE OR REPLACE FUNCTION {s}.ucase(bigint) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT $1::text';",
-            // HANA's SECONDS_BETWEEN(from, to) and TO_INTEGER (a company's time zone offset: UTC to local time)
-            "CREATE OR REPLACE FUNCTION {s}.seconds_between(timestamp, timestamptz) RETURNS bigint LANGUAGE sql STABLE AS 'SELECT extract(epoch from ($2::timestamp - $1))::bigint';",
+            // HANA's TO_INTEGER
             "CREATE OR REPLACE FUNCTION {s}.to_integer(numeric) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT trunc($1)::integer';",
         };
 
@@ -204,7 +203,7 @@ namespace Sap.Data.Hana
         /// <summary>Words that are SQL, not names: they keep their spelling.</summary>
         private static readonly HashSet<string> Keywords = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
-            "ADD", "ALL", "ALTER", "AND", "ANY", "AS", "ASC", "AT", "BETWEEN", "BOTH", "BY", "CASCADE", "CASE", "CHECK",
+            "ADD", "ALL", "ALTER", "AND", "ANY", "AS", "ASC", "AT", "BETWEEN", "BOTH", "BY", "CALL", "CASCADE", "CASE", "CHECK",
             "COLLATE", "COLUMN", "CONSTRAINT", "CREATE", "CROSS", "CURRENT_DATE", "CURRENT_SCHEMA", "CURRENT_TIME",
             "CURRENT_TIMESTAMP", "CURRENT_UTCTIMESTAMP", "CURRENT_USER", "DEFAULT", "DELETE", "DESC", "DISTINCT", "DROP",
             "ELSE", "END", "ESCAPE", "EXCEPT", "EXISTS", "FALSE", "FETCH", "FIRST", "FOR", "FOREIGN", "FROM", "FULL",
@@ -323,12 +322,6 @@ namespace Sap.Data.Hana
                         i = next - 1;
                         continue;
                     }
-                    // HANA's CURRENT_UTCTIMESTAMP: the time now in UTC
-                    if (text.Equals("CURRENT_UTCTIMESTAMP", StringComparison.OrdinalIgnoreCase))
-                    {
-                        statement.Append("(CURRENT_TIMESTAMP AT TIME ZONE 'UTC')");
-                        continue;
-                    }
                     if (Keywords.Contains(text))
                     {
                         foreach (var t in TypeNames) if (t.Key.IsMatch(text)) { text = t.Value; break; }
@@ -346,6 +339,9 @@ namespace Sap.Data.Hana
                     statement.Append('"').Append(text.ToUpperInvariant()).Append('"');
                     continue;
                 }
+                // CALL p(…, ?): HANA's "?" takes the procedure's output (a table) back as a result; PostgreSQL's INOUT takes NULL
+                if (kind == "o" && text == "?" && statement.ToString().TrimStart().StartsWith("CALL ", StringComparison.OrdinalIgnoreCase))
+                    text = "NULL";
                 statement.Append(text);
             }
             Flush(sb, statement, limits);
