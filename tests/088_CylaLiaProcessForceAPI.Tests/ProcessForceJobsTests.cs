@@ -1,14 +1,17 @@
 using CylaLia.Core.Connection;
 using CylaLia.Core.Licencing;
 using CylaLia.ProcessForce.API.Core;
+using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
+using CylaLia.ProcessForce.API.Documents.ItemDetails;
 using CylaLia.ProcessForce.API.Documents.Wordbook;
+using SAPbobsCOM;
 using Xunit;
 
 namespace CylaLia.ProcessForce.API.Tests
 {
     /// <summary>
     /// The ProcessForce API's jobs through its own classes on the stand-in company: the company connected by
-    /// token, a ProcessForce transaction, and the licence gate in front of the licensed objects.
+    /// token, a ProcessForce transaction, the licence gate in front of the licensed objects, and a bill of materials.
     /// </summary>
     [Collection("company")]
     public class ProcessForceJobsTests
@@ -60,6 +63,59 @@ namespace CylaLia.ProcessForce.API.Tests
             var read = (IWordbook)db.Company.CreatePFObject(ObjectTypes.Wordbook);
             Assert.Equal(0, read.GetByKey(word.Code));
             Assert.Equal("Behind the gate", read.U_WordName);
+        }
+
+        [Fact]
+        public void BillOfMaterialsWithLinesIsAddedReadByKeyAndUpdated()
+        {
+            var company = ConnectionHolder.GetCompany(db.Token);
+            var warehouse = (Warehouses)company.GetBusinessObject(BoObjectTypes.oWarehouses);
+            warehouse.WarehouseCode = "BOMWH";
+            warehouse.WarehouseName = "BOM warehouse";
+            Assert.Equal(0, warehouse.Add());
+            foreach (var code in new[] { "BOMFG", "BOMC1", "BOMC2" })
+            {
+                var item = (Items)company.GetBusinessObject(BoObjectTypes.oItems);
+                item.ItemCode = code;
+                item.ItemName = "Item " + code;
+                item.InventoryUOM = "kg";
+                item.DefaultWarehouse = "BOMWH";
+                item.InventoryItem = BoYesNoEnum.tYES;
+                item.ManageBatchNumbers = BoYesNoEnum.tNO;
+                item.ManageSerialNumbers = BoYesNoEnum.tNO;
+                item.Frozen = BoYesNoEnum.tNO;
+                Assert.Equal(0, item.Add());
+                db.ItemInWarehouse(code, "BOMWH");
+                // ProcessForce keeps an item's own data (yield, formulas, revisions) in its item details.
+                var details = (IItemDetails)db.Company.CreatePFObject(ObjectTypes.ItemDetails);
+                details.U_ItemCode = code;
+                Assert.Equal(0, details.Add());
+            }
+
+            var bom = (IBillOfMaterial)db.Company.CreatePFObject(ObjectTypes.BillOfMaterial);
+            bom.U_ItemCode = "BOMFG";
+            bom.U_Revision = "code00";
+            bom.U_Quantity = 1;
+            bom.U_WhsCode = "BOMWH";
+            bom.Items.U_ItemCode = "BOMC1";
+            bom.Items.U_Quantity = 2;
+            bom.Items.U_WhsCode = "BOMWH";
+            bom.Items.Add();
+            bom.Items.U_ItemCode = "BOMC2";
+            bom.Items.U_Quantity = 3;
+            bom.Items.U_WhsCode = "BOMWH";
+            Assert.Equal(0, bom.Add());
+
+            var read = (IBillOfMaterial)db.Company.CreatePFObject(ObjectTypes.BillOfMaterial);
+            Assert.Equal(0, read.GetByKey(bom.Code));
+            Assert.Equal("BOMFG", read.U_ItemCode);
+            Assert.Equal(2, read.Items.Count);
+            read.Items.SetCurrentLine(1);
+            Assert.Equal("BOMC2", read.Items.U_ItemCode);
+            read.Items.U_Quantity = 5;
+            Assert.Equal(0, read.Update());
+
+            Assert.Equal(5.0, System.Convert.ToDouble(db.Scalar("SELECT \"U_Quantity\" FROM \"@CT_PF_BOM1\" WHERE \"Code\" = @p0 AND \"U_ItemCode\" = 'BOMC2'", bom.Code)));
         }
     }
 }

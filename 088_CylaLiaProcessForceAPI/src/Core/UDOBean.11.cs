@@ -111,10 +111,8 @@ namespace CylaLia.ProcessForce.API.Core
             }
             RaiseEvents = true;
 
-            if (DocumentType == UDOTypes.Document)
-            {
-                codeGenerator = new CodeGenerator(TableName);
-            }
+            // Master data numbers its Code with it too (BillOfMaterial.GenerateNextCodeNumber).
+            codeGenerator = new CodeGenerator(TableName);
             _Initialized = true;
         }
 

@@ -58,11 +58,8 @@ namespace CylaLia.ProcessForce.API.Core
                 InitializeUdoFromXml10(x);
             }
 
-            // Only document-type records keep the loaded key in originalCode.
-            if (DocumentType == UDOTypes.Document)
-            {
-                originalCode = key;
-            }
+            // The loaded key: Update finds a master-data record under it (documents go by DocEntry).
+            originalCode = key;
             // Marks the loaded record for Update. The versioned overload below marks it for
             // History instead.
             SupportedMethod = SupporteMethod.Update;

@@ -29,7 +29,8 @@ namespace CylaLia.ProcessForce.API.Core
         private static readonly NLog.Logger _timeLogger = NLog.LogManager.GetLogger("UDOBean");
         public bool ChangingFromUdo;
         protected bool FirstLoad;
-        internal bool DIMode;
+        // A bean works through the DI API until it is loaded from a form (LoadFromForm clears it).
+        internal bool DIMode = true;
         private RowAddedDelegate rowAddedHandler;
         private RowDeleted_del rowDeletedHandler;
         private BeforeRowDeleted_del beforeRowDeletedHandler;

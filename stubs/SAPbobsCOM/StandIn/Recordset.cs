@@ -121,7 +121,8 @@ namespace SAPbobsCOM
         string IFieldSource.Name(int ordinal) => Table.Columns[ordinal].ColumnName;
         Type IFieldSource.DataType(int ordinal) => Table.Columns[ordinal].DataType;
         int IFieldSource.MaxLength(int ordinal) => Table.Columns[ordinal].MaxLength;
-        object IFieldSource.Get(int ordinal) => Current[ordinal];
+        // with no current row (an empty recordset) SAP reads each field's empty value
+        object IFieldSource.Get(int ordinal) => Position < Table.Rows.Count ? Current[ordinal] : null;
         void IFieldSource.Set(int ordinal, object value) => throw NotOffered("Fields.Item().Value (set)");
     }
 

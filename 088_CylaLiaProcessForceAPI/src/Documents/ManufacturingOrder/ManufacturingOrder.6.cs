@@ -40,7 +40,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
         {
             using (var rs = new QueryManager()
             {
-                CommandText = String.Format(@"SELECT COUNT(1) ""Count"" FROM ""CT_PF_MOR5"" WHERE ""DocEntry""={0}", DocEntry
+                CommandText = String.Format(@"SELECT COUNT(1) ""Count"" FROM ""@CT_PF_MOR5"" WHERE ""DocEntry""={0}", DocEntry
                                             )
             }.Execute(Token))
             {
