@@ -8,6 +8,8 @@ using CylaLia.Serialization.Objects.SerializationDocument.DocumentMasterData;
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionSerialNumber;
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionStorageUnitHierarchy;
 using System.Collections.Generic;
+using CATransactionSerialNumber = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber.CATransactionSerialNumber;
+using CATransactionStorageUnitHierarchy = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy.CATransactionStorageUnitHierarchy;
 using TransactionStorageUnitHierarchy = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers

@@ -27,8 +27,6 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.Serialization
             model.U_Direction = udo.U_Direction;
             model.U_TrimFrom = udo.U_TrimFrom;
             model.U_TrimTo = udo.U_TrimTo;
-            model.U_UNPSeg = udo.U_UNPSeg;
-            model.U_UNPID = udo.U_UNPID;
             model.U_ClusteringID = udo.U_ClusteringID;
             model.U_MGRPO = udo.U_MGRPO;
             model.U_MGRMOR = udo.U_MGRMOR;
@@ -64,8 +62,6 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.Serialization
             udo.U_Direction = model.U_Direction;
             if (model.U_TrimFrom != null) { udo.U_TrimFrom = model.U_TrimFrom.Value; } else { udo.U_TrimFrom = 0; }
             if (model.U_TrimTo != null) { udo.U_TrimTo = model.U_TrimTo.Value; } else { udo.U_TrimTo = 0; }
-            udo.U_UNPSeg = model.U_UNPSeg;
-            udo.U_UNPID = model.U_UNPID;
             udo.U_ClusteringID = model.U_ClusteringID;
             udo.U_MGRPO = model.U_MGRPO;
             udo.U_MGRMOR = model.U_MGRMOR;
@@ -98,8 +94,6 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.Serialization
             udo.U_Direction = model.U_Direction;
             if (model.U_TrimFrom != null) udo.U_TrimFrom = model.U_TrimFrom.Value;
             if (model.U_TrimTo != null) udo.U_TrimTo = model.U_TrimTo.Value;
-            udo.U_UNPSeg = model.U_UNPSeg;
-            udo.U_UNPID = model.U_UNPID;
             udo.U_ClusteringID = model.U_ClusteringID;
             udo.U_MGRPO = model.U_MGRPO;
             udo.U_MGRMOR = model.U_MGRMOR;

@@ -4,6 +4,7 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.Serialization
     using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationRule;
     using CylaLia.Core2.Beans;
     using CylaLia.Serialization.Objects.SerializationRule;
+    using SerializationRule = CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationRule.SerializationRule;
 
     /// <summary>
     /// Maps a serialization rule header. It has no child lines.

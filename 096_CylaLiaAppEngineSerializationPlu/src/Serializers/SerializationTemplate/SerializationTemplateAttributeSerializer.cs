@@ -43,8 +43,6 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.Serialization
             model.U_UseSQLQuery = udoChild.U_UseSQLQuery;
             model.U_SQLQuery = udoChild.U_SQLQuery;
             model.U_UNPSequence = udoChild.U_UNPSequence;
-            model.U_UNPSeg = udoChild.U_UNPSeg;
-            model.U_UNPID = udoChild.U_UNPID;
             model.DS_AttributeName = udoChild.DS_AttributeName;
             model.U_LineNum = udoChild.U_LineNum;
 
@@ -93,8 +91,6 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.Serialization
             udoChild.U_SQLQuery = model.U_SQLQuery;
             if (model.U_UNPSequence.HasValue) { udoChild.U_UNPSequence = model.U_UNPSequence.Value; }
             else { udoChild.U_UNPSequence = default(int); }
-            udoChild.U_UNPSeg = model.U_UNPSeg;
-            udoChild.U_UNPID = model.U_UNPID;
 
 
             UDFsToUdo(udoChild, model);
@@ -132,8 +128,6 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.Serialization
             udoChild.U_UseSQLQuery = model.U_UseSQLQuery;
             udoChild.U_SQLQuery = model.U_SQLQuery;
             if (model.U_UNPSequence.HasValue) udoChild.U_UNPSequence = model.U_UNPSequence.Value;
-            udoChild.U_UNPSeg = model.U_UNPSeg;
-            udoChild.U_UNPID = model.U_UNPID;
 
 
             // Custom user fields are applied last, after the standard fields have been set.

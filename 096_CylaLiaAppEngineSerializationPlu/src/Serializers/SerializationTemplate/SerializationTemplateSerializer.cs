@@ -7,6 +7,7 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.Serialization
     using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTemplate;
     using CylaLia.Core2.Beans;
     using CylaLia.Serialization.Objects.SerializationTemplate;
+    using SerializationTemplate = CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTemplate.SerializationTemplate;
 
     /// <summary>
     /// Maps a serialization template with its attribute and pool lines. Update syncs lines by
@@ -63,8 +64,6 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.Serialization
                             modelAttributes.U_UseSQLQuery = udoAttributes.U_UseSQLQuery;
                             modelAttributes.U_SQLQuery = udoAttributes.U_SQLQuery;
                             modelAttributes.U_UNPSequence = udoAttributes.U_UNPSequence;
-                            modelAttributes.U_UNPSeg = udoAttributes.U_UNPSeg;
-                            modelAttributes.U_UNPID = udoAttributes.U_UNPID;
                             modelAttributes.DS_AttributeName = udoAttributes.DS_AttributeName;
                             modelAttributes.U_LineNum = udoAttributes.U_LineNum;
                             this.UDFsToModel(udoAttributes, modelAttributes);
@@ -230,8 +229,6 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.Serialization
                             udoAttributes.U_UNPSequence = 0;
                         }
 
-                        udoAttributes.U_UNPSeg = attributes.U_UNPSeg;
-                        udoAttributes.U_UNPID = attributes.U_UNPID;
                         this.UDFsToUdo(udoAttributes, attributes, true);
                         // After each line, a trailing row is appended and made current, so the
                         // next new line starts on a fresh row.
@@ -364,8 +361,6 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.Serialization
                             udo.Attributes.U_UNPSequence = attributes.U_UNPSequence.Value;
                         }
 
-                        udo.Attributes.U_UNPSeg = attributes.U_UNPSeg;
-                        udo.Attributes.U_UNPID = attributes.U_UNPID;
                         this.UDFsToUdo(udo.Attributes, attributes, true);
                         udo.Attributes.Add();
                         udo.Attributes.SetCurrentLine(udo.Attributes.Count - 1);

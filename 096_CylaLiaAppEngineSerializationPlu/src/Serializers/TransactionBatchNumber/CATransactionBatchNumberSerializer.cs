@@ -1,6 +1,7 @@
 using System;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionBatchNumber;
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionBatchNumber;
+using CATransactionBatchNumber = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionBatchNumber.CATransactionBatchNumber;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.TransactionBatchNumber
 {

@@ -3,6 +3,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionSerialNumber;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
+using CATransactionSerialNumber = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber.CATransactionSerialNumber;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.TransactionSerialNumber
 {

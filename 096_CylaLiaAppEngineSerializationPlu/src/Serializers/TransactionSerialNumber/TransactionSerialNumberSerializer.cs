@@ -2,7 +2,7 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.TransactionSe
 {
     using Base.Infrastructure.Controllers.Serialization;
     using CylaLia.Serialization.Objects.SerializationDocument.TransactionSerialNumber;
-    using Models.Models.TransactionSerialNumber;
+    using TransactionSerialNumber = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber.TransactionSerialNumber;
 
     public class TransactionSerialNumberSerializer : UdoBeanSerializer<TransactionSerialNumber, ITransactionSerialNumber>
     {

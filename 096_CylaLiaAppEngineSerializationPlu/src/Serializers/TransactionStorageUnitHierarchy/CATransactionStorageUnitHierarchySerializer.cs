@@ -2,10 +2,7 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.TransactionSt
 {
     using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
     using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy;
-    using CylaLia.AppEngine.SerializationPlugin.Models.Exceptions;
 	using SerializationUdo = CylaLia.Serialization.Objects.SerializationDocument.TransactionStorageUnitHierarchy.ICATransactionStorageUnitHierarchy;
-	using CylaliaCoreExtensions = CylaLia.Core2.Extensions;
-	using MessageBase = CylaLia.AppEngine.Base.Infrastructure.Languages.MessageBase;
 
     /// <summary>
     /// Maps storage-unit hierarchy records that carry a base document entry between the
