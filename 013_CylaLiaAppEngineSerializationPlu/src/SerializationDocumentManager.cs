@@ -6,7 +6,7 @@ using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnit
 using CylaLia.AppEngine.SerializationPlugin.SerializationDocument.Services;
 using CylaLia.AppEngine.SerializationPlugin.Tools;
 using CylaLia.ProcessForce.API;
-using CylaLia.Serialization.Tools.Tools;
+using static CylaLia.Serialization.Tools.Tools;
 using System;
 using System.Collections.Generic;
 
@@ -181,17 +181,17 @@ namespace CylaLia.AppEngine.SerializationPlugin
                 // written.
                 if(serialNumberModel.U_BaseEntry != null)
                 {
-                    CylaLia.Serialization.Tools.Tools.SerializationTools.UpdateAncestorsSignatures(token, serialNumberModel.U_BaseEntry.Value, CylaLia.Serialization.Tools.SerializationTools.SerializationDocumentType.PROD);
+                    CylaLia.Serialization.Tools.Tools.SerializationTools.UpdateAncestorsSignatures(token, serialNumberModel.U_BaseEntry.Value, CylaLia.Serialization.Tools.SerializationTools.SerializationDocumentType.Base);
                 }
 
-                PFCompany.EndTransaction(StopTransactionType.ttCommit);
+                PFCompany.EndTransaction(StopTransactionType.Commit);
             }
             catch (Exception)
             {
                 // Rollback is only attempted while a transaction is still open, then the original
                 // exception is rethrown.
                 if (PFCompany.InTransaction)
-                    PFCompany.EndTransaction(StopTransactionType.ttRollback);
+                    PFCompany.EndTransaction(StopTransactionType.Rollback);
                 throw;
             }
         }

@@ -5,7 +5,7 @@ using CylaLia.AppEngine.SerializationPlugin.Models.Models.DocumentMasterData;
 using CylaLia.Core2;
 using CylaLia.Serialization;
 using System.Reflection;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 
 namespace CylaLia.AppEngine.SerializationPlugin
 {

@@ -4,6 +4,7 @@ using CylaLia.Serialization.Objects;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using SerializationMasterData = CylaLia.Serialization.Objects.SerializationMasterData;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Tools
 {
@@ -95,16 +96,16 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tools
                 WhereClause = WhereClause + $"T0.\"U_Revision\" = {Parameters.ParseParameter(revision)} AND ";
             }
 
-            // Flags are combined with AND, so OnlySUSet together with OnlyFreeSN matches nothing.
-            if(options != (int)SerializationMasterData.SearchOption.None)
+            // Flags are combined with AND, so SU together with WithOutSU matches nothing.
+            if(options != (int)SerializationMasterData.SearchOption.All)
             {
                 WhereClause += "(";
                 var OpTions = (SerializationMasterData.SearchOption)options;
-                if (OpTions.HasFlag(SerializationMasterData.SearchOption.OnlySUSet))
+                if (OpTions.HasFlag(SerializationMasterData.SearchOption.SU))
                 {
                     WhereClause += "T0.\"U_SUCode\" <> '' AND ";
                 }
-                if (OpTions.HasFlag(SerializationMasterData.SearchOption.OnlyFreeSN))
+                if (OpTions.HasFlag(SerializationMasterData.SearchOption.WithOutSU))
                 {
                     WhereClause += "T0.\"U_SUCode\" = '' AND ";
                 }
@@ -112,9 +113,9 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tools
                 {
                     WhereClause += @"(T0.""U_LStatus"" = 5 OR T0.""U_LStatus"" = 6) AND ";
                 }
-                // OnlyFromGRPO replaces the base query with the delivery join even when a cardCode
+                // Return replaces the base query with the delivery join even when a cardCode
                 // selected the goods receipt join, so T2 then refers to deliveries.
-                if (OpTions.HasFlag(SerializationMasterData.SearchOption.OnlyFromGRPO))
+                if (OpTions.HasFlag(SerializationMasterData.SearchOption.Return))
                 {
                     Query = PreparingBaseQueryForReturns(resultField, resultName, false);
                     WhereClause += "T0.\"U_LStatus\" = 2 AND ";
@@ -212,7 +213,7 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tools
             // needs LIMIT/OFFSET, other databases OFFSET/FETCH, which requires the ORDER BY.
             if (rowNumber > 0)
             {
-                if (ConnectionHolder.DbType == CylaLia.Core2.Connection.DatabaseType.HANA)
+                if (ConnectionHolder.DbType == CylaLia.Core2.Connection.DatabaseType.Hana)
                 {
                     Query += $@"
 ORDER BY T0.""DocEntry"" 
@@ -358,7 +359,7 @@ WHERE ";
         /// list, exactly one uses the single-code query without template attributes, customer,
         /// document or paging. More matches, or no key "21", fall through to the full search.
         /// </summary>
-        public List<string> GetSerialNumberCode(string token, Dictionary<string, string> gs1Data = null, string itemCode = "", string revision = "", int options = (int)SerializationMasterData.SearchOption.None, string cardCode = "", int docEntry = 0, int offSet = 0, int rowNumber = 0)
+        public List<string> GetSerialNumberCode(string token, Dictionary<string, string> gs1Data = null, string itemCode = "", string revision = "", int options = (int)SerializationMasterData.SearchOption.All, string cardCode = "", int docEntry = 0, int offSet = 0, int rowNumber = 0)
         {
             var baseResult = new List<string>();
 

@@ -10,10 +10,13 @@ using CylaLia.ProcessForce.API;
 using CylaLia.Serialization.Objects.SerializationDocument.DocumentMasterData;
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionSerialNumber;
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionStorageUnitHierarchy;
-using CylaLia.Serialization.Tools.Tools;
+using static CylaLia.Serialization.Tools.Tools;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CATransactionSerialNumber = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber.CATransactionSerialNumber;
+using CATransactionStorageUnitHierarchy = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy.CATransactionStorageUnitHierarchy;
+using TransactionSerialNumber = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber.TransactionSerialNumber;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Tools
 {
@@ -410,7 +413,7 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tools
                 // transaction and reports the failure as a save error, even though the data was
                 // already committed.
                 PFCompany.EndTransaction(StopTransactionType.Commit);
-                CylaLia.Serialization.Tools.Tools.SerializationTools.UpdateAncestorsSignatures(Token, documentMasterData.DocEntry, CylaLia.Serialization.Tools.SerializationTools.SerializationDocumentType.PackagingProcess);
+                CylaLia.Serialization.Tools.Tools.SerializationTools.UpdateAncestorsSignatures(Token, documentMasterData.DocEntry, CylaLia.Serialization.Tools.SerializationTools.SerializationDocumentType.Base);
                 return clusterizationTree;
             }
             catch (Exception e)

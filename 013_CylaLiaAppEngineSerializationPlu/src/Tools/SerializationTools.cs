@@ -1,5 +1,4 @@
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTemplate;
-using CylaLia.AppEngine.SerializationPlugin.Models.Services.Interfaces;
 using CylaLia.Core2.Beans.Tools;
 using CylaLia.Core2.DI.Database;
 using CylaLia.Serialization.Objects.SerializationTemplate;

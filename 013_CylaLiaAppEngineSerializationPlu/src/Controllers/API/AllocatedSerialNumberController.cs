@@ -2,6 +2,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.AllocatedSerialNumber;
 using CylaLia.Serialization.Objects.AllocatedSerialNumber;
 using System.Web.Http;
+using AllocatedSerialNumber = CylaLia.AppEngine.SerializationPlugin.Models.Models.AllocatedSerialNumber.AllocatedSerialNumber;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.Api
 {

@@ -4,7 +4,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models;
 using CylaLia.AppEngine.SerializationPlugin.Tools;
 using CylaLia.ProcessForce.API;
-using CylaLia.Serialization.Objects.SerializationDocument.DocumentMasterData.DocumentMasterData;
+using static CylaLia.Serialization.Objects.SerializationDocument.DocumentMasterData.DocumentMasterData;
 using System.Web.Http;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.Api

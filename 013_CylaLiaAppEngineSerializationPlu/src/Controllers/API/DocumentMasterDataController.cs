@@ -2,6 +2,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.DocumentMasterData;
 using CylaLia.Serialization.Objects.SerializationDocument.DocumentMasterData;
+using DocumentMasterData = CylaLia.AppEngine.SerializationPlugin.Models.Models.DocumentMasterData.DocumentMasterData;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.Api
 {

@@ -2,6 +2,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.PackagingStandard;
 using CylaLia.Serialization.Objects.SerializationDocument.PackagingStandard;
+using PackagingInstruction = CylaLia.AppEngine.SerializationPlugin.Models.Models.PackagingStandard.PackagingInstruction;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.Api
 {

@@ -5,8 +5,6 @@ using CylaLia.Core2.Beans;
 using CylaLia.Core2.Beans.Tools;
 using CylaLia.Core2.Connection;
 using CylaLia.Core2.DI.Database;
-using CylaLia.Core2.DI.Database.Models;
-using CylaLia.Core2.DI.Database.SapRecordsetReader;
 using CylaLia.Serialization.Objects.SerializationMasterData;
 using System;
 using System.Collections.Generic;
@@ -42,7 +40,7 @@ namespace CylaLia.AppEngine.SerializationPlugin.Controllers.API
                 {
                     if (offset == null) offset = 0;
 
-                    if (ConnectionHolder.DbType == DatabaseType.HANA)
+                    if (ConnectionHolder.DbType == DatabaseType.Hana)
                     {
                         query += $" LIMIT {limit} OFFSET {offset} ";
                     }

@@ -8,12 +8,11 @@ using CylaLia.Core2.Beans;
 using CylaLia.Core2.Beans.Tools;
 using CylaLia.Core2.Connection;
 using CylaLia.Core2.DI.Database;
-using CylaLia.Core2.DI.Database.Models;
-using CylaLia.Core2.DI.Database.SapRecordsetReader;
 using CylaLia.Serialization.Objects.SerializationMasterData;
 using System.Collections.Generic;
 using System.Dynamic;
 using System.Web.Http;
+using SerializationMasterData = CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationMasterData.SerializationMasterData;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.API
 {

@@ -2,6 +2,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationAttribute;
 using CylaLia.Serialization.Objects.SerializationAttribute;
+using SerializationAttribute = CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationAttribute.SerializationAttribute;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.Api
 {

@@ -2,6 +2,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationMasterData;
 using CylaLia.Serialization.Objects.SerializationMasterData;
+using SerializationMasterData = CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationMasterData.SerializationMasterData;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.Api
 {

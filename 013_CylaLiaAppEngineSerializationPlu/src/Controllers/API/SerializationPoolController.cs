@@ -2,6 +2,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationPool;
 using CylaLia.Serialization.Objects.SerializationPool;
+using SerializationPool = CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationPool.SerializationPool;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.Api
 {

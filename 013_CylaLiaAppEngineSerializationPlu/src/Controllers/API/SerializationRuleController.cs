@@ -2,8 +2,9 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationRule;
 using CylaLia.Serialization.Objects.SerializationRule;
-using CylaLia.Serialization.Tools.Tools;
+using static CylaLia.Serialization.Tools.Tools;
 using System.Web.Http;
+using SerializationRule = CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationRule.SerializationRule;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.Api
 {

@@ -2,6 +2,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTemplate;
 using CylaLia.Serialization.Objects.SerializationTemplate;
+using SerializationTemplate = CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTemplate.SerializationTemplate;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.Api
 {

@@ -2,6 +2,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTransactions;
 using CylaLia.Serialization.Objects.SerializationTransactions;
+using SerializationTransactions = CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTransactions.SerializationTransactions;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.Api
 {

@@ -2,6 +2,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionBatchNumber;
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionBatchNumber;
+using TransactionBatchNumber = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionBatchNumber.TransactionBatchNumber;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.Api
 {

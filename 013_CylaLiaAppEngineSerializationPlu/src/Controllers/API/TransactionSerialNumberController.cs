@@ -2,6 +2,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber;
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionSerialNumber;
+using TransactionSerialNumber = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber.TransactionSerialNumber;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.Api
 {

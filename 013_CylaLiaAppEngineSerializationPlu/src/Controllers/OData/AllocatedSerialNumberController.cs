@@ -4,9 +4,10 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.AllocatedSerialNumber;
 using CylaLia.Serialization.Objects.AllocatedSerialNumber;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
-using System.Web.OData.Query;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
+using Microsoft.AspNet.OData.Query;
+using AllocatedSerialNumber = CylaLia.AppEngine.SerializationPlugin.Models.Models.AllocatedSerialNumber.AllocatedSerialNumber;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.OData
 {

@@ -3,9 +3,10 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.DocumentMasterData;
 using CylaLia.Serialization.Objects.SerializationDocument.DocumentMasterData;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
-using System.Web.OData.Query;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
+using Microsoft.AspNet.OData.Query;
+using CADocumentMasterData = CylaLia.AppEngine.SerializationPlugin.Models.Models.DocumentMasterData.CADocumentMasterData;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.OData
 {

@@ -3,9 +3,10 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionBatchNumber;
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionBatchNumber;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
-using System.Web.OData.Query;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
+using Microsoft.AspNet.OData.Query;
+using CATransactionBatchNumber = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionBatchNumber.CATransactionBatchNumber;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.OData
 {

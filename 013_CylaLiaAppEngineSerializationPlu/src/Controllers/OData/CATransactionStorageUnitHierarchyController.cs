@@ -3,9 +3,10 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy;
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionStorageUnitHierarchy;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
-using System.Web.OData.Query;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
+using Microsoft.AspNet.OData.Query;
+using CATransactionStorageUnitHierarchy = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy.CATransactionStorageUnitHierarchy;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.OData
 {

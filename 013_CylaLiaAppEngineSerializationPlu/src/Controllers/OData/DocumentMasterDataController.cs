@@ -7,9 +7,10 @@ using CylaLia.ProcessForce.API;
 using CylaLia.Serialization.Objects.SerializationDocument.DocumentMasterData;
 using System.Net.Http;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Query;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Query;
+using Microsoft.AspNet.OData.Routing;
+using DocumentMasterData = CylaLia.AppEngine.SerializationPlugin.Models.Models.DocumentMasterData.DocumentMasterData;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.OData
 {

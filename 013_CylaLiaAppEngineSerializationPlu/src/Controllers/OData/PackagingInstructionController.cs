@@ -9,9 +9,9 @@ using CylaLia.Serialization.Objects.SerializationDocument.PackagingStandard;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Extensions;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Extensions;
+using Microsoft.AspNet.OData.Routing;
 
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.OData
@@ -106,7 +106,7 @@ namespace CylaLia.AppEngine.SerializationPlugin.Controllers.OData
         }
         [HttpPatch]
         [ODataRoute("({Code})/InstructionDetails({InstructionDetailsLineNum})")]
-        public IHttpActionResult PatchPackagingInstructionDetails([FromODataUri] string Code, [FromODataUri] int InstructionDetailsLineNum, Delta.DeepDelta<PackagingInstructionDetails> model)
+        public IHttpActionResult PatchPackagingInstructionDetails([FromODataUri] string Code, [FromODataUri] int InstructionDetailsLineNum, CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta.DeepDelta<PackagingInstructionDetails> model)
         {
             var document = base.GetObjectInstance(Code);
             var Serializer = this.GetService<ISerializerHandler>().Get(typeof(IPackagingInstructionDetails)) as UdoChildBeanSerializer<PackagingInstructionDetails, IPackagingInstructionDetails>;

@@ -2,7 +2,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationAttribute;
 using CylaLia.Serialization.Objects.SerializationAttribute;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.OData

@@ -2,7 +2,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationMasterData;
 using CylaLia.Serialization.Objects.SerializationMasterData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.OData

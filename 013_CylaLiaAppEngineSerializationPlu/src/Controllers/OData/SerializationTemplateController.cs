@@ -5,11 +5,12 @@ namespace CylaLia.AppEngine.SerializationPlugin.Controllers.OData
     using CylaLia.Serialization.Objects.SerializationTemplate;
     using System.Linq;
     using System.Web.Http;
-    using System.Web.OData;
-    using System.Web.OData.Routing;
+    using Microsoft.AspNet.OData;
+    using Microsoft.AspNet.OData.Routing;
     using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
     using CylaLia.Core2.Beans;
     using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
+    using SerializationTemplate = CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTemplate.SerializationTemplate;
 
     /// <summary>
     /// OData endpoints for a template's Attributes and Pools lines. Every change loads the template

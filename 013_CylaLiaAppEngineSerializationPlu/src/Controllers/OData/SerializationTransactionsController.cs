@@ -1,7 +1,8 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTransactions;
 using CylaLia.Serialization.Objects.SerializationTransactions;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
+using SerializationTransactions = CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTransactions.SerializationTransactions;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.OData
 {

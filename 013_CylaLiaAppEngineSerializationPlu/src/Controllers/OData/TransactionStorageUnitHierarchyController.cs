@@ -1,5 +1,5 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 using Model = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy;
 using Udo = CylaLia.Serialization.Objects.SerializationDocument.TransactionStorageUnitHierarchy;
 

@@ -14,9 +14,9 @@ using NLog;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.AppEngine.SerializationPlugin.Models.Serializers.TransactionBatchNumber;
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionBatchNumber;
-using CylaLia.Serialization.Objects.SerializationDocument.DynamicQuery;
-using CylaLia.Serialization.Objects.SerializationDocument.Document;
 using AdditionalBatchDetails = CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails;
+using TransactionBatchNumber = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionBatchNumber.TransactionBatchNumber;
+using TransactionSerialNumber = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber.TransactionSerialNumber;
 
 namespace CylaLia.AppEngine.SerializationPlugin.SerializationDocument.Services
 {
@@ -276,7 +276,7 @@ WHERE
         private TransactionBatchNumber GetExistingBatch(string itemCode, string distNumber)
         {
             TransactionBatchNumber transactionModel = new TransactionBatchNumber();
-            IAdditionalBatchDetails pfBatch = PFCompany.CreatePFObject(ProcessForce.API.Core.ObjectTypes.pfAdditionalBatch);
+            IAdditionalBatchDetails pfBatch = PFCompany.CreatePFObject(ProcessForce.API.Core.ObjectTypes.AdditionalBatchDetails);
 
             if (pfBatch.GetByItemCodeAndDistNumber(itemCode, distNumber) != 0)
             {

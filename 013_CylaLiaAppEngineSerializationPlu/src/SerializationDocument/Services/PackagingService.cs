@@ -13,6 +13,8 @@ using CylaLia.Serialization.Objects.SerializationDocument.TransactionStorageUnit
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using PackagingInstruction = CylaLia.AppEngine.SerializationPlugin.Models.Models.PackagingStandard.PackagingInstruction;
+using TransactionStorageUnitHierarchy = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy.TransactionStorageUnitHierarchy;
 
 namespace CylaLia.AppEngine.SerializationPlugin.SerializationDocument.Services
 {

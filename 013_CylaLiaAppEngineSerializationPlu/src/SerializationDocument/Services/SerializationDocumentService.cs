@@ -6,6 +6,7 @@ using CylaLia.Core2.DI.Database;
 using CylaLia.Serialization.Objects.SerializationDocument.DocumentMasterData;
 using System;
 using System.Collections.Generic;
+using DocumentMasterData = CylaLia.AppEngine.SerializationPlugin.Models.Models.DocumentMasterData.DocumentMasterData;
 
 namespace CylaLia.AppEngine.SerializationPlugin.SerializationDocument.Services
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using CylaLia.Core2.DI.Database;
 using CylaLia.Core2;
 
-using CylaLia.Serialization.Objects.SerializationDocument.Document;
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionSerialNumber;
 using CylaLia.AppEngine.SerializationPlugin.Tools;
 using CylaLia.Serialization.Objects.SerializationDocument.DocumentMasterData;

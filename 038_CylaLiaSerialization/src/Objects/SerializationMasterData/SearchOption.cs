@@ -12,6 +12,7 @@ namespace CylaLia.Serialization.Objects.SerializationMasterData
         SU=1,
         WithOutSU=2,
         OnHand = 4,
-        Return=8
+        Return=8,
+        OnlyDelivered=16
     }
 }

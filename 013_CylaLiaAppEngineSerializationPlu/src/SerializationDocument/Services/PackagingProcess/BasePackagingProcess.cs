@@ -10,6 +10,7 @@ using CylaLia.Serialization.Objects.SerializationDocument.TransactionStorageUnit
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using TransactionStorageUnitHierarchy = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy.TransactionStorageUnitHierarchy;
 
 namespace CylaLia.AppEngine.SerializationPlugin.SerializationDocument.Services.PackagingProcess
 {
@@ -92,7 +93,7 @@ WHERE
         {
             string sscc = "";
             string sQuery = "";
-            if (ConnectionHolder.DbType == DatabaseType.HANA)
+            if (ConnectionHolder.DbType == DatabaseType.Hana)
                 sQuery = string.Format("CALL \"CT_WMS_SSCCGenerator\" ({0}, 'CT_SR_Document', '{1}', '', '')", ConnectionHolder.GetCompany(token).UserSignature, docEntry);
             else
                 sQuery = string.Format("EXEC CT_WMS_SSCCGenerator {0}, 'CT_SR_Document', '{1}', '', '' ", ConnectionHolder.GetCompany(token).UserSignature, docEntry);

@@ -5,7 +5,6 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.PackagingStandard;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy;
-using CylaLia.AppEngine.SerializationPlugin.Models.Settings;
 
 namespace CylaLia.AppEngine.SerializationPlugin.SerializationDocument.Services.PackagingProcess
 {

@@ -16,6 +16,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using SerializationTransactions = CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTransactions.SerializationTransactions;
 
 namespace CylaLia.ServiceLayer.SerializationPlugin.SerializationDocument.Services
 {
