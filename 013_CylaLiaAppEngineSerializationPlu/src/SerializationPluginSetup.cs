@@ -15,7 +15,7 @@ namespace CylaLia.AppEngine.SerializationPlugin
     {
         public override bool CheckUpdate(Version currentVersion)
         {
-            return currentVersion < new Version("2.0.0.4");
+            return currentVersion == null || currentVersion < new Version("2.0.0.4");
         }
 
         public override Version Update(string token)

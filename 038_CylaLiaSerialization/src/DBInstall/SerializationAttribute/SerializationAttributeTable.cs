@@ -42,7 +42,7 @@ namespace CylaLia.Serialization.DBInstall.SerializationAttribute
 
             // No key list is passed here, unlike the serial number pool, so uniqueness rests on
             // Code alone.
-            return new UDOTable(fieldList, findColumnsList, TABLE_NAME, TABLE_DESCRIPTION, BoUTBTableType.bott_Document)
+            return new UDOTable(fieldList, findColumnsList, TABLE_NAME, TABLE_DESCRIPTION, BoUTBTableType.bott_MasterData)
             {
                 RegisteredUDOName = TABLE_NAME,
                 RegisteredUDOCode = OBJECT_CODE,
