@@ -2,8 +2,6 @@ using CylaLia.BaseLayer.Connection;
 using CylaLia.Core.Connection;
 using CylaLia.Core.Connection.Factory;
 using CylaLia.Core.DI.Database;
-using CylaLia.Core2.Connection;
-using CylaLia.Core2.DI.Connection;
 using Credentials = CylaLia.Core.Connection.Credentials;
 
 namespace CylaLia.Connection
@@ -19,14 +17,14 @@ namespace CylaLia.Connection
             InitializCoreDataLayer(serverConnection.Credentials.CT_LicenceServer, token);
         }
 
-        private static void InitializeCoreConnection(IDIConnection company, string token)
+        private static void InitializeCoreConnection(BaseLayer.Connection.IDIConnection company, string token)
         {
-            ConnectionHolder.ConType = ConnectionType.MSSQL;
+            ConnectionHolder.ConType = Core.Connection.ConnectionType.DI;
             ConnectionHolder.InitializeEventWatcher = false;
             Credentials credentials = new Credentials();
 
             credentials.SetServer(company.Credentials.Server);
-            credentials.SetDatabaseServerType(ConfigurationWMS.WMSConfiguration.Manager.DbServerType);
+            credentials.SetDatabaseServerType((SAPbobsCOM.BoDataServerTypes)ConfigurationWMS.WMSConfiguration.Manager.DbServerType);
             credentials.SetLicenceServer(company.Credentials.SAP_LicenceServer);
             // The language is mapped by enum name, so Enum.Parse throws if the name has no member
             // in BoSuppLangs.
@@ -36,15 +34,15 @@ namespace CylaLia.Connection
             credentials.SetSapPassword(company.Credentials.Password);
 
             if (credentials.GetDatabaseServerType() == SAPbobsCOM.BoDataServerTypes.dst_HANADB)
-                ConnectionHolder.DbType = DatabaseType.HANA;
+                ConnectionHolder.DbType = DatabaseType.Hana;
             else
-                ConnectionHolder.DbType = DatabaseType.MSSQL;
+                ConnectionHolder.DbType = DatabaseType.SQL;
 
             ConnectionHolder.ConnectionInfo = credentials;
             DIConnectionFactory diConnFactory = ConnectionHolder.DIConnection;
             // Reuses the already open company object instead of logging in again, bound to this
             // session token.
-            diConnFactory.CreateBasedOnExistingConnection(Core2.Connection.ConnectionManager.GetCompany(company.Id).GetCompany(), credentials, token);
+            diConnFactory.CreateBasedOnExistingConnection(Core2.Connection.ConnectionManager.GetCompany(company.Token).GetCompany(), credentials, token);
         }
 
         private static void InitializCoreDataLayer(string ctLicenseServer, string token)

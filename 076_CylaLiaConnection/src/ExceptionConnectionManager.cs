@@ -90,7 +90,7 @@ namespace CylaLia.Connection
             bool isSapConnectionLost = false;
             try
             {
-                connection.Company.GetBusinessObject(CylaLia.BaseLayer.DI.BoObjectTypes.oBridge);
+                connection.Company.GetBusinessObject(CylaLia.BaseLayer.DI.BoObjectTypes.BoBridge);
             }
             catch (Exception)
             {

@@ -1,5 +1,4 @@
 using CylaLia.ProcessForce.WorkRegistration.Data.Configurations;
-using CylaLia.Tools.Common.Helpers;
 using CylaLia.Tools.Desktop;
 using CylaLia.Tools.Desktop.ExceptionManager;
 using CylaLia.WebAPI.Model;

@@ -10,7 +10,6 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.ConfigurationWMS;
 using CylaLia.Core2;
 using CylaLia.Core2.Connection;
-using CylaLia.Core2.Connection.WCF;
 using CylaLia.Core2.DI.Database;
 using CylaLia.Core2.Exceptions;
 using CylaLia.ProcessForce.API;
@@ -73,8 +72,8 @@ namespace CylaLia.Connection
             // connected just for this check and is released in finally.
             if (!string.IsNullOrEmpty(Token))
             {
-                result = (SAPbobsCOM.AuthenticateUserResultsEnum)Company.GetCompany().AuthenticateUser(UserName, Password);  
-                oCompany = Company.GetCompany();
+                result = (SAPbobsCOM.AuthenticateUserResultsEnum)((SAPbobsCOM.Company)Company.GetCompany()).AuthenticateUser(UserName, Password);  
+                oCompany = (SAPbobsCOM.Company)Company.GetCompany();
             }
             else
             {
@@ -164,9 +163,9 @@ namespace CylaLia.Connection
                     DataLayer.InitializeConnectionSilent(Token, licenseServer, licensePort);
 
                     if (WMSConfiguration.Manager.DbServerType == ((int)BoDataServerTypes.dst_HANADB))
-                        ConnectionHolder.DbType = DatabaseType.SAPHANA;
+                        ConnectionHolder.DbType = DatabaseType.Hana;
                     else
-                        ConnectionHolder.DbType = DatabaseType.MSSQL;
+                        ConnectionHolder.DbType = DatabaseType.SQL;
 
                     ConnectionHolder.InitializeEventWatcher = false;
 
@@ -223,7 +222,7 @@ namespace CylaLia.Connection
             }
         }
 
-        public Company Company => ConnectionManager.GetCompany(Token);
+        public Company Company => Core2.Connection.ConnectionManager.GetCompany(Token);
         public object PFCompany { get; private set; }
 
         public bool IsHana => Company.DbServerType == BoDataServerTypes.dst_HANADB;
@@ -602,19 +601,19 @@ namespace CylaLia.Connection
                             var fieldType = rs.Fields.Item(i).Type;
                             if (fieldType == BoFieldTypes.db_Date)
                             {
-                                recordResult.Header.Add(new BusinessProperty() {Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.Date});
+                                recordResult.Header.Add(new BusinessProperty() {Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.BODate});
                             }
                             else if (fieldType == BoFieldTypes.db_Float)
                             {
-                                recordResult.Header.Add(new BusinessProperty() {Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.Decimal});
+                                recordResult.Header.Add(new BusinessProperty() {Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.BODouble});
                             }
                             else if (fieldType == BoFieldTypes.db_Numeric)
                             {
-                                recordResult.Header.Add(new BusinessProperty() {Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.Integer});
+                                recordResult.Header.Add(new BusinessProperty() {Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.BOInt});
                             }
                             else if (fieldType == BoFieldTypes.db_Alpha)
                             {
-                                recordResult.Header.Add(new BusinessProperty() {Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.NVARCHAR});
+                                recordResult.Header.Add(new BusinessProperty() {Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.BOString});
                             }
                             else
                             {
@@ -663,19 +662,19 @@ namespace CylaLia.Connection
                             var fieldType = rs.Fields.Item(i).Type;
                             if (fieldType == BoFieldTypes.db_Date)
                             {
-                                recordResult.Header.Add(new BusinessProperty() { Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.Date });
+                                recordResult.Header.Add(new BusinessProperty() { Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.BODate });
                             }
                             else if (fieldType == BoFieldTypes.db_Float)
                             {
-                                recordResult.Header.Add(new BusinessProperty() { Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.Decimal });
+                                recordResult.Header.Add(new BusinessProperty() { Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.BODouble });
                             }
                             else if (fieldType == BoFieldTypes.db_Numeric)
                             {
-                                recordResult.Header.Add(new BusinessProperty() { Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.Integer });
+                                recordResult.Header.Add(new BusinessProperty() { Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.BOInt });
                             }
                             else if (fieldType == BoFieldTypes.db_Alpha)
                             {
-                                recordResult.Header.Add(new BusinessProperty() { Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.NVARCHAR });
+                                recordResult.Header.Add(new BusinessProperty() { Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.BOString });
                             }
                             else
                             {
@@ -718,19 +717,19 @@ namespace CylaLia.Connection
                             var fieldType = rs.Fields.Item(i).Type;
                             if (fieldType == BoFieldTypes.db_Date)
                             {
-                                result.Header.Add(new BusinessProperty() { Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.Date });
+                                result.Header.Add(new BusinessProperty() { Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.BODate });
                             }
                             else if (fieldType == BoFieldTypes.db_Float)
                             {
-                                result.Header.Add(new BusinessProperty() { Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.Decimal });
+                                result.Header.Add(new BusinessProperty() { Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.BODouble });
                             }
                             else if (fieldType == BoFieldTypes.db_Numeric)
                             {
-                                result.Header.Add(new BusinessProperty() { Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.Integer });
+                                result.Header.Add(new BusinessProperty() { Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.BOInt });
                             }
                             else if (fieldType == BoFieldTypes.db_Alpha)
                             {
-                                result.Header.Add(new BusinessProperty() { Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.NVARCHAR });
+                                result.Header.Add(new BusinessProperty() { Name = rs.Fields.Item(i).Name, Value = rs.Fields.Item(i).Value, DataType = PropertyDataType.BOString });
                             }
                             else
                             {
@@ -805,7 +804,7 @@ namespace CylaLia.Connection
             {
                 // The connection is removed from the manager before the older layers are torn down
                 // with the same token.
-                ConnectionManager.RemoveConnection(Token);
+                Core2.Connection.ConnectionManager.RemoveConnection(Token);
                 
                 try
                 {
