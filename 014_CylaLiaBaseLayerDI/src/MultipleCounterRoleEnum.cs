@@ -4,6 +4,7 @@ namespace CylaLia.BaseLayer.DI {
 	/// </summary>
 	public enum MultipleCounterRoleEnum {
 		mcrTeamCounter,
-		mcrIndividualCounter
+		mcrIndividualCounter,
+		mcrPermanentCounter
 	}
 }

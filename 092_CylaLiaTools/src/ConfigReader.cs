@@ -13,9 +13,9 @@ namespace CylaLia.Tools
         /// </summary>
         static string wmsServerConfigPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "CylaLia\\CylaLia WMS\\Server\\wmsServerConfig.config");
 
-        public static Configuration GetWMSConfig()
+        public static System.Configuration.Configuration GetWMSConfig()
         {
-            Configuration config = null;
+            System.Configuration.Configuration config = null;
             // When the shared file is missing, the entry program's own config is used instead; the
             // two never merge.
             if (File.Exists(wmsServerConfigPath))

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using CylaLia.WebAPI.Model;
 using CylaLia.WebAPI.Model.BusinessItem;
-using CylaLia.WebAPI.Model.BusinessItem.SAPB1Data;
-using CylaLia.WebAPI.Model.DataClasses.BusinessDataSet.SAPB1;
 
 namespace CylaLia.Tools
 {

@@ -1,4 +1,3 @@
-using CylaLia.WebAPI.Model.Entities.DocumentsEntities.InputOutputDocuments;
 using CylaLia.WebAPI.Model.Enums;
 using CylaLia.WebAPI.Model.Interfaces;
 using CylaLia.Tools.Documents;

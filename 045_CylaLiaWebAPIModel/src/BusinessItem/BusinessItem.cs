@@ -106,7 +106,7 @@ namespace CylaLia.WebAPI.Model.BusinessItem
             return result;
         }
 
-        public object this[string key]
+        public dynamic this[string key]
         {
             get
             {

@@ -19,7 +19,7 @@
       }
       public BusinessProperties Properties { get; set; }
 
-      public object this[string key] {
+      public dynamic this[string key] {
         get { return Properties[key]; }
         set { Properties[key] = value; }
       }

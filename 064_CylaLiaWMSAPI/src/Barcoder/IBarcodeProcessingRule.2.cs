@@ -6,7 +6,7 @@ namespace CylaLia.WMS.API.Barcoder
     /// <summary>
     /// One step in a barcode decoding chain; it reads input variables and writes output variables.
     /// </summary>
-    public interface IBarcodeProcessingRule
+    public partial interface IBarcodeProcessingRule
     {
         string Name { get; set; }
         bool Enabled { get; set; }

@@ -5,26 +5,8 @@ using System.Linq;
 
 namespace CylaLia.WMS.API.Barcoder
 {
-    public interface IBarcodeProcessingRule
+    public partial interface IBarcodeProcessingRule
     {
-
-        string Name { get; set; }
-
-        bool Calculated { get; set; }
-
-        bool Enabled { get; set; }
-
-        BarcodeRuleTypeEnum RuleType { get; set; }
-        AllowedBarcodeVariablesCountEnum AllowedInputVariables { get; set; }
-        AllowedBarcodeVariablesCountEnum AllowedOutputVariables { get; set; }
-
-        List<BarcodeVariable> InputVariables { get; set; }
-
-        List<BarcodeVariable> OutputVariables { get; set; }
-
-        bool StopProcessingNextOnFailure { get; set; }
-        bool FailureDuringCalculate { get; set; }
-        void Calculate(IEnumerable<BarcodeVariable> headerVariables, IEnumerable<IBarcodeProcessingRule> allRules, List<string> errors);
     }
 
 

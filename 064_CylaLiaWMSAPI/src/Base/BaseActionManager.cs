@@ -6,7 +6,7 @@ namespace CylaLia.WMS.API.Base
     public class BaseActionManager<T>
         where T : BaseCacheAction
     {
-        public History<T> History { get; private set; }
+        public History.History<T> History { get; private set; }
 
         public T CurrentAction { get; private set; }
 
@@ -17,7 +17,7 @@ namespace CylaLia.WMS.API.Base
 
         public BaseActionManager()
         {
-            History = new History<T>();
+            History = new History.History<T>();
         }
 
         public void RecordAction(T action)

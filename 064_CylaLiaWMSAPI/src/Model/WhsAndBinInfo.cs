@@ -1,4 +1,3 @@
-using DTO =CylaLia.WebAPI.Model.Commons;
 namespace CylaLia.WMS.API.Model
 {
         /// <summary>

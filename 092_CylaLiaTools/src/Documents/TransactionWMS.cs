@@ -120,7 +120,23 @@ namespace CylaLia.Tools.Documents
         /// New transactions belong after this member so earlier values stay the same.
         /// </summary>
         [Description("Packaging")]
-        Packaging
+        Packaging,
+
+        InventoryCounting,
+
+        StorageUnitRootCWValidation,
+
+        StorageUnitCreateRootCWValidation,
+
+        StorageUnitValidateRootCW,
+
+        StorageUnitRootCreateCWValidation,
+
+        StorageUnitPutawayRootCWValidation,
+
+        StorageUnitPickRootCreateCWValidation,
+
+        StorageUnitHuToHuMoveCW
 
     }
 }

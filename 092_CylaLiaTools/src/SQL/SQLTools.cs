@@ -187,7 +187,7 @@ namespace CylaLia.Tools.SQL
                         {
                             var prpUsed = new BusinessProperty()
                             {
-                                DataType = PropertyDataType.INT,
+                                DataType = PropertyDataType.BOInt,
                                 Name = "BaseDocEntry",
                                 Value = prp.Value
                             };
@@ -249,7 +249,7 @@ namespace CylaLia.Tools.SQL
                         {
                             prp.Value = prp.Value.ToString();
                         }
-                        if ((prp.DataType == PropertyDataType.INT))
+                        if ((prp.DataType == PropertyDataType.BOInt))
                         {
                             var intValue = 0;
                             string valueString = prp.Value.ToString();
@@ -465,7 +465,7 @@ namespace CylaLia.Tools.SQL
                         {
                             var prpUsed = new BusinessProperty()
                             {
-                                DataType = PropertyDataType.INT,
+                                DataType = PropertyDataType.BOInt,
                                 Name = "BaseDocEntry",
                                 Value = prp.Value
                             };

@@ -1,5 +1,4 @@
 using CylaLia.Connection;
-using CylaLia.WebAPI.Model.Sap.SAPSecurity;
 using CylaLia.WebAPI.Model.UI.AppDescription;
 using CylaLia.WebAPI.Model.UI.Workflows;
 using System;

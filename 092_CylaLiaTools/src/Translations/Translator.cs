@@ -1,4 +1,3 @@
-using CylaLia.BaseLayer.App.Modules;
 using OpenNETCF.IoC;
 using System;
 using System.Collections.Generic;

@@ -523,5 +523,6 @@ namespace SAPbobsCOM
     {
         mcrTeamCounter,
         mcrIndividualCounter,
+        mcrPermanentCounter,
     }
 }

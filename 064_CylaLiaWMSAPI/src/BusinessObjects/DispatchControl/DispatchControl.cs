@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using CylaLia.Core2.Beans;
 using CylaLia.Core2.DI.Attributes;
-using CylaLia.Core2.UDO;
-using CylaLia.WebAPI.Model.Common;
 
 namespace CylaLia.WMS.API.BusinessObjects.DispatchControl
 {

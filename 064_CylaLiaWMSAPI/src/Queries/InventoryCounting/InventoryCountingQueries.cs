@@ -559,7 +559,7 @@ namespace CylaLia.WMS.API.Queries.InventoryCounting
         /// Looks up the SQL text stored for this transaction and dimension type; an empty string
         /// means none is configured.
         /// </summary>
-        public string GetDimensionQuery(string token, Tools.Documents.TransactionWMS transactionWMS, Dimensions.DimensionsTypeEnum dimensionsTypeEnum)
+        public string GetDimensionQuery(string token, CylaLia.Tools.Documents.TransactionWMS transactionWMS, Dimensions.DimensionsTypeEnum dimensionsTypeEnum)
         {
             Core2.DI.Database.QueryManager queryManager = new Core2.DI.Database.QueryManager();
             queryManager.SimpleTableName = "@CT_WMS_OCCT";
@@ -582,7 +582,7 @@ namespace CylaLia.WMS.API.Queries.InventoryCounting
         /// gives "DimensionsSQLXY". Renaming either enum member changes the key and the stored
         /// setting stops being found.
         /// </summary>
-        private string PreparigKeySettingsValue(Tools.Documents.TransactionWMS transactionWMS, Dimensions.DimensionsTypeEnum dimensionsTypeEnum)
+        private string PreparigKeySettingsValue(CylaLia.Tools.Documents.TransactionWMS transactionWMS, Dimensions.DimensionsTypeEnum dimensionsTypeEnum)
         {
             return "DimensionsSQL" + transactionWMS.ToString() + dimensionsTypeEnum.ToString();
         }

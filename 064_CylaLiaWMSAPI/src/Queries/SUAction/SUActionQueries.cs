@@ -1,4 +1,3 @@
-using CylaLia.Core2.DI.ConnectionManagement;
 using CylaLia.Core2.DI.Database;
 using CylaLia.WMS.API.Model.StoregeUnit;
 using System.Collections.Generic;

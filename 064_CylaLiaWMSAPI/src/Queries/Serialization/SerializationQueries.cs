@@ -1,5 +1,4 @@
 using CylaLia.Core2.DI;
-using CylaLia.Core2.DI.ConnectionManagement;
 using CylaLia.Core2.DI.Database;
 using CylaLia.WMS.API.Model.StoregeUnit;
 

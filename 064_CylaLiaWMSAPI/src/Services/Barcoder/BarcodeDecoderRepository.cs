@@ -38,7 +38,7 @@ namespace CylaLia.WMS.API.Services.Barcoder
             {
                 BarcodeMapper.MapDecoder2UDO(decoder, decoderUdo);
                 if (decoderUdo.Add() == 0)
-                    code = decoderUdo.GetLastObjectCode();
+                    code = Convert.ToString(decoderUdo.GetLastObjectCode());
             }
             else
             {
@@ -133,7 +133,7 @@ namespace CylaLia.WMS.API.Services.Barcoder
             {
                 BarcodeMapper.MapAssignment2UDO(assignment, decoderUdo);
                 if (decoderUdo.Add() == 0)
-                    code = decoderUdo.GetLastObjectCode();
+                    code = Convert.ToString(decoderUdo.GetLastObjectCode());
             }
             else
             {

@@ -12,7 +12,7 @@ namespace CylaLia.WMS.API.Services.Barcoder
     {
         public BarcodeDecoder Create(IEnumerable<BarcodeVariable> calculatedVariables)
         {
-            BarcodeDecoder legacyDecoder = new Barcode2();
+            BarcodeDecoder legacyDecoder = new Barcode2(0, 0, 29);
 
             foreach (BarcodeVariable variable in calculatedVariables)
             {

@@ -121,7 +121,7 @@ namespace CylaLia.WMS.API.Services.Barcoder
         private void CheckAndDisplayForcedErrorMsg(List<BarcodeVariable> results)
         {
             if (!results.Any()) return;
-            var forcedMsgErrorVariable = results.Where(x => x.GS1 != null && x.GS1.Code.Equals(CustomDecoderAdditionalIdentifiers.ForceErrorMsgIdentifier.ToString()));
+            var forcedMsgErrorVariable = results.Where(x => x.GS1 != null && x.GS1.Code.Equals(CustomDecoderAdditionalIdentifiers.ErrorMessage.ToString()));
             foreach (var v in forcedMsgErrorVariable)
             {
                 string message = v.Value?.ToString();

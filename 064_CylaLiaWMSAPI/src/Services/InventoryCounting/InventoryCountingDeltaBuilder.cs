@@ -1,5 +1,4 @@
 using CylaLia.Core2.DI.Database;
-using CylaLia.WMS.API.Model.Enums.PickingInventory;
 using CylaLia.WMS.API.Queries.InventoryCounting;
 using System;
 using System.Collections.Generic;

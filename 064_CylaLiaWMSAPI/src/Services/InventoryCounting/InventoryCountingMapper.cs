@@ -241,7 +241,7 @@ namespace CylaLia.WMS.API.Services.InventoryCounting
                         iInventoryCountingLine = LineFill(iInventoryCountingLine, item);
                         ((IUDOBean)iInventoryCountingLine).Add();
                         // Stores the new key so later saves treat the line as existing.
-                        item.Code = ((IUDOBean)iInventoryCountingLine).GetLastObjectCode();
+                        item.Code = Convert.ToInt32(((IUDOBean)iInventoryCountingLine).GetLastObjectCode());
                     }
                 }
 

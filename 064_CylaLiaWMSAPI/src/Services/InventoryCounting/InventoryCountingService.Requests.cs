@@ -9,14 +9,10 @@ using CylaLia.Tools.Translations;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.BusinessItem.Base;
 using CylaLia.WMS.API.BusinessObjects.StorageUnit;
-using CylaLia.WMS.API.Drabero.Services;
 using CylaLia.WMS.API.Dimensions;
 using CylaLia.WMS.API.Extensions;
 using CylaLia.WMS.API.Model;
-using CylaLia.WMS.API.Queries.Addons;
-using CylaLia.WMS.API.Queries.Global;
 using CylaLia.WMS.API.Queries.InventoryCounting;
-using CylaLia.WMS.API.Queries.TargetDocuments;
 using CylaLia.WMS.API.Services.InventoryCounting.ItemDetails;
 using CylaLia.WMS.API.Services.InventoryCounting.UDF;
 using Force.DeepCloner;
@@ -574,7 +570,7 @@ namespace CylaLia.WMS.API.Services.InventoryCounting
                                 // A new header is a single-counter document tagged with U_WMSCode,
                                 // so later lookups for free capacity and for existing lines find
                                 // it under this counting.
-                                inventoryCountingHeader = inventoryCountingService.GetDataInterface(InventoryCountingsServiceDataInterfaces.icsInventoryCounting);
+                                inventoryCountingHeader = (CylaLia.BaseLayer.DI.InventoryCounting)inventoryCountingService.GetDataInterface(InventoryCountingsServiceDataInterfaces.icsInventoryCounting);
                                 inventoryCountingHeader.CountDate = DateTime.Now;
                                 inventoryCountingHeader.CountingType = CountingTypeEnum.ctSingleCounter;
                                 inventoryCountingHeader.UserFields.Item("U_WMSCode").Value = WMSCode;
@@ -617,7 +613,7 @@ namespace CylaLia.WMS.API.Services.InventoryCounting
                         }
                         else
                         {
-                            inventoryCountingHeader = inventoryCountingService.GetDataInterface(InventoryCountingsServiceDataInterfaces.icsInventoryCounting);
+                            inventoryCountingHeader = (CylaLia.BaseLayer.DI.InventoryCounting)inventoryCountingService.GetDataInterface(InventoryCountingsServiceDataInterfaces.icsInventoryCounting);
                             inventoryCountingHeader.CountDate = DateTime.Now;
                             inventoryCountingHeader.CountingType = CountingTypeEnum.ctSingleCounter;
                             inventoryCountingHeader.UserFields.Item("U_WMSCode").Value = WMSCode;
@@ -1125,7 +1121,7 @@ namespace CylaLia.WMS.API.Services.InventoryCounting
             InventoryCountingQueries inventoryCountingQueries = new InventoryCountingQueries(isHana);
             CompanyService companyService = ConnectionManager.GetCompany(token).GetCompanyService();
             GeneralService generalService = companyService.GetGeneralService("CT_WMS_OIRG");
-            GeneralDataParams generalDataParams = generalService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
+            GeneralDataParams generalDataParams = (GeneralDataParams)generalService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
             GeneralData oirgGeneralData = null;
             GeneralDataCollection irg1GeneralDataCollection = null;
             // This document type and the posting's number together key the register record.
@@ -1151,7 +1147,7 @@ namespace CylaLia.WMS.API.Services.InventoryCounting
                 // A new register needs a generated code and must be added before its child rows
                 // can be filled; it is saved again by Update further down.
                 docEntry = new CodeGenerator("CT_WMS_OIRG").GenerateCode(token);
-                oirgGeneralData = generalService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
+                oirgGeneralData = (GeneralData)generalService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
                 oirgGeneralData.SetProperty("Code", docEntry);
                 oirgGeneralData.SetProperty("U_TrgDocEnt", trgDocEntry);
                 oirgGeneralData.SetProperty("U_TrgDocType", trgDocType);

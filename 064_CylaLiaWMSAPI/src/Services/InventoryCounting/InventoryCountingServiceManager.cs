@@ -2,8 +2,6 @@ using Autofac;
 using CylaLia.Connection;
 using CylaLia.WMS.API.Queries.InventoryCounting;
 using CylaLia.WMS.API.Services.InventoryCounting.Validators;
-using CylaLia.WMS.API.Services.Interfaces;
-using CylaLia.WMS.API.Services.WarehouseTransfer;
 using FluentValidation;
 using OpenNETCF.IoC;
 

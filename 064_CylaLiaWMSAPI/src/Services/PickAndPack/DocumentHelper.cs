@@ -1,8 +1,6 @@
 using CylaLia.BaseLayer.DI;
 using CylaLia.Connection;
 using CylaLia.Tools;
-using CylaLia.Tools.Performance;
-using CylaLia.Tools.Security;
 using CylaLia.Tools.WMSConfiguration;
 using CylaLia.Tools.Translations;
 using CylaLia.WebAPI.Model.BusinessItem;
@@ -335,7 +333,7 @@ namespace CylaLia.WMS.API.Services.PickAndPack
         /// </summary>
         public static bool UpdateSerialDistNumberByAbsEntry(WMSConnection conn, string itemCode, int absEntry, string distNumber)
         {
-            var company = conn.Company.GetCompany();
+            var company = conn.Company;
             var CompanyService = company.GetCompanyService();
             var serialService = (SerialNumberDetailsService)CompanyService.GetBusinessService(ServiceTypes.SerialNumberDetailsService);
             var serialNumberParams = (SerialNumberDetailParams)serialService.GetDataInterface(SerialNumberDetailsServiceDataInterfaces.sndsSerialNumberDetailParams);

@@ -1,5 +1,3 @@
-using CylaLia.Core2.UDO.Attributes;
-using CylaLia.Tools.RDO;
 using CylaLia.WebAPI.Model.BusinessItem;
 using System;
 

@@ -3,7 +3,6 @@ using CylaLia.Tools.WMSConfiguration;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WMS.API.Services.PickAndPack2;
 using CylaLia.WMS.API.Services.SUAction;
-using CylaLia.WMS.API.Services.SUAction.Catalogs;
 using CylaLia.WMS.API.Tools;
 using OpenNETCF.IoC;
 using System;

@@ -1,7 +1,5 @@
 using CylaLia.WMS.API.Base;
 using System.Collections.Generic;
-using CylaLia.WMS.API.Component;
-using CylaLia.WMS.API.Component.PickAndPack;
 using CylaLia.WebAPI.Model.BusinessItem;
 
 namespace CylaLia.WMS.API.Services.PickAndPack

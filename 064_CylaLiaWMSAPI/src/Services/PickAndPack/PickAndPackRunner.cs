@@ -94,7 +94,7 @@ namespace CylaLia.WMS.API.Services.PickAndPack
                     k.Value.BatchNumber,
                     k.Value.AbsEntry
                 }).GetEnumerator();
-            PickLists toBeProcessed = conn.Company.GetBusinessObject(CylaLia.BaseLayer.DI.BoObjectTypes.oPickLists);
+            PickLists toBeProcessed = (PickLists)conn.Company.GetBusinessObject(CylaLia.BaseLayer.DI.BoObjectTypes.oPickLists);
             PickLists_Lines pLines = toBeProcessed.Lines;
 
             SubBusinessItemContainers pickListLines = new SubBusinessItemContainers();

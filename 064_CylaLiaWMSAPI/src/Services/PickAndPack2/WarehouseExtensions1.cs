@@ -1,10 +1,8 @@
 using CylaLia.Connection;
 using CylaLia.Core2.DI.Database;
 using CylaLia.Tools.CustomConfig;
-using CylaLia.Tools.Items;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WMS.API.Extensions;
-using CylaLia.WMS.API.Model.PickAndPack2;
 using CylaLia.WMS.API.Services.PickAndPack;
 using System;
 

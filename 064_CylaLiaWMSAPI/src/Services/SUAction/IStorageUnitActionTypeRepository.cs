@@ -25,7 +25,6 @@ namespace CylaLia.WMS.API.Services.SUAction
 
         StorageUnitAction GetById(string code, string token);
 
-        IEnumerable<StorageUnitAction> GetByTransaction(Guid transactionId, string token);
 
         /// <summary>
         /// The All variants return every action of a pick-and-pack document, while the Groupped

@@ -24,7 +24,6 @@ namespace CylaLia.WMS.API.Services.SUAction
         /// </summary>
         ActionResult<IEnumerable<StorageUnitAction>> ProcessNewActionTypeBulkForExistingSU(IEnumerable<StorageUnitAction> suActionList, WMSConnection connection, ProcessOptions processOptions);
 
-        IEnumerable<StorageUnitAction> GetAll(Guid transactionId);
 
         IEnumerable<StorageUnitAction> GetByTransactionAll(int pickAndPackDocEntry, WMSConnection conn);
 
@@ -34,22 +33,10 @@ namespace CylaLia.WMS.API.Services.SUAction
 
         IEnumerable<StorageUnitAction> GetByTransactionGroupped(string SUCode, int pickAndPackDocEntry, WMSConnection conn);
 
-        /// <summary>
-        /// Notice that a document with this id and base type was added.
-        /// </summary>
-        void DocumentAdded(int documentId, int BaseDocType);
 
         void Cancel(StorageUnitAction action, WMSConnection conn);
 
         void CancelMany(IEnumerable<StorageUnitAction> actions, WMSConnection conn);
 
-        /// <summary>
-        /// Cancel and Rollback accept either a single action or a whole transaction id.
-        /// </summary>
-        void Cancel(Guid transactionId);
-
-        void Rollback(StorageUnitAction action);
-
-        void Rollback(Guid transactionId);
     }
 }

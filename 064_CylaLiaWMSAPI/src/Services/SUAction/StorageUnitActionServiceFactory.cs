@@ -1,7 +1,4 @@
-using CylaLia.Core2.BusinessObjects.SQO;
-using CylaLia.WMS.API.BusinessObjects.PickAndPack;
 using CylaLia.WMS.API.Services.PickAndPack;
-using CylaLia.WMS.API.Services.SKU.ActionType;
 using CylaLia.WMS.API.Services.SUAction.Strategies;
 using CylaLia.WMS.API.Services.SUAction.Strategies.Actions;
 using CylaLia.Connection;

@@ -1,14 +1,10 @@
-using CylaLia.Core.DI.Database;
 using CylaLia.Core2;
-using CylaLia.Core2.BusinessObjects;
 using CylaLia.Core2.DI.Database;
 using NLog;
 using CylaLia.WMS.API.BusinessObjects;
 using CylaLia.WMS.API.BusinessObjects.StorageUnitAction.Lines;
 using CylaLia.WMS.API.Queries.Items;
 using CylaLia.WMS.API.Services.PickAndPack;
-using CylaLia.WMS.API.Services.Query;
-using CylaLia.WMS.API.Services.Query.Items;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -31,7 +27,7 @@ namespace CylaLia.WMS.API.Services.SUAction
             var resultCode = reservationUDO.GetLastObjectCode();
             // The code assigned by the database is written back onto the passed object, and that
             // same object is returned.
-            suAction.Code = resultCode;
+            suAction.Code = System.Convert.ToInt32(resultCode);
             reservationUDO.Dispose();
             return suAction;
         }
@@ -174,7 +170,7 @@ namespace CylaLia.WMS.API.Services.SUAction
                 suActionUDO = StorageUnitActionMapper.StorageUnitAction2UDO(suActionUDO, suAction);
                 suActionUDO.Add();
                 var resultCode = suActionUDO.GetLastObjectCode();
-                suAction.Code = resultCode;
+                suAction.Code = System.Convert.ToInt32(resultCode);
             }
             suActionUDO.Dispose();
             return suActions;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CylaLia.WMS.API.Services.PickAndPack;
 using CylaLia.Connection;
-using CylaLia.WMS.API.BusinessObjects.PickAndPack;
 using CylaLia.WMS.API.Services.SUAction.Options;
 using CylaLia.WMS.API.Services.SUAction.Strategies;
 

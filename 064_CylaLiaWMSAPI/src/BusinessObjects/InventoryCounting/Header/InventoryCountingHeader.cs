@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using CylaLia.Core2.DI.Attributes;
-using CylaLia.WebAPI.Model.Header;
 
 namespace CylaLia.WMS.API.BusinessObjects.InventoryCounting.Header
 {
@@ -15,7 +14,7 @@ namespace CylaLia.WMS.API.BusinessObjects.InventoryCounting.Header
         {
             UDOCode = "CT_WMS_OINC";
             TableName = "CT_WMS_OINC";
-            DocumentType = CylaLia.Core2.Beans.UDOTypes.Default;
+            DocumentType = CylaLia.Core2.Beans.UDOTypes.MasterData;
 
             Childs = new System.Collections.Generic.Dictionary<string, CylaLia.Core2.Beans.ChildBeans>();
 

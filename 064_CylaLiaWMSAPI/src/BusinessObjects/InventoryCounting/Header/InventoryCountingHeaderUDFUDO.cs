@@ -1,5 +1,4 @@
 using CylaLia.Core2.Beans;
-using CylaLia.Core2.Attributes;
 using System.Collections.Generic;
 
 namespace CylaLia.WMS.API.BusinessObjects.InventoryCounting.Header
@@ -16,7 +15,7 @@ namespace CylaLia.WMS.API.BusinessObjects.InventoryCounting.Header
             // at the same table.
             this.UDOCode = @"CT_WMS_OINU";
             this.TableName = @"CT_WMS_OINU";
-            this.DocumentType = UDOTypes.udotDocument;
+            this.DocumentType = UDOTypes.Document;
             // This record has no child rows, so both child maps start empty rather than null.
             this.Childs = new Dictionary<string, ChildBeans>() ;
             this.ChildDictionary = new Dictionary<string, string>();

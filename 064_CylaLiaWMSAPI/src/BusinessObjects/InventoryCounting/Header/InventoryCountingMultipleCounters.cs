@@ -1,5 +1,4 @@
 using CylaLia.Core2.Beans;
-using CylaLia.Core2.Attributes;
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using CylaLia.Core2.Beans;
-using CylaLia.Core2.UDO;
 using System.Collections.Generic;
 
 namespace CylaLia.WMS.API.BusinessObjects.InventoryCounting.Lines
@@ -15,7 +14,7 @@ namespace CylaLia.WMS.API.BusinessObjects.InventoryCounting.Lines
             // UDOCode and TableName carry the same string, so both must change together.
             UDOCode = "CT_WMS_INU1";
             TableName = "CT_WMS_INU1";
-            DocumentType = UDOTypes.bott_Document;
+            DocumentType = UDOTypes.Document;
             Childs = new Dictionary<string, ChildBeans>();
             ChildDictionary = new Dictionary<string, string>();
 

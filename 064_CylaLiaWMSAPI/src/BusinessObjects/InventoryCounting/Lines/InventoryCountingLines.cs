@@ -1,5 +1,4 @@
 using CylaLia.Core2.Beans;
-using CylaLia.Core2.UDO;
 using System;
 using System.Collections.Generic;
 
@@ -17,7 +16,7 @@ namespace CylaLia.WMS.API.BusinessObjects.InventoryCounting.Lines
             // both.
             UDOCode = "CT_WMS_INC1";
             TableName = "CT_WMS_INC1";
-            DocumentType = UDOTypes.bott_Document;
+            DocumentType = UDOTypes.Document;
             // Starts with empty child collections, so this line bean never holds nested child rows
             // of its own.
             Childs = new Dictionary<string, ChildBeans>();

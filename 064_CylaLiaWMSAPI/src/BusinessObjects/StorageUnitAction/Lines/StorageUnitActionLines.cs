@@ -61,7 +61,7 @@ namespace CylaLia.WMS.API.BusinessObjects.StorageUnitAction.Lines
             // stored under that one name.
             UDOCode = "CT_WMS_OSUA";
             TableName = "CT_WMS_OSUA";
-            DocumentType = UDOTypes.udt_Document;
+            DocumentType = UDOTypes.Document;
             // Childs and ChildDictionary start empty, so this line has no child tables. They are
             // never left null.
             Childs = new Dictionary<string, ChildBeans>();

@@ -4,8 +4,6 @@ using CylaLia.Core2.DI.Database;
 using CylaLia.Core2.DI.Setup.UDO.Model;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.BusinessItem.Base;
-using CylaLia.WMS.API.JsonObjects.InventoryCounting.ICCountedViaItems;
-using DeepCloner.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -228,7 +226,7 @@ namespace CylaLia.WMS.API.Services.InventoryCounting.UDF
                                 {
                                     Name = rs.Fields.Item(fieldIndex).Name,
                                     Value = rs.Fields.Item(fieldIndex).Value,
-                                    DataType = PropertyDataType.DateTime
+                                    DataType = PropertyDataType.BODate
                                 });
 
                             }
@@ -288,7 +286,7 @@ WHERE h.""U_WMSCode"" = '" + EscapeSqlValue(wmsICCode) + "'";
                                 {
                                     Name = rs.Fields.Item(fieldIndex).Name,
                                     Value = rs.Fields.Item(fieldIndex).Value,
-                                    DataType = PropertyDataType.DateTime
+                                    DataType = PropertyDataType.BODate
                                 });
 
                             }
@@ -355,7 +353,7 @@ WHERE h.""U_WMSCode"" = '" + EscapeSqlValue(wmsICCode) + "'";
             return lista;
         }
 
-        internal static void SaveOINCUDFS(IEnumerable<OINCUDFDelta> delta, InventoryCountingsService inventoryCountingService, InventoryCountingParams inventoryCountingParams, InventoryCounting inventoryCountingHeader)
+        internal static void SaveOINCUDFS(IEnumerable<OINCUDFDelta> delta, InventoryCountingsService inventoryCountingService, InventoryCountingParams inventoryCountingParams, CylaLia.BaseLayer.DI.InventoryCounting inventoryCountingHeader)
         {
             // Each counting document is loaded once, changed and saved once, no matter how many
             // values change on it.
@@ -427,7 +425,7 @@ WHERE h.""U_WMSCode"" = '" + EscapeSqlValue(wmsICCode) + "'";
             return lista;
         }
 
-        internal static void SaveINC1UDFS(IEnumerable<INC1UDFDelta> delta, InventoryCountingsService inventoryCountingService, InventoryCountingParams inventoryCountingParams, InventoryCounting inventoryCountingHeader)
+        internal static void SaveINC1UDFS(IEnumerable<INC1UDFDelta> delta, InventoryCountingsService inventoryCountingService, InventoryCountingParams inventoryCountingParams, CylaLia.BaseLayer.DI.InventoryCounting inventoryCountingHeader)
         {
             // Grouping by DocEntry lets all changed lines of one document go out in a single
             // Update call.

@@ -16,7 +16,7 @@ namespace CylaLia.WMS.API.Services.PickAndPack.UDF
 
             var pickLists = (conn.Company.GetBusinessObject(BaseLayer.DI.BoObjectTypes.oPickLists));
 
-            BaseLayer.DI.PickLists dbObject = pickLists;
+            BaseLayer.DI.PickLists dbObject = (BaseLayer.DI.PickLists)pickLists;
             dbObject.GetByKey(pickAndpackAbsEntry);
 
             // Each property name is looked up with a "U_" prefix, so names are passed without it;
@@ -28,13 +28,13 @@ namespace CylaLia.WMS.API.Services.PickAndPack.UDF
                 // the raw value unchanged.
                 switch(field.Type)
                 {
-                    case BaseLayer.DI.BoFieldTypes.ft_Integer:
+                    case BaseLayer.DI.BoFieldTypes.db_Numeric:
                         field.Value = Convert.ToInt32(udf.Value);
                         break;
-                    case BaseLayer.DI.BoFieldTypes.ft_Float:
+                    case BaseLayer.DI.BoFieldTypes.db_Float:
                         field.Value = Convert.ToDouble(udf.Value);
                         break;
-                    case BaseLayer.DI.BoFieldTypes.ft_AlphaNumeric:
+                    case BaseLayer.DI.BoFieldTypes.db_Alpha:
                         field.Value = Convert.ToString(udf.Value);
                         break;
                     default:

@@ -1,4 +1,3 @@
-using CylaLia.WMS.API.BusinessObjects.PickAndPack;
 using CylaLia.WMS.API.Services.PickAndPack;
 using CylaLia.Connection;
 using CylaLia.WMS.API.Services.SUAction.Options;

@@ -1,6 +1,4 @@
-using CylaLia.WMS.API.BusinessObjects.PickAndPack;
 using CylaLia.WMS.API.Services.PickAndPack;
-using CylaLia.Core2.BusinessObjects.SQO;
 using CylaLia.Connection;
 using CylaLia.WMS.API.Services.SUAction.Options;
 

@@ -32,9 +32,9 @@ namespace CylaLia.WMS.API.Services.SUAction.Strategies.Actions
 
             var quries = new PickAndPackQueries();
 
-            var company = ConnectionManager.GetCompany(conn.Token).GetCompanyService(); ;
+            var company = CylaLia.Core2.Connection.ConnectionManager.GetCompany(conn.Token).GetCompanyService(); ;
             var irgService = company.GetGeneralService("CT_WMS_OIRG");
-            GeneralDataParams irgDataParams = irgService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
+            GeneralDataParams irgDataParams = (GeneralDataParams)irgService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
             GeneralData irg = null;
             GeneralDataCollection irgLines = null;
             IStorageUnit su = null;
@@ -51,7 +51,7 @@ namespace CylaLia.WMS.API.Services.SUAction.Strategies.Actions
                 {
                     return ActionResult<StorageUnitAction>.Error(action, $"Inventory register not found DocType: {docType}, DocEntry: {DocEntry}");
                 }
-                su = CoreManager.GetUDO(conn.Token, "CT_WMS_OSTU") as IStorageUnit;
+                su = CylaLia.Core2.CoreManager.GetUDO(conn.Token, "CT_WMS_OSTU") as IStorageUnit;
                 su.GetByKey(options.Code);
 
                 irgDataParams.SetProperty("Code", irgCode);
@@ -122,7 +122,7 @@ namespace CylaLia.WMS.API.Services.SUAction.Strategies.Actions
                     // gives 8.
                     su.StorageUnitLines.U_Quantity = su.StorageUnitLines.U_Quantity + action.QuantityBaseUnit;
 
-                    int irg1LineNum = quries.GetIRG1ExistingLineNum(conn.Token, irgCode, action.ItemCode, action.BatchNumber, action.SerialNumber, options.Code, bindin: "IN");
+                    int irg1LineNum = quries.GetIRG1ExistingLineNum(conn.Token, irgCode, action.ItemCode, action.BatchNumber, action.SerialNumber, options.Code, direction: "IN");
                     if (irg1LineNum != -1)
                     {
                         // The register line is set to the unit line's new total, not incremented,

@@ -90,7 +90,7 @@ namespace CylaLia.WMS.API.Services.SUAction.Strategies.Actions
                 comp = conn.Company.GetCompanyService();
 
                 var irgService = comp.GetGeneralService("CT_WMS_OIRG");
-                GeneralData irgHeader = irgService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
+                GeneralData irgHeader = (GeneralData)irgService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
 
                 PickAndPackQueries quries = new PickAndPackQueries();
                 int docType = 156;

@@ -2,7 +2,6 @@ using CylaLia.BaseLayer.DI;
 using CylaLia.Connection;
 using CylaLia.Core2.Connection;
 using CylaLia.WMS.API.BusinessObjects.StorageUnit;
-using CylaLia.WMS.API.Definitions;
 using CylaLia.WMS.API.Queries.Items;
 using CylaLia.WMS.API.Queries.SUAction;
 using CylaLia.WMS.API.Services.PickAndPack;
@@ -37,9 +36,9 @@ namespace CylaLia.WMS.API.Services.SUAction.Strategies.Actions
             SUActionQueries quries = new SUActionQueries();
             PickAndPackQueries pQueries = new PickAndPackQueries();
             IStorageUnit su = null;
-            CompanyService comp = ConnectionManager.GetCompany(conn.Token).GetCompanyService(); ;
+            CompanyService comp = CylaLia.Core2.Connection.ConnectionManager.GetCompany(conn.Token).GetCompanyService(); ;
             var irgService = comp.GetGeneralService("CT_WMS_OIRG");
-            GeneralDataParams irgDataParams = irgService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
+            GeneralDataParams irgDataParams = (GeneralDataParams)irgService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
             GeneralData irg = null;
             GeneralDataCollection irgLines = null;
 
@@ -91,7 +90,7 @@ namespace CylaLia.WMS.API.Services.SUAction.Strategies.Actions
                     {
                         isUpdate = false;
                         irgCode = options.IRGCodeGenerator.GenerateCode(conn);
-                        irg = irgService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
+                        irg = (GeneralData)irgService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
                         irg.SetProperty("U_TrgDocEnt", DocEntry);
                         irg.SetProperty("U_TrgDocType", docType);
                         irg.SetProperty("Code", irgCode);
@@ -106,7 +105,7 @@ namespace CylaLia.WMS.API.Services.SUAction.Strategies.Actions
                         irg = irgService.GetByParams(irgDataParams);
                     }
 
-                    su = CoreManager.GetUDO(conn.Token, "CT_WMS_OSTU") as IStorageUnit;
+                    su = CylaLia.Core2.CoreManager.GetUDO(conn.Token, "CT_WMS_OSTU") as IStorageUnit;
                     su.GetByKey(storageUnitLineModels.First().Code);
 
                     var suLines = su.StorageUnitLines;

@@ -1,4 +1,3 @@
-using CylaLia.WebAPI.Model.UI.ResponseObjects;
 using NLog;
 using System;
 using System.Net;
