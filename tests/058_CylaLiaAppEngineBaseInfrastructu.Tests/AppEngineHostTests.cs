@@ -62,12 +62,66 @@ namespace CylaLia.AppEngine.Host.Tests
             Assert.NotNull(host.Token);
             var publisher = new EventBusClient(host.Hub.Url);
             Assert.True(publisher.InitConnection().Wait(10000));
-            // The host subscribes once its client has connected to the hub.
+            // The host subscribes once its client has connected to the hub: until then a message finds no subscriber,
+            // so it is published again until the job has run.
             Assert.True(Wait(() => host.Hub.Connections.Count() >= 2));
-            Thread.Sleep(500);
-            publisher.Publish("BUS", companySchema: host.CompanyDB, contentType: "CYL_COLOR", actionType: "A");
+            Assert.True(Wait(() =>
+            {
+                publisher.Publish("BUS", companySchema: host.CompanyDB, contentType: "CYL_COLOR", actionType: "A");
+                Thread.Sleep(1000);
+                return Count("BUS") == 1;
+            }), "the event-bus job did not run");
+        }
 
-            Assert.True(Wait(() => Count("BUS") == 1), "the event-bus job did not run");
+        [Fact]
+        public void ODataFilterAnswersTheMatchingRowsOfAnEntitySet()
+        {
+            Assert.NotNull(host.Token);
+            Assert.True(Wait(() => Count("STAMP") == 1), "the job Stamp did not run");
+
+            var answer = host.Get("test/odata/Colors?$filter=U_Shade eq 'Grey'");
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            var rows = (JArray)JObject.Parse(answer.Content.ReadAsStringAsync().Result)["value"];
+            Assert.Contains(rows, row => (string)row["Code"] == "STAMP");
+            Assert.All(rows, row => Assert.Equal("Grey", (string)row["U_Shade"]));
+        }
+
+        [Fact]
+        public void MissingKeyAnswersNotFoundWithTheTranslatedMessage()
+        {
+            var answer = host.Get("test/odata/Colors('NONE')");
+            Assert.Equal(HttpStatusCode.NotFound, answer.StatusCode);
+            Assert.Contains("No TU NONE", answer.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void MenuItemsAreTheFormsOfThePluginsManifests()
+        {
+            var answer = host.Get("api/SAPIntegration/GetMenuItemsByCompanyId?language=ln_English&companyId=" + host.CompanyId, signedIn: false);
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            var form = JArray.Parse(answer.Content.ReadAsStringAsync().Result).Single(f => (string)f["UniqueID"] == "CYL_COLORS");
+            Assert.Equal("test", (string)form["RoutePrefix"]);
+            Assert.Equal("43520", (string)form["FatherUID"]);
+            Assert.True((bool)form["AddToMenu"]);
+            Assert.True((bool)form["Active"]);
+        }
+
+        [Fact]
+        public void PfiGivesTheFieldsOfAnObjectCode()
+        {
+            var answer = host.Get("pfi/api/ExtendedMetadataInfo/GetAllFieldsForObjectCode/CYL_COLOR");
+            var body = answer.Content.ReadAsStringAsync().Result;
+            Assert.True(answer.StatusCode == HttpStatusCode.OK, body);
+            Assert.Contains(JArray.Parse(body), field => (string)field["Name"] == "U_Shade");
+        }
+
+        [Fact]
+        public void SessionGivesTheProcessForceCompanyOnItsConnection()
+        {
+            var answer = host.Get("test/api/ProcessForce/Company");
+            var body = answer.Content.ReadAsStringAsync().Result;
+            Assert.True(answer.StatusCode == HttpStatusCode.OK, body);
+            Assert.True((bool)JObject.Parse(body)["IsConnected"]);
         }
 
         private long Count(string code) =>
