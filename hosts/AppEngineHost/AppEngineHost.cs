@@ -115,6 +115,7 @@ namespace CylaLia.AppEngine.Host
             config.DependencyResolver = new StructureMapResolver(Container);
             config.Services.Replace(typeof(IHttpControllerSelector), new AppEngineControllerSelector(config, Plugins));
             config.Services.Replace(typeof(IHttpControllerActivator), new PluginControllerActivator(Plugins));
+            config.MessageHandlers.Add(new MethodOverrideHandler());
             config.MessageHandlers.Add(new BearerHandler(Authentication));
             config.Filters.Add(new AppEngineExceptionFilter(Authentication));
             config.MapHttpAttributeRoutes(new AppEngineDirectRouteProvider(Plugins));

@@ -163,8 +163,26 @@ namespace CylaLia.AppEngine.Host
         protected override IReadOnlyList<IDirectRouteFactory> GetControllerRouteFactories(HttpControllerDescriptor controllerDescriptor) =>
             controllerDescriptor.GetCustomAttributes<IDirectRouteFactory>(inherit: true);
 
+        // Mono gives the attributes of a virtual action declared in a generic base controller twice (as
+        // AppEngineCore2Controller's GetByKey): each route is taken once.
         protected override IReadOnlyList<IDirectRouteFactory> GetActionRouteFactories(HttpActionDescriptor actionDescriptor) =>
-            actionDescriptor.GetCustomAttributes<IDirectRouteFactory>(inherit: true);
+            actionDescriptor.GetCustomAttributes<IDirectRouteFactory>(inherit: true)
+                .GroupBy(f => f is IHttpRouteInfoProvider r ? (object)(r.Template, r.Name, r.Order) : f).Select(g => g.First()).ToList();
+    }
+
+    /// <summary>
+    /// Mono's WCF HTTP transport under System.Web.Http.SelfHost refuses the PATCH verb (the request never reaches Web
+    /// API), so a client sends a PATCH as POST with "X-HTTP-Method-Override: PATCH", and it is routed as the PATCH.
+    /// </summary>
+    internal class MethodOverrideHandler : DelegatingHandler
+    {
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        {
+            if (request.Method == HttpMethod.Post && request.Headers.TryGetValues("X-HTTP-Method-Override", out var values)
+                && string.Equals(values.FirstOrDefault(), "PATCH", StringComparison.OrdinalIgnoreCase))
+                request.Method = new HttpMethod("PATCH");
+            return base.SendAsync(request, cancellationToken);
+        }
     }
 
     /// <summary>

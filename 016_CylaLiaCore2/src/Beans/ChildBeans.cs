@@ -85,7 +85,7 @@ namespace CylaLia.Core2.Beans
 
         public bool NeedUpdate = false;
         public Dictionary<string, string> List_DynamicFields;
-        public List<UDSDeclaration> UDSDeclaration;
+        public List<UDSDeclaration> UDSDeclaration = new List<UDSDeclaration>();
         public string RowNumUDS;
         /// <summary>
         /// The handlers for row deletion and row addition are held privately and subscribed through

@@ -1,6 +1,3 @@
-using CylaLia.AppEngine.Base.Infrastructure.Utils.DependencyInjection;
-using CylaLia.Core2.BaseLayerCom;
-using CylaLia.Core2.BaseLayerCom.DI;
 using CylaLia.Core2.Beans;
 using StructureMap;
 namespace CylaLia.WMS.AppEngine.Plugin.AppStart

@@ -1,7 +1,7 @@
 using CylaLia.Core2;
 using CylaLia.AppEngine.Base.Infrastructure.Plugins;
 using System.Reflection;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 
 using CylaLia.WMS.API.BusinessObjects;
 using CylaLia.AppEngine.Base.Infrastructure.Translations;

@@ -2,6 +2,7 @@ using System;
 using CylaLia.AppEngine.Base.Infrastructure.Jobs;
 using CylaLia.AppEngine.Base.Infrastructure.Jobs.Annotations;
 using CylaLia.AppEngine.EventBus;
+using Message = CylaLia.AppEngine.EventBus.Message;
 using CylaLia.AppEngine.Base.Infrastructure.Security;
 using NLog;
 using StructureMap;

@@ -32,10 +32,11 @@ namespace CylaLia.WMS.API.BusinessObjects
         }
 
         /// <summary>
-        /// The add-on version is read from the entry assembly, which must therefore have an on-disk
-        /// location.
+        /// The add-on version is read from the entry assembly (where the process has one; a plug-in
+        /// loaded into a domain without one reads this library's own), which must therefore have an
+        /// on-disk location.
         /// </summary>
-        public WMSBaseInfo() : base(Name, AssemblyName.GetAssemblyName(Assembly.GetEntryAssembly().Location).Version.ToString(), DbVersion)
+        public WMSBaseInfo() : base(Name, AssemblyName.GetAssemblyName((Assembly.GetEntryAssembly() ?? typeof(WMSBaseInfo).Assembly).Location).Version.ToString(), DbVersion)
         {
             TranslationInvoker=GetTranslations;
         }

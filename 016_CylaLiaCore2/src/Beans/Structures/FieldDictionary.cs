@@ -254,14 +254,14 @@ namespace CylaLia.Core2.Beans.Structures
                 // The enum default is written through EnumType when the XML row is built.
                 fields.Add(new FieldInformation(FieldSubTypes.String) { DatabasePropertyName = "Canceled", DefaultValue = YesNoType.No, FieldType = typeof(YesNoType), IsUDF = false, IsSystem = true });
 
-                //Audit
-                fields.Add(new FieldInformation(FieldSubTypes.Int) { DatabasePropertyName = "UserSign", FieldType = typeof(Int32), IsUDF = false, IsSystem = true });
+                //Audit (a new record's user 0 and dates MinValue: not set, written as nil)
+                fields.Add(new FieldInformation(FieldSubTypes.Int) { DatabasePropertyName = "UserSign", DefaultValue = 0, FieldType = typeof(Int32), IsUDF = false, IsSystem = true });
                 fields.Add(new FieldInformation(FieldSubTypes.String) { DatabasePropertyName = "DataSource", FieldType = typeof(String), IsUDF = false, IsSystem = true });
 
-                fields.Add(new FieldInformation(FieldSubTypes.Time) { DatabasePropertyName = "CreateTime", FieldType = typeof(DateTime), IsUDF = false, IsSystem = true });
-                fields.Add(new FieldInformation(FieldSubTypes.Date) { DatabasePropertyName = "CreateDate", FieldType = typeof(DateTime), IsUDF = false, IsSystem = true });
-                fields.Add(new FieldInformation(FieldSubTypes.Time) { DatabasePropertyName = "UpdateTime", FieldType = typeof(DateTime), IsUDF = false, IsSystem = true });
-                fields.Add(new FieldInformation(FieldSubTypes.Date) { DatabasePropertyName = "UpdateDate", FieldType = typeof(DateTime), IsUDF = false, IsSystem = true });
+                fields.Add(new FieldInformation(FieldSubTypes.Time) { DatabasePropertyName = "CreateTime", DefaultValue = DateTime.MinValue, FieldType = typeof(DateTime), IsUDF = false, IsSystem = true });
+                fields.Add(new FieldInformation(FieldSubTypes.Date) { DatabasePropertyName = "CreateDate", DefaultValue = DateTime.MinValue, FieldType = typeof(DateTime), IsUDF = false, IsSystem = true });
+                fields.Add(new FieldInformation(FieldSubTypes.Time) { DatabasePropertyName = "UpdateTime", DefaultValue = DateTime.MinValue, FieldType = typeof(DateTime), IsUDF = false, IsSystem = true });
+                fields.Add(new FieldInformation(FieldSubTypes.Date) { DatabasePropertyName = "UpdateDate", DefaultValue = DateTime.MinValue, FieldType = typeof(DateTime), IsUDF = false, IsSystem = true });
 
                 //Documents
                 if (UDOTypes.Document == typefUdo)

@@ -4,8 +4,8 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 using System.Collections.Generic;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using MD = CylaLia.WMS.AppEngine.Plugin.Models.Models.Header;
@@ -144,7 +144,7 @@ namespace CylaLia.WMS.AppEngine.Plugin.Controllers.OData
             var obj = GetObjectInstance(Code);
             // Only a filled row whose U_LineNum matches is removed; unfilled rows with the same
             // line number are passed over, so a request that finds only such rows gets NotFound.
-            var deleteChild = obj.ItemDefinitions.IMasterBean.Childs.FirstOrDefault(childBean => (childBean as DI.IInventoryCountingItemDefinition).U_LineNum == ItemDefinitionsLineNum && (childBean as CylaLia.Core2.Beans.IAdvancedUDOChildBean).IsRowFilled());
+            var deleteChild = (obj.ItemDefinitions as CylaLia.Core2.Beans.IAdvancedUDOChildBean).IMasterBean.Childs.FirstOrDefault(childBean => (childBean as DI.IInventoryCountingItemDefinition).U_LineNum == ItemDefinitionsLineNum && (childBean as CylaLia.Core2.Beans.IAdvancedUDOChildBean).IsRowFilled());
             if (deleteChild != null)
             {
                 // Rows are removed by position rather than by line number, so the child's
@@ -252,7 +252,7 @@ namespace CylaLia.WMS.AppEngine.Plugin.Controllers.OData
             var obj = GetObjectInstance(Code);
             // Only a filled counting-user row with this line number qualifies; otherwise NotFound
             // is thrown and nothing is saved.
-            var deleteChild = obj.MultipleCountersUsers.IMasterBean.Childs.FirstOrDefault(childBean => (childBean as DI.IInventoryCountingMultipleCounters).U_LineNum == MultipleCountersUsersLineNum && (childBean as CylaLia.Core2.Beans.IAdvancedUDOChildBean).IsRowFilled());
+            var deleteChild = (obj.MultipleCountersUsers as CylaLia.Core2.Beans.IAdvancedUDOChildBean).IMasterBean.Childs.FirstOrDefault(childBean => (childBean as DI.IInventoryCountingMultipleCounters).U_LineNum == MultipleCountersUsersLineNum && (childBean as CylaLia.Core2.Beans.IAdvancedUDOChildBean).IsRowFilled());
             if (deleteChild != null)
             {
                 // The row is deleted by its current position, not by its line number.

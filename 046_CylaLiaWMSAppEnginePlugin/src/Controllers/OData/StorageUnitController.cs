@@ -4,10 +4,12 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.WMS.API.BusinessObjects.StorageUnit;
 using CylaLia.WMS.AppEngine.Plugin.Models.Models.StorageUnit;
+using StorageUnit = CylaLia.WMS.AppEngine.Plugin.Models.Models.StorageUnit.StorageUnit;
+using StorageUnitLine = CylaLia.WMS.AppEngine.Plugin.Models.Models.StorageUnit.StorageUnitLine;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.WMS.AppEngine.Plugin.Controllers.OData
 {

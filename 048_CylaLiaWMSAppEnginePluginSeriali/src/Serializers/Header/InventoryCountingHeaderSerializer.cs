@@ -5,6 +5,9 @@ using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.Core2.Beans;
 using CylaLia.WMS.API.BusinessObjects.InventoryCounting.Header;
 using CylaLia.WMS.AppEngine.Plugin.Models.Models.Header;
+using InventoryCountingHeader = CylaLia.WMS.AppEngine.Plugin.Models.Models.Header.InventoryCountingHeader;
+using InventoryCountingItemDefinition = CylaLia.WMS.AppEngine.Plugin.Models.Models.Header.InventoryCountingItemDefinition;
+using InventoryCountingMultipleCounters = CylaLia.WMS.AppEngine.Plugin.Models.Models.Header.InventoryCountingMultipleCounters;
 
 namespace CylaLia.WMS.AppEngine.Plugin.Serializers.Serializers.Header
 {

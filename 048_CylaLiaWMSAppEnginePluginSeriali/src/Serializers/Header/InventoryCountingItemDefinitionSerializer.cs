@@ -4,12 +4,7 @@ using CylaLia.WMS.AppEngine.Plugin.Models.Models.Header;
 using CylaLia.WMS.API.BusinessObjects.InventoryCounting;
 using CylaLia.WMS.API.Services;
 
-using CylaLia.WMS.AppEngine.Plugin.Models.Models.OData;
-using CylaLia.WMS.API.BusinessObjects.InventoryCounting.Result;
-using CylaLia.WMS.API.BusinessObjects.DocumentLines;
-using CylaLia.WMS.API.BusinessObjects.InventoryCounting.Content;
 using CylaLia.WMS.API.BusinessObjects;
-using CylaLia.WMS.AppEngine.Plugin.Models.Models.OData.Filters;
 using CylaLia.WMS.API.BusinessObjects.InventoryCounting.Header;
 
 namespace CylaLia.WMS.AppEngine.Plugin.Serializers.Serializers.Header

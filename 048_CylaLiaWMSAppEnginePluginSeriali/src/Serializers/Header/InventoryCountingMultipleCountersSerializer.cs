@@ -1,5 +1,6 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.WMS.AppEngine.Plugin.Models.Models.Header;
+using InventoryCountingMultipleCounters = CylaLia.WMS.AppEngine.Plugin.Models.Models.Header.InventoryCountingMultipleCounters;
 using CylaLia.WMS.API.BusinessObjects.InventoryCounting.Header;
 
 namespace CylaLia.WMS.AppEngine.Plugin.Serializers.Serializers.Header

@@ -1,6 +1,7 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.Core2.Beans;
 using CylaLia.WMS.AppEngine.Plugin.Models.Models.StorageUnit;
+using StorageUnitLine = CylaLia.WMS.AppEngine.Plugin.Models.Models.StorageUnit.StorageUnitLine;
 using CylaLia.WMS.API.BusinessObjects.StorageUnit;
 
 namespace CylaLia.WMS.AppEngine.Plugin.Serializers.Serializers.StorageUnit

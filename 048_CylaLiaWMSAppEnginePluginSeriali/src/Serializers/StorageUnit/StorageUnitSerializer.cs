@@ -7,15 +7,15 @@ using System.Linq;
 
 namespace CylaLia.WMS.AppEngine.Plugin.Serializers.Serializers.StorageUnit
 {
-    public class StorageUnitSerializer : UdoBeanSerializer<Models.StorageUnit.StorageUnit, IStorageUnit>
+    public class StorageUnitSerializer : UdoBeanSerializer<Models.Models.StorageUnit.StorageUnit, IStorageUnit>
     {
         /// <summary>
         /// Builds the API model from the business object: header fields, user fields, then each
         /// filled line in row order.
         /// </summary>
-        public override Models.StorageUnit.StorageUnit ToModel(IStorageUnit udo)
+        public override Models.Models.StorageUnit.StorageUnit ToModel(IStorageUnit udo)
         {
-            Models.StorageUnit.StorageUnit model = new Models.StorageUnit.StorageUnit();
+            Models.Models.StorageUnit.StorageUnit model = new Models.Models.StorageUnit.StorageUnit();
 
             model.Code = udo.Code;
             model.U_Code = udo.U_Code;
@@ -47,13 +47,13 @@ namespace CylaLia.WMS.AppEngine.Plugin.Serializers.Serializers.StorageUnit
 
             // The line list is always created, so a unit with no filled rows gives an empty list
             // rather than null.
-            model.StorageUnitLines = new List<Models.StorageUnit.StorageUnitLine>();
+            model.StorageUnitLines = new List<Models.Models.StorageUnit.StorageUnitLine>();
             // Only filled rows are exported, so empty placeholder rows never reach the model.
             udo.StorageUnitLines
             .Where(udoStorageUnitLines => (udoStorageUnitLines as IAdvancedUDOChildBean).IsRowFilled())
             .ToList().ForEach(udoStorageUnitLines =>
             {
-                Models.StorageUnit.StorageUnitLine childModel = new StorageUnitLine();
+                Models.Models.StorageUnit.StorageUnitLine childModel = new Models.Models.StorageUnit.StorageUnitLine();
                 model.StorageUnitLines.Add(childModel);
                 childModel.U_ItemCode = udoStorageUnitLines.U_ItemCode;
                 childModel.U_Quantity = udoStorageUnitLines.U_Quantity;
@@ -74,7 +74,7 @@ namespace CylaLia.WMS.AppEngine.Plugin.Serializers.Serializers.StorageUnit
         /// Lines are made to match the model's list by U_LineNum: unlisted lines are removed,
         /// listed ones updated, and lines numbered 0 added.
         /// </summary>
-        public override IStorageUnit Update(IStorageUnit udo, Models.StorageUnit.StorageUnit model)
+        public override IStorageUnit Update(IStorageUnit udo, Models.Models.StorageUnit.StorageUnit model)
         {
             // Null means "not sent": only values that are present overwrite the stored ones.
             if (model.Code != null) udo.Code = model.Code;
@@ -112,7 +112,7 @@ namespace CylaLia.WMS.AppEngine.Plugin.Serializers.Serializers.StorageUnit
             //STORAGEUNITLINES BEGIN
             if (model.StorageUnitLines == null)
             {
-				model.StorageUnitLines =  new List<Models.StorageUnit.StorageUnitLine>();
+				model.StorageUnitLines =  new List<Models.Models.StorageUnit.StorageUnitLine>();
 			}
 			List<IUDOChildBean> storageUnitLinesMasterBean = (udo.StorageUnitLines as IAdvancedUDOChildBean).IMasterBean.Childs;
 
@@ -180,7 +180,7 @@ namespace CylaLia.WMS.AppEngine.Plugin.Serializers.Serializers.StorageUnit
         /// Fills a new business object. Lines are always added in the model's order, and the
         /// existing rows are first kept or cleared according to WithDefauls.
         /// </summary>
-        public override IStorageUnit FillNew(IStorageUnit udo, Models.StorageUnit.StorageUnit model)
+        public override IStorageUnit FillNew(IStorageUnit udo, Models.Models.StorageUnit.StorageUnit model)
         {
             if (model.Code != null) udo.Code = model.Code;
             if (model.U_Code != null) udo.U_Code = model.U_Code;
@@ -212,7 +212,7 @@ namespace CylaLia.WMS.AppEngine.Plugin.Serializers.Serializers.StorageUnit
             //STORAGEUNITLINES BEGIN
             if (model.StorageUnitLines == null)
             {
-				model.StorageUnitLines =  new List<Models.StorageUnit.StorageUnitLine>();
+				model.StorageUnitLines =  new List<Models.Models.StorageUnit.StorageUnitLine>();
 			}
 			List<IUDOChildBean> storageUnitLinesMasterBean = (udo.StorageUnitLines as IAdvancedUDOChildBean).IMasterBean.Childs;
 			
@@ -262,7 +262,7 @@ namespace CylaLia.WMS.AppEngine.Plugin.Serializers.Serializers.StorageUnit
         /// <summary>
         /// Same steps as FillNew for the override used by the extended fill path.
         /// </summary>
-        protected override IStorageUnit FillNewExtended(IStorageUnit udo, Models.StorageUnit.StorageUnit model)
+        protected override IStorageUnit FillNewExtended(IStorageUnit udo, Models.Models.StorageUnit.StorageUnit model)
         {
             if (model.Code != null) udo.Code = model.Code;
             if (model.U_Code != null) udo.U_Code = model.U_Code;
@@ -294,7 +294,7 @@ namespace CylaLia.WMS.AppEngine.Plugin.Serializers.Serializers.StorageUnit
             //STORAGEUNITLINES BEGIN
             if (model.StorageUnitLines == null)
             {
-				model.StorageUnitLines =  new List<Models.StorageUnit.StorageUnitLine>();
+				model.StorageUnitLines =  new List<Models.Models.StorageUnit.StorageUnitLine>();
 			}
 			List<IUDOChildBean> storageUnitLinesMasterBean = (udo.StorageUnitLines as IAdvancedUDOChildBean).IMasterBean.Childs;
 			

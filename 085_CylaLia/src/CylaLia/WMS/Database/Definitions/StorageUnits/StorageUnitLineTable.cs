@@ -128,12 +128,7 @@ namespace CylaLia.WMS.Database.Definitions.StorageUnits
             distNumberField.SetEditSize(254);
             fieldList.Add(distNumberField);
 
-            IUDOField lineNum = new UDOTableField();
-            lineNum.SetName("LineNum");
-            lineNum.SetDescription("LineNum");
-            lineNum.SetType(BoFieldTypes.db_Numeric);
-            lineNum.SetEditSize(10);
-            fieldList.Add(lineNum);
+            // LineNum is not declared here: Core2's UDOTable gives every line table its LineNum field.
 
             IUDOField DraftLineNumField = new UDOTableField();
             DraftLineNumField.SetName("DraftLineNum");

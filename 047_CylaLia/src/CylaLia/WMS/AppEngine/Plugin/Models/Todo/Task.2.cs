@@ -5,7 +5,7 @@ namespace CylaLia.WMS.AppEngine.Plugin.Models.Todo
     /// <summary>
     /// Shares its name with System.Threading.Tasks.Task, so qualify one where both are imported.
     /// </summary>
-    public class Task:AppEngineEntity
+    public partial class Task:AppEngineEntity
     {
         public Task()
         {

@@ -7,7 +7,7 @@ using CylaLia.WMS.AppEngine.Plugin.Models.Todo;
 
 namespace CylaLia.WMS.AppEngine.Plugin.Models.Todo
 {
-  public  class Task : AppEngineEntity
+  public  partial class Task : AppEngineEntity
     {
         /// <summary>
         /// CreationDate and UserName are marked ReadOnly(true) in their property metadata, unlike

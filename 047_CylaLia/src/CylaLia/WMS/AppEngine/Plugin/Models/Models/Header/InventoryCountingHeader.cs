@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-using Enums;
+using CylaLia.WMS.API.BusinessObjects.InventoryCounting.Header;
 
 namespace CylaLia.WMS.AppEngine.Plugin.Models.Models.Header
 {
@@ -29,10 +29,10 @@ namespace CylaLia.WMS.AppEngine.Plugin.Models.Models.Header
         /// <summary>
         /// Both child lists are OData contained collections, reached only through their header.
         /// </summary>
-        [System.Web.OData.Builder.ContainedAttribute]
+        [Microsoft.AspNet.OData.Builder.ContainedAttribute]
         public List<InventoryCountingItemDefinition> ItemDefinitions { get; set; }
 
-        [System.Web.OData.Builder.ContainedAttribute]
+        [Microsoft.AspNet.OData.Builder.ContainedAttribute]
         public List<InventoryCountingMultipleCounters> MultipleCountersUsers { get; set; }
 
         /// <summary>

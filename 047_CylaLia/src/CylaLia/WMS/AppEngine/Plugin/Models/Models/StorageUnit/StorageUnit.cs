@@ -37,7 +37,7 @@ namespace CylaLia.WMS.AppEngine.Plugin.Models.Models.StorageUnit
         /// Contained makes the lines an OData containment collection, so they are addressed only
         /// through their parent storage unit.
         /// </summary>
-        [System.Web.OData.Builder.ContainedAttribute]
+        [Microsoft.AspNet.OData.Builder.ContainedAttribute]
         public List<StorageUnitLine> StorageUnitLines { get; set; }
 
         /// <summary>

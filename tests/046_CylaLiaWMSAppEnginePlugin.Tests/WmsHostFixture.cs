@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Net.Sockets;
+using System.Text;
+using CylaLia.AppEngine.Host;
+using CylaLia.BaseLayer;
+using CylaLia.BaseLayer.Connection.Transactions;
+using CylaLia.BaseLayer.DI;
+using CylaLia.Core2;
+using CylaLia.Core2.Connection;
+using CylaLia.Core2.DI.Setup.UDO;
+using CylaLia.Core2.DI.Setup.UDO.Model;
+using CylaLia.SAP;
+using CylaLia.WMS.API.BusinessObjects;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Npgsql;
+using SignalRHubServer;
+
+namespace CylaLia.WMS.AppEngine.Plugin.Tests
+{
+    /// <summary>
+    /// The AppEngine started as its README starts it, on 127.0.0.1, with the plug-in folder that the plug-ins' builds
+    /// fill (copied beside the tests, Plugins/), the event-bus hub stand-in beside it and a company database of the
+    /// tests' own on the local PostgreSQL (the SAP stand-in's company server), with the WMS tables its installer
+    /// makes; dropped at the end.
+    /// </summary>
+    public sealed class WmsHostFixture : IDisposable
+    {
+        internal static readonly string Server = Setting("CYLALIA_SAP_SERVER", "127.0.0.1:5432");
+        internal static readonly string UserName = Setting("CYLALIA_SAP_USER", "manager");
+        internal static readonly string Password = Setting("CYLALIA_SAP_PASSWORD", "manager");
+
+        public readonly string CompanyDB = "WMS_" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "wms-plugin-tests-" + Guid.NewGuid().ToString("N"));
+        public readonly HttpClient Http;
+        public readonly HubServer Hub;
+        public readonly AppEngineHost Host;
+
+        public WmsHostFixture()
+        {
+            Admin("CREATE DATABASE \"" + CompanyDB + "\"");
+            var address = "http://127.0.0.1:" + FreePort() + "/";
+            Hub = new HubServer("http://127.0.0.1:" + FreePort() + "/").MapHub("EventBus", new EventBusHub());
+            Hub.Start();
+            Directory.CreateDirectory(Path.Combine(Folder, "data"));
+            File.WriteAllText(Path.Combine(Folder, "data", "appengine.json"), "{}");
+            Host = AppEngineHost.Start(new HostSettings
+            {
+                Address = address, PluginsFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins"),
+                ConfigurationFolder = Path.Combine(Folder, "data"), EventBusAddress = Hub.Url
+            });
+            Http = new HttpClient { BaseAddress = new Uri(address) };
+            InstallWms();
+        }
+
+        /// <summary>
+        /// The WMS installation of the company (its installer's table definitions, 085) through Core2's setup on a
+        /// DI connection of the test's own.
+        /// </summary>
+        private void InstallWms()
+        {
+            TransactionManager.SetTransactionIvoker(new TransactionInvoker());
+            if (CylaLiaBaseLayer.Loader == null) CylaLiaBaseLayer.Loader = new SAPDIAPILoader();
+            var company = new CoreCompany
+            {
+                Server = Server, CompanyDB = CompanyDB, UserName = UserName, Password = Password,
+                ServerType = BoDataServerTypes.dst_HANADB, Language = BoSuppLangs.ln_English,
+            };
+            var connected = company.Connect();
+            if (!connected.Success) throw new InvalidOperationException(connected.ToString());
+            var ns = typeof(CylaLia.WMS.Database.Definitions.StorageUnits.StorageUnitTable).Namespace;
+            var setup = new Setup(company.Token, new List<ICustomField>(), false, typeof(WmsHostFixture).Assembly, ns, ns, ns, ns, ns);
+            setup.BaseLibInformation = WMSBaseInfo.Manager;
+            setup.IsUpdateRequiredNew(true);
+            // 085's line tables name LineNum, which Core2 adds to every line table itself: that second add is refused
+            // (as SAP refuses it) and the rest is installed.
+            setup.Update();
+        }
+
+        private string _token;
+
+        /// <summary>A token of the SAP client (signed in once; the first sign-in runs the plug-ins' setups).</summary>
+        public string Token
+        {
+            get
+            {
+                if (_token != null) return _token;
+                var reply = Http.PostAsync("Token", new FormUrlEncodedContent(new Dictionary<string, string>
+                {
+                    { "grant_type", "password" }, { "AppType", "SAP" }, { "SLDServer", "sld" }, { "ServerInstance", Server },
+                    { "CompanySchema", CompanyDB }, { "Language", "ln_English" }, { "UserName", UserName }, { "Password", Password }
+                })).Result;
+                var text = reply.Content.ReadAsStringAsync().Result;
+                if (!reply.IsSuccessStatusCode) throw new InvalidOperationException("Sign-in refused: " + text);
+                return _token = JObject.Parse(text).Properties().First().Value.ToString();
+            }
+        }
+
+        /// <summary>A request with the token; body (if any) as JSON; the method it stands for (X-HTTP-Method-Override), if any.</summary>
+        public HttpResponseMessage Send(HttpMethod method, string path, object body = null, string methodOverride = null)
+        {
+            var request = new HttpRequestMessage(method, path);
+            request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", Token);
+            if (methodOverride != null) request.Headers.Add("X-HTTP-Method-Override", methodOverride);
+            if (body != null) request.Content = new StringContent(body as string ?? JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
+            return Http.SendAsync(request).Result;
+        }
+
+        public JToken Json(HttpResponseMessage response) => JToken.Parse(response.Content.ReadAsStringAsync().Result);
+
+        public object Scalar(string sql, params object[] args)
+        {
+            using (var c = new NpgsqlConnection(ConnectionString(CompanyDB)))
+            using (var cmd = new NpgsqlCommand(sql, c))
+            {
+                for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("p" + i, args[i]);
+                c.Open();
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        public void Execute(string sql, params object[] args)
+        {
+            using (var c = new NpgsqlConnection(ConnectionString(CompanyDB)))
+            using (var cmd = new NpgsqlCommand(sql, c))
+            {
+                for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("p" + i, args[i]);
+                c.Open();
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        public void Dispose()
+        {
+            Host.Dispose();
+            Hub.Dispose();
+            NpgsqlConnection.ClearAllPools();
+            try { Admin("DROP DATABASE IF EXISTS \"" + CompanyDB + "\" WITH (FORCE)"); } catch { }
+            try { Directory.Delete(Folder, true); } catch { }
+        }
+
+        private static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        private static void Admin(string sql)
+        {
+            using (var c = new NpgsqlConnection(ConnectionString("postgres")))
+            using (var cmd = new NpgsqlCommand(sql, c))
+            {
+                c.Open();
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        private static string ConnectionString(string database)
+        {
+            var parts = Server.Split(':');
+            return new NpgsqlConnectionStringBuilder
+            {
+                Host = parts[0], Port = parts.Length > 1 ? int.Parse(parts[1]) : 5432, Database = database,
+                Username = UserName, Password = Password, Pooling = false,
+                SearchPath = database == "postgres" ? null : "\"" + database + "\",public"
+            }.ToString();
+        }
+
+        private static string Setting(string name, string fallback)
+        {
+            var value = Environment.GetEnvironmentVariable(name);
+            return string.IsNullOrEmpty(value) ? fallback : value;
+        }
+    }
+}
