@@ -8,7 +8,8 @@ namespace CylaLia.WMS.AppEngine.Plugin.Tests
     /// The WMS plug-in loaded by the host from its plug-in folder (wms/api/…, wms/odata/…), on the SAP stand-in's
     /// company: storage units (CT_WMS_OSTU) with their lines (CT_WMS_STU1).
     /// </summary>
-    public class StorageUnitTests : IClassFixture<WmsHostFixture>
+    [Collection(WmsHostCollection.Name)]
+    public class StorageUnitTests
     {
         private readonly WmsHostFixture host;
 

@@ -24,6 +24,13 @@ using SignalRHubServer;
 
 namespace CylaLia.WMS.AppEngine.Plugin.Tests
 {
+    /// <summary>One host (it is one per process) for the test classes.</summary>
+    [Xunit.CollectionDefinition(Name)]
+    public class WmsHostCollection : Xunit.ICollectionFixture<WmsHostFixture>
+    {
+        public const string Name = "WMS host";
+    }
+
     /// <summary>
     /// The AppEngine started as its README starts it, on 127.0.0.1, with the plug-in folder that the plug-ins' builds
     /// fill (copied beside the tests, Plugins/), the event-bus hub stand-in beside it and a company database of the
@@ -74,13 +81,16 @@ namespace CylaLia.WMS.AppEngine.Plugin.Tests
             };
             var connected = company.Connect();
             if (!connected.Success) throw new InvalidOperationException(connected.ToString());
-            var ns = typeof(CylaLia.WMS.Database.Definitions.StorageUnits.StorageUnitTable).Namespace;
-            var setup = new Setup(company.Token, new List<ICustomField>(), false, typeof(WmsHostFixture).Assembly, ns, ns, ns, ns, ns);
-            setup.BaseLibInformation = WMSBaseInfo.Manager;
-            setup.IsUpdateRequiredNew(true);
-            // 085's line tables name LineNum, which Core2 adds to every line table itself: that second add is refused
-            // (as SAP refuses it) and the rest is installed.
-            setup.Update();
+            foreach (var ns in new[] { typeof(CylaLia.WMS.Database.Definitions.StorageUnits.StorageUnitTable).Namespace,
+                typeof(CylaLia.WMS.Database.Definitions.InventoryCounting.InventoryCountingHeaderObject).Namespace })
+            {
+                var setup = new Setup(company.Token, new List<ICustomField>(), false, typeof(WmsHostFixture).Assembly, ns, ns, ns, ns, ns);
+                setup.BaseLibInformation = WMSBaseInfo.Manager;
+                setup.IsUpdateRequiredNew(true);
+                setup.Update();
+            }
+            // SAP's inventory posting (OIQR) with the WMS installation's user field U_WMSCode, the counting it posts.
+            Execute("CREATE TABLE \"OIQR\" (\"DocEntry\" integer PRIMARY KEY, \"U_WMSCode\" varchar(50))");
         }
 
         private string _token;

@@ -177,6 +177,8 @@ namespace SAPbobsCOM
                 case "integer":
                 case "smallint":
                 case "bigint":
+                    // A time field (HHMM) takes its time as "HH:mm[:ss]" too, as SAP reads a time given as text.
+                    if (value is string t1 && t1.Contains(":") && TimeSpan.TryParse(t1, CultureInfo.InvariantCulture, out var time)) return (long)(time.Hours * 100 + time.Minutes);
                     if (value is string s1) return s1.Trim().Length == 0 ? (object)DBNull.Value : long.Parse(s1, CultureInfo.InvariantCulture);
                     return Convert.ToInt64(value, CultureInfo.InvariantCulture);
                 case "numeric":

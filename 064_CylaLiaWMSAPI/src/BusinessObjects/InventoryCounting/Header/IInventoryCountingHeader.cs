@@ -96,9 +96,9 @@ namespace CylaLia.WMS.API.BusinessObjects.InventoryCounting.Header
 
     /// <summary>
     /// Numbers 1 to 5 map in order to the stored strings "new", "started", "draft", "finished" and
-    /// "closed"; changing one side breaks the mapping.
+    /// "closed"; changing one side breaks the mapping. A new counting, whose status is not set, is "new".
     /// </summary>
-    [EnumType( new[] { 1, 2, 3, 4, 5 }, new[] { "new", "started", "draft", "finished", "closed" })]
+    [EnumType( new[] { 1, 2, 3, 4, 5 }, new[] { "new", "started", "draft", "finished", "closed" }, (int)New)]
     public enum StatusType
     {
         /// U_Status

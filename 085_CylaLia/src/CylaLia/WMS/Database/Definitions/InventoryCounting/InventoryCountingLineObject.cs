@@ -44,8 +44,8 @@ namespace CylaLia.WMS.Database.Definitions.InventoryCounting
             // The key list is empty, so nothing stops two identical counted lines from being
             // stored twice.
             List<IUDOTableKey> tableKeys = CreateTableKeys();
-            IUDOTable definition = new UDOTable(fields: fields,
-              name: HEADER_TABLE_NAME, description: HEADER_TABLE_DESCRIPTION, objectType: BoUTBTableType.bott_NoObjectAutoIncrement, tableKeys: tableKeys)
+            IUDOTable definition = new UDOTable(udoFields: fields,
+              name: HEADER_TABLE_NAME, description: HEADER_TABLE_DESCRIPTION, type: BoUTBTableType.bott_NoObjectAutoIncrement, keys: tableKeys)
             {
                 ArchiveTableName = ARCHIVE_TABLE_NAME,
                 RegisteredUDOName = OBJECT_CODE,
