@@ -171,6 +171,21 @@ namespace CylaLia.AppEngine.Host
     }
 
     /// <summary>
+    /// Mono's WCF HTTP transport under System.Web.Http.SelfHost refuses the PATCH verb (the request never reaches Web
+    /// API), so a client sends a PATCH as POST with "X-HTTP-Method-Override: PATCH", and it is routed as the PATCH.
+    /// </summary>
+    internal class MethodOverrideHandler : DelegatingHandler
+    {
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        {
+            if (request.Method == HttpMethod.Post && request.Headers.TryGetValues("X-HTTP-Method-Override", out var values)
+                && string.Equals(values.FirstOrDefault(), "PATCH", StringComparison.OrdinalIgnoreCase))
+                request.Method = new HttpMethod("PATCH");
+            return base.SendAsync(request, cancellationToken);
+        }
+    }
+
+    /// <summary>
     /// Signs the request in from its bearer token ("Bearer t", or the SAP client's "Authorization Bearer t"): the
     /// session's kind of client becomes the role, its id is kept for GetSAPSessionId/GetAdminSessionId, and the
     /// Session goes into the request's container.
