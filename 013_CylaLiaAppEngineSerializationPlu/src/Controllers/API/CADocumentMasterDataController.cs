@@ -1,9 +1,9 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
-using Model = CylaLia.AppEngine.SerializationPlugin.Models.Models.DocumentMasterData;
 using Udo = CylaLia.Serialization.Objects.SerializationDocument.DocumentMasterData;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.Api
 {
+    using Model = CylaLia.AppEngine.SerializationPlugin.Models.Models.DocumentMasterData;
     public class CADocumentMasterDataController : AppEngineCore2Controller<Model.CADocumentMasterData, Udo.ICADocumentMasterData, string>
     {
         protected override string TableName => "@CT_SR_OCAD";

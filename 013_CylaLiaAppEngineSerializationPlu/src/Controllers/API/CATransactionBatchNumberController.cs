@@ -1,10 +1,10 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using System.Web.Http;
-using Model = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionBatchNumber;
 using Udo = CylaLia.Serialization.Objects.SerializationDocument.TransactionBatchNumber;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.Api
 {
+    using Model = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionBatchNumber;
     public class CATransactionBatchNumberController : AppEngineCore2Controller<Model.CATransactionBatchNumber,
                                                                                 Udo.ICATransactionBatchNumber,
                                                                                 string>

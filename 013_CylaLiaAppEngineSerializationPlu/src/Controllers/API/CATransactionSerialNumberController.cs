@@ -1,10 +1,10 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using System.Web.Http;
-using Model = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber;
 using Udo = CylaLia.Serialization.Objects.SerializationDocument.TransactionSerialNumber;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.Api
 {
+    using Model = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber;
     public class CATransactionSerialNumberController : AppEngineCore2Controller<Model.CATransactionSerialNumber,
                                                                                 Udo.ICATransactionSerialNumber,
                                                                                 string>

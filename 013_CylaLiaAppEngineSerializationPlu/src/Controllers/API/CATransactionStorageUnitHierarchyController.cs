@@ -1,10 +1,10 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using System.Web.Http;
-using Model = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy;
 using Udo = CylaLia.Serialization.Objects.SerializationDocument.TransactionStorageUnitHierarchy;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.Api
 {
+    using Model = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy;
 
     public class CATransactionStorageUnitHierarchyController : AppEngineCore2Controller<Model.CATransactionStorageUnitHierarchy, Udo.ICATransactionStorageUnitHierarchy, string>
     {

@@ -1,10 +1,10 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using Microsoft.AspNet.OData.Routing;
-using Model = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionBatchNumber;
 using Udo = CylaLia.Serialization.Objects.SerializationDocument.TransactionBatchNumber;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.OData
 {
+    using Model = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionBatchNumber;
     [ODataRoutePrefix("TransactionBatchNumber")]
     public class TransactionBatchNumberController : AppEngineCore2ODataBatchController<Model.TransactionBatchNumber, Udo.ITransactionBatchNumber, string>
     {

@@ -1,10 +1,10 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using Microsoft.AspNet.OData.Routing;
-using Model = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber;
 using Udo = CylaLia.Serialization.Objects.SerializationDocument.TransactionSerialNumber;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.OData
 {
+    using Model = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber;
     [ODataRoutePrefix("TransactionSerialNumber")]
     public class TransactionSerialNumberController : AppEngineCore2ODataBatchController<Model.TransactionSerialNumber, Udo.ITransactionSerialNumber, string>
     {

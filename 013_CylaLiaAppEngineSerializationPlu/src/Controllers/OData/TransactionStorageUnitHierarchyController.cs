@@ -1,10 +1,10 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using Microsoft.AspNet.OData.Routing;
-using Model = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy;
 using Udo = CylaLia.Serialization.Objects.SerializationDocument.TransactionStorageUnitHierarchy;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Controllers.OData
 {
+    using Model = CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy;
     [ODataRoutePrefix("TransactionStorageUnitHierarchy")]
     public class TransactionStorageUnitHierarchyController : AppEngineCore2ODataBatchController<Model.TransactionStorageUnitHierarchy, Udo.ITransactionStorageUnitHierarchy, string>
     {

@@ -1,5 +1,5 @@
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.StorageUnit;
-using CylaLia.Serialization.Objects.SerializationDocument.StorageUnit;
+using CylaLia.WMS.API.BusinessObjects.StorageUnit;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.StorageUnit
 {
@@ -7,7 +7,7 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.StorageUnit
     /// Maps one storage-unit line, a child row of a storage unit, between its stored child object
     /// and the service model.
     /// </summary>
-    public class StorageUnitLineSerializer : CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization.UdoChildBeanSerializer<CylaLia.AppEngine.SerializationPlugin.Models.Models.StorageUnit.StorageUnitLine, CylaLia.Serialization.Objects.SerializationDocument.StorageUnit.IStorageUnitLine>
+    public class StorageUnitLineSerializer : CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization.UdoChildBeanSerializer<CylaLia.AppEngine.SerializationPlugin.Models.Models.StorageUnit.StorageUnitLine, CylaLia.WMS.API.BusinessObjects.StorageUnit.IStorageUnitLine>
     {
         
         public override CylaLia.AppEngine.SerializationPlugin.Models.Models.StorageUnit.StorageUnitLine ToModel(IStorageUnitLine udoChild)

@@ -1,7 +1,7 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.StorageUnit;
 using CylaLia.Core2.Beans;
-using CylaLia.Serialization.Objects.SerializationDocument.StorageUnit;
+using CylaLia.WMS.API.BusinessObjects.StorageUnit;
 using System.Linq;
 
 namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.StorageUnit

@@ -93,7 +93,7 @@ public class ReceiptService
                 CreateStoraUnit();
                 CloseSerializationDocument(docEntry);
                 PostSerializationTransactionsLogs();
-                PFCompany.EndTransaction(StopTransactionType.Approve);
+                PFCompany.EndTransaction(StopTransactionType.Commit);
 
                 // Batch detail restore and QC test creation run after the commit, so a failure
                 // here leaves the receipt posted. The catch then finds no open transaction and
@@ -106,7 +106,7 @@ public class ReceiptService
             {
                 if (PFCompany.InTransaction)
                 {
-                    PFCompany.EndTransaction(StopTransactionType.Dismiss);
+                    PFCompany.EndTransaction(StopTransactionType.Rollback);
                 }
                 throw;
             }
@@ -136,7 +136,7 @@ public class ReceiptService
         {
             var listDocumentLineToReceipt = GetDocumentLineToReceipt();
             var company = CylaLia.Core2.Connection.ConnectionHolder.GetCompany(token);
-            Documents doc = company.GetBusinessObject((BoObjectTypes)baseDocumentType);
+            Documents doc = (Documents)company.GetBusinessObject((BoObjectTypes)baseDocumentType);
             Document_Lines lines = doc.Lines;
 
             if(baseDocumentType != 59)
