@@ -149,6 +149,32 @@ namespace CylaLia.AppEngine.Host.Tests
             Assert.Empty(Post("pdc/api/Employee/GetTimeEntries", new { EmployeeID = 8, RscCode = "Empty" }));
         }
 
+        [Fact]
+        public void SerialsDataListsTheSerialsInStockOfTheWarehouseOrBin()
+        {
+            // SAP's serial numbers (OSRN with ProcessForce's revision fields), their stock per warehouse (OSRQ) and per bin (OSBQ, OBIN).
+            host.Scalar("CREATE TABLE IF NOT EXISTS \"OSRN\" (\"AbsEntry\" integer, \"ItemCode\" varchar(50), \"SysNumber\" integer, \"DistNumber\" varchar(36), \"MnfSerial\" varchar(36), \"LotNumber\" varchar(36), \"ExpDate\" timestamp, \"U_Revision\" varchar(20), \"U_RevisionDesc\" varchar(100))");
+            host.Scalar("CREATE TABLE IF NOT EXISTS \"OSRQ\" (\"ItemCode\" varchar(50), \"SysNumber\" integer, \"WhsCode\" varchar(8), \"Quantity\" numeric(19,6))");
+            host.Scalar("CREATE TABLE IF NOT EXISTS \"OSBQ\" (\"ItemCode\" varchar(50), \"SnBMDAbs\" integer, \"BinAbs\" integer, \"WhsCode\" varchar(8), \"OnHandQty\" numeric(19,6))");
+            host.Scalar("CREATE TABLE IF NOT EXISTS \"OBIN\" (\"AbsEntry\" integer, \"BinCode\" varchar(228), \"WhsCode\" varchar(8))");
+            host.Scalar("INSERT INTO \"OSRN\" VALUES (1, 'MOTOR', 1, 'SN-1', 'M-1', 'L1', '2027-01-31', 'R2', 'Second'), (2, 'MOTOR', 2, 'SN-2', 'M-2', 'L1', NULL, 'R2', 'Second')");
+            host.Scalar("INSERT INTO \"OSRQ\" VALUES ('MOTOR', 1, '01', 1), ('MOTOR', 2, '01', 0)");
+            host.Scalar("INSERT INTO \"OBIN\" VALUES (5, '01-A1', '01'), (6, '01-A2', '01')");
+            host.Scalar("INSERT INTO \"OSBQ\" VALUES ('MOTOR', 1, 5, '01', 1), ('MOTOR', 2, 6, '01', 1)");
+
+            var inWarehouse = Post("pdc/api/PickAndPack/GetSerialsData", new { ItemCode = "MOTOR", WhsCode = "01" }).Single();
+            Assert.Equal("SN-1", (string)inWarehouse["SerialNumber"]);
+            Assert.Equal("M-1", (string)inWarehouse["ManufacturingSerialNumber"]);
+            Assert.Equal("R2", (string)inWarehouse["RevisionCode"]);
+            Assert.Equal(new DateTime(2027, 1, 31), (DateTime)inWarehouse["ExpDate"]);
+
+            // With bins each serial comes with its bin; a bin asked for keeps only its own.
+            var inBins = Post("pdc/api/PickAndPack/GetSerialsData", new { ItemCode = "MOTOR", WhsCode = "01", hasBin = true });
+            Assert.Equal(new[] { "01-A1", "01-A2" }, inBins.Select(s => (string)s["BinCode"]));
+            var inBin = Post("pdc/api/PickAndPack/GetSerialsData", new { ItemCode = "MOTOR", WhsCode = "01", hasBin = true, BinLocation = 6 }).Single();
+            Assert.Equal(2, (int)inBin["SysNumber"]);
+        }
+
         /// <summary>The DI company of the test's session (the host keeps it in Core's ConnectionHolder under the session's token).</summary>
         private Company Company
         {
