@@ -161,7 +161,7 @@ namespace CylaLia.LabelPrinting.WinService.Tests
             }
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using System.Threading;
 using CylaLia.LabelPrinting.API;
 using CylaLia.LabelPrinting.API.Models;
@@ -15,6 +17,7 @@ using CylaLia.LabelPrinting.Core.Database.Models;
 using CylaLia.LabelPrinting.Core.Services.Connections;
 using CylaLia.LabelPrinting.Database.SAPSetup;
 using CylaLia.LabelsService.Hub;
+using Microsoft.Owin.Hosting;
 using Newtonsoft.Json.Linq;
 using Npgsql;
 using SAPbobsCOM;
@@ -96,8 +99,54 @@ namespace CylaLia.LabelPrinting.WinService.Tests
                 string printed = File.ReadAllText(Path.Combine(output, "print-1.xml"));
                 Assert.Contains("&lt;RequestId&gt;" + id + "&lt;/RequestId&gt;", printed);
                 Assert.Contains("&lt;TemplateCode&gt;PALLET&lt;/TemplateCode&gt;", printed);
+
+                // The printed request as the Web API serves it: its processing steps (json and csv), then a reprint.
+                WebApi(client =>
+                {
+                    var steps = JObject.Parse(Get(client, "api/LabelPrint/GetRequestSteps?requestId=" + id));
+                    Assert.True((bool)steps["available"]);
+                    Assert.NotEmpty(steps["steps"]);
+                    var csv = client.GetAsync("api/LabelPrint/GetRequestSteps?requestId=" + id + "&format=csv").Result;
+                    Assert.Equal("text/csv", csv.Content.Headers.ContentType.MediaType);
+                    Assert.Equal(HttpStatusCode.NotFound, client.GetAsync("api/LabelPrint/GetRequestSteps?requestId=" + (id + 100000)).Result.StatusCode);
+                    Assert.Equal("true", Get(client, "api/LabelPrint/ReprintLabel?requestID=" + id + "&noOfCopies=3"));
+                    Assert.Equal("\"R\"", Get(client, "api/LabelPrint/CheckRequestStatus?requestID=" + id));
+                });
             }
             Directory.Delete(output, true);
+        }
+
+        [Fact]
+        public void CompanysTemplatesAndTriggers_AreServedByTheWebApi()
+        {
+            Sql("INSERT INTO \"" + company + "\".\"@CT_LP_TPLD\" (\"DocEntry\", \"U_Name\", \"U_Desc\") VALUES (1, 'PALLET', 'Pallet label'), (2, 'BOX', 'Box label')");
+            Sql("INSERT INTO \"" + company + "\".\"@CT_LP_TPLR\" (\"DocEntry\", \"U_RuleIndex\", \"U_TransactionType\", \"U_Requester\", \"U_TemplateCode\") " +
+                "VALUES (1, 1, 'P', 'SAP', '1'), (2, 2, 'R', 'SAP', '2')");
+            Sql("INSERT INTO \"" + company + "\".\"@CT_LP_ETRG\" (\"DocEntry\", \"U_Employee\", \"U_EmployeeDepartment\", \"U_ObjectType\") VALUES (1, '7', '-1', '15')");
+            WebApi(client =>
+            {
+                // the templates of the requester's rules for the transaction type only
+                Assert.Equal(new[] { "1;PALLET;Pallet label" }, JArray.Parse(Get(client, "api/LabelPrint/GetTemplates?databaseName=" + company + "&requester=SAP&transactionType=P")).Select(t => (string)t));
+                Assert.Equal(new[] { "7;-1;15" }, JArray.Parse(Get(client, "api/LabelPrint/GetAllTriggers?databaseName=" + company)).Select(t => (string)t));
+            });
+        }
+
+        /// <summary>030's Web API served by Startup, as PrintingService serves it after a granted licence.</summary>
+        private static void WebApi(Action<HttpClient> use)
+        {
+            string url = "http://127.0.0.1:" + PrintRequestApiTests.FreePort() + "/";
+            AppDomain.CurrentDomain.Load(typeof(WebApi.Controllers.LabelPrintController).Assembly.GetName());
+            using (WebApp.Start<Startup>(url))
+            using (var client = new HttpClient { BaseAddress = new Uri(url) })
+                use(client);
+        }
+
+        private static string Get(HttpClient client, string path)
+        {
+            var response = client.GetAsync(path).Result;
+            string text = response.Content.ReadAsStringAsync().Result;
+            Assert.True(response.StatusCode == HttpStatusCode.OK, path + ": " + text);
+            return text;
         }
 
         [Fact]
