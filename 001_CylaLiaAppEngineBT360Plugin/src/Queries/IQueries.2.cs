@@ -4,14 +4,12 @@ using System.Collections.Generic;
 
 namespace CylaLia.AppEngine.BT360Plugin.Queries
 {
-    public interface IQueries
+    public partial interface IQueries
     {
         /// <summary>
         /// sysNum is an int here though controllers receive sysNumber as a string.
         /// </summary>
         CTRecordset GetBatchDetails(string token, string itemCode, int sysNum);
-        CTRecordset GetBatchTransactions(string token, string itemCode, int sysNum);
-        CTRecordset GetBatchDetails(string token, List<int> absEntries);
         /// <summary>
         /// The parameter is spelt tokenm, unlike token in the other methods.
         /// </summary>

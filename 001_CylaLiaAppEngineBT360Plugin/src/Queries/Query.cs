@@ -20,7 +20,7 @@ namespace CylaLia.AppEngine.BT360Plugin.Queries
                             _queries = new QueriesMSSQL();
                             break;
 
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _queries = new QueriesHANA();
                             break;
                     }

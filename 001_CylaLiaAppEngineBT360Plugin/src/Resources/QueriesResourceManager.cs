@@ -26,7 +26,7 @@ namespace CylaLia.AppEngine.BT360Plugin.Resources
                         case DatabaseType.SQL:
                             _manager = new ResourceManager(typeof(MSSQL));
                             break;
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _manager = new ResourceManager(typeof(HANA));
                             break;
                     }

@@ -13,8 +13,7 @@ using System.Linq;
 using CylaLia.AppEngine.BT360Plugin.Utils;
 using System.Data.Common;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.ProcessForce.API.Tools;
-using CylaLia.AppEngine.BT360Plugin.Queries.Query;
+using DocumentTransactionTypes = CylaLia.ProcessForce.API.Tools.DocumentTransactionTypes;
 
 namespace CylaLia.AppEngine.BT360Plugin.Services
 {

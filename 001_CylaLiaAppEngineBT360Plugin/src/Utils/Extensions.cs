@@ -117,7 +117,7 @@ namespace CylaLia.AppEngine.BT360Plugin.Utils
         /// Builds a single-row table by taking each requested column from the first row of every
         /// table that has rows and contains it. Tables with no rows are skipped.
         /// </summary>
-        public static DataTable ConnectTables(DataSet set, List<string> columnNames)
+        public static DataTable ConnectTables(this DataSet set, List<string> columnNames)
         {
             var output = new DataTable();
             var row = output.NewRow();

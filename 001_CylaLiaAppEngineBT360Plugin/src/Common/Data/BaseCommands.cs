@@ -218,7 +218,7 @@ namespace CylaLia.AppEngine.BT360Plugin.Common.Data
         public static BaseCommand CreateCommand(string cmdText, DbConnection connection, ILogger logger = null) 
         { 
             BaseCommand command = null;
-            if (ConnectionHolder.DbType == DatabaseType.SAPHANA)
+            if (ConnectionHolder.DbType == DatabaseType.Hana)
             {
                 command = new HanaBaseCommand(cmdText, connection);
             }
@@ -235,7 +235,7 @@ namespace CylaLia.AppEngine.BT360Plugin.Common.Data
         
         public static BaseCommand CreateCommand(DbConnection connection) 
         {
-            if (ConnectionHolder.DbType == DatabaseType.SAPHANA)
+            if (ConnectionHolder.DbType == DatabaseType.Hana)
             {
                 return new HanaBaseCommand(connection);
             }
@@ -272,7 +272,7 @@ namespace CylaLia.AppEngine.BT360Plugin.Common.Data
         public HanaBaseCommand(DbConnection connection) 
         {
             _command = connection.CreateCommand();
-            _connectionType = DatabaseType.SAPHANA;
+            _connectionType = DatabaseType.Hana;
             _command.Connection = connection;
         }
     }
@@ -285,7 +285,7 @@ namespace CylaLia.AppEngine.BT360Plugin.Common.Data
         public SqlBaseCommand(DbConnection connection) 
         {
             _command = connection.CreateCommand();
-            _connectionType = DatabaseType.MSSQLServer;
+            _connectionType = DatabaseType.SQL;
             _command.Connection = connection;
         }
     }

@@ -24,12 +24,12 @@ namespace CylaLia.AppEngine.BT360Plugin.Common.Data
             if (connection is SqlConnection)
             {
                 _command = new SqlCommand();
-                _connectionType = DatabaseType.MicrosoftSQLServer;
+                _connectionType = DatabaseType.SQL;
             }
             else
             {
                 _command = new HanaCommand();
-                _connectionType = DatabaseType.SAPHANA;
+                _connectionType = DatabaseType.Hana;
             }
             _command.CommandText = cmdText;
             _command.Connection = connection;
@@ -129,7 +129,7 @@ namespace CylaLia.AppEngine.BT360Plugin.Common.Data
         {
             // The concrete ExecuteReader is called on the provider type, which is fixed by the
             // constructor.
-            if ( _connectionType== DatabaseType.SAPHANA)
+            if ( _connectionType== DatabaseType.Hana)
                 return (_command as HanaCommand).ExecuteReader();
             return (_command as SqlCommand).ExecuteReader();
         }
@@ -138,7 +138,7 @@ namespace CylaLia.AppEngine.BT360Plugin.Common.Data
         {
             // The name is passed without a prefix; HANA gets ":" and SQL Server gets "@", so
             // "CardCode" becomes ":CardCode" or "@CardCode".
-            if(_connectionType==DatabaseType.SAPHANA)
+            if(_connectionType==DatabaseType.Hana)
             {
                 // No HanaDbType is set in this overload, so the HANA type comes from the value,
                 // while SQL Server still gets an explicit type.
@@ -162,7 +162,7 @@ namespace CylaLia.AppEngine.BT360Plugin.Common.Data
         }
         public void AddParameter(string parameterName,DbType dbType,int size, object value,ParameterDirection direction)
         {
-            if(_connectionType==DatabaseType.SAPHANA)
+            if(_connectionType==DatabaseType.Hana)
             {
                 var param = new HanaParameter();
                 param.ParameterName=":"+parameterName;
@@ -193,7 +193,7 @@ namespace CylaLia.AppEngine.BT360Plugin.Common.Data
         public void FillDataSet(ref DataSet dataSet)
         {
             DbDataAdapter adapter =null;
-            if(_connectionType==DatabaseType.SAPHANA)
+            if(_connectionType==DatabaseType.Hana)
             {
                 adapter=new HanaDataAdapter(_command as HanaCommand);
             }
