@@ -125,7 +125,23 @@ namespace Sap.Data.Hana
                 if (c == '?') { positional++; sql.Append(":p").Append(positional); continue; }
                 sql.Append(c);
             }
-            var cmd = new NpgsqlCommand(HanaOnPostgres.Rewrite(sql.ToString()), connection.Inner, transaction?.Inner)
+            var rewritten = HanaOnPostgres.Rewrite(sql.ToString());
+            // CALL p(…, ?, ?) with no value bound to the "?": HANA hands each of the procedure's table outputs back as a
+            // result set. Here the procedure takes a cursor (INOUT refcursor) for each, named by the call; the batch then
+            // reads the cursors in their order (the CALL's own row of cursor names is skipped by the reader).
+            TableOutputs = 0;
+            if (positional > parameters.Count && text.TrimStart().StartsWith("CALL ", StringComparison.OrdinalIgnoreCase))
+            {
+                TableOutputs = positional - parameters.Count;
+                var fetch = new StringBuilder();
+                for (int i = parameters.Count + 1; i <= positional; i++)
+                {
+                    rewritten = new System.Text.RegularExpressions.Regex(":p" + i + @"\b").Replace(rewritten, "'out" + i + "'", 1);
+                    fetch.Append(";FETCH ALL FROM \"out").Append(i).Append('"');
+                }
+                rewritten = rewritten.TrimEnd().TrimEnd(';') + fetch;
+            }
+            var cmd = new NpgsqlCommand(rewritten, connection.Inner, transaction?.Inner)
             {
                 CommandTimeout = CommandTimeout
             };
@@ -142,6 +158,9 @@ namespace Sap.Data.Hana
             }
             return cmd;
         }
+
+        /// <summary>The number of the last CALL's table outputs (result sets read from its cursors).</summary>
+        internal int TableOutputs;
 
         private string Placeholders()
         {
@@ -173,7 +192,12 @@ namespace Sap.Data.Hana
 
         public override object ExecuteScalar() => Run(c => HanaDataReader.FromDb(c.ExecuteScalar()));
 
-        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) => Run(c => new HanaDataReader(c.ExecuteReader(behavior)));
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) => Run(c =>
+        {
+            var reader = c.ExecuteReader(behavior);
+            if (TableOutputs > 0) reader.NextResult();
+            return new HanaDataReader(reader);
+        });
     }
 
     /// <summary>
@@ -231,6 +255,17 @@ namespace Sap.Data.Hana
             if (disposing) inner.Dispose();
             base.Dispose(disposing);
         }
+    }
+
+    /// <summary>The client's provider factory, as DbProviderFactories.GetFactory(connection) finds it.</summary>
+    public sealed class HanaFactory : DbProviderFactory
+    {
+        public static readonly HanaFactory Instance = new HanaFactory();
+
+        public override DbCommand CreateCommand() => new HanaCommand();
+        public override DbConnection CreateConnection() => new HanaConnection(null);
+        public override DbParameter CreateParameter() => new HanaParameter();
+        public override DbDataAdapter CreateDataAdapter() => new HanaDataAdapter(null);
     }
 
     public sealed class HanaDataAdapter : DbDataAdapter

@@ -119,6 +119,8 @@ namespace Sap.Data.Hana
 
         protected override DbCommand CreateDbCommand() => new HanaCommand { Connection = this };
 
+        protected override DbProviderFactory DbProviderFactory => HanaFactory.Instance;
+
         /// <summary>Empties the pool the connection's physical connections come from.</summary>
         public static void ClearPool(HanaConnection connection)
         {
