@@ -9,6 +9,7 @@ using System.Web.Http.Dispatcher;
 using System.Web.Http.SelfHost;
 using CylaLia.AppEngine.Base.Infrastructure;
 using CylaLia.AppEngine.Base.Infrastructure.Configuration;
+using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.AppEngine.Base.Infrastructure.Http;
 using CylaLia.AppEngine.Base.Infrastructure.Plugins;
@@ -116,6 +117,7 @@ namespace CylaLia.AppEngine.Host
             config.Services.Replace(typeof(IHttpControllerSelector), new AppEngineControllerSelector(config, Plugins));
             config.Services.Replace(typeof(IHttpControllerActivator), new PluginControllerActivator(Plugins));
             config.MessageHandlers.Add(new MethodOverrideHandler());
+            config.ParameterBindingRules.Insert(0, p => p.ParameterType.IsGenericType && p.ParameterType.GetGenericTypeDefinition() == typeof(DeepDelta<>) ? new DeepDeltaBinding(p) : null);
             config.MessageHandlers.Add(new BearerHandler(Authentication));
             config.Filters.Add(new AppEngineExceptionFilter(Authentication));
             config.MapHttpAttributeRoutes(new AppEngineDirectRouteProvider(Plugins));

@@ -186,6 +186,21 @@ namespace CylaLia.AppEngine.Host
     }
 
     /// <summary>
+    /// A PATCH's DeepDelta read from its JSON body, on the OData routes too: their OData formatters read only the
+    /// model's own types.
+    /// </summary>
+    internal class DeepDeltaBinding : HttpParameterBinding
+    {
+        public DeepDeltaBinding(HttpParameterDescriptor descriptor) : base(descriptor) { }
+
+        public override bool WillReadBody => true;
+
+        public override Task ExecuteBindingAsync(System.Web.Http.Metadata.ModelMetadataProvider metadataProvider, HttpActionContext actionContext, CancellationToken cancellationToken) =>
+            actionContext.Request.Content.ReadAsAsync(Descriptor.ParameterType, new[] { new System.Net.Http.Formatting.JsonMediaTypeFormatter() }, cancellationToken)
+                .ContinueWith(read => SetValue(actionContext, read.Result), cancellationToken);
+    }
+
+    /// <summary>
     /// Signs the request in from its bearer token ("Bearer t", or the SAP client's "Authorization Bearer t"): the
     /// session's kind of client becomes the role, its id is kept for GetSAPSessionId/GetAdminSessionId, and the
     /// Session goes into the request's container.

@@ -66,11 +66,12 @@ namespace CylaLia.AppEngine.Host.Tests
             }
         }
 
-        /// <summary>A request with the token; body (if any) as JSON.</summary>
-        public HttpResponseMessage Send(HttpMethod method, string path, object body = null)
+        /// <summary>A request with the token; body (if any) as JSON; the method it stands for (X-HTTP-Method-Override), if any.</summary>
+        public HttpResponseMessage Send(HttpMethod method, string path, object body = null, string methodOverride = null)
         {
             var request = new HttpRequestMessage(method, path);
             request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", Token);
+            if (methodOverride != null) request.Headers.Add("X-HTTP-Method-Override", methodOverride);
             if (body != null) request.Content = new StringContent(body as string ?? JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
             return Http.SendAsync(request).Result;
         }
