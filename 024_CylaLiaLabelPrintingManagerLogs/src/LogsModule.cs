@@ -1,7 +1,6 @@
 using Microsoft.Practices.Prism.MefExtensions.Modularity;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Prism.Regions.Behaviors;
 using System.ComponentModel.Composition;
 
 namespace CylaLia.LabelPrinting.Manager.Logs

@@ -16,6 +16,11 @@ namespace CylaLia.LabelPrinting.Manager.Infrastructure
     /// </summary>
     public class InfoPanelEvent : PubSubEvent<InfoClass>
     {
+        public void Publish(string message)
+        {
+            Publish(message, false);
+        }
+
         public void Publish(string message, bool progressBar)
         {
             Publish(new InfoClass { Message = message, ProgressBar = progressBar });

@@ -8,6 +8,7 @@ namespace CylaLia.LabelPrinting.Core.BModel
         Print,
 
         // The names the callers use for the same transactions.
-        ADD = Add, UPDATE = Update, REMOVE = Delete, Remove = Delete
+        ADD = Add, UPDATE = Update, REMOVE = Delete, Remove = Delete,
+        Insert = Add, OperationAdd = Add, tAdd = Add, Edit = Update, tUpdate = Update, OperationRemove = Delete, tDelete = Delete, tRemove = Delete
     }
 }

@@ -9,7 +9,6 @@ using CylaLia.LabelPrinting.Core.Profile;
 using CylaLia.LabelPrinting.Manager.Infrastructure;
 using CylaLia.LabelPrinting.Manager.Infrastructure.Helpers;
 using CylaLia.LabelPrinting.Manager.PrinterTypes.Models;
-using CylaLia.LabelPrinting.Manager.PrinterTypes.Models.Extensions.API;
 using CylaLia.LabelPrinting.Manager.Services;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
