@@ -189,6 +189,8 @@ namespace Sap.Data.Hana
             "CREATE OR REPLACE FUNCTION {s}.ucase(bigint) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT $1::text';",
             // HANA's TO_INTEGER
             "CREATE OR REPLACE FUNCTION {s}.to_integer(numeric) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT trunc($1)::integer';",
+            // HANA's TO_DATS of a 'YYYYMMDD' text, which HANA compares with a date column as that date
+            "CREATE OR REPLACE FUNCTION {s}.to_dats(text) RETURNS date LANGUAGE sql IMMUTABLE AS 'SELECT $1::date';",
         };
 
         internal static string QuoteIdentifier(string name)

@@ -43,7 +43,7 @@ namespace CylaLia.ProcessForce.API.Tests
                 "UpdateQCTestProtocolsItemsProperties", "N", "UseRscBlc", "N",
                 // what a manufacturing order reads (sales orders' references are not updated)
                 "MrpInSemiCr", "N", "MrpInSemiMx", "N", "SumSemiFG", "N", "DflSchMtd", "B", "TimeZone", "N", "DfltPrty", "100",
-                "DURSO", "Y", "SynchDueDate", "N",
+                "DURSO", "Y", "SynchDueDate", "N", "ProdOrdSync", "N",
                 // the items' default formula: a line's result is its quantity and factor over the header's, scrap added
                 "DflMatExpr", "=U_Quantity()*U_Factor()*Items.U_Factor(<sequence>)*Items.U_Quantity(<sequence>)*100/(100-Items.U_ScrapPercentage(<sequence>))");
         }

@@ -3,6 +3,7 @@ using CylaLia.Core.Licencing;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Documents.ItemDetails;
+using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Documents.Wordbook;
 using SAPbobsCOM;
 using Xunit;
@@ -66,7 +67,7 @@ namespace CylaLia.ProcessForce.API.Tests
         }
 
         [Fact]
-        public void BillOfMaterialsWithLinesIsAddedReadByKeyAndUpdated()
+        public void BillOfMaterialsWithLinesIsAddedReadByKeyUpdatedAndMadeIntoAManufacturingOrder()
         {
             var company = ConnectionHolder.GetCompany(db.Token);
             var warehouse = (Warehouses)company.GetBusinessObject(BoObjectTypes.oWarehouses);
@@ -116,6 +117,15 @@ namespace CylaLia.ProcessForce.API.Tests
             Assert.Equal(0, read.Update());
 
             Assert.Equal(5.0, System.Convert.ToDouble(db.Scalar("SELECT \"U_Quantity\" FROM \"@CT_PF_BOM1\" WHERE \"Code\" = @p0 AND \"U_ItemCode\" = 'BOMC2'", bom.Code)));
+
+            // A manufacturing order for 4 made from it: the bill's lines, their quantities for 4 by the items' formula.
+            var order = (IManufacturingOrder)db.Company.CreatePFObject(ObjectTypes.ManufacturingOrder);
+            order.U_RequiredDate = System.DateTime.Today.AddDays(7);
+            order.U_BOMCode = bom.Code;
+            order.U_Quantity = 4;
+            Assert.Equal(0, order.Add());
+            Assert.Equal("BOMFG", db.Scalar("SELECT \"U_ItemCode\" FROM \"@CT_PF_OMOR\" WHERE \"DocEntry\" = @p0", order.DocEntry));
+            Assert.Equal(20.0, System.Convert.ToDouble(db.Scalar("SELECT \"U_Result\" FROM \"@CT_PF_MOR3\" WHERE \"DocEntry\" = @p0 AND \"U_ItemCode\" = 'BOMC2'", order.DocEntry)));
         }
     }
 }

@@ -77,14 +77,20 @@ namespace CylaLia.ProcessForce.API.Tests
                 "ADD COLUMN IF NOT EXISTS \"MaxLevel\" numeric(19,6) DEFAULT 0, ADD COLUMN IF NOT EXISTS \"ReorderQty\" numeric(19,6) DEFAULT 0, " +
                 "ADD COLUMN IF NOT EXISTS \"ByWh\" varchar(1) DEFAULT 'N', ADD COLUMN IF NOT EXISTS \"IssueMthd\" varchar(1) DEFAULT 'M', " +
                 "ADD COLUMN IF NOT EXISTS \"Phantom\" varchar(1) DEFAULT 'N'");
-            // the company keeps no perpetual inventory
-            Scalar("ALTER TABLE \"OADM\" ADD COLUMN IF NOT EXISTS \"ContInvnt\" varchar(1) DEFAULT 'N'");
+            // the company keeps no perpetual inventory, and item costs per warehouse
+            Scalar("ALTER TABLE \"OADM\" ADD COLUMN IF NOT EXISTS \"ContInvnt\" varchar(1) DEFAULT 'N', ADD COLUMN IF NOT EXISTS \"PriceSys\" varchar(1) DEFAULT 'Y'");
             Scalar("CREATE TABLE IF NOT EXISTS \"OWHS\" (\"WhsCode\" varchar(8) PRIMARY KEY, \"DropShip\" varchar(1) DEFAULT 'N')");
             // the company's posting period of this year, open
             Scalar("CREATE TABLE IF NOT EXISTS \"OFPR\" (\"AbsEntry\" integer PRIMARY KEY, \"Code\" varchar(20), \"F_RefDate\" timestamp, \"T_RefDate\" timestamp, " +
-                "\"F_DueDate\" timestamp, \"T_DueDate\" timestamp, \"F_TaxDate\" timestamp, \"T_TaxDate\" timestamp, \"PeriodStat\" varchar(1))");
-            Scalar("INSERT INTO \"OFPR\" SELECT 1, CAST(y AS varchar), s, e, s, e, s, e, 'N' FROM (SELECT EXTRACT(YEAR FROM CURRENT_DATE) AS y, " +
+                "\"F_DueDate\" timestamp, \"T_DueDate\" timestamp, \"F_TaxDate\" timestamp, \"T_TaxDate\" timestamp, \"PeriodStat\" varchar(1), \"Indicator\" varchar(10))");
+            Scalar("INSERT INTO \"OFPR\" SELECT 1, CAST(y AS varchar), s, e, s, e, s, e, 'N', 'Default' FROM (SELECT EXTRACT(YEAR FROM CURRENT_DATE) AS y, " +
                 "date_trunc('year', CURRENT_DATE) AS s, date_trunc('year', CURRENT_DATE) + interval '1 year - 1 second' AS e) p");
+            // the document series: the manufacturing orders' one, numbered from 1
+            Scalar("CREATE TABLE IF NOT EXISTS \"NNM1\" (\"ObjectCode\" varchar(20), \"Series\" integer, \"SeriesName\" varchar(8), \"NextNumber\" integer, " +
+                "\"Indicator\" varchar(10), \"BPLId\" integer, \"Locked\" varchar(1))");
+            Scalar("CREATE TABLE IF NOT EXISTS \"NNM2\" (\"ObjectCode\" varchar(20), \"Series\" integer, \"UserSign\" integer)");
+            Scalar("CREATE TABLE IF NOT EXISTS \"ONNM\" (\"ObjectCode\" varchar(20) PRIMARY KEY, \"DfltSeries\" integer)");
+            Scalar("INSERT INTO \"NNM1\" VALUES ('CT_PF_ManufacOrd', 1, 'Primary', 1, 'Default', 0, 'N')");
             Scalar("CREATE TABLE IF NOT EXISTS \"OITT\" (\"Code\" varchar(50) PRIMARY KEY)");
             // SAP adds an item's row in each warehouse as the item is added; the stand-in does not (ItemInWarehouse).
             Scalar("CREATE TABLE IF NOT EXISTS \"OITW\" (\"ItemCode\" varchar(50), \"WhsCode\" varchar(8), \"OnHand\" numeric(19,6) DEFAULT 0, " +

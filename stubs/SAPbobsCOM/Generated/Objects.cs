@@ -89,7 +89,6 @@ namespace SAPbobsCOM
         public dynamic GetDataInterfaceFromXMLString(String bstrXMLString) => throw NotOffered("GetDataInterfaceFromXMLString");
         public CompanyInfo GetCompanyInfo() => throw NotOffered("GetCompanyInfo");
         public void UpdateCompanyInfo(CompanyInfo pICompanyInfo) => throw NotOffered("UpdateCompanyInfo");
-        public AdminInfo GetAdminInfo() => throw NotOffered("GetAdminInfo");
         public void UpdateAdminInfo(AdminInfo pIAdminInfo) => throw NotOffered("UpdateAdminInfo");
         public PeriodCategoryParams CreatePeriod(PeriodCategory pIPeriodCategory) => throw NotOffered("CreatePeriod");
         public PeriodCategoryParamsCollection GetPeriods() => throw NotOffered("GetPeriods");
@@ -1584,4 +1583,271 @@ namespace SAPbobsCOM
         public void SaveToFile(string FileName) => throw NotOffered("SaveToFile");
     }
 
+    public partial class AdminInfoObject : StandInObject, AdminInfo
+    {
+        public string CompanyName { get => Get<string>("CompanyName"); set => Set("CompanyName", value); }
+        public string Address => Get<string>("Address");
+        public string Country { get => Get<string>("Country"); set => Set("Country", value); }
+        public string PrintingHeader { get => Get<string>("PrintingHeader"); set => Set("PrintingHeader", value); }
+        public string PhoneNumber1 { get => Get<string>("PhoneNumber1"); set => Set("PhoneNumber1", value); }
+        public string PhoneNumber2 { get => Get<string>("PhoneNumber2"); set => Set("PhoneNumber2", value); }
+        public string FaxNumber { get => Get<string>("FaxNumber"); set => Set("FaxNumber", value); }
+        public string eMail { get => Get<string>("eMail"); set => Set("eMail", value); }
+        public string ManagingDirector { get => Get<string>("ManagingDirector"); set => Set("ManagingDirector", value); }
+        public string ChartofAccountsTemplate { get => Get<string>("ChartofAccountsTemplate"); set => Set("ChartofAccountsTemplate", value); }
+        public string LocalCurrency { get => Get<string>("LocalCurrency"); set => Set("LocalCurrency", value); }
+        public string SystemCurrency { get => Get<string>("SystemCurrency"); set => Set("SystemCurrency", value); }
+        public BoYesNoEnum CreditBalancewithMinusSign { get => Get<BoYesNoEnum>("CreditBalancewithMinusSign"); set => Set("CreditBalancewithMinusSign", value); }
+        public int StandardUnitofLength { get => Get<int>("StandardUnitofLength"); set => Set("StandardUnitofLength", value); }
+        public int WeightUnitDefault { get => Get<int>("WeightUnitDefault"); set => Set("WeightUnitDefault", value); }
+        public BoYesNoEnum DirectIndirectRate { get => Get<BoYesNoEnum>("DirectIndirectRate"); set => Set("DirectIndirectRate", value); }
+        public double MinimumAmountfor347Report { get => Get<double>("MinimumAmountfor347Report"); set => Set("MinimumAmountfor347Report", value); }
+        public BoYesNoEnum SetItemsWarehouses { get => Get<BoYesNoEnum>("SetItemsWarehouses"); set => Set("SetItemsWarehouses", value); }
+        public string BankCountry { get => Get<string>("BankCountry"); set => Set("BankCountry", value); }
+        public string FederalTaxID { get => Get<string>("FederalTaxID"); set => Set("FederalTaxID", value); }
+        public string TaxOffice { get => Get<string>("TaxOffice"); set => Set("TaxOffice", value); }
+        public string DeductionFileNo { get => Get<string>("DeductionFileNo"); set => Set("DeductionFileNo", value); }
+        public BoYesNoEnum TaxCollection { get => Get<BoYesNoEnum>("TaxCollection"); set => Set("TaxCollection", value); }
+        public BoYesNoEnum TaxDefinition { get => Get<BoYesNoEnum>("TaxDefinition"); set => Set("TaxDefinition", value); }
+        public double TaxPercentage { get => Get<double>("TaxPercentage"); set => Set("TaxPercentage", value); }
+        public double AdvancesonCorpIncomeTax { get => Get<double>("AdvancesonCorpIncomeTax"); set => Set("AdvancesonCorpIncomeTax", value); }
+        public double WithTax { get => Get<double>("WithTax"); set => Set("WithTax", value); }
+        public BoYesNoEnum WithholdingTaxVendorDdct { get => Get<BoYesNoEnum>("WithholdingTaxVendorDdct"); set => Set("WithholdingTaxVendorDdct", value); }
+        public BoYesNoEnum CustomersDeductionatSource { get => Get<BoYesNoEnum>("CustomersDeductionatSource"); set => Set("CustomersDeductionatSource", value); }
+        public double WithholdingTaxTdctPercnt { get => Get<double>("WithholdingTaxTdctPercnt"); set => Set("WithholdingTaxTdctPercnt", value); }
+        public DateTime WithholdingTaxDdctExpired { get => Get<DateTime>("WithholdingTaxDdctExpired"); set => Set("WithholdingTaxDdctExpired", value); }
+        public string WithholdingTaxDdctOffice { get => Get<string>("WithholdingTaxDdctOffice"); set => Set("WithholdingTaxDdctOffice", value); }
+        public BoYesNoEnum CommitmentRestriction { get => Get<BoYesNoEnum>("CommitmentRestriction"); set => Set("CommitmentRestriction", value); }
+        public BoYesNoEnum CreditRestriction { get => Get<BoYesNoEnum>("CreditRestriction"); set => Set("CreditRestriction", value); }
+        public BoYesNoEnum RestrictSales { get => Get<BoYesNoEnum>("RestrictSales"); set => Set("RestrictSales", value); }
+        public BoYesNoEnum RestrictDelNotesPO { get => Get<BoYesNoEnum>("RestrictDelNotesPO"); set => Set("RestrictDelNotesPO", value); }
+        public BoYesNoEnum RestrictOrders { get => Get<BoYesNoEnum>("RestrictOrders"); set => Set("RestrictOrders", value); }
+        public BoYesNoEnum ConsiderDelNotesinSalesR { get => Get<BoYesNoEnum>("ConsiderDelNotesinSalesR"); set => Set("ConsiderDelNotesinSalesR", value); }
+        public BoYesNoEnum CreditDepositType { get => Get<BoYesNoEnum>("CreditDepositType"); set => Set("CreditDepositType", value); }
+        public BoYesNoEnum UseTax { get => Get<BoYesNoEnum>("UseTax"); set => Set("UseTax", value); }
+        public BoYesNoEnum SplitPO { get => Get<BoYesNoEnum>("SplitPO"); set => Set("SplitPO", value); }
+        public string AltNameForApInvoice { get => Get<string>("AltNameForApInvoice"); set => Set("AltNameForApInvoice", value); }
+        public string AltNameforCreditMemo { get => Get<string>("AltNameforCreditMemo"); set => Set("AltNameforCreditMemo", value); }
+        public string AltNameForGoodsReceipt { get => Get<string>("AltNameForGoodsReceipt"); set => Set("AltNameForGoodsReceipt", value); }
+        public string AltNameForGoodsReturn { get => Get<string>("AltNameForGoodsReturn"); set => Set("AltNameForGoodsReturn", value); }
+        public string AltNameForPurchase { get => Get<string>("AltNameForPurchase"); set => Set("AltNameForPurchase", value); }
+        public BoAlertTypeforWHStockEnum AlertTypeforWHStock { get => Get<BoAlertTypeforWHStockEnum>("AlertTypeforWHStock"); set => Set("AlertTypeforWHStock", value); }
+        public BoYesNoEnum SetCommissionbyCustomer { get => Get<BoYesNoEnum>("SetCommissionbyCustomer"); set => Set("SetCommissionbyCustomer", value); }
+        public BoYesNoEnum SetCommissionbyItem { get => Get<BoYesNoEnum>("SetCommissionbyItem"); set => Set("SetCommissionbyItem", value); }
+        public BoYesNoEnum SetCommissionbySE { get => Get<BoYesNoEnum>("SetCommissionbySE"); set => Set("SetCommissionbySE", value); }
+        public int DefaultCustomerPaymentTerms { get => Get<int>("DefaultCustomerPaymentTerms"); set => Set("DefaultCustomerPaymentTerms", value); }
+        public int DefaultVendorPaymentTerms { get => Get<int>("DefaultVendorPaymentTerms"); set => Set("DefaultVendorPaymentTerms", value); }
+        public BoYesNoEnum CalculateGrossProfitperTra { get => Get<BoYesNoEnum>("CalculateGrossProfitperTra"); set => Set("CalculateGrossProfitperTra", value); }
+        public int PriceListforCostPrice { get => Get<int>("PriceListforCostPrice"); set => Set("PriceListforCostPrice", value); }
+        public BoYesNoEnum GrossProfitAfterSale { get => Get<BoYesNoEnum>("GrossProfitAfterSale"); set => Set("GrossProfitAfterSale", value); }
+        public BoYesNoEnum DisplayPriceforPriceOnly { get => Get<BoYesNoEnum>("DisplayPriceforPriceOnly"); set => Set("DisplayPriceforPriceOnly", value); }
+        public BoYesNoEnum CalculateTaxinSalesQuotati { get => Get<BoYesNoEnum>("CalculateTaxinSalesQuotati"); set => Set("CalculateTaxinSalesQuotati", value); }
+        public BoYesNoEnum BaseField { get => Get<BoYesNoEnum>("BaseField"); set => Set("BaseField", value); }
+        public BoYesNoEnum AllowClosedSalesQuotations { get => Get<BoYesNoEnum>("AllowClosedSalesQuotations"); set => Set("AllowClosedSalesQuotations", value); }
+        public BoYesNoEnum UserConversionCode { get => Get<BoYesNoEnum>("UserConversionCode"); set => Set("UserConversionCode", value); }
+        public int CompanyColor { get => Get<int>("CompanyColor"); set => Set("CompanyColor", value); }
+        public int TotalsAccuracy { get => Get<int>("TotalsAccuracy"); set => Set("TotalsAccuracy", value); }
+        public int AccuracyofQuantities { get => Get<int>("AccuracyofQuantities"); set => Set("AccuracyofQuantities", value); }
+        public int PriceAccuracy { get => Get<int>("PriceAccuracy"); set => Set("PriceAccuracy", value); }
+        public int RateAccuracy { get => Get<int>("RateAccuracy"); set => Set("RateAccuracy", value); }
+        public int PercentageAccuracy { get => Get<int>("PercentageAccuracy"); set => Set("PercentageAccuracy", value); }
+        public int MeasuringAccuracy { get => Get<int>("MeasuringAccuracy"); set => Set("MeasuringAccuracy", value); }
+        public string AddressinForeignLanguage { get => Get<string>("AddressinForeignLanguage"); set => Set("AddressinForeignLanguage", value); }
+        public string DefaultTaxCode { get => Get<string>("DefaultTaxCode"); set => Set("DefaultTaxCode", value); }
+        public string LetterHeaderinForeignLangu { get => Get<string>("LetterHeaderinForeignLangu"); set => Set("LetterHeaderinForeignLangu", value); }
+        public string PhoneNumber1ForeignLang { get => Get<string>("PhoneNumber1ForeignLang"); set => Set("PhoneNumber1ForeignLang", value); }
+        public string PhoneNumber2ForeignLang { get => Get<string>("PhoneNumber2ForeignLang"); set => Set("PhoneNumber2ForeignLang", value); }
+        public string FaxNumberForeignLang { get => Get<string>("FaxNumberForeignLang"); set => Set("FaxNumberForeignLang", value); }
+        public string ManagingDirectorForeignLan { get => Get<string>("ManagingDirectorForeignLan"); set => Set("ManagingDirectorForeignLan", value); }
+        public BoTimeTemplate TimeTemplate { get => Get<BoTimeTemplate>("TimeTemplate"); set => Set("TimeTemplate", value); }
+        public BoDateTemplate DateTemplate { get => Get<BoDateTemplate>("DateTemplate"); set => Set("DateTemplate", value); }
+        public string DateSeparator { get => Get<string>("DateSeparator"); set => Set("DateSeparator", value); }
+        public BoCurrencyCheck FCCheckAccount { get => Get<BoCurrencyCheck>("FCCheckAccount"); set => Set("FCCheckAccount", value); }
+        public BoYesNoEnum ChangedExistingOrders { get => Get<BoYesNoEnum>("ChangedExistingOrders"); set => Set("ChangedExistingOrders", value); }
+        public BoCurrencyCheck MultiCurrencyCheck { get => Get<BoCurrencyCheck>("MultiCurrencyCheck"); set => Set("MultiCurrencyCheck", value); }
+        public int ISRType { get => Get<int>("ISRType"); set => Set("ISRType", value); }
+        public BoYesNoEnum DisplayRoundingRemark { get => Get<BoYesNoEnum>("DisplayRoundingRemark"); set => Set("DisplayRoundingRemark", value); }
+        public string ISRBillerID { get => Get<string>("ISRBillerID"); set => Set("ISRBillerID", value); }
+        public BoYesNoEnum BlockSystemCurrencyEditing { get => Get<BoYesNoEnum>("BlockSystemCurrencyEditing"); set => Set("BlockSystemCurrencyEditing", value); }
+        public BoYesNoEnum BlockPostingDateEditing { get => Get<BoYesNoEnum>("BlockPostingDateEditing"); set => Set("BlockPostingDateEditing", value); }
+        public string DefaultWarehouse { get => Get<string>("DefaultWarehouse"); set => Set("DefaultWarehouse", value); }
+        public BoYesNoEnum BlockTaxDate { get => Get<BoYesNoEnum>("BlockTaxDate"); set => Set("BlockTaxDate", value); }
+        public string TaxDefinitionforVatitem { get => Get<string>("TaxDefinitionforVatitem"); set => Set("TaxDefinitionforVatitem", value); }
+        public string TaxDefinitionforVatservice { get => Get<string>("TaxDefinitionforVatservice"); set => Set("TaxDefinitionforVatservice", value); }
+        public string TaxGroupforPurchaseItem { get => Get<string>("TaxGroupforPurchaseItem"); set => Set("TaxGroupforPurchaseItem", value); }
+        public string TaxGroupforServicePurchase { get => Get<string>("TaxGroupforServicePurchase"); set => Set("TaxGroupforServicePurchase", value); }
+        public BoYesNoEnum CalculateBudget { get => Get<BoYesNoEnum>("CalculateBudget"); set => Set("CalculateBudget", value); }
+        public string CustomerIdNumber { get => Get<string>("CustomerIdNumber"); set => Set("CustomerIdNumber", value); }
+        public BoBlockBudget BlockBudget { get => Get<BoBlockBudget>("BlockBudget"); set => Set("BlockBudget", value); }
+        public BoBudgetAlert BudgetAlert { get => Get<BoBudgetAlert>("BudgetAlert"); set => Set("BudgetAlert", value); }
+        public BoYesNoEnum BlockPurchaseOrders { get => Get<BoYesNoEnum>("BlockPurchaseOrders"); set => Set("BlockPurchaseOrders", value); }
+        public BoYesNoEnum BlockBookkeeping { get => Get<BoYesNoEnum>("BlockBookkeeping"); set => Set("BlockBookkeeping", value); }
+        public int DefaultBudgetCostAssessMt { get => Get<int>("DefaultBudgetCostAssessMt"); set => Set("DefaultBudgetCostAssessMt", value); }
+        public BoYesNoEnum ContinuousStockManagement { get => Get<BoYesNoEnum>("ContinuousStockManagement"); set => Set("ContinuousStockManagement", value); }
+        public BoInventorySystem ContinuousStockSystem { get => Get<BoInventorySystem>("ContinuousStockSystem"); set => Set("ContinuousStockSystem", value); }
+        public BoYesNoEnum RoundTaxAmounts { get => Get<BoYesNoEnum>("RoundTaxAmounts"); set => Set("RoundTaxAmounts", value); }
+        public BoYesNoEnum BlockDelNotesforPurchase { get => Get<BoYesNoEnum>("BlockDelNotesforPurchase"); set => Set("BlockDelNotesforPurchase", value); }
+        public string FileNumberinIncomeTax { get => Get<string>("FileNumberinIncomeTax"); set => Set("FileNumberinIncomeTax", value); }
+        public BoYesNoEnum DeferredTax { get => Get<BoYesNoEnum>("DeferredTax"); set => Set("DeferredTax", value); }
+        public string DefaultBankNo { get => Get<string>("DefaultBankNo"); set => Set("DefaultBankNo", value); }
+        public string DefaultBankAccount { get => Get<string>("DefaultBankAccount"); set => Set("DefaultBankAccount", value); }
+        public string DefaultBranch => Get<string>("DefaultBranch");
+        public BoYesNoEnum UsePASystem { get => Get<BoYesNoEnum>("UsePASystem"); set => Set("UsePASystem", value); }
+        public string ServiceCode { get => Get<string>("ServiceCode"); set => Set("ServiceCode", value); }
+        public string ServicePassword { get => Get<string>("ServicePassword"); set => Set("ServicePassword", value); }
+        public string ParamFolderPath { get => Get<string>("ParamFolderPath"); set => Set("ParamFolderPath", value); }
+        public string ExcelFolderPath { get => Get<string>("ExcelFolderPath"); set => Set("ExcelFolderPath", value); }
+        public string FederalTaxID2 { get => Get<string>("FederalTaxID2"); set => Set("FederalTaxID2", value); }
+        public string FederalTaxID3 { get => Get<string>("FederalTaxID3"); set => Set("FederalTaxID3", value); }
+        public string DecimalSeparator { get => Get<string>("DecimalSeparator"); set => Set("DecimalSeparator", value); }
+        public string ThousandsSeparator { get => Get<string>("ThousandsSeparator"); set => Set("ThousandsSeparator", value); }
+        public BoYesNoEnum DisplayCurrencyontheRight { get => Get<BoYesNoEnum>("DisplayCurrencyontheRight"); set => Set("DisplayCurrencyontheRight", value); }
+        public BoYesNoEnum AlertbyWarehouse { get => Get<BoYesNoEnum>("AlertbyWarehouse"); set => Set("AlertbyWarehouse", value); }
+        public BoYesNoEnum PriceSystem { get => Get<BoYesNoEnum>("PriceSystem"); set => Set("PriceSystem", value); }
+        public BoYesNoEnum WholdingTaxDedHierarchy { get => Get<BoYesNoEnum>("WholdingTaxDedHierarchy"); set => Set("WholdingTaxDedHierarchy", value); }
+        public BoYesNoEnum DocConfirmation { get => Get<BoYesNoEnum>("DocConfirmation"); set => Set("DocConfirmation", value); }
+        public BoDefaultBatchStatus DefaultforBatchStatus { get => Get<BoDefaultBatchStatus>("DefaultforBatchStatus"); set => Set("DefaultforBatchStatus", value); }
+        public BoGLMethods GLMethod { get => Get<BoGLMethods>("GLMethod"); set => Set("GLMethod", value); }
+        public BoUniqueSerialNumber UniqueSerialNo { get => Get<BoUniqueSerialNumber>("UniqueSerialNo"); set => Set("UniqueSerialNo", value); }
+        public int MaxHistory { get => Get<int>("MaxHistory"); set => Set("MaxHistory", value); }
+        public BoYesNoEnum ChangeDefReconAPAccounts { get => Get<BoYesNoEnum>("ChangeDefReconAPAccounts"); set => Set("ChangeDefReconAPAccounts", value); }
+        public BoYesNoEnum ChangeDefReconARAccounts { get => Get<BoYesNoEnum>("ChangeDefReconARAccounts"); set => Set("ChangeDefReconARAccounts", value); }
+        public string BPTypeCode { get => Get<string>("BPTypeCode"); set => Set("BPTypeCode", value); }
+        public string PBSNumber { get => Get<string>("PBSNumber"); set => Set("PBSNumber", value); }
+        public string PBSGroupNumber { get => Get<string>("PBSGroupNumber"); set => Set("PBSGroupNumber", value); }
+        public string OrganizationNumber { get => Get<string>("OrganizationNumber"); set => Set("OrganizationNumber", value); }
+        public string AccountSegmentsSeparator { get => Get<string>("AccountSegmentsSeparator"); set => Set("AccountSegmentsSeparator", value); }
+        public BoYesNoEnum DisplayBookkeepingWindow { get => Get<BoYesNoEnum>("DisplayBookkeepingWindow"); set => Set("DisplayBookkeepingWindow", value); }
+        public BoYesNoEnum SHandleWT { get => Get<BoYesNoEnum>("SHandleWT"); set => Set("SHandleWT", value); }
+        public string SDefaultWTCode { get => Get<string>("SDefaultWTCode"); set => Set("SDefaultWTCode", value); }
+        public string WithholdingTaxPHandle { get => Get<string>("WithholdingTaxPHandle"); set => Set("WithholdingTaxPHandle", value); }
+        public string PDefaultWTCode { get => Get<string>("PDefaultWTCode"); set => Set("PDefaultWTCode", value); }
+        public BoYesNoEnum WTLiableExpense { get => Get<BoYesNoEnum>("WTLiableExpense"); set => Set("WTLiableExpense", value); }
+        public BoYesNoEnum UseNegativeAmounts { get => Get<BoYesNoEnum>("UseNegativeAmounts"); set => Set("UseNegativeAmounts", value); }
+        public string HolidaysName { get => Get<string>("HolidaysName"); set => Set("HolidaysName", value); }
+        public string OrderBlock { get => Get<string>("OrderBlock"); set => Set("OrderBlock", value); }
+        public BoYesNoEnum RoundingMethod { get => Get<BoYesNoEnum>("RoundingMethod"); set => Set("RoundingMethod", value); }
+        public BoYesNoEnum AdressFromWH { get => Get<BoYesNoEnum>("AdressFromWH"); set => Set("AdressFromWH", value); }
+        public string OrderingParty { get => Get<string>("OrderingParty"); set => Set("OrderingParty", value); }
+        public string CertificateNo { get => Get<string>("CertificateNo"); set => Set("CertificateNo", value); }
+        public DateTime ExpirationDate { get => Get<DateTime>("ExpirationDate"); set => Set("ExpirationDate", value); }
+        public string NationalInsuranceNo { get => Get<string>("NationalInsuranceNo"); set => Set("NationalInsuranceNo", value); }
+        public BoYesNoEnum SalesOrderConfirmed { get => Get<BoYesNoEnum>("SalesOrderConfirmed"); set => Set("SalesOrderConfirmed", value); }
+        public BoYesNoEnum PurchaseOrderConfirmed { get => Get<BoYesNoEnum>("PurchaseOrderConfirmed"); set => Set("PurchaseOrderConfirmed", value); }
+        public string SDfltITWT { get => Get<string>("SDfltITWT"); set => Set("SDfltITWT", value); }
+        public string PDfltITWT { get => Get<string>("PDfltITWT"); set => Set("PDfltITWT", value); }
+        public BoYesNoEnum DefaultAccountCurrency { get => Get<BoYesNoEnum>("DefaultAccountCurrency"); set => Set("DefaultAccountCurrency", value); }
+        public BoYesNoEnum DeferredTaxforVendors { get => Get<BoYesNoEnum>("DeferredTaxforVendors"); set => Set("DeferredTaxforVendors", value); }
+        public BoYesNoEnum CreateAutoVATLineinJDT { get => Get<BoYesNoEnum>("CreateAutoVATLineinJDT"); set => Set("CreateAutoVATLineinJDT", value); }
+        public BoYesNoEnum ConsumeForecast { get => Get<BoYesNoEnum>("ConsumeForecast"); set => Set("ConsumeForecast", value); }
+        public BoConsumptionMethod ConsumptionMethod { get => Get<BoConsumptionMethod>("ConsumptionMethod"); set => Set("ConsumptionMethod", value); }
+        public int DaysBackward { get => Get<int>("DaysBackward"); set => Set("DaysBackward", value); }
+        public int DaysForward { get => Get<int>("DaysForward"); set => Set("DaysForward", value); }
+        public string DefaultDunningTerm { get => Get<string>("DefaultDunningTerm"); set => Set("DefaultDunningTerm", value); }
+        public int DefaultBankAccountKey { get => Get<int>("DefaultBankAccountKey"); set => Set("DefaultBankAccountKey", value); }
+        public BoYesNoEnum MultiLanguageSupportEnable { get => Get<BoYesNoEnum>("MultiLanguageSupportEnable"); set => Set("MultiLanguageSupportEnable", value); }
+        public BoYesNoEnum AllowFuturePostingDate { get => Get<BoYesNoEnum>("AllowFuturePostingDate"); set => Set("AllowFuturePostingDate", value); }
+        public string AdditionalIdNumber { get => Get<string>("AdditionalIdNumber"); set => Set("AdditionalIdNumber", value); }
+        public string State { get => Get<string>("State"); set => Set("State", value); }
+        public BoYesNoEnum CalculateRowDiscount { get => Get<BoYesNoEnum>("CalculateRowDiscount"); set => Set("CalculateRowDiscount", value); }
+        public BoYesNoEnum BankStatementInstalled => Get<BoYesNoEnum>("BankStatementInstalled");
+        public string UniqueTaxPayerReference { get => Get<string>("UniqueTaxPayerReference"); set => Set("UniqueTaxPayerReference", value); }
+        public string EmployerReference { get => Get<string>("EmployerReference"); set => Set("EmployerReference", value); }
+        public BoYesNoEnum PeriodStatusAutoChange { get => Get<BoYesNoEnum>("PeriodStatusAutoChange"); set => Set("PeriodStatusAutoChange", value); }
+        public int PeriodStatusChangeDelay { get => Get<int>("PeriodStatusChangeDelay"); set => Set("PeriodStatusChangeDelay", value); }
+        public ExtendedAdminInfo ExtendedAdminInfo => Get<ExtendedAdminInfo>("ExtendedAdminInfo");
+        public string XMLFileFolderPath { get => Get<string>("XMLFileFolderPath"); set => Set("XMLFileFolderPath", value); }
+        public int QueryAccuracy { get => Get<int>("QueryAccuracy"); set => Set("QueryAccuracy", value); }
+        public string GeneralManager { get => Get<string>("GeneralManager"); set => Set("GeneralManager", value); }
+        public string GeneralManagerForeignLanguage { get => Get<string>("GeneralManagerForeignLanguage"); set => Set("GeneralManagerForeignLanguage", value); }
+        public double GrossProfitPercentForServiceDocuments { get => Get<double>("GrossProfitPercentForServiceDocuments"); set => Set("GrossProfitPercentForServiceDocuments", value); }
+        public BoYesNoEnum PickList { get => Get<BoYesNoEnum>("PickList"); set => Set("PickList", value); }
+        public int Code => Get<int>("Code");
+        public BoYesNoEnum CopyExchangeRateInCopyTo { get => Get<BoYesNoEnum>("CopyExchangeRateInCopyTo"); set => Set("CopyExchangeRateInCopyTo", value); }
+        public string GTSOutboundFolder { get => Get<string>("GTSOutboundFolder"); set => Set("GTSOutboundFolder", value); }
+        public string GTSInboundFolder { get => Get<string>("GTSInboundFolder"); set => Set("GTSInboundFolder", value); }
+        public string GTSSeparateCode { get => Get<string>("GTSSeparateCode"); set => Set("GTSSeparateCode", value); }
+        public int GTSDefaultChecker { get => Get<int>("GTSDefaultChecker"); set => Set("GTSDefaultChecker", value); }
+        public int GTSDefaultPayee { get => Get<int>("GTSDefaultPayee"); set => Set("GTSDefaultPayee", value); }
+        public double GTSMaxAmount { get => Get<double>("GTSMaxAmount"); set => Set("GTSMaxAmount", value); }
+        public GTSResponseToExceedingEnum GTSResponseToExceeding { get => Get<GTSResponseToExceedingEnum>("GTSResponseToExceeding"); set => Set("GTSResponseToExceeding", value); }
+        public BoYesNoEnum UseProductionProfitAndLossAccount { get => Get<BoYesNoEnum>("UseProductionProfitAndLossAccount"); set => Set("UseProductionProfitAndLossAccount", value); }
+        public double WTAccumAmountAP { get => Get<double>("WTAccumAmountAP"); set => Set("WTAccumAmountAP", value); }
+        public double WTAccumAmountAR { get => Get<double>("WTAccumAmountAR"); set => Set("WTAccumAmountAR", value); }
+        public BoYesNoEnum ApplicationOfIFRS { get => Get<BoYesNoEnum>("ApplicationOfIFRS"); set => Set("ApplicationOfIFRS", value); }
+        public int StartingInFiscalYear { get => Get<int>("StartingInFiscalYear"); set => Set("StartingInFiscalYear", value); }
+        public int ReportAccordingTo { get => Get<int>("ReportAccordingTo"); set => Set("ReportAccordingTo", value); }
+        public BoYesNoEnum CreateOnlineQuotation { get => Get<BoYesNoEnum>("CreateOnlineQuotation"); set => Set("CreateOnlineQuotation", value); }
+        public BoYesNoEnum CopyOpenRowsToDelivery { get => Get<BoYesNoEnum>("CopyOpenRowsToDelivery"); set => Set("CopyOpenRowsToDelivery", value); }
+        public BoYesNoEnum EnableApprovalProcedureInDI { get => Get<BoYesNoEnum>("EnableApprovalProcedureInDI"); set => Set("EnableApprovalProcedureInDI", value); }
+        public BoYesNoEnum IsPrinterConnected { get => Get<BoYesNoEnum>("IsPrinterConnected"); set => Set("IsPrinterConnected", value); }
+        public BoYesNoEnum EnableBranches { get => Get<BoYesNoEnum>("EnableBranches"); set => Set("EnableBranches", value); }
+        public BoYesNoEnum IEMandatoryValidation { get => Get<BoYesNoEnum>("IEMandatoryValidation"); set => Set("IEMandatoryValidation", value); }
+        public BoYesNoEnum EnablePaymentDueDates { get => Get<BoYesNoEnum>("EnablePaymentDueDates"); set => Set("EnablePaymentDueDates", value); }
+        public int MaximumNumberOfDaysForDueDate { get => Get<int>("MaximumNumberOfDaysForDueDate"); set => Set("MaximumNumberOfDaysForDueDate", value); }
+        public string AliasName { get => Get<string>("AliasName"); set => Set("AliasName", value); }
+        public BoYesNoEnum EnableCentralizedIncomingPayments { get => Get<BoYesNoEnum>("EnableCentralizedIncomingPayments"); set => Set("EnableCentralizedIncomingPayments", value); }
+        public BoYesNoEnum EnableCentralizedOutgoingPayments { get => Get<BoYesNoEnum>("EnableCentralizedOutgoingPayments"); set => Set("EnableCentralizedOutgoingPayments", value); }
+        public TaxRateDeterminationEnum TaxRateDetermination { get => Get<TaxRateDeterminationEnum>("TaxRateDetermination"); set => Set("TaxRateDetermination", value); }
+        public BoYesNoEnum AllowMultipleBAOnSamePeriod { get => Get<BoYesNoEnum>("AllowMultipleBAOnSamePeriod"); set => Set("AllowMultipleBAOnSamePeriod", value); }
+        public BoYesNoEnum BlockMultipleBAOnSameAPDocument { get => Get<BoYesNoEnum>("BlockMultipleBAOnSameAPDocument"); set => Set("BlockMultipleBAOnSameAPDocument", value); }
+        public BoYesNoEnum BlockMultipleBAOnSameARDocument { get => Get<BoYesNoEnum>("BlockMultipleBAOnSameARDocument"); set => Set("BlockMultipleBAOnSameARDocument", value); }
+        public string BoletoFolderPath { get => Get<string>("BoletoFolderPath"); set => Set("BoletoFolderPath", value); }
+        public BoYesNoEnum EnableAdvancedGLAccountDetermination => Get<BoYesNoEnum>("EnableAdvancedGLAccountDetermination");
+        public BoYesNoEnum IsRemoveUnpricedValue => Get<BoYesNoEnum>("IsRemoveUnpricedValue");
+        public BoYesNoEnum DisplayCancelDocInReport { get => Get<BoYesNoEnum>("DisplayCancelDocInReport"); set => Set("DisplayCancelDocInReport", value); }
+        public int MaxDaysForCancel { get => Get<int>("MaxDaysForCancel"); set => Set("MaxDaysForCancel", value); }
+        public BoYesNoEnum AutoAddUoM { get => Get<BoYesNoEnum>("AutoAddUoM"); set => Set("AutoAddUoM", value); }
+        public BoYesNoEnum AutoAddPackage { get => Get<BoYesNoEnum>("AutoAddPackage"); set => Set("AutoAddPackage", value); }
+        public IssuePrimarilyByEnum IssuePrimarilyBy { get => Get<IssuePrimarilyByEnum>("IssuePrimarilyBy"); set => Set("IssuePrimarilyBy", value); }
+        public BoYesNoEnum ReuseDocumentNum { get => Get<BoYesNoEnum>("ReuseDocumentNum"); set => Set("ReuseDocumentNum", value); }
+        public BoYesNoEnum ReuseNotaFiscalNum { get => Get<BoYesNoEnum>("ReuseNotaFiscalNum"); set => Set("ReuseNotaFiscalNum", value); }
+        public BoYesNoEnum DisplayInactivePriceListInReports { get => Get<BoYesNoEnum>("DisplayInactivePriceListInReports"); set => Set("DisplayInactivePriceListInReports", value); }
+        public BoYesNoEnum DisplayInactivePriceListInDocuments { get => Get<BoYesNoEnum>("DisplayInactivePriceListInDocuments"); set => Set("DisplayInactivePriceListInDocuments", value); }
+        public BoYesNoEnum DisplayInactivePriceListInSettings { get => Get<BoYesNoEnum>("DisplayInactivePriceListInSettings"); set => Set("DisplayInactivePriceListInSettings", value); }
+        public BoYesNoEnum ApplyBaseInactiveStatusToPriceLists { get => Get<BoYesNoEnum>("ApplyBaseInactiveStatusToPriceLists"); set => Set("ApplyBaseInactiveStatusToPriceLists", value); }
+        public BoYesNoEnum ApplyBaseInactiveStatusToSpecialPrices { get => Get<BoYesNoEnum>("ApplyBaseInactiveStatusToSpecialPrices"); set => Set("ApplyBaseInactiveStatusToSpecialPrices", value); }
+        public BoYesNoEnum ApplyBaseInactiveStatusToPeriodVolumeDiscounts { get => Get<BoYesNoEnum>("ApplyBaseInactiveStatusToPeriodVolumeDiscounts"); set => Set("ApplyBaseInactiveStatusToPeriodVolumeDiscounts", value); }
+        public PriceProceedMethodEnum PriceProceedMethod { get => Get<PriceProceedMethodEnum>("PriceProceedMethod"); set => Set("PriceProceedMethod", value); }
+        public BoYesNoEnum RemoveUpdatePricesBasedOnNonStandardPriceLists { get => Get<BoYesNoEnum>("RemoveUpdatePricesBasedOnNonStandardPriceLists"); set => Set("RemoveUpdatePricesBasedOnNonStandardPriceLists", value); }
+        public string InstitutionCode { get => Get<string>("InstitutionCode"); set => Set("InstitutionCode", value); }
+        public string SirenNo { get => Get<string>("SirenNo"); set => Set("SirenNo", value); }
+        public BoYesNoEnum AllowInBoundPostingWithZeroPrice { get => Get<BoYesNoEnum>("AllowInBoundPostingWithZeroPrice"); set => Set("AllowInBoundPostingWithZeroPrice", value); }
+        public double InventoryPostingHighlightVariance { get => Get<double>("InventoryPostingHighlightVariance"); set => Set("InventoryPostingHighlightVariance", value); }
+        public BoYesNoEnum InventoryPostingReleaseOnlySerialAndBatch { get => Get<BoYesNoEnum>("InventoryPostingReleaseOnlySerialAndBatch"); set => Set("InventoryPostingReleaseOnlySerialAndBatch", value); }
+        public double InventoryCountingHighlightVariance { get => Get<double>("InventoryCountingHighlightVariance"); set => Set("InventoryCountingHighlightVariance", value); }
+        public double InventoryCountingHighlightMaxVariance { get => Get<double>("InventoryCountingHighlightMaxVariance"); set => Set("InventoryCountingHighlightMaxVariance", value); }
+        public double InventoryCountingHighlightCountersDifference { get => Get<double>("InventoryCountingHighlightCountersDifference"); set => Set("InventoryCountingHighlightCountersDifference", value); }
+        public BoYesNoEnum CopySingleCounterToIndividualCounter { get => Get<BoYesNoEnum>("CopySingleCounterToIndividualCounter"); set => Set("CopySingleCounterToIndividualCounter", value); }
+        public BoYesNoEnum CloseCountedRowsWithZeroDifference { get => Get<BoYesNoEnum>("CloseCountedRowsWithZeroDifference"); set => Set("CloseCountedRowsWithZeroDifference", value); }
+        public BoYesNoEnum CloseCountedRowsWithoutConfirmation { get => Get<BoYesNoEnum>("CloseCountedRowsWithoutConfirmation"); set => Set("CloseCountedRowsWithoutConfirmation", value); }
+        public BoYesNoEnum CalculateInWhseQtyBasedOnPostingDate { get => Get<BoYesNoEnum>("CalculateInWhseQtyBasedOnPostingDate"); set => Set("CalculateInWhseQtyBasedOnPostingDate", value); }
+        public BoYesNoEnum RefreshInWhseQtyInDI { get => Get<BoYesNoEnum>("RefreshInWhseQtyInDI"); set => Set("RefreshInWhseQtyInDI", value); }
+        public string SEPACreditorID { get => Get<string>("SEPACreditorID"); set => Set("SEPACreditorID", value); }
+        public BoYesNoEnum UseParentWIPInComponents { get => Get<BoYesNoEnum>("UseParentWIPInComponents"); set => Set("UseParentWIPInComponents", value); }
+        public BoDataOwnershipManageMethodEnum DataOwnershipManageBy { get => Get<BoDataOwnershipManageMethodEnum>("DataOwnershipManageBy"); set => Set("DataOwnershipManageBy", value); }
+        public BoYesNoEnum AllowBPWithNoOwner { get => Get<BoYesNoEnum>("AllowBPWithNoOwner"); set => Set("AllowBPWithNoOwner", value); }
+        public BoYesNoEnum SetResourcesWarehouses { get => Get<BoYesNoEnum>("SetResourcesWarehouses"); set => Set("SetResourcesWarehouses", value); }
+        public BoYesNoEnum EnableUpdateDocAfterApproval { get => Get<BoYesNoEnum>("EnableUpdateDocAfterApproval"); set => Set("EnableUpdateDocAfterApproval", value); }
+        public BoYesNoEnum EnableUpdateDraftDuringApproval { get => Get<BoYesNoEnum>("EnableUpdateDraftDuringApproval"); set => Set("EnableUpdateDraftDuringApproval", value); }
+        public BoYesNoEnum BlockStockNegativeQuantity { get => Get<BoYesNoEnum>("BlockStockNegativeQuantity"); set => Set("BlockStockNegativeQuantity", value); }
+        public BoYesNoEnum EnableSeparatePriceMode { get => Get<BoYesNoEnum>("EnableSeparatePriceMode"); set => Set("EnableSeparatePriceMode", value); }
+        public BoYesNoEnum EnableUpdateBAPriceAndPlannedAmount { get => Get<BoYesNoEnum>("EnableUpdateBAPriceAndPlannedAmount"); set => Set("EnableUpdateBAPriceAndPlannedAmount", value); }
+        public BoYesNoEnum AutoAssignOnlyValidAPBA { get => Get<BoYesNoEnum>("AutoAssignOnlyValidAPBA"); set => Set("AutoAssignOnlyValidAPBA", value); }
+        public BoYesNoEnum AutoAssignOnlyValidARBA { get => Get<BoYesNoEnum>("AutoAssignOnlyValidARBA"); set => Set("AutoAssignOnlyValidARBA", value); }
+        public BADivationAlertLevelEnum ActionWhenDeviateFromBAForPO { get => Get<BADivationAlertLevelEnum>("ActionWhenDeviateFromBAForPO"); set => Set("ActionWhenDeviateFromBAForPO", value); }
+        public BADivationAlertLevelEnum ActionWhenDeviateFromBAForGRPO { get => Get<BADivationAlertLevelEnum>("ActionWhenDeviateFromBAForGRPO"); set => Set("ActionWhenDeviateFromBAForGRPO", value); }
+        public BADivationAlertLevelEnum ActionWhenDeviateFromBAForAccounting { get => Get<BADivationAlertLevelEnum>("ActionWhenDeviateFromBAForAccounting"); set => Set("ActionWhenDeviateFromBAForAccounting", value); }
+        public int Series { get => Get<int>("Series"); set => Set("Series", value); }
+        public string Account { get => Get<string>("Account"); set => Set("Account", value); }
+        public BoYesNoEnum EnableMultipleSchedulings { get => Get<BoYesNoEnum>("EnableMultipleSchedulings"); set => Set("EnableMultipleSchedulings", value); }
+        public DisplayBatchQtyUoMByEnum DisplayBatchQtyUoMBy { get => Get<DisplayBatchQtyUoMByEnum>("DisplayBatchQtyUoMBy"); set => Set("DisplayBatchQtyUoMBy", value); }
+        public int NumberOfCharInMonth { get => Get<int>("NumberOfCharInMonth"); set => Set("NumberOfCharInMonth", value); }
+        public BoYesNoEnum EnableAuthorizerUpdatePendingDraft { get => Get<BoYesNoEnum>("EnableAuthorizerUpdatePendingDraft"); set => Set("EnableAuthorizerUpdatePendingDraft", value); }
+        public void ToXMLFile(string bstrFileName) => throw NotOffered("ToXMLFile");
+        public string ToXMLString() => throw NotOffered("ToXMLString");
+        public string GetXMLSchema() => throw NotOffered("GetXMLSchema");
+        public void FromXMLFile(string bstrFileName) => throw NotOffered("FromXMLFile");
+        public void FromXMLString(string bstrXML) => throw NotOffered("FromXMLString");
+    }
 }

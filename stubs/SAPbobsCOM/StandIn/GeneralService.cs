@@ -20,6 +20,18 @@ namespace SAPbobsCOM
         internal CompanyService(Company company) { this.company = company; }
 
         public GeneralService GetGeneralService(string sServiceCode) => new GeneralService(company, sServiceCode);
+
+        /// <summary>The company's administration (OADM): its number separators.</summary>
+        public AdminInfo GetAdminInfo()
+        {
+            var info = new AdminInfoObject();
+            foreach (System.Data.DataRow row in company.Database.Query("SELECT \"DecSep\", \"ThousSep\" FROM \"OADM\" LIMIT 1").Rows)
+            {
+                info.DecimalSeparator = Convert.ToString(row["DecSep"]);
+                info.ThousandsSeparator = Convert.ToString(row["ThousSep"]);
+            }
+            return info;
+        }
     }
 
     /// <summary>What OUDO/UDO1 record about a user-defined object.</summary>
