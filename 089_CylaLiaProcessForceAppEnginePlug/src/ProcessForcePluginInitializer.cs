@@ -13,7 +13,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin
     using CylaLia.ProcessForce.API.Tools.MRP.View;
     using StructureMap;
     using System.Web.Http;
-    using System.Web.OData.Builder;
+    using Microsoft.AspNet.OData.Builder;
 
 	/// <summary>
 	/// StructureMap registry that binds each plugin service interface to its single implementation;

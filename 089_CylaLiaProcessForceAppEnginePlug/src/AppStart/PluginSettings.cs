@@ -2,7 +2,7 @@
 using CylaLia.AppEngine.Base.Infrastructure.Configuration;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.AppEngine.Base.Infrastructure.Plugins;
-using CylaLia.ProcessForce.AppEngine.Plugin.Utils.RollUpTools;
+using static CylaLia.ProcessForce.AppEngine.Plugin.Utils.RollUpTools;
 using System;
 using System.Collections.Generic;
 using System.Linq;

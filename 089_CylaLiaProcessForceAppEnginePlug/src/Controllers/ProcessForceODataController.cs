@@ -4,8 +4,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers
     using System.Collections.Generic;
     using System.Linq;
     using System.Web.Http;
-    using System.Web.OData;
-    using System.Web.OData.Query;
+    using Microsoft.AspNet.OData;
+    using Microsoft.AspNet.OData.Query;
     using CylaLia.ProcessForce.API;
     using CylaLia.ProcessForce.API.Core;
     using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;

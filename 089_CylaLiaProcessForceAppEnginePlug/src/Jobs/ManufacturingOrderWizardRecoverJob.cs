@@ -63,33 +63,33 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Jobs
 
                         // A whole run cut off while processing is marked as an error and flagged
                         // ready for regeneration.
-                        if (wizard.U_Status == MORWizardStatus.mwsProcessing)
+                        if (wizard.U_Status == MORWizardStatus.Generating)
                         {
-                            wizard.U_Status = MORWizardStatus.mwsError;
+                            wizard.U_Status = MORWizardStatus.GenerationFailure;
                             wizard.U_LastErrorMsg = err;
-                            wizard.U_IntGenReady = YesNoType.ynYes;
+                            wizard.U_IntGenReady = YesNoType.Yes;
                             wizard.Update();
                         }
-                        else if (wizard.U_Status == MORWizardStatus.mwsContinueError)
+                        else if (wizard.U_Status == MORWizardStatus.Running)
                         {
                             // Only orders still processing are marked; finished or already failed
                             // orders keep their state.
-                            wizard.Orders.Where(o => o.U_Status == MORWizardOrderStatus.mwosProcessing).ToList().ForEach(o =>
+                            wizard.Orders.Where(o => o.U_Status == MORWizardOrderStatus.Running).ToList().ForEach(o =>
                             {
-                                o.U_Status = MORWizardOrderStatus.mwosIPError;
+                                o.U_Status = MORWizardOrderStatus.Failure;
                                 o.U_LastErrorMsg = err;
                             });
 
                             // If every order is complete the wizard is finished. If only some are,
                             // it goes on hold; if none are, it goes back to ready. With no orders
                             // at all, All is true and it ends finished.
-                            if (wizard.Orders.All(o => o.U_Status == MORWizardOrderStatus.mwosComplete))
+                            if (wizard.Orders.All(o => o.U_Status == MORWizardOrderStatus.Created))
                             {
-                                wizard.U_Status = MORWizardStatus.mwsFinished;
+                                wizard.U_Status = MORWizardStatus.Completed;
                             }
                             else
                             {
-                                wizard.U_Status = wizard.Orders.Any(o => o.U_Status == MORWizardOrderStatus.mwosComplete) ? MORWizardStatus.mwsHold : MORWizardStatus.mwsReady;
+                                wizard.U_Status = wizard.Orders.Any(o => o.U_Status == MORWizardOrderStatus.Created) ? MORWizardStatus.PartiallyCompleted : MORWizardStatus.Generated;
                             }
                             wizard.Update();
                         }
@@ -135,7 +135,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Jobs
 
         private IManufacturingOrderWizard GetWizard(string Code)
         {
-            IManufacturingOrderWizard wizard = (IManufacturingOrderWizard)pfCompany.CreatePFObject(ObjectTypes.cnt_ProductionOrderWizard);
+            IManufacturingOrderWizard wizard = (IManufacturingOrderWizard)pfCompany.CreatePFObject(ObjectTypes.ManufacturingOrderWizard);
 
             // GetByKey returns 0 on success; any other code means the wizard could not be read.
             if (wizard.GetByKey(Code) != 0)

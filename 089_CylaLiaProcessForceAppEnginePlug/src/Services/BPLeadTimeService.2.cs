@@ -2,16 +2,9 @@ using System;
 using System.Diagnostics;
 using System.Xml;
 
-using CylaLia.Core2.BusinessLogicLayer;
-using CylaLia.Core2.UI.SBOFormEvent;
-using CylaLia.ProcessForce.API.Common.Settings;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Database.Queries.MRP.BPLeadTime;
 using CylaLia.ProcessForce.API.Documents.MRP.BPLeadTime;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BPLeadTime;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Common.Attributes;
-using CylaLia.ProcessForce.AppEngine.Plugin.Properties;
-using CylaLia.ProcessForce.Services;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Services
 {

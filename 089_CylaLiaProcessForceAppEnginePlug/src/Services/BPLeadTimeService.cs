@@ -7,7 +7,6 @@ using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
-using CylaLia.ProcessForce.API.Services.Calculators;
 using StructureMap;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Services

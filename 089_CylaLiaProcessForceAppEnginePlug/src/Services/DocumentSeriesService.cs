@@ -1,4 +1,3 @@
-using CylaLia.AppEngine.Base.Infrastructure.Interfaces.Services;
 using StructureMap;
 using CylaLia.AppEngine.Base.Infrastructure.Services;
 using CylaLia.AppEngine.Base.Infrastructure.Security;

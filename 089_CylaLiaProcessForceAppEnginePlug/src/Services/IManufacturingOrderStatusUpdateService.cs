@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using NLog;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Services
 {
@@ -7,6 +8,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Services
     /// </summary>
     public interface IManufacturingOrderStatusUpdateService
     {
+        void UpdateMorStatus2Finished(API.IProcessForceCompany processForceCompany, int morDocEntry, Logger log);
 
         int GetMorDocEntry(string token, int docEntry);
 

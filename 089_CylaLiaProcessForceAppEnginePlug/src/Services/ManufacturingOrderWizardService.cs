@@ -9,7 +9,6 @@ using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard;
 using CylaLia.ProcessForce.API.Documents.MRP.Forecast;
 using CylaLia.ProcessForce.API.Tools.AppEngine;
-using CylaLia.ProcessForce.AppEngine.Plugin.Interfaces.Services;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Forecast;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;
 using StructureMap;

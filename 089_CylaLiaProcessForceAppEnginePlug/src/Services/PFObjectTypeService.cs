@@ -7,8 +7,6 @@ using CylaLia.AppEngine.DataAnnotations;
 using CylaLia.ProcessForce.API.Documents;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
-using CylaLia.ProcessForce.API.Documents.Operations;
-using CylaLia.ProcessForce.API.Documents.Others;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PFObjectType;

@@ -2,7 +2,6 @@ using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.InspectionReading;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading;
-using CylaLia.ProcessForce.AppEngine.Plugin.Interfaces.Services;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Services
 {

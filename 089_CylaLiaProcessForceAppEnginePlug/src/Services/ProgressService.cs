@@ -1,7 +1,6 @@
 using System;
 using Newtonsoft.Json;
 using CylaLia.ProcessForce.API.Tools.AppEngine;
-using CylaLia.ProcessForce.API.Tools.Async;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Services
 {

@@ -9,9 +9,7 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Scenario;
 using Newtonsoft.Json;
 using CylaLia.ProcessForce.API.Tools.MRP.Data.Implementations;
 using Newtonsoft.Json.Converters;
-using CylaLia.AppEngine.Base.Infrastructure.Controllers.Maintenance;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Maintenance;
 using CylaLia.Core.Connection;
 using CylaLia.ProcessForce.API.Tools;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
@@ -47,7 +45,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Utils
             data.Add("ExceptionString", mrpPackage.ExceptionString);
             // "H" is written for HANA and "M" for any other database type. GetDBTypeString reads
             // this key back and falls back to "H" when it is absent.
-            data.Add("DBType", ConnectionHolder.DbType == DatabaseType.HANA ? "H" : "M");
+            data.Add("DBType", ConnectionHolder.DbType == DatabaseType.Hana ? "H" : "M");
 
             foreach (var cacheData in mrpPackage.CachedData)
             {

@@ -6,7 +6,6 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Utils
     using CylaLia.AppEngine.Base.Infrastructure.Configuration;
     using CylaLia.AppEngine.Base.Infrastructure.Plugins;
     using CylaLia.AppEngine.Base.Infrastructure.Security;
-    using CylaLia.AppEngine.Base.Infrastructure.Sessions;
     using CylaLia.Core.DI.Database;
     using CylaLia.Core.Exceptions;
     using CylaLia.ProcessForce.API;

@@ -2,7 +2,6 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.ProcessForce.API.Generators;
 using CylaLia.ProcessForce.API.Tools;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BatchTemplate;
-using CylaLia.ProcessForce.Models;
 using System;
 using System.Collections.Generic;
 using System.Web.Http;

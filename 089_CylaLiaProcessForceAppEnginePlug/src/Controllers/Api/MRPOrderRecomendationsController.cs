@@ -1,7 +1,6 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.AppEngine.Base.Infrastructure.Models.OData;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.MRP.Scenario;
@@ -31,12 +30,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.Api
         {
             try
             {
-                Company.CreatePFObject(ObjectTypes.RUDF_MRPOrderRecomendations);
+                Company.CreatePFObject(ObjectTypes.MRPOrderRecomendation);
                 if (!ModelState.IsValid)
                 {
                     return BadRequest(ModelState);
                 }
-                IScenario scenario = Company.CreatePFObject(ObjectTypes.RUDO_Scenario);
+                IScenario scenario = Company.CreatePFObject(ObjectTypes.Scenario);
                 // The scenario key is read from the first item only, and every item is added
                 // whatever its own scenario code is. An empty or null list throws here, and the
                 // catch below rewraps that error.
@@ -64,7 +63,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.Api
                 }
                 // The saved flag is set only after all items were added, inside the same
                 // transaction.
-                scenario.U_RcmSaved = YesNoType.ytYes;
+                scenario.U_RcmSaved = YesNoType.Yes;
                 scenario.Update();
                 CylaLia.Core.Connection.ConnectionHolder.EndTransaction(Session.Token, SAPbobsCOM.BoWfTransOpt.wf_Commit);
                 return Ok();

@@ -1,5 +1,5 @@
 using System.Web.Http;
-using System.Web.OData.Query;
+using Microsoft.AspNet.OData.Query;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaterialList;

@@ -1,11 +1,9 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
-using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization.Odata;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MeterReading;
 using CylaLia.ProcessForce.AppEngine.Plugin.Services;
-using CylaLia.ProcessForce.AppEngine.Plugin.Utilities;
 using System.Web.Http;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.Api

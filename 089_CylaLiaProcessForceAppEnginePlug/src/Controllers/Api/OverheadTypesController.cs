@@ -1,6 +1,5 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
-using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization.Odata;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Documents.Costing.OverheadTypes;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OverheadTypes;

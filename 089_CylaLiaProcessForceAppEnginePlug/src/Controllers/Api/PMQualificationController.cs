@@ -1,5 +1,4 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization.Odata;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Qualification;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Qualification;

@@ -1,12 +1,9 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
-using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization.Odata;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance;
 using CylaLia.ProcessForce.API.Documents.QualityControl.Qualification;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Qualification;
-using CylaLia.ProcessForce.AppEngine.Plugin.Utilities.Helpers;
-using static CylaLia.ProcessForce.AppEngine.Plugin.Utilities.Helpers.Enums;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.Api
 {

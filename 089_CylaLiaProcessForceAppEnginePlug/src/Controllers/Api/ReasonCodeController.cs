@@ -1,6 +1,5 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.ProcessForce.API.Documents.ReasonCode;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Extensions;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ReasonCode;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.Api

@@ -1,6 +1,5 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.ProcessForce.API.Documents.ReasonGroup;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Extensions;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ReasonGroup;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.Api

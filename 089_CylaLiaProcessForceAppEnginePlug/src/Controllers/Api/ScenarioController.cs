@@ -2,12 +2,11 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.Core.Connection;
 using CylaLia.Core.Connection.Factory;
-using CylaLia.Core.CoreConfiguration;
+using static CylaLia.Core.CoreConfiguration;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Testing;
 using CylaLia.ProcessForce.API.Documents.MRP.Scenario;
 using CylaLia.ProcessForce.API.Tools.MRP;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MRP;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Scenario;
 using System.Web.Http;
 using CylaLia.BaseLayer.Connection.Transactions;
@@ -35,7 +34,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.Api
             catch { }
             var MRPM = new MRPManager();
             var mrpPackage = Utils.MRPHelper.DeserializePackage(debugFile.ToString(),Session.Token, GetService<ISerializerHandler>());
-            UnitTestingConstaints.SetMode(UnitTestingConstaints.DataCollectionMode.Replay, Session.Token);
+            UnitTestingConstaints.SetMode(UnitTestingConstaints.DataCollectionMode.Enabled, Session.Token);
 
             foreach (var queryData in mrpPackage.QueriesData)
                 queryData.Query = System.Text.RegularExpressions.Regex.Replace(queryData.Query, @"\s+", "");
@@ -57,7 +56,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.Api
             }
             finally
             {
-                UnitTestingConstaints.SetMode(UnitTestingConstaints.DataCollectionMode.None, Session.Token);
+                UnitTestingConstaints.SetMode(UnitTestingConstaints.DataCollectionMode.Disabled, Session.Token);
                 UnitTestingConstaints.Clear(Session.Token);
             }
 

@@ -1,6 +1,6 @@
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {
-    using System.Web.OData.Routing;
+    using Microsoft.AspNet.OData.Routing;
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
     using CylaLia.ProcessForce.API.Documents._Other_.ActionFacts;
     using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ActionFacts;

@@ -1,24 +1,19 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
-using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization.Entities;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 
-using CylaLia.Core2.BusinessLogicLayer;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.MRP.BPLeadTime;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BPLeadTime;
-using CylaLia.ProcessForce.AppEngine.Plugin.Properties;
 using CylaLia.ProcessForce.AppEngine.Plugin.Services;
-using CylaLia.ProcessForce.Services;
 
 using Newtonsoft.Json.Linq;
 
 using Sap.Data.Hana;
 
-using TranslationService = CylaLia.ProcessForce.Services.TranslationService;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 using System.Web.Http;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData

@@ -5,14 +5,13 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.Core2.Parsers;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Utils;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
-using System.Web.OData;
-using System.Web.OData.Query;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Query;
+using Microsoft.AspNet.OData.Routing;
 
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData

@@ -1,23 +1,19 @@
-using CylaLia.AppEngine.Base.Infrastructure.Constants;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
-using CylaLia.ProcessForce.AppEngine.Managers;
-using CylaLia.ProcessForce.AppEngine.Managers.Interfaces;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Http;
 using System.Web.Http.Results;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers;
-using CylaLia.Core2.Data;
 
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData

@@ -3,22 +3,17 @@ using System.Linq;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
-using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization.Entities;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 
-using CylaLia.Core2.BusinessLogicLayer;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
-using CylaLia.ProcessForce.AppEngine.Plugin.Properties;
-using CylaLia.ProcessForce.Services;
 
 using Newtonsoft.Json.Linq;
 
 using Sap.Data.Hana;
 
-using TranslationService = CylaLia.ProcessForce.Services.TranslationService;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 using System.Web.Http;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;

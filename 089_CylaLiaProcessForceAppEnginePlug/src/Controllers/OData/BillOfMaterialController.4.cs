@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
@@ -12,7 +12,6 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
-using CylaLia.ProcessForce.API.Queries.Search;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

@@ -4,8 +4,8 @@ using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using System.Linq;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {
@@ -60,7 +60,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
         #region 'RoutingOperationResources'
 
         [System.Web.Http.HttpGet]
-        [System.Web.OData.EnableQuery(MaxExpansionDepth = 10)]
+        [Microsoft.AspNet.OData.EnableQuery(MaxExpansionDepth = 10)]
         [ODataRoute("({Code})/Routings({RoutingsLineNum})/RoutingOperations({RoutingOperationsLineNum})/RoutingOperationResources")]
         public System.Linq.IQueryable<BillOfMaterialRoutingOperationResources> GetBillOfMaterialRoutingOperationResources([FromODataUri] string Code, [FromODataUri] int RoutingsLineNum, [FromODataUri] int RoutingOperationsLineNum)
         {
@@ -89,7 +89,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
         }
 
         [System.Web.Http.HttpGet]
-        [System.Web.OData.EnableQuery(MaxExpansionDepth = 10)]
+        [Microsoft.AspNet.OData.EnableQuery(MaxExpansionDepth = 10)]
         [ODataRoute("({Code})/Routings({RoutingsLineNum})/RoutingOperations({RoutingOperationsLineNum})/RoutingOperationResources({RoutingOperationResourcesLineNum})")]
         public System.Web.Http.SingleResult<BillOfMaterialRoutingOperationResources> GetBillOfMaterialRoutingOperationResources([FromODataUri] string Code, [FromODataUri] int RoutingsLineNum, [FromODataUri] int RoutingOperationsLineNum, [FromODataUri] int RoutingOperationResourcesLineNum)
         {

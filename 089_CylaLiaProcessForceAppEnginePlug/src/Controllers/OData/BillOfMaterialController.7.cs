@@ -5,13 +5,12 @@ using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.ModelKeysParsers;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

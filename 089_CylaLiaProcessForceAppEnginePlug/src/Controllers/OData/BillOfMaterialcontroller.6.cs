@@ -1,7 +1,6 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.Core.DI.ORM;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BillOfMaterials;
@@ -11,8 +10,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

@@ -1,17 +1,11 @@
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ClosingCode;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.ClosingCode;
 using System.Web;
-using System.Web.OData.Routing;
-using CylaLia.AppEngine.Base.Infrastructure.Shared.Validators;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.ProcessForce.API;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Notyfication;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Equipment;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Serializers;
 using System.Security.Authentication;
-using CylaLia.Core.Db;
 using CylaLia.ProcessForce.API.Documents;
-using CylaLia.ProcessForce.API.Documents.PlantMaintenance.NotyficationType;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

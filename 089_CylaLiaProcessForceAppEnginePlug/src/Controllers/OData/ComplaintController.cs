@@ -10,8 +10,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
     using System.Collections.Generic;
     using System.Linq;
-    using System.Web.OData;
-    using System.Web.OData.Routing;
+    using Microsoft.AspNet.OData;
+    using Microsoft.AspNet.OData.Routing;
     using System.Web.Http;
 
 

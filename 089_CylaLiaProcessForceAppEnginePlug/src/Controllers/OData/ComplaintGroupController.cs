@@ -7,7 +7,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     /// Exposes complaint groups under the ComplaintGroup route; reading and writing come from the
     /// base controller, which is driven by the table, key and object type below.
     /// </summary>
-    [System.Web.OData.Routing.ODataRoutePrefix("ComplaintGroup")]
+    [Microsoft.AspNet.OData.Routing.ODataRoutePrefix("ComplaintGroup")]
     public class ComplaintGroupController : ProcessForceODataController<Models.Models.ComplaintGroup.ComplaintGroup, IComplaintGroup, string>
     {
         /// <summary>

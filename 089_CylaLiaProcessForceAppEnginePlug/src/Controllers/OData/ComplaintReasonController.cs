@@ -7,7 +7,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     /// Exposes complaint reasons under the ComplaintReason route; all endpoints come from the base
     /// controller, configured by the overrides below.
     /// </summary>
-    [System.Web.OData.Routing.ODataRoutePrefix("ComplaintReason")]
+    [Microsoft.AspNet.OData.Routing.ODataRoutePrefix("ComplaintReason")]
     public class ComplaintReasonController : ProcessForceODataController<Models.Models.ComplaintReason.ComplaintReason, IComplaintReason, string>
     {
         /// <summary>

@@ -8,7 +8,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     /// Exposes inspection conditions under the Condition route; the base controller supplies every
     /// endpoint from these overrides.
     /// </summary>
-    [System.Web.OData.Routing.ODataRoutePrefix("Condition")]
+    [Microsoft.AspNet.OData.Routing.ODataRoutePrefix("Condition")]
     public class ConditionController : ProcessForceODataController<Condition, ICondition, string>
     {
         protected override string TableName => "@CT_PF_OICN";

@@ -3,13 +3,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     using System.Collections.Generic;
     using System.Linq;
     using System.Web.Http;
-    using System.Web.OData;
+    using Microsoft.AspNet.OData;
     using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
     using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
     using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;
     using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
  using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
-    using System.Web.OData.Routing;
+    using Microsoft.AspNet.OData.Routing;
     using CylaLia.ProcessForce.API.Core;
     using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 

@@ -7,7 +7,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     /// Exposes cost categories under the CostCategory route, with all endpoints from the base
     /// controller.
     /// </summary>
-    [System.Web.OData.Routing.ODataRoutePrefix("CostCategory")]
+    [Microsoft.AspNet.OData.Routing.ODataRoutePrefix("CostCategory")]
     public class CostCategoryController : ProcessForceODataController<Models.Models.CostCategory.CostCategory, ICostCategory, string>
     {
         protected override string TableName => "@CT_PF_OCCT";

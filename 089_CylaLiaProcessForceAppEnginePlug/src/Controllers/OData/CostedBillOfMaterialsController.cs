@@ -7,7 +7,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     /// Exposes costed bills of materials under the CostedBillOfMaterials route, with all endpoints
     /// from the base controller.
     /// </summary>
-    [System.Web.OData.Routing.ODataRoutePrefix("CostedBillOfMaterials")]
+    [Microsoft.AspNet.OData.Routing.ODataRoutePrefix("CostedBillOfMaterials")]
     public class CostedBillOfMaterialsController : ProcessForceODataController<Models.Models.CostedBillOfMaterials.CostedBillOfMaterials, ICostedBillOfMaterials, string>
     {
         protected override string TableName => "@CT_PF_OCBM";

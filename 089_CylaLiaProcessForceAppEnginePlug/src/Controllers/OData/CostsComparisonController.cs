@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
@@ -15,7 +15,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     /// Exposes cost comparisons and, beyond the base endpoints, lets clients read, add, replace,
     /// patch and remove ExampleBatchSizes lines addressed by their U_LineNum.
     /// </summary>
-    [System.Web.OData.Routing.ODataRoutePrefix("CostsComparison")]
+    [Microsoft.AspNet.OData.Routing.ODataRoutePrefix("CostsComparison")]
     public class CostsComparisonController : ProcessForceODataController<Models.Models.CostsComparison.CostsComparison, ICostsComparison, string>
     {
         protected override string TableName => "@CT_PF_OCMP";

@@ -7,7 +7,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     /// Exposes counter schemes under the CounterScheme route; the base controller supplies all
     /// endpoints.
     /// </summary>
-    [System.Web.OData.Routing.ODataRoutePrefix("CounterScheme")]
+    [Microsoft.AspNet.OData.Routing.ODataRoutePrefix("CounterScheme")]
     public class CounterSchemeController : ProcessForceODataController<Models.Models.CounterScheme.CounterScheme, ICounterScheme, string>
     {
         protected override string TableName => "@CT_PF_OCTR";

@@ -7,7 +7,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     /// Exposes defects under the Defect route, with every endpoint inherited from the base
     /// controller.
     /// </summary>
-    [System.Web.OData.Routing.ODataRoutePrefix("Defect")]
+    [Microsoft.AspNet.OData.Routing.ODataRoutePrefix("Defect")]
     public class DefectController : ProcessForceODataController<Models.Models.Defect.Defect, IDefect, string>
     {
         /// <summary>

@@ -7,7 +7,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     /// Exposes defect groups under the DefectGroup route, with every endpoint inherited from the
     /// base controller.
     /// </summary>
-    [System.Web.OData.Routing.ODataRoutePrefix("DefectGroup")]
+    [Microsoft.AspNet.OData.Routing.ODataRoutePrefix("DefectGroup")]
     public class DefectGroupController : ProcessForceODataController<Models.Models.DefectGroup.DefectGroup, IDefectGroup, string>
     {
         /// <summary>

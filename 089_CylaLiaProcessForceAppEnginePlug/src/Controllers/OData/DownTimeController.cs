@@ -7,8 +7,8 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.DownTime;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

@@ -1,7 +1,7 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.EffectiveMeterType;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.EffectiveMeterType;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

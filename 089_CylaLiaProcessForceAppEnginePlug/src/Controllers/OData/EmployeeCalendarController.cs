@@ -3,20 +3,18 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     using System.Collections.Generic;
     using System.Linq;
     using System.Web.Http;
-    using System.Web.OData;
-    using System.Web.OData.Query;
-    using System.Web.OData.Routing;
+    using Microsoft.AspNet.OData;
+    using Microsoft.AspNet.OData.Query;
+    using Microsoft.AspNet.OData.Routing;
 
     using CylaLia.AppEngine.Base.Infrastructure;
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-    using CylaLia.AppEngine.Base.Infrastructure.Controllers.Core;
     using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
     using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
     using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 
     using CylaLia.ProcessForce.API.Core;
     using CylaLia.ProcessForce.API.Documents.Calendars.EmployeeCalendar;
-    using CylaLia.ProcessForce.API.Udos;
     
     using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.EmployeeCalendar;
     using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;

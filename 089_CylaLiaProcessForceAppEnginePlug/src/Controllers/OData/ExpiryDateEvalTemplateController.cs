@@ -7,7 +7,7 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ExpiryDateEvalTemplate;
 using CylaLia.ProcessForce.API.Documents.ExpiryDateEvalTemplate;
 
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

@@ -2,8 +2,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {
     using System.Net.Http;
     using System.Web.Http;
-    using System.Web.OData;
-    using System.Web.OData.Routing;
+    using Microsoft.AspNet.OData;
+    using Microsoft.AspNet.OData.Routing;
 
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
     using CylaLia.AppEngine.Base.Infrastructure.Exceptions;

@@ -3,8 +3,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     using System.Collections.Generic;
     using System.Linq;
     using System.Web.Http;
-    using System.Web.OData;
-    using System.Web.OData.Routing;
+    using Microsoft.AspNet.OData;
+    using Microsoft.AspNet.OData.Routing;
 
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
     using CylaLia.AppEngine.Base.Infrastructure.Exceptions;

@@ -2,13 +2,12 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ItemDetails;
-using CylaLia.ProcessForce.AppEngine.Base.Infrastructure.ProcessForce.Controllers;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

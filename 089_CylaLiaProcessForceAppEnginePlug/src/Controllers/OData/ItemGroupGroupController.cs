@@ -2,7 +2,7 @@ using CylaLia.AppEngine.Base.Infrastructure;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemGroupGroup;
 using CylaLia.ProcessForce.API.Documents.ItemGroupGroup;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

@@ -10,8 +10,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
     using System.Linq;
     using System.Web.Http;
-    using System.Web.OData;
-    using System.Web.OData.Routing;
+    using Microsoft.AspNet.OData;
+    using Microsoft.AspNet.OData.Routing;
 
     /// <summary>
     /// Exposes item property groups keyed by Code, plus routes that read and edit the Subgroups

@@ -3,7 +3,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
     using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemText;
     using CylaLia.ProcessForce.API.Documents.ItemText;
-    using System.Web.OData.Routing;
+    using Microsoft.AspNet.OData.Routing;
 
     /// <summary>
     /// Exposes item texts keyed by Code; reads and edits come from the shared base controller.

@@ -3,7 +3,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
     using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemTextGroup;
     using CylaLia.ProcessForce.API.Documents.ItemTextGroup;
-    using System.Web.OData.Routing;
+    using Microsoft.AspNet.OData.Routing;
 
     /// <summary>
     /// Exposes item text groups keyed by Code; all reads and edits come from the shared base

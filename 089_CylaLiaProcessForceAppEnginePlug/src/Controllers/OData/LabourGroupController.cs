@@ -3,7 +3,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
     using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.LabourGroup;
     using CylaLia.ProcessForce.API.Documents.LabourGroup;
-    using System.Web.OData.Routing;
+    using Microsoft.AspNet.OData.Routing;
 
     /// <summary>
     /// Exposes labour groups keyed by Code; reads and edits come from the shared base controller.

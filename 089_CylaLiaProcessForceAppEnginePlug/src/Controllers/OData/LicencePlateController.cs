@@ -1,28 +1,19 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.AppEngine.Base.Infrastructure.Extensions;
-using CylaLia.AppEngine.Base.Infrastructure.StructureMap;
-using CylaLia.CN.BaseLayer.BaseObjects;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.Documents.Issue;
 using CylaLia.ProcessForce.API.Documents.LicencePlate;
-using CylaLia.ProcessForce.AppEngine.Plugin.Builders;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.LicencePlate;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.LocalModels;
-using CylaLia.ProcessForce.AppEngine.Plugin.Operations.Services.LicencePlates;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Services;
-using CylaLia.ProcessForce.AppEngine.Plugin.Connectivity.Filters;
-using CylaLia.ProcessForce.AppEngine.Plugin.Connectivity.Filters.Core;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

@@ -1,23 +1,17 @@
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.AppEngine.Base.Infrastructure.Extensions;
-using CylaLia.AppEngine.Base.Infrastructure.StructureMap;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.LicencePlateGroup;
-using CylaLia.ProcessForce.AppEngine.Plugin.Builders;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.LicencePlateGroup;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Tables;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using System.Net.Http;
-using CylaLia.ProcessForce.AppEngine.Plugin.Connectivity.Filters.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.LicencePlate;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Services;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.LocalModels;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

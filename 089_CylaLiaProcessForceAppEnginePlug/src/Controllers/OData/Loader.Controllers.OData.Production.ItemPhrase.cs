@@ -8,7 +8,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     /// OData entity set for item phrases; records are read from the user table named below and
     /// keyed by the string Code.
     /// </summary>
-    [System.Web.OData.Routing.ODataRoutePrefixAttribute("ItemPhrase")]
+    [Microsoft.AspNet.OData.Routing.ODataRoutePrefixAttribute("ItemPhrase")]
     public class ItemPhraseController : ProcessForceODataController<ItemPhrase, IItemPhrase, string>
     {
         protected override string TableName { get { return "@CT_PF_OIPH"; } }

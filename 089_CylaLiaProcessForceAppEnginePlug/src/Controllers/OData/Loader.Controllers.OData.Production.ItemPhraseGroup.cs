@@ -8,7 +8,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     /// OData entity set for phrase groups, keyed by Code; the object type string differs from the
     /// class name and must stay as the base class expects it.
     /// </summary>
-    [System.Web.OData.Routing.ODataRoutePrefixAttribute("ItemPhraseGroup")]
+    [Microsoft.AspNet.OData.Routing.ODataRoutePrefixAttribute("ItemPhraseGroup")]
     public class ItemPhraseGroupController : ProcessForceODataController<ItemPhraseGroup, IItemPhraseGroup, string>
     {
         protected override string TableName { get { return "@CT_PF_OIHG"; } }

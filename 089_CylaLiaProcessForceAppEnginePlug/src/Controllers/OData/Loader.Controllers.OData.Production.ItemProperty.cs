@@ -17,7 +17,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     /// OData entity set for item properties, plus routes that act on the Words child lines of one
     /// property addressed by Code.
     /// </summary>
-    [System.Web.OData.Routing.ODataRoutePrefixAttribute("ItemProperty")]
+    [Microsoft.AspNet.OData.Routing.ODataRoutePrefixAttribute("ItemProperty")]
     public class ItemPropertyController : ProcessForceODataController<ItemProperty, IItemProperty, string>
     {
         protected override string TableName { get { return "@CT_PF_OIPR"; } }
@@ -30,19 +30,19 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 
         #region Words
 
-        [System.Web.OData.EnableQuery(MaxExpansionDepth = 10)]
+        [Microsoft.AspNet.OData.EnableQuery(MaxExpansionDepth = 10)]
         [HttpGet]
-        [System.Web.OData.Routing.ODataRoute("({Code})/Words")]
-        public IQueryable<ItemPropertyWords> GetItemPropertyWords([System.Web.OData.FromODataUri]string Code)
+        [Microsoft.AspNet.OData.Routing.ODataRoute("({Code})/Words")]
+        public IQueryable<ItemPropertyWords> GetItemPropertyWords([Microsoft.AspNet.OData.FromODataUri]string Code)
         {
             IItemProperty documentInstance = GetObjectInstance(Code);
             return (Serializer as EntitySerializer<ItemProperty, IItemProperty>).ToModel(documentInstance).Words.AsQueryable();
         }
 
-        [System.Web.OData.EnableQuery(MaxExpansionDepth = 10)]
+        [Microsoft.AspNet.OData.EnableQuery(MaxExpansionDepth = 10)]
         [HttpGet]
-        [System.Web.OData.Routing.ODataRoute("({Code})/Words({WordsLineNum})")]
-        public SingleResult<ItemPropertyWords> GetItemPropertyWords([System.Web.OData.FromODataUri]string Code, [System.Web.OData.FromODataUri]int WordsLineNum)
+        [Microsoft.AspNet.OData.Routing.ODataRoute("({Code})/Words({WordsLineNum})")]
+        public SingleResult<ItemPropertyWords> GetItemPropertyWords([Microsoft.AspNet.OData.FromODataUri]string Code, [Microsoft.AspNet.OData.FromODataUri]int WordsLineNum)
         {
             IItemProperty documentInstance = GetObjectInstance(Code);
             // Lines are matched on U_LineNum, not on their position in the collection, so numbers
@@ -55,8 +55,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
         }
 
         [System.Web.Http.HttpPost]
-        [System.Web.OData.Routing.ODataRoute("({Code})/Words")]
-        public IHttpActionResult PostItemPropertyWords([System.Web.OData.FromODataUri]string Code, ItemPropertyWords model)
+        [Microsoft.AspNet.OData.Routing.ODataRoute("({Code})/Words")]
+        public IHttpActionResult PostItemPropertyWords([Microsoft.AspNet.OData.FromODataUri]string Code, ItemPropertyWords model)
         {
             IItemProperty documentInstance = GetObjectInstance(Code);
             // The serializer is resolved by child interface type; the cast gives null if the
@@ -74,8 +74,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
         }
 
         [System.Web.Http.HttpPut]
-        [System.Web.OData.Routing.ODataRoute("({Code})/Words({WordsLineNum})")]
-        public IHttpActionResult PutItemPropertyWords([System.Web.OData.FromODataUri]string Code, [System.Web.OData.FromODataUri]int WordsLineNum, ItemPropertyWords model)
+        [Microsoft.AspNet.OData.Routing.ODataRoute("({Code})/Words({WordsLineNum})")]
+        public IHttpActionResult PutItemPropertyWords([Microsoft.AspNet.OData.FromODataUri]string Code, [Microsoft.AspNet.OData.FromODataUri]int WordsLineNum, ItemPropertyWords model)
         {
             IItemProperty documentInstance = GetObjectInstance(Code);
             var serializer = GetService<ISerializerHandler>().Get(typeof(IItemPropertyWords)) as ProcessForceUdoChildBeanSerializer<ItemPropertyWords, IItemPropertyWords>;
@@ -92,8 +92,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
         }
 
         [System.Web.Http.HttpPatch]
-        [System.Web.OData.Routing.ODataRoute("({Code})/Words({WordsLineNum})")]
-        public IHttpActionResult PatchItemPropertyWords([System.Web.OData.FromODataUri]string Code, [System.Web.OData.FromODataUri]int WordsLineNum, DeepDelta<ItemPropertyWords> model)
+        [Microsoft.AspNet.OData.Routing.ODataRoute("({Code})/Words({WordsLineNum})")]
+        public IHttpActionResult PatchItemPropertyWords([Microsoft.AspNet.OData.FromODataUri]string Code, [Microsoft.AspNet.OData.FromODataUri]int WordsLineNum, DeepDelta<ItemPropertyWords> model)
         {
             IItemProperty documentInstance = GetObjectInstance(Code);
             var serializer = GetService<ISerializerHandler>().Get(typeof(IItemPropertyWords)) as ProcessForceUdoChildBeanSerializer<ItemPropertyWords, IItemPropertyWords>;
@@ -112,8 +112,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
         }
 
         [System.Web.Http.HttpDelete]
-        [System.Web.OData.Routing.ODataRoute("({Code})/Words({WordsLineNum})")]
-        public IHttpActionResult DeleteItemPropertyWords([System.Web.OData.FromODataUri]string Code, [System.Web.OData.FromODataUri]int WordsLineNum)
+        [Microsoft.AspNet.OData.Routing.ODataRoute("({Code})/Words({WordsLineNum})")]
+        public IHttpActionResult DeleteItemPropertyWords([Microsoft.AspNet.OData.FromODataUri]string Code, [Microsoft.AspNet.OData.FromODataUri]int WordsLineNum)
         {
             IItemProperty documentInstance = GetObjectInstance(Code);
             // The search runs over the master bean's child rows and also requires IsRowFilled, so

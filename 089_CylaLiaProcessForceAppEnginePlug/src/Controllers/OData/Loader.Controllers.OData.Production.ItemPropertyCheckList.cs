@@ -9,7 +9,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     /// OData entity set for property checklists; unlike the other three controllers this one
     /// declares UDO41, not UDO40.
     /// </summary>
-    [System.Web.OData.Routing.ODataRoutePrefixAttribute("ItemPropertyCheckList")]
+    [Microsoft.AspNet.OData.Routing.ODataRoutePrefixAttribute("ItemPropertyCheckList")]
     public class ItemPropertyCheckListController : ProcessForceODataController<ItemPropertyCheckList, IItemPropertyCheckList, string>
     {
         protected override string TableName { get { return "@CT_PF_OICH"; } }

@@ -1,15 +1,13 @@
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MESInspectionPoint;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MESInspectionPoint;
-using System.Web.OData;
-using System.Web.OData.Query;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Query;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
-using CylaLia.AppEngine.Base.Infrastructure.Models.Settings;
 
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
-using CylaLia.AppEngine.Base.Infrastructure.Models.Settings;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaterialList;
 using NLog;

@@ -4,7 +4,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Method;
     using CylaLia.ProcessForce.AppEngine.Plugin.Models;
     using CylaLia.ProcessForce.API.Documents.MRP.MRPLink;
-    using System.Web.OData.Routing;
+    using Microsoft.AspNet.OData.Routing;
     using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
     using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MRPLink;
     using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;

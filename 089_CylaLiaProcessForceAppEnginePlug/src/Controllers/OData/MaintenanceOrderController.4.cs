@@ -2,17 +2,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.Http;
 using System.Web.Http.Routing;
-using CylaLia.AppEngine.Base.Infrastructure.Controllers.Ado;
-using CylaLia.AppEngine.Base.Infrastructure.Controllers.Odata;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.AppEngine.Base.Infrastructure.Extensions;
 using CylaLia.AppEngine.DataAnnotations;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 using IDocument = CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.IDocument;
 using Document = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder.Document;
 
@@ -102,7 +99,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
             var obj = GetObjectInstance(DocEntry);
             // Only rows that report IsRowFilled count as a match, so an empty row sharing the same
             // U_LineNum is never deleted in place of the real one.
-            var udo = obj.Documents.IMasterBean.Childs.FirstOrDefault(childBean => (((API.Core.IUDOChildBean)(childBean as IDocument)).U_LineNum == DocumentsLineNum) && (childBean as API.Core.IAdvancedUDOChildBean).IsRowFilled());
+            var udo = (obj.Documents as API.Core.IAdvancedUDOChildBean).IMasterBean.Childs.FirstOrDefault(childBean => (((API.Core.IUDOChildBean)(childBean as IDocument)).U_LineNum == DocumentsLineNum) && (childBean as API.Core.IAdvancedUDOChildBean).IsRowFilled());
 
             if (udo != null)
             {
@@ -224,7 +221,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
             var obj = GetObjectInstance(DocEntry);
             // The filled-row check keeps empty placeholder rows with a matching U_LineNum from
             // being chosen.
-            var udo = obj.RouteMaintenanceOrders.IMasterBean.Childs.FirstOrDefault(childBean => ((childBean as IRouteMaintenanceOrder).U_LineNum == RouteMaintenanceOrdersLineNum) && (childBean as API.Core.IAdvancedUDOChildBean).IsRowFilled());
+            var udo = (obj.RouteMaintenanceOrders as API.Core.IAdvancedUDOChildBean).IMasterBean.Childs.FirstOrDefault(childBean => ((childBean as IRouteMaintenanceOrder).U_LineNum == RouteMaintenanceOrdersLineNum) && (childBean as API.Core.IAdvancedUDOChildBean).IsRowFilled());
 
             if (udo != null)
             {

@@ -1,13 +1,12 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder;
-using CylaLia.ProcessForce.API.Routing;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using System.Collections.Generic;

@@ -5,10 +5,9 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using System;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.AppEngine.Base.Infrastructure.OData;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {
@@ -183,7 +182,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
             {
                 // DelRowAtPos takes the row position held by the child bean, not the U_LineNum
                 // from the route, so the position must come from the matched bean.
-                var pos = (childBeanToRemove as API.Documents.PlantMaintenance.MaintenanceOrder.IRouteChecklist).CurrentPosition;
+                var pos = (childBeanToRemove as API.Core.IAdvancedUDOChildBean).CurrentPosition;
                 MaintenanceOrder.RouteChecklists.DelRowAtPos(pos);
             }
             else

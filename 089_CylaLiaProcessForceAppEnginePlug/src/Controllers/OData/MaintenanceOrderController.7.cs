@@ -7,9 +7,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Query;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Query;
+using Microsoft.AspNet.OData.Routing;
 using OModel = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrder;
 using OSrlzr = CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 
@@ -54,7 +54,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
         {
             var nativeObject = GetObjectInstance(DocEntry);
 
-            var serializer = GetService<Base.Infrastructure.Controllers.Serialization.ISerializerHandler>().Get(typeof(IRouteMaterial)) as OSrlzr.ProcessForceUdoChildBeanSerializer<OModel.RouteMaterial, IRouteMaterial>;
+            var serializer = GetService<CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization.ISerializerHandler>().Get(typeof(IRouteMaterial)) as OSrlzr.ProcessForceUdoChildBeanSerializer<OModel.RouteMaterial, IRouteMaterial>;
 
             // The route line must exist before a material can be added under it; otherwise not
             // found is thrown and the order is left unchanged.
@@ -88,7 +88,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
         {
             var nativeObject = GetObjectInstance(DocEntry);
 
-            var serializer = GetService<Base.Infrastructure.Controllers.Serialization.ISerializerHandler>().Get(typeof(IRouteMaterial)) as OSrlzr.ProcessForceUdoChildBeanSerializer<OModel.RouteMaterial, IRouteMaterial>;
+            var serializer = GetService<CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization.ISerializerHandler>().Get(typeof(IRouteMaterial)) as OSrlzr.ProcessForceUdoChildBeanSerializer<OModel.RouteMaterial, IRouteMaterial>;
 
             var RouteMaintenanceOrders = nativeObject.RouteMaintenanceOrders.FirstOrDefault(item => RouteMaintenanceOrdersLineNum == item.U_LineNum);
             if (RouteMaintenanceOrders is null)
@@ -119,7 +119,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
         {
             var nativeObject = GetObjectInstance(DocEntry);
 
-            var serializer = GetService<Base.Infrastructure.Controllers.Serialization.ISerializerHandler>().Get(typeof(IRouteMaterial)) as OSrlzr.ProcessForceUdoChildBeanSerializer<OModel.RouteMaterial, IRouteMaterial>;
+            var serializer = GetService<CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization.ISerializerHandler>().Get(typeof(IRouteMaterial)) as OSrlzr.ProcessForceUdoChildBeanSerializer<OModel.RouteMaterial, IRouteMaterial>;
 
             var RouteMaintenanceOrders = nativeObject.RouteMaintenanceOrders.FirstOrDefault(item => RouteMaintenanceOrdersLineNum == item.U_LineNum);
             if (RouteMaintenanceOrders is null)

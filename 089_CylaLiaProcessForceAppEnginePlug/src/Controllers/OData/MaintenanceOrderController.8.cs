@@ -11,9 +11,9 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Web.Http;
 using System.Web.Http.Routing;
-using System.Web.OData;
-using System.Web.OData.Routing;
-using System.Web.OData.Query;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
+using Microsoft.AspNet.OData.Query;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {
     /// <summary>
@@ -21,7 +21,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     /// the order, changes one tool row and saves the whole order.
     /// </summary>
     [ODataRoutePrefix("MaintenanceOrder")]
-    public class MaintenanceOrderController : ProcessForceODataController<MaintenanceOrder,IMaintenanceOrder,int>
+    public partial class MaintenanceOrderController : ProcessForceODataController<MaintenanceOrder,IMaintenanceOrder,int>
     {
         [HttpPost]
         [ODataRoute("({DocEntry})/RouteMaintenanceOrders({RouteMaintenanceOrdersLineNum})/RouteTools")]

@@ -9,8 +9,8 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {
@@ -18,7 +18,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     /// MaintenanceOrder Controller class
     /// </summary>
     [ODataRoutePrefix("MaintenanceOrder")]
-    public class MaintenanceOrderController : ProcessForceODataController<MaintenanceOrder, IMaintenanceOrder, int>
+    public partial class MaintenanceOrderController : ProcessForceODataController<MaintenanceOrder, IMaintenanceOrder, int>
     {
         /// <summary>
         /// These values name the table, key, object type and UDO version that the base controller

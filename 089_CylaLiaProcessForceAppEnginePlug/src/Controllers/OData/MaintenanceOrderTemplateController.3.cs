@@ -2,12 +2,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {
     using System.Linq;
     using System.Web.Http;
-    using System.Web.OData;
-    using System.Web.OData.Routing;
+    using Microsoft.AspNet.OData;
+    using Microsoft.AspNet.OData.Routing;
 
     using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
     using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-    using CylaLia.AppEngine.Base.Infrastructure.Extensions.ControllerExtension;
     using CylaLia.ProcessForce.API.Core;
     using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate;
     using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate;

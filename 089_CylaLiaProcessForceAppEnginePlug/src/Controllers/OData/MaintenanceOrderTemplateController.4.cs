@@ -1,16 +1,13 @@
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.AppEngine.Base.Infrastructure.Extensions;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate;
 using CylaLia.ProcessForce.API.Extensions;
-using CylaLia.ProcessForce.AppEngine.Plugin.Helpers;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData.Routing;
-using CylaLia.AppEngine.Base.Infrastructure.Cleaners;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData;
-using System.Web.OData;
+using Microsoft.AspNet.OData;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

@@ -7,8 +7,8 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using System.Web.Http;
 

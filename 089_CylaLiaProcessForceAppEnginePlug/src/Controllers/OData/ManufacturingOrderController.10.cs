@@ -1,8 +1,7 @@
 using System.Linq;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 
-using CylaLia.ProcessForce.AppEngine.Plugin.Interface.OData;
 
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using System.Web.Http;
@@ -13,14 +12,13 @@ using System.Net.Http;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Item;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {
     [ODataRoutePrefix("ManufacturingOrder")]
-    public class ManufacturingOrderController : ProcessForceODataController<ManufacturingOrder, IManufacturingOrder, int>
+    public partial class ManufacturingOrderController : ProcessForceODataController<ManufacturingOrder, IManufacturingOrder, int>
     {
         [ODataRoute("({DocEntry})/Attachments({AttachmentsLineNum})")]
         [HttpPatch]

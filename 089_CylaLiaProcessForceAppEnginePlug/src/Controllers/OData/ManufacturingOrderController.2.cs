@@ -5,33 +5,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
     using CylaLia.ProcessForce.API.Core;
 
-    using CylaLia.ProcessForce.API.WorkOrders;
     using System.Collections.Generic;
-    using CylaLia.AppEngine.Base.Infrastructure.Objects;
-    using CylaLia.ProcessForce.AppEngine.Plugin.Common;
     using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
-    using CylaLia.AppEngine.Base.Plugin.Models.Entities;
     using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
-    using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Sort;
     using Newtonsoft.Json;
     using System.Dynamic;
     using Newtonsoft.Json.Linq;
-    using CylaLia.ProcessForce.API.Constants;
-    using CylaLia.AppEngine.Base.Infrastructure.Services.Interfaces;
-    using CylaLia.ProcessForce.API.Processes;
     using System.Net.Http;
-    using System.Web.OData.Routing;
+    using Microsoft.AspNet.OData.Routing;
     using System.Web.Http;
-    using System.Web.OData;
-    using System.Web.OData.Query;
-    using CylaLia.AppEngine.Base.Infrastructure.Handlers;
-    using CylaLia.AppEngine.Base.Infrastructure.Controllers.Response;
+    using Microsoft.AspNet.OData;
+    using Microsoft.AspNet.OData.Query;
     using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 
 
     using MODEL = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;
     using API = CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
-    using ENUM = CylaLia.ProcessForce.API.EnumsAndConsts.Documents.ManufacturingOrder;
 
    
 

@@ -5,9 +5,9 @@ using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Extensions;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Extensions;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
@@ -185,7 +185,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
             // as its child.
             IManufacturingOrderRoutingOperationInputOutput found = manufacturingOrder.RoutingOperationInputOutput.FirstOrDefault(item => RoutingOperationInputOutputLineNum == item.U_LineNum &&
                 RoutingOperations.U_RtgCode == (string)item.U_RtgCode &&
-                RoutingOperations.U_RtgOprCode == (string)item.U_RtgOprCode &&
+                RoutingOperations.U_RtgOprCode == item.U_RtgOprCode &&
                 RoutingOperations.U_OprCode == (string)item.U_OprCode);
             if (found == null)
             {

@@ -9,8 +9,8 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {
@@ -125,7 +125,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
             // Delete searches the master bean's Childs list rather than the collection, so it also
             // requires IsRowFilled(); rows that match on codes and line number but are not filled
             // are skipped. The position of the match is what DelRowAtPos needs.
-            var foundBean = ((objectInstance.RoutingOperationInputOutputProperties as IAdvancedUDOChildBean).IMasterBean as IUDOInlineMasterBean).Childs.FirstOrDefault(childBean => ((childBean as IManufacturingOrderRoutingOperationInputOutputProperties).U_RtgCode == RoutingOperationInputOutput.U_RtgCode && (childBean as IManufacturingOrderRoutingOperationInputOutputProperties).U_RtgOprCode == RoutingOperationInputOutput.U_RtgOprCode && (childBean as IManufacturingOrderRoutingOperationInputOutputProperties).U_OprCode == RoutingOperationInputOutput.U_OprCode && (childBean as IManufacturingOrderRoutingOperationInputOutputProperties).U_IOOprCode == RoutingOperationInputOutput.U_IOOprCode && (childBean as IManufacturingOrderRoutingOperationInputOutputProperties).U_LineNum == RoutingOperationInputOutputPropertiesLineNum && (childBean as IAdvancedUDOChildBean).IsRowFilled()));
+            var foundBean = ((objectInstance.RoutingOperationInputOutputProperties as IAdvancedUDOChildBean).IMasterBean as IAdvancedUDOChildBean).Childs.FirstOrDefault(childBean => ((childBean as IManufacturingOrderRoutingOperationInputOutputProperties).U_RtgCode == RoutingOperationInputOutput.U_RtgCode && (childBean as IManufacturingOrderRoutingOperationInputOutputProperties).U_RtgOprCode == RoutingOperationInputOutput.U_RtgOprCode && (childBean as IManufacturingOrderRoutingOperationInputOutputProperties).U_OprCode == RoutingOperationInputOutput.U_OprCode && (childBean as IManufacturingOrderRoutingOperationInputOutputProperties).U_IOOprCode == RoutingOperationInputOutput.U_IOOprCode && (childBean as IManufacturingOrderRoutingOperationInputOutputProperties).U_LineNum == RoutingOperationInputOutputPropertiesLineNum && (childBean as IAdvancedUDOChildBean).IsRowFilled()));
             if (foundBean != null)
             {
                 var index = (foundBean as IAdvancedUDOChildBean).CurrentPosition;

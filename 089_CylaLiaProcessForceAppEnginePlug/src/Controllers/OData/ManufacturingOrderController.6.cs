@@ -3,13 +3,12 @@ using System.Web.Http;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.ProcessForce.AppEngine.Plugin.Infrastructure.Controllers;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CylaLia.AppEngine.Base.Infrastructure.Businesses;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
-using CylaLia.AppEngine.Base.Infrastructure.Controllers.Query;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;
@@ -12,9 +10,9 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using System.Web.Http;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 using System.Web.Http.Results;
-using System.Web.OData;
+using Microsoft.AspNet.OData;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {
@@ -78,7 +76,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
             // current, so FillNew writes into it and not into whichever line was current before.
             manufacturingOrder.Items.SetCurrentLine((manufacturingOrder.Items as IUDOChildBean).Count - 1);
             serializer.FillNew(manufacturingOrder.Items, model);
-            (this as ProcessForceODataController<ManufacturingOrder, IManufacturingOrder, int>).Update(manufacturingOrder);
+            base.Update(manufacturingOrder);
             // The response is read from the current line of Items, which is still the line just
             // added, so it reflects any values set while saving.
             return Ok(serializer.ToModel(manufacturingOrder.Items));
@@ -101,7 +99,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
             // A full replace: every field in the request model overwrites the stored line, so
             // fields left out of the body are written with the model's defaults.
             serializer.Update(entry, model);
-            (this as ProcessForceODataController<ManufacturingOrder, IManufacturingOrder, int>).Update(manufacturingOrder);
+            base.Update(manufacturingOrder);
             return Ok(serializer.ToModel(entry));
         }
 
@@ -125,7 +123,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
             var currentModel = serializer.ToModel(entry);
             model.Patch(currentModel);
             serializer.Update(entry, currentModel);
-            (this as ProcessForceODataController<ManufacturingOrder, IManufacturingOrder, int>).Update(manufacturingOrder);
+            base.Update(manufacturingOrder);
             return Ok(serializer.ToModel(entry));
         }
 
@@ -153,7 +151,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
             else
                 throw new NotFoundException("udo", "udo");
 
-            (this as ProcessForceODataController<ManufacturingOrder, IManufacturingOrder, int>).Update(manufacturingOrder);
+            base.Update(manufacturingOrder);
             // Only a success status is returned; the body is empty because the line no longer
             // exists.
             return Ok();
@@ -196,7 +194,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
             // current, so FillNew fills the new line rather than an existing one.
             manufacturingOrder.Coproducts.SetCurrentLine((manufacturingOrder.Coproducts as IUDOChildBean).Count - 1);
             serializer.FillNew(manufacturingOrder.Coproducts, model);
-            (this as ProcessForceODataController<ManufacturingOrder, IManufacturingOrder, int>).Update(manufacturingOrder);
+            base.Update(manufacturingOrder);
             return Ok(serializer.ToModel(manufacturingOrder.Coproducts));
         }
 
@@ -216,7 +214,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 
             // A full replace of the co-product line with the request model, not a merge.
             serializer.Update(entry, model);
-            (this as ProcessForceODataController<ManufacturingOrder, IManufacturingOrder, int>).Update(manufacturingOrder);
+            base.Update(manufacturingOrder);
             return Ok(serializer.ToModel(entry));
         }
 
@@ -240,7 +238,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
             var currentModel = serializer.ToModel(entry);
             model.Patch(currentModel);
             serializer.Update(entry, currentModel);
-            (this as ProcessForceODataController<ManufacturingOrder, IManufacturingOrder, int>).Update(manufacturingOrder);
+            base.Update(manufacturingOrder);
             return Ok(serializer.ToModel(entry));
         }
     }

@@ -6,11 +6,10 @@ using CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard;
 using System;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrderWizard;
-using CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard.Decorators;
 using CylaLia.ProcessForce.API.Services;
 using CylaLia.ProcessForce.AppEngine.Plugin.Services;
 using Newtonsoft.Json;
@@ -96,11 +95,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
                 // Only orders still in progress are touched. Orders that already finished or were
                 // never started keep their status.
                 wizard.Orders
-                    .Where(o => o.U_Status == CylaLia.ProcessForce.API.Enumerators.MORWizardOrderStatus.mew_InProgress)
+                    .Where(o => o.U_Status == CylaLia.ProcessForce.API.Enumerators.MORWizardOrderStatus.Running)
                     .ToList()
                     .ForEach(o =>
                     {
-                        o.U_Status = CylaLia.ProcessForce.API.Enumerators.MORWizardOrderStatus.mew_Error;
+                        o.U_Status = CylaLia.ProcessForce.API.Enumerators.MORWizardOrderStatus.Failure;
                         // Each affected order records the failure message, so clients can see why
                         // that line stopped.
                         o.U_LastErrorMsg = ex.Message;

@@ -6,13 +6,12 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
-using CylaLia.AppEngine.Base.Infrastructure.Models.Settings;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaterialList;
 using NLog;

@@ -1,18 +1,11 @@
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {
     using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-    using CylaLia.ProcessForce.API.Documents.Administration.MachineType;
-    using CylaLia.ProcessForce.API.Documents.Administration.ProductionLine;
-    using CylaLia.ProcessForce.API.Documents.Administration.Shift;
-    using CylaLia.ProcessForce.API.Documents.Administration.TimeUnit;
     using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading;
-    using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterType;
-    using CylaLia.ProcessForce.API.Documents.PlantMaintenance.PlantCategory;
-    using CylaLia.ProcessForce.API.Documents.PlantMaintenance.PlantObject;
     using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Method;
     using CylaLia.ProcessForce.AppEngine.Plugin.Models;
     using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.Method;
-    using System.Web.OData.Routing;
+    using Microsoft.AspNet.OData.Routing;
 
     /// <summary>
     /// OData controller for inspection methods, keyed by the string Code of the UDO table below; it

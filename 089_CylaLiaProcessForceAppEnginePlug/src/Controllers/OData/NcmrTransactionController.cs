@@ -5,13 +5,12 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.QualityControl.NcmrTransaction;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Filters;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.NcmrTransaction;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

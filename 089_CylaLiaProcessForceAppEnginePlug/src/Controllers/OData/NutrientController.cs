@@ -2,8 +2,8 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Ingredients;
 using CylaLia.ProcessForce.API.Documents.Ingredients;
 using System.Net.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

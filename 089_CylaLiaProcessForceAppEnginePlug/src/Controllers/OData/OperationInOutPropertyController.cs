@@ -1,13 +1,9 @@
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.AppEngine.Base.Infrastructure.Exceptions.Controllers;
-using CylaLia.AppEngine.Base.Infrastructure.OData;
-using CylaLia.AppEngine.Base.Infrastructure.Providers;
-using CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData.Abstraction;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

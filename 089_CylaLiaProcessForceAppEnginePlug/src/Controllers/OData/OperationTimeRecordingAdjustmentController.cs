@@ -12,9 +12,9 @@ using CylaLia.ProcessForce.API.Documents;
 
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Query;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Query;
+using Microsoft.AspNet.OData.Routing;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 

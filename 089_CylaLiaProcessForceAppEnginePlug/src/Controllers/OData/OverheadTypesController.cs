@@ -5,8 +5,8 @@ using CylaLia.ProcessForce.API.Documents.Costing.OverheadTypes;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OverheadTypes;
 using System;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

@@ -1,9 +1,8 @@
 using System.Web.Http;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
-using CylaLia.ProcessForce.API.Categories;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Qualification;
@@ -24,7 +23,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
         /// entity keys in URLs are strings.
         /// </summary>
         protected override string TableName => "@CT_PF_OQLF";
-        protected override string KeyName => nameof(UDO.Code);
+        protected override string KeyName => nameof(PMQualification.Code);
         protected override string ObjectType => "PMQualification";
         protected override eUDOVersion UDOVersion => eUDOVersion.V1;
 

@@ -4,7 +4,6 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
     using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
     using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-    using CylaLia.AppEngine.Base.Infrastructure.Extensions;
     using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PickReceipt;
     using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
     using CylaLia.ProcessForce.API.Core;
@@ -12,8 +11,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     using System.Collections.Generic;
     using System.Linq;
     using System.Web.Http;
-    using System.Web.OData;
-    using System.Web.OData.Routing;
+    using Microsoft.AspNet.OData;
+    using Microsoft.AspNet.OData.Routing;
 
     /// <summary>
     /// All routes in this controller nest under PickReceipt(DocEntry). Child lines are addressed

@@ -1,9 +1,8 @@
 using System.Web.Http;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
-using CylaLia.ProcessForce.API.Categories;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.PointType;
@@ -20,7 +19,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     public class PointTypeController : ProcessForceODataController<PointType, IPointType, string>
     {
         protected override string TableName => "@CT_PF_OIPT";
-        protected override string KeyName => nameof(UDO.Code);
+        protected override string KeyName => nameof(PointType.Code);
         /// <summary>
         /// Object type is InspectionPointType, not PointType, and must stay aligned with the table
         /// name above.

@@ -1,17 +1,15 @@
 using System.Linq;
 using System.Net.Http;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 using Microsoft.CSharp.RuntimeBinder;
 using NLog;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
-using CylaLia.ProcessForce.API.Categories;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.ProcessForceServices;
 using CylaLia.ProcessForce.API.Documents.ItemDetails.PreferredVendors;
 using CylaLia.ProcessForce.API.Documents.ItemDetails;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PreferredVendors;
@@ -27,7 +25,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     public class PreferredVendorsController : ProcessForceODataController<PreferredVendors, IPreferredVendors, string>
     {
         protected override string TableName => "@CT_PF_OPVR";
-        protected override string KeyName => nameof(UDO.Code);
+        protected override string KeyName => nameof(PreferredVendors.Code);
         protected override string ObjectType => "PreferredVendors";
         /// <summary>
         /// This object uses V0, unlike the other controllers here that use V1.

@@ -1,9 +1,8 @@
 using System.Web.Http;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
-using CylaLia.ProcessForce.API.Categories;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PrinterMasterData;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PrinterMasterData;
@@ -22,7 +21,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
         /// Records are keyed by the Code column, so OData keys are strings.
         /// </summary>
         protected override string TableName => "@CT_PF_OPMD";
-        protected override string KeyName => nameof(UDO.Code);
+        protected override string KeyName => nameof(PrinterMasterData.Code);
         protected override string ObjectType => "PrinterMasterData";
         protected override eUDOVersion UDOVersion => eUDOVersion.V1;
 

@@ -1,9 +1,8 @@
 using System.Web.Http;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
-using CylaLia.ProcessForce.API.Categories;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Priority;
@@ -23,7 +22,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
         /// The table and object type must name the same UDO; Code is the string key.
         /// </summary>
         protected override string TableName => "@CT_PF_OPRI";
-        protected override string KeyName => nameof(UDO.Code);
+        protected override string KeyName => nameof(Priority.Code);
         protected override string ObjectType => "Priority";
         protected override eUDOVersion UDOVersion => eUDOVersion.V1;
 

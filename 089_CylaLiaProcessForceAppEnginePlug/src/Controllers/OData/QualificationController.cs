@@ -1,9 +1,8 @@
 using System.Web.Http;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
-using CylaLia.ProcessForce.API.Categories;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.QualityControl;
 using CylaLia.ProcessForce.API.Documents.QualityControl.Qualification;
@@ -20,7 +19,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
     public class QualificationController : ProcessForceODataController<Qualification, IQualification, string>
     {
         protected override string TableName => "@CT_PF_OQCQ";
-        protected override string KeyName => nameof(UDO.Code);
+        protected override string KeyName => nameof(Qualification.Code);
         /// <summary>
         /// Differs from the route name and from PMQualification, which is a separate object in
         /// another table.

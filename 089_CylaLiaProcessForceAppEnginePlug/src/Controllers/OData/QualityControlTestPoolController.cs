@@ -5,7 +5,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 	using CylaLia.ProcessForce.API.Documents.QualityControl.QualityControlTestPool;
 	using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.QualityControlTestPool;
 	using NLog;
-	using System.Web.OData.Routing;
+	using Microsoft.AspNet.OData.Routing;
 
 	/// <summary>
 	/// Exposes test pools as an OData entity set; all CRUD comes from the base controller, which is

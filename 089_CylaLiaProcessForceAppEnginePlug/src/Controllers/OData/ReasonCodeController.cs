@@ -1,8 +1,7 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.ProcessForce.API.Documents.ReasonCode;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Extensions;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ReasonCode;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

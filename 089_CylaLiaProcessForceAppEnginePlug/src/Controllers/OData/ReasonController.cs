@@ -5,7 +5,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 	using CylaLia.ProcessForce.API.Documents.QualityControl.Reason;
 	using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Reason;
 	using NLog;
-	using System.Web.OData.Routing;
+	using Microsoft.AspNet.OData.Routing;
 
 	/// <summary>
 	/// Reasons are keyed by the string Code; all routes are inherited from the base controller.

@@ -5,7 +5,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 	using CylaLia.ProcessForce.API.Documents.QualityControl.ReasonGroup;
 	using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ReasonGroup;
 	using NLog;
-	using System.Web.OData.Routing;
+	using Microsoft.AspNet.OData.Routing;
 
 	/// <summary>
 	/// The route name ReasonGroupQualityControl differs from the object type ReasonGroup; clients

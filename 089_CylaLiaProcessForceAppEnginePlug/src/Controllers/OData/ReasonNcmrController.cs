@@ -5,7 +5,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 	using CylaLia.ProcessForce.API.Documents.QualityControl.ReasonNcmr;
 	using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ReasonNcmr;
 	using NLog;
-	using System.Web.OData.Routing;
+	using Microsoft.AspNet.OData.Routing;
 
 	/// <summary>
 	/// Nonconformance reasons are keyed by Code; this class only maps the table, key and object

@@ -8,13 +8,11 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Extensions;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Extensions;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.AppEngine.Plugin.Core.Models;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
-using CylaLia.ProcessForce.AppEngine.Plugin.Core.Composition.OData;
 
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData

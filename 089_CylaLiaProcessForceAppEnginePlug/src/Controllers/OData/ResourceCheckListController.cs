@@ -1,5 +1,5 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

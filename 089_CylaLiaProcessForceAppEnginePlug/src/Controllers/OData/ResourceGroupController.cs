@@ -1,9 +1,8 @@
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Query;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Query;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.ProcessForce.API.Documents.ResourceGroup;
-using CylaLia.ProcessForce.API.Query;
 using ResourceGroupModel = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ResourceGroup.ResourceGroup;
 
 

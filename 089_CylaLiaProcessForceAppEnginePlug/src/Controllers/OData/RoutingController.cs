@@ -1,14 +1,12 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
-using CylaLia.AppEngine.Base.Infrastructure.Helpers;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.Routing;
-using CylaLia.ProcessForce.AppEngine.Plugin.Helpers;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Routing;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using System.Collections.Generic;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;

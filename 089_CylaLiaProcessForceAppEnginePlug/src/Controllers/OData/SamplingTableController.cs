@@ -1,8 +1,6 @@
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
-using CylaLia.AppEngine.Base.Infrastructure.Logging;
 using CylaLia.AppEngine.Base.Infrastructure.Services;
-using CylaLia.AppEngine.Base.Infrastructure.Services.UDO;
 using CylaLia.ProcessForce.API.Documents.QualityControl.SamplingTable;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.SamplingTable;
 

@@ -7,7 +7,6 @@ using CylaLia.Core.Connection;
 using CylaLia.Core.DI;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.Testing;
-using CylaLia.Core.Tools.Logger;
 using CylaLia.Core.Translations;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Core;
@@ -16,11 +15,8 @@ using CylaLia.ProcessForce.API.Services;
 using CylaLia.ProcessForce.API.Tools.MRP;
 using CylaLia.ProcessForce.API.Tools.MRP.Data;
 using CylaLia.ProcessForce.API.Tools.MRP.Engine;
-using CylaLia.ProcessForce.API.Tools.MRP.PriceEngine;
-using CylaLia.ProcessForce.API.Tools.MRP.PriceEngine.Discounts;
 using CylaLia.ProcessForce.API.Tools.MRP.View;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Extensions;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Scenario;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
@@ -37,8 +33,10 @@ using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
+using Enumerators = CylaLia.ProcessForce.API.Enumerators;
+using UnitTestingConstaints = CylaLia.Core.Testing.UnitTestingConstaints;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {
@@ -968,7 +966,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
                 ResultBuilder.ActivateRecommendations(Session.Token, key);
                 scenario.U_Status = Enumerators.MRPStatus.Recomendationssaved;
                 scenario.U_LastSvRcmRunId = scenario.U_LastRunId;
-                scenario.U_RcmSaved = Enumerators.YesNoType.yes;
+                scenario.U_RcmSaved = Enumerators.YesNoType.Yes;
                 scenario.U_RcmCalDate = scenario.U_LastExecutedDate;
                 scenario.U_RcmCalTime = scenario.U_LastExecutedTime;
                 scenario.Update();
@@ -986,7 +984,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 
                 // The failure status is written through the same object. If this update throws,
                 // that exception escapes in place of the AppEngineException.
-                scenario.U_Status = Enumerators.MRPStatus.Failed;
+                scenario.U_Status = Enumerators.MRPStatus.Failure;
                 scenario.U_LastErrorMsg = msg;
                 scenario.Update();
 
@@ -1033,7 +1031,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
                 // the run. SaveDebugPackage later reads the queries collected that way.
                 scenario.U_DebugResult = debugPath;
                 mRPManager.SaveConfiguration(true);
-                UnitTestingConstaints.SetMode(UnitTestingConstaints.DataCollectionMode.Text, Session.Token);
+                UnitTestingConstaints.SetMode(UnitTestingConstaints.DataCollectionMode.Collecting, Session.Token);
             }
 
             try
@@ -1101,7 +1099,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
                         // Recommendations from a new run start as not activated, even though the
                         // status reads Recomendationssaved. U_RcmSaved becomes yes only through
                         // SaveRecomendation.
-                        scenario.U_RcmSaved = Enumerators.YesNoType.no;
+                        scenario.U_RcmSaved = Enumerators.YesNoType.No;
                         scenario.Update();
                         progressService.SetProgress(progressService.MaxValue);
                         return StatusCode(System.Net.HttpStatusCode.OK);
@@ -1125,7 +1123,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
                     try
                     {
                         scenario.U_LastErrorMsg = ee.Message;
-                        scenario.U_Status = Enumerators.MRPStatus.Failed;
+                        scenario.U_Status = Enumerators.MRPStatus.Failure;
                         scenario.Update();
                     }
                     catch
@@ -1138,7 +1136,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
                             scenario.GetByKey(scenario.Code);
 
                             scenario.U_LastErrorMsg = ee.Message;
-                            scenario.U_Status = Enumerators.MRPStatus.Failed;
+                            scenario.U_Status = Enumerators.MRPStatus.Failure;
                             scenario.Update();
                         }
                         catch { 

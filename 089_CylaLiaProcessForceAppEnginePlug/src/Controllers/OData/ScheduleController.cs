@@ -1,5 +1,4 @@
 using CylaLia.AppEngine.Base.Infrastructure;
-using CylaLia.AppEngine.Base.Infrastructure.Connections;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
@@ -8,8 +7,8 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Schedule;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

@@ -1,6 +1,6 @@
 using CylaLia.ProcessForce.API.Documents.SerialTemplate;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.SerialTemplate;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

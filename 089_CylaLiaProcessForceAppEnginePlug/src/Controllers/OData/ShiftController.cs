@@ -1,6 +1,6 @@
 using CylaLia.ProcessForce.API.Documents.Shift;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Shift;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

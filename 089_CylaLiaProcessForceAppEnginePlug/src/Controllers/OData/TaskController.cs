@@ -3,20 +3,20 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.API.Core;
-using PF = CylaLia.ProcessForce.API.Documents.PlantMaintenance.Task;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Task;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Builder;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Builder;
+using Microsoft.AspNet.OData.Routing;
 
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {
+    using PF = CylaLia.ProcessForce.API.Documents.PlantMaintenance.Task;
     /// <summary>
     /// OData controller for maintenance tasks; every checklist action loads the whole task by Code,
     /// changes its Checklists child collection, then saves the whole task.

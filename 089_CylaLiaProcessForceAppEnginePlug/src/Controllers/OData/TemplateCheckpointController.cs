@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 using System.Web.Http;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.TemplateCheckpoint;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TemplateCheckpoint;
-using System.Web.OData;
+using Microsoft.AspNet.OData;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;

@@ -1,31 +1,25 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.ProcessForce.API.Documents.QualityControl.TestProperty;
 using ProcessForceEntity = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TestProperty.TestProperty;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Builder;
-using System.Web.OData.Formatter;
-using System.Web.OData.Query;
-using System.Web.OData.Query.Expressions;
-using System.Web.OData.Query.Validators;
-using System.Web.OData.Extensions;
-using System.Web.OData.Batch;
-using CylaLia.ProcessForce.API.Core.Convertions;
-using CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData.Helpers;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Builder;
+using Microsoft.AspNet.OData.Formatter;
+using Microsoft.AspNet.OData.Query;
+using Microsoft.AspNet.OData.Query.Expressions;
+using Microsoft.AspNet.OData.Query.Validators;
+using Microsoft.AspNet.OData.Extensions;
+using Microsoft.AspNet.OData.Batch;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TestProperty;
-using CylaLia.ProcessForce.API.Documents.Settings;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
-using CylaLia.ProcessForce.API.Documents.WorkCenter;
-using CylaLia.ProcessForce.API.AdvancedUDOsService;
 using System.Web.UI;
-using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manual;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData
 {

@@ -1,13 +1,12 @@
 using System.Linq;
 using System.Net.Http;
 using System.Web.Http;
-using System.Web.OData;
+using Microsoft.AspNet.OData;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
-using CylaLia.AppEngine.Base.Infrastructure.Controllers.Validation;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TestProtocol;
 using CylaLia.ProcessForce.API.Core;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData.Routing;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeQuantityRegistration;
 using ITimeQuantityRegistration =

@@ -1,25 +1,18 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta;
 using CylaLia.Core;
-using CylaLia.ProcessForce.AppEngine.Plugin.Filters.OData;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Wordbook;
-using CylaLia.ProcessForce.AppEngine.Plugin.Query;
-using CylaLia.ProcessForce.AppEngine.Plugin.Query.Query;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
 using CylaLia.ProcessForce.AppEngine.Plugin.Services;
-using CylaLia.ProcessForce.AppEngine.Plugin.Validation;
 using CylaLia.ProcessForce.API.Core;
-using CylaLia.ProcessForce.API.DataManagers;
-using CylaLia.ProcessForce.API.Query.QueryManager;
-using CylaLia.ProcessForce.Infrastructure.Controller.OData;
 using Newtonsoft.Json;
 using StructureMap;
 using StructureMap.Attributes;
 using System.Web;
 using System.Web.Http;
-using System.Web.OData;
-using System.Web.OData.Query;
-using System.Web.OData.Routing;
+using Microsoft.AspNet.OData;
+using Microsoft.AspNet.OData.Query;
+using Microsoft.AspNet.OData.Routing;
 using pfAPIDocs = CylaLia.ProcessForce.API.Documents;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.OData

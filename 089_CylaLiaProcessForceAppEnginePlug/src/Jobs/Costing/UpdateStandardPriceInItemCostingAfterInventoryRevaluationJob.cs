@@ -10,6 +10,7 @@ using SAPbobsCOM;
 using StructureMap;
 using System;
 using System.Linq;
+using Message = CylaLia.AppEngine.EventBus.Message;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Jobs.Costing
 {

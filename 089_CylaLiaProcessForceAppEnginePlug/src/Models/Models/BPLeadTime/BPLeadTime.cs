@@ -1,7 +1,6 @@
 using System;
 
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.OData;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Common.Attributes;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.BPLeadTime
 {
