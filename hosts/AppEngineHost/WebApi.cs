@@ -226,7 +226,8 @@ namespace CylaLia.AppEngine.Host
 
     /// <summary>
     /// A NotFoundException answers 404, any other AppEngineException 400, each with the message translated into
-    /// the session's language (the texts of the controller's plug-in first).
+    /// the session's language (the texts of the controller's plug-in first); a licence refusal (Core's
+    /// NoLicenceException, e.g. a ProcessForce object for a company without its licence) answers 403 with its message.
     /// </summary>
     internal class AppEngineExceptionFilter : ExceptionFilterAttribute
     {
@@ -239,6 +240,12 @@ namespace CylaLia.AppEngine.Host
 
         public override void OnException(HttpActionExecutedContext context)
         {
+            var refusal = context.Exception as CylaLia.Core.Licencing.NoLicenceException ?? context.Exception?.InnerException as CylaLia.Core.Licencing.NoLicenceException;
+            if (refusal != null)
+            {
+                context.Response = context.Request.CreateErrorResponse(HttpStatusCode.Forbidden, refusal.Message);
+                return;
+            }
             var exception = context.Exception as AppEngineException ?? context.Exception?.InnerException as AppEngineException;
             if (exception == null) return;
             var request = context.Request;

@@ -200,5 +200,8 @@ namespace CylaLia.ProcessForce.API.Core
         MESInspectionPoint = 218,
         InspectionReading = 219,
         BPLeadTime = 220,
+        // The plug-in's reason code and temporary table objects (their controllers name them so).
+        ReasonCodes = 221,
+        TempTables = 222,
     }
 }

@@ -493,6 +493,12 @@ namespace CylaLia.ProcessForce.API.Core.Factory
                 case ObjectTypes.OverheadTypes:
                     return ReturnOverheadTypes(token);
 
+                case ObjectTypes.ReasonCodes:
+                    return new UDOConverter<Documents.ReasonCode.ReasonCode>().Convert(new Documents.ReasonCode.ReasonCode { Token = token });
+
+                case ObjectTypes.TempTables:
+                    return new UDOConverter<Documents.Other.TempTablesManager.TempTables>().Convert(new Documents.Other.TempTablesManager.TempTables { Token = token });
+
                 case ObjectTypes.CostsComparison:
                     return GetCostsComparison(token);
 

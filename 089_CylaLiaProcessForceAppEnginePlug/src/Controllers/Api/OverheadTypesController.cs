@@ -14,7 +14,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.Api
     {
         protected override string TableName => "@CT_PF_OOHT";
         protected override string KeyName => "Code";
-        protected override string ObjectType => "CT_PF_OverheadType";
+        protected override string ObjectType => "OverheadTypes";
         protected override eUDOVersion UDOVersion => eUDOVersion.v2;
     }
 }
