@@ -1,6 +1,5 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
-using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization.Odata;
 using CylaLia.ProcessForce.API;
 using CylaLia.ProcessForce.API.Documents.Costing.OverheadTypes;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OverheadTypes;
@@ -15,7 +14,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.Api
     {
         protected override string TableName => "@CT_PF_OOHT";
         protected override string KeyName => "Code";
-        protected override string ObjectType => "CT_PF_OverheadType";
+        protected override string ObjectType => "OverheadTypes";
         protected override eUDOVersion UDOVersion => eUDOVersion.v2;
     }
 }
