@@ -28,10 +28,10 @@ namespace CylaLia.AppEngine.PPF.Api.Queries
                     // Any other database type leaves this null.
                     switch(ConnectionHolder.DbType)
                     {
-                        case DatabaseType.MSSQL:
+                        case DatabaseType.SQL:
                             _queries = new QueriesMSSQL();
                             break;
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _queries = new QueriesHANA();
                             break;
                     }

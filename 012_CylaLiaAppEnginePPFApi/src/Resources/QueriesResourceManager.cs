@@ -18,10 +18,10 @@ namespace CylaLia.AppEngine.PPF.Api.Resources
                     // With any other database type the manager stays null, so GetResurce throws.
                     switch(ConnectionHolder.DbType)
                     {
-                        case DatabaseType.MSSQL:
+                        case DatabaseType.SQL:
                             _manager = new ResourceManager(typeof(MSSQL));
                             break;
-                        case DatabaseType.HANA:
+                        case DatabaseType.Hana:
                             _manager = new ResourceManager(typeof(HANA));
                             break;
                     }

@@ -6,8 +6,8 @@ namespace CylaLia.AppEngine.PPF.Api.Services
 
     using CylaLia.AppEngine.Base.Infrastructure.Security;
     using CylaLia.AppEngine.Base.Infrastructure.Services;
-    using CylaLia.AppEngine.PPF.Api.Queries.Query;
-    using CylaLia.AppEngine.PPF.Api.Tools.Tools;
+    using static CylaLia.AppEngine.PPF.Api.Queries.Query;
+    using static CylaLia.AppEngine.PPF.Api.Tools.Tools;
     using CylaLia.AppEngine.PPF.Models.ProductionProcessFlow;
     using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
     using CylaLia.ProcessForce.API.Tools;
@@ -373,7 +373,7 @@ namespace CylaLia.AppEngine.PPF.Api.Services
                         // between completed and not running yet.
                         if (PDCDownTimesList.TryGetValue((resource.MORDocEntry, resource.MOR16LineNum), out _))
                         {
-                            resource.ResourceStatus = ResourceTaskStatusEnum.PausedBecauseOfDownTime;
+                            resource.ResourceStatus = ResourceTaskStatusEnum.DownTime;
                         }
                         else if (PDCTasksList.TryGetValue((resource.MORDocEntry, resource.MOR16LineNum), out List<string> value))
                         {
@@ -382,7 +382,7 @@ namespace CylaLia.AppEngine.PPF.Api.Services
                             // with only empty entries, counts as running.
                             if (wiptype == "S")
                             {
-                                resource.ResourceStatus = ResourceTaskStatusEnum.Stopped;
+                                resource.ResourceStatus = ResourceTaskStatusEnum.Stop;
                             }
                             else if (wiptype == "R")
                             {
@@ -390,7 +390,7 @@ namespace CylaLia.AppEngine.PPF.Api.Services
                             }
                             else
                             {
-                                resource.ResourceStatus = ResourceTaskStatusEnum.Running;
+                                resource.ResourceStatus = ResourceTaskStatusEnum.Run;
                             }
                         }
                         else
@@ -400,11 +400,11 @@ namespace CylaLia.AppEngine.PPF.Api.Services
                             // from them; the order of these two calls must stay.
                             if (resource.ResourceCompletionRatio >= 1)
                             {
-                                resource.ResourceStatus = ResourceTaskStatusEnum.Completed;
+                                resource.ResourceStatus = ResourceTaskStatusEnum.Finished;
                             }
                             else
                             {
-                                resource.ResourceStatus = ResourceTaskStatusEnum.NotRunningYet;
+                                resource.ResourceStatus = ResourceTaskStatusEnum.Pending;
                             }
                         }
                     }

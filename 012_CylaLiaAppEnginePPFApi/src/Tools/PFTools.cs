@@ -29,7 +29,7 @@ namespace CylaLia.AppEngine.PPF.Api.Tools
 
         public IManufacturingOrder GetManufacturingOrder(IProcessForceCompany pfCompany, int DocEntry)
         {
-            IManufacturingOrder manufacturingOrder = pfCompany.CreatePFObject(ObjectTypes.otManufacturingOrder);
+            IManufacturingOrder manufacturingOrder = pfCompany.CreatePFObject(ObjectTypes.ManufacturingOrder);
 
             // Any non-zero return from GetByKey is treated as a missing order, and no object is
             // returned.

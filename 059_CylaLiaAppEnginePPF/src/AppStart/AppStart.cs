@@ -3,7 +3,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Translations;
 using CylaLia.AppEngine.PPF.Api.Services;
 using StructureMap;
 using System.Reflection;
-using System.Web.OData.Builder;
+using Microsoft.AspNet.OData.Builder;
 
 namespace CylaLia.AppEngine.PPF.AppStart
 {

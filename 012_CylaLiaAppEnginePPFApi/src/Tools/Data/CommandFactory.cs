@@ -12,7 +12,7 @@ namespace CylaLia.AppEngine.PPF.Api.Tools.Data
         /// </summary>
         public static BaseCommand CreateCommand(string cmdText, DbConnection connection)
         {
-            if (ConnectionHolder.DbType == DatabaseType.HANA)
+            if (ConnectionHolder.DbType == DatabaseType.Hana)
             {
                 return new HanaBaseCommand(cmdText, connection);
             }
@@ -24,7 +24,7 @@ namespace CylaLia.AppEngine.PPF.Api.Tools.Data
         /// </summary>
         public static BaseCommand CreateCommand(DbConnection connection)
         {
-            if (ConnectionHolder.DbType == DatabaseType.HANA)
+            if (ConnectionHolder.DbType == DatabaseType.Hana)
             {
                 return new HanaBaseCommand(connection);
             }

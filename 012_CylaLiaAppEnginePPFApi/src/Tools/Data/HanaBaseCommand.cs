@@ -18,7 +18,7 @@ namespace CylaLia.AppEngine.PPF.Api.Tools.Data
         public HanaBaseCommand(DbConnection connection)
         {
             _command = new HanaCommand();
-            _connectionType = CylaLia.Core2.Connection.DatabaseType.HANA;
+            _connectionType = CylaLia.Core2.Connection.DatabaseType.Hana;
             _command.Connection = connection;
         }
 

@@ -18,7 +18,7 @@ namespace CylaLia.AppEngine.PPF.Api.Tools.Data
         public SqlBaseCommand(DbConnection connection)
         {
             _command = new SqlCommand();
-            _connectionType = CylaLia.Core2.Connection.DatabaseType.MSSQL;
+            _connectionType = CylaLia.Core2.Connection.DatabaseType.SQL;
             _command.Connection = connection;
         }
 
