@@ -27,7 +27,7 @@ namespace CylaLia.AppEngine.PPF.Controllers.Api
 
 		[HttpGet]
 		[Route("GetOperationsForMor/{MORDocEntry}")]
-		public ManufacturingOrdersFlow GetOperationsForMor(Int32 MORDocEntry, Int32 MORResLineNum)
+		public ManufacturingOrdersFlow GetOperationsForMor(Int32 MORDocEntry)
 		{
 			return GetService<IProductionProcessFlowService>().GetProcessFlowForMor(MORDocEntry, false);
 		}
