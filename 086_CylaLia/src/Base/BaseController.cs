@@ -24,6 +24,7 @@ using System.Text.RegularExpressions;
 using System.Web.Http;
 using System.Xml;
 using System.Xml.Serialization;
+using CylaLia.Base.Extensions.Http;
 
 namespace CylaLia.Base
 {

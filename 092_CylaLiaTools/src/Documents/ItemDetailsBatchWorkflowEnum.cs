@@ -12,6 +12,9 @@ namespace CylaLia.Tools.Documents
         [Description("Batch selection -> Bin selection")]
         BatchNextLocation,
         [Description("Batch with Bin location")]
-        BatchWithLocation
+        BatchWithLocation,
+        Batch_WithScanningLocationAndValidateQty,
+        Batch_WithScanningLocationAndValidateQtyHandlingUnitID,
+        CreateNewBatch,
     }
 }

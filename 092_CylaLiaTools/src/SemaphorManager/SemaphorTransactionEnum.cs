@@ -8,6 +8,7 @@ namespace CylaLia.Tools.SemaphorManager
         InventoryTransferRequest = 0,
         DraftGoodsReceiptPO,
         DraftDelivery,
-        SUPickAndPack
+        SUPickAndPack,
+        SUPickAndPackFromSalesOrder,
     }
 }

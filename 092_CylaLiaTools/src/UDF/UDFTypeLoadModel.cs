@@ -7,6 +7,7 @@ namespace CylaLia.Tools.UDF
     {
         Display,
         Required,
-        AutoSelect
+        AutoSelect,
+        ProcessingChanges,
     }
 }

@@ -15,6 +15,7 @@ using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.BusinessItem.Base;
 using CylaLia.WebAPI.Tools.Extensions;
 using NLog;
+using BatchTools = CylaLia.Base.Tools.BatchTools;
 
 namespace CylaLia.Base.BatchManager
 {

@@ -38,16 +38,16 @@ namespace CylaLia.Base.BatchManager
 
             switch (option)
             {
-                case ShowBatchLockedOrNotAccesibleStatusEnum.Available:
+                case ShowBatchLockedOrNotAccesibleStatusEnum.None:
                     sb = $"AND {tableID}\"Status\" = 0 ";
                     break;
-                case ShowBatchLockedOrNotAccesibleStatusEnum.AvailableWithLocked:
+                case ShowBatchLockedOrNotAccesibleStatusEnum.Locked:
                     sb = $"AND ({tableID}\"Status\" = 0 OR {tableID}\"Status\" = 2) ";
                     break;
-                case ShowBatchLockedOrNotAccesibleStatusEnum.AvailableWithNotAccessible:
+                case ShowBatchLockedOrNotAccesibleStatusEnum.NotAccesible:
                     sb = $"AND ({tableID}\"Status\" = 0 OR {tableID}\"Status\" = 1) ";
                     break;
-                case ShowBatchLockedOrNotAccesibleStatusEnum.All:
+                case ShowBatchLockedOrNotAccesibleStatusEnum.LockedAndNotAccesible:
                     break;
 
             }
@@ -85,11 +85,11 @@ namespace CylaLia.Base.BatchManager
                 case TransactionWMS.TransferringSU:
                     {
                         var showBatchStatus = WorkflowStepSettings.WorkflowStepSettings.Manager.GetValueShowBatchStatus(conn, TransactionWMS.RemovingSUFrom);
-                        return PreparingQueryShowBatchWithStatus(ShowBatchLockedOrNotAccesibleStatusEnum.Available, tableID);
+                        return PreparingQueryShowBatchWithStatus(ShowBatchLockedOrNotAccesibleStatusEnum.None, tableID);
                     }
                 // Types not listed get no status filter at all.
                 default:
-                    return PreparingQueryShowBatchWithStatus(ShowBatchLockedOrNotAccesibleStatusEnum.All, tableID);
+                    return PreparingQueryShowBatchWithStatus(ShowBatchLockedOrNotAccesibleStatusEnum.LockedAndNotAccesible, tableID);
             }
         }
 

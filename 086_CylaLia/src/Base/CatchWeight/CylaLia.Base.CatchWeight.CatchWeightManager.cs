@@ -69,7 +69,7 @@ namespace CylaLia.Base.CatchWeight
             string documentType = "";
             string printerType = "";
 
-            TransactionWMS transactionWMSForDocumentType = to.GetTransactionWMS();
+            TransactionWMS transactionWMSForDocumentType = BusinessItemTools.GetTransactionWMS(to);
             string quantityColumn;
             // Quantity is checked only when the header says InvUoM is false and the base document
             // type is 22. In every other case QuantityCatchWeight is checked. Whichever is checked

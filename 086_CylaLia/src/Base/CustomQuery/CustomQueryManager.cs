@@ -11,6 +11,7 @@ using System.Text;
 using CylaLia.Base.Resources;
 using CylaLia.Base.Tools.Http;
 using CylaLia.WebAPI.Model.BusinessItem.Base;
+using CylaLia.Base.Resources;
 
 namespace CylaLia.Base.CustomQuery
 {

@@ -18,7 +18,7 @@ namespace CylaLia.Base.Managers
             {
                 var q = new QueryManager()
                 {
-                    CommandText = Resources.QueryResourceManager.GetResource("DeliveryCountForSalesOrder")
+                    CommandText = CylaLia.Base.Resources.QueryResourceManager.GetResource("DeliveryCountForSalesOrder")
                 };
                 q.AddParameter("BaseDocEntry", baseDocEntry);
                 using (var rst = q.Execute(token))

@@ -50,12 +50,12 @@ namespace CylaLia.Base.Managers
         public void LoadDocumentManagerSettings(WMSConnection conn, BusinessItem bi)
         {
 
-            var transactionWMS = bi.GetTransactionWMS();
-            if (conn.GetReader().ReadBoolValue("ManagerEnableSignaturedDocument"))
+            var transactionWMS = BusinessItemTools.GetTransactionWMS(bi);
+            if (CustomConfigurationManager.GetReader(conn).ReadBoolValue("ManagerEnableSignaturedDocument"))
             {
 
-                var transactionsDisplay = conn.GetReader().ReadValue("ManagerEnableSignaturedDocumentTransactionsDisplay").Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
-                var requiredTransactions = conn.GetReader().ReadValue("ManagerEnableSignaturedDocumentTransactionsRequired").Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
+                var transactionsDisplay = CustomConfigurationManager.GetReader(conn).ReadValue("ManagerEnableSignaturedDocumentTransactionsDisplay").Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
+                var requiredTransactions = CustomConfigurationManager.GetReader(conn).ReadValue("ManagerEnableSignaturedDocumentTransactionsRequired").Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
                 if (transactionsDisplay.Contains((transactionWMS.ToString())))
                 {
                     bi["ShowDocSignature"] = true;
@@ -82,12 +82,12 @@ namespace CylaLia.Base.Managers
         }
         public void CheckRequiredSignature(WMSConnection conn, BusinessItem bi)
         {
-            var transactionWMS = bi.GetTransactionWMS();
-            if (conn.GetReader().ReadBoolValue("ManagerEnableSignaturedDocument"))
+            var transactionWMS = BusinessItemTools.GetTransactionWMS(bi);
+            if (CustomConfigurationManager.GetReader(conn).ReadBoolValue("ManagerEnableSignaturedDocument"))
             {
 
-                var transactionsDisplay = conn.GetReader().ReadValue("ManagerEnableSignaturedDocumentTransactionsDisplay").Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
-                var requiredTransactions = conn.GetReader().ReadValue("ManagerEnableSignaturedDocumentTransactionsRequired").Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
+                var transactionsDisplay = CustomConfigurationManager.GetReader(conn).ReadValue("ManagerEnableSignaturedDocumentTransactionsDisplay").Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
+                var requiredTransactions = CustomConfigurationManager.GetReader(conn).ReadValue("ManagerEnableSignaturedDocumentTransactionsRequired").Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
                 if (transactionsDisplay.Contains((transactionWMS.ToString())))
                 {
                     if (requiredTransactions.Contains((transactionWMS.ToString())))
@@ -126,7 +126,7 @@ namespace CylaLia.Base.Managers
             if (bi.Header.Any(prp => prp.Name.Equals("DraftDocEntry", StringComparison.InvariantCultureIgnoreCase)))
             {
 
-                if (conn.GetReader().ReadBoolValue("ManagerEnableSignaturedDocument"))
+                if (CustomConfigurationManager.GetReader(conn).ReadBoolValue("ManagerEnableSignaturedDocument"))
                 {
                     dynamic docEntry = bi.Header["DraftDocEntry"];
                     var data = conn.ExecuteScalar<string>(string.Format(@"SELECT ""U_CTSignatureDoc"" FROM ODRF WHERE ""DocEntry"" = {0}", Core2.DI.Database.ParamBuilder.ParseParameter(docEntry)));

@@ -29,16 +29,16 @@ namespace CylaLia.Base.SU
             // field is left unset.
             switch (item.DataType)
             {
-                case PropertyDataType.Integer:
+                case PropertyDataType.BOInt:
                     lpl.SetProperty(sPropName, Convert.ToInt32(item.Value));
                     break;
-                case PropertyDataType.Float:
+                case PropertyDataType.BODouble:
                     lpl.SetProperty(sPropName, Convert.ToDouble(item.Value));
                     break;
-                case PropertyDataType.Text:
+                case PropertyDataType.BOString:
                     lpl.SetProperty(sPropName, Convert.ToString(item.Value));
                     break;
-                case PropertyDataType.Date:
+                case PropertyDataType.BODate:
                     lpl.SetProperty(sPropName, Convert.ToDateTime(item.Value));
                     break;
                 // Any other data type passes the value through unconverted.

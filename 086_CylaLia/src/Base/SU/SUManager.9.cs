@@ -96,16 +96,16 @@ namespace CylaLia.Base.SU
             string columnName = "U_" + item.Name;
             switch (item.DataType)
             {
-                case PropertyDataType.Integer:
+                case PropertyDataType.BOInt:
                     lpl[columnName] = Convert.ToInt32(item.Value);
                     break;
-                case PropertyDataType.Float:
+                case PropertyDataType.BODouble:
                     lpl[columnName] = Convert.ToDouble(item.Value);
                     break;
-                case PropertyDataType.Text:
+                case PropertyDataType.BOString:
                     lpl[columnName] = Convert.ToString(item.Value);
                     break;
-                case PropertyDataType.Date:
+                case PropertyDataType.BODate:
                     lpl[columnName] = Convert.ToDateTime(item.Value);
                     break;
                 default:

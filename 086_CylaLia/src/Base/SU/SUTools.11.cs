@@ -34,7 +34,7 @@ namespace CylaLia.Base.SU
             string OrderByQuery = "ORDER BY T10.\"InDate\", T10.\"Code\"";
             string GroupByQuery = "GROUP BY T10.\"InDate\", T10.\"Code\"";
             // Any value other than ByCreateDate keeps the InDate ordering and grouping.
-            if (orderby == SUFIFOTypeEnum.ByCreateDate)
+            if (orderby == SUFIFOTypeEnum.SUCreateDate)
             {
                 OrderByQuery = "ORDER BY T10.\"CreateDate\", T10.\"Code\"";
                 GroupByQuery = "GROUP BY T10.\"CreateDate\", T10.\"Code\"";

@@ -9,7 +9,6 @@ using CylaLia.WebAPI.Tools.Extensions;
 using static CylaLia.Base.Extensions.BusinessItemExtensions;
 using CylaLia.Base.CustomConfig;
 using CylaLia.Base.ServiceLayer;
-using static CylaLia.Base.Extensions.ArrayExtensions;
 using CylaLia.Tools.WMSConfiguration;
 using Newtonsoft.Json;
 

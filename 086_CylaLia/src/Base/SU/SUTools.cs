@@ -84,7 +84,7 @@ namespace CylaLia.Base.SU
                     throw new Exception("SU contains batches in status loced or not accesible");
             }
             // Disabled still runs the locked batch check above.
-            if (validationType == DeliverySUValidation.Disabled)
+            if (validationType == DeliverySUValidation.None)
                 return true;
             if (validationType == DeliverySUValidation.MatchSelectedWhs)
             {

@@ -8,7 +8,6 @@ using CylaLia.Tools.Translations;
 using System.Reflection;
 using CylaLia.Base.Extensions;
 using CylaLia.Connection;
-using static StringExtension.StringExtensions;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber;
 using CylaLia.Base.Serialization.Model.SerializationTransactionInput;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy;

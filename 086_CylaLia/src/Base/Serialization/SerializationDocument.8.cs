@@ -24,13 +24,10 @@ using WMSAPINLog = NLog;
 using CylaLia.Core;
 using CylaLia.Core.Exceptions;
 using MessageBox = System.Windows.Forms.MessageBox;
-using ParamDirection = CylaLia.AppEngine.SerializationPlugin.Models.Enums.ParamDirection;
 using Exception = System.Exception;
 using Point = System.Drawing.Point;
-using Item = CylaLia.Core2.CTRecordsetField;
 using Size = System.Drawing.Size;
 using CylaLia.Base.Enums;
-using String = CylaLia.WMS.API.Serialization.Types.String;
 using Translator = CylaLia.Tools.Translations.Translator;
 
 

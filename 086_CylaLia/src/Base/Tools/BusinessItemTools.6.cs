@@ -104,7 +104,7 @@ namespace CylaLia.Base.Tools
                 {
                     l = child.Properties[child.Properties.Count - 1]["WMSLineNum"] + 1;
                 }
-                prs.Add(new BusinessProperty() { Name = "WMSLineNum", Value = l, DataType=PropertyDataType.Integer });
+                prs.Add(new BusinessProperty() { Name = "WMSLineNum", Value = l, DataType=PropertyDataType.BOInt });
                 prs.Add(new BusinessProperty() { Name = "Highlighted", Value = false });
 
                 child.Properties.Add(new SubBusinessItemContainer() { Properties = prs });

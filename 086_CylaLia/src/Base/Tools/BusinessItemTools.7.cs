@@ -351,7 +351,7 @@ namespace CylaLia.Base.Tools
             {
                 Name = "WMSLineNum",
                 Value = (object)wmsLineNum,
-                DataType = PropertyDataType.Int
+                DataType = PropertyDataType.BOInt
             });
             subBusinessItem.Properties.Add(new SubBusinessItemContainer()
             {

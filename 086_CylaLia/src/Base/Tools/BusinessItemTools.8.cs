@@ -36,7 +36,7 @@ namespace CylaLia.Base.Tools
             // boolean false. Consumers must therefore handle both types.
             if (!string.IsNullOrEmpty(highlighted))
             {
-                newProperties.Add(new BusinessProperty() { Name = "Highlighted", Value = highlighted, DataType = PropertyDataType.String, Required = false });
+                newProperties.Add(new BusinessProperty() { Name = "Highlighted", Value = highlighted, DataType = PropertyDataType.BOString, Required = false });
             }
             else
             {
@@ -75,7 +75,7 @@ namespace CylaLia.Base.Tools
             {
                 newProperties.Add(new BusinessProperty() { Name = "ExistingSU", Value = true });
             }
-            newProperties.Add(new BusinessProperty() { Name = "WMSLineNum", Value = wmsLineNum, DataType = PropertyDataType.Int });
+            newProperties.Add(new BusinessProperty() { Name = "WMSLineNum", Value = wmsLineNum, DataType = PropertyDataType.BOInt });
             newProperties.Add(new BusinessProperty() { Name = "PKL2BinAbs", Value = -1 });
             var newContainer = new SubBusinessItemContainer() { Properties = newProperties };
 

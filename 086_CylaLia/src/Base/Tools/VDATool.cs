@@ -195,7 +195,7 @@ namespace CylaLia.Base.Tools
                 bi[bindField] = "";
                 bi.BusinessObject.Header.Add(new CylaLia.WebAPI.Model.BO.PropertyInfo()
                 {
-                    DataType = PropertyDataType.String,
+                    DataType = PropertyDataType.BOString,
                     Name = bindField,
                     Required = true,
                 });
@@ -330,7 +330,7 @@ namespace CylaLia.Base.Tools
                     bi[bindField] = "";
                     bi.BusinessObject.Header.Add(new CylaLia.WebAPI.Model.BO.PropertyInfo()
                     {
-                        DataType = PropertyDataType.String,
+                        DataType = PropertyDataType.BOString,
                         Name = bindField,
                         Required = true,
                     });
@@ -438,7 +438,7 @@ namespace CylaLia.Base.Tools
                     // looks it up with First, which throws if this has not run.
                     bi.BusinessObject.Header.Add(new CylaLia.WebAPI.Model.BO.PropertyInfo()
                     {
-                        DataType = PropertyDataType.String,
+                        DataType = PropertyDataType.BOString,
                         Name = "ExtraFieldValue",
                         Required = true,
                     });

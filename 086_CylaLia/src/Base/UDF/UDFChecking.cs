@@ -198,7 +198,7 @@ GROUP BY T0.""TypeID"", T0.""EditSize"", T0.""ValidRule"", T0.""RTable"", T0.""F
             }
 
             //Validation value based on Valid value
-            if (model.ValidationType.Equals(UDFValidationTypeEnum.ValidValue) && !String.IsNullOrEmpty(value.ToString()))
+            if (model.ValidationType.Equals(UDFValidationTypeEnum.ValidValues) && !String.IsNullOrEmpty(value.ToString()))
             {
                 List<string> valueList = model.ValidationObject as List<string>;
                 var linqVal = valueList.Find(x => x == value.ToString());
@@ -207,7 +207,7 @@ GROUP BY T0.""TypeID"", T0.""EditSize"", T0.""ValidRule"", T0.""RTable"", T0.""F
             }
 
             //Validation value based on validation rule
-            if (model.ValidationType.Equals(UDFValidationTypeEnum.ValidRule))
+            if (model.ValidationType.Equals(UDFValidationTypeEnum.Advanced))
             {
                 CheckingValidationRuleValue(model.ValidationObject as UDFValidationRuleModel, model.Type, value.ToString(), t);
             }
@@ -240,7 +240,7 @@ GROUP BY T0.""TypeID"", T0.""EditSize"", T0.""ValidRule"", T0.""RTable"", T0.""F
             }
 
             //Validation value based on Valid value
-            if (model.ValidationType.Equals(UDFValidationTypeEnum.ValidValue) && !String.IsNullOrEmpty(value.ToString()))
+            if (model.ValidationType.Equals(UDFValidationTypeEnum.ValidValues) && !String.IsNullOrEmpty(value.ToString()))
             {
                 List<string> valueList = (model.ValidationObject as List<string>);
                 string strValue = value.ToString();
@@ -255,7 +255,7 @@ GROUP BY T0.""TypeID"", T0.""EditSize"", T0.""ValidRule"", T0.""RTable"", T0.""F
             }
 
             //Validation value based on validation rule
-            if (model.ValidationType.Equals(UDFValidationTypeEnum.ValidRule))
+            if (model.ValidationType.Equals(UDFValidationTypeEnum.Advanced))
             {
                 CheckingValidationRuleValue( model.ValidationObject as UDFValidationRuleModel, model.Type, value.ToString(), t);
             }
@@ -265,9 +265,9 @@ GROUP BY T0.""TypeID"", T0.""EditSize"", T0.""ValidRule"", T0.""RTable"", T0.""F
         {
             switch (model.ValidationType)
             {
-                case UDFValidationTypeEnum.ValidValue:
+                case UDFValidationTypeEnum.ValidValues:
                     return this.GetValidValueData(conn, model);
-                case UDFValidationTypeEnum.ValidRule:
+                case UDFValidationTypeEnum.Advanced:
                     return this.GetValidRuleData(model, data.Header["ValidRule"]);
             }
             return null;
@@ -319,20 +319,20 @@ WHERE ""TableID"" = '{this.EscapeSqlValue(model.TableName)}' AND ""FieldID"" = {
             // them.
             if (!String.IsNullOrEmpty(data.Header.GetValue<string>("LinkedTable")))
             {
-                return UDFValidationTypeEnum.LinkedData;
+                return UDFValidationTypeEnum.LinkedToEntities;
             }
 
             if (!String.IsNullOrEmpty(data.Header.GetValue<string>("ValidRule")))
             {
-                return UDFValidationTypeEnum.ValidRule;
+                return UDFValidationTypeEnum.Advanced;
             }
 
             if (data.Header.GetValue<int>("CountValValue") > 0)
             {
-                return UDFValidationTypeEnum.ValidValue;
+                return UDFValidationTypeEnum.ValidValues;
             }
 
-            return UDFValidationTypeEnum.NoValidation;
+            return UDFValidationTypeEnum.None;
         }
 
         /// <summary>
@@ -364,35 +364,35 @@ WHERE ""TableID"" = '{this.EscapeSqlValue(model.TableName)}' AND ""FieldID"" = {
             switch (str.ToLower(System.Globalization.CultureInfo.InvariantCulture).Substring(0, str.IndexOf('=') + 1))
             {
                 case "sw=":
-                    return UDFValidationRuleEnum.Starting_with;
+                    return UDFValidationRuleEnum.StartsWith;
                 case "ew=":
-                    return UDFValidationRuleEnum.Ending_with;
+                    return UDFValidationRuleEnum.EndsWith;
                 case "con=":
-                    return UDFValidationRuleEnum.Containing;
+                    return UDFValidationRuleEnum.Contains;
                 case "ncon=":
-                    return UDFValidationRuleEnum.Not_containing;
+                    return UDFValidationRuleEnum.DoesNotContain;
                 case "len=":
-                    return UDFValidationRuleEnum.Length_is;
+                    return UDFValidationRuleEnum.LenghtEqualTo;
                 case "minl=":
-                    return UDFValidationRuleEnum.Minimum_length;
+                    return UDFValidationRuleEnum.LenghtGreaterThanOrEqualTo;
                 case "maxl=":
-                    return UDFValidationRuleEnum.Maximum_length;
+                    return UDFValidationRuleEnum.LenghtLessThanOrEqualTo;
                 case "eq=":
-                    return UDFValidationRuleEnum.Equal_to;
+                    return UDFValidationRuleEnum.EqualTo;
                 case "ne=":
-                    return UDFValidationRuleEnum.Not_equal_to;
+                    return UDFValidationRuleEnum.NotEqualTo;
                 case "lt=":
-                    return UDFValidationRuleEnum.Lower_than;
+                    return UDFValidationRuleEnum.LessThan;
                 case "le=":
-                    return UDFValidationRuleEnum.Lower_or_equal;
+                    return UDFValidationRuleEnum.LessThanOrEqualTo;
                 case "gt=":
-                    return UDFValidationRuleEnum.Greater_than;
+                    return UDFValidationRuleEnum.GreaterThan;
                 case "ge=":
-                    return UDFValidationRuleEnum.Greater_or_equal;
+                    return UDFValidationRuleEnum.GreaterThanOrEqualTo;
                 case "bt=":
-                    return UDFValidationRuleEnum.Between_including;
+                    return UDFValidationRuleEnum.Between;
                 case "nb=":
-                    return UDFValidationRuleEnum.Not_between;
+                    return UDFValidationRuleEnum.NotBetween;
             }
             throw new System.Exception("UDFValidationRuleEnum not found");
         }
@@ -513,34 +513,34 @@ WHERE ""TableID"" = '{this.EscapeSqlValue(model.TableName)}' AND ""FieldID"" = {
                 case BoFieldTypes.db_Alpha:
                     switch (validationRuleModel.Rule)
                     {
-                        case UDFValidationRuleEnum.Starting_with:
+                        case UDFValidationRuleEnum.StartsWith:
                             if (!value.StartsWith(validationRuleModel.Value, StringComparison.InvariantCultureIgnoreCase))
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Value does not beginning with")} '{validationRuleModel.Value}'");
                             break;
-                        case UDFValidationRuleEnum.Ending_with:
+                        case UDFValidationRuleEnum.EndsWith:
                             if (!value.EndsWith(validationRuleModel.Value, StringComparison.InvariantCultureIgnoreCase))
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Value does not ending with")} '{validationRuleModel.Value}'");
                             break;
-                        case UDFValidationRuleEnum.Containing:
+                        case UDFValidationRuleEnum.Contains:
                             if (value.IndexOf(validationRuleModel.Value, StringComparison.InvariantCultureIgnoreCase) < 0)
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Value have to contain")} '{validationRuleModel.Value}'");
                             break;
-                        case UDFValidationRuleEnum.Not_containing:
+                        case UDFValidationRuleEnum.DoesNotContain:
                             if (value.IndexOf(validationRuleModel.Value, StringComparison.InvariantCultureIgnoreCase) >= 0)
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Value cannot contain")} '{validationRuleModel.Value}'");
                             break;
-                        case UDFValidationRuleEnum.Length_is:
+                        case UDFValidationRuleEnum.LenghtEqualTo:
                             // These length rules compare against the length of the rule text, not
                             // its numeric value: "len=5" has a one-character operand, so only
                             // one-character values pass.
                             if (value.Length != validationRuleModel.Value.Length)
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Length have to be equal with")} '{validationRuleModel.Value}'");
                             break;
-                        case UDFValidationRuleEnum.Minimum_length:
+                        case UDFValidationRuleEnum.LenghtGreaterThanOrEqualTo:
                             if (value.Length < validationRuleModel.Value.Length)
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Length must be greater or equal")} '{validationRuleModel.Value}'");
                             break;
-                        case UDFValidationRuleEnum.Maximum_length:
+                        case UDFValidationRuleEnum.LenghtLessThanOrEqualTo:
                             if (value.Length > validationRuleModel.Value.Length)
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Length must be less or equal")} '{validationRuleModel.Value}'");
                             break;
@@ -556,32 +556,32 @@ WHERE ""TableID"" = '{this.EscapeSqlValue(model.TableName)}' AND ""FieldID"" = {
 
                     switch (validationRuleModel.Rule)
                     {
-                        case UDFValidationRuleEnum.Equal_to:
+                        case UDFValidationRuleEnum.EqualTo:
                             if (numVal != checkingUDMValue)
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Number must be equal")} '{validationRuleModel.Value}'");
                             break;
-                        case UDFValidationRuleEnum.Not_equal_to:
+                        case UDFValidationRuleEnum.NotEqualTo:
                             if (numVal == checkingUDMValue)
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Number cannot be equal")} '{validationRuleModel.Value}'");
                             break;
-                        case UDFValidationRuleEnum.Lower_than:
+                        case UDFValidationRuleEnum.LessThan:
                             if (numVal >= checkingUDMValue)
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Number have to be smaller than")} '{validationRuleModel.Value}'");
                             break;
-                        case UDFValidationRuleEnum.Lower_or_equal:
+                        case UDFValidationRuleEnum.LessThanOrEqualTo:
                             if (numVal > checkingUDMValue)
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Number have to be smaller or equal")} '{validationRuleModel.Value}'");
                             break;
-                        case UDFValidationRuleEnum.Greater_than:
+                        case UDFValidationRuleEnum.GreaterThan:
                             if (numVal <= checkingUDMValue)
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Number have to be bigger than")} '{validationRuleModel.Value}'");
                             break;
-                        case UDFValidationRuleEnum.Greater_or_equal:
+                        case UDFValidationRuleEnum.GreaterThanOrEqualTo:
                             if (numVal < checkingUDMValue)
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Number have to be bigger or equal")} '{validationRuleModel.Value}'");
                             break;
 
-                        case UDFValidationRuleEnum.Between_including:
+                        case UDFValidationRuleEnum.Between:
                             // Strips the brackets and splits on commas, so "[1,10]" gives "1" and
                             // "10". Double.Parse here throws on a malformed operand, unlike the
                             // TryParse calls above, and both bounds are inclusive.
@@ -593,7 +593,7 @@ WHERE ""TableID"" = '{this.EscapeSqlValue(model.TableName)}' AND ""FieldID"" = {
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { string.Format(t.Translate("Number must be in range between {0} and {1}"), arrStrBt[0], arrStrBt[1])}");
 
                             break;
-                        case UDFValidationRuleEnum.Not_between:
+                        case UDFValidationRuleEnum.NotBetween:
                             string[] arrStrNb = validationRuleModel.Value.Trim(new char[] { '[' }).Trim(new char[] { ']' }).Split(new char[] { ',' });
                             var fromNb = Double.Parse(arrStrNb[0]);
                             var toNb = Double.Parse(arrStrNb[1]);
@@ -617,31 +617,31 @@ WHERE ""TableID"" = '{this.EscapeSqlValue(model.TableName)}' AND ""FieldID"" = {
 
                     switch (validationRuleModel.Rule)
                     {
-                        case UDFValidationRuleEnum.Equal_to:
+                        case UDFValidationRuleEnum.EqualTo:
                             if (dt != dateTimeEq)
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Date must be equal")} '{dateTimeEq.ToShortDateString()}'");
                             break;
-                        case UDFValidationRuleEnum.Not_equal_to:
+                        case UDFValidationRuleEnum.NotEqualTo:
                             if (dt == dateTimeEq)
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Date cannot be equal")} '{dateTimeEq.ToShortDateString()}'");
                             break;
-                        case UDFValidationRuleEnum.Lower_than:
+                        case UDFValidationRuleEnum.LessThan:
                             if (dt >= dateTimeEq)
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Date have to be older than")} '{dateTimeEq.ToShortDateString()}'");
                             break;
-                        case UDFValidationRuleEnum.Lower_or_equal:
+                        case UDFValidationRuleEnum.LessThanOrEqualTo:
                             if (dt > dateTimeEq)
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Date can not be newer than")} '{dateTimeEq.ToShortDateString()}'");
                             break;
-                        case UDFValidationRuleEnum.Greater_than:
+                        case UDFValidationRuleEnum.GreaterThan:
                             if (dt <= dateTimeEq)
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Date have to be newer than")} '{dateTimeEq.ToShortDateString()}'");
                             break;
-                        case UDFValidationRuleEnum.Greater_or_equal:
+                        case UDFValidationRuleEnum.GreaterThanOrEqualTo:
                             if (dt < dateTimeEq)
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Date can not be older than")} '{dateTimeEq.ToShortDateString()}'");
                             break;
-                        case UDFValidationRuleEnum.Between_including:
+                        case UDFValidationRuleEnum.Between:
                             string[] arrStrBt = validationRuleModel.Value.Trim(new char[] { '[' }).Trim(new char[] { ']' }).Split(new char[] { ',' });
 
                             string dateBtFrom = arrStrBt[0].Substring(arrStrBt[0].IndexOf('(') + 1, 7);
@@ -654,7 +654,7 @@ WHERE ""TableID"" = '{this.EscapeSqlValue(model.TableName)}' AND ""FieldID"" = {
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { string.Format(t.Translate("Date must be in the range from {0} to {1}"), dateTimeBtFrom.ToShortDateString(), dateTimeBtTo.ToShortDateString())}");
 
                             break;
-                        case UDFValidationRuleEnum.Not_between:
+                        case UDFValidationRuleEnum.NotBetween:
                             string[] arrStrNb = validationRuleModel.Value.Trim(new char[] { '[' }).Trim(new char[] { ']' }).Split(new char[] { ',' });
 
                             string dateNbFrom = arrStrNb[0].Substring(arrStrNb[0].IndexOf('(') + 1, 7);

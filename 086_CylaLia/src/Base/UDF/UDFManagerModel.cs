@@ -3,6 +3,7 @@ using System.IO;
 using CylaLia.Connection;
 using CylaLia.Tools.CustomConfig;
 using CylaLia.Tools.UDF;
+using CylaLia.Base.CustomConfig;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.UI.AppDescription;
 using System.Linq;
@@ -158,14 +159,14 @@ namespace CylaLia.Base.UDF
             string udfLiteral = EscapeSqlLiteral(udfName);
             switch (udfProperty.DataType)
             {
-                case PropertyDataType.DT_NUMBER:
+                case PropertyDataType.BOInt:
                     {
                         // An empty default becomes 0 so the scalar converts to a number.
                         string queryDefaultUDFNumber = string.Format("SELECT COALESCE(NULLIF(\"Dflt\", ''), 0) FROM \"CUFD\" WHERE \"TableID\" = N'{0}' AND \"AliasID\" = N'{1}' ", tableLiteral, udfLiteral);
                         udfProperty.Value = Connection.ExecuteScalar<int>(queryDefaultUDFNumber);
                         return;
                     }
-                case PropertyDataType.DT_FLOAT:
+                case PropertyDataType.BODouble:
                     {
                         string queryDefaultUDFFloat = string.Format("SELECT COALESCE(NULLIF(\"Dflt\", ''), 0) FROM \"CUFD\" WHERE \"TableID\" = N'{0}' AND \"AliasID\" = N'{1}' ", tableLiteral, udfLiteral);
                         udfProperty.Value = Connection.ExecuteScalar<double>(queryDefaultUDFFloat);
@@ -190,11 +191,11 @@ namespace CylaLia.Base.UDF
         {
             switch (typeLoadModel)
             {
-                case UDFTypeLoadModel.UDFDisplay:
+                case UDFTypeLoadModel.Display:
                     return SelectedColumnDisplay;
-                case UDFTypeLoadModel.UDFRequired:
+                case UDFTypeLoadModel.Required:
                     return SelectedColumnsRequired;
-                case UDFTypeLoadModel.UDFAutoSelect:
+                case UDFTypeLoadModel.AutoSelect:
                     return SelectedColumnsAutoSelect;
 
                 default:

@@ -170,7 +170,7 @@ namespace CylaLia.Base.WorkflowStepSettings
                 case TransactionWMS.Delivery:
                     switch (itemDetailsBatchWorkflowEnum)
                     {
-                        case ItemDetailsBatchWorkflowEnum.Batch_WithLocation: return WorkflowStepSettingsConst.WorkflowFile.Delivery.Batch.LocationNextBatch;
+                        case ItemDetailsBatchWorkflowEnum.BatchWithLocation: return WorkflowStepSettingsConst.WorkflowFile.Delivery.Batch.LocationNextBatch;
                         case ItemDetailsBatchWorkflowEnum.Batch_WithScanningLocationAndValidateQty: return WorkflowStepSettingsConst.WorkflowFile.Delivery.Batch.BatchNextLocation;
                         case ItemDetailsBatchWorkflowEnum.Batch_WithScanningLocationAndValidateQtyHandlingUnitID: return WorkflowStepSettingsConst.WorkflowFile.Delivery.Batch.BatchWithLocation;
                     }
@@ -179,7 +179,7 @@ namespace CylaLia.Base.WorkflowStepSettings
                 case TransactionWMS.InventoryTransfer:
                     switch (itemDetailsBatchWorkflowEnum)
                     {
-                        case ItemDetailsBatchWorkflowEnum.Batch_WithLocation: return WorkflowStepSettingsConst.WorkflowFile.InventoryTransfer.Batch.LocationNextBatch;
+                        case ItemDetailsBatchWorkflowEnum.BatchWithLocation: return WorkflowStepSettingsConst.WorkflowFile.InventoryTransfer.Batch.LocationNextBatch;
                         case ItemDetailsBatchWorkflowEnum.Batch_WithScanningLocationAndValidateQty: return WorkflowStepSettingsConst.WorkflowFile.InventoryTransfer.Batch.BatchNextLocation;
                         case ItemDetailsBatchWorkflowEnum.Batch_WithScanningLocationAndValidateQtyHandlingUnitID: return WorkflowStepSettingsConst.WorkflowFile.InventoryTransfer.Batch.BatchWithLocation;
                     }
@@ -188,7 +188,7 @@ namespace CylaLia.Base.WorkflowStepSettings
                 case TransactionWMS.GoodsIssue:
                     switch (itemDetailsBatchWorkflowEnum)
                     {
-                        case ItemDetailsBatchWorkflowEnum.Batch_WithLocation: return WorkflowStepSettingsConst.WorkflowFile.GoodsIssue.Batch.LocationNextBatch;
+                        case ItemDetailsBatchWorkflowEnum.BatchWithLocation: return WorkflowStepSettingsConst.WorkflowFile.GoodsIssue.Batch.LocationNextBatch;
                         case ItemDetailsBatchWorkflowEnum.Batch_WithScanningLocationAndValidateQty: return WorkflowStepSettingsConst.WorkflowFile.GoodsIssue.Batch.BatchNextLocation;
                         case ItemDetailsBatchWorkflowEnum.Batch_WithScanningLocationAndValidateQtyHandlingUnitID: return WorkflowStepSettingsConst.WorkflowFile.GoodsIssue.Batch.BatchWithLocation;
                     }
@@ -197,7 +197,7 @@ namespace CylaLia.Base.WorkflowStepSettings
                 case TransactionWMS.PF_PickOrder:
                     switch (itemDetailsBatchWorkflowEnum)
                     {
-                        case ItemDetailsBatchWorkflowEnum.Batch_WithLocation: return WorkflowStepSettingsConst.WorkflowFile.PFPickOrder.Batch.LocationNextBatch;
+                        case ItemDetailsBatchWorkflowEnum.BatchWithLocation: return WorkflowStepSettingsConst.WorkflowFile.PFPickOrder.Batch.LocationNextBatch;
                         case ItemDetailsBatchWorkflowEnum.Batch_WithScanningLocationAndValidateQty: return WorkflowStepSettingsConst.WorkflowFile.PFPickOrder.Batch.BatchNextLocation;
                         case ItemDetailsBatchWorkflowEnum.Batch_WithScanningLocationAndValidateQtyHandlingUnitID: return WorkflowStepSettingsConst.WorkflowFile.PFPickOrder.Batch.BatchWithLocation;
                     }

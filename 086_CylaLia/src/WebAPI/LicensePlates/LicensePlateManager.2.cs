@@ -52,7 +52,7 @@ namespace CylaLia.WebAPI.LicensePlates
 					}
 					else
 					{
-						isAdd = SUExists(conn, lpl["Code"]);
+						isAdd = CylaLia.Base.Extensions.SU.SUExtensions.SUExistsCode(conn, lpl["Code"]);
 
 					}
 

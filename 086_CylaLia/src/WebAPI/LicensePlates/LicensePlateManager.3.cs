@@ -46,7 +46,7 @@ namespace CylaLia.WebAPI.LicensePlates
                     }
                     else
                     {
-                        inDB = SUExists(conn, licensePlate["Code"]);
+                        inDB = CylaLia.Base.Extensions.SU.SUExtensions.SUExistsCode(conn, licensePlate["Code"]);
                     }
 
                     if (inDB)

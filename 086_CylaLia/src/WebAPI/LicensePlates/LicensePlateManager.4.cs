@@ -58,7 +58,7 @@ namespace CylaLia.WebAPI.LicensePlates
                     lplExists = licensePlate["InDB"].ToString().Equals("true", StringComparison.InvariantCultureIgnoreCase);
                 }
                 else
-                    lplExists = LicensePlateManager.SUExists(conn, licensePlate["Code"]);
+                    lplExists = CylaLia.Base.Extensions.SU.SUExtensions.SUExistsCode(conn, licensePlate["Code"]);
                 GeneralData sULicensePlate;
                 GeneralDataCollection lPLLines;
                 string code2;

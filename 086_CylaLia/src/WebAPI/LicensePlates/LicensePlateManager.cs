@@ -8,9 +8,7 @@ namespace CylaLia.WebAPI.LicensePlates
     using System.Collections.Generic;
     using System.Linq;
 
-    using B1Alerts = CylaLia.WMS.API.Models.Alerts;
 
-    using PickingProcedureTypeEnum = CylaLia.WMS.API.Models.PickingProcedureTypeEnum;
 
     public partial class LicensePlateManager
     {

@@ -32,18 +32,18 @@ namespace CylaLia.WebAPI.Tools
 
                     switch (prop.DataType)
                     {
-                        case PropertyDataType.CT_BOFloat:
+                        case PropertyDataType.BODouble:
                             prop.DefaultValue = conn.ExecuteScalar<double>(sqlText);
                             break;
-                        case PropertyDataType.CT_BOStr:
+                        case PropertyDataType.BOString:
                             prop.DefaultValue = conn.ExecuteScalar<string>(sqlText);
                             break;
-                        case PropertyDataType.CT_BOBool:
+                        case PropertyDataType.BOBool:
                             prop.DefaultValue = conn.ExecuteScalar<object>(sqlText);
                             break;
-                        case PropertyDataType.CT_BODate:
+                        case PropertyDataType.BODate:
                             break;
-                        case PropertyDataType.CT_BODateTime:
+                        case PropertyDataType.BODate:
                             break;
                     }
                 }

@@ -28,5 +28,9 @@ namespace CylaLia.Tools.CheckPointValidation.Configuration
 
         PackagingMerge,
         PackagingScanBoxes,
+        AddNewScannerItemStart,
+        OnBinPicked,
+        OnProductPicked,
+        OnSUPicked,
     }
 }

@@ -4,7 +4,7 @@ using CylaLia.Connection;
 using CylaLia.Tools.CustomQuery;
 using CylaLia.Tools.CustomQuery.Configuration;
 using CylaLia.Tools.Documents;
-using static CylaLia.Tools.ExtraFieldSQL.Parameters;
+using CylaLia.Tools.ExtraFieldSQL;
 
 namespace CylaLia.Base.CustomQuery.Configuration
 {

@@ -5,6 +5,7 @@ using CylaLia.Tools.CustomQuery.Configuration;
 using CylaLia.Tools.Documents;
 using System.Collections.Generic;
 using System.Linq;
+using ExtraFieldSQL = CylaLia.Tools.ExtraFieldSQL;
 
 namespace CylaLia.Base.CustomQuery.Configuration
 {

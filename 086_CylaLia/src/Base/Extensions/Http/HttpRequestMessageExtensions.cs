@@ -65,7 +65,7 @@ namespace CylaLia.Base.Extensions.Http
                     throw new HttpRequestException("SAPConnectionError");
                 return null;
             }
-            var wmsConnection = RootWorkItem.Services.GetOrCreate<Connection.ConnectionManager>().Get(tokenValue);
+            var wmsConnection = RootWorkItem.Services.GetOrCreate<CylaLia.Connection.ConnectionManager>().Get(tokenValue);
 
             if (wmsConnection == null && throwError)
                 throw new HttpRequestException("SAPConnectionError");

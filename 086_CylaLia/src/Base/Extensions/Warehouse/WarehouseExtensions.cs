@@ -7,6 +7,8 @@ using CylaLia.WebAPI.Model.BusinessItem;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ManageNone = CylaLia.Base.Tools.ItemQuantityTools.ManageNone;
+using ManageBatch = CylaLia.Base.Tools.ItemQuantityTools.ManageBatch;
 
 namespace CylaLia.Base.Extensions.Warehouse
 {

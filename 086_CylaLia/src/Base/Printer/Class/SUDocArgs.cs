@@ -6,6 +6,8 @@ namespace CylaLia.Base.Printer.Class
 {
     public partial class SUDocArgs : EventArgs, ISUDocArgs
     {
+        private CylaLia.Connection.WMSConnection _WMSConnection;
+
         /// <summary>
         /// Document type chosen by the caller; the single-argument constructor always sets it to
         /// "SUDoc".
@@ -39,7 +41,7 @@ namespace CylaLia.Base.Printer.Class
         /// </summary>
         public SUDocArgs(BusinessItem su, CylaLia.Connection.WMSConnection conn,string documentType)
         {
-            // _WMSConnection is declared in another part of this partial class; this overload
+            // This overload
             // keeps the connection the caller passes, which may be null.
             _WMSConnection = conn;
             _documentType = documentType;

@@ -6,6 +6,8 @@ namespace CylaLia.Base.Printer.Class
 {
     public partial class SUItemArgs : EventArgs, Interface.ISUItemArgs
     {
+        private CylaLia.Connection.WMSConnection _WMSConnection;
+
         public string _documentType { get; set; }
         public List<ItemPrinter> ListSUItemPrint { get; set; }
         /// <summary>

@@ -14,6 +14,7 @@ using CylaLia.WebAPI.Tools;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CylaLia.Base.Resources;
 
 namespace CylaLia.Base.Serialization.SerializationReceipt
 {

@@ -23,19 +23,19 @@ namespace CylaLia.Base.Tools.Workflows
             switch (@from)
             {
                 case BoFieldTypes.db_Alpha:
-                    return PropertyDataType.NoPrefix;
+                    return PropertyDataType.BOString;
                 case BoFieldTypes.db_Date:
-                    return PropertyDataType.Date;
+                    return PropertyDataType.BODate;
                 case BoFieldTypes.db_Float:
-                    return PropertyDataType.Value;
+                    return PropertyDataType.BODouble;
                 case BoFieldTypes.db_Memo:
-                    return PropertyDataType.NoPrefix;
+                    return PropertyDataType.BOString;
                 case BoFieldTypes.db_Numeric:
                     // A numeric field with the time subtype maps to NoPrefix, not Numeric.
-                    return fromSubtype == BoFldSubTypes.st_Time ? PropertyDataType.NoPrefix : PropertyDataType.Numeric;
+                    return fromSubtype == BoFldSubTypes.st_Time ? PropertyDataType.BOString : PropertyDataType.BOInt;
             }
             // Field types not listed above also map to NoPrefix.
-            return PropertyDataType.NoPrefix;
+            return PropertyDataType.BOString;
         }
     }
 }

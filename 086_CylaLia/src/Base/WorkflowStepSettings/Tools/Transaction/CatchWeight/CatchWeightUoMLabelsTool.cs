@@ -29,7 +29,7 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.CatchWeight
             var salesUoM = item?.Header?.GetValue<string>("InvntryUom")?.ToUpper() ?? "";
             var buyUoM = item?.Header?.GetValue<string>("BuyUnitMsr")?.ToUpper() ?? "";
             var salesUnit = item?.Header?.GetValue<string>("SalUnitMsr")?.ToUpper() ?? "";
-            var transactionWMS = value.GetTransactionWMS();
+            var transactionWMS = BusinessItemTools.GetTransactionWMS(value);
             // For these transactions the catch-weight caption uses the sales unit; every other
             // transaction uses the purchase unit. Both fall back to "Qty BOX".
             if (new HashSet<TransactionWMS>

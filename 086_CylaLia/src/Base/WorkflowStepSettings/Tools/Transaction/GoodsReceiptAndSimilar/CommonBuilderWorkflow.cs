@@ -128,7 +128,7 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSim
                         BusinessProperty b = new BusinessProperty()
                         {
                             Name = itm.GetName(),
-                            DataType = PropertyDataType.String,
+                            DataType = PropertyDataType.BOString,
                             Required = false,
                         };
                         BusinessProperties properties = new BusinessProperties();
@@ -178,9 +178,9 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSim
             // For a type that is neither batch nor serial class, the field list stays empty and
             // the loop below adds nothing.
             string dbTable = "";
-            if (type == CustomFieldItemTypeEnum.BatchClass)
+            if (type == CustomFieldItemTypeEnum.Batch)
             {
-                CylaLia.Base.WorkflowStepSettings.CustomFieldWorkflow.CustomFieldWorkflowReader customFields = new WorkflowStepSettings.CustomFieldWorkflow.CustomFieldWorkflowReader(this._connection, this._transaction, CustomFieldItemTypeEnum.BatchClass);
+                CylaLia.Base.WorkflowStepSettings.CustomFieldWorkflow.CustomFieldWorkflowReader customFields = new WorkflowStepSettings.CustomFieldWorkflow.CustomFieldWorkflowReader(this._connection, this._transaction, CustomFieldItemTypeEnum.Batch);
                 fieldForSetup = customFields.GetDisplayField().ToList();
                 fieldAvailiable = customFields.GetAvailableSAPFields();
                 // Production receipts keep batch and serial attributes in "@CT_PF_PRE2"; other
@@ -194,9 +194,9 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSim
                     dbTable = "OBTN";
                 }
             }
-            else if (type == CustomFieldItemTypeEnum.SerialClass)
+            else if (type == CustomFieldItemTypeEnum.Serial)
             {
-                CylaLia.Base.WorkflowStepSettings.CustomFieldWorkflow.CustomFieldWorkflowReader customFields = new WorkflowStepSettings.CustomFieldWorkflow.CustomFieldWorkflowReader(this._connection, this._transaction, CustomFieldItemTypeEnum.SerialClass);
+                CylaLia.Base.WorkflowStepSettings.CustomFieldWorkflow.CustomFieldWorkflowReader customFields = new WorkflowStepSettings.CustomFieldWorkflow.CustomFieldWorkflowReader(this._connection, this._transaction, CustomFieldItemTypeEnum.Serial);
                 fieldForSetup = customFields.GetDisplayField().ToList();
                 fieldAvailiable = customFields.GetAvailableSAPFields();
                 if (_transaction == TransactionWMS.ProductionReceipt)
@@ -258,7 +258,7 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSim
                     {
                         tboxMng = TemplateControl.GoodsReceipt.Manager.GetQuantitySmallTbxUDF();
                     }
-                    else if (UDFModel.ValidationType == CylaLia.Tools.UDF.Enums.UDFValidationTypeEnum.ValidationList)
+                    else if (UDFModel.ValidationType == CylaLia.Tools.UDF.Enums.UDFValidationTypeEnum.ValidValues)
                     {
                         tboxMng = TemplateControl.GoodsReceipt.Manager.GetCTComboUDF();
                         (tboxMng as Factory.FactoryCTCombo).DateBindURL = (tboxMng as Factory.FactoryCTCombo).DateBindURL + dbTable + "/" + m;

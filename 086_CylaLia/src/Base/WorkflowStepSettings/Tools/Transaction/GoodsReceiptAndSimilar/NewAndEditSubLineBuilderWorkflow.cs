@@ -195,7 +195,7 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSim
             }
 
             AddSepareteIcon(extrafieldHigh);
-            PreparingCustomField(CustomFieldItemTypeEnum.CustomFieldHeader);
+            PreparingCustomField(CustomFieldItemTypeEnum.Batch);
             AddSepareteIcon(0);
             PreparingUDFField();
         }
@@ -257,7 +257,7 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSim
             AddSepareteIcon(0);
             // Serial lines use the serial custom fields, while batch lines use the header custom
             // fields.
-            PreparingCustomField(CustomFieldItemTypeEnum.CustomFieldSerial);
+            PreparingCustomField(CustomFieldItemTypeEnum.Serial);
             AddSepareteIcon(0);
             PreparingUDFField();
         }

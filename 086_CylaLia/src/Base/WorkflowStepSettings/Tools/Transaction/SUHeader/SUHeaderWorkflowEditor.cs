@@ -128,7 +128,7 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.SUHeader
                         BusinessProperty prop = new BusinessProperty()
                         {
                             Name = field.GetName(),
-                            DataType = PropertyDataType.STRING,
+                            DataType = PropertyDataType.BOString,
                             Required = false
                         };
                         _UDFManagerModel.SetDefaultValueFieldFromSAP(field.GetName(), prop, null);
