@@ -112,7 +112,7 @@ namespace CylaLia.Base.CatchWeight
             }
             // An unknown transaction type leaves documentType empty, and the printer is still
             // created with it.
-            Printer printer = new Printer(documentType, conn, printerName);
+            CylaLia.WebAPI.Model.Printer.Printer printer = new CylaLia.WebAPI.Model.Printer.Printer(documentType, conn, printerName);
             string itemCode = from["ItemCode"];
             string uom = from["UoM"];
             dynamic qtyQuantity = from["Quantity"];
@@ -488,7 +488,7 @@ WHERE
                             parameters.Add(new DictionaryKeyValue { ParameterKey = item.Name, ParameterValue = item.Value.ToString(), ParameterType = item.Value.GetType().ToString() });
                         }
                     }
-                    var printer = new Printer(documentType, conn, printerName);
+                    var printer = new CylaLia.WebAPI.Model.Printer.Printer(documentType, conn, printerName);
                     // Labels are printed only if the printer connected and the document type
                     // allows add or change.
                     if (printer.StatusConnect)

@@ -191,7 +191,7 @@ namespace CylaLia.Base.Managers
         {
 
             BusinessItem bi = new BusinessItem();
-            string path = Path.Combine(CylaLia.Tools.FileTools.GetWorkflowFolder(CylaLia.Configuration.Folder.Common, CylaLia.Configuration.Folder.CORE),
+            string path = Path.Combine(CylaLia.Tools.FileTools.GetWorkflowFolder(10, 10),
                 string.Format("Common/{0}", fileNameEmptySerialWizzard)); ;
 
             var sbi = controller.Connection.GetItemDetails(lineData.Header.GetValue<string>("ItemCode"));

@@ -27,7 +27,7 @@ namespace CylaLia.Base.Packaging
                 document = gs.GetByParams(fp);
             }
             else
-                document = gs.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
+                document = (GeneralData)gs.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
 
             foreach (var property in data.Properties)
             {

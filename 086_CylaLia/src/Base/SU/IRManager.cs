@@ -67,7 +67,7 @@ namespace CylaLia.Base.SU
 
             var Company = Connection.Company.GetCompanyService();
             var GenS = Company.GetGeneralService("CT_WMS_OIRG");
-            GeneralData GenObj = GenS.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
+            GeneralData GenObj = (GeneralData)GenS.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
             GeneralDataCollection GenCol = GenObj.Child("CT_WMS_IRG1");
             GenObj.SetProperty("U_TrgDocEnt", docEntry);
             GenObj.SetProperty("U_TrgDocType", docType);
@@ -129,8 +129,8 @@ namespace CylaLia.Base.SU
             }
             var Company = Connection.Company.GetCompanyService();
             var GenS = Company.GetGeneralService("CT_WMS_OIRG");
-            GeneralData GenObj = GenS.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
-            GeneralDataParams detailParam = GenS.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
+            GeneralData GenObj = (GeneralData)GenS.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
+            GeneralDataParams detailParam = (GeneralDataParams)GenS.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
             // GetIRCode only looks at open registers, so the update always works on the newest
             // open register of this target document.
             var code = GetIRCode(docEntry, docType);
@@ -151,8 +151,8 @@ namespace CylaLia.Base.SU
                     for (int i = 0; i < GenCol.Count; i++)
                     {
                         GeneralData candidate = GenCol.Item(i);
-                        string lpCode = candidate.GetProperty("U_LplCode");
-                        int lineNum = candidate.GetProperty("U_LplLineId");
+                        string lpCode = Convert.ToString(candidate.GetProperty("U_LplCode"));
+                        int lineNum = Convert.ToInt32(candidate.GetProperty("U_LplLineId"));
                         // A line matches an existing one only when both the storage unit code
                         // (compared case-insensitively) and the SU line id are equal. Only the
                         // quantity is replaced on a match; item, warehouse, direction and document
@@ -209,7 +209,7 @@ namespace CylaLia.Base.SU
             }
 
             var irCodeGen = RootWorkItem.Items.Get<WebAPI.Tools.CodeGenerator>("CT_WMS_OIRG");
-            GeneralData GenObj = genService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
+            GeneralData GenObj = (GeneralData)genService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
             GeneralDataCollection GenCol = GenObj.Child("CT_WMS_IRG1");
             GenObj.SetProperty("U_TrgDocEnt", docEntry);
             GenObj.SetProperty("U_TrgDocType", docType);
@@ -351,8 +351,8 @@ namespace CylaLia.Base.SU
 
             var Company = Connection.Company.GetCompanyService();
             var GenS = Company.GetGeneralService("CT_WMS_OIRG");
-            GeneralData GenObj = GenS.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
-            GeneralDataParams detailParam = GenS.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
+            GeneralData GenObj = (GeneralData)GenS.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
+            GeneralDataParams detailParam = (GeneralDataParams)GenS.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
 
             // The delete is addressed by the register Code taken from the open-register lookup.
             detailParam.SetProperty("Code", code);

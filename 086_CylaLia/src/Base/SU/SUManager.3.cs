@@ -49,7 +49,7 @@ namespace CylaLia.Base.SU
 
 				// check if SU already exists
 				if (suExists) {
-					GeneralDataParams parameters = genService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
+					GeneralDataParams parameters = (GeneralDataParams)genService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
 
 
 					// Single quotes are doubled so the code can sit inside the SQL string literal.
@@ -66,7 +66,7 @@ namespace CylaLia.Base.SU
 					if (Connection.SSCCCodeExist(sscc)) {
 						throw new Exception(string.Format(Connection.Translator().Translate("SSCC Code {0} already exists"), sscc));
 					}
-					suContainer = genService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
+					suContainer = (GeneralData)genService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
 					if (!string.IsNullOrEmpty(sscc)) {
 						suContainer.SetProperty("U_SSCC", sscc);
 					}
@@ -168,7 +168,7 @@ namespace CylaLia.Base.SU
 
 					if (su.Childs[0].Properties.Exists(x => x.SubLines.Count > 1)) {
 						flatGrouped = true;
-						this.FlattenSU(su, suModifiedForDraftWarehouse);
+						FlattenSU(su, suModifiedForDraftWarehouse);
 					}
 
 				}
@@ -215,7 +215,7 @@ namespace CylaLia.Base.SU
 						else {
 							suLine = suLines.Add();
 						}
-						int subLineId = suLine.GetProperty("LineId");
+						int subLineId = Convert.ToInt32(suLine.GetProperty("LineId"));
 
 						// A line whose item code matches a nested unit's code is stored as a
 						// single "SU" line of quantity 1. That unit is then saved recursively, and
@@ -339,7 +339,7 @@ namespace CylaLia.Base.SU
 
 
 									simpleBusinessItem.Header.Add(new BusinessProperty { Name = "DocLineNum", Value = lineNum });
-									this.AddSerializationDatainfo(su, first, simpleBusinessItem);
+									AddSerializationDatainfo(su, first, simpleBusinessItem);
 									// Marks the source sublines with the line id their movement
 									// record refers to.
 									lineGroup.ToList().ForEach(ln => ln["LineId"] = lineId);

@@ -60,7 +60,7 @@ namespace CylaLia.Base.SU
             SubBusinessItem child = new SubBusinessItem();
             lp.Childs.Add(child);
             var line = 0;
-            List<SimpleBusinessItem> lines = this.Connection.ExecuteList<SimpleBusinessItem>(string.Format("SELECT \"LineId\", \"U_ItemCode\" AS \"ItemCode\", \"U_Quantity\" AS \"Quantity\", \"U_ManageType\" AS \"ManageType\", \"U_SnOrBtnAbs\" AS \"AbsEntry\", COALESCE(\"U_Remarks\", '') AS \"Remarks\", COALESCE(\"U_ItemType\", '') AS \"ItemType\", COALESCE(\"U_DistNumber\", '') AS \"DistNumber\", COALESCE(\"U_DraftLineNum\", -1) as \"DraftLineNum\"  FROM \"@CT_WMS_STU1\" WHERE \"Code\" = '{0}'", suProps.Header["Code"]), out line);
+            List<SimpleBusinessItem> lines = this.Connection.ExecuteList(string.Format("SELECT \"LineId\", \"U_ItemCode\" AS \"ItemCode\", \"U_Quantity\" AS \"Quantity\", \"U_ManageType\" AS \"ManageType\", \"U_SnOrBtnAbs\" AS \"AbsEntry\", COALESCE(\"U_Remarks\", '') AS \"Remarks\", COALESCE(\"U_ItemType\", '') AS \"ItemType\", COALESCE(\"U_DistNumber\", '') AS \"DistNumber\", COALESCE(\"U_DraftLineNum\", -1) as \"DraftLineNum\"  FROM \"@CT_WMS_STU1\" WHERE \"Code\" = '{0}'", suProps.Header["Code"]), out line);
 
             // The counter numbers lines from 0 in read order. Nested-unit lines advance it too.
             int actualCounter = 0;

@@ -40,7 +40,7 @@ namespace CylaLia.Base.SU
             try
             {
 
-                GeneralDataParams ISParams = SUService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
+                GeneralDataParams ISParams = (GeneralDataParams)SUService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
                 var withNolock = Connection.GetWithNoLock();
                 // The unit code is matched against U_Code with single quotes doubled so a quote in
                 // the code cannot end the literal; the found Code is the key for loading the
@@ -120,7 +120,7 @@ namespace CylaLia.Base.SU
                             {
                                 isLine.Header.Add(new BusinessProperty { Name = "DocLineNum", Value = slne["DocLineNum"] });
                             }
-                            this.AddSerializationDatainfo(su, firstER, isLine);
+                            AddSerializationDatainfo(su, firstER, isLine);
                         }
                     }
                 }

@@ -21,7 +21,7 @@ namespace CylaLia.Base.SU
             //Do countable line strings remmebering ItemCode sumarized by quantity
             try
             {
-                GeneralDataParams parameters = suService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
+                GeneralDataParams parameters = (GeneralDataParams)suService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
                 var suCode = su["Code"];
                 parameters.SetProperty("Code", suCode);
                 suData = suService.GetByParams(parameters);

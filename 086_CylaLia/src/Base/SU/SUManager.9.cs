@@ -21,7 +21,7 @@ namespace CylaLia.Base.SU
             using (var cService = Connection.Company.GetCompanyService())
             {
                 var suService = cService.GetGeneralService("CT_WMS_OSTU");
-                GeneralDataParams data = suService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
+                GeneralDataParams data = (GeneralDataParams)suService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
                 GeneralData gdata = null;
                 data.SetProperty("Code", su["Code"]);
                 gdata = suService.GetByParams(data);

@@ -109,7 +109,7 @@ namespace CylaLia.Base.Serialization
         {
             var slConnection = CylaLia.Base.ServiceLayer.ServiceLayerConnection.GetSericeLayerConnection(conn, session);
 
-            var res = SerializationExtensions.Manager.RemoveVerificationDocument(slConnection, code);
+            SerializationExtensions.Manager.RemoveVerificationDocument(slConnection, code);
         }
 
         private void SaveConfirmation(CylaLia.Connection.WMSConnection conn, CylaLia.Base.Session.WMSSession session,
@@ -120,7 +120,7 @@ namespace CylaLia.Base.Serialization
             Task.Run(() =>
                 {
                     var slConnection = CylaLia.Base.ServiceLayer.ServiceLayerConnection.GetSericeLayerConnection(conn, session);
-                    var res = SerializationExtensions.Manager.SaveConfirmation(slConnection, resultRegisterTransactionSerialNumber);
+                    SerializationExtensions.Manager.SaveConfirmation(slConnection, resultRegisterTransactionSerialNumber);
                 }
                 );
         }

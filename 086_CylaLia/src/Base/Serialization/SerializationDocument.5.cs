@@ -184,7 +184,7 @@ FROM
         T0.""Code"" 
     FROM ""@CT_SR_ODSU"" T0
     WHERE
-        T0.""U_Direction"" = {ODSUDirection.Out.ParseParameter()}
+        T0.""U_Direction"" = {"Out".ParseParameter()}
         AND T0.""U_SSCC"" = {SSCC.ParseParameter()}
 ) T0";
 

@@ -50,7 +50,7 @@ namespace CylaLia.Base.Serialization
             {
                 // An identification key may feed several template attributes; each matching
                 // attribute is filled from the same decoded value.
-                foreach (var serializationTemplateAttribute in templateOptions.Where(x => x.U_IdentificationKey.Equals(ideKey.Key, StringComparison.InvariantCultureIgnoreCase)))
+                foreach (var serializationTemplateAttribute in templateOptions.Where(x => x.U_GS1Dsc.Equals(ideKey.Key, StringComparison.InvariantCultureIgnoreCase)))
                 {
                     // One attribute with a UNP sequence switches the whole scan to UNP mode,
                     // including attributes processed before it, for the serial number decided

@@ -345,7 +345,7 @@ namespace CylaLia.Base.Serialization
 
 
             workflow["ItemCode"] = itemCode;
-            workflow["ItemName"] = controller.Connection.Token.GetItemName(itemCode);
+            workflow["ItemName"] = CylaLia.Core2.DI.Tools.ItemUtils.GetItemName(controller.Connection.Token, itemCode);
             workflow["UoM"] = controller.Connection.GetInventoryUoM(itemCode);
             workflow["WhsCode"] = whsCode;
             workflow["BinCode"] = binCode;

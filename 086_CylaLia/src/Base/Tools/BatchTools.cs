@@ -342,7 +342,7 @@ namespace CylaLia.Base.Tools
                         // DateTime values are tagged with the DateTime data type so they serialise
                         // as dates. Other values keep the default type.
                         if (value is DateTime)
-                            bi.Header.Add(new WebAPI.Model.BusinessItem.BusinessProperty() { Name = name, Value = value, DataType = WebAPI.Model.BusinessItem.PropertyDataType.DateTime });
+                            bi.Header.Add(new WebAPI.Model.BusinessItem.BusinessProperty() { Name = name, Value = value, DataType = global::PropertyDataType.BODate });
                         else
                             bi.Header.Add(new WebAPI.Model.BusinessItem.BusinessProperty() { Name = name, Value = value });
                         return;
@@ -354,7 +354,7 @@ namespace CylaLia.Base.Tools
                     if (foundProp == null)
                     {
                         if (value is DateTime)
-                            bi.UserFields.Add(new WebAPI.Model.BusinessItem.BusinessProperty() { Name = name, Value = value, DataType = WebAPI.Model.BusinessItem.PropertyDataType.DateTime });
+                            bi.UserFields.Add(new WebAPI.Model.BusinessItem.BusinessProperty() { Name = name, Value = value, DataType = global::PropertyDataType.BODate });
                         else
                             bi.UserFields.Add(new WebAPI.Model.BusinessItem.BusinessProperty() { Name = name, Value = value });
                         return;

@@ -255,15 +255,9 @@ namespace CylaLia.Base.UDF
 
                     
 
-                    // Up to 8 options show as a radio group; more use a combo box.
-                    if (recordCount <= 8 )
-                    {
-                        item.Type = WebAPI.Model.UI.ItemType.fibOptionGroup;
-                    }
-                    else
-                    {
-                        item.Type = WebAPI.Model.UI.ItemType.fibComboBox;
-                    }
+                    // The client (ControlFactory) renders a value list as a ComboBox (item type 2) whatever its
+                    // length; it has no option group.
+                    item.Type = 2;
                     item.Specyfic.RowHeight = item.Height;
                     item.Specyfic.Databind.DatasourceId = "Header";
                     item.Specyfic.Databind.Type = "remote";
@@ -275,8 +269,8 @@ namespace CylaLia.Base.UDF
                     item.Specyfic.Databind.UrlContent = "Workflow:[{Sequence}].Object";
                     // FldValue is the stored value and stays hidden; Desc is the visible text.
                     item.Specyfic.Databind.DisplayColumns = new DisplayColumn[] {
-                                                        new DisplayColumn(){Alias="FldValue",ColumnType=WebAPI.Model.UI.DisplayColumnType.jtText,Visible=false,Bounds="0,0,-1,30"},
-                                                        new DisplayColumn(){Alias="Desc",ColumnType=WebAPI.Model.UI.DisplayColumnType.jtText,Visible=true,Bounds="0,0,-1,30"}
+                                                        new DisplayColumn(){Alias="FldValue",ColumnType=0,Visible=false,Bounds="0,0,-1,30"},
+                                                        new DisplayColumn(){Alias="Desc",ColumnType=0,Visible=true,Bounds="0,0,-1,30"}
                                                         };
 
                     return ;

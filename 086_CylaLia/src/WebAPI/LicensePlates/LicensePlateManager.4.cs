@@ -37,7 +37,7 @@ namespace CylaLia.WebAPI.LicensePlates
             CompanyService companyService = conn.Company.GetCompanyService();
 
             GeneralService trackingService = companyService.GetGeneralService("CT_WMS_OIRG");
-            GeneralData trackingEntry = trackingService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
+            GeneralData trackingEntry = (GeneralData)trackingService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
             GeneralDataCollection trackingLines = trackingEntry.Child("CT_WMS_IRG1");
 
 
@@ -65,7 +65,7 @@ namespace CylaLia.WebAPI.LicensePlates
                 string login;
                 if (lplExists)
                 {
-                    GeneralDataParams sULicensePlateParams = sUService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
+                    GeneralDataParams sULicensePlateParams = (GeneralDataParams)sUService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
                     // The plate's UDO key "Code" differs from its business code U_Code, so the key
                     // is looked up before loading by params.
                     string SUDocEntry = conn.ExecuteScalar<string>($"SELECT \"Code\" FROM \"@CT_WMS_OSTU\" WHERE \"U_Code\" = N'{ToSqlText(licensePlate["Code"])}'");
@@ -75,7 +75,7 @@ namespace CylaLia.WebAPI.LicensePlates
                 }
                 else
                 {
-                    sULicensePlate = sUService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
+                    sULicensePlate = (GeneralData)sUService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
                 }
                 lPLLines = sULicensePlate.Child("CT_WMS_STU1");
 

@@ -23,7 +23,7 @@ namespace CylaLia.WebAPI.LicensePlates
             CompanyService companyService = conn.Company.GetCompanyService();
             GeneralService oGeneralService = companyService.GetGeneralService("CT_WMS_OSTU");
 
-            GeneralData licensePlateCdtMd = oGeneralService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
+            GeneralData licensePlateCdtMd = (GeneralData)oGeneralService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
 
             GeneralDataCollection oChildren = licensePlateCdtMd.Child("CT_WMS_STU1");
 
@@ -171,7 +171,7 @@ namespace CylaLia.WebAPI.LicensePlates
 
             var oCompanyService = conn.Company.GetCompanyService();
             GeneralService oGeneralService = oCompanyService.GetGeneralService("CT_WMS_OSTU");
-            GeneralDataParams oLicensePlateParams = oGeneralService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
+            GeneralDataParams oLicensePlateParams = (GeneralDataParams)oGeneralService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
 
             var licensePlateCode = code;
 

@@ -24,7 +24,7 @@ namespace CylaLia.WebAPI.LicensePlates
             var bcService = cs.GetGeneralService("CT_WMS_OSTU");
             var docService = cs.GetGeneralService("CT_WMS_OIRG");
 
-            GeneralData issueRegister = docService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
+            GeneralData issueRegister = (GeneralData)docService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
             issueRegister.SetProperty("U_TrgDocEnt", baseDocEntry);
             issueRegister.SetProperty("U_TrgDocType", baseDocType);
             

@@ -22,7 +22,7 @@ namespace CylaLia.WebAPI.LicensePlates
             var cService = conn.Company.GetCompanyService();
             var lpService = cService.GetGeneralService("CT_WMS_OSTU");
             var transferService = cService.GetGeneralService("CT_WMS_OIRG");
-            GeneralData transferData = transferService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
+            GeneralData transferData = (GeneralData)transferService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
             transferData.SetProperty("U_TrgDocEnt", baseDocEntry);
             transferData.SetProperty("U_TrgDocType", baseDocType);
             var document_Code = ((ManagedObjectCollection<object>)RootWorkItem.Items).Get<CodeGenerator>("CT_WMS_OIRG").GenerateCode(conn); ;
@@ -30,7 +30,7 @@ namespace CylaLia.WebAPI.LicensePlates
             GeneralDataCollection oirg1 = transferData.Child("CT_WMS_IRG1");
             foreach (var licensePlate in licensePlates)
             {
-                GeneralDataParams finder = lpService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
+                GeneralDataParams finder = (GeneralDataParams)lpService.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
                 // The unit's key is looked up by its "SUCode" value through U_Code, since the
                 // record's own Code is what GetByParams needs.
                 finder.SetProperty("Code", conn.ExecuteScalar<string>(string.Format("SELECT \"Code\" FROM \"@CT_WMS_OSTU\" WHERE \"U_Code\" = N'{0}'", EscapeSql(Convert.ToString((object)licensePlate["SUCode"])))));

@@ -43,8 +43,6 @@ namespace CylaLia.WebAPI.Tools
                             break;
                         case PropertyDataType.BODate:
                             break;
-                        case PropertyDataType.BODate:
-                            break;
                     }
                 }
             }

@@ -19,14 +19,14 @@ namespace CylaLia.WebAPI.Tools
             {
                 // The helper fills defaultBranch through ref, but only the series number is
                 // returned.
-                defaultSeries = DocumentsHelper.GetDefaultSeriesForDocument(connection.Company, documentType, ref defaultBranch);
+                defaultSeries = CylaLia.Core2.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(connection.Company, documentType, out defaultBranch);
             }
             catch (Exception ex)
             {
                 LogManager.GetLogger("CylaLia WMS Server").Error(ex, ex.Message);
                 // Rethrowing with the original exception as the inner exception keeps the full
                 // cause after the translated message replaces the text the user sees.
-                throw new Exception(Translator.CurrentTranslator.Translate("Can not set default series for document. Check SAP setting DocumentSeries"), ex);
+                throw new Exception(CylaLia.Base.Extensions.ConnectionExtensions.Translator(connection).Translate("Can not set default series for document. Check SAP setting DocumentSeries"), ex);
             }
             return defaultSeries;
         }

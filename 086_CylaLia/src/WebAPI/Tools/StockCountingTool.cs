@@ -18,13 +18,13 @@ namespace CylaLia.WebAPI.Tools
             GeneralData entity = null;
             if (!string.IsNullOrEmpty(existingRegisterCode))
             {
-                GeneralDataParams parameters = invReg.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
+                GeneralDataParams parameters = (GeneralDataParams)invReg.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
                 parameters.SetProperty("Code", existingRegisterCode);
                 entity = invReg.GetByParams(parameters);
             }
             else
             {
-                entity = invReg.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
+                entity = (GeneralData)invReg.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralData);
                 entity.SetProperty("U_TrgDocEnt", baseDocEntry);
                 entity.SetProperty("U_TrgDocType", baseDocType);
                 var code = generator.GenerateCode(conn);

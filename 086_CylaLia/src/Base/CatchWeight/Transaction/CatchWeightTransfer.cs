@@ -38,7 +38,7 @@ namespace CylaLia.Base.CatchWeight.Transaction
             box.U_WhsCode = whsCode;
             box.U_DistNumber = boxToSave.Header["DistNumber"];
             box.U_Quantity = quantity;
-            box.U_Status = (int)CatchWeightRegisterLog.CWStatus.Transfer;
+            box.U_Status = (int)CatchWeightBoxStatus.Transfer;
             box.Add();
 
             // The box's DocEntry is read back by its Code after Add, so Add must succeed before

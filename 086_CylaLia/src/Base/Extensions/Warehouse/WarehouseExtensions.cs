@@ -69,7 +69,7 @@ namespace CylaLia.Base.Extensions.Warehouse
             return connection.ExecuteScalar<string>($"SELECT T0.\"BinCode\" FROM \"OBIN\" T0 WHERE T0.\"AbsEntry\" = {absEntry}");
         }
 
-        public static string BinCode(this WMSConnection connection, string binCodeorBarCode, string whsCode)
+        public static string BinCode(this WMSConnection connection, string binCodeorBarCode, string whsCode = "")
         {
             string retVal = "";
             if (!string.IsNullOrEmpty(whsCode))

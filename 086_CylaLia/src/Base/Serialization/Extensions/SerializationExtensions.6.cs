@@ -6,6 +6,7 @@ using System.Net.NetworkInformation;
 using System.Text;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTemplate;
 using CylaLia.Base.Enums.Serialization;
+using CylaLia.Base.Extensions;
 using CylaLia.Base.ServiceLayer;
 using CylaLia.Base.Session;
 using CylaLia.Connection;

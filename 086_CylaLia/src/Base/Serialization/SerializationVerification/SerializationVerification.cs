@@ -89,14 +89,14 @@ namespace CylaLia.Base.Serialization.SerializationVerification
                 // the user, so it is returned as is.
                 if (outSSCC.StatusReturnMessage)
                     return outSSCC;
-                scanningResultSSCC = outSSCC.Result;
+                scanningResultSSCC = (string)outSSCC.Result;
             }
             else
             {
                 outSSCC = serializationVerificationTools.GetOutSSCC(conn, serviceConnection, document, document["DocEntry"], decoder.RecognizedIdentificationKeys);
                 if (outSSCC.StatusReturnMessage)
                     return outSSCC;
-                scanningResultSSCC = outSSCC.Result;
+                scanningResultSSCC = (string)outSSCC.Result;
                 // Without an SSCC, the unit is resolved from the identification keys. If it
                 // resolves to the document's own unit, the user is asked to scan the unit's SSCC
                 // label instead.
@@ -141,14 +141,14 @@ namespace CylaLia.Base.Serialization.SerializationVerification
                 outSSCC = serializationVerificationTools.GetOutSSCC(conn, document, document["DocEntry"], scanningResultSCC);
                 if (outSSCC.StatusReturnMessage)
                     return outSSCC;
-                scanningResultSSCC = outSSCC.Result;
+                scanningResultSSCC = (string)outSSCC.Result;
             }
             else
             {
                 outSSCC = serializationVerificationTools.GetOutSSCC(conn, document, document["DocEntry"], scanningResultSCC);
                 if (outSSCC.StatusReturnMessage)
                     return outSSCC;
-                scanningResultSSCC = outSSCC.Result;
+                scanningResultSSCC = (string)outSSCC.Result;
                 // A result equal to the document's ParentSSCC asks the user to scan the SSCC label
                 // directly.
                 if (scanningResultSSCC.Equals(document["ParentSSCC"], StringComparison.InvariantCultureIgnoreCase))

@@ -13,7 +13,7 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools
 
         private int _actualTopPosition { get; set; }
 
-        public ControlTopResizer(int startPosition, int margin)
+        public ControlTopResizer(int startPosition, int margin = 0)
         {
             StartPosition = startPosition;
             // A margin of zero becomes -1, so controls overlap by one pixel, e.g. Top 10 and

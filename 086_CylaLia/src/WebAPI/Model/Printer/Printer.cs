@@ -136,27 +136,27 @@ namespace CylaLia.WebAPI.Model.Printer
                    try
                    {
                        _printingClient.InsertARequest(
-                databaseName: this.UserPrinter.CompanyName,
+                companyDB: this.UserPrinter.CompanyName,
                 printer: !string.IsNullOrEmpty(printerName) ? printerName : this.PrinterName,
                 transactionType: DocumentType,
                 requester: this.Requester,
                 empID: UserPrinter.EmployeeId,
                 userSign: UserPrinter.UserId,
-                documentType: documentType,
-                documentKey: docKey,
-                documentSubKey: subDocKey,
+                docType: documentType,
+                docKey: docKey,
+                docSubKey: subDocKey,
                 cardCode: cardCode,
                 distNumber: distNumber,
                 header: header,
                 itemCode: itemCode,
                 quantity: quantity,
-                uoM: UoM,
+                uom: UoM,
                 weight: weight,
-                templateCode: "",
-                cardGroup: "C",
+                remarks: "",
+                status: "C",
                 whsCode: whsCode,
                 branch: branch,
-                listParams: lista
+                dynamicParameters: lista
                 );
                    }
                    catch (Exception ex)
@@ -187,27 +187,27 @@ namespace CylaLia.WebAPI.Model.Printer
                     try
                     {
                         _printingClient.InsertARequest(
-                     databaseName: this.UserPrinter.CompanyName,
+                     companyDB: this.UserPrinter.CompanyName,
                      printer: PrinterName,
                      transactionType: DocumentType,
                      requester: Requester,
                      empID: UserPrinter.EmployeeId,
                      userSign: UserPrinter.UserId,
-                     documentType: documentType,
-                     documentKey: docKey,
-                     documentSubKey: subDocKey,
+                     docType: documentType,
+                     docKey: docKey,
+                     docSubKey: subDocKey,
                      cardCode: cardCode,
                      distNumber: distNumber,
                      header: header,
                      itemCode: itemCode,
                      quantity: quantity,
-                     uoM: UoM,
+                     uom: UoM,
                      weight: weight,
-                     templateCode: "",
-                     cardGroup: "C",
+                     remarks: "",
+                     status: "C",
                      whsCode: whsCode,
                      branch: branch,
-                     listParams: lista
+                     dynamicParameters: lista
                      );
                     }
                     catch (Exception ex)

@@ -39,7 +39,7 @@ namespace CylaLia.Base.Serialization.SerializationVerification.Services
                 return serializationVerificationResult;
             }
 
-            ssccOut = serializationVerificationResult.Result;
+            ssccOut = (string)serializationVerificationResult.Result;
 
             // A unit already listed under the first child of the item is added at once, skipping
             // the containment and acceptance checks below. The item must have at least one child.
@@ -188,7 +188,7 @@ namespace CylaLia.Base.Serialization.SerializationVerification.Services
                 {
                     return serializationVerificationResult;
                 }
-                outSSCC = serializationVerificationResult.Result;
+                outSSCC = (string)serializationVerificationResult.Result;
             }
             else
             {
@@ -198,7 +198,7 @@ namespace CylaLia.Base.Serialization.SerializationVerification.Services
                     return serializationVerificationResult;
                 }
 
-                outSSCC = serializationVerificationResult.Result;
+                outSSCC = (string)serializationVerificationResult.Result;
 
                 if (outSSCC.Equals(value["SSCC"], StringComparison.InvariantCultureIgnoreCase))
                 {

@@ -79,7 +79,7 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.CatchWeight
                 // Captions are set before layout, and the text does not affect positions.
                 CatchWeightUoMLabelsTool.CatchWeightUoMLabelsSet(_value, controlLblAdditionalQuantity, controlLblAdditionalCatchWeightQuantity, _connection);
                 //Resize         
-                ControlTopResizer controlTopResizer = new ControlTopResizer(firstTop: 174, margin: 0);
+                ControlTopResizer controlTopResizer = new ControlTopResizer(startPosition: 174, margin: 0);
                 controlTopResizer.AddControl(controlTbxAdditionalQuantity);
                 controlTopResizer.AddControl(controlTbxAdditionalCatchWeightQuantity);
                 controlTopResizer.Resize();

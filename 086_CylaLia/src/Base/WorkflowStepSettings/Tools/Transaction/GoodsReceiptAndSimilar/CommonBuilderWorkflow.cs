@@ -76,7 +76,7 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSim
             // An empty mask asks for every available field of the table.
             string fieldsMask = ""; //empty mas shows all availiable fields
 
-            var _UDFManagerModel = new UDFManagerModel(CylaLia.Tools.UDF.UDFTypeLoadModel.ProcessingChanges, tableName, fieldsMask, 0, this._connection);
+            var _UDFManagerModel = new UDFManagerModel(CylaLia.Tools.UDF.UDFTypeLoadModel.ProcessingChanges, tableName, fieldsMask, 0, this._connection, null, null);
 
             // Nothing is added when no column is marked to show in main, so the resizers are never
             // run and _lastTop stays as it was.
@@ -112,11 +112,11 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSim
                     else if (itm.GetName().Equals("BnStatus", StringComparison.InvariantCultureIgnoreCase) &&
                            itm.GetTableName().Equals("@CT_PF_PRE2", StringComparison.InvariantCultureIgnoreCase))
                         tboxMng = TemplateControl.GoodsReceipt.Manager.GetBnStatus();
-                    else if (itm.GetType() == BoFieldTypes.dt_DATE)
+                    else if (itm.GetType() == BoFieldTypes.db_Date)
                     {
                         tboxMng = TemplateControl.GoodsReceipt.Manager.GetCTDatePicker();
                     }
-                    else if (itm.GetType() == BoFieldTypes.dt_QUANTITY)
+                    else if (itm.GetType() == BoFieldTypes.db_Float && itm.GetSubType() == BoFldSubTypes.st_Quantity)
                     {
                         tboxMng = TemplateControl.GoodsReceipt.Manager.GetQuantitySmallTbxUDF();
                     }
@@ -132,7 +132,7 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSim
                             Required = false,
                         };
                         BusinessProperties properties = new BusinessProperties();
-                        _UDFManagerModel.SetDefaultValueFieldFromSAP(itm.GetName(), b);
+                        _UDFManagerModel.SetDefaultValueFieldFromSAP(itm.GetName(), b, null);
                         // A list field gets its stored default here even when the header already
                         // holds a value, unlike the guarded default further down.
                         this._value["UDFLine_" + itm.GetName()] = b.Value;
@@ -156,7 +156,7 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSim
                     {
                         this._value["UDFLine_" + itm.GetName()] = GetDefaultValue(tboxMng);
                         var hdp = this._value.Header.FirstOrDefault(k => k.Name.EqualsICIC(("UDFLine_" + itm.GetName())));
-                        _UDFManagerModel.SetDefaultValueFieldFromSAP(itm.GetName(), hdp);
+                        _UDFManagerModel.SetDefaultValueFieldFromSAP(itm.GetName(), hdp, null);
                     }
                 }
             }
@@ -180,7 +180,7 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSim
             string dbTable = "";
             if (type == CustomFieldItemTypeEnum.Batch)
             {
-                CylaLia.Base.WorkflowStepSettings.CustomFieldWorkflow.CustomFieldWorkflowReader customFields = new WorkflowStepSettings.CustomFieldWorkflow.CustomFieldWorkflowReader(this._connection, this._transaction, CustomFieldItemTypeEnum.Batch);
+                CylaLia.Base.WorkflowStepSettings.CustomFieldWorkflow.CustomFieldWorkflowReader customFields = new CylaLia.Base.WorkflowStepSettings.CustomFieldWorkflow.CustomFieldWorkflowReader(this._connection, this._transaction, CustomFieldItemTypeEnum.Batch);
                 fieldForSetup = customFields.GetDisplayField().ToList();
                 fieldAvailiable = customFields.GetAvailableSAPFields();
                 // Production receipts keep batch and serial attributes in "@CT_PF_PRE2"; other
@@ -196,7 +196,7 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSim
             }
             else if (type == CustomFieldItemTypeEnum.Serial)
             {
-                CylaLia.Base.WorkflowStepSettings.CustomFieldWorkflow.CustomFieldWorkflowReader customFields = new WorkflowStepSettings.CustomFieldWorkflow.CustomFieldWorkflowReader(this._connection, this._transaction, CustomFieldItemTypeEnum.Serial);
+                CylaLia.Base.WorkflowStepSettings.CustomFieldWorkflow.CustomFieldWorkflowReader customFields = new CylaLia.Base.WorkflowStepSettings.CustomFieldWorkflow.CustomFieldWorkflowReader(this._connection, this._transaction, CustomFieldItemTypeEnum.Serial);
                 fieldForSetup = customFields.GetDisplayField().ToList();
                 fieldAvailiable = customFields.GetAvailableSAPFields();
                 if (_transaction == TransactionWMS.ProductionReceipt)
@@ -250,11 +250,11 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSim
                     else if (UDFModel.Name.Equals("BnStatus", StringComparison.InvariantCultureIgnoreCase) &&
                            UDFModel.TableName.Equals("@CT_PF_PRE2", StringComparison.InvariantCultureIgnoreCase))
                         tboxMng = TemplateControl.GoodsReceipt.Manager.GetBnStatus();
-                    else if (UDFModel.Type == BoFieldTypes.dt_DATE)
+                    else if (UDFModel.Type == BoFieldTypes.db_Date)
                     {
                         tboxMng = TemplateControl.GoodsReceipt.Manager.GetCTDatePicker();
                     }
-                    else if (UDFModel.Type == BoFieldTypes.dt_QUANTITY)
+                    else if (UDFModel.Type == BoFieldTypes.db_Float)
                     {
                         tboxMng = TemplateControl.GoodsReceipt.Manager.GetQuantitySmallTbxUDF();
                     }

@@ -113,11 +113,11 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.SUHeader
                     {
                         control = TemplateControl.GoodsReceipt.Manager.GetBnStatus();
                     }
-                    else if (field.GetType() == CylaLia.BaseLayer.DI.BoFieldTypes.ft_Date)
+                    else if (field.GetType() == CylaLia.BaseLayer.DI.BoFieldTypes.db_Date)
                     {
                         control = TemplateControl.GoodsReceipt.Manager.GetCTDatePicker();
                     }
-                    else if (field.GetType() == CylaLia.BaseLayer.DI.BoFieldTypes.ft_Quantity)
+                    else if (field.GetType() == CylaLia.BaseLayer.DI.BoFieldTypes.db_Float && field.GetSubType() == CylaLia.BaseLayer.DI.BoFldSubTypes.st_Quantity)
                     {
                         control = TemplateControl.GoodsReceipt.Manager.GetQuantitySmallTbxUDF();
                     }
