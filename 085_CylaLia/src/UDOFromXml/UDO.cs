@@ -137,4 +137,47 @@ namespace UDOFromXml
         public string Name { get; set; }
     }
 
+    public class ChildObject
+    {
+        [XmlAttribute("Code")]
+        public string Code { get; set; }
+        [XmlAttribute("Table")]
+        public string Table { get; set; }
+        [XmlAttribute("LogTable")]
+        public string LogTable { get; set; }
+    }
+    public class FindColumn
+    {
+        [XmlAttribute("Name")]
+        public string Name { get; set; }
+        [XmlAttribute("Description")]
+        public string Description { get; set; }
+    }
+    public class FormColumn
+    {
+        [XmlAttribute("Name")]
+        public string Name { get; set; }
+        [XmlAttribute("Description")]
+        public string Description { get; set; }
+    }
+    public class Column
+    {
+        [XmlAttribute("Name")]
+        public string Name { get; set; }
+        [XmlAttribute("Description")]
+        public string Description { get; set; }
+        [XmlAttribute("Type")]
+        public string Type { get; set; }
+        [XmlAttribute("SubType")]
+        public string SubType { get; set; }
+        [XmlAttribute("Length")]
+        public string Length { get; set; }
+        [XmlAttribute("IsMandatory")]
+        public string IsMandatory { get; set; }
+        [XmlAttribute("DefaultValue")]
+        public string DefaultValue { get; set; }
+        [XmlArray(ElementName = "ValidValues")]
+        [XmlArrayItem(ElementName = "ValidValue")]
+        public List<ValidValue> ValidValue { get; set; }
+    }
 }

@@ -28,15 +28,15 @@ namespace CylaLia.WMS.Database
         private void InstallUDOFromCore2()
         {
             var setup = new CylaLia.Core2.DI.Setup.UDO.Setup(
-                     connectionToken: _conn.Token,
-                     customFields: new System.Collections.Generic.List<ICustomField>(),
-                     loadfromXML: false,
+                     token: _conn.Token,
+                     userfields: new System.Collections.Generic.List<ICustomField>(),
+                     create_ProgressBar: false,
                      assembly: Assembly.GetExecutingAssembly(),
-                     resourceNode: "CylaLia.WMS.Database.Definitions",
-                     code: "CylaLia.WMS.Database.Definitions",
-                     color: "CylaLia.WMS.Database.Definitions",
-                     name: "CylaLia.WMS.Database.Definitions",
-                     description: "CylaLia.WMS.Database.Definitions"
+                     tableNamespace: "CylaLia.WMS.Database.Definitions",
+                     reportNamespace: "CylaLia.WMS.Database.Definitions",
+                     authorizationNamespace: "CylaLia.WMS.Database.Definitions",
+                     customActionNamespace: "CylaLia.WMS.Database.Definitions",
+                     alertsNamespace: "CylaLia.WMS.Database.Definitions"
                     );
             setup.BaseLibInformation = _conn.CoreInfo;
             // The update runs only when the stored version information says it is needed. A failed

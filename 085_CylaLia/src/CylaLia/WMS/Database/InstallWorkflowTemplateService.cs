@@ -1,5 +1,5 @@
 using CylaLia.Base;
-using CylaLia.Base.Managers.WorkflowTemplateManager;
+using static CylaLia.Base.Managers.WorkflowTemplateManager;
 using CylaLia.Base.WorkflowTemplate;
 using CylaLia.Connection;
 using CylaLia.Tools.StarWorkflowManager;

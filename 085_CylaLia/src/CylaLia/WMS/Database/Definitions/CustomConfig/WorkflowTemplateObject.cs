@@ -43,8 +43,8 @@ namespace CylaLia.WMS.Database.Definitions.CustomConfig
             List<IUDOTableKey> tableKeys = CreateTableKeys();
             // Stored as master data: each row is one key/value setting that belongs to a named
             // template.
-            IUDOTable definition = new UDOTable(fields: fields,
-              name: HEADER_TABLE_NAME, description: HEADER_TABLE_DESCRIPTION, objectType: BoUTBTableType.bott_MasterData, tableKeys: tableKeys)
+            IUDOTable definition = new UDOTable(udoFields: fields,
+              name: HEADER_TABLE_NAME, description: HEADER_TABLE_DESCRIPTION, type: BoUTBTableType.bott_MasterData, keys: tableKeys)
             {
                 ArchiveTableName = ARCHIVE_TABLE_NAME,
                 RegisteredUDOName = OBJECT_CODE,

@@ -48,8 +48,8 @@ namespace CylaLia.WMS.Database.Definitions.DispatchControl
             List<IUDOTableKey> tableKeys = CreateTableKeys();
             // Archiving, deleting and logging are all turned on, so checks can be removed and
             // their changes are tracked.
-            IUDOTable definition = new UDOTable(fields: fields,
-              name: HEADER_TABLE_NAME, description: HEADER_TABLE_DESCRIPTION, objectType: BoUTBTableType.bott_MasterData, tableKeys: tableKeys)
+            IUDOTable definition = new UDOTable(udoFields: fields,
+              name: HEADER_TABLE_NAME, description: HEADER_TABLE_DESCRIPTION, type: BoUTBTableType.bott_MasterData, keys: tableKeys)
             {
                 ArchiveTableName = ARCHIVE_TABLE_NAME,
                 RegisteredUDOName = OBJECT_CODE,
