@@ -8,7 +8,6 @@ using CylaLia.Tools.Translations;
 using System.Reflection;
 using CylaLia.Base.Extensions;
 using CylaLia.Connection;
-using static StringExtension.StringExtensions;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionSerialNumber;
 using CylaLia.Base.Serialization.Model.SerializationTransactionInput;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.TransactionStorageUnitHierarchy;
@@ -185,7 +184,7 @@ FROM
         T0.""Code"" 
     FROM ""@CT_SR_ODSU"" T0
     WHERE
-        T0.""U_Direction"" = {ODSUDirection.Out.ParseParameter()}
+        T0.""U_Direction"" = {"Out".ParseParameter()}
         AND T0.""U_SSCC"" = {SSCC.ParseParameter()}
 ) T0";
 

@@ -3,6 +3,7 @@ using System.IO;
 using CylaLia.Connection;
 using CylaLia.Tools.CustomConfig;
 using CylaLia.Tools.UDF;
+using CylaLia.Base.CustomConfig;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.UI.AppDescription;
 using System.Linq;
@@ -158,14 +159,14 @@ namespace CylaLia.Base.UDF
             string udfLiteral = EscapeSqlLiteral(udfName);
             switch (udfProperty.DataType)
             {
-                case PropertyDataType.DT_NUMBER:
+                case PropertyDataType.BOInt:
                     {
                         // An empty default becomes 0 so the scalar converts to a number.
                         string queryDefaultUDFNumber = string.Format("SELECT COALESCE(NULLIF(\"Dflt\", ''), 0) FROM \"CUFD\" WHERE \"TableID\" = N'{0}' AND \"AliasID\" = N'{1}' ", tableLiteral, udfLiteral);
                         udfProperty.Value = Connection.ExecuteScalar<int>(queryDefaultUDFNumber);
                         return;
                     }
-                case PropertyDataType.DT_FLOAT:
+                case PropertyDataType.BODouble:
                     {
                         string queryDefaultUDFFloat = string.Format("SELECT COALESCE(NULLIF(\"Dflt\", ''), 0) FROM \"CUFD\" WHERE \"TableID\" = N'{0}' AND \"AliasID\" = N'{1}' ", tableLiteral, udfLiteral);
                         udfProperty.Value = Connection.ExecuteScalar<double>(queryDefaultUDFFloat);
@@ -190,11 +191,11 @@ namespace CylaLia.Base.UDF
         {
             switch (typeLoadModel)
             {
-                case UDFTypeLoadModel.UDFDisplay:
+                case UDFTypeLoadModel.Display:
                     return SelectedColumnDisplay;
-                case UDFTypeLoadModel.UDFRequired:
+                case UDFTypeLoadModel.Required:
                     return SelectedColumnsRequired;
-                case UDFTypeLoadModel.UDFAutoSelect:
+                case UDFTypeLoadModel.AutoSelect:
                     return SelectedColumnsAutoSelect;
 
                 default:
@@ -254,15 +255,9 @@ namespace CylaLia.Base.UDF
 
                     
 
-                    // Up to 8 options show as a radio group; more use a combo box.
-                    if (recordCount <= 8 )
-                    {
-                        item.Type = WebAPI.Model.UI.ItemType.fibOptionGroup;
-                    }
-                    else
-                    {
-                        item.Type = WebAPI.Model.UI.ItemType.fibComboBox;
-                    }
+                    // The client (ControlFactory) renders a value list as a ComboBox (item type 2) whatever its
+                    // length; it has no option group.
+                    item.Type = 2;
                     item.Specyfic.RowHeight = item.Height;
                     item.Specyfic.Databind.DatasourceId = "Header";
                     item.Specyfic.Databind.Type = "remote";
@@ -274,8 +269,8 @@ namespace CylaLia.Base.UDF
                     item.Specyfic.Databind.UrlContent = "Workflow:[{Sequence}].Object";
                     // FldValue is the stored value and stays hidden; Desc is the visible text.
                     item.Specyfic.Databind.DisplayColumns = new DisplayColumn[] {
-                                                        new DisplayColumn(){Alias="FldValue",ColumnType=WebAPI.Model.UI.DisplayColumnType.jtText,Visible=false,Bounds="0,0,-1,30"},
-                                                        new DisplayColumn(){Alias="Desc",ColumnType=WebAPI.Model.UI.DisplayColumnType.jtText,Visible=true,Bounds="0,0,-1,30"}
+                                                        new DisplayColumn(){Alias="FldValue",ColumnType=0,Visible=false,Bounds="0,0,-1,30"},
+                                                        new DisplayColumn(){Alias="Desc",ColumnType=0,Visible=true,Bounds="0,0,-1,30"}
                                                         };
 
                     return ;
