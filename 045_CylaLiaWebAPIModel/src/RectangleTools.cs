@@ -3,14 +3,14 @@ using System.Drawing;
 
 namespace CylaLia.WebAPI.Model
 {
-    public class RectangleTools
+    public static class RectangleTools
     {
         /// <summary>
         /// bounds is "x,y,w,h". x and w are scaled by widthFactor and y and h by heightFactor,
         /// truncated toward zero. Example: "10,20,100,50" with factors 1.5 and 2 gives
         /// (15,40,150,100).
         /// </summary>
-        public static Rectangle GetRectangle(string bounds, double widthFactor, double heightFactor)
+        public static Rectangle GetRectangle(this string bounds, double widthFactor, double heightFactor)
         {
             if (string.IsNullOrEmpty(bounds)) throw new ArgumentException("Bounds parameter cannot be null or empty.");
             string[] tab = bounds.Split(',');

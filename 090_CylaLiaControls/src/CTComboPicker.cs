@@ -8,6 +8,7 @@ using CylaLia.WebAPI.Model.UI.AppDescription;
 using OpenNETCF.IoC;
 using Resco.Controls.CommonControls;
 using Resco.Controls.OutlookControls;
+using Alignment = Resco.Controls.OutlookControls.Alignment;
 
 namespace CylaLia.Controls
 {

@@ -1,7 +1,6 @@
 using Resco.Controls.CommonControls;
 
 using OpenNETCF.IoC.UI;
-using OpenNETCF.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 

@@ -8,9 +8,9 @@ using CylaLia.Controls.Datasources;
 using CylaLia.Gateway.Plugin.Interfaces.Models.Weight;
 using CylaLia.Tools.Common.WeightScale;
 using CylaLia.Tools.Desktop;
-using CylaLia.Tools.Desktop.Tools.ScannerConfig;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.UI;
+using AppDescription = CylaLia.WebAPI.Model.UI.AppDescription;
 using NLog;
 using Resco.Controls.AdvancedList;
 using Resco.Controls.CommonControls;
@@ -18,9 +18,9 @@ using Resco.Controls.MessageBox;
 using Resco.Controls.NumericUpDown;
 using System.Windows.Forms;
 using CylaLia.Controls.UIElements;
+using CylaLia.Scanner;
 using CylaLia.Scanner.USBKeyboardEmulation;
 using CylaLia.Tools.CF;
-using CylaLia.Tools.Desktop.Enums;
 using NumericUpDown = Resco.Controls.NumericUpDown.NumericUpDown;
 
 namespace CylaLia.Controls
@@ -268,7 +268,7 @@ namespace CylaLia.Controls
             _cmbPickerDeviceList.CTList.SelectedRow = null;
             _cmbPickerDeviceList.TitleText = $"Scale: {WeightScaleSettings.Manager.WeightScaleName}";
             var scanner = OpenNETCF.IoC.RootWorkItem.Services.Get<BarcodeScanner>();
-            scanner = new USBKeyboardEmulation(ScannerConfigManager.Manager.GetPrefix(), ScannerConfigManager.Manager.GetSufix());
+            scanner = new USBKeyboardEmulation(CylaLia.Tools.Desktop.Tools.ScannerConfig.Manager.GetPrefix(), CylaLia.Tools.Desktop.Tools.ScannerConfig.Manager.GetSufix());
             // The keyboard-emulation scanner reads keystrokes, so the picker form must feed it its
             // KeyPress events.
             _cmbPickerDeviceList.FormComboPickerList.KeyPress += ((USBKeyboardEmulation)(object)scanner).KeyPress;
@@ -314,14 +314,14 @@ namespace CylaLia.Controls
                 new AppDescription.DisplayColumn
                 {
                     Alias = "FldValue",
-                    ColumnType = CF.ColumnType.Text,
+                    ColumnType = CylaLia.WebAPI.Client.Model.ColumnType.Text,
                     Visible = false,
                     Bounds = "0,0,-1,30"
                 },
                 new AppDescription.DisplayColumn()
                 {
                     Alias = "Desc",
-                    ColumnType = CF.ColumnType.Text,
+                    ColumnType = CylaLia.WebAPI.Client.Model.ColumnType.Text,
                     Visible = true,
                     Bounds = "0,0,-1,30"
                 }

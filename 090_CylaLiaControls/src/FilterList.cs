@@ -10,6 +10,8 @@ namespace CylaLia.Controls
     using System.Globalization;
     using Resco.Controls.CommonControls;
     using Resco.Controls.AdvancedList;
+    using Resco.Drawing;
+    using Alignment = Resco.Controls.AdvancedList.Alignment;
     using System.Reflection;
     using System.IO;
     using System.Text;

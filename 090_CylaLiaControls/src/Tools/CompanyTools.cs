@@ -55,7 +55,7 @@ namespace CylaLia.Controls.Tools
             if (ctCompanyPickerForm.FormComboPickerList.ShowDialog() == DialogResult.OK)
             {
                 bool reset = false ;
-                CylaLia.Tools.Common.Tools.CompanyManager.Manager.SetCompany(ctCompanyPickerForm.ResultColumn["CompanyName"], ctCompanyPickerForm.ResultColumn["DatabaseName"], ctCompanyPickerForm.ResultColumn["ServerName"],ref reset);
+                CylaLia.Tools.Common.Tools.CompanyManager.Manager.SetCompany(ctCompanyPickerForm.ResultColumn["CompanyName"], ctCompanyPickerForm.ResultColumn["DatabaseName"], ctCompanyPickerForm.ResultColumn["ServerName"],out reset);
                 if (reset ) RootWorkItem.Items.GetOrCreate<CylaLia.Connection.ServerConnection>("Connection").LogOut();
             }
         }

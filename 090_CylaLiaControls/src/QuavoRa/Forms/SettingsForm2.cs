@@ -20,6 +20,7 @@ using Resco.Controls.AdvancedComboBox;
 using Resco.Controls.CommonControls;
 using Resco.Controls.MessageBox;
 using Resco.Controls.OutlookControls;
+using Alignment = Resco.Controls.AdvancedComboBox.Alignment;
 
 namespace QuavoRa.Forms {
 	public class SettingsForm2 : Form {

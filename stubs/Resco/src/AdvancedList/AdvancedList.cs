@@ -84,6 +84,7 @@ namespace Resco.Controls.AdvancedList
         public Row SelectedRow
         {
             get { return ActiveRowIndex >= 0 ? _rows[ActiveRowIndex] : null; }
+            set { ActiveRowIndex = value == null ? -1 : _rows.IndexOf(value); }
         }
 
         public Row[] SelectedRows

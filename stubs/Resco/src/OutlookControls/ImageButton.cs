@@ -26,7 +26,10 @@ namespace Resco.Controls.OutlookControls
             Normal,
             GradientBox,
             TopBar,
-            ToolButton
+            ToolButton,
+            Push,
+            Raise,
+            VistaButton
         }
 
         private bool _pressed;
