@@ -12,9 +12,29 @@ namespace CylaLia.Scanner
 
         public event BarcodeScanEventHandler BarcodeScan;
 
+        /// <summary>False after Stop: scans are then not reported.</summary>
+        public bool Enabled { get; private set; } = true;
+
+        /// <summary>Drops any half-read scan.</summary>
+        public virtual void Initialize()
+        {
+        }
+
+        public void Start()
+        {
+            Enabled = true;
+        }
+
+        public void Stop()
+        {
+            Enabled = false;
+        }
+
         protected void OnBarcodeScan(string data)
         {
             var handler = BarcodeScan;
+            if (!Enabled)
+                return;
             if (handler != null)
                 handler(this, new BarcodeScannerEventArgs(data.ToCharArray()));
         }

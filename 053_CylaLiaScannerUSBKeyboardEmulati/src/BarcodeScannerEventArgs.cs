@@ -1,4 +1,5 @@
 using System;
+using CylaLia.Model.Scanner;
 
 namespace CylaLia.Scanner
 {
@@ -10,8 +11,12 @@ namespace CylaLia.Scanner
         public BarcodeScannerEventArgs(char[] data)
         {
             Data = new string(data);
+            ScannerData = new ScannerData { ScannerValue = Data, RawData = data };
         }
 
         public string Data { get; private set; }
+
+        /// <summary>The scan as it is sent to the server for decoding.</summary>
+        public ScannerData ScannerData { get; private set; }
     }
 }

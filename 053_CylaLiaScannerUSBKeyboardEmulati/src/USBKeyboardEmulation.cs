@@ -22,6 +22,12 @@ namespace CylaLia.Scanner.USBKeyboardEmulation
             _suffix = (char)suffix;
         }
 
+        public override void Initialize()
+        {
+            _scanning = false;
+            _data.Clear();
+        }
+
         public void KeyPress(object sender, KeyPressEventArgs e)
         {
             if (e.KeyChar == _prefix)

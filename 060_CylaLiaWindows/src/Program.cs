@@ -1,15 +1,11 @@
 using CylaLia.Connection;
-using CylaLia.Connection.Exceptions;
-using CylaLia.Connection.Extensions;
 using CylaLia.Controls.Forms;
 using CylaLia.NewWebAPI;
-using CylaLia.NewWebAPI.Actions;
 using CylaLia.Scanner;
 using CylaLia.Tools.CF;
 using CylaLia.Tools.Common.WeightScale;
 using CylaLia.Tools.Common.Tools;
 using CylaLia.Tools.Desktop;
-using CylaLia.Tools.Desktop.Exceptions;
 using CylaLia.Tools.Desktop.ExceptionManager;
 using CylaLia.WebAPI.Client;
 using CylaLia.WebAPI.Model;
@@ -267,7 +263,7 @@ namespace CylaLia.Windows
         #endregion
         public override IModuleInfoStore GetModuleInfoStore()
         {
-            return new CylaLiaStore();
+            return new CylaLia.Tools.CylaLiaStore();
         }
     }
 }

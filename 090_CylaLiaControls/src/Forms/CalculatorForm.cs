@@ -340,6 +340,16 @@ namespace CylaLia.Controls.Forms
 
         public string ItemCode { get; set; }
         public string UomType { get; set; }
+        public string ItemUomCode { get; set; }
+
+        /// <summary>
+        /// What the caller does with Result: the form's one closing button is Copy, so the result
+        /// replaces the field's value.
+        /// </summary>
+        public CalculatorAfterCloseOperation AfterCloseOperation
+        {
+            get { return CalculatorAfterCloseOperation.Copy; }
+        }
 
         private void btnClose_Click(object sender, EventArgs e)
         {

@@ -1,8 +1,9 @@
 using CylaLia.NewWebAPI;
-using CylaLia.Scanner.Services;
+using CylaLia.Scanner;
 using CylaLia.WebAPI.Client.Actions;
 using CylaLia.WebAPI.Client.Datasources;
-using CylaLia.WebAPI.Client.Helpers;
+using CylaLia.Controls;
+using CylaLia.Controls.Datasources;
 using CylaLia.WebAPI.Client.Presenters;
 using CylaLia.WebAPI.Client.Service;
 using CylaLia.WebAPI.Model;
@@ -279,7 +280,7 @@ namespace NewWebAPIClients.Actions
 
                                 tw2.LogTime();
 
-                                if (status.Code != CylaLia.WebAPI.Client.Model.StatusCode.Ok)
+                                if (status.Code != CylaLia.WebAPI.Client.Model.ErrorCode.None)
                                 {
                                     if (!string.IsNullOrEmpty(status.Message))
                                     {

@@ -11,7 +11,6 @@ using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.Enums;
 using CylaLia.WebAPI.Model.UI.AppDescription;
 using CylaLia.WebAPI.Model.UI.Workflows;
-using CylaLia.WebAPI.Model.UI.Workflows.Response;
 using NewWebAPIClients.Actions;
 using OpenNETCF.IoC;
 using System;
@@ -60,7 +59,7 @@ namespace NewWebAPIClients.Presenters
                 {
                     foreach (Match m in matches)
                     {
-                        url = url.Replace(m.Value, CylaLia.Tools.CF.WebUtility.UrlEncode(WorkflowService.Workflow.DataBinding.Object.Header.Where(p => p.Name.Equals(m.Groups[1].Value.Split('.').ElementAt(1), StringComparison.InvariantCultureIgnoreCase)).FirstOrDefault().Value.ToString()));
+                        url = url.Replace(m.Value, System.Net.WebUtility.UrlEncode(WorkflowService.Workflow.DataBinding.Object.Header.Where(p => p.Name.Equals(m.Groups[1].Value.Split('.').ElementAt(1), StringComparison.InvariantCultureIgnoreCase)).FirstOrDefault().Value.ToString()));
                     }
                     action.Url = url;
                 }
@@ -305,7 +304,7 @@ namespace NewWebAPIClients.Presenters
                         else if (type.Equals("ActionResponse", StringComparison.InvariantCultureIgnoreCase))
                         {
                             var actionResult = JsonConvert.DeserializeObject<ActionResponse>(response);
-                            if (actionResult.Status == ActionStatus.OK)
+                            if (actionResult.Status == ActionStatus.Success)
                             {
                                 if (actionResult.ShowMessage)
                                 {

@@ -8,15 +8,14 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Client.Datasources;
+using CylaLia.Controls.Datasources;
 using CylaLia.WebAPI.Client.Presenters;
 using CylaLia.WebAPI.Model.UI.AppDescription;
 using CylaLia.WebAPI.Model.UI.Workflows;
 using OpenNETCF.IoC;
 using OpenNETCF.IoC.UI;
-using CylaLia.Tools.Common.Log;
 using CylaLia.Controls;
 using Resco.Controls.AdvancedList;
-using CylaLia.WebAPI.Model.BusinessItem.Document;
 using CylaLia.WebAPI.Model.UI;
 using System.Security.Cryptography;
 using NewWebAPIClients.Actions;
@@ -26,12 +25,10 @@ using System.ComponentModel;
 using Resco.Controls.AdvancedComboBox;
 using CylaLia.WebAPI.Model.Placeholders;
 using CylaLia.Tools.Common;
-using CylaLia.Tools.Common.Actions;
 using CylaLia.Tools.Common.PopUpTimer;
 using CylaLia.Tools.Common.WeightScale;
 using CylaLia.WebAPI.Model.BusinessItem.Base;
 using System.Drawing.Imaging;
-using CylaLia.WebAPI.Model.UI.Common;
 using System.Windows.Forms;
 using System.Drawing;
 using CylaLia.Tools.Desktop;
@@ -415,7 +412,7 @@ namespace NewWebAPIClients.Presenters
                         case "calculatorcatchweight":
                             // Both actions open the same calculator. The unit code is taken from
                             // the first non-empty of UomCode, UoM and ItemUoM in the header.
-                            using (var calculatorForm = new CalculatorFormBig())
+                            using (var calculatorForm = new CalculatorForm())
                             {
                                 var bo = WorkflowService.Workflow.DataBinding.Object;
                                 if (bo.Header.Count(pr => pr.Name.Equals("ItemCode", StringComparison.InvariantCultureIgnoreCase)) > 0)
@@ -465,7 +462,7 @@ namespace NewWebAPIClients.Presenters
                                     // dropped and the view is not reloaded.
                                     if (bo.Header.Count(pr => pr.Name.Equals(qtyPropertyname, StringComparison.InvariantCultureIgnoreCase)) > 0)
                                     {
-                                        if (calculatorForm.AfterCloseOperation == CalculatorAfterCloseOperation.ReplaceValue)
+                                        if (calculatorForm.AfterCloseOperation == CalculatorAfterCloseOperation.Copy)
                                         {
                                             bo[qtyPropertyname] = calculatorForm.Result;
                                         }

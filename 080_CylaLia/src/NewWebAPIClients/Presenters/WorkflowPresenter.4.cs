@@ -7,6 +7,7 @@ using CylaLia.Controls;
 using CylaLia.WebAPI.Client;
 using CylaLia.WebAPI.Client.Actions;
 using CylaLia.WebAPI.Client.Datasources;
+using CylaLia.Controls.Datasources;
 using CylaLia.WebAPI.Model;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.BusinessItem.Base;

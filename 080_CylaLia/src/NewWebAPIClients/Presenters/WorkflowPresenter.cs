@@ -14,6 +14,7 @@ using CylaLia.WebAPI.Model.UI.Workflows;
 using NewWebAPIClients.Factory;
 using Resco.Controls.AdvancedComboBox;
 using CylaLia.WebAPI.Client.Datasources;
+using CylaLia.Controls.Datasources;
 using CylaLia.WebAPI.Model.Placeholders;
 using NLog;
 using System.Collections.Generic;
@@ -125,7 +126,7 @@ namespace NewWebAPIClients.Presenters
                 // Items are added in reverse, so the first item in the step description is added
                 // to Controls last. Windows Forms lays out docked controls in reverse of their
                 // order in Controls, so the screen follows the description order.
-                foreach (var item in st.Items.Reverse())
+                foreach (var item in Enumerable.Reverse(st.Items))
                 {
                     Control control = ControlFactory.CreateControl(item, this.WorkflowService.Workflow.DataBinding.Object);
 

@@ -18,6 +18,12 @@ namespace OpenNETCF.IoC.UI
 
         public ISmartPart ActiveSmartPart { get; private set; }
 
+        /// <summary>The smart parts shown in this workspace, in the order they were first shown.</summary>
+        public IEnumerable<ISmartPart> SmartParts
+        {
+            get { return _smartParts.ToArray(); }
+        }
+
         protected override void OnParentChanged(EventArgs e)
         {
             base.OnParentChanged(e);

@@ -30,7 +30,7 @@ namespace Resco.Controls.AdvancedList
 
         public event RowEventHandler RowSelect;
         public event CellEventHandler CellClick;
-        public event CellEventHandler ButtonClick;
+        public event ButtonEventHandler ButtonClick;
         public event ValidateDataEventHandler ValidateData;
         public event EventHandler Scroll;
 

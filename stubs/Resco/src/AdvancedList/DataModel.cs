@@ -161,5 +161,8 @@ namespace Resco.Controls.AdvancedList
 
     public delegate void RowEventHandler(object sender, RowEventArgs e);
     public delegate void CellEventHandler(object sender, CellEventArgs e);
+
+    /// <summary>A click on a ButtonCell (AdvancedList.ButtonClick).</summary>
+    public delegate void ButtonEventHandler(object sender, CellEventArgs e);
     public delegate void ValidateDataEventHandler(object sender, ValidateDataArgs e);
 }

@@ -1,7 +1,6 @@
 using CylaLia.Connection;
 using CylaLia.WebAPI.Model;
 using CylaLia.WebAPI.Model.BusinessItem;
-using CylaLia.WebAPI.Model.NamedItem;
 using CylaLia.WebAPI.Model.Placeholders;
 using CylaLia.WebAPI.Model.UI;
 using CylaLia.WebAPI.Model.UI.AppDescription;
@@ -248,7 +247,7 @@ namespace CylaLia.WebAPI.Client.Datasources
                     // Date properties whose name contains "date" are normalised to yyyy-MM-dd
                     // text, e.g. a parsed 3 March 2024 becomes "2024-03-03"; values that fail to
                     // parse keep their original form.
-                    if (t.DataType == PropertyDataType.tdDate)
+                    if (t.DataType == PropertyDataType.BODate)
                     {
                         if (t.Name.ToLower(CultureInfo.InvariantCulture).Contains("date"))
                         {

@@ -4,6 +4,7 @@ using System.Linq;
 using Resco.Controls.OutlookControls;
 using OpenNETCF.IoC;
 using CylaLia.WebAPI.Client.Datasources;
+using CylaLia.Controls.Datasources;
 using CylaLia.WebAPI.Client.Actions;
 using CylaLia.Tools.Config;
 using CylaLia.WebAPI.Model.UI.AppDescription;
@@ -176,16 +177,16 @@ namespace CylaLia.WebAPI.Client.Presenters
         {
             switch (propertyDataType)
             {
-                case PropertyDataType.Bool:
+                case PropertyDataType.BOBool:
                     return Convert.ToBoolean(value);
-                case PropertyDataType.Date:
+                case PropertyDataType.BODate:
                     return Convert.ToDateTime(value);
-                case PropertyDataType.Double:
+                case PropertyDataType.BODouble:
                     return Convert.ToDouble(value);
-                case PropertyDataType.Int:
+                case PropertyDataType.BOInt:
                     // Int values become 16-bit numbers, so "40000" throws OverflowException.
                     return Convert.ToInt16(value);
-                case PropertyDataType.String:
+                case PropertyDataType.BOString:
                     return Convert.ToString(value);
 
             }
@@ -204,7 +205,7 @@ namespace CylaLia.WebAPI.Client.Presenters
             {
                 if (Convert.ToInt32(value) != 0)
                 {
-                    return PropertyDataType.Int;
+                    return PropertyDataType.BOInt;
                 }
             }
             catch (Exception)
@@ -217,7 +218,7 @@ namespace CylaLia.WebAPI.Client.Presenters
             {
                 if (Convert.ToDateTime(value).Year > 2000)
                 {
-                    return PropertyDataType.Date;
+                    return PropertyDataType.BODate;
                 }
             }
             catch (Exception)
@@ -230,7 +231,7 @@ namespace CylaLia.WebAPI.Client.Presenters
             {
                 if (Convert.ToDouble(value) != 0)
                 {
-                    return PropertyDataType.Double;
+                    return PropertyDataType.BODouble;
                 }
             }
             catch (Exception)
@@ -242,7 +243,7 @@ namespace CylaLia.WebAPI.Client.Presenters
             try
             {
                 Convert.ToBoolean(value);
-                return PropertyDataType.Bool;
+                return PropertyDataType.BOBool;
             }
             catch (Exception)
             {
@@ -250,7 +251,7 @@ namespace CylaLia.WebAPI.Client.Presenters
 
             }
 
-            return PropertyDataType.String;
+            return PropertyDataType.BOString;
         }
 
         private static PropertyDataType GetDataTypeByOutputType(string outputType)
@@ -259,15 +260,15 @@ namespace CylaLia.WebAPI.Client.Presenters
             switch (outputType.Trim().ToLower()) 
             {
                 case "int":
-                    return PropertyDataType.Int;
+                    return PropertyDataType.BOInt;
                 case "string":
-                    return PropertyDataType.String;
+                    return PropertyDataType.BOString;
                 case "bool":
-                    return PropertyDataType.Bool;
+                    return PropertyDataType.BOBool;
                 case "date":
-                    return PropertyDataType.Date;
+                    return PropertyDataType.BODate;
                 case "double":
-                    return PropertyDataType.Double;
+                    return PropertyDataType.BODouble;
                     
             }
             return PropertyDataType.Unknown;
