@@ -123,8 +123,19 @@ namespace Resco.Controls.CommonControls
         }
     }
 
-    public class TabControl : System.Windows.Forms.TabControl
+    public class TabControl : System.Windows.Forms.TabControl, System.ComponentModel.ISupportInitialize
     {
+        /// <summary>Designer initialisation: layout waits until EndInit.</summary>
+        public void BeginInit()
+        {
+            SuspendLayout();
+        }
+
+        public void EndInit()
+        {
+            ResumeLayout();
+        }
+
         private TabsDockType _tabsDock = TabsDockType.Top;
 
         /// <summary>Size of the tab strip; its height sets the tabs' height.</summary>

@@ -19,7 +19,7 @@ namespace Resco.Controls.OutlookControls
         BottomRight
     }
 
-    public class ImageButton : Button
+    public class ImageButton : Button, System.ComponentModel.ISupportInitialize
     {
         public enum ButtonType
         {
@@ -44,6 +44,17 @@ namespace Resco.Controls.OutlookControls
             PressedBorderColor = SystemColors.ControlDarkDark;
             GradientColors = new GradientColor(SystemColors.Control, SystemColors.Control, FillDirection.Vertical);
             GradientColorsPressed = new GradientColor(SystemColors.ControlDark, SystemColors.ControlDark, FillDirection.Vertical);
+        }
+
+        /// <summary>Designer initialisation: layout waits until EndInit.</summary>
+        public void BeginInit()
+        {
+            SuspendLayout();
+        }
+
+        public void EndInit()
+        {
+            ResumeLayout();
         }
 
         public ButtonType ButtonStyle { get; set; }
