@@ -40,7 +40,7 @@ public class InspectionAspectSerializer : ProcessForceUdoBeanSerializer<Inspecti
         if (model.U_Description != null)
             udo.U_Description = model.U_Description;
         if (model.U_TimeDependency.HasValue)
-            udo.U_TimeDependency = (int)model.U_TimeDependency.Value;
+            udo.U_TimeDependency = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.TimeDependencyType)model.U_TimeDependency.Value;
         if (model.U_ClassCode != null)
             udo.U_ClassCode = model.U_ClassCode;
         if (model.U_MeterUnit != null)
@@ -48,9 +48,9 @@ public class InspectionAspectSerializer : ProcessForceUdoBeanSerializer<Inspecti
         if (model.U_MeterUnitName != null)
             udo.U_MeterUnitName = model.U_MeterUnitName;
         if (model.U_OutOfService.HasValue)
-            udo.U_OutOfService = (int)model.U_OutOfService.Value;
+            udo.U_OutOfService = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_OutOfService.Value;
         if (model.U_RandomResult.HasValue)
-            udo.U_RandomResult = (int)model.U_RandomResult.Value;
+            udo.U_RandomResult = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_RandomResult.Value;
         UDFsToUdo(udo, model, true);
         return udo;
     }
@@ -68,7 +68,7 @@ public class InspectionAspectSerializer : ProcessForceUdoBeanSerializer<Inspecti
         if (model.U_Description != null)
             udo.U_Description = model.U_Description;
         if (model.U_TimeDependency.HasValue)
-            udo.U_TimeDependency = (int)model.U_TimeDependency.Value;
+            udo.U_TimeDependency = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.TimeDependencyType)model.U_TimeDependency.Value;
         if (model.U_ClassCode != null)
             udo.U_ClassCode = model.U_ClassCode;
         if (model.U_MeterUnit != null)
@@ -76,9 +76,9 @@ public class InspectionAspectSerializer : ProcessForceUdoBeanSerializer<Inspecti
         if (model.U_MeterUnitName != null)
             udo.U_MeterUnitName = model.U_MeterUnitName;
         if (model.U_OutOfService.HasValue)
-            udo.U_OutOfService = (int)model.U_OutOfService.Value;
+            udo.U_OutOfService = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_OutOfService.Value;
         if (model.U_RandomResult.HasValue)
-            udo.U_RandomResult = (int)model.U_RandomResult.Value;
+            udo.U_RandomResult = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_RandomResult.Value;
         UDFsToUdo(udo, model, true);
         return udo;
     }
@@ -96,7 +96,7 @@ public class InspectionAspectSerializer : ProcessForceUdoBeanSerializer<Inspecti
         if (model.U_Description != null)
             udo.U_Description = model.U_Description;
         if (model.U_TimeDependency.HasValue)
-            udo.U_TimeDependency = (int)model.U_TimeDependency.Value;
+            udo.U_TimeDependency = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.TimeDependencyType)model.U_TimeDependency.Value;
         if (model.U_ClassCode != null)
             udo.U_ClassCode = model.U_ClassCode;
         if (model.U_MeterUnit != null)
@@ -104,9 +104,9 @@ public class InspectionAspectSerializer : ProcessForceUdoBeanSerializer<Inspecti
         if (model.U_MeterUnitName != null)
             udo.U_MeterUnitName = model.U_MeterUnitName;
         if (model.U_OutOfService.HasValue)
-            udo.U_OutOfService = (int)model.U_OutOfService.Value;
+            udo.U_OutOfService = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_OutOfService.Value;
         if (model.U_RandomResult.HasValue)
-            udo.U_RandomResult = (int)model.U_RandomResult.Value;
+            udo.U_RandomResult = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_RandomResult.Value;
         UDFsToUdo(udo, model, true);
         return udo;
     }

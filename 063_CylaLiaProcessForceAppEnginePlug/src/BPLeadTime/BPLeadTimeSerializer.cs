@@ -22,8 +22,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BPLeadTi
       // when the record holds only the default.
       model.U_TrnspCode = new int?(udo.U_TrnspCode);
       model.U_Address = udo.U_Address;
-      model.U_Active = new Enums.YesNoType?(udo.U_Active);
-      model.U_Add = new Enums.YesNoType?(udo.U_Add);
+      model.U_Active = new Enums.YesNoType?((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udo.U_Active));
+      model.U_Add = new Enums.YesNoType?((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udo.U_Add));
       model.U_LeadTime = udo.U_LeadTime;
       this.UDFsToModel(udo, model);
       return model;

@@ -39,7 +39,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
       model.U_OcrCode5 = udoChild.U_OcrCode5;
       model.U_Project = udoChild.U_Project;
       model.U_CostPrcnt = new double?(udoChild.U_CostPrcnt);
-      model.U_CostType = new Enums.CoproductScrapCostType?(udoChild.U_CostType);
+      model.U_CostType = new Enums.CoproductScrapCostType?((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CoproductScrapCostType)(udoChild.U_CostType));
       // DS_ItemName is read here but never written by Update or FillNew.
       model.DS_ItemName = udoChild.DS_ItemName;
       model.U_Yield = new double?(udoChild.U_Yield);

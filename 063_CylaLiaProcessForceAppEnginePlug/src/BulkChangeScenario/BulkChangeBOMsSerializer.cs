@@ -14,7 +14,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
         public override BulkChangeBOMs ToModel(IBulkChangeBOMs udoChild)
         {
             // Parent is read but not used. This throws if the row is not an IAdvancedUDOChildBean.
-            IAdvancedUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
             var bulkchangebomsModel = new BulkChangeBOMs();
 
             // ToModel copies every field, including U_LineNum, which the writing methods other
@@ -35,7 +35,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
 
         public override IBulkChangeBOMs Update(IBulkChangeBOMs udoChild, BulkChangeBOMs model)
         {
-            IAdvancedUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
             // A null model field leaves the row as it is, so callers send only the fields they
             // change.
             if (model.U_BOMCode != null) udoChild.U_BOMCode = model.U_BOMCode;
@@ -48,14 +48,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             if (model.U_NewRevCode != null) udoChild.U_NewRevCode = model.U_NewRevCode;
             if (model.U_NewRevStatus != null) udoChild.U_NewRevStatus = (global::CylaLia.ProcessForce.API.Documents.ItemDetails.RevisionStatus)(model.U_NewRevStatus.Value);
 
-            UDFsToUdo(udoChild, model, note: true);
+            UDFsToUdo(udoChild, model, patch: true);
 
             return udoChild;
         }
 
         public override IBulkChangeBOMs FillNew(IBulkChangeBOMs udoChild, BulkChangeBOMs model)
         {
-             IAdvancedUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+             IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
             if (model.U_BOMCode != null) udoChild.U_BOMCode = model.U_BOMCode;
             if (model.U_ItemCode != null) udoChild.U_ItemCode = model.U_ItemCode;
             if (model.U_Revision != null) udoChild.U_Revision = model.U_Revision;
@@ -64,14 +64,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             if (model.U_NewRevCode != null) udoChild.U_NewRevCode = model.U_NewRevCode;
             if (model.U_NewRevStatus != null) udoChild.U_NewRevStatus = (global::CylaLia.ProcessForce.API.Documents.ItemDetails.RevisionStatus)(model.U_NewRevStatus.Value);
 
-            UDFsToUdo(udoChild, model, note: true);
+            UDFsToUdo(udoChild, model, patch: true);
 
             return udoChild;
         }
 
         protected override IBulkChangeBOMs FillNewExtended(IBulkChangeBOMs udoChild, BulkChangeBOMs model)
         {
-            IAdvancedUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
             // U_LineNum is written unconditionally through the indexer, and only in this method.
             udoChild["U_LineNum"] = model.U_LineNum;
             if (model.U_BOMCode != null) udoChild.U_BOMCode = model.U_BOMCode;
@@ -82,7 +82,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             if (model.U_NewRevCode != null) udoChild.U_NewRevCode = model.U_NewRevCode;
             if (model.U_NewRevStatus != null) udoChild.U_NewRevStatus = (global::CylaLia.ProcessForce.API.Documents.ItemDetails.RevisionStatus)(model.U_NewRevStatus.Value);
 
-            UDFsToUdo(udoChild, model, note: true);
+            UDFsToUdo(udoChild, model, patch: true);
 
             return udoChild;
         }

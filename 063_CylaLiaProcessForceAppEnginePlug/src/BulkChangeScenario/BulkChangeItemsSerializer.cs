@@ -15,7 +15,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
         {
             // Parent is read but not used. The cast throws if the row is not an
             // IAdvancedUDOChildBean.
-            IAdvancedUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
             var bulkchangeitemsModel = new BulkChangeItems();
 
             // ToModel is a full snapshot: it copies all fields, including U_Result, U_BatchResult
@@ -69,7 +69,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
 
         public override IBulkChangeItems Update(IBulkChangeItems udoChild, BulkChangeItems model)
         {
-            IAdvancedUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
             // Each field is applied only when non-null, so an omitted field keeps the row's
             // current value. For example, a model with only U_Quantity = 5 changes the quantity
             // and nothing else.
@@ -115,16 +115,16 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             if (model.U_SubRecepitItem != null) udoChild.U_SubRecepitItem = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_SubRecepitItem.Value);
             if (model.U_Yield != null) udoChild.U_Yield = model.U_Yield.Value;
 
-            // User-defined fields follow the fixed fields, with note set to true as in every
+            // User-defined fields follow the fixed fields, with patch set to true as in every
             // method here.
-            UDFsToUdo(udoChild, model, note: true);
+            UDFsToUdo(udoChild, model, patch: true);
 
             return udoChild;
         }
 
         public override IBulkChangeItems FillNew(IBulkChangeItems udoChild, BulkChangeItems model)
         {
-             IAdvancedUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+             IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
             // This performs the same null-skipping assignments as Update; neither U_Result,
             // U_BatchResult nor U_LineNum is set here.
             if (model.U_ItemCode != null) udoChild.U_ItemCode = model.U_ItemCode;
@@ -164,14 +164,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             if (model.U_SubRecepitItem != null) udoChild.U_SubRecepitItem = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_SubRecepitItem.Value);
             if (model.U_Yield != null) udoChild.U_Yield = model.U_Yield.Value;
 
-            UDFsToUdo(udoChild, model, note: true);
+            UDFsToUdo(udoChild, model, patch: true);
 
             return udoChild;
         }
 
         protected override IBulkChangeItems FillNewExtended(IBulkChangeItems udoChild, BulkChangeItems model)
         {
-            IAdvancedUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
             // U_Result, U_BatchResult and U_LineNum are written through the indexer without a null
             // check. They are set first, before the supplied-only fields, and a null model value
             // is passed straight to the row.
@@ -216,7 +216,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             if (model.U_SubRecepitItem != null) udoChild.U_SubRecepitItem = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_SubRecepitItem.Value);
             if (model.U_Yield != null) udoChild.U_Yield = model.U_Yield.Value;
 
-            UDFsToUdo(udoChild, model, note: true);
+            UDFsToUdo(udoChild, model, patch: true);
 
             return udoChild;
         }

@@ -16,7 +16,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Calendar
         {
             // Parent is read but not used below. The "as" cast yields null when the row is not an
             // IAdvancedUDOChildBean, and reading .Parent then throws.
-            IAdvancedUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
             var calendartemplateworkinghoursModel = new CalendarTemplateWorkingHours();
 
             // Every field, U_LineNum included, is copied as it stands, so the model shows the
@@ -34,7 +34,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Calendar
 
         public override ICalendarTemplateWorkingHours Update(ICalendarTemplateWorkingHours udoChild, CalendarTemplateWorkingHours model)
         {
-            IAdvancedUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
             // A null field means "not supplied" and is skipped, so a partial model never clears
             // data already on the row.
             if (model.U_Day != null) udoChild.U_Day = model.U_Day;
@@ -46,27 +46,27 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Calendar
 
             // User-defined fields go across after the fixed fields; note is passed as true on
             // every call in this file.
-            UDFsToUdo(udoChild, model, note: true);
+            UDFsToUdo(udoChild, model, patch: true);
 
             return udoChild;
         }
 
         public override ICalendarTemplateWorkingHours FillNew(ICalendarTemplateWorkingHours udoChild, CalendarTemplateWorkingHours model)
         {
-             IAdvancedUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+             IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
             if (model.U_Day != null) udoChild.U_Day = model.U_Day;
             if (model.U_FromTime != null) udoChild.U_FromTime = model.U_FromTime.Value;
             if (model.U_ToTime != null) udoChild.U_ToTime = model.U_ToTime.Value;
             if (model.U_TemplateCode != null) udoChild.U_TemplateCode = model.U_TemplateCode;
 
-            UDFsToUdo(udoChild, model, note: true);
+            UDFsToUdo(udoChild, model, patch: true);
 
             return udoChild;
         }
 
         protected override ICalendarTemplateWorkingHours FillNewExtended(ICalendarTemplateWorkingHours udoChild, CalendarTemplateWorkingHours model)
         {
-            IAdvancedUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
             // Only this path writes U_LineNum, through the indexer, and it does so even when the
             // model's value is null. Update and FillNew never touch it.
             udoChild["U_LineNum"] = model.U_LineNum;
@@ -75,7 +75,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Calendar
             if (model.U_ToTime != null) udoChild.U_ToTime = model.U_ToTime.Value;
             if (model.U_TemplateCode != null) udoChild.U_TemplateCode = model.U_TemplateCode;
 
-            UDFsToUdo(udoChild, model, note: true);
+            UDFsToUdo(udoChild, model, patch: true);
 
             return udoChild;
         }

@@ -90,13 +90,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.CostedBi
             // The cast to YesNoType keeps whatever underlying value the model holds; a value
             // outside the enum's members is passed through unchanged.
             if (model.U_UseRealRMCosts.HasValue)
-                udo.U_UseRealRMCosts = (Enums.YesNoType)model.U_UseRealRMCosts;
+                udo.U_UseRealRMCosts = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_UseRealRMCosts;
             if (model.U_UseFGBatchSize.HasValue)
-                udo.U_UseFGBatchSize = (Enums.YesNoType)model.U_UseFGBatchSize;
+                udo.U_UseFGBatchSize = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_UseFGBatchSize;
             if (model.U_UseCPCosts.HasValue)
-                udo.U_UseCPCosts = (Enums.YesNoType)model.U_UseCPCosts;
+                udo.U_UseCPCosts = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_UseCPCosts;
             if (model.U_UseSCCosts.HasValue)
-                udo.U_UseSCCosts = (Enums.YesNoType)model.U_UseSCCosts;
+                udo.U_UseSCCosts = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_UseSCCosts;
             if (model.U_TCMaterial.HasValue)
                 udo.U_TCMaterial = (double)model.U_TCMaterial;
             if (model.U_TCResources.HasValue)
@@ -154,13 +154,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.CostedBi
             if (model.U_Yield.HasValue)
                 udo.U_Yield = (double)model.U_Yield;
             if (model.U_UseRealRMCosts.HasValue)
-                udo.U_UseRealRMCosts = (Enums.YesNoType)model.U_UseRealRMCosts;
+                udo.U_UseRealRMCosts = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_UseRealRMCosts;
             if (model.U_UseFGBatchSize.HasValue)
-                udo.U_UseFGBatchSize = (Enums.YesNoType)model.U_UseFGBatchSize;
+                udo.U_UseFGBatchSize = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_UseFGBatchSize;
             if (model.U_UseCPCosts.HasValue)
-                udo.U_UseCPCosts = (Enums.YesNoType)model.U_UseCPCosts;
+                udo.U_UseCPCosts = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_UseCPCosts;
             if (model.U_UseSCCosts.HasValue)
-                udo.U_UseSCCosts = (Enums.YesNoType)model.U_UseSCCosts;
+                udo.U_UseSCCosts = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_UseSCCosts;
             if (model.U_TCMaterial.HasValue)
                 udo.U_TCMaterial = (double)model.U_TCMaterial;
             if (model.U_TCResources.HasValue)
@@ -218,13 +218,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.CostedBi
             if (model.U_Yield.HasValue)
                 udo.U_Yield = (double)model.U_Yield;
             if (model.U_UseRealRMCosts.HasValue)
-                udo.U_UseRealRMCosts = (Enums.YesNoType)model.U_UseRealRMCosts;
+                udo.U_UseRealRMCosts = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_UseRealRMCosts;
             if (model.U_UseFGBatchSize.HasValue)
-                udo.U_UseFGBatchSize = (Enums.YesNoType)model.U_UseFGBatchSize;
+                udo.U_UseFGBatchSize = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_UseFGBatchSize;
             if (model.U_UseCPCosts.HasValue)
-                udo.U_UseCPCosts = (Enums.YesNoType)model.U_UseCPCosts;
+                udo.U_UseCPCosts = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_UseCPCosts;
             if (model.U_UseSCCosts.HasValue)
-                udo.U_UseSCCosts = (Enums.YesNoType)model.U_UseSCCosts;
+                udo.U_UseSCCosts = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_UseSCCosts;
             if (model.U_TCMaterial.HasValue)
                 udo.U_TCMaterial = (double)model.U_TCMaterial;
             if (model.U_TCResources.HasValue)

@@ -16,7 +16,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Effectiv
             effectiveMeterType.U_TypeName = udo.U_TypeName;
             // U_EntryType is a non-nullable enum on the bean. Wrapping it means the model always
             // reports an entry type after reading.
-            effectiveMeterType.U_EntryType = new System.Nullable<Enums.EntryType>(udo.U_EntryType);
+            effectiveMeterType.U_EntryType = new System.Nullable<Enums.EntryType>((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.EntryType)(udo.U_EntryType));
             effectiveMeterType.U_MeterUnit = udo.U_MeterUnit;
             effectiveMeterType.U_MeterUnitName = udo.U_MeterUnitName;
             this.UDFsToModel(udo, effectiveMeterType);

@@ -88,7 +88,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Finding
                     // A non-zero line number must match an existing row, else NotFoundException is
                     // thrown naming the field and the missing number.
                     @class = classesMasterBean.FirstOrDefault(childBean => ((IClass)childBean).U_LineNum == classes.U_LineNum) as IClass;
-                    if (@class == null) { throw new AppEngine.Base.Infrastructure.Exceptions.NotFoundException("CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.Finding.IClass.U_LineNum", string.Format("{0}", classes.U_LineNum)); }
+                    if (@class == null) { throw new global::CylaLia.AppEngine.Base.Infrastructure.Exceptions.NotFoundException("CylaLia.ProcessForce.API.Documents.PlantMaintenance.Inspection.Finding.IClass.U_LineNum", string.Format("{0}", classes.U_LineNum)); }
                 }
                 if (classes.U_ClassCode != null)
                     @class.U_ClassCode = classes.U_ClassCode;

@@ -59,7 +59,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
             // The nullable enum is checked with HasValue, so an unset type keeps the current value
             // instead of writing a default member.
             if (model.U_OverheadType.HasValue)
-                udoChild.U_OverheadType = model.U_OverheadType.Value;
+                udoChild.U_OverheadType = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.OverheadType)(model.U_OverheadType.Value);
 
             if (model.U_OverheadSubtype.HasValue)
                 udoChild.U_OverheadSubtype = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.OverheadSubtype)(model.U_OverheadSubtype.Value);
@@ -90,7 +90,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
                 udoChild.U_OverheadTypeName = model.U_OverheadTypeName;
 
             if (model.U_OverheadType.HasValue)
-                udoChild.U_OverheadType = model.U_OverheadType.Value;
+                udoChild.U_OverheadType = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.OverheadType)(model.U_OverheadType.Value);
 
             if (model.U_OverheadSubtype.HasValue)
                 udoChild.U_OverheadSubtype = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.OverheadSubtype)(model.U_OverheadSubtype.Value);
@@ -124,7 +124,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
                 udoChild.U_OverheadTypeName = model.U_OverheadTypeName;
 
             if (model.U_OverheadType.HasValue)
-                udoChild.U_OverheadType = model.U_OverheadType.Value;
+                udoChild.U_OverheadType = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.OverheadType)(model.U_OverheadType.Value);
 
             if (model.U_OverheadSubtype.HasValue)
                 udoChild.U_OverheadSubtype = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.OverheadSubtype)(model.U_OverheadSubtype.Value);

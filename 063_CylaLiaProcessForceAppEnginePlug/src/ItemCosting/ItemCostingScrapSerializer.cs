@@ -1,3 +1,4 @@
+using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemCosting;
 using CylaLia.ProcessForce.API.Documents.Costing.ItemCosting;
 
@@ -16,7 +17,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
         /// </summary>
         public override ItemCostingScrap ToModel(IItemCostingScrap udoChild)
         {
-            var parent = udoChild.Parent;
+            var parent = (udoChild as IAdvancedUDOChildBean).Parent;
             var model = new ItemCostingScrap();
 
             model.U_Use = udoChild.U_Use;
@@ -54,7 +55,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
         /// </summary>
         public override IItemCostingScrap Update(IItemCostingScrap udoChild, ItemCostingScrap model)
         {
-            var parent = udoChild.Parent;
+            var parent = (udoChild as IAdvancedUDOChildBean).Parent;
             // Only fields the model actually carries are written: a null string or an empty
             // nullable leaves the stored value untouched, so a partial model updates only what it
             // sends. A null can therefore never clear a field here, but an empty string is not
@@ -112,7 +113,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
         /// </summary>
         public override IItemCostingScrap FillNew(IItemCostingScrap udoChild, ItemCostingScrap model)
         {
-            var parent = udoChild.Parent;
+            var parent = (udoChild as IAdvancedUDOChildBean).Parent;
             if (model.U_Use != null) udoChild.U_Use = model.U_Use;
             if (model.U_WhsCode != null) udoChild.U_WhsCode = model.U_WhsCode;
             if (model.U_SequenceNo.HasValue) udoChild.U_SequenceNo = model.U_SequenceNo.Value;
@@ -143,7 +144,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
         /// </summary>
         protected override IItemCostingScrap FillNewExtended(IItemCostingScrap udoChild, ItemCostingScrap model)
         {
-            var parent = udoChild.Parent;
+            var parent = (udoChild as IAdvancedUDOChildBean).Parent;
             // U_LineNum is written through the indexer and without a null or value check, so
             // whatever the model holds, including an unset or default value, overwrites the line
             // number of the new line. Update and FillNew never write it, so an existing line keeps

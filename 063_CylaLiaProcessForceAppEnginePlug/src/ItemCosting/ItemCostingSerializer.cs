@@ -197,8 +197,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 				overheadCosts.U_WhsCode = udoOverheadCosts.U_WhsCode;
 				overheadCosts.U_OverheadTypeCode = udoOverheadCosts.U_OverheadTypeCode;
 				overheadCosts.U_OverheadTypeName = udoOverheadCosts.U_OverheadTypeName;
-				overheadCosts.U_OverheadType = new Enums.OverheadTypeItemCosting?(udoOverheadCosts.U_OverheadType);
-				overheadCosts.U_OverheadSubtype = new Enums.OverheadSubtype?(udoOverheadCosts.U_OverheadSubtype);
+				overheadCosts.U_OverheadType = new Enums.OverheadTypeItemCosting?((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.OverheadTypeItemCosting)(udoOverheadCosts.U_OverheadType));
+				overheadCosts.U_OverheadSubtype = new Enums.OverheadSubtype?((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.OverheadSubtype)(udoOverheadCosts.U_OverheadSubtype));
 				overheadCosts.U_Value = new double?(udoOverheadCosts.U_Value);
 				overheadCosts.U_LineNum = udoOverheadCosts.U_LineNum;
 				this.UDFsToModel(udoOverheadCosts, overheadCosts);
@@ -214,7 +214,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 				ItemCostingCostedBomLines costedBomLines = new ItemCostingCostedBomLines();
 				model.CostedBomLines.Add(costedBomLines);
 				costedBomLines.U_LineLevel = new int?(udoCostedBomLines.U_LineLevel);
-				costedBomLines.U_LineType = new Enums.CostedBomLineType?(udoCostedBomLines.U_LineType);
+				costedBomLines.U_LineType = new Enums.CostedBomLineType?((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CostedBomLineType)(udoCostedBomLines.U_LineType));
 				costedBomLines.U_Guid = udoCostedBomLines.U_Guid;
 				costedBomLines.U_ParentGuid = udoCostedBomLines.U_ParentGuid;
 				costedBomLines.U_ParentBomGuid = udoCostedBomLines.U_ParentBomGuid;
@@ -915,12 +915,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 				Enums.OverheadTypeItemCosting? u_OverheadType = overheadCosts.U_OverheadType;
 				if (u_OverheadType.HasValue)
 				{
-					itemCostingOverheadCosts.U_OverheadType = u_OverheadType.Value;
+					itemCostingOverheadCosts.U_OverheadType = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.OverheadType)(u_OverheadType.Value);
 				}
 				Enums.OverheadSubtype? u_OverheadSubtype = overheadCosts.U_OverheadSubtype;
 				if (u_OverheadSubtype.HasValue)
 				{
-					itemCostingOverheadCosts.U_OverheadSubtype = u_OverheadSubtype.Value;
+					itemCostingOverheadCosts.U_OverheadSubtype = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.OverheadSubtype)(u_OverheadSubtype.Value);
 				}
 				double? u_Value = overheadCosts.U_Value;
 				if (u_Value.HasValue)
@@ -979,7 +979,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 				Enums.CostedBomLineType? u_LineType = costedBomLines.U_LineType;
 				if (u_LineType.HasValue)
 				{
-					itemCostingCostedBomLines.U_LineType = u_LineType.Value;
+					itemCostingCostedBomLines.U_LineType = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.CostedBomLineType)(u_LineType.Value);
 				}
 				// Guid links are written only when supplied, so a partial update keeps existing
 				// parent links.
@@ -1742,12 +1742,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 				Enums.OverheadTypeItemCosting? u_OverheadType = overheadCosts.U_OverheadType;
 				if (u_OverheadType.HasValue)
 				{
-					udo.OverheadCosts.U_OverheadType = u_OverheadType.Value;
+					udo.OverheadCosts.U_OverheadType = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.OverheadType)(u_OverheadType.Value);
 				}
 				Enums.OverheadSubtype? u_OverheadSubtype = overheadCosts.U_OverheadSubtype;
 				if (u_OverheadSubtype.HasValue)
 				{
-					udo.OverheadCosts.U_OverheadSubtype = u_OverheadSubtype.Value;
+					udo.OverheadCosts.U_OverheadSubtype = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.OverheadSubtype)(u_OverheadSubtype.Value);
 				}
 				double? u_Value = overheadCosts.U_Value;
 				if (u_Value.HasValue)
@@ -1792,7 +1792,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 				Enums.CostedBomLineType? u_LineType = costedBomLines.U_LineType;
 				if (u_LineType.HasValue)
 				{
-					udo.CostedBomLines.U_LineType = u_LineType.Value;
+					udo.CostedBomLines.U_LineType = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.CostedBomLineType)(u_LineType.Value);
 				}
 				if (costedBomLines.U_Guid != null)
 				{
@@ -2559,12 +2559,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 				Enums.OverheadTypeItemCosting? u_OverheadType = overheadCosts.U_OverheadType;
 				if (u_OverheadType.HasValue)
 				{
-					udo.OverheadCosts.U_OverheadType = u_OverheadType.Value;
+					udo.OverheadCosts.U_OverheadType = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.OverheadType)(u_OverheadType.Value);
 				}
 				Enums.OverheadSubtype? u_OverheadSubtype = overheadCosts.U_OverheadSubtype;
 				if (u_OverheadSubtype.HasValue)
 				{
-					udo.OverheadCosts.U_OverheadSubtype = u_OverheadSubtype.Value;
+					udo.OverheadCosts.U_OverheadSubtype = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.OverheadSubtype)(u_OverheadSubtype.Value);
 				}
 				double? u_Value = overheadCosts.U_Value;
 				if (u_Value.HasValue)
@@ -2609,7 +2609,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 				Enums.CostedBomLineType? u_LineType = costedBomLines.U_LineType;
 				if (u_LineType.HasValue)
 				{
-					udo.CostedBomLines.U_LineType = u_LineType.Value;
+					udo.CostedBomLines.U_LineType = (global::CylaLia.ProcessForce.API.Documents.Costing.ItemCosting.CostedBomLineType)(u_LineType.Value);
 				}
 				if (costedBomLines.U_Guid != null)
 				{

@@ -15,7 +15,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
     /// </summary>
     public override ItemDetailsAttachments ToModel (IItemDetailsAttachments udoChild)
     {
-      var parent = udoChild.Parent;
+      var parent = (udoChild as IAdvancedUDOChildBean).Parent;
       var model = new ItemDetailsAttachments ();
       
       model.Code = udoChild.Code;
@@ -32,7 +32,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
 
     public override IItemDetailsAttachments Update (IItemDetailsAttachments udoChild, ItemDetailsAttachments model)
     {
-      var parent = udoChild.Parent;
+      var parent = (udoChild as IAdvancedUDOChildBean).Parent;
       
       // A field is copied only when the model carries a value, so a null in the model keeps what
       // the line already holds instead of clearing it.
@@ -62,7 +62,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
     /// </summary>
     public override IItemDetailsAttachments FillNew (IItemDetailsAttachments udoChild, ItemDetailsAttachments model)
     {
-      var parent = udoChild.Parent;
+      var parent = (udoChild as IAdvancedUDOChildBean).Parent;
       
       if(model.U_FullPath != null)
       {
@@ -90,7 +90,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
     /// </summary>
     protected override IItemDetailsAttachments FillNewExtended (IItemDetailsAttachments udoChild, ItemDetailsAttachments model)
     {
-      var parent = udoChild.Parent;
+      var parent = (udoChild as IAdvancedUDOChildBean).Parent;
       udoChild["Code"] = model.Code;
       udoChild["Object"] = model.Object;
       udoChild["LogInst"] = model.LogInst;

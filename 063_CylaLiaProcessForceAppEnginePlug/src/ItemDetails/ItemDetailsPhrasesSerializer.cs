@@ -1,3 +1,4 @@
+using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
@@ -18,7 +19,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
         /// </summary>
         public override ItemDetailsPhrases ToModel(IItemDetailsPhrases udoChild)
         {
-            var parentBean = udoChild.Parent;
+            var parentBean = (udoChild as IAdvancedUDOChildBean).Parent;
             
             var model = new ItemDetailsPhrases
             {
@@ -48,7 +49,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
         /// </summary>
         public override IItemDetailsPhrases Update(IItemDetailsPhrases udoChild, ItemDetailsPhrases model )
         {
-            var parentBean = udoChild.Parent;
+            var parentBean = (udoChild as IAdvancedUDOChildBean).Parent;
             // U_PhCode is a reference-typed value, so the null check alone decides whether it is
             // written; an empty string is still copied.
             if(model.U_PhCode != null) {
@@ -100,7 +101,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
         /// never written here, so the row keeps the line number it was created with.
         /// </summary>
         public override IItemDetailsPhrases FillNew(IItemDetailsPhrases udoChild, ItemDetailsPhrases model) {
-                        var parentBean = udoChild.Parent;
+                        var parentBean = (udoChild as IAdvancedUDOChildBean).Parent;
 if(model.U_PhCode != null) {
                 udoChild.U_PhCode = model.U_PhCode;
             }
@@ -146,7 +147,7 @@ if(model.U_PhCode != null) {
         /// the string indexer before any other field.
         /// </summary>
         protected override IItemDetailsPhrases FillNewExtended(IItemDetailsPhrases udoChild, ItemDetailsPhrases model) {
-                        var parentBean = udoChild.Parent;
+                        var parentBean = (udoChild as IAdvancedUDOChildBean).Parent;
                                     // U_LineNum is set unconditionally, even when the model
                                     // carries its default, unlike every other field, which is
                                     // written only when present.

@@ -1,3 +1,4 @@
+using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
@@ -18,7 +19,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
         /// </summary>
         public override ItemDetailsProperties ToModel(IItemDetailsProperties udoChild)
         {
-            var parentBean = udoChild.Parent;
+            var parentBean = (udoChild as IAdvancedUDOChildBean).Parent;
             
             var model = new ItemDetailsProperties
             {
@@ -40,7 +41,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
         /// </summary>
         public override IItemDetailsProperties Update(IItemDetailsProperties udoChild, ItemDetailsProperties model )
         {
-            var parentBean = udoChild.Parent;
+            var parentBean = (udoChild as IAdvancedUDOChildBean).Parent;
             if(model.U_PrpCode != null) {
                 udoChild.U_PrpCode = model.U_PrpCode;
             }
@@ -72,7 +73,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
         /// Same field rules as Update for a new row; U_LineNum is left untouched here.
         /// </summary>
         public override IItemDetailsProperties FillNew(IItemDetailsProperties udoChild, ItemDetailsProperties model) {
-                        var parentBean = udoChild.Parent;
+                        var parentBean = (udoChild as IAdvancedUDOChildBean).Parent;
 if(model.U_PrpCode != null) {
                 udoChild.U_PrpCode = model.U_PrpCode;
             }
@@ -100,7 +101,7 @@ if(model.U_PrpCode != null) {
         /// applies the null-skipping copies.
         /// </summary>
         protected override IItemDetailsProperties FillNewExtended(IItemDetailsProperties udoChild, ItemDetailsProperties model) {
-                        var parentBean = udoChild.Parent;
+                        var parentBean = (udoChild as IAdvancedUDOChildBean).Parent;
                                     udoChild["U_LineNum"] = model.U_LineNum;            		if(model.U_PrpCode != null) {
                 udoChild.U_PrpCode = model.U_PrpCode;
             }

@@ -1,3 +1,4 @@
+using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemDetails;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
@@ -18,7 +19,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
         /// </summary>
         public override ItemDetailsRevisions ToModel(IItemDetailsRevisions udoChild)
         {
-            var parentBean = udoChild.Parent;
+            var parentBean = (udoChild as IAdvancedUDOChildBean).Parent;
             
             var model = new ItemDetailsRevisions
             {
@@ -65,7 +66,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
         /// </summary>
         public override IItemDetailsRevisions Update(IItemDetailsRevisions udoChild, ItemDetailsRevisions model )
         {
-            var parentBean = udoChild.Parent;
+            var parentBean = (udoChild as IAdvancedUDOChildBean).Parent;
             // Code and U_ParentItemCode are copied like any other optional field; nothing here
             // checks that they match the parent bean.
             if(model.U_Code != null) {
@@ -187,7 +188,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
         /// stays as the row was created.
         /// </summary>
         public override IItemDetailsRevisions FillNew(IItemDetailsRevisions udoChild, ItemDetailsRevisions model) {
-                        var parentBean = udoChild.Parent;
+                        var parentBean = (udoChild as IAdvancedUDOChildBean).Parent;
 if(model.U_Code != null) {
                 udoChild.U_Code = model.U_Code;
             }
@@ -290,7 +291,7 @@ if(model.U_Code != null) {
         /// copying the other fields.
         /// </summary>
         protected override IItemDetailsRevisions FillNewExtended(IItemDetailsRevisions udoChild, ItemDetailsRevisions model) {
-                        var parentBean = udoChild.Parent;
+                        var parentBean = (udoChild as IAdvancedUDOChildBean).Parent;
                                     // The line number is written even when the model leaves it at
                                     // its default, because no null check guards this assignment.
                                     udoChild["U_LineNum"] = model.U_LineNum;            		if(model.U_Code != null) {

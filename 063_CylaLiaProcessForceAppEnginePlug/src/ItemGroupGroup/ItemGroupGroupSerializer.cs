@@ -39,9 +39,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemGrou
             if (model.U_GrpName != null) udo.U_GrpName = model.U_GrpName;
             if (model.U_GrpDescription != null) udo.U_GrpDescription = model.U_GrpDescription;
 
-            // updateOnlyExisting copies only user-defined fields the record already has; extra
+            // patch copies only user-defined fields the record already has; extra
             // model entries are ignored.
-            UDFsToUdo(udo, model, updateOnlyExisting: true);
+            UDFsToUdo(udo, model, patch: true);
             return udo;
         }
 
@@ -54,7 +54,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemGrou
             if (model.U_GrpName != null) udo.U_GrpName = model.U_GrpName;
             if (model.U_GrpDescription != null) udo.U_GrpDescription = model.U_GrpDescription;
 
-            UDFsToUdo(udo, model, updateOnlyExisting: true);
+            UDFsToUdo(udo, model, patch: true);
             return udo;
         }
 
@@ -74,7 +74,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemGrou
             if (model.U_GrpName != null) udo.U_GrpName = model.U_GrpName;
             if (model.U_GrpDescription != null) udo.U_GrpDescription = model.U_GrpDescription;
 
-            UDFsToUdo(udo, model, updateOnlyExisting: true);
+            UDFsToUdo(udo, model, patch: true);
             return udo;
         }
     }

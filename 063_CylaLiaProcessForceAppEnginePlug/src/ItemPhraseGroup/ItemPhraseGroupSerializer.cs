@@ -39,9 +39,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemPhra
             if (model.U_GrpName != null) udo.U_GrpName = model.U_GrpName;
             if (model.U_GrpDescription != null) udo.U_GrpDescription = model.U_GrpDescription;
 
-            // updateOnlyExisting limits the copy to user-defined fields the record already has;
+            // patch limits the copy to user-defined fields the record already has;
             // other entries in the model are not added.
-            UDFsToUdo(udo, model, updateOnlyExisting: true);
+            UDFsToUdo(udo, model, patch: true);
             return udo;
         }
 
@@ -54,7 +54,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemPhra
             if (model.U_GrpName != null) udo.U_GrpName = model.U_GrpName;
             if (model.U_GrpDescription != null) udo.U_GrpDescription = model.U_GrpDescription;
 
-            UDFsToUdo(udo, model, updateOnlyExisting: true);
+            UDFsToUdo(udo, model, patch: true);
             return udo;
         }
 
@@ -75,7 +75,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemPhra
             if (model.U_GrpName != null) udo.U_GrpName = model.U_GrpName;
             if (model.U_GrpDescription != null) udo.U_GrpDescription = model.U_GrpDescription;
 
-            UDFsToUdo(udo, model, updateOnlyExisting: true);
+            UDFsToUdo(udo, model, patch: true);
             return udo;
         }
     }

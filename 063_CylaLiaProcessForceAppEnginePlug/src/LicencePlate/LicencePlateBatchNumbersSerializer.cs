@@ -13,7 +13,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.LicenceP
     {
         public override LicencePlateBatchNumbers ToModel(ILicencePlateBatchNumbers udoChild)
         {
-            IUDOHeaderBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
             var model = new LicencePlateBatchNumbers();
             model.U_LplCode = udoChild.U_LplCode;
             model.U_LplItmsCode = udoChild.U_LplItmsCode;
@@ -34,7 +34,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.LicenceP
         /// </summary>
         public override ILicencePlateBatchNumbers Update(ILicencePlateBatchNumbers udoChild, LicencePlateBatchNumbers model)
         {
-            IUDOHeaderBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
             if (model.U_LplItmsCode != null) udoChild.U_LplItmsCode = model.U_LplItmsCode.Value;
             if (model.U_LplBatchNumCode != null) udoChild.U_LplBatchNumCode = model.U_LplBatchNumCode.Value;
             if (model.U_BnDistNumber != null) udoChild.U_BnDistNumber = model.U_BnDistNumber;
@@ -47,7 +47,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.LicenceP
 
         public override ILicencePlateBatchNumbers FillNew(ILicencePlateBatchNumbers udoChild, LicencePlateBatchNumbers model)
         {
-            IUDOHeaderBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
             if (model.U_LplItmsCode != null) udoChild.U_LplItmsCode = model.U_LplItmsCode.Value;
             if (model.U_LplBatchNumCode != null) udoChild.U_LplBatchNumCode = model.U_LplBatchNumCode.Value;
             if (model.U_BnDistNumber != null) udoChild.U_BnDistNumber = model.U_BnDistNumber;
@@ -63,7 +63,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.LicenceP
         /// </summary>
         protected override ILicencePlateBatchNumbers FillNewExtended(ILicencePlateBatchNumbers udoChild, LicencePlateBatchNumbers model)
         {
-            IUDOHeaderBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
             udoChild["U_LplCode"] = model.U_LplCode;
           

@@ -15,7 +15,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
         public override Activity ToModel(IActivity udoChild)
         {
 	        // The parent item is looked up but not used here.
-	        var parent = udoChild.GetParent<IMaintainableItem>();
+	        var parent = ((udoChild as IAdvancedUDOChildBean).Parent as IMaintainableItem);
 			
 			            
 	        var model = new Activity
@@ -37,7 +37,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
 		
         public override IActivity Update(IActivity udoChild, Activity model)
 		{
-			var parent = udoChild.GetParent<IMaintainableItem>();
+			var parent = ((udoChild as IAdvancedUDOChildBean).Parent as IMaintainableItem);
 			if (model.U_ActivityId!=null) udoChild.U_ActivityId = model.U_ActivityId;
 			if (model.U_CardCode!=null) udoChild.U_CardCode = model.U_CardCode;
 			if (model.U_ActionType!=null) udoChild.U_ActionType = model.U_ActionType;
@@ -48,14 +48,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
 
 			// User-defined fields are always written, including unchanged ones, so they follow the
 			// model exactly even though the typed fields skip nulls.
-			UDFsToUdo(udoChild,model,updateUnchanged: true);			
+			UDFsToUdo(udoChild,model,patch: true);			
 
 			return udoChild;
 		}
 		
         public override IActivity FillNew(IActivity udoChild, Activity model)
         {
-	        var parent = udoChild.GetParent<IMaintainableItem>();
+	        var parent = ((udoChild as IAdvancedUDOChildBean).Parent as IMaintainableItem);
 			if (model.U_ActivityId!=null) udoChild.U_ActivityId = model.U_ActivityId;
 			if (model.U_CardCode!=null) udoChild.U_CardCode = model.U_CardCode;
 			if (model.U_ActionType!=null) udoChild.U_ActionType = model.U_ActionType;
@@ -64,14 +64,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
 			if (model.U_Priority!=null) udoChild.U_Priority = model.U_Priority;
 			if (model.U_Details!=null) udoChild.U_Details = model.U_Details;
 
-			UDFsToUdo(udoChild,model,updateUnchanged: true);
+			UDFsToUdo(udoChild,model,patch: true);
 
 	        return udoChild;
         }
 
         protected override IActivity FillNewExtended(IActivity udoChild, Activity model)
         {
-	        var parent = udoChild.GetParent<IMaintainableItem>();
+	        var parent = ((udoChild as IAdvancedUDOChildBean).Parent as IMaintainableItem);
 			            // Line number is set through the indexer only when filling a new row;
 			            // Update and FillNew never change it, so an existing activity keeps its
 			            // position.
@@ -84,7 +84,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
 			if (model.U_Priority!=null) udoChild.U_Priority = model.U_Priority;
 			if (model.U_Details!=null) udoChild.U_Details = model.U_Details;
 
-			UDFsToUdo(udoChild,model,updateUnchanged: true);
+			UDFsToUdo(udoChild,model,patch: true);
 
 	        return udoChild;
         }

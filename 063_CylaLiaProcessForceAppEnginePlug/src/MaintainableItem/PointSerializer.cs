@@ -16,7 +16,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
         {
             // Parent is fetched but not used below; the cast yields null if the line does not
             // implement IAdvancedUDOChildBean, and then reading Parent throws.
-            IUDOHeaderBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
             var model = new Point();
             model.U_PointId = udoChild.U_PointId;
             model.U_PointDescription = udoChild.U_PointDescription;
@@ -44,7 +44,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
         /// </summary>
         public override IPoint Update(IPoint udoChild, Point model)
         {
-            IUDOHeaderBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
             // A null check cannot tell "not sent" from "clear this value", so a field cannot be
             // emptied through this path.
@@ -68,7 +68,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
         /// </summary>
         public override IPoint FillNew(IPoint udoChild, Point model)
         {
-            IUDOHeaderBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
             if (model.U_PointId != null) udoChild.U_PointId = model.U_PointId;
             if (model.U_PointDescription != null) udoChild.U_PointDescription = model.U_PointDescription;
@@ -90,7 +90,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintain
         /// </summary>
         protected override IPoint FillNewExtended(IPoint udoChild, Point model)
         {
-            IUDOHeaderBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean Parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
             // These indexer writes are unconditional, so a null in the model is written as is
             // rather than skipped.

@@ -19,7 +19,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
         {
             // Reads Parent and discards it, so whatever the getter does happens before any field
             // is touched.
-            _ = udoChild.Parent;
+            _ = (udoChild as IAdvancedUDOChildBean).Parent;
             Models.Models.MaintenanceOrder.Material model = new Models.Models.MaintenanceOrder.Material();
             model.U_ItemCode = udoChild.U_ItemCode;
             model.U_ItemName = udoChild.U_ItemName;
@@ -49,7 +49,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
         /// </summary>
         public override API.Documents.PlantMaintenance.MaintenanceOrder.IMaterial Update(API.Documents.PlantMaintenance.MaintenanceOrder.IMaterial udoChild, Models.Models.MaintenanceOrder.Material model)
         {
-            _ = udoChild.Parent;
+            _ = (udoChild as IAdvancedUDOChildBean).Parent;
             // A null model value leaves the current document value unchanged. Only supplied values
             // overwrite it.
             if (model.U_ItemCode != null)
@@ -91,12 +91,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_Safety != null)
             {
-                udoChild.U_Safety = (Enums.YesNoType)model.U_Safety;
+                udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Safety;
             }
             if (model.U_Locked != null)
             {
                 // U_Locked is cast directly to YesNoType with no range check.
-                udoChild.U_Locked = (Enums.YesNoType)model.U_Locked;
+                udoChild.U_Locked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Locked;
             }
             // User-defined fields are applied after the standard fields.
             this.UDFsToUdo(udoChild, model, true);
@@ -109,7 +109,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
         /// </summary>
         public override API.Documents.PlantMaintenance.MaintenanceOrder.IMaterial FillNew(API.Documents.PlantMaintenance.MaintenanceOrder.IMaterial udoChild, Models.Models.MaintenanceOrder.Material model)
         {
-            _ = udoChild.Parent;
+            _ = (udoChild as IAdvancedUDOChildBean).Parent;
             if (model.U_ItemCode != null)
             {
                 udoChild.U_ItemCode = model.U_ItemCode;
@@ -148,11 +148,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_Safety != null)
             {
-                udoChild.U_Safety = (Enums.YesNoType)model.U_Safety;
+                udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Safety;
             }
             if (model.U_Locked != null)
             {
-                udoChild.U_Locked = (Enums.YesNoType)model.U_Locked;
+                udoChild.U_Locked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Locked;
             }
             this.UDFsToUdo(udoChild, model, true);
             return udoChild;
@@ -164,7 +164,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
         /// </summary>
         protected override API.Documents.PlantMaintenance.MaintenanceOrder.IMaterial FillNewExtended(API.Documents.PlantMaintenance.MaintenanceOrder.IMaterial udoChild, Models.Models.MaintenanceOrder.Material model)
         {
-            _ = udoChild.Parent;
+            _ = (udoChild as IAdvancedUDOChildBean).Parent;
             // Indexer writes have no null check, so a null in the model is passed through as is
             // for these six fields.
             udoChild["U_ItemName"] = model.U_ItemName;
@@ -213,11 +213,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_Safety != null)
             {
-                udoChild.U_Safety = (Enums.YesNoType)model.U_Safety;
+                udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Safety;
             }
             if (model.U_Locked != null)
             {
-                udoChild.U_Locked = (Enums.YesNoType)model.U_Locked;
+                udoChild.U_Locked = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Locked;
             }
             this.UDFsToUdo(udoChild, model, true);
             return udoChild;

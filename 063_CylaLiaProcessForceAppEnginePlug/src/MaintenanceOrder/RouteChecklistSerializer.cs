@@ -18,7 +18,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
         public override Models.Models.MaintenanceOrder.RouteChecklist ToModel(API.Documents.PlantMaintenance.MaintenanceOrder.IRouteChecklist udoChild)
         {
             // Reads Parent and discards it, so the getter runs before the fields are read.
-            _ = udoChild.Parent;
+            _ = (udoChild as IAdvancedUDOChildBean).Parent;
             Models.Models.MaintenanceOrder.RouteChecklist model = new Models.Models.MaintenanceOrder.RouteChecklist();
             model.U_Sequence = udoChild.U_Sequence;
             model.U_CheckCode = udoChild.U_CheckCode;
@@ -56,7 +56,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
         {
             // The as-cast yields null when the parent is not a maintenance order, and the next
             // line would then throw a NullReferenceException.
-            API.Documents.PlantMaintenance.MaintenanceOrder.IMaintenanceOrder parentUdo = udoChild.Parent as API.Documents.PlantMaintenance.MaintenanceOrder.IMaintenanceOrder;
+            API.Documents.PlantMaintenance.MaintenanceOrder.IMaintenanceOrder parentUdo = (udoChild as IAdvancedUDOChildBean).Parent as API.Documents.PlantMaintenance.MaintenanceOrder.IMaintenanceOrder;
             // The route task link always comes from whichever route task line is current on the
             // parent, so that line must be selected before this call.
             udoChild.U_RouteTaskLineNum = parentUdo.RouteTasks.U_LineNum;
@@ -79,15 +79,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             {
                 // Numeric model values are cast to CheckpointType with no check that the value is
                 // a defined member.
-                udoChild.U_Type = (Enums.CheckpointType)model.U_Type;
+                udoChild.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)model.U_Type;
             }
             if (model.U_RequiredEntry != null)
             {
-                udoChild.U_RequiredEntry = (Enums.YesNoType)model.U_RequiredEntry;
+                udoChild.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_RequiredEntry;
             }
             if (model.U_Done != null)
             {
-                udoChild.U_Done = (Enums.YesNoType)model.U_Done;
+                udoChild.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Done;
             }
             if (model.U_MeterType != null)
             {
@@ -131,13 +131,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_FollowUp != null)
             {
-                udoChild.U_FollowUp = (Enums.YesNoType)model.U_FollowUp;
+                udoChild.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_FollowUp;
             }
             if (model.U_SourceFollowUp != null)
             {
                 // The follow-up source is cast to FollowUpSource in the same unchecked way as the
                 // other enum fields.
-                udoChild.U_SourceFollowUp = (Enums.FollowUpSource)model.U_SourceFollowUp;
+                udoChild.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)model.U_SourceFollowUp;
             }
             if (model.U_MemoFollowUp != null)
             {
@@ -154,7 +154,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             if (model.U_MainOrderStatus != null)
             {
                 // The main order status is cast to MaintenanceOrderStatus without a range check.
-                udoChild.U_MainOrderStatus = (Enums.MaintenanceOrderStatus)model.U_MainOrderStatus;
+                udoChild.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)model.U_MainOrderStatus;
             }
             if (model.U_MainOrderPriority != null)
             {
@@ -172,7 +172,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
         /// </summary>
         public override API.Documents.PlantMaintenance.MaintenanceOrder.IRouteChecklist FillNew(API.Documents.PlantMaintenance.MaintenanceOrder.IRouteChecklist udoChild, Models.Models.MaintenanceOrder.RouteChecklist model)
         {
-            API.Documents.PlantMaintenance.MaintenanceOrder.IMaintenanceOrder parentUdo = udoChild.Parent as API.Documents.PlantMaintenance.MaintenanceOrder.IMaintenanceOrder;
+            API.Documents.PlantMaintenance.MaintenanceOrder.IMaintenanceOrder parentUdo = (udoChild as IAdvancedUDOChildBean).Parent as API.Documents.PlantMaintenance.MaintenanceOrder.IMaintenanceOrder;
             udoChild.U_RouteTaskLineNum = parentUdo.RouteTasks.U_LineNum;
             if (model.U_Sequence != null)
             {
@@ -188,15 +188,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_Type != null)
             {
-                udoChild.U_Type = (Enums.CheckpointType)model.U_Type;
+                udoChild.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)model.U_Type;
             }
             if (model.U_RequiredEntry != null)
             {
-                udoChild.U_RequiredEntry = (Enums.YesNoType)model.U_RequiredEntry;
+                udoChild.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_RequiredEntry;
             }
             if (model.U_Done != null)
             {
-                udoChild.U_Done = (Enums.YesNoType)model.U_Done;
+                udoChild.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Done;
             }
             if (model.U_MeterType != null)
             {
@@ -240,11 +240,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_FollowUp != null)
             {
-                udoChild.U_FollowUp = (Enums.YesNoType)model.U_FollowUp;
+                udoChild.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_FollowUp;
             }
             if (model.U_SourceFollowUp != null)
             {
-                udoChild.U_SourceFollowUp = (Enums.FollowUpSource)model.U_SourceFollowUp;
+                udoChild.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)model.U_SourceFollowUp;
             }
             if (model.U_MemoFollowUp != null)
             {
@@ -260,7 +260,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_MainOrderStatus != null)
             {
-                udoChild.U_MainOrderStatus = (Enums.MaintenanceOrderStatus)model.U_MainOrderStatus;
+                udoChild.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)model.U_MainOrderStatus;
             }
             if (model.U_MainOrderPriority != null)
             {
@@ -276,7 +276,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
         /// </summary>
         protected override API.Documents.PlantMaintenance.MaintenanceOrder.IRouteChecklist FillNewExtended(API.Documents.PlantMaintenance.MaintenanceOrder.IRouteChecklist udoChild, Models.Models.MaintenanceOrder.RouteChecklist model)
         {
-            API.Documents.PlantMaintenance.MaintenanceOrder.IMaintenanceOrder parentUdo = udoChild.Parent as API.Documents.PlantMaintenance.MaintenanceOrder.IMaintenanceOrder;
+            API.Documents.PlantMaintenance.MaintenanceOrder.IMaintenanceOrder parentUdo = (udoChild as IAdvancedUDOChildBean).Parent as API.Documents.PlantMaintenance.MaintenanceOrder.IMaintenanceOrder;
             // Writes through the indexer with no null check, so the model's line number is copied
             // even when it is null.
             udoChild["U_LineNum"] = model.U_LineNum;
@@ -297,15 +297,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_Type != null)
             {
-                udoChild.U_Type = (Enums.CheckpointType)model.U_Type;
+                udoChild.U_Type = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.CheckpointType)model.U_Type;
             }
             if (model.U_RequiredEntry != null)
             {
-                udoChild.U_RequiredEntry = (Enums.YesNoType)model.U_RequiredEntry;
+                udoChild.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_RequiredEntry;
             }
             if (model.U_Done != null)
             {
-                udoChild.U_Done = (Enums.YesNoType)model.U_Done;
+                udoChild.U_Done = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Done;
             }
             if (model.U_MeterType != null)
             {
@@ -349,11 +349,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_FollowUp != null)
             {
-                udoChild.U_FollowUp = (Enums.YesNoType)model.U_FollowUp;
+                udoChild.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_FollowUp;
             }
             if (model.U_SourceFollowUp != null)
             {
-                udoChild.U_SourceFollowUp = (Enums.FollowUpSource)model.U_SourceFollowUp;
+                udoChild.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)model.U_SourceFollowUp;
             }
             if (model.U_MemoFollowUp != null)
             {
@@ -369,7 +369,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             }
             if (model.U_MainOrderStatus != null)
             {
-                udoChild.U_MainOrderStatus = (Enums.MaintenanceOrderStatus)model.U_MainOrderStatus;
+                udoChild.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)model.U_MainOrderStatus;
             }
             if (model.U_MainOrderPriority != null)
             {

@@ -75,7 +75,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             if (model.U_TotalHours != null) udoChild.U_TotalHours = (double)model.U_TotalHours;
             // The model value is cast straight to the enum, so an integer outside the defined
             // YesNoType values is stored without being rejected.
-            if (model.U_Safety != null) udoChild.U_Safety = (Enums.YesNoType)model.U_Safety;
+            if (model.U_Safety != null) udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Safety;
 
             // User-defined fields are copied last, so a UDF that shares a name with a field set
             // above takes its value from this call.
@@ -108,7 +108,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             if (model.U_IssueType != null) udoChild.U_IssueType = model.U_IssueType;
             if (model.U_Hours != null) udoChild.U_Hours = (double)model.U_Hours;
             if (model.U_TotalHours != null) udoChild.U_TotalHours = (double)model.U_TotalHours;
-            if (model.U_Safety != null) udoChild.U_Safety = (Enums.YesNoType)model.U_Safety;
+            if (model.U_Safety != null) udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Safety;
 
             UDFsToUdo(udoChild, model, true);
             return udoChild;
@@ -140,7 +140,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             if (model.U_IssueType != null) udoChild.U_IssueType = model.U_IssueType;
             if (model.U_Hours != null) udoChild.U_Hours = (double)model.U_Hours;
             if (model.U_TotalHours != null) udoChild.U_TotalHours = (double)model.U_TotalHours;
-            if (model.U_Safety != null) udoChild.U_Safety = (Enums.YesNoType)model.U_Safety;
+            if (model.U_Safety != null) udoChild.U_Safety = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Safety;
 
             UDFsToUdo(udoChild, model, true);
             return udoChild;

@@ -1,3 +1,4 @@
+using CylaLia.ProcessForce.API.Core;
 using CylaLia.AppEngine.Base.Infrastructure;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTemplate;
 using Material = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.Material;
@@ -18,7 +19,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
         /// </summary>
         public override Material ToModel(IMaterial udoChild)
         {
-            var udo = udoChild.AsAdvanced().Parent;
+            var udo = (udoChild as IAdvancedUDOChildBean).Parent;
             var model = new Material();
             model.U_ItemCode = udoChild.U_ItemCode;
             model.U_ItemName = udoChild.U_ItemName;
@@ -45,7 +46,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
         /// </summary>
         public override IMaterial Update(IMaterial udoChild, Material model)
         {
-            var udo = udoChild.AsAdvanced().Parent;
+            var udo = (udoChild as IAdvancedUDOChildBean).Parent;
             if (model.U_ItemCode != null) udoChild.U_ItemCode = model.U_ItemCode;
             if (model.U_RevisionCode != null) udoChild.U_RevisionCode = model.U_RevisionCode;
             if (model.U_MICode != null) udoChild.U_MICode = model.U_MICode;
@@ -67,7 +68,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
         /// </summary>
         public override IMaterial FillNew(IMaterial udoChild, Material model)
         {
-            var udo = udoChild.AsAdvanced().Parent;
+            var udo = (udoChild as IAdvancedUDOChildBean).Parent;
             if (model.U_ItemCode != null) udoChild.U_ItemCode = model.U_ItemCode;
             if (model.U_RevisionCode != null) udoChild.U_RevisionCode = model.U_RevisionCode;
             if (model.U_MICode != null) udoChild.U_MICode = model.U_MICode;
@@ -86,7 +87,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
         /// </summary>
         protected override IMaterial FillNewExtended(IMaterial udoChild, Material model)
         {
-            var udo = udoChild.AsAdvanced().Parent;
+            var udo = (udoChild as IAdvancedUDOChildBean).Parent;
             udoChild["U_ItemName"] = model.U_ItemName;
             udoChild["U_MIName"] = model.U_MIName;
             udoChild["U_SerialNo"] = model.U_SerialNo;

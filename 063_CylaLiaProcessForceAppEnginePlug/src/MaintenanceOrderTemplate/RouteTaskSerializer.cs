@@ -155,7 +155,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 if (routeChecklists.U_CheckScope != null)
                     udoRouteChecklists.U_CheckScope = routeChecklists.U_CheckScope;
                 if (routeChecklists.U_RequiredEntry != null)
-                    udoRouteChecklists.U_RequiredEntry = (Enums.YesNoType)routeChecklists.U_RequiredEntry;
+                    udoRouteChecklists.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)routeChecklists.U_RequiredEntry;
                 if (routeChecklists.U_MeterType != null)
                     udoRouteChecklists.U_MeterType = routeChecklists.U_MeterType;
                 if (routeChecklists.U_Aspect != null)
@@ -167,9 +167,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 if (routeChecklists.U_MICode != null)
                     udoRouteChecklists.U_MICode = routeChecklists.U_MICode;
                 if (routeChecklists.U_FollowUp != null)
-                    udoRouteChecklists.U_FollowUp = (Enums.YesNoType)routeChecklists.U_FollowUp;
+                    udoRouteChecklists.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)routeChecklists.U_FollowUp;
                 if (routeChecklists.U_SourceFollowUp != null)
-                    udoRouteChecklists.U_SourceFollowUp = (Enums.FollowUpSource)routeChecklists.U_SourceFollowUp;
+                    udoRouteChecklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)routeChecklists.U_SourceFollowUp;
                 if (routeChecklists.U_MemoFollowUp != null)
                     udoRouteChecklists.U_MemoFollowUp = routeChecklists.U_MemoFollowUp;
                 if (routeChecklists.U_Remarks != null)
@@ -177,7 +177,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 if (routeChecklists.U_TemplateMO != null)
                     udoRouteChecklists.U_TemplateMO = routeChecklists.U_TemplateMO;
                 if (routeChecklists.U_MainOrderStatus != null)
-                    udoRouteChecklists.U_MainOrderStatus = (Enums.MaintenanceOrderStatus)routeChecklists.U_MainOrderStatus;
+                    udoRouteChecklists.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)routeChecklists.U_MainOrderStatus;
                 if (routeChecklists.U_MainOrderPriority != null)
                     udoRouteChecklists.U_MainOrderPriority = routeChecklists.U_MainOrderPriority;
 
@@ -244,7 +244,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 if (routeChecklists.U_CheckScope != null)
                     udo.RouteChecklists.U_CheckScope = routeChecklists.U_CheckScope;
                 if (routeChecklists.U_RequiredEntry != null)
-                    udo.RouteChecklists.U_RequiredEntry = (Enums.YesNoType)routeChecklists.U_RequiredEntry;
+                    udo.RouteChecklists.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)routeChecklists.U_RequiredEntry;
                 if (routeChecklists.U_MeterType != null)
                     udo.RouteChecklists.U_MeterType = routeChecklists.U_MeterType;
                 if (routeChecklists.U_Aspect != null)
@@ -256,9 +256,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 if (routeChecklists.U_MICode != null)
                     udo.RouteChecklists.U_MICode = routeChecklists.U_MICode;
                 if (routeChecklists.U_FollowUp != null)
-                    udo.RouteChecklists.U_FollowUp = (Enums.YesNoType)routeChecklists.U_FollowUp;
+                    udo.RouteChecklists.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)routeChecklists.U_FollowUp;
                 if (routeChecklists.U_SourceFollowUp != null)
-                    udo.RouteChecklists.U_SourceFollowUp = (Enums.FollowUpSource)routeChecklists.U_SourceFollowUp;
+                    udo.RouteChecklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)routeChecklists.U_SourceFollowUp;
                 if (routeChecklists.U_MemoFollowUp != null)
                     udo.RouteChecklists.U_MemoFollowUp = routeChecklists.U_MemoFollowUp;
                 if (routeChecklists.U_Remarks != null)
@@ -266,7 +266,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 if (routeChecklists.U_TemplateMO != null)
                     udo.RouteChecklists.U_TemplateMO = routeChecklists.U_TemplateMO;
                 if (routeChecklists.U_MainOrderStatus != null)
-                    udo.RouteChecklists.U_MainOrderStatus = (Enums.MaintenanceOrderStatus)routeChecklists.U_MainOrderStatus;
+                    udo.RouteChecklists.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)routeChecklists.U_MainOrderStatus;
                 if (routeChecklists.U_MainOrderPriority != null)
                     udo.RouteChecklists.U_MainOrderPriority = routeChecklists.U_MainOrderPriority;
 
@@ -325,7 +325,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 if (routeChecklists.U_CheckScope != null)
                     udo.RouteChecklists.U_CheckScope = routeChecklists.U_CheckScope;
                 if (routeChecklists.U_RequiredEntry != null)
-                    udo.RouteChecklists.U_RequiredEntry = (Enums.YesNoType)routeChecklists.U_RequiredEntry;
+                    udo.RouteChecklists.U_RequiredEntry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)routeChecklists.U_RequiredEntry;
                 if (routeChecklists.U_MeterType != null)
                     udo.RouteChecklists.U_MeterType = routeChecklists.U_MeterType;
                 if (routeChecklists.U_Aspect != null)
@@ -337,9 +337,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 if (routeChecklists.U_MICode != null)
                     udo.RouteChecklists.U_MICode = routeChecklists.U_MICode;
                 if (routeChecklists.U_FollowUp != null)
-                    udo.RouteChecklists.U_FollowUp = (Enums.YesNoType)routeChecklists.U_FollowUp;
+                    udo.RouteChecklists.U_FollowUp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)routeChecklists.U_FollowUp;
                 if (routeChecklists.U_SourceFollowUp != null)
-                    udo.RouteChecklists.U_SourceFollowUp = (Enums.FollowUpSource)routeChecklists.U_SourceFollowUp;
+                    udo.RouteChecklists.U_SourceFollowUp = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)routeChecklists.U_SourceFollowUp;
                 if (routeChecklists.U_MemoFollowUp != null)
                     udo.RouteChecklists.U_MemoFollowUp = routeChecklists.U_MemoFollowUp;
                 if (routeChecklists.U_Remarks != null)
@@ -347,7 +347,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 if (routeChecklists.U_TemplateMO != null)
                     udo.RouteChecklists.U_TemplateMO = routeChecklists.U_TemplateMO;
                 if (routeChecklists.U_MainOrderStatus != null)
-                    udo.RouteChecklists.U_MainOrderStatus = (Enums.MaintenanceOrderStatus)routeChecklists.U_MainOrderStatus;
+                    udo.RouteChecklists.U_MainOrderStatus = (global::CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)routeChecklists.U_MainOrderStatus;
                 if (routeChecklists.U_MainOrderPriority != null)
                     udo.RouteChecklists.U_MainOrderPriority = routeChecklists.U_MainOrderPriority;
 

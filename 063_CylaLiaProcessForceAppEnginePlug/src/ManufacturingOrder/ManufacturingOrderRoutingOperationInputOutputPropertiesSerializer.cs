@@ -80,7 +80,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
             // User-defined fields are copied after the fixed fields, so a user field with the same
             // name overwrites the fixed value on the model.
-            UDFsToModel<ManufacturingOrderRoutingOperationInputOutputProperties>(udoChild, model);
+            UDFsToModel(udoChild, model);
             return model;
         }
 
@@ -155,9 +155,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             
             
 
-            // excludeSetValue is passed as true in all three write paths, and the user fields are
+            // patch is passed as true in all three write paths, and the user fields are
             // written last.
-            UDFsToUdo(udoChild, model, excludeSetValue: true);
+            UDFsToUdo(udoChild, model, patch: true);
 
             return udoChild;
         }
@@ -227,7 +227,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                     
             
             
-            UDFsToUdo(udoChild, model, excludeSetValue: true);
+            UDFsToUdo(udoChild, model, patch: true);
 
             return udoChild;
         }
@@ -320,7 +320,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
             
                     
-            UDFsToUdo(udoChild, model, excludeSetValue: true);
+            UDFsToUdo(udoChild, model, patch: true);
             return udoChild;
         }
     }

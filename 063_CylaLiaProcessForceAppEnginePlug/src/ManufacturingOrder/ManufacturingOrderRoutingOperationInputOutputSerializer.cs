@@ -216,7 +216,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                         udoRoutingOperationInputOutputProperties.U_Remarks = routingOperationInputOutputProperties.U_Remarks;
                     }
 
-                    UDFsToUdo<ModelRoutingInputOutputProperties, IManufacturingOrderRoutingOperationInputOutputProperties>(udoRoutingOperationInputOutputProperties, routingOperationInputOutputProperties);
+                    UDFsToUdo(udoRoutingOperationInputOutputProperties, routingOperationInputOutputProperties);
                 }
             );
 
@@ -334,7 +334,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                         udo.RoutingOperationInputOutputProperties.U_Remarks = routingOperationInputOutputProperties.U_Remarks;
                     }
 
-                    UDFsToUdo<ModelRoutingInputOutputProperties, IManufacturingOrderRoutingOperationInputOutputProperties>(udo.RoutingOperationInputOutputProperties, routingOperationInputOutputProperties);
+                    UDFsToUdo(udo.RoutingOperationInputOutputProperties, routingOperationInputOutputProperties);
                 }
             );
             return udoChild;
@@ -462,7 +462,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                         udo.RoutingOperationInputOutputProperties.U_Remarks = routingOperationInputOutputProperties.U_Remarks;
                     }
 
-                    UDFsToUdo<ModelRoutingInputOutputProperties, IManufacturingOrderRoutingOperationInputOutputProperties>(udo.RoutingOperationInputOutputProperties, routingOperationInputOutputProperties);
+                    UDFsToUdo(udo.RoutingOperationInputOutputProperties, routingOperationInputOutputProperties);
                 }
             );
             return udoChild;

@@ -16,7 +16,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
         /// </summary>
         public override ManufacturingOrderWizardOrdersRelations ToModel(IManufacturingOrderWizardOrdersRelations udoChild)
         {
-            var udo = udoChild.Parent;
+            var udo = (udoChild as IAdvancedUDOChildBean).Parent;
             var rtn = new ManufacturingOrderWizardOrdersRelations();
 
             #region Properties
@@ -43,7 +43,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
         /// </summary>
         public override IManufacturingOrderWizardOrdersRelations Update(IManufacturingOrderWizardOrdersRelations udoChild, ManufacturingOrderWizardOrdersRelations model)
         {
-            var udo = udoChild.Parent;
+            var udo = (udoChild as IAdvancedUDOChildBean).Parent;
 
             #region Properties
 
@@ -68,7 +68,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
         /// </summary>
         public override IManufacturingOrderWizardOrdersRelations FillNew(IManufacturingOrderWizardOrdersRelations udoChild, ManufacturingOrderWizardOrdersRelations model)
         {
-            var udo = udoChild.Parent;
+            var udo = (udoChild as IAdvancedUDOChildBean).Parent;
 
             #region Properties
 
@@ -93,7 +93,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
         /// </summary>
         protected override IManufacturingOrderWizardOrdersRelations FillNewExtended(IManufacturingOrderWizardOrdersRelations udoChild, ManufacturingOrderWizardOrdersRelations model)
         {
-            var udo = udoChild.Parent;
+            var udo = (udoChild as IAdvancedUDOChildBean).Parent;
 
             #region Properties
 

@@ -14,7 +14,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
         {
             // udoChild must implement IAdvancedUDOChildBean, or the as-cast yields null and
             // reading Parent throws; the same holds in every method here.
-            IUDODocumentBean _ = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean _ = (udoChild as IAdvancedUDOChildBean).Parent;
             ManufacturingOrderWizardRcmsLinks model = new ManufacturingOrderWizardRcmsLinks();
             model.U_OrderRcmCode = udoChild.U_OrderRcmCode;
             model.U_BaseLineNum = udoChild.U_BaseLineNum;
@@ -27,7 +27,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
         public override IManufacturingOrderWizardRcmsLinks Update(IManufacturingOrderWizardRcmsLinks udoChild, ManufacturingOrderWizardRcmsLinks model)
         {
-            IUDODocumentBean _ = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean _ = (udoChild as IAdvancedUDOChildBean).Parent;
 
             // Fields the model leaves null are skipped, so the document keeps its current value;
             // these setters cannot clear a field.
@@ -44,7 +44,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
         public override IManufacturingOrderWizardRcmsLinks FillNew(IManufacturingOrderWizardRcmsLinks udoChild, ManufacturingOrderWizardRcmsLinks model)
         {
-            IUDODocumentBean _ = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean _ = (udoChild as IAdvancedUDOChildBean).Parent;
 
             if (model.U_OrderRcmCode != null) udoChild.U_OrderRcmCode = model.U_OrderRcmCode;
             if (model.U_BaseLineNum.HasValue) udoChild.U_BaseLineNum = model.U_BaseLineNum.Value;
@@ -57,7 +57,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
         protected override IManufacturingOrderWizardRcmsLinks FillNewExtended(IManufacturingOrderWizardRcmsLinks udoChild, ManufacturingOrderWizardRcmsLinks model)
         {
-            IUDODocumentBean _ = (udoChild as IAdvancedUDOChildBean).Parent;
+            IUDOBean _ = (udoChild as IAdvancedUDOChildBean).Parent;
             // Only this path writes U_LineNum, and it does so unconditionally; Update and FillNew
             // never set it.
             udoChild["U_LineNum"] = model.U_LineNum;

@@ -16,7 +16,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
         public override ManufacturingOrderWizardSalesOrdersLines ToModel(IManufacturingOrderWizardSalesOrdersLines udoChild)
         {
 	        // The parent is fetched but not used in this mapping.
-	        var parent = udoChild.GetParent<IManufacturingOrderWizard>();
+	        var parent = ((udoChild as IAdvancedUDOChildBean).Parent as IManufacturingOrderWizard);
 						
 	        var model = new ManufacturingOrderWizardSalesOrdersLines
 		    {			   
@@ -33,7 +33,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 			U_CardCode= udoChild.U_CardCode, 
 			U_ShipDate= (udoChild.U_ShipDate), 
 			U_Project= udoChild.U_Project, 
-			U_Status= (udoChild.U_Status), 
+			U_Status= ((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MORWizardSalesOrderLineStatus?)(udoChild.U_Status)), 
 			U_DelTime= (udoChild.U_DelTime), 
 			U_LineNum = udoChild.U_LineNum
 		    };
@@ -45,7 +45,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 		
         public override IManufacturingOrderWizardSalesOrdersLines Update(IManufacturingOrderWizardSalesOrdersLines udoChild, ManufacturingOrderWizardSalesOrdersLines model)
 		{
-			var parent = udoChild.GetParent<IManufacturingOrderWizard>();
+			var parent = ((udoChild as IAdvancedUDOChildBean).Parent as IManufacturingOrderWizard);
 			
 			// Update treats a missing nullable value as a reset: numbers go to 0 and dates to
 			// default(DateTime), so a model that omits a field clears it. String fields keep the
@@ -72,12 +72,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 			if (model.U_ShipDate.HasValue) {udoChild.U_ShipDate = model.U_ShipDate.Value ; } else udoChild.U_ShipDate = default(DateTime);
 			
 			if (model.U_Project != null) udoChild.U_Project = model.U_Project;
-			if (model.U_Status.HasValue) {udoChild.U_Status = model.U_Status.Value ; } else udoChild.U_Status = 0;
+			if (model.U_Status.HasValue) {udoChild.U_Status = (global::CylaLia.ProcessForce.API.Enumerators.MORWizardSourceLineStatus)(model.U_Status.Value) ; } else udoChild.U_Status = 0;
 			
 			if (model.U_DelTime.HasValue) {udoChild.U_DelTime = model.U_DelTime.Value ; } else udoChild.U_DelTime = default(DateTime);
 			
 
-			UDFsToUdo(udoChild,model,updateUnchanged: true);			
+			UDFsToUdo(udoChild,model,patch: true);			
 
 			return udoChild;
 		}
@@ -88,7 +88,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
         /// </summary>
         public override IManufacturingOrderWizardSalesOrdersLines FillNew(IManufacturingOrderWizardSalesOrdersLines udoChild, ManufacturingOrderWizardSalesOrdersLines model)
         {
-	        var parent = udoChild.GetParent<IManufacturingOrderWizard>();
+	        var parent = ((udoChild as IAdvancedUDOChildBean).Parent as IManufacturingOrderWizard);
 			
 			if (model.U_BaseEntry.HasValue) udoChild.U_BaseEntry = model.U_BaseEntry.Value;
 			if (model.U_BaseLineNum.HasValue) udoChild.U_BaseLineNum = model.U_BaseLineNum.Value;
@@ -103,10 +103,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 			if (model.U_CardCode != null) udoChild.U_CardCode = model.U_CardCode;
 			if (model.U_ShipDate.HasValue) udoChild.U_ShipDate = model.U_ShipDate.Value;
 			if (model.U_Project != null) udoChild.U_Project = model.U_Project;
-			if (model.U_Status.HasValue) udoChild.U_Status = model.U_Status.Value;
+			if (model.U_Status.HasValue) udoChild.U_Status = (global::CylaLia.ProcessForce.API.Enumerators.MORWizardSourceLineStatus)(model.U_Status.Value);
 			if (model.U_DelTime.HasValue) udoChild.U_DelTime = model.U_DelTime.Value;
 			
-			UDFsToUdo(udoChild,model,updateUnchanged: true);
+			UDFsToUdo(udoChild,model,patch: true);
 
 	        return udoChild;
         }
@@ -117,7 +117,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
         /// </summary>
         protected override IManufacturingOrderWizardSalesOrdersLines FillNewExtended(IManufacturingOrderWizardSalesOrdersLines udoChild, ManufacturingOrderWizardSalesOrdersLines model)
         {
-	        var parent = udoChild.GetParent<IManufacturingOrderWizard>();
+	        var parent = ((udoChild as IAdvancedUDOChildBean).Parent as IManufacturingOrderWizard);
 						
 			udoChild["U_LineNum"] = model.U_LineNum;
 			if (model.U_BaseEntry.HasValue) udoChild.U_BaseEntry = model.U_BaseEntry.Value;
@@ -133,10 +133,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 			if (model.U_CardCode != null) udoChild.U_CardCode = model.U_CardCode;
 			if (model.U_ShipDate.HasValue) udoChild.U_ShipDate = model.U_ShipDate.Value;
 			if (model.U_Project != null) udoChild.U_Project = model.U_Project;
-			if (model.U_Status.HasValue) udoChild.U_Status = model.U_Status.Value;
+			if (model.U_Status.HasValue) udoChild.U_Status = (global::CylaLia.ProcessForce.API.Enumerators.MORWizardSourceLineStatus)(model.U_Status.Value);
 			if (model.U_DelTime.HasValue) udoChild.U_DelTime = model.U_DelTime.Value;
 			
-			UDFsToUdo(udoChild,model,updateUnchanged: true);
+			UDFsToUdo(udoChild,model,patch: true);
 
 	        return udoChild;
         }

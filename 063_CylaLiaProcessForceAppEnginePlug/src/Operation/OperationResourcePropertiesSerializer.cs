@@ -67,7 +67,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
       }
       
       //UDFsToUDO
-      UDFsToUdo(udoChild, model, skipEmpty: true);
+      UDFsToUdo(udoChild, model, patch: true);
       return udoChild;
     }
 
@@ -98,9 +98,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
       if(model.U_Remarks!= null) {
         udoChild.U_Remarks = model.U_Remarks;
       }
-      // With skipEmpty set, empty user-defined fields in the model are not written, so existing
+      // With patch set, absent user-defined fields in the model are not written, so existing
       // values are kept.
-      UDFsToUdo(udoChild, model, skipEmpty: true);
+      UDFsToUdo(udoChild, model, patch: true);
       return udoChild;
     }
 
@@ -132,7 +132,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
       if(model.U_Remarks!= null) {
         udoChild.U_Remarks = model.U_Remarks;
       }
-      UDFsToUdo(udoChild, model, skipEmpty: true);
+      UDFsToUdo(udoChild, model, patch: true);
       return udoChild;
     }
   }

@@ -57,7 +57,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
         nullable = new int?(udoLines.U_BaseLineNum);
         item1.U_BaseLineNum = nullable;
         item1.U_BaseDocNum = udoLines.U_BaseDocNum;
-        Enums.RecordingTimeType? nullable2 = new Enums.RecordingTimeType?(udoLines.U_TimeType);
+        Enums.RecordingTimeType? nullable2 = new Enums.RecordingTimeType?((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.RecordingTimeType)(udoLines.U_TimeType));
         item1.U_TimeType = nullable2;
         DateTime? nullable3 = new DateTime?(udoLines.U_StartDate);
         item1.U_StartDate = nullable3;
@@ -104,10 +104,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
         item1.U_ScrapQty = nullable6;
         nullable6 = new double?(udoLines.U_ReworkQty);
         item1.U_ReworkQty = nullable6;
-        Enums.YesNoType? nullable7 = new Enums.YesNoType?(udoLines.U_CloseTask);
+        Enums.YesNoType? nullable7 = new Enums.YesNoType?((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoLines.U_CloseTask));
         item1.U_CloseTask = nullable7;
         item1.U_Closed = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoLines.U_Closed);
-        nullable7 = new Enums.YesNoType?(udoLines.U_IsCleared);
+        nullable7 = new Enums.YesNoType?((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoLines.U_IsCleared));
         item1.U_IsCleared = nullable7;
 
         UDFsToModel(udoLines, item1);
@@ -249,7 +249,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
           IOperationTimeRecordingLines timeRecordingLines = linesItem;
           nullable2 = lines.U_TimeType;
           Enums.RecordingTimeType timeType = nullable2.Value;
-          timeRecordingLines.U_TimeType = timeType;
+          timeRecordingLines.U_TimeType = (global::CylaLia.ProcessForce.API.Enumerators.RecordingTimeType)(timeType);
         }
         DateTime? nullable3 = lines.U_StartDate;
         if (nullable3.HasValue)
@@ -371,7 +371,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
           IOperationTimeRecordingLines timeRecordingLines = linesItem;
           nullable6 = lines.U_CloseTask;
           Enums.YesNoType yesNo = nullable6.Value;
-          timeRecordingLines.U_CloseTask = yesNo;
+          timeRecordingLines.U_CloseTask = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(yesNo);
         }
         nullable6 = lines.U_IsCleared;
         if (nullable6.HasValue)
@@ -379,7 +379,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
           IOperationTimeRecordingLines timeRecordingLines = linesItem;
           nullable6 = lines.U_IsCleared;
           Enums.YesNoType yesNo = nullable6.Value;
-          timeRecordingLines.U_IsCleared = yesNo;
+          timeRecordingLines.U_IsCleared = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(yesNo);
         }
         UDFsToUdo(linesItem, lines, true);
         // A null list is treated as empty, so every employee row of this line is deleted below.
@@ -558,7 +558,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
           IOperationTimeRecordingLines timeRecordingLines = udo.Lines;
           nullable2 = lines.U_TimeType;
           Enums.RecordingTimeType timeType = nullable2.Value;
-          timeRecordingLines.U_TimeType = timeType;
+          timeRecordingLines.U_TimeType = (global::CylaLia.ProcessForce.API.Enumerators.RecordingTimeType)(timeType);
         }
         DateTime? nullable3 = lines.U_StartDate;
         if (nullable3.HasValue)
@@ -680,7 +680,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
           IOperationTimeRecordingLines timeRecordingLines = udo.Lines;
           nullable6 = lines.U_CloseTask;
           Enums.YesNoType yesNo = nullable6.Value;
-          timeRecordingLines.U_CloseTask = yesNo;
+          timeRecordingLines.U_CloseTask = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(yesNo);
         }
         nullable6 = lines.U_IsCleared;
         if (nullable6.HasValue)
@@ -688,7 +688,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
           IOperationTimeRecordingLines timeRecordingLines = udo.Lines;
           nullable6 = lines.U_IsCleared;
           Enums.YesNoType yesNo = nullable6.Value;
-          timeRecordingLines.U_IsCleared = yesNo;
+          timeRecordingLines.U_IsCleared = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(yesNo);
         }
         UDFsToUdo(udo.Lines, lines, true);
         if (lines.EmployeeTimeRecords == null)

@@ -171,9 +171,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                     // Move to the last row and reuse it if it is empty. Only add a row when the
                     // last one is filled, so a blank trailing row is never left behind next to the
                     // new one.
-                    udo.Lines.SetCurrentLine((udo.Lines as IAdvancedUDOChildBean).Count - 1);
+                    udo.Lines.SetCurrentLine(udo.Lines.Count - 1);
                     if((udo.Lines as IAdvancedUDOChildBean).IsRowFilled())
-                    { udo.Lines.Add(); udo.Lines.SetCurrentLine((udo.Lines as IAdvancedUDOChildBean).Count - 1);}
+                    { udo.Lines.Add(); udo.Lines.SetCurrentLine(udo.Lines.Count - 1);}
                     linesItem = udo.Lines;
                 }
                 else
@@ -232,9 +232,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                     var employeeTimeRecordsItem = default(CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment.IOperationTimeRecordingAdjustmentEmployeesTimeRecordings);
                     if (employeeTimeRecords.U_LineNum == default(int))
                     {
-                        udo.EmployeeTimeRecords.SetCurrentLine((udo.EmployeeTimeRecords as IAdvancedUDOChildBean).Count - 1);
+                        udo.EmployeeTimeRecords.SetCurrentLine(udo.EmployeeTimeRecords.Count - 1);
                         if((udo.EmployeeTimeRecords as IAdvancedUDOChildBean).IsRowFilled())
-                        { udo.EmployeeTimeRecords.Add(); udo.EmployeeTimeRecords.SetCurrentLine((udo.EmployeeTimeRecords as IAdvancedUDOChildBean).Count - 1);}
+                        { udo.EmployeeTimeRecords.Add(); udo.EmployeeTimeRecords.SetCurrentLine(udo.EmployeeTimeRecords.Count - 1);}
                         employeeTimeRecordsItem = udo.EmployeeTimeRecords;
                     }
                     else
@@ -267,9 +267,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                     var reasonsItem = default(CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment.IOperationTimeRecordingAdjustmentReasons);
                     if (reasons.U_LineNum == default(int))
                     {
-                        udo.Reasons.SetCurrentLine((udo.Reasons as IAdvancedUDOChildBean).Count - 1);
+                        udo.Reasons.SetCurrentLine(udo.Reasons.Count - 1);
                         if((udo.Reasons as IAdvancedUDOChildBean).IsRowFilled())
-                        { udo.Reasons.Add(); udo.Reasons.SetCurrentLine((udo.Reasons as IAdvancedUDOChildBean).Count - 1);}
+                        { udo.Reasons.Add(); udo.Reasons.SetCurrentLine(udo.Reasons.Count - 1);}
                         reasonsItem = udo.Reasons;
                     }
                     else
@@ -328,9 +328,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
             model.Lines.ForEach(lines=>{
                 // The last row is reused when empty, so a single default blank row takes the first
                 // model line instead of staying as an empty line.
-                udo.Lines.SetCurrentLine((udo.Lines as IAdvancedUDOChildBean).Count - 1);
+                udo.Lines.SetCurrentLine(udo.Lines.Count - 1);
                 if((udo.Lines as IAdvancedUDOChildBean).IsRowFilled())
-                { udo.Lines.Add(); udo.Lines.SetCurrentLine((udo.Lines as IAdvancedUDOChildBean).Count - 1);}
+                { udo.Lines.Add(); udo.Lines.SetCurrentLine(udo.Lines.Count - 1);}
 				if(lines.U_BaseEntry.HasValue) udo.Lines.U_BaseEntry = lines.U_BaseEntry.Value;
 				if(lines.U_BaseType!=null) udo.Lines.U_BaseType = lines.U_BaseType;
 				if(lines.U_BaseLineNum.HasValue) udo.Lines.U_BaseLineNum = lines.U_BaseLineNum.Value;
@@ -376,9 +376,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                       
                 }
                 lines.EmployeeTimeRecords.ForEach(employeeTimeRecords=>{
-                    udo.EmployeeTimeRecords.SetCurrentLine((udo.EmployeeTimeRecords as IAdvancedUDOChildBean).Count - 1);
+                    udo.EmployeeTimeRecords.SetCurrentLine(udo.EmployeeTimeRecords.Count - 1);
                     if((udo.EmployeeTimeRecords as IAdvancedUDOChildBean).IsRowFilled())
-                    { udo.EmployeeTimeRecords.Add(); udo.EmployeeTimeRecords.SetCurrentLine((udo.EmployeeTimeRecords as IAdvancedUDOChildBean).Count - 1);}
+                    { udo.EmployeeTimeRecords.Add(); udo.EmployeeTimeRecords.SetCurrentLine(udo.EmployeeTimeRecords.Count - 1);}
                    // New employee rows are tied to the current line through its U_LineNum at this
                    // moment.
                    udo.EmployeeTimeRecords.U_BaseLine = udo.Lines.U_LineNum;
@@ -401,9 +401,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                       
                 }
                 lines.Reasons.ForEach(reasons=>{
-                    udo.Reasons.SetCurrentLine((udo.Reasons as IAdvancedUDOChildBean).Count - 1);
+                    udo.Reasons.SetCurrentLine(udo.Reasons.Count - 1);
                     if((udo.Reasons as IAdvancedUDOChildBean).IsRowFilled())
-                    { udo.Reasons.Add(); udo.Reasons.SetCurrentLine((udo.Reasons as IAdvancedUDOChildBean).Count - 1);}
+                    { udo.Reasons.Add(); udo.Reasons.SetCurrentLine(udo.Reasons.Count - 1);}
                    // Ties the new reason row to the line that is current at this point.
                    udo.Reasons.U_BaseLine = udo.Lines.U_LineNum;
 				if(reasons.U_ReasonType!=null) udo.Reasons.U_ReasonType = reasons.U_ReasonType;

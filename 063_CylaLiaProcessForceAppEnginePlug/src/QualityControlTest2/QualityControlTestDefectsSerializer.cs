@@ -18,7 +18,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 	{
 	// The parent header is fetched but not used further here; the cast requires the child to
 	// implement IAdvancedUDOChildBean, or Parent is read on a null reference.
-	IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+	IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 	
 		QualityControlTestDefects result = new QualityControlTestDefects();
 				
@@ -42,7 +42,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 	/// </summary>
 	public override IQualityControlTestDefects Update(IQualityControlTestDefects udoChild, QualityControlTestDefects model)
 	{
-		IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+		IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 		
 		 
 		// The null check makes the cast safe; a null test number means "keep the current one",
@@ -60,7 +60,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 
 		public override IQualityControlTestDefects FillNew(IQualityControlTestDefects udoChild, QualityControlTestDefects model)
 	{
-		IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+		IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 		
 		 
 		if (model.U_QcTestNo != null) udoChild.U_QcTestNo = (int)model.U_QcTestNo;
@@ -79,7 +79,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 		/// </summary>
 		protected override IQualityControlTestDefects FillNewExtended(IQualityControlTestDefects udoChild, QualityControlTestDefects model)
 	{
-		IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+		IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 		
 		// These three are written unconditionally and before the typed fields, so the model must
 		// carry valid values for them when this method is used.

@@ -17,7 +17,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 {  
 	public override QualityControlTestItemProperties ToModel(IQualityControlTestItemProperties udoChild)
 	{
-	IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+	IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 	
 		QualityControlTestItemProperties result = new QualityControlTestItemProperties();
 				
@@ -52,16 +52,16 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 	/// </summary>
 	public override IQualityControlTestItemProperties Update(IQualityControlTestItemProperties udoChild, QualityControlTestItemProperties model)
 	{
-		IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+		IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 		
 		 
 		// Enum fields are cast from the model, so the model value must be a defined member of
 		// Enums.PassFailType for the record to hold a meaningful outcome.
-		if (model.U_PassFail != null) udoChild.U_PassFail = (Enums.PassFailType)model.U_PassFail;
+		if (model.U_PassFail != null) udoChild.U_PassFail = (global::CylaLia.ProcessForce.API.Enumerators.PassFailType)model.U_PassFail;
   
 		if (model.U_PrpCode != null) udoChild.U_PrpCode = (string)model.U_PrpCode;
   
-		if (model.U_Expression != null) udoChild.U_Expression = (Enums.ConditionType)model.U_Expression;
+		if (model.U_Expression != null) udoChild.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)model.U_Expression;
   
 		// Range bounds are written independently; sending only U_RangeValueFrom, say 5.0, keeps
 		// the stored upper bound, even if it is lower.
@@ -98,14 +98,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 
 		public override IQualityControlTestItemProperties FillNew(IQualityControlTestItemProperties udoChild, QualityControlTestItemProperties model)
 	{
-		IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+		IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 		
 		 
-		if (model.U_PassFail != null) udoChild.U_PassFail = (Enums.PassFailType)model.U_PassFail;
+		if (model.U_PassFail != null) udoChild.U_PassFail = (global::CylaLia.ProcessForce.API.Enumerators.PassFailType)model.U_PassFail;
   
 		if (model.U_PrpCode != null) udoChild.U_PrpCode = (string)model.U_PrpCode;
   
-		if (model.U_Expression != null) udoChild.U_Expression = (Enums.ConditionType)model.U_Expression;
+		if (model.U_Expression != null) udoChild.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)model.U_Expression;
   
 		if (model.U_RangeValueFrom != null) udoChild.U_RangeValueFrom = (double)model.U_RangeValueFrom;
   
@@ -139,17 +139,17 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 		/// </summary>
 		protected override IQualityControlTestItemProperties FillNewExtended(IQualityControlTestItemProperties udoChild, QualityControlTestItemProperties model)
 	{
-		IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+		IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 		
 		udoChild["Object"] = model.Object; 
 		udoChild["LogInst"] = model.LogInst; 
 		udoChild["U_LineNum"] = model.U_LineNum; 
 		 
-		if (model.U_PassFail != null) udoChild.U_PassFail = (Enums.PassFailType)model.U_PassFail;
+		if (model.U_PassFail != null) udoChild.U_PassFail = (global::CylaLia.ProcessForce.API.Enumerators.PassFailType)model.U_PassFail;
   
 		if (model.U_PrpCode != null) udoChild.U_PrpCode = (string)model.U_PrpCode;
   
-		if (model.U_Expression != null) udoChild.U_Expression = (Enums.ConditionType)model.U_Expression;
+		if (model.U_Expression != null) udoChild.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)model.U_Expression;
   
 		if (model.U_RangeValueFrom != null) udoChild.U_RangeValueFrom = (double)model.U_RangeValueFrom;
   

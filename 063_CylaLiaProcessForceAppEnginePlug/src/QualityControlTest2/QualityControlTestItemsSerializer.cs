@@ -15,7 +15,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 {  
 	public override QualityControlTestItems ToModel(IQualityControlTestItems udoChild)
 	{
-	IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+	IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 	
 		QualityControlTestItems result = new QualityControlTestItems();
 				
@@ -42,7 +42,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 	/// </summary>
 	public override IQualityControlTestItems Update(IQualityControlTestItems udoChild, QualityControlTestItems model)
 	{
-		IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+		IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 		
 		 
 		if (model.U_ItemCode != null) udoChild.U_ItemCode = (string)model.U_ItemCode;
@@ -65,7 +65,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 
 		public override IQualityControlTestItems FillNew(IQualityControlTestItems udoChild, QualityControlTestItems model)
 	{
-		IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+		IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 		
 		 
 		if (model.U_ItemCode != null) udoChild.U_ItemCode = (string)model.U_ItemCode;
@@ -90,7 +90,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 		/// </summary>
 		protected override IQualityControlTestItems FillNewExtended(IQualityControlTestItems udoChild, QualityControlTestItems model)
 	{
-		IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+		IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 		
 		udoChild["Object"] = model.Object; 
 		udoChild["LogInst"] = model.LogInst; 

@@ -16,7 +16,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 {  
 	public override QualityControlTestMultipleTestResults ToModel(IQualityControlTestMultipleTestResults udoChild)
 	{
-	IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+	IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 	
 		QualityControlTestMultipleTestResults result = new QualityControlTestMultipleTestResults();
 				
@@ -44,7 +44,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 	/// </summary>
 	public override IQualityControlTestMultipleTestResults Update(IQualityControlTestMultipleTestResults udoChild, QualityControlTestMultipleTestResults model)
 	{
-		IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+		IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 		
 		 
 		// U_TestLineNo links this result to its test line; changing it moves the result to another
@@ -74,7 +74,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 
 		public override IQualityControlTestMultipleTestResults FillNew(IQualityControlTestMultipleTestResults udoChild, QualityControlTestMultipleTestResults model)
 	{
-		IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+		IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 		
 		 
 		if (model.U_TestLineNo != null) udoChild.U_TestLineNo = (int)model.U_TestLineNo;
@@ -103,7 +103,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 		/// </summary>
 		protected override IQualityControlTestMultipleTestResults FillNewExtended(IQualityControlTestMultipleTestResults udoChild, QualityControlTestMultipleTestResults model)
 	{
-		IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+		IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 		
 		udoChild["Object"] = model.Object; 
 		udoChild["LogInst"] = model.LogInst; 

@@ -16,7 +16,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 {  
 	public override QualityControlTestResources ToModel(IQualityControlTestResources udoChild)
 	{
-	IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+	IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 	
 		QualityControlTestResources result = new QualityControlTestResources();
 				
@@ -41,7 +41,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 	/// </summary>
 	public override IQualityControlTestResources Update(IQualityControlTestResources udoChild, QualityControlTestResources model)
 	{
-		IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+		IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 		
 		 
 		if (model.U_RscCode != null) udoChild.U_RscCode = (string)model.U_RscCode;
@@ -64,7 +64,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 
 		public override IQualityControlTestResources FillNew(IQualityControlTestResources udoChild, QualityControlTestResources model)
 	{
-		IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+		IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 		
 		 
 		if (model.U_RscCode != null) udoChild.U_RscCode = (string)model.U_RscCode;
@@ -89,7 +89,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
 		/// </summary>
 		protected override IQualityControlTestResources FillNewExtended(IQualityControlTestResources udoChild, QualityControlTestResources model)
 	{
-		IParentHeader parent = (udoChild as IAdvancedUDOChildBean).Parent;
+		IUDOBean parent = (udoChild as IAdvancedUDOChildBean).Parent;
 		
 		udoChild["Object"] = model.Object; 
 		udoChild["LogInst"] = model.LogInst; 

@@ -74,8 +74,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityP
 			if (model.Name != null) udo.Name = model.Name;
 			// The cast assumes the model's value maps onto the stored enum type. Any nullable
 			// wrapper is unwrapped here, so this runs only after the null check.
-			if (model.U_Type != null) udo.U_Type = (global::CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan.QualityPlanType)((Enums.QualityPlanType)model.U_Type);
-			if (model.U_SeverityType != null) udo.U_SeverityType = (global::CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan.QualityPlanInspectionSeverityType)((Enums.QualityPlanInspectionSeverityType)model.U_SeverityType);
+			if (model.U_Type != null) udo.U_Type = (global::CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan.QualityPlanType)model.U_Type;
+			if (model.U_SeverityType != null) udo.U_SeverityType = (global::CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan.QualityPlanInspectionSeverityType)model.U_SeverityType;
 			if (model.U_SamplingTable != null) udo.U_SamplingTable = model.U_SamplingTable;
 			if (model.U_InspectionLevel != null) udo.U_InspectionLevel = model.U_InspectionLevel;
 			if (model.U_AcceptanceQualityLimit != null) udo.U_AcceptanceQualityLimit = model.U_AcceptanceQualityLimit;
@@ -87,12 +87,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityP
 			// deleted, so a client that omits lines clears the plan's lines rather than keeping
 			// them.
 			if (model.QualityPlanLines == null) model.QualityPlanLines= new List<Models.Models.QualityPlan.QualityPlanLines>();
-			var qualityPlanLinesMasterBean = udo.QualityPlanLines.IMasterBean.Childs;
+			var qualityPlanLinesMasterBean = (udo.QualityPlanLines as IAdvancedUDOChildBean).IMasterBean.Childs;
 			// Positions are collected first and deleted highest-first, so each deletion leaves the
 			// lower positions still to be deleted where they were. Deleting in ascending order
 			// would shift later rows down and remove the wrong ones. A stored row goes when no
 			// incoming line has its U_LineNum, or when it is empty.
-			foreach (var i in qualityPlanLinesMasterBean.Where(childBean => !model.QualityPlanLines.Any(qualityPlanLines => childBean.U_LineNum == qualityPlanLines.U_LineNum) || !childBean.IsRowFilled()).Select(i => i.CurrentPosition).OrderByDescending(i => i))
+			foreach (var i in qualityPlanLinesMasterBean.Where(childBean => !model.QualityPlanLines.Any(qualityPlanLines => childBean.U_LineNum == qualityPlanLines.U_LineNum) || !(childBean as IAdvancedUDOChildBean).IsRowFilled()).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
 			{
 				udo.QualityPlanLines.DelRowAtPos(i);
 			}
@@ -148,8 +148,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityP
 		{
 			if (model.Code != null) udo.Code = model.Code;
 			if (model.Name != null) udo.Name = model.Name;
-			if (model.U_Type != null) udo.U_Type = (global::CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan.QualityPlanType)((Enums.QualityPlanType)model.U_Type);
-			if (model.U_SeverityType != null) udo.U_SeverityType = (global::CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan.QualityPlanInspectionSeverityType)((Enums.QualityPlanInspectionSeverityType)model.U_SeverityType);
+			if (model.U_Type != null) udo.U_Type = (global::CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan.QualityPlanType)model.U_Type;
+			if (model.U_SeverityType != null) udo.U_SeverityType = (global::CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan.QualityPlanInspectionSeverityType)model.U_SeverityType;
 			if (model.U_SamplingTable != null) udo.U_SamplingTable = model.U_SamplingTable;
 			if (model.U_InspectionLevel != null) udo.U_InspectionLevel = model.U_InspectionLevel;
 			if (model.U_AcceptanceQualityLimit != null) udo.U_AcceptanceQualityLimit = model.U_AcceptanceQualityLimit;
@@ -158,14 +158,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityP
 			UDFsToUdo(udo, model, true);
 
 			if (model.QualityPlanLines == null) model.QualityPlanLines= new List<Models.Models.QualityPlan.QualityPlanLines>();
-			var qualityPlanLinesMasterBean = udo.QualityPlanLines.IMasterBean.Childs;
+			var qualityPlanLinesMasterBean = (udo.QualityPlanLines as IAdvancedUDOChildBean).IMasterBean.Childs;
 			// WithDefauls is read with .Value, so a null here throws. When it is false, every row
 			// already in the new record is removed highest-position-first before the model's lines
 			// are added. When it is true, they stay and the model's lines are appended after any
 			// filled ones.
 			if (!model.WithDefauls.Value)
 			{
-				foreach (var i in qualityPlanLinesMasterBean.Select(i => i.CurrentPosition).OrderByDescending(i => i))
+				foreach (var i in qualityPlanLinesMasterBean.Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
 				{
 					udo.QualityPlanLines.DelRowAtPos(i);
 				}
@@ -205,8 +205,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityP
 		{
 			if (model.Code != null) udo.Code = model.Code;
 			if (model.Name != null) udo.Name = model.Name;
-			if (model.U_Type != null) udo.U_Type = (global::CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan.QualityPlanType)((Enums.QualityPlanType)model.U_Type);
-			if (model.U_SeverityType != null) udo.U_SeverityType = (global::CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan.QualityPlanInspectionSeverityType)((Enums.QualityPlanInspectionSeverityType)model.U_SeverityType);
+			if (model.U_Type != null) udo.U_Type = (global::CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan.QualityPlanType)model.U_Type;
+			if (model.U_SeverityType != null) udo.U_SeverityType = (global::CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan.QualityPlanInspectionSeverityType)model.U_SeverityType;
 			if (model.U_SamplingTable != null) udo.U_SamplingTable = model.U_SamplingTable;
 			if (model.U_InspectionLevel != null) udo.U_InspectionLevel = model.U_InspectionLevel;
 			if (model.U_AcceptanceQualityLimit != null) udo.U_AcceptanceQualityLimit = model.U_AcceptanceQualityLimit;
@@ -215,10 +215,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityP
 			UDFsToUdo(udo, model, true);
 
 			if (model.QualityPlanLines == null) model.QualityPlanLines= new List<Models.Models.QualityPlan.QualityPlanLines>();
-			var qualityPlanLinesMasterBean = udo.QualityPlanLines.IMasterBean.Childs;
+			var qualityPlanLinesMasterBean = (udo.QualityPlanLines as IAdvancedUDOChildBean).IMasterBean.Childs;
 			if (!model.WithDefauls.Value)
 			{
-				foreach (var i in qualityPlanLinesMasterBean.Select(i => i.CurrentPosition).OrderByDescending(i => i))
+				foreach (var i in qualityPlanLinesMasterBean.Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
 				{
 					udo.QualityPlanLines.DelRowAtPos(i);
 				}

@@ -51,7 +51,7 @@ using ReasonCode = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ReasonCod
 			if (model.U_ReasonGroup!=null) udo.U_ReasonGroup = model.U_ReasonGroup;
 			if (model.U_Remarks!=null) udo.U_Remarks = model.U_Remarks;
 
-			UDFsToUdo(udo,model,updateUnchanged: true);			
+			UDFsToUdo(udo,model,patch: true);			
 
 			return udo;
 		}
@@ -66,7 +66,7 @@ using ReasonCode = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ReasonCod
 			if (model.U_ReasonGroup!=null) udo.U_ReasonGroup = model.U_ReasonGroup;
 			if (model.U_Remarks!=null) udo.U_Remarks = model.U_Remarks;
 
-			UDFsToUdo(udo,model,updateUnchanged: true);
+			UDFsToUdo(udo,model,patch: true);
 
 	        return udo;
         }
@@ -90,7 +90,7 @@ using ReasonCode = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ReasonCod
 			if (model.U_ReasonGroup!=null) udo.U_ReasonGroup = model.U_ReasonGroup;
 			if (model.U_Remarks!=null) udo.U_Remarks = model.U_Remarks;
 
-			UDFsToUdo(udo,model,updateUnchanged: true);
+			UDFsToUdo(udo,model,patch: true);
 
 	        return udo;
         }

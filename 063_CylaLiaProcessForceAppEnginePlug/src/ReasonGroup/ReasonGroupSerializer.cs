@@ -45,7 +45,7 @@ using ReasonGroup = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ReasonGr
 
 			// User-defined fields are written even when unchanged, so every field the model
 			// carries overwrites the record.
-			UDFsToUdo(udo,model,updateUnchanged: true);			
+			UDFsToUdo(udo,model,patch: true);			
 
 			return udo;
 		}
@@ -57,7 +57,7 @@ using ReasonGroup = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ReasonGr
 			udo.U_ReasonGrpCode = model.U_ReasonGrpCode; 
 			if (model.U_ReasonGrpDesc!=null) udo.U_ReasonGrpDesc = model.U_ReasonGrpDesc;
 
-			UDFsToUdo(udo,model,updateUnchanged: true);
+			UDFsToUdo(udo,model,patch: true);
 
 	        return udo;
         }
@@ -78,7 +78,7 @@ using ReasonGroup = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ReasonGr
 			udo.U_ReasonGrpCode = model.U_ReasonGrpCode; 
 			if (model.U_ReasonGrpDesc!=null) udo.U_ReasonGrpDesc = model.U_ReasonGrpDesc;
 
-			UDFsToUdo(udo,model,updateUnchanged: true);
+			UDFsToUdo(udo,model,patch: true);
 
 	        return udo;
         }

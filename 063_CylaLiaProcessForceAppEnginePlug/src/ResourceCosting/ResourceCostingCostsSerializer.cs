@@ -14,7 +14,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
 /// </summary>
 public class ResourceCostingCostsSerializer : ProcessForceUdoChildBeanSerializer<ResourceCostingCosts, IResourceCostingCosts> {
 	public override ResourceCostingCosts ToModel(IResourceCostingCosts udoChild) {
-		var parent = udoChild.Parent;
+		var parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
 		// Every field is read, including computed totals, so the model mirrors the stored line in
 		// full.
@@ -46,7 +46,7 @@ public class ResourceCostingCostsSerializer : ProcessForceUdoChildBeanSerializer
 	/// field by sending null.
 	/// </summary>
 	public override IResourceCostingCosts Update(IResourceCostingCosts udoChild, ResourceCostingCosts model) {
-		var parent = udoChild.Parent;
+		var parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
 		// The computed fields (percentage costs, subtotals, total) and the line number are never
 		// written here; they come only from the document.
@@ -100,7 +100,7 @@ public class ResourceCostingCostsSerializer : ProcessForceUdoChildBeanSerializer
 	/// FillNewExtended.
 	/// </summary>
 	public override IResourceCostingCosts FillNew(IResourceCostingCosts udoChild, ResourceCostingCosts model) {
-		var parent = udoChild.Parent;
+		var parent = (udoChild as IAdvancedUDOChildBean).Parent;
 		if (model.U_CostType is not null) {
 			udoChild.U_CostType = model.U_CostType;
 		}
@@ -145,7 +145,7 @@ public class ResourceCostingCostsSerializer : ProcessForceUdoChildBeanSerializer
 	}
 
 	protected override IResourceCostingCosts FillNewExtended(IResourceCostingCosts udoChild, ResourceCostingCosts model) {
-		var parent = udoChild.Parent;
+		var parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
 		// Computed totals and the line number are set through the indexer with no null check, so
 		// on a new line they are always written, even when the model holds null.

@@ -15,14 +15,14 @@ public class ResourceCostingOverheadCostsSerializer
 	: ProcessForceUdoChildBeanSerializer<Models.Models.ResourceCosting.ResourceCostingOverheadCosts, IResourceCostingOverheadCosts> {
 
 	public override Models.Models.ResourceCosting.ResourceCostingOverheadCosts ToModel(IResourceCostingOverheadCosts udoChild) {
-		var parent = udoChild.Parent;
+		var parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
 		var model = new Models.Models.ResourceCosting.ResourceCostingOverheadCosts {
 			U_ResourceTimeType  = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ResourceTimeType?)(udoChild.U_ResourceTimeType),
 			U_OverheadTypeCode  = udoChild.U_OverheadTypeCode,
 			U_OverheadTypeName  = udoChild.U_OverheadTypeName,
-			U_OverheadType      = udoChild.U_OverheadType,
-			U_OverheadSubtype   = udoChild.U_OverheadSubtype,
+			U_OverheadType      = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.OverheadTypeResourceCosting?)(udoChild.U_OverheadType),
+			U_OverheadSubtype   = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.OverheadSubtypeResourceCosting?)(udoChild.U_OverheadSubtype),
 			U_Value             = udoChild.U_Value,
 			U_LineNum           = udoChild.U_LineNum
 		};
@@ -36,7 +36,7 @@ public class ResourceCostingOverheadCostsSerializer
 	/// A null model field keeps the current value; the line number is never changed on update.
 	/// </summary>
 	public override IResourceCostingOverheadCosts Update(IResourceCostingOverheadCosts udoChild, Models.Models.ResourceCosting.ResourceCostingOverheadCosts model) {
-		var parent = udoChild.Parent;
+		var parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
 		if (model.U_ResourceTimeType.HasValue) {
 			udoChild.U_ResourceTimeType = (global::CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.ResourceTimeType)(model.U_ResourceTimeType.Value);
@@ -53,11 +53,11 @@ public class ResourceCostingOverheadCostsSerializer
 		}
 
 		if (model.U_OverheadType.HasValue) {
-			udoChild.U_OverheadType = model.U_OverheadType.Value;
+			udoChild.U_OverheadType = (global::CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.OverheadType)(model.U_OverheadType.Value);
 		}
 
 		if (model.U_OverheadSubtype.HasValue) {
-			udoChild.U_OverheadSubtype = model.U_OverheadSubtype.Value;
+			udoChild.U_OverheadSubtype = (global::CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.OverheadSubtype)(model.U_OverheadSubtype.Value);
 		}
 
 		if (model.U_Value.HasValue) {
@@ -75,7 +75,7 @@ public class ResourceCostingOverheadCostsSerializer
 	/// line number.
 	/// </summary>
 	public override IResourceCostingOverheadCosts FillNew(IResourceCostingOverheadCosts udoChild, Models.Models.ResourceCosting.ResourceCostingOverheadCosts model) {
-		var parent = udoChild.Parent;
+		var parent = (udoChild as IAdvancedUDOChildBean).Parent;
 		if (model.U_ResourceTimeType.HasValue) {
 			udoChild.U_ResourceTimeType = (global::CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.ResourceTimeType)(model.U_ResourceTimeType.Value);
 		}
@@ -89,11 +89,11 @@ public class ResourceCostingOverheadCostsSerializer
 		}
 
 		if (model.U_OverheadType.HasValue) {
-			udoChild.U_OverheadType = model.U_OverheadType.Value;
+			udoChild.U_OverheadType = (global::CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.OverheadType)(model.U_OverheadType.Value);
 		}
 
 		if (model.U_OverheadSubtype.HasValue) {
-			udoChild.U_OverheadSubtype = model.U_OverheadSubtype.Value;
+			udoChild.U_OverheadSubtype = (global::CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.OverheadSubtype)(model.U_OverheadSubtype.Value);
 		}
 
 		if (model.U_Value.HasValue) {
@@ -106,7 +106,7 @@ public class ResourceCostingOverheadCostsSerializer
 	}
 
 	protected override IResourceCostingOverheadCosts FillNewExtended(IResourceCostingOverheadCosts udoChild, Models.Models.ResourceCosting.ResourceCostingOverheadCosts model) {
-		var parent = udoChild.Parent;
+		var parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
 		// The line number is written through the indexer before the other fields, and always, even
 		// when the model value is null.
@@ -125,11 +125,11 @@ public class ResourceCostingOverheadCostsSerializer
 		}
 
 		if (model.U_OverheadType.HasValue) {
-			udoChild.U_OverheadType = model.U_OverheadType.Value;
+			udoChild.U_OverheadType = (global::CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.OverheadType)(model.U_OverheadType.Value);
 		}
 
 		if (model.U_OverheadSubtype.HasValue) {
-			udoChild.U_OverheadSubtype = model.U_OverheadSubtype.Value;
+			udoChild.U_OverheadSubtype = (global::CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.OverheadSubtype)(model.U_OverheadSubtype.Value);
 		}
 
 		if (model.U_Value.HasValue) {

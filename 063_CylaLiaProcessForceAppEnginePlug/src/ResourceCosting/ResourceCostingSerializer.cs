@@ -110,9 +110,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
 
                     modelOverheadCosts.U_OverheadTypeName = udoOverheadCosts.U_OverheadTypeName;
 
-                    modelOverheadCosts.U_OverheadType = udoOverheadCosts.U_OverheadType;
+                    modelOverheadCosts.U_OverheadType = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.OverheadTypeResourceCosting?)(udoOverheadCosts.U_OverheadType);
 
-                    modelOverheadCosts.U_OverheadSubtype = udoOverheadCosts.U_OverheadSubtype;
+                    modelOverheadCosts.U_OverheadSubtype = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.OverheadSubtypeResourceCosting?)(udoOverheadCosts.U_OverheadSubtype);
 
                     modelOverheadCosts.U_Value = udoOverheadCosts.U_Value;
 
@@ -280,7 +280,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
 
                 // The nullable model values are cast to the API enum types only when they are set.
                 if (overheadCosts.U_ResourceTimeType != null)
-                    udoOverheadCosts.U_ResourceTimeType = (CylaLia.ProcessForce.API.Enums.ResourceTimeType)overheadCosts.U_ResourceTimeType;
+                    udoOverheadCosts.U_ResourceTimeType = (CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.ResourceTimeType)overheadCosts.U_ResourceTimeType;
 
                 if (overheadCosts.U_OverheadTypeCode != null)
                     udoOverheadCosts.U_OverheadTypeCode = overheadCosts.U_OverheadTypeCode;
@@ -289,10 +289,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
                     udoOverheadCosts.U_OverheadTypeName = overheadCosts.U_OverheadTypeName;
 
                 if (overheadCosts.U_OverheadType != null)
-                    udoOverheadCosts.U_OverheadType = (CylaLia.ProcessForce.API.Enums.OverheadTypeResourceCosting)overheadCosts.U_OverheadType;
+                    udoOverheadCosts.U_OverheadType = (CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.OverheadType)overheadCosts.U_OverheadType;
 
                 if (overheadCosts.U_OverheadSubtype != null)
-                    udoOverheadCosts.U_OverheadSubtype = (CylaLia.ProcessForce.API.Enums.OverheadSubtypeResourceCosting)overheadCosts.U_OverheadSubtype;
+                    udoOverheadCosts.U_OverheadSubtype = (CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.OverheadSubtype)overheadCosts.U_OverheadSubtype;
 
                 if (overheadCosts.U_Value != null)
                     udoOverheadCosts.U_Value = (double)overheadCosts.U_Value;
@@ -408,7 +408,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
                 }
 
                 if (overheadCosts.U_ResourceTimeType != null)
-                    udo.OverheadCosts.U_ResourceTimeType = (CylaLia.ProcessForce.API.Enums.ResourceTimeType)overheadCosts.U_ResourceTimeType;
+                    udo.OverheadCosts.U_ResourceTimeType = (CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.ResourceTimeType)overheadCosts.U_ResourceTimeType;
 
                 if (overheadCosts.U_OverheadTypeCode != null)
                     udo.OverheadCosts.U_OverheadTypeCode = overheadCosts.U_OverheadTypeCode;
@@ -417,10 +417,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
                     udo.OverheadCosts.U_OverheadTypeName = overheadCosts.U_OverheadTypeName;
 
                 if (overheadCosts.U_OverheadType != null)
-                    udo.OverheadCosts.U_OverheadType = (CylaLia.ProcessForce.API.Enums.OverheadTypeResourceCosting)overheadCosts.U_OverheadType;
+                    udo.OverheadCosts.U_OverheadType = (CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.OverheadType)overheadCosts.U_OverheadType;
 
                 if (overheadCosts.U_OverheadSubtype != null)
-                    udo.OverheadCosts.U_OverheadSubtype = (CylaLia.ProcessForce.API.Enums.OverheadSubtypeResourceCosting)overheadCosts.U_OverheadSubtype;
+                    udo.OverheadCosts.U_OverheadSubtype = (CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.OverheadSubtype)overheadCosts.U_OverheadSubtype;
 
                 if (overheadCosts.U_Value != null)
                     udo.OverheadCosts.U_Value = (double)overheadCosts.U_Value;
@@ -559,7 +559,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
 
 
                 if (overheadCosts.U_ResourceTimeType != null)
-                    udo.OverheadCosts.U_ResourceTimeType = (CylaLia.ProcessForce.API.Enums.ResourceTimeType)overheadCosts.U_ResourceTimeType;
+                    udo.OverheadCosts.U_ResourceTimeType = (CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.ResourceTimeType)overheadCosts.U_ResourceTimeType;
 
                 if (overheadCosts.U_OverheadTypeCode != null)
                     udo.OverheadCosts.U_OverheadTypeCode = overheadCosts.U_OverheadTypeCode;
@@ -568,10 +568,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
                     udo.OverheadCosts.U_OverheadTypeName = overheadCosts.U_OverheadTypeName;
 
                 if (overheadCosts.U_OverheadType != null)
-                    udo.OverheadCosts.U_OverheadType = (CylaLia.ProcessForce.API.Enums.OverheadTypeResourceCosting)overheadCosts.U_OverheadType;
+                    udo.OverheadCosts.U_OverheadType = (CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.OverheadType)overheadCosts.U_OverheadType;
 
                 if (overheadCosts.U_OverheadSubtype != null)
-                    udo.OverheadCosts.U_OverheadSubtype = (CylaLia.ProcessForce.API.Enums.OverheadSubtypeResourceCosting)overheadCosts.U_OverheadSubtype;
+                    udo.OverheadCosts.U_OverheadSubtype = (CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting.OverheadSubtype)overheadCosts.U_OverheadSubtype;
 
                 if (overheadCosts.U_Value != null)
                     udo.OverheadCosts.U_Value = (double)overheadCosts.U_Value;

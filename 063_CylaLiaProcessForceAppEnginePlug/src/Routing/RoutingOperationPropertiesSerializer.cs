@@ -72,7 +72,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             {
                 udoChild.U_Remarks = model.U_Remarks;
             }
-            UDFsToUdo(udoChild, model, updateIfChanged: true);
+            UDFsToUdo(udoChild, model, patch: true);
             return udoChild;
         }
 
@@ -110,7 +110,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             {
                 udoChild.U_Remarks = model.U_Remarks;
             }
-            UDFsToUdo(udoChild, model, updateIfChanged: true);
+            UDFsToUdo(udoChild, model, patch: true);
             return udoChild;
         }
 
@@ -157,7 +157,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             {
                 udoChild.U_Remarks = model.U_Remarks;
             }
-            UDFsToUdo(udoChild, model, updateIfChanged: true);
+            UDFsToUdo(udoChild, model, patch: true);
             return udoChild;
         }
     }

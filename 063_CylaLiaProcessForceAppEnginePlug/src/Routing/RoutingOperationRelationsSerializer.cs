@@ -40,7 +40,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             {
                 udoChild.U_POprLine = model.U_POprLine.Value;
             }
-            UDFsToUdo(udoChild, model, updateIfChanged: true);
+            UDFsToUdo(udoChild, model, patch: true);
             return udoChild;
         }
 
@@ -54,7 +54,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             {
                 udoChild.U_POprLine = model.U_POprLine.Value;
             }
-            UDFsToUdo(udoChild, model, updateIfChanged: true);
+            UDFsToUdo(udoChild, model, patch: true);
             return udoChild;
         }
 
@@ -76,7 +76,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             {
                 udoChild.U_POprLine = model.U_POprLine.Value;
             }
-            UDFsToUdo(udoChild, model, updateIfChanged: true);
+            UDFsToUdo(udoChild, model, patch: true);
             return udoChild;
         }
     }

@@ -44,7 +44,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Sampling
             {
                 udo.U_Remarks = model.U_Remarks;
             }
-            UDFsToUdo(udo, model, updateIfChanged: true);
+            UDFsToUdo(udo, model, patch: true);
             return udo;
         }
 
@@ -59,7 +59,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Sampling
             {
                 udo.U_Remarks = model.U_Remarks;
             }
-            UDFsToUdo(udo, model, updateIfChanged: true);
+            UDFsToUdo(udo, model, patch: true);
             return udo;
         }
 
@@ -84,7 +84,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Sampling
             {
                 udo.U_Remarks = model.U_Remarks;
             }
-            UDFsToUdo(udo, model, updateIfChanged: true);
+            UDFsToUdo(udo, model, patch: true);
             return udo;
         }
     }

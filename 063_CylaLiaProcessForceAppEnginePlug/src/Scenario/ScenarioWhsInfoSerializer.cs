@@ -81,7 +81,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             {
                 udoChild.U_InclInventory = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_InclInventory.Value);
             }
-            UDFsToUdo(udoChild, model, updateIfChanged: true);
+            UDFsToUdo(udoChild, model, patch: true);
             return udoChild;
         }
 
@@ -128,7 +128,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             {
                 udoChild.U_InclInventory = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_InclInventory.Value);
             }
-            UDFsToUdo(udoChild, model, updateIfChanged: true);
+            UDFsToUdo(udoChild, model, patch: true);
             return udoChild;
         }
 
@@ -180,7 +180,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             {
                 udoChild.U_InclInventory = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(model.U_InclInventory.Value);
             }
-            UDFsToUdo(udoChild, model, updateIfChanged: true);
+            UDFsToUdo(udoChild, model, patch: true);
             return udoChild;
         }
     }

@@ -62,7 +62,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			if (model.U_WhsCode != null) { udoChild.U_WhsCode = model.U_WhsCode; }
 			if (model.U_IssueType != null) { udoChild.U_IssueType = model.U_IssueType; }
 			// User UDFs are included on update as well as on create.
-			UDFsToUdo(udoChild, model, updateUserUDFs: true);
+			UDFsToUdo(udoChild, model, patch: true);
 			return udoChild;
 		}
 
@@ -84,7 +84,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			if (model.U_UoM != null) { udoChild.U_UoM = model.U_UoM; }
 			if (model.U_WhsCode != null) { udoChild.U_WhsCode = model.U_WhsCode; }
 			if (model.U_IssueType != null) { udoChild.U_IssueType = model.U_IssueType; }
-			UDFsToUdo(udoChild, model, updateUserUDFs: true);
+			UDFsToUdo(udoChild, model, patch: true);
 			return udoChild;
 		}
 
@@ -114,7 +114,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			if (model.U_UoM != null) { udoChild.U_UoM = model.U_UoM; }
 			if (model.U_WhsCode != null) { udoChild.U_WhsCode = model.U_WhsCode; }
 			if (model.U_IssueType != null) { udoChild.U_IssueType = model.U_IssueType; }
-			UDFsToUdo(udoChild, model, updateUserUDFs: true);
+			UDFsToUdo(udoChild, model, patch: true);
 			return udoChild;
 		}
 

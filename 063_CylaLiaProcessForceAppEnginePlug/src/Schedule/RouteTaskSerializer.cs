@@ -48,7 +48,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			// negative values.
 			if (model.U_EstimatedDuration.HasValue) { udoChild.U_EstimatedDuration = model.U_EstimatedDuration.Value; }
 			if (model.U_PeopleRequired.HasValue) { udoChild.U_PeopleRequired = model.U_PeopleRequired.Value; }
-			UDFsToUdo(udoChild, model, updateUserUDFs: true);
+			UDFsToUdo(udoChild, model, patch: true);
 			return udoChild;
 		}
 
@@ -65,7 +65,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			if (model.U_Trade != null) { udoChild.U_Trade = model.U_Trade; }
 			if (model.U_EstimatedDuration.HasValue) { udoChild.U_EstimatedDuration = model.U_EstimatedDuration.Value; }
 			if (model.U_PeopleRequired.HasValue) { udoChild.U_PeopleRequired = model.U_PeopleRequired.Value; }
-			UDFsToUdo(udoChild, model, updateUserUDFs: true);
+			UDFsToUdo(udoChild, model, patch: true);
 			return udoChild;
 		}
 
@@ -88,7 +88,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			if (model.U_Trade != null) { udoChild.U_Trade = model.U_Trade; }
 			if (model.U_EstimatedDuration.HasValue) { udoChild.U_EstimatedDuration = model.U_EstimatedDuration.Value; }
 			if (model.U_PeopleRequired.HasValue) { udoChild.U_PeopleRequired = model.U_PeopleRequired.Value; }
-			UDFsToUdo(udoChild, model, updateUserUDFs: true);
+			UDFsToUdo(udoChild, model, patch: true);
 			return udoChild;
 		}
 

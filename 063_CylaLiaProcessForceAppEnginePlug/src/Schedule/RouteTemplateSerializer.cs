@@ -65,7 +65,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			if (model.U_HoursPerDay.HasValue) { udoChild.U_HoursPerDay = model.U_HoursPerDay.Value; }
 			if (model.U_MOPriority != null) { udoChild.U_MOPriority = model.U_MOPriority; }
 			if (model.U_ParentMO != null) { udoChild.U_ParentMO = model.U_ParentMO; }
-			UDFsToUdo(udoChild, model, updateUserUDFs: true);
+			UDFsToUdo(udoChild, model, patch: true);
 			return udoChild;
 		}
 
@@ -90,7 +90,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			if (model.U_HoursPerDay.HasValue) { udoChild.U_HoursPerDay = model.U_HoursPerDay.Value; }
 			if (model.U_MOPriority != null) { udoChild.U_MOPriority = model.U_MOPriority; }
 			if (model.U_ParentMO != null) { udoChild.U_ParentMO = model.U_ParentMO; }
-			UDFsToUdo(udoChild, model, updateUserUDFs: true);
+			UDFsToUdo(udoChild, model, patch: true);
 			return udoChild;
 		}
 
@@ -121,7 +121,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			if (model.U_MOPriority != null) { udoChild.U_MOPriority = model.U_MOPriority; }
 			if (model.U_ParentMO != null) { udoChild.U_ParentMO = model.U_ParentMO; }
 			// UDFs come last so they are applied after all fixed columns.
-			UDFsToUdo(udoChild, model, updateUserUDFs: true);
+			UDFsToUdo(udoChild, model, patch: true);
 			return udoChild;
 		}
 

@@ -58,7 +58,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			if (model.U_Quantity.HasValue) { udoChild.U_Quantity = (double)model.U_Quantity.Value; }
 			if (model.U_TotalHours.HasValue) { udoChild.U_TotalHours = (double)model.U_TotalHours.Value; }
 			if (model.U_MO != null) { udoChild.U_MO = model.U_MO; }
-			UDFsToUdo(udoChild, model, updateUserUDFs: true);
+			UDFsToUdo(udoChild, model, patch: true);
 			return udoChild;
 		}
 
@@ -81,7 +81,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			if (model.U_Quantity.HasValue) { udoChild.U_Quantity = (double)model.U_Quantity.Value; }
 			if (model.U_TotalHours.HasValue) { udoChild.U_TotalHours = (double)model.U_TotalHours.Value; }
 			if (model.U_MO != null) { udoChild.U_MO = model.U_MO; }
-			UDFsToUdo(udoChild, model, updateUserUDFs: true);
+			UDFsToUdo(udoChild, model, patch: true);
 			return udoChild;
 		}
 
@@ -108,7 +108,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
 			if (model.U_Quantity.HasValue) { udoChild.U_Quantity = (double)model.U_Quantity.Value; }
 			if (model.U_TotalHours.HasValue) { udoChild.U_TotalHours = (double)model.U_TotalHours.Value; }
 			if (model.U_MO != null) { udoChild.U_MO = model.U_MO; }
-			UDFsToUdo(udoChild, model, updateUserUDFs: true);
+			UDFsToUdo(udoChild, model, patch: true);
 			return udoChild;
 		}
 

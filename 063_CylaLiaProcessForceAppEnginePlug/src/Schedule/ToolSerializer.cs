@@ -1,3 +1,4 @@
+using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Schedule;
 using CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule;
 using CylaLia.ProcessForce.API.Enumerators;
@@ -15,7 +16,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
         /// </summary>
         public override Tool ToModel(ITool udoChild)
         {
-            var parent = udoChild.Parent;
+            var parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
             var result = new Tool()
             {
@@ -43,7 +44,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
         public override ITool Update(ITool udoChild, Tool model)
         {
 
-            var parent = udoChild.Parent;
+            var parent = (udoChild as IAdvancedUDOChildBean).Parent;
             // A null model field means "not given" and leaves the line's current value unchanged,
             // so an update cannot clear a text field by sending null; an empty string, being
             // non-null, is still written.
@@ -110,7 +111,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
         //Create
         public override ITool FillNew(ITool udoChild, Tool model)
         {
-            var parent = udoChild.Parent;
+            var parent = (udoChild as IAdvancedUDOChildBean).Parent;
             if (model.U_ItemCode != null)
             {
                 udoChild.U_ItemCode = model.U_ItemCode;
@@ -173,7 +174,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
         /// </summary>
         protected override ITool FillNewExtended(ITool udoChild, Tool model)
         {
-            var parent = udoChild.Parent;
+            var parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
             // U_LineNum is written through the indexer and only here; neither FillNew nor Update
             // writes it, so only a line created through this path takes the model's line number.

@@ -1,3 +1,4 @@
+using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TestProtocol;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
@@ -16,7 +17,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
         /// </summary>
         public override TestProtocolFrequencyRules ToModel(ITestProtocolFrequencyRules udoChild)
         {
-            var parent = udoChild.Parent;
+            var parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
             var model = new TestProtocolFrequencyRules
             {
@@ -46,7 +47,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
         /// </summary>
         public override ITestProtocolFrequencyRules Update(ITestProtocolFrequencyRules udoChild, TestProtocolFrequencyRules model)
         {
-            var parent = udoChild.Parent;
+            var parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
             if (model.U_RuleCode != null)
                 udoChild.U_RuleCode = model.U_RuleCode;
@@ -58,7 +59,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
             // number with no matching enum member is still stored, as C# enum casts do not
             // validate.
             if (model.U_UseFor != null)
-                udoChild.U_UseFor = (FrequencyRuleUseFor)model.U_UseFor;
+                udoChild.U_UseFor = (global::CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol.FrequencyRuleUseFor)model.U_UseFor;
             if (model.U_BPQualCodeFrom != null)
                 udoChild.U_BPQualCodeFrom = model.U_BPQualCodeFrom;
             if (model.U_BPQualCodeTo != null)
@@ -88,7 +89,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
 
         public override ITestProtocolFrequencyRules FillNew(ITestProtocolFrequencyRules udoChild, TestProtocolFrequencyRules model)
         {
-            var parent = udoChild.Parent;
+            var parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
             if (model.U_RuleCode != null)
                 udoChild.U_RuleCode = model.U_RuleCode;
@@ -97,7 +98,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
             if (model.U_Active != null)
                 udoChild.U_Active = model.U_Active;
             if (model.U_UseFor != null)
-                udoChild.U_UseFor = (FrequencyRuleUseFor)model.U_UseFor;
+                udoChild.U_UseFor = (global::CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol.FrequencyRuleUseFor)model.U_UseFor;
             if (model.U_BPQualCodeFrom != null)
                 udoChild.U_BPQualCodeFrom = model.U_BPQualCodeFrom;
             if (model.U_BPQualCodeTo != null)
@@ -127,7 +128,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
         /// </summary>
         protected override ITestProtocolFrequencyRules FillNewExtended(ITestProtocolFrequencyRules udoChild, TestProtocolFrequencyRules model)
         {
-            var parent = udoChild.Parent;
+            var parent = (udoChild as IAdvancedUDOChildBean).Parent;
 
             udoChild["U_LineNum"] = model.U_LineNum;
 
@@ -138,7 +139,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
             if (model.U_Active != null)
                 udoChild.U_Active = model.U_Active;
             if (model.U_UseFor != null)
-                udoChild.U_UseFor = (FrequencyRuleUseFor)model.U_UseFor;
+                udoChild.U_UseFor = (global::CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol.FrequencyRuleUseFor)model.U_UseFor;
             if (model.U_BPQualCodeFrom != null)
                 udoChild.U_BPQualCodeFrom = model.U_BPQualCodeFrom;
             if (model.U_BPQualCodeTo != null)

@@ -1,3 +1,4 @@
+using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TestProtocolTemplate;
 using CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocolTemplate;
 
@@ -11,7 +12,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
         /// </summary>
         public override TestProtocolTemplateProperties ToModel(ITestProtocolTemplateProperties udoChild)
         {
-            var udoObject = udoChild?.Parent;
+            var udoObject = (udoChild as IAdvancedUDOChildBean)?.Parent;
 
             var model = new TestProtocolTemplateProperties();
             model.LogInst = udoChild.LogInst;
@@ -36,7 +37,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
         /// </summary>
         public override ITestProtocolTemplateProperties Update(ITestProtocolTemplateProperties udoChild, TestProtocolTemplateProperties model)
         {
-            var udoObject = udoChild?.Parent;
+            var udoObject = (udoChild as IAdvancedUDOChildBean)?.Parent;
             // A null model field means "leave the line's value alone", so a partial model changes
             // only the fields it carries and a field can't be cleared to empty this way.
             if (model.U_PrpCode != null) udoChild.U_PrpCode = model.U_PrpCode;
@@ -62,7 +63,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
         /// </summary>
         public override ITestProtocolTemplateProperties FillNew(ITestProtocolTemplateProperties udoChild, TestProtocolTemplateProperties model)
         {
-            var udoObject = udoChild?.Parent;
+            var udoObject = (udoChild as IAdvancedUDOChildBean)?.Parent;
             if (model.U_PrpCode != null) udoChild.U_PrpCode = model.U_PrpCode;
             if (model.U_Expression != null) udoChild.U_Expression = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(model.U_Expression.Value);
             if (model.U_RangeValueFrom != null) udoChild.U_RangeValueFrom = (double)model.U_RangeValueFrom;
@@ -82,7 +83,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
         /// </summary>
         protected override ITestProtocolTemplateProperties FillNewExtended(ITestProtocolTemplateProperties udoChild, TestProtocolTemplateProperties model)
         {
-            var udoObject = udoChild?.Parent;
+            var udoObject = (udoChild as IAdvancedUDOChildBean)?.Parent;
             // LogInst and U_LineNum are written through the indexer only here; Update and FillNew
             // never set them, so only this path carries the model's values for them onto the line.
             udoChild["LogInst"] = model.LogInst;

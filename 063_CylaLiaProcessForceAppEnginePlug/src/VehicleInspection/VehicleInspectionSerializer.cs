@@ -122,37 +122,37 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.VehicleI
                 udo.U_ContainerNumber = model.U_ContainerNumber;
 
             if (model.U_Covered != null)
-                udo.U_Covered = (Enums.YesNoType)model.U_Covered;
+                udo.U_Covered = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Covered;
 
             if (model.U_Closed != null)
-                udo.U_Closed = (Enums.YesNoType)model.U_Closed;
+                udo.U_Closed = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Closed;
 
             if (model.U_Clean != null)
-                udo.U_Clean = (Enums.YesNoType)model.U_Clean;
+                udo.U_Clean = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Clean;
 
             if (model.U_Dry != null)
-                udo.U_Dry = (Enums.YesNoType)model.U_Dry;
+                udo.U_Dry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Dry;
 
             if (model.U_ChemSp != null)
-                udo.U_ChemSp = (Enums.YesNoType)model.U_ChemSp;
+                udo.U_ChemSp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_ChemSp;
 
             if (model.U_Rubbish != null)
-                udo.U_Rubbish = (Enums.YesNoType)model.U_Rubbish;
+                udo.U_Rubbish = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Rubbish;
 
             if (model.U_SpProd != null)
-                udo.U_SpProd = (Enums.YesNoType)model.U_SpProd;
+                udo.U_SpProd = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_SpProd;
 
             if (model.U_OdorInsp != null)
-                udo.U_OdorInsp = (Enums.YesNoType)model.U_OdorInsp;
+                udo.U_OdorInsp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_OdorInsp;
 
             if (model.U_PestInsp != null)
-                udo.U_PestInsp = (Enums.YesNoType)model.U_PestInsp;
+                udo.U_PestInsp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_PestInsp;
 
             if (model.U_PgInsp != null)
-                udo.U_PgInsp = (Enums.YesNoType)model.U_PgInsp;
+                udo.U_PgInsp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_PgInsp;
 
             if (model.U_Temp != null)
-                udo.U_Temp = (Enums.YesNoType)model.U_Temp;
+                udo.U_Temp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Temp;
 
             // The reason-code fields come in groups, three per check (chemical spills, rubbish,
             // spilled products, odour, pests, Pg) plus three for temperature. Each slot is copied
@@ -290,37 +290,37 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.VehicleI
                 udo.U_ContainerNumber = model.U_ContainerNumber;
 
             if (model.U_Covered != null)
-                udo.U_Covered = (Enums.YesNoType)model.U_Covered;
+                udo.U_Covered = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Covered;
 
             if (model.U_Closed != null)
-                udo.U_Closed = (Enums.YesNoType)model.U_Closed;
+                udo.U_Closed = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Closed;
 
             if (model.U_Clean != null)
-                udo.U_Clean = (Enums.YesNoType)model.U_Clean;
+                udo.U_Clean = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Clean;
 
             if (model.U_Dry != null)
-                udo.U_Dry = (Enums.YesNoType)model.U_Dry;
+                udo.U_Dry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Dry;
 
             if (model.U_ChemSp != null)
-                udo.U_ChemSp = (Enums.YesNoType)model.U_ChemSp;
+                udo.U_ChemSp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_ChemSp;
 
             if (model.U_Rubbish != null)
-                udo.U_Rubbish = (Enums.YesNoType)model.U_Rubbish;
+                udo.U_Rubbish = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Rubbish;
 
             if (model.U_SpProd != null)
-                udo.U_SpProd = (Enums.YesNoType)model.U_SpProd;
+                udo.U_SpProd = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_SpProd;
 
             if (model.U_OdorInsp != null)
-                udo.U_OdorInsp = (Enums.YesNoType)model.U_OdorInsp;
+                udo.U_OdorInsp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_OdorInsp;
 
             if (model.U_PestInsp != null)
-                udo.U_PestInsp = (Enums.YesNoType)model.U_PestInsp;
+                udo.U_PestInsp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_PestInsp;
 
             if (model.U_PgInsp != null)
-                udo.U_PgInsp = (Enums.YesNoType)model.U_PgInsp;
+                udo.U_PgInsp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_PgInsp;
 
             if (model.U_Temp != null)
-                udo.U_Temp = (Enums.YesNoType)model.U_Temp;
+                udo.U_Temp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Temp;
 
             if (model.U_RC_ChemSpills_1 != null)
                 udo.U_RC_ChemSpills_1 = model.U_RC_ChemSpills_1;
@@ -465,37 +465,37 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.VehicleI
                 udo.U_ContainerNumber = model.U_ContainerNumber;
 
             if (model.U_Covered != null)
-                udo.U_Covered = (Enums.YesNoType)model.U_Covered;
+                udo.U_Covered = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Covered;
 
             if (model.U_Closed != null)
-                udo.U_Closed = (Enums.YesNoType)model.U_Closed;
+                udo.U_Closed = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Closed;
 
             if (model.U_Clean != null)
-                udo.U_Clean = (Enums.YesNoType)model.U_Clean;
+                udo.U_Clean = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Clean;
 
             if (model.U_Dry != null)
-                udo.U_Dry = (Enums.YesNoType)model.U_Dry;
+                udo.U_Dry = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Dry;
 
             if (model.U_ChemSp != null)
-                udo.U_ChemSp = (Enums.YesNoType)model.U_ChemSp;
+                udo.U_ChemSp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_ChemSp;
 
             if (model.U_Rubbish != null)
-                udo.U_Rubbish = (Enums.YesNoType)model.U_Rubbish;
+                udo.U_Rubbish = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Rubbish;
 
             if (model.U_SpProd != null)
-                udo.U_SpProd = (Enums.YesNoType)model.U_SpProd;
+                udo.U_SpProd = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_SpProd;
 
             if (model.U_OdorInsp != null)
-                udo.U_OdorInsp = (Enums.YesNoType)model.U_OdorInsp;
+                udo.U_OdorInsp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_OdorInsp;
 
             if (model.U_PestInsp != null)
-                udo.U_PestInsp = (Enums.YesNoType)model.U_PestInsp;
+                udo.U_PestInsp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_PestInsp;
 
             if (model.U_PgInsp != null)
-                udo.U_PgInsp = (Enums.YesNoType)model.U_PgInsp;
+                udo.U_PgInsp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_PgInsp;
 
             if (model.U_Temp != null)
-                udo.U_Temp = (Enums.YesNoType)model.U_Temp;
+                udo.U_Temp = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Temp;
 
             if (model.U_RC_ChemSpills_1 != null)
                 udo.U_RC_ChemSpills_1 = model.U_RC_ChemSpills_1;

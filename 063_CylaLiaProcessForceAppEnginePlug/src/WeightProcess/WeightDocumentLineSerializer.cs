@@ -1,3 +1,4 @@
+using CylaLia.ProcessForce.API.Core;
 using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.WeightProcess
@@ -16,7 +17,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.WeightPr
     /// </summary>
     public override Models.Models.WeightProcess.WeightDocumentLine ToModel(API.IWeightDocumentLine udoChild)
     {
-      var parent = udoChild.Parent;
+      var parent = (udoChild as IAdvancedUDOChildBean).Parent;
       var result = new Models.Models.WeightProcess.WeightDocumentLine()
       {
         U_ItemCode = udoChild.U_ItemCode,
@@ -47,7 +48,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.WeightPr
     /// </summary>
     public override API.IWeightDocumentLine Update(API.IWeightDocumentLine udoChild, Models.Models.WeightProcess.WeightDocumentLine model)
     {
-      var parent = udoChild.Parent;
+      var parent = (udoChild as IAdvancedUDOChildBean).Parent;
       if (model.U_ItemCode != null)
       {
         udoChild.U_ItemCode = model.U_ItemCode;
@@ -85,7 +86,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.WeightPr
       {
         // The status goes over as the enum type; a number outside the enum's defined values is
         // passed through unchanged by the cast.
-        udoChild.U_LineStatus = (Enums.WeightDocumentLineStatus)model.U_LineStatus;
+        udoChild.U_LineStatus = (global::CylaLia.ProcessForce.API.Enumerators.WeightDocumentLineStatus)model.U_LineStatus;
       }
       if (model.U_WeightScaleSerialNumber != null)
       {
@@ -115,7 +116,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.WeightPr
     /// </summary>
     public override API.IWeightDocumentLine FillNew(API.IWeightDocumentLine udoChild, Models.Models.WeightProcess.WeightDocumentLine model)
     {
-      var parent = udoChild.Parent;
+      var parent = (udoChild as IAdvancedUDOChildBean).Parent;
       if (model.U_ItemCode != null)
       {
         udoChild.U_ItemCode = model.U_ItemCode;
@@ -150,7 +151,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.WeightPr
       }
       if (model.U_LineStatus.HasValue)
       {
-        udoChild.U_LineStatus = (Enums.WeightDocumentLineStatus)model.U_LineStatus;
+        udoChild.U_LineStatus = (global::CylaLia.ProcessForce.API.Enumerators.WeightDocumentLineStatus)model.U_LineStatus;
       }
       if (model.U_WeightScaleSerialNumber != null)
       {
@@ -179,7 +180,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.WeightPr
     /// </summary>
     protected override API.IWeightDocumentLine FillNewExtended(API.IWeightDocumentLine udoChild, Models.Models.WeightProcess.WeightDocumentLine model)
     {
-      var parent = udoChild.Parent;
+      var parent = (udoChild as IAdvancedUDOChildBean).Parent;
       udoChild["U_LineNum"] = model.U_LineNum;
       if (model.U_ItemCode != null)
       {
@@ -215,7 +216,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.WeightPr
       }
       if (model.U_LineStatus.HasValue)
       {
-        udoChild.U_LineStatus = (Enums.WeightDocumentLineStatus)model.U_LineStatus;
+        udoChild.U_LineStatus = (global::CylaLia.ProcessForce.API.Enumerators.WeightDocumentLineStatus)model.U_LineStatus;
       }
       if (model.U_WeightScaleSerialNumber != null)
       {
