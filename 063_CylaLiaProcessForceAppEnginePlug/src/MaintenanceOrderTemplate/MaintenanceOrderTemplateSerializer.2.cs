@@ -50,7 +50,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             // afterwards.
             if (model.Tasks == null) { model.Tasks = new List<AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.Task>(); }
 
-            // The master bean's Childs is read to find each row's status and current position,
+            // The master bean's Childs is read to find whether each row is filled and its current position,
             // which the typed collection does not expose here.
             var tasksMasterBean = ((IAdvancedUDOChildBean)udo.Tasks).IMasterBean.Childs;
             // Positions are deleted highest first, because each DelRowAtPos shifts later rows
@@ -58,52 +58,52 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             // order would remove 1, after which the old row 3 sits at 2. OrderByDescending also
             // buffers every position before the first deletion, so the Childs collection is fully
             // read before it changes.
-            foreach (var i in tasksMasterBean.Where(i => i.RowStatus == BoUDORowStatus.udo_rowstatus_deleted).Select(i => i.CurrentPosition).OrderByDescending(i => i))
+            foreach (var i in tasksMasterBean.Where(i => !(i as IAdvancedUDOChildBean).IsRowFilled()).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
             {
                 udo.Tasks.DelRowAtPos(i);
             }
-            // Rows not marked deleted stay in place, and every model row is appended after them.
+            // Filled rows stay in place, and every model row is appended after them.
             // Sending a row that already exists therefore adds a second copy instead of editing
             // the first.
             model.Tasks.ForEach(i => {
-                udo.Tasks.Add().Put(i, true);
+                udo.Tasks.Add(); new TaskSerializer().FillNew(udo.Tasks, i);
             });
 
-            // The same steps repeat for materials. Rows marked deleted are removed highest
+            // The same steps repeat for materials. Empty rows are removed highest
             // position first, then every model row is appended.
             if (model.Materials == null) { model.Materials = new List<AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.Material>(); }
 
             var materialsMasterBean = ((IAdvancedUDOChildBean)udo.Materials).IMasterBean.Childs;
-            foreach (var i in materialsMasterBean.Where(i => i.RowStatus == BoUDORowStatus.udo_rowstatus_deleted).Select(i => i.CurrentPosition).OrderByDescending(i => i))
+            foreach (var i in materialsMasterBean.Where(i => !(i as IAdvancedUDOChildBean).IsRowFilled()).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
             {
                 udo.Materials.DelRowAtPos(i);
             }
             model.Materials.ForEach(i => {
-                udo.Materials.Add().Put(i, true);
+                udo.Materials.Add(); new MaterialSerializer().FillNew(udo.Materials, i);
             });
 
             // The same steps repeat for tools.
             if (model.Tools == null) { model.Tools = new List<AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.Tool>(); }
 
             var toolsMasterBean = ((IAdvancedUDOChildBean)udo.Tools).IMasterBean.Childs;
-            foreach (var i in toolsMasterBean.Where(i => i.RowStatus == BoUDORowStatus.udo_rowstatus_deleted).Select(i => i.CurrentPosition).OrderByDescending(i => i))
+            foreach (var i in toolsMasterBean.Where(i => !(i as IAdvancedUDOChildBean).IsRowFilled()).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
             {
                 udo.Tools.DelRowAtPos(i);
             }
             model.Tools.ForEach(i => {
-                udo.Tools.Add().Put(i, true);
+                udo.Tools.Add(); new ToolSerializer().FillNew(udo.Tools, i);
             });
 
             // The same steps repeat for route templates.
             if (model.RouteTemplates == null) { model.RouteTemplates = new List<AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.RouteTemplate>(); }
 
             var routeTemplatesMasterBean = ((IAdvancedUDOChildBean)udo.RouteTemplates).IMasterBean.Childs;
-            foreach (var i in routeTemplatesMasterBean.Where(i => i.RowStatus == BoUDORowStatus.udo_rowstatus_deleted).Select(i => i.CurrentPosition).OrderByDescending(i => i))
+            foreach (var i in routeTemplatesMasterBean.Where(i => !(i as IAdvancedUDOChildBean).IsRowFilled()).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
             {
                 udo.RouteTemplates.DelRowAtPos(i);
             }
             model.RouteTemplates.ForEach(i => {
-                udo.RouteTemplates.Add().Put(i, true);
+                udo.RouteTemplates.Add(); new RouteTemplateSerializer().FillNew(udo.RouteTemplates, i);
             });
 
             return udo;
@@ -111,7 +111,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 
         /// <summary>
         /// Header handling matches Update. For the rows, existing rows are cleared or kept
-        /// according to WithDefauls instead of by deleted status.
+        /// according to WithDefauls instead of by whether it is filled.
         /// </summary>
         public override API.Documents.PlantMaintenance.MaintenanceOrderTemplate.IMaintenanceOrderTemplate FillNew(API.Documents.PlantMaintenance.MaintenanceOrderTemplate.IMaintenanceOrderTemplate udo, AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.MaintenanceOrderTemplate model)
         {
@@ -151,7 +151,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             // The rows are appended in model list order, after whatever rows survived the clearing
             // step above.
             model.Tasks.ForEach(i => {
-                udo.Tasks.Add().Put(i, true);
+                udo.Tasks.Add(); new TaskSerializer().FillNew(udo.Tasks, i);
             });
 
             if (model.Materials == null) { model.Materials = new List<AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.Material>(); }
@@ -161,7 +161,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             // position first.
             if (!model.WithDefauls.Value) { foreach (var i in materialsMasterBean.Select(i => ((CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean)i).CurrentPosition).OrderByDescending(i => i)) { udo.Materials.DelRowAtPos(i); } }
             model.Materials.ForEach(i => {
-                udo.Materials.Add().Put(i, true);
+                udo.Materials.Add(); new MaterialSerializer().FillNew(udo.Materials, i);
             });
 
             if (model.Tools == null) { model.Tools = new List<AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.Tool>(); }
@@ -170,7 +170,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             // This applies the same WithDefauls rule to tools.
             if (!model.WithDefauls.Value) { foreach (var i in toolsMasterBean.Select(i => ((CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean)i).CurrentPosition).OrderByDescending(i => i)) { udo.Tools.DelRowAtPos(i); } }
             model.Tools.ForEach(i => {
-                udo.Tools.Add().Put(i, true);
+                udo.Tools.Add(); new ToolSerializer().FillNew(udo.Tools, i);
             });
 
             if (model.RouteTemplates == null) { model.RouteTemplates = new List<AppEngine.Plugin.Models.Models.MaintenanceOrderTemplate.RouteTemplate>(); }
@@ -179,7 +179,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             // This applies the same WithDefauls rule to route templates.
             if (!model.WithDefauls.Value) { foreach (var i in routeTemplatesMasterBean.Select(i => ((CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean)i).CurrentPosition).OrderByDescending(i => i)) { udo.RouteTemplates.DelRowAtPos(i); } }
             model.RouteTemplates.ForEach(i => {
-                udo.RouteTemplates.Add().Put(i, true);
+                udo.RouteTemplates.Add(); new RouteTemplateSerializer().FillNew(udo.RouteTemplates, i);
             });
 
             return udo;

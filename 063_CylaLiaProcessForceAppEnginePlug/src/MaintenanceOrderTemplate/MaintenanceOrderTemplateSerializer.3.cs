@@ -140,9 +140,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 #region Fill Udo.Tasks
                 model.Tasks.ForEach(modelTasks =>
                 {
-                    var udoTasks = udo.Tasks.AppendUDO();
+                    udo.Tasks.Add(); var udoTasks = udo.Tasks;
                     #region Main Fields
-                    udoTasks.U_LineNum = modelTasks.U_LineNum;
+                    ((IUDOChildBean)udoTasks)["U_LineNum"] = modelTasks.U_LineNum;
                     // The nullable values from the model are cast directly, so U_Sequence,
                     // U_EstimatedDuration and U_PeopleRequired must all be present on every task;
                     // a null value throws and stops the fill partway, after earlier lines were
@@ -232,25 +232,25 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 #region Fill Udo.Materials
                 model.Materials.ForEach(modelMaterials =>
                 {
-                    var udoMaterials = udo.Materials.AppendUDO();
+                    udo.Materials.Add(); var udoMaterials = udo.Materials;
                     #region Fill Material
                     udoMaterials.U_ItemCode=modelMaterials.U_ItemCode; 
-                    udoMaterials.U_ItemName=modelMaterials.U_ItemName; 
+                    ((IUDOChildBean)udoMaterials)["U_ItemName"] = modelMaterials.U_ItemName; 
                     udoMaterials.U_RevisionCode=modelMaterials.U_RevisionCode; 
                     udoMaterials.U_MICode=modelMaterials.U_MICode; 
-                    udoMaterials.U_MIName=modelMaterials.U_MIName; 
-                    udoMaterials.U_SerialNo=modelMaterials.U_SerialNo; 
-                    udoMaterials.U_EquipmentCard=modelMaterials.U_EquipmentCard; 
+                    ((IUDOChildBean)udoMaterials)["U_MIName"] = modelMaterials.U_MIName; 
+                    ((IUDOChildBean)udoMaterials)["U_SerialNo"] = modelMaterials.U_SerialNo; 
+                    ((IUDOChildBean)udoMaterials)["U_EquipmentCard"] = modelMaterials.U_EquipmentCard; 
                     // U_Quantity, U_Hours, U_TotalHours, U_Safety and U_LineNum are cast from
                     // nullable values, so every material line must carry them or the fill throws.
                     udoMaterials.U_Quantity=(double)modelMaterials.U_Quantity; 
-                    udoMaterials.U_UoM=modelMaterials.U_UoM; 
+                    ((IUDOChildBean)udoMaterials)["U_UoM"] = modelMaterials.U_UoM; 
                     udoMaterials.U_WhsCode=modelMaterials.U_WhsCode; 
                     udoMaterials.U_IssueType=modelMaterials.U_IssueType; 
                     udoMaterials.U_Hours=(double)modelMaterials.U_Hours; 
                     udoMaterials.U_TotalHours=(double)modelMaterials.U_TotalHours; 
                     udoMaterials.U_Safety=(CylaLia.ProcessForce.API.Enumerators.YesNoType)modelMaterials.U_Safety; 
-                        udoMaterials.U_LineNum = (int)modelMaterials.U_LineNum;                    
+                        ((IUDOChildBean)udoMaterials)["U_LineNum"] = (int)modelMaterials.U_LineNum;                    
                     #region UDFs
                         UDFsToUdo(udoMaterials, modelMaterials);                    
                     #endregion
@@ -278,20 +278,20 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 #region Fill Udo.Tools
                 model.Tools.ForEach(modelTools =>
                 {
-                    var udoTools = udo.Tools.AppendUDO();
+                    udo.Tools.Add(); var udoTools = udo.Tools;
                     #region Fill Tool
                     udoTools.U_ItemCode=modelTools.U_ItemCode; 
-                    udoTools.U_ItemName=modelTools.U_ItemName; 
+                    ((IUDOChildBean)udoTools)["U_ItemName"] = modelTools.U_ItemName; 
                     udoTools.U_RevisionCode=modelTools.U_RevisionCode; 
                     udoTools.U_MICode=modelTools.U_MICode; 
-                    udoTools.U_MIName=modelTools.U_MIName; 
-                    udoTools.U_SerialNo=modelTools.U_SerialNo; 
-                    udoTools.U_EquipmentCard=modelTools.U_EquipmentCard; 
+                    ((IUDOChildBean)udoTools)["U_MIName"] = modelTools.U_MIName; 
+                    ((IUDOChildBean)udoTools)["U_SerialNo"] = modelTools.U_SerialNo; 
+                    ((IUDOChildBean)udoTools)["U_EquipmentCard"] = modelTools.U_EquipmentCard; 
                     udoTools.U_Description=modelTools.U_Description; 
                     // U_Quantity, U_Hours, U_TotalHours, U_Duration, U_Safety and U_LineNum must
                     // be present on each tool line; a null value throws on the cast.
                     udoTools.U_Quantity=(double)modelTools.U_Quantity; 
-                    udoTools.U_UoM=modelTools.U_UoM; 
+                    ((IUDOChildBean)udoTools)["U_UoM"] = modelTools.U_UoM; 
                     udoTools.U_WhsCode=modelTools.U_WhsCode; 
                     udoTools.U_IssueType=modelTools.U_IssueType; 
                     udoTools.U_Hours=(double)modelTools.U_Hours; 
@@ -299,7 +299,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     udoTools.U_MO=modelTools.U_MO; 
                     udoTools.U_Duration=(TimeSpan)modelTools.U_Duration; 
                     udoTools.U_Safety=(CylaLia.ProcessForce.API.Enumerators.YesNoType)modelTools.U_Safety; 
-                        udoTools.U_LineNum = (int)modelTools.U_LineNum;                    
+                        ((IUDOChildBean)udoTools)["U_LineNum"] = (int)modelTools.U_LineNum;                    
                     #region UDFs
                         UDFsToUdo(udoTools, modelTools);                    
                     #endregion
@@ -327,19 +327,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 #region Fill Udo.RouteTemplates
                 model.RouteTemplates.ForEach(modelRouteTemplates =>
                 {
-                    var udoRouteTemplates = udo.RouteTemplates.AppendUDO();
+                    udo.RouteTemplates.Add(); var udoRouteTemplates = udo.RouteTemplates;
                     #region Fill RouteTemplate
-                    udoRouteTemplates.U_LineNum=modelRouteTemplates.U_LineNum; 
-                    udoRouteTemplates.U_Selection=modelRouteTemplates.U_Selection; 
-                    udoRouteTemplates.U_ObjectType=modelRouteTemplates.U_ObjectType; 
-                    udoRouteTemplates.U_ItemCode=modelRouteTemplates.U_ItemCode; 
-                    udoRouteTemplates.U_ItemName=modelRouteTemplates.U_ItemName; 
-                    udoRouteTemplates.U_SerialNo=modelRouteTemplates.U_SerialNo; 
-                    udoRouteTemplates.U_WhsCode=modelRouteTemplates.U_WhsCode; 
-                    udoRouteTemplates.U_WorkCenter=modelRouteTemplates.U_WorkCenter; 
+                    ((IUDOChildBean)udoRouteTemplates)["U_LineNum"] = modelRouteTemplates.U_LineNum; 
+                    // The route template's own fields are filled by its serializer.
+                    new RouteTemplateSerializer().FillNew(udoRouteTemplates, modelRouteTemplates);
                         // U_LineNum must be present on each route template line, since it is cast
                         // to int.
-                        udoRouteTemplates.U_LineNum = (int)modelRouteTemplates.U_LineNum;                    
+                        ((IUDOChildBean)udoRouteTemplates)["U_LineNum"] = (int)modelRouteTemplates.U_LineNum;                    
                     #region UDFs
                         UDFsToUdo(udoRouteTemplates, modelRouteTemplates);                    
                     #endregion

@@ -88,43 +88,43 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             if (model.RoutingOperationInputOutput == null)
                 model.RoutingOperationInputOutput = new List<ManufacturingOrderRoutingOperationInputOutput>();
             var routingOperationInputOutputMasterBean = ((udo.RoutingOperationInputOutput as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs);
-            // Rows whose Key matches no UDOKey in the model are deleted. Positions are taken
+            // Rows whose U_LineNum matches no model row are deleted. Positions are taken
             // highest first so that deleting a row does not shift the positions of rows still
             // waiting to be deleted; ToArray fixes the list before any row is removed.
-            foreach (int pos in routingOperationInputOutputMasterBean.Where(i => !model.RoutingOperationInputOutput.ToArray().Select(x => x.UDOKey).Contains(i.Key)).Select(i => i.DocEntry).OrderByDescending(i => i).ToArray())
+            foreach (int pos in routingOperationInputOutputMasterBean.Where(i => !model.RoutingOperationInputOutput.Any(x => x.U_LineNum == i.U_LineNum)).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i).ToArray())
                 udo.RoutingOperationInputOutput.DelRowAtPos(pos);
 
             // Runs only after the unwanted rows are gone, so each remaining model line updates or
             // adds against the trimmed collection. An empty model list deletes every existing row
             // here.
-            model.RoutingOperationInputOutput.ForEach(i => UpdateRoutingOperationInputOutput(i));
+            model.RoutingOperationInputOutput.ForEach(i => UpdateRow(udo.RoutingOperationInputOutput, i.U_LineNum, i, new ManufacturingOrderRoutingOperationInputOutputSerializer()));
             #endregion
             #region "Update SBOBO_PF_MO_PPR3"
             if (model.RoutingOperationProperties == null)
                 model.RoutingOperationProperties = new List<ManufacturingOrderRoutingOperationProperties>();
             var routingOperationPropertiesMasterBean = ((udo.RoutingOperationProperties as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs);
-            foreach (int pos in routingOperationPropertiesMasterBean.Where(i => !model.RoutingOperationProperties.ToArray().Select(x => x.UDOKey).Contains(i.Key)).Select(i => i.DocEntry).OrderByDescending(i => i).ToArray())
+            foreach (int pos in routingOperationPropertiesMasterBean.Where(i => !model.RoutingOperationProperties.Any(x => x.U_LineNum == i.U_LineNum)).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i).ToArray())
                 udo.RoutingOperationProperties.DelRowAtPos(pos);
 
-            model.RoutingOperationProperties.ForEach(i => UpdateRoutingOperationProperties(i));
+            model.RoutingOperationProperties.ForEach(i => UpdateRow(udo.RoutingOperationProperties, i.U_LineNum, i, new ManufacturingOrderRoutingOperationPropertiesSerializer()));
             #endregion
             #region "Update SBOBO_PF_MO_PPR6"
             if (model.RoutingOperationRelations == null)
                 model.RoutingOperationRelations = new List<ManufacturingOrderRoutingOperationRelations>();
             var routingOperationRelationsMasterBean = ((udo.RoutingOperationRelations as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs);
-            foreach (int pos in routingOperationRelationsMasterBean.Where(i => !model.RoutingOperationRelations.ToArray().Select(x => x.UDOKey).Contains(i.Key)).Select(i => i.DocEntry).OrderByDescending(i => i).ToArray())
+            foreach (int pos in routingOperationRelationsMasterBean.Where(i => !model.RoutingOperationRelations.Any(x => x.U_LineNum == i.U_LineNum)).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i).ToArray())
                 udo.RoutingOperationRelations.DelRowAtPos(pos);
 
-            model.RoutingOperationRelations.ForEach(i => UpdateRoutingOperationRelations(i));
+            model.RoutingOperationRelations.ForEach(i => UpdateRow(udo.RoutingOperationRelations, i.U_LineNum, i, new ManufacturingOrderRoutingOperationRelationsSerializer()));
             #endregion
             #region "Update SBOBO_PF_MO_PPR7"
             if (model.RoutingOperationResources == null)
                 model.RoutingOperationResources = new List<ManufacturingOrderRoutingOperationResources>();
             var routingOperationResourcesMasterBean = ((udo.RoutingOperationResources as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs);
-            foreach (int pos in routingOperationResourcesMasterBean.Where(i => !model.RoutingOperationResources.ToArray().Select(x => x.UDOKey).Contains(i.Key)).Select(i => i.DocEntry).OrderByDescending(i => i).ToArray())
+            foreach (int pos in routingOperationResourcesMasterBean.Where(i => !model.RoutingOperationResources.Any(x => x.U_LineNum == i.U_LineNum)).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i).ToArray())
                 udo.RoutingOperationResources.DelRowAtPos(pos);
 
-            model.RoutingOperationResources.ForEach(i => UpdateRoutingOperationResources(i));
+            model.RoutingOperationResources.ForEach(i => UpdateRow(udo.RoutingOperationResources, i.U_LineNum, i, new ManufacturingOrderRoutingOperationResourcesSerializer()));
             #endregion
 
             return udoChild;
@@ -211,7 +211,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
             // Each model line is filled after the optional clean-up above, so the new line ends up
             // with the sent rows, plus any kept default rows when WithDefauls is true.
-            model.RoutingOperationInputOutput.ForEach(i => FillRoutingOperationInputOutput(i));
+            model.RoutingOperationInputOutput.ForEach(i => FillRow(udo.RoutingOperationInputOutput, i, new ManufacturingOrderRoutingOperationInputOutputSerializer()));
             #endregion
             #region "Fill SBOBO_PF_MO_PPR3"
             if (model.RoutingOperationProperties == null)
@@ -221,7 +221,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 foreach (int pos in routingOperationPropertiesMasterBean.Where(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition == -1).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i).ToArray())
                     udo.RoutingOperationProperties.DelRowAtPos(pos);
 
-            model.RoutingOperationProperties.ForEach(i => FillRoutingOperationProperties(i));
+            model.RoutingOperationProperties.ForEach(i => FillRow(udo.RoutingOperationProperties, i, new ManufacturingOrderRoutingOperationPropertiesSerializer()));
             #endregion
             #region "Fill SBOBO_PF_MO_PPR6"
             if (model.RoutingOperationRelations == null)
@@ -231,7 +231,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 foreach (int pos in routingOperationRelationsMasterBean.Where(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition == -1).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i).ToArray())
                     udo.RoutingOperationRelations.DelRowAtPos(pos);
 
-            model.RoutingOperationRelations.ForEach(i => FillRoutingOperationRelations(i));
+            model.RoutingOperationRelations.ForEach(i => FillRow(udo.RoutingOperationRelations, i, new ManufacturingOrderRoutingOperationRelationsSerializer()));
             #endregion
             #region "Fill SBOBO_PF_MO_PPR7"
             if (model.RoutingOperationResources == null)
@@ -241,10 +241,37 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 foreach (int pos in routingOperationResourcesMasterBean.Where(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition == -1).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i).ToArray())
                     udo.RoutingOperationResources.DelRowAtPos(pos);
 
-            model.RoutingOperationResources.ForEach(i => FillRoutingOperationResources(i));
+            model.RoutingOperationResources.ForEach(i => FillRow(udo.RoutingOperationResources, i, new ManufacturingOrderRoutingOperationResourcesSerializer()));
             #endregion
 
             return udoChild;
+        }
+        /// <summary>
+        /// Writes one model row of an order-wide child collection through its own serializer: the row
+        /// with the model's U_LineNum is updated, a model row that matches none is added.
+        /// </summary>
+        private static void UpdateRow<TM, TU>(TU rows, int lineNum, TM model, ProcessForceUdoChildBeanSerializer<TM, TU> serializer)
+            where TM : CylaLia.AppEngine.Base.Infrastructure.Controllers.AppEngineUdo where TU : CylaLia.ProcessForce.API.Core.IUDOChildBean
+        {
+            var row = (rows as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs.FirstOrDefault(i => i.U_LineNum == lineNum);
+            if (row == null)
+            {
+                FillRow(rows, model, serializer);
+                return;
+            }
+            rows.SetCurrentLine((row as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition);
+            serializer.Update(rows, model);
+        }
+
+        /// <summary>
+        /// Adds a row to an order-wide child collection (Add makes it the current row) and fills it
+        /// from the model row through its own serializer.
+        /// </summary>
+        private static void FillRow<TM, TU>(TU rows, TM model, ProcessForceUdoChildBeanSerializer<TM, TU> serializer)
+            where TM : CylaLia.AppEngine.Base.Infrastructure.Controllers.AppEngineUdo where TU : CylaLia.ProcessForce.API.Core.IUDOChildBean
+        {
+            rows.Add();
+            serializer.FillNew(rows, model);
         }
     }
 }

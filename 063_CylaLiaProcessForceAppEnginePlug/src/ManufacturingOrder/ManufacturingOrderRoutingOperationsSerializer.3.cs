@@ -98,16 +98,16 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             // rather than from its position.
             model.RoutingOperationInputOutput.ForEach(routingOperationInputOutput =>
             {
-                // AddNew makes the new row the current row of the collection, so every setter that
+                // Add makes the new row the current row of the collection, so every setter that
                 // follows in this lambda writes into that row.
-                udo.RoutingOperationInputOutput.AddNew();
+                udo.RoutingOperationInputOutput.Add();
                 udo.RoutingOperationInputOutput.U_IOOprCode = (int)routingOperationInputOutput.U_IOOprCode;
                 if (routingOperationInputOutput.U_ItemCode != null)
                     udo.RoutingOperationInputOutput.U_ItemCode = routingOperationInputOutput.U_ItemCode;
                 if (routingOperationInputOutput.U_MorCode != null)
-                    udo.RoutingOperationInputOutput.U_MorCode = routingOperationInputOutput.U_MorCode;
+                    ((IUDOChildBean)udo.RoutingOperationInputOutput)["U_MorCode"] = routingOperationInputOutput.U_MorCode;
                 if (routingOperationInputOutput.U_RevCode != null)
-                    udo.RoutingOperationInputOutput.U_RevCode = routingOperationInputOutput.U_RevCode;
+                    ((IUDOChildBean)udo.RoutingOperationInputOutput)["U_RevCode"] = routingOperationInputOutput.U_RevCode;
                 if (routingOperationInputOutput.U_Direction.HasValue)
                     udo.RoutingOperationInputOutput.U_Direction = (global::CylaLia.ProcessForce.API.Enumerators.ItemDirection)(routingOperationInputOutput.U_Direction.Value);
                 if (routingOperationInputOutput.U_ItemType.HasValue)
@@ -124,7 +124,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 // The model's ratio is converted explicitly to the row's double field.
                 if (routingOperationInputOutput.U_Ratio.HasValue)
                     udo.RoutingOperationInputOutput.U_Ratio = (double)routingOperationInputOutput.U_Ratio;
-                ((IUDOChildBean)udo.RoutingOperationInputOutput).U_LineNum = routingOperationInputOutput.U_LineNum;
+                ((IUDOChildBean)udo.RoutingOperationInputOutput)["U_LineNum"] = routingOperationInputOutput.U_LineNum;
 
                 UDFsToModel(udo.RoutingOperationInputOutput, routingOperationInputOutput);
 
@@ -154,13 +154,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             model.RoutingOperationProperties.ForEach(routingOperationProperties =>
             {
 
-                udo.RoutingOperationProperties.AddNew();
+                udo.RoutingOperationProperties.Add();
                 if (routingOperationProperties.U_PrpCode != null)
                     udo.RoutingOperationProperties.U_PrpCode = routingOperationProperties.U_PrpCode;
                 if (routingOperationProperties.U_MorCode != null)
-                    udo.RoutingOperationProperties.U_MorCode = routingOperationProperties.U_MorCode;
+                    ((IUDOChildBean)udo.RoutingOperationProperties)["U_MorCode"] = routingOperationProperties.U_MorCode;
                 if (routingOperationProperties.U_RevCode != null)
-                    udo.RoutingOperationProperties.U_RevCode = routingOperationProperties.U_RevCode;
+                    ((IUDOChildBean)udo.RoutingOperationProperties)["U_RevCode"] = routingOperationProperties.U_RevCode;
                 if (routingOperationProperties.U_PrpConType.HasValue)
                     udo.RoutingOperationProperties.U_PrpConType = (global::CylaLia.ProcessForce.API.Enumerators.ConditionType)(routingOperationProperties.U_PrpConType.Value);
                 // The model's value is converted explicitly to the row's double field.
@@ -175,7 +175,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                     udo.RoutingOperationProperties.U_WordCode = routingOperationProperties.U_WordCode;
                 if (routingOperationProperties.U_Remarks != null)
                     udo.RoutingOperationProperties.U_Remarks = routingOperationProperties.U_Remarks;
-                ((IUDOChildBean)udo.RoutingOperationProperties).U_LineNum = routingOperationProperties.U_LineNum;
+                ((IUDOChildBean)udo.RoutingOperationProperties)["U_LineNum"] = routingOperationProperties.U_LineNum;
                 UDFsToModel(udo.RoutingOperationProperties, routingOperationProperties);
 
             });
@@ -201,12 +201,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             model.RoutingOperationRelations.ForEach(routingOperationRelations =>
             {
 
-                udo.RoutingOperationRelations.AddNew();
+                udo.RoutingOperationRelations.Add();
                 // U_POprLine is cast to int only when it has a value. Otherwise the new row keeps
                 // its default.
                 if (routingOperationRelations.U_POprLine.HasValue)
                     udo.RoutingOperationRelations.U_POprLine = (int)routingOperationRelations.U_POprLine;
-                ((IUDOChildBean)udo.RoutingOperationRelations).U_LineNum = routingOperationRelations.U_LineNum;
+                ((IUDOChildBean)udo.RoutingOperationRelations)["U_LineNum"] = routingOperationRelations.U_LineNum;
                 UDFsToModel(udo.RoutingOperationRelations, routingOperationRelations);
 
             });
