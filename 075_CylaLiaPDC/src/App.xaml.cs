@@ -14,7 +14,6 @@ using System.Windows.Threading;
 using MahApps.Metro;
 using NLog;
 using CylaLia.PDC.Data.Model;
-using CylaLia.PDC.Properties;
 
 namespace CylaLia.PDC
 {

@@ -1,13 +1,8 @@
-using CylaLia.PDC.Context;
 using CylaLia.PDC.Data.Model;
-using CylaLia.PDC.Data.Model.GatewayAPI;
-using CylaLia.PDC.Data.Model.Messages;
-using CylaLia.PDC.License;
 using CylaLia.PDC.UI;
 using CylaLia.PDC.UI.Dialogs;
 using CylaLia.PDC.UI.Resources.Translations;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models;
-using CylaLia.WeightService.WeightClientAPI;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
 using Newtonsoft.Json;

@@ -14,7 +14,6 @@ using CylaLia.PDC.Data;
 using CylaLia.PDC.Data.Configurations;
 using CylaLia.PDC.Data.Model;
 using CylaLia.PDC.Data.Model.Filters;
-using CylaLia.PDC.Properties;
 using CylaLia.PDC.UI;
 using CylaLia.PDC.UI.Dialogs;
 using CylaLia.PDC.UI.Resources.Translations;

@@ -37,6 +37,8 @@ namespace MahApps.Metro.Controls.Dialogs
         public MetroDialogSettings DialogSettings { get; private set; } = new MetroDialogSettings();
         protected MetroWindow OwningWindow { get; private set; }
         public Task WaitUntilUnloadedAsync() => Task.FromResult(0);
+        // The terminal's custom input dialogs answer through this (DialogManager.ShowCustomInputAsync).
+        public virtual Task<object> WaitForButtonPressAsync() => Task.FromResult<object>(null);
     }
 
     public class ProgressDialogController

@@ -3,7 +3,6 @@ using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.PDC.Data.Base;
 using System.Collections.ObjectModel;
-using CylaLia.PDC.Data.Enums;
 using System.ComponentModel;
 using NLog;
 using MahApps.Metro.Controls;

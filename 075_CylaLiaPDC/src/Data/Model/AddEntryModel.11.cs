@@ -1,5 +1,4 @@
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.ReportsLayout;
 using CylaLia.PDC.Data.Model.ColumnManager;
 using CylaLia.PDC.Data.Model.ResourceManagment;
 using NLog;
@@ -13,7 +12,6 @@ using BO = CylaLia.AppEngine.Plugins.PDCPlugin.Models.BusinessObjects;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using QueryManager = CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using System.Collections.ObjectModel;
-using CylaLia.PDC.Data.Model.OperationOrderManagement;
 
 namespace CylaLia.PDC.Data.Model
 {

@@ -1,7 +1,5 @@
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using CylaLia.PDC.Data.Model.ColumnManager;
-using CylaLia.PDC.Language;
-using CylaLia.PDC.Tools;
 using CylaLia.PDC.UI.Forms;
 using CylaLia.PDC.UI.Resources.Translations;
 using MahApps.Metro.Controls.Dialogs;

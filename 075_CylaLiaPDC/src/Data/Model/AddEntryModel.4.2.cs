@@ -2,7 +2,6 @@ using System.ComponentModel;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using System;
 using System.Linq;
-using CylaLia.PDC.UI.Controls.SerchBox;
 using CylaLia.PDC.Data.Base;
 namespace CylaLia.PDC.Data.Model
 {

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.Data.Enums;
-using CylaLia.PDC.UI.Controls.SerchBox;
 
 namespace CylaLia.PDC.Data.Model
 {

@@ -5,15 +5,8 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows;
 
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Models;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
-using CylaLia.PDC.Core.Extensions;
-using CylaLia.PDC.Data.Exceptions;
-using CylaLia.PDC.DataSource.Update;
 using CylaLia.PDC.UI.Resources.Translations;
-using CylaLia.PDC.UI.Utils;
-using CylaLia.PDC.UI.WPF;
-using CylaLia.Scanner.USBKeyboardEmulation.USBScanner;
 
 namespace CylaLia.PDC.Data.Model
 {

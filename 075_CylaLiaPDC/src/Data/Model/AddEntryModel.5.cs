@@ -1,14 +1,5 @@
 using CylaLia.PDC.UI.Resources.Translations;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Collections;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.DataContainers;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Views;
-using CylaLia.PDC.Data.Queries;
-using CylaLia.PDC.Data.UDO;
-using CylaLia.PDC.Data.UDT.LaborReportingTableUDT;
-using CylaLia.PDC.ScannerViewModel.ViewModels;
-using CylaLia.PDC.UI.Utils;
-using CylaLia.PDC.Utils;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models;
 using System;
 using System.Collections.ObjectModel;

@@ -1,12 +1,8 @@
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
-using CylaLia.PDC.Business;
-using CylaLia.PDC.Connector;
 using CylaLia.PDC.Data.Base;
 using CylaLia.PDC.Data.Model.ResourceManagment;
-using CylaLia.PDC.UI.DialogWindows;
 using CylaLia.PDC.UI.Forms;
-using CylaLia.Wpf.UI.Controls.Controls;
 using NLog;
 using System;
 using System.ComponentModel;
@@ -16,13 +12,11 @@ using System.Windows;
 using System.Windows.Threading;
 using DataTable = System.Data.DataTable;
 using CylaLia.PDC.UI.Resources.Translations;
-using CylaLia.Wpf.UI.Controls;
 using System.Net.Http;
 using Newtonsoft.Json;
 using System.Data.Common;
 using Microsoft.Win32.SafeHandles;
 using System.Runtime.InteropServices;
-using CylaLia.PDC.UI.Resources.Extentions;
 using System.Linq.Expressions;
 
 namespace CylaLia.PDC.Data.Model

@@ -1,24 +1,13 @@
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
-using CylaLia.PDC.Models.Queries.QueryProviders;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.EmplResRel;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeZoneTempRegEntry;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Tresholds;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Types.Enums;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.UDO;
 using NLog;
 using System;
 using System.ComponentModel;
 using System.Dynamic;
-using CylaLia.PDC.Settings;
-using CylaLia.PDC.UI.Styles;
 using System.Windows;
 using MessageBox = System.Windows.MessageBox;
 using CylaLia.PDC.UI.Resources.Translations;
-using CylaLia.PDC.User;
 using MahApps.Metro.Controls;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Types.Enums.OData;
-using CylaLia.PDC.Data.Model.Modeler;
 
 namespace CylaLia.PDC.Data.Model
 {

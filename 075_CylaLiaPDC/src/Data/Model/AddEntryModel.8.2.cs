@@ -1,16 +1,12 @@
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeRegEntry;
 using CylaLia.PDC.UI.Resources.Translations;
-using CylaLiaAppEngine.Infrastructure;
-using CylaLiaAppEngine.Infrastructure.Communication.Protocols.Http.ProtocolV1;
 using MahApps.Metro.Controls;
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using NLog;
-using CylaLia.PDC.UI.UserControls;
 
 namespace CylaLia.PDC.Data.Model
 {

@@ -1,17 +1,7 @@
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Entities;
-using CylaLia.LabelPrinting.WebApiData.Execution;
-using CylaLia.PDC.Core;
-using CylaLia.PDC.Core.Database;
-using CylaLia.PDC.Core.Database.Models;
-using CylaLia.PDC.Core.Database.Models.QueryResults;
-using CylaLia.PDC.Core.Database.Repositories;
-using CylaLia.PDC.Data.Model.GoodsIssue;
 using CylaLia.PDC.Data.Model.PickAndPack;
 using CylaLia.PDC.Data.Model.ResourceManagment;
 using CylaLia.PDC.Data.Model.Weighting;
-using CylaLia.PDC.Extensions;
 using CylaLia.PDC.UI.Forms;
-using CylaLia.PDC.ViewModels.Weighing;
 using NLog;
 using System;
 using System.ComponentModel;

@@ -1,4 +1,3 @@
-using CylaLia.PDC.Tools.Extensions;
 using NLog;
 using CylaLia.PDC.Data.Model.ColumnManager;
 using CylaLia.PDC.Data.Model.ResourceManagment;

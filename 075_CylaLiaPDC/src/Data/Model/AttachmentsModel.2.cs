@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using CylaLia.PDC.Data.Base;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using NLog;
-using CylaLia.PDC.Data.Views.Execution;
 
 namespace CylaLia.PDC.Data.Model
 {

@@ -1,24 +1,8 @@
 using CylaLia.PDC.Data.Configurations;
-using CylaLia.PDC.Data.Configurations.Queries;
 using CylaLia.PDC.Data.Model.AppEngine;
-using CylaLia.PDC.Data.Model.BarcodeEngine;
 using CylaLia.PDC.Data.Model.ColumnManager;
-using CylaLia.PDC.Data.Model.Communication;
-using CylaLia.PDC.Data.Model.EditBuildInOrder;
-using CylaLia.PDC.Data.Model.Employees;
-using CylaLia.PDC.Data.Model.Employees.Operations;
-using CylaLia.PDC.Data.Model.ITransaction;
-using CylaLia.PDC.Data.Model.ITransaction.ProductionOrderReceipt;
-using CylaLia.PDC.Data.Model.ITransaction.StockAttachModels;
-using CylaLia.PDC.Data.Model.ITransaction.Transfer;
-using CylaLia.PDC.Data.Model.Items;
-using CylaLia.PDC.Data.Model.Sessions;
-using CylaLia.PDC.LogView.Logic;
 using CylaLia.PDC.RFID.Model;
 using CylaLia.PDC.UI.Resources.Translations;
-using CylaLia.PDC.UI.ViewModel;
-using CylaLia.PDC.UI.ViewModel.Localization;
-using CylaLia.PDC.WeightService.Model;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
 using Microsoft.Win32;
@@ -36,7 +20,6 @@ using System.Threading.Tasks;
 using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
-using CylaLia.PDC.Data.Model.ColumnManager.TemplateColumn;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 
 namespace CylaLia.PDC.Data.Model

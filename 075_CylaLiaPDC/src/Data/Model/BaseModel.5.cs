@@ -4,17 +4,11 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows;
 
-using CylaLia.AppEngine.Model;
 using CylaLia.LogEmitter;
-using CylaLia.LogEmitter.Model;
-using CylaLia.PDC.Data.Controler;
 using CylaLia.PDC.Data.Model.AppEngine;
 using CylaLia.PDC.Data.Model.PickAndPack;
-using CylaLia.PDC.DbControler;
-using CylaLia.PDC.DbControler.Model;
 using CylaLia.PDC.UI;
 using CylaLia.RFIDBase;
-using CylaLia.RFID.Manager;
 using CylaLia.PDC.RFID.Model;
 using NLog;
 

@@ -1,10 +1,6 @@
 using CylaLia.PDC.Data.Configurations;
-using CylaLia.PDC.Data.Enums;
 using CylaLia.PDC.Data.Model.AppEngine;
-using CylaLia.PDC.Extensions;
-using CylaLia.PDC.Models;
 using CylaLia.PDC.RFID.Model;
-using CylaLia.PDC.Services;
 using CylaLia.PDC.UI;
 using CylaLia.PDC.UI.Resources.Translations;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;

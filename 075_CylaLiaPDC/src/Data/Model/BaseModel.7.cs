@@ -1,8 +1,4 @@
-using CylaLia.PDC.CameraModule;
-using CylaLia.PDC.CameraModule.Model;
 using CylaLia.PDC.Data.Configurations;
-using CylaLia.PDC.Data.Documents;
-using CylaLia.PDC.Data.Models;
 using CylaLia.PDC.UI;
 using CylaLia.PDC.UI.Resources.Translations;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
@@ -22,7 +18,6 @@ using System.Xml.Linq;
 using System.Windows.Threading;
 using System.Windows;
 using System.Windows.Controls;
-using CylaLia.PDC.Data.CylaliaWebApi;
 using Newtonsoft.Json;
 using CylaLia.PDC.RFID.Model;
 using CylaLia.PDC.Data.Model.AppEngine;

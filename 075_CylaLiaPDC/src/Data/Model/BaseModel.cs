@@ -2,7 +2,6 @@ using CylaLia.PDC.Data.Helpers;
 using CylaLia.PDC.Data.Model.AppEngine;
 using CylaLia.PDC.UI.Helpers;
 using CylaLia.PDC.UI.Resources.Translations;
-using CylaLia.PDC.Utilities;
 using NLog;
 using System;
 using System.ComponentModel;

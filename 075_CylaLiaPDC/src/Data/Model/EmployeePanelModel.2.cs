@@ -1,10 +1,6 @@
 using CylaLia.PDC.Data;
 using CylaLia.PDC.Data.Configurations;
-using CylaLia.PDC.Data.Dto;
-using CylaLia.PDC.Data.Labels.LabelService;
 using CylaLia.PDC.Data.Model.Weighting;
-using CylaLia.PDC.Data.Translations;
-using CylaLia.PDC.WPF.Printer;
 using System;
 using System.ComponentModel;
 

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
-using CylaLia.PDC.Data.Managers;
 using CylaLia.PDC.UI.Resources.Translations;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
 using System.ComponentModel;
 using CylaLia.Barcode.Decoder;
-using CylaLia.PDC.CoreLibrary;
 using CylaLia.Scanner.USBKeyboardEmulation;
 
 namespace CylaLia.PDC.Data.Model

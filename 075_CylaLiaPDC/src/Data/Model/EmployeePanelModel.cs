@@ -1,14 +1,4 @@
-using CylaLia.AppEngine.Base.Infrastructure.Workaround;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
-using CylaLia.AppEngine.Util;
-using CylaLia.ClientGateway.Messaging.Messages.Responses;
-using CylaLia.PDC.Common;
-using CylaLia.PDC.Common.Exceptions;
-using CylaLia.PDC.Data.Constants;
-using CylaLia.PDC.Parameters;
-using CylaLia.PDC.UI.ViewModel;
-using CylaLia.PDC.UI.Views.ChildWindows;
-using CylaLia.PDC.UI.Views.Pages;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
 using Newtonsoft.Json;
 using System;

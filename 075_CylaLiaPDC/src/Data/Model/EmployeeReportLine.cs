@@ -1,8 +1,6 @@
 using System;
 using System.Text;
-using CylaLia.PDC.UI.Converters;
 using System.ComponentModel;
-using CylaLia.PDC.Data.EmployeeReport;
 
 namespace CylaLia.PDC.Data.Model
 {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Linq.Expressions;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.SAPObjects;
 using Newtonsoft.Json.Linq;
 
 namespace CylaLia.PDC.Data.Model

@@ -1,10 +1,8 @@
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.UI.Converters;
 using MahApps.Metro.Controls;
 using NLog;
 using System;
 using System.ComponentModel;
-using CylaLia.PDC.UI.Converters.Validations;
 using System.Windows;
 using CylaLia.PDC.UI.Resources.Translations;
 

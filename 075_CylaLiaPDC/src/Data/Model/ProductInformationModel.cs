@@ -1,8 +1,5 @@
-using CylaLia.ProcessForce.API.Data.Model;
 using CylaLia.PDC.Data.Base;
 using CylaLia.PDC.Data.Configurations;
-using CylaLia.PDC.Data.EmployeePanel.EmployeePanel;
-using CylaLia.ProcessForce.API.Data.Model;
 using Newtonsoft.Json;
 using NLog;
 using System;

@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using MahApps.Metro.Controls;
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.Data.Model.Common;
 using CylaLia.PDC.Data.Model.Printing;
 
 namespace CylaLia.PDC.Data.Model

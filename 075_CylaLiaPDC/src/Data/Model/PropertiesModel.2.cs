@@ -5,7 +5,6 @@ namespace CylaLia.PDC.Data.Model
     using System.ComponentModel;
     using System.Data;
     using System.Linq;
-    using CommandQueries;
     using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
     using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
     using CylaLia.PDC.UI.Resources.Translations;

@@ -1,7 +1,6 @@
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.Data.Model.UDF;
 using CylaLia.PDC.UI.Forms;
 using CylaLia.PDC.UI.Resources.Translations;
 using System;

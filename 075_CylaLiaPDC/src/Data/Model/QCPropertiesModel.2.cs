@@ -1,8 +1,5 @@
-using CylaLia.AppEngine.Plugins.PDCPlugin.Extensions;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Metadata;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
-using CylaLia.PDC.Data.Model.Properties;
 using System;
 using System.ComponentModel;
 

@@ -1,6 +1,5 @@
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.Data.Converters;
 using NLog;
 using System;
 using System.Collections.ObjectModel;

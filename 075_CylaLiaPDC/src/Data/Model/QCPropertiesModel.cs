@@ -1,6 +1,5 @@
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.Data.Model.QCProperties;
 using NLog;
 using System;
 using System.Collections.ObjectModel;

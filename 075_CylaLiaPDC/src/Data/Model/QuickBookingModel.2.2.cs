@@ -1,12 +1,7 @@
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.TimeBooking;
 using CylaLia.Gateway.Plugin.Interfaces;
-using CylaLia.PDC.Converters;
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.Data.Collections;
 using CylaLia.PDC.Data.Model.Printing;
-using CylaLia.PDC.Data.Model.Validation;
-using CylaLia.PDC.States;
-using CylaLia.PDC.Utils;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OperationTimeRecording;
 using NLog;
 using System;

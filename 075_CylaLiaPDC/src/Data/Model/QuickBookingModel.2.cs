@@ -1,8 +1,5 @@
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.BaseText;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.TimeBooking;
-using CylaLia.AppEngine.Plugins.PDCPlugin.TimeBooking.V2;
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.Windows;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OperationTimeRecording;
 using MahApps.Metro.Controls;
 using NLog;

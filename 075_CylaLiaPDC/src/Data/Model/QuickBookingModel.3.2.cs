@@ -1,9 +1,3 @@
-using CylaLia.PDC.Data.DatabaseConnection.Query.DML;
-using CylaLia.PDC.Licence;
-using CylaLia.PDC.Logic.LogBatches;
-using CylaLia.PDC.Logic.LogListEntry;
-using CylaLia.PDC.Properties;
-using CylaLia.PDC.Services.LabelService;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
 using Newtonsoft.Json;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.UI.Controls.SerchBox;
 using CylaLia.PDC.UI.Resources.Translations;
 using System.ComponentModel;
 

@@ -4,14 +4,9 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 using CylaLia.PDC.Data.Model.ResourceManagment;
-using CylaLia.PDC.Data.Model.Tools;
 using NLog;
 using NLog.Fluent;
-using CylaLia.AppEngine.Base.PDCPlugin.Infrastructure.Models;
-using CylaLia.PDC.Data.Model.EntityFrameworkModels;
 using System.Windows.Threading;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Commands;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries.PDCQueryParameters;
 using System.Threading.Tasks;
 using Queries = CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 

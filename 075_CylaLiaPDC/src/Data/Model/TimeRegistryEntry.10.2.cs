@@ -1,8 +1,6 @@
-using BaseModel;
 using CylaLia.PDC.Data.Model.AppEngine;
 using CylaLia.PDC.UI.Resources.Translations;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ProdOrdRecDoc;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
 using MahApps.Metro.Controls.Dialogs;
 using NLog;

@@ -1,9 +1,4 @@
-using BaseModel;
-using BaseModel.AppEngineClient;
 using CylaLia.PDC.Data.Model.AppEngine;
-using CylaLia.PDC.Data.Model.Utils;
-using CylaLia.PDC.Data.Model.Utils.JodaTime;
-using CylaLia.PDC.Data.Model.Utils.Wrappers;
 using CylaLia.PDC.UI.Resources.Translations;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
@@ -13,15 +8,11 @@ using System.Dynamic;
 using System.Threading.Tasks;
 using System.Net.Http;
 using System.Net.Http.Formatting;
-using CylaLia.PDC.Service.PLC;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using CylaLia.PDC.Data.Model.Utils.Comparers;
-using CylaLia.PDC.Data.Model.Methods;
 using System.Timers;
 using NLog;
 using MahApps.Metro.Controls.Dialogs;
-using CylaLia.PDC.Data.Model.Converters;
 using System.Security.Policy;
 using System.Threading;
 

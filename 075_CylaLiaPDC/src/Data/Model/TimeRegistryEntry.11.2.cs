@@ -1,12 +1,9 @@
 using CylaLia.ProcessForce.AppEngine.Plugin.Models;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.TimeTempRegistration;
 using System;
 using System.Windows;
 using System.Windows.Threading;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Consts.TimeTempRegistration;
 using System.ComponentModel;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Subjects.TimeTempRegistration;
 
 namespace CylaLia.PDC.Data.Model
 {

@@ -4,7 +4,6 @@ using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
-using CylaLia.RFIDBase.Interfaces;
 
 namespace CylaLia.PDC.Data.Model
 {

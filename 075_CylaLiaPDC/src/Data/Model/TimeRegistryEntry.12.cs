@@ -1,10 +1,3 @@
-using CylaLia.PDC.Classes;
-using CylaLia.PDC.Data.BusinessLogic;
-using CylaLia.PDC.Data.Model.CustomInformations;
-using CylaLia.PDC.Data.Persistance;
-using CylaLia.PDC.Forms;
-using CylaLia.PDC.Forms.DownTime;
-using CylaLia.PDC.Math;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
 using System;
 using System.Collections.ObjectModel;

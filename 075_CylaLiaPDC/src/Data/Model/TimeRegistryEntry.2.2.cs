@@ -1,10 +1,3 @@
-using CylaLia.AppEngine.Common.AbstractModels;
-using CylaLia.Core6.SimpleViews;
-using CylaLia.PDC.Data.Common;
-using CylaLia.PDC.Data.Enums;
-using CylaLia.PDC.Data.Models;
-using CylaLia.PDC.Data.Sources;
-using CylaLia.PDC.Extensions;
 using SAPbobsCOM;
 using System;
 using System.ComponentModel;

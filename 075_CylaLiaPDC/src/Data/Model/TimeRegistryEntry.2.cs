@@ -1,11 +1,7 @@
 using System;
 using CylaLia.PDC.Data;
 using System.ComponentModel;
-using CylaLia.PDC.Resources;
 using System.Runtime.CompilerServices;
-using CylaLia.PDC.VisualElements.Preview;
-using CylaLia.PDC.TimeOperations;
-using CylaLia.PDC.Bmp;
 
 namespace CylaLia.PDC.Data.Model
 {

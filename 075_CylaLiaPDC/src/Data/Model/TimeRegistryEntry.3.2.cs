@@ -4,14 +4,11 @@ using System.ComponentModel;
 using System.Threading.Tasks;
 using CylaLia.PDC.Data.Base;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
-using CylaLia.PDC.Data.Model.CustomInformations;
 using NLog;
 using System.Linq.Expressions;
 using MahApps.Metro.Controls.Dialogs;
 using System.Windows;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.EmployeeTask;
-using CylaLia.AppEngine.Base.Infrastructure.WindowsForms;
-using CylaLia.AppEngine.Base.Infrastructure.Mvvm;
 
 namespace CylaLia.PDC.Data.Model
 {

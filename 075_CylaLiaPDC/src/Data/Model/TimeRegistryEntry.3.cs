@@ -1,6 +1,4 @@
-using CylaLia.PDC.Authorisations;
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.Data.Model.CustomInformations;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
 using Microsoft.CSharp.RuntimeBinder;
 using NLog;

@@ -1,7 +1,6 @@
 using CylaLia.PDC.Data;
 using CylaLia.PDC.Data.Base;
 using CylaLia.PDC.Data.Model;
-using CylaLia.PDC.Data.Supervisor;
 using NLog;
 using System;
 using System.Collections.Generic;

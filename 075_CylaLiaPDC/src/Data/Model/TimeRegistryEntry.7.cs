@@ -1,6 +1,5 @@
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.Resources;
 using NLog;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
 using CylaLia.PDC.Data.Model.PickAndPack;
-using CylaLia.PDC.Data.Model.Stiching;
-using CylaLia.PDC.UI.Common;
 using CylaLia.PDC.UI.Resources.Translations;
 using NLog;
 using System;

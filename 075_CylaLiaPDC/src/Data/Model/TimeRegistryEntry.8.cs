@@ -1,7 +1,6 @@
 using CylaLia.PDC.Data.Model;
 using CylaLia.PDC.Data.Model.PickAndPack;
 using CylaLia.PDC.Data.Model.PickAndPack.Selectors;
-using CylaLia.PDC.Data.Model.TressPass;
 using CylaLia.PDC.UI.Resources.Translations;
 using NLog;
 using System;

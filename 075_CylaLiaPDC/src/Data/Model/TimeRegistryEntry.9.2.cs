@@ -1,5 +1,4 @@
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.Data.Commands;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
 using System;

@@ -1,6 +1,4 @@
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.Data.Constants;
-using CylaLia.PDC.Data.Repository;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
 using MahApps.Metro.Controls;
@@ -10,7 +8,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
-using CylaLia.PDC.UI.Models;
 
 namespace CylaLia.PDC.Data.Model
 {

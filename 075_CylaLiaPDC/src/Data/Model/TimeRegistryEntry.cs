@@ -1,13 +1,4 @@
-using CylaLia.PDC.Data.Model.CustomInformations;
-using CylaLia.PDC.Localizers;
-using CylaLia.PDC.Utils;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemResourceRecord;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Operation;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OperationBind;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OperationSequence;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ResourceRecord;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TemporaryMOR;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeRecord;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
 
 using System;

@@ -6,14 +6,8 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.Data.Commands;
-using CylaLia.PDC.Data.Commands.Parameters;
-using CylaLia.PDC.Data.EventArgs;
-using CylaLia.PDC.Data.Interfaces;
 using CylaLia.PDC.Data.Model;
 using CylaLia.PDC.UI.Dialogs;
-using CylaLia.PDC.UI.Widgets;
-using CylaLia.PDC.Utils;
 
 namespace CylaLia.PDC.UI.Controls
 {

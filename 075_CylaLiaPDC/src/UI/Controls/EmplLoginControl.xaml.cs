@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using CylaLia.PDC.UI.Bindings;
 
 namespace CylaLia.PDC.UI.Controls
 {

@@ -1,6 +1,5 @@
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.PDC.Data.Model.ColumnManager;
-using CylaLia.PDC.UI.Converters;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;

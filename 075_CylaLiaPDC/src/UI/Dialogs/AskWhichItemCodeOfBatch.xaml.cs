@@ -11,7 +11,6 @@ using NLog;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
 using CylaLia.PDC.Data.Model;
-using CylaLia.PDC.UI.Converters;
 namespace CylaLia.PDC.UI.Dialogs
 {
     /// <summary>

@@ -1,8 +1,6 @@
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.Data.Model.PickAndPack.MaterialData;
-using CylaLia.PDC.Data.Model.UDF;
 using NLog;
 using System;
 using System.Collections.Generic;

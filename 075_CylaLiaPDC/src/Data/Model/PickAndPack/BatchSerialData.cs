@@ -1,5 +1,4 @@
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.PickAndPack;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Service;
 using System;
 using System.ComponentModel;
 

@@ -1,17 +1,8 @@
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Batch;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PickOrder;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Base;
-using CylaLia.PDC.Data.Controls;
 using CylaLia.PDC.Data.Model.ColumnManager;
-using CylaLia.PDC.Data.Model.PickAndPack.History;
 using CylaLia.PDC.Data.Model.PickAndPack.Selectors;
 using CylaLia.PDC.Data.Model.PickAndPack.StateModel;
-using CylaLia.PDC.Data.Model.PickAndPack.UI.ItemDetails;
-using CylaLia.PDC.Data.Model.UDF;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Operation;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Models.Queries;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Models.Queries.Material;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Models.UDF;
 using CylaLia.PDC.UI.Resources.Translations;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;

@@ -1,9 +1,5 @@
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.Data.Model.Dictionary;
-using CylaLia.PDC.Data.Model.General;
-using CylaLia.PDC.Dictionary.Data.Model;
-using CylaLia.PDC.Services;
 
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -6,9 +6,7 @@ using System.Xml.Serialization;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using CylaLia.PDC.Data;
-using CylaLia.PDC.Data.Info;
 using CylaLia.PDC.Data.Model;
-using CylaLia.PDC.LabelPrinting;
 
 namespace CylaLia.PDC.Data.Model.PickAndPack
 {

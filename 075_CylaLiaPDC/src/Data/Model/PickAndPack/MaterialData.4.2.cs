@@ -1,13 +1,9 @@
 namespace CylaLia.PDC.Data.Model.PickAndPack
 {
-    using CylaLia.PDC.Data.Model.Base.Abstract;
-    using CylaLia.PDC.Data.Model.Helpers;
     using System;
     using CylaLia.PDC.UI.Resources.Translations;
     using WPFLocalizeExtension.Extensions;
-    using CylaLia.PDC.Data.Model.Extensions;
     using System.ComponentModel;
-    using CylaLia.Core.DocumentStatus;
     using static CylaLia.PDC.Core.Constants;
 
     public partial class MaterialData : INotifyPropertyChanged

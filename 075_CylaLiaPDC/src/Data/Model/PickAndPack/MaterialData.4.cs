@@ -1,7 +1,5 @@
 using CylaLia.PDC.Data.Model;
-using CylaLia.PDC.Utilites;
 using Microsoft.CSharp.RuntimeBinder;
-using MigrationTool.Service;
 using NLog;
 using System;
 using System.ComponentModel;

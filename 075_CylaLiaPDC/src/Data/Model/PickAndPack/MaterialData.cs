@@ -1,7 +1,5 @@
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.PickAndPack;
-using CylaLia.PDC.Abstract.Model;
-using CylaLia.PDC.UI.DataProcess;
 using NLog;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.PDC.Data.Base;
 using CylaLia.PDC.Data.Model.PickAndPack.Selectors;
-using CylaLia.PDC.UIObject;
 
 namespace CylaLia.PDC.Data.Model.PickAndPack
 {

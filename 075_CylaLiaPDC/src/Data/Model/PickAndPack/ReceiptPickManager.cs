@@ -4,8 +4,6 @@ using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using CylaLia.PDC.Data.Model.PickAndPack.Selectors;
 using CylaLia.PDC.Data.Model.PickAndPack.StateModel;
 using CylaLia.PDC.Data.Model.Printing;
-using CylaLia.PDC.Data.Model.UDF;
-using CylaLia.PDC.Data.Model.UDFManagement;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PickReceipt;
 using MahApps.Metro.Controls.Dialogs;
 using System;

@@ -1,4 +1,3 @@
-using CylaLia.PDC.UIObject;
 
 namespace CylaLia.PDC.Data.Model.PickAndPack
 {

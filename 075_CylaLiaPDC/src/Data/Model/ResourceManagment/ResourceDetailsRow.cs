@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using CylaLia.PDC.Data.Base;
 using NLog;
-using CylaLia.PDC.Forms;
 
 namespace CylaLia.PDC.Data.Model.ResourceManagment
 {

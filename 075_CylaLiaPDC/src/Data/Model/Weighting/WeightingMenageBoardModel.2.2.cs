@@ -1,5 +1,4 @@
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
-using CylaLia.PDC.Database;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

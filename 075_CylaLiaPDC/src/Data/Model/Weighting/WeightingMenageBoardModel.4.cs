@@ -1,12 +1,5 @@
-using CylaLia.PDC.Base;
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.Data.Enums;
-using CylaLia.PDC.Data.Model.Common;
-using CylaLia.PDC.Data.Model.Employees;
 using CylaLia.PDC.Data.Model.PickAndPack;
-using CylaLia.PDC.EPS.Model.UDT;
-using CylaLia.PDC.Helpers;
-using CylaLia.PDC.ViewModel.MainMenu.Weighting;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

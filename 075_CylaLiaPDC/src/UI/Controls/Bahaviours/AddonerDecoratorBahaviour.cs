@@ -11,7 +11,6 @@ namespace CylaLia.PDC.UI.Controls.Bahaviours
     using System.Windows.Shapes;
     using CylaLia.PDC.Data.Model;
     using CylaLia.PDC.Data.Model.FieldsManager;
-    using CylaLia.PDC.UI.Converters;
 
     public class AddonerDecoratorBahaviour
     {

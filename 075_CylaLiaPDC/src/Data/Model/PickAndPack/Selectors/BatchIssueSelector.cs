@@ -1,4 +1,3 @@
-using CylaLia.PDC.Data.AppConfigData;
 using CylaLia.PDC.Data.Base;
 using MahApps.Metro.Controls.Dialogs;
 using System;
