@@ -29,13 +29,5 @@ namespace CylaLia.PDC.Data.Model
         public List<AutoFillQuantityMaterialsLogEntryData> AutoFillQuantities;
 
         public List<AutoFillQualityTestResultsData> AutoFillQualityTestResults;
-
-        private void ExecCancel(object p)
-        {
-            // The command parameter must be the AddManualEntryWindow itself; any other object
-            // makes this cast throw.
-            CylaLia.PDC.Data.Views.AddManualEntry.AddManualEntryWindow window = (CylaLia.PDC.Data.Views.AddManualEntry.AddManualEntryWindow)p;
-            window.Close();
-        }
     }
 }

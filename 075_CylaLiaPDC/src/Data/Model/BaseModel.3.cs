@@ -140,24 +140,5 @@ namespace CylaLia.PDC.Data.Model
                 Status = AppStatus.NotConnected;
             }
         }
-
-        private Boolean HasLicence()
-        {
-            // Only the first row of the config table is used. The licence server host and port
-            // come from the company database.
-            var dbResult = AppEngineClient.Commands.GetQueryResult<object>(@"SELECT
-                                                                                            ""U_LicServer"",""U_LicSerPort"" 
-                                                                                       FROM 
-                                                                                            ""@CT_PF_CONFIG""").Result;
-            String licServer = dbResult.First.U_LicServer.Value;
-            String licPort = dbResult.First.U_LicSerPort.Value;
-
-            CylaLia.License.Client.LicenseServiceWmsPdcClient licenseServiceWmsPdcClient = new License.Client.LicenseServiceWmsPdcClient($"http://{licServer}:{licPort}");
-            String hwk = CylaLia.PDC.Data.Configurations.HardwareKey.GetNewUniqueId();
-            String terminalname = CylaLia.PDC.Data.Configurations.HardwareKey.GetTerminalName();
-            
-            return licenseServiceWmsPdcClient.IsUserAllowed(hwk, terminalname, licServer);
-            
-        }
     }
 }

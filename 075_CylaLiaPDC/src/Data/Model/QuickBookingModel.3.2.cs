@@ -19,47 +19,6 @@ namespace CylaLia.PDC.Data.Model
     internal partial class QuickBookingModel : INotifyPropertyChanged
     {
         #region Methods
-        /// <summary>
-        /// Folds every expanded master row back by calling the same expand toggles again, so each
-        /// call must flip the row's state rather than set it. The master rows are copied to a list
-        /// first because the toggles change Lines while the loop runs.
-        /// </summary>
-        private void ExecCollapseLines(object p)
-        {
-            foreach (var line in Lines.Where(l => l.MasterLine).ToList())
-            {
-                // A row showing time types takes precedence: its resources are not toggled in the
-                // same pass.
-                if (line.IsVisibleTimeType)
-                {
-                    // The match always includes the row itself, so this test is true whenever the
-                    // row is still in Lines; it does not limit the toggle to duplicates.
-                    if (Lines.Any(l => l.MasterLine && l.DocEntry == line.DocEntry && l.OprCode == line.OprCode && l.OprName == line.OprName && l.RscCode == line.RscCode))
-                        ExecExpandTimeTypes(line);
-                }
-                else if (line.IsVisibleRsc)
-                {
-                    if (Lines.Any(l => l.MasterLine && l.DocEntry == line.DocEntry && l.OprCode == line.OprCode && l.OprName == line.OprName && l.RscCode == line.RscCode))
-                        ExecExpandResources(line);
-                }
-            }
-        }
-
-        /// <summary>
-        /// Clearing DataContext before Close detaches the bindings from this model. The shared
-        /// window reference is cleared even when the window is already hidden, so the next open
-        /// creates a new one.
-        /// </summary>
-        private void ExecCancel(object p)
-        {
-            var window = (MahApps.Metro.Controls.MetroWindow)p;
-            window.DataContext = null;
-            if (window.IsVisible)
-            {
-                window.Close();
-            }
-            MainWindow.QuickBookingWindow = null;
-        }
 
         /// <summary>
         /// Saves the current filters under the "QuickBooking" entry, replacing any earlier list for
