@@ -11,6 +11,7 @@ namespace CylaLia.PDC.Data.Model
 {
     public partial class BaseModel : INotifyPropertyChanged
     {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         #region Barcode reading
 
         public async Task<bool> CustomBarcodeConnectionMehanism(string BarcodeID)

@@ -11,6 +11,7 @@ namespace CylaLia.PDC.Data.Model
 {
     public partial class EmployeePanelModel : INotifyPropertyChanged
     {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         private void LoadConfiguration()
         {
                 dynamic _tempValue = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>($"SELECT \"U_PDC_RMNGMT\", \"U_PDC_IsDownTimeTech\", \"U_PDC_IsDownTimeSuperv\", \"U_PDC_MoOthRes\" " +

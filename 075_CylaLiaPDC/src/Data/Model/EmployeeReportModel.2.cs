@@ -10,6 +10,7 @@ namespace CylaLia.PDC.Data.Model
 {
     internal partial class EmployeeReportModel : INotifyPropertyChanged
     {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         private void GetPickedLines()
         {
             string query = QueryBase.GetQuery(Query.EmpReport, BaseModel.Configuration.IsHana);

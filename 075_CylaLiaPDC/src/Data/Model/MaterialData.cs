@@ -8,6 +8,7 @@ namespace CylaLia.PDC.Data.Model
     {
         public partial class MaterialData : INotifyPropertyChanged 
         {
+            public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
             /// <summary>
             /// Sets WhsQuantity from warehouse stock, or from bin stock when the warehouse uses
             /// bins. With addLines false, only the total is computed.

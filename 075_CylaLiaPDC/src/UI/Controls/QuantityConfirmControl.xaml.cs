@@ -7,6 +7,9 @@ namespace CylaLia.PDC.UI.Controls
     using System.Windows;
     using System.Windows.Controls;
     using System.Collections.ObjectModel;
+    using Data;
+    using Data.Model;
+    using Data.Base;
 
     /// <summary>
     /// Interaction logic for QuantityConfirmControl.xaml

@@ -9,6 +9,7 @@ namespace CylaLia.PDC.Data.Model.Weighting
 {
     internal partial class WeightingMenageBoardModel : INotifyPropertyChanged
     {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         internal void LoadDocuments()
         {
             this.Documents = new ObservableCollection<WeightingDocument>();
