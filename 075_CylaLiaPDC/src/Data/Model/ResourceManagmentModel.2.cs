@@ -1,18 +1,11 @@
-extern alias PDC;
-
 using System;
 using System.Linq;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using NLog;
 using System.Dynamic;
-using static PDC::CylaLia.AppEngine.Plugins.PDCPlugin.Models.Enums;
 using CylaLia.PDC.Data.Model.ResourceManagment;
-using PDC::CylaLia.AppEngine.Base.Core.DataRetentionPolicy.Interfaces;
-using PDC::CylaLia.Common.Progress;
 using System.ComponentModel;
-using PDC::CylaLia.AppEngine.Plugins.PDCPlugin.Models.Parsers;
-using Enums = PDC::CylaLia.AppEngine.Plugins.PDCPlugin.Models.Enums;
 using System.Runtime.CompilerServices;
 
 namespace CylaLia.PDC.Data.Model

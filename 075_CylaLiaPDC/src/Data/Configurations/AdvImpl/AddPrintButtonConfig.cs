@@ -3,7 +3,6 @@ using System;
 namespace CylaLia.PDC.Data.Configurations.AdvImpl
 {
     using CylaLia.PDC.Data.Model;
-    using global::CylaLia.PDC.Data.Model.BaseModel;
     using NLog;
     using System.Data.SqlClient;
     using System.Net.Http;
