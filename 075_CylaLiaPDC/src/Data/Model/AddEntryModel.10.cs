@@ -3,6 +3,7 @@ using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.PDC.Data.Base;
 using System.Collections.ObjectModel;
+using CylaLia.PDC.Data.Enums;
 using System.ComponentModel;
 using NLog;
 using MahApps.Metro.Controls;
@@ -29,5 +30,13 @@ namespace CylaLia.PDC.Data.Model
         public List<AutoFillQuantityMaterialsLogEntryData> AutoFillQuantities;
 
         public List<AutoFillQualityTestResultsData> AutoFillQualityTestResults;
+
+        private void ExecCancel(object p)
+        {
+            // The command parameter must be the AddManualEntryWindow itself; any other object
+            // makes this cast throw.
+            CylaLia.PDC.Data.Views.AddManualEntry.AddManualEntryWindow window = (CylaLia.PDC.Data.Views.AddManualEntry.AddManualEntryWindow)p;
+            window.Close();
+        }
     }
 }

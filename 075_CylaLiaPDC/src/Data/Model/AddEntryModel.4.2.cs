@@ -3,6 +3,7 @@ using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using System;
 using System.Linq;
 using CylaLia.PDC.Data.Base;
+using CylaLia.PDC.UI.Controls.SerchBox;
 namespace CylaLia.PDC.Data.Model
 {
     public partial class AddEntryModel : INotifyPropertyChanged

@@ -3,6 +3,7 @@ using System.Linq;
 using CylaLia.PDC.Data.Base;
 using CylaLia.PDC.UI.Resources.Translations;
 using System.ComponentModel;
+using CylaLia.PDC.UI.Controls.SerchBox;
 
 
 namespace CylaLia.PDC.Data.Model

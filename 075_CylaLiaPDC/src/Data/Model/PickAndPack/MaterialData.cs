@@ -10,6 +10,17 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 {
     public partial class MaterialData : INotifyPropertyChanged
     {
+        /// <summary>
+        /// How the item is managed: by batches, by serial numbers or neither (the selectors and the batch and
+        /// serial lines branch on it).
+        /// </summary>
+        public enum ItemManagedBy
+        {
+            None,
+            Batch,
+            Serial
+        }
+
         private bool IfCanSetNrOfBatches()
         {
             try

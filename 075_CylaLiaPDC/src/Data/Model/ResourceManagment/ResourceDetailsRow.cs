@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using CylaLia.PDC.Data.Base;
 using NLog;
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.PDC.Data.Model.ResourceManagment
 {
