@@ -10,6 +10,13 @@ namespace CylaLia.PDC.Data.Model
 {
     public partial class BaseModel : INotifyPropertyChanged
     {
+        /// <summary>
+        /// The AES key of the saved connection password (Configuration.EncryptPassword/DecryptPassword). A placeholder:
+        /// the key is not in the code, and AES refuses a key of this length, so a saved password is neither encrypted
+        /// nor read back.
+        /// </summary>
+        internal static readonly byte[] ____ = System.Text.Encoding.UTF8.GetBytes("<aes-key>");
+
         private bool StandardAutheticationMechanism(string password, out int emplID, out string _firstName, out string _lastName)
         {
             try
