@@ -17,10 +17,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using WPFLocalizeExtension.Engine;
-using AppEngineGlobalModel = CylaLia.AppEngine.Plugins.PDCPlugin.Models.AppEngineGlobalModel;
 using MessageBox = System.Windows.MessageBox;
-using ToggleButton = CylaLia.PDC.UI.StyledControls.ToggleButton;
-using ToolBar = CylaLia.PDC.UI.StyledControls.ToolBar;
 namespace CylaLia.PDC
 {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
-using Xceed.Wpf.Toolkit.PropertyGrid.Converters;
 using CylaLia.PDC.Data.Model;
 using CylaLia.PDC.UI.Forms;
 using MahApps.Metro.Controls;

@@ -11,7 +11,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
-using static CylaLia.PDC.Data.Model.ProdOrderModel;
 
 namespace CylaLia.PDC.Data.Model
 {

@@ -12,7 +12,6 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Xml.Serialization;
-using MorModel = CylaLia.PDC.DocumentTemplates.Mor;
 
 namespace CylaLia.PDC.Data.Model
 {

@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Threading;
-using TimeReason = CylaLia.AppEngine.Plugins.PDCPlugin.Models.Common.TimeReason;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.EmployeeTask;
 
 namespace CylaLia.PDC.Data.Model
@@ -67,10 +66,10 @@ namespace CylaLia.PDC.Data.Model
                     Quantities.SetupQuantity = additionalInformation.SetupQuantity;
                     // For example, run 8 and setup 2 give 10.
                     Quantities.RunAndSetupQty = additionalInformation.RunQuantity + additionalInformation.SetupQuantity;
-                    Quantities.Lines = new List<TimeRegisterLines>();
+                    Quantities.Lines = new List<CylaLia.AppEngine.Plugins.PDCPlugin.Models.EmployeeTask.TimeRegisterLine>();
                     foreach (var quantity in additionalInformation.QuantityLines)
                     {
-                        Quantities.Lines.Add(new TimeRegisterLines()
+                        Quantities.Lines.Add(new CylaLia.AppEngine.Plugins.PDCPlugin.Models.EmployeeTask.TimeRegisterLine()
                         {
                             Quantity = quantity.Quantity,
                             ReasonCode = quantity.ReasonCode,

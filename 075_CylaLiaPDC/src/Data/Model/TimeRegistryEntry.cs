@@ -18,7 +18,7 @@ namespace CylaLia.PDC.Data.Model
         private bool _isConstEntry = false;
         private string _labourCode = "";
         private LoadingModel loadingModel = new LoadingModel();
-        private CustomInformations _CustomInfo;
+        private CustomInformations.CustomInformations _CustomInfo;
      
         private ObservableCollection<TimeRegLine> _Lines = new ObservableCollection<TimeRegLine>();
 
@@ -37,7 +37,7 @@ namespace CylaLia.PDC.Data.Model
         /// The setter raises CustomInfo on every assignment, even when the same instance is
         /// assigned again.
         /// </summary>
-        public CustomInformations CustomInfo
+        public CustomInformations.CustomInformations CustomInfo
         {
             get { return _CustomInfo; }
             set { _CustomInfo = value; OnPropertyChanged("CustomInfo"); }
@@ -45,7 +45,6 @@ namespace CylaLia.PDC.Data.Model
 
         private bool _isClosed;
         private bool _AddingDocument;
-        private TimeRegStateInfo LastState;
 
         public bool IsInitialized {
             get { return _IsInitialized; } 
@@ -229,7 +228,6 @@ namespace CylaLia.PDC.Data.Model
         private string _downTimeStatus;
         private DownTimeTechnicanData _DownTimeTechnican;
 
-        private ObservableCollection<DownTimeReasonLine> _DownTimeReasonLines;
 
         private bool _ForceDownTimeConfirm;
         private bool _ConfirmVisible;
@@ -330,7 +328,7 @@ namespace CylaLia.PDC.Data.Model
         public TimeRegistryEntry()
         {
             Initialize();
-            CustomInfo = new CustomInformations();
+            CustomInfo = new CustomInformations.CustomInformations();
         }
         /// <summary>
         /// Parent is set first so that it is already in place during the load steps. Fields come
@@ -345,7 +343,7 @@ namespace CylaLia.PDC.Data.Model
             LoadData();
             Initialize();
             QtyComplateModel = new QtyConfirmModel(this);
-            CustomInfo = new CustomInformations();
+            CustomInfo = new CustomInformations.CustomInformations();
 
         }
 
@@ -362,7 +360,7 @@ namespace CylaLia.PDC.Data.Model
             LoadData();
             Initialize();
             QtyComplateModel = new QtyConfirmModel(this);
-            CustomInfo = new CustomInformations();
+            CustomInfo = new CustomInformations.CustomInformations();
 
         }
 
@@ -381,7 +379,7 @@ namespace CylaLia.PDC.Data.Model
             Initialize();
             UpdateData();
             QtyComplateModel = new QtyConfirmModel(this);
-            CustomInfo = new CustomInformations();
+            CustomInfo = new CustomInformations.CustomInformations();
         }
 
         /// <summary>

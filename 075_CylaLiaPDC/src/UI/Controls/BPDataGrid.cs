@@ -21,7 +21,6 @@ namespace CylaLia.PDC.UI.Controls
     public class DataGridColumnCollectionBehaviour
     {
         private object columnsSource;
-        private Data.Model.PickAndPack.Selectors.BatchReceiptSelector batchselector;
         private DataGrid grid;
         private bool initialized = false;
 
