@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.ComponentModel;
+using CylaLia.PDC.UI.Converters;
 
 namespace CylaLia.PDC.Data.Model
 {

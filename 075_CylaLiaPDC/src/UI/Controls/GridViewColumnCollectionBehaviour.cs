@@ -9,6 +9,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Xceed.Wpf.DataGrid.Utils;
+using CylaLia.PDC.UI.Converters;
 
 namespace CylaLia.PDC.UI.Controls
 {
