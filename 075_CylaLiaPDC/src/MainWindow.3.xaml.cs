@@ -2,18 +2,9 @@ using CylaLia.LogEmitter;
 using CylaLia.PDC.Data;
 using CylaLia.PDC.Data.Model;
 using CylaLia.PDC.Data.Model.PickAndPack;
-using CylaLia.PDC.Data.Settings.Enums;
-using CylaLia.PDC.Data.Tiles;
-using CylaLia.PDC.Data.Tiles.Models;
-using CylaLia.PDC.Settings;
 using CylaLia.PDC.UI;
 using CylaLia.PDC.UI.Dialogs;
-using CylaLia.PDC.UI.FieldProvider;
-using CylaLia.PDC.UI.FieldProvider.Factories;
-using CylaLia.PDC.UI.FieldProvider.Interfaces;
-using CylaLia.PDC.UI.FieldProvider.Models;
 using CylaLia.PDC.UI.Forms;
-using CylaLia.PDC.UI.Forms.Connection;
 using CylaLia.PDC.UI.Helpers;
 using CylaLia.PDC.UI.Resources.Translations;
 using MahApps.Metro.Controls;
@@ -26,10 +17,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using WPFLocalizeExtension.Engine;
-using AppEngineGlobalModel = CylaLia.AppEngine.Plugins.PDCPlugin.Models.AppEngineGlobalModel;
 using MessageBox = System.Windows.MessageBox;
-using ToggleButton = CylaLia.PDC.UI.StyledControls.ToggleButton;
-using ToolBar = CylaLia.PDC.UI.StyledControls.ToolBar;
 namespace CylaLia.PDC
 {
     /// <summary>

@@ -2,8 +2,8 @@ using System.ComponentModel;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using System;
 using System.Linq;
-using CylaLia.PDC.UI.Controls.SerchBox;
 using CylaLia.PDC.Data.Base;
+using CylaLia.PDC.UI.Controls.SerchBox;
 namespace CylaLia.PDC.Data.Model
 {
     public partial class AddEntryModel : INotifyPropertyChanged

@@ -3,13 +3,10 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using CylaLia.LogEmitter;
-using CylaLia.LogEmitter.Emitters.File;
 using CylaLia.PDC.Data.Configurations;
 using CylaLia.PDC.Data.Helpers;
-using CylaLia.PDC.Hardware.Scanner;
 using CylaLia.PDC.UI;
 using CylaLia.PDC.UI.Resources.Translations;
-using CylaLia.ProcessForce.License.WebApi.Client;
 using NLog;
 using CylaLia.PDC.Data.Model.AppEngine;
 using Application = System.Windows.Application;
@@ -142,25 +139,6 @@ namespace CylaLia.PDC.Data.Model
                 logger.Log(LogLevel.Error, string.Format(Translations.NotConnected, msg), e);
                 Status = AppStatus.NotConnected;
             }
-        }
-
-        private Boolean HasLicence()
-        {
-            // Only the first row of the config table is used. The licence server host and port
-            // come from the company database.
-            var dbResult = AppEngineClient.Commands.GetQueryResult<object>(@"SELECT
-                                                                                            ""U_LicServer"",""U_LicSerPort"" 
-                                                                                       FROM 
-                                                                                            ""@CT_PF_CONFIG""").Result;
-            String licServer = dbResult.First.U_LicServer.Value;
-            String licPort = dbResult.First.U_LicSerPort.Value;
-
-            CylaLia.License.Client.LicenseServiceWmsPdcClient licenseServiceWmsPdcClient = new License.Client.LicenseServiceWmsPdcClient($"http://{licServer}:{licPort}");
-            String hwk = CylaLia.PDC.Data.Configurations.HardwareKey.GetNewUniqueId();
-            String terminalname = CylaLia.PDC.Data.Configurations.HardwareKey.GetTerminalName();
-            
-            return licenseServiceWmsPdcClient.IsUserAllowed(hwk, terminalname, licServer);
-            
         }
     }
 }

@@ -1,8 +1,7 @@
 using System;
 using System.Text;
-using CylaLia.PDC.UI.Converters;
 using System.ComponentModel;
-using CylaLia.PDC.Data.EmployeeReport;
+using CylaLia.PDC.UI.Converters;
 
 namespace CylaLia.PDC.Data.Model
 {

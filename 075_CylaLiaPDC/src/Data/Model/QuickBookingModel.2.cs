@@ -1,8 +1,5 @@
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.BaseText;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.TimeBooking;
-using CylaLia.AppEngine.Plugins.PDCPlugin.TimeBooking.V2;
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.Windows;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OperationTimeRecording;
 using MahApps.Metro.Controls;
 using NLog;
@@ -14,7 +11,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
-using static CylaLia.PDC.Data.Model.ProdOrderModel;
 
 namespace CylaLia.PDC.Data.Model
 {

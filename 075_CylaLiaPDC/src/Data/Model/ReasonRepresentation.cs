@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.UI.Controls.SerchBox;
 using CylaLia.PDC.UI.Resources.Translations;
 using System.ComponentModel;
+using CylaLia.PDC.UI.Controls.SerchBox;
 
 
 namespace CylaLia.PDC.Data.Model

@@ -1,13 +1,4 @@
-using CylaLia.PDC.Data.Model.CustomInformations;
-using CylaLia.PDC.Localizers;
-using CylaLia.PDC.Utils;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemResourceRecord;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Operation;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OperationBind;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OperationSequence;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ResourceRecord;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TemporaryMOR;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeRecord;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
 
 using System;
@@ -27,7 +18,7 @@ namespace CylaLia.PDC.Data.Model
         private bool _isConstEntry = false;
         private string _labourCode = "";
         private LoadingModel loadingModel = new LoadingModel();
-        private CustomInformations _CustomInfo;
+        private CustomInformations.CustomInformations _CustomInfo;
      
         private ObservableCollection<TimeRegLine> _Lines = new ObservableCollection<TimeRegLine>();
 
@@ -46,7 +37,7 @@ namespace CylaLia.PDC.Data.Model
         /// The setter raises CustomInfo on every assignment, even when the same instance is
         /// assigned again.
         /// </summary>
-        public CustomInformations CustomInfo
+        public CustomInformations.CustomInformations CustomInfo
         {
             get { return _CustomInfo; }
             set { _CustomInfo = value; OnPropertyChanged("CustomInfo"); }
@@ -54,7 +45,6 @@ namespace CylaLia.PDC.Data.Model
 
         private bool _isClosed;
         private bool _AddingDocument;
-        private TimeRegStateInfo LastState;
 
         public bool IsInitialized {
             get { return _IsInitialized; } 
@@ -238,7 +228,6 @@ namespace CylaLia.PDC.Data.Model
         private string _downTimeStatus;
         private DownTimeTechnicanData _DownTimeTechnican;
 
-        private ObservableCollection<DownTimeReasonLine> _DownTimeReasonLines;
 
         private bool _ForceDownTimeConfirm;
         private bool _ConfirmVisible;
@@ -339,7 +328,7 @@ namespace CylaLia.PDC.Data.Model
         public TimeRegistryEntry()
         {
             Initialize();
-            CustomInfo = new CustomInformations();
+            CustomInfo = new CustomInformations.CustomInformations();
         }
         /// <summary>
         /// Parent is set first so that it is already in place during the load steps. Fields come
@@ -354,7 +343,7 @@ namespace CylaLia.PDC.Data.Model
             LoadData();
             Initialize();
             QtyComplateModel = new QtyConfirmModel(this);
-            CustomInfo = new CustomInformations();
+            CustomInfo = new CustomInformations.CustomInformations();
 
         }
 
@@ -371,7 +360,7 @@ namespace CylaLia.PDC.Data.Model
             LoadData();
             Initialize();
             QtyComplateModel = new QtyConfirmModel(this);
-            CustomInfo = new CustomInformations();
+            CustomInfo = new CustomInformations.CustomInformations();
 
         }
 
@@ -390,7 +379,7 @@ namespace CylaLia.PDC.Data.Model
             Initialize();
             UpdateData();
             QtyComplateModel = new QtyConfirmModel(this);
-            CustomInfo = new CustomInformations();
+            CustomInfo = new CustomInformations.CustomInformations();
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.PDC.Data.Model.ColumnManager;
-using CylaLia.PDC.UI.Converters;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -10,6 +9,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Xceed.Wpf.DataGrid.Utils;
+using CylaLia.PDC.UI.Converters;
 
 namespace CylaLia.PDC.UI.Controls
 {

@@ -1,12 +1,11 @@
 using CylaLia.PDC.Data.Model;
-using CylaLia.PDC.Utilites;
 using Microsoft.CSharp.RuntimeBinder;
-using MigrationTool.Service;
 using NLog;
 using System;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.PDC.Data.Model.PickAndPack
 {
