@@ -58,8 +58,8 @@ namespace CylaLia.AppEngine.PPF.Tests
             host.Execute("INSERT INTO \"@CT_PPF_PD3\" (\"U_MODULE\", \"U_DOCENTRY\", \"U_PDC_ID\", \"U_LINEID\", \"U_BaseEntry\", \"U_RscLine\", \"WIPType\") VALUES (0, 10, 1, 1, 1, 1, 'W')");
             host.Execute("INSERT INTO \"@CT_PPF_PD1\" (\"U_MODULE\", \"U_DOCENTRY\", \"U_PDC_ID\", \"U_LINEID\", \"U_MorDE\", \"U_RscLine\") VALUES (0, 10, 1, 1, 1, 2)");
 
-            // From the host's start the manufacturing order is refused (NoLicenceException).
-            Assert.Equal(HttpStatusCode.InternalServerError, host.Send(HttpMethod.Get, "ppf/api/ProductionProcessFlow/GetOperationsForMor/1").StatusCode);
+            // From the host's start the manufacturing order is refused (NoLicenceException, answered 403).
+            Assert.Equal(HttpStatusCode.Forbidden, host.Send(HttpMethod.Get, "ppf/api/ProductionProcessFlow/GetOperationsForMor/1").StatusCode);
 
             LicenceGate.BehindTheGate();
             var answer = host.Send(HttpMethod.Get, "ppf/api/ProductionProcessFlow/GetOperationsForMor/1");
