@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using CylaLia.Base.BatchManager;
-using CylaLia.Base.GRF;
 using CylaLia.Base.Managers;
 using CylaLia.Connection;
 using CylaLia.Tools.CustomConfig;
@@ -11,13 +10,8 @@ namespace CustomCofiguration
 {
     public partial class frmMain : Form
     {        
-        private BatchManagerModel _batchManagerModel;        
-        private ICustomConfigReaderDB _configReader;
-        private ICustomConfigWriterDB _configWriter;
 
-        private WMSConnection _connection;
         
-        private static Dictionary<string, string> _settings;
         public static Dictionary<string, string> SettingsToSave
         {
             get
@@ -55,6 +49,15 @@ namespace CustomCofiguration
             // Stays true until every call above has returned, so handlers fired while InitUI fills
             // controls can tell setup changes apart from user edits.
             _beforeInit = false;
-        }  
+        }
+
+        /// <summary>
+        /// The company connection the form was opened with; null when there is none, and every
+        /// caller then leaves its value unchanged.
+        /// </summary>
+        private WMSConnection GetConnection()
+        {
+            return _connection;
+        }
     }
 }

@@ -6,12 +6,7 @@ using System.Windows.Forms;
 using CustomCofiguration.Forms;
 using CustomCofiguration.Forms.DataStructures;
 using CylaLia.Connection;
-using CylaLia.LicenseManager.Client.Data;
 using Microsoft.CSharp.RuntimeBinder;
-using static CylaLia.Tools.StringTools;
-using Constant = CustomCofiguration.Forms.Constant;
-using CustomCofiguration.Managers;
-using CylaLia.Core.Helpers;
 using System.Drawing;
 using System.Threading.Tasks;
 namespace CustomCofiguration
@@ -362,7 +357,7 @@ namespace CustomCofiguration
         /// UDF columns come from UDFDataNoShow/&lt;columnsFileNameUDF&gt;. Files that are missing
         /// simply add nothing.
         /// </summary>
-        internal Tuple<string, string> ShowColumnsSelection(string columnsFileName, string tableName, string formLabel, string[] displayColumns, string[] searchColumns, bool showDisplay = true, bool showSearch = true, string columnsFileNameUDF = "", int widthForm = 0, int heightForm = 0, List<ColumnSelectionData> columnsList = null, bool showNameColumn = true, bool showDescColumn = true, string overwriteSearchNameCol = "", bool showAllFieldTable = false)
+        internal Tuple<string, string> ShowColumnsSelection(string columnsFileName, string tableName, string formLabel, string[] displayColumns, string[] searchColumns, bool showDisplay = true, bool showSearch = true, string columnsFileNameUDF = "", int widthForm = 0, int heightForm = 0, List<ColumnSelectionData> columnsList = null, bool showNameColumn = true, bool showDescColumn = true, string overwriteSearchNameCol = "", bool showAllFieldTable = false, string defColumnName = "")
         {
             WMSConnection connection = null;
             List<ColumnSelectionData> columnSelectionDatas = new List<ColumnSelectionData>();
@@ -453,6 +448,7 @@ namespace CustomCofiguration
             form.Connection = connection;
             form.TableName = tableName;
             form.OverwriteSearchNameCol = overwriteSearchNameCol;
+            if (!string.IsNullOrEmpty(defColumnName)) form.SearchColumnHeader = defColumnName;
 
             // Data columns exist only after LoadDataForm runs, so the preselection loops below
             // must come after this call.

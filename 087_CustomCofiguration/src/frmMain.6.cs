@@ -1,12 +1,8 @@
-using CylaLia.AdeReplser.Console;
-using CylaLia.AdeReplser.Console.Helpers;
 using CylaLia.Connection;
-using CylaLia.Core.SettingsManager;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.BusinessItem.Base;
 using CustomCofiguration.Forms;
 using CustomCofiguration.Forms.DataStructures;
-using Resco.SmartGrid.DataStructures;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -14,19 +10,11 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using CylaLia.WMS.API;
-using CustomCofiguration.WebAPI.WMS_API.Configuration;
 using CylaLia.Tools;
 using CylaLia.WebAPI.Model;
 using CylaLia.Tools.SemaphorManager;
-using CustomCofiguration.Forms.MobilePrinters;
-using CustomCofiguration.WMS_API.Header_and_Lines.LineFields;
 using System.Net.Http;
-using CustomCofiguration.Helpers;
-using CustomCofiguration.WMS_API.TransactionFlow;
-using CustomCofiguration.MainForm;
 using CustomCofiguration.NewSUAttributes;
-using CustomCofiguration.BPFilters;
 using CylaLia.Base.UDF;
 
 namespace CustomCofiguration
@@ -554,7 +542,7 @@ namespace CustomCofiguration
                 var UDFList = conn.ExecuteList(query, out count);
 
                 UDFConfigReader reader = new UDFConfigReader();
-                string filePath = reader.GetFileUDFNoShow(UDFConfigReader.ConfigTransactionType.DispatchControlHeader.ToString());
+                string filePath = reader.GetFileUDFNoShow(UDFConfigReader.ConfigTransactionType.UDFDispatchControl.ToString());
                 string folderAppPath = Path.Combine(FileTools.GetApplicationDirectory(), string.Format("UDFDataNoShow/{0}", filePath));
                 // A missing exclusion file is not an error; every field is then shown.
                 if (File.Exists(folderAppPath))

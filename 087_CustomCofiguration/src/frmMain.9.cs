@@ -1,5 +1,4 @@
 using CylaLia.Core;
-using CylaLia.Server.Tools.CustomConfig;
 using Resco.Controls.CommonControls;
 using System;
 using System.Collections.Generic;

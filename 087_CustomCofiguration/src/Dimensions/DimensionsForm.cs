@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using CylaLia.WMS.API.Dimensions;
 using CylaLia.Tools.ExtraFieldSQL;
 using CustomCofiguration.Forms;
 

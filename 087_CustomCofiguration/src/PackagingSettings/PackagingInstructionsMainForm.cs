@@ -1,3 +1,4 @@
+using CustomCofiguration.Forms;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

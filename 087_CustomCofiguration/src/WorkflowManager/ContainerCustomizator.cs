@@ -6,6 +6,7 @@ using System.Drawing;
 using CustomCofiguration.WorkflowManager.Controls;
 using CylaLia.Base.Managers;
 using CylaLia.Tools.StarWorkflowManager;
+using WorkflowTemplateManager = CylaLia.Base.Managers.WorkflowTemplateManager;
 using CylaLia.Connection;
 
 namespace CustomCofiguration.WorkflowManager

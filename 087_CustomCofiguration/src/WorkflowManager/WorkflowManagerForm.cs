@@ -6,6 +6,7 @@ using CylaLia.Base.Managers;
 using CylaLia.Base.WorkflowTemplate;
 using CylaLia.Connection;
 using CylaLia.Tools.StarWorkflowManager;
+using WorkflowTemplateManager = CylaLia.Base.Managers.WorkflowTemplateManager;
 using CylaLia.WebAPI.Model.UI.AppDescription;
 using CylaLia.WebAPI.Model.UI.Workflows;
 using CustomCofiguration.WorkflowManager.Controls;

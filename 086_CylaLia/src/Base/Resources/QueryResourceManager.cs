@@ -6,7 +6,7 @@ namespace CylaLia.Base.Resources
     /// The WMS server's query texts by name, from the MSSQLQueries resources beside it (a name with no text throws,
     /// as Core2's QueryResourceManager does).
     /// </summary>
-    internal class QueryResourceManager
+    public class QueryResourceManager
     {
         public static string GetResource(string resourceName)
         {

@@ -107,7 +107,7 @@ namespace CustomCofiguration.BatchManager.Forms
             // SelectedValue holds the int Value of the bound pair, which is cast straight to the
             // enum.
             ActionBatchManager action = (ActionBatchManager)(cmbAction.SelectedValue);
-            if (action == ActionBatchManager.Autorizate)
+            if (action == ActionBatchManager.Authorization)
             {
                 tbxLoginAuthorization.Enabled = true;
             }

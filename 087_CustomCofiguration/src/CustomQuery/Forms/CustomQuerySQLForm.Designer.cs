@@ -5,8 +5,8 @@ using CylaLia.Base.CustomQuery;
 using CylaLia.Base.Resources;
 using CylaLia.Connection;
 using CylaLia.Tools.CustomQuery;
-using CylaLia.Tools.CustomQuery.Configuration.FilterParameters;
 using CylaLia.Tools.SQL;
+using CylaLia.Tools.CustomQuery.Configuration;
 
 namespace CustomCofiguration.CustomQuery.Forms
 {
@@ -666,7 +666,7 @@ namespace CustomCofiguration.CustomQuery.Forms
             string errorMsg = "";
             string query = ReplaceWrongSQLStatment(SQLTools.Manager.GetSQLQueryWithEmptyParameters(_conn, tbxQuery.Text));
 
-            if (!_conn.TestExecuteQuery(query,ref errorMsg))
+            if (!_conn.TestExecuteQuery(query, out errorMsg))
             {
                 System.Windows.Forms.MessageBox.Show("Error - " + errorMsg);
                 return;

@@ -6,7 +6,7 @@ namespace CustomCofiguration.Forms.DataStructures
     /// </summary>
     public class ColumnSelectionData
     {
-        public ColumnSelectionData(string name, string desc, bool disp, bool search)
+        public ColumnSelectionData(string name, string desc, bool disp, bool search = false)
         {
             Name = name;
             Description = desc;

@@ -3,7 +3,7 @@ using System.ComponentModel;
 namespace CylaLia.Base.PopUpOptions.Timer
 {
     /// <summary>
-    /// The values are implicit, running 0 to 4 in declaration order. Inserting or reordering
+    /// The values are implicit, running 0 to 7 in declaration order. Inserting or reordering
     /// members shifts every value after the change.
     /// </summary>
     public enum CheckPointTimerEnum
@@ -17,7 +17,13 @@ namespace CylaLia.Base.PopUpOptions.Timer
         [Description("Pick quantity to first line")]
         PickQuantityToFirstLine,
         [Description("Save document")]
-        SaveDocument
+        SaveDocument,
+        [Description("Disabled")]
+        Disabled,
+        [Description("On SU")]
+        OnSU,
+        [Description("On SU with quantity")]
+        OnSUWithQuantity
     }
 
 }
