@@ -3,10 +3,10 @@ using System.Configuration;
 using System.Threading;
 using System.Web.Http;
 using System.Web.Http.SelfHost;
-using CylaLia.Base;
 using CylaLia.Configuration;
 using CylaLia.ConfigurationWMS;
 using CylaLia.Connection;
+using CylaLia.Service.Host.Configuration;
 using CylaLia.WMS.API.BusinessObjects;
 using CylaLia.WMS.Database;
 using NLog;
@@ -14,7 +14,7 @@ using NLog;
 namespace CylaLia.WMS.Server.Host
 {
     /// <summary>
-    /// Runs the WMS server: the Web API controllers of CylaLia.Base self-hosted on WMSConfiguration's port, with the
+    /// Runs the WMS server: the Web API controllers on CylaLia.Base's BaseController (Controllers/) self-hosted on WMSConfiguration's port, with the
     /// routes the client calls (api/{controller}/{id}, and the controllers' attribute routes), after connecting each
     /// configured company through WMSConnection and installing the WMS database objects where the company's
     /// database lacks them or holds an older version.
@@ -25,14 +25,16 @@ namespace CylaLia.WMS.Server.Host
 
         public static HttpSelfHostServer Start(string address)
         {
-            // Loads the controllers' assembly so that Web API finds them.
-            typeof(BaseController).Assembly.GetTypes();
 
             // Under Mono each request slot of the self-host holds a pool thread while it waits: the slots are kept to
             // the processor count, on top of the pool's minimum (as the licence server's host does).
             var config = new HttpSelfHostConfiguration(address) { MaxConcurrentRequests = Environment.ProcessorCount };
             ThreadPool.GetMinThreads(out int workers, out int ports);
             ThreadPool.SetMinThreads(workers + config.MaxConcurrentRequests, ports);
+            // Every request but the printer names asks the licence server whether this server is licensed
+            // (CTAuthorizeAttribute); a failure answers with its message.
+            config.Filters.Add(new CTAuthorizeAttribute());
+            config.Filters.Add(new ExceptionMessageFilter());
             config.MapHttpAttributeRoutes();
             config.Routes.MapHttpRoute("DefaultApi", "api/{controller}/{id}", new { id = RouteParameter.Optional });
             var server = new HttpSelfHostServer(config);

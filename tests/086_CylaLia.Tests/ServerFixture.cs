@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Net.Sockets;
+using System.Text;
+using System.Web.Http.SelfHost;
+using CylaLia.Base.Connection;
+using CylaLia.Configuration;
+using CylaLia.ConfigurationWMS;
+using CylaLia.WebAPI.Model;
+using Newtonsoft.Json;
+using Npgsql;
+using Xunit;
+
+namespace CylaLia.WMS.Server.Tests
+{
+    /// <summary>
+    /// The WMS server started through its host's start code on 127.0.0.1 (a free port) in this process, with the
+    /// licence server (035, its host's start code, a fresh data folder) beside it, and one configured company: a
+    /// database of the tests' own on the local PostgreSQL (the SAP stand-in's company server), dropped at the end.
+    /// The licence server knows no terminal user (its TerminalUsers.txt cannot be written here: see the README).
+    /// </summary>
+    public sealed class ServerFixture : IDisposable
+    {
+        internal static readonly string Server = Setting("CYLALIA_SAP_SERVER", "127.0.0.1:5432");
+        internal static readonly string UserName = Setting("CYLALIA_SAP_USER", "manager");
+        internal static readonly string Password = Setting("CYLALIA_SAP_PASSWORD", "manager");
+
+        public readonly string CompanyDB = "WMS_" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "wms-server-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly HttpSelfHostServer licenceServer;
+        private readonly HttpSelfHostServer server;
+        public readonly HttpClient Http;
+
+        public ServerFixture()
+        {
+            Admin("CREATE DATABASE \"" + CompanyDB + "\"");
+            var licenceUrl = "http://127.0.0.1:" + FreePort() + "/";
+            licenceServer = LicenseServer.Host.Program.Start(licenceUrl, Path.Combine(folder, "licence"));
+
+            int port = FreePort();
+            var configuration = WMSConfiguration.Manager;
+            configuration.Port = port;
+            configuration.PortSSL = 0;
+            configuration.LicenseServerCylaLia = licenceUrl;
+            configuration.Companies = new List<CompanyConfig> { new CompanyConfig { ServerName = Server, DatabaseName = CompanyDB } };
+            LicenceServerConnection.Manager.Reload();
+
+            server = Host.Program.Start("http://127.0.0.1:" + port + "/");
+            Http = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + port + "/") };
+        }
+
+        /// <summary>POST api/Identity as ServerConnection.Identify sends it; the answer.</summary>
+        public IdentityModel Login(string user, string password)
+        {
+            var key = string.Join("'", "HK-1", "Terminal 1", Server, CompanyDB, user, password, "");
+            var request = new HttpRequestMessage(HttpMethod.Post, "api/Identity") { Content = new StringContent(JsonConvert.SerializeObject(user), Encoding.UTF8, "application/json") };
+            request.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(key)));
+            request.Headers.Add("clientType", "Desktop");
+            return JsonConvert.DeserializeObject<IdentityModel>(Http.SendAsync(request).Result.Content.ReadAsStringAsync().Result);
+        }
+
+        /// <summary>GET with the session's headers, as ServerConnection.Get sends it.</summary>
+        public HttpResponseMessage Get(string path, string token)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Get, path);
+            request.Headers.Add("token", token ?? "");
+            request.Headers.Add("userWMS", "worker");
+            request.Headers.Add("clientType", "Desktop");
+            return Http.SendAsync(request).Result;
+        }
+
+        public void Dispose()
+        {
+            server.CloseAsync().Wait();
+            server.Dispose();
+            licenceServer.CloseAsync().Wait();
+            licenceServer.Dispose();
+            NpgsqlConnection.ClearAllPools();
+            try { Admin("DROP DATABASE IF EXISTS \"" + CompanyDB + "\" WITH (FORCE)"); } catch { }
+            try { Directory.Delete(folder, true); } catch { }
+        }
+
+        private static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        private static void Admin(string sql)
+        {
+            var parts = Server.Split(':');
+            var cs = new NpgsqlConnectionStringBuilder
+            {
+                Host = parts[0], Port = parts.Length > 1 ? int.Parse(parts[1]) : 5432, Database = "postgres",
+                Username = UserName, Password = Password, Pooling = false
+            }.ToString();
+            using (var c = new NpgsqlConnection(cs))
+            using (var cmd = new NpgsqlCommand(sql, c))
+            {
+                c.Open();
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        private static string Setting(string name, string fallback)
+        {
+            var value = Environment.GetEnvironmentVariable(name);
+            return string.IsNullOrEmpty(value) ? fallback : value;
+        }
+    }
+
+    [CollectionDefinition("server")]
+    public class ServerCollection : ICollectionFixture<ServerFixture> { }
+}

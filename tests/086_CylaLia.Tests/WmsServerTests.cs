@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using CylaLia.WebAPI.Model.BusinessItem;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace CylaLia.WMS.Server.Tests
+{
+    /// <summary>The client's calls around its sign-in, over HTTP against the server's start.</summary>
+    [Collection("server")]
+    public class WmsServerTests
+    {
+        private readonly ServerFixture server;
+
+        public WmsServerTests(ServerFixture server)
+        {
+            this.server = server;
+        }
+
+        [Fact]
+        public void Login_WrongCredentials_AreRefusedWithoutASession()
+        {
+            var wrong = server.Login("worker", "wrong");
+            Assert.Equal("", wrong.Token);
+            Assert.Equal("Wrong user name or password", wrong.ErrorMessage);
+        }
+
+        [Fact]
+        public void WithoutASession_TheCallAnswersSAPConnectionError()
+        {
+            LicenceGate.BehindTheGate();
+            var answer = server.Get("api/Initializations?width=400&height=500", "unknown");
+            Assert.Equal("SAPConnectionError", answer.ReasonPhrase);
+        }
+
+        [Fact]
+        public void CompanyList_NamesTheConfiguredCompany()
+        {
+            var answer = server.Get("api/CompanyList?userNameWMS=worker&passwordWMS=secret", null);
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            var company = Assert.Single(JsonConvert.DeserializeObject<SimpleBusinessItem[]>(answer.Content.ReadAsStringAsync().Result));
+            Assert.Equal(server.CompanyDB, (string)company.Header["DatabaseName"]);
+            Assert.Equal(1, JObject.Parse(answer.Headers.GetValues("X-Pagination").First())["totalRecords"].Value<int>());
+        }
+
+        [Fact]
+        public void PrinterNames_AnswerWithoutLicence()
+        {
+            LicenceGate.ServerRefuses();
+            var answer = server.Get("api/Printer/getallprintername", null);
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            JsonConvert.DeserializeObject<Dictionary<string, string>>(answer.Content.ReadAsStringAsync().Result);
+        }
+    }
+}
