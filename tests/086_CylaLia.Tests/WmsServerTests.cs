@@ -42,7 +42,7 @@ namespace CylaLia.WMS.Server.Tests
             Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
             var company = Assert.Single(JsonConvert.DeserializeObject<SimpleBusinessItem[]>(answer.Content.ReadAsStringAsync().Result));
             Assert.Equal(server.CompanyDB, (string)company.Header["DatabaseName"]);
-            Assert.Equal(1, JObject.Parse(answer.Headers.GetValues("X-Pagination").First())["totalRecords"].Value<int>());
+            Assert.Equal(1, JObject.Parse(answer.Headers.GetValues("X-Pagination").First())["TotalCount"].Value<int>());
         }
 
         [Fact]

@@ -27,7 +27,7 @@ namespace CylaLia.WebAPI.Tools
             var nextLink = page < totalPages - 1 ? url.Link(routeName, new { page = page + 1, pageSize }) : "";
             prevLink = CorrectProtocol(prevLink);
             nextLink = CorrectProtocol(nextLink);
-            return JsonConvert.SerializeObject(new { totalRecords, totalPages, prevLink, nextLink });
+            return JsonConvert.SerializeObject(new { TotalCount = totalRecords, TotalPages = totalPages, PrevPageLink = prevLink, NextPageLink = nextLink });
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace CylaLia.WebAPI.Tools
 
             prevLink = CorrectProtocol(prevLink);
             nextLink = CorrectProtocol(nextLink);
-            return JsonConvert.SerializeObject(new { totalRecords, totalPages, prevLink, nextLink });
+            return JsonConvert.SerializeObject(new { TotalCount = totalRecords, TotalPages = totalPages, PrevPageLink = prevLink, NextPageLink = nextLink });
         }
 
         public static HttpResponseMessage GetErrorResponse(string message)
