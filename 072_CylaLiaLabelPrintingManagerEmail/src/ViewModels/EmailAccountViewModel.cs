@@ -348,7 +348,7 @@ namespace CylaLia.LabelPrinting.Manager.EmailAccounts.ViewModels
                 try
                 {
                     IDbService svc = emailAccountsService.PassDbService();
-                    EmailAccountBM EmailAccountsBM = new EmailAccountBM(svc, new EmailAccountTR { Id = i, ObjectState = Core.Database.Enumerations.TRStateEnumeration.MODIFIED });
+                    EmailAccountBM EmailAccountsBM = new EmailAccountBM(svc, new EmailAccountTR { Id = (int)i, ObjectState = Core.Database.Enumerations.TRStateEnumeration.MODIFIED });
                     EmailAccountsBM.Delete();
                     // Only ids that were deleted successfully leave the queue, so failed ones are
                     // tried again on the next save.

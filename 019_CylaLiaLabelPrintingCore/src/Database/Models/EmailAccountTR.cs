@@ -20,8 +20,10 @@ namespace CylaLia.LabelPrinting.Core.Database.Models
         [IsDbKey(true)]
         [DbColumn("Id")]
         public int Id { get; set; }
-        [DbColumn("Code")]
-        public string Code { get; set; }
+        /// <summary>
+        /// Not stored: the manager marks an account added in its list and not yet saved with -1, a saved one with 0.
+        /// </summary>
+        public int Code { get; set; }
         [DbColumn("Name")]
         public string Name { get; set; }
         [DbColumn("Email")]
