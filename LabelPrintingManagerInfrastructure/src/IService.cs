@@ -17,10 +17,10 @@ namespace CylaLia.LabelPrinting.Manager.Infrastructure
         T GetItem<T, K>(IParameterList pars) where T : BaseModel<K> where K : BaseTR;
         IEnumerable<T> GetItems<T, K>(IParameterList parameters) where T : BaseModel<K> where K : BaseTR;
         IEnumerable<T> GetItemsRs<T, K>(IParameterList parameters) where T : BaseModel<K> where K : BaseTR;
-        IAsyncResult BeginGetItems<T, K>(AsyncCallback callback, object userState) where T : BaseModel<K> where K : BaseTR;
-        IAsyncResult BeginGetRawItems<T, K>(AsyncCallback callback, object userState) where T : BaseModel<K> where K : BaseTR;
+        IAsyncResult BeginGetItems<T, K>(AsyncCallback callback, object userState = null) where T : BaseModel<K> where K : BaseTR;
+        IAsyncResult BeginGetRawItems<T, K>(AsyncCallback callback, object userState = null) where T : BaseModel<K> where K : BaseTR;
         IEnumerable<T> EndGetItems<T, K>(IAsyncResult asyncResult) where T : BaseModel<K> where K : BaseTR;
-        IAsyncResult BeginOperation<T, K>(TransactionType type, T bmodel, AsyncCallback callback, object userState) where T : BaseModel<K> where K : BaseTR;
+        IAsyncResult BeginOperation<T, K>(TransactionType type, T bmodel, AsyncCallback callback, object userState = null) where T : BaseModel<K> where K : BaseTR;
         T EndOperation<T, K>(IAsyncResult asyncResult) where T : BaseModel<K> where K : BaseTR;
         bool BeginRawOperation<T, K>(TransactionType type, T bmodel) where T : BaseModel<K> where K : BaseTR;
     }
@@ -30,8 +30,8 @@ namespace CylaLia.LabelPrinting.Manager.Infrastructure
     /// </summary>
     public interface IDatabaseService : IService
     {
-        IAsyncResult BeginGetItemsWithParameters<T, K>(IParameterList parameters, AsyncCallback callback, object userState) where T : BaseModel<K> where K : BaseTR;
-        IAsyncResult BeginGetOperation<T, K>(IParameterList pars, AsyncCallback callback, object userState) where T : BaseModel<K> where K : BaseTR;
+        IAsyncResult BeginGetItemsWithParameters<T, K>(IParameterList parameters, AsyncCallback callback, object userState = null) where T : BaseModel<K> where K : BaseTR;
+        IAsyncResult BeginGetOperation<T, K>(IParameterList pars, AsyncCallback callback, object userState = null) where T : BaseModel<K> where K : BaseTR;
         IEnumerable<T> GetRawItems<T, K>() where T : BaseModel<K> where K : BaseTR;
         IDbService CloneDbService();
     }

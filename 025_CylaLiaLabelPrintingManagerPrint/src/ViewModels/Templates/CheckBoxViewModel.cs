@@ -45,7 +45,7 @@ namespace CylaLia.LabelPrinting.Manager.Printers.ViewModels.Templates
             this.CheckBoxContent = driverProperty.Description;
         }
 
-        public CheckBoxViewModel(IDriverProperty driverProperty, string value) : base(driverProperty)
+        public CheckBoxViewModel(IDriverProperty driverProperty, string value) : this(driverProperty)
         {
             // Convert.ToBoolean accepts "True"/"False" text and throws on other text, including
             // the "1" or "0" written above.
