@@ -1,3 +1,4 @@
+using CylaLia.LabelPrinting.API.Utilities;
 using CylaLia.LabelPrinting.Core.Database.Enumerations;
 using System;
 using System.Globalization;

@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using CylaLia.LabelPrinting.Core.Database.DataTier.TableRepresentation;
+using CylaLia.LabelPrinting.Core.Database.Models;
 
 namespace CylaLia.LabelPrinting.Manager.Requests.Models
 {

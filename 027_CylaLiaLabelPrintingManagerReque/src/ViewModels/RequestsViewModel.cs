@@ -7,8 +7,6 @@ namespace CylaLia.LabelPrinting.Manager.Requests.ViewModels
     using CylaLia.LabelPrinting.Core.Database;
     using CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation;
     using CylaLia.LabelPrinting.Core.Database.DataStructure;
-    using CylaLia.LabelPrinting.Core.Database.DataStructure.TableRepresentation;
-    using CylaLia.LabelPrinting.Core.Database.DataTier.TableRepresentation;
     using CylaLia.LabelPrinting.Core.Database.Models;
     using CylaLia.LabelPrinting.Core.Profile;
     using CylaLia.LabelPrinting.Core.Services.Connections;

@@ -20,6 +20,16 @@ namespace CylaLia.LabelPrinting.API.Utilities
             if (string.IsNullOrEmpty(status)) return "(none)";
             return Names.TryGetValue(status.Trim(), out var name) ? $"{status} ({name})" : status;
         }
+
+        /// <summary>
+        /// The status code of a text Describe gave (the code itself for any other text; null for "(none)").
+        /// </summary>
+        public static string CodeOf(string description)
+        {
+            if (string.IsNullOrEmpty(description) || description == "(none)") return null;
+            int name = description.IndexOf(" (", StringComparison.Ordinal);
+            return name > 0 ? description.Substring(0, name) : description;
+        }
     }
 
     /// <summary>
