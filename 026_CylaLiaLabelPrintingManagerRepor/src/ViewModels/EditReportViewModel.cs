@@ -5,7 +5,6 @@ using CylaLia.LabelPrinting.Core.BModel;
 using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
 using CylaLia.LabelPrinting.Core.Database.Models;
-using CylaLia.LabelPrinting.Core.Logic;
 using CylaLia.LabelPrinting.Core.Profile;
 using CylaLia.LabelPrinting.Manager.Infrastructure;
 using CylaLia.LabelPrinting.Manager.Infrastructure.Helpers;
@@ -30,8 +29,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
-using CylaLia.LabelPrinting.Manager.CompanyPreferences.Models;
 using CylaLia.LabelPrinting.Manager.CompanyPreferences.Validators;
+using CylaLia.LabelPrinting.Manager.Requests.Models;
 
 namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
 {

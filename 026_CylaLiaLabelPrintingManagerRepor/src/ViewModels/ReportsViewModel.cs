@@ -4,8 +4,7 @@ namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
     using CylaLia.LabelPrinting.Core;
     using CylaLia.LabelPrinting.Core.Database.DataStructure;
     using CylaLia.LabelPrinting.Core.Database.Models;
-    using CylaLia.LabelPrinting.Core.SAPCommon;
-    using CylaLia.LabelPrinting.Manager.Infrastructure.Extenstions;
+    using CylaLia.LabelPrinting.Manager.Infrastructure;
     using CylaLia.LabelPrinting.Manager.Reports.Models;
     using CylaLia.LabelPrinting.Manager.Services;
     using Microsoft.Practices.Prism.Commands;
