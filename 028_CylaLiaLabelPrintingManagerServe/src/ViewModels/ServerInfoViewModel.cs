@@ -118,10 +118,10 @@ namespace CylaLia.LabelPrinting.Manager.ServerInfo.ViewModels
                 Configuration.CT_LP_ErrorLogsVersion = config.CT_LP_ErrorLogsVersion;
                 Configuration.CT_LP_PrinterParametersVersion = config.CT_LP_PrinterParametersVersion;
                 Configuration.CT_LP_PrintersVersion = config.CT_LP_PrintersVersion;
-                Configuration.CT_LP_PrinterTypeSVersion = config.CT_LP_PrinterTypeSVersion;
+                Configuration.CT_LP_PrinterTypesVersion = config.CT_LP_PrinterTypesVersion;
                 Configuration.CT_LP_PrintingTemplatesVersion = config.CT_LP_PrintingTemplatesVersion;
                 Configuration.CT_LP_ReportRepresentationVersion = config.CT_LP_ReportRepresentationVersion;
-                Configuration.CT_LP_RequestSVersion = config.CT_LP_RequestSVersion;
+                Configuration.CT_LP_RequestsVersion = config.CT_LP_RequestsVersion;
                 Configuration.CT_LP_RunParametersVersion = config.CT_LP_RunParametersVersion;
                  Configuration.ObjectState = TRStateEnumeration.Modified;
                    bool IsServiceRunning = service != null && service.Status == ServiceControllerStatus.Running;
