@@ -228,8 +228,9 @@ namespace CylaLia.LabelPrinting.Manager.EmailAccounts.ViewModels
             }
             else
             {
-                // New accounts start enabled, with SSL off and the unchanged-password marker.
-                this.EmailAccountBM = new EmailAccountBM(this.emailAccountService.PassDbService(), new Core.Database.Models.EmailAccountTR() { Enable="Y", EnableSsl="N", Password = "!#zcthO" });
+                // New accounts start enabled, with SSL off and the unchanged-password marker, in the profile's
+                // service database (EmailAccountBM.ValidateData requires it).
+                this.EmailAccountBM = new EmailAccountBM(this.emailAccountService.PassDbService(), new Core.Database.Models.EmailAccountTR() { Enable="Y", EnableSsl="N", Password = "!#zcthO", DatabaseName = SingletonBaseClass<CurrentProfile>.Instance.DA.DBName });
                 this.UControlName = SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("AddNewEmailAccount");
                 this.type = TransactionType.Add;
             }

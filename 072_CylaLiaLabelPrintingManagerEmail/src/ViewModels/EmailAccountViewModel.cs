@@ -312,7 +312,8 @@ namespace CylaLia.LabelPrinting.Manager.EmailAccounts.ViewModels
                     }
                     else
                     {
-                        var emailAccountBM = new EmailAccountBM(this.emailAccountsService.PassDbService(), (EmailAccountTR)item);
+                        // A plain EmailAccountTR, as for an added row: the table's columns are read from the row's own type.
+                        var emailAccountBM = new EmailAccountBM(this.emailAccountsService.PassDbService(), item.GetRealEmailAccountTRModel());
                         // Matches on Id against the snapshot from the last load; rows added since
                         // then have no match.
                         var proonent = DeepCopyEmailAccountsTR.Where(c => c.Id == item.Id).FirstOrDefault();
@@ -348,7 +349,7 @@ namespace CylaLia.LabelPrinting.Manager.EmailAccounts.ViewModels
                 try
                 {
                     IDbService svc = emailAccountsService.PassDbService();
-                    EmailAccountBM EmailAccountsBM = new EmailAccountBM(svc, new EmailAccountTR { Id = (int)i, ObjectState = Core.Database.Enumerations.TRStateEnumeration.MODIFIED });
+                    EmailAccountBM EmailAccountsBM = new EmailAccountBM(svc, new EmailAccountTR { Id = i, ObjectState = Core.Database.Enumerations.TRStateEnumeration.MODIFIED });
                     EmailAccountsBM.Delete();
                     // Only ids that were deleted successfully leave the queue, so failed ones are
                     // tried again on the next save.

@@ -19,7 +19,7 @@ namespace CylaLia.LabelPrinting.Core.Database.Models
 
         [IsDbKey(true)]
         [DbColumn("Id")]
-        public int Id { get; set; }
+        public long Id { get; set; }
         /// <summary>
         /// Not stored: the manager marks an account added in its list and not yet saved with -1, a saved one with 0.
         /// </summary>
@@ -49,7 +49,7 @@ namespace CylaLia.LabelPrinting.Core.Database.Models
 
         public override void SaveObjectID(object id)
         {
-            Id = Convert.ToInt32(id);
+            Id = Convert.ToInt64(id);
         }
 
         public object Clone()

@@ -64,6 +64,8 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Models
             this.Enable = tr.Enable;
             this.Login = tr.Login;
             this.Password = tr.Password;
+            // The database the account was read from, which saving it requires (EmailAccountBM.ValidateData).
+            this.DatabaseName = tr.DatabaseName;
         }
 
         /// <summary>
@@ -80,7 +82,8 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Models
             EnableSsl = this.EnableSsl,
             Enable = this.Enable,
             Login = this.Login,
-            Password = this.Password
+            Password = this.Password,
+            DatabaseName = this.DatabaseName
         };
     }
 }
