@@ -48,8 +48,8 @@ namespace CylaLia.AppEngine.Host.Tests
             Check(company, udo.Add());
         }
 
-        /// <summary>A user table with the given fields (name, type, edit size).</summary>
-        public static void Table(Company company, string table, BoUTBTableType type, IEnumerable<Tuple<string, BoFieldTypes, int>> fields)
+        /// <summary>A user table with the given fields (name, type, edit size, subtype).</summary>
+        public static void Table(Company company, string table, BoUTBTableType type, IEnumerable<Tuple<string, BoFieldTypes, int, BoFldSubTypes>> fields)
         {
             var md = (UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables);
             md.TableName = table;
@@ -64,18 +64,22 @@ namespace CylaLia.AppEngine.Host.Tests
                 field.Description = f.Item1;
                 field.Type = f.Item2;
                 if (f.Item2 == BoFieldTypes.db_Float) field.SubType = BoFldSubTypes.st_Quantity;
+                if (f.Item4 != BoFldSubTypes.st_None) field.SubType = f.Item4;
                 if (f.Item3 > 0) field.EditSize = f.Item3;
                 Check(company, field.Add());
             }
         }
 
-        public static Tuple<string, BoFieldTypes, int> Field(string name, BoFieldTypes type = BoFieldTypes.db_Alpha, int size = 254) =>
-            Tuple.Create(name, type, size);
+        public static Tuple<string, BoFieldTypes, int, BoFldSubTypes> Field(string name, BoFieldTypes type = BoFieldTypes.db_Alpha, int size = 254,
+            BoFldSubTypes subType = BoFldSubTypes.st_None) =>
+            Tuple.Create(name, type, size, subType);
 
-        private static IEnumerable<Tuple<string, BoFieldTypes, int>> Fields(Type beanType) =>
+        /// <summary>A field for each U_ property of a bean; a time (Core's TimeType attribute) is a date field of subtype time (HHMM).</summary>
+        private static IEnumerable<Tuple<string, BoFieldTypes, int, BoFldSubTypes>> Fields(Type beanType) =>
             beanType.GetProperties().Where(p => p.Name.StartsWith("U_", StringComparison.Ordinal))
                 .GroupBy(p => p.Name).Select(g => g.First())
-                .Select(p => Field(p.Name.Substring(2), FieldType(p.PropertyType), FieldType(p.PropertyType) == BoFieldTypes.db_Alpha ? 254 : 0));
+                .Select(p => Field(p.Name.Substring(2), FieldType(p.PropertyType), FieldType(p.PropertyType) == BoFieldTypes.db_Alpha ? 254 : 0,
+                    p.GetCustomAttributes(true).Any(a => a.GetType().Name == "TimeType") ? BoFldSubTypes.st_Time : BoFldSubTypes.st_None));
 
         private static BoFieldTypes FieldType(Type type)
         {
