@@ -37,9 +37,9 @@ namespace CylaLia.AppEngine.MO360.Plugin.Tests
             foreach (var bean in new[] { "ManufacturingOrder.ManufacturingOrder", "Resource.Resource", "Operation.Operation",
                                          "OperationTimeRecording.OperationTimeRecording", "TimeTempRegEntry.TimeTempRegEntry", "DownTime.DownTime" })
                 ProcessForceTables.Install(company, "Documents." + bean);
-            // SAP keeps a time beside its date as HHMM (db_Date, st_Time), which the helper makes dates.
+            // SAP keeps a time beside its date as HHMM (db_Date, st_Time); the helper makes dates of those its bean does not mark as times.
             foreach (var table in new[] { "@CT_PF_MOR16", "@CT_PF_OTR1", "@CT_PF_TRT1", "@CT_PF_ODTM" })
-                foreach (var column in Convert.ToString(host.Scalar("SELECT string_agg(column_name, ',') FROM information_schema.columns WHERE table_name = @p0 AND data_type LIKE 'timestamp%' AND (column_name LIKE 'U\\_%StartTime' OR column_name LIKE 'U\\_%EndTime')", table)).Split(','))
+                foreach (var column in Convert.ToString(host.Scalar("SELECT string_agg(column_name, ',') FROM information_schema.columns WHERE table_name = @p0 AND data_type LIKE 'timestamp%' AND (column_name LIKE 'U\\_%StartTime' OR column_name LIKE 'U\\_%EndTime')", table)).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     host.Scalar("ALTER TABLE \"" + table + "\" ALTER COLUMN \"" + column + "\" TYPE smallint USING NULL");
                     host.Scalar("UPDATE \"CUFD\" SET \"TypeID\" = 'N', \"EditType\" = 'T' WHERE \"TableID\" = @p0 AND \"AliasID\" = @p1", table, column.Substring(2));
