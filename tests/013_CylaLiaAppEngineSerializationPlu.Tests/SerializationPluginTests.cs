@@ -9,7 +9,7 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tests
     /// The Serialization plug-in loaded by the host from its plug-in folder (serialization/api/…), on the SAP stand-in's
     /// company, where its setup installed 038's objects at the first sign-in.
     /// </summary>
-    public class SerializationPluginTests : IClassFixture<PluginHostFixture>
+    public partial class SerializationPluginTests : IClassFixture<PluginHostFixture>
     {
         private readonly PluginHostFixture host;
 

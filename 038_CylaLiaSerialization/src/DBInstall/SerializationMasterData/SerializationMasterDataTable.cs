@@ -40,7 +40,8 @@ namespace CylaLia.Serialization.DBInstall.SerializationMasterData
             List<IUDOFindColumn> findColumns = CreateFindColumnsList();
             // The table and the registered UDO share the same name. The object code is the
             // identifier other code uses to reach this object.
-            UDOTable table = new UDOTable(fields, findColumns, TABLE_NAME, TABLE_DESCRIPTION, BoUTBTableType.bott_Document, CreateKeys())
+            // Master data: its bean and the plug-in key it by Code (a document table has no Code column).
+            UDOTable table = new UDOTable(fields, findColumns, TABLE_NAME, TABLE_DESCRIPTION, BoUTBTableType.bott_MasterData, CreateKeys())
             {
                 RegisteredUDOName = TABLE_NAME,
                 RegisteredUDOCode = OBJECT_CODE,

@@ -29,7 +29,8 @@ namespace CylaLia.Serialization.DBInstall.SerializationDocument.DocumentMasterDa
             return new UDOTable(GetFieldsForHeaderTable(),
                 TABLE_NAME,
                 TABLE_DESCRIPTION,
-                BoUTBTableType.bott_Document)
+                // Master data: its bean and the plug-in key it by Code (a document table has no Code column).
+                BoUTBTableType.bott_MasterData)
             { ArchiveTableName = ARCHIVE_TABLE_NAME,
                 RegisteredUDOName = TABLE_NAME,
                 RegisteredUDOCode = OBJECT_CODE,

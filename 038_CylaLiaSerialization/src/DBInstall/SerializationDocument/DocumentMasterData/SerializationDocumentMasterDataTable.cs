@@ -24,7 +24,8 @@ namespace CylaLia.Serialization.DBInstall.SerializationDocument.DocumentMasterDa
 
         protected override IUDOTable CreateUDOTable()
         {
-            var ret = new UDOTable(CreateFieldsForHeaderTable(), TABLE_NAME, TABLE_DESCRIPTION, BoUTBTableType.bott_Document);
+            // Master data: its bean and the plug-in key it by Code (a document table has no Code column).
+            var ret = new UDOTable(CreateFieldsForHeaderTable(), TABLE_NAME, TABLE_DESCRIPTION, BoUTBTableType.bott_MasterData);
             ret.ArchiveTableName = ARCHIVE_TABLE_NAME;
             ret.RegisteredUDOName = TABLE_NAME;
             ret.RegisteredUDOCode = OBJECT_CODE;

@@ -26,7 +26,8 @@ namespace CylaLia.Serialization.DBInstall.SerializationDocument.TransactionBatch
         {
             // Unlike the other document tables here, this one is built with a key list, so the
             // unique index is created along with the table.
-            var UDOTable = new UDOTable(CreateFieldsForHeaderTable(), TABLE_NAME, TABLE_DESCRIPTION, BoUTBTableType.bott_Document, CreateKeys()) as IUDOTable;
+            // Master data: its bean and the plug-in key it by Code (a document table has no Code column).
+            var UDOTable = new UDOTable(CreateFieldsForHeaderTable(), TABLE_NAME, TABLE_DESCRIPTION, BoUTBTableType.bott_MasterData, CreateKeys()) as IUDOTable;
             UDOTable.ArchiveTableName = ARCHIVE_TABLE_NAME;
             UDOTable.RegisteredUDOName = TABLE_NAME;
             UDOTable.RegisteredUDOCode = OBJECT_CODE;
