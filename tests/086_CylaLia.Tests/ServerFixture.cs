@@ -8,11 +8,15 @@ using System.Net.Sockets;
 using System.Text;
 using System.Web.Http.SelfHost;
 using CylaLia.Base.Connection;
+using CylaLia.Base.Session;
 using CylaLia.Configuration;
 using CylaLia.ConfigurationWMS;
+using CylaLia.Connection;
 using CylaLia.WebAPI.Model;
+using CylaLia.WMS.API.BusinessObjects;
 using Newtonsoft.Json;
 using Npgsql;
+using OpenNETCF.IoC;
 using Xunit;
 
 namespace CylaLia.WMS.Server.Tests
@@ -61,6 +65,21 @@ namespace CylaLia.WMS.Server.Tests
             request.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(key)));
             request.Headers.Add("clientType", "Desktop");
             return JsonConvert.DeserializeObject<IdentityModel>(Http.SendAsync(request).Result.Content.ReadAsStringAsync().Result);
+        }
+
+        /// <summary>
+        /// The session that POST api/Identity registers after the licence server's answer (which cannot come here:
+        /// the SAP password it hands on is encrypted with a withheld key), made by this test's own call in its own
+        /// process: the company signed in through WMSConnection with the test company's own login, registered under
+        /// a token with its session, as the Identity controller does. The token.
+        /// </summary>
+        public string SignIn()
+        {
+            var connection = new WMSConnection(WMSBaseInfo.Manager, UserName, Password, Server, CompanyDB, "worker");
+            Assert.True(connection.Connected, connection.InitErrorMessage);
+            var token = RootWorkItem.Services.GetOrCreate<ConnectionManager>().Register(connection);
+            RootWorkItem.Items.GetOrCreate<SessionManager>(@"SessionManager_" + connection.ServerName + "_" + connection.DatabaseName).CreateSession(token);
+            return token;
         }
 
         /// <summary>GET with the session's headers, as ServerConnection.Get sends it.</summary>

@@ -36,6 +36,46 @@ namespace CylaLia.WMS.Server.Tests
         }
 
         [Fact]
+        public void SignedIn_WithoutLicence_AnswersWMSServerNoValidLicense()
+        {
+            var token = server.SignIn();
+            LicenceGate.ServerRefuses();
+            var answer = server.Get("Api/GetWMSSettings", token);
+            Assert.Equal(HttpStatusCode.InternalServerError, answer.StatusCode);
+            Assert.Equal("WMSServerNoValidLicense", answer.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void Initializations_ForAScreenSize_AnswerTheApplication()
+        {
+            var token = server.SignIn();
+            LicenceGate.BehindTheGate();
+            var answer = server.Get("api/Initializations?width=400&height=500", token);
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            JArray.Parse(answer.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void WMSSettings_AnswerTheLicenceServerAddress()
+        {
+            var token = server.SignIn();
+            LicenceGate.BehindTheGate();
+            var answer = server.Get("Api/GetWMSSettings", token);
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            var settings = JObject.Parse(answer.Content.ReadAsStringAsync().Result);
+            Assert.StartsWith("http://127.0.0.1:", (string)settings["LicenseServerCylaLiaAdress"]);
+        }
+
+        [Fact]
+        public void Logout_EndsTheSession()
+        {
+            var token = server.SignIn();
+            LicenceGate.BehindTheGate();
+            Assert.Equal(HttpStatusCode.OK, server.Get("api/Identity/Logout", token).StatusCode);
+            Assert.Equal("SAPConnectionError", server.Get("Api/GetWMSSettings", token).ReasonPhrase);
+        }
+
+        [Fact]
         public void CompanyList_NamesTheConfiguredCompany()
         {
             var answer = server.Get("api/CompanyList?userNameWMS=worker&passwordWMS=secret", null);
