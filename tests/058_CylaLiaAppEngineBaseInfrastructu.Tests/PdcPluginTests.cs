@@ -57,7 +57,40 @@ namespace CylaLia.AppEngine.Host.Tests
                 host.Scalar("INSERT INTO \"@CT_PF_ORSC\" (\"Code\", \"Name\", \"DocEntry\", \"U_RscCode\", \"U_RscName\") VALUES ('RSC1', 'RSC1', 1, 'RSC1', 'Saw')");
                 host.Scalar("INSERT INTO \"@CT_PF_OMOR\" (\"DocEntry\", \"DocNum\", \"U_Status\", \"U_ItemCode\", \"U_Description\", \"U_Quantity\") VALUES (1, 1, 'RL', 'PUMP', 'Pump', 5)");
                 host.Scalar("INSERT INTO \"@CT_PF_MOR12\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_OprCode\", \"U_ForceExecOrder\") VALUES (1, 1, 1, 'OP10', 'N')");
-                host.Scalar("INSERT INTO \"@CT_PF_MOR16\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_RscCode\", \"U_Active\") VALUES (1, 1, 1, 'RSC1', 'Y')");
+                host.Scalar("INSERT INTO \"@CT_PF_MOR16\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_OprCode\", \"U_RscCode\", \"U_Active\") VALUES (1, 1, 1, 'OP10', 'RSC1', 'Y')");
+                // What a task's details read by query only: the resource line's planned totals as ProcessForce keeps
+                // them (seconds), the quantities booked (@CT_PF_OTQY), the efforts booked and adjusted (@CT_PF_OTR1,
+                // @CT_PF_ATR1, seconds) and the downtimes (@CT_PF_ODTM).
+                host.Scalar("ALTER TABLE \"@CT_PF_MOR16\" ALTER \"U_RunTotal\" TYPE integer USING NULL, ALTER \"U_SetupTotal\" TYPE integer USING NULL");
+                ProcessForceTables.Install(company, "Documents.Production_Planing.Manufacturing_Order.TimeQuantityRegistration.TimeQuantityRegistration");
+                ProcessForceTables.Table(company, "CT_PF_OTR1", BoUTBTableType.bott_DocumentLines, new[]
+                {
+                    ProcessForceTables.Field("BaseEntry", BoFieldTypes.db_Numeric, 11), ProcessForceTables.Field("BaseLineNum", BoFieldTypes.db_Numeric, 11),
+                    ProcessForceTables.Field("Effort", BoFieldTypes.db_Numeric, 11), ProcessForceTables.Field("TimeType", BoFieldTypes.db_Alpha, 1)
+                });
+                ProcessForceTables.Table(company, "CT_PF_ATR1", BoUTBTableType.bott_DocumentLines, new[]
+                {
+                    ProcessForceTables.Field("MORDocEntry", BoFieldTypes.db_Numeric, 11), ProcessForceTables.Field("MORLineNum", BoFieldTypes.db_Numeric, 11),
+                    ProcessForceTables.Field("Effort", BoFieldTypes.db_Numeric, 11), ProcessForceTables.Field("TimeType", BoFieldTypes.db_Alpha, 1)
+                });
+                ProcessForceTables.Table(company, "CT_PF_ODTM", BoUTBTableType.bott_Document, new[]
+                {
+                    ProcessForceTables.Field("MorDE", BoFieldTypes.db_Numeric, 11), ProcessForceTables.Field("RscLine", BoFieldTypes.db_Numeric, 11),
+                    ProcessForceTables.Field("StartDate", BoFieldTypes.db_Date, 0), ProcessForceTables.Field("StartTime", BoFieldTypes.db_Numeric, 6),
+                    ProcessForceTables.Field("EndDate", BoFieldTypes.db_Date, 0), ProcessForceTables.Field("EndTime", BoFieldTypes.db_Numeric, 6)
+                });
+                // The users' settings (UDO CT_PF_USERSETT), where the terminal keeps its field settings.
+                ProcessForceTables.Table(company, "CT_PF_OUST", BoUTBTableType.bott_MasterData, new[]
+                {
+                    ProcessForceTables.Field("Settting"), ProcessForceTables.Field("UserSign", BoFieldTypes.db_Numeric, 11),
+                    ProcessForceTables.Field("LValue", BoFieldTypes.db_Memo, 0)
+                });
+                var settings = (UserObjectsMD)company.GetBusinessObject(BoObjectTypes.oUserObjectsMD);
+                settings.Code = "CT_PF_USERSETT";
+                settings.Name = "CT_PF_OUST";
+                settings.TableName = "CT_PF_OUST";
+                settings.ObjectType = BoUDOObjType.boud_MasterData;
+                Assert.Equal(0, settings.Add());
             }
         }
 
@@ -173,6 +206,90 @@ namespace CylaLia.AppEngine.Host.Tests
             Assert.Equal(new[] { "01-A1", "01-A2" }, inBins.Select(s => (string)s["BinCode"]));
             var inBin = Post("pdc/api/PickAndPack/GetSerialsData", new { ItemCode = "MOTOR", WhsCode = "01", hasBin = true, BinLocation = 6 }).Single();
             Assert.Equal(2, (int)inBin["SysNumber"]);
+        }
+
+        [Fact]
+        public void TaskDetailsSumTheBookingsAndDowntimesOfTheResourceLine()
+        {
+            host.Scalar("UPDATE \"@CT_PF_MOR16\" SET \"U_Qty\" = 5, \"U_RunTotal\" = 5400, \"U_SetupTotal\" = 600, \"U_RunStartDate\" = '2026-03-02', " +
+                "\"U_RunStartTime\" = 1430, \"U_SetupStartDate\" = '2026-03-02', \"U_SetupStartTime\" = 1400 WHERE \"DocEntry\" = 1 AND \"U_LineNum\" = 1");
+            host.Scalar("UPDATE \"@CT_PF_MOR12\" SET \"U_QCTestDocEntry\" = 7 WHERE \"DocEntry\" = 1");
+            // The resource issues from warehouse 01 and receives into it (SAP's warehouses, OWHS, without bins).
+            host.Scalar("CREATE TABLE IF NOT EXISTS \"OWHS\" (\"WhsCode\" varchar(8) PRIMARY KEY)");
+            host.Scalar("ALTER TABLE \"OWHS\" ADD COLUMN IF NOT EXISTS \"BinActivat\" varchar(1) DEFAULT 'N'");
+            host.Scalar("INSERT INTO \"OWHS\" (\"WhsCode\") VALUES ('01') ON CONFLICT DO NOTHING");
+            host.Scalar("UPDATE \"@CT_PF_ORSC\" SET \"U_WhsCode\" = '01', \"U_RWhsCode\" = '01' WHERE \"U_RscCode\" = 'RSC1'");
+            host.Scalar("DELETE FROM \"@CT_PF_OTQY\"");
+            host.Scalar("INSERT INTO \"@CT_PF_OTQY\" (\"Code\", \"DocEntry\", \"U_BaseEntry\", \"U_BaseLine\", \"U_Type\", \"U_Quantity\", \"U_ReasonCode\") " +
+                "VALUES ('1', 1, 1, 1, 'R', 3, NULL), ('2', 2, 1, 1, 'R', 1, 'SCRAP'), ('3', 3, 1, 1, 'S', 2, NULL), ('4', 4, 1, 2, 'R', 9, NULL)");
+            host.Scalar("DELETE FROM \"@CT_PF_OTR1\"");
+            host.Scalar("INSERT INTO \"@CT_PF_OTR1\" (\"DocEntry\", \"LineId\", \"U_BaseEntry\", \"U_BaseLineNum\", \"U_Effort\", \"U_TimeType\") VALUES (1, 1, 1, 1, 3600, 'R'), (1, 2, 1, 1, 600, 'S')");
+            host.Scalar("DELETE FROM \"@CT_PF_ATR1\"");
+            host.Scalar("INSERT INTO \"@CT_PF_ATR1\" (\"DocEntry\", \"LineId\", \"U_MORDocEntry\", \"U_MORLineNum\", \"U_Effort\", \"U_TimeType\") VALUES (1, 1, 1, 1, 1800, 'R')");
+            host.Scalar("DELETE FROM \"@CT_PF_ODTM\"");
+            host.Scalar("INSERT INTO \"@CT_PF_ODTM\" (\"DocEntry\", \"U_MorDE\", \"U_RscLine\", \"U_StartDate\", \"U_StartTime\", \"U_EndDate\", \"U_EndTime\") VALUES (1, 1, 1, '2026-03-02', 1000, '2026-03-02', 1045)");
+
+            var info = Read("pdc/api/Task/MorEntry/1/MorLineNum/1");
+            Assert.Equal(3.0, (double)info["RunQuantity"]);
+            Assert.Equal(2.0, (double)info["SetupQuantity"]);
+            Assert.Equal("SCRAP", (string)info["QuantityLines"].Single()["ReasonCode"]);
+            Assert.Equal(TimeSpan.FromMinutes(90), TimeSpan.Parse((string)info["RunBooked"]));
+            Assert.Equal(TimeSpan.FromMinutes(10), TimeSpan.Parse((string)info["SetupBooked"]));
+            Assert.Equal(TimeSpan.FromMinutes(45), TimeSpan.Parse((string)info["DownTimeBooked"]));
+            Assert.Equal(TimeSpan.FromMinutes(90), TimeSpan.Parse((string)info["RunPlanned"]));
+            Assert.Equal(new DateTime(2026, 3, 2, 14, 30, 0), (DateTime)info["PlannedRunTime"]);
+            Assert.Equal(5.0, (double)info["PlannedQty"]);
+            Assert.Equal(7, (int)info["QCDocEntry"]);
+            Assert.True((bool)info["CanIssueToProduction"]);
+            Assert.True((bool)info["CanReceiptFromProduction"]);
+        }
+
+        [Fact]
+        public void AttachmentsOfAManufacturingOrderAreListed()
+        {
+            host.Scalar("INSERT INTO \"@CT_PF_MOR19\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_AttDate\", \"U_AttFileName\", \"U_FullPath\") " +
+                "VALUES (1, 1, 1, '2026-03-01', 'drawing.pdf', '/attachments/drawing.pdf') ON CONFLICT DO NOTHING");
+
+            var attachment = Post("pdc/api/Task/GetAttachments", new { MorDocEntry = 1, attachmentsFromMor = true }).Single();
+            // Web API writes a tuple by its serializable fields.
+            Assert.Equal("drawing.pdf", (string)attachment["m_Item1"]);
+            Assert.Equal("/attachments/drawing.pdf", (string)attachment["m_Item2"]);
+            Assert.Equal("@CT_PF_MOR19", (string)attachment["m_Item4"]);
+            Assert.Equal("1", (string)attachment["m_Item5"]);
+        }
+
+        [Fact]
+        public void RemovingATimeEntryLineDropsTheLineOfThoseTimes()
+        {
+            host.Scalar("INSERT INTO \"@CT_PF_OTRT\" (\"Code\", \"Name\", \"DocEntry\", \"U_EmplID\", \"U_RscCode\", \"U_Status\", \"U_BaseEntry\", \"U_RscLine\") VALUES ('50', '50', 50, 9, 'RSC1', 'O', 1, 1)");
+            host.Scalar("INSERT INTO \"@CT_PF_TRT1\" (\"Code\", \"LineId\", \"U_LineNum\", \"U_StartDate\", \"U_StartTime\", \"U_EndDate\", \"U_EndTime\", \"U_Type\") VALUES " +
+                "('50', 1, 1, '2026-03-02', 800, '2026-03-02', 915, 'R'), ('50', 2, 2, '2026-03-02', 1000, '2026-03-02', 1100, 'R')");
+
+            var removed = Post("pdc/api/Task/RemoveTimeTempEntryLine", new { TaskCode = "50", Start = new DateTime(2026, 3, 2, 8, 0, 30), End = new DateTime(2026, 3, 2, 9, 15, 0) });
+            Assert.True((bool)removed);
+            Assert.Equal(2, host.Scalar("SELECT max(\"U_LineNum\") FROM \"@CT_PF_TRT1\" WHERE \"Code\" = '50'"));
+            Assert.Equal(1L, host.Scalar("SELECT count(*) FROM \"@CT_PF_TRT1\" WHERE \"Code\" = '50'"));
+            // A time entry with run lines starts its operation on the manufacturing order.
+            Assert.Equal("ST", host.Scalar("SELECT \"U_Status\" FROM \"@CT_PF_MOR12\" WHERE \"DocEntry\" = 1 AND \"U_OprCode\" = 'OP10'"));
+        }
+
+        [Fact]
+        public void FieldSettingsAreKeptInTheUsersSettings()
+        {
+            var saved = Post("pdc/api/Employee/SaveFieldsSettings", new { emplID = 7, serializedData = "<fields><field name=\"U_OprCode\"/></fields>" });
+            Assert.Equal(7, (int)saved["emplID"]);
+            Assert.Equal("<fields><field name=\"U_OprCode\"/></fields>", host.Scalar("SELECT \"U_LValue\" FROM \"@CT_PF_OUST\" WHERE \"U_Settting\" = 'PDC_FiledSetting'"));
+        }
+
+        [Fact]
+        public void LabelSettingsAreThoseOfTheSessionsCompany()
+        {
+            Assert.Equal("Ok", Post("pdc/api/Custom/SetLabelSettings", new { Printer = "Zebra-1", EmplID = 7 }).ToObject<string>());
+            var token = DIConnectionFactory.Connections.First(c => c.Value.GetCompany().CompanyDB == host.CompanyDB).Key;
+            var label = CylaLia.ProcessForce.API.Configuration.Label.ConfigurationLabelManager.GetSettings(token);
+            Assert.Equal("Zebra-1", label.Printer);
+            Assert.Equal(7, label.EmplID);
+            Assert.Equal("PDC", label.Requester);
         }
 
         /// <summary>The DI company of the test's session (the host keeps it in Core's ConnectionHolder under the session's token).</summary>

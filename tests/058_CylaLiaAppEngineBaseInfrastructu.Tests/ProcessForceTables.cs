@@ -64,6 +64,8 @@ namespace CylaLia.AppEngine.Host.Tests
                 field.Description = f.Item1;
                 field.Type = f.Item2;
                 if (f.Item2 == BoFieldTypes.db_Float) field.SubType = BoFldSubTypes.st_Quantity;
+                // ProcessForce keeps a time of day (U_StartTime, U_EndTime …) as SAP's time field (HHMM).
+                if (f.Item2 == BoFieldTypes.db_Date && f.Item1.EndsWith("Time", StringComparison.Ordinal)) field.SubType = BoFldSubTypes.st_Time;
                 if (f.Item3 > 0) field.EditSize = f.Item3;
                 Check(company, field.Add());
             }
