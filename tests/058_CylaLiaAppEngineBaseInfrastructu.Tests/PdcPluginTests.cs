@@ -33,13 +33,14 @@ namespace CylaLia.AppEngine.Host.Tests
                 ProcessForceTables.Table(company, "CT_PF_CONFIG", BoUTBTableType.bott_NoObject, new[]
                 {
                     ProcessForceTables.Field("TimeZone", BoFieldTypes.db_Alpha, 1), ProcessForceTables.Field("PDWaySet", BoFieldTypes.db_Alpha, 1),
-                    ProcessForceTables.Field("PDCBlockTimeType", BoFieldTypes.db_Alpha, 1)
+                    ProcessForceTables.Field("PDCBlockTimeType", BoFieldTypes.db_Alpha, 1), ProcessForceTables.Field("BatchQueue", BoFieldTypes.db_Alpha, 1)
                 });
                 host.Scalar("INSERT INTO \"@CT_PF_CONFIG\" (\"Code\", \"Name\", \"U_TimeZone\", \"U_PDWaySet\") VALUES ('1', '1', 'N', 'S')");
                 ProcessForceTables.Install(company, "Documents.ManufacturingOrder.ManufacturingOrder");
                 ProcessForceTables.Install(company, "Documents.TimeTempRegEntry.TimeTempRegEntry");
                 ProcessForceTables.Install(company, "Documents.Resource.Resource");
                 ProcessForceTables.Install(company, "Documents.PDCSettings.PDCSettings");
+                ProcessForceTables.Install(company, "Documents.ItemDetails.ItemDetails");
                 // A user's own field on the time entries (what GetUDFs lists).
                 var field = (UserFieldsMD)company.GetBusinessObject(BoObjectTypes.oUserFields);
                 field.TableName = "@CT_PF_OTRT";
@@ -290,6 +291,30 @@ namespace CylaLia.AppEngine.Host.Tests
             Assert.Equal("Zebra-1", label.Printer);
             Assert.Equal(7, label.EmplID);
             Assert.Equal("PDC", label.Requester);
+        }
+
+        [Fact]
+        public void ItemBatchesAreTheBatchesInStockInTheItemsQueueOrder()
+        {
+            // SAP's batches (OBTN with ProcessForce's revision and quality fields) and their stock per warehouse (OBTQ);
+            // the item's queue is its item details' (E: first expiring first), its group's otherwise (OITB).
+            host.Scalar("CREATE TABLE IF NOT EXISTS \"OBTN\" (\"AbsEntry\" integer, \"ItemCode\" varchar(50), \"SysNumber\" integer, \"DistNumber\" varchar(36), \"MnfSerial\" varchar(36), " +
+                "\"LotNumber\" varchar(36), \"ExpDate\" timestamp, \"MnfDate\" timestamp, \"InDate\" timestamp, \"Status\" varchar(1), \"U_Revision\" varchar(20), \"U_RevisionDesc\" varchar(100), \"U_QCStatus\" varchar(1))");
+            host.Scalar("CREATE TABLE IF NOT EXISTS \"OBTQ\" (\"ItemCode\" varchar(50), \"SysNumber\" integer, \"WhsCode\" varchar(8), \"Quantity\" numeric(19,6), \"CommitQty\" numeric(19,6))");
+            host.Scalar("ALTER TABLE \"OITM\" ADD COLUMN IF NOT EXISTS \"ItmsGrpCod\" smallint");
+            host.Scalar("CREATE TABLE IF NOT EXISTS \"OITB\" (\"ItmsGrpCod\" smallint, \"U_BatchQueue\" varchar(1), \"U_InheritQueue\" varchar(1))");
+            host.Scalar("INSERT INTO \"OBTN\" VALUES (1, 'PAINT', 1, 'B-1', 'M-1', 'L-1', '2027-06-30', NULL, '2026-01-05', '0', 'R1', 'First', 'P'), " +
+                "(2, 'PAINT', 2, 'B-2', 'M-2', 'L-2', '2027-02-28', NULL, '2026-02-05', '2', 'R1', 'First', 'H'), (3, 'PAINT', 3, 'B-3', 'M-3', 'L-3', '2026-12-31', NULL, '2026-03-05', '0', 'R1', 'First', 'P')");
+            host.Scalar("INSERT INTO \"OBTQ\" VALUES ('PAINT', 1, '01', 10, 0), ('PAINT', 2, '01', 4, 1), ('PAINT', 3, '01', 5, 5)");
+            host.Scalar("INSERT INTO \"@CT_PF_OIDT\" (\"Code\", \"Name\", \"DocEntry\", \"U_ItemCode\", \"U_BatchQueue\", \"U_InheritQueue\") VALUES ('PAINT', 'PAINT', 1, 'PAINT', 'E', 'N')");
+
+            var batches = Post("pdc/api/PickAndPack/GetItemBatches", new { ItemCode = "PAINT", RevisionCode = "R1", WhsCode = "01" });
+            // B-3 is all committed; B-2 expires first.
+            Assert.Equal(new[] { "B-2", "B-1" }, batches.Select(b => (string)b["DistNumber"]));
+            Assert.Equal(3.0, (double)batches[0]["Quantity"]);
+            Assert.Equal("Locked", (string)batches[0]["Status"]);
+            Assert.Equal("OnHold", (string)batches[0]["QCStatus"]);
+            Assert.Equal("R1", (string)batches[1]["RevisionCode"]);
         }
 
         /// <summary>The DI company of the test's session (the host keeps it in Core's ConnectionHolder under the session's token).</summary>
