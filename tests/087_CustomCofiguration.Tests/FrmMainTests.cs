@@ -43,5 +43,71 @@ namespace CustomCofiguration.Tests
             using (var form = Open())
                 Assert.True(Ui.Field<CheckBox>(form, "chbGRPODraftOn").Checked);
         }
+    
+        [Fact]
+        public void TheTemplatePickerRefusesAnEmptyNameAndAddsANamedTemplateThatIsAssignedToAUser()
+        {
+            using (var form = Open())
+            {
+                var messages = Ui.Click(form, "btnManagerWorkflowManagerLoadTemplateCustomization_Click",
+                    select =>
+                    {
+                        Ui.Press(select, "OK");
+                        Ui.AllControls(select).OfType<ComboBox>().Single().Text = "Night shift";
+                        Ui.Press(select, "OK");
+                    });
+                Assert.Equal("Template name cannot be empty", messages.First());
+                // The designer itself stops at its button list (WorkflowManager/XMLFiles/ButtonAvailableListFromXML.xml),
+                // which the repository lacks; the template is added by the picker before it opens.
+                Assert.Contains("Night shift", CylaLia.Base.Managers.WorkflowTemplateManager.Manager.GetAllAvailableTemplates(_company.Connection));
+
+                Ui.Field<CheckBox>(form, "chbManagerWorkflowManagerEnable").Checked = true;
+                var group = Ui.Field<ComboBox>(form, "cmbManagerWorkManUsersGroup");
+                group.SelectedItem = "SAP USERS";
+                // The first press lists the group's users (OUSR), the next one assigns the template to the chosen one.
+                Ui.Click(form, "btnManagerWorkflowManagerSetTemplateForUser_Click");
+                var users = Ui.Field<ComboBox>(form, "cmbManagerWorkflowManagerUsers");
+                users.SelectedItem = WmsCompany.UserName;
+                messages = Ui.Click(form, "btnManagerWorkflowManagerSetTemplateForUser_Click", pick =>
+                {
+                    Ui.AllControls(pick).OfType<ComboBox>().Single().SelectedItem = "Night shift";
+                    Ui.Press(pick, "OK");
+                });
+                Assert.Equal(new[] { "Save successfully" }, messages);
+                Assert.Equal("Night shift", Stored("TemplateWorkflowUser-" + WmsCompany.UserName));
+                Assert.Equal("Night shift", CylaLia.Base.Managers.WorkflowTemplateManager.Manager.GetTemplateNameForUser(_company.Connection));
+            }
+        }
+
+        [Fact]
+        public void TheWmsUsersGroupListsTheTerminalUsersOfTheLicenceServer()
+        {
+            var port = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            port.Start();
+            var address = "127.0.0.1:" + ((System.Net.IPEndPoint)port.LocalEndpoint).Port;
+            port.Stop();
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "wmscfg-licence-" + System.Guid.NewGuid().ToString("N"));
+            var configured = CylaLia.ConfigurationWMS.WMSConfiguration.Manager.LicenseServerCylaLia;
+            var server = CylaLia.LicenseServer.Host.Program.Start("http://" + address + "/", folder);
+            try
+            {
+                CylaLia.ConfigurationWMS.WMSConfiguration.Manager.LicenseServerCylaLia = address;
+                using (var form = Open())
+                {
+                    Ui.Field<CheckBox>(form, "chbManagerWorkflowManagerEnable").Checked = true;
+                    Ui.Field<ComboBox>(form, "cmbManagerWorkManUsersGroup").SelectedItem = "WMS USERS";
+                    Ui.Click(form, "cmbManagerWorkManUsersGroup_Click");
+                    // A fresh licence server holds no terminal users (TerminalUsers.txt): the list is its empty answer.
+                    Assert.Empty((List<string>)Ui.Field<ComboBox>(form, "cmbManagerWorkflowManagerUsers").DataSource);
+                }
+            }
+            finally
+            {
+                CylaLia.ConfigurationWMS.WMSConfiguration.Manager.LicenseServerCylaLia = configured;
+                server.CloseAsync().Wait();
+                server.Dispose();
+                try { System.IO.Directory.Delete(folder, true); } catch (System.IO.IOException) { }
+            }
+        }
     }
 }
