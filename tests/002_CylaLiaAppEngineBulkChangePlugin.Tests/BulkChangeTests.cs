@@ -1,15 +1,26 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Threading;
+using CylaLia.AppEngine.EventBus;
+using CylaLia.AppEngine.Host;
 using CylaLia.AppEngine.Host.Tests;
+using System.Reflection;
+using CylaLia.AppEngine.Base.Infrastructure.Security;
+using CylaLia.ProcessForce.API;
+using CylaLia.ProcessForce.API.Core;
+using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
+using CylaLia.ProcessForce.API.Documents.ItemDetails;
+using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using Newtonsoft.Json.Linq;
+using SAPbobsCOM;
 using Xunit;
 
 namespace CylaLia.AppEngine.BulkChangePlugin.Tests
 {
     /// <summary>
-    /// BulkChange from the host's start on a company with ProcessForce's bill of materials: its setup at the first
-    /// sign-in and its GET Test over HTTP.
+    /// BulkChange from the host's start on a company with ProcessForce's objects: its setup at the first sign-in, its
+    /// GET Test over HTTP and its event-bus job BOMToMORUpdateJob from a message published through the hub.
     /// </summary>
     public class BulkChangeTests : IClassFixture<HostFixture>
     {
@@ -23,7 +34,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tests
             lock (typeof(BulkChangeTests))
                 if (installed != host.CompanyDB)
                 {
-                    ProcessForceObjects.Install(HostFixture.Server, host.CompanyDB, HostFixture.UserName, HostFixture.Password);
+                    ProcessForceObjects.Install(HostFixture.Server, host.CompanyDB, HostFixture.UserName, HostFixture.Password, host.Scalar);
                     installed = host.CompanyDB;
                 }
         }
@@ -47,6 +58,81 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tests
             var set = host.Get("bulkchange/api/Test/Test");
             Assert.Equal(HttpStatusCode.OK, set.StatusCode);
             Assert.True((bool)JToken.Parse(set.Content.ReadAsStringAsync().Result));
+        }
+
+        [Fact]
+        public void BOMToMORUpdateJobPropagatesABillMarkedUToItsManufacturingOrder()
+        {
+            Assert.NotNull(host.Token);
+            LicenceGate.BehindTheGate();
+            // The ProcessForce company of the test's session (as a job's session gives it): a bill of materials of two
+            // lines and a manufacturing order for 4 made from it.
+            var authentication = typeof(AppEngineHost).GetProperty("Authentication", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host.Host);
+            var session = (Session)authentication.GetType().GetMethod("GetSession").Invoke(authentication, new object[] { host.Token });
+            var pf = session.GetCompany<IProcessForceCompany>();
+            var company = pf.SapCompany;
+            var warehouse = (Warehouses)company.GetBusinessObject(BoObjectTypes.oWarehouses);
+            warehouse.WarehouseCode = "BTMWH";
+            warehouse.WarehouseName = "BTM warehouse";
+            Assert.Equal(0, warehouse.Add());
+            foreach (var code in new[] { "BTMFG", "BTMC1", "BTMC2" })
+            {
+                var item = (Items)company.GetBusinessObject(BoObjectTypes.oItems);
+                item.ItemCode = code;
+                item.ItemName = "Item " + code;
+                item.InventoryUOM = "kg";
+                item.DefaultWarehouse = "BTMWH";
+                item.InventoryItem = BoYesNoEnum.tYES;
+                item.ManageBatchNumbers = BoYesNoEnum.tNO;
+                item.ManageSerialNumbers = BoYesNoEnum.tNO;
+                item.Frozen = BoYesNoEnum.tNO;
+                Assert.Equal(0, item.Add());
+                host.Scalar("INSERT INTO \"OITW\" (\"ItemCode\", \"WhsCode\") VALUES (@p0, 'BTMWH')", code);
+                var details = (IItemDetails)pf.CreatePFObject(ObjectTypes.ItemDetails);
+                details.U_ItemCode = code;
+                Assert.Equal(0, details.Add());
+            }
+            var bom = (IBillOfMaterial)pf.CreatePFObject(ObjectTypes.BillOfMaterial);
+            bom.U_ItemCode = "BTMFG";
+            bom.U_Revision = "code00";
+            bom.U_Quantity = 1;
+            bom.U_WhsCode = "BTMWH";
+            bom.Items.U_ItemCode = "BTMC1";
+            bom.Items.U_Quantity = 2;
+            bom.Items.U_WhsCode = "BTMWH";
+            bom.Items.Add();
+            bom.Items.U_ItemCode = "BTMC2";
+            bom.Items.U_Quantity = 3;
+            bom.Items.U_WhsCode = "BTMWH";
+            Assert.Equal(0, bom.Add());
+            var order = (IManufacturingOrder)pf.CreatePFObject(ObjectTypes.ManufacturingOrder);
+            order.U_RequiredDate = DateTime.Today.AddDays(7);
+            order.U_BOMCode = bom.Code;
+            order.U_Quantity = 4;
+            Assert.Equal(0, order.Add());
+            Assert.Equal(12.0, Convert.ToDouble(host.Scalar("SELECT \"U_Result\" FROM \"@CT_PF_MOR3\" WHERE \"DocEntry\" = @p0 AND \"U_ItemCode\" = 'BTMC2'", order.DocEntry)));
+
+            // The bill changed (its second line 3 -> 5) and marked U (start update), as the bill's form leaves it.
+            var changed = (IBillOfMaterial)pf.CreatePFObject(ObjectTypes.BillOfMaterial);
+            Assert.Equal(0, changed.GetByKey(bom.Code));
+            changed.Items.SetCurrentLine(1);
+            changed.Items.U_Quantity = 5;
+            changed.UDFItems.Item("U_MORUpdateStatus").Value = "U";
+            Assert.Equal(0, changed.Update());
+
+            // The host's job runs on the message of the bill's update (published again until the host has subscribed).
+            var publisher = new EventBusClient(host.Hub.Url);
+            Assert.True(publisher.InitConnection().Wait(10000));
+            for (var i = 0; i < 60 && (string)host.Scalar("SELECT \"U_MORUpdateStatus\" FROM \"@CT_PF_OBOM\" WHERE \"Code\" = @p0", bom.Code) == "U"; i++)
+            {
+                publisher.Publish("{\"Code\": \"" + bom.Code + "\"}", companySchema: host.CompanyDB, contentType: "CT_PF_OBOMCode", actionType: "U");
+                Thread.Sleep(1000);
+            }
+            Assert.True(SpinWait.SpinUntil(() => (string)host.Scalar("SELECT \"U_MORUpdateStatus\" FROM \"@CT_PF_OBOM\" WHERE \"Code\" = @p0", bom.Code) != "P", 30000));
+
+            var status = (string)host.Scalar("SELECT \"U_MORUpdateStatus\" FROM \"@CT_PF_OBOM\" WHERE \"Code\" = @p0", bom.Code);
+            Assert.True(status == "S", status + ": " + host.Scalar("SELECT \"U_MORUpdateLastStatusMsg\" FROM \"@CT_PF_OBOM\" WHERE \"Code\" = @p0", bom.Code));
+            Assert.Equal(20.0, Convert.ToDouble(host.Scalar("SELECT \"U_Result\" FROM \"@CT_PF_MOR3\" WHERE \"DocEntry\" = @p0 AND \"U_ItemCode\" = 'BTMC2'", order.DocEntry)));
         }
     }
 }

@@ -20,11 +20,16 @@ namespace CylaLia.ProcessForce.API.Tests
     {
         public static void Install(string token)
         {
-            var company = ConnectionHolder.GetCompany(token);
+            Install(ConnectionHolder.GetCompany(token));
+        }
+
+        public static void Install(Company company)
+        {
             Install(company, "CylaLia.ProcessForce.API.Documents.Wordbook.Wordbook");
             Install(company, "CylaLia.ProcessForce.API.Documents.ItemDetails.ItemDetails");
             Install(company, "CylaLia.ProcessForce.API.Documents._Item_Details_.ItemDetails.RevisionsHelper.ItemRevisions");
-            Install(company, "CylaLia.ProcessForce.API.Documents.BillOfMaterials.BillOfMaterial");
+            // the bill of materials keeps its versions in its log table (who changed it last)
+            Install(company, "CylaLia.ProcessForce.API.Documents.BillOfMaterials.BillOfMaterial", "CT_PF_ABOM");
             Install(company, "CylaLia.ProcessForce.API.Documents.ManufacturingOrder.ManufacturingOrder");
             // the manufacturing orders' documents: lines of their own object (CT_PF_MOR5_CODE), read by DocEntry
             Table(company, "CT_PF_MOR5", BoUTBTableType.bott_DocumentLines, Bean("CylaLia.ProcessForce.API.Documents.ManufacturingOrder.ManufacturingOrderDocuments"));
@@ -85,8 +90,11 @@ namespace CylaLia.ProcessForce.API.Tests
             }
         }
 
-        /// <summary>A bean's header table, its child tables (ChildDictionary: table, Childs key) and the UDO over them.</summary>
-        private static void Install(Company company, string beanTypeName)
+        /// <summary>
+        /// A bean's header table, its child tables (ChildDictionary: table, Childs key) and the UDO over them (with its
+        /// log table, if named).
+        /// </summary>
+        internal static void Install(Company company, string beanTypeName, string logTable = null)
         {
             var beanType = Bean(beanTypeName);
             var bean = Activator.CreateInstance(beanType, true);
@@ -107,6 +115,11 @@ namespace CylaLia.ProcessForce.API.Tests
             udo.ObjectType = document ? BoUDOObjType.boud_Document : BoUDOObjType.boud_MasterData;
             udo.CanDelete = BoYesNoEnum.tYES;
             udo.CanFind = BoYesNoEnum.tYES;
+            if (logTable != null)
+            {
+                udo.CanLog = BoYesNoEnum.tYES;
+                udo.LogTableName = logTable;
+            }
             foreach (var child in childTables.Keys)
             {
                 udo.ChildTables.TableName = child;
