@@ -74,7 +74,7 @@ namespace CylaLia.ProcessForce.API.Tests
             Check(company, row.Add());
         }
 
-        private static void Fields(Company company, string table, BoFieldTypes type, params string[] names)
+        internal static void Fields(Company company, string table, BoFieldTypes type, params string[] names)
         {
             foreach (var name in names)
             {
@@ -146,14 +146,19 @@ namespace CylaLia.ProcessForce.API.Tests
                 field.Description = field.Name;
                 // 088's UDF attribute (internal to it): the field's SAP type and subtype
                 var udf = property.GetCustomAttributes(true).FirstOrDefault(a => a.GetType().Name == "UDFAttribute");
+                // Core's TimeType (a time of day, HHMM) and TimeSpanType (a duration in seconds)
+                var time = property.GetCustomAttributes(true).Any(a => a.GetType().Name == "TimeType");
                 var kind = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
                 field.Type = udf != null ? (BoFieldTypes)udf.GetType().GetProperty("FieldType").GetValue(udf)
+                    : property.GetCustomAttributes(true).Any(a => a.GetType().Name == "TimeSpanType") ? BoFieldTypes.db_Numeric
                     : kind == typeof(double) || kind == typeof(decimal) ? BoFieldTypes.db_Float
                     : kind == typeof(int) ? BoFieldTypes.db_Numeric
                     : kind == typeof(DateTime) ? BoFieldTypes.db_Date
                     : BoFieldTypes.db_Alpha;
                 if (field.Type == BoFieldTypes.db_Float)
                     field.SubType = udf != null ? (BoFldSubTypes)udf.GetType().GetProperty("SubType").GetValue(udf) : BoFldSubTypes.st_Quantity;
+                else if (time && udf == null)
+                    field.SubType = BoFldSubTypes.st_Time;
                 field.EditSize = field.Type == BoFieldTypes.db_Numeric ? 11 : field.Type == BoFieldTypes.db_Alpha ? 254 : 0;
                 Check(company, field.Add());
             }
