@@ -20,11 +20,16 @@ namespace CylaLia.ProcessForce.API.Tests
     {
         public static void Install(string token)
         {
-            var company = ConnectionHolder.GetCompany(token);
+            Install(ConnectionHolder.GetCompany(token));
+        }
+
+        public static void Install(Company company)
+        {
             Install(company, "CylaLia.ProcessForce.API.Documents.Wordbook.Wordbook");
             Install(company, "CylaLia.ProcessForce.API.Documents.ItemDetails.ItemDetails");
             Install(company, "CylaLia.ProcessForce.API.Documents._Item_Details_.ItemDetails.RevisionsHelper.ItemRevisions");
-            Install(company, "CylaLia.ProcessForce.API.Documents.BillOfMaterials.BillOfMaterial");
+            // the bill of materials keeps its versions in its log table (who changed it last)
+            Install(company, "CylaLia.ProcessForce.API.Documents.BillOfMaterials.BillOfMaterial", "CT_PF_ABOM");
             Install(company, "CylaLia.ProcessForce.API.Documents.ManufacturingOrder.ManufacturingOrder");
             // the manufacturing orders' documents: lines of their own object (CT_PF_MOR5_CODE), read by DocEntry
             Table(company, "CT_PF_MOR5", BoUTBTableType.bott_DocumentLines, Bean("CylaLia.ProcessForce.API.Documents.ManufacturingOrder.ManufacturingOrderDocuments"));
@@ -69,7 +74,7 @@ namespace CylaLia.ProcessForce.API.Tests
             Check(company, row.Add());
         }
 
-        private static void Fields(Company company, string table, BoFieldTypes type, params string[] names)
+        internal static void Fields(Company company, string table, BoFieldTypes type, params string[] names)
         {
             foreach (var name in names)
             {
@@ -85,8 +90,11 @@ namespace CylaLia.ProcessForce.API.Tests
             }
         }
 
-        /// <summary>A bean's header table, its child tables (ChildDictionary: table, Childs key) and the UDO over them.</summary>
-        private static void Install(Company company, string beanTypeName)
+        /// <summary>
+        /// A bean's header table, its child tables (ChildDictionary: table, Childs key) and the UDO over them (with its
+        /// log table, if named).
+        /// </summary>
+        internal static void Install(Company company, string beanTypeName, string logTable = null)
         {
             var beanType = Bean(beanTypeName);
             var bean = Activator.CreateInstance(beanType, true);
@@ -107,6 +115,11 @@ namespace CylaLia.ProcessForce.API.Tests
             udo.ObjectType = document ? BoUDOObjType.boud_Document : BoUDOObjType.boud_MasterData;
             udo.CanDelete = BoYesNoEnum.tYES;
             udo.CanFind = BoYesNoEnum.tYES;
+            if (logTable != null)
+            {
+                udo.CanLog = BoYesNoEnum.tYES;
+                udo.LogTableName = logTable;
+            }
             foreach (var child in childTables.Keys)
             {
                 udo.ChildTables.TableName = child;
@@ -133,14 +146,19 @@ namespace CylaLia.ProcessForce.API.Tests
                 field.Description = field.Name;
                 // 088's UDF attribute (internal to it): the field's SAP type and subtype
                 var udf = property.GetCustomAttributes(true).FirstOrDefault(a => a.GetType().Name == "UDFAttribute");
+                // Core's TimeType (a time of day, HHMM) and TimeSpanType (a duration in seconds)
+                var time = property.GetCustomAttributes(true).Any(a => a.GetType().Name == "TimeType");
                 var kind = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
                 field.Type = udf != null ? (BoFieldTypes)udf.GetType().GetProperty("FieldType").GetValue(udf)
+                    : property.GetCustomAttributes(true).Any(a => a.GetType().Name == "TimeSpanType") ? BoFieldTypes.db_Numeric
                     : kind == typeof(double) || kind == typeof(decimal) ? BoFieldTypes.db_Float
                     : kind == typeof(int) ? BoFieldTypes.db_Numeric
                     : kind == typeof(DateTime) ? BoFieldTypes.db_Date
                     : BoFieldTypes.db_Alpha;
                 if (field.Type == BoFieldTypes.db_Float)
                     field.SubType = udf != null ? (BoFldSubTypes)udf.GetType().GetProperty("SubType").GetValue(udf) : BoFldSubTypes.st_Quantity;
+                else if (time && udf == null)
+                    field.SubType = BoFldSubTypes.st_Time;
                 field.EditSize = field.Type == BoFieldTypes.db_Numeric ? 11 : field.Type == BoFieldTypes.db_Alpha ? 254 : 0;
                 Check(company, field.Add());
             }
