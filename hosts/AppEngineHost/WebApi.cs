@@ -242,7 +242,9 @@ namespace CylaLia.AppEngine.Host
     /// <summary>
     /// A NotFoundException answers 404, any other AppEngineException 400, each with the message translated into
     /// the session's language (the texts of the controller's plug-in first); a licence refusal (Core's
-    /// NoLicenceException, e.g. a ProcessForce object for a company without its licence) answers 403 with its message.
+    /// NoLicenceException, e.g. a ProcessForce object for a company without its licence) answers 403 with its message;
+    /// the DI API's "no matching records" (-2028, as GeneralService.GetByParams throws it for a key that is missing,
+    /// where the controllers look for GetByKey's non-zero answer) answers 404 with its message.
     /// </summary>
     internal class AppEngineExceptionFilter : ExceptionFilterAttribute
     {
@@ -259,6 +261,11 @@ namespace CylaLia.AppEngine.Host
             if (refusal != null)
             {
                 context.Response = context.Request.CreateErrorResponse(HttpStatusCode.Forbidden, refusal.Message);
+                return;
+            }
+            if (context.Exception is System.Runtime.InteropServices.COMException missing && missing.ErrorCode == -2028)
+            {
+                context.Response = context.Request.CreateErrorResponse(HttpStatusCode.NotFound, missing.Message);
                 return;
             }
             var exception = context.Exception as AppEngineException ?? context.Exception?.InnerException as AppEngineException;

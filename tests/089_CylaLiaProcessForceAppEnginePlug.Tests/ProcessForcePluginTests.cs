@@ -1,7 +1,11 @@
 using System.Net;
 using System.Net.Http;
 using CylaLia.AppEngine.Host.Tests;
+using CylaLia.Core.Licencing;
 using Xunit;
+
+// Each test class starts its own host; they share the process's licence and connection state, so one runs at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
 {
@@ -24,6 +28,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
         [Fact]
         public void ProcessForceObjectIsRefusedForTheUnlicensedCompany()
         {
+            // as from the start, whichever test ran before: no company licence named (the job tests named one)
+            typeof(LicenceManager).GetProperty(nameof(LicenceManager.CompanyAssignedLicenceUid)).GetSetMethod(true).Invoke(null, new object[] { null });
+            PermissionsManager.ReloadPermissions = true;
             Assert.Contains("ProcessForce", host.Host.PluginIds);
 
             var api = host.Send(HttpMethod.Get, "processforce/api/Wordbook/W1");

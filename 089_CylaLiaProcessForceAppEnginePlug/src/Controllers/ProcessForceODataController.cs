@@ -157,7 +157,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers
         }
 
         [HttpPatch]
-        public virtual IHttpActionResult Patch(TK key, [FromBody] DeepDelta<T> model)
+        public virtual IHttpActionResult Patch(TK key, DeepDelta<T> model)
         {
             TU instance;
 

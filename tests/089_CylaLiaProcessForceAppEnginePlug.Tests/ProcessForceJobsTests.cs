@@ -1,0 +1,138 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using CylaLia.AppEngine.Host.Tests;
+using CylaLia.Core.Connection.Factory;
+using Newtonsoft.Json.Linq;
+using SAPbobsCOM;
+using Xunit;
+
+namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
+{
+    /// <summary>
+    /// The plug-in's job groups from the host's start, each through one object of the group: added over the API or
+    /// OData, read back with a child line, patched (as POST with X-HTTP-Method-Override: PATCH, which Mono's self-host
+    /// needs) and asked for a key that is missing. The object's tables are put in the test's company from its 088
+    /// bean (ProcessForce's installer is not in the repository); the test goes behind the licence gate by its own call.
+    /// </summary>
+    public class ProcessForceJobsTests : IClassFixture<PluginHostFixture>
+    {
+        private readonly PluginHostFixture host;
+
+        public ProcessForceJobsTests(PluginHostFixture host)
+        {
+            this.host = host;
+            Assert.NotNull(host.Token); // signed in
+            LicenceGate.BehindTheGate();
+        }
+
+        /// <summary>J11 plant maintenance: a team with a member over the API.</summary>
+        [Fact]
+        public void TeamWithAMemberIsAddedReadPatchedOverTheApi()
+        {
+            Install("Documents.Team.Team");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/api/Team",
+                new { WithDefauls = false, U_TeamCode = "T1", U_TeamName = "Fitters", U_TeamChargehandId = 3, Members = new[] { new { U_TeamCode = "T1", U_EmpId = 7 } } }));
+            var code = (string)added["Code"];
+            Assert.Equal("Fitters", host.Scalar("SELECT \"U_TeamName\" FROM \"@CT_PF_OTEM\" WHERE \"Code\" = @p0", code));
+
+            var read = Ok(host.Send(HttpMethod.Get, "processforce/api/Team/" + code));
+            Assert.Equal(7, (int)read["Members"].Single()["U_EmpId"]);
+
+            var patched = Ok(host.Send(HttpMethod.Post, "processforce/api/Team/" + code, new { U_TeamName = "Welders" }, "PATCH"));
+            Assert.Equal("Welders", (string)patched["U_TeamName"]);
+            Assert.Equal("Welders", host.Scalar("SELECT \"U_TeamName\" FROM \"@CT_PF_OTEM\" WHERE \"Code\" = @p0", code));
+            Assert.Equal(7, (int)patched["Members"].Single()["U_EmpId"]);
+
+            Missing("processforce/api/Team/MISSING");
+        }
+
+        /// <summary>
+        /// J3 resources: a resource property with a word over the API (a resource itself stops at 088's data layer
+        /// for dynamic costing, which nothing connects: README).
+        /// </summary>
+        [Fact]
+        public void ResourcePropertyWithAWordIsAddedReadPatchedOverTheApi()
+        {
+            Install("Documents.ResourceProperty.ResourceProperty");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/api/ResourceProperty", new
+            {
+                WithDefauls = false, U_RscPrpCode = "SPEED", U_RscPrpName = "Speed", Words = new[] { new { U_WordCode = "FAST" } }
+            }));
+            var code = (string)added["Code"];
+
+            var read = Ok(host.Send(HttpMethod.Get, "processforce/api/ResourceProperty/" + code));
+            Assert.Equal("FAST", (string)read["Words"].Single()["U_WordCode"]);
+
+            var patched = Ok(host.Send(HttpMethod.Post, "processforce/api/ResourceProperty/" + code, new { U_RscPrpName = "Spindle speed" }, "PATCH"));
+            Assert.Equal("Spindle speed", (string)patched["U_RscPrpName"]);
+            Assert.Equal("Spindle speed", host.Scalar("SELECT \"U_RscPrpName\" FROM \"@CT_PF_OPRR\" WHERE \"Code\" = @p0", code));
+            Assert.Equal("FAST", (string)patched["Words"].Single()["U_WordCode"]);
+
+            Missing("processforce/api/ResourceProperty/MISSING");
+        }
+
+        /// <summary>J6 employees and time booking: an employee's calendar with working hours over the API.</summary>
+        [Fact]
+        public void EmployeeCalendarWithWorkingHoursIsAddedReadPatchedOverTheApi()
+        {
+            Install("Documents.Calendars.EmployeeCalendar.EmployeeCalendar");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/api/EmployeeCalendar", new
+            {
+                WithDefauls = false, U_EmployeeId = 7,
+                WorkingHours = new[] { new { U_Day = "1", U_FromTime = "2026-01-05T08:00:00", U_ToTime = "2026-01-05T16:00:00" } }
+            }));
+            var code = (string)added["Code"];
+
+            var read = Ok(host.Send(HttpMethod.Get, "processforce/api/EmployeeCalendar/" + code));
+            Assert.Equal(8, ((DateTime)read["WorkingHours"].Single()["U_FromTime"]).Hour);
+
+            var patched = Ok(host.Send(HttpMethod.Post, "processforce/api/EmployeeCalendar/" + code, new { U_EmployeeId = 8 }, "PATCH"));
+            Assert.Equal(8, (int)patched["U_EmployeeId"]);
+            Assert.Equal(8, Convert.ToInt32(host.Scalar("SELECT \"U_EmployeeId\" FROM \"@CT_PF_OECL\" WHERE \"Code\" = @p0", code)));
+
+            Missing("processforce/api/EmployeeCalendar/MISSING");
+        }
+
+        /// <summary>J9 QC inspection master data: a test property with a word over OData.</summary>
+        [Fact]
+        public void TestPropertyWithAWordIsAddedReadPatchedOverOData()
+        {
+            Install("Documents.QualityControl.TestProperty.TestProperty");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/odata/TestProperty", new
+            {
+                WithDefauls = false, U_TestPrpCode = "PH", U_TestPrpName = "pH", Words = new[] { new { U_WordCode = "ACID" } }
+            }));
+            var code = (string)added["Code"];
+
+            var words = Ok(host.Send(HttpMethod.Get, "processforce/odata/TestProperty('" + code + "')/Words"));
+            Assert.Equal("ACID", (string)words["value"].Single()["U_WordCode"]);
+
+            var patched = Ok(host.Send(HttpMethod.Post, "processforce/odata/TestProperty('" + code + "')", new { U_TestPrpName = "Acidity" }, "PATCH"));
+            Assert.Equal("Acidity", (string)patched["U_TestPrpName"]);
+            Assert.Equal("Acidity", host.Scalar("SELECT \"U_TestPrpName\" FROM \"@CT_PF_OTPR\" WHERE \"Code\" = @p0", code));
+
+            Missing("processforce/odata/TestProperty('MISSING')");
+        }
+
+        private void Missing(string path)
+        {
+            var answer = host.Send(HttpMethod.Get, path);
+            Assert.True(answer.StatusCode == HttpStatusCode.NotFound, path + ": " + answer.Content.ReadAsStringAsync().Result);
+        }
+
+        private void Install(string bean) => PfObjects.Install(Company, bean);
+
+        private JToken Ok(HttpResponseMessage answer)
+        {
+            var text = answer.Content.ReadAsStringAsync().Result;
+            Assert.True(answer.StatusCode == HttpStatusCode.OK, answer.RequestMessage.RequestUri + ": " + text);
+            return JToken.Parse(text);
+        }
+
+        /// <summary>The DI company of the test's session (the host keeps it in Core's connections under the session's token).</summary>
+        private Company Company =>
+            DIConnectionFactory.Connections.Values.Select(c => c.GetCompany()).First(c => c.CompanyDB == host.CompanyDB);
+    }
+}
