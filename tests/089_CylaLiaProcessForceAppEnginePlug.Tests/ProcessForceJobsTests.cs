@@ -48,6 +48,37 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Missing("processforce/api/Team/MISSING");
         }
 
+        /// <summary>J2 routings and operations: a routing with an operation line over the API.</summary>
+        [Fact]
+        public void RoutingWithAnOperationIsAddedReadPatchedOverTheApi()
+        {
+            Install("Documents.Routing.Routing");
+            Install("Documents.Operation.Operation");
+            // the operation's default resource, a saw (a resource itself is not added over the API here: README)
+            Install("Documents.Resource.Resource");
+            host.Execute("INSERT INTO \"@CT_PF_ORSC\" (\"Code\", \"Name\", \"DocEntry\", \"U_RscCode\", \"U_RscName\", \"U_RscType\") VALUES ('SAW', 'SAW', 1, 'SAW', 'Saw', '1')");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/api/Routing", new
+            {
+                WithDefauls = false, U_RtgCode = "RT1", U_RtgName = "Cut and weld",
+                Operations = new[] { new
+                {
+                    WithDefauls = false, U_RtgCode = "RT1", U_RtgOprCode = 1, U_OprCode = "OP10", U_OprSequence = 10,
+                    OperationResources = new[] { new { WithDefauls = false, U_RscCode = "SAW", U_IsDefault = "Y", U_RscType = 1 } }
+                } }
+            }));
+            var code = (string)added["Code"];
+
+            var read = Ok(host.Send(HttpMethod.Get, "processforce/api/Routing/" + code));
+            Assert.Equal("OP10", (string)read["Operations"].Single()["U_OprCode"]);
+
+            var patched = Ok(host.Send(HttpMethod.Post, "processforce/api/Routing/" + code, new { U_RtgName = "Cut, weld" }, "PATCH"));
+            Assert.Equal("Cut, weld", (string)patched["U_RtgName"]);
+            Assert.Equal("Cut, weld", host.Scalar("SELECT \"U_RtgName\" FROM \"@CT_PF_ORTG\" WHERE \"Code\" = @p0", code));
+            Assert.Equal(10, (int)patched["Operations"].Single()["U_OprSequence"]);
+
+            Missing("processforce/api/Routing/MISSING");
+        }
+
         /// <summary>
         /// J3 resources: a resource property with a word over the API (a resource itself stops at 088's data layer
         /// for dynamic costing, which nothing connects: README).
@@ -114,6 +145,19 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Assert.Equal("Acidity", host.Scalar("SELECT \"U_TestPrpName\" FROM \"@CT_PF_OTPR\" WHERE \"Code\" = @p0", code));
 
             Missing("processforce/odata/TestProperty('MISSING')");
+        }
+
+        /// <summary>J14 object types: a ProcessForce object type by its object code, named from the plug-in's objects.xml; an unknown one is refused.</summary>
+        [Fact]
+        public void ObjectTypeIsNamedByItsCodeAndAnUnknownOneIsRefused()
+        {
+            var team = Ok(host.Send(HttpMethod.Get, "processforce/api/PFObjectType/GetObjectType/CT_PF_Team"));
+            Assert.Equal("Team", (string)team["ObjectName"]);
+            Assert.Equal("Team", (string)team["TranslatedObjectName"]);
+            Assert.Equal("Routing", (string)Ok(host.Send(HttpMethod.Get, "processforce/api/PFObjectType/GetAllObjectTypes"))["CT_PF_Routing"]["ObjectName"]);
+
+            var unknown = host.Send(HttpMethod.Get, "processforce/api/PFObjectType/GetObjectType/CT_XX");
+            Assert.Equal(HttpStatusCode.BadRequest, unknown.StatusCode);
         }
 
         private void Missing(string path)
