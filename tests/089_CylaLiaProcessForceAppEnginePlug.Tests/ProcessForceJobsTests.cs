@@ -147,6 +147,23 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Missing("processforce/odata/TestProperty('MISSING')");
         }
 
+        /// <summary>J0: an OData entity set read through its $filter, which becomes SQL on the object's table.</summary>
+        [Fact]
+        public void EntitySetIsFilteredInSqlAndReadWithItsLines()
+        {
+            Install("Documents.QualityControl.TestProperty.TestProperty");
+            foreach (var property in new[] { "VISC", "DENS" })
+                Ok(host.Send(HttpMethod.Post, "processforce/odata/TestProperty", new
+                {
+                    WithDefauls = false, U_TestPrpCode = property, U_TestPrpName = property, Words = new[] { new { U_WordCode = property + "-W" } }
+                }));
+
+            var found = Ok(host.Send(HttpMethod.Get, "processforce/odata/TestProperty?$filter=U_TestPrpCode eq 'DENS'&$expand=Words"))["value"].Single();
+            Assert.Equal("DENS", (string)found["U_TestPrpName"]);
+            Assert.Equal("DENS-W", (string)found["Words"].Single()["U_WordCode"]);
+            Assert.Empty(Ok(host.Send(HttpMethod.Get, "processforce/odata/TestProperty?$filter=U_TestPrpCode eq 'NONE'"))["value"]);
+        }
+
         /// <summary>J14 object types: a ProcessForce object type by its object code, named from the plug-in's objects.xml; an unknown one is refused.</summary>
         [Fact]
         public void ObjectTypeIsNamedByItsCodeAndAnUnknownOneIsRefused()

@@ -102,6 +102,16 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers
             return (TK)entityInstance.GetType().GetProperty(KeyName).GetValue(entityInstance, null);
         }
 
+        /// <summary>
+        /// The entity set: $filter, $orderby, $top and $skip become SQL on the table (GetUdoByKeys), whose keys' objects
+        /// are read and serialized; the rest of the query applies to them.
+        /// </summary>
+        [AppEngineQuery(MaxExpansionDepth = 10)]
+        public virtual IQueryable<T> Get(ODataQueryOptions<T> oDataQueryOptions)
+        {
+            return GetUdoByKeys(oDataQueryOptions).Select(udo => Serializer.ToModel(udo)).ToList().AsQueryable();
+        }
+
         [EnableQuery(MaxExpansionDepth = 10)]
         public virtual SingleResult<T> Get([FromODataUri] TK key)
         {
