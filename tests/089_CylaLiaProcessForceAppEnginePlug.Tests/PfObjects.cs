@@ -47,6 +47,35 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Check(company, udo.Add());
         }
 
+        /// <summary>
+        /// ProcessForce's general settings: the table @CT_PF_CONFIG (no object) with the fields named and its one row,
+        /// as the add-on's installer and general settings leave them.
+        /// </summary>
+        public static void Settings(Company company, params string[] namesAndValues)
+        {
+            var md = (UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables);
+            md.TableName = "CT_PF_CONFIG";
+            md.TableDescription = "ProcessForce settings";
+            md.TableType = BoUTBTableType.bott_NoObject;
+            Check(company, md.Add());
+            for (int i = 0; i < namesAndValues.Length; i += 2)
+            {
+                var field = (UserFieldsMD)company.GetBusinessObject(BoObjectTypes.oUserFields);
+                field.TableName = "@CT_PF_CONFIG";
+                field.Name = namesAndValues[i];
+                field.Description = namesAndValues[i];
+                field.Type = BoFieldTypes.db_Alpha;
+                field.EditSize = 254;
+                Check(company, field.Add());
+            }
+            var row = company.UserTables.Item("CT_PF_CONFIG");
+            row.Code = "1";
+            row.Name = "1";
+            for (int i = 0; i < namesAndValues.Length; i += 2)
+                row.UserFields.Fields.Item("U_" + namesAndValues[i]).Value = namesAndValues[i + 1];
+            Check(company, row.Add());
+        }
+
         private static void Table(Company company, string table, BoUTBTableType type, Type beanType)
         {
             var md = (UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables);

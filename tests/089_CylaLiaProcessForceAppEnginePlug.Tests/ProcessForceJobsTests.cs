@@ -177,6 +177,38 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Assert.Equal(HttpStatusCode.BadRequest, unknown.StatusCode);
         }
 
+        /// <summary>
+        /// J11 plant maintenance: a meter reading added over the API and closed by its closeDocument route (the
+        /// plant-maintenance reading service); a second reading of the same item is refused while one is open.
+        /// </summary>
+        [Fact]
+        public void MeterReadingIsAddedAndClosedOverTheApi()
+        {
+            Install("Documents.PlantMaintenance.MeterReading.MeterReading");
+            Install("Documents.PlantMaintenance.MaintainableItem.MaintainableItem");
+            PfObjects.Settings(Company, "TimeZone", "N");
+            // SAP's document series (NNM1 with the user's and default series NNM2/ONNM and the periods OFPR), which the
+            // DI stand-in does not keep: the meter readings' one series.
+            host.Execute("CREATE TABLE \"NNM1\" (\"ObjectCode\" varchar(20), \"Series\" integer, \"SeriesName\" varchar(8), \"Locked\" char(1), \"BPLId\" integer, \"Indicator\" varchar(10), \"NextNumber\" integer)");
+            host.Execute("CREATE TABLE \"NNM2\" (\"ObjectCode\" varchar(20), \"Series\" integer, \"UserSign\" integer)");
+            host.Execute("CREATE TABLE \"ONNM\" (\"ObjectCode\" varchar(20), \"DfltSeries\" integer)");
+            host.Execute("CREATE TABLE \"OFPR\" (\"Indicator\" varchar(10), \"F_RefDate\" timestamp, \"T_RefDate\" timestamp)");
+            host.Execute("INSERT INTO \"NNM1\" VALUES ('CT_PF_MeterRead', 12, 'Primary', 'N', NULL, 'Default', 100)");
+
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/api/MeterReading", new { WithDefauls = false, U_MICode = "PUMP1", U_Reading = 120.0 }));
+            var docEntry = (int)added["DocEntry"];
+            Assert.Equal(12, (int)added["Series"]);
+            // 088's refusal (an UDOException, no AppEngineException) answers 500; nothing is written
+            Assert.Equal(HttpStatusCode.InternalServerError, host.Send(HttpMethod.Post, "processforce/api/MeterReading", new { WithDefauls = false, U_MICode = "PUMP1" }).StatusCode);
+            Assert.Equal(1L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OMRD\""));
+
+            // a POST without a body goes with an empty one (Content-Length 0)
+            Assert.Equal(0, (int)Ok(host.Send(HttpMethod.Post, "processforce/api/MeterReading/closeDocument/" + docEntry, "")));
+            Assert.Equal("Y", host.Scalar("SELECT \"U_Done\" FROM \"@CT_PF_OMRD\" WHERE \"DocEntry\" = @p0", docEntry));
+            Ok(host.Send(HttpMethod.Post, "processforce/api/MeterReading", new { WithDefauls = false, U_MICode = "PUMP1" }));
+            Assert.Equal(2L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OMRD\""));
+        }
+
         private void Missing(string path)
         {
             var answer = host.Send(HttpMethod.Get, path);
