@@ -1,0 +1,231 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using CylaLia.AppEngine.Host.Tests;
+using CylaLia.Core.Connection.Factory;
+using Newtonsoft.Json.Linq;
+using SAPbobsCOM;
+using Xunit;
+
+namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
+{
+    /// <summary>
+    /// The plug-in's job groups from the host's start, each through one object of the group: added over the API or
+    /// OData, read back with a child line, patched (as POST with X-HTTP-Method-Override: PATCH, which Mono's self-host
+    /// needs) and asked for a key that is missing. The object's tables are put in the test's company from its 088
+    /// bean (ProcessForce's installer is not in the repository); the test goes behind the licence gate by its own call.
+    /// </summary>
+    public class ProcessForceJobsTests : IClassFixture<PluginHostFixture>
+    {
+        private readonly PluginHostFixture host;
+
+        public ProcessForceJobsTests(PluginHostFixture host)
+        {
+            this.host = host;
+            Assert.NotNull(host.Token); // signed in
+            LicenceGate.BehindTheGate();
+        }
+
+        /// <summary>J11 plant maintenance: a team with a member over the API.</summary>
+        [Fact]
+        public void TeamWithAMemberIsAddedReadPatchedOverTheApi()
+        {
+            Install("Documents.Team.Team");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/api/Team",
+                new { WithDefauls = false, U_TeamCode = "T1", U_TeamName = "Fitters", U_TeamChargehandId = 3, Members = new[] { new { U_TeamCode = "T1", U_EmpId = 7 } } }));
+            var code = (string)added["Code"];
+            Assert.Equal("Fitters", host.Scalar("SELECT \"U_TeamName\" FROM \"@CT_PF_OTEM\" WHERE \"Code\" = @p0", code));
+
+            var read = Ok(host.Send(HttpMethod.Get, "processforce/api/Team/" + code));
+            Assert.Equal(7, (int)read["Members"].Single()["U_EmpId"]);
+
+            var patched = Ok(host.Send(HttpMethod.Post, "processforce/api/Team/" + code, new { U_TeamName = "Welders" }, "PATCH"));
+            Assert.Equal("Welders", (string)patched["U_TeamName"]);
+            Assert.Equal("Welders", host.Scalar("SELECT \"U_TeamName\" FROM \"@CT_PF_OTEM\" WHERE \"Code\" = @p0", code));
+            Assert.Equal(7, (int)patched["Members"].Single()["U_EmpId"]);
+
+            Missing("processforce/api/Team/MISSING");
+        }
+
+        /// <summary>J2 routings and operations: a routing with an operation line over the API.</summary>
+        [Fact]
+        public void RoutingWithAnOperationIsAddedReadPatchedOverTheApi()
+        {
+            Install("Documents.Routing.Routing");
+            Install("Documents.Operation.Operation");
+            // the operation's default resource, a saw (a resource itself is not added over the API here: README)
+            Install("Documents.Resource.Resource");
+            host.Execute("INSERT INTO \"@CT_PF_ORSC\" (\"Code\", \"Name\", \"DocEntry\", \"U_RscCode\", \"U_RscName\", \"U_RscType\") VALUES ('SAW', 'SAW', 1, 'SAW', 'Saw', '1')");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/api/Routing", new
+            {
+                WithDefauls = false, U_RtgCode = "RT1", U_RtgName = "Cut and weld",
+                Operations = new[] { new
+                {
+                    WithDefauls = false, U_RtgCode = "RT1", U_RtgOprCode = 1, U_OprCode = "OP10", U_OprSequence = 10,
+                    OperationResources = new[] { new { WithDefauls = false, U_RscCode = "SAW", U_IsDefault = "Y", U_RscType = 1 } }
+                } }
+            }));
+            var code = (string)added["Code"];
+
+            var read = Ok(host.Send(HttpMethod.Get, "processforce/api/Routing/" + code));
+            Assert.Equal("OP10", (string)read["Operations"].Single()["U_OprCode"]);
+
+            var patched = Ok(host.Send(HttpMethod.Post, "processforce/api/Routing/" + code, new { U_RtgName = "Cut, weld" }, "PATCH"));
+            Assert.Equal("Cut, weld", (string)patched["U_RtgName"]);
+            Assert.Equal("Cut, weld", host.Scalar("SELECT \"U_RtgName\" FROM \"@CT_PF_ORTG\" WHERE \"Code\" = @p0", code));
+            Assert.Equal(10, (int)patched["Operations"].Single()["U_OprSequence"]);
+
+            Missing("processforce/api/Routing/MISSING");
+        }
+
+        /// <summary>
+        /// J3 resources: a resource property with a word over the API (a resource itself stops at 088's data layer
+        /// for dynamic costing, which nothing connects: README).
+        /// </summary>
+        [Fact]
+        public void ResourcePropertyWithAWordIsAddedReadPatchedOverTheApi()
+        {
+            Install("Documents.ResourceProperty.ResourceProperty");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/api/ResourceProperty", new
+            {
+                WithDefauls = false, U_RscPrpCode = "SPEED", U_RscPrpName = "Speed", Words = new[] { new { U_WordCode = "FAST" } }
+            }));
+            var code = (string)added["Code"];
+
+            var read = Ok(host.Send(HttpMethod.Get, "processforce/api/ResourceProperty/" + code));
+            Assert.Equal("FAST", (string)read["Words"].Single()["U_WordCode"]);
+
+            var patched = Ok(host.Send(HttpMethod.Post, "processforce/api/ResourceProperty/" + code, new { U_RscPrpName = "Spindle speed" }, "PATCH"));
+            Assert.Equal("Spindle speed", (string)patched["U_RscPrpName"]);
+            Assert.Equal("Spindle speed", host.Scalar("SELECT \"U_RscPrpName\" FROM \"@CT_PF_OPRR\" WHERE \"Code\" = @p0", code));
+            Assert.Equal("FAST", (string)patched["Words"].Single()["U_WordCode"]);
+
+            Missing("processforce/api/ResourceProperty/MISSING");
+        }
+
+        /// <summary>J6 employees and time booking: an employee's calendar with working hours over the API.</summary>
+        [Fact]
+        public void EmployeeCalendarWithWorkingHoursIsAddedReadPatchedOverTheApi()
+        {
+            Install("Documents.Calendars.EmployeeCalendar.EmployeeCalendar");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/api/EmployeeCalendar", new
+            {
+                WithDefauls = false, U_EmployeeId = 7,
+                WorkingHours = new[] { new { U_Day = "1", U_FromTime = "2026-01-05T08:00:00", U_ToTime = "2026-01-05T16:00:00" } }
+            }));
+            var code = (string)added["Code"];
+
+            var read = Ok(host.Send(HttpMethod.Get, "processforce/api/EmployeeCalendar/" + code));
+            Assert.Equal(8, ((DateTime)read["WorkingHours"].Single()["U_FromTime"]).Hour);
+
+            var patched = Ok(host.Send(HttpMethod.Post, "processforce/api/EmployeeCalendar/" + code, new { U_EmployeeId = 8 }, "PATCH"));
+            Assert.Equal(8, (int)patched["U_EmployeeId"]);
+            Assert.Equal(8, Convert.ToInt32(host.Scalar("SELECT \"U_EmployeeId\" FROM \"@CT_PF_OECL\" WHERE \"Code\" = @p0", code)));
+
+            Missing("processforce/api/EmployeeCalendar/MISSING");
+        }
+
+        /// <summary>J9 QC inspection master data: a test property with a word over OData.</summary>
+        [Fact]
+        public void TestPropertyWithAWordIsAddedReadPatchedOverOData()
+        {
+            Install("Documents.QualityControl.TestProperty.TestProperty");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/odata/TestProperty", new
+            {
+                WithDefauls = false, U_TestPrpCode = "PH", U_TestPrpName = "pH", Words = new[] { new { U_WordCode = "ACID" } }
+            }));
+            var code = (string)added["Code"];
+
+            var words = Ok(host.Send(HttpMethod.Get, "processforce/odata/TestProperty('" + code + "')/Words"));
+            Assert.Equal("ACID", (string)words["value"].Single()["U_WordCode"]);
+
+            var patched = Ok(host.Send(HttpMethod.Post, "processforce/odata/TestProperty('" + code + "')", new { U_TestPrpName = "Acidity" }, "PATCH"));
+            Assert.Equal("Acidity", (string)patched["U_TestPrpName"]);
+            Assert.Equal("Acidity", host.Scalar("SELECT \"U_TestPrpName\" FROM \"@CT_PF_OTPR\" WHERE \"Code\" = @p0", code));
+
+            Missing("processforce/odata/TestProperty('MISSING')");
+        }
+
+        /// <summary>J0: an OData entity set read through its $filter, which becomes SQL on the object's table.</summary>
+        [Fact]
+        public void EntitySetIsFilteredInSqlAndReadWithItsLines()
+        {
+            Install("Documents.QualityControl.TestProperty.TestProperty");
+            foreach (var property in new[] { "VISC", "DENS" })
+                Ok(host.Send(HttpMethod.Post, "processforce/odata/TestProperty", new
+                {
+                    WithDefauls = false, U_TestPrpCode = property, U_TestPrpName = property, Words = new[] { new { U_WordCode = property + "-W" } }
+                }));
+
+            var found = Ok(host.Send(HttpMethod.Get, "processforce/odata/TestProperty?$filter=U_TestPrpCode eq 'DENS'&$expand=Words"))["value"].Single();
+            Assert.Equal("DENS", (string)found["U_TestPrpName"]);
+            Assert.Equal("DENS-W", (string)found["Words"].Single()["U_WordCode"]);
+            Assert.Empty(Ok(host.Send(HttpMethod.Get, "processforce/odata/TestProperty?$filter=U_TestPrpCode eq 'NONE'"))["value"]);
+        }
+
+        /// <summary>J14 object types: a ProcessForce object type by its object code, named from the plug-in's objects.xml; an unknown one is refused.</summary>
+        [Fact]
+        public void ObjectTypeIsNamedByItsCodeAndAnUnknownOneIsRefused()
+        {
+            var team = Ok(host.Send(HttpMethod.Get, "processforce/api/PFObjectType/GetObjectType/CT_PF_Team"));
+            Assert.Equal("Team", (string)team["ObjectName"]);
+            Assert.Equal("Team", (string)team["TranslatedObjectName"]);
+            Assert.Equal("Routing", (string)Ok(host.Send(HttpMethod.Get, "processforce/api/PFObjectType/GetAllObjectTypes"))["CT_PF_Routing"]["ObjectName"]);
+
+            var unknown = host.Send(HttpMethod.Get, "processforce/api/PFObjectType/GetObjectType/CT_XX");
+            Assert.Equal(HttpStatusCode.BadRequest, unknown.StatusCode);
+        }
+
+        /// <summary>
+        /// J11 plant maintenance: a meter reading added over the API and closed by its closeDocument route (the
+        /// plant-maintenance reading service); a second reading of the same item is refused while one is open.
+        /// </summary>
+        [Fact]
+        public void MeterReadingIsAddedAndClosedOverTheApi()
+        {
+            Install("Documents.PlantMaintenance.MeterReading.MeterReading");
+            Install("Documents.PlantMaintenance.MaintainableItem.MaintainableItem");
+            PfObjects.Settings(Company, "TimeZone", "N");
+            // SAP's document series (NNM1 with the user's and default series NNM2/ONNM and the periods OFPR), which the
+            // DI stand-in does not keep: the meter readings' one series.
+            host.Execute("CREATE TABLE \"NNM1\" (\"ObjectCode\" varchar(20), \"Series\" integer, \"SeriesName\" varchar(8), \"Locked\" char(1), \"BPLId\" integer, \"Indicator\" varchar(10), \"NextNumber\" integer)");
+            host.Execute("CREATE TABLE \"NNM2\" (\"ObjectCode\" varchar(20), \"Series\" integer, \"UserSign\" integer)");
+            host.Execute("CREATE TABLE \"ONNM\" (\"ObjectCode\" varchar(20), \"DfltSeries\" integer)");
+            host.Execute("CREATE TABLE \"OFPR\" (\"Indicator\" varchar(10), \"F_RefDate\" timestamp, \"T_RefDate\" timestamp)");
+            host.Execute("INSERT INTO \"NNM1\" VALUES ('CT_PF_MeterRead', 12, 'Primary', 'N', NULL, 'Default', 100)");
+
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/api/MeterReading", new { WithDefauls = false, U_MICode = "PUMP1", U_Reading = 120.0 }));
+            var docEntry = (int)added["DocEntry"];
+            Assert.Equal(12, (int)added["Series"]);
+            // 088's refusal (an UDOException, no AppEngineException) answers 500; nothing is written
+            Assert.Equal(HttpStatusCode.InternalServerError, host.Send(HttpMethod.Post, "processforce/api/MeterReading", new { WithDefauls = false, U_MICode = "PUMP1" }).StatusCode);
+            Assert.Equal(1L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OMRD\""));
+
+            // a POST without a body goes with an empty one (Content-Length 0)
+            Assert.Equal(0, (int)Ok(host.Send(HttpMethod.Post, "processforce/api/MeterReading/closeDocument/" + docEntry, "")));
+            Assert.Equal("Y", host.Scalar("SELECT \"U_Done\" FROM \"@CT_PF_OMRD\" WHERE \"DocEntry\" = @p0", docEntry));
+            Ok(host.Send(HttpMethod.Post, "processforce/api/MeterReading", new { WithDefauls = false, U_MICode = "PUMP1" }));
+            Assert.Equal(2L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OMRD\""));
+        }
+
+        private void Missing(string path)
+        {
+            var answer = host.Send(HttpMethod.Get, path);
+            Assert.True(answer.StatusCode == HttpStatusCode.NotFound, path + ": " + answer.Content.ReadAsStringAsync().Result);
+        }
+
+        private void Install(string bean) => PfObjects.Install(Company, bean);
+
+        private JToken Ok(HttpResponseMessage answer)
+        {
+            var text = answer.Content.ReadAsStringAsync().Result;
+            Assert.True(answer.StatusCode == HttpStatusCode.OK, answer.RequestMessage.RequestUri + ": " + text);
+            return JToken.Parse(text);
+        }
+
+        /// <summary>The DI company of the test's session (the host keeps it in Core's connections under the session's token).</summary>
+        private Company Company =>
+            DIConnectionFactory.Connections.Values.Select(c => c.GetCompany()).First(c => c.CompanyDB == host.CompanyDB);
+    }
+}
