@@ -41,6 +41,11 @@ namespace CylaLia.LabelPrinting.Core
             return sb.ToString();
         }
 
+        public string PrepareTraceStatement(string message)
+        {
+            return message;
+        }
+
         public string PrepareTraceStatement(string message, string title)
         {
             return $"[{title}] {message}";

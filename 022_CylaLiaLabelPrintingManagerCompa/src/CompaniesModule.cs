@@ -1,6 +1,7 @@
 using CylaLia.LabelPrinting.Manager.Companies.Services;
 using CylaLia.LabelPrinting.Manager.Companies.Views;
 using CylaLia.LabelPrinting.Manager.Services;
+using CylaLia.LabelPrinting.Manager.Infrastructure;
 using Microsoft.Practices.Prism.MefExtensions.Modularity;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;

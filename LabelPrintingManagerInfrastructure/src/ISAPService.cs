@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using CylaLia.LabelPrinting.Core.Services.Connections;
 using CylaLia.LabelPrinting.API.Models;
+using CylaLia.LabelPrinting.API.Models.SAPBaseModels;
 using CylaLia.LabelPrinting.Core.BModel;
 using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.API.Services.DbServices;
@@ -28,6 +29,8 @@ namespace CylaLia.LabelPrinting.Manager.Infrastructure
         void Install(SapDbConnection connection, bool upgrade = false);
 
         void InstallDefaultData(SapDbConnection connection, IDbService AdodbService);
+
+        List<TransactionTypesBM> InstallUpgradeData(SapDbConnection connection, IDbService AdodbService);
 
         void CopyDataAdd<T, K>(SapDbConnection connection, string sourceCompany, string targetCompany, IList<T> items) where T : BaseModel<K> where K : BaseTR;
 

@@ -12,18 +12,13 @@ using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using System.Collections;
 
 using CylaLia.LabelPrinting.Manager.Services;
-using CylaLia.LabelPrinting.Manager.Companies.Infrastructure.Constants;
 using CylaLia.LabelPrinting.Manager.Companies.Notifications;
 using CylaLia.LabelPrinting.Manager.Companies.ViewModels;
-using CylaLia.LabelPrinting.Manager.Companies.Mappers;
 
-using CylaLia.LabelPrinting.Manager.Infrastructure.Interfaces;
-using CylaLia.LabelPrinting.Manager.Infrastructure.ViewModels;
-using CylaLia.LabelPrinting.Manager.Infrastructure.Exceptions;
-using CylaLia.LabelPrinting.Manager.Infrastructure.Dialog;
 using CylaLia.LabelPrinting.Manager.Infrastructure;
 using CylaLia.LabelPrinting.API;
 using CylaLia.LabelPrinting.API.Models;
+using CylaLia.LabelPrinting.API.Models.SAPBaseModels;
 using CylaLia.LabelPrinting.API.Services;
 
 using CylaLia.LabelPrinting.Core.Profile;
@@ -44,8 +39,7 @@ using CylaLia.LabelPrinting.Core.BModel;
 using System.Reflection;
 using CylaLia.LabelPrinting.Core.Database.Commands;
 using SAPbobsCOM;
-using CylaLia.LabelPrinting.Core.Database.DataStructure.SAPTableRepresentation;
-using CylaLia.LabelPrinting.API.Services.DbServices.Drivers;
+using CommandParams = CylaLia.LabelPrinting.Core.Commands.CommandParams;
 using System.Data;
 using System.Runtime.InteropServices;
 
@@ -283,6 +277,16 @@ namespace CylaLia.LabelPrinting.Manager.Companies.Services
             Setup.SetConnection(connection);
             FillWithDefaultData2(AdodbService);
             SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Trace(SingletonBaseClass<PrintingServiceLog>.Instance.PrepareTraceStatement("---End Inserting Default Data---"));
+        }
+        /// <summary>
+        /// Upgrades the company's objects, adds the default rules and mappings of the default templates (read
+        /// through AdodbService) and returns the company's transaction types.
+        /// </summary>
+        public List<TransactionTypesBM> InstallUpgradeData(SapDbConnection connection, IDbService AdodbService)
+        {
+            Install(connection, true);
+            InstallDefaultData(connection, AdodbService);
+            return GetItems<TransactionTypesBM, TransactionTypesTR>(new DbParameters(DatabaseName)).ToList();
         }
         public void CopyDataAdd<T, K>(SapDbConnection connection, string sourceCompany, string targetCompany, IList<T> items)
             where T : BaseModel<K>
@@ -911,6 +915,14 @@ namespace CylaLia.LabelPrinting.Manager.Companies.Services
             }
                 );
             return asyncResult;
+        }
+
+        /// <summary>
+        /// Every row of the company's table of K.
+        /// </summary>
+        public IEnumerable<T> GetRawItems<T, K>() where T : BaseModel<K> where K : BaseTR
+        {
+            return dbService.GetObjectModels<T, K>(new DbParameters(DatabaseName));
         }
 
         /// <summary>

@@ -4,9 +4,7 @@ using CylaLia.LabelPrinting.Core;
 using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
-using CylaLia.LabelPrinting.Core.Database.DataStructure.SAPTableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.Enumerations;
-using CylaLia.LabelPrinting.Core.Enum;
 using CylaLia.LabelPrinting.Core.Exceptions;
 using CylaLia.LabelPrinting.Core.Profile;
 using CylaLia.LabelPrinting.Core.Services.Connections;
@@ -14,7 +12,6 @@ using CylaLia.LabelPrinting.Manager.Companies.Models;
 using CylaLia.LabelPrinting.Manager.Companies.Views;
 using CylaLia.LabelPrinting.Manager.Infrastructure;
 using CylaLia.LabelPrinting.Manager.Services;
-using CylaLia.LabelPrinting.Manager.Services.Additional;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using Microsoft.Practices.Prism.Mvvm;
@@ -158,11 +155,11 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 
 					// The order is insert new, delete changed, then add the changed rows again, so
 					// a changed query ends up replaced and not duplicated.
-					sapService.CopyDataAdd(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
+					sapService.CopyDataAdd<RequestQueriesBM, RequestQueriesTR>(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
 						requestQueriesToInsert);
-					sapService.DeleteData(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
+					sapService.DeleteData<RequestQueriesBM, RequestQueriesTR>(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
 						requestQueriesToDelete);
-					sapService.CopyDataAdd(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
+					sapService.CopyDataAdd<RequestQueriesBM, RequestQueriesTR>(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
 						requestQueriesToUpdate);
 
 					// Event triggers are matched by object type and only added, never updated.
@@ -177,12 +174,12 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 							// A trigger without a print layout is stored with NoAction.
 							if (eventTrigger.U_PrintLayout == null)
 								eventTrigger.U_PrintLayout =
-									PrintLayouts.NoAction.ToString();
+									"NoAction";
 							eventTriggerQueriesToInsert.Add(new EventTriggersBM(sapService.PassDbService(), eventTrigger));
 						}
 					}
 
-					sapService.CopyDataAdd(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
+					sapService.CopyDataAdd<EventTriggersBM, EventTriggersTR>(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
 						eventTriggerQueriesToInsert);
 
 
@@ -200,7 +197,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 						}
 					}
 
-					sapService.CopyDataAdd(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
+					sapService.CopyDataAdd<TransactionTypesBM, TransactionTypesTR>(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
 						transactionTypesToInsert);
 
 					foreach (var reportDocRule in sourceReportDocumentRules)
@@ -215,7 +212,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 						}
 					}
 
-					sapService.CopyDataAdd(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
+					sapService.CopyDataAdd<ReportDocumentRulesBM, ReportDocumentRulesTR>(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
 						reportDocumentRulesToInsert);
 
 					foreach (var reportParam in sourceReportParameterMapper)
@@ -234,7 +231,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 						}
 					}
 
-					sapService.CopyDataAdd(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
+					sapService.CopyDataAdd<ReportParameterMapperBM, ReportParameterMapperTR>(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
 						reportParameterMapperToInsert);
 					// The report rules are read again after the inserts so that newly copied rules
 					// are found by name when custom rules are remapped.
@@ -273,7 +270,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 							}
 						}
 					}
-					sapService.CopyDataAdd(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
+					sapService.CopyDataAdd<ReportDocumentCustomRulesBM, ReportDocumentCustomRulesTR>(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
 						reportDocumentCustomRulesToInsert);
 
 					//QueryTemplates
@@ -302,11 +299,11 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 
 					// Templates are written before the code mapping is built, as the mapping needs
 					// their targetDB DocEntry values.
-					sapService.CopyDataAdd(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
+					sapService.CopyDataAdd<TemplatesDefinitionBM, TemplatesDefinitionTR>(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
 						templateDefinitionsToInsert);
-					sapService.DeleteData(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
+					sapService.DeleteData<TemplatesDefinitionBM, TemplatesDefinitionTR>(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
 						templateDefinitionsToDelete);
-					sapService.CopyDataAdd(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
+					sapService.CopyDataAdd<TemplatesDefinitionBM, TemplatesDefinitionTR>(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
 						templateDefinitionsToUpdate);
 
 					// The templates are read again after the inserts and re-adds so the newly
@@ -384,9 +381,9 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 					// template codes depend on the templates copied above.
 					try
 					{
-						sapService.CopyDataAdd(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
+						sapService.CopyDataAdd<ParameterMapperBM, ParameterMapperTR>(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
 							parameterMapperToInsert);
-						sapService.CopyDataAdd(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
+						sapService.CopyDataAdd<TemplateRulesBM, TemplateRulesTR>(sapService.PassDbService() as SapDbConnection, Selected.CompanyDatabase, targetDB,
 							templateRulesToInsert);
 						eventAggregator.GetEvent<InfoPanelEvent>().Publish(SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("CopyingSuccess"),false);
 					}

@@ -19,7 +19,6 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
     using Core.BModel;
     using Core.Database.Data.SAPTableRepresentation;
     using Core.Database.DataStructure;
-    using Core.Database.DataStructure.SAPTableRepresentation;
     using Core.Database.Enumerations;
     using Core.Database.Models;
     using Core.Exceptions;

@@ -146,7 +146,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                         {
                             try
                             {
-                                this.CopySettingsTask(objectTypesBM, dbname, deleteDataBeforeCopy);
+                                this.CopySettingsTask(objectTypesBM, dbname, deleteData != null && Convert.ToBoolean(deleteData));
                             }
                             catch (Exception e)
                             {
@@ -158,7 +158,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                         {
                             try
                             {
-                                ImportSettingsTask(importBundle, dbname);
+                                ImportSettingsTask(CopyBundle, dbname);
                             }
                             catch (Exception e)
                             {

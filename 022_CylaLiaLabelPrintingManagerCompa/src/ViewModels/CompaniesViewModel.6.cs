@@ -1,13 +1,10 @@
 #region usings
 
-using CylaLia.LabelPrinting.API.Extensions;
-using CylaLia.LabelPrinting.API.Models.CerberusResponse;
 using CylaLia.LabelPrinting.API.Models.SAPBaseModels;
 using CylaLia.LabelPrinting.API.Services.DbServices;
 using CylaLia.LabelPrinting.Core;
 using CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
-using CylaLia.LabelPrinting.Core.Database.DataStructure.SAPTableRepresentation;
 using CylaLia.LabelPrinting.Core.Profile;
 using CylaLia.LabelPrinting.Core.Services.Connections;
 using CylaLia.LabelPrinting.Manager.Companies.Models;

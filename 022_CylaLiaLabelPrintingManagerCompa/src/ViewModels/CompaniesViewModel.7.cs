@@ -5,16 +5,12 @@ using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Services.Connections;
 using CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
-using CylaLia.LabelPrinting.Core.Database.DataStructure.SAPTableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.Enumerations;
 using CylaLia.LabelPrinting.Core.Database.Models;
 using CylaLia.LabelPrinting.Core.Exceptions;
 using CylaLia.LabelPrinting.Core.Profile;
-using CylaLia.LabelPrinting.Core.SBO;
-using CylaLia.LabelPrinting.Core.ServicesHelper;
 using CylaLia.LabelPrinting.Manager.Companies.Models;
 using CylaLia.LabelPrinting.Manager.Infrastructure;
-using CylaLia.LabelPrinting.Manager.Infrastructure.Utils.Messages;
 using CylaLia.LabelPrinting.Manager.Services;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Interactivity;
@@ -25,6 +21,7 @@ using Microsoft.Practices.Prism.Regions;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Linq.Expressions;
@@ -39,13 +36,13 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
     public partial class CompaniesViewModel : BindableBase, INavigationAware, IInteractionRequestAware
     {
         #region Events and Binding Properites
-        private readonly ISapService sapService;
+        private readonly ISAPService sapService;
         private readonly IEventAggregator eventAggregator;
         private ICompanyService companyService;
         private readonly SynchronizationContext synchronizationContext;
 
-        public ObjectTypeCodeResolver TemplateCodeResolver { get; private set; } = new ObjectTypeCodeResolver();
-        public IList<string> Companies
+        public ObjectTypeCodeResolverList TemplateCodeResolver { get; private set; } = new ObjectTypeCodeResolverList();
+        public ObservableCollection<CompanyTR> Companies
         {
             get => companies;
             set => SetProperty(ref companies, value);
@@ -68,7 +65,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                 // DataImportFinished is a read-only mirror of this flag, so its binding is
                 // refreshed only when the value actually changes.
                 if (SetProperty(ref isDataImportFinished, value))
-                    RaisePropertyChanged(nameof(DataImportFinished));
+                    OnPropertyChanged(nameof(DataImportFinished));
             }
         }
         public bool JustCopyIt
@@ -92,7 +89,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 
         #endregion
         #region BackingFields
-        private IList<string> companies;
+        private ObservableCollection<CompanyTR> companies;
         private bool isDataImportRunning = false;
         private bool isDataImportFinished = false;
         private CompanySettingsBundle copyBundle;
@@ -105,7 +102,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
         /// Constructor
         /// </summary>
         [ImportingConstructor]
-        public CompaniesViewModel(ISapService sapService, IEventAggregator eventAggregator)
+        public CompaniesViewModel(ISAPService sapService, IEventAggregator eventAggregator)
         {
             this.sapService = sapService;
             this.eventAggregator = eventAggregator;
@@ -143,7 +140,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
             CopyBundle.ImportReportRules = true;
             CopyBundle.ImportTemplates = true;
 
-            RaisePropertyChanged(nameof(CopyBundle));
+            OnPropertyChanged(nameof(CopyBundle));
         }
 
         public void FixSettingsHandler()
@@ -212,7 +209,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
             // The target is the company the current connection points at. It is captured here,
             // along with the bundle, so the background task keeps using these values even if the
             // properties change.
-            var targetDB = sapService.PassDbService().Connection.CompanyService.CompanyDB;
+            var targetDB = sapService.DatabaseName;
             var bundle = CopyBundle;
             IsDataImportRunning = true;
 
@@ -414,29 +411,15 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                     // companies still to set up. Single throws if the name is missing or appears
                     // more than once, ignoring case.
                     if (taskfaulted is false)
-                        if (Companies.Single(u => String.Equals(u, dbname, StringComparison.CurrentCultureIgnoreCase)) is string result)
+                        if (Companies.Single(u => String.Equals(u.CompanyDatabase, dbname, StringComparison.CurrentCultureIgnoreCase)) is CompanyTR result)
                         {
                             Companies.Remove(result);
-                            SelectedCompany = Companies.FirstOrDefault();
+                            SelectedCompany = Companies.FirstOrDefault()?.CompanyDatabase;
                         }
-                    RaisePropertyChanged(nameof(IsSelectedCompanyEmpty));
+                    OnPropertyChanged(nameof(IsSelectedCompanyEmpty));
 
 
                 });
-        }
-
-        /// <summary>
-        /// Each table is emptied in the named target database. The order has no dependency, since
-        /// only DELETE statements are issued.
-        /// </summary>
-        public void ClearAllObjects(string targetDB)
-        {
-            sapService.PassDbService().ExecuteNonQuery("DELETE FROM \"@CT_LP_TEMPLATES\"", new DbParameters { DatabaseName = targetDB });
-            sapService.PassDbService().ExecuteNonQuery("DELETE FROM \"@CT_LP_TRULES\"", new DbParameters { DatabaseName = targetDB });
-            sapService.PassDbService().ExecuteNonQuery("DELETE FROM \"@CT_LP_LIST\"", new DbParameters { DatabaseName = targetDB });
-            sapService.PassDbService().ExecuteNonQuery("DELETE FROM \"@CT_LP_RULES_STATUS\"", new DbParameters { DatabaseName = targetDB });
-            sapService.PassDbService().ExecuteNonQuery("DELETE FROM \"@CT_LP_REPORT_RULES\"", new DbParameters { DatabaseName = targetDB });
-            sapService.PassDbService().ExecuteNonQuery("DELETE FROM \"@CT_LP_ITRANSTYPE\"", new DbParameters { DatabaseName = targetDB });
         }
 
         /// <summary>
@@ -509,22 +492,21 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 
         private void LoadAvaibleCompanies()
         {
-            var companies = companyService.PassDbService().GetObjects<CompanyTR>(new DbParameters { });
+            // The companies of the current profile's service database (its CT_LP_COMPANIES rows); the saved
+            // ones are remembered, so a later save edits them rather than adding them again.
+            var assignedCompanies = companyService.PassDbService().GetObjects<CompanyTR>(new DbParameters { });
 
-            // Only companies assigned to the database of the current profile's connection are
-            // offered.
-            var assignedCompanies = companies.Where((c) => c.AssignedCompaniesObject.Any(acitem => acitem.Company == SingletonBaseClass<CurrentProfile>.Instance.Connection.DbName))
-                .Select(c => c.U_CompanyDB).ToList();
+            Companies = new ObservableCollection<CompanyTR>(assignedCompanies);
+            CompanyDatabasesStringList.Clear();
+            CompanyDatabasesStringList.AddRange(assignedCompanies.Select(c => new CompanyStr { CompanyDB = c.CompanyDatabase, CompanyName = c.CompanyName }));
 
-            Companies = assignedCompanies;
-
-            RaisePropertyChanged(nameof(IsSelectedCompanyEmpty));
+            OnPropertyChanged(nameof(IsSelectedCompanyEmpty));
 
             // The first company is selected only when the list is non-empty. Otherwise the
             // previous selection remains.
             if (Companies.Any())
             {
-                SelectedCompany = Companies.FirstOrDefault();
+                SelectedCompany = Companies.FirstOrDefault().CompanyDatabase;
             }
 
         }

@@ -8,7 +8,6 @@ using CylaLia.LabelPrinting.Core.Database.Models;
 using CylaLia.LabelPrinting.Core.Profile;
 using CylaLia.LabelPrinting.Database;
 using CylaLia.LabelPrinting.Manager.Companies.Notifications;
-using CylaLia.LabelPrinting.Manager.Companies.Notifications.CompanyDatabasesNotifications;
 using CylaLia.LabelPrinting.Manager.Infrastructure;
 using CylaLia.LabelPrinting.Manager.Services;
 using Microsoft.Practices.Prism.Commands;

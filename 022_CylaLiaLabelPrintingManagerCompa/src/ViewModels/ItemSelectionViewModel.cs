@@ -1,5 +1,4 @@
 using CylaLia.LabelPrinting.Manager.Companies.Notifications;
-using CylaLia.LabelPrinting.Manager.Companies.Notifications.CompanyDatabasesNotifications;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using Microsoft.Practices.Prism.Mvvm;
