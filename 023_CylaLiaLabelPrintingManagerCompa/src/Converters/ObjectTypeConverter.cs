@@ -1,6 +1,5 @@
 namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Converters
 {
-    using CylaLia.LabelPrinting.Core.Database.DataStructure.SAPTableRepresentation;
     using CylaLia.LabelPrinting.Manager.Infrastructure.Converters;
     using CylaLia.LabelPrinting.Manager.CompanyPreferences.Validators;
     using System;

@@ -1,7 +1,6 @@
 namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Converters
 {
     using CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation;
-    using CylaLia.LabelPrinting.Core.Database.DataStructure.SAPTableRepresentation;
     using CylaLia.LabelPrinting.Manager.Infrastructure.Converters;
     using System;
     using System.Globalization;

@@ -5,7 +5,6 @@ using CylaLia.LabelPrinting.Core;
 using CylaLia.LabelPrinting.Core.BModel;
 using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
-using CylaLia.LabelPrinting.Core.Database.DataStructure.SAPTableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.Enumerations;
 using CylaLia.LabelPrinting.Core.Exceptions;
 using CylaLia.LabelPrinting.Core.Profile;

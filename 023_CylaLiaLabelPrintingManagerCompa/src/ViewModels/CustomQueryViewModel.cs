@@ -1,4 +1,3 @@
-using CylaLia.LabelPrinting.API.Models.DbTableBaseModels;
 using CylaLia.LabelPrinting.API.Models.SAPBaseModels;
 using CylaLia.LabelPrinting.Manager.CompanyPreferences.Common;
 using CylaLia.LabelPrinting.Manager.CompanyPreferences.Models;

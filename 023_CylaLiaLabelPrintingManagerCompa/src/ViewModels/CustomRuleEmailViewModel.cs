@@ -26,7 +26,6 @@ using CylaLia.LabelPrinting.Core.Profile;
 using CylaLia.LabelPrinting.Manager.Infrastructure;
 using CylaLia.LabelPrinting.Manager.Services;
 using System.Windows.Controls;
-using CylaLia.LabelPrinting.API.Models.DbTableBaseModels;
 
 namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
 {

@@ -3,7 +3,6 @@ using CylaLia.LabelPrinting.Core;
 using CylaLia.LabelPrinting.Core.BModel;
 using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
-using CylaLia.LabelPrinting.Core.Database.DataStructure.SAPTableRepresentation;
 using CylaLia.LabelPrinting.Core.Profile;
 using CylaLia.LabelPrinting.Manager.Infrastructure;
 using CylaLia.LabelPrinting.Manager.Services;

@@ -3,7 +3,6 @@ using CylaLia.LabelPrinting.Core;
 using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
-using CylaLia.LabelPrinting.Core.Database.DataStructure.SAPTableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.Enumerations;
 using CylaLia.LabelPrinting.Core.Exceptions;
 using CylaLia.LabelPrinting.Core.Profile;
