@@ -12,7 +12,7 @@ namespace CylaLia.Tools
     {
         public static string GetApplicationDirectory()
         {
-            return Path.GetDirectoryName(Assembly.GetEntryAssembly().GetModules()[0].FullyQualifiedName);
+            return AppDomain.CurrentDomain.BaseDirectory;
         }
 
         public static string GetImagesDirectory()

@@ -400,12 +400,14 @@ namespace CylaLia.ProcessForce.WorkRegistration.Data.Configurations
         }
         /// <summary>
         /// A zero from GetSystemMetrics for this index is what counts as a console session here.
-        /// That decides whether identity is per machine or per user.
+        /// That decides whether identity is per machine or per user. Without user32 (Mono off
+        /// Windows) it is no console session, so the identity is the user's.
         /// </summary>
         private static bool IsConsoleApp()
         {
-            int systemMetric = GetSystemMetrics(0x1000);
-            return systemMetric == 0;
+            try { return GetSystemMetrics(0x1000) == 0; }
+            catch (EntryPointNotFoundException) { return false; }
+            catch (DllNotFoundException) { return false; }
         }
         /// <summary>
         /// In a console session, host "pc01" with domain "corp.local" gives "pc01.corp.local\wms".

@@ -1,0 +1,258 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CylaLia.Connection;
+using CylaLia.Controls.Forms;
+using CylaLia.Controls.Tools;
+using CylaLia.Tools.Common.Tools;
+using CylaLia.Tools.Config;
+using CylaLia.WebAPI.Model.UI.AppDescription;
+using CylaLia.WMS.Server.Tests;
+using Newtonsoft.Json;
+using NewWebAPIClients.Actions;
+using Npgsql;
+using OpenNETCF.IoC;
+using Xunit;
+
+// The client's settings file follows XDG_DATA_HOME, which the test classes set: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace CylaLia.Windows.Tests
+{
+    /// <summary>
+    /// The WMS client's own classes (login form, company picker, settings form, 076's ServerConnection, the
+    /// actions service, MainForm) under Xvfb against the WMS server's host and the licence server started on
+    /// 127.0.0.1 in this process (086's ServerFixture). The client's app.config (under a temporary XDG_DATA_HOME)
+    /// points serverAddress at that server; the modal message boxes the client shows are read and closed.
+    /// </summary>
+    [Collection("server")]
+    public class ServerClientTests : IDisposable
+    {
+        private readonly ServerFixture server;
+        private readonly string _home = Path.Combine(Path.GetTempPath(), "cylalia-wmsclient-" + Guid.NewGuid().ToString("N"));
+        private readonly string _before = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+
+        public ServerClientTests(ServerFixture server)
+        {
+            this.server = server;
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _home);
+            WriteConfig(server.Http.BaseAddress.ToString());
+            CompanyManager.Manager.CompanyName = server.CompanyDB;
+            CompanyManager.Manager.DatabaseName = server.CompanyDB;
+            CompanyManager.Manager.ServerName = ServerFixture.Server;
+        }
+
+        public void Dispose()
+        {
+            RootWorkItem.Services.Remove<ConnectionToken>();
+            RootWorkItem.Services.Remove<ConnectionUser>();
+            RootWorkItem.Items.Remove(RootWorkItem.Items.Get("App:description"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", _before);
+            if (Directory.Exists(_home)) Directory.Delete(_home, true);
+        }
+
+        [Fact]
+        public void Login_WrongPassword_ShowsTheServersRefusalAndStaysOnTheLoginForm()
+        {
+            using (var login = new LoginForm { FormType = LoginFormType.FirstLogin })
+            {
+                login.Show();
+                login.UserName = "worker";
+                Descendants<TextBox>(login).Single(t => t.PasswordChar == '*').Text = "wrong";
+                Application.DoEvents();
+
+                var shown = Answering(() => Descendants<Button>(login).Single(b => b.Name == "btnOK").PerformClick());
+
+                Assert.Equal(new[] { "Wrong user name or password" }, shown);
+                Assert.Equal(DialogResult.None, login.DialogResult);
+                Assert.True(login.Visible);
+                Assert.Null(RootWorkItem.Services.Get<ConnectionToken>());
+            }
+        }
+
+        [Fact]
+        public void SupervisorConfirmation_Refused_ShowsTheRefusalAndKeepsTheSession()
+        {
+            var token = new ConnectionToken("session-of-the-worker");
+            RootWorkItem.Services.Add(token);
+            using (var login = new LoginForm { FormType = LoginFormType.Confirmation, UserName = "supervisor" })
+            {
+                login.Show();
+                Descendants<TextBox>(login).Single(t => t.PasswordChar == '*').Text = "wrong";
+                Application.DoEvents();
+
+                var shown = Answering(() => Descendants<Button>(login).Single(b => b.Name == "btnOK").PerformClick());
+
+                Assert.Equal(new[] { "Wrong user name or password" }, shown);
+                Assert.Equal(DialogResult.None, login.DialogResult);
+                Assert.Same(token, RootWorkItem.Services.Get<ConnectionToken>());
+            }
+        }
+
+        [Fact]
+        public void CompanyPicker_OfTheLoginFormListsTheServersCompaniesAndTheChoiceIsSaved()
+        {
+            CompanyManager.Manager.DatabaseName = "";
+            int rows = -1;
+            using (var login = new LoginForm { FormType = LoginFormType.FirstLogin })
+            {
+                login.Show();
+                Application.DoEvents();
+                Answering(() => Descendants<Button>(login).Single(b => b.Name == "btnCompanySelect").PerformClick(), form =>
+                {
+                    var list = Descendants<CylaLia.Controls.CTList>(form).FirstOrDefault();
+                    if (list == null) return;
+                    rows = list.CTRowCount;
+                    Tap(list);
+                });
+            }
+
+            Assert.Equal(1, rows);
+            Assert.Equal(server.CompanyDB, CompanyManager.Manager.DatabaseName);
+            Assert.Equal(ServerFixture.Server, CompanyManager.Manager.ServerName);
+            Assert.Equal(server.CompanyDB, new ConfigReader().ReadValue("DatabaseName"));
+        }
+
+        [Fact]
+        public void Settings_TheSavedServerAddressIsTheOneTheClientCalls()
+        {
+            WriteConfig("http://127.0.0.1:9/");
+            Assert.True(string.IsNullOrEmpty(new ServerConnection().GetServerInfo().ServerVersion));
+
+            var form = new QuavoRa.Forms.SettingsForm2(false, "", "");
+            form.Show();
+            Application.DoEvents();
+            Descendants<TextBox>(form).Single(t => t.Name == "tbServerAddress").Text = server.Http.BaseAddress.ToString();
+            Descendants<Button>(form).Single(b => b.Name == "ibtnSave").PerformClick();
+            Application.DoEvents();
+
+            Assert.Equal(typeof(CylaLia.Base.BaseController).Assembly.GetName().Version.ToString(), new ServerConnection().GetServerInfo().ServerVersion);
+        }
+
+        [Fact]
+        public void WithoutTheServersLicence_AServerActionShowsTheClientsLicenceMessage()
+        {
+            HandToTheClient(server.SignIn());
+            LicenceGate.ServerRefuses();
+            var action = new ActionDescription { Type = "remote", Url = "api/Initializations?width=400&height=500", Parameters = new ActionParameter[0] };
+
+            var shown = Answering(() => RootWorkItem.Services.GetOrCreate<ActionsService>().HandleAction(action));
+
+            Assert.Equal(new[] { "WMS Server does not have a valid license" }, shown);
+        }
+
+        [Fact]
+        public void SignedIn_TheMainMenuOfTheUsersStartTemplateShowsInMainForm()
+        {
+            var application = new CT_Application
+            {
+                Forms = new[] { new FormDescription { Uid = "frmMain", Title = "Main menu", Width = 240, Height = 320, Startup = true, Items = new[]
+                {
+                    new Item { Uid = "btnReceipt", Type = 3, Width = 200, Height = 40, FontSize = 9, Enabled = 1, Specyfic = new Specific { Title = "Goods Receipt" } }
+                } } },
+                WidthFactor = 1,
+                HeightFactor = 1,
+                BarcodeDecoderPrefixes = new string[0]
+            };
+            // The user's template as 085 stores it: its name under TemplateWorkflowUser-{user}, its start form.
+            Execute("CREATE TABLE IF NOT EXISTS \"@CT_WMS_OCCT\" (\"Code\" varchar(50), \"U_Key\" varchar(100), \"U_Value\" varchar(254))");
+            Execute("CREATE TABLE IF NOT EXISTS \"@CT_WMS_OWTT\" (\"Code\" varchar(50), \"U_TemplateName\" varchar(100), \"U_Key\" varchar(254), \"U_Value\" text)");
+            Execute("INSERT INTO \"@CT_WMS_OCCT\" VALUES ('1', 'TemplateWorkflowUser-worker', 'Warehouse')");
+            Execute("INSERT INTO \"@CT_WMS_OWTT\" VALUES ('1', 'Warehouse', 'StartTemplate', @value)", JsonConvert.SerializeObject(application));
+            HandToTheClient(server.SignIn());
+            LicenceGate.BehindTheGate();
+
+            // What Program.Main does after the login: the application description, then the shell.
+            var apps = JsonConvert.DeserializeObject<CT_Application[]>(new ServerConnection().Get("api/Initializations?width=400&height=500").ResponseContent);
+            RootWorkItem.Items.Remove(RootWorkItem.Items.Get("App:description"));
+            RootWorkItem.Items.Add(apps[0], "App:description");
+            using (var shell = new MainForm())
+            {
+                shell.Show();
+                Application.DoEvents();
+                Assert.Equal("Main menu", shell.Text);
+                Assert.Equal("Goods Receipt", Descendants<Button>(shell).Single(b => b.Name == "btnReceipt").Text);
+            }
+        }
+
+        /// <summary>The session of a good sign-in, registered as LoginForm.DoIdentify registers the server's answer.</summary>
+        private static void HandToTheClient(string token)
+        {
+            RootWorkItem.Services.Remove<ConnectionToken>();
+            RootWorkItem.Services.Remove<ConnectionUser>();
+            RootWorkItem.Services.Add(new ConnectionToken(token));
+            RootWorkItem.Services.Add(new ConnectionUser("worker", ServerFixture.UserName));
+        }
+
+        private void WriteConfig(string serverAddress)
+        {
+            File.WriteAllText(CylaLia.Tools.Utils.LocalConfigurationFile, "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><appSettings>" +
+                "<add key=\"serverAddress\" value=\"" + serverAddress + "\" /><add key=\"ScannerPrefix\" value=\"2\" /><add key=\"ScannerSufix\" value=\"3\" />" +
+                "<add key=\"CompanyName\" value=\"" + server.CompanyDB + "\" /><add key=\"DatabaseName\" value=\"" + server.CompanyDB + "\" />" +
+                "<add key=\"ServerName\" value=\"" + ServerFixture.Server + "\" /></appSettings></configuration>");
+        }
+
+        private void Execute(string sql, string value = null)
+        {
+            var parts = ServerFixture.Server.Split(':');
+            var cs = new NpgsqlConnectionStringBuilder { Host = parts[0], Port = int.Parse(parts[1]), Database = server.CompanyDB, Username = ServerFixture.UserName, Password = ServerFixture.Password, Pooling = false }.ToString();
+            using (var c = new NpgsqlConnection(cs))
+            using (var cmd = new NpgsqlCommand(sql, c))
+            {
+                if (value != null) cmd.Parameters.AddWithValue("value", value);
+                c.Open();
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>
+        /// Runs the client's call; the message boxes it shows meanwhile are read and closed, and any other modal
+        /// form goes to onDialog. The texts of the message boxes.
+        /// </summary>
+        private static List<string> Answering(Action run, Action<Form> onDialog = null)
+        {
+            var shown = new List<string>();
+            var text = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic).GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        if (text.DeclaringType.IsInstanceOfType(form))
+                        {
+                            shown.Add((string)text.GetValue(form));
+                            form.Close();
+                        }
+                        else if (onDialog != null)
+                            onDialog(form);
+                    }
+                };
+                timer.Start();
+                run();
+                Application.DoEvents();
+            }
+            return shown;
+        }
+
+        /// <summary>A tap on the list's first row (mouse down and up on it).</summary>
+        private static void Tap(Control list)
+        {
+            var at = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { at });
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { at });
+        }
+
+        private static IEnumerable<T> Descendants<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T match) yield return match;
+                foreach (var inner in Descendants<T>(child)) yield return inner;
+            }
+        }
+    }
+}
