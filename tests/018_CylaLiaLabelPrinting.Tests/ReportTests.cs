@@ -1,11 +1,7 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using CylaLia.LabelPrinting.API.Managers.Print_Managers;
 using CylaLia.LabelPrinting.API.Models;
 using CylaLia.LabelPrinting.API.Utilities;
@@ -19,8 +15,8 @@ namespace CylaLia.LabelPrinting.API.Tests
     /// <summary>
     /// A report request's PDF and e-mail, as ReportManager does them once it has the printer and the request: the
     /// Crystal driver from the Drivers folder renders the report with the request's report parameters to a PDF
-    /// (Crystal Reports' stand-in), and the PDF goes out by e-mail to the test's own SMTP listener. The request,
-    /// the printer's settings and the e-mail account come from the service database, which does not run here.
+    /// (Crystal Reports' stand-in), and the PDF goes out by e-mail to the test's own SMTP listener. The request
+    /// manager's run of a report request from the service database is 032's RequestProcessingTests.
     /// </summary>
     public class ReportTests : IDisposable
     {
@@ -103,53 +99,5 @@ namespace CylaLia.LabelPrinting.API.Tests
         }
 
         public void Dispose() { Directory.Delete(folder, true); }
-
-        /// <summary>An SMTP server on 127.0.0.1 that takes every message and keeps its envelope and text.</summary>
-        private sealed class SmtpListener : IDisposable
-        {
-            private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            public readonly BlockingCollection<string> Messages = new BlockingCollection<string>();
-            public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
-
-            public SmtpListener()
-            {
-                listener.Start();
-                new Thread(Serve) { IsBackground = true }.Start();
-            }
-
-            private void Serve()
-            {
-                try
-                {
-                    while (true)
-                        using (var client = listener.AcceptTcpClient())
-                        using (var stream = client.GetStream())
-                        using (var reader = new StreamReader(stream, Encoding.ASCII))
-                        using (var writer = new StreamWriter(stream, Encoding.ASCII) { NewLine = "\r\n", AutoFlush = true })
-                        {
-                            var message = new StringBuilder();
-                            writer.WriteLine("220 localhost");
-                            string line;
-                            while ((line = reader.ReadLine()) != null)
-                            {
-                                message.AppendLine(line);
-                                if (line.StartsWith("DATA"))
-                                {
-                                    writer.WriteLine("354 go ahead");
-                                    while ((line = reader.ReadLine()) != null && line != ".") message.AppendLine(line);
-                                    writer.WriteLine("250 queued");
-                                }
-                                else if (line.StartsWith("QUIT")) { writer.WriteLine("221 bye"); break; }
-                                else writer.WriteLine("250 OK");
-                            }
-                            Messages.Add(message.ToString());
-                        }
-                }
-                catch (SocketException) { }
-                catch (ObjectDisposedException) { }
-            }
-
-            public void Dispose() { listener.Stop(); }
-        }
     }
 }

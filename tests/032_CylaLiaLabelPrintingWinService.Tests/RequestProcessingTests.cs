@@ -6,7 +6,9 @@ using System.Net;
 using System.Net.Http;
 using System.Threading;
 using CylaLia.LabelPrinting.API;
+using CylaLia.LabelPrinting.API.Managers.Print_Managers;
 using CylaLia.LabelPrinting.API.Models;
+using CylaLia.LabelPrinting.API.Tests;
 using CylaLia.LabelPrinting.API.Models.BaseModels;
 using CylaLia.LabelPrinting.API.Services;
 using CylaLia.LabelPrinting.API.Services.DbServices;
@@ -47,7 +49,8 @@ namespace CylaLia.LabelPrinting.WinService.Tests
             // The driver plug-in where DriverManager loads them from: Drivers beside the service's assemblies
             string bin = Path.GetDirectoryName(typeof(DriverManager).Assembly.Location);
             Directory.CreateDirectory(Path.Combine(bin, "Drivers"));
-            File.Copy(Path.Combine(bin, "ProxyDriver.dll"), Path.Combine(bin, "Drivers", "ProxyDriver.dll"), true);
+            foreach (var driver in new[] { "ProxyDriver.dll", "CrystalDriver.dll" })
+                File.Copy(Path.Combine(bin, driver), Path.Combine(bin, "Drivers", driver), true);
             // The profile first: the company setup reads it too.
             savedProfile = File.Exists(profile) ? File.ReadAllText(profile) : null;
             Directory.CreateDirectory(ServiceStartTests.ProfileFolder);
@@ -112,6 +115,12 @@ namespace CylaLia.LabelPrinting.WinService.Tests
                     Assert.Equal("true", Get(client, "api/LabelPrint/ReprintLabel?requestID=" + id + "&noOfCopies=3"));
                     Assert.Equal("\"R\"", Get(client, "api/LabelPrint/CheckRequestStatus?requestID=" + id));
                 });
+                // The request manager picks the reprint up and prints it again
+                Assert.Equal("F", Process(id));
+                do Assert.True(hub.Invocations.TryTake(out print, 10000)); while ((string)print["M"] != "Print");
+                printed = File.ReadAllText(Path.Combine(output, "print-2.xml"));
+                Assert.Contains("&lt;RequestId&gt;" + id + "&lt;/RequestId&gt;", printed);
+                Assert.Contains("&lt;NoOfCopies&gt;3&lt;/NoOfCopies&gt;", printed);
             }
             Directory.Delete(output, true);
         }
@@ -129,6 +138,66 @@ namespace CylaLia.LabelPrinting.WinService.Tests
                 Assert.Equal(new[] { "1;PALLET;Pallet label" }, JArray.Parse(Get(client, "api/LabelPrint/GetTemplates?databaseName=" + company + "&requester=SAP&transactionType=P")).Select(t => (string)t));
                 Assert.Equal(new[] { "7;-1;15" }, JArray.Parse(Get(client, "api/LabelPrint/GetAllTriggers?databaseName=" + company)).Select(t => (string)t));
             });
+        }
+
+        [Fact]
+        public void ReportRequest_IsRenderedByTheCrystalPrinterAndMailed()
+        {
+            // The printer as a report printer of the Crystal driver (093) saving PDFs, of no physical printer (none is
+            // here); the company's report rule for the request with its e-mail account, the report's parameters, and
+            // the e-mail account in the service database; the report's layout where the report manager keeps it
+            // (cached: the DI stand-in serves no RDOC blob).
+            string layout, pdfs = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "reports-" + Guid.NewGuid().ToString("N"))).FullName;
+            Service("UPDATE \"CT_LP_PRINTERS\" SET \"TYPE\" = 'R' WHERE \"PRINTERCODE\" = @p0");
+            Service("UPDATE \"CT_LP_PRINTERTYPES\" SET \"PRINTERTYPENAME\" = 'Crystal', \"PRINTERDRIVERNAME\" = 'CrystalDriver.dll' WHERE \"PRINTERTYPECODE\" = @p0");
+            PrintRequestApiTests.Sql("NORRAZO", "INSERT INTO \"CT_LP_PRINTERPARAMETERS\" (\"PRINTERCODE\", \"PARAMETERNAME\", \"PRINTERTYPE\", \"NVARCHARVALUE\") " +
+                "VALUES ('" + company + "', 'SaveAsPdf', '" + company + "', '1'), ('" + company + "', 'OutputPathPDF', '" + company + "', @p0), " +
+                "('" + company + "', 'PrinterName', '" + company + "', '')", pdfs);
+            Service("INSERT INTO \"CT_LP_CONFIGURATION\" (\"SERVERNAME\", \"WEBARRD\", \"REFRESHRATE\") VALUES (@p0, 'http://127.0.0.1:18090/', 1)");
+            using (var smtp = new SmtpListener())
+            {
+                PrintRequestApiTests.Sql("NORRAZO", "INSERT INTO \"CT_LP_EMAILS\" (\"NAME\", \"EMAIL\", \"SERVER\", \"SERVERPORT\", \"ENABLESSL\", \"ENABLE\", \"PASSWORD\") " +
+                    "VALUES (@p0, 'labels@example.com', '127.0.0.1', '" + smtp.Port + "', 'N', 'Y', '')", company);
+                object account = Scalar("SELECT \"ID\" FROM \"CT_LP_EMAILS\" WHERE \"NAME\" = '" + company + "'");
+                Sql("INSERT INTO \"" + company + "\".\"@CT_LP_RDOR\" (\"DocEntry\", \"U_RuleName\", \"U_TransactionType\", \"U_Requester\", \"U_EmpID\", \"U_UserSign\", " +
+                    "\"U_DocumentType\", \"U_CardCode\", \"U_CardGroup\", \"U_PrinterCode\", \"U_Report\", \"U_SendEmail\", \"U_AttachPDFToReqDoc\", \"U_Enabled\", " +
+                    "\"U_EmailAccount\", \"U_MTo\", \"U_MSubject\", \"U_MBody\") VALUES (1, 'Delivery note', 'P', 'SAP', -666, -666, 'All', 'All', 'All', '" + company + "', " +
+                    "'" + company + "', 'Y', 'N', 'Y', " + account + ", 'shipping@example.com', 'Your delivery', '<p>Your delivery note</p>')");
+                PrintRequestApiTests.Sql(company, "INSERT INTO \"" + company + "\".\"@CT_LP_RPMP\" (\"DocEntry\", \"U_DocCode\", \"U_ParameterName\", \"U_Type\", \"U_Value\") " +
+                    "VALUES (1, @p0, 'DocKey@', 'Sql', 'SELECT @DocumentKey FROM DUMMY'), (2, @p0, 'ObjectId@', 'Number', '15')", company);
+                layout = Path.Combine(new ReportManager(dbService).ReportsPath, company + ".rpt");
+                Directory.CreateDirectory(Path.GetDirectoryName(layout));
+                File.WriteAllText(layout, "{?DocKey@} {?ObjectId@}");
+                SingletonBaseClass<LazyValuesClass>.Instance.UpdatePrinters(new List<string> { company });
+                long id = NewRequest();
+
+                string status = ProcessReport(id);
+                Assert.True(status == "F", status + ": " + Scalar("SELECT string_agg(\"MESSAGE\", '; ') FROM \"CT_LP_ERRORLOGS\" WHERE \"REQUESTID\" = " + id));
+                string pdf = Directory.GetFiles(pdfs, "*.pdf").Single();
+                Assert.Contains("(DocKey@ = 42) Tj", File.ReadAllText(pdf));
+                string message = smtp.Messages.Take();
+                Assert.Contains("RCPT TO:<shipping@example.com>", message);
+                Assert.Contains("Subject: Your delivery", message);
+                Assert.Contains(Path.GetFileName(pdf), message);
+            }
+            File.Delete(layout);
+            Directory.Delete(pdfs, true);
+        }
+
+        /// <summary>The report request manager picks the request up and processes it; its report status once it has ended.</summary>
+        private string ProcessReport(long id)
+        {
+            var manager = new RequestReportManager(dbService);
+            manager.QueryRequests();
+            string status = null;
+            for (int i = 0; i < 120 && !new[] { "D", "F", "FE", "E" }.Contains(status); i++)
+            {
+                if (manager.AreThereRequests) manager.ProcessRequest();
+                Thread.Sleep(250);
+                status = dbService.GetObject<RequestTR>(new DbParameters(
+                    new BaseParameters { Name = "RequestId", ParameterType = typeof(long), Value = id })).ReportStatus;
+            }
+            return status;
         }
 
         /// <summary>030's Web API served by Startup, as PrintingService serves it after a granted licence.</summary>
@@ -209,6 +278,8 @@ namespace CylaLia.LabelPrinting.WinService.Tests
             Service("DELETE FROM \"CT_LP_PRINTERTYPES\" WHERE \"PRINTERTYPECODE\" = @p0");
             Service("DELETE FROM \"CT_LP_PRINTERPARAMETERS\" WHERE \"PRINTERCODE\" = @p0");
             Service("DELETE FROM \"CT_LP_REPORTREPRESENTATION\" WHERE \"PRINTERCODE\" = @p0");
+            Service("DELETE FROM \"CT_LP_EMAILS\" WHERE \"NAME\" = @p0");
+            Service("DELETE FROM \"CT_LP_CONFIGURATION\" WHERE \"SERVERNAME\" = @p0");
             NpgsqlConnection.ClearAllPools();
             PrintRequestApiTests.Sql("postgres", "DROP DATABASE IF EXISTS \"" + company + "\" WITH (FORCE)", null);
         }

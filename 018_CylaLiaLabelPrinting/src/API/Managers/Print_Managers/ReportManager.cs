@@ -57,6 +57,8 @@ namespace CylaLia.LabelPrinting.API.Managers.Print_Managers
 
                 foreach (var item in Printers)
                 {
+                    // A printer of no type gets no driver; the printers after it still get theirs.
+                    if (string.IsNullOrEmpty(item.Value.TDT.PrinterType)) continue;
                     PrinterTypeTR PrinterType = dbService.GetObject<PrinterTypeTR>(
                         new DbParameters(new BaseParameters()
                         {
