@@ -223,6 +223,9 @@ namespace SAPbobsCOM
             }
         }
 
+        internal static bool IsNumber(Type type) =>
+            type == typeof(int) || type == typeof(long) || type == typeof(short) || type == typeof(decimal) || type == typeof(double) || type == typeof(float);
+
         internal static COMException Error(string message, int code = -1)
         {
             return new COMException(message, code);

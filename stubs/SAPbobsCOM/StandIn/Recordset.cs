@@ -73,7 +73,8 @@ namespace SAPbobsCOM
                 var row = new System.Xml.Linq.XElement("row");
                 foreach (DataColumn c in Table.Columns)
                 {
-                    var v = r[c];
+                    // a NULL number reads as 0, as the DI API gives it
+                    var v = r[c] is DBNull && CompanyDatabase.IsNumber(c.DataType) ? 0 : r[c];
                     string text = v is DBNull ? "" : v is DateTime d ? d.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture)
                                 : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
                     row.Add(new System.Xml.Linq.XElement(System.Xml.XmlConvert.EncodeLocalName(c.ColumnName), text));
