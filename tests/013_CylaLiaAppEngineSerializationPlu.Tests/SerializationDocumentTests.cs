@@ -50,7 +50,7 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tests
             var docEntry = (int)host.Scalar("SELECT \"DocEntry\" FROM \"@CT_SR_OSDO\" WHERE \"U_TransType\" = '20'");
             Assert.Equal((int)host.Json(registered)["SerialNumberModel"]["U_BaseEntry"], docEntry);
             Assert.Equal("Y", host.Scalar("SELECT \"U_Accepted\" FROM \"@CT_SR_OSDS\" WHERE \"U_SN\" = 'SN-0001' AND \"U_Direction\" = 'Out'"));
-            Assert.Equal("SN-0001", host.Scalar("SELECT \"U_SAttr1\" FROM \"@CT_SR_OSDS\" WHERE \"U_Direction\" = 'Out'"));
+            Assert.Equal("SN-0001", host.Scalar("SELECT \"U_SAttr1\" FROM \"@CT_SR_OSDS\" WHERE \"U_SN\" = 'SN-0001' AND \"U_Direction\" = 'Out'"));
             Assert.Equal(1L, host.Scalar("SELECT count(*) FROM \"@CT_SR_OSDS\" WHERE \"U_BaseEntry\" = @p0 AND \"U_Direction\" = 'In'", docEntry));
             Assert.Equal("LOT-7", host.Scalar("SELECT \"U_DistNumber\" FROM \"@CT_SR_OSDB\" WHERE \"U_BaseEntry\" = @p0", docEntry));
         }
