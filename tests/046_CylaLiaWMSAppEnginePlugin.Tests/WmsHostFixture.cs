@@ -74,9 +74,10 @@ namespace CylaLia.WMS.AppEngine.Plugin.Tests
         {
             TransactionManager.SetTransactionIvoker(new TransactionInvoker());
             if (CylaLiaBaseLayer.Loader == null) CylaLiaBaseLayer.Loader = new SAPDIAPILoader();
+            // the SLD server the sign-in names: the host takes over this DI connection and keys the company's jobs by it
             var company = new CoreCompany
             {
-                Server = Server, CompanyDB = CompanyDB, UserName = UserName, Password = Password,
+                SLDServer = "sld", Server = Server, CompanyDB = CompanyDB, UserName = UserName, Password = Password,
                 ServerType = BoDataServerTypes.dst_HANADB, Language = BoSuppLangs.ln_English,
             };
             var connected = company.Connect();

@@ -15,6 +15,7 @@ namespace SAPbobsCOM
             switch (enumServiceType)
             {
                 case ServiceTypes.FormPreferencesService: return new FormPreferencesService(company);
+                case ServiceTypes.InventoryCountingsService: return new IInventoryCountingsService(company);
                 default: throw NotOffered("GetBusinessService(" + enumServiceType + ")");
             }
         }

@@ -54,6 +54,7 @@ namespace SAPbobsCOM
             { typeof(BoProductionOrderTypeEnum), "SPD" },
             { typeof(BoItemTreeTypes), "NASPTI" },
             { typeof(BoIssueMethod), "BM" },
+            { typeof(CountingDocumentStatusEnum), "OC" },
         };
 
         internal static bool Has(Type type) => Codes.ContainsKey(type);

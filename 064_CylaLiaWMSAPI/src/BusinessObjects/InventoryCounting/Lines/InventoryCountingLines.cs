@@ -16,7 +16,7 @@ namespace CylaLia.WMS.API.BusinessObjects.InventoryCounting.Lines
             // both.
             UDOCode = "CT_WMS_INC1";
             TableName = "CT_WMS_INC1";
-            DocumentType = UDOTypes.Document;
+            DocumentType = UDOTypes.NoObject;
             // Starts with empty child collections, so this line bean never holds nested child rows
             // of its own.
             Childs = new Dictionary<string, ChildBeans>();
