@@ -317,6 +317,27 @@ namespace CylaLia.AppEngine.Host.Tests
             Assert.Equal("R1", (string)batches[1]["RevisionCode"]);
         }
 
+        [Fact]
+        public void EmployeesColumnSettingsRfidAndBoardFilterAreKeptOnTheEmployee()
+        {
+            // SAP's employees (OHEM) with the PDC fields ProcessForce adds; SAP's EmployeesInfo writes them.
+            host.Scalar("CREATE TABLE IF NOT EXISTS \"OHEM\" (\"empID\" integer PRIMARY KEY, \"U_PDC_SETTINGS\" varchar(50))");
+            host.Scalar("ALTER TABLE \"OHEM\" ADD COLUMN IF NOT EXISTS \"U_PDC_XML\" text, ADD COLUMN IF NOT EXISTS \"U_PDC_RFID_UID\" varchar(50), " +
+                "ADD COLUMN IF NOT EXISTS \"U_PDC_FilterSettingsXML\" text");
+            host.Scalar("INSERT INTO \"OHEM\" (\"empID\", \"U_PDC_SETTINGS\") VALUES (9, 'LINE1') ON CONFLICT DO NOTHING");
+
+            Post("pdc/api/Employee/SaveColumnSettingsToEmployee", new { emplID = 9, serializedData = "<columns/>" });
+            Post("pdc/api/Employee/UpdateRFIDForEmpl", new { emplID = 9, assignRFID = "04A1B2" });
+            // the terminal posts its Tuple as System.Net.Http.Formatting writes it (the fields m_Item1, m_Item2)
+            Post("pdc/api/Employee/SetManagementBoardFilter", new { m_Item1 = 9, m_Item2 = "<filter/>" });
+
+            Assert.Equal("<columns/>", host.Scalar("SELECT \"U_PDC_XML\" FROM \"OHEM\" WHERE \"empID\" = 9"));
+            Assert.Equal("04A1B2", host.Scalar("SELECT \"U_PDC_RFID_UID\" FROM \"OHEM\" WHERE \"empID\" = 9"));
+            Assert.Equal("<filter/>", host.Scalar("SELECT \"U_PDC_FilterSettingsXML\" FROM \"OHEM\" WHERE \"empID\" = 9"));
+            // the employee's other fields stay
+            Assert.Equal("LINE1", host.Scalar("SELECT \"U_PDC_SETTINGS\" FROM \"OHEM\" WHERE \"empID\" = 9"));
+        }
+
         /// <summary>The DI company of the test's session (the host keeps it in Core's ConnectionHolder under the session's token).</summary>
         private Company Company
         {

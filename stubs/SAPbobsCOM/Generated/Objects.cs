@@ -1850,4 +1850,136 @@ namespace SAPbobsCOM
         public void FromXMLFile(string bstrFileName) => throw NotOffered("FromXMLFile");
         public void FromXMLString(string bstrXML) => throw NotOffered("FromXMLString");
     }
+
+    public partial class IEmployeesInfo : EmployeesInfo
+    {
+        public DataBrowser Browser => Get<DataBrowser>("Browser");
+        public int EmployeeID => Get<int>("EmployeeID");
+        public string LastName { get => Get<string>("LastName"); set => Set("LastName", value); }
+        public string FirstName { get => Get<string>("FirstName"); set => Set("FirstName", value); }
+        public string MiddleName { get => Get<string>("MiddleName"); set => Set("MiddleName", value); }
+        public BoGenderTypes Gender { get => Get<BoGenderTypes>("Gender"); set => Set("Gender", value); }
+        public string JobTitle { get => Get<string>("JobTitle"); set => Set("JobTitle", value); }
+        public int EmployeeType { get => Get<int>("EmployeeType"); set => Set("EmployeeType", value); }
+        public int Department { get => Get<int>("Department"); set => Set("Department", value); }
+        public int Branch { get => Get<int>("Branch"); set => Set("Branch", value); }
+        public string WorkStreet { get => Get<string>("WorkStreet"); set => Set("WorkStreet", value); }
+        public string WorkBlock { get => Get<string>("WorkBlock"); set => Set("WorkBlock", value); }
+        public string WorkZipCode { get => Get<string>("WorkZipCode"); set => Set("WorkZipCode", value); }
+        public string WorkCity { get => Get<string>("WorkCity"); set => Set("WorkCity", value); }
+        public string WorkCounty { get => Get<string>("WorkCounty"); set => Set("WorkCounty", value); }
+        public string WorkCountryCode { get => Get<string>("WorkCountryCode"); set => Set("WorkCountryCode", value); }
+        public string WorkStateCode { get => Get<string>("WorkStateCode"); set => Set("WorkStateCode", value); }
+        public int Manager { get => Get<int>("Manager"); set => Set("Manager", value); }
+        public int ApplicationUserID { get => Get<int>("ApplicationUserID"); set => Set("ApplicationUserID", value); }
+        public int SalesPersonCode { get => Get<int>("SalesPersonCode"); set => Set("SalesPersonCode", value); }
+        public string OfficePhone { get => Get<string>("OfficePhone"); set => Set("OfficePhone", value); }
+        public string OfficeExtension { get => Get<string>("OfficeExtension"); set => Set("OfficeExtension", value); }
+        public string MobilePhone { get => Get<string>("MobilePhone"); set => Set("MobilePhone", value); }
+        public string Pager { get => Get<string>("Pager"); set => Set("Pager", value); }
+        public string HomePhone { get => Get<string>("HomePhone"); set => Set("HomePhone", value); }
+        public string Fax { get => Get<string>("Fax"); set => Set("Fax", value); }
+        public string eMail { get => Get<string>("eMail"); set => Set("eMail", value); }
+        public DateTime StartDate { get => Get<DateTime>("StartDate"); set => Set("StartDate", value); }
+        public int StatusCode { get => Get<int>("StatusCode"); set => Set("StatusCode", value); }
+        public double Salary { get => Get<double>("Salary"); set => Set("Salary", value); }
+        public BoSalaryCostUnits SalaryUnit { get => Get<BoSalaryCostUnits>("SalaryUnit"); set => Set("SalaryUnit", value); }
+        public double EmployeeCosts { get => Get<double>("EmployeeCosts"); set => Set("EmployeeCosts", value); }
+        public BoSalaryCostUnits EmployeeCostUnit { get => Get<BoSalaryCostUnits>("EmployeeCostUnit"); set => Set("EmployeeCostUnit", value); }
+        public DateTime TerminationDate { get => Get<DateTime>("TerminationDate"); set => Set("TerminationDate", value); }
+        public int TreminationReason { get => Get<int>("TreminationReason"); set => Set("TreminationReason", value); }
+        public string BankCode { get => Get<string>("BankCode"); set => Set("BankCode", value); }
+        public string BankBranch { get => Get<string>("BankBranch"); set => Set("BankBranch", value); }
+        public string BankBranchNum { get => Get<string>("BankBranchNum"); set => Set("BankBranchNum", value); }
+        public string BankAccount { get => Get<string>("BankAccount"); set => Set("BankAccount", value); }
+        public string HomeStreet { get => Get<string>("HomeStreet"); set => Set("HomeStreet", value); }
+        public string HomeBlock { get => Get<string>("HomeBlock"); set => Set("HomeBlock", value); }
+        public string HomeZipCode { get => Get<string>("HomeZipCode"); set => Set("HomeZipCode", value); }
+        public string HomeCity { get => Get<string>("HomeCity"); set => Set("HomeCity", value); }
+        public string HomeCounty { get => Get<string>("HomeCounty"); set => Set("HomeCounty", value); }
+        public string HomeCountry { get => Get<string>("HomeCountry"); set => Set("HomeCountry", value); }
+        public string HomeState { get => Get<string>("HomeState"); set => Set("HomeState", value); }
+        public DateTime DateOfBirth { get => Get<DateTime>("DateOfBirth"); set => Set("DateOfBirth", value); }
+        public string CountryOfBirth { get => Get<string>("CountryOfBirth"); set => Set("CountryOfBirth", value); }
+        public BoMeritalStatuses MartialStatus { get => Get<BoMeritalStatuses>("MartialStatus"); set => Set("MartialStatus", value); }
+        public int NumOfChildren { get => Get<int>("NumOfChildren"); set => Set("NumOfChildren", value); }
+        public string IdNumber { get => Get<string>("IdNumber"); set => Set("IdNumber", value); }
+        public string CitizenshipCountryCode { get => Get<string>("CitizenshipCountryCode"); set => Set("CitizenshipCountryCode", value); }
+        public string PassportNumber { get => Get<string>("PassportNumber"); set => Set("PassportNumber", value); }
+        public DateTime PassportExpirationDate { get => Get<DateTime>("PassportExpirationDate"); set => Set("PassportExpirationDate", value); }
+        public string Picture { get => Get<string>("Picture"); set => Set("Picture", value); }
+        public string Remarks { get => Get<string>("Remarks"); set => Set("Remarks", value); }
+        public Attachments Attachments => Get<Attachments>("Attachments");
+        public string SalaryCurrency { get => Get<string>("SalaryCurrency"); set => Set("SalaryCurrency", value); }
+        public string EmployeeCostsCurrency { get => Get<string>("EmployeeCostsCurrency"); set => Set("EmployeeCostsCurrency", value); }
+        public EmployeeReviewsInfo ReviewsInfo => Get<EmployeeReviewsInfo>("ReviewsInfo");
+        public EmployeeAbsenceInfo AbsenceInfo => Get<EmployeeAbsenceInfo>("AbsenceInfo");
+        public EmployeePrevEmpoymentInfo PreviousEmpoymentInfo => Get<EmployeePrevEmpoymentInfo>("PreviousEmpoymentInfo");
+        public EmployeeEducationInfo EducationInfo => Get<EmployeeEducationInfo>("EducationInfo");
+        public EmployeeRolesInfo EmployeeRolesInfo => Get<EmployeeRolesInfo>("EmployeeRolesInfo");
+        public string WorkBuildingFloorRoom { get => Get<string>("WorkBuildingFloorRoom"); set => Set("WorkBuildingFloorRoom", value); }
+        public string HomeBuildingFloorRoom { get => Get<string>("HomeBuildingFloorRoom"); set => Set("HomeBuildingFloorRoom", value); }
+        public int AttachmentEntry { get => Get<int>("AttachmentEntry"); set => Set("AttachmentEntry", value); }
+        public int Position { get => Get<int>("Position"); set => Set("Position", value); }
+        public string CostCenterCode { get => Get<string>("CostCenterCode"); set => Set("CostCenterCode", value); }
+        public string CompanyNumber { get => Get<string>("CompanyNumber"); set => Set("CompanyNumber", value); }
+        public int VacationPreviousYear { get => Get<int>("VacationPreviousYear"); set => Set("VacationPreviousYear", value); }
+        public int VacationCurrentYear { get => Get<int>("VacationCurrentYear"); set => Set("VacationCurrentYear", value); }
+        public string MunicipalityKey { get => Get<string>("MunicipalityKey"); set => Set("MunicipalityKey", value); }
+        public string TaxClass { get => Get<string>("TaxClass"); set => Set("TaxClass", value); }
+        public string IncomeTaxLiability { get => Get<string>("IncomeTaxLiability"); set => Set("IncomeTaxLiability", value); }
+        public string Religion { get => Get<string>("Religion"); set => Set("Religion", value); }
+        public string PartnerReligion { get => Get<string>("PartnerReligion"); set => Set("PartnerReligion", value); }
+        public double ExemptionAmount { get => Get<double>("ExemptionAmount"); set => Set("ExemptionAmount", value); }
+        public EmployeeExemptionUnitEnum ExemptionUnit { get => Get<EmployeeExemptionUnitEnum>("ExemptionUnit"); set => Set("ExemptionUnit", value); }
+        public string ExemptionCurrency { get => Get<string>("ExemptionCurrency"); set => Set("ExemptionCurrency", value); }
+        public double AdditionalAmount { get => Get<double>("AdditionalAmount"); set => Set("AdditionalAmount", value); }
+        public EmployeeExemptionUnitEnum AdditionalUnit { get => Get<EmployeeExemptionUnitEnum>("AdditionalUnit"); set => Set("AdditionalUnit", value); }
+        public string AdditionalCurrency { get => Get<string>("AdditionalCurrency"); set => Set("AdditionalCurrency", value); }
+        public string TaxOfficeName { get => Get<string>("TaxOfficeName"); set => Set("TaxOfficeName", value); }
+        public string TaxOfficeNumber { get => Get<string>("TaxOfficeNumber"); set => Set("TaxOfficeNumber", value); }
+        public string HealthInsuranceName { get => Get<string>("HealthInsuranceName"); set => Set("HealthInsuranceName", value); }
+        public string HealthInsuranceCode { get => Get<string>("HealthInsuranceCode"); set => Set("HealthInsuranceCode", value); }
+        public string HealthInsuranceType { get => Get<string>("HealthInsuranceType"); set => Set("HealthInsuranceType", value); }
+        public string SocialInsuranceNumber { get => Get<string>("SocialInsuranceNumber"); set => Set("SocialInsuranceNumber", value); }
+        public string ProfessionStatus { get => Get<string>("ProfessionStatus"); set => Set("ProfessionStatus", value); }
+        public string EducationStatus { get => Get<string>("EducationStatus"); set => Set("EducationStatus", value); }
+        public string PersonGroup { get => Get<string>("PersonGroup"); set => Set("PersonGroup", value); }
+        public string JobTitleCode { get => Get<string>("JobTitleCode"); set => Set("JobTitleCode", value); }
+        public string BankCodeForDATEV { get => Get<string>("BankCodeForDATEV"); set => Set("BankCodeForDATEV", value); }
+        public BoYesNoEnum DeviatingBankAccountOwner { get => Get<BoYesNoEnum>("DeviatingBankAccountOwner"); set => Set("DeviatingBankAccountOwner", value); }
+        public string SpouseFirstName { get => Get<string>("SpouseFirstName"); set => Set("SpouseFirstName", value); }
+        public string SpouseSurname { get => Get<string>("SpouseSurname"); set => Set("SpouseSurname", value); }
+        public string ExternalEmployeeNumber { get => Get<string>("ExternalEmployeeNumber"); set => Set("ExternalEmployeeNumber", value); }
+        public string BirthPlace { get => Get<string>("BirthPlace"); set => Set("BirthPlace", value); }
+        public EmployeePaymentMethodEnum PaymentMethod { get => Get<EmployeePaymentMethodEnum>("PaymentMethod"); set => Set("PaymentMethod", value); }
+        public EmployeeSavingsPaymentInfo SavingsPaymentInfo => Get<EmployeeSavingsPaymentInfo>("SavingsPaymentInfo");
+        public int STDCode { get => Get<int>("STDCode"); set => Set("STDCode", value); }
+        public string CPF { get => Get<string>("CPF"); set => Set("CPF", value); }
+        public string CRCNumber { get => Get<string>("CRCNumber"); set => Set("CRCNumber", value); }
+        public BoYesNoEnum AccountantResponsible { get => Get<BoYesNoEnum>("AccountantResponsible"); set => Set("AccountantResponsible", value); }
+        public BoYesNoEnum LegalRepresentative { get => Get<BoYesNoEnum>("LegalRepresentative"); set => Set("LegalRepresentative", value); }
+        public BoYesNoEnum DIRFResponsible { get => Get<BoYesNoEnum>("DIRFResponsible"); set => Set("DIRFResponsible", value); }
+        public string CRCState { get => Get<string>("CRCState"); set => Set("CRCState", value); }
+        public BoYesNoEnum Active { get => Get<BoYesNoEnum>("Active"); set => Set("Active", value); }
+        public string IDType { get => Get<string>("IDType"); set => Set("IDType", value); }
+        public int BPLID { get => Get<int>("BPLID"); set => Set("BPLID", value); }
+        public DateTime PassportIssueDate { get => Get<DateTime>("PassportIssueDate"); set => Set("PassportIssueDate", value); }
+        public string PassportIssuer { get => Get<string>("PassportIssuer"); set => Set("PassportIssuer", value); }
+        public SPEDContabilQualificationCodeEnum QualificationCode { get => Get<SPEDContabilQualificationCodeEnum>("QualificationCode"); set => Set("QualificationCode", value); }
+        public BoYesNoEnum PRWebAccess { get => Get<BoYesNoEnum>("PRWebAccess"); set => Set("PRWebAccess", value); }
+        public BoYesNoEnum PreviousPRWebAccess => Get<BoYesNoEnum>("PreviousPRWebAccess");
+        public EmployeeBranchAssignment EmployeeBranchAssignment => Get<EmployeeBranchAssignment>("EmployeeBranchAssignment");
+        public string WorkStreetNumber { get => Get<string>("WorkStreetNumber"); set => Set("WorkStreetNumber", value); }
+        public string HomeStreetNumber { get => Get<string>("HomeStreetNumber"); set => Set("HomeStreetNumber", value); }
+        public string LinkedVendor { get => Get<string>("LinkedVendor"); set => Set("LinkedVendor", value); }
+        public DateTime CreateDate => Get<DateTime>("CreateDate");
+        public DateTime CreateTime => Get<DateTime>("CreateTime");
+        public DateTime UpdateDate => Get<DateTime>("UpdateDate");
+        public DateTime UpdateTime => Get<DateTime>("UpdateTime");
+        public void SaveToFile(string FileName) => throw NotOffered("SaveToFile");
+        public void SaveXML(ref string FileName) => throw NotOffered("SaveXML");
+        public int Close() => throw NotOffered("Close");
+        public string GetAsXML() => throw NotOffered("GetAsXML");
+    }
 }

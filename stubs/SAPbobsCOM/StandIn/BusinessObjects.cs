@@ -161,6 +161,19 @@ namespace SAPbobsCOM
         public override bool GetByKey(string ItemCode) => base.GetByKey(ItemCode);
     }
 
+    /// <summary>Employees (OHEM), keyed by their number; named IEmployeesInfo as IItems is.</summary>
+    public partial class IEmployeesInfo : BusinessObject
+    {
+        private static readonly Dictionary<string, string> Map = new Dictionary<string, string>
+        {
+            { "EmployeeID", "empID" }, { "FirstName", "firstName" }, { "MiddleName", "middleName" }, { "LastName", "lastName" },
+        };
+
+        internal IEmployeesInfo(Company company) : base(company, "OHEM", "EmployeeID", Map) { }
+
+        public bool GetByKey(int EmployeeID) => base.GetByKey(EmployeeID.ToString(CultureInfo.InvariantCulture));
+    }
+
     public partial class Warehouses : BusinessObject
     {
         private static readonly Dictionary<string, string> Map = new Dictionary<string, string>

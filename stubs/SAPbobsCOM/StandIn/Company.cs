@@ -189,6 +189,7 @@ namespace SAPbobsCOM
                 case BoObjectTypes.oUserKeys: return new UserKeysMD(this);
                 case BoObjectTypes.oItems: return new IItems(this);
                 case BoObjectTypes.oWarehouses: return new Warehouses(this);
+                case BoObjectTypes.oEmployeesInfo: return new IEmployeesInfo(this);
                 case BoObjectTypes.oStockTransfer: return new StockTransfer(this);
                 case BoObjectTypes.oJournalEntries: return new JournalEntries(this);
                 case BoObjectTypes.oProductionOrders: return new ProductionOrders(this);
