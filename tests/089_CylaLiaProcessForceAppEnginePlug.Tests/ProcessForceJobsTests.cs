@@ -209,6 +209,96 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Assert.Equal(2L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OMRD\""));
         }
 
+        /// <summary>J5 weighing: a weight document with a line (a line counts once it has an item and its base line) over OData.</summary>
+        [Fact]
+        public void WeightDocumentWithALineIsAddedReadPatchedOverOData()
+        {
+            Install("Documents._Production_Planing_._Manufacturing_Order_.WeightProcess.WeightDocument");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/odata/WeightDocument", new
+            {
+                WithDefauls = false, U_Remarks = "Dough", U_EmpID = 7, Lines = new[] { new { U_ItemCode = "FLOUR", U_BaseLineNum = 1, U_PlannedQuantity = 25.0 } }
+            }));
+            var docEntry = (int)added["DocEntry"];
+
+            var lines = Ok(host.Send(HttpMethod.Get, "processforce/odata/WeightDocument(" + docEntry + ")/Lines"));
+            Assert.Equal("FLOUR", (string)lines["value"].Single()["U_ItemCode"]);
+
+            var patched = Ok(host.Send(HttpMethod.Post, "processforce/odata/WeightDocument(" + docEntry + ")", new { U_Remarks = "Bread dough" }, "PATCH"));
+            Assert.Equal("Bread dough", (string)patched["U_Remarks"]);
+            Assert.Equal("Bread dough", host.Scalar("SELECT \"U_Remarks\" FROM \"@CT_PF_OWDC\" WHERE \"DocEntry\" = @p0", docEntry));
+            Assert.Equal(25.0, Convert.ToDouble(host.Scalar("SELECT \"U_PlannedQuantity\" FROM \"@CT_PF_WDC1\" WHERE \"DocEntry\" = @p0", docEntry)));
+
+            Missing("processforce/odata/WeightDocument(999999)");
+        }
+
+        /// <summary>J7 item master: an item property with a word over the API.</summary>
+        [Fact]
+        public void ItemPropertyWithAWordIsAddedReadPatchedOverTheApi()
+        {
+            Install("Documents.ItemProperty.ItemProperty");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/api/ItemProperty", new
+            {
+                WithDefauls = false, U_PrpCode = "COLOUR", U_PrpName = "Colour", Words = new[] { new { U_WordCode = "RED" } }
+            }));
+            var code = (string)added["Code"];
+
+            var read = Ok(host.Send(HttpMethod.Get, "processforce/api/ItemProperty/" + code));
+            Assert.Equal("RED", (string)read["Words"].Single()["U_WordCode"]);
+
+            var patched = Ok(host.Send(HttpMethod.Post, "processforce/api/ItemProperty/" + code, new { U_PrpName = "Shade" }, "PATCH"));
+            Assert.Equal("Shade", (string)patched["U_PrpName"]);
+            Assert.Equal("Shade", host.Scalar("SELECT \"U_PrpName\" FROM \"@CT_PF_OIPR\" WHERE \"Code\" = @p0", code));
+            Assert.Equal("RED", (string)patched["Words"].Single()["U_WordCode"]);
+
+            Missing("processforce/api/ItemProperty/MISSING");
+        }
+
+        /// <summary>J8 ingredients: an ingredient template with an ingredient over the API.</summary>
+        [Fact]
+        public void IngredientTemplateWithAnIngredientIsAddedReadPatchedOverTheApi()
+        {
+            Install("Documents.Ingredients.IngredientTemplate");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/api/IngredientTemplate", new
+            {
+                WithDefauls = false, U_Code = "CAKE", U_Name = "Cake", Ingredients = new[] { new { U_IgdCode = "SUGAR", U_Value = 12.5 } }
+            }));
+            var code = (string)added["Code"];
+
+            var read = Ok(host.Send(HttpMethod.Get, "processforce/api/IngredientTemplate/" + code));
+            Assert.Equal("SUGAR", (string)read["Ingredients"].Single()["U_IgdCode"]);
+
+            var patched = Ok(host.Send(HttpMethod.Post, "processforce/api/IngredientTemplate/" + code, new { U_Name = "Sponge cake" }, "PATCH"));
+            Assert.Equal("Sponge cake", (string)patched["U_Name"]);
+            Assert.Equal("Sponge cake", host.Scalar("SELECT \"U_Name\" FROM \"@CT_PF_OIGT\" WHERE \"Code\" = @p0", code));
+            Assert.Equal(12.5, (double)patched["Ingredients"].Single()["U_Value"]);
+
+            Missing("processforce/api/IngredientTemplate/MISSING");
+        }
+
+        /// <summary>
+        /// J13 costing: a cost category (it has no lines) added, read and patched over the API; the default
+        /// category's code cannot be changed.
+        /// </summary>
+        [Fact]
+        public void CostCategoryIsAddedReadPatchedAndTheDefaultOnesCodeKept()
+        {
+            Install("Documents.Costing.CostCategory.CostCategory");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/api/CostCategory", new { WithDefauls = false, U_CostCode = "LAB", U_CostName = "Labour", U_Active = "Y", U_Default = "N" }));
+            var code = (string)added["Code"];
+            Assert.Equal("Labour", (string)Ok(host.Send(HttpMethod.Get, "processforce/api/CostCategory/" + code))["U_CostName"]);
+
+            var patched = Ok(host.Send(HttpMethod.Post, "processforce/api/CostCategory/" + code, new { U_CostName = "Direct labour" }, "PATCH"));
+            Assert.Equal("Direct labour", (string)patched["U_CostName"]);
+            Assert.Equal("Direct labour", host.Scalar("SELECT \"U_CostName\" FROM \"@CT_PF_OCCT\" WHERE \"Code\" = @p0", code));
+
+            var standard = (string)Ok(host.Send(HttpMethod.Post, "processforce/api/CostCategory", new { WithDefauls = false, U_CostCode = "000", U_CostName = "Standard", U_Active = "Y", U_Default = "Y" }))["Code"];
+            // 088's refusal (an UDOException) answers 500
+            Assert.Equal(HttpStatusCode.InternalServerError, host.Send(HttpMethod.Post, "processforce/api/CostCategory/" + standard, new { U_CostCode = "001" }, "PATCH").StatusCode);
+            Assert.Equal("000", host.Scalar("SELECT \"U_CostCode\" FROM \"@CT_PF_OCCT\" WHERE \"Code\" = @p0", standard));
+
+            Missing("processforce/api/CostCategory/MISSING");
+        }
+
         private void Missing(string path)
         {
             var answer = host.Send(HttpMethod.Get, path);
