@@ -299,6 +299,39 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Missing("processforce/api/CostCategory/MISSING");
         }
 
+        /// <summary>
+        /// J10 complaints: a complaint with a reason over the API, numbered after the last one (088's GetNextComplaintNo); a started complaint
+        /// without its start date is refused.
+        /// </summary>
+        [Fact]
+        public void ComplaintWithAReasonIsNumberedReadPatchedOverTheApi()
+        {
+            Install("Documents.QualityControl.Complaint.Complaint");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/api/Complaint", new
+            {
+                // its transaction type given (a complaint numbered without one gets the default type, which drops its reasons)
+                WithDefauls = false, U_BpCode = "C001", U_TransType = "PG", U_Status = "CR", U_Created = "2026-03-02T00:00:00", Reasons = new[] { new { U_RsnCode = "DENTED" } }
+            }));
+            var docEntry = (int)added["DocEntry"];
+            Assert.Equal(1, (int)added["U_ComplaintNo"]);
+
+            var read = Ok(host.Send(HttpMethod.Get, "processforce/api/Complaint/" + docEntry));
+            Assert.Equal("DENTED", (string)read["Reasons"].Single()["U_RsnCode"]);
+            Assert.Equal(1, (int)read["Reasons"].Single()["U_ComplaintNo"]);
+
+            var patched = Ok(host.Send(HttpMethod.Post, "processforce/api/Complaint/" + docEntry, new { U_TransRemarks = "Lid dented" }, "PATCH"));
+            Assert.Equal("Lid dented", (string)patched["U_TransRemarks"]);
+            Assert.Equal("Lid dented", host.Scalar("SELECT \"U_TransRemarks\" FROM \"@CT_PF_OCPL\" WHERE \"DocEntry\" = @p0", docEntry));
+            Assert.Equal("DENTED", (string)patched["Reasons"].Single()["U_RsnCode"]);
+
+            Assert.Equal(2, (int)Ok(host.Send(HttpMethod.Post, "processforce/api/Complaint", new { WithDefauls = false, U_BpCode = "C001", U_Status = "CR", U_Created = "2026-03-03T00:00:00" }))["U_ComplaintNo"]);
+            // started without a start date: 088's refusal (an UDOException) answers 500; nothing is written
+            Assert.Equal(HttpStatusCode.InternalServerError, host.Send(HttpMethod.Post, "processforce/api/Complaint", new { WithDefauls = false, U_BpCode = "C001", U_Status = "ST", U_Created = "2026-03-04T00:00:00" }).StatusCode);
+            Assert.Equal(2L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OCPL\""));
+
+            Missing("processforce/api/Complaint/999999");
+        }
+
         private void Missing(string path)
         {
             var answer = host.Send(HttpMethod.Get, path);
