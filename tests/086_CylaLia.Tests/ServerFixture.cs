@@ -92,6 +92,33 @@ namespace CylaLia.WMS.Server.Tests
             return Http.SendAsync(request).Result;
         }
 
+        /// <summary>PUT with the session's headers and a JSON body, as ServerConnection.Put sends a remote action.</summary>
+        public HttpResponseMessage Put(string path, string token, string json)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Put, path) { Content = new StringContent(json, Encoding.UTF8, "application/json") };
+            request.Headers.Add("token", token ?? "");
+            request.Headers.Add("userWMS", "worker");
+            request.Headers.Add("clientType", "Desktop");
+            return Http.SendAsync(request).Result;
+        }
+
+        /// <summary>SQL on the test company's database (its master data, which the SAP client would enter).</summary>
+        public void Sql(string sql)
+        {
+            var parts = Server.Split(':');
+            var cs = new NpgsqlConnectionStringBuilder
+            {
+                Host = parts[0], Port = parts.Length > 1 ? int.Parse(parts[1]) : 5432, Database = CompanyDB,
+                Username = UserName, Password = Password, Pooling = false
+            }.ToString();
+            using (var c = new NpgsqlConnection(cs))
+            using (var cmd = new NpgsqlCommand(sql, c))
+            {
+                c.Open();
+                cmd.ExecuteNonQuery();
+            }
+        }
+
         public void Dispose()
         {
             server.CloseAsync().Wait();

@@ -1,0 +1,96 @@
+﻿using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Web.Http;
+using CylaLia.Base;
+using CylaLia.Base.Tools;
+using CylaLia.Core2.DI.Database;
+using CylaLia.WebAPI.Model.BusinessItem;
+using CylaLia.WebAPI.Tools;
+
+namespace CylaLia.Service.Host.Controllers
+{
+    /// <summary>
+    /// The remote actions and lists that 086's workflow builders put into the workflows they build
+    /// (TemplateControl, CommonBuilderWorkflow, VDATool), each handed on to the logic that serves it.
+    /// </summary>
+    public class WorkflowActionsController : BaseController
+    {
+        /// <summary>
+        /// The valid values of a user field (the combo of CommonBuilderWorkflow: api/udf/validvalues/{table}/{field}),
+        /// as Core2's UDFTools reads them from the field's metadata: value (FldValue) and its description (Desc).
+        /// </summary>
+        [HttpGet, Route("api/udf/validvalues/{table}/{field}", Name = "UDFValidValues")]
+        public HttpResponseMessage UDFValidValues(string table, string field)
+        {
+            var udf = CylaLia.Core2.DI.Tools.UDFTools.GetUDFFromSystemTable(Connection.Token, table).FirstOrDefault(f => f.GetName().Equals(field, StringComparison.InvariantCultureIgnoreCase));
+            var list = (udf == null ? new Dictionary<string, string>() : udf.ValidValuesMD).Select(value =>
+            {
+                var item = new SimpleBusinessItem();
+                item.Header.Add(new BusinessProperty { Name = "FldValue", Value = value.Key });
+                item.Header.Add(new BusinessProperty { Name = "Desc", Value = value.Value });
+                return item;
+            }).ToList();
+            return ResponseTools.GetListResponse(Request, "UDFValidValues", null, list.Count, 0, list, 1, list.Count);
+        }
+
+        /// <summary>
+        /// The item's units of measure for the calculator's converter (CalculatorForm: UomEntry, UomCode, BaseQty,
+        /// AltQty): those of its UoM group, or for an item without one (group -1, manual) its own units: inventory
+        /// (-3), purchasing (-2, NumInBuy) and sales (-1, NumInSale). uomType (P/S) is the client's choice of list.
+        /// </summary>
+        [HttpGet, Route("api/items/uoms", Name = "ItemUoMs")]
+        public HttpResponseMessage ItemUoMs(string itemCode, string uomType = "", int page = 0, int pageSize = 100)
+        {
+            var q = new QueryManager { CommandText = ItemUoMsQuery };
+            q.AddParameter("ItemCode", itemCode ?? "");
+            return ResponseTools.GetListResponseWithParameters(Request, "ItemUoMs", q.GetPreparedSQL(), pageSize, page,
+                new[] { new KeyValuePair<string, object>("itemCode", itemCode), new KeyValuePair<string, object>("uomType", uomType) });
+        }
+
+        private const string ItemUoMsQuery = @"SELECT T1.""UomEntry"", T2.""UomCode"", T1.""BaseQty"", T1.""AltQty""
+FROM ""OITM"" T0
+    INNER JOIN ""UGP1"" T1 ON T1.""UgpEntry"" = T0.""UgpEntry""
+    INNER JOIN ""OUOM"" T2 ON T2.""UomEntry"" = T1.""UomEntry""
+WHERE T0.""ItemCode"" = @ItemCode AND T0.""UgpEntry"" <> -1
+UNION ALL
+SELECT -3 AS ""UomEntry"", T0.""InvntryUom"" AS ""UomCode"", 1 AS ""BaseQty"", 1 AS ""AltQty"" FROM ""OITM"" T0 WHERE T0.""ItemCode"" = @ItemCode AND T0.""UgpEntry"" = -1
+UNION ALL
+SELECT -2 AS ""UomEntry"", T0.""BuyUnitMsr"" AS ""UomCode"", T0.""NumInBuy"" AS ""BaseQty"", 1 AS ""AltQty"" FROM ""OITM"" T0 WHERE T0.""ItemCode"" = @ItemCode AND T0.""UgpEntry"" = -1
+UNION ALL
+SELECT -1 AS ""UomEntry"", T0.""SalUnitMsr"" AS ""UomCode"", T0.""NumInSale"" AS ""BaseQty"", 1 AS ""AltQty"" FROM ""OITM"" T0 WHERE T0.""ItemCode"" = @ItemCode AND T0.""UgpEntry"" = -1";
+
+        /// <summary>The batch number generator's button (TemplateControl.GetBtnBatchGenerator): the line gets a new DistNumber.</summary>
+        [HttpPut, HttpPost, Route("api/batchnumbers/GenerateNew")]
+        public BusinessItem GenerateNewBatchNumber([FromBody] BusinessItem value)
+        {
+            BatchTools.Generator.Manager.GenerateBatchNumber(Connection, LockObject(Request), value, value["ItemCode"], Optional(value, "Classification"));
+            return value;
+        }
+
+        /// <summary>The serial number generator's button (TemplateControl.GetBtnSerialGenerator): the line gets a new DistNumber.</summary>
+        [HttpPut, HttpPost, Route("api/SerialNumbers/generate")]
+        public BusinessItem GenerateSerialNumber([FromBody] BusinessItem value)
+        {
+            SerialTools.Generator.Manager.GenerateSerialNumber(Connection, LockObject(Request), value, value["ItemCode"], Optional(value, "Classification"));
+            return value;
+        }
+
+        /// <summary>The clear button of a VDA scan field (VDATool: key = the field's name): the field is emptied.</summary>
+        [HttpPut, HttpPost, Route("api/vda/clearvdafield")]
+        public BusinessItem ClearVDAField([FromBody] BusinessItem value, string key)
+        {
+            if (key.Equals("ExtraFieldValue", StringComparison.InvariantCultureIgnoreCase))
+                VDATool.ClearExtraFieldsValue(value);
+            else
+                value[key] = "";
+            return value;
+        }
+
+        private static string Optional(BusinessItem value, string name)
+        {
+            return value.Header.Any(p => p.Name.Equals(name, StringComparison.InvariantCultureIgnoreCase)) ? (string)value[name] : "";
+        }
+    }
+}

@@ -1,0 +1,87 @@
+using System.Net;
+using CylaLia.BaseLayer.DI;
+using CylaLia.Connection;
+using CylaLia.WebAPI.Model.BusinessItem;
+using Newtonsoft.Json;
+using OpenNETCF.IoC;
+using Xunit;
+
+namespace CylaLia.WMS.Server.Tests
+{
+    /// <summary>The lists and actions that 086's workflow builders put into their workflows, over HTTP behind the gate.</summary>
+    [Collection("server")]
+    public class WorkflowActionsTests
+    {
+        private readonly ServerFixture server;
+
+        public WorkflowActionsTests(ServerFixture server)
+        {
+            this.server = server;
+        }
+
+        [Fact]
+        public void UDFValidValues_AnswerTheFieldsValuesWithTheirDescriptions()
+        {
+            var token = server.SignIn();
+            var company = RootWorkItem.Services.GetOrCreate<ConnectionManager>().Get(token).Company;
+            var field = (UserFieldsMD)company.GetBusinessObject(BoObjectTypes.oUserFields);
+            field.TableName = "OCRD";
+            field.Name = "WMSColour";
+            field.Description = "Colour";
+            field.Type = BoFieldTypes.db_Alpha;
+            field.EditSize = 10;
+            field.ValidValues.Value = "R";
+            field.ValidValues.Description = "Red";
+            field.ValidValues.Add();
+            field.ValidValues.Value = "G";
+            field.ValidValues.Description = "Green";
+            Assert.Equal(0, field.Add());
+            LicenceGate.BehindTheGate();
+
+            var answer = server.Get("api/udf/validvalues/OCRD/WMSColour", token);
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            var values = JsonConvert.DeserializeObject<SimpleBusinessItem[]>(answer.Content.ReadAsStringAsync().Result);
+            Assert.Equal(2, values.Length);
+            Assert.Contains(values, v => (string)v.Header["FldValue"] == "R" && (string)v.Header["Desc"] == "Red");
+        }
+
+        [Fact]
+        public void ItemUoMs_OfAnItemWithoutUoMGroup_AreItsInventoryPurchaseAndSalesUnits()
+        {
+            var token = server.SignIn();
+            server.Sql(@"CREATE TABLE IF NOT EXISTS ""OITM"" (""ItemCode"" varchar(50) PRIMARY KEY);
+ALTER TABLE ""OITM"" ADD COLUMN IF NOT EXISTS ""UgpEntry"" integer, ADD COLUMN IF NOT EXISTS ""InvntryUom"" varchar(100),
+    ADD COLUMN IF NOT EXISTS ""BuyUnitMsr"" varchar(100), ADD COLUMN IF NOT EXISTS ""NumInBuy"" numeric(19,6),
+    ADD COLUMN IF NOT EXISTS ""SalUnitMsr"" varchar(100), ADD COLUMN IF NOT EXISTS ""NumInSale"" numeric(19,6);
+CREATE TABLE IF NOT EXISTS ""UGP1"" (""UgpEntry"" integer, ""UomEntry"" integer, ""BaseQty"" numeric(19,6), ""AltQty"" numeric(19,6));
+CREATE TABLE IF NOT EXISTS ""OUOM"" (""UomEntry"" integer PRIMARY KEY, ""UomCode"" varchar(20));
+INSERT INTO ""OITM"" (""ItemCode"", ""UgpEntry"", ""InvntryUom"", ""BuyUnitMsr"", ""NumInBuy"", ""SalUnitMsr"", ""NumInSale"")
+    VALUES ('UOM-1', -1, 'PC', 'BOX', 12, 'PACK', 6)");
+            LicenceGate.BehindTheGate();
+
+            var answer = server.Get("api/items/uoms/?itemCode=UOM-1&uomType=P", token);
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            var uoms = JsonConvert.DeserializeObject<SimpleBusinessItem[]>(answer.Content.ReadAsStringAsync().Result);
+            Assert.Equal(3, uoms.Length);
+            var purchase = Assert.Single(uoms, u => u.Header.GetValue<int>("UomEntry") == -2);
+            Assert.Equal("BOX", (string)purchase.Header["UomCode"]);
+            Assert.Equal(12, purchase.Header.GetValue<double>("BaseQty"));
+        }
+
+        [Fact]
+        public void ClearVDAField_EmptiesTheNamedScanField()
+        {
+            var token = server.SignIn();
+            LicenceGate.BehindTheGate();
+            var line = new BusinessItem();
+            line["MnfCatalogNo1"] = "4711";
+            line["MnfCatalogNo2"] = "0815";
+
+            var answer = server.Put("api/vda/clearvdafield?key=MnfCatalogNo1", token, JsonConvert.SerializeObject(line));
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            var cleared = JsonConvert.DeserializeObject<BusinessItem>(answer.Content.ReadAsStringAsync().Result);
+            Assert.Equal("", (string)cleared.Header["MnfCatalogNo1"]);
+            Assert.Equal("0815", (string)cleared.Header["MnfCatalogNo2"]);
+        }
+    }
+}
