@@ -23,6 +23,8 @@ namespace CylaLia.PDC
 {
     public partial class MainWindow : MetroWindow
     {
+        private static NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
+
         internal static MainWindow GlobalWindow = null;
         
         /// <summary>

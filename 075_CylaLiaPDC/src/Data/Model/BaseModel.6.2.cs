@@ -29,12 +29,14 @@ namespace CylaLia.PDC.Data.Model
 			set;
 		}
 
+		private static string _DateFormat;
 		public static string DateFormat
 		{
 			get { return _DateFormat; }
 			set { _DateFormat = value; OnStaticPropertyChanged("DateFormat"); }
 		}
 
+		private static int _DecimalPlaces;
 		public static int DecimalPlaces
 		{
 			get

@@ -13,6 +13,8 @@ namespace CylaLia.PDC.Data.Model
 {
     public partial class EmployeePanelModel : INotifyPropertyChanged
     {
+        private static NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
+
         /// <summary>
         /// Returns the active resource code of order line (de, ln) and the operators already logged
         /// on it as (full name, U_BaseNum, U_Type). Throws when the line has no active resource.
@@ -168,6 +170,7 @@ namespace CylaLia.PDC.Data.Model
             }
         }
 
+        private BarcodeCommandStatus _barcodeStatus;
         public BarcodeCommandStatus BarcodeStatus
         {
             get

@@ -28,6 +28,8 @@ namespace CylaLia.PDC.Data.Model
     /// </summary>
     public partial class ResourceManagmentModel : INotifyPropertyChanged
     {
+        private static NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
+
         private static void OnSelectedRscLineChanged(object sender, DependencyPropertyChangedEventArgs args)
         {
             // This static callback reaches the instance through BaseModel rather than sender. The

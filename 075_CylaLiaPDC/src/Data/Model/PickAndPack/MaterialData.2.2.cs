@@ -26,6 +26,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             }
         }
 
+        private BasePickPackManager _parent;
         public BasePickPackManager parent { get => _parent; set => _parent = value; }
         public BaseCommand ShowSubstitutes { get; set; }
 

@@ -57,6 +57,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
                 return value?.Replace("'", "''");
             }
 
+            private bool _NewLineMarker;
             public bool NewLineMarker
             {
                 get { return _NewLineMarker; }
@@ -207,6 +208,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
                 catch { }
             }
 
+            private UDFITems _UdfItems;
             public UDFITems UDFItems
             {
                 get { return _UdfItems; }
@@ -219,6 +221,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 
             public int SysNumber { get; set; }
 
+            private double _Quantity;
             public double Quantity
             {
                 get { return _Quantity; }
@@ -233,6 +236,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
                 }
             }
 
+            private string _DistNumber;
             public string DistNumber
             {
                 get { return _DistNumber; }
@@ -243,6 +247,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
                     CheckDistNumber();
                 }
             }
+            private string _itemCode;
             public string ItemCode { get => _itemCode; set
                 {
                     _itemCode = value;

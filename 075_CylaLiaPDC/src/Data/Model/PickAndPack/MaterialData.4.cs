@@ -48,6 +48,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private string _WhsCode;
 			public string WhsCode
 			{
 				get
@@ -61,6 +62,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private string _MnfSerial;
 			public string MnfSerial
 			{
 				get
@@ -74,6 +76,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private string _LotNumber;
 			public string LotNumber
 			{
 				get
@@ -87,6 +90,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private DateTime _ExpDate;
 			public DateTime ExpDate
 			{
 				get
@@ -106,6 +110,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 			public int BinAbs { get; set; }
 			public string BinCode { get; set; }
 
+			private string _RevisionCode;
 			public string RevisionCode
 			{
 				get
@@ -119,6 +124,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private string _RevisonName;
 			public string RevisonName
 			{
 				get
@@ -138,6 +144,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				set;
 			}
 
+			private double _SelectedQuantity;
 			public double SelectedQuantity
 			{
 				get
@@ -151,6 +158,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private double _AssignedQuantity;
 			public double AssignedQuantity
 			{
 				get
@@ -170,6 +178,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 
 			public bool Locked { get; set; }
 
+			private double _LeftQuantity;
 			public double LeftQuantity
 			{
 				get
@@ -183,6 +192,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private double _IssuedQuantity;
 			public double IssuedQuantity
 			{
 				get
@@ -196,6 +206,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private DateTime _ExpTime;
 			public DateTime ExpTime
 			{
 				get
@@ -209,6 +220,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private DateTime _ConsumeDate;
 			public DateTime ConsumeDate
 			{
 				get
@@ -222,6 +234,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private DateTime _InspectionDate;
 			public DateTime InspectionDate
 			{
 				get
@@ -234,6 +247,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private DateTime _LastInspectionDate;
 			public DateTime LastInspectionDate
 			{
 				get
@@ -247,6 +261,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private DateTime _NextInspectionDate;
 			public DateTime NextInspectionDate
 			{
 				get
@@ -260,6 +275,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private Enums.QCStatus _QCStatus;
 			public Enums.QCStatus QCStatus
 			{
 				get
@@ -273,6 +289,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private Enums.BatchStatus _Status;
 			public Enums.BatchStatus Status
 			{
 				get
@@ -286,6 +303,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private bool _IsExpDateExceed;
 			public bool IsExpDateExceed
 			{
 				get
@@ -299,6 +317,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private string _SuppNumber;
 			public string SuppNumber
 			{
 				get
@@ -312,6 +331,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private DateTime _WarningConsumeDate;
 			public DateTime WarningConsumeDate
 			{
 				get
@@ -325,6 +345,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private DateTime _WarningExpiryDate;
 			public DateTime WarningExpiryDate
 			{
 				get
@@ -338,6 +359,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 				}
 			}
 
+			private string _uom;
 			public string UoM
 			{
 				get

@@ -10,6 +10,8 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 {
     public partial class MaterialData : INotifyPropertyChanged
     {
+        private static NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
+
         /// <summary>
         /// How the item is managed: by batches, by serial numbers or neither (the selectors and the batch and
         /// serial lines branch on it).
@@ -46,6 +48,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             }
         }
         public bool CanSetNrOfBatches { get;  set; }
+        private ObservableCollection<PickPackAttributes> _AttributesList;
         public ObservableCollection<PickPackAttributes> AttributesList
         {
             get
@@ -60,6 +63,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             }
         }
 
+        private ObservableCollection<BatchSerialData> _ItemWhsInfo;
         public ObservableCollection<BatchSerialData> ItemWhsInfo
         {
             get
@@ -74,6 +78,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             }
         }
 
+        private string _Classification;
         public string Classification
         {
             get
@@ -88,6 +93,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             }
         }
 
+        private string _AdditionalInformation;
         public string AdditionalInformation
         {
             get

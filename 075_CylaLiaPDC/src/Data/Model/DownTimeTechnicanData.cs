@@ -1,0 +1,6 @@
+﻿namespace CylaLia.PDC.Data.Model
+{
+    public class DownTimeTechnicanData
+    {
+    }
+}

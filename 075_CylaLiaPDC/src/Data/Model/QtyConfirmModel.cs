@@ -1,0 +1,9 @@
+﻿namespace CylaLia.PDC.Data.Model
+{
+    public class QtyConfirmModel
+    {
+        public QtyConfirmModel(TimeRegistryEntry entry)
+        {
+        }
+    }
+}
