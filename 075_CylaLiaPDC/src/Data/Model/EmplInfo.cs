@@ -4,7 +4,7 @@ namespace CylaLia.PDC.Data.Model
     /// An employee as the terminal's log-in and assignment dialogs hand it on: the employee's id (OHEM empID)
     /// and name.
     /// </summary>
-    public class EmplInfo
+    public partial class EmplInfo
     {
         public int EmplID { get; set; }
 

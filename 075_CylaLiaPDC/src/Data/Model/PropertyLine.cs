@@ -1,6 +1,6 @@
 ﻿namespace CylaLia.PDC.Data.Model
 {
-    public class PropertyLine
+    public partial class PropertyLine
     {
     }
 }

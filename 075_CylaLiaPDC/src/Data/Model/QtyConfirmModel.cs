@@ -1,6 +1,6 @@
 ﻿namespace CylaLia.PDC.Data.Model
 {
-    public class QtyConfirmModel
+    public partial class QtyConfirmModel
     {
         public QtyConfirmModel(TimeRegistryEntry entry)
         {

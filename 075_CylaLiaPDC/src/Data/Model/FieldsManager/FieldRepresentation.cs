@@ -1,6 +1,6 @@
 ﻿namespace CylaLia.PDC.Data.Model.FieldsManager
 {
-    public class FieldRepresentation
+    public partial class FieldRepresentation
     {
     }
 }

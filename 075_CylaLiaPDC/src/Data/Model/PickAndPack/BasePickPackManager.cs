@@ -2,7 +2,7 @@
 
 namespace CylaLia.PDC.Data.Model.PickAndPack
 {
-    public abstract class BasePickPackManager : INotifyPropertyChanged
+    public abstract partial class BasePickPackManager : INotifyPropertyChanged
     {
         public enum MovmentType
         {

@@ -17,7 +17,7 @@ using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 
 namespace CylaLia.PDC.Data.Model.PickAndPack
 {
-    public class IssuePickManager : BasePickPackManager
+    public partial class IssuePickManager : BasePickPackManager
     {
         private static string _ManIssType;
         private static string _ManIssVis;

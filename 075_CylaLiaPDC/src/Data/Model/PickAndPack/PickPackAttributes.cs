@@ -1,6 +1,6 @@
 ﻿namespace CylaLia.PDC.Data.Model.PickAndPack
 {
-    public class PickPackAttributes
+    public partial class PickPackAttributes
     {
     }
 }

@@ -14,7 +14,7 @@ using System.Threading.Tasks;
 
 namespace CylaLia.PDC.Data.Model.PickAndPack
 {
-    public class ReceiptPickManager : BasePickPackManager
+    public partial class ReceiptPickManager : BasePickPackManager
     {
         #region Load Document
 

@@ -1,0 +1,114 @@
+﻿using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
+using CylaLia.AppEngine.Base.Infrastructure;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
+using CylaLia.Core.DI;
+using CylaLia.LogEmitter;
+using CylaLia.PDC.Data.Base;
+using CylaLia.PDC.Data.Model.ColumnManager;
+using CylaLia.PDC.Data.Model.PickAndPack;
+using CylaLia.PDC.Data.Model.ResourceManagment;
+using CylaLia.PDC.Data.Model.Weighting;
+using CylaLia.PDC.UI.Controls.SerchBox;
+using CylaLia.PDC.UI.Forms;
+using CylaLia.PDC.UI.Resources.Translations;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models;
+using MahApps.Metro.Controls;
+using NLog;
+using Newtonsoft.Json;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Data.SqlClient;
+using System.Data;
+using System.Dynamic;
+using System.Globalization;
+using System.Linq;
+using System.Net.Http;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows.Controls;
+using System.Windows.Data;
+using System.Windows.Threading;
+using System.Windows;
+using System;
+
+namespace CylaLia.PDC.Data.Model
+{
+    // Members the class's callers read and set, which no file of the first commit declares.
+    public partial class AddEntryModel
+    {
+        private string _AllResourcesValue;
+
+        public string AllResources
+        {
+            get { return _AllResourcesValue; }
+            set { _AllResourcesValue = value; OnPropertyChanged("AllResources"); }
+        }
+
+        private DataTable _BaseCustomDataTableValue;
+
+        public DataTable BaseCustomDataTable
+        {
+            get { return _BaseCustomDataTableValue; }
+            set { _BaseCustomDataTableValue = value; OnPropertyChanged("BaseCustomDataTable"); }
+        }
+
+        private bool _IsResourceModeValue;
+
+        public bool IsResourceMode
+        {
+            get { return _IsResourceModeValue; }
+            set { _IsResourceModeValue = value; OnPropertyChanged("IsResourceMode"); }
+        }
+
+        private ObservableCollection<OperationRecord> _OperationsValue;
+
+        public ObservableCollection<OperationRecord> Operations
+        {
+            get { return _OperationsValue; }
+            set { _OperationsValue = value; OnPropertyChanged("Operations"); }
+        }
+
+        private TimeRegistryEntry _ParentValue;
+
+        public TimeRegistryEntry Parent
+        {
+            get { return _ParentValue; }
+            set { _ParentValue = value; OnPropertyChanged("Parent"); }
+        }
+
+        private string _ResourceValue;
+
+        public string Resource
+        {
+            get { return _ResourceValue; }
+            set { _ResourceValue = value; OnPropertyChanged("Resource"); }
+        }
+
+        private ObservableCollection<RscHistoryLineData> _ResourceHistoryListValue;
+
+        public ObservableCollection<RscHistoryLineData> ResourceHistoryList
+        {
+            get { return _ResourceHistoryListValue; }
+            set { _ResourceHistoryListValue = value; OnPropertyChanged("ResourceHistoryList"); }
+        }
+
+        private ObservableCollection<DocRepresentation> _SalesOrdersValue;
+
+        public ObservableCollection<DocRepresentation> SalesOrders
+        {
+            get { return _SalesOrdersValue; }
+            set { _SalesOrdersValue = value; OnPropertyChanged("SalesOrders"); }
+        }
+
+        private EmplInfo _SelectedEmployeeValue;
+
+        public EmplInfo SelectedEmployee
+        {
+            get { return _SelectedEmployeeValue; }
+            set { _SelectedEmployeeValue = value; OnPropertyChanged("SelectedEmployee"); }
+        }
+    }
+}

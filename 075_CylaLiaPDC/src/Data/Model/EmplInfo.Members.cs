@@ -1,0 +1,18 @@
+﻿using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
+
+
+namespace CylaLia.PDC.Data.Model
+{
+    // Members the class's callers read and set, which no file of the first commit declares.
+    public partial class EmplInfo
+    {
+        public bool CanRemove { get; set; }
+
+        public bool IsChecked { get; set; }
+
+        public string Name { get; set; }
+    }
+}

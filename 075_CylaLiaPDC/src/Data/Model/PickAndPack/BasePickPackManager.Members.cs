@@ -1,0 +1,52 @@
+﻿using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
+using System.ComponentModel;
+
+namespace CylaLia.PDC.Data.Model.PickAndPack
+{
+    // Members the class's callers read and set, which no file of the first commit declares.
+    public abstract partial class BasePickPackManager
+    {
+        private bool _AddingDocumentValue;
+
+        public bool AddingDocument
+        {
+            get { return _AddingDocumentValue; }
+            set { _AddingDocumentValue = value; OnPropertyChanged("AddingDocument"); }
+        }
+
+        private ObservableCollection<MaterialData.BatchSerialData> _AvailbleItemsValue;
+
+        public ObservableCollection<MaterialData.BatchSerialData> AvailbleItems
+        {
+            get { return _AvailbleItemsValue; }
+            set { _AvailbleItemsValue = value; OnPropertyChanged("AvailbleItems"); }
+        }
+
+        private bool _IsKeepVisibleValue;
+
+        public bool IsKeepVisible
+        {
+            get { return _IsKeepVisibleValue; }
+            set { _IsKeepVisibleValue = value; OnPropertyChanged("IsKeepVisible"); }
+        }
+
+        private string _PickedItemsValue;
+
+        public string PickedItems
+        {
+            get { return _PickedItemsValue; }
+            set { _PickedItemsValue = value; OnPropertyChanged("PickedItems"); }
+        }
+
+        private string _TypeValue;
+
+        public string Type
+        {
+            get { return _TypeValue; }
+            set { _TypeValue = value; OnPropertyChanged("Type"); }
+        }
+    }
+}

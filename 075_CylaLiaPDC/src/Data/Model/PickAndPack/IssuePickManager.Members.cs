@@ -1,0 +1,40 @@
+﻿using System.Collections.ObjectModel;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
+using CylaLia.PDC.Data.Model.ColumnManager;
+using CylaLia.PDC.Data.Model.PickAndPack.Selectors;
+using CylaLia.PDC.Data.Model.PickAndPack.StateModel;
+using CylaLia.PDC.UI.Resources.Translations;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Operation;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PickOrder;
+using MahApps.Metro.Controls.Dialogs;
+using MahApps.Metro.Controls;
+using Microsoft.Win32;
+using System.Collections.Generic;
+using System.Linq;
+using System.Management;
+using System.Windows.Controls;
+using System.Windows;
+using System;
+
+namespace CylaLia.PDC.Data.Model.PickAndPack
+{
+    // Members the class's callers read and set, which no file of the first commit declares.
+    public partial class IssuePickManager
+    {
+        public bool AddingDocument { get; set; }
+
+        public ObservableCollection<MaterialData.BatchSerialData> AvailbleItems { get; set; }
+
+        public int MorDocEntry { get; set; }
+
+        public string OprCode { get; set; }
+
+        public string PickedItems { get; set; }
+
+        public string Query { get; set; }
+
+        public string Remarks { get; set; }
+
+        public BaseModel parent { get; set; }
+    }
+}

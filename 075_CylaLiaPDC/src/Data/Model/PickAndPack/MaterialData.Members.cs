@@ -1,0 +1,96 @@
+﻿using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.PickAndPack;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
+using CylaLia.PDC.Data.Base;
+using CylaLia.PDC.Data.Model.ColumnManager;
+using CylaLia.PDC.Data.Model;
+using Microsoft.CSharp.RuntimeBinder;
+using NLog;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Dynamic;
+using System.Globalization;
+using System.Linq.Expressions;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System;
+
+namespace CylaLia.PDC.Data.Model.PickAndPack
+{
+    // Members the class's callers read and set, which no file of the first commit declares.
+    public partial class MaterialData
+    {
+        private int _BinLocationValue;
+
+        public int BinLocation
+        {
+            get { return _BinLocationValue; }
+            set { _BinLocationValue = value; OnPropertyChanged("BinLocation"); }
+        }
+
+        private string _ItemCodeValue;
+
+        public string ItemCode
+        {
+            get { return _ItemCodeValue; }
+            set { _ItemCodeValue = value; OnPropertyChanged("ItemCode"); }
+        }
+
+        private double _LeftQuantityValue;
+
+        public double LeftQuantity
+        {
+            get { return _LeftQuantityValue; }
+            set { _LeftQuantityValue = value; OnPropertyChanged("LeftQuantity"); }
+        }
+
+        private bool _LockedValue;
+
+        public bool Locked
+        {
+            get { return _LockedValue; }
+            set { _LockedValue = value; OnPropertyChanged("Locked"); }
+        }
+
+        private string _RevisionCodeValue;
+
+        public string RevisionCode
+        {
+            get { return _RevisionCodeValue; }
+            set { _RevisionCodeValue = value; OnPropertyChanged("RevisionCode"); }
+        }
+
+        private string _RevisionNameValue;
+
+        public string RevisionName
+        {
+            get { return _RevisionNameValue; }
+            set { _RevisionNameValue = value; OnPropertyChanged("RevisionName"); }
+        }
+
+        private int _SequenceValue;
+
+        public int Sequence
+        {
+            get { return _SequenceValue; }
+            set { _SequenceValue = value; OnPropertyChanged("Sequence"); }
+        }
+
+        private System.Collections.ObjectModel.ObservableCollection<WarehouseData> _WarehousesValue;
+
+        public System.Collections.ObjectModel.ObservableCollection<WarehouseData> Warehouses
+        {
+            get { return _WarehousesValue; }
+            set { _WarehousesValue = value; OnPropertyChanged("Warehouses"); }
+        }
+
+        private string _WhsQuantityValue;
+
+        public string WhsQuantity
+        {
+            get { return _WhsQuantityValue; }
+            set { _WhsQuantityValue = value; OnPropertyChanged("WhsQuantity"); }
+        }
+    }
+}

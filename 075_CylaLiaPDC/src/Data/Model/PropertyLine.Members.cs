@@ -1,0 +1,76 @@
+﻿using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
+
+
+namespace CylaLia.PDC.Data.Model
+{
+    // Members the class's callers read and set, which no file of the first commit declares.
+    public partial class PropertyLine
+    {
+        public bool BlockPassFailUpdate { get; set; }
+
+        public bool ChangesBeenMade { get; set; }
+
+        public string Checked { get; set; }
+
+        public string CurrentRemarks { get; set; }
+
+        public string CurrentValue { get; set; }
+
+        public string CurrentWordCode { get; set; }
+
+        public string CurrentWordName { get; set; }
+
+        public string Expression { get; set; }
+
+        public bool HasReference { get; set; }
+
+        public bool IsEnabledMultRslt { get; set; }
+
+        public bool IsMasterLine { get; set; }
+
+        public string ItemCode { get; set; }
+
+        public string OprCode { get; set; }
+
+        public TimeRegistryEntry Parent { get; set; }
+
+        public string PassFail { get; set; }
+
+        public string PropertyName { get; set; }
+
+        public string ReasonCode { get; set; }
+
+        public string ReasonName { get; set; }
+
+        public string Remarks { get; set; }
+
+        public string RscCode { get; set; }
+
+        public int RtgOprCode { get; set; }
+
+        public bool Selected { get; set; }
+
+        public Tuple<string, string, string> SelectedCurrentWord { get; set; }
+
+        public string ToolCode { get; set; }
+
+        public string ToolName { get; set; }
+
+        public string Type { get; set; }
+
+        public UDFITems UDFItems { get; set; }
+
+        public string UOM { get; set; }
+
+        public string ValueFrom { get; set; }
+
+        public string ValueTo { get; set; }
+
+        public string WordCode { get; set; }
+
+        public string WordName { get; set; }
+    }
+}

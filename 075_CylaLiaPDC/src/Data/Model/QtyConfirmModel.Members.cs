@@ -1,0 +1,16 @@
+﻿using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
+
+
+namespace CylaLia.PDC.Data.Model
+{
+    // Members the class's callers read and set, which no file of the first commit declares.
+    public partial class QtyConfirmModel
+    {
+        public double PlannedQty { get; set; }
+
+        public bool Visible { get; set; }
+    }
+}

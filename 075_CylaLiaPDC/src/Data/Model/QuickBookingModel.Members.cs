@@ -1,0 +1,203 @@
+﻿using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.TimeBooking;
+using CylaLia.PDC.Data.Base;
+using CylaLia.PDC.Data;
+using CylaLia.PDC.UI.Resources.Translations;
+using CylaLia.PDC.UI.Resources;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OperationTimeRecording;
+using MahApps.Metro.Controls.Dialogs;
+using MahApps.Metro.Controls;
+using NLog;
+using Newtonsoft.Json;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Dynamic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Threading;
+using System.Windows;
+using System.Xml.Serialization;
+using System;
+
+namespace CylaLia.PDC.Data.Model
+{
+    // Members the class's callers read and set, which no file of the first commit declares.
+    partial class QuickBookingModel
+    {
+        private bool _AddingDocumentValue;
+
+        public bool AddingDocument
+        {
+            get { return _AddingDocumentValue; }
+            set { _AddingDocumentValue = value; OnPropertyChanged("AddingDocument"); }
+        }
+
+        private bool _IsExpendRowsValue;
+
+        public bool IsExpendRows
+        {
+            get { return _IsExpendRowsValue; }
+            set { _IsExpendRowsValue = value; OnPropertyChanged("IsExpendRows"); }
+        }
+
+        private bool _IsFiftyValue;
+
+        public bool IsFifty
+        {
+            get { return _IsFiftyValue; }
+            set { _IsFiftyValue = value; OnPropertyChanged("IsFifty"); }
+        }
+
+        private bool _IsFiveValue;
+
+        public bool IsFive
+        {
+            get { return _IsFiveValue; }
+            set { _IsFiveValue = value; OnPropertyChanged("IsFive"); }
+        }
+
+        private bool _IsHundredValue;
+
+        public bool IsHundred
+        {
+            get { return _IsHundredValue; }
+            set { _IsHundredValue = value; OnPropertyChanged("IsHundred"); }
+        }
+
+        private bool _IsOnlyTimesHigherThanZeroValue;
+
+        public bool IsOnlyTimesHigherThanZero
+        {
+            get { return _IsOnlyTimesHigherThanZeroValue; }
+            set { _IsOnlyTimesHigherThanZeroValue = value; OnPropertyChanged("IsOnlyTimesHigherThanZero"); }
+        }
+
+        private bool _IsQueueValue;
+
+        public bool IsQueue
+        {
+            get { return _IsQueueValue; }
+            set { _IsQueueValue = value; OnPropertyChanged("IsQueue"); }
+        }
+
+        private bool _IsResourceModeValue;
+
+        public bool IsResourceMode
+        {
+            get { return _IsResourceModeValue; }
+            set { _IsResourceModeValue = value; OnPropertyChanged("IsResourceMode"); }
+        }
+
+        private bool _IsRunValue;
+
+        public bool IsRun
+        {
+            get { return _IsRunValue; }
+            set { _IsRunValue = value; OnPropertyChanged("IsRun"); }
+        }
+
+        private bool _IsSetupValue;
+
+        public bool IsSetup
+        {
+            get { return _IsSetupValue; }
+            set { _IsSetupValue = value; OnPropertyChanged("IsSetup"); }
+        }
+
+        private bool _IsStockValue;
+
+        public bool IsStock
+        {
+            get { return _IsStockValue; }
+            set { _IsStockValue = value; OnPropertyChanged("IsStock"); }
+        }
+
+        private bool _IsTenValue;
+
+        public bool IsTen
+        {
+            get { return _IsTenValue; }
+            set { _IsTenValue = value; OnPropertyChanged("IsTen"); }
+        }
+
+        private bool _IsTwentyValue;
+
+        public bool IsTwenty
+        {
+            get { return _IsTwentyValue; }
+            set { _IsTwentyValue = value; OnPropertyChanged("IsTwenty"); }
+        }
+
+        private bool _IsTwoHundredValue;
+
+        public bool IsTwoHundred
+        {
+            get { return _IsTwoHundredValue; }
+            set { _IsTwoHundredValue = value; OnPropertyChanged("IsTwoHundred"); }
+        }
+
+        private ObservableCollection<AttachmentInfo> _LinesValue;
+
+        public ObservableCollection<AttachmentInfo> Lines
+        {
+            get { return _LinesValue; }
+            set { _LinesValue = value; OnPropertyChanged("Lines"); }
+        }
+
+        private DateTime _MorReqDateFromValue;
+
+        public DateTime MorReqDateFrom
+        {
+            get { return _MorReqDateFromValue; }
+            set { _MorReqDateFromValue = value; OnPropertyChanged("MorReqDateFrom"); }
+        }
+
+        private DateTime _MorReqDateToValue;
+
+        public DateTime MorReqDateTo
+        {
+            get { return _MorReqDateToValue; }
+            set { _MorReqDateToValue = value; OnPropertyChanged("MorReqDateTo"); }
+        }
+
+        private ObservableCollection<OperationRecord> _OperationsValue;
+
+        public ObservableCollection<OperationRecord> Operations
+        {
+            get { return _OperationsValue; }
+            set { _OperationsValue = value; OnPropertyChanged("Operations"); }
+        }
+
+        private List<ResourceElem> _ResourcesValue;
+
+        public List<ResourceElem> Resources
+        {
+            get { return _ResourcesValue; }
+            set { _ResourcesValue = value; OnPropertyChanged("Resources"); }
+        }
+
+        private DateTime _TaskStartDateFromValue;
+
+        public DateTime TaskStartDateFrom
+        {
+            get { return _TaskStartDateFromValue; }
+            set { _TaskStartDateFromValue = value; OnPropertyChanged("TaskStartDateFrom"); }
+        }
+
+        private DateTime _TaskStartDateToValue;
+
+        public DateTime TaskStartDateTo
+        {
+            get { return _TaskStartDateToValue; }
+            set { _TaskStartDateToValue = value; OnPropertyChanged("TaskStartDateTo"); }
+        }
+    }
+}

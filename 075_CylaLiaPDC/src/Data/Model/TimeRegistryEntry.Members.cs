@@ -1,0 +1,393 @@
+﻿using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.EmployeeTask;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.SAP;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
+using CylaLia.PDC.Data.Base;
+using CylaLia.PDC.Data.Model.AppEngine;
+using CylaLia.PDC.Data.Model.PickAndPack.Selectors;
+using CylaLia.PDC.Data.Model.PickAndPack;
+using CylaLia.PDC.Data.Model;
+using CylaLia.PDC.Data;
+using CylaLia.PDC.UI.Dialogs;
+using CylaLia.PDC.UI.Forms;
+using CylaLia.PDC.UI.Resources.Translations;
+using CylaLia.PDC.UI;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Operation;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models;
+using MahApps.Metro.Controls.Dialogs;
+using MahApps.Metro.Controls;
+using Microsoft.CSharp.RuntimeBinder;
+using NLog;
+using Newtonsoft.Json;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Dynamic;
+using System.Globalization;
+using System.Linq;
+using System.Net.Http.Formatting;
+using System.Net.Http;
+using System.Runtime.CompilerServices;
+using System.Security.Policy;
+using System.Threading.Tasks;
+using System.Threading;
+using System.Timers;
+using System.Windows.Forms;
+using System.Windows.Media;
+using System.Windows.Threading;
+using System.Windows;
+using System;
+
+namespace CylaLia.PDC.Data.Model
+{
+    // Members the class's callers read and set, which no file of the first commit declares.
+    public partial class TimeRegistryEntry
+    {
+        private string _ActualInProgressValue;
+
+        public string ActualInProgress
+        {
+            get { return _ActualInProgressValue; }
+            set { _ActualInProgressValue = value; OnPropertyChanged("ActualInProgress"); }
+        }
+
+        private BaseCommand _AddNewReasonLineValue;
+
+        public BaseCommand AddNewReasonLine
+        {
+            get { return _AddNewReasonLineValue; }
+            set { _AddNewReasonLineValue = value; OnPropertyChanged("AddNewReasonLine"); }
+        }
+
+        private bool _AddingDocumentValue;
+
+        public bool AddingDocument
+        {
+            get { return _AddingDocumentValue; }
+            set { _AddingDocumentValue = value; OnPropertyChanged("AddingDocument"); }
+        }
+
+        private BaseCommand _CloseDownTimeValue;
+
+        public BaseCommand CloseDownTime
+        {
+            get { return _CloseDownTimeValue; }
+            set { _CloseDownTimeValue = value; OnPropertyChanged("CloseDownTime"); }
+        }
+
+        private AppEngineCommands _CommandsValue;
+
+        public AppEngineCommands Commands
+        {
+            get { return _CommandsValue; }
+            set { _CommandsValue = value; OnPropertyChanged("Commands"); }
+        }
+
+        private bool _ConfirmVisibleValue;
+
+        public bool ConfirmVisible
+        {
+            get { return _ConfirmVisibleValue; }
+            set { _ConfirmVisibleValue = value; OnPropertyChanged("ConfirmVisible"); }
+        }
+
+        private string _DownTimeBookedValue;
+
+        public string DownTimeBooked
+        {
+            get { return _DownTimeBookedValue; }
+            set { _DownTimeBookedValue = value; OnPropertyChanged("DownTimeBooked"); }
+        }
+
+        private int _EmployeeIDValue;
+
+        public int EmployeeID
+        {
+            get { return _EmployeeIDValue; }
+            set { _EmployeeIDValue = value; OnPropertyChanged("EmployeeID"); }
+        }
+
+        private bool _IsAnyQCTestValue;
+
+        public bool IsAnyQCTest
+        {
+            get { return _IsAnyQCTestValue; }
+            set { _IsAnyQCTestValue = value; OnPropertyChanged("IsAnyQCTest"); }
+        }
+
+        private bool _IsClosedValue;
+
+        public bool IsClosed
+        {
+            get { return _IsClosedValue; }
+            set { _IsClosedValue = value; OnPropertyChanged("IsClosed"); }
+        }
+
+        private bool _IsDownTimeTileValue;
+
+        public bool IsDownTimeTile
+        {
+            get { return _IsDownTimeTileValue; }
+            set { _IsDownTimeTileValue = value; OnPropertyChanged("IsDownTimeTile"); }
+        }
+
+        private double _IssueProgressValue;
+
+        public double IssueProgress
+        {
+            get { return _IssueProgressValue; }
+            set { _IssueProgressValue = value; OnPropertyChanged("IssueProgress"); }
+        }
+
+        private string _ItemCodeValue;
+
+        public string ItemCode
+        {
+            get { return _ItemCodeValue; }
+            set { _ItemCodeValue = value; OnPropertyChanged("ItemCode"); }
+        }
+
+        private string _ItemDescriptionValue;
+
+        public string ItemDescription
+        {
+            get { return _ItemDescriptionValue; }
+            set { _ItemDescriptionValue = value; OnPropertyChanged("ItemDescription"); }
+        }
+
+        private ObservableCollection<AttachmentInfo> _LinesValue;
+
+        public ObservableCollection<AttachmentInfo> Lines
+        {
+            get { return _LinesValue; }
+            set { _LinesValue = value; OnPropertyChanged("Lines"); }
+        }
+
+        private int _MorDocEntryValue;
+
+        public int MorDocEntry
+        {
+            get { return _MorDocEntryValue; }
+            set { _MorDocEntryValue = value; OnPropertyChanged("MorDocEntry"); }
+        }
+
+        private string _MorDocNumValue;
+
+        public string MorDocNum
+        {
+            get { return _MorDocNumValue; }
+            set { _MorDocNumValue = value; OnPropertyChanged("MorDocNum"); }
+        }
+
+        private string _OpenValue;
+
+        public string Open
+        {
+            get { return _OpenValue; }
+            set { _OpenValue = value; OnPropertyChanged("Open"); }
+        }
+
+        private string _OperationCodeValue;
+
+        public string OperationCode
+        {
+            get { return _OperationCodeValue; }
+            set { _OperationCodeValue = value; OnPropertyChanged("OperationCode"); }
+        }
+
+        private string _OperationDescriptionValue;
+
+        public string OperationDescription
+        {
+            get { return _OperationDescriptionValue; }
+            set { _OperationDescriptionValue = value; OnPropertyChanged("OperationDescription"); }
+        }
+
+        private string _OperationNameValue;
+
+        public string OperationName
+        {
+            get { return _OperationNameValue; }
+            set { _OperationNameValue = value; OnPropertyChanged("OperationName"); }
+        }
+
+        private string _OperationSequenceValue;
+
+        public string OperationSequence
+        {
+            get { return _OperationSequenceValue; }
+            set { _OperationSequenceValue = value; OnPropertyChanged("OperationSequence"); }
+        }
+
+        private TimeRegistryEntry _ParentValue;
+
+        public TimeRegistryEntry Parent
+        {
+            get { return _ParentValue; }
+            set { _ParentValue = value; OnPropertyChanged("Parent"); }
+        }
+
+        private double _PlannedQtyValue;
+
+        public double PlannedQty
+        {
+            get { return _PlannedQtyValue; }
+            set { _PlannedQtyValue = value; OnPropertyChanged("PlannedQty"); }
+        }
+
+        private string _PlannedRunTimeValue;
+
+        public string PlannedRunTime
+        {
+            get { return _PlannedRunTimeValue; }
+            set { _PlannedRunTimeValue = value; OnPropertyChanged("PlannedRunTime"); }
+        }
+
+        private string _PlannedSetupTimeValue;
+
+        public string PlannedSetupTime
+        {
+            get { return _PlannedSetupTimeValue; }
+            set { _PlannedSetupTimeValue = value; OnPropertyChanged("PlannedSetupTime"); }
+        }
+
+        private QtyConfirmModel _QtyComplateModelValue;
+
+        public QtyConfirmModel QtyComplateModel
+        {
+            get { return _QtyComplateModelValue; }
+            set { _QtyComplateModelValue = value; OnPropertyChanged("QtyComplateModel"); }
+        }
+
+        private TimeRegisterData _QuantitiesValue;
+
+        public TimeRegisterData Quantities
+        {
+            get { return _QuantitiesValue; }
+            set { _QuantitiesValue = value; OnPropertyChanged("Quantities"); }
+        }
+
+        private double _QuantityValue;
+
+        public double Quantity
+        {
+            get { return _QuantityValue; }
+            set { _QuantityValue = value; OnPropertyChanged("Quantity"); }
+        }
+
+        private string _ResourceCodeValue;
+
+        public string ResourceCode
+        {
+            get { return _ResourceCodeValue; }
+            set { _ResourceCodeValue = value; OnPropertyChanged("ResourceCode"); }
+        }
+
+        private int _ResourceLineNumValue;
+
+        public int ResourceLineNum
+        {
+            get { return _ResourceLineNumValue; }
+            set { _ResourceLineNumValue = value; OnPropertyChanged("ResourceLineNum"); }
+        }
+
+        private string _ResourceNameValue;
+
+        public string ResourceName
+        {
+            get { return _ResourceNameValue; }
+            set { _ResourceNameValue = value; OnPropertyChanged("ResourceName"); }
+        }
+
+        private string _RunActualValue;
+
+        public string RunActual
+        {
+            get { return _RunActualValue; }
+            set { _RunActualValue = value; OnPropertyChanged("RunActual"); }
+        }
+
+        private string _RunBookedValue;
+
+        public string RunBooked
+        {
+            get { return _RunBookedValue; }
+            set { _RunBookedValue = value; OnPropertyChanged("RunBooked"); }
+        }
+
+        private string _RunPlannedValue;
+
+        public string RunPlanned
+        {
+            get { return _RunPlannedValue; }
+            set { _RunPlannedValue = value; OnPropertyChanged("RunPlanned"); }
+        }
+
+        private bool _SelectedValue;
+
+        public bool Selected
+        {
+            get { return _SelectedValue; }
+            set { _SelectedValue = value; OnPropertyChanged("Selected"); }
+        }
+
+        private string _SetupActualValue;
+
+        public string SetupActual
+        {
+            get { return _SetupActualValue; }
+            set { _SetupActualValue = value; OnPropertyChanged("SetupActual"); }
+        }
+
+        private string _SetupBookedValue;
+
+        public string SetupBooked
+        {
+            get { return _SetupBookedValue; }
+            set { _SetupBookedValue = value; OnPropertyChanged("SetupBooked"); }
+        }
+
+        private string _SetupPlannedValue;
+
+        public string SetupPlanned
+        {
+            get { return _SetupPlannedValue; }
+            set { _SetupPlannedValue = value; OnPropertyChanged("SetupPlanned"); }
+        }
+
+        private string _UOMValue;
+
+        public string UOM
+        {
+            get { return _UOMValue; }
+            set { _UOMValue = value; OnPropertyChanged("UOM"); }
+        }
+
+        private BaseCommand _UpdateDownTimeDocValue;
+
+        public BaseCommand UpdateDownTimeDoc
+        {
+            get { return _UpdateDownTimeDocValue; }
+            set { _UpdateDownTimeDocValue = value; OnPropertyChanged("UpdateDownTimeDoc"); }
+        }
+
+        private bool _isAnotherPersonWorksInTaskValue;
+
+        public bool isAnotherPersonWorksInTask
+        {
+            get { return _isAnotherPersonWorksInTaskValue; }
+            set { _isAnotherPersonWorksInTaskValue = value; OnPropertyChanged("isAnotherPersonWorksInTask"); }
+        }
+
+        private IssuePickManager _issuePickManagerValue;
+
+        public IssuePickManager issuePickManager
+        {
+            get { return _issuePickManagerValue; }
+            set { _issuePickManagerValue = value; OnPropertyChanged("issuePickManager"); }
+        }
+    }
+}
