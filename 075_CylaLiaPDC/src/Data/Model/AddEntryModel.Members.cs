@@ -39,9 +39,9 @@ namespace CylaLia.PDC.Data.Model
     // Members the class's callers read and set, which no file of the first commit declares.
     public partial class AddEntryModel
     {
-        private string _AllResourcesValue;
+        private System.Collections.Generic.List<CylaLia.PDC.Data.Model.ResourceRecord> _AllResourcesValue;
 
-        public string AllResources
+        public System.Collections.Generic.List<CylaLia.PDC.Data.Model.ResourceRecord> AllResources
         {
             get { return _AllResourcesValue; }
             set { _AllResourcesValue = value; OnPropertyChanged("AllResources"); }
@@ -71,17 +71,17 @@ namespace CylaLia.PDC.Data.Model
             set { _OperationsValue = value; OnPropertyChanged("Operations"); }
         }
 
-        private TimeRegistryEntry _ParentValue;
+        private CylaLia.PDC.Data.Model.EmployeePanelModel _ParentValue;
 
-        public TimeRegistryEntry Parent
+        public CylaLia.PDC.Data.Model.EmployeePanelModel Parent
         {
             get { return _ParentValue; }
             set { _ParentValue = value; OnPropertyChanged("Parent"); }
         }
 
-        private string _ResourceValue;
+        private CylaLia.PDC.Data.Model.ResourceRecord _ResourceValue;
 
-        public string Resource
+        public CylaLia.PDC.Data.Model.ResourceRecord Resource
         {
             get { return _ResourceValue; }
             set { _ResourceValue = value; OnPropertyChanged("Resource"); }

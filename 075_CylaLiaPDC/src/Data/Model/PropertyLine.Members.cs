@@ -13,7 +13,7 @@ namespace CylaLia.PDC.Data.Model
 
         public bool ChangesBeenMade { get; set; }
 
-        public string Checked { get; set; }
+        public bool Checked { get; set; }
 
         public string CurrentRemarks { get; set; }
 
@@ -35,7 +35,9 @@ namespace CylaLia.PDC.Data.Model
 
         public string OprCode { get; set; }
 
-        public TimeRegistryEntry Parent { get; set; }
+        internal PropertiesModel Parent { get; set; }
+
+        internal QCPropertiesModel QCParent { get; set; }
 
         public string PassFail { get; set; }
 
@@ -59,7 +61,7 @@ namespace CylaLia.PDC.Data.Model
 
         public string ToolName { get; set; }
 
-        public string Type { get; set; }
+        public CylaLia.PDC.Data.Model.ReportType Type { get; set; }
 
         public UDFITems UDFItems { get; set; }
 

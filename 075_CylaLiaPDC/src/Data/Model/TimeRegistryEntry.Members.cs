@@ -94,9 +94,9 @@ namespace CylaLia.PDC.Data.Model
             set { _ConfirmVisibleValue = value; OnPropertyChanged("ConfirmVisible"); }
         }
 
-        private string _DownTimeBookedValue;
+        private System.TimeSpan _DownTimeBookedValue;
 
-        public string DownTimeBooked
+        public System.TimeSpan DownTimeBooked
         {
             get { return _DownTimeBookedValue; }
             set { _DownTimeBookedValue = value; OnPropertyChanged("DownTimeBooked"); }
@@ -174,9 +174,9 @@ namespace CylaLia.PDC.Data.Model
             set { _MorDocEntryValue = value; OnPropertyChanged("MorDocEntry"); }
         }
 
-        private string _MorDocNumValue;
+        private int _MorDocNumValue;
 
-        public string MorDocNum
+        public int MorDocNum
         {
             get { return _MorDocNumValue; }
             set { _MorDocNumValue = value; OnPropertyChanged("MorDocNum"); }
@@ -214,17 +214,17 @@ namespace CylaLia.PDC.Data.Model
             set { _OperationNameValue = value; OnPropertyChanged("OperationName"); }
         }
 
-        private string _OperationSequenceValue;
+        private int _OperationSequenceValue;
 
-        public string OperationSequence
+        public int OperationSequence
         {
             get { return _OperationSequenceValue; }
             set { _OperationSequenceValue = value; OnPropertyChanged("OperationSequence"); }
         }
 
-        private TimeRegistryEntry _ParentValue;
+        private CylaLia.PDC.Data.Model.EmployeePanelModel _ParentValue;
 
-        public TimeRegistryEntry Parent
+        public CylaLia.PDC.Data.Model.EmployeePanelModel Parent
         {
             get { return _ParentValue; }
             set { _ParentValue = value; OnPropertyChanged("Parent"); }
@@ -238,17 +238,17 @@ namespace CylaLia.PDC.Data.Model
             set { _PlannedQtyValue = value; OnPropertyChanged("PlannedQty"); }
         }
 
-        private string _PlannedRunTimeValue;
+        private System.DateTime _PlannedRunTimeValue;
 
-        public string PlannedRunTime
+        public System.DateTime PlannedRunTime
         {
             get { return _PlannedRunTimeValue; }
             set { _PlannedRunTimeValue = value; OnPropertyChanged("PlannedRunTime"); }
         }
 
-        private string _PlannedSetupTimeValue;
+        private System.DateTime _PlannedSetupTimeValue;
 
-        public string PlannedSetupTime
+        public System.DateTime PlannedSetupTime
         {
             get { return _PlannedSetupTimeValue; }
             set { _PlannedSetupTimeValue = value; OnPropertyChanged("PlannedSetupTime"); }
@@ -302,25 +302,25 @@ namespace CylaLia.PDC.Data.Model
             set { _ResourceNameValue = value; OnPropertyChanged("ResourceName"); }
         }
 
-        private string _RunActualValue;
+        private System.TimeSpan _RunActualValue;
 
-        public string RunActual
+        public System.TimeSpan RunActual
         {
             get { return _RunActualValue; }
             set { _RunActualValue = value; OnPropertyChanged("RunActual"); }
         }
 
-        private string _RunBookedValue;
+        private System.TimeSpan _RunBookedValue;
 
-        public string RunBooked
+        public System.TimeSpan RunBooked
         {
             get { return _RunBookedValue; }
             set { _RunBookedValue = value; OnPropertyChanged("RunBooked"); }
         }
 
-        private string _RunPlannedValue;
+        private System.TimeSpan _RunPlannedValue;
 
-        public string RunPlanned
+        public System.TimeSpan RunPlanned
         {
             get { return _RunPlannedValue; }
             set { _RunPlannedValue = value; OnPropertyChanged("RunPlanned"); }
@@ -334,25 +334,25 @@ namespace CylaLia.PDC.Data.Model
             set { _SelectedValue = value; OnPropertyChanged("Selected"); }
         }
 
-        private string _SetupActualValue;
+        private System.TimeSpan _SetupActualValue;
 
-        public string SetupActual
+        public System.TimeSpan SetupActual
         {
             get { return _SetupActualValue; }
             set { _SetupActualValue = value; OnPropertyChanged("SetupActual"); }
         }
 
-        private string _SetupBookedValue;
+        private System.TimeSpan _SetupBookedValue;
 
-        public string SetupBooked
+        public System.TimeSpan SetupBooked
         {
             get { return _SetupBookedValue; }
             set { _SetupBookedValue = value; OnPropertyChanged("SetupBooked"); }
         }
 
-        private string _SetupPlannedValue;
+        private System.TimeSpan _SetupPlannedValue;
 
-        public string SetupPlanned
+        public System.TimeSpan SetupPlanned
         {
             get { return _SetupPlannedValue; }
             set { _SetupPlannedValue = value; OnPropertyChanged("SetupPlanned"); }

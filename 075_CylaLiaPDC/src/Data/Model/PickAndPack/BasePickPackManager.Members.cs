@@ -41,9 +41,9 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             set { _PickedItemsValue = value; OnPropertyChanged("PickedItems"); }
         }
 
-        private string _TypeValue;
+        private MovmentType _TypeValue;
 
-        public string Type
+        public MovmentType Type
         {
             get { return _TypeValue; }
             set { _TypeValue = value; OnPropertyChanged("Type"); }

@@ -85,9 +85,9 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             set { _WarehousesValue = value; OnPropertyChanged("Warehouses"); }
         }
 
-        private string _WhsQuantityValue;
+        private int _WhsQuantityValue;
 
-        public string WhsQuantity
+        public int WhsQuantity
         {
             get { return _WhsQuantityValue; }
             set { _WhsQuantityValue = value; OnPropertyChanged("WhsQuantity"); }
