@@ -12,6 +12,11 @@ namespace CylaLia.PDC.Data.Model
     public partial class EmployeePanelModel : INotifyPropertyChanged
     {
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        public void OnPropertyChanged(string name)
+        {
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+        }
         private void LoadConfiguration()
         {
                 dynamic _tempValue = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>($"SELECT \"U_PDC_RMNGMT\", \"U_PDC_IsDownTimeTech\", \"U_PDC_IsDownTimeSuperv\", \"U_PDC_MoOthRes\" " +
@@ -42,11 +47,11 @@ namespace CylaLia.PDC.Data.Model
 
             if (_UserSettings != null)
             {
-                IsEnabledMultipleWarehouse = _UserSettings.U_PDCAirM == CylaLia.PDC.Enums.YesNoType.Yes;
-                IsDisableBindingOperations = _UserSettings.U_PDCDOb == CylaLia.PDC.Enums.YesNoType.Yes;
+                IsEnabledMultipleWarehouse = _UserSettings.U_PDCAirM == CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType.Yes;
+                IsDisableBindingOperations = _UserSettings.U_PDCDOb == CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType.Yes;
                 attachmentsFromBOM = ((_UserSettings.U_AttFromBOM).Equals("y", StringComparison.CurrentCultureIgnoreCase)) ? true : false;
                 attachmentsFromMor = ((_UserSettings.U_AttFromMOR).Equals("y", StringComparison.CurrentCultureIgnoreCase)) ? true : false;
-                DisableWarningResourceOccupied = _UserSettings.U_DisRscOccupWrng == CylaLia.PDC.Enums.YesNoType.Yes;
+                DisableWarningResourceOccupied = _UserSettings.U_DisRscOccupWrng == CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType.Yes;
                 attachmentsFromItemDetails = ((_UserSettings.U_AttFromItD).Equals("y", StringComparison.CurrentCultureIgnoreCase)) ? true : false;
                 BaseModel.Configuration.SynchronizeTeamWork = ((_UserSettings.U_PDCSynchLines).Equals("y", StringComparison.CurrentCultureIgnoreCase)) ? true : false;
                 IsEnableConfirmEveryWeight = ((_UserSettings.U_PDCConfirmEveryWeight).Equals("y", StringComparison.CurrentCultureIgnoreCase)) ? true : false;

@@ -9,6 +9,11 @@ namespace CylaLia.PDC.Data.Model
         public partial class MaterialData : INotifyPropertyChanged 
         {
             public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+            public void OnPropertyChanged(string name)
+            {
+                PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+            }
             /// <summary>
             /// Sets WhsQuantity from warehouse stock, or from bin stock when the warehouse uses
             /// bins. With addLines false, only the total is computed.

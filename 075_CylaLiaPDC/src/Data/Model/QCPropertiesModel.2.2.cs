@@ -8,6 +8,11 @@ namespace CylaLia.PDC.Data.Model
     internal partial class QCPropertiesModel: INotifyPropertyChanged
     {
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        public void OnPropertyChanged(string name)
+        {
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+        }
         /// <summary>
         /// Rebuilds the test lines for QCTestDocEntry, one PropertyLine per recorded result, each
         /// tied to the parent's order, operation and resource. Lines are appended, so TestLines is

@@ -8,6 +8,7 @@ using NLog;
 using NLog.Fluent;
 using System.Windows.Threading;
 using System.Threading.Tasks;
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using Queries = CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 
 namespace CylaLia.PDC.Data.Model
@@ -182,6 +183,11 @@ namespace CylaLia.PDC.Data.Model
 
        
         public event PropertyChangedEventHandler PropertyChanged;
+
+        public void OnPropertyChanged(string name)
+        {
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+        }
 
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using CylaLia.PDC.Data.Model.ColumnManager;
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.PDC.Data.Model.PickAndPack
 {

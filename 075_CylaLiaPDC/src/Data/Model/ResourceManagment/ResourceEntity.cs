@@ -6,6 +6,7 @@ using System.Windows;
 using CylaLia.PDC.Data.Base;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using NLog;
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.PDC.Data.Model.ResourceManagment
 {

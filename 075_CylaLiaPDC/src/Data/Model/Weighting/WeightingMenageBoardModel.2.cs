@@ -10,6 +10,11 @@ namespace CylaLia.PDC.Data.Model.Weighting
     internal partial class WeightingMenageBoardModel : INotifyPropertyChanged
     {
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        public void OnPropertyChanged(string name)
+        {
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+        }
         internal void LoadDocuments()
         {
             this.Documents = new ObservableCollection<WeightingDocument>();
