@@ -144,9 +144,9 @@ namespace CylaLia.PDC.Data.Model
             set { _IsTwoHundredValue = value; OnPropertyChanged("IsTwoHundred"); }
         }
 
-        private ObservableCollection<AttachmentInfo> _LinesValue;
+        private ObservableCollection<QuickBookingEntry> _LinesValue;
 
-        public ObservableCollection<AttachmentInfo> Lines
+        public ObservableCollection<QuickBookingEntry> Lines
         {
             get { return _LinesValue; }
             set { _LinesValue = value; OnPropertyChanged("Lines"); }

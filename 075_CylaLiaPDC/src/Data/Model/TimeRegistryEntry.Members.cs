@@ -158,9 +158,9 @@ namespace CylaLia.PDC.Data.Model
             set { _ItemDescriptionValue = value; OnPropertyChanged("ItemDescription"); }
         }
 
-        private ObservableCollection<AttachmentInfo> _LinesValue;
+        private ObservableCollection<TimeRegLine> _LinesValue;
 
-        public ObservableCollection<AttachmentInfo> Lines
+        public ObservableCollection<TimeRegLine> Lines
         {
             get { return _LinesValue; }
             set { _LinesValue = value; OnPropertyChanged("Lines"); }
