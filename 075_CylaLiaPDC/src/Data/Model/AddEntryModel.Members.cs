@@ -110,5 +110,37 @@ namespace CylaLia.PDC.Data.Model
             get { return _SelectedEmployeeValue; }
             set { _SelectedEmployeeValue = value; OnPropertyChanged("SelectedEmployee"); }
         }
+
+        private int _ManOrderDEValue;
+
+        public int ManOrderDE
+        {
+            get { return _ManOrderDEValue; }
+            set { _ManOrderDEValue = value; OnPropertyChanged("ManOrderDE"); }
+        }
+
+        private int _SalesOrderDEValue;
+
+        public int SalesOrderDE
+        {
+            get { return _SalesOrderDEValue; }
+            set { _SalesOrderDEValue = value; OnPropertyChanged("SalesOrderDE"); }
+        }
+
+        private ResourceRecord _SelectedResourceValue;
+
+        public ResourceRecord SelectedResource
+        {
+            get { return _SelectedResourceValue; }
+            set { _SelectedResourceValue = value; OnPropertyChanged("SelectedResource"); }
+        }
+
+        private int _SelectedIndexValue;
+
+        public int SelectedIndex
+        {
+            get { return _SelectedIndexValue; }
+            set { _SelectedIndexValue = value; OnPropertyChanged("SelectedIndex"); }
+        }
     }
 }

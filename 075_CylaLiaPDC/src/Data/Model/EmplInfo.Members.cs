@@ -14,5 +14,7 @@ namespace CylaLia.PDC.Data.Model
         public bool IsChecked { get; set; }
 
         public string Name { get; set; }
+
+        public int EmpID { get; set; }
     }
 }

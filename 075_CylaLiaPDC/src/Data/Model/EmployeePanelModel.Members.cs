@@ -57,5 +57,93 @@ namespace CylaLia.PDC.Data.Model
         public bool isShowNotFinishedWeightDocumentAfterLogin { get; set; }
 
         public bool isSynchronizedDateTimeFromDBServer { get; set; }
+
+        private int _SecondsToLogOutValue;
+
+        public int SecondsToLogOut
+        {
+            get { return _SecondsToLogOutValue; }
+            set { _SecondsToLogOutValue = value; OnPropertyChanged("SecondsToLogOut"); }
+        }
+
+        private bool _openIssueAfterReceiptValue;
+
+        public bool openIssueAfterReceipt
+        {
+            get { return _openIssueAfterReceiptValue; }
+            set { _openIssueAfterReceiptValue = value; OnPropertyChanged("openIssueAfterReceipt"); }
+        }
+
+        private bool _openReceiptAfterIssueValue;
+
+        public bool openReceiptAfterIssue
+        {
+            get { return _openReceiptAfterIssueValue; }
+            set { _openReceiptAfterIssueValue = value; OnPropertyChanged("openReceiptAfterIssue"); }
+        }
+
+        private bool _blockOpenNextPickAndPackWindowValue;
+
+        public bool blockOpenNextPickAndPackWindow
+        {
+            get { return _blockOpenNextPickAndPackWindowValue; }
+            set { _blockOpenNextPickAndPackWindowValue = value; OnPropertyChanged("blockOpenNextPickAndPackWindow"); }
+        }
+
+        private string _LastDocumetnAddMessageValue;
+
+        public string LastDocumetnAddMessage
+        {
+            get { return _LastDocumetnAddMessageValue; }
+            set { _LastDocumetnAddMessageValue = value; OnPropertyChanged("LastDocumetnAddMessage"); }
+        }
+
+        private TimeRegistryEntry _SelecterTimeEntryValue;
+
+        public TimeRegistryEntry SelecterTimeEntry
+        {
+            get { return _SelecterTimeEntryValue; }
+            set { _SelecterTimeEntryValue = value; OnPropertyChanged("SelecterTimeEntry"); }
+        }
+
+        private bool _DisableWarningResourceOccupiedValue;
+
+        public bool DisableWarningResourceOccupied
+        {
+            get { return _DisableWarningResourceOccupiedValue; }
+            set { _DisableWarningResourceOccupiedValue = value; OnPropertyChanged("DisableWarningResourceOccupied"); }
+        }
+
+        private bool _DownVisibleValue;
+
+        public bool DownVisible
+        {
+            get { return _DownVisibleValue; }
+            set { _DownVisibleValue = value; OnPropertyChanged("DownVisible"); }
+        }
+
+        private bool _AddMorVisibleWithUserValue;
+
+        public bool AddMorVisibleWithUser
+        {
+            get { return _AddMorVisibleWithUserValue; }
+            set { _AddMorVisibleWithUserValue = value; OnPropertyChanged("AddMorVisibleWithUser"); }
+        }
+
+        private bool _CreateNewTileAfterDownValue;
+
+        public bool CreateNewTileAfterDown
+        {
+            get { return _CreateNewTileAfterDownValue; }
+            set { _CreateNewTileAfterDownValue = value; OnPropertyChanged("CreateNewTileAfterDown"); }
+        }
+
+        private ObservableCollection<TimeRegistryEntry> _TimeEntriesValue;
+
+        public ObservableCollection<TimeRegistryEntry> TimeEntries
+        {
+            get { return _TimeEntriesValue; }
+            set { _TimeEntriesValue = value; OnPropertyChanged("TimeEntries"); }
+        }
     }
 }

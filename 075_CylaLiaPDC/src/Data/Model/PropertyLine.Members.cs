@@ -74,5 +74,11 @@ namespace CylaLia.PDC.Data.Model
         public string WordCode { get; set; }
 
         public string WordName { get; set; }
+
+        public int lineNum { get; set; }
+
+        public string PCode { get; set; }
+
+        public int MorDE { get; set; }
     }
 }

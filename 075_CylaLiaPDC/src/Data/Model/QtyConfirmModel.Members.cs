@@ -12,5 +12,19 @@ namespace CylaLia.PDC.Data.Model
         public double PlannedQty { get; set; }
 
         public bool Visible { get; set; }
+
+        public double TotalDamagedQty { get; set; }
+
+        public double RunDamagedQty { get; set; }
+
+        public double SetupDamagedQty { get; set; }
+
+        public string RunRemarks { get; set; }
+
+        public string SetupRemarks { get; set; }
+
+        public double RunQuantity { get; set; }
+
+        public double SetupQuantity { get; set; }
     }
 }

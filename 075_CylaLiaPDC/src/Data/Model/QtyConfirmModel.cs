@@ -2,6 +2,14 @@
 {
     public partial class QtyConfirmModel
     {
+        public enum Mode
+        {
+            Normal,
+            QtyOnly
+        }
+
+        public Mode QtyMode { get; set; }
+
         public QtyConfirmModel(TimeRegistryEntry entry)
         {
         }

@@ -199,5 +199,93 @@ namespace CylaLia.PDC.Data.Model
             get { return _TaskStartDateToValue; }
             set { _TaskStartDateToValue = value; OnPropertyChanged("TaskStartDateTo"); }
         }
+
+        private int _CurrentPageValue;
+
+        public int CurrentPage
+        {
+            get { return _CurrentPageValue; }
+            set { _CurrentPageValue = value; OnPropertyChanged("CurrentPage"); }
+        }
+
+        private int _PagesValue;
+
+        public int Pages
+        {
+            get { return _PagesValue; }
+            set { _PagesValue = value; OnPropertyChanged("Pages"); }
+        }
+
+        private int _AllRecordsValue;
+
+        public int AllRecords
+        {
+            get { return _AllRecordsValue; }
+            set { _AllRecordsValue = value; OnPropertyChanged("AllRecords"); }
+        }
+
+        private int _RowsInPageValue;
+
+        public int RowsInPage
+        {
+            get { return _RowsInPageValue; }
+            set { _RowsInPageValue = value; OnPropertyChanged("RowsInPage"); }
+        }
+
+        private int _ResultsNumberValue;
+
+        public int ResultsNumber
+        {
+            get { return _ResultsNumberValue; }
+            set { _ResultsNumberValue = value; OnPropertyChanged("ResultsNumber"); }
+        }
+
+        private ResourceElem _SelectedResourceValue;
+
+        public ResourceElem SelectedResource
+        {
+            get { return _SelectedResourceValue; }
+            set { _SelectedResourceValue = value; OnPropertyChanged("SelectedResource"); }
+        }
+
+        private MorNumber _SelectedMorNumberFromValue;
+
+        public MorNumber SelectedMorNumberFrom
+        {
+            get { return _SelectedMorNumberFromValue; }
+            set { _SelectedMorNumberFromValue = value; OnPropertyChanged("SelectedMorNumberFrom"); }
+        }
+
+        private MorNumber _SelectedMorNumberToValue;
+
+        public MorNumber SelectedMorNumberTo
+        {
+            get { return _SelectedMorNumberToValue; }
+            set { _SelectedMorNumberToValue = value; OnPropertyChanged("SelectedMorNumberTo"); }
+        }
+
+        private List<MorNumber> _MorNumbersValue;
+
+        public List<MorNumber> MorNumbers
+        {
+            get { return _MorNumbersValue; }
+            set { _MorNumbersValue = value; OnPropertyChanged("MorNumbers"); }
+        }
+
+        private StatusElem _SelectedStatusValue;
+
+        public StatusElem SelectedStatus
+        {
+            get { return _SelectedStatusValue; }
+            set { _SelectedStatusValue = value; OnPropertyChanged("SelectedStatus"); }
+        }
+
+        private string _LastDocumetnAddMessageValue;
+
+        public string LastDocumetnAddMessage
+        {
+            get { return _LastDocumetnAddMessageValue; }
+            set { _LastDocumetnAddMessageValue = value; OnPropertyChanged("LastDocumetnAddMessage"); }
+        }
     }
 }

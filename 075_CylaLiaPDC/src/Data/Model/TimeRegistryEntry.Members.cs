@@ -389,5 +389,77 @@ namespace CylaLia.PDC.Data.Model
             get { return _issuePickManagerValue; }
             set { _issuePickManagerValue = value; OnPropertyChanged("issuePickManager"); }
         }
+
+        private RegisterMode _SetupRegisterValue;
+
+        public RegisterMode SetupRegister
+        {
+            get { return _SetupRegisterValue; }
+            set { _SetupRegisterValue = value; OnPropertyChanged("SetupRegister"); }
+        }
+
+        private RegisterMode _RunRegisterValue;
+
+        public RegisterMode RunRegister
+        {
+            get { return _RunRegisterValue; }
+            set { _RunRegisterValue = value; OnPropertyChanged("RunRegister"); }
+        }
+
+        private RegisterMode _DownRegisterValue;
+
+        public RegisterMode DownRegister
+        {
+            get { return _DownRegisterValue; }
+            set { _DownRegisterValue = value; OnPropertyChanged("DownRegister"); }
+        }
+
+        private int _DownTimeDocEntryValue;
+
+        public int DownTimeDocEntry
+        {
+            get { return _DownTimeDocEntryValue; }
+            set { _DownTimeDocEntryValue = value; OnPropertyChanged("DownTimeDocEntry"); }
+        }
+
+        private string _LastDocumetnAddMessageValue;
+
+        public string LastDocumetnAddMessage
+        {
+            get { return _LastDocumetnAddMessageValue; }
+            set { _LastDocumetnAddMessageValue = value; OnPropertyChanged("LastDocumetnAddMessage"); }
+        }
+
+        private DateTime _RunOriginalStartTimeValue;
+
+        public DateTime RunOriginalStartTime
+        {
+            get { return _RunOriginalStartTimeValue; }
+            set { _RunOriginalStartTimeValue = value; OnPropertyChanged("RunOriginalStartTime"); }
+        }
+
+        private DateTime _SetupOriginalStartTimeValue;
+
+        public DateTime SetupOriginalStartTime
+        {
+            get { return _SetupOriginalStartTimeValue; }
+            set { _SetupOriginalStartTimeValue = value; OnPropertyChanged("SetupOriginalStartTime"); }
+        }
+
+        private string _LabourCodeValue;
+
+        public string LabourCode
+        {
+            get { return _LabourCodeValue; }
+            set { _LabourCodeValue = value; OnPropertyChanged("LabourCode"); }
+        }
+
+        private string _ResourceDescriptionValue;
+
+        public string ResourceDescription
+        {
+            get { return _ResourceDescriptionValue; }
+            set { _ResourceDescriptionValue = value; OnPropertyChanged("ResourceDescription"); }
+        }
     }
 }

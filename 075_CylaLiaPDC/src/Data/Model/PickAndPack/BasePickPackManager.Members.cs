@@ -48,5 +48,53 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             get { return _TypeValue; }
             set { _TypeValue = value; OnPropertyChanged("Type"); }
         }
+
+        private string _LastDocumentAddMessageValue;
+
+        public string LastDocumentAddMessage
+        {
+            get { return _LastDocumentAddMessageValue; }
+            set { _LastDocumentAddMessageValue = value; OnPropertyChanged("LastDocumentAddMessage"); }
+        }
+
+        private UDFITems _LineUdfitemsValue;
+
+        public UDFITems LineUdfitems
+        {
+            get { return _LineUdfitemsValue; }
+            set { _LineUdfitemsValue = value; OnPropertyChanged("LineUdfitems"); }
+        }
+
+        private UDFITems _BSUdfItemsValue;
+
+        public UDFITems BSUdfItems
+        {
+            get { return _BSUdfItemsValue; }
+            set { _BSUdfItemsValue = value; OnPropertyChanged("BSUdfItems"); }
+        }
+
+        private string _DefaultWhsCodeValue;
+
+        public string DefaultWhsCode
+        {
+            get { return _DefaultWhsCodeValue; }
+            set { _DefaultWhsCodeValue = value; OnPropertyChanged("DefaultWhsCode"); }
+        }
+
+        private MaterialData _SelectedItemValue;
+
+        public MaterialData SelectedItem
+        {
+            get { return _SelectedItemValue; }
+            set { _SelectedItemValue = value; OnPropertyChanged("SelectedItem"); }
+        }
+
+        private MaterialData.BatchSerialData _SelectedBatchValue;
+
+        public MaterialData.BatchSerialData SelectedBatch
+        {
+            get { return _SelectedBatchValue; }
+            set { _SelectedBatchValue = value; OnPropertyChanged("SelectedBatch"); }
+        }
     }
 }

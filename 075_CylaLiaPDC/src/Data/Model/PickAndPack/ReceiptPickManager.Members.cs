@@ -27,5 +27,11 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
         public string Remarks { get; set; }
 
         public bool ShowWarningPopup { get; set; }
+
+        public string WarningMessage { get; set; }
+
+        public string SelectedWarningItemCode { get; set; }
+
+        public string SelectedWarningBatch { get; set; }
     }
 }
