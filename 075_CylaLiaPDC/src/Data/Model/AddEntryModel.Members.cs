@@ -111,9 +111,9 @@ namespace CylaLia.PDC.Data.Model
             set { _SelectedEmployeeValue = value; OnPropertyChanged("SelectedEmployee"); }
         }
 
-        private int _ManOrderDEValue;
+        private CylaLia.PDC.Data.Model.DocRepresentation _ManOrderDEValue;
 
-        public int ManOrderDE
+        public CylaLia.PDC.Data.Model.DocRepresentation ManOrderDE
         {
             get { return _ManOrderDEValue; }
             set { _ManOrderDEValue = value; OnPropertyChanged("ManOrderDE"); }

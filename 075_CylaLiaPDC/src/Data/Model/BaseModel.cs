@@ -59,6 +59,15 @@ namespace CylaLia.PDC.Data.Model
 
         public static string thausendSeparator { get; set; }
 
+        /// <summary>
+        /// The PDC settings record that applies to the logged-in employee on this terminal (the plug-in picks it from
+        /// the employee and the terminal's settings code).
+        /// </summary>
+        public static CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PDCSettings.PDCSettings GetActiveSettingRecord()
+        {
+            return AppEngineClient.Commands.GetActiveSettings(EmployeeID, Configuration.PDCSettingCode).Result;
+        }
+
         public static event EventHandler<PropertyChangedEventArgs> StaticPropertyChanged;
 
         private static void OnStaticPropertyChanged(string name)

@@ -145,5 +145,7 @@ namespace CylaLia.PDC.Data.Model
             get { return _TimeEntriesValue; }
             set { _TimeEntriesValue = value; OnPropertyChanged("TimeEntries"); }
         }
+
+        internal static CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PDCSettings.PDCSettings _UserSettings;
     }
 }

@@ -50,7 +50,7 @@ namespace CylaLia.PDC.Data.Model
                         timeBookingLine.U_RscCode = elem.RscCode;
                         timeBookingLine.U_BaseLineNum = elem.RscLine;//saved rsc line
                         timeBookingLine.U_OprCode = elem.OprCode;
-                        timeBookingLine.U_TimeType = Enums.RecordingTimeType.Queue;
+                        timeBookingLine.U_TimeType = Enums.RecordingTimeType.QueueTime;
                         timeBookingLine.U_Remarks = elem.Remarks;
                         // A resource count below 1 (zero, negative or blank converted to 0) is
                         // booked as 1, so working hours are never zero or negative because of the
@@ -92,7 +92,7 @@ namespace CylaLia.PDC.Data.Model
                         timeBookingLine.U_RscCode = elem.RscCode;
                         timeBookingLine.U_BaseLineNum = elem.RscLine;//saved rsc line
                         timeBookingLine.U_OprCode = elem.OprCode;
-                        timeBookingLine.U_TimeType = Enums.RecordingTimeType.Setup;
+                        timeBookingLine.U_TimeType = Enums.RecordingTimeType.SetupTime;
                         timeBookingLine.U_Remarks = elem.Remarks;
                         timeBookingLine.U_NrOfResources = Convert.ToInt32(elem.NrOfResources) < 1 ? 1 : Convert.ToInt32(elem.NrOfResources);
                         timeBookingLine.U_StartDate = elem.StartDate;
@@ -122,7 +122,7 @@ namespace CylaLia.PDC.Data.Model
                         timeBookingLine.U_RscCode = elem.RscCode;
                         timeBookingLine.U_BaseLineNum = elem.RscLine;//saved rsc line
                         timeBookingLine.U_OprCode = elem.OprCode;
-                        timeBookingLine.U_TimeType = Enums.RecordingTimeType.Run;
+                        timeBookingLine.U_TimeType = Enums.RecordingTimeType.RunTime;
                         timeBookingLine.U_Remarks = elem.Remarks;
                         timeBookingLine.U_NrOfResources = Convert.ToInt32(elem.NrOfResources) < 1 ? 1 : Convert.ToInt32(elem.NrOfResources);
                         timeBookingLine.U_StartDate = elem.StartDate;
@@ -152,7 +152,7 @@ namespace CylaLia.PDC.Data.Model
                         timeBookingLine.U_RscCode = elem.RscCode;
                         timeBookingLine.U_BaseLineNum = elem.RscLine;//saved rsc line
                         timeBookingLine.U_OprCode = elem.OprCode;
-                        timeBookingLine.U_TimeType = Enums.RecordingTimeType.Stock;
+                        timeBookingLine.U_TimeType = Enums.RecordingTimeType.StockTime;
                         timeBookingLine.U_Remarks = elem.Remarks;
                         timeBookingLine.U_NrOfResources = Convert.ToInt32(elem.NrOfResources) < 1 ? 1 : Convert.ToInt32(elem.NrOfResources);
                         timeBookingLine.U_StartDate = elem.StartDate;

@@ -48,7 +48,7 @@ namespace CylaLia.PDC.Data.Model
                         entity.U_RscCode = line.RscCode;
                         entity.U_BaseLineNum = line.RscLine;
                         entity.U_OprCode = line.OprCode;
-                        entity.U_TimeType = Enums.RecordingTimeType.Queue;
+                        entity.U_TimeType = Enums.RecordingTimeType.QueueTime;
                         entity.U_Remarks = line.Remarks;
                         // Values below 1, including 0, are booked as one resource, so working
                         // hours are never zero just because the resource count was left empty.
@@ -87,7 +87,7 @@ namespace CylaLia.PDC.Data.Model
                         entity.U_RscCode = line.RscCode;
                         entity.U_BaseLineNum = line.RscLine;
                         entity.U_OprCode = line.OprCode;
-                        entity.U_TimeType = Enums.RecordingTimeType.Setup;
+                        entity.U_TimeType = Enums.RecordingTimeType.SetupTime;
                         entity.U_Remarks = line.Remarks;
                         entity.U_NrOfResources = (Convert.ToInt32(line.NrOfResources) < 1 ? 1 : Convert.ToInt32(line.NrOfResources));
                         entity.U_StartDate = line.StartDate;
@@ -116,7 +116,7 @@ namespace CylaLia.PDC.Data.Model
                         entity.U_RscCode = line.RscCode;
                         entity.U_BaseLineNum = line.RscLine;
                         entity.U_OprCode = line.OprCode;
-                        entity.U_TimeType = Enums.RecordingTimeType.Run;
+                        entity.U_TimeType = Enums.RecordingTimeType.RunTime;
                         entity.U_Remarks = line.Remarks;
                         entity.U_NrOfResources = (Convert.ToInt32(line.NrOfResources) < 1 ? 1 : Convert.ToInt32(line.NrOfResources));
                         entity.U_StartDate = line.StartDate;
@@ -144,7 +144,7 @@ namespace CylaLia.PDC.Data.Model
                         entity.U_RscCode = line.RscCode;
                         entity.U_BaseLineNum = line.RscLine;
                         entity.U_OprCode = line.OprCode;
-                        entity.U_TimeType = Enums.RecordingTimeType.Stock;
+                        entity.U_TimeType = Enums.RecordingTimeType.StockTime;
                         entity.U_Remarks = line.Remarks;
                         entity.U_NrOfResources = (Convert.ToInt32(line.NrOfResources) < 1 ? 1 : Convert.ToInt32(line.NrOfResources));
                         entity.U_StartDate = line.StartDate;
