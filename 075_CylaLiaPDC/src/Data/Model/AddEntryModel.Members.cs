@@ -142,5 +142,37 @@ namespace CylaLia.PDC.Data.Model
             get { return _SelectedIndexValue; }
             set { _SelectedIndexValue = value; OnPropertyChanged("SelectedIndex"); }
         }
+
+        private DataTable _CustomDataTableValue;
+
+        public DataTable CustomDataTable
+        {
+            get { return _CustomDataTableValue; }
+            set { _CustomDataTableValue = value; OnPropertyChanged("CustomDataTable"); }
+        }
+
+        private ObservableCollection<DocRepresentation> _ManOrdersValue;
+
+        public ObservableCollection<DocRepresentation> ManOrders
+        {
+            get { return _ManOrdersValue; }
+            set { _ManOrdersValue = value; OnPropertyChanged("ManOrders"); }
+        }
+
+        private RscHistoryLineData _SelectedRowValue;
+
+        public RscHistoryLineData SelectedRow
+        {
+            get { return _SelectedRowValue; }
+            set { _SelectedRowValue = value; OnPropertyChanged("SelectedRow"); }
+        }
+
+        private OperationRecord _SelectedOperationValue;
+
+        public OperationRecord SelectedOperation
+        {
+            get { return _SelectedOperationValue; }
+            set { _SelectedOperationValue = value; OnPropertyChanged("SelectedOperation"); }
+        }
     }
 }

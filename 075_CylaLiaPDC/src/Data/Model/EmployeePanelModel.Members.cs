@@ -147,5 +147,13 @@ namespace CylaLia.PDC.Data.Model
         }
 
         internal static CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PDCSettings.PDCSettings _UserSettings;
+
+        private BaseModel _ParentValue;
+
+        public BaseModel Parent
+        {
+            get { return _ParentValue; }
+            set { _ParentValue = value; OnPropertyChanged("Parent"); }
+        }
     }
 }

@@ -26,5 +26,9 @@ namespace CylaLia.PDC.Data.Model
         public double RunQuantity { get; set; }
 
         public double SetupQuantity { get; set; }
+
+        public ObservableCollection<ReasonRepresentation> RunReasons { get; set; }
+
+        public ObservableCollection<ReasonRepresentation> SetupReasons { get; set; }
     }
 }

@@ -287,5 +287,29 @@ namespace CylaLia.PDC.Data.Model
             get { return _LastDocumetnAddMessageValue; }
             set { _LastDocumetnAddMessageValue = value; OnPropertyChanged("LastDocumetnAddMessage"); }
         }
+
+        private List<QuickBookingEntry> _SavedLinesValue;
+
+        public List<QuickBookingEntry> SavedLines
+        {
+            get { return _SavedLinesValue; }
+            set { _SavedLinesValue = value; OnPropertyChanged("SavedLines"); }
+        }
+
+        private string _FilterBatchValue;
+
+        public string FilterBatch
+        {
+            get { return _FilterBatchValue; }
+            set { _FilterBatchValue = value; OnPropertyChanged("FilterBatch"); }
+        }
+
+        private OperationRecord _SelectedOperationValue;
+
+        public OperationRecord SelectedOperation
+        {
+            get { return _SelectedOperationValue; }
+            set { _SelectedOperationValue = value; OnPropertyChanged("SelectedOperation"); }
+        }
     }
 }

@@ -1,4 +1,5 @@
-﻿using System;
+﻿using CylaLia.PDC.Data.Model.PickAndPack.StateModel;
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
@@ -33,9 +34,9 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             set { _IsKeepVisibleValue = value; OnPropertyChanged("IsKeepVisible"); }
         }
 
-        private string _PickedItemsValue;
+        private ObservableCollection<PickLine> _PickedItemsValue;
 
-        public string PickedItems
+        public ObservableCollection<PickLine> PickedItems
         {
             get { return _PickedItemsValue; }
             set { _PickedItemsValue = value; OnPropertyChanged("PickedItems"); }
@@ -96,5 +97,25 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             get { return _SelectedBatchValue; }
             set { _SelectedBatchValue = value; OnPropertyChanged("SelectedBatch"); }
         }
+
+        private TimeRegistryEntry _BaseTileValue;
+
+        public TimeRegistryEntry BaseTile
+        {
+            get { return _BaseTileValue; }
+            set { _BaseTileValue = value; OnPropertyChanged("BaseTile"); }
+        }
+
+        private DocumentStateManager _StateManagerValue;
+
+        public DocumentStateManager StateManager
+        {
+            get { return _StateManagerValue; }
+            set { _StateManagerValue = value; OnPropertyChanged("StateManager"); }
+        }
+
+        public int MorDocEntry { get; set; }
+
+        public string Remarks { get; set; }
     }
 }

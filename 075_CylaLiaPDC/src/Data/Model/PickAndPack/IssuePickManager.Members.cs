@@ -21,19 +21,13 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
     // Members the class's callers read and set, which no file of the first commit declares.
     public partial class IssuePickManager
     {
-        public bool AddingDocument { get; set; }
 
-        public ObservableCollection<MaterialData.BatchSerialData> AvailbleItems { get; set; }
 
-        public int MorDocEntry { get; set; }
 
         public string OprCode { get; set; }
 
-        public string PickedItems { get; set; }
 
-        public string Query { get; set; }
 
-        public string Remarks { get; set; }
 
         public BaseModel parent { get; set; }
     }

@@ -92,5 +92,29 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             get { return _WhsQuantityValue; }
             set { _WhsQuantityValue = value; OnPropertyChanged("WhsQuantity"); }
         }
+
+        private ItemManagedBy _ManagedByValue;
+
+        public ItemManagedBy ManagedBy
+        {
+            get { return _ManagedByValue; }
+            set { _ManagedByValue = value; OnPropertyChanged("ManagedBy"); }
+        }
+
+        private double _LineQuantityValue;
+
+        public double LineQuantity
+        {
+            get { return _LineQuantityValue; }
+            set { _LineQuantityValue = value; OnPropertyChanged("LineQuantity"); }
+        }
+
+        private WarehouseData _SelectedWarehouseValue;
+
+        public WarehouseData SelectedWarehouse
+        {
+            get { return _SelectedWarehouseValue; }
+            set { _SelectedWarehouseValue = value; OnPropertyChanged("SelectedWarehouse"); }
+        }
     }
 }

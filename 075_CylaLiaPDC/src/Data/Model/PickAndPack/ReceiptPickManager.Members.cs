@@ -18,13 +18,9 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
     // Members the class's callers read and set, which no file of the first commit declares.
     public partial class ReceiptPickManager
     {
-        public bool AddingDocument { get; set; }
 
-        public int MorDocEntry { get; set; }
 
-        public string PickedItems { get; set; }
 
-        public string Remarks { get; set; }
 
         public bool ShowWarningPopup { get; set; }
 
