@@ -24,6 +24,18 @@ namespace CylaLia.PDC.UI.Dialogs
         public static readonly DependencyProperty InputProperty =
             DependencyProperty.Register(nameof(Input), typeof(string), typeof(MulitLineEmployeeAssignmentGialog), new PropertyMetadata(null));
 
+        public string ConboWotermatrk
+        {
+            get { return (string)GetValue(ConboWotermatrkProperty); }
+            set { SetValue(ConboWotermatrkProperty, value); }
+        }
+
+        public string Input
+        {
+            get { return (string)GetValue(InputProperty); }
+            set { SetValue(InputProperty, value); }
+        }
+
         public static readonly DependencyProperty AffirmativeButtonTextProperty =
            DependencyProperty.Register(nameof(AffirmativeButtonText), typeof(string), typeof(MulitLineEmployeeAssignmentGialog), new PropertyMetadata("OK"));
 
