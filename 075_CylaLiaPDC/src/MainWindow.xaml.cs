@@ -12,6 +12,7 @@ using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using CylaLia.PDC.Data;
 using CylaLia.PDC.Data.Configurations;
+using CylaLia.PDC.Properties;
 using CylaLia.PDC.Data.Model;
 using CylaLia.PDC.Data.Model.Filters;
 using CylaLia.PDC.UI;
