@@ -30,5 +30,9 @@ namespace CylaLia.PDC.Data.Model
         public ObservableCollection<ReasonRepresentation> RunReasons { get; set; }
 
         public ObservableCollection<ReasonRepresentation> SetupReasons { get; set; }
+
+        public bool PassToOtherResource { get; set; }
+
+        public string SelectedResource { get; set; }
     }
 }

@@ -3,7 +3,7 @@ namespace CylaLia.PDC.Data.Model
     /// <summary>
     /// Plain data holder; unlike QuickBookingEntry, it raises no change notifications.
     /// </summary>
-    public class ResourceElem
+    public partial class ResourceElem
     {
         public string ResourceCode { get; set; }
         public string ResourceName { get; set; }

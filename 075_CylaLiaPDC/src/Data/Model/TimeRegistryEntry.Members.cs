@@ -461,5 +461,13 @@ namespace CylaLia.PDC.Data.Model
             get { return _ResourceDescriptionValue; }
             set { _ResourceDescriptionValue = value; OnPropertyChanged("ResourceDescription"); }
         }
+
+        private TimeSpan _DownActualValue;
+
+        public TimeSpan DownActual
+        {
+            get { return _DownActualValue; }
+            set { _DownActualValue = value; OnPropertyChanged("DownActual"); }
+        }
     }
 }

@@ -11,6 +11,7 @@ using System.Windows;
 using System.Windows.Data;
 using System.Xml;
 using System.Xml.Serialization;
+using CylaLia.PDC.Data.Model.UDF;
 
 namespace CylaLia.PDC.Data.Model.ColumnManager
 {

@@ -14,6 +14,7 @@ using System.Management;
 using System.Windows;
 using System.Windows.Controls;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
+using CylaLia.PDC.Data.Model.UDF;
 
 namespace CylaLia.PDC.Data.Model.PickAndPack
 {

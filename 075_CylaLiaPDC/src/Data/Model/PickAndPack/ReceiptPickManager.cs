@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using CylaLia.PDC.Data.Model.UDF;
 
 namespace CylaLia.PDC.Data.Model.PickAndPack
 {
