@@ -21,7 +21,7 @@ namespace CylaLia.PDC.Data.Model
 
             // .Result blocks until each call completes, and any failure surfaces as an
             // AggregateException.
-            var metadata = BaseModel.AppEngineClient.Commands.GetColumnsType(new AppEngine.Plugins.PDCPlugin.Models.Custom.QueryModel() { Query = query }).Result;
+            var metadata = BaseModel.AppEngineClient.Commands.GetColumnsType(new CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom.QueryModel() { Query = query }).Result;
             var data = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(query).Result;
 
             DataTable table = new DataTable();

@@ -8,5 +8,6 @@ namespace CylaLia.PDC.Data.Model
         NotConnected,
         Connecting,
         Connected,
+        Disconnected,
     }
 }

@@ -5,6 +5,6 @@ namespace CylaLia.PDC.Data.Model
     /// </summary>
     public enum ModelStatus
     {
-        Created, Initialized
+        Created, Initialized, NotInitialized
     }
 }

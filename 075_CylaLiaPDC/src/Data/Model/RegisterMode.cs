@@ -5,6 +5,6 @@ namespace CylaLia.PDC.Data.Model
     /// </summary>
     public enum RegisterMode
     {
-        InProgress, Compleated, NotStarted
+        InProgress, Compleated, NotStarted, RegisterAndCompleate
     }
 }

@@ -28,7 +28,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             try
             {
                 DocumentHistory.Clear();
-                MaterialHistoryModel = new History.ReceiptMaterialHistory(UDFManager.GetUDFs(AppEngine.Plugins.PDCPlugin.Models.Custom.ObjectTypes.PDC_MOR, "CT_PF_PRE2"), docentry);
+                MaterialHistoryModel = new History.ReceiptMaterialHistory(UDFManager.GetUDFs(CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom.ObjectTypes.PDC_MOR, "CT_PF_PRE2"), docentry);
             }
             catch (AggregateException ex)
             {
@@ -502,12 +502,12 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             Type = MovmentType.Receipt;
             if (LineUdfitems == null)
             {
-                LineUdfitems = UDFManager.GetUDFs(AppEngine.Plugins.PDCPlugin.Models.Custom.ObjectTypes.PDC_MOR, "CT_PF_PRE1");
+                LineUdfitems = UDFManager.GetUDFs(CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom.ObjectTypes.PDC_MOR, "CT_PF_PRE1");
                 LineUdfitems.InitItems();
             }
             if (BSUdfItems == null)
             {
-                BSUdfItems = UDFManager.GetUDFs(AppEngine.Plugins.PDCPlugin.Models.Custom.ObjectTypes.PDC_MOR, "CT_PF_PRE2");
+                BSUdfItems = UDFManager.GetUDFs(CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom.ObjectTypes.PDC_MOR, "CT_PF_PRE2");
                 BSUdfItems.InitItems();
             }
         }
