@@ -16,5 +16,7 @@ namespace CylaLia.PDC.Data.Model
         public string Name { get; set; }
 
         public int EmpID { get; set; }
+
+        public string TeamName { get; set; }
     }
 }

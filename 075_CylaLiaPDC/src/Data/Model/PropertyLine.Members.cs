@@ -80,5 +80,15 @@ namespace CylaLia.PDC.Data.Model
         public string PCode { get; set; }
 
         public int MorDE { get; set; }
+
+        public string propertyCode { get; set; }
+
+        public string RtgCode { get; set; }
+
+        public int RtgOprRscCode { get; set; }
+
+        public string BaseExpression { get; set; }
+
+        public string Direction { get; set; }
     }
 }

@@ -1,4 +1,4 @@
-using System.Windows;
+﻿using System.Windows;
 using System.Windows.Controls;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 

@@ -1,4 +1,4 @@
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
+﻿using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 
 namespace CylaLia.PDC.Data.Model.UDF
 {
