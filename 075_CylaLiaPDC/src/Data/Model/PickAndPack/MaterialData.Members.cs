@@ -85,9 +85,9 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             set { _WarehousesValue = value; OnPropertyChanged("Warehouses"); }
         }
 
-        private int _WhsQuantityValue;
+        private double _WhsQuantityValue;
 
-        public int WhsQuantity
+        public double WhsQuantity
         {
             get { return _WhsQuantityValue; }
             set { _WhsQuantityValue = value; OnPropertyChanged("WhsQuantity"); }
@@ -115,6 +115,73 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
         {
             get { return _SelectedWarehouseValue; }
             set { _SelectedWarehouseValue = value; OnPropertyChanged("SelectedWarehouse"); }
+        }
+
+        private double _PlannedQuantityValue;
+
+        public double PlannedQuantity
+        {
+            get { return _PlannedQuantityValue; }
+            set { _PlannedQuantityValue = value; OnPropertyChanged("PlannedQuantity"); }
+        }
+
+        private int _BaseLineNumValue;
+
+        public int BaseLineNum
+        {
+            get { return _BaseLineNumValue; }
+            set { _BaseLineNumValue = value; OnPropertyChanged("BaseLineNum"); }
+        }
+
+        public partial class BatchSerialData
+        {
+            private double _PlannedQuantityValue;
+
+            public double PlannedQuantity
+            {
+                get { return _PlannedQuantityValue; }
+                set { _PlannedQuantityValue = value; OnPropertyChanged("PlannedQuantity"); }
+            }
+
+            private bool _BindedToOperatonValue;
+
+            public bool BindedToOperaton
+            {
+                get { return _BindedToOperatonValue; }
+                set { _BindedToOperatonValue = value; OnPropertyChanged("BindedToOperaton"); }
+            }
+
+            private double _WhsQuantityValue;
+
+            public double WhsQuantity
+            {
+                get { return _WhsQuantityValue; }
+                set { _WhsQuantityValue = value; OnPropertyChanged("WhsQuantity"); }
+            }
+
+            private double _OriginalWhsQtyValue;
+
+            public double OriginalWhsQty
+            {
+                get { return _OriginalWhsQtyValue; }
+                set { _OriginalWhsQtyValue = value; OnPropertyChanged("OriginalWhsQty"); }
+            }
+
+            private int _BaseLineNumValue;
+
+            public int BaseLineNum
+            {
+                get { return _BaseLineNumValue; }
+                set { _BaseLineNumValue = value; OnPropertyChanged("BaseLineNum"); }
+            }
+
+            private double _BaseLeftQuantityValue;
+
+            public double BaseLeftQuantity
+            {
+                get { return _BaseLeftQuantityValue; }
+                set { _BaseLeftQuantityValue = value; OnPropertyChanged("BaseLeftQuantity"); }
+            }
         }
     }
 }
