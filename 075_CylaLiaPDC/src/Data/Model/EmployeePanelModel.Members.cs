@@ -155,5 +155,13 @@ namespace CylaLia.PDC.Data.Model
             get { return _ParentValue; }
             set { _ParentValue = value; OnPropertyChanged("Parent"); }
         }
+
+        private string _AfterLoginMessageValue;
+
+        public string AfterLoginMessage
+        {
+            get { return _AfterLoginMessageValue; }
+            set { _AfterLoginMessageValue = value; OnPropertyChanged("AfterLoginMessage"); }
+        }
     }
 }

@@ -34,5 +34,7 @@ namespace CylaLia.PDC.Data.Model
         public bool PassToOtherResource { get; set; }
 
         public string SelectedResource { get; set; }
+
+        public int PassToPersonID { get; set; }
     }
 }

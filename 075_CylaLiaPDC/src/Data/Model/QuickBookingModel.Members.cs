@@ -48,28 +48,28 @@ namespace CylaLia.PDC.Data.Model
             set { _IsExpendRowsValue = value; OnPropertyChanged("IsExpendRows"); }
         }
 
-        private bool _IsFiftyValue;
+        private bool _isFifty;
 
         public bool IsFifty
         {
-            get { return _IsFiftyValue; }
-            set { _IsFiftyValue = value; OnPropertyChanged("IsFifty"); }
+            get { return _isFifty; }
+            set { _isFifty = value; OnPropertyChanged("IsFifty"); }
         }
 
-        private bool _IsFiveValue;
+        private bool _isFive;
 
         public bool IsFive
         {
-            get { return _IsFiveValue; }
-            set { _IsFiveValue = value; OnPropertyChanged("IsFive"); }
+            get { return _isFive; }
+            set { _isFive = value; OnPropertyChanged("IsFive"); }
         }
 
-        private bool _IsHundredValue;
+        private bool _isHundred;
 
         public bool IsHundred
         {
-            get { return _IsHundredValue; }
-            set { _IsHundredValue = value; OnPropertyChanged("IsHundred"); }
+            get { return _isHundred; }
+            set { _isHundred = value; OnPropertyChanged("IsHundred"); }
         }
 
         private bool _IsOnlyTimesHigherThanZeroValue;
@@ -120,28 +120,28 @@ namespace CylaLia.PDC.Data.Model
             set { _IsStockValue = value; OnPropertyChanged("IsStock"); }
         }
 
-        private bool _IsTenValue;
+        private bool _isTen;
 
         public bool IsTen
         {
-            get { return _IsTenValue; }
-            set { _IsTenValue = value; OnPropertyChanged("IsTen"); }
+            get { return _isTen; }
+            set { _isTen = value; OnPropertyChanged("IsTen"); }
         }
 
-        private bool _IsTwentyValue;
+        private bool _isTwenty;
 
         public bool IsTwenty
         {
-            get { return _IsTwentyValue; }
-            set { _IsTwentyValue = value; OnPropertyChanged("IsTwenty"); }
+            get { return _isTwenty; }
+            set { _isTwenty = value; OnPropertyChanged("IsTwenty"); }
         }
 
-        private bool _IsTwoHundredValue;
+        private bool _isTwoHundred;
 
         public bool IsTwoHundred
         {
-            get { return _IsTwoHundredValue; }
-            set { _IsTwoHundredValue = value; OnPropertyChanged("IsTwoHundred"); }
+            get { return _isTwoHundred; }
+            set { _isTwoHundred = value; OnPropertyChanged("IsTwoHundred"); }
         }
 
         private ObservableCollection<QuickBookingEntry> _LinesValue;
@@ -311,5 +311,9 @@ namespace CylaLia.PDC.Data.Model
             get { return _SelectedOperationValue; }
             set { _SelectedOperationValue = value; OnPropertyChanged("SelectedOperation"); }
         }
+
+        private readonly object _lock = new object();
+
+        private List<StatusElem> _MorStatusList = new List<StatusElem>();
     }
 }

@@ -117,5 +117,13 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
         public int MorDocEntry { get; set; }
 
         public string Remarks { get; set; }
+
+        private int _PickEntryValue;
+
+        public int PickEntry
+        {
+            get { return _PickEntryValue; }
+            set { _PickEntryValue = value; OnPropertyChanged("PickEntry"); }
+        }
     }
 }
