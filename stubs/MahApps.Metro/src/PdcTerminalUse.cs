@@ -26,7 +26,8 @@ namespace MahApps.Metro.Controls.Dialogs
         public string FirstAuxiliaryButtonText { get; set; }
         public bool AnimateShow { get; set; } = true;
         public bool AnimateHide { get; set; } = true;
-        public TimeSpan? AutoCloseDialogAfter { get; set; }
+        // The milliseconds after which the dialog closes itself (the terminal sets it in ms).
+        public int? AutoCloseDialogAfter { get; set; }
     }
 
     public class BaseMetroDialog : ContentControl

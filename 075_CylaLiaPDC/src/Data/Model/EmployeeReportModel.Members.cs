@@ -18,7 +18,7 @@ namespace CylaLia.PDC.Data.Model
     {
         public DateTime End { get; set; }
 
-        public ObservableCollection<AttachmentInfo> Lines { get; set; }
+        public ObservableCollection<EmployeeReportLine> Lines { get; set; }
 
         public EmplInfo SelectedEmployee { get; set; }
 

@@ -326,9 +326,9 @@ namespace CylaLia.PDC.Data.Model
             set { _RunPlannedValue = value; OnPropertyChanged("RunPlanned"); }
         }
 
-        private bool _SelectedValue;
+        private string _SelectedValue;
 
-        public bool Selected
+        public string Selected
         {
             get { return _SelectedValue; }
             set { _SelectedValue = value; OnPropertyChanged("Selected"); }

@@ -28,7 +28,12 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 
         protected abstract string GetQuery();
 
-        public abstract void ExecAddNewItem(object param);
+        /// <summary>
+        /// The issue and receipt managers add the line themselves; they call this first.
+        /// </summary>
+        public virtual void ExecAddNewItem(object param)
+        {
+        }
 
         public virtual void ExecAddNewItemByBatchScan(object param)
         {
