@@ -11,6 +11,7 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 
 namespace CylaLia.PDC.Data.Model
 {
@@ -47,7 +48,7 @@ namespace CylaLia.PDC.Data.Model
                         entity.U_RscCode = line.RscCode;
                         entity.U_BaseLineNum = line.RscLine;
                         entity.U_OprCode = line.OprCode;
-                        entity.U_TimeType = Enums.RecordingTimeType.Queue;
+                        entity.U_TimeType = Enums.RecordingTimeType.QueueTime;
                         entity.U_Remarks = line.Remarks;
                         // Values below 1, including 0, are booked as one resource, so working
                         // hours are never zero just because the resource count was left empty.
@@ -86,7 +87,7 @@ namespace CylaLia.PDC.Data.Model
                         entity.U_RscCode = line.RscCode;
                         entity.U_BaseLineNum = line.RscLine;
                         entity.U_OprCode = line.OprCode;
-                        entity.U_TimeType = Enums.RecordingTimeType.Setup;
+                        entity.U_TimeType = Enums.RecordingTimeType.SetupTime;
                         entity.U_Remarks = line.Remarks;
                         entity.U_NrOfResources = (Convert.ToInt32(line.NrOfResources) < 1 ? 1 : Convert.ToInt32(line.NrOfResources));
                         entity.U_StartDate = line.StartDate;
@@ -115,7 +116,7 @@ namespace CylaLia.PDC.Data.Model
                         entity.U_RscCode = line.RscCode;
                         entity.U_BaseLineNum = line.RscLine;
                         entity.U_OprCode = line.OprCode;
-                        entity.U_TimeType = Enums.RecordingTimeType.Run;
+                        entity.U_TimeType = Enums.RecordingTimeType.RunTime;
                         entity.U_Remarks = line.Remarks;
                         entity.U_NrOfResources = (Convert.ToInt32(line.NrOfResources) < 1 ? 1 : Convert.ToInt32(line.NrOfResources));
                         entity.U_StartDate = line.StartDate;
@@ -143,7 +144,7 @@ namespace CylaLia.PDC.Data.Model
                         entity.U_RscCode = line.RscCode;
                         entity.U_BaseLineNum = line.RscLine;
                         entity.U_OprCode = line.OprCode;
-                        entity.U_TimeType = Enums.RecordingTimeType.Stock;
+                        entity.U_TimeType = Enums.RecordingTimeType.StockTime;
                         entity.U_Remarks = line.Remarks;
                         entity.U_NrOfResources = (Convert.ToInt32(line.NrOfResources) < 1 ? 1 : Convert.ToInt32(line.NrOfResources));
                         entity.U_StartDate = line.StartDate;

@@ -8,6 +8,7 @@ using NLog;
 using NLog.Fluent;
 using System.Windows.Threading;
 using System.Threading.Tasks;
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using Queries = CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 
 namespace CylaLia.PDC.Data.Model
@@ -28,6 +29,8 @@ namespace CylaLia.PDC.Data.Model
     /// </summary>
     public partial class ResourceManagmentModel : INotifyPropertyChanged
     {
+        private static NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
+
         private static void OnSelectedRscLineChanged(object sender, DependencyPropertyChangedEventArgs args)
         {
             // This static callback reaches the instance through BaseModel rather than sender. The
@@ -180,6 +183,11 @@ namespace CylaLia.PDC.Data.Model
 
        
         public event PropertyChangedEventHandler PropertyChanged;
+
+        public void OnPropertyChanged(string name)
+        {
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+        }
 
     }
 }

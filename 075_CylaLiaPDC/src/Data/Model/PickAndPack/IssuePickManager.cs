@@ -14,10 +14,11 @@ using System.Management;
 using System.Windows;
 using System.Windows.Controls;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
+using CylaLia.PDC.Data.Model.UDF;
 
 namespace CylaLia.PDC.Data.Model.PickAndPack
 {
-    public class IssuePickManager : BasePickPackManager
+    public partial class IssuePickManager : BasePickPackManager
     {
         private static string _ManIssType;
         private static string _ManIssVis;

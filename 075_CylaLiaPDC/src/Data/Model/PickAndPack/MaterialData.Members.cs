@@ -1,0 +1,187 @@
+﻿using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.PickAndPack;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
+using CylaLia.PDC.Data.Base;
+using CylaLia.PDC.Data.Model.ColumnManager;
+using CylaLia.PDC.Data.Model;
+using Microsoft.CSharp.RuntimeBinder;
+using NLog;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Dynamic;
+using System.Globalization;
+using System.Linq.Expressions;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System;
+
+namespace CylaLia.PDC.Data.Model.PickAndPack
+{
+    // Members the class's callers read and set, which no file of the first commit declares.
+    public partial class MaterialData
+    {
+        private int _BinLocationValue;
+
+        public int BinLocation
+        {
+            get { return _BinLocationValue; }
+            set { _BinLocationValue = value; OnPropertyChanged("BinLocation"); }
+        }
+
+        private string _ItemCodeValue;
+
+        public string ItemCode
+        {
+            get { return _ItemCodeValue; }
+            set { _ItemCodeValue = value; OnPropertyChanged("ItemCode"); }
+        }
+
+        private double _LeftQuantityValue;
+
+        public double LeftQuantity
+        {
+            get { return _LeftQuantityValue; }
+            set { _LeftQuantityValue = value; OnPropertyChanged("LeftQuantity"); }
+        }
+
+        private bool _LockedValue;
+
+        public bool Locked
+        {
+            get { return _LockedValue; }
+            set { _LockedValue = value; OnPropertyChanged("Locked"); }
+        }
+
+        private string _RevisionCodeValue;
+
+        public string RevisionCode
+        {
+            get { return _RevisionCodeValue; }
+            set { _RevisionCodeValue = value; OnPropertyChanged("RevisionCode"); }
+        }
+
+        private string _RevisionNameValue;
+
+        public string RevisionName
+        {
+            get { return _RevisionNameValue; }
+            set { _RevisionNameValue = value; OnPropertyChanged("RevisionName"); }
+        }
+
+        private int _SequenceValue;
+
+        public int Sequence
+        {
+            get { return _SequenceValue; }
+            set { _SequenceValue = value; OnPropertyChanged("Sequence"); }
+        }
+
+        private System.Collections.ObjectModel.ObservableCollection<WarehouseData> _WarehousesValue;
+
+        public System.Collections.ObjectModel.ObservableCollection<WarehouseData> Warehouses
+        {
+            get { return _WarehousesValue; }
+            set { _WarehousesValue = value; OnPropertyChanged("Warehouses"); }
+        }
+
+        private double _WhsQuantityValue;
+
+        public double WhsQuantity
+        {
+            get { return _WhsQuantityValue; }
+            set { _WhsQuantityValue = value; OnPropertyChanged("WhsQuantity"); }
+        }
+
+        private ItemManagedBy _ManagedByValue;
+
+        public ItemManagedBy ManagedBy
+        {
+            get { return _ManagedByValue; }
+            set { _ManagedByValue = value; OnPropertyChanged("ManagedBy"); }
+        }
+
+        private double _LineQuantityValue;
+
+        public double LineQuantity
+        {
+            get { return _LineQuantityValue; }
+            set { _LineQuantityValue = value; OnPropertyChanged("LineQuantity"); }
+        }
+
+        private WarehouseData _SelectedWarehouseValue;
+
+        public WarehouseData SelectedWarehouse
+        {
+            get { return _SelectedWarehouseValue; }
+            set { _SelectedWarehouseValue = value; OnPropertyChanged("SelectedWarehouse"); }
+        }
+
+        private double _PlannedQuantityValue;
+
+        public double PlannedQuantity
+        {
+            get { return _PlannedQuantityValue; }
+            set { _PlannedQuantityValue = value; OnPropertyChanged("PlannedQuantity"); }
+        }
+
+        private int _BaseLineNumValue;
+
+        public int BaseLineNum
+        {
+            get { return _BaseLineNumValue; }
+            set { _BaseLineNumValue = value; OnPropertyChanged("BaseLineNum"); }
+        }
+
+        public partial class BatchSerialData
+        {
+            private double _PlannedQuantityValue;
+
+            public double PlannedQuantity
+            {
+                get { return _PlannedQuantityValue; }
+                set { _PlannedQuantityValue = value; OnPropertyChanged("PlannedQuantity"); }
+            }
+
+            private bool _BindedToOperatonValue;
+
+            public bool BindedToOperaton
+            {
+                get { return _BindedToOperatonValue; }
+                set { _BindedToOperatonValue = value; OnPropertyChanged("BindedToOperaton"); }
+            }
+
+            private double _WhsQuantityValue;
+
+            public double WhsQuantity
+            {
+                get { return _WhsQuantityValue; }
+                set { _WhsQuantityValue = value; OnPropertyChanged("WhsQuantity"); }
+            }
+
+            private double _OriginalWhsQtyValue;
+
+            public double OriginalWhsQty
+            {
+                get { return _OriginalWhsQtyValue; }
+                set { _OriginalWhsQtyValue = value; OnPropertyChanged("OriginalWhsQty"); }
+            }
+
+            private int _BaseLineNumValue;
+
+            public int BaseLineNum
+            {
+                get { return _BaseLineNumValue; }
+                set { _BaseLineNumValue = value; OnPropertyChanged("BaseLineNum"); }
+            }
+
+            private double _BaseLeftQuantityValue;
+
+            public double BaseLeftQuantity
+            {
+                get { return _BaseLeftQuantityValue; }
+                set { _BaseLeftQuantityValue = value; OnPropertyChanged("BaseLeftQuantity"); }
+            }
+        }
+    }
+}

@@ -1,0 +1,319 @@
+﻿using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.TimeBooking;
+using CylaLia.PDC.Data.Base;
+using CylaLia.PDC.Data;
+using CylaLia.PDC.UI.Resources.Translations;
+using CylaLia.PDC.UI.Resources;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OperationTimeRecording;
+using MahApps.Metro.Controls.Dialogs;
+using MahApps.Metro.Controls;
+using NLog;
+using Newtonsoft.Json;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Dynamic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Threading;
+using System.Windows;
+using System.Xml.Serialization;
+using System;
+
+namespace CylaLia.PDC.Data.Model
+{
+    // Members the class's callers read and set, which no file of the first commit declares.
+    partial class QuickBookingModel
+    {
+        private bool _AddingDocumentValue;
+
+        public bool AddingDocument
+        {
+            get { return _AddingDocumentValue; }
+            set { _AddingDocumentValue = value; OnPropertyChanged("AddingDocument"); }
+        }
+
+        private bool _IsExpendRowsValue;
+
+        public bool IsExpendRows
+        {
+            get { return _IsExpendRowsValue; }
+            set { _IsExpendRowsValue = value; OnPropertyChanged("IsExpendRows"); }
+        }
+
+        private bool _isFifty;
+
+        public bool IsFifty
+        {
+            get { return _isFifty; }
+            set { _isFifty = value; OnPropertyChanged("IsFifty"); }
+        }
+
+        private bool _isFive;
+
+        public bool IsFive
+        {
+            get { return _isFive; }
+            set { _isFive = value; OnPropertyChanged("IsFive"); }
+        }
+
+        private bool _isHundred;
+
+        public bool IsHundred
+        {
+            get { return _isHundred; }
+            set { _isHundred = value; OnPropertyChanged("IsHundred"); }
+        }
+
+        private bool _IsOnlyTimesHigherThanZeroValue;
+
+        public bool IsOnlyTimesHigherThanZero
+        {
+            get { return _IsOnlyTimesHigherThanZeroValue; }
+            set { _IsOnlyTimesHigherThanZeroValue = value; OnPropertyChanged("IsOnlyTimesHigherThanZero"); }
+        }
+
+        private bool _IsQueueValue;
+
+        public bool IsQueue
+        {
+            get { return _IsQueueValue; }
+            set { _IsQueueValue = value; OnPropertyChanged("IsQueue"); }
+        }
+
+        private bool _IsResourceModeValue;
+
+        public bool IsResourceMode
+        {
+            get { return _IsResourceModeValue; }
+            set { _IsResourceModeValue = value; OnPropertyChanged("IsResourceMode"); }
+        }
+
+        private bool _IsRunValue;
+
+        public bool IsRun
+        {
+            get { return _IsRunValue; }
+            set { _IsRunValue = value; OnPropertyChanged("IsRun"); }
+        }
+
+        private bool _IsSetupValue;
+
+        public bool IsSetup
+        {
+            get { return _IsSetupValue; }
+            set { _IsSetupValue = value; OnPropertyChanged("IsSetup"); }
+        }
+
+        private bool _IsStockValue;
+
+        public bool IsStock
+        {
+            get { return _IsStockValue; }
+            set { _IsStockValue = value; OnPropertyChanged("IsStock"); }
+        }
+
+        private bool _isTen;
+
+        public bool IsTen
+        {
+            get { return _isTen; }
+            set { _isTen = value; OnPropertyChanged("IsTen"); }
+        }
+
+        private bool _isTwenty;
+
+        public bool IsTwenty
+        {
+            get { return _isTwenty; }
+            set { _isTwenty = value; OnPropertyChanged("IsTwenty"); }
+        }
+
+        private bool _isTwoHundred;
+
+        public bool IsTwoHundred
+        {
+            get { return _isTwoHundred; }
+            set { _isTwoHundred = value; OnPropertyChanged("IsTwoHundred"); }
+        }
+
+        private ObservableCollection<QuickBookingEntry> _LinesValue;
+
+        public ObservableCollection<QuickBookingEntry> Lines
+        {
+            get { return _LinesValue; }
+            set { _LinesValue = value; OnPropertyChanged("Lines"); }
+        }
+
+        private DateTime _MorReqDateFromValue;
+
+        public DateTime MorReqDateFrom
+        {
+            get { return _MorReqDateFromValue; }
+            set { _MorReqDateFromValue = value; OnPropertyChanged("MorReqDateFrom"); }
+        }
+
+        private DateTime _MorReqDateToValue;
+
+        public DateTime MorReqDateTo
+        {
+            get { return _MorReqDateToValue; }
+            set { _MorReqDateToValue = value; OnPropertyChanged("MorReqDateTo"); }
+        }
+
+        private ObservableCollection<OperationRecord> _OperationsValue;
+
+        public ObservableCollection<OperationRecord> Operations
+        {
+            get { return _OperationsValue; }
+            set { _OperationsValue = value; OnPropertyChanged("Operations"); }
+        }
+
+        private List<ResourceElem> _ResourcesValue;
+
+        public List<ResourceElem> Resources
+        {
+            get { return _ResourcesValue; }
+            set { _ResourcesValue = value; OnPropertyChanged("Resources"); }
+        }
+
+        private DateTime _TaskStartDateFromValue;
+
+        public DateTime TaskStartDateFrom
+        {
+            get { return _TaskStartDateFromValue; }
+            set { _TaskStartDateFromValue = value; OnPropertyChanged("TaskStartDateFrom"); }
+        }
+
+        private DateTime _TaskStartDateToValue;
+
+        public DateTime TaskStartDateTo
+        {
+            get { return _TaskStartDateToValue; }
+            set { _TaskStartDateToValue = value; OnPropertyChanged("TaskStartDateTo"); }
+        }
+
+        private int _CurrentPageValue;
+
+        public int CurrentPage
+        {
+            get { return _CurrentPageValue; }
+            set { _CurrentPageValue = value; OnPropertyChanged("CurrentPage"); }
+        }
+
+        private int _PagesValue;
+
+        public int Pages
+        {
+            get { return _PagesValue; }
+            set { _PagesValue = value; OnPropertyChanged("Pages"); }
+        }
+
+        private int _AllRecordsValue;
+
+        public int AllRecords
+        {
+            get { return _AllRecordsValue; }
+            set { _AllRecordsValue = value; OnPropertyChanged("AllRecords"); }
+        }
+
+        private int _RowsInPageValue;
+
+        public int RowsInPage
+        {
+            get { return _RowsInPageValue; }
+            set { _RowsInPageValue = value; OnPropertyChanged("RowsInPage"); }
+        }
+
+        private int _ResultsNumberValue;
+
+        public int ResultsNumber
+        {
+            get { return _ResultsNumberValue; }
+            set { _ResultsNumberValue = value; OnPropertyChanged("ResultsNumber"); }
+        }
+
+        private ResourceElem _SelectedResourceValue;
+
+        public ResourceElem SelectedResource
+        {
+            get { return _SelectedResourceValue; }
+            set { _SelectedResourceValue = value; OnPropertyChanged("SelectedResource"); }
+        }
+
+        private MorNumber _SelectedMorNumberFromValue;
+
+        public MorNumber SelectedMorNumberFrom
+        {
+            get { return _SelectedMorNumberFromValue; }
+            set { _SelectedMorNumberFromValue = value; OnPropertyChanged("SelectedMorNumberFrom"); }
+        }
+
+        private MorNumber _SelectedMorNumberToValue;
+
+        public MorNumber SelectedMorNumberTo
+        {
+            get { return _SelectedMorNumberToValue; }
+            set { _SelectedMorNumberToValue = value; OnPropertyChanged("SelectedMorNumberTo"); }
+        }
+
+        private List<MorNumber> _MorNumbersValue;
+
+        public List<MorNumber> MorNumbers
+        {
+            get { return _MorNumbersValue; }
+            set { _MorNumbersValue = value; OnPropertyChanged("MorNumbers"); }
+        }
+
+        private StatusElem _SelectedStatusValue;
+
+        public StatusElem SelectedStatus
+        {
+            get { return _SelectedStatusValue; }
+            set { _SelectedStatusValue = value; OnPropertyChanged("SelectedStatus"); }
+        }
+
+        private string _LastDocumetnAddMessageValue;
+
+        public string LastDocumetnAddMessage
+        {
+            get { return _LastDocumetnAddMessageValue; }
+            set { _LastDocumetnAddMessageValue = value; OnPropertyChanged("LastDocumetnAddMessage"); }
+        }
+
+        private List<QuickBookingEntry> _SavedLinesValue;
+
+        public List<QuickBookingEntry> SavedLines
+        {
+            get { return _SavedLinesValue; }
+            set { _SavedLinesValue = value; OnPropertyChanged("SavedLines"); }
+        }
+
+        private string _FilterBatchValue;
+
+        public string FilterBatch
+        {
+            get { return _FilterBatchValue; }
+            set { _FilterBatchValue = value; OnPropertyChanged("FilterBatch"); }
+        }
+
+        private OperationRecord _SelectedOperationValue;
+
+        public OperationRecord SelectedOperation
+        {
+            get { return _SelectedOperationValue; }
+            set { _SelectedOperationValue = value; OnPropertyChanged("SelectedOperation"); }
+        }
+
+        private readonly object _lock = new object();
+
+        private List<StatusElem> _MorStatusList = new List<StatusElem>();
+    }
+}
