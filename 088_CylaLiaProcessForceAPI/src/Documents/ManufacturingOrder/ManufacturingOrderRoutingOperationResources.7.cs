@@ -77,6 +77,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             MOR.RoutingOperationResources.SetCurrentLine(MOR.RoutingOperationResources.Count - 1);
             if (((ChildBeans)MOR.RoutingOperationResources).IsRowFilled())
                 MOR.RoutingOperationResources.Add();
+            ((ManufacturingOrderRoutingOperationResources)MOR.RoutingOperationResources).U_RtgCode = this.U_RtgCode;
             MOR.RoutingOperationResources.U_OprCode = this.U_OprCode;
             MOR.RoutingOperationResources.U_RtgOprCode = this.U_RtgOprCode;
             MOR.RoutingOperationResources.U_RscCode = RscCode;
