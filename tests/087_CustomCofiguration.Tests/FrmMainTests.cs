@@ -109,5 +109,83 @@ namespace CustomCofiguration.Tests
                 try { System.IO.Directory.Delete(folder, true); } catch (System.IO.IOException) { }
             }
         }
+
+        [Fact]
+        public void TheChosenSemaphoreTransactionsAreSaved()
+        {
+            using (var form = Open())
+            {
+                var messages = Ui.Click(form, "btnManagerSemaphorLoad_Click", pick =>
+                {
+                    ((CustomCofiguration.Forms.ColumnSelectionForm)pick).DataColumns.First(c => c.Name == "InventoryTransferRequest").Display = true;
+                    Ui.Press(pick, "OK");
+                });
+                Assert.Equal(new[] { "Save successfully" }, messages);
+                Assert.Equal("InventoryTransferRequest", Stored("ManagerSemaphorTransactions"));
+            }
+        }
+
+        [Fact]
+        public void TheTransactionsShownForSigningAndThoseRequiringItAreSaved()
+        {
+            using (var form = Open())
+            {
+                var messages = Ui.Click(form, "btnSignaturedDocument_Click", pick =>
+                {
+                    var columns = ((CustomCofiguration.Forms.ColumnSelectionForm)pick).DataColumns;
+                    columns.First(c => c.Name == "ARInvoice").Display = true;
+                    columns.First(c => c.Name == "ARInvoice").Search = true;
+                    columns.First(c => c.Name == "APInvoice").Display = true;
+                    Ui.Press(pick, "OK");
+                });
+                Assert.Equal(new[] { "Save successfully" }, messages);
+                Assert.Equal("ARInvoice;APInvoice", Stored("ManagerEnableSignaturedDocumentTransactionsDisplay"));
+                Assert.Equal("ARInvoice", Stored("ManagerEnableSignaturedDocumentTransactionsRequired"));
+            }
+        }
+
+        [Fact]
+        public void TheLabelsServiceTestRefusesAnAddressThatIsNoUrl()
+        {
+            using (var form = Open())
+            {
+                Ui.Field<TextBox>(form, "tbxCommonWebAdressNorraZo").Text = "labels-server";
+                Assert.Equal(new[] { "Incorrect URL format", "Connection error" }, Ui.Click(form, "btnCommonConnectNorraZoServer_Click"));
+            }
+        }
+
+        [Fact]
+        public void TheWeightServiceTestReportsAFailureWhereNoServiceAnswers()
+        {
+            var port = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            port.Start();
+            var address = "127.0.0.1:" + ((System.Net.IPEndPoint)port.LocalEndpoint).Port;
+            port.Stop();
+            using (var form = Open())
+            {
+                Ui.Field<TextBox>(form, "tbxCommonWebAdressCTWeightService").Text = address;
+                Assert.Equal(new[] { "Connected fail" }, Ui.Click(form, "btnCommonConnectCTWeightService_Click"));
+            }
+        }
+
+        [Fact]
+        public void TheChosenNewSUAttributesAreSaved()
+        {
+            using (var form = Open())
+            {
+                Ui.Click(form, "btnNewSUAttributeSelect_Click", pick =>
+                {
+                    var list = Ui.AllControls(pick).OfType<CheckedListBox>().Single();
+                    list.SetItemChecked(list.Items.IndexOf("Bin Code"), false);
+                    list.SetItemChecked(list.Items.IndexOf("Net Weight"), false);
+                    Ui.Press(pick, "OK");
+                });
+                var box = Ui.Field<TextBox>(form, "tbxNewSUAttributeSelect");
+                Assert.Equal("Whs Code;Gross Weight", box.Text);
+                Assert.Contains("Save successfully", Ui.Click(form, "btnSave_Click"));
+                Assert.True(Ui.Pump(() => frmMain.SettingsToSave.Count == 0, 5000));
+                Assert.Equal("Whs Code;Gross Weight", Stored(box.Name));
+            }
+        }
     }
 }
