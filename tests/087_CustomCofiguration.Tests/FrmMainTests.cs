@@ -187,5 +187,45 @@ namespace CustomCofiguration.Tests
                 Assert.Equal("Whs Code;Gross Weight", Stored(box.Name));
             }
         }
+
+        [Fact]
+        public void AQueryPickedInTheSqlEditorIsSaved()
+        {
+            const string sql = "SELECT 'Check the label' FROM DUMMY WHERE @ItemCode <> ''";
+            using (var form = Open())
+            {
+                Ui.Click(form, "btnSCDemonstrateSpecificMessageAfterAddingBatch_Click", editor => Ui.SaveQuery(editor, sql));
+                Assert.Equal(sql, Stored("SCSpecificMessageAfterAddingBatchSqlQuery"));
+            }
+        }
+
+        [Fact]
+        public void AnExtraSqlFieldOfATransactionsMainListIsSaved()
+        {
+            const string sql = "SELECT \"U_Colour\" FROM \"OITM\" WHERE \"ItemCode\" = @ItemCode";
+            using (var form = Open())
+            {
+                var second = Ui.Field<Button>(form, "btnManagerExtraFieldSQLInMainListItemOnTransactionLoadTwo");
+                // The first press fills the transaction list and opens the editor for its first entry.
+                var messages = Ui.ClickAs(form, second, "btnManagerExtraFieldSQLInMainListItemOnTransactionLoad_Click", editor => editor.Close());
+                Assert.Empty(messages);
+                Ui.Field<ComboBox>(form, "cmbManagerExtraFieldSQLInMainListItemOnTransaction").SelectedValue = "Delivery";
+                messages = Ui.ClickAs(form, second, "btnManagerExtraFieldSQLInMainListItemOnTransactionLoad_Click", editor => Ui.SaveQuery(editor, sql));
+                Assert.Equal(new[] { "Save successfully" }, messages);
+                Assert.Equal(sql, Stored("ExtraFieldConfigReaderDeliveryExtraFieldTwo"));
+            }
+        }
+
+        [Fact]
+        public void TheNewSUHeaderQueryOfATransactionIsSaved()
+        {
+            const string sql = "SELECT @ItemCode FROM DUMMY";
+            using (var form = Open())
+            {
+                var messages = Ui.Click(form, "btnManagerEnableNewSUHeader_Click", editor => Ui.SaveQuery(editor, sql));
+                Assert.Equal(new[] { "Save successfully" }, messages);
+                Assert.Equal(sql, Stored("NewSUHeaderConfigReaderInventoryTransferNewSUHeaderField"));
+            }
+        }
     }
 }

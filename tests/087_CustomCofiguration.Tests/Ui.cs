@@ -17,7 +17,11 @@ namespace CustomCofiguration.Tests
             (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
 
         /// <summary>Runs the named handler of the form; returns the texts of the message boxes it showed.</summary>
-        public static List<string> Click(Form form, string handler, params Action<Form>[] steps)
+        public static List<string> Click(Form form, string handler, params Action<Form>[] steps) =>
+            ClickAs(form, form, handler, steps);
+
+        /// <summary>Runs the named handler as raised by the given control (a handler shared by several buttons).</summary>
+        public static List<string> ClickAs(Form form, object sender, string handler, params Action<Form>[] steps)
         {
             var messages = new List<string>();
             var handled = new HashSet<Form>();
@@ -42,7 +46,7 @@ namespace CustomCofiguration.Tests
                     }
                 };
                 timer.Start();
-                form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+                form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { sender, EventArgs.Empty });
                 Pump(() => false, 300);
             }
             return messages;
@@ -63,6 +67,13 @@ namespace CustomCofiguration.Tests
         /// <summary>Clicks the dialog's button of that text.</summary>
         public static void Press(Form dialog, string text) =>
             AllControls(dialog).OfType<Button>().First(b => b.Text == text).PerformClick();
+
+        /// <summary>Types the query into the SQL editor (QuerySQLForm) and saves it.</summary>
+        public static void SaveQuery(Form editor, string sql)
+        {
+            AllControls(editor).OfType<RichTextBox>().Single().Text = sql;
+            Press(editor, "Save");
+        }
 
         public static IEnumerable<Control> AllControls(Control parent) =>
             parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
