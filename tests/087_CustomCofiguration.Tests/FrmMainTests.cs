@@ -227,5 +227,26 @@ namespace CustomCofiguration.Tests
                 Assert.Equal(sql, Stored("NewSUHeaderConfigReaderInventoryTransferNewSUHeaderField"));
             }
         }
+
+        [Fact]
+        public void AWorkflowStepSettingOfATransactionIsSaved()
+        {
+            using (var form = Open())
+            {
+                // The first press fills the transaction list; the next opens the settings of the chosen one.
+                Assert.Empty(Ui.Click(form, "btnManagerWorkflowStepSettingsLoad_Click"));
+                var transaction = (CylaLia.Tools.Documents.TransactionWMS)Ui.Field<ComboBox>(form, "cmbManagerWorkflowStepSettingsTransaction").SelectedValue;
+                ComboBox setting = null;
+                var messages = Ui.Click(form, "btnManagerWorkflowStepSettingsLoad_Click", dialog =>
+                {
+                    setting = Ui.AllControls(dialog).OfType<ComboBox>().First(c => c.Items.Count > 1);
+                    setting.SelectedIndex = setting.Items.Count - 1;
+                    Ui.Press(dialog, "Save settings");
+                });
+                Assert.Equal(new[] { "Save successfully" }, messages);
+                var key = CylaLia.Base.WorkflowStepSettings.WorkflowStepSettings.Manager.PreparingTransactionKey(transaction, setting.Name);
+                Assert.Equal(setting.SelectedValue.ToString(), Stored(key));
+            }
+        }
     }
 }
