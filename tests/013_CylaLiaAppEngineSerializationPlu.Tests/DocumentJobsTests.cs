@@ -5,7 +5,8 @@ using Xunit;
 namespace CylaLia.AppEngine.SerializationPlugin.Tests
 {
     /// <summary>
-    /// The serialization document's other jobs from the host's start: an open document finished (ready for accept).
+    /// The serialization document's other jobs from the host's start: an open document finished (ready for accept), a
+    /// serial and the storage units marked for update confirmed (refused on a document ready for accept).
     /// </summary>
     public partial class SerializationPluginTests
     {
@@ -19,6 +20,34 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tests
             var finished = host.Send(HttpMethod.Post, "serialization/api/SerializationDocument/FinishOpenDocument?docEntry=910", "");
             Assert.True(finished.IsSuccessStatusCode, finished.Content.ReadAsStringAsync().Result);
             Assert.Equal("RA", host.Scalar("SELECT \"U_Status\" FROM \"@CT_SR_OSDO\" WHERE \"Code\" = 'FDOC'"));
+        }
+
+        [Fact]
+        public void ConfirmationSavesTheSerialAndMarkedStorageUnits()
+        {
+            Assert.NotNull(host.Token);
+            host.Execute("INSERT INTO \"@CT_SR_OSDO\" (\"Code\", \"DocEntry\", \"U_TransType\", \"U_Status\") VALUES ('CDOC', 920, '59', 'OP'), ('RDOC', 921, '59', 'RA')");
+            host.Execute("INSERT INTO \"@CT_SR_OSDS\" (\"Code\", \"DocEntry\", \"U_BaseEntry\", \"U_Direction\", \"U_ItemCode\", \"U_SN\", \"U_Accepted\") VALUES ('9210', 9210, 920, 'Out', 'C-ITEM', 'SN-C1', 'N')");
+            host.Execute("INSERT INTO \"@CT_SR_ODSU\" (\"Code\", \"DocEntry\", \"U_BaseEntry\", \"U_Direction\", \"U_SSCC\") VALUES ('9211', 9211, 920, 'Out', 'SSCC-1'), ('9212', 9212, 920, 'Out', 'SSCC-2')");
+            LicenceGate.BehindTheGate();
+
+            var serial = new { Code = "9210", U_BaseEntry = 920, U_Direction = "Out", U_ItemCode = "C-ITEM", U_SN = "SN-C1", U_Accepted = "Y", U_SSCC = "SSCC-1" };
+            var units = new[]
+            {
+                new { Code = "9211", U_BaseEntry = 920, U_Direction = "Out", U_SSCC = "SSCC-1", U_Confirm = "Y", DoUpdate = true },
+                new { Code = "9212", U_BaseEntry = 920, U_Direction = "Out", U_SSCC = "SSCC-2", U_Confirm = "Y", DoUpdate = false }
+            };
+            var saved = host.Send(HttpMethod.Post, "serialization/api/SerializationDocument/SaveConfirmation", new { SerialNumberModel = serial, ListSUHierarchyModel = units });
+            Assert.True(saved.IsSuccessStatusCode, saved.Content.ReadAsStringAsync().Result);
+            Assert.Equal("Y", host.Scalar("SELECT \"U_Accepted\" FROM \"@CT_SR_OSDS\" WHERE \"Code\" = '9210'"));
+            Assert.Equal("SSCC-1", host.Scalar("SELECT \"U_SSCC\" FROM \"@CT_SR_OSDS\" WHERE \"Code\" = '9210'"));
+            Assert.Equal("Y", host.Scalar("SELECT \"U_Confirm\" FROM \"@CT_SR_ODSU\" WHERE \"Code\" = '9211'"));
+            Assert.Null(host.Scalar("SELECT \"U_Confirm\" FROM \"@CT_SR_ODSU\" WHERE \"Code\" = '9212' AND \"U_Confirm\" = 'Y'"));
+
+            // A document ready for accept is not changed.
+            var refused = host.Send(HttpMethod.Post, "serialization/api/SerializationDocument/SaveConfirmation", new { SerialNumberModel = new { Code = "9210", U_BaseEntry = 921, U_Accepted = "N" }, ListSUHierarchyModel = units });
+            Assert.False(refused.IsSuccessStatusCode);
+            Assert.Equal("Y", host.Scalar("SELECT \"U_Accepted\" FROM \"@CT_SR_OSDS\" WHERE \"Code\" = '9210'"));
         }
     }
 }
