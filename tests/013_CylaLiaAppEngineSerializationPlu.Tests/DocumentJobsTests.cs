@@ -6,7 +6,8 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tests
 {
     /// <summary>
     /// The serialization document's other jobs from the host's start: an open document finished (ready for accept), a
-    /// serial and the storage units marked for update confirmed (refused on a document ready for accept).
+    /// serial and the storage units marked for update confirmed (refused on a document ready for accept), a serial's bin
+    /// changed (only to a bin of its warehouse).
     /// </summary>
     public partial class SerializationPluginTests
     {
@@ -48,6 +49,35 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tests
             var refused = host.Send(HttpMethod.Post, "serialization/api/SerializationDocument/SaveConfirmation", new { SerialNumberModel = new { Code = "9210", U_BaseEntry = 921, U_Accepted = "N" }, ListSUHierarchyModel = units });
             Assert.False(refused.IsSuccessStatusCode);
             Assert.Equal("Y", host.Scalar("SELECT \"U_Accepted\" FROM \"@CT_SR_OSDS\" WHERE \"Code\" = '9210'"));
+        }
+
+        [Fact]
+        public void SerialsBinIsChangedWithinItsWarehouse()
+        {
+            Assert.NotNull(host.Token);
+            // The serial's item with its ProcessForce revision, template, warehouse and bins, which its update checks.
+            host.Execute("CREATE TABLE IF NOT EXISTS \"OITM\" (\"ItemCode\" varchar(50))");
+            host.Execute("ALTER TABLE \"OITM\" ADD COLUMN IF NOT EXISTS \"ItemCode\" varchar(50)");
+            host.Execute("INSERT INTO \"OITM\" (\"ItemCode\") VALUES ('BIN-ITEM')");
+            ProcessForceTables.Install(Company, "Documents.ItemDetails.ItemDetails");
+            host.Execute("INSERT INTO \"@CT_PF_OIDT\" (\"Code\", \"Name\", \"DocEntry\", \"U_ItemCode\") VALUES ('BIN-ITEM', 'BIN-ITEM', 301, 'BIN-ITEM')");
+            host.Execute("INSERT INTO \"@CT_PF_IDT1\" (\"Code\", \"LineId\", \"U_Code\") VALUES ('BIN-ITEM', 1, 'R1')");
+            host.Execute("CREATE TABLE IF NOT EXISTS \"OWHS\" (\"WhsCode\" varchar(8) PRIMARY KEY)");
+            host.Execute("CREATE TABLE IF NOT EXISTS \"OBIN\" (\"AbsEntry\" integer, \"BinCode\" varchar(228), \"WhsCode\" varchar(8))");
+            host.Execute("INSERT INTO \"OWHS\" (\"WhsCode\") VALUES ('BW')");
+            host.Execute("INSERT INTO \"OBIN\" VALUES (5001, 'BW-A1', 'BW'), (5002, 'BW-A2', 'BW'), (5003, 'XW-A1', 'XW')");
+            host.Execute("INSERT INTO \"@CT_SR_OSTM\" (\"Code\", \"DocEntry\", \"Name\") VALUES ('BTPL', 301, 'Bins')");
+            host.Execute("INSERT INTO \"@CT_SR_OSMD\" (\"Code\", \"DocEntry\", \"U_ItemCode\", \"U_Revision\", \"U_SN\", \"U_STempl\", \"U_WhsCode\", \"U_BinCode\") VALUES ('BS1', 301, 'BIN-ITEM', 'R1', 'SN-BIN', 'BTPL', 'BW', 'BW-A1')");
+            LicenceGate.BehindTheGate();
+
+            var changed = host.Send(HttpMethod.Post, "serialization/api/SerializationDocument/ChangeBinCode/BS1/BW-A2", "");
+            Assert.True(changed.IsSuccessStatusCode, changed.Content.ReadAsStringAsync().Result);
+            Assert.Equal("BW-A2", host.Scalar("SELECT \"U_BinCode\" FROM \"@CT_SR_OSMD\" WHERE \"Code\" = 'BS1'"));
+
+            // A bin of another warehouse is not taken.
+            var other = host.Send(HttpMethod.Post, "serialization/api/SerializationDocument/ChangeBinCode/BS1/XW-A1", "");
+            Assert.False(other.IsSuccessStatusCode);
+            Assert.Equal("BW-A2", host.Scalar("SELECT \"U_BinCode\" FROM \"@CT_SR_OSMD\" WHERE \"Code\" = 'BS1'"));
         }
     }
 }
