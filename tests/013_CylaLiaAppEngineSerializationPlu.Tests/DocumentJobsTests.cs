@@ -51,33 +51,44 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tests
             Assert.Equal("Y", host.Scalar("SELECT \"U_Accepted\" FROM \"@CT_SR_OSDS\" WHERE \"Code\" = '9210'"));
         }
 
+        /// <summary>
+        /// A serial {prefix}S1 of item {prefix}-ITEM (revision R1, its ProcessForce item details) and template
+        /// {prefix}-TPL in warehouse {prefix}, bin {prefix}-A1 of the bins {prefix}-A1 and {prefix}-A2 (AbsEntry
+        /// entry*10+1, +2), storage unit SU-{prefix}: what a serial's update checks.
+        /// </summary>
+        private void SerialInBin(string prefix, int entry)
+        {
+            Assert.NotNull(host.Token);
+            host.Execute("CREATE TABLE IF NOT EXISTS \"OITM\" (\"ItemCode\" varchar(50))");
+            host.Execute("ALTER TABLE \"OITM\" ADD COLUMN IF NOT EXISTS \"ItemCode\" varchar(50)");
+            host.Execute("INSERT INTO \"OITM\" (\"ItemCode\") VALUES (@p0)", prefix + "-ITEM");
+            ProcessForceTables.Install(Company, "Documents.ItemDetails.ItemDetails");
+            host.Execute("INSERT INTO \"@CT_PF_OIDT\" (\"Code\", \"Name\", \"DocEntry\", \"U_ItemCode\") VALUES (@p0, @p0, @p1, @p0)", prefix + "-ITEM", entry);
+            host.Execute("INSERT INTO \"@CT_PF_IDT1\" (\"Code\", \"LineId\", \"U_Code\") VALUES (@p0, 1, 'R1')", prefix + "-ITEM");
+            host.Execute("CREATE TABLE IF NOT EXISTS \"OWHS\" (\"WhsCode\" varchar(8) PRIMARY KEY)");
+            host.Execute("CREATE TABLE IF NOT EXISTS \"OBIN\" (\"AbsEntry\" integer, \"BinCode\" varchar(228), \"WhsCode\" varchar(8))");
+            host.Execute("INSERT INTO \"OWHS\" (\"WhsCode\") VALUES (@p0)", prefix);
+            host.Execute("INSERT INTO \"OBIN\" VALUES (@p1 * 10 + 1, @p0 || '-A1', @p0), (@p1 * 10 + 2, @p0 || '-A2', @p0)", prefix, entry);
+            host.Execute("INSERT INTO \"@CT_SR_OSTM\" (\"Code\", \"DocEntry\", \"Name\") VALUES (@p0 || '-TPL', @p1, 'Bins')", prefix, entry);
+            host.Execute("INSERT INTO \"@CT_SR_OSMD\" (\"Code\", \"DocEntry\", \"U_ItemCode\", \"U_Revision\", \"U_SN\", \"U_STempl\", \"U_WhsCode\", \"U_BinCode\", \"U_SUCode\") " +
+                         "VALUES (@p0 || 'S1', @p1, @p0 || '-ITEM', 'R1', 'SN-' || @p0, @p0 || '-TPL', @p0, @p0 || '-A1', 'SU-' || @p0)", prefix, entry);
+        }
+
         [Fact]
         public void SerialsBinIsChangedWithinItsWarehouse()
         {
-            Assert.NotNull(host.Token);
-            // The serial's item with its ProcessForce revision, template, warehouse and bins, which its update checks.
-            host.Execute("CREATE TABLE IF NOT EXISTS \"OITM\" (\"ItemCode\" varchar(50))");
-            host.Execute("ALTER TABLE \"OITM\" ADD COLUMN IF NOT EXISTS \"ItemCode\" varchar(50)");
-            host.Execute("INSERT INTO \"OITM\" (\"ItemCode\") VALUES ('BIN-ITEM')");
-            ProcessForceTables.Install(Company, "Documents.ItemDetails.ItemDetails");
-            host.Execute("INSERT INTO \"@CT_PF_OIDT\" (\"Code\", \"Name\", \"DocEntry\", \"U_ItemCode\") VALUES ('BIN-ITEM', 'BIN-ITEM', 301, 'BIN-ITEM')");
-            host.Execute("INSERT INTO \"@CT_PF_IDT1\" (\"Code\", \"LineId\", \"U_Code\") VALUES ('BIN-ITEM', 1, 'R1')");
-            host.Execute("CREATE TABLE IF NOT EXISTS \"OWHS\" (\"WhsCode\" varchar(8) PRIMARY KEY)");
-            host.Execute("CREATE TABLE IF NOT EXISTS \"OBIN\" (\"AbsEntry\" integer, \"BinCode\" varchar(228), \"WhsCode\" varchar(8))");
-            host.Execute("INSERT INTO \"OWHS\" (\"WhsCode\") VALUES ('BW')");
-            host.Execute("INSERT INTO \"OBIN\" VALUES (5001, 'BW-A1', 'BW'), (5002, 'BW-A2', 'BW'), (5003, 'XW-A1', 'XW')");
-            host.Execute("INSERT INTO \"@CT_SR_OSTM\" (\"Code\", \"DocEntry\", \"Name\") VALUES ('BTPL', 301, 'Bins')");
-            host.Execute("INSERT INTO \"@CT_SR_OSMD\" (\"Code\", \"DocEntry\", \"U_ItemCode\", \"U_Revision\", \"U_SN\", \"U_STempl\", \"U_WhsCode\", \"U_BinCode\") VALUES ('BS1', 301, 'BIN-ITEM', 'R1', 'SN-BIN', 'BTPL', 'BW', 'BW-A1')");
+            SerialInBin("BW", 301);
+            host.Execute("INSERT INTO \"OBIN\" VALUES (3019, 'XW-A1', 'XW')");
             LicenceGate.BehindTheGate();
 
-            var changed = host.Send(HttpMethod.Post, "serialization/api/SerializationDocument/ChangeBinCode/BS1/BW-A2", "");
+            var changed = host.Send(HttpMethod.Post, "serialization/api/SerializationDocument/ChangeBinCode/BWS1/BW-A2", "");
             Assert.True(changed.IsSuccessStatusCode, changed.Content.ReadAsStringAsync().Result);
-            Assert.Equal("BW-A2", host.Scalar("SELECT \"U_BinCode\" FROM \"@CT_SR_OSMD\" WHERE \"Code\" = 'BS1'"));
+            Assert.Equal("BW-A2", host.Scalar("SELECT \"U_BinCode\" FROM \"@CT_SR_OSMD\" WHERE \"Code\" = 'BWS1'"));
 
             // A bin of another warehouse is not taken.
-            var other = host.Send(HttpMethod.Post, "serialization/api/SerializationDocument/ChangeBinCode/BS1/XW-A1", "");
+            var other = host.Send(HttpMethod.Post, "serialization/api/SerializationDocument/ChangeBinCode/BWS1/XW-A1", "");
             Assert.False(other.IsSuccessStatusCode);
-            Assert.Equal("BW-A2", host.Scalar("SELECT \"U_BinCode\" FROM \"@CT_SR_OSMD\" WHERE \"Code\" = 'BS1'"));
+            Assert.Equal("BW-A2", host.Scalar("SELECT \"U_BinCode\" FROM \"@CT_SR_OSMD\" WHERE \"Code\" = 'BWS1'"));
         }
     }
 }
