@@ -256,7 +256,8 @@ namespace Sap.Data.Hana
         /// <summary>
         /// Turns a HANA statement into its PostgreSQL form: SELECT TOP n becomes LIMIT n; an unquoted
         /// name (table, alias, column) is folded to upper case and quoted, as HANA folds it
-        /// (PostgreSQL would fold it to lower case); HANA-only type names become PostgreSQL's.
+        /// (PostgreSQL would fold it to lower case); HANA-only type names become PostgreSQL's; CALL p without an
+        /// argument list becomes CALL p().
         /// Quoted names, string literals, SQL words and function names stay as they are.
         /// </summary>
         internal static string Rewrite(string sql)
@@ -350,11 +351,17 @@ namespace Sap.Data.Hana
             return sb.ToString();
         }
 
+        private static readonly Regex CallWithoutArguments = new Regex(
+            @"^\s*CALL\s+(?:(?:""(?:[^""]|"""")*""|[A-Za-z_][\w$#]*)\s*\.\s*)?(?:""(?:[^""]|"""")*""|[A-Za-z_][\w$#]*)\s*$",
+            RegexOptions.IgnoreCase);
+
         private static void Flush(StringBuilder sb, StringBuilder statement, Stack<KeyValuePair<int, string>> limits)
         {
             var s = statement.ToString();
             // a top-level TOP: LIMIT at the end
             while (limits.Count > 0) s = s.TrimEnd() + " LIMIT " + limits.Pop().Value;
+            // HANA's CALL p without an argument list: PostgreSQL takes it only as CALL p()
+            if (CallWithoutArguments.IsMatch(s)) s = s.TrimEnd() + "()";
             sb.Append(s);
             statement.Clear();
         }
