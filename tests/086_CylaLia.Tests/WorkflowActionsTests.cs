@@ -68,6 +68,59 @@ INSERT INTO ""OITM"" (""ItemCode"", ""UgpEntry"", ""InvntryUom"", ""BuyUnitMsr""
             Assert.Equal(12, purchase.Header.GetValue<double>("BaseQty"));
         }
 
+        /// <summary>
+        /// The generator procedures of the WMS install (none in the repository), in PostgreSQL's language: called with no
+        /// arguments, each gives the caller's one value (an INOUT output: the first field ExecuteScalar reads), the next
+        /// number of its own counter, so that the calls the caller spaces under its lock each give a new number.
+        /// </summary>
+        private void Generators()
+        {
+            server.Sql(@"CREATE SEQUENCE IF NOT EXISTS ""CT_WMS_BatchNumber"";
+CREATE OR REPLACE PROCEDURE ""CT_WMS_BatchGenerator"" (INOUT ""DistNumber"" varchar DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN ""DistNumber"" := 'B' || lpad(nextval('""CT_WMS_BatchNumber""')::text, 6, '0'); END $$;
+CREATE SEQUENCE IF NOT EXISTS ""CT_WMS_SerialNumber"";
+CREATE OR REPLACE PROCEDURE ""CT_WMS_SerialGenerator"" (INOUT ""DistNumber"" varchar DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN ""DistNumber"" := 'S' || lpad(nextval('""CT_WMS_SerialNumber""')::text, 8, '0'); END $$;");
+        }
+
+        [Fact]
+        public void GenerateNewBatchNumber_GivesTheLineTheGeneratorsNextNumber()
+        {
+            var token = server.SignIn();
+            Generators();
+            LicenceGate.BehindTheGate();
+            var line = new BusinessItem();
+            line["ItemCode"] = "BATCH-1";
+            line["DistNumber"] = "";
+
+            var first = server.Put("api/batchnumbers/GenerateNew", token, JsonConvert.SerializeObject(line));
+            Assert.Equal(HttpStatusCode.OK, first.StatusCode);
+            var second = server.Put("api/batchnumbers/GenerateNew", token, JsonConvert.SerializeObject(line));
+            string number = JsonConvert.DeserializeObject<BusinessItem>(first.Content.ReadAsStringAsync().Result).Header["DistNumber"];
+            string next = JsonConvert.DeserializeObject<BusinessItem>(second.Content.ReadAsStringAsync().Result).Header["DistNumber"];
+            Assert.Matches("^B[0-9]{6}$", number);
+            Assert.Equal(int.Parse(number.Substring(1)) + 1, int.Parse(next.Substring(1)));
+        }
+
+        [Fact]
+        public void GenerateSerialNumber_GivesTheLineANewSerialWithoutManufacturerSerialOrLot()
+        {
+            var token = server.SignIn();
+            Generators();
+            LicenceGate.BehindTheGate();
+            var line = new BusinessItem();
+            line["ItemCode"] = "SERIAL-1";
+            line["MnfSerial"] = "M-1";
+            line["LotNumber"] = "L-1";
+
+            var answer = server.Put("api/SerialNumbers/generate", token, JsonConvert.SerializeObject(line));
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            var serial = JsonConvert.DeserializeObject<BusinessItem>(answer.Content.ReadAsStringAsync().Result);
+            Assert.Matches("^S[0-9]{8}$", (string)serial.Header["DistNumber"]);
+            Assert.Equal("", (string)serial.Header["MnfSerial"]);
+            Assert.Equal("", (string)serial.Header["LotNumber"]);
+        }
+
         [Fact]
         public void ClearVDAField_EmptiesTheNamedScanField()
         {
