@@ -122,6 +122,29 @@ BEGIN ""DistNumber"" := 'S' || lpad(nextval('""CT_WMS_SerialNumber""')::text, 8,
         }
 
         [Fact]
+        public void UDFSQLValues_RunTheFieldsConfiguredQueryWithTheLinesValues()
+        {
+            var token = server.SignIn();
+            server.Sql(@"CREATE TABLE IF NOT EXISTS ""@CT_WMS_OCCT"" (""Code"" varchar(50), ""Name"" varchar(100), ""U_Key"" varchar(254), ""U_Value"" text);
+CREATE TABLE ""WMSZONE"" (""Code"" varchar(8), ""Name"" varchar(30), ""WhsCode"" varchar(8));
+INSERT INTO ""WMSZONE"" VALUES ('Z1', 'Cold', '01'), ('Z2', 'Dry', '01'), ('Z3', 'Other', '02');
+INSERT INTO ""@CT_WMS_OCCT"" (""Code"", ""Name"", ""U_Key"", ""U_Value"") VALUES ('Z', 'Z', 'UDFConfigReaderUDFGPROLine_U_Zone_SQL',
+    'SELECT ""Code"" AS ""FldValue"", ""Name"" AS ""Desc"" FROM ""WMSZONE"" WHERE ""WhsCode"" = @WhsCode ORDER BY ""Code""')");
+            LicenceGate.BehindTheGate();
+            var document = new BusinessItem { WorkflowID = "GRPO" };
+            var line = new SubBusinessItemContainer();
+            line["WMSLineNum"] = 3;
+            line["WhsCode"] = "01";
+            document.Childs.Add(new SubBusinessItem());
+            document.Childs[0].Properties.Add(line);
+
+            var answer = server.Put("api/udf/SQLValues/UDFGPROLine/U_Zone/3/GRPO", token, JsonConvert.SerializeObject(document));
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            var values = JsonConvert.DeserializeObject<SimpleBusinessItem[]>(answer.Content.ReadAsStringAsync().Result);
+            Assert.Equal(new[] { "Z1", "Z2" }, System.Array.ConvertAll(values, v => (string)v.Header["FldValue"]));
+        }
+
+        [Fact]
         public void ClearVDAField_EmptiesTheNamedScanField()
         {
             var token = server.SignIn();

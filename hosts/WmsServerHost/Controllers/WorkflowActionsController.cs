@@ -3,10 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Web.Http;
+using Newtonsoft.Json.Linq;
 using CylaLia.Base;
+using CylaLia.Base.CustomConfig;
 using CylaLia.Base.Tools;
+using CylaLia.Base.UDF;
 using CylaLia.Core2.DI.Database;
+using CylaLia.Tools.SQL;
 using CylaLia.WebAPI.Model.BusinessItem;
+using CylaLia.WebAPI.Model.Placeholders;
 using CylaLia.WebAPI.Tools;
 
 namespace CylaLia.Service.Host.Controllers
@@ -33,6 +38,27 @@ namespace CylaLia.Service.Host.Controllers
                 return item;
             }).ToList();
             return ResponseTools.GetListResponse(Request, "UDFValidValues", null, list.Count, 0, list, 1, list.Count);
+        }
+
+        /// <summary>
+        /// The values of a user field whose list comes from its configured query (UDFManagerModel: api/udf/SQLValues/
+        /// {config type}/{field}/{WMSLineNum}/{workflow}): the query of UDFConfigReader's key, with the document's and the
+        /// line's values put in by SQLTools as PrepareEditControlWithSQL does. The client sends the stacked workflows'
+        /// objects (one alone, or several as a placeholder); the document is the one of the workflow the URL names.
+        /// </summary>
+        [HttpGet, HttpPut, HttpPost, Route("api/udf/SQLValues/{configType}/{field}/{wmsLineNum}/{workflowId}", Name = "UDFSQLValues")]
+        public HttpResponseMessage UDFSQLValues(string configType, string field, int wmsLineNum, string workflowId, [FromBody] JToken content, int page = 0, int pageSize = 100)
+        {
+            var documents = content == null ? new List<BusinessItem>()
+                : content is JObject o && o.Property("BusinessItems") != null ? o.ToObject<BusinessItemPlaceholder>().BusinessItems
+                : new List<BusinessItem> { content.ToObject<BusinessItem>() };
+            var parent = documents.FirstOrDefault(d => workflowId.Equals(d.WorkflowID, StringComparison.InvariantCultureIgnoreCase)) ?? documents.FirstOrDefault() ?? new BusinessItem();
+            var line = parent.Childs.Count > 0 ? parent.Childs[0].Properties.FirstOrDefault(p => p.Properties.Any(k => k.Name == "WMSLineNum") && p.Properties["WMSLineNum"] == wmsLineNum) : null;
+            var sql = CustomConfigurationManager.GetReader(Connection).ReadValue(UDFConfigReader.Manager.GetConfigUDFTypeSQL(configType, field));
+            if (string.IsNullOrEmpty(sql))
+                return ResponseTools.GetListResponse(Request, "UDFSQLValues", null, pageSize, page, new List<SimpleBusinessItem>());
+            var query = SQLTools.Manager.GetSQLQuery(Connection, sql, parent, null, line, line?.UserFields ?? parent.UserFields, Request);
+            return ResponseTools.GetListResponse(Request, "UDFSQLValues", query, pageSize, page);
         }
 
         /// <summary>
