@@ -68,6 +68,82 @@ INSERT INTO ""OITM"" (""ItemCode"", ""UgpEntry"", ""InvntryUom"", ""BuyUnitMsr""
             Assert.Equal(12, purchase.Header.GetValue<double>("BaseQty"));
         }
 
+        /// <summary>
+        /// The generator procedures of the WMS install (none in the repository), in PostgreSQL's language: called with no
+        /// arguments, each gives the caller's one value (an INOUT output: the first field ExecuteScalar reads), the next
+        /// number of its own counter, so that the calls the caller spaces under its lock each give a new number.
+        /// </summary>
+        private void Generators()
+        {
+            server.Sql(@"CREATE SEQUENCE IF NOT EXISTS ""CT_WMS_BatchNumber"";
+CREATE OR REPLACE PROCEDURE ""CT_WMS_BatchGenerator"" (INOUT ""DistNumber"" varchar DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN ""DistNumber"" := 'B' || lpad(nextval('""CT_WMS_BatchNumber""')::text, 6, '0'); END $$;
+CREATE SEQUENCE IF NOT EXISTS ""CT_WMS_SerialNumber"";
+CREATE OR REPLACE PROCEDURE ""CT_WMS_SerialGenerator"" (INOUT ""DistNumber"" varchar DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN ""DistNumber"" := 'S' || lpad(nextval('""CT_WMS_SerialNumber""')::text, 8, '0'); END $$;");
+        }
+
+        [Fact]
+        public void GenerateNewBatchNumber_GivesTheLineTheGeneratorsNextNumber()
+        {
+            var token = server.SignIn();
+            Generators();
+            LicenceGate.BehindTheGate();
+            var line = new BusinessItem();
+            line["ItemCode"] = "BATCH-1";
+            line["DistNumber"] = "";
+
+            var first = server.Put("api/batchnumbers/GenerateNew", token, JsonConvert.SerializeObject(line));
+            Assert.Equal(HttpStatusCode.OK, first.StatusCode);
+            var second = server.Put("api/batchnumbers/GenerateNew", token, JsonConvert.SerializeObject(line));
+            string number = JsonConvert.DeserializeObject<BusinessItem>(first.Content.ReadAsStringAsync().Result).Header["DistNumber"];
+            string next = JsonConvert.DeserializeObject<BusinessItem>(second.Content.ReadAsStringAsync().Result).Header["DistNumber"];
+            Assert.Matches("^B[0-9]{6}$", number);
+            Assert.Equal(int.Parse(number.Substring(1)) + 1, int.Parse(next.Substring(1)));
+        }
+
+        [Fact]
+        public void GenerateSerialNumber_GivesTheLineANewSerialWithoutManufacturerSerialOrLot()
+        {
+            var token = server.SignIn();
+            Generators();
+            LicenceGate.BehindTheGate();
+            var line = new BusinessItem();
+            line["ItemCode"] = "SERIAL-1";
+            line["MnfSerial"] = "M-1";
+            line["LotNumber"] = "L-1";
+
+            var answer = server.Put("api/SerialNumbers/generate", token, JsonConvert.SerializeObject(line));
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            var serial = JsonConvert.DeserializeObject<BusinessItem>(answer.Content.ReadAsStringAsync().Result);
+            Assert.Matches("^S[0-9]{8}$", (string)serial.Header["DistNumber"]);
+            Assert.Equal("", (string)serial.Header["MnfSerial"]);
+            Assert.Equal("", (string)serial.Header["LotNumber"]);
+        }
+
+        [Fact]
+        public void UDFSQLValues_RunTheFieldsConfiguredQueryWithTheLinesValues()
+        {
+            var token = server.SignIn();
+            server.Sql(@"CREATE TABLE IF NOT EXISTS ""@CT_WMS_OCCT"" (""Code"" varchar(50), ""Name"" varchar(100), ""U_Key"" varchar(254), ""U_Value"" text);
+CREATE TABLE ""WMSZONE"" (""Code"" varchar(8), ""Name"" varchar(30), ""WhsCode"" varchar(8));
+INSERT INTO ""WMSZONE"" VALUES ('Z1', 'Cold', '01'), ('Z2', 'Dry', '01'), ('Z3', 'Other', '02');
+INSERT INTO ""@CT_WMS_OCCT"" (""Code"", ""Name"", ""U_Key"", ""U_Value"") VALUES ('Z', 'Z', 'UDFConfigReaderUDFGPROLine_U_Zone_SQL',
+    'SELECT ""Code"" AS ""FldValue"", ""Name"" AS ""Desc"" FROM ""WMSZONE"" WHERE ""WhsCode"" = @WhsCode ORDER BY ""Code""')");
+            LicenceGate.BehindTheGate();
+            var document = new BusinessItem { WorkflowID = "GRPO" };
+            var line = new SubBusinessItemContainer();
+            line["WMSLineNum"] = 3;
+            line["WhsCode"] = "01";
+            document.Childs.Add(new SubBusinessItem());
+            document.Childs[0].Properties.Add(line);
+
+            var answer = server.Put("api/udf/SQLValues/UDFGPROLine/U_Zone/3/GRPO", token, JsonConvert.SerializeObject(document));
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            var values = JsonConvert.DeserializeObject<SimpleBusinessItem[]>(answer.Content.ReadAsStringAsync().Result);
+            Assert.Equal(new[] { "Z1", "Z2" }, System.Array.ConvertAll(values, v => (string)v.Header["FldValue"]));
+        }
+
         [Fact]
         public void ClearVDAField_EmptiesTheNamedScanField()
         {
