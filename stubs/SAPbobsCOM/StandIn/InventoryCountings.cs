@@ -91,7 +91,7 @@ namespace SAPbobsCOM
         }
 
         /// <summary>The values under their column names: the mapped properties and the user fields.</summary>
-        private static Dictionary<string, object> ToRow(Dictionary<string, object> values, Dictionary<string, string> columns)
+        internal static Dictionary<string, object> ToRow(Dictionary<string, object> values, Dictionary<string, string> columns)
         {
             var row = NewValues();
             foreach (var kv in values)
@@ -100,7 +100,7 @@ namespace SAPbobsCOM
             return row;
         }
 
-        private static Dictionary<string, object> FromRow(DataRow r, Dictionary<string, string> columns)
+        internal static Dictionary<string, object> FromRow(DataRow r, Dictionary<string, string> columns)
         {
             var values = NewValues();
             foreach (DataColumn c in r.Table.Columns)
