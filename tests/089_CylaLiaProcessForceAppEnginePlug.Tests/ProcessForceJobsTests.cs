@@ -2,8 +2,11 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Threading;
+using CylaLia.AppEngine.EventBus;
 using CylaLia.AppEngine.Host.Tests;
 using CylaLia.Core.Connection.Factory;
+using CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails;
 using Newtonsoft.Json.Linq;
 using SAPbobsCOM;
 using Xunit;
@@ -330,6 +333,66 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Assert.Equal(2L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OCPL\""));
 
             Missing("processforce/api/Complaint/999999");
+        }
+
+        /// <summary>
+        /// The event-bus job AdditionalBatchDetailsSynchronizerEB: on the message of an additional batch's update
+        /// (CT_PF_AdditonalBatch, U) its details reach SAP's batch (OBTN) through the DI API's batch number details
+        /// service, ProcessForce's fields and a customer's field of both tables included.
+        /// </summary>
+        [Fact]
+        public void AdditionalBatchDetailsReachSapsBatchOnTheirUpdateMessage()
+        {
+            Install("Documents.AdditionalBatchDetails.AdditionalBatchDetails");
+            // SAP's batch table, with ProcessForce's fields (its installer adds them to OBTN) and a customer's field on both
+            host.Execute("CREATE TABLE \"OBTN\" (\"AbsEntry\" integer, \"ItemCode\" varchar(50), \"itemName\" varchar(100), \"SysNumber\" integer, \"DistNumber\" varchar(36), " +
+                "\"MnfSerial\" varchar(36), \"LotNumber\" varchar(36), \"ExpDate\" timestamp, \"MnfDate\" timestamp, \"InDate\" timestamp, \"Status\" varchar(1), \"Notes\" text)");
+            foreach (var name in new[] { "ExpiryTime", "SupNumber", "BaseEntry", "BaseType", "ConsDate", "InDate", "LstInDate", "MnfDocEntry", "NxtInDate", "Revision",
+                "RevisionDesc", "WCoDate", "WExDate", "QCADate", "QCSDate", "QCAction", "QCStatus", "Remarks", "BestBefDate", "Origin" })
+            {
+                var type = typeof(IAdditionalBatchDetails).GetProperty("U_" + name).PropertyType;
+                UserField("OBTN", name, type == typeof(DateTime) ? BoFieldTypes.db_Date : type == typeof(int) ? BoFieldTypes.db_Numeric : BoFieldTypes.db_Alpha);
+            }
+            UserField("OBTN", "Colour", BoFieldTypes.db_Alpha);
+            UserField("@CT_PF_OABT", "Colour", BoFieldTypes.db_Alpha);
+            host.Execute("INSERT INTO \"OBTN\" VALUES (1, 'PAINT', 'Paint', 1, 'B-1', 'M-1', 'L-1', NULL, NULL, '2026-01-05', '0', NULL)");
+            // the additional batch details of batch B-1 as the user left them
+            host.Execute("INSERT INTO \"@CT_PF_OABT\" (\"Code\", \"Name\", \"DocEntry\", \"U_ItemCode\", \"U_SysNumber\", \"U_DistNumber\", \"U_MnfSerial\", \"U_LotNumber\", " +
+                "\"U_Notes\", \"U_Status\", \"U_QCStatus\", \"U_QCAction\", \"U_Revision\", \"U_ExpiryDate\", \"U_Origin\", \"U_Colour\") " +
+                "VALUES ('AB1', 'AB1', 1, 'PAINT', 1, 'B-1', 'M-9', 'L-9', 'Lid dented', 'L', 'F', 'S', 'R2', '2027-05-31', 'DE', 'Red')");
+
+            // The host's job runs on SAP's message (published again until the host has subscribed).
+            var publisher = new EventBusClient(host.Hub.Url);
+            Assert.True(publisher.InitConnection().Wait(10000));
+            for (var i = 0; i < 60 && (string)host.Scalar("SELECT \"LotNumber\" FROM \"OBTN\" WHERE \"AbsEntry\" = 1") != "L-9"; i++)
+            {
+                publisher.Publish("{\"Code\": \"AB1\"}", companySchema: host.CompanyDB, contentType: "CT_PF_AdditonalBatch", actionType: "U",
+                    eventType: "SAPB1Object", publisherApp: "SAPB1", publisher: "AppEngine");
+                Thread.Sleep(1000);
+            }
+            Assert.Equal("L-9", host.Scalar("SELECT \"LotNumber\" FROM \"OBTN\" WHERE \"AbsEntry\" = 1"));
+            Assert.Equal("M-9", host.Scalar("SELECT \"MnfSerial\" FROM \"OBTN\" WHERE \"AbsEntry\" = 1"));
+            Assert.Equal("Lid dented", host.Scalar("SELECT \"Notes\" FROM \"OBTN\" WHERE \"AbsEntry\" = 1"));
+            Assert.Equal("2", host.Scalar("SELECT \"Status\" FROM \"OBTN\" WHERE \"AbsEntry\" = 1")); // locked
+            Assert.Equal(new DateTime(2027, 5, 31), host.Scalar("SELECT \"ExpDate\" FROM \"OBTN\" WHERE \"AbsEntry\" = 1"));
+            Assert.Equal("F", host.Scalar("SELECT \"U_QCStatus\" FROM \"OBTN\" WHERE \"AbsEntry\" = 1"));
+            Assert.Equal("S", host.Scalar("SELECT \"U_QCAction\" FROM \"OBTN\" WHERE \"AbsEntry\" = 1"));
+            Assert.Equal("R2", host.Scalar("SELECT \"U_Revision\" FROM \"OBTN\" WHERE \"AbsEntry\" = 1"));
+            Assert.Equal("DE", host.Scalar("SELECT \"U_Origin\" FROM \"OBTN\" WHERE \"AbsEntry\" = 1"));
+            Assert.Equal("Red", host.Scalar("SELECT \"U_Colour\" FROM \"OBTN\" WHERE \"AbsEntry\" = 1"));
+            Assert.Equal("B-1", host.Scalar("SELECT \"DistNumber\" FROM \"OBTN\" WHERE \"AbsEntry\" = 1"));
+        }
+
+        /// <summary>A user field on a table, as an add-on's installer adds it.</summary>
+        private void UserField(string table, string name, BoFieldTypes type)
+        {
+            var field = (UserFieldsMD)Company.GetBusinessObject(BoObjectTypes.oUserFields);
+            field.TableName = table;
+            field.Name = name;
+            field.Description = name;
+            field.Type = type;
+            field.EditSize = type == BoFieldTypes.db_Numeric ? 11 : type == BoFieldTypes.db_Alpha ? 254 : 0;
+            Assert.True(field.Add() == 0, Company.GetLastErrorDescription());
         }
 
         private void Missing(string path)
