@@ -383,6 +383,32 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Assert.Equal("B-1", host.Scalar("SELECT \"DistNumber\" FROM \"OBTN\" WHERE \"AbsEntry\" = 1"));
         }
 
+        /// <summary>
+        /// The background job ManufacturingOrderWizardRecoverJob, run as the host runs background jobs
+        /// (api/AEComponents/RunBackgroundJob): a wizard cut off while generating is marked failed and ready to
+        /// generate again; one cut off while running has its running orders failed and is partially completed.
+        /// </summary>
+        [Fact]
+        public void InterruptedWizardsAreRecoveredByTheBackgroundJob()
+        {
+            Install("Documents.ManufacturingOrderWizard.ManufacturingOrderWizard");
+            // X generating, R running; orders (each of an item: a row without one is an empty row): R running, C created
+            host.Execute("INSERT INTO \"@CT_PF_OMOW\" (\"Code\", \"Name\", \"DocEntry\", \"U_Status\", \"U_IntGenReady\") VALUES ('W1', 'W1', 1, 'X', 'N'), ('W2', 'W2', 2, 'R', 'N')");
+            host.Execute("INSERT INTO \"@CT_PF_MOW2\" (\"Code\", \"LineId\", \"U_LineNum\", \"U_ItemCode\", \"U_Status\") VALUES ('W2', 1, 1, 'PAINT', 'R'), ('W2', 2, 2, 'LID', 'C')");
+
+            var run = host.Send(HttpMethod.Post, "api/AEComponents/RunBackgroundJob", new { PluginID = "ProcessForce", JobID = "ManufacturingOrderWizardRecoverJob" });
+            Assert.True(run.IsSuccessStatusCode, run.Content.ReadAsStringAsync().Result);
+            Assert.True(SpinWait.SpinUntil(() => (long)host.Scalar("SELECT count(*) FROM \"@CT_PF_OMOW\" WHERE \"U_Status\" IN ('X', 'R')") == 0, 30000), "the wizards were not recovered");
+
+            Assert.Equal("F", host.Scalar("SELECT \"U_Status\" FROM \"@CT_PF_OMOW\" WHERE \"Code\" = 'W1'"));
+            Assert.Equal("Y", host.Scalar("SELECT \"U_IntGenReady\" FROM \"@CT_PF_OMOW\" WHERE \"Code\" = 'W1'"));
+            Assert.Equal("Tree generation was interupted", host.Scalar("SELECT \"U_LastErrorMsg\" FROM \"@CT_PF_OMOW\" WHERE \"Code\" = 'W1'"));
+            Assert.Equal("P", host.Scalar("SELECT \"U_Status\" FROM \"@CT_PF_OMOW\" WHERE \"Code\" = 'W2'"));
+            Assert.Equal("F", host.Scalar("SELECT \"U_Status\" FROM \"@CT_PF_MOW2\" WHERE \"Code\" = 'W2' AND \"U_LineNum\" = 1"));
+            Assert.Equal("Tree generation was interupted", host.Scalar("SELECT \"U_LastErrorMsg\" FROM \"@CT_PF_MOW2\" WHERE \"Code\" = 'W2' AND \"U_LineNum\" = 1"));
+            Assert.Equal("C", host.Scalar("SELECT \"U_Status\" FROM \"@CT_PF_MOW2\" WHERE \"Code\" = 'W2' AND \"U_LineNum\" = 2"));
+        }
+
         /// <summary>A user field on a table, as an add-on's installer adds it.</summary>
         private void UserField(string table, string name, BoFieldTypes type)
         {
