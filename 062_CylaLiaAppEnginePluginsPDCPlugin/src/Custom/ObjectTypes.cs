@@ -142,5 +142,11 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom
         /// unchanged.
         /// </summary>
         InputOutputCheckList,
+        // Named by the PDC terminal (075) for the UDFs of these objects' tables.
+        PickOrderLines,
+        BatchSerialTransaction,
+        MaterialBatchesData,
+        PDC_MOR,
+        IssueReceipt,
     }
 }

@@ -1,7 +1,6 @@
 ﻿// Compile-only stand-in for the MahApps.Metro members the PDC terminal (075) calls: the Dialogs namespace
 // (BaseMetroDialog, MetroDialogSettings, DialogManager with the terminal's ShowCustomInputAsync, the progress
-// controller), MetroWindow.MetroDialogOptions (an extension property, so a member of MetroWindow itself wins)
-// TextBoxHelper.Watermark and ThemeManager. WPF does not run here, so none of it runs.
+// controller), TextBoxHelper.Watermark and ThemeManager. WPF does not run here, so none of it runs.
 using System;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
@@ -63,16 +62,6 @@ namespace MahApps.Metro.Controls.Dialogs
             => throw new NotSupportedException("MahApps.Metro is not served here; WPF does not run.");
         public static Task<object> ShowCustomInputAsync(this MetroWindow window, string title, BaseMetroDialog dialog, MetroDialogSettings settings = null)
             => throw new NotSupportedException("MahApps.Metro is not served here; WPF does not run.");
-    }
-
-    public static class MetroWindowDialogOptions
-    {
-        private static readonly ConditionalWeakTable<MetroWindow, MetroDialogSettings> options = new ConditionalWeakTable<MetroWindow, MetroDialogSettings>();
-
-        extension(MetroWindow window)
-        {
-            public MetroDialogSettings MetroDialogOptions => options.GetValue(window, w => new MetroDialogSettings());
-        }
     }
 }
 

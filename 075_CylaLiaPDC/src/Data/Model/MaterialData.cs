@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
+using Queries = CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 
 namespace CylaLia.PDC.Data.Model
 {

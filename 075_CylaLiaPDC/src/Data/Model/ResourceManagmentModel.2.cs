@@ -5,6 +5,7 @@ using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using NLog;
 using System.Dynamic;
 using CylaLia.PDC.Data.Model.ResourceManagment;
+using Enums = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 
@@ -65,14 +66,14 @@ namespace CylaLia.PDC.Data.Model
                             {
                                 switch (stat)
                                 {
-                                    case "R": { _row.DTStatus = DownTimeStatus.Disruption; } break;
-                                    case "I": { _row.DTStatus = DownTimeStatus.Idle; } break;
-                                    case "W": { _row.DTStatus = DownTimeStatus.Waiting; } break;
-                                    default: { _row.DTStatus = DownTimeStatus.Ok; } break;
+                                    case "R": { _row.DTStatus = Enums.DownTimeStatus.Repair; } break;
+                                    case "I": { _row.DTStatus = Enums.DownTimeStatus.Idle; } break;
+                                    case "W": { _row.DTStatus = Enums.DownTimeStatus.Waiting; } break;
+                                    default: { _row.DTStatus = Enums.DownTimeStatus.NoDowntime; } break;
                                 }
                             }
                             else
-                                _row.DTStatus = DownTimeStatus.Ok;
+                                _row.DTStatus = Enums.DownTimeStatus.NoDowntime;
 
                             // TempRunTime is read as minutes but U_RunTotal as seconds, so the
                             // same number gives different spans.

@@ -15,6 +15,7 @@ using System.Windows;
 using System.Windows.Controls;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.PDC.Data.Model.UDF;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 
 namespace CylaLia.PDC.Data.Model.PickAndPack
 {

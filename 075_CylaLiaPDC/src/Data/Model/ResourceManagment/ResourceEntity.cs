@@ -75,7 +75,7 @@ namespace CylaLia.PDC.Data.Model.ResourceManagment
                 // Actual run time is the time already booked plus the run still in progress.
                 newTask.RunActual = item.BookedRun + item.CurrentRun;
                 // Any downtime status other than No shows as "D" and hides the resource status.
-                newTask.Status = item.DTStatus == Enums.DownTimeStatus.No ? item.RscStatus : "D";
+                newTask.Status = item.DTStatus == Enums.DownTimeStatus.NoDowntime ? item.RscStatus : "D";
                 newTask.RscCode = item.RscCode;
                 newTask.Code = item.TempCode;
                 newTask.OperationDescription = $"({item.OprSequence}) {item.OprCode}-{item.OprName}";
@@ -177,7 +177,7 @@ namespace CylaLia.PDC.Data.Model.ResourceManagment
                     newTask.EmplId = item.EmplID;
                     newTask.EmplName = item.EmplName;
                     newTask.RunActual = item.BookedRun + item.CurrentRun;
-                    newTask.Status = item.DTStatus == Enums.DownTimeStatus.No ? item.RscStatus : "D";
+                    newTask.Status = item.DTStatus == Enums.DownTimeStatus.NoDowntime ? item.RscStatus : "D";
                     newTask.RscCode = item.RscCode;
                     newTask.Code = item.TempCode;
                     newTask.OperationDescription = $"({item.OprSequence}) {item.OprCode}-{item.OprName}";
@@ -203,7 +203,7 @@ namespace CylaLia.PDC.Data.Model.ResourceManagment
                 {
                     foundTasks.Add(task);
                     //Update exiting case
-                    task.Status = item.DTStatus == Enums.DownTimeStatus.No ? item.RscStatus : "D";
+                    task.Status = item.DTStatus == Enums.DownTimeStatus.NoDowntime ? item.RscStatus : "D";
                     task.RunActual = item.BookedRun + item.CurrentRun;
                     task.PlannedQty = item.PlannedQty;
                     task.ActualQty = item.ActualQty;
