@@ -9,6 +9,9 @@ namespace CylaLia.PDC.Data.Model
     // Members the class's callers read and set, which no file of the first commit declares.
     public partial class EmplInfo
     {
+        // The tasks the employee works on (EmployeeOperationList), shown in the assignment dialog.
+        public List<TaskDetailsModel> taskList { get; } = new List<TaskDetailsModel>();
+
         public bool CanRemove { get; set; }
 
         public bool IsChecked { get; set; }
