@@ -33,7 +33,8 @@ namespace MahApps.Metro.Controls.Dialogs
     {
         public BaseMetroDialog() { }
         public BaseMetroDialog(MetroWindow owningWindow, MetroDialogSettings settings) { OwningWindow = owningWindow; DialogSettings = settings ?? new MetroDialogSettings(); }
-        public string Title { get; set; }
+        public static readonly DependencyProperty TitleProperty = DependencyProperty.Register("Title", typeof(string), typeof(BaseMetroDialog));
+        public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
         public MetroDialogSettings DialogSettings { get; private set; } = new MetroDialogSettings();
         protected MetroWindow OwningWindow { get; private set; }
         public Task WaitUntilUnloadedAsync() => Task.FromResult(0);

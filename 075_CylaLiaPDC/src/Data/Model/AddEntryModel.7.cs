@@ -43,7 +43,7 @@ namespace CylaLia.PDC.Data.Model
         {
             // Any row here means this employee already holds an open entry on the same order and
             // resource line, so nothing is created.
-            var cnt = BaseModel.AppEngineClient.Commands.GetQueryResult<object>($"SELECT \"Code\" FROM \"@CT_PF_OTRT\" WHERE \"U_BaseEntry\" = {ManOrderDE.DocEntry} AND \"U_RscLine\" = {rscbaseLine} AND \"U_Status\" = 'O' AND \"U_EmplID\" = {empl.EmplID}").Result;
+            var cnt = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>($"SELECT \"Code\" FROM \"@CT_PF_OTRT\" WHERE \"U_BaseEntry\" = {ManOrderDE.DocEntry} AND \"U_RscLine\" = {rscbaseLine} AND \"U_Status\" = 'O' AND \"U_EmplID\" = {empl.EmplID}").Result;
             if (cnt.Count == 0)
             {
                 try
@@ -51,7 +51,7 @@ namespace CylaLia.PDC.Data.Model
                     // The placeholders are replaced as plain text, and the query text differs for
                     // HANA databases.
                     var query = QueryBase.GetQuery(Query.GetOpenResourceTimeTempEntries, (BaseModel.Configuration.IsHana)).Replace("@DocEntry", ManOrderDE.DocEntry.ToString()).Replace("@RscLine", rscbaseLine.ToString());
-                    cnt = BaseModel.AppEngineClient.Commands.GetQueryResult<object>(query).Result;
+                    cnt = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(query).Result;
                     if (cnt.Count > 0)
                     {
                         // Operation and resource fields come from the first open entry on the

@@ -101,9 +101,9 @@ namespace CylaLia.PDC.Data.Model
                         // Both queries alias the result as CURRENT_SCHEMA so the same field can be
                         // read. HANA needs FROM dummy.
                         if (Configuration.IsHana)
-                            SchemaName = AppEngineClient.Commands.GetQueryResult<object>("SELECT CURRENT_SCHEMA FROM dummy").Result.First.CURRENT_SCHEMA.Value;
+                            SchemaName = AppEngineClient.Commands.GetQueryResult<dynamic>("SELECT CURRENT_SCHEMA FROM dummy").Result.First.CURRENT_SCHEMA.Value;
                         else
-                            SchemaName = AppEngineClient.Commands.GetQueryResult<object>("SELECT DB_NAME() as CURRENT_SCHEMA").Result.First.CURRENT_SCHEMA.Value;
+                            SchemaName = AppEngineClient.Commands.GetQueryResult<dynamic>("SELECT DB_NAME() as CURRENT_SCHEMA").Result.First.CURRENT_SCHEMA.Value;
                     }
                     // Status is set before ConnectedToDatabase is queued on the UI thread.
                     Status = AppStatus.Connected;

@@ -20,7 +20,7 @@ namespace CylaLia.PDC.Data.Model
             string formattedQuery = String.Format(query, Start.ToString("yyyy-MM-dd"), End.ToString("yyyy-MM-dd"), SelectedEmployee.EmpID);
 
             // .Result blocks the calling thread until the query returns.
-            var result = BaseModel.AppEngineClient.Commands.GetQueryResult<object>(formattedQuery).Result;
+            var result = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(formattedQuery).Result;
             foreach (dynamic obj in result)
             {
                 // Rows with an empty CreateDate keep this value and are then skipped, because only
@@ -57,7 +57,7 @@ namespace CylaLia.PDC.Data.Model
                             emp.Action = "Create Pick Receipt";
                             emp.Type = "Pick Receipt";
                             string preLineQuery = String.Format("SELECT \"U_ItemCode\", \"U_PickedQty\", \"U_ReceiptedQty\" from \"@CT_PF_PRE1\" WHERE \"DocEntry\" = {0}", TargetEntry);
-                            var resultPreLines = BaseModel.AppEngineClient.Commands.GetQueryResult<object>(preLineQuery).Result;
+                            var resultPreLines = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(preLineQuery).Result;
                             int preIdx = 0;
                             foreach (dynamic docLine in resultPreLines)
                             {
@@ -85,7 +85,7 @@ namespace CylaLia.PDC.Data.Model
                             emp.Action = "Create Pick Order";
                             emp.Type = "Pick Order";
                             string porLineQuery = String.Format("SELECT \"U_ItemCode\", \"U_PickedQty\", \"U_IssuedQty\" from \"@CT_PF_POR1\" WHERE \"DocEntry\" = {0}", TargetEntry);
-                            var resultPorLines = BaseModel.AppEngineClient.Commands.GetQueryResult<object>(porLineQuery).Result;
+                            var resultPorLines = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(porLineQuery).Result;
                             int porIdx = 0;
                             foreach (dynamic docLine in resultPorLines)
                             {

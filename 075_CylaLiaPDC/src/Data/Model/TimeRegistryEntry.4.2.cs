@@ -22,7 +22,7 @@ namespace CylaLia.PDC.Data.Model
 				var activeOperation = Lines.LastOrDefault();
 				if (activeOperation != null)
 				{
-					var labours = BaseModel.AppEngineClient.Commands.GetQueryResult<object>($@"SELECT ""Code"" FROM ""@CT_PF_OTRT"" WHERE ""U_ParentCode"" = '{code?.Replace("'", "''")}'").Result;
+					var labours = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>($@"SELECT ""Code"" FROM ""@CT_PF_OTRT"" WHERE ""U_ParentCode"" = '{code?.Replace("'", "''")}'").Result;
 					foreach (var labour in labours)
 					{
 						TimeTempRegEntry timeTempRegEntry = BaseModel.AppEngineClient.Commands.GetTimeEntry(labour.Code.ToString()).Result;

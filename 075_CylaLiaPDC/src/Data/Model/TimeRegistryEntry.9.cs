@@ -38,7 +38,7 @@ namespace CylaLia.PDC.Data.Model
             string resourceCode = ResourceCode?.Replace("'", "''");
             string operationCode = OperationCode?.Replace("'", "''");
 
-            dynamic result = BaseModel.AppEngineClient.Commands.GetQueryResult<object>($@"SELECT ""Code"" FROM ""@CT_PF_OTRT"" WHERE ""U_BaseEntry"" = {MorDocEntry} AND ""U_RscCode"" = '{resourceCode}' AND ""U_OprCode"" = '{operationCode}' AND ""U_Status"" = 'O'").Result;
+            dynamic result = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>($@"SELECT ""Code"" FROM ""@CT_PF_OTRT"" WHERE ""U_BaseEntry"" = {MorDocEntry} AND ""U_RscCode"" = '{resourceCode}' AND ""U_OprCode"" = '{operationCode}' AND ""U_Status"" = 'O'").Result;
 
             // The current worker's own open entry is one of the rows, so only a second open row
             // means someone else has the same task open.
@@ -54,7 +54,7 @@ namespace CylaLia.PDC.Data.Model
             {
                 // If either query returns no row, First throws, the error is logged and no report
                 // opens.
-                string documentNumber = BaseModel.AppEngineClient.Commands.GetQueryResult<object>($@"SELECT
+                string documentNumber = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>($@"SELECT
                                                                                                 ""U_BOMCode""
                                                                                             FROM
                                                                                                 ""@CT_PF_OMOR""
@@ -65,7 +65,7 @@ namespace CylaLia.PDC.Data.Model
                 // way.
                 string escapedNumber = documentNumber?.Replace("'", "''");
 
-                string docEntry = BaseModel.AppEngineClient.Commands.GetQueryResult<object>($@"SELECT
+                string docEntry = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>($@"SELECT
                                                                                                 ""DocEntry""
                                                                                           FROM
                                                                                                 ""@CT_PF_OBOM""

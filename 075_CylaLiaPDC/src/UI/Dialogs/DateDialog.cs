@@ -204,9 +204,9 @@ namespace CylaLia.PDC.UI.Dialogs
                 }));
 
                 // cleanups
-                EventHandler<RoutedEventArgs> negativeHandler = null;
+                RoutedEventHandler negativeHandler = null;
                 KeyEventHandler negativeKeyHandler = null;
-                EventHandler<RoutedEventArgs> affirmativeHandler = null;
+                RoutedEventHandler affirmativeHandler = null;
                 KeyEventHandler affirmativeKeyHandler = null;
                 KeyEventHandler escapeKeyHandler = null;
 

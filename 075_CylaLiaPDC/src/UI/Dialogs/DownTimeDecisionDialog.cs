@@ -95,11 +95,11 @@ namespace CylaLia.PDC.UI.Dialogs
                 Dispatcher.BeginInvoke(new Action(() => this.Focus()));
 
                 // cleanups
-                EventHandler<RoutedEventArgs> negativeHandler = null;
+                RoutedEventHandler negativeHandler = null;
                 KeyEventHandler negativeKeyHandler = null;
-                EventHandler<RoutedEventArgs> timeBookingHandler = null;
+                RoutedEventHandler timeBookingHandler = null;
                 KeyEventHandler timeBookingKeyHandler = null;
-                EventHandler<RoutedEventArgs> qtyRegisterHandler = null;
+                RoutedEventHandler qtyRegisterHandler = null;
                 KeyEventHandler qtyRegisterKeyHandler = null;
                 KeyEventHandler escapeKeyHandler = null;
                 // Clean up method to be ran when button is clicked or Esc is pressed.

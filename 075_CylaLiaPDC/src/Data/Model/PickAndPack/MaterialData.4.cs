@@ -29,7 +29,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 						// Short-circuit order matters: the query runs only when batches are not
 						// generated for manufacturing orders and DistNumber is non-empty. Single
 						// quotes are doubled so the values stay inside the N'...' literals.
-						if (!BaseModel.GenerateBathcWhenManufacturingOrder && !string.IsNullOrEmpty(DistNumber) && BaseModel.AppEngineClient.Commands.GetQueryResult<object>("SELECT \"U_DistNumber\" FROM \"@CT_PF_OABT\" WHERE \"U_DistNumber\" = N'" + DistNumber.Replace("'", "''") + "' AND \"U_ItemCode\" = N'" + ItemCode?.Replace("'", "''") + "'").Result.Count > 0)
+						if (!BaseModel.GenerateBathcWhenManufacturingOrder && !string.IsNullOrEmpty(DistNumber) && BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>("SELECT \"U_DistNumber\" FROM \"@CT_PF_OABT\" WHERE \"U_DistNumber\" = N'" + DistNumber.Replace("'", "''") + "' AND \"U_ItemCode\" = N'" + ItemCode?.Replace("'", "''") + "'").Result.Count > 0)
 						{
 							// The message is filled in before ShowWarningPopup is raised, so
 							// anything reacting to the flag sees the current text.

@@ -21,6 +21,18 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
     // Members the class's callers read and set, which no file of the first commit declares.
     public partial class MaterialData
     {
+        private int _WhsStateValue;
+
+        // The warehouse state ComputeWhsState sets: 0, 2 or 3.
+        public int WhsState
+        {
+            get { return _WhsStateValue; }
+            set { _WhsStateValue = value; OnPropertyChanged("WhsState"); }
+        }
+
+        // The UDFs of the batch/serial rows (CT_PF_OABT) the material's rows are built with.
+        public CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom.UDFITems BSUdfItems { get; set; }
+
         private int _BinLocationValue;
 
         public int BinLocation

@@ -28,10 +28,10 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             try
             {
                 string CreateUniqueBatchNumber = string.Empty;
-                if (BaseModel.AppEngineClient.Commands.GetQueryResult<object>("SELECT \"U_BatchCreate\" FROM \"@CT_PF_CONFIG\"").Result.First.U_BatchCreate.Value.ToString().Equals("Y", StringComparison.CurrentCultureIgnoreCase))
+                if (BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>("SELECT \"U_BatchCreate\" FROM \"@CT_PF_CONFIG\"").Result.First.U_BatchCreate.Value.ToString().Equals("Y", StringComparison.CurrentCultureIgnoreCase))
                     if (parent != null && parent.BaseTile != null)
                     {
-                        CreateUniqueBatchNumber = BaseModel.AppEngineClient.Commands.GetQueryResult<object>(string.Format("SELECT \"U_DistNumber\" FROM \"@CT_PF_OMOR\" WHERE \"DocEntry\" = {0} ", parent.BaseTile.MorDocEntry)).Result.First.U_DistNumber.Value;
+                        CreateUniqueBatchNumber = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(string.Format("SELECT \"U_DistNumber\" FROM \"@CT_PF_OMOR\" WHERE \"DocEntry\" = {0} ", parent.BaseTile.MorDocEntry)).Result.First.U_DistNumber.Value;
                     }
                 // Manual batch count is allowed only for batch-managed items whose parent order
                 // has no unique batch number; if batch creation is not "Y" or there is no parent
