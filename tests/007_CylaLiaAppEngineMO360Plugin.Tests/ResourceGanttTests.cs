@@ -30,9 +30,11 @@ namespace CylaLia.AppEngine.MO360.Plugin.Tests
             var company = Company;
             if (((UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables)).GetByKey("CT_PF_CONFIG")) return;
 
-            // ProcessForce's settings: no company time zone, the Gantt bars titled by the order's DocNum.
+            // ProcessForce's settings: no company time zone, the Gantt bars titled by the order's DocNum, and the MRP/scheduling ones a manufacturing order reads on loading.
             ProcessForceTables.Table(company, "CT_PF_CONFIG", BoUTBTableType.bott_NoObject, new[]
-                { ProcessForceTables.Field("TimeZone", BoFieldTypes.db_Alpha, 1), ProcessForceTables.Field("GantResXFld", BoFieldTypes.db_Alpha, 20) });
+                { ProcessForceTables.Field("TimeZone", BoFieldTypes.db_Alpha, 1), ProcessForceTables.Field("GantResXFld", BoFieldTypes.db_Alpha, 20),
+                  ProcessForceTables.Field("MrpInSemiCr", BoFieldTypes.db_Alpha, 1), ProcessForceTables.Field("MrpInSemiMx", BoFieldTypes.db_Alpha, 1),
+                  ProcessForceTables.Field("SumSemiFG", BoFieldTypes.db_Alpha, 1), ProcessForceTables.Field("DflSchMtd", BoFieldTypes.db_Alpha, 1) });
             host.Scalar("INSERT INTO \"@CT_PF_CONFIG\" (\"Code\", \"Name\", \"U_TimeZone\", \"U_GantResXFld\") VALUES ('1', '1', 'N', 'DocNum')");
             foreach (var bean in new[] { "ManufacturingOrder.ManufacturingOrder", "Resource.Resource", "Operation.Operation",
                                          "OperationTimeRecording.OperationTimeRecording", "TimeTempRegEntry.TimeTempRegEntry", "DownTime.DownTime" })
@@ -112,6 +114,20 @@ namespace CylaLia.AppEngine.MO360.Plugin.Tests
             // A view of all resources takes the unfiltered queries; a missing view is refused.
             Assert.Equal(2, Read("mo360/api/ResourceGantt/2030-03-04/2030-03-05/ALL").Count);
             Assert.False(host.Get("mo360/api/ResourceGantt/2030-03-04/2030-03-05/NONE").IsSuccessStatusCode);
+        }
+
+        [Fact]
+        public void ExtendedInformationsOfAResourceLineFollowItsPlanningInformation()
+        {
+            // The saw's planning information, in its line order: a field of the order, a query bound to the resource line, and a line without a name.
+            host.Scalar("INSERT INTO \"@CT_PF_RSC3\" (\"Code\", \"LineId\", \"U_LineNum\", \"U_PlanningInfo\", \"U_SqlVariable\", \"U_IsSqlQueryEnabled\", \"U_SqlQuery\") VALUES " +
+                        "('RSC1', 1, 2, 'Resource', NULL, 'Y', 'SELECT \"U_RscName\" FROM \"@CT_PF_ORSC\" WHERE \"U_RscCode\" = @MOR16.U_RscCode'), " +
+                        "('RSC1', 2, 1, 'Remarks', '@OMOR.U_Remarks', 'N', NULL), ('RSC1', 3, 3, NULL, '@OMOR.U_ItemCode', 'N', NULL)");
+            // A manufacturing order is a licensed object: refused until the test's own call opens the gate.
+            Assert.Equal(HttpStatusCode.Forbidden, host.Get("mo360/api/ResourceGantt/GetExtendedInformations/1/1").StatusCode);
+            LicenceGate.BehindTheGate();
+            var info = Read("mo360/api/ResourceGantt/GetExtendedInformations/1/1");
+            Assert.Equal(new[] { "Remarks:Rush", "Resource:Saw" }, info.Select(i => (string)i["Name"] + ":" + (string)i["Value"]));
         }
 
         private Company Company
