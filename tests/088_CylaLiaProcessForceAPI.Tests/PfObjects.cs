@@ -103,7 +103,14 @@ namespace CylaLia.ProcessForce.API.Tests
             var childs = (IDictionary)beanType.GetField("Childs").GetValue(bean);
 
             // a document (DocEntry) or master data (Code)
-            bool document = beanType.GetField("DocumentType", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(bean)?.ToString() == "Document";
+            var kind = beanType.GetField("DocumentType", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(bean)?.ToString();
+            // a user table of no object (the bean numbers its rows itself): no UDO over it
+            if (kind == "NoObject")
+            {
+                Table(company, table, BoUTBTableType.bott_NoObject, beanType);
+                return;
+            }
+            bool document = kind == "Document";
             Table(company, table, document ? BoUTBTableType.bott_Document : BoUTBTableType.bott_MasterData, beanType);
             foreach (var child in childTables)
                 Table(company, child.Key, document ? BoUTBTableType.bott_DocumentLines : BoUTBTableType.bott_MasterDataLines, childs[child.Value].GetType());

@@ -43,9 +43,9 @@ namespace CylaLia.ProcessForce.API.Core {
 
         protected virtual int getDocEntry() {
             // The field dictionary takes precedence; operations and routings are only asked when
-            // it is null.
+            // it is null. A bean over a table without DocEntry (a NoObject user table) has no key.
             return this.FieldDictionary != null
-                ? this.FieldDictionary["DocEntry"].Value
+                ? (this.FieldDictionary.ContainsKey("DocEntry") ? this.FieldDictionary["DocEntry"].Value : -1)
                 : this is IOperation
                     ? (this as IOperation).DocEntry
                     : this is Documents.Routing.Routing
