@@ -68,36 +68,6 @@ namespace CylaLia.AppEngine.MRPPlugin.Tests
                          "('R2', 'R2', 2, 'S1', '2', '22', 'V1', 'A2', 'code00', '01', '01', '2026-04-10', 50, 50, 50, 50, 7, 'N')");
         }
 
-        [Fact(Skip = "The MRP link's insert numbers its row with HANA's sequence form \"@CT_PF_OLMR_S\".NEXTVAL, which the HANA stand-in " +
-                     "(stubs/Sap.Data.Hana, HanaOnPostgres) does not rewrite; past it the created documents' links are read back in bulk " +
-                     "through Core's DataLayer, which the host does not set up for a session")]
-        public void ALineMarkedForCreationBecomesAPurchaseOrderLinkedToItsRecommendation()
-        {
-            LicenceGate.BehindTheGate();
-            var reply = host.Send(HttpMethod.Post, "mrp/api/MRPOrderRecommendations/SaveAndCreateRecommendations", new
-            {
-                ScenarioCode = "S1",
-                Recommendations = new[]
-                {
-                    new { LineNum = 1, Code = "R1", U_Create = "Yes", U_DocumentType = "22", U_CardCode = "V1", U_ItemCode = "A2", U_Revision = "code00",
-                          U_DueDate = "2026-04-10", BaseQuantity = 50, SelectedQuantity = 30, ItemsPerUnit = 1, U_OpenInvntQty = 50,
-                          U_WhsCode = "01", U_ToWhsCode = "01", U_DocSeries = 7 }
-                }
-            });
-            Assert.True(reply.IsSuccessStatusCode, reply.Content.ReadAsStringAsync().Result);
-            var results = host.Json(reply);
-            Assert.True(!results["Failures"].Any(), results["Failures"].ToString());
-            var created = Assert.Single(results["CreatedDocuments"]);
-            Assert.Equal("22", (string)created["DocType"]);
-            int docEntry = (int)created["DocId"];
-            // The purchase order of the line's partner and item, linked to R1 for the selected 30; R1 keeps 20 open.
-            Assert.Equal("V1", host.Scalar("SELECT \"CardCode\" FROM \"OPOR\" WHERE \"DocEntry\" = @p0", docEntry));
-            Assert.Equal("A2", host.Scalar("SELECT \"ItemCode\" FROM \"POR1\" WHERE \"DocEntry\" = @p0", docEntry));
-            Assert.Equal(docEntry, host.Scalar("SELECT \"U_BaseDocEntry\" FROM \"@CT_PF_OLMR\" WHERE \"U_RecomendationCode\" = 'R1'"));
-            Assert.Equal(30m, host.Scalar("SELECT \"U_Quantity\" FROM \"@CT_PF_OLMR\" WHERE \"U_RecomendationCode\" = 'R1'"));
-            Assert.Equal(20m, host.Scalar("SELECT \"U_OpenInvntQty\" FROM \"@CT_PF_OMRC\" WHERE \"Code\" = 'R1'"));
-        }
-
         [Fact]
         public void ALineMarkedForCreationWithASeriesOfAnotherDocumentTypeIsRefused()
         {
