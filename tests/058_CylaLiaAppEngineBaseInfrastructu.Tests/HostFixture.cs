@@ -98,6 +98,10 @@ namespace CylaLia.AppEngine.Host.Tests
         {
             Host.Dispose();
             Hub.Dispose();
+            // The company's sign-ins end with it: a later host of the run must not find its connections (ProcessForce's
+            // costing takes the first one it finds).
+            foreach (var token in CylaLia.Core.Connection.Factory.DIConnectionFactory.Connections.Where(c => c.Value.GetCompany().CompanyDB == CompanyDB).Select(c => c.Key).ToList())
+                try { CylaLia.Core.Connection.ConnectionHolder.DIConnection.Disconnect(token); } catch { }
             NpgsqlConnection.ClearAllPools();
             try { Admin("DROP DATABASE IF EXISTS \"" + CompanyDB + "\" WITH (FORCE)"); } catch { }
             try { Directory.Delete(Folder, true); } catch { }

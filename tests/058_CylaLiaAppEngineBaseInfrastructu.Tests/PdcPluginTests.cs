@@ -7,6 +7,7 @@ using CylaLia.Core.Connection.Factory;
 using SAPbobsCOM;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using CylaLia.ProcessForce.API.Tests;
 
 // Each test class starts its own host; the hosts share the process's static connection state, so one runs at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -30,12 +31,20 @@ namespace CylaLia.AppEngine.Host.Tests
             var company = Company;
             if (!((UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables)).GetByKey("CT_PF_CONFIG"))
             {
-                ProcessForceTables.Table(company, "CT_PF_CONFIG", BoUTBTableType.bott_NoObject, new[]
-                {
-                    ProcessForceTables.Field("TimeZone", BoFieldTypes.db_Alpha, 1), ProcessForceTables.Field("PDWaySet", BoFieldTypes.db_Alpha, 1),
-                    ProcessForceTables.Field("PDCBlockTimeType", BoFieldTypes.db_Alpha, 1), ProcessForceTables.Field("BatchQueue", BoFieldTypes.db_Alpha, 1)
-                });
-                host.Scalar("INSERT INTO \"@CT_PF_CONFIG\" (\"Code\", \"Name\", \"U_TimeZone\", \"U_PDWaySet\") VALUES ('1', '1', 'N', 'S')");
+                // The objects and settings 088's tests install (a bill of materials made into a manufacturing order),
+                // the pick order with its document series; the objects below that they lack are added beside them.
+                PfObjects.Install(company);
+                PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.PickOrder.PickOrder");
+                PfDatabase.SapColumns(host.Scalar);
+                PfDatabase.Procedures(host.Scalar);
+                host.Scalar("INSERT INTO \"NNM1\" VALUES ('CT_PF_PickOrder', 2, 'Primary', 1, 'Default', 0, 'N')");
+                // SAP's warehouse columns the pick order reads: its bin locations (off)
+                host.Scalar("ALTER TABLE \"OWHS\" ADD COLUMN IF NOT EXISTS \"BinActivat\" varchar(1) DEFAULT 'N'");
+                // SAP's employees (OHEM), where the pick order looks up the user's employee (none)
+                host.Scalar("CREATE TABLE IF NOT EXISTS \"OHEM\" (\"empID\" integer PRIMARY KEY, \"userId\" integer, \"U_PDC_SETTINGS\" varchar(50))");
+                PfObjects.Fields(company, "@CT_PF_CONFIG", BoFieldTypes.db_Alpha, "PDWaySet", "PDCBlockTimeType", "BatchQueue", "AutoIssue");
+                // pick orders issue nothing by themselves
+                host.Scalar("UPDATE \"@CT_PF_CONFIG\" SET \"U_PDWaySet\" = 'S', \"U_AutoIssue\" = 'N'");
                 ProcessForceTables.Install(company, "Documents.ManufacturingOrder.ManufacturingOrder");
                 ProcessForceTables.Install(company, "Documents.TimeTempRegEntry.TimeTempRegEntry");
                 ProcessForceTables.Install(company, "Documents.Resource.Resource");
@@ -306,7 +315,7 @@ namespace CylaLia.AppEngine.Host.Tests
             host.Scalar("INSERT INTO \"OBTN\" VALUES (1, 'PAINT', 1, 'B-1', 'M-1', 'L-1', '2027-06-30', NULL, '2026-01-05', '0', 'R1', 'First', 'P'), " +
                 "(2, 'PAINT', 2, 'B-2', 'M-2', 'L-2', '2027-02-28', NULL, '2026-02-05', '2', 'R1', 'First', 'H'), (3, 'PAINT', 3, 'B-3', 'M-3', 'L-3', '2026-12-31', NULL, '2026-03-05', '0', 'R1', 'First', 'P')");
             host.Scalar("INSERT INTO \"OBTQ\" VALUES ('PAINT', 1, '01', 10, 0), ('PAINT', 2, '01', 4, 1), ('PAINT', 3, '01', 5, 5)");
-            host.Scalar("INSERT INTO \"@CT_PF_OIDT\" (\"Code\", \"Name\", \"DocEntry\", \"U_ItemCode\", \"U_BatchQueue\", \"U_InheritQueue\") VALUES ('PAINT', 'PAINT', 1, 'PAINT', 'E', 'N')");
+            host.Scalar("INSERT INTO \"@CT_PF_OIDT\" (\"Code\", \"Name\", \"DocEntry\", \"U_ItemCode\", \"U_BatchQueue\", \"U_InheritQueue\") VALUES ('1000', '1000', 1000, 'PAINT', 'E', 'N')");
 
             var batches = Post("pdc/api/PickAndPack/GetItemBatches", new { ItemCode = "PAINT", RevisionCode = "R1", WhsCode = "01" });
             // B-3 is all committed; B-2 expires first.
@@ -339,6 +348,70 @@ namespace CylaLia.AppEngine.Host.Tests
         }
 
         /// <summary>The DI company of the test's session (the host keeps it in Core's ConnectionHolder under the session's token).</summary>
+        [Fact]
+        public void PickOrderIsCreatedWithTheManufacturingOrdersComponentLines()
+        {
+            // A manufacturing order for 4 made from a bill of materials of two components (as 088's tests make it).
+            var company = Company;
+            var warehouse = (Warehouses)company.GetBusinessObject(BoObjectTypes.oWarehouses);
+            warehouse.WarehouseCode = "PICKWH";
+            warehouse.WarehouseName = "Pick warehouse";
+            Assert.Equal(0, warehouse.Add());
+            var pf = CylaLia.ProcessForce.API.ProcessForceCompanyInitializator.CreateCompany();
+            pf.Connect(DIConnectionFactory.Connections.First(c => c.Value.GetCompany().CompanyDB == host.CompanyDB).Key);
+            foreach (var code in new[] { "PICKFG", "PICKC1", "PICKC2" })
+            {
+                var item = (Items)company.GetBusinessObject(BoObjectTypes.oItems);
+                item.ItemCode = code;
+                item.ItemName = "Item " + code;
+                item.InventoryUOM = "kg";
+                item.DefaultWarehouse = "PICKWH";
+                item.InventoryItem = BoYesNoEnum.tYES;
+                item.ManageBatchNumbers = BoYesNoEnum.tNO;
+                item.ManageSerialNumbers = BoYesNoEnum.tNO;
+                item.Frozen = BoYesNoEnum.tNO;
+                Assert.Equal(0, item.Add());
+                host.Scalar("INSERT INTO \"OITW\" (\"ItemCode\", \"WhsCode\") VALUES (@p0, 'PICKWH')", code);
+                var details = (CylaLia.ProcessForce.API.Documents.ItemDetails.IItemDetails)pf.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.ItemDetails);
+                details.U_ItemCode = code;
+                Assert.Equal(0, details.Add());
+            }
+            var bom = (CylaLia.ProcessForce.API.Documents.BillOfMaterials.IBillOfMaterial)pf.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.BillOfMaterial);
+            bom.U_ItemCode = "PICKFG";
+            bom.U_Revision = "code00";
+            bom.U_Quantity = 1;
+            bom.U_WhsCode = "PICKWH";
+            bom.Items.U_ItemCode = "PICKC1";
+            bom.Items.U_Quantity = 2;
+            bom.Items.U_WhsCode = "PICKWH";
+            bom.Items.Add();
+            bom.Items.U_ItemCode = "PICKC2";
+            bom.Items.U_Quantity = 3;
+            bom.Items.U_WhsCode = "PICKWH";
+            Assert.Equal(0, bom.Add());
+            var order = (CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrder)pf.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.ManufacturingOrder);
+            order.U_RequiredDate = DateTime.Today.AddDays(7);
+            order.U_BOMCode = bom.Code;
+            order.U_Quantity = 4;
+            Assert.Equal(0, order.Add());
+            var lines = order.Items.Where(l => !string.IsNullOrEmpty(l.U_ItemCode)).Select(l => new { l.U_ItemCode, l.U_LineNum }).ToList();
+            Assert.Equal(2, lines.Count);
+
+            var pick = Post("pdc/api/PickAndPack/CreatePickOrder", new
+            {
+                RequiredItems = lines.Select(l => new { U_ItemCode = l.U_ItemCode, U_BaseEntry = order.DocEntry, U_BaseLineNo = l.U_LineNum, PickedItems = new object[0] })
+            });
+            var docEntry = (int)pick["DocEntry"];
+            Assert.True(docEntry > 0);
+            var required = pick["RequiredItems"].Select(r => new { Item = (string)r["U_ItemCode"], Planned = (double)r["U_PlannedQty"], Base = (int)r["U_BaseEntry"] }).OrderBy(r => r.Item).ToList();
+            Assert.Equal(new[] { "PICKC1", "PICKC2" }, required.Select(r => r.Item));
+            Assert.Equal(new[] { 8.0, 12.0 }, required.Select(r => r.Planned));
+            Assert.All(required, r => Assert.Equal(order.DocEntry, r.Base));
+            Assert.Equal(2L, host.Scalar("SELECT count(*) FROM \"@CT_PF_POR1\" WHERE \"DocEntry\" = @p0", docEntry));
+            // the order's component lines are locked while a pick order takes them
+            Assert.Equal(2L, host.Scalar("SELECT count(*) FROM \"@CT_PF_MOR3\" WHERE \"DocEntry\" = @p0 AND \"U_ItemCode\" LIKE 'PICKC%' AND \"U_Locked\" = 'Y'", order.DocEntry));
+        }
+
         private Company Company
         {
             get
