@@ -33,7 +33,13 @@ namespace CylaLia.AppEngine.Host.Tests
             {
                 // The objects and settings 088's tests install (a bill of materials made into a manufacturing order),
                 // the pick order with its document series; the objects below that they lack are added beside them.
+                // The BulkChange plug-in's setup (the host's first sign-in) adds its fields to @CT_PF_OBOM before ProcessForce's
+                // objects are here, which leaves a bare table without the bill of materials' keys: it goes, is made whole, and
+                // gets those fields back (as text).
+                host.Scalar("DROP TABLE IF EXISTS \"@CT_PF_OBOM\"");
                 PfObjects.Install(company);
+                host.Scalar("DO $$ DECLARE f text; BEGIN FOR f IN SELECT \"AliasID\" FROM \"CUFD\" WHERE \"TableID\" = '@CT_PF_OBOM' LOOP " +
+                    "EXECUTE format('ALTER TABLE \"@CT_PF_OBOM\" ADD COLUMN IF NOT EXISTS %I text', 'U_' || f); END LOOP; END $$");
                 PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.PickOrder.PickOrder");
                 PfDatabase.SapColumns(host.Scalar);
                 PfDatabase.Procedures(host.Scalar);
