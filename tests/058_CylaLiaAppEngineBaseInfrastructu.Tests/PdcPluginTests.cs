@@ -301,7 +301,8 @@ namespace CylaLia.AppEngine.Host.Tests
         public void LabelSettingsAreThoseOfTheSessionsCompany()
         {
             Assert.Equal("Ok", Post("pdc/api/Custom/SetLabelSettings", new { Printer = "Zebra-1", EmplID = 7 }).ToObject<string>());
-            var token = DIConnectionFactory.Connections.First(c => c.Value.GetCompany().CompanyDB == host.CompanyDB).Key;
+            // kept for the session's connection (the host's, which Core holds under the session's token; the tests open others)
+            var token = DIConnectionFactory.Connections.First(c => c.Value.GetType().Name == "SessionConnection" && c.Value.GetCompany().CompanyDB == host.CompanyDB).Key;
             var label = CylaLia.ProcessForce.API.Configuration.Label.ConfigurationLabelManager.GetSettings(token);
             Assert.Equal("Zebra-1", label.Printer);
             Assert.Equal(7, label.EmplID);
