@@ -301,9 +301,10 @@ namespace CylaLia.AppEngine.Host.Tests
         public void LabelSettingsAreThoseOfTheSessionsCompany()
         {
             Assert.Equal("Ok", Post("pdc/api/Custom/SetLabelSettings", new { Printer = "Zebra-1", EmplID = 7 }).ToObject<string>());
-            // kept for the session's connection (the host's, which Core holds under the session's token; the tests open others)
-            var token = DIConnectionFactory.Connections.First(c => c.Value.GetType().Name == "SessionConnection" && c.Value.GetCompany().CompanyDB == host.CompanyDB).Key;
-            var label = CylaLia.ProcessForce.API.Configuration.Label.ConfigurationLabelManager.GetSettings(token);
+            // kept for the token of the session's ProcessForce company, one of the company's connections (the tests open others)
+            var label = DIConnectionFactory.Connections.Where(c => c.Value.GetCompany().CompanyDB == host.CompanyDB)
+                .Select(c => CylaLia.ProcessForce.API.Configuration.Label.ConfigurationLabelManager.GetSettings(c.Key)).FirstOrDefault(s => s.Enabled);
+            Assert.NotNull(label);
             Assert.Equal("Zebra-1", label.Printer);
             Assert.Equal(7, label.EmplID);
             Assert.Equal("PDC", label.Requester);
