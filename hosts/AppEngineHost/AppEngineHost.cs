@@ -126,7 +126,7 @@ namespace CylaLia.AppEngine.Host
             _server = new HttpSelfHostServer(config);
             foreach (var plugin in Plugins)
                 ODataRoutes.Map(config, _server, plugin, Container);
-            _server.OpenAsync().Wait();
+            Hosts.SelfHostOpen.Open(_server);
 
             _expiry = new Timer(_ => Authentication.LogOutexpirySessions(), null, TimeSpan.FromMinutes(1), TimeSpan.FromMinutes(1));
             Jobs.Start();

@@ -36,7 +36,7 @@ namespace CylaLia.LicenseServer.Host
             config.MapHttpAttributeRoutes();
             config.Routes.MapHttpRoute("DefaultApi", "api/{controller}/{action}/{id}", new { id = RouteParameter.Optional });
             var server = new HttpSelfHostServer(config);
-            server.OpenAsync().Wait();
+            Hosts.SelfHostOpen.Open(server);
             return server;
         }
 

@@ -38,7 +38,7 @@ namespace CylaLia.WMS.Server.Host
             config.MapHttpAttributeRoutes();
             config.Routes.MapHttpRoute("DefaultApi", "api/{controller}/{id}", new { id = RouteParameter.Optional });
             var server = new HttpSelfHostServer(config);
-            server.OpenAsync().Wait();
+            Hosts.SelfHostOpen.Open(server);
             return server;
         }
 
