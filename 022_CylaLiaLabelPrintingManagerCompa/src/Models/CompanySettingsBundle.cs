@@ -14,6 +14,8 @@ namespace CylaLia.LabelPrinting.Manager.Companies.Models
 
         public string PluginVersion { get; set; }
         public string SourceCompany { get; set; }
+        /// <summary>The server of the source company (the copy-settings dialog records it).</summary>
+        public string SourceServer { get; set; }
         public string ExportedOnUtc { get; set; }
 
         /// <summary>

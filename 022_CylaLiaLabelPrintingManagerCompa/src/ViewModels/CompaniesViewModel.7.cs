@@ -38,6 +38,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
         #region Events and Binding Properites
         private readonly ISAPService sapService;
         private readonly IEventAggregator eventAggregator;
+        [Import]
         private ICompanyService companyService;
         private readonly SynchronizationContext synchronizationContext;
 
@@ -150,7 +151,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
             {
                 // Only Designer queries are examined. Each should have a Browser twin, so a
                 // transaction type that appears twice is taken to be complete.
-                var realQueries=sapService.PassDbService().GetObjects<RequestQueriesTR>().Where(u => u.U_Type == "Designer");
+                var realQueries=sapService.PassDbService().GetObjects<RequestQueriesTR>(new DbParameters(sapService.DatabaseName)).Where(u => u.U_Type == "Designer");
                 var templates = realQueries.Select(u => u.U_TransactionType).Distinct().ToArray();
                 List<RequestQueriesBM> updated = new List<RequestQueriesBM> { };
                 foreach (var template in templates)
@@ -159,7 +160,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                     // Single throws when a transaction type appears three or more times. The catch
                     // below then logs it and reports it in the info panel.
                     var realQuery = realQueries.Single(u => u.U_TransactionType == template);
-                    var fakeQuery = realQuery.GetClone() as RequestQueriesTR;
+                    var fakeQuery = realQuery.Clone() as RequestQueriesTR;
                     // Example: a Designer query "Q1" for type "13" gets the twin "Q1_BROWSER" with
                     // type "13_BROWSER".
                     fakeQuery.U_QCode = $"{fakeQuery.U_QCode}_BROWSER";
@@ -171,7 +172,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                 // Nothing is written when every query already has its pair, but the info panel
                 // still reports success.
                 if (updated.Count>0)
-                    sapService.PassDbService().AddObjects(updated);
+                    updated.ForEach(u => sapService.PassDbService().Add(u.TDT));
                 eventAggregator.GetEvent<InfoPanelEvent>().Publish("Database cleaned.", false);
 
             }
@@ -190,7 +191,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
         /// </summary>
         public void AddMenu(string FatherId, string ModuleName, string ObjectType, string name, string action, bool enableBathcManagement, bool isEnbaled)
         {
-            sapService.PassDbService().AddObject<MenuDefinitionTR>(new MenuDefinitionBM
+            sapService.PassDbService().Add(new MenuDefinitionTR
             {
                 U_Action = action,
                 U_EnableBatchManagement = enableBathcManagement ? 1 : 0,
@@ -428,10 +429,10 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
         /// </summary>
         public void CommitCopyBundleHandler()
         {
-            companyService.AddCompany(new CopyBundle
+            companyService.AddCompany(new CompanySettingsBundle
             {
                 SourceCompany = SelectedCompany,
-                SourceServer = SingletonBaseClass<CurrentProfile>.Instance.Connection.ServerName
+                SourceServer = SingletonBaseClass<CurrentProfile>.Instance.DA.ServerName
             });
             eventAggregator.GetEvent<InfoPanelEvent>().Publish(SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("SelectNewCompany"), false);
 

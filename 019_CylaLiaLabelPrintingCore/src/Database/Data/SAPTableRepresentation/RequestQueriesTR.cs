@@ -36,6 +36,12 @@ namespace CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation
         public string U_UsedInPDC { get; set; }
         [DbColumn("U_UsedInPF")]
         public string U_UsedInPF { get; set; }
+        /// <summary>
+        /// The query's kind ("Designer" or "Browser") and code, which the companies screen's fix-settings command
+        /// pairs; they are no fields of @CT_LP_RQRY (no DbColumn), so rows read from the table carry none.
+        /// </summary>
+        public string U_Type { get; set; }
+        public string U_QCode { get; set; }
 
 
         public object Clone()
