@@ -4,6 +4,7 @@ using CylaLia.LabelPrinting.API.Services.DbServices;
 using CylaLia.LabelPrinting.Core;
 using CylaLia.LabelPrinting.Core.BModel;
 using CylaLia.LabelPrinting.Core.Database;
+using CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
 using CylaLia.LabelPrinting.Core.Database.Enumerations;
 using CylaLia.LabelPrinting.Core.Exceptions;
