@@ -1,4 +1,3 @@
-using System;
 using System.ComponentModel.Composition;
 using CylaLia.LabelPrinting.Manager.Companies.Models;
 using Microsoft.Practices.Prism.PubSubEvents;
@@ -7,8 +6,8 @@ namespace CylaLia.LabelPrinting.Manager.Services
 {
     /// <summary>
     /// The companies screen's ICompanyService: 095's DatabaseService (the service database's companies,
-    /// configuration and templates). Where the copy-settings dialog's answer is kept is not in the repository
-    /// (no table or file of any part holds a copy source), so AddCompany and StartFromScratch throw.
+    /// configuration and templates). No table or file of any part holds the copy-settings dialog's answer, so the
+    /// service keeps it while the manager runs.
     /// </summary>
     [Export(typeof(ICompanyService))]
     [PartCreationPolicy(CreationPolicy.Shared)]
@@ -17,14 +16,17 @@ namespace CylaLia.LabelPrinting.Manager.Services
         [ImportingConstructor]
         public CompanyService(IEventAggregator eventAggregator) : base(eventAggregator) { }
 
+        /// <summary>The company and server the next company's settings are copied from; null to start from scratch.</summary>
+        public CompanySettingsBundle CopySource { get; private set; }
+
         public void AddCompany(CompanySettingsBundle bundle)
         {
-            throw new NotSupportedException("Where the copy source of a new company is kept is not in the repository.");
+            CopySource = bundle;
         }
 
         public void StartFromScratch()
         {
-            throw new NotSupportedException("Where the copy source of a new company is kept is not in the repository.");
+            CopySource = null;
         }
     }
 }
