@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -17,6 +18,7 @@ using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
 using CylaLia.LabelPrinting.Core.Database.Models;
 using CylaLia.LabelPrinting.Core.Services.Connections;
+using CylaLia.LabelPrinting.Core.Tools;
 using CylaLia.LabelPrinting.Database.SAPSetup;
 using CylaLia.LabelsService.Hub;
 using Microsoft.Owin.Hosting;
@@ -147,13 +149,7 @@ namespace CylaLia.LabelPrinting.WinService.Tests
             // here); the company's report rule for the request with its e-mail account, the report's parameters, and
             // the e-mail account in the service database; the report's layout where the report manager keeps it
             // (cached: the DI stand-in serves no RDOC blob).
-            string layout, pdfs = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "reports-" + Guid.NewGuid().ToString("N"))).FullName;
-            Service("UPDATE \"CT_LP_PRINTERS\" SET \"TYPE\" = 'R' WHERE \"PRINTERCODE\" = @p0");
-            Service("UPDATE \"CT_LP_PRINTERTYPES\" SET \"PRINTERTYPENAME\" = 'Crystal', \"PRINTERDRIVERNAME\" = 'CrystalDriver.dll' WHERE \"PRINTERTYPECODE\" = @p0");
-            PrintRequestApiTests.Sql("NORRAZO", "INSERT INTO \"CT_LP_PRINTERPARAMETERS\" (\"PRINTERCODE\", \"PARAMETERNAME\", \"PRINTERTYPE\", \"NVARCHARVALUE\") " +
-                "VALUES ('" + company + "', 'SaveAsPdf', '" + company + "', '1'), ('" + company + "', 'OutputPathPDF', '" + company + "', @p0), " +
-                "('" + company + "', 'PrinterName', '" + company + "', '')", pdfs);
-            Service("INSERT INTO \"CT_LP_CONFIGURATION\" (\"SERVERNAME\", \"WEBARRD\", \"REFRESHRATE\") VALUES (@p0, 'http://127.0.0.1:18090/', 1)");
+            string layout, pdfs = ReportPrinter();
             using (var smtp = new SmtpListener())
             {
                 PrintRequestApiTests.Sql("NORRAZO", "INSERT INTO \"CT_LP_EMAILS\" (\"NAME\", \"EMAIL\", \"SERVER\", \"SERVERPORT\", \"ENABLESSL\", \"ENABLE\", \"PASSWORD\") " +
@@ -165,9 +161,7 @@ namespace CylaLia.LabelPrinting.WinService.Tests
                     "'" + company + "', 'Y', 'N', 'Y', " + account + ", 'shipping@example.com', 'Your delivery', '<p>Your delivery note</p>')");
                 PrintRequestApiTests.Sql(company, "INSERT INTO \"" + company + "\".\"@CT_LP_RPMP\" (\"DocEntry\", \"U_DocCode\", \"U_ParameterName\", \"U_Type\", \"U_Value\") " +
                     "VALUES (1, @p0, 'DocKey@', 'Sql', 'SELECT @DocumentKey FROM DUMMY'), (2, @p0, 'ObjectId@', 'Number', '15')", company);
-                layout = Path.Combine(new ReportManager(dbService).ReportsPath, company + ".rpt");
-                Directory.CreateDirectory(Path.GetDirectoryName(layout));
-                File.WriteAllText(layout, "{?DocKey@} {?ObjectId@}");
+                layout = Layout("{?DocKey@} {?ObjectId@}");
                 SingletonBaseClass<LazyValuesClass>.Instance.UpdatePrinters(new List<string> { company });
                 long id = NewRequest();
 
@@ -182,6 +176,73 @@ namespace CylaLia.LabelPrinting.WinService.Tests
             }
             File.Delete(layout);
             Directory.Delete(pdfs, true);
+        }
+
+        [Fact]
+        public void ReportRequest_PdfIsAttachedToTheRequestedDocument()
+        {
+            // A delivery added through the DI stand-in, the company's attachments folder (OADP), and the company's
+            // report rule for deliveries, attaching the PDF to the request's document and sending no e-mail.
+            string pdfs = ReportPrinter(), attachments = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "attachments-" + Guid.NewGuid().ToString("N"))).FullName;
+            var sap = new Company { Server = Server, CompanyDB = company, UserName = UserName, Password = Password, DbServerType = BoDataServerTypes.dst_HANADB };
+            Assert.Equal(0, sap.Connect());
+            var delivery = (Documents)sap.GetBusinessObject(BoObjectTypes.oDeliveryNotes);
+            delivery.CardCode = "C1";
+            delivery.Lines.ItemCode = "A1";
+            Assert.Equal(0, delivery.Add());
+            int docEntry = int.Parse(sap.GetNewObjectKey());
+            sap.Disconnect();
+            PrintRequestApiTests.Sql(company, "UPDATE \"" + company + "\".\"OADP\" SET \"AttachPath\" = @p0", attachments);
+            // The company's profile, from which the service connects its DI session to the company
+            SAPAdmin.DB = company;
+            string companyProfile = SAPAdmin.DataPath;
+            new Serializer().SerializeObject(companyProfile, new SAPAdmin { DBName = company, ServerName = Server, DbType = (int)BoDataServerTypes.dst_HANADB, SAPUserName = UserName, SAPPassword = Password });
+            Sql("INSERT INTO \"" + company + "\".\"@CT_LP_RDOR\" (\"DocEntry\", \"U_RuleName\", \"U_TransactionType\", \"U_Requester\", \"U_EmpID\", \"U_UserSign\", " +
+                "\"U_DocumentType\", \"U_CardCode\", \"U_CardGroup\", \"U_PrinterCode\", \"U_Report\", \"U_SendEmail\", \"U_AttachPDFToReqDoc\", \"U_Enabled\") " +
+                "VALUES (1, 'Delivery note', '15', 'SAP', -666, -666, 'All', 'All', 'All', '" + company + "', '" + company + "', 'N', 'Y', 'Y')");
+            string layout = Layout("Delivery note");
+            SingletonBaseClass<LazyValuesClass>.Instance.UpdatePrinters(new List<string> { company });
+
+            // The first PDF makes the document's attachment record, the second one adds a line to it.
+            for (int n = 1; n <= 2; n++)
+            {
+                long id = NewRequest("15", docEntry);
+                string status = ProcessReport(id);
+                Assert.True(status == "F", status + ": " + Scalar("SELECT string_agg(\"MESSAGE\", '; ') FROM \"CT_LP_ERRORLOGS\" WHERE \"REQUESTID\" = " + id));
+                var lines = Query(company, "SELECT a.\"FileName\", a.\"FileExt\", a.\"trgtPath\" FROM \"" + company + "\".\"ODLN\" d " +
+                    "JOIN \"" + company + "\".\"ATC1\" a ON a.\"AbsEntry\" = d.\"AtcEntry\" WHERE d.\"DocEntry\" = " + docEntry + " ORDER BY a.\"Line\"");
+                Assert.Equal(n, lines.Rows.Count);
+                string attached = Path.Combine(attachments, lines.Rows[n - 1][0] + "." + lines.Rows[n - 1][1]);
+                Assert.Equal("pdf", lines.Rows[n - 1][1]);
+                Assert.Equal(attachments, lines.Rows[n - 1][2]);
+                Assert.StartsWith("%PDF", File.ReadAllText(attached));
+            }
+            File.Delete(layout);
+            File.Delete(companyProfile);
+            Directory.Delete(pdfs, true);
+            Directory.Delete(attachments, true);
+        }
+
+        /// <summary>The test's printer as a report printer of the Crystal driver saving its PDFs to a folder of the test's own; that folder.</summary>
+        private string ReportPrinter()
+        {
+            string pdfs = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "reports-" + Guid.NewGuid().ToString("N"))).FullName;
+            Service("UPDATE \"CT_LP_PRINTERS\" SET \"TYPE\" = 'R' WHERE \"PRINTERCODE\" = @p0");
+            Service("UPDATE \"CT_LP_PRINTERTYPES\" SET \"PRINTERTYPENAME\" = 'Crystal', \"PRINTERDRIVERNAME\" = 'CrystalDriver.dll' WHERE \"PRINTERTYPECODE\" = @p0");
+            PrintRequestApiTests.Sql("NORRAZO", "INSERT INTO \"CT_LP_PRINTERPARAMETERS\" (\"PRINTERCODE\", \"PARAMETERNAME\", \"PRINTERTYPE\", \"NVARCHARVALUE\") " +
+                "VALUES ('" + company + "', 'SaveAsPdf', '" + company + "', '1'), ('" + company + "', 'OutputPathPDF', '" + company + "', @p0), " +
+                "('" + company + "', 'PrinterName', '" + company + "', '')", pdfs);
+            Service("INSERT INTO \"CT_LP_CONFIGURATION\" (\"SERVERNAME\", \"WEBARRD\", \"REFRESHRATE\") VALUES (@p0, 'http://127.0.0.1:18090/', 1)");
+            return pdfs;
+        }
+
+        /// <summary>The report's layout where the report manager keeps it (cached: the DI stand-in serves no RDOC blob).</summary>
+        private string Layout(string text)
+        {
+            string layout = Path.Combine(new ReportManager(dbService).ReportsPath, company + ".rpt");
+            Directory.CreateDirectory(Path.GetDirectoryName(layout));
+            File.WriteAllText(layout, text);
+            return layout;
         }
 
         /// <summary>The report request manager picks the request up and processes it; its report status once it has ended.</summary>
@@ -240,12 +301,12 @@ namespace CylaLia.LabelPrinting.WinService.Tests
             Assert.Null(Scalar("SELECT \"MESSAGE\" FROM \"CT_LP_ERRORLOGS\" WHERE \"REQUESTID\" = " + id));
         }
 
-        private long NewRequest()
+        private long NewRequest(string transactionType = "P", int documentKey = 42)
         {
             var request = new RequestTR
             {
-                CompanyDatabase = company, Printer = company, TransactionType = "P", Requester = "SAP", DocumentType = "15",
-                DocumentKey = 42, ItemCode = "A1", CardCode = "C1", Quantity = 2, Status = "C", ReportStatus = "C", Header = "Y",
+                CompanyDatabase = company, Printer = company, TransactionType = transactionType, Requester = "SAP", DocumentType = "15",
+                DocumentKey = documentKey, ItemCode = "A1", CardCode = "C1", Quantity = 2, Status = "C", ReportStatus = "C", Header = "Y",
                 UoM = "pcs", DistNumber = "", Remarks = "", WhsCode = "", Branch = "", DateTime = DateTime.Now
             };
             return new RequestBM(dbService, request, new List<RequestDetailsBM>()).AddWithRet();
@@ -288,13 +349,21 @@ namespace CylaLia.LabelPrinting.WinService.Tests
 
         private static object Scalar(string sql)
         {
+            var rows = Query("NORRAZO", sql).Rows;
+            return rows.Count == 0 ? null : rows[0][0];
+        }
+
+        private static DataTable Query(string database, string sql)
+        {
             var parts = Server.Split(':');
             using (var c = new NpgsqlConnection(new NpgsqlConnectionStringBuilder { Host = parts[0], Port = parts.Length > 1 ? int.Parse(parts[1]) : 5432,
-                Database = "NORRAZO", Username = UserName, Password = Password, Pooling = false, SearchPath = "\"NORRAZO\"" }.ToString()))
+                Database = database, Username = UserName, Password = Password, Pooling = false, SearchPath = "\"" + database + "\"" }.ToString()))
             using (var cmd = new NpgsqlCommand(sql, c))
             {
                 c.Open();
-                return cmd.ExecuteScalar();
+                var table = new DataTable();
+                using (var reader = cmd.ExecuteReader()) table.Load(reader);
+                return table;
             }
         }
 

@@ -101,7 +101,6 @@ namespace SAPbobsCOM
         public FeatureStatusCollection GetFeaturesStatus() => throw NotOffered("GetFeaturesStatus");
         public Blob GetBlob(BlobParams pIBlobParams) => throw NotOffered("GetBlob");
         public void SetBlob(BlobParams pIBlobParams, Blob pIBlob) => throw NotOffered("SetBlob");
-        public PathAdmin GetPathAdmin() => throw NotOffered("GetPathAdmin");
         public void UpdatePathAdmin(PathAdmin pIPathAdmin) => throw NotOffered("UpdatePathAdmin");
         public void UpdateUserLicense(UserLicenseParams pIUserLicenseParams) => throw NotOffered("UpdateUserLicense");
         public void LoadBlobFromFile(BlobParams pIBlobParams) => throw NotOffered("LoadBlobFromFile");
@@ -1981,5 +1980,38 @@ namespace SAPbobsCOM
         public void SaveXML(ref string FileName) => throw NotOffered("SaveXML");
         public int Close() => throw NotOffered("Close");
         public string GetAsXML() => throw NotOffered("GetAsXML");
+    }
+
+    public partial class PathAdminObject : StandInObject, PathAdmin
+    {
+        public string PicturesFolderPath { get => Get<string>("PicturesFolderPath"); set => Set("PicturesFolderPath", value); }
+        public string AttachmentsFolderPath { get => Get<string>("AttachmentsFolderPath"); set => Set("AttachmentsFolderPath", value); }
+        public string ExtensionsFolderPath { get => Get<string>("ExtensionsFolderPath"); set => Set("ExtensionsFolderPath", value); }
+        public string PrintId => Get<string>("PrintId");
+        public string WordTemplateFolderPath { get => Get<string>("WordTemplateFolderPath"); set => Set("WordTemplateFolderPath", value); }
+        public void ToXMLFile(string bstrFileName) => throw NotOffered("ToXMLFile");
+        public string ToXMLString() => throw NotOffered("ToXMLString");
+        public string GetXMLSchema() => throw NotOffered("GetXMLSchema");
+        public void FromXMLFile(string bstrFileName) => throw NotOffered("FromXMLFile");
+        public void FromXMLString(string bstrXML) => throw NotOffered("FromXMLString");
+    }
+
+    public partial class IAttachments2 : Attachments2
+    {
+        public DataBrowser Browser => Get<DataBrowser>("Browser");
+        public void SaveToFile(string bstrFileName) => throw NotOffered("SaveToFile");
+        public void SaveXML(ref string pbstrFileName) => throw NotOffered("SaveXML");
+        public string GetAsXML() => throw NotOffered("GetAsXML");
+    }
+
+    public partial class IAttachments2_Lines : Attachments2_Lines
+    {
+        public string SourcePath { get => Get<string>("SourcePath"); set => Set("SourcePath", value); }
+        public string FileName { get => Get<string>("FileName"); set => Set("FileName", value); }
+        public string FileExtension { get => Get<string>("FileExtension"); set => Set("FileExtension", value); }
+        public DateTime AttachmentDate => Get<DateTime>("AttachmentDate");
+        public int UserID => Get<int>("UserID");
+        public BoYesNoEnum Override { get => Get<BoYesNoEnum>("Override"); set => Set("Override", value); }
+        public string FreeText { get => Get<string>("FreeText"); set => Set("FreeText", value); }
     }
 }

@@ -154,6 +154,7 @@ namespace SAPbobsCOM
             { "ManageBatchNumbers", "ManBtchNum" }, { "ManageSerialNumbers", "ManSerNum" }, { "Mainsupplier", "CardCode" },
             { "InventoryUOM", "InvntryUom" }, { "DefaultWarehouse", "DfltWH" }, { "QuantityOnStock", "OnHand" },
             { "Valid", "validFor" }, { "Frozen", "frozenFor" }, { "SalesUnit", "SalUnitMsr" }, { "PurchaseUnit", "BuyUnitMsr" },
+            { "AttachmentEntry", "AtcEntry" },
         };
 
         internal IItems(Company company) : base(company, "OITM", "ItemCode", Map) { }
@@ -378,7 +379,7 @@ namespace SAPbobsCOM
         private static readonly Dictionary<string, string> Map = new Dictionary<string, string>
         {
             { "Reference1", "Ref1" }, { "Reference2", "Ref2" }, { "JournalMemo", "JrnlMemo" }, { "DocumentStatus", "DocStatus" },
-            { "Cancelled", "CANCELED" }, { "SalesPersonCode", "SlpCode" },
+            { "Cancelled", "CANCELED" }, { "SalesPersonCode", "SlpCode" }, { "AttachmentEntry", "AtcEntry" },
         };
 
         private readonly BoObjectTypes type;

@@ -197,6 +197,7 @@ namespace SAPbobsCOM
                 case BoObjectTypes.oUsers: return new Users(this);
                 case BoObjectTypes.oMessages: return new MessagesObject(this);
                 case BoObjectTypes.oUserPermissionTree: return new UserPermissionTree(this);
+                case BoObjectTypes.oAttachments2: return new IAttachments2(this);
             }
             if (Documents.Tables.ContainsKey(Object)) return new Documents(this, Object);
             throw new NotSupportedException("The SAPbobsCOM stand-in does not offer the business object " + Object);

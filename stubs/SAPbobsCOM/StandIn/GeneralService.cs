@@ -32,6 +32,15 @@ namespace SAPbobsCOM
             }
             return info;
         }
+
+        /// <summary>The company's folders (OADP): its attachments folder.</summary>
+        public PathAdmin GetPathAdmin()
+        {
+            var paths = new PathAdminObject();
+            foreach (System.Data.DataRow row in company.Database.Query("SELECT \"AttachPath\" FROM \"OADP\" LIMIT 1").Rows)
+                paths.AttachmentsFolderPath = Convert.ToString(row["AttachPath"]);
+            return paths;
+        }
     }
 
     /// <summary>What OUDO/UDO1 record about a user-defined object.</summary>

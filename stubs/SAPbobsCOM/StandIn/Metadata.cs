@@ -64,6 +64,7 @@ namespace SAPbobsCOM
             new[] { "CPRF", "\"FormID\" varchar(20) NOT NULL", "\"ItemID\" varchar(50) NOT NULL", "\"Column\" varchar(50) NOT NULL",
                     "\"UserSign\" integer NOT NULL", "\"VisInForm\" char(1)", "\"EditableInForm\" char(1)", "\"Width\" integer",
                     "PRIMARY KEY (\"FormID\", \"ItemID\", \"Column\", \"UserSign\")" },
+            new[] { "OADP", "\"AttachPath\" varchar(254)" },
         };
 
         /// <summary>SAP's own tables the stand-in keeps, created (or completed) when a company connects.</summary>
@@ -83,6 +84,7 @@ namespace SAPbobsCOM
                     }
                 }
                 db.Execute("INSERT INTO \"OADM\" (\"CompnyName\") SELECT @p0 WHERE NOT EXISTS (SELECT 1 FROM \"OADM\")", db.Schema);
+                db.Execute("INSERT INTO \"OADP\" (\"AttachPath\") SELECT NULL WHERE NOT EXISTS (SELECT 1 FROM \"OADP\")");
                 db.Execute("INSERT INTO \"CINF\" (\"Version\") SELECT @p0 WHERE NOT EXISTS (SELECT 1 FROM \"CINF\")", version);
                 // SAP keeps five cost accounting dimensions; a new company has the first one active.
                 db.Execute("INSERT INTO \"ODIM\" (\"DimCode\", \"DimName\", \"DimActive\", \"DimDesc\") " +
