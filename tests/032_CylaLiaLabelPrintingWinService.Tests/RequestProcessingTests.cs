@@ -148,7 +148,7 @@ namespace CylaLia.LabelPrinting.WinService.Tests
             // The printer as a report printer of the Crystal driver (093) saving PDFs, of no physical printer (none is
             // here); the company's report rule for the request with its e-mail account, the report's parameters, and
             // the e-mail account in the service database; the report's layout where the report manager keeps it
-            // (cached: the DI stand-in serves no RDOC blob).
+            // (cached: not fetched from the company's RDOC).
             string layout, pdfs = ReportPrinter();
             using (var smtp = new SmtpListener())
             {
@@ -161,7 +161,9 @@ namespace CylaLia.LabelPrinting.WinService.Tests
                     "'" + company + "', 'Y', 'N', 'Y', " + account + ", 'shipping@example.com', 'Your delivery', '<p>Your delivery note</p>')");
                 PrintRequestApiTests.Sql(company, "INSERT INTO \"" + company + "\".\"@CT_LP_RPMP\" (\"DocEntry\", \"U_DocCode\", \"U_ParameterName\", \"U_Type\", \"U_Value\") " +
                     "VALUES (1, @p0, 'DocKey@', 'Sql', 'SELECT @DocumentKey FROM DUMMY'), (2, @p0, 'ObjectId@', 'Number', '15')", company);
-                layout = Layout("{?DocKey@} {?ObjectId@}");
+                layout = Path.Combine(new ReportManager(dbService).ReportsPath, company + ".rpt");
+                Directory.CreateDirectory(Path.GetDirectoryName(layout));
+                File.WriteAllText(layout, "{?DocKey@} {?ObjectId@}");
                 SingletonBaseClass<LazyValuesClass>.Instance.UpdatePrinters(new List<string> { company });
                 long id = NewRequest();
 
@@ -181,8 +183,9 @@ namespace CylaLia.LabelPrinting.WinService.Tests
         [Fact]
         public void ReportRequest_PdfIsAttachedToTheRequestedDocument()
         {
-            // A delivery added through the DI stand-in, the company's attachments folder (OADP), and the company's
-            // report rule for deliveries, attaching the PDF to the request's document and sending no e-mail.
+            // A delivery added through the DI stand-in, the company's attachments folder (OADP), the company's report
+            // rule for deliveries, attaching the PDF to the request's document and sending no e-mail, and the report's
+            // layout in the company's RDOC, where the report manager fetches it (no cached copy yet).
             string pdfs = ReportPrinter(), attachments = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "attachments-" + Guid.NewGuid().ToString("N"))).FullName;
             var sap = new Company { Server = Server, CompanyDB = company, UserName = UserName, Password = Password, DbServerType = BoDataServerTypes.dst_HANADB };
             Assert.Equal(0, sap.Connect());
@@ -200,7 +203,9 @@ namespace CylaLia.LabelPrinting.WinService.Tests
             Sql("INSERT INTO \"" + company + "\".\"@CT_LP_RDOR\" (\"DocEntry\", \"U_RuleName\", \"U_TransactionType\", \"U_Requester\", \"U_EmpID\", \"U_UserSign\", " +
                 "\"U_DocumentType\", \"U_CardCode\", \"U_CardGroup\", \"U_PrinterCode\", \"U_Report\", \"U_SendEmail\", \"U_AttachPDFToReqDoc\", \"U_Enabled\") " +
                 "VALUES (1, 'Delivery note', '15', 'SAP', -666, -666, 'All', 'All', 'All', '" + company + "', '" + company + "', 'N', 'Y', 'Y')");
-            string layout = Layout("Delivery note");
+            Sql("CREATE TABLE \"" + company + "\".\"RDOC\" (\"DocCode\" varchar(20) PRIMARY KEY, \"DocName\" varchar(100), \"Template\" bytea)");
+            Sql("INSERT INTO \"" + company + "\".\"RDOC\" VALUES ('" + company + "', 'Delivery note', convert_to('Delivery note layout', 'UTF8'))");
+            string layout = Path.Combine(new ReportManager(dbService).ReportsPath, company + ".rpt");
             SingletonBaseClass<LazyValuesClass>.Instance.UpdatePrinters(new List<string> { company });
 
             // The first PDF makes the document's attachment record, the second one adds a line to it.
@@ -209,6 +214,7 @@ namespace CylaLia.LabelPrinting.WinService.Tests
                 long id = NewRequest("15", docEntry);
                 string status = ProcessReport(id);
                 Assert.True(status == "F", status + ": " + Scalar("SELECT string_agg(\"MESSAGE\", '; ') FROM \"CT_LP_ERRORLOGS\" WHERE \"REQUESTID\" = " + id));
+                Assert.Equal("Delivery note layout", File.ReadAllText(layout));
                 var lines = Query(company, "SELECT a.\"FileName\", a.\"FileExt\", a.\"trgtPath\" FROM \"" + company + "\".\"ODLN\" d " +
                     "JOIN \"" + company + "\".\"ATC1\" a ON a.\"AbsEntry\" = d.\"AtcEntry\" WHERE d.\"DocEntry\" = " + docEntry + " ORDER BY a.\"Line\"");
                 Assert.Equal(n, lines.Rows.Count);
@@ -234,15 +240,6 @@ namespace CylaLia.LabelPrinting.WinService.Tests
                 "('" + company + "', 'PrinterName', '" + company + "', '')", pdfs);
             Service("INSERT INTO \"CT_LP_CONFIGURATION\" (\"SERVERNAME\", \"WEBARRD\", \"REFRESHRATE\") VALUES (@p0, 'http://127.0.0.1:18090/', 1)");
             return pdfs;
-        }
-
-        /// <summary>The report's layout where the report manager keeps it (cached: the DI stand-in serves no RDOC blob).</summary>
-        private string Layout(string text)
-        {
-            string layout = Path.Combine(new ReportManager(dbService).ReportsPath, company + ".rpt");
-            Directory.CreateDirectory(Path.GetDirectoryName(layout));
-            File.WriteAllText(layout, text);
-            return layout;
         }
 
         /// <summary>The report request manager picks the request up and processes it; its report status once it has ended.</summary>

@@ -99,7 +99,6 @@ namespace SAPbobsCOM
         public void UpdateFinancePeriod(FinancePeriod pIFinancePeriod) => throw NotOffered("UpdateFinancePeriod");
         public PeriodCategoryParams CreatePeriodWithFinanceParams(PeriodCategory pIPeriodCategory, FinancePeriodParams pIFinancePeriodParams) => throw NotOffered("CreatePeriodWithFinanceParams");
         public FeatureStatusCollection GetFeaturesStatus() => throw NotOffered("GetFeaturesStatus");
-        public Blob GetBlob(BlobParams pIBlobParams) => throw NotOffered("GetBlob");
         public void SetBlob(BlobParams pIBlobParams, Blob pIBlob) => throw NotOffered("SetBlob");
         public void UpdatePathAdmin(PathAdmin pIPathAdmin) => throw NotOffered("UpdatePathAdmin");
         public void UpdateUserLicense(UserLicenseParams pIUserLicenseParams) => throw NotOffered("UpdateUserLicense");
@@ -2013,5 +2012,45 @@ namespace SAPbobsCOM
         public int UserID => Get<int>("UserID");
         public BoYesNoEnum Override { get => Get<BoYesNoEnum>("Override"); set => Set("Override", value); }
         public string FreeText { get => Get<string>("FreeText"); set => Set("FreeText", value); }
+    }
+
+    public partial class BlobObject : StandInObject, Blob
+    {
+        public string Content { get => Get<string>("Content"); set => Set("Content", value); }
+        public void ToXMLFile(string bstrFileName) => throw NotOffered("ToXMLFile");
+        public string ToXMLString() => throw NotOffered("ToXMLString");
+        public string GetXMLSchema() => throw NotOffered("GetXMLSchema");
+        public void FromXMLFile(string bstrFileName) => throw NotOffered("FromXMLFile");
+        public void FromXMLString(string bstrXML) => throw NotOffered("FromXMLString");
+    }
+
+    public partial class BlobParamsObject : StandInObject, BlobParams
+    {
+        public string Table { get => Get<string>("Table"); set => Set("Table", value); }
+        public string Field { get => Get<string>("Field"); set => Set("Field", value); }
+        public string FileName { get => Get<string>("FileName"); set => Set("FileName", value); }
+        public void ToXMLFile(string bstrFileName) => throw NotOffered("ToXMLFile");
+        public string ToXMLString() => throw NotOffered("ToXMLString");
+        public string GetXMLSchema() => throw NotOffered("GetXMLSchema");
+        public void FromXMLFile(string bstrFileName) => throw NotOffered("FromXMLFile");
+        public void FromXMLString(string bstrXML) => throw NotOffered("FromXMLString");
+    }
+
+    public partial class BlobTableKeySegmentObject : StandInObject, BlobTableKeySegment
+    {
+        public string Name { get => Get<string>("Name"); set => Set("Name", value); }
+        public string Value { get => Get<string>("Value"); set => Set("Value", value); }
+        public void ToXMLFile(string bstrFileName) => throw NotOffered("ToXMLFile");
+        public string ToXMLString() => throw NotOffered("ToXMLString");
+        public string GetXMLSchema() => throw NotOffered("GetXMLSchema");
+        public void FromXMLFile(string bstrFileName) => throw NotOffered("FromXMLFile");
+        public void FromXMLString(string bstrXML) => throw NotOffered("FromXMLString");
+    }
+
+    public partial class BlobTableKeySegmentsObject : BlobTableKeySegments
+    {
+        public void ToXMLFile(string bstrFileName) => throw NotOffered("ToXMLFile");
+        public string ToXMLString() => throw NotOffered("ToXMLString");
+        public string GetXMLSchema() => throw NotOffered("GetXMLSchema");
     }
 }

@@ -14,6 +14,8 @@ namespace SAPbobsCOM
             switch (enumMSDI)
             {
                 case CompanyServiceDataInterfaces.csdiItemPriceParams: return new ItemPriceParamsObject();
+                case CompanyServiceDataInterfaces.csdiBlobParams: return new BlobParamsObject();
+                case CompanyServiceDataInterfaces.csdiBlob: return new BlobObject();
                 default: throw NotOffered("GetDataInterface(" + enumMSDI + ")");
             }
         }
