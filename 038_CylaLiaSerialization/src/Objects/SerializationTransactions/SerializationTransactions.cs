@@ -93,6 +93,7 @@ namespace CylaLia.Serialization.Objects.SerializationTransactions
             set => FieldDictionary["U_CreateDate"].Value = value;
         }
 
+        [CylaLia.Core2.DI.Attributes.TimeType]
         public DateTime U_CreateTime
         {
             get => (FieldDictionary["U_CreateTime"].Value);
