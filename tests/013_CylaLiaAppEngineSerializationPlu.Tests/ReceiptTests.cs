@@ -14,7 +14,7 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tests
         public void SerialsOfADocumentAreReceived()
         {
             SerialInBin("GR", 501);
-            host.Execute("INSERT INTO \"@CT_SR_OSDO\" (\"Code\", \"Name\", \"DocEntry\", \"U_TransType\", \"U_Status\") VALUES ('GDOC', 'GDOC', 980, '20', 'AC')");
+            host.Execute("INSERT INTO \"@CT_SR_OSDO\" (\"Code\", \"Name\", \"DocEntry\", \"U_TransType\", \"U_Status\") VALUES ('GDOC', 'GDOC', 980, '59', 'AC')");
             host.Execute("INSERT INTO \"@CT_SR_OSDS\" (\"Code\", \"DocEntry\", \"U_BaseEntry\", \"U_BaseDocEntry\", \"U_Direction\", \"U_ItemCode\", \"U_Revision\", \"U_SN\", \"U_STempl\", \"U_Accepted\") VALUES " +
                          "('9801', 9801, 980, 0, 'Out', 'GR-ITEM', 'R1', 'SN-GR2', 'GR-TPL', 'Y'), ('9802', 9802, 980, 0, 'Out', 'GR-ITEM', 'R1', 'SN-GR3', 'GR-TPL', 'N')");
             LicenceGate.BehindTheGate();
