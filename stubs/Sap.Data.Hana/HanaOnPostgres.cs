@@ -257,7 +257,7 @@ namespace Sap.Data.Hana
         /// Turns a HANA statement into its PostgreSQL form: SELECT TOP n becomes LIMIT n; an unquoted
         /// name (table, alias, column) is folded to upper case and quoted, as HANA folds it
         /// (PostgreSQL would fold it to lower case); HANA-only type names become PostgreSQL's; CALL p without an
-        /// argument list becomes CALL p().
+        /// argument list becomes CALL p(); a sequence's NEXTVAL/CURRVAL becomes nextval('…')/currval('…').
         /// Quoted names, string literals, SQL words and function names stay as they are.
         /// </summary>
         internal static string Rewrite(string sql)
@@ -270,6 +270,7 @@ namespace Sap.Data.Hana
                             : m.Groups["w"].Success ? "w" : m.Groups["n"].Success ? "n" : m.Groups["sp"].Success ? "sp" : "o";
                 tokens.Add(new KeyValuePair<string, string>(kind, m.Value));
             }
+            SequenceValues(tokens);
             var sb = new StringBuilder();
             var statement = new StringBuilder();
             // SELECT TOP n at paren depth d: LIMIT n goes before the ")" that closes depth d, or at the statement's end
@@ -349,6 +350,41 @@ namespace Sap.Data.Hana
             }
             Flush(sb, statement, limits);
             return sb.ToString();
+        }
+
+        /// <summary>
+        /// HANA's sequence.NEXTVAL / sequence.CURRVAL (the sequence named, quoted or not, with or without its schema)
+        /// becomes PostgreSQL's nextval('sequence') / currval('sequence'); an unquoted name folded to upper case, as HANA folds it.
+        /// </summary>
+        private static void SequenceValues(List<KeyValuePair<string, string>> tokens)
+        {
+            for (int i = 2; i < tokens.Count; i++)
+            {
+                var word = tokens[i].Value;
+                if (tokens[i].Key != "w" || tokens[i - 1].Value != "."
+                    || !(word.Equals("NEXTVAL", StringComparison.OrdinalIgnoreCase) || word.Equals("CURRVAL", StringComparison.OrdinalIgnoreCase)))
+                    continue;
+                int first = i - 2;
+                if (!IsName(tokens[first])) continue;
+                if (first >= 2 && tokens[first - 1].Value == "." && IsName(tokens[first - 2])) first -= 2;
+                var name = new StringBuilder();
+                for (int j = first; j < i - 1; j++)
+                    name.Append(tokens[j].Key == "w" ? QuoteIdentifier(tokens[j].Value.ToUpperInvariant()) : tokens[j].Value);
+                tokens.RemoveRange(first, i - first + 1);
+                tokens.InsertRange(first, new[]
+                {
+                    new KeyValuePair<string, string>("w", word.ToLowerInvariant()),
+                    new KeyValuePair<string, string>("o", "("),
+                    new KeyValuePair<string, string>("s", Literal(name.ToString())),
+                    new KeyValuePair<string, string>("o", ")"),
+                });
+                i = first + 3;
+            }
+        }
+
+        private static bool IsName(KeyValuePair<string, string> token)
+        {
+            return token.Key == "q" || (token.Key == "w" && !Keywords.Contains(token.Value));
         }
 
         private static readonly Regex CallWithoutArguments = new Regex(

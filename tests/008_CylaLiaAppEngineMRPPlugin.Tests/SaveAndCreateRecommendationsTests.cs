@@ -90,5 +90,31 @@ namespace CylaLia.AppEngine.MRPPlugin.Tests
             Assert.Contains("Wrong series for this document type. 22 Series 8", (string)failure["Message"]);
             Assert.Equal(50m, host.Scalar("SELECT \"U_OpenInvntQty\" FROM \"@CT_PF_OMRC\" WHERE \"Code\" = 'R2'"));
         }
+
+        [Fact]
+        public void ALineMarkedForCreationSavesAPurchaseOrderOfThePartnerLinkedToItsRecommendation()
+        {
+            // the MRP link is a licensed object
+            LicenceGate.BehindTheGate();
+            var reply = host.Send(HttpMethod.Post, "mrp/api/MRPOrderRecommendations/SaveAndCreateRecommendations", new
+            {
+                ScenarioCode = "S1",
+                Recommendations = new[]
+                {
+                    new { LineNum = 1, Code = "R1", U_Create = "Yes", U_DocumentType = "22", U_CardCode = "V1", U_ItemCode = "A2", U_Revision = "code00",
+                          U_DueDate = "2026-04-10", BaseQuantity = 50, SelectedQuantity = 30, ItemsPerUnit = 1, U_OpenInvntQty = 50,
+                          U_WhsCode = "01", U_ToWhsCode = "01", U_DocSeries = 7 }
+                }
+            });
+            Assert.True(reply.IsSuccessStatusCode, reply.Content.ReadAsStringAsync().Result);
+            // the purchase order of V1 in series 7: 30 of A2 into 01 by the due date
+            var docEntry = host.Scalar("SELECT \"DocEntry\" FROM \"OPOR\" WHERE \"CardCode\" = 'V1' AND \"Series\" = 7 AND \"DocDueDate\" = '2026-04-10'");
+            Assert.NotNull(docEntry);
+            Assert.Equal(30m, host.Scalar("SELECT \"InventoryQuantity\" FROM \"POR1\" WHERE \"DocEntry\" = @p0 AND \"ItemCode\" = 'A2' AND \"WhsCode\" = '01' AND \"U_Revision\" = 'code00'", docEntry));
+            // its link to R1, numbered from the links' sequence, and R1's open quantity less the 30 ordered
+            Assert.Equal(30m, host.Scalar("SELECT \"U_Quantity\" FROM \"@CT_PF_OLMR\" WHERE \"U_RecomendationCode\" = 'R1' AND \"U_DocumentType\" = '22' AND \"U_BaseDocEntry\" = @p0 AND \"U_BaseDocLine\" = 0 " +
+                                           "AND \"Code\" = (SELECT last_value::varchar FROM \"@CT_PF_OLMR_S\")", docEntry));
+            Assert.Equal(20m, host.Scalar("SELECT \"U_OpenInvntQty\" FROM \"@CT_PF_OMRC\" WHERE \"Code\" = 'R1'"));
+        }
     }
 }
