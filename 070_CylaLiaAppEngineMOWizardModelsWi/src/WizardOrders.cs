@@ -192,73 +192,70 @@ namespace CylaLia.AppEngine.MOWizard.Models.WizardOrders
             {
                 udo.U_UserSign2 = model.U_UserSign2.Value;
             }
-            //SalesOrdersLines
+            //SalesOrdersLines: the wizard's demand lines are its Sources (088 keeps SalesOrdersLines only for old
+            //callers and generates from Sources), a sales order line's entry and number as the source's key and identifier
             //Clear collection completely
-            foreach (int it in ((CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean)udo.SalesOrdersLines).IMasterBean.Childs.Select(i => ((CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean)i).CurrentPosition).OrderByDescending(i => i))
+            foreach (int it in ((CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean)udo.Sources).IMasterBean.Childs.Select(i => ((CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean)i).CurrentPosition).OrderByDescending(i => i))
             {
-                udo.SalesOrdersLines.DelRowAtPos(it);
+                udo.Sources.DelRowAtPos(it);
             }
             model.SalesOrdersLines.ForEach(salesOrdersLines =>
             {
                 // A matrix can keep one empty row after clearing. That row is reused for the first
                 // line, and a new row is added only when the last row already holds data, so no
                 // blank row is left between lines.
-                udo.SalesOrdersLines.SetCurrentLine(udo.SalesOrdersLines.Count - 1);
-                if (((CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean)udo.SalesOrdersLines).IsRowFilled())
+                udo.Sources.SetCurrentLine(udo.Sources.Count - 1);
+                if (((CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean)udo.Sources).IsRowFilled())
                 {
-                    udo.SalesOrdersLines.Add();
-                    udo.SalesOrdersLines.SetCurrentLine(udo.SalesOrdersLines.Count - 1);
+                    udo.Sources.Add();
+                    udo.Sources.SetCurrentLine(udo.Sources.Count - 1);
                 }
                 // The line number is set through the indexer rather than a typed property. It is
                 // written for every line, while the nullable fields below are written only when
                 // they have a value.
-                udo.SalesOrdersLines["U_LineNum"] = salesOrdersLines.U_LineNum;
+                udo.Sources["U_LineNum"] = salesOrdersLines.U_LineNum;
                 // A null model value leaves the field as the row already holds it, which is the
                 // default of a new or reused row. So null never clears a value, and a round trip
                 // through ToModel reads back that default, not null.
                 if (salesOrdersLines.U_BaseEntry != null)
                 {
-                    udo.SalesOrdersLines.U_BaseEntry = salesOrdersLines.U_BaseEntry.Value;
+                    udo.Sources.U_BaseKey = salesOrdersLines.U_BaseEntry.Value.ToString();
                 }
                 if (salesOrdersLines.U_BaseLineNum != null)
                 {
-                    udo.SalesOrdersLines.U_BaseLineNum = salesOrdersLines.U_BaseLineNum.Value;
+                    udo.Sources.U_BaseLineNum = salesOrdersLines.U_BaseLineNum.Value;
                 }
                 // Reference fields are copied as they are, so null or empty strings reach the
                 // document unchanged.
-                udo.SalesOrdersLines.U_BaseType = salesOrdersLines.U_BaseType;
+                udo.Sources.U_BaseType = salesOrdersLines.U_BaseType;
                 if (salesOrdersLines.U_BaseDocNum != null)
                 {
-                    udo.SalesOrdersLines.U_BaseDocNum = salesOrdersLines.U_BaseDocNum.Value;
+                    udo.Sources.U_BaseDocIdentifier = salesOrdersLines.U_BaseDocNum.Value.ToString();
                 }
-                udo.SalesOrdersLines.U_ItemCode = salesOrdersLines.U_ItemCode;
-                udo.SalesOrdersLines.U_Revision = salesOrdersLines.U_Revision;
+                udo.Sources.U_ItemCode = salesOrdersLines.U_ItemCode;
+                udo.Sources.U_Revision = salesOrdersLines.U_Revision;
                 if (salesOrdersLines.U_InvntQty != null)
                 {
-                    udo.SalesOrdersLines.U_InvntQty = salesOrdersLines.U_InvntQty.Value;
-                }
-                if (salesOrdersLines.U_OpenInvntQty != null)
-                {
-                    udo.SalesOrdersLines.U_OpenInvntQty = salesOrdersLines.U_OpenInvntQty.Value;
+                    udo.Sources.U_BaseInventoryQty = salesOrdersLines.U_InvntQty.Value;
                 }
                 if (salesOrdersLines.U_SelectedQty != null)
                 {
-                    udo.SalesOrdersLines.U_SelectedQty = salesOrdersLines.U_SelectedQty.Value;
+                    udo.Sources.U_SelectedInvQty = salesOrdersLines.U_SelectedQty.Value;
                 }
-                udo.SalesOrdersLines.U_WhsCode = salesOrdersLines.U_WhsCode;
-                udo.SalesOrdersLines.U_CardCode = salesOrdersLines.U_CardCode;
+                udo.Sources.U_WhsCode = salesOrdersLines.U_WhsCode;
+                udo.Sources.U_CardCode = salesOrdersLines.U_CardCode;
                 if (salesOrdersLines.U_ShipDate != null)
                 {
-                    udo.SalesOrdersLines.U_ShipDate = salesOrdersLines.U_ShipDate.Value;
+                    udo.Sources.U_DueDate = salesOrdersLines.U_ShipDate.Value;
                 }
-                udo.SalesOrdersLines.U_Project = salesOrdersLines.U_Project;
+                udo.Sources.U_Project = salesOrdersLines.U_Project;
                 if (salesOrdersLines.U_Status != null)
                 {
-                    udo.SalesOrdersLines.U_Status = salesOrdersLines.U_Status.Value;
+                    udo.Sources.U_LineStatus = salesOrdersLines.U_Status.Value;
                 }
                 if (salesOrdersLines.U_DelTime != null)
                 {
-                    udo.SalesOrdersLines.U_DelTime = salesOrdersLines.U_DelTime.Value;
+                    udo.Sources.U_DueTime = salesOrdersLines.U_DelTime.Value;
                 }
             });
             //Orders
@@ -422,29 +419,28 @@ namespace CylaLia.AppEngine.MOWizard.Models.WizardOrders
 	        model.Name = udo.Name;
             model.U_Status = udo.U_Status;
             model.U_UserSign2 = udo.U_UserSign2;
-            //SalesOrdersLines
-            udo.SalesOrdersLines.Where(udoSalesOrdersLines => ((CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean)udoSalesOrdersLines).IsRowFilled()).ToList().ForEach(udoSalesOrdersLines =>
+            //SalesOrdersLines: the wizard's Sources
+            udo.Sources.Where(udoSalesOrdersLines => ((CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean)udoSalesOrdersLines).IsRowFilled()).ToList().ForEach(udoSalesOrdersLines =>
             {
                 var salesOrdersLines = new SalesOrder();
                 model.SalesOrdersLines.Add(salesOrdersLines);
                 // Each child's Code is set to the header Code, so every line read back carries the
                 // wizard's key, not a key of its own.
                 salesOrdersLines.Code = model.Code;
-                salesOrdersLines.U_BaseEntry = udoSalesOrdersLines.U_BaseEntry;
+                salesOrdersLines.U_BaseEntry = int.TryParse(udoSalesOrdersLines.U_BaseKey, out int baseEntry) ? baseEntry : (int?)null;
                 salesOrdersLines.U_BaseLineNum = udoSalesOrdersLines.U_BaseLineNum;
                 salesOrdersLines.U_BaseType = udoSalesOrdersLines.U_BaseType;
-                salesOrdersLines.U_BaseDocNum = udoSalesOrdersLines.U_BaseDocNum;
+                salesOrdersLines.U_BaseDocNum = int.TryParse(udoSalesOrdersLines.U_BaseDocIdentifier, out int baseDocNum) ? baseDocNum : (int?)null;
                 salesOrdersLines.U_ItemCode = udoSalesOrdersLines.U_ItemCode;
                 salesOrdersLines.U_Revision = udoSalesOrdersLines.U_Revision;
-                salesOrdersLines.U_InvntQty = udoSalesOrdersLines.U_InvntQty;
-                salesOrdersLines.U_OpenInvntQty = udoSalesOrdersLines.U_OpenInvntQty;
-                salesOrdersLines.U_SelectedQty = udoSalesOrdersLines.U_SelectedQty;
+                salesOrdersLines.U_InvntQty = udoSalesOrdersLines.U_BaseInventoryQty;
+                salesOrdersLines.U_SelectedQty = udoSalesOrdersLines.U_SelectedInvQty;
                 salesOrdersLines.U_WhsCode = udoSalesOrdersLines.U_WhsCode;
                 salesOrdersLines.U_CardCode = udoSalesOrdersLines.U_CardCode;
-                salesOrdersLines.U_ShipDate = udoSalesOrdersLines.U_ShipDate;
+                salesOrdersLines.U_ShipDate = udoSalesOrdersLines.U_DueDate;
                 salesOrdersLines.U_Project = udoSalesOrdersLines.U_Project;
-                salesOrdersLines.U_Status = udoSalesOrdersLines.U_Status;
-                salesOrdersLines.U_DelTime = udoSalesOrdersLines.U_DelTime;
+                salesOrdersLines.U_Status = udoSalesOrdersLines.U_LineStatus;
+                salesOrdersLines.U_DelTime = udoSalesOrdersLines.U_DueTime;
                 salesOrdersLines.U_LineNum = udoSalesOrdersLines.U_LineNum;
             });
             //Orders

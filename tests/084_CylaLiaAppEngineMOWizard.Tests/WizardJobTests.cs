@@ -23,6 +23,13 @@ namespace CylaLia.AppEngine.MOWizard.Tests
         public WizardJobTests(PluginHostFixture host)
         {
             this.host = host;
+            // once per company (the class's host)
+            if (System.Convert.ToInt64(host.Scalar("SELECT count(*) FROM information_schema.tables WHERE table_schema = @p0 AND table_name = '@CT_PF_OMOW'", host.CompanyDB)) == 0)
+                Install();
+        }
+
+        private void Install()
+        {
             var company = new Company
             {
                 Server = PluginHostFixture.Server, CompanyDB = host.CompanyDB, UserName = PluginHostFixture.UserName,
@@ -71,6 +78,30 @@ namespace CylaLia.AppEngine.MOWizard.Tests
             // saves nothing (the client saves the job through ProcessForce's own object).
             Assert.Equal("Job 2 posted", (string)rescheduled["Name"]);
             Assert.Equal("Job 2", host.Scalar("SELECT \"Name\" FROM \"@CT_PF_OMOW\" WHERE \"Code\" = 'W2'"));
+        }
+
+        [Fact]
+        public void OrdersOnSalesOrdersDropTheJobsOrdersAndGenerateFromItsReopenedSalesOrderLines()
+        {
+            // Job W3 posted with a generated order of no created one and a closed sales-order line of FG, which has no
+            // bill of materials: the orders are dropped, the line reopened and generated from (nothing: FG has no bill).
+            var answer = host.Send(HttpMethod.Post, "mowizard/api/WizardOrders/GetOrdersBaseOnSalesOrders", new
+            {
+                Code = "W3", Name = "Job 3",
+                Orders = new[] { new { U_LineNum = 1, U_ItemCode = "FG", U_Revision = "code00", U_Quantity = 4.0, U_Status = 1 } },
+                SalesOrdersLines = new[] { new { U_LineNum = 1, U_BaseEntry = 5, U_BaseLineNum = 0, U_BaseType = "17", U_BaseDocNum = 15, U_ItemCode = "FG",
+                    U_Revision = "code00", U_InvntQty = 4.0, U_SelectedQty = 4.0, U_WhsCode = "01", U_CardCode = "C1", U_ShipDate = "2026-05-01", U_Status = 2 } }
+            });
+            Assert.True(answer.IsSuccessStatusCode, answer.Content.ReadAsStringAsync().Result);
+            var job = host.Json(answer);
+            Assert.Equal(2, (int)job["U_Status"]);
+            Assert.Empty(job["Orders"]);
+            // the line is the wizard's source (@CT_PF_MOW11), which generation reopens
+            var line = job["SalesOrdersLines"].Single();
+            Assert.Equal(1, (int)line["U_Status"]);
+            Assert.Equal(5, (int)line["U_BaseEntry"]);
+            Assert.Equal(15, (int)line["U_BaseDocNum"]);
+            Assert.Equal(4.0, (double)line["U_SelectedQty"]);
         }
     }
 }
