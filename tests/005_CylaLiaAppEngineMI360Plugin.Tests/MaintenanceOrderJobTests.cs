@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using CylaLia.AppEngine.EventBus;
 using CylaLia.AppEngine.Host.Tests;
 using CylaLia.ProcessForce.API.Tests;
 using SAPbobsCOM;
@@ -21,11 +22,14 @@ namespace CylaLia.AppEngine.MI360.Plugin.Tests
         public MaintenanceOrderJobTests(PluginHostFixture host)
         {
             this.host = host;
+            Install(host);
         }
 
-        [Fact]
-        public void TimeBasedJobGeneratesAMaintenanceOrderFromADueSchedule()
+        /// <summary>ProcessForce's objects, its plant-maintenance objects and a maintenance-order template, once per company.</summary>
+        internal static void Install(PluginHostFixture host)
         {
+            if (Convert.ToInt64(host.Scalar("SELECT count(*) FROM information_schema.tables WHERE table_schema = @p0 AND table_name = '@CT_PF_OPMS'", host.CompanyDB)) != 0)
+                return;
             var company = new Company
             {
                 Server = PluginHostFixture.Server, CompanyDB = host.CompanyDB, UserName = PluginHostFixture.UserName,
@@ -47,8 +51,14 @@ namespace CylaLia.AppEngine.MI360.Plugin.Tests
             }
             host.Execute("UPDATE \"@CT_PF_CONFIG\" SET \"U_ForceClassIfCategoryIsSelected\" = 'N'");
             host.Execute("INSERT INTO \"NNM1\" VALUES ('CT_PF_MainOrder', 2, 'Primary', 1, 'Default', 0, 'N')");
-            // A maintenance-order template and a PM schedule in service whose one time-based line fell due yesterday.
+            // A maintenance-order template.
             host.Execute("INSERT INTO \"@CT_PF_OMOT\" (\"Code\", \"Name\", \"DocEntry\") VALUES ('TPL1', 'Pump check', 1)");
+        }
+
+        [Fact]
+        public void TimeBasedJobGeneratesAMaintenanceOrderFromADueSchedule()
+        {
+            // A PM schedule in service whose one time-based line fell due yesterday.
             host.Execute("INSERT INTO \"@CT_PF_OPMS\" (\"Code\", \"Name\", \"DocEntry\", \"U_MICode\", \"U_TimeBased\", \"U_MeterBased\", \"U_OutOfService\", \"U_ManualTrigger\", \"U_SkipRules\", \"U_PMType\") " +
                 "VALUES ('PMS1', 'PMS1', 1, 'PUMP1', 'Y', 'N', 'N', 'N', 'N', 'F')");
             host.Execute("INSERT INTO \"@CT_PF_PMS1\" (\"Code\", \"LineId\", \"U_LineCode\", \"U_MICode\", \"U_Description\", \"U_MOTemplate\", \"U_TimeBased\", \"U_MeterBased\", " +
@@ -64,6 +74,52 @@ namespace CylaLia.AppEngine.MI360.Plugin.Tests
             Assert.Equal("PUMP1", host.Scalar("SELECT \"U_MICode\" FROM \"@CT_PF_OMTR\" WHERE \"DocEntry\" = @p0", order));
             // The schedule's line moved on: its last order is this one.
             Assert.True(SpinWait.SpinUntil(() => Convert.ToString(host.Scalar("SELECT \"U_LastMODocEntry\" FROM \"@CT_PF_PMS1\" WHERE \"Code\" = 'PMS1'")) == order.ToString(), 20000));
+        }
+    }
+
+    /// <summary>
+    /// MI360's event-bus job PMScheduleMeterBasedJob on a meter reading's update, published through the hub, on a company
+    /// of its own (the maintenance orders of the time-based job's company are not in its way).
+    /// </summary>
+    public class MeterBasedJobTests : IClassFixture<PluginHostFixture>
+    {
+        private readonly PluginHostFixture host;
+
+        public MeterBasedJobTests(PluginHostFixture host)
+        {
+            this.host = host;
+            MaintenanceOrderJobTests.Install(host);
+        }
+
+        [Fact]
+        public void MeterBasedJobGeneratesAMaintenanceOrderWhenAMeterReadingReachesTheTriggerValue()
+        {
+            // A PM schedule in service whose one meter-based line (every 100) triggers at 100, and a reading of 120 of its item.
+            host.Execute("INSERT INTO \"@CT_PF_OPMS\" (\"Code\", \"Name\", \"DocEntry\", \"U_MICode\", \"U_TimeBased\", \"U_MeterBased\", \"U_OutOfService\", \"U_ManualTrigger\", \"U_SkipRules\", \"U_PMType\") " +
+                "VALUES ('PMS2', 'PMS2', 2, 'PUMP2', 'N', 'Y', 'N', 'N', 'N', 'F')");
+            host.Execute("INSERT INTO \"@CT_PF_PMS1\" (\"Code\", \"LineId\", \"U_LineCode\", \"U_MICode\", \"U_Description\", \"U_MOTemplate\", \"U_TimeBased\", \"U_MeterBased\", " +
+                "\"U_OutOfService\", \"U_PMType\", \"U_StartingDate\", \"U_EMType\", \"U_MeterUnit\", \"U_StartingValue\", \"U_MeterInterval\", \"U_RequiredMeterValue\", \"U_CurrentTriggerValue\") " +
+                "VALUES ('PMS2', 1, 'L1', 'PUMP2', 'Pump 2', 'TPL1', 'N', 'Y', 'N', 'F', @p0, 'RUN', 'h', 0, 100, 100, 100)", DateTime.Today.AddDays(-30));
+            host.Execute("INSERT INTO \"@CT_PF_OMRD\" (\"DocEntry\", \"DocNum\", \"U_MICode\", \"U_Reading\") VALUES (7, 7, 'PUMP2', 120)");
+
+            LicenceGate.BehindTheGate();
+            Assert.NotNull(host.Token);
+            // The reading's update, published through the hub (again until the host has subscribed); the time-based job
+            // does not take the meter-based line.
+            var publisher = new EventBusClient(host.Hub.Url);
+            Assert.True(publisher.InitConnection().Wait(10000));
+            for (var i = 0; i < 30 && Convert.ToInt64(host.Scalar("SELECT count(*) FROM \"@CT_PF_OMTR\" WHERE \"U_PMSchedule\" = 'PMS2'")) == 0; i++)
+            {
+                publisher.Publish("{\"DocEntry\": 7}", companySchema: host.CompanyDB, contentType: "CT_PF_MeterRead", actionType: "U");
+                Thread.Sleep(1000);
+            }
+            var order = Convert.ToInt32(host.Scalar("SELECT \"DocEntry\" FROM \"@CT_PF_OMTR\" WHERE \"U_PMSchedule\" = 'PMS2'"));
+            Assert.Equal("PUMP2", host.Scalar("SELECT \"U_MICode\" FROM \"@CT_PF_OMTR\" WHERE \"DocEntry\" = @p0", order));
+            Assert.Equal(120m, host.Scalar("SELECT \"U_PmSchTriggerValue\" FROM \"@CT_PF_OMTR\" WHERE \"DocEntry\" = @p0", order));
+            // The line moved on: its last order, the reading that triggered it and the next trigger value, one interval on.
+            Assert.True(SpinWait.SpinUntil(() => Convert.ToString(host.Scalar("SELECT \"U_LastMODocEntry\" FROM \"@CT_PF_PMS1\" WHERE \"Code\" = 'PMS2'")) == order.ToString(), 20000));
+            Assert.Equal("7", Convert.ToString(host.Scalar("SELECT \"U_MeterReading\" FROM \"@CT_PF_PMS1\" WHERE \"Code\" = 'PMS2'")));
+            Assert.Equal(200m, host.Scalar("SELECT \"U_CurrentTriggerValue\" FROM \"@CT_PF_PMS1\" WHERE \"Code\" = 'PMS2'"));
         }
     }
 }
