@@ -248,5 +248,50 @@ namespace CustomCofiguration.Tests
                 Assert.Equal(setting.SelectedValue.ToString(), Stored(key));
             }
         }
+
+        [Fact]
+        public void TheUDFManagerSavesTheFieldsShownAndRequiredForATransaction()
+        {
+            using (var form = Open())
+            {
+                Ui.Field<CheckBox>(form, "chbUDFEnableUDFManager").Checked = true;
+                // The first press fills the transaction list; the next opens the manager of the chosen one.
+                Assert.Empty(Ui.Click(form, "btnUDFLoad_Click"));
+                var transactions = Ui.Field<ComboBox>(form, "cmbUDFSelectTransaction");
+                transactions.SelectedItem = ((List<KeyValuePair<string, string>>)transactions.DataSource).Single(t => t.Value == "Goods Receipt PO SU Header");
+                string field = null;
+                var messages = Ui.Click(form, "btnUDFLoad_Click", manager =>
+                {
+                    var table = Ui.AllControls(manager).OfType<TableLayoutPanel>().Single();
+                    var display = (CheckBox)table.GetControlFromPosition(2, 1);
+                    field = display.Name;
+                    display.Checked = true;
+                    ((CheckBox)table.GetControlFromPosition(3, 1)).Checked = true;
+                    Ui.Press(manager, "Save");
+                });
+                Assert.Equal(new[] { "Save successfully" }, messages);
+                var reader = new CylaLia.Base.UDF.UDFConfigReader();
+                Assert.Equal(field, Stored(reader.GetUDFTransactionConfigType("@CT_WMS_OSTU", "GRPO")));
+                Assert.Equal(field, Stored(reader.GetUDFTransactionConfigTypeRequired("@CT_WMS_OSTU", "GRPO")));
+            }
+        }
+
+        [Fact]
+        public void TheBatchQueueDefaultSettingsAreSaved()
+        {
+            using (var form = Open())
+            {
+                var messages = Ui.Click(form, "btnManagerBatchQueueManagerLoadDefaultSettings_Click", settings =>
+                {
+                    Ui.Field<ComboBox>(settings, "cmbAction").SelectedValue = (int)CylaLia.Tools.BatchManager.Settings.ActionBatchManager.Authorization;
+                    Ui.Field<TextBox>(settings, "tbxLoginAuthorization").Text = "supervisor";
+                    Ui.Press(settings, "Save");
+                });
+                Assert.Equal(new[] { "Save successfully" }, messages);
+                var saved = new CylaLia.Base.BatchManager.BatchManagerModel(_company.Connection).DefaultSettings;
+                Assert.Equal((int)CylaLia.Tools.BatchManager.Settings.ActionBatchManager.Authorization, saved.ActionValue);
+                Assert.Equal("supervisor", saved.LoginAuthorization);
+            }
+        }
     }
 }
