@@ -293,5 +293,25 @@ namespace CustomCofiguration.Tests
                 Assert.Equal("supervisor", saved.LoginAuthorization);
             }
         }
+
+        [Fact]
+        public void ADimensionQueryOfATransactionIsSaved()
+        {
+            const string sql = "SELECT \"OcrCode\" FROM \"OOCR\" WHERE \"OcrCode\" = @WhsCode";
+            using (var form = Open())
+            {
+                Ui.Field<CheckBox>(form, "chbManagerEnableDimensionsSQL").Checked = true;
+                Ui.Field<ComboBox>(form, "cmbManagerEnableDimensionsSQL").SelectedValue = CylaLia.Tools.Documents.TransactionWMS.Deliveries;
+                var messages = Ui.Click(form, "btnManagerEnableDimensionsSQLLoad_Click",
+                    dimensions =>
+                    {
+                        Ui.AllControls(dimensions).OfType<Button>().Single(b => b.Name == "CostingCode2").PerformClick();
+                        Ui.Press(dimensions, "Save");
+                    },
+                    editor => Ui.SaveQuery(editor, sql));
+                Assert.Equal(new[] { "Save successfully" }, messages);
+                Assert.Equal(sql, Stored("DimensionsSQLDeliveriesCostingCode2"));
+            }
+        }
     }
 }
