@@ -313,5 +313,28 @@ namespace CustomCofiguration.Tests
                 Assert.Equal(sql, Stored("DimensionsSQLDeliveriesCostingCode2"));
             }
         }
+
+        [Fact]
+        public void TheCustomQueriesATransactionUsesAreSaved()
+        {
+            using (var form = Open())
+            {
+                Ui.Field<CheckBox>(form, "chbManagerCustomQueryEnabled").Checked = true;
+                // The first press fills the transaction list; the next opens the query kinds of the chosen one.
+                Assert.Empty(Ui.Click(form, "btnManagerCustomQueryLoad_Click"));
+                Ui.Field<ComboBox>(form, "cmbManagerCustomQueryTransaction").SelectedValue = CylaLia.Tools.Documents.TransactionWMS.GRPODocument;
+                string queryType = null;
+                var messages = Ui.Click(form, "btnManagerCustomQueryLoad_Click", queries =>
+                {
+                    var status = Ui.AllControls(queries).OfType<CheckBox>().First();
+                    queryType = status.Name;
+                    status.Checked = true;
+                    Ui.Press(queries, "Save");
+                    queries.Close();
+                });
+                Assert.Equal(new[] { "Save successfully" }, messages);
+                Assert.Equal("True", Stored("CustomQueryConfigReaderGRPODocument" + queryType));
+            }
+        }
     }
 }
