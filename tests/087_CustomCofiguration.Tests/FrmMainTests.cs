@@ -336,5 +336,31 @@ namespace CustomCofiguration.Tests
                 Assert.Equal("True", Stored("CustomQueryConfigReaderGRPODocument" + queryType));
             }
         }
+
+        [Fact]
+        public void ACheckPointValidationOfATransactionIsSavedWithItsCompareValue()
+        {
+            using (var form = Open())
+            {
+                Ui.Field<CheckBox>(form, "chbManagerCheckPointValidationEnabled").Checked = true;
+                // The first press fills the transaction list; the next opens the check points of the chosen one.
+                Assert.Empty(Ui.Click(form, "btnManagerCheckPointValidationLoad_Click"));
+                var transaction = Ui.Field<ComboBox>(form, "cmbManagerCheckPointValidationTransaction").SelectedValue.ToString();
+                string checkPoint = null;
+                var messages = Ui.Click(form, "btnManagerCheckPointValidationLoad_Click", checkPoints =>
+                {
+                    var status = Ui.AllControls(checkPoints).OfType<CheckBox>().First();
+                    checkPoint = status.Name;
+                    status.Checked = true;
+                    // The compare value's box (beside its caption box of the same name).
+                    Ui.Field<Control>(checkPoints, "pnlTextBox").Controls.OfType<TextBox>().Single(t => t.Name == checkPoint).Text = "12";
+                    Ui.Press(checkPoints, "Save");
+                    checkPoints.Close();
+                });
+                Assert.Equal(new[] { "Save successfully" }, messages);
+                Assert.Equal("True", Stored("CheckPointValidationConfigReader" + transaction + checkPoint));
+                Assert.Equal("12", Stored("CheckPointValidationConfigReaderCompareValueCheckPointValidationConfigReader" + transaction + checkPoint));
+            }
+        }
     }
 }
