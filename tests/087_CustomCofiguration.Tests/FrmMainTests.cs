@@ -248,5 +248,119 @@ namespace CustomCofiguration.Tests
                 Assert.Equal(setting.SelectedValue.ToString(), Stored(key));
             }
         }
+
+        [Fact]
+        public void TheUDFManagerSavesTheFieldsShownAndRequiredForATransaction()
+        {
+            using (var form = Open())
+            {
+                Ui.Field<CheckBox>(form, "chbUDFEnableUDFManager").Checked = true;
+                // The first press fills the transaction list; the next opens the manager of the chosen one.
+                Assert.Empty(Ui.Click(form, "btnUDFLoad_Click"));
+                var transactions = Ui.Field<ComboBox>(form, "cmbUDFSelectTransaction");
+                transactions.SelectedItem = ((List<KeyValuePair<string, string>>)transactions.DataSource).Single(t => t.Value == "Goods Receipt PO SU Header");
+                string field = null;
+                var messages = Ui.Click(form, "btnUDFLoad_Click", manager =>
+                {
+                    var table = Ui.AllControls(manager).OfType<TableLayoutPanel>().Single();
+                    var display = (CheckBox)table.GetControlFromPosition(2, 1);
+                    field = display.Name;
+                    display.Checked = true;
+                    ((CheckBox)table.GetControlFromPosition(3, 1)).Checked = true;
+                    Ui.Press(manager, "Save");
+                });
+                Assert.Equal(new[] { "Save successfully" }, messages);
+                var reader = new CylaLia.Base.UDF.UDFConfigReader();
+                Assert.Equal(field, Stored(reader.GetUDFTransactionConfigType("@CT_WMS_OSTU", "GRPO")));
+                Assert.Equal(field, Stored(reader.GetUDFTransactionConfigTypeRequired("@CT_WMS_OSTU", "GRPO")));
+            }
+        }
+
+        [Fact]
+        public void TheBatchQueueDefaultSettingsAreSaved()
+        {
+            using (var form = Open())
+            {
+                var messages = Ui.Click(form, "btnManagerBatchQueueManagerLoadDefaultSettings_Click", settings =>
+                {
+                    Ui.Field<ComboBox>(settings, "cmbAction").SelectedValue = (int)CylaLia.Tools.BatchManager.Settings.ActionBatchManager.Authorization;
+                    Ui.Field<TextBox>(settings, "tbxLoginAuthorization").Text = "supervisor";
+                    Ui.Press(settings, "Save");
+                });
+                Assert.Equal(new[] { "Save successfully" }, messages);
+                var saved = new CylaLia.Base.BatchManager.BatchManagerModel(_company.Connection).DefaultSettings;
+                Assert.Equal((int)CylaLia.Tools.BatchManager.Settings.ActionBatchManager.Authorization, saved.ActionValue);
+                Assert.Equal("supervisor", saved.LoginAuthorization);
+            }
+        }
+
+        [Fact]
+        public void ADimensionQueryOfATransactionIsSaved()
+        {
+            const string sql = "SELECT \"OcrCode\" FROM \"OOCR\" WHERE \"OcrCode\" = @WhsCode";
+            using (var form = Open())
+            {
+                Ui.Field<CheckBox>(form, "chbManagerEnableDimensionsSQL").Checked = true;
+                Ui.Field<ComboBox>(form, "cmbManagerEnableDimensionsSQL").SelectedValue = CylaLia.Tools.Documents.TransactionWMS.Deliveries;
+                var messages = Ui.Click(form, "btnManagerEnableDimensionsSQLLoad_Click",
+                    dimensions =>
+                    {
+                        Ui.AllControls(dimensions).OfType<Button>().Single(b => b.Name == "CostingCode2").PerformClick();
+                        Ui.Press(dimensions, "Save");
+                    },
+                    editor => Ui.SaveQuery(editor, sql));
+                Assert.Equal(new[] { "Save successfully" }, messages);
+                Assert.Equal(sql, Stored("DimensionsSQLDeliveriesCostingCode2"));
+            }
+        }
+
+        [Fact]
+        public void TheCustomQueriesATransactionUsesAreSaved()
+        {
+            using (var form = Open())
+            {
+                Ui.Field<CheckBox>(form, "chbManagerCustomQueryEnabled").Checked = true;
+                // The first press fills the transaction list; the next opens the query kinds of the chosen one.
+                Assert.Empty(Ui.Click(form, "btnManagerCustomQueryLoad_Click"));
+                Ui.Field<ComboBox>(form, "cmbManagerCustomQueryTransaction").SelectedValue = CylaLia.Tools.Documents.TransactionWMS.GRPODocument;
+                string queryType = null;
+                var messages = Ui.Click(form, "btnManagerCustomQueryLoad_Click", queries =>
+                {
+                    var status = Ui.AllControls(queries).OfType<CheckBox>().First();
+                    queryType = status.Name;
+                    status.Checked = true;
+                    Ui.Press(queries, "Save");
+                    queries.Close();
+                });
+                Assert.Equal(new[] { "Save successfully" }, messages);
+                Assert.Equal("True", Stored("CustomQueryConfigReaderGRPODocument" + queryType));
+            }
+        }
+
+        [Fact]
+        public void ACheckPointValidationOfATransactionIsSavedWithItsCompareValue()
+        {
+            using (var form = Open())
+            {
+                Ui.Field<CheckBox>(form, "chbManagerCheckPointValidationEnabled").Checked = true;
+                // The first press fills the transaction list; the next opens the check points of the chosen one.
+                Assert.Empty(Ui.Click(form, "btnManagerCheckPointValidationLoad_Click"));
+                var transaction = Ui.Field<ComboBox>(form, "cmbManagerCheckPointValidationTransaction").SelectedValue.ToString();
+                string checkPoint = null;
+                var messages = Ui.Click(form, "btnManagerCheckPointValidationLoad_Click", checkPoints =>
+                {
+                    var status = Ui.AllControls(checkPoints).OfType<CheckBox>().First();
+                    checkPoint = status.Name;
+                    status.Checked = true;
+                    // The compare value's box (beside its caption box of the same name).
+                    Ui.Field<Control>(checkPoints, "pnlTextBox").Controls.OfType<TextBox>().Single(t => t.Name == checkPoint).Text = "12";
+                    Ui.Press(checkPoints, "Save");
+                    checkPoints.Close();
+                });
+                Assert.Equal(new[] { "Save successfully" }, messages);
+                Assert.Equal("True", Stored("CheckPointValidationConfigReader" + transaction + checkPoint));
+                Assert.Equal("12", Stored("CheckPointValidationConfigReaderCompareValueCheckPointValidationConfigReader" + transaction + checkPoint));
+            }
+        }
     }
 }
