@@ -41,16 +41,31 @@ namespace CylaLia.AppEngine.Host.Tests
                 host.Scalar("DO $$ DECLARE f text; BEGIN FOR f IN SELECT \"AliasID\" FROM \"CUFD\" WHERE \"TableID\" = '@CT_PF_OBOM' LOOP " +
                     "EXECUTE format('ALTER TABLE \"@CT_PF_OBOM\" ADD COLUMN IF NOT EXISTS %I text', 'U_' || f); END LOOP; END $$");
                 PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.PickOrder.PickOrder");
+                PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.PickReceipt.PickReceipt");
+                // the relations between manufacturing orders' lines, which an order's update reads for the lines it unlocks
+                PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.ManufacturingRelations.ManufacturingRelations");
                 PfDatabase.SapColumns(host.Scalar);
                 PfDatabase.Procedures(host.Scalar);
                 host.Scalar("INSERT INTO \"NNM1\" VALUES ('CT_PF_PickOrder', 2, 'Primary', 1, 'Default', 0, 'N')");
+                host.Scalar("INSERT INTO \"NNM1\" VALUES ('CT_PF_PickReceipt', 3, 'Primary', 1, 'Default', 0, 'N')");
                 // SAP's warehouse columns the pick order reads: its bin locations (off)
                 host.Scalar("ALTER TABLE \"OWHS\" ADD COLUMN IF NOT EXISTS \"BinActivat\" varchar(1) DEFAULT 'N'");
                 // SAP's employees (OHEM), where the pick order looks up the user's employee (none)
                 host.Scalar("CREATE TABLE IF NOT EXISTS \"OHEM\" (\"empID\" integer PRIMARY KEY, \"userId\" integer, \"U_PDC_SETTINGS\" varchar(50))");
-                PfObjects.Fields(company, "@CT_PF_CONFIG", BoFieldTypes.db_Alpha, "PDWaySet", "PDCBlockTimeType", "BatchQueue", "AutoIssue");
-                // pick orders issue nothing by themselves
-                host.Scalar("UPDATE \"@CT_PF_CONFIG\" SET \"U_PDWaySet\" = 'S', \"U_AutoIssue\" = 'N'");
+                PfObjects.Fields(company, "@CT_PF_CONFIG", BoFieldTypes.db_Alpha, "PDWaySet", "PDCBlockTimeType", "BatchQueue", "AutoIssue",
+                    "EvalType", "SCEvalType", "CPEvalType", "CopyClsfPickRcpt", "LevelWarn", "AutoReceipt",
+                    // what a manufacturing order's update reads beside those 088's tests set
+                    "ProCreateDocSchMOR", "EnableRefMorPlnCst", "MrpCoProdItemCode", "MrpHrItemCode", "PoExMoDlDt", "PostWiPVar", "RefreshMorPlnCosts", "SubOprQty",
+                    "AutoCreateQCTestDocuments", "MORStatusToCreateQCTestDocument", "MORStatusToCreateQCTestDocumentForOperations", "CreateOneQCTestWhileStatusChange");
+                // pick orders issue nothing by themselves, pick receipts receipt nothing; a stock above its maximum is warned of;
+                // no quality tests are made at a change of status
+                host.Scalar("UPDATE \"@CT_PF_CONFIG\" SET \"U_PDWaySet\" = 'S', \"U_AutoIssue\" = 'N', \"U_AutoReceipt\" = 'N', \"U_LevelWarn\" = 'W', " +
+                    "\"U_AutoCreateQCTestDocuments\" = 'N', \"U_MORStatusToCreateQCTestDocument\" = 'NO', \"U_MORStatusToCreateQCTestDocumentForOperations\" = 'NO'");
+                // the quality tests, which a manufacturing order's change of status looks for (none made: their creation is off)
+                ProcessForceTables.Table(company, "CT_PF_OQCT", BoUTBTableType.bott_Document, new[]
+                {
+                    ProcessForceTables.Field("MnfOrder", BoFieldTypes.db_Numeric, 11), ProcessForceTables.Field("Origin")
+                });
                 ProcessForceTables.Install(company, "Documents.ManufacturingOrder.ManufacturingOrder");
                 ProcessForceTables.Install(company, "Documents.TimeTempRegEntry.TimeTempRegEntry");
                 ProcessForceTables.Install(company, "Documents.Resource.Resource");
@@ -359,49 +374,7 @@ namespace CylaLia.AppEngine.Host.Tests
         [Fact]
         public void PickOrderIsCreatedWithTheManufacturingOrdersComponentLines()
         {
-            // A manufacturing order for 4 made from a bill of materials of two components (as 088's tests make it).
-            var company = Company;
-            var warehouse = (Warehouses)company.GetBusinessObject(BoObjectTypes.oWarehouses);
-            warehouse.WarehouseCode = "PICKWH";
-            warehouse.WarehouseName = "Pick warehouse";
-            Assert.Equal(0, warehouse.Add());
-            var pf = CylaLia.ProcessForce.API.ProcessForceCompanyInitializator.CreateCompany();
-            pf.Connect(DIConnectionFactory.Connections.First(c => c.Value.GetCompany().CompanyDB == host.CompanyDB).Key);
-            foreach (var code in new[] { "PICKFG", "PICKC1", "PICKC2" })
-            {
-                var item = (Items)company.GetBusinessObject(BoObjectTypes.oItems);
-                item.ItemCode = code;
-                item.ItemName = "Item " + code;
-                item.InventoryUOM = "kg";
-                item.DefaultWarehouse = "PICKWH";
-                item.InventoryItem = BoYesNoEnum.tYES;
-                item.ManageBatchNumbers = BoYesNoEnum.tNO;
-                item.ManageSerialNumbers = BoYesNoEnum.tNO;
-                item.Frozen = BoYesNoEnum.tNO;
-                Assert.Equal(0, item.Add());
-                host.Scalar("INSERT INTO \"OITW\" (\"ItemCode\", \"WhsCode\") VALUES (@p0, 'PICKWH')", code);
-                var details = (CylaLia.ProcessForce.API.Documents.ItemDetails.IItemDetails)pf.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.ItemDetails);
-                details.U_ItemCode = code;
-                Assert.Equal(0, details.Add());
-            }
-            var bom = (CylaLia.ProcessForce.API.Documents.BillOfMaterials.IBillOfMaterial)pf.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.BillOfMaterial);
-            bom.U_ItemCode = "PICKFG";
-            bom.U_Revision = "code00";
-            bom.U_Quantity = 1;
-            bom.U_WhsCode = "PICKWH";
-            bom.Items.U_ItemCode = "PICKC1";
-            bom.Items.U_Quantity = 2;
-            bom.Items.U_WhsCode = "PICKWH";
-            bom.Items.Add();
-            bom.Items.U_ItemCode = "PICKC2";
-            bom.Items.U_Quantity = 3;
-            bom.Items.U_WhsCode = "PICKWH";
-            Assert.Equal(0, bom.Add());
-            var order = (CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrder)pf.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.ManufacturingOrder);
-            order.U_RequiredDate = DateTime.Today.AddDays(7);
-            order.U_BOMCode = bom.Code;
-            order.U_Quantity = 4;
-            Assert.Equal(0, order.Add());
+            var order = OrderFromBillOfMaterials("PICK");
             var lines = order.Items.Where(l => !string.IsNullOrEmpty(l.U_ItemCode)).Select(l => new { l.U_ItemCode, l.U_LineNum }).ToList();
             Assert.Equal(2, lines.Count);
 
@@ -418,6 +391,119 @@ namespace CylaLia.AppEngine.Host.Tests
             Assert.Equal(2L, host.Scalar("SELECT count(*) FROM \"@CT_PF_POR1\" WHERE \"DocEntry\" = @p0", docEntry));
             // the order's component lines are locked while a pick order takes them
             Assert.Equal(2L, host.Scalar("SELECT count(*) FROM \"@CT_PF_MOR3\" WHERE \"DocEntry\" = @p0 AND \"U_ItemCode\" LIKE 'PICKC%' AND \"U_Locked\" = 'Y'", order.DocEntry));
+        }
+
+        [Fact]
+        public void PickReceiptIsCreatedForTheManufacturingOrdersProduct()
+        {
+            var order = OrderFromBillOfMaterials("RCPT");
+            // a receipt is made for a released order only
+            host.Scalar("UPDATE \"@CT_PF_OMOR\" SET \"U_Status\" = 'RL' WHERE \"DocEntry\" = @p0", order.DocEntry);
+
+            // the terminal's line of the order's product (HR)
+            var receipt = Post("pdc/api/PickAndPack/CreatePickReceipt", new
+            {
+                RequiredItems = new[] { new { U_ItemCode = "RCPTFG", U_BaseEntry = order.DocEntry, U_BaseRef = "HR", PickedItems = new object[0] } }
+            });
+            var docEntry = (int)receipt["DocEntry"];
+            Assert.True(docEntry > 0);
+            var line = receipt["RequiredItems"].Single(r => (string)r["U_ItemCode"] == "RCPTFG");
+            Assert.Equal(4.0, (double)line["U_PlannedQty"]);
+            Assert.Equal("RCPTWH", (string)line["U_DstWhsCode"]);
+            Assert.Equal(1L, host.Scalar("SELECT count(*) FROM \"@CT_PF_PRE1\" WHERE \"DocEntry\" = @p0 AND \"U_ItemCode\" = 'RCPTFG'", docEntry));
+            // the order is started by its receipt
+            Assert.Equal("ST", host.Scalar("SELECT \"U_Status\" FROM \"@CT_PF_OMOR\" WHERE \"DocEntry\" = @p0", order.DocEntry));
+        }
+
+        [Fact]
+        public void RemovingAPickReceiptsPickedLineTakesItsQuantityFromTheRequiredLine()
+        {
+            var order = OrderFromBillOfMaterials("RMRC");
+            host.Scalar("UPDATE \"@CT_PF_OMOR\" SET \"U_Status\" = 'RL' WHERE \"DocEntry\" = @p0", order.DocEntry);
+            var receipt = Post("pdc/api/PickAndPack/CreatePickReceipt", new
+            {
+                RequiredItems = new[] { new { U_ItemCode = "RMRCFG", U_BaseEntry = order.DocEntry, U_BaseRef = "HR", PickedItems = new object[0] } }
+            });
+            var docEntry = (int)receipt["DocEntry"];
+            var required = (int)receipt["RequiredItems"].Single(r => (string)r["U_ItemCode"] == "RMRCFG")["U_LineNum"];
+            // two picked lines of 1 and 2 on the required line (3 picked)
+            host.Scalar("UPDATE \"@CT_PF_PRE1\" SET \"U_PickedQty\" = 3 WHERE \"DocEntry\" = @p0 AND \"U_LineNum\" = @p1", docEntry, required);
+            host.Scalar("INSERT INTO \"@CT_PF_PRE2\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_ItemCode\", \"U_Quantity\", \"U_ReqItmLn\") " +
+                "VALUES (@p0, 1, 1, 'RMRCFG', 1, @p1), (@p0, 2, 2, 'RMRCFG', 2, @p1)", docEntry, required);
+
+            // the terminal posts its Tuple as System.Net.Http.Formatting writes it
+            Post("pdc/api/PickAndPack/RemoveLinesFromPickReceipt", new { m_Item1 = docEntry, m_Item2 = 2, m_Item3 = required });
+            Assert.Equal(1L, host.Scalar("SELECT count(*) FROM \"@CT_PF_PRE2\" WHERE \"DocEntry\" = @p0 AND \"U_ItemCode\" = 'RMRCFG'", docEntry));
+            Assert.Equal(1.0, Convert.ToDouble(host.Scalar("SELECT \"U_PickedQty\" FROM \"@CT_PF_PRE1\" WHERE \"DocEntry\" = @p0 AND \"U_LineNum\" = @p1", docEntry, required)));
+        }
+
+        [Fact]
+        public void RemovingAPickOrdersPickedLineTakesItsQuantityFromTheRequiredLine()
+        {
+            var order = OrderFromBillOfMaterials("RMPO");
+            var pick = Post("pdc/api/PickAndPack/CreatePickOrder", new
+            {
+                RequiredItems = order.Items.Where(l => !string.IsNullOrEmpty(l.U_ItemCode)).Select(l => new { l.U_ItemCode, U_BaseEntry = order.DocEntry, U_BaseLineNo = l.U_LineNum, PickedItems = new object[0] })
+            });
+            var docEntry = (int)pick["DocEntry"];
+            var required = (int)pick["RequiredItems"].Single(r => (string)r["U_ItemCode"] == "RMPOC1")["U_LineNum"];
+            // a picked line of 5 on the required line, which has 5 picked
+            host.Scalar("UPDATE \"@CT_PF_POR1\" SET \"U_PickedQty\" = 5 WHERE \"DocEntry\" = @p0 AND \"U_LineNum\" = @p1", docEntry, required);
+            host.Scalar("INSERT INTO \"@CT_PF_POR2\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_ItemCode\", \"U_Quantity\", \"U_ReqItmLn\") " +
+                "VALUES (@p0, 1, 1, 'RMPOC1', 5, @p1)", docEntry, required);
+
+            Post("pdc/api/PickAndPack/RemoveLinesFromPickOrder", new { m_Item1 = docEntry, m_Item2 = 1, m_Item3 = required });
+            Assert.Equal(0L, host.Scalar("SELECT count(*) FROM \"@CT_PF_POR2\" WHERE \"DocEntry\" = @p0", docEntry));
+            Assert.Equal(0.0, Convert.ToDouble(host.Scalar("SELECT \"U_PickedQty\" FROM \"@CT_PF_POR1\" WHERE \"DocEntry\" = @p0 AND \"U_LineNum\" = @p1", docEntry, required)));
+        }
+
+        /// <summary>A manufacturing order for 4 of {prefix}FG made from a bill of materials of two components, {prefix}C1 and
+        /// {prefix}C2 (as 088's tests make it), in warehouse {prefix}WH.</summary>
+        private CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrder OrderFromBillOfMaterials(string prefix)
+        {
+            var company = Company;
+            var warehouse = (Warehouses)company.GetBusinessObject(BoObjectTypes.oWarehouses);
+            warehouse.WarehouseCode = prefix + "WH";
+            warehouse.WarehouseName = prefix + " warehouse";
+            Assert.Equal(0, warehouse.Add());
+            var pf = CylaLia.ProcessForce.API.ProcessForceCompanyInitializator.CreateCompany();
+            pf.Connect(DIConnectionFactory.Connections.First(c => c.Value.GetCompany().CompanyDB == host.CompanyDB).Key);
+            foreach (var code in new[] { prefix + "FG", prefix + "C1", prefix + "C2" })
+            {
+                var item = (Items)company.GetBusinessObject(BoObjectTypes.oItems);
+                item.ItemCode = code;
+                item.ItemName = "Item " + code;
+                item.InventoryUOM = "kg";
+                item.DefaultWarehouse = prefix + "WH";
+                item.InventoryItem = BoYesNoEnum.tYES;
+                item.ManageBatchNumbers = BoYesNoEnum.tNO;
+                item.ManageSerialNumbers = BoYesNoEnum.tNO;
+                item.Frozen = BoYesNoEnum.tNO;
+                Assert.Equal(0, item.Add());
+                host.Scalar("INSERT INTO \"OITW\" (\"ItemCode\", \"WhsCode\") VALUES (@p0, @p1)", code, prefix + "WH");
+                var details = (CylaLia.ProcessForce.API.Documents.ItemDetails.IItemDetails)pf.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.ItemDetails);
+                details.U_ItemCode = code;
+                Assert.Equal(0, details.Add());
+            }
+            var bom = (CylaLia.ProcessForce.API.Documents.BillOfMaterials.IBillOfMaterial)pf.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.BillOfMaterial);
+            bom.U_ItemCode = prefix + "FG";
+            bom.U_Revision = "code00";
+            bom.U_Quantity = 1;
+            bom.U_WhsCode = prefix + "WH";
+            bom.Items.U_ItemCode = prefix + "C1";
+            bom.Items.U_Quantity = 2;
+            bom.Items.U_WhsCode = prefix + "WH";
+            bom.Items.Add();
+            bom.Items.U_ItemCode = prefix + "C2";
+            bom.Items.U_Quantity = 3;
+            bom.Items.U_WhsCode = prefix + "WH";
+            Assert.Equal(0, bom.Add());
+            var order = (CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrder)pf.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.ManufacturingOrder);
+            order.U_RequiredDate = DateTime.Today.AddDays(7);
+            order.U_BOMCode = bom.Code;
+            order.U_Quantity = 4;
+            Assert.Equal(0, order.Add());
+            return order;
         }
 
         private Company Company

@@ -80,7 +80,7 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
                 if (soLinesRead.Count() > 0 || componentPickedLinesRead.Count() > 0 || !readOnlyMaterials)
                 {
                     createPickReceiptAction.AddManufacturingOrderDocEntry(pickReceiptModel.RequiredItems.First().U_BaseEntry.Value);
-                    createPickReceiptAction.ReceiptType = PickOrderdReceiptType.Material;
+                    createPickReceiptAction.ReceiptType = PickOrderdReceiptType.All;
 
                     // The returned key is reloaded so the UDO's generated lines, accounts and cost
                     // centres can be copied back before the update.

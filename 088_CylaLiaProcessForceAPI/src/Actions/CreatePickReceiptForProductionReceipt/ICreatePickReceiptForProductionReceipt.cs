@@ -22,7 +22,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickReceiptForProductionReceipt
     /// <summary>
     /// All covers the final good, scraps and coproducts together.
     /// </summary>
-    public enum PickOrderdReceiptType { FinalGood, Scraps, Coproducts, All, Material };
+    public enum PickOrderdReceiptType { FinalGood, Scraps, Coproducts, All };
 
     internal interface ICreatePickReceiptForProductionReceiptInternal
     {
