@@ -457,6 +457,44 @@ namespace CylaLia.AppEngine.Host.Tests
             Assert.Equal(0.0, Convert.ToDouble(host.Scalar("SELECT \"U_PickedQty\" FROM \"@CT_PF_POR1\" WHERE \"DocEntry\" = @p0 AND \"U_LineNum\" = @p1", docEntry, required)));
         }
 
+        [Fact]
+        public void GenerateBatchGivesTheBatchesOfTheItemsBatchTemplate()
+        {
+            // the item's batch template and batch settings (its item details): batches valid 30 days, locked and on hold at first
+            PfObjects.Install(Company, "CylaLia.ProcessForce.API.Documents.BatchTemplate.BatchTemplate");
+            host.Scalar("INSERT INTO \"@CT_PF_OBTM\" (\"Code\", \"Name\", \"DocEntry\", \"U_Template\", \"U_Counter\", \"U_SuppTemplate\", \"U_SuppCounter\") " +
+                "VALUES ('BT', 'BT', 1, 'N''B-'' || %ItemCode% || N''-'' || %Counter%', 41, 'N''S-'' || %MORDN%', 0)");
+            host.Scalar("INSERT INTO \"@CT_PF_OIDT\" (\"Code\", \"Name\", \"DocEntry\", \"U_ItemCode\", \"U_BtchTmpl\", \"U_ExpTyp\", \"U_Expiry\", \"U_Consume\", \"U_ShelfTime\", " +
+                "\"U_ExpWarn\", \"U_ConsWarn\", \"U_InspDays\", \"U_PFDfBS\", \"U_PFDfQCS\") VALUES ('1002', '1002', 1002, 'RESIN', 'BT', 'N', 'Y', 'N', '30d', 5, 0, 0, 'L', 'H')");
+
+            // the manufacturing order 1 makes another item: its batch number is not taken
+            var batch = Post("pdc/api/PickAndPack/GenerateBatch", new { ItemCode = "RESIN", RevisionCode = "code00", MorDocNum = "1", NrOfBatches = 2 });
+            Assert.Equal(new[] { "B-RESIN-41", "B-RESIN-42" }, batch["DistNumbers"].Select(n => (string)n));
+            Assert.Equal("S-1", (string)batch["SuppNumber"]);
+            Assert.Equal("Locked", (string)batch["BatchStatus"]);
+            Assert.Equal("OnHold", (string)batch["QCStatus"]);
+            var expiry = (DateTime)batch["expiryDateTime"];
+            Assert.Equal(5, (expiry - (DateTime)batch["WarningExpiryDate"]).TotalDays);
+            Assert.Equal(43, Convert.ToInt32(host.Scalar("SELECT \"U_Counter\" FROM \"@CT_PF_OBTM\" WHERE \"Code\" = 'BT'")));
+        }
+
+        [Fact]
+        public void GenerateSerialsGivesTheSerialsOfTheItemsSerialTemplate()
+        {
+            // the item's serial template (its item details), whose formulas count on; SAP's serials unique by none of them
+            PfObjects.Install(Company, "CylaLia.ProcessForce.API.Documents.SerialTemplate.SerialTemplate");
+            host.Scalar("INSERT INTO \"@CT_PF_OSTM\" (\"Code\", \"Name\", \"DocEntry\", \"U_DistTempl\", \"U_DistCntr\", \"U_MnfTempl\", \"U_MnfCntr\", \"U_LotTempl\", \"U_LotCntr\") " +
+                "VALUES ('SNT', 'SNT', 1, 'N''SN-'' || %Counter%', 7, 'N''M-'' || %ItemCode%', 0, 'N''LOT1''', 0)");
+            host.Scalar("INSERT INTO \"@CT_PF_OIDT\" (\"Code\", \"Name\", \"DocEntry\", \"U_ItemCode\", \"U_SrlTmpl\") VALUES ('1001', '1001', 1001, 'MOTOR', 'SNT')");
+            host.Scalar("ALTER TABLE \"OADM\" ADD COLUMN IF NOT EXISTS \"SriUniqFld\" integer DEFAULT 0");
+
+            var serials = Post("pdc/api/PickAndPack/GenerateSerials", new { ItemCode = "MOTOR", NumberOfSerials = 2 });
+            Assert.Equal(new[] { "SN-7", "SN-8" }, serials.Select(s => (string)s["SerialNumber"]));
+            Assert.All(serials, s => Assert.Equal("M-MOTOR", (string)s["ManufacturingSerialNumber"]));
+            Assert.All(serials, s => Assert.Equal("LOT1", (string)s["LotNumber"]));
+            Assert.Equal(9, Convert.ToInt32(host.Scalar("SELECT \"U_DistCntr\" FROM \"@CT_PF_OSTM\" WHERE \"Code\" = 'SNT'")));
+        }
+
         /// <summary>A manufacturing order for 4 of {prefix}FG made from a bill of materials of two components, {prefix}C1 and
         /// {prefix}C2 (as 088's tests make it), in warehouse {prefix}WH.</summary>
         private CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrder OrderFromBillOfMaterials(string prefix)
