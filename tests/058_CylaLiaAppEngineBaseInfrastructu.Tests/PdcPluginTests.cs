@@ -347,6 +347,16 @@ namespace CylaLia.AppEngine.Host.Tests
             Assert.Equal("Locked", (string)batches[0]["Status"]);
             Assert.Equal("OnHold", (string)batches[0]["QCStatus"]);
             Assert.Equal("R1", (string)batches[1]["RevisionCode"]);
+
+            // By bin: the batches' stock per bin (OBBQ) in one bin of the warehouse (OBIN), in the same order.
+            host.Scalar("CREATE TABLE IF NOT EXISTS \"OBIN\" (\"AbsEntry\" integer, \"BinCode\" varchar(228), \"WhsCode\" varchar(8))");
+            host.Scalar("CREATE TABLE IF NOT EXISTS \"OBBQ\" (\"ItemCode\" varchar(50), \"SnBMDAbs\" integer, \"BinAbs\" integer, \"WhsCode\" varchar(8), \"OnHandQty\" numeric(19,6))");
+            host.Scalar("INSERT INTO \"OBIN\" VALUES (15, '01-B1', '01'), (16, '01-B2', '01')");
+            host.Scalar("INSERT INTO \"OBBQ\" VALUES ('PAINT', 1, 15, '01', 4), ('PAINT', 3, 15, '01', 2), ('PAINT', 2, 16, '01', 1)");
+            var inBin = Post("pdc/api/PickAndPack/GetItemBatches", new { ItemCode = "PAINT", RevisionCode = "R1", WhsCode = "01", BinLocation = 15, HasBin = true });
+            Assert.Equal(new[] { "B-3", "B-1" }, inBin.Select(b => (string)b["DistNumber"]));
+            Assert.Equal(new[] { 2.0, 4.0 }, inBin.Select(b => (double)b["Quantity"]));
+            Assert.All(inBin, b => Assert.Equal("01-B1", (string)b["BinCode"]));
         }
 
         [Fact]
