@@ -49,10 +49,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
 
         /// <summary>
         /// ProcessForce's general settings: the table @CT_PF_CONFIG (no object) with the fields named and its one row,
-        /// as the add-on's installer and general settings leave them.
+        /// as the add-on's installer and general settings leave them; once.
         /// </summary>
         public static void Settings(Company company, params string[] namesAndValues)
         {
+            if (((UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables)).GetByKey("CT_PF_CONFIG")) return;
             var md = (UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables);
             md.TableName = "CT_PF_CONFIG";
             md.TableDescription = "ProcessForce settings";

@@ -234,6 +234,30 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Missing("processforce/odata/WeightDocument(999999)");
         }
 
+        /// <summary>J12 MRP and planning: a scenario with a warehouse over OData.</summary>
+        [Fact]
+        public void ScenarioWithAWarehouseIsAddedReadPatchedOverOData()
+        {
+            Install("Documents.MRP.Scenario.Scenario");
+            PfObjects.Settings(Company, "TimeZone", "N");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/odata/Scenario", new
+            {
+                WithDefauls = false, Code = "WEEKLY", Name = "Weekly", U_StartDate = DateTime.Today.AddDays(-1), U_EndDate = DateTime.Today.AddDays(30),
+                U_MRPProcessingMethod = "Async", Warehouses = new[] { new { U_WhsCode = "01" } }
+            }));
+            var code = (string)added["Code"];
+
+            var warehouses = Ok(host.Send(HttpMethod.Get, "processforce/odata/Scenario('" + code + "')/Warehouses"));
+            Assert.Equal("01", (string)warehouses["value"].Single()["U_WhsCode"]);
+
+            var patched = Ok(host.Send(HttpMethod.Post, "processforce/odata/Scenario('" + code + "')", new { Name = "Monthly" }, "PATCH"));
+            Assert.Equal("Monthly", (string)patched["Name"]);
+            Assert.Equal("Monthly", host.Scalar("SELECT \"Name\" FROM \"@CT_PF_OSCE\" WHERE \"Code\" = @p0", code));
+            Assert.Equal("01", host.Scalar("SELECT \"U_WhsCode\" FROM \"@CT_PF_SCE1\" WHERE \"Code\" = @p0", code));
+
+            Missing("processforce/odata/Scenario('MISSING')");
+        }
+
         /// <summary>J7 item master: an item property with a word over the API.</summary>
         [Fact]
         public void ItemPropertyWithAWordIsAddedReadPatchedOverTheApi()

@@ -246,32 +246,5 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
             return udoChild;
         }
-        /// <summary>
-        /// Writes one model row of an order-wide child collection through its own serializer: the row
-        /// with the model's U_LineNum is updated, a model row that matches none is added.
-        /// </summary>
-        private static void UpdateRow<TM, TU>(TU rows, int lineNum, TM model, ProcessForceUdoChildBeanSerializer<TM, TU> serializer)
-            where TM : CylaLia.AppEngine.Base.Infrastructure.Controllers.AppEngineUdo where TU : CylaLia.ProcessForce.API.Core.IUDOChildBean
-        {
-            var row = (rows as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs.FirstOrDefault(i => i.U_LineNum == lineNum);
-            if (row == null)
-            {
-                FillRow(rows, model, serializer);
-                return;
-            }
-            rows.SetCurrentLine((row as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition);
-            serializer.Update(rows, model);
-        }
-
-        /// <summary>
-        /// Adds a row to an order-wide child collection (Add makes it the current row) and fills it
-        /// from the model row through its own serializer.
-        /// </summary>
-        private static void FillRow<TM, TU>(TU rows, TM model, ProcessForceUdoChildBeanSerializer<TM, TU> serializer)
-            where TM : CylaLia.AppEngine.Base.Infrastructure.Controllers.AppEngineUdo where TU : CylaLia.ProcessForce.API.Core.IUDOChildBean
-        {
-            rows.Add();
-            serializer.FillNew(rows, model);
-        }
     }
 }

@@ -106,233 +106,80 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             // row calls UDFsToUdo without it.
             UDFsToUdo(udo, model, true);
 
-            // A missing list becomes an empty one and does not clear the child rows. With an empty
-            // list, only rows already marked for deletion are removed, and every other stored
-            // warehouse row stays as it is.
+            // A missing list becomes an empty one, which removes every stored warehouse row.
             if (model.Warehouses == null)
                 model.Warehouses = new List<ScenarioWhsInfo>();
-            // The marked-for-deletion flags are read from the master bean's Childs, seen through
-            // the IAdvancedUDOChildBean view of the collection, while the rows are removed through
-            // udo.Warehouses itself.
             var warehousesMasterBean = ((IAdvancedUDOChildBean)udo.Warehouses).IMasterBean.Childs;
-            // Marked rows are removed highest position first, so removing one row never shifts the
-            // position of a marked row still waiting to be removed. Ascending order would skip or
-            // remove the wrong rows once an earlier position had gone.
-            foreach (var pos in warehousesMasterBean.Where(i => i.MarkedToBeDeleted).Select(i => i.Position).OrderByDescending(i => i))
+            // Stored rows whose U_LineNum no model row names are removed, highest position first.
+            foreach (var pos in warehousesMasterBean.Where(i => !model.Warehouses.Any(x => x.U_LineNum == i.U_LineNum)).Select(i => ((IAdvancedUDOChildBean)i).CurrentPosition).OrderByDescending(i => i).ToArray())
             {
                 udo.Warehouses.DelRowAtPos(pos);
             }
 
-            // Each model row is matched to a business-object row by _clientBean and not by its
-            // place in the list, so reordering the model list does not move stored rows.
-            model.Warehouses.ForEach(warehousesModel =>
-            {
-                IChildUDO udoWarehouses;
-                // A model row with no _clientBean is new: a child row is added and its Code is
-                // written back to the model, so a later call with the same model finds this row
-                // through Get instead of adding a second one.
-                if (warehousesModel._clientBean == null)
-                {
-                    udoWarehouses = udo.Warehouses.Add();
-                    warehousesModel._clientBean = udoWarehouses.Code;
-                }
-                else
-                {
-                    udoWarehouses = udo.Warehouses.Get(warehousesModel._clientBean);
-                }
-
-                // The row is fetched or added before the deletion check, so a new row that is also
-                // flagged IsDeleted is added and then deleted straight away. The return only ends
-                // this row's lambda, and ForEach moves on to the next model row.
-                if (warehousesModel.IsDeleted)
-                {
-                    udoWarehouses.Delete();
-                    return;
-                }
-
-                // Only the warehouse code is copied into this row. The row's user-defined fields
-                // follow in the next call.
-                if (warehousesModel.U_WhsCode != null) udoWarehouses.U_WhsCode = warehousesModel.U_WhsCode;
-                UDFsToUdo(udoWarehouses, warehousesModel);
-            });
+            // Each model row is matched to a stored row by U_LineNum and written through its own
+            // serializer; a model row that matches none is added.
+            model.Warehouses.ForEach(i => UpdateRow(udo.Warehouses, i.U_LineNum, i, new ScenarioWhsInfoSerializer()));
 
             // Restrictions go through the same steps as warehouses: a missing list becomes an
-            // empty one, marked rows are removed highest position first, then the model rows are
-            // added, updated or deleted by _clientBean.
+            // empty one, stored rows the model does not name are removed, then the model rows are
+            // updated or added by U_LineNum.
             if (model.Restrictions == null)
                 model.Restrictions = new List<ScenarioRestrictions>();
             var restrictionsMasterBean = ((IAdvancedUDOChildBean)udo.Restrictions).IMasterBean.Childs;
-            foreach (var pos in restrictionsMasterBean.Where(i => i.MarkedToBeDeleted).Select(i => i.Position).OrderByDescending(i => i))
+            // Stored rows whose U_LineNum no model row names are removed, highest position first.
+            foreach (var pos in restrictionsMasterBean.Where(i => !model.Restrictions.Any(x => x.U_LineNum == i.U_LineNum)).Select(i => ((IAdvancedUDOChildBean)i).CurrentPosition).OrderByDescending(i => i).ToArray())
             {
                 udo.Restrictions.DelRowAtPos(pos);
             }
 
-            model.Restrictions.ForEach(restrictionsModel =>
-            {
-                IChildUDO udoRestrictions;
-                if (restrictionsModel._clientBean == null)
-                {
-                    udoRestrictions = udo.Restrictions.Add();
-                    restrictionsModel._clientBean = udoRestrictions.Code;
-                }
-                else
-                {
-                    udoRestrictions = udo.Restrictions.Get(restrictionsModel._clientBean);
-                }
-
-                if (restrictionsModel.IsDeleted)
-                {
-                    udoRestrictions.Delete();
-                    return;
-                }
-
-                if (restrictionsModel.U_BPCode != null) udoRestrictions.U_BPCode = restrictionsModel.U_BPCode;
-                if (restrictionsModel.U_BPName != null) udoRestrictions.U_BPName = restrictionsModel.U_BPName;
-                // The adjustment type and the two withhold values are nullable in the model and
-                // are unwrapped. The code and name strings are copied only when they are not null.
-                if (restrictionsModel.U_AdjType != null) udoRestrictions.U_AdjType = restrictionsModel.U_AdjType.Value;
-                if (restrictionsModel.U_PerWithHold != null) udoRestrictions.U_PerWithHold = restrictionsModel.U_PerWithHold.Value;
-                if (restrictionsModel.U_NumWithHold != null) udoRestrictions.U_NumWithHold = restrictionsModel.U_NumWithHold.Value;
-                if (restrictionsModel.U_ItemCode != null) udoRestrictions.U_ItemCode = restrictionsModel.U_ItemCode;
-                if (restrictionsModel.U_ItemName != null) udoRestrictions.U_ItemName = restrictionsModel.U_ItemName;
-                UDFsToUdo(udoRestrictions, restrictionsModel);
-            });
+            // Each model row is matched to a stored row by U_LineNum and written through its own
+            // serializer; a model row that matches none is added.
+            model.Restrictions.ForEach(i => UpdateRow(udo.Restrictions, i.U_LineNum, i, new ScenarioRestrictionsSerializer()));
 
             // Items go through the same steps. The model type is named ScanarioItems, and that
             // name is used as it stands.
             if (model.Items == null)
                 model.Items = new List<ScanarioItems>();
             var itemsMasterBean = ((IAdvancedUDOChildBean)udo.Items).IMasterBean.Childs;
-            foreach (var pos in itemsMasterBean.Where(i => i.MarkedToBeDeleted).Select(i => i.Position).OrderByDescending(i => i))
+            // Stored rows whose U_LineNum no model row names are removed, highest position first.
+            foreach (var pos in itemsMasterBean.Where(i => !model.Items.Any(x => x.U_LineNum == i.U_LineNum)).Select(i => ((IAdvancedUDOChildBean)i).CurrentPosition).OrderByDescending(i => i).ToArray())
             {
                 udo.Items.DelRowAtPos(pos);
             }
 
-            // Each item row is looked up by _clientBean, added if it has none, and deleted if the
-            // model flags it, before any field is copied.
-            model.Items.ForEach(itemsModel =>
-            {
-                IChildUDO udoItems;
-                if (itemsModel._clientBean == null)
-                {
-                    udoItems = udo.Items.Add();
-                    itemsModel._clientBean = udoItems.Code;
-                }
-                else
-                {
-                    udoItems = udo.Items.Get(itemsModel._clientBean);
-                }
+            // Each model row is matched to a stored row by U_LineNum and written through its own
+            // serializer; a model row that matches none is added.
+            model.Items.ForEach(i => UpdateRow(udo.Items, i.U_LineNum, i, new ScanarioItemsSerializer()));
 
-                if (itemsModel.IsDeleted)
-                {
-                    udoItems.Delete();
-                    return;
-                }
-
-                if (itemsModel.U_ItemCode != null) udoItems.U_ItemCode = itemsModel.U_ItemCode;
-                if (itemsModel.U_InvUoM != null) udoItems.U_InvUoM = itemsModel.U_InvUoM;
-                if (itemsModel.U_ProcessingMethod != null) udoItems.U_ProcessingMethod = itemsModel.U_ProcessingMethod;
-                if (itemsModel.U_ItemWhs != null) udoItems.U_ItemWhs = itemsModel.U_ItemWhs;
-                // The stock-level and order-quantity fields are copied one by one. Values are not
-                // checked against each other, so a minimum above a maximum is stored as given.
-                if (itemsModel.U_SafetyStk != null) udoItems.U_SafetyStk = itemsModel.U_SafetyStk.Value;
-                if (itemsModel.U_RecLevel != null) udoItems.U_RecLevel = itemsModel.U_RecLevel.Value;
-                if (itemsModel.U_MinLevel != null) udoItems.U_MinLevel = itemsModel.U_MinLevel.Value;
-                if (itemsModel.U_MaxLevel != null) udoItems.U_MaxLevel = itemsModel.U_MaxLevel.Value;
-                if (itemsModel.U_IntDays != null) udoItems.U_IntDays = itemsModel.U_IntDays.Value;
-                if (itemsModel.U_ReOrdrQty != null) udoItems.U_ReOrdrQty = itemsModel.U_ReOrdrQty.Value;
-                if (itemsModel.U_MinOrdrQty != null) udoItems.U_MinOrdrQty = itemsModel.U_MinOrdrQty.Value;
-                if (itemsModel.U_MaxOrdrQty != null) udoItems.U_MaxOrdrQty = itemsModel.U_MaxOrdrQty.Value;
-                if (itemsModel.U_ItmsGrpCod != null) udoItems.U_ItmsGrpCod = itemsModel.U_ItmsGrpCod;
-                if (itemsModel.U_UpStatus != null) udoItems.U_UpStatus = itemsModel.U_UpStatus.Value;
-                if (itemsModel.U_UseAltItem != null) udoItems.U_UseAltItem = itemsModel.U_UseAltItem.Value;
-                if (itemsModel.U_ReplaceToItem != null) udoItems.U_ReplaceToItem = itemsModel.U_ReplaceToItem;
-                if (itemsModel.U_ExtendedNoItem != null) udoItems.U_ExtendedNoItem = itemsModel.U_ExtendedNoItem;
-                if (itemsModel.U_GnrlPlnCode != null) udoItems.U_GnrlPlnCode = itemsModel.U_GnrlPlnCode;
-                UDFsToUdo(udoItems, itemsModel);
-            });
-
-            // Forecasts go through the same steps, and a missing list again removes only rows
-            // already marked.
+            // Forecasts go through the same steps.
             if (model.Forecasts == null)
                 model.Forecasts = new List<ScenarioForecast>();
             var forecastsMasterBean = ((IAdvancedUDOChildBean)udo.Forecasts).IMasterBean.Childs;
-            foreach (var pos in forecastsMasterBean.Where(i => i.MarkedToBeDeleted).Select(i => i.Position).OrderByDescending(i => i))
+            // Stored rows whose U_LineNum no model row names are removed, highest position first.
+            foreach (var pos in forecastsMasterBean.Where(i => !model.Forecasts.Any(x => x.U_LineNum == i.U_LineNum)).Select(i => ((IAdvancedUDOChildBean)i).CurrentPosition).OrderByDescending(i => i).ToArray())
             {
                 udo.Forecasts.DelRowAtPos(pos);
             }
 
-            model.Forecasts.ForEach(forecastsModel =>
-            {
-                IChildUDO udoForecasts;
-                if (forecastsModel._clientBean == null)
-                {
-                    udoForecasts = udo.Forecasts.Add();
-                    forecastsModel._clientBean = udoForecasts.Code;
-                }
-                else
-                {
-                    udoForecasts = udo.Forecasts.Get(forecastsModel._clientBean);
-                }
-
-                if (forecastsModel.IsDeleted)
-                {
-                    udoForecasts.Delete();
-                    return;
-                }
-
-                // The three order quantities and the forecast date are unwrapped from nullables.
-                // U_Comp and U_ItemCode are copied only when they are not null.
-                if (forecastsModel.U_TotlOrd != null) udoForecasts.U_TotlOrd = forecastsModel.U_TotlOrd.Value;
-                if (forecastsModel.U_RvdOrd != null) udoForecasts.U_RvdOrd = forecastsModel.U_RvdOrd.Value;
-                if (forecastsModel.U_ReqOrd != null) udoForecasts.U_ReqOrd = forecastsModel.U_ReqOrd.Value;
-                if (forecastsModel.U_Comp != null) udoForecasts.U_Comp = forecastsModel.U_Comp;
-                if (forecastsModel.U_ItemCode != null) udoForecasts.U_ItemCode = forecastsModel.U_ItemCode;
-                if (forecastsModel.U_FrcstDate != null) udoForecasts.U_FrcstDate = forecastsModel.U_FrcstDate.Value;
-                UDFsToUdo(udoForecasts, forecastsModel);
-            });
+            // Each model row is matched to a stored row by U_LineNum and written through its own
+            // serializer; a model row that matches none is added.
+            model.Forecasts.ForEach(i => UpdateRow(udo.Forecasts, i.U_LineNum, i, new ScenarioForecastSerializer()));
 
             // Extracted documents go through the same steps as the other four child lists.
             if (model.ScenarioExtractedDocuments == null)
                 model.ScenarioExtractedDocuments = new List<ScenarioExtractedDocuments>();
             var scenarioExtractedDocumentsMasterBean = ((IAdvancedUDOChildBean)udo.ScenarioExtractedDocuments).IMasterBean.Childs;
-            foreach (var pos in scenarioExtractedDocumentsMasterBean.Where(i => i.MarkedToBeDeleted).Select(i => i.Position).OrderByDescending(i => i))
+            // Stored rows whose U_LineNum no model row names are removed, highest position first.
+            foreach (var pos in scenarioExtractedDocumentsMasterBean.Where(i => !model.ScenarioExtractedDocuments.Any(x => x.U_LineNum == i.U_LineNum)).Select(i => ((IAdvancedUDOChildBean)i).CurrentPosition).OrderByDescending(i => i).ToArray())
             {
                 udo.ScenarioExtractedDocuments.DelRowAtPos(pos);
             }
 
-            // Each extracted-document row is bound to its business-object row by _clientBean. A
-            // new row gets its Code written back to the model.
-            model.ScenarioExtractedDocuments.ForEach(scenarioExtractedDocumentsModel =>
-            {
-                IChildUDO udoScenarioExtractedDocuments;
-                if (scenarioExtractedDocumentsModel._clientBean == null)
-                {
-                    udoScenarioExtractedDocuments = udo.ScenarioExtractedDocuments.Add();
-                    scenarioExtractedDocumentsModel._clientBean = udoScenarioExtractedDocuments.Code;
-                }
-                else
-                {
-                    udoScenarioExtractedDocuments = udo.ScenarioExtractedDocuments.Get(scenarioExtractedDocumentsModel._clientBean);
-                }
-
-                if (scenarioExtractedDocumentsModel.IsDeleted)
-                {
-                    udoScenarioExtractedDocuments.Delete();
-                    return;
-                }
-
-                if (scenarioExtractedDocumentsModel.U_ItemCode != null) udoScenarioExtractedDocuments.U_ItemCode = scenarioExtractedDocumentsModel.U_ItemCode;
-                // The document number, period and transaction type are nullable in the model and
-                // are written only when supplied.
-                if (scenarioExtractedDocumentsModel.U_DocNum != null) udoScenarioExtractedDocuments.U_DocNum = scenarioExtractedDocumentsModel.U_DocNum.Value;
-                if (scenarioExtractedDocumentsModel.U_Period != null) udoScenarioExtractedDocuments.U_Period = scenarioExtractedDocumentsModel.U_Period.Value;
-                if (scenarioExtractedDocumentsModel.U_TransType != null) udoScenarioExtractedDocuments.U_TransType = scenarioExtractedDocumentsModel.U_TransType.Value;
-                UDFsToUdo(udoScenarioExtractedDocuments, scenarioExtractedDocumentsModel);
-            });
+            // Each model row is matched to a stored row by U_LineNum and written through its own
+            // serializer; a model row that matches none is added.
+            model.ScenarioExtractedDocuments.ForEach(i => UpdateRow(udo.ScenarioExtractedDocuments, i.U_LineNum, i, new ScenarioExtractedDocumentsSerializer()));
             // The same business object that was passed in is returned, now changed in place. The
-            // model is changed too: lists that were missing are filled with empty ones, and new
-            // rows carry their Code in _clientBean.
+            // model is changed too: lists that were missing are filled with empty ones.
             return udo;
         }
     }

@@ -82,7 +82,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             if (model.U_RcmDefWhse != null) udo.U_RcmDefWhse = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType)model.U_RcmDefWhse);
             if (model.U_RcmPO != null) udo.U_RcmPO = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType)model.U_RcmPO);
             if (model.U_RcmMOR != null) udo.U_RcmMOR = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType)model.U_RcmMOR);
-            if (model.U_RcmConsumeMtd != null) udo.U_RcmConsumeMtd = (Enums.MRPConsumtionMethod)model.U_RcmConsumeMtd;
+            if (model.U_RcmConsumeMtd != null) udo.U_RcmConsumeMtd = (global::CylaLia.ProcessForce.API.Enumerators.MRPConsumtionMethod)model.U_RcmConsumeMtd;
             if (model.U_RcmDaysBack != null) udo.U_RcmDaysBack = (int)model.U_RcmDaysBack;
             if (model.U_RcmDaysFwrd != null) udo.U_RcmDaysFwrd = (int)model.U_RcmDaysFwrd;
             if (model.U_ConsUpSO != null) udo.U_ConsUpSO = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)((YesNoType)model.U_ConsUpSO);
@@ -121,7 +121,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
             }
             // Model lines are added in list order, so their order in the model sets their order on
             // the business object.
-            model.Warehouses.ForEach(modelWarehouses => AddWarehouse(udo, modelWarehouses));
+            model.Warehouses.ForEach(modelWarehouses => FillRow(udo.Warehouses, modelWarehouses, new ScenarioWhsInfoSerializer()));
 
             // Same rule as for warehouses: a null list becomes empty and is written back into the
             // model.
@@ -135,7 +135,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
                 foreach (var i in Restrictions.Select((i) => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i)) udo.Restrictions.DelRowAtPos(i);
             }
             // Restriction lines are added in the order they appear in the model.
-            model.Restrictions.ForEach(modelRestrictions => AddRestriction(udo, modelRestrictions));
+            model.Restrictions.ForEach(modelRestrictions => FillRow(udo.Restrictions, modelRestrictions, new ScenarioRestrictionsSerializer()));
 
             // Same rule as for warehouses: a null list becomes empty and is written back into the
             // model.
@@ -149,7 +149,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
                 foreach (var i in Items.Select((i) => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i)) udo.Items.DelRowAtPos(i);
             }
             // Item lines are added in the order they appear in the model.
-            model.Items.ForEach(modelItems => AddItem(udo, modelItems));
+            model.Items.ForEach(modelItems => FillRow(udo.Items, modelItems, new ScanarioItemsSerializer()));
 
             // Same rule as for warehouses: a null list becomes empty and is written back into the
             // model.
@@ -163,7 +163,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
                 foreach (var i in Forecasts.Select((i) => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i)) udo.Forecasts.DelRowAtPos(i);
             }
             // Forecast lines are added in the order they appear in the model.
-            model.Forecasts.ForEach(modelForecasts => AddForecast(udo, modelForecasts));
+            model.Forecasts.ForEach(modelForecasts => FillRow(udo.Forecasts, modelForecasts, new ScenarioForecastSerializer()));
 
             // Same rule as for warehouses: a null list becomes empty and is written back into the
             // model.
@@ -177,7 +177,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
                 foreach (var i in ScenarioExtractedDocuments.Select((i) => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i)) udo.ScenarioExtractedDocuments.DelRowAtPos(i);
             }
             // Extracted-document lines are added in the order they appear in the model.
-            model.ScenarioExtractedDocuments.ForEach(modelScenarioExtractedDocuments => AddExtractedDocument(udo, modelScenarioExtractedDocuments));
+            model.ScenarioExtractedDocuments.ForEach(modelScenarioExtractedDocuments => FillRow(udo.ScenarioExtractedDocuments, modelScenarioExtractedDocuments, new ScenarioExtractedDocumentsSerializer()));
 
             // The same business object that was passed in is returned, now filled.
             return udo;

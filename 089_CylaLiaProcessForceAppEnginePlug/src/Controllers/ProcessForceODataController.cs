@@ -52,8 +52,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers
             TU instance;
 
             instance = CreateEntity();
-            // GetByKey signals success with 0; any other return is reported as not found.
-            if (instance.GetByKey(key.ToString()) != 0)
+            // GetByKey signals success with 0; any other return is reported as not found, as is the DI API's
+            // "no matching records" (-2028), which its general service throws for a key that is missing.
+            int found;
+            try { found = instance.GetByKey(key.ToString()); }
+            catch (System.Runtime.InteropServices.COMException e) when (e.ErrorCode == -2028) { found = -2028; }
+            if (found != 0)
             {
                 throw new NotFoundException(typeof(T).Name, key.ToString());
             }
