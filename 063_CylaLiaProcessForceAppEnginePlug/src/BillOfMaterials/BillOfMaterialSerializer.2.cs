@@ -82,183 +82,82 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 model.Items = new System.Collections.Generic.List<BillOfMaterialItems>();
 
             var itemsMasterBean = (udo.Items as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs;
-            // Positions are deleted highest first because removing a row shifts the rows after it
-            // down. For rows at 1, 2 and 3, deleting 3, then 2, then 1 keeps each remaining
-            // position valid when it is used.
-            foreach (var position in itemsMasterBean.Where(i => !itemsMasterBean.Any(k => k.Code == IMasterBean.RecordCode)).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
+            // Stored rows whose U_LineNum no model row names are deleted, highest position first,
+            // because removing a row shifts the rows after it down.
+            foreach (var position in itemsMasterBean.Where(i => !model.Items.Any(x => x.U_LineNum == i.U_LineNum)).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
             {
                 udo.Items.DelRowAtPos(position);
             }
-            // New rows are added only after the deletions above. Otherwise the added rows could be
-            // picked up by the position list and deleted.
-            model.Items.ForEach(i =>
-            {
-                // When only one of the two sequences is given, the other is set to 0 so both are
-                // written as a pair. For example, ScrapSeq 2 with no CoProdSeq yields CoProdSeq 0
-                // and ScrapSeq 2. If both are null, neither is written. This mutates the model
-                // item.
-                if (i.U_CoProdSeq == null && i.U_ScrapSeq != null)
-                    i.U_CoProdSeq = 0;
-                if (i.U_ScrapSeq == null && i.U_CoProdSeq != null)
-                    i.U_ScrapSeq = 0;
-                // A line carrying the new-record marker is added with a null code. Any other code
-                // is passed through unchanged.
-                var children = AddRowAndReturnChildren(udo.Items, (i.Code == IMasterBean.NewRecordCode) ? null : i.Code);
-                if (i.U_Type != null)
-                    children.U_Type = (Models.Enums.BillOfMaterialsItemType)i.U_Type;
-                if (i.U_ItemCode != null)
-                    children.U_ItemCode = i.U_ItemCode;
-                if (i.U_Factor1 != null)
-                    children.U_Factor1 = (double)i.U_Factor1;
-                if (i.U_Factor2 != null)
-                    children.U_Factor2 = (double)i.U_Factor2;
-                if (i.U_BaseQty != null)
-                    children.U_BaseQty = (double)i.U_BaseQty;
-                if (i.U_StepNumber != null)
-                    children.U_StepNumber = (int)i.U_StepNumber;
-                if (i.U_IssueMethod != null)
-                    children.U_IssueMethod = (Models.Enums.BillOfMaterialsIssueMethod)i.U_IssueMethod;
-                if (i.U_WhsCode != null)
-                    children.U_WhsCode = i.U_WhsCode;
-                if (i.U_SortOrder != null)
-                    children.U_SortOrder = (int)i.U_SortOrder;
-                if (i.U_WhsOpen != null)
-                    children.U_WhsOpen = (bool)i.U_WhsOpen;
-                if (i.U_PlanningItemType != null)
-                    children.U_PlanningItemType = (bool)i.U_PlanningItemType;
-                if (i.U_CoProdSeq != null)
-                    children.U_CoProdSeq = (int)i.U_CoProdSeq;
-                if (i.U_ScrapSeq != null)
-                    children.U_ScrapSeq = (int)i.U_ScrapSeq;
-                // Line-level user-defined fields are applied last, after the fixed fields of the
-                // same line.
-                UDFsToChildren(children, i);
-            });
-            // Same rebuild pattern as Items: a null list becomes empty, existing rows are removed
-            // highest position first, then model rows are added.
+            // Each model row then updates the stored row of its U_LineNum through its own
+            // serializer, or is added when none matches.
+            model.Items.ForEach(i => UpdateRow(udo.Items, i.U_LineNum, i, new BillOfMaterialItemsSerializer()));
+            // Same pattern as Items: a null list becomes empty, unmatched rows are removed highest
+            // position first, then model rows are updated or added.
             if (model.CoProducts == null)
                 model.CoProducts = new System.Collections.Generic.List<BillOfMaterialCoProducts>();
 
             var coProductsMasterBean = (udo.CoProducts as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs;
-            foreach (var position in coProductsMasterBean.Where(i => !coProductsMasterBean.Any(k => k.Code == IMasterBean.RecordCode)).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
+            foreach (var position in coProductsMasterBean.Where(i => !model.CoProducts.Any(x => x.U_LineNum == i.U_LineNum)).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
             {
                 udo.CoProducts.DelRowAtPos(position);
             }
-            model.CoProducts.ForEach(i =>
-            {
-                var children = AddRowAndReturnChildren(udo.CoProducts, (i.Code == IMasterBean.NewRecordCode) ? null : i.Code);
-                if (i.U_ItemCode != null)
-                    children.U_ItemCode = i.U_ItemCode;
-                if (i.U_FormulaType != null)
-                    children.U_FormulaType = (Models.Enums.CoProductsFormulaType)i.U_FormulaType;
-                if (i.U_QtyRestrict != null)
-                    children.U_QtyRestrict = (double)i.U_QtyRestrict;
-                if (i.U_CostRestrict != null)
-                    children.U_CostRestrict = (double)i.U_CostRestrict;
-                if (i.U_Formula != null)
-                    children.U_Formula = i.U_Formula;
-                if (i.U_ItemCheck != null)
-                    children.U_ItemCheck = (bool)i.U_ItemCheck;
-                UDFsToChildren(children, i);
-            });
-            // Scraps follow the same pattern as CoProducts, with the scrap formula-type enum in
-            // place of the co-product one.
+            model.CoProducts.ForEach(i => UpdateRow(udo.CoProducts, i.U_LineNum, i, new BillOfMaterialCoProductsSerializer()));
+            // Scraps follow the same pattern as CoProducts.
             if (model.Scraps == null)
                 model.Scraps = new System.Collections.Generic.List<BillOfMaterialScraps>();
 
             var scrapsMasterBean = (udo.Scraps as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs;
-            foreach (var position in scrapsMasterBean.Where(i => !scrapsMasterBean.Any(k => k.Code == IMasterBean.RecordCode)).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
+            foreach (var position in scrapsMasterBean.Where(i => !model.Scraps.Any(x => x.U_LineNum == i.U_LineNum)).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
             {
                 udo.Scraps.DelRowAtPos(position);
             }
-            model.Scraps.ForEach(i =>
-            {
-                var children = AddRowAndReturnChildren(udo.Scraps, (i.Code == IMasterBean.NewRecordCode) ? null : i.Code);
-                if (i.U_ItemCode != null)
-                    children.U_ItemCode = i.U_ItemCode;
-                if (i.U_FormulaType != null)
-                    children.U_FormulaType = (Models.Enums.ScrapsFormulaType)i.U_FormulaType;
-                if (i.U_QtyRestrict != null)
-                    children.U_QtyRestrict = (double)i.U_QtyRestrict;
-                if (i.U_CostRestrict != null)
-                    children.U_CostRestrict = (double)i.U_CostRestrict;
-                if (i.U_Formula != null)
-                    children.U_Formula = i.U_Formula;
-                if (i.U_ItemCheck != null)
-                    children.U_ItemCheck = (bool)i.U_ItemCheck;
-                UDFsToChildren(children, i);
-            });
-            // Phantom lines carry quantity, revision, unit of measure, price and formula. Null
-            // model values leave the new row's defaults in place.
+            model.Scraps.ForEach(i => UpdateRow(udo.Scraps, i.U_LineNum, i, new BillOfMaterialScrapsSerializer()));
+            // Phantom lines follow the same pattern.
             if (model.Phantoms == null)
                 model.Phantoms = new System.Collections.Generic.List<BillOfMaterialPhantoms>();
 
             var phantomsMasterBean = (udo.Phantoms as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs;
-            foreach (var position in phantomsMasterBean.Where(i => !phantomsMasterBean.Any(k => k.Code == IMasterBean.RecordCode)).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
+            foreach (var position in phantomsMasterBean.Where(i => !model.Phantoms.Any(x => x.U_LineNum == i.U_LineNum)).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
             {
                 udo.Phantoms.DelRowAtPos(position);
             }
-            model.Phantoms.ForEach(i =>
-            {
-                var children = AddRowAndReturnChildren(udo.Phantoms, (i.Code == IMasterBean.NewRecordCode) ? null : i.Code);
-                if (i.U_ItemCode != null)
-                    children.U_ItemCode = i.U_ItemCode;
-                if (i.U_Qty != null)
-                    children.U_Qty = (double)i.U_Qty;
-                if (i.U_Revision != null)
-                    children.U_Revision = i.U_Revision;
-                if (i.U_UoM != null)
-                    children.U_UoM = i.U_UoM;
-                if (i.U_Price != null)
-                    children.U_Price = (double)i.U_Price;
-                if (i.U_Formula != null)
-                    children.U_Formula = i.U_Formula;
-                UDFsToChildren(children, i);
-            });
-            // The attachment date is written only when present. Otherwise the new row keeps its
-            // default date.
+            model.Phantoms.ForEach(i => UpdateRow(udo.Phantoms, i.U_LineNum, i, new BillOfMaterialPhantomsSerializer()));
+            // Attachments follow the same pattern.
             if (model.Attachments == null)
                 model.Attachments = new System.Collections.Generic.List<BillOfMaterialAttachments>();
 
             var attachmentsMasterBean = (udo.Attachments as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs;
-            foreach (var position in attachmentsMasterBean.Where(i => !attachmentsMasterBean.Any(k => k.Code == IMasterBean.RecordCode)).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
+            foreach (var position in attachmentsMasterBean.Where(i => !model.Attachments.Any(x => x.U_LineNum == i.U_LineNum)).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
             {
                 udo.Attachments.DelRowAtPos(position);
             }
-            model.Attachments.ForEach(i =>
-            {
-                var children = AddRowAndReturnChildren(udo.Attachments, (i.Code == IMasterBean.NewRecordCode) ? null : i.Code);
-                if (i.U_SourcePath != null)
-                    children.U_SourcePath = i.U_SourcePath;
-                if (i.U_Date != null)
-                    children.U_Date = (System.DateTime)i.U_Date;
-                if (i.U_AbsEntry != null)
-                    children.U_AbsEntry = (int)i.U_AbsEntry;
-                UDFsToChildren(children, i);
-            });
+            model.Attachments.ForEach(i => UpdateRow(udo.Attachments, i.U_LineNum, i, new BillOfMaterialAttachmentsSerializer()));
             // Routing lines map only the routing code, plus their user-defined fields.
             if (model.Routings == null)
                 model.Routings = new System.Collections.Generic.List<BillOfMaterialRouting>();
 
             var routingsMasterBean = (udo.Routings as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs;
-            foreach (var position in routingsMasterBean.Where(i => !routingsMasterBean.Any(k => k.Code == IMasterBean.RecordCode)).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
+            foreach (var position in routingsMasterBean.Where(i => !model.Routings.Any(x => x.U_LineNum == i.U_LineNum)).Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
             {
                 udo.Routings.DelRowAtPos(position);
             }
             model.Routings.ForEach(i =>
             {
-                var children = AddRowAndReturnChildren(udo.Routings, (i.Code == IMasterBean.NewRecordCode) ? null : i.Code);
-                if (i.U_RoutingCode != null)
-                    children.U_RoutingCode = i.U_RoutingCode;
-                UDFsToChildren(children, i);
+                var row = (udo.Routings as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs.FirstOrDefault(r => r.U_LineNum == i.U_LineNum);
+                if (row == null)
+                    udo.Routings.Add();
+                else
+                    udo.Routings.SetCurrentLine((row as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition);
+                if (i.U_RtgCode != null)
+                    udo.Routings.U_RtgCode = i.U_RtgCode;
+                UDFsToUdo(udo.Routings, i);
             });
             return udo;
         }
 
         /// <summary>
-        /// Fills a newly created document. The header mapping matches Update, but user-defined
-        /// fields are applied in new-record mode, and existing child rows are kept or removed
-        /// according to WithDefauls.
+        /// Fills a newly created document. The header mapping matches Update, but existing child
+        /// rows are kept or removed according to WithDefauls and every model row is added.
         /// </summary>
         public override IBillOfMaterial FillNew(IBillOfMaterial udo, BillOfMaterial model)
         {
@@ -315,9 +214,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 udo.U_CoproductFormula = model.U_CoproductFormula;
             if (model.U_Instructions != null)
                 udo.U_Instructions = model.U_Instructions;
-            // fillNew: true selects the new-record handling of user-defined fields, unlike the
-            // call in Update.
-            UDFsToUdo(udo, model, fillNew: true);
+            UDFsToUdo(udo, model, true);
             if (model.Items == null)
                 model.Items = new System.Collections.Generic.List<BillOfMaterialItems>();
 
@@ -336,46 +233,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             }
             // Runs after the optional cleanup, so appended rows are never among the deleted
             // positions.
-            model.Items.ForEach(i =>
-            {
-                // Pairs the two sequences in the same way as in Update. A lone value gets 0 for
-                // the missing one, and the model item is changed in place.
-                if (i.U_CoProdSeq == null && i.U_ScrapSeq != null)
-                    i.U_CoProdSeq = 0;
-
-                if (i.U_ScrapSeq == null && i.U_CoProdSeq != null)
-                    i.U_ScrapSeq = 0;
-
-                // The new-record marker maps to a null code. Any other code is handed on as given.
-                var children = AddRowAndReturnChildren(udo.Items, (i.Code == IMasterBean.NewRecordCode) ? null : i.Code);
-                if (i.U_Type != null)
-                    children.U_Type = (Models.Enums.BillOfMaterialsItemType) i.U_Type;
-                if (i.U_ItemCode != null)
-                    children.U_ItemCode = i.U_ItemCode;
-                if (i.U_Factor1 != null)
-                    children.U_Factor1 = (double) i.U_Factor1;
-                if (i.U_Factor2 != null)
-                    children.U_Factor2 = (double) i.U_Factor2;
-                if (i.U_BaseQty != null)
-                    children.U_BaseQty = (double) i.U_BaseQty;
-                if (i.U_StepNumber != null)
-                    children.U_StepNumber = (int) i.U_StepNumber;
-                if (i.U_IssueMethod != null)
-                    children.U_IssueMethod = (Models.Enums.BillOfMaterialsIssueMethod) i.U_IssueMethod;
-                if (i.U_WhsCode != null)
-                    children.U_WhsCode = i.U_WhsCode;
-                if (i.U_SortOrder != null)
-                    children.U_SortOrder = (int) i.U_SortOrder;
-                if (i.U_WhsOpen != null)
-                    children.U_WhsOpen = (bool) i.U_WhsOpen;
-                if (i.U_PlanningItemType != null)
-                    children.U_PlanningItemType = (bool) i.U_PlanningItemType;
-                if (i.U_CoProdSeq != null)
-                    children.U_CoProdSeq = (int) i.U_CoProdSeq;
-                if (i.U_ScrapSeq != null)
-                    children.U_ScrapSeq = (int) i.U_ScrapSeq;
-                UDFsToChildren(children, i);
-            });
+            model.Items.ForEach(i => FillRow(udo.Items, i, new BillOfMaterialItemsSerializer()));
             if (model.CoProducts == null)
                 model.CoProducts = new System.Collections.Generic.List<BillOfMaterialCoProducts>();
 
@@ -390,23 +248,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                     udo.CoProducts.DelRowAtPos(position);
                 }
             }
-            model.CoProducts.ForEach(i =>
-            {
-                var children = AddRowAndReturnChildren(udo.CoProducts, (i.Code == IMasterBean.NewRecordCode) ? null : i.Code);
-                if (i.U_ItemCode != null)
-                    children.U_ItemCode = i.U_ItemCode;
-                if (i.U_FormulaType != null)
-                    children.U_FormulaType = (Models.Enums.CoProductsFormulaType) i.U_FormulaType;
-                if (i.U_QtyRestrict != null)
-                    children.U_QtyRestrict = (double) i.U_QtyRestrict;
-                if (i.U_CostRestrict != null)
-                    children.U_CostRestrict = (double) i.U_CostRestrict;
-                if (i.U_Formula != null)
-                    children.U_Formula = i.U_Formula;
-                if (i.U_ItemCheck != null)
-                    children.U_ItemCheck = (bool) i.U_ItemCheck;
-                UDFsToChildren(children, i);
-            });
+            model.CoProducts.ForEach(i => FillRow(udo.CoProducts, i, new BillOfMaterialCoProductsSerializer()));
             if (model.Scraps == null)
                 model.Scraps = new System.Collections.Generic.List<BillOfMaterialScraps>();
 
@@ -419,23 +261,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                     udo.Scraps.DelRowAtPos(position);
                 }
             }
-            model.Scraps.ForEach(i =>
-            {
-                var children = AddRowAndReturnChildren(udo.Scraps, (i.Code == IMasterBean.NewRecordCode) ? null : i.Code);
-                if (i.U_ItemCode != null)
-                    children.U_ItemCode = i.U_ItemCode;
-                if (i.U_FormulaType != null)
-                    children.U_FormulaType = (Models.Enums.ScrapsFormulaType) i.U_FormulaType;
-                if (i.U_QtyRestrict != null)
-                    children.U_QtyRestrict = (double) i.U_QtyRestrict;
-                if (i.U_CostRestrict != null)
-                    children.U_CostRestrict = (double) i.U_CostRestrict;
-                if (i.U_Formula != null)
-                    children.U_Formula = i.U_Formula;
-                if (i.U_ItemCheck != null)
-                    children.U_ItemCheck = (bool) i.U_ItemCheck;
-                UDFsToChildren(children, i);
-            });
+            model.Scraps.ForEach(i => FillRow(udo.Scraps, i, new BillOfMaterialScrapsSerializer()));
             if (model.Phantoms == null)
                 model.Phantoms = new System.Collections.Generic.List<BillOfMaterialPhantoms>();
 
@@ -448,23 +274,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                     udo.Phantoms.DelRowAtPos(position);
                 }
             }
-            model.Phantoms.ForEach(i =>
-            {
-                var children = AddRowAndReturnChildren(udo.Phantoms, (i.Code == IMasterBean.NewRecordCode) ? null : i.Code);
-                if (i.U_ItemCode != null)
-                    children.U_ItemCode = i.U_ItemCode;
-                if (i.U_Qty != null)
-                    children.U_Qty = (double) i.U_Qty;
-                if (i.U_Revision != null)
-                    children.U_Revision = i.U_Revision;
-                if (i.U_UoM != null)
-                    children.U_UoM = i.U_UoM;
-                if (i.U_Price != null)
-                    children.U_Price = (double) i.U_Price;
-                if (i.U_Formula != null)
-                    children.U_Formula = i.U_Formula;
-                UDFsToChildren(children, i);
-            });
+            model.Phantoms.ForEach(i => FillRow(udo.Phantoms, i, new BillOfMaterialPhantomsSerializer()));
             if (model.Attachments == null)
                 model.Attachments = new System.Collections.Generic.List<BillOfMaterialAttachments>();
 
@@ -477,17 +287,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                     udo.Attachments.DelRowAtPos(position);
                 }
             }
-            model.Attachments.ForEach(i =>
-            {
-                var children = AddRowAndReturnChildren(udo.Attachments, (i.Code == IMasterBean.NewRecordCode) ? null : i.Code);
-                if (i.U_SourcePath != null)
-                    children.U_SourcePath = i.U_SourcePath;
-                if (i.U_Date != null)
-                    children.U_Date = (System.DateTime) i.U_Date;
-                if (i.U_AbsEntry != null)
-                    children.U_AbsEntry = (int) i.U_AbsEntry;
-                UDFsToChildren(children, i);
-            });
+            model.Attachments.ForEach(i => FillRow(udo.Attachments, i, new BillOfMaterialAttachmentsSerializer()));
             if (model.Routings == null)
                 model.Routings = new System.Collections.Generic.List<BillOfMaterialRouting>();
 
@@ -503,10 +303,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             }
             model.Routings.ForEach(i =>
             {
-                var children = AddRowAndReturnChildren(udo.Routings, (i.Code == IMasterBean.NewRecordCode) ? null : i.Code);
-                if (i.U_RoutingCode != null)
-                    children.U_RoutingCode = i.U_RoutingCode;
-                UDFsToChildren(children, i);
+                udo.Routings.Add();
+                if (i.U_RtgCode != null)
+                    udo.Routings.U_RtgCode = i.U_RtgCode;
+                UDFsToUdo(udo.Routings, i);
             });
             return udo;
         }

@@ -106,7 +106,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             {
                 // The numeric value is cast to the enum without a range check, so any integer
                 // passes through.
-                udo.U_ProdType = (Enums.ProductionType) model.U_ProdType;
+                udo.U_ProdType = (global::CylaLia.ProcessForce.API.Enumerators.ProductionType) model.U_ProdType;
             }
             if(model.U_BatchSize != null)
             {
@@ -170,14 +170,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 }
             }
 
-            model.Items.ForEach(e =>
-            {
-                var row = udo.Items.AddEmpty();
-                // The row's position is written back to the model as its line number. With
-                // defaults kept, numbering starts after the surviving rows rather than at zero.
-                e.U_LineNum = row.CurrentPosition;
-                CopyToUdo(e, row);
-            });
+            model.Items.ForEach(e => FillRow(udo.Items, e, new BillOfMaterialItemsSerializer()));
             #endregion
 
             #region CoProducts
@@ -197,12 +190,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 }
             }
 
-            model.CoProducts.ForEach(e =>
-            {
-                var row = udo.CoProducts.AddEmpty();
-                e.U_LineNum = row.CurrentPosition;
-                CopyToUdo(e, row);
-            });
+            model.CoProducts.ForEach(e => FillRow(udo.CoProducts, e, new BillOfMaterialCoProductsSerializer()));
             #endregion
 
             #region Scraps
@@ -222,12 +210,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 }
             }
 
-            model.Scraps.ForEach(e =>
-            {
-                var row = udo.Scraps.AddEmpty();
-                e.U_LineNum = row.CurrentPosition;
-                CopyToUdo(e, row);
-            });
+            model.Scraps.ForEach(e => FillRow(udo.Scraps, e, new BillOfMaterialScrapsSerializer()));
             #endregion
 
             #region Phantoms
@@ -247,12 +230,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 }
             }
 
-            model.Phantoms.ForEach(e =>
-            {
-                var row = udo.Phantoms.AddEmpty();
-                e.U_LineNum = row.CurrentPosition;
-                CopyToUdo(e, row);
-            });
+            model.Phantoms.ForEach(e => FillRow(udo.Phantoms, e, new BillOfMaterialPhantomsSerializer()));
             #endregion
 
             #region Attachments
@@ -272,12 +250,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 }
             }
 
-            model.Attachments.ForEach(e =>
-            {
-                var row = udo.Attachments.AddEmpty();
-                e.U_LineNum = row.CurrentPosition;
-                CopyToUdo(e, row);
-            });
+            model.Attachments.ForEach(e => FillRow(udo.Attachments, e, new BillOfMaterialAttachmentsSerializer()));
             #endregion
 
             #region Routings
@@ -299,9 +272,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
 
             model.Routings.ForEach(e =>
             {
-                var row = udo.Routings.AddEmpty();
-                e.U_LineNum = row.CurrentPosition;
-                CopyToUdo(e, row);
+                udo.Routings.Add();
+                if (e.U_RtgCode != null)
+                    udo.Routings.U_RtgCode = e.U_RtgCode;
+                UDFsToUdo(udo.Routings, e);
             });
             #endregion
 

@@ -1,0 +1,107 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using CylaLia.AppEngine.Host.Tests;
+using CylaLia.Core.Connection.Factory;
+using CylaLia.ProcessForce.API.Tests;
+using Newtonsoft.Json.Linq;
+using SAPbobsCOM;
+using Xunit;
+
+namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
+{
+    /// <summary>
+    /// The job groups whose objects stand on items (J1 bills of materials), from the host's start, in a company of
+    /// their own: the objects and settings 088's tests install (item details, bill of materials, manufacturing order),
+    /// with the SAP columns and procedures they read; the items' details are added by the test's own ProcessForce
+    /// company. The test goes behind the licence gate by its own call.
+    /// </summary>
+    public class ProcessForceManufacturingTests : IClassFixture<PluginHostFixture>
+    {
+        private readonly PluginHostFixture host;
+
+        public ProcessForceManufacturingTests(PluginHostFixture host)
+        {
+            this.host = host;
+            Assert.NotNull(host.Token); // signed in
+            LicenceGate.BehindTheGate();
+            var company = Company;
+            if (!((UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables)).GetByKey("CT_PF_CONFIG"))
+            {
+                CylaLia.ProcessForce.API.Tests.PfObjects.Install(company);
+                PfDatabase.SapColumns(host.Scalar);
+                PfDatabase.Procedures(host.Scalar);
+            }
+        }
+
+        /// <summary>J1 bills of materials: a bill of materials with an item line over OData.</summary>
+        [Fact]
+        public void BillOfMaterialsWithAnItemIsAddedReadPatchedOverOData()
+        {
+            Items("BOMWH", "CAKE", "FLOUR");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/odata/BillOfMaterial", new
+            {
+                WithDefauls = false, U_ItemCode = "CAKE", U_Revision = "code00", U_Quantity = 1.0, U_WhsCode = "BOMWH",
+                Items = new[] { new { U_ItemCode = "FLOUR", U_Quantity = 2.0, U_WhsCode = "BOMWH" } }
+            }));
+            var code = (string)added["Code"];
+
+            var items = Ok(host.Send(HttpMethod.Get, "processforce/odata/BillOfMaterial('" + code + "')/Items"));
+            Assert.Equal("FLOUR", (string)items["value"].Single()["U_ItemCode"]);
+
+            var patched = Ok(host.Send(HttpMethod.Post, "processforce/odata/BillOfMaterial('" + code + "')", new { U_Remarks = "Sponge" }, "PATCH"));
+            Assert.Equal("Sponge", (string)patched["U_Remarks"]);
+            Assert.Equal("Sponge", host.Scalar("SELECT \"U_Remarks\" FROM \"@CT_PF_OBOM\" WHERE \"Code\" = @p0", code));
+            Assert.Equal(2.0, Convert.ToDouble(host.Scalar("SELECT \"U_Quantity\" FROM \"@CT_PF_BOM1\" WHERE \"Code\" = @p0 AND \"U_ItemCode\" = 'FLOUR'", code)));
+
+            Missing("processforce/odata/BillOfMaterial('MISSING')");
+        }
+
+        /// <summary>A warehouse with items in it, each with its ProcessForce item details (added by the test's own company).</summary>
+        private void Items(string whsCode, params string[] itemCodes)
+        {
+            var company = Company;
+            var warehouse = (Warehouses)company.GetBusinessObject(BoObjectTypes.oWarehouses);
+            warehouse.WarehouseCode = whsCode;
+            warehouse.WarehouseName = whsCode;
+            Assert.True(warehouse.Add() == 0, company.GetLastErrorDescription());
+            var pf = CylaLia.ProcessForce.API.ProcessForceCompanyInitializator.CreateCompany();
+            pf.Connect(DIConnectionFactory.Connections.First(c => c.Value.GetCompany().CompanyDB == host.CompanyDB).Key);
+            foreach (var code in itemCodes)
+            {
+                var item = (SAPbobsCOM.Items)company.GetBusinessObject(BoObjectTypes.oItems);
+                item.ItemCode = code;
+                item.ItemName = code;
+                item.InventoryUOM = "kg";
+                item.DefaultWarehouse = whsCode;
+                item.InventoryItem = BoYesNoEnum.tYES;
+                item.ManageBatchNumbers = BoYesNoEnum.tNO;
+                item.ManageSerialNumbers = BoYesNoEnum.tNO;
+                item.Frozen = BoYesNoEnum.tNO;
+                Assert.True(item.Add() == 0, company.GetLastErrorDescription());
+                host.Execute("INSERT INTO \"OITW\" (\"ItemCode\", \"WhsCode\") VALUES (@p0, @p1)", code, whsCode);
+                var details = (CylaLia.ProcessForce.API.Documents.ItemDetails.IItemDetails)pf.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.ItemDetails);
+                details.U_ItemCode = code;
+                Assert.Equal(0, details.Add());
+            }
+        }
+
+        private void Missing(string path)
+        {
+            var answer = host.Send(HttpMethod.Get, path);
+            Assert.True(answer.StatusCode == HttpStatusCode.NotFound, path + ": " + answer.Content.ReadAsStringAsync().Result);
+        }
+
+        private JToken Ok(HttpResponseMessage answer)
+        {
+            var text = answer.Content.ReadAsStringAsync().Result;
+            Assert.True(answer.StatusCode == HttpStatusCode.OK, answer.RequestMessage.RequestUri + ": " + text);
+            return JToken.Parse(text);
+        }
+
+        /// <summary>The DI company of the test's session (the host keeps it in Core's connections under the session's token).</summary>
+        private Company Company =>
+            DIConnectionFactory.Connections.Values.Select(c => c.GetCompany()).First(c => c.CompanyDB == host.CompanyDB);
+    }
+}
