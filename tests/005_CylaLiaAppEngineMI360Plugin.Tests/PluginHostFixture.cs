@@ -104,6 +104,10 @@ namespace CylaLia.AppEngine.Host.Tests
         {
             Host.Dispose();
             Hub.Dispose();
+            // The company's DI connections go before its database does: ProcessForce reads the process's first
+            // connection once (its costing tools), which must be a company still there for a later test class.
+            foreach (var token in CylaLia.Core.Connection.Factory.DIConnectionFactory.Connections.Where(c => c.Value.GetCompany().CompanyDB == CompanyDB).Select(c => c.Key).ToList())
+                try { CylaLia.Core.Connection.ConnectionHolder.DIConnection.Disconnect(token); } catch { }
             NpgsqlConnection.ClearAllPools();
             try { Admin("DROP DATABASE IF EXISTS \"" + CompanyDB + "\" WITH (FORCE)"); } catch { }
             try { Directory.Delete(Folder, true); } catch { }

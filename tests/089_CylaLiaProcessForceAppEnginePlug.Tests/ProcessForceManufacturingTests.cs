@@ -12,7 +12,7 @@ using Xunit;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
 {
     /// <summary>
-    /// The job groups whose objects stand on items (J1 bills of materials), from the host's start, in a company of
+    /// The job groups whose objects stand on items (J1 bills of materials, J4 manufacturing orders), from the host's start, in a company of
     /// their own: the objects and settings 088's tests install (item details, bill of materials, manufacturing order),
     /// with the SAP columns and procedures they read; the items' details are added by the test's own ProcessForce
     /// company. The test goes behind the licence gate by its own call.
@@ -56,6 +56,34 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Assert.Equal(2.0, Convert.ToDouble(host.Scalar("SELECT \"U_Quantity\" FROM \"@CT_PF_BOM1\" WHERE \"Code\" = @p0 AND \"U_ItemCode\" = 'FLOUR'", code)));
 
             Missing("processforce/odata/BillOfMaterial('MISSING')");
+        }
+
+        /// <summary>
+        /// J4 manufacturing orders: an order made from a bill of materials over OData, its lines taken from the bill
+        /// (not patched: an order's update runs 088's query UpdateAccountCostingOnSpecificMOR, which no part holds).
+        /// </summary>
+        [Fact]
+        public void ManufacturingOrderFromABillIsAddedAndReadOverOData()
+        {
+            Items("MORWH", "BREAD", "WATER");
+            var bom = Ok(host.Send(HttpMethod.Post, "processforce/odata/BillOfMaterial", new
+            {
+                WithDefauls = false, U_ItemCode = "BREAD", U_Revision = "code00", U_Quantity = 1.0, U_WhsCode = "MORWH",
+                Items = new[] { new { U_ItemCode = "WATER", U_Quantity = 3.0, U_WhsCode = "MORWH" } }
+            }));
+            // the order's lines come from its bill (WithDefauls keeps them)
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/odata/ManufacturingOrder", new
+            {
+                WithDefauls = true, U_BOMCode = (string)bom["Code"], U_Quantity = 4.0, U_RequiredDate = DateTime.Today.AddDays(7)
+            }));
+            var docEntry = (int)added["DocEntry"];
+            Assert.Equal("BREAD", (string)added["U_ItemCode"]);
+
+            var items = Ok(host.Send(HttpMethod.Get, "processforce/odata/ManufacturingOrder(" + docEntry + ")/Items"));
+            Assert.Equal(3.0, (double)items["value"].Single(i => (string)i["U_ItemCode"] == "WATER")["U_Quantity"]);
+            Assert.Equal(12.0, Convert.ToDouble(host.Scalar("SELECT \"U_Result\" FROM \"@CT_PF_MOR3\" WHERE \"DocEntry\" = @p0 AND \"U_ItemCode\" = 'WATER'", docEntry)));
+
+            Missing("processforce/odata/ManufacturingOrder(999999)");
         }
 
         /// <summary>A warehouse with items in it, each with its ProcessForce item details (added by the test's own company).</summary>

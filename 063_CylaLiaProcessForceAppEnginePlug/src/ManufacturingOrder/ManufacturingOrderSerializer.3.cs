@@ -73,7 +73,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             {
                 // The nullable model value is cast straight to the enum type. Any number is
                 // accepted here, including one with no named member.
-                udo.U_Status = ((Enums.ManufacturingOrderStatus)model.U_Status);
+                udo.U_Status = ((global::CylaLia.ProcessForce.API.Enumerators.ManufacturingOrderStatus)model.U_Status);
             }
             if (model.U_Revision != null)
             {
@@ -117,7 +117,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             }
             if (model.U_SchedulingMtd != null)
             {
-                udo.U_SchedulingMtd = ((Enums.PF_MORSchedulingMthd)model.U_SchedulingMtd);
+                udo.U_SchedulingMtd = ((global::CylaLia.ProcessForce.API.Documents.ManufacturingOrder.PF_MORSchedulingMthd)model.U_SchedulingMtd);
             }
             if (model.U_Warehouse != null)
             {
@@ -173,7 +173,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             }
             if (model.U_ProdType != null)
             {
-                udo.U_ProdType = ((Enums.ProductionType)model.U_ProdType);
+                udo.U_ProdType = ((global::CylaLia.ProcessForce.API.Enumerators.ProductionType)model.U_ProdType);
             }
             if (model.U_ParentMorDocEntry != null)
             {
@@ -245,7 +245,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             }
             if (model.U_Freeze != null)
             {
-                udo.U_Freeze = ((Enums.YesNoType)model.U_Freeze);
+                udo.U_Freeze = ((global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_Freeze);
             }
             if (model.U_RecommendationStartDate != null)
             {
@@ -265,7 +265,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             }
             if (model.U_IsRescheduled != null)
             {
-                udo.U_IsRescheduled = ((Enums.YesNoType)model.U_IsRescheduled);
+                udo.U_IsRescheduled = ((global::CylaLia.ProcessForce.API.Enumerators.YesNoType)model.U_IsRescheduled);
             }
             // User-defined fields are copied after the standard header fields. If a user-defined
             // field and a standard field share a name, the value from the model's user-defined
@@ -289,7 +289,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                     udo.Items.DelRowAtPos(pos);
             // Rows are added only after the clearing step, so the model's rows are never removed
             // by the deletion loop above.
-            model.Items.ForEach(item => AddItemToUdo(udo, item));
+            model.Items.ForEach(item => FillRow(udo.Items, item, new ManufacturingOrderItemsSerializer()));
             if (model.Coproducts == null)
                 model.Coproducts = new List<Models.Models.ManufacturingOrder.ManufacturingOrderCoproducts>();
             // Coproducts repeats the clear-then-append steps used for Items, with the same
@@ -300,7 +300,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 .Select(i => ((API.Core.IAdvancedUDOChildBean)i).CurrentPosition)
                 .OrderByDescending(i => i))
                     udo.Coproducts.DelRowAtPos(pos);
-            model.Coproducts.ForEach(item => AddCoproductToUdo(udo, item));
+            model.Coproducts.ForEach(item => FillRow(udo.Coproducts, item, new ManufacturingOrderCoproductsSerializer()));
             if (model.Scraps == null)
                 model.Scraps = new List<Models.Models.ManufacturingOrder.ManufacturingOrderScraps>();
             // Scraps repeats the clear-then-append steps used for Items.
@@ -310,7 +310,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 .Select(i => ((API.Core.IAdvancedUDOChildBean)i).CurrentPosition)
                 .OrderByDescending(i => i))
                     udo.Scraps.DelRowAtPos(pos);
-            model.Scraps.ForEach(item => AddScrapToUdo(udo, item));
+            model.Scraps.ForEach(item => FillRow(udo.Scraps, item, new ManufacturingOrderScrapsSerializer()));
             if (model.Phantoms == null)
                 model.Phantoms = new List<Models.Models.ManufacturingOrder.ManufacturingOrderPhantoms>();
             // Phantoms repeats the clear-then-append steps used for Items.
@@ -320,7 +320,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 .Select(i => ((API.Core.IAdvancedUDOChildBean)i).CurrentPosition)
                 .OrderByDescending(i => i))
                     udo.Phantoms.DelRowAtPos(pos);
-            model.Phantoms.ForEach(item => AddPhantomToUdo(udo, item));
+            model.Phantoms.ForEach(item => FillRow(udo.Phantoms, item, new ManufacturingOrderPhantomsSerializer()));
             if (model.SalesOrders == null)
                 model.SalesOrders = new List<Models.Models.ManufacturingOrder.ManufacturingOrderSalesOrders>();
             // Sales orders repeat the clear-then-append steps used for Items.
@@ -330,7 +330,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 .Select(i => ((API.Core.IAdvancedUDOChildBean)i).CurrentPosition)
                 .OrderByDescending(i => i))
                     udo.SalesOrders.DelRowAtPos(pos);
-            model.SalesOrders.ForEach(item => AddSalesOrderToUdo(udo, item));
+            model.SalesOrders.ForEach(item => FillRow(udo.SalesOrders, item, new ManufacturingOrderSalesOrdersSerializer()));
             if (model.RoutingOperations == null)
                 model.RoutingOperations = new List<Models.Models.ManufacturingOrder.ManufacturingOrderRoutingOperations>();
             // Routing operations repeat the clear-then-append steps used for Items.
@@ -340,7 +340,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 .Select(i => ((API.Core.IAdvancedUDOChildBean)i).CurrentPosition)
                 .OrderByDescending(i => i))
                     udo.RoutingOperations.DelRowAtPos(pos);
-            model.RoutingOperations.ForEach(item => AddRoutingOperationToUdo(udo, item));
+            model.RoutingOperations.ForEach(item => FillRow(udo.RoutingOperations, item, new ManufacturingOrderRoutingOperationsSerializer()));
             if (model.Attachments == null)
                 model.Attachments = new List<Models.Models.ManufacturingOrder.ManufacturingOrderAttachments>();
             // Attachments repeat the clear-then-append steps used for Items.
@@ -350,7 +350,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 .Select(i => ((API.Core.IAdvancedUDOChildBean)i).CurrentPosition)
                 .OrderByDescending(i => i))
                     udo.Attachments.DelRowAtPos(pos);
-            model.Attachments.ForEach(item => AddAttachmentToUdo(udo, item));
+            model.Attachments.ForEach(item => FillRow(udo.Attachments, item, new ManufacturingOrderAttachmentsSerializer()));
             return udo;
         }
 
@@ -369,17 +369,17 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             i.U_Factor = (udoItems.U_Factor);
             i.U_FactorDescription = ((string)udoItems.U_FactorDescription);
             i.U_Quantity = (udoItems.U_Quantity);
-            i.U_Result = ((string)udoItems.U_Result);
-            i.U_BatchResult = ((string)udoItems.U_BatchResult);
+            i.U_Result = (udoItems.U_Result);
+            i.U_BatchResult = (udoItems.U_BatchResult);
             i.U_Formula = ((string)udoItems.U_Formula);
             i.U_InventoryUoM = ((string)udoItems.U_InventoryUoM);
             i.U_Type = ((string)udoItems.U_Type);
             i.U_ScrapPercentage = (udoItems.U_ScrapPercentage);
             i.U_IssueType = ((string)udoItems.U_IssueType);
             i.U_Remarks = ((string)udoItems.U_Remarks);
-            i.U_BaseQty = ((string)udoItems.U_BaseQty);
+            i.U_BaseQty = (udoItems.U_BaseQty);
             i.U_PlannedQty = (udoItems.U_PlannedQty);
-            i.U_ActualQty = ((string)udoItems.U_ActualQty);
+            i.U_ActualQty = (udoItems.U_ActualQty);
             i.U_WhsCode = ((string)udoItems.U_WhsCode);
             i.U_Editable = ((string)udoItems.U_Editable);
             i.U_BaseLine = (udoItems.U_BaseLine);
@@ -392,8 +392,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             i.U_AcptLowerQty = ((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType?)(udoItems.U_AcptLowerQty));
             i.U_StartDate = (udoItems.U_StartDate);
             i.U_EndDate = (udoItems.U_EndDate);
-            i.U_Locked = ((string)udoItems.U_Locked);
-            i.U_ResidualQty = ((string)udoItems.U_ResidualQty);
+            i.U_Locked = ((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoItems.U_Locked));
+            i.U_ResidualQty = (udoItems.U_ResidualQty);
             i.U_Origin = ((global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.ItemOriginType?)(udoItems.U_Origin));
             i.U_ItemCost = (udoItems.U_ItemCost);
             i.U_FixedCost = (udoItems.U_FixedCost);
@@ -406,7 +406,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             i.U_ActCost = (udoItems.U_ActCost);
             i.U_BinCode = ((string)udoItems.U_BinCode);
             i.U_BaseWIPLineNum = (udoItems.U_BaseWIPLineNum);
-            i.U_LineNum = ((string)udoItems.U_LineNum);
+            i.U_LineNum = (udoItems.U_LineNum);
             // User-defined fields on the row are copied last, after all standard row fields are
             // set.
             UDFsToModel(udoItems, i);

@@ -186,10 +186,10 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                 this.U_RecommendationStartDate = now.Date;
                 this.U_RecommendationStartTime = now;
                 var leadTimeSpan = calendar.CorrectTimeSpanWithHolidayCallendar(this.U_RecommendationStartTime, TimeSpan.FromDays(totalLeadTimeInDays), true);
-                // The end date builds on midnight of today while the end time keeps the clock
-                // time. With now at 10:30 and a 2-day span, the end date is midnight two days on
-                // and the end time is 10:30 that day.
-                this.U_RecommendationEndDate = now.Date + leadTimeSpan;
+                // The end date is the day the end time falls on. With now at 10:30 and a 2-day span,
+                // the end date is midnight two days on and the end time is 10:30 that day; a span the
+                // calendar cuts to the end of today ends at midnight of tomorrow.
+                this.U_RecommendationEndDate = (now + leadTimeSpan).Date;
                 this.U_RecommendationEndTime = now + leadTimeSpan;
                 // Only filled rows get the order's dates, and empty rows are left untouched.
                 foreach (var item in Items.Where(l => (l as ChildBeans).IsRowFilled()))
@@ -230,7 +230,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                     this.U_RecommendationStartDate = now.Date;
                     this.U_RecommendationStartTime = now;
                     var leadTimeSpan = calendar.CorrectTimeSpanWithHolidayCallendar(now, TimeSpan.FromDays(totalLeadTimeInDays), true);
-                    this.U_RecommendationEndDate = now.Date + leadTimeSpan;
+                    this.U_RecommendationEndDate = (now + leadTimeSpan).Date;
                     this.U_RecommendationEndTime = now + leadTimeSpan;
                     foreach (var item in Items.Where(l => (l as ChildBeans).IsRowFilled()))
                     {

@@ -7,6 +7,7 @@ using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ManufacturingOrder;
 using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers;
+using CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using System.Web.Http;
