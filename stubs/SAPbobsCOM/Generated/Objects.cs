@@ -174,7 +174,6 @@ namespace SAPbobsCOM
         public string POTargetEntry => Get<string>("POTargetEntry");
         public string POTargetRowNum => Get<string>("POTargetRowNum");
         public SerialNumbers SerialNumbers => Get<SerialNumbers>("SerialNumbers");
-        public BatchNumbers BatchNumbers => Get<BatchNumbers>("BatchNumbers");
         public Document_LinesAdditionalExpenses Expenses => Get<Document_LinesAdditionalExpenses>("Expenses");
         public BoCorInvItemStatus CorrectionInvoiceItem { get => Get<BoCorInvItemStatus>("CorrectionInvoiceItem"); set => Set("CorrectionInvoiceItem", value); }
         public double CorrInvAmountToStock { get => Get<double>("CorrInvAmountToStock"); set => Set("CorrInvAmountToStock", value); }
@@ -282,7 +281,6 @@ namespace SAPbobsCOM
         public string UoMCode => Get<string>("UoMCode");
         public double InventoryQuantity { get => Get<double>("InventoryQuantity"); set => Set("InventoryQuantity", value); }
         public double RemainingOpenInventoryQuantity => Get<double>("RemainingOpenInventoryQuantity");
-        public DocumentLinesBinAllocations BinAllocations => Get<DocumentLinesBinAllocations>("BinAllocations");
         public string LineVendor { get => Get<string>("LineVendor"); set => Set("LineVendor", value); }
         public int Incoterms { get => Get<int>("Incoterms"); set => Set("Incoterms", value); }
         public int TransportMode { get => Get<int>("TransportMode"); set => Set("TransportMode", value); }

@@ -349,9 +349,13 @@ namespace SAPbobsCOM
                 }
                 BusinessObject.EnsureColumns(db, table, row, parentColumn, lineColumn);
                 Records.Insert(db, table, row);
+                Written(db, line, row);
                 lineNum++;
             }
         }
+
+        /// <summary>Rows a line keeps beside its own (a document line's batches …), written after it.</summary>
+        internal virtual void Written(CompanyDatabase db, Dictionary<string, object> line, Dictionary<string, object> row) { }
 
         internal void Read(CompanyDatabase db, object key)
         {
@@ -423,7 +427,9 @@ namespace SAPbobsCOM
             { "AccountCode", "AcctCode" }, { "ProjectCode", "Project" },
         };
 
-        internal Document_Lines(Company company, string table) : base(company, table, "DocEntry", "LineNum", Map) { }
+        private readonly Company company;
+
+        internal Document_Lines(Company company, string table) : base(company, table, "DocEntry", "LineNum", Map) { this.company = company; }
 
         public int LineNum => Lines.IndexOf(Values);
     }
