@@ -26,5 +26,43 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tests
             Assert.Null(host.Scalar("SELECT \"Code\" FROM \"@CT_SR_OSMD\" WHERE \"U_SN\" = 'SN-GR3'"));
             Assert.Equal("20", host.Scalar("SELECT \"U_TransType\" FROM \"@CT_SR_OSTR\" WHERE \"U_ParentCode\" = @p0 AND \"U_TransEntry\" = 55", code));
         }
+
+        /// <summary>
+        /// The whole receipt of a document from the host's start: the SAP goods receipt with the batch and its bin
+        /// allocation, the batch's additional details, the serials received and the document closed.
+        /// </summary>
+        [Fact]
+        public void DocumentIsReceivedWhole()
+        {
+            SerialInBin("WR", 502);
+            host.Execute("ALTER TABLE \"OWHS\" ADD COLUMN IF NOT EXISTS \"BinActivat\" char(1)");
+            host.Execute("UPDATE \"OWHS\" SET \"BinActivat\" = 'Y' WHERE \"WhsCode\" = 'WR'");
+            host.Execute("CREATE TABLE IF NOT EXISTS \"OPOR\" (\"DocEntry\" integer PRIMARY KEY, \"DocStatus\" char(1))");
+            // the user fields ProcessForce and WMS keep on goods receipt lines and on batches
+            host.Execute("CREATE TABLE IF NOT EXISTS \"IGN1\" (\"DocEntry\" integer NOT NULL, \"LineNum\" integer NOT NULL, \"U_Revision\" varchar(50), \"U_RevisionName\" varchar(100), PRIMARY KEY (\"DocEntry\", \"LineNum\"))");
+            host.Execute("CREATE TABLE IF NOT EXISTS \"OBTN\" (\"AbsEntry\" integer PRIMARY KEY, \"ItemCode\" varchar(50), \"DistNumber\" varchar(36), \"SysNumber\" integer, \"Status\" char(1), " +
+                         "\"MnfSerial\" varchar(36), \"LotNumber\" varchar(36), \"ExpDate\" timestamp, \"MnfDate\" timestamp, \"InDate\" timestamp, \"Location\" varchar(100), \"Notes\" text, " +
+                         "\"U_Revision\" varchar(50), \"U_RevisionDesc\" varchar(100), \"U_SupNumber\" varchar(100), \"U_WMSStatus\" varchar(1), \"U_ExpiryTime\" integer, \"U_ConsDate\" timestamp, " +
+                         "\"U_InDate\" timestamp, \"U_LstInDate\" timestamp, \"U_NxtInDate\" timestamp, \"U_MnfDocEntry\" integer, \"U_WCoDate\" timestamp, \"U_WExDate\" timestamp, " +
+                         "\"U_QCStatus\" varchar(1), \"U_Remarks\" text, \"U_BestBefDate\" timestamp, \"U_Origin\" varchar(100))");
+            ProcessForceTables.Install(Company, "Documents.AdditionalBatchDetails.AdditionalBatchDetails");
+            host.Execute("INSERT INTO \"@CT_SR_OSDO\" (\"Code\", \"Name\", \"DocEntry\", \"U_TransType\", \"U_Status\") VALUES ('WDOC', 'WDOC', 981, '59', 'AC')");
+            host.Execute("INSERT INTO \"@CT_SR_OSDB\" (\"Code\", \"DocEntry\", \"U_BaseEntry\", \"U_ItemCode\", \"U_DistNumber\", \"U_Revision\", \"U_ExpiryDate\", \"U_Status\") VALUES ('9811', 9811, 981, 'WR-ITEM', 'B-WR1', 'R1', '2027-06-30', '0')");
+            host.Execute("INSERT INTO \"@CT_SR_OSDS\" (\"Code\", \"DocEntry\", \"U_BaseEntry\", \"U_BaseDocEntry\", \"U_Direction\", \"U_ItemCode\", \"U_Revision\", \"U_SN\", \"U_STempl\", \"U_DistNumber\", \"U_Accepted\") VALUES " +
+                         "('9811', 9811, 981, 0, 'Out', 'WR-ITEM', 'R1', 'SN-WR2', 'WR-TPL', 'B-WR1', 'Y'), ('9812', 9812, 981, 0, 'Out', 'WR-ITEM', 'R1', 'SN-WR3', 'WR-TPL', 'B-WR1', 'Y')");
+            LicenceGate.BehindTheGate();
+
+            var saved = host.Send(HttpMethod.Post, "serialization/api/SerializationReceipt/SaveReceiptDocument?docEntry=981&baseDocumentType=59&cardCode=&whsCode=WR&series=0&binCode=WR-A2&user=1", "");
+            Assert.True(saved.IsSuccessStatusCode, saved.Content.ReadAsStringAsync().Result);
+            // the goods receipt (type 59) with its batch of the two serials in the bin, the batch's details restored
+            var receipt = host.Scalar("SELECT L.\"DocEntry\" FROM \"OITL\" L JOIN \"ITL1\" D ON D.\"LogEntry\" = L.\"LogEntry\" JOIN \"OBTN\" B ON B.\"AbsEntry\" = D.\"MdAbsEntry\" " +
+                                      "JOIN \"OBTL\" T ON T.\"ITLEntry\" = L.\"LogEntry\" AND T.\"SnBMDAbs\" = B.\"AbsEntry\" WHERE L.\"DocType\" = 59 AND B.\"DistNumber\" = 'B-WR1' AND D.\"Quantity\" = 2 AND T.\"BinAbs\" = 5022 AND T.\"Quantity\" = 2");
+            Assert.NotNull(receipt);
+            Assert.Equal("R1", host.Scalar("SELECT \"U_Revision\" FROM \"IGN1\" WHERE \"DocEntry\" = @p0 AND \"ItemCode\" = 'WR-ITEM'", receipt));
+            Assert.Equal("59", host.Scalar("SELECT \"U_BaseType\" FROM \"@CT_PF_OABT\" WHERE \"U_DistNumber\" = 'B-WR1' AND \"U_BaseEntry\" = @p0", receipt));
+            // the serials received, the document closed
+            Assert.Equal(2L, System.Convert.ToInt64(host.Scalar("SELECT COUNT(*) FROM \"@CT_SR_OSMD\" WHERE \"U_SN\" IN ('SN-WR2', 'SN-WR3') AND \"U_BinCode\" = 'WR-A2' AND \"U_LStatus\" = 5")));
+            Assert.Equal("CL", host.Scalar("SELECT \"U_Status\" FROM \"@CT_SR_OSDO\" WHERE \"DocEntry\" = 981"));
+        }
     }
 }

@@ -69,6 +69,7 @@ namespace SAPbobsCOM
                     obtn["ItemCode"] = itemCode;
                     obtn["SysNumber"] = sysNumber = db.TableExists("OBTN") ? Records.NextNumber(db, "OBTN", "SysNumber", "\"ItemCode\" = @p0", itemCode) : 1;
                     if (!obtn.ContainsKey("InDate")) obtn["InDate"] = DateTime.Now.Date;
+                    obtn["Status"] = "0";
                     obtn["ObjType"] = "10000044";
                     BusinessObject.EnsureColumns(db, "OBTN", obtn, "AbsEntry");
                     Records.Insert(db, "OBTN", obtn);
