@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
+using CustomCofiguration.PackagingSettings.Model;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -360,6 +363,55 @@ namespace CustomCofiguration.Tests
                 Assert.Equal(new[] { "Save successfully" }, messages);
                 Assert.Equal("True", Stored("CheckPointValidationConfigReader" + transaction + checkPoint));
                 Assert.Equal("12", Stored("CheckPointValidationConfigReaderCompareValueCheckPointValidationConfigReader" + transaction + checkPoint));
+            }
+        }
+
+        [Fact]
+        public void APackagingInstructionWithARowAndARuleForItAreSaved()
+        {
+            // The WMS install's code counters (InstallDbService) and its procedure CT_WMS_CodeGenerator, here in
+            // PostgreSQL's words: the stand-in does not take HANA's procedure text (Definitions/Procedures/HANA).
+            foreach (var table in new[] { "CT_WMS_OPKI", "CT_WMS_OPCR" })
+                _company.Execute("INSERT INTO \"@CT_WMS_OCGN\" (\"Code\", \"Name\", \"U_Table\", \"U_LastCode\") VALUES (@p0, @p0, @p1, '0')", table, table);
+            _company.Execute(@"CREATE OR REPLACE PROCEDURE ""CT_WMS_CodeGenerator"" (TableName varchar, CodeLength int, INOUT ""Code"" varchar DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+    UPDATE ""@CT_WMS_OCGN"" SET ""U_LastCode"" = lpad((""U_LastCode""::bigint + 1)::text, CodeLength, '0') WHERE ""U_Table"" = TableName RETURNING ""U_LastCode"" INTO ""Code"";
+END $$;");
+            using (var form = Open())
+            {
+                string instruction = null;
+                var messages = Ui.Click(form, "btnPackagingInstruction_Click", rules =>
+                {
+                    rules.GetType().GetMethod("button1_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rules, new object[] { rules, EventArgs.Empty });
+                    instruction = (string)_company.Scalar("SELECT \"Code\" FROM \"@CT_WMS_OPKI\"");
+                    rules.GetType().GetMethod("toolStripMenuItem1_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rules, new object[] { rules, EventArgs.Empty });
+                    var grid = Ui.Field<DataGridView>(rules, "dataGridView1");
+                    var rule = (PackagingRulesModel)((BindingSource)grid.DataSource)[0];
+                    rule.ItemCode = "PALLETISED";
+                    rule.PackId = instruction;
+                    rule.Type = "I";
+                    rules.GetType().GetMethod("btnSave_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rules, new object[] { rules, EventArgs.Empty });
+                    rules.Close();
+                }, list =>
+                {
+                    Ui.Press(list, "New");
+                    list.Close();
+                }, definition =>
+                {
+                    Ui.Field<ToolStripMenuItem>(definition, "addRowToolStripMenuItem").PerformClick();
+                    var grid = Ui.Field<DataGridView>(definition, "dgvRows");
+                    grid.Rows[0].Cells["Count"].Value = 40d;
+                    var size = Ui.Field<NumericUpDown>(definition, "numericMaxPackSize");
+                    size.Value = 40;
+                    size.DataBindings["Value"].WriteValue();
+                    Ui.Press(definition, "Save");
+                });
+                Assert.Empty(messages);
+                Assert.Equal("00000000000000000001", instruction);
+                Assert.Equal(40d, System.Convert.ToDouble(_company.Scalar("SELECT \"U_MaxPackSize\" FROM \"@CT_WMS_OPKI\" WHERE \"Code\" = @p0", instruction)));
+                Assert.Equal("N", _company.Scalar("SELECT \"U_IsSU\" FROM \"@CT_WMS_OPKI\" WHERE \"Code\" = @p0", instruction));
+                Assert.Equal(40d, System.Convert.ToDouble(_company.Scalar("SELECT \"U_Count\" FROM \"@CT_WMS_PKI1\" WHERE \"Code\" = @p0 AND \"U_Layer\" = 1", instruction)));
+                Assert.Equal(instruction, _company.Scalar("SELECT \"U_PackId\" FROM \"@CT_WMS_OPCR\" WHERE \"Code\" = '00000000000000000001' AND \"U_ItemCode\" = 'PALLETISED' AND \"U_Type\" = 'I'"));
             }
         }
     }

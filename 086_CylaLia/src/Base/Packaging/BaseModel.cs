@@ -28,7 +28,9 @@ namespace CylaLia.Base.Packaging
         protected dynamic GetDataProperty(string name)
         {
             dynamic value;
-            return Properties.TryGetValue(name, out value) ? value : null;
+            // A field not set yet reads as its property's default (0 for a number), as a stored field would.
+            var type = GetType().GetProperty(name)?.PropertyType;
+            return Properties.TryGetValue(name, out value) ? value : type != null && type.IsValueType ? System.Activator.CreateInstance(type) : null;
         }
 
         protected void SetDataProperty(dynamic value, string name)
