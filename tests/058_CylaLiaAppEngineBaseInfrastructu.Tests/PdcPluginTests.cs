@@ -326,6 +326,27 @@ namespace CylaLia.AppEngine.Host.Tests
         }
 
         [Fact]
+        public void ReportDocumentIsTheEmployeesUsersDefaultLayoutElseTheTypesDefault()
+        {
+            // SAP's report layouts (RDOC), the report types with their default layout (RTYP) and the users' own
+            // defaults (RDFL); employee 11 is SAP user 30, whose default for bills of materials is layout BOM20002.
+            host.Scalar("CREATE TABLE IF NOT EXISTS \"RDOC\" (\"DocCode\" varchar(20) PRIMARY KEY, \"DocName\" varchar(100), \"Template\" bytea)");
+            host.Scalar("CREATE TABLE IF NOT EXISTS \"RTYP\" (\"CODE\" varchar(20) PRIMARY KEY, \"NAME\" varchar(100), \"DEFLT_REP\" varchar(20))");
+            host.Scalar("CREATE TABLE IF NOT EXISTS \"RDFL\" (\"DocCode\" varchar(20), \"UserId\" integer, \"DfltReport\" varchar(20), \"CardCode\" varchar(15))");
+            host.Scalar("ALTER TABLE \"OHEM\" ADD COLUMN IF NOT EXISTS \"userId\" integer");
+            host.Scalar("INSERT INTO \"OHEM\" (\"empID\", \"userId\") VALUES (11, 30), (12, NULL) ON CONFLICT DO NOTHING");
+            host.Scalar("INSERT INTO \"RDOC\" VALUES ('BOM20001', 'Bill of materials', convert_to('BOM layout', 'UTF8')), " +
+                "('BOM20002', 'Bill of materials (shop floor)', convert_to('Shop floor BOM layout', 'UTF8')) ON CONFLICT DO NOTHING");
+            host.Scalar("INSERT INTO \"RTYP\" VALUES ('CT_PF_OBOMCode', 'Bill of materials', 'BOM20001') ON CONFLICT DO NOTHING");
+            host.Scalar("DELETE FROM \"RDFL\"");
+            host.Scalar("INSERT INTO \"RDFL\" VALUES ('CT_PF_OBOMCode', 30, 'BOM20002', '')");
+
+            byte[] Layout(int employee) => Post("pdc/api/Custom/GetReportDocument", new { Type = "CT_PF_OBOMCode", SapUserName = HostFixture.UserName, EmployeeID = employee }).ToObject<byte[]>();
+            Assert.Equal("Shop floor BOM layout", Encoding.UTF8.GetString(Layout(11)));
+            Assert.Equal("BOM layout", Encoding.UTF8.GetString(Layout(12)));
+        }
+
+        [Fact]
         public void ItemBatchesAreTheBatchesInStockInTheItemsQueueOrder()
         {
             // SAP's batches (OBTN with ProcessForce's revision and quality fields) and their stock per warehouse (OBTQ);
