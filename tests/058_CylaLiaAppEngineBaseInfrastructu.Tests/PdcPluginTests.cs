@@ -380,6 +380,31 @@ namespace CylaLia.AppEngine.Host.Tests
             Assert.Equal("LINE1", host.Scalar("SELECT \"U_PDC_SETTINGS\" FROM \"OHEM\" WHERE \"empID\" = 9"));
         }
 
+        [Fact]
+        public void ActivityOfATaskIsAddedForTheEmployeeOrTheUser()
+        {
+            // SAP's activities (OCLG) with the fields ProcessForce adds to link them to a manufacturing order's task.
+            PfObjects.Fields(Company, "OCLG", BoFieldTypes.db_Alpha, "DocType", "DocKey", "DocNum", "Source", "OprCode", "RscCode", "PDCRefC");
+            PfObjects.Fields(Company, "OCLG", BoFieldTypes.db_Numeric, "OprLineNum", "RscLineNum");
+            var start = new DateTime(2026, 3, 2, 8, 30, 0);
+
+            Assert.True((bool)Post("pdc/api/Task/CreateActivity", new
+            {
+                employeeID = 7, act = (int)BoActivities.cn_Task, actType = -1, subject = 3, details = "Saw blade dull", remarks = "Change it",
+                docEntry = "1", morDocEntry = 1, morDocNum = 1, operationCode = "OP10", resourceCode = "RSC1", operationLineNum = 1, resourceLineNum = 1,
+                tileCode = "TILE1", startDate = start, endDate = start.AddDays(1).AddHours(2)
+            }));
+            Assert.True((bool)Post("pdc/api/PDCTile/CreateActivity", new { userID = 5, employeeID = 7, act = (int)BoActivities.cn_Note, tileCode = "TILE2", startDate = start, endDate = start }));
+
+            var task = host.Scalar("SELECT concat_ws('|', \"Action\", \"CntctType\", \"CntctSbjct\", \"Details\", \"Notes\", \"Recontact\"::date, \"BeginTime\", " +
+                "\"endDate\"::date, \"ENDTime\", \"AttendEmpl\", coalesce(\"AttendUser\"::text, '-'), \"DocType\", \"DocEntry\", \"U_DocType\", \"U_DocKey\", \"U_DocNum\", \"U_Source\", " +
+                "\"U_OprCode\", \"U_RscCode\", \"U_OprLineNum\", \"U_RscLineNum\") FROM \"OCLG\" WHERE \"U_PDCRefC\" = 'TILE1'");
+            Assert.Equal("T|-1|3|Saw blade dull|Change it|2026-03-02|830|2026-03-03|1030|7|-|4|1|CT_PF_ManufacOrd|1|1|PDC|OP10|RSC1|1|1", task);
+            // a user handles the activity when one is given (the employee is then not kept)
+            Assert.Equal("E|5|-", host.Scalar("SELECT concat_ws('|', \"Action\", \"AttendUser\", coalesce(\"AttendEmpl\"::text, '-')) FROM \"OCLG\" WHERE \"U_PDCRefC\" = 'TILE2'"));
+            Assert.Equal("2", host.Scalar("SELECT max(\"ClgCode\")::text FROM \"OCLG\""));
+        }
+
         /// <summary>The DI company of the test's session (the host keeps it in Core's ConnectionHolder under the session's token).</summary>
         [Fact]
         public void PickOrderIsCreatedWithTheManufacturingOrdersComponentLines()

@@ -17,6 +17,7 @@ namespace SAPbobsCOM
                 case ServiceTypes.FormPreferencesService: return new FormPreferencesService(company);
                 case ServiceTypes.InventoryCountingsService: return new IInventoryCountingsService(company);
                 case ServiceTypes.BatchNumberDetailsService: return new IBatchNumberDetailsService(company);
+                case ServiceTypes.ActivitiesService: return new IActivitiesService(company);
                 default: throw NotOffered("GetBusinessService(" + enumServiceType + ")");
             }
         }

@@ -55,6 +55,8 @@ namespace SAPbobsCOM
             { typeof(BoItemTreeTypes), "NASPTI" },
             { typeof(BoIssueMethod), "BM" },
             { typeof(CountingDocumentStatusEnum), "OC" },
+            // OCLG's Action: phone call, meeting, task, other, note, campaign
+            { typeof(BoActivities), "CMTNEP" },
         };
 
         internal static bool Has(Type type) => Codes.ContainsKey(type);
