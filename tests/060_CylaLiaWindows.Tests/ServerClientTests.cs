@@ -4,12 +4,15 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Web.Script.Serialization;
+using System.Xml.Serialization;
 using CylaLia.Connection;
 using CylaLia.Controls.Forms;
 using CylaLia.Controls.Tools;
 using CylaLia.Tools.Common.Tools;
 using CylaLia.Tools.Config;
 using CylaLia.WebAPI.Model.UI.AppDescription;
+using CylaLia.WebAPI.Model.UI.Workflows;
 using CylaLia.WMS.Server.Tests;
 using Newtonsoft.Json;
 using NewWebAPIClients.Actions;
@@ -175,6 +178,64 @@ namespace CylaLia.Windows.Tests
                 Application.DoEvents();
                 Assert.Equal("Main menu", shell.Text);
                 Assert.Equal("Goods Receipt", Descendants<Button>(shell).Single(b => b.Name == "btnReceipt").Text);
+            }
+        }
+
+        [Fact]
+        public void SignedIn_AContainerButtonOfTheMainMenuShowsItsSubMenuAndGoBackReturnsToTheMainMenu()
+        {
+            // The designer's items (the shipped OtherControlFromXML.xml): the start menu's container button (its
+            // action's second parameter the container's Uid) and the sub-menu's title and GoBack around it.
+            Workflow shipped;
+            using (var reader = File.OpenRead(Path.Combine(Path.GetDirectoryName(typeof(ServerClientTests).Assembly.Location), "WorkflowManager", "XMLFiles", "OtherControlFromXML.xml")))
+                shipped = (Workflow)new XmlSerializer(typeof(Workflow)).Deserialize(reader);
+            var items = shipped.Steps[0].Items;
+            var button = items.Single(i => i.Uid == "TransactionContainerButton");
+            button.Uid = "StockMoves-Container";
+            button.Specyfic.Title = "Stock Moves";
+            button.Specyfic.Actions[0].Parameters[1].Value = "StockMoves-Container";
+            var title = items.Single(i => i.Uid == "Title");
+            title.Specyfic.Title = "Stock Moves";
+            var container = new Workflow { Uid = "StockMoves-Container", Name = "StockMoves-Container", DataBinding = new WorkflowBinding { Type = "Document", Subtype = "ContainerSubMenu" },
+                Steps = new[] { new Step { Name = "ContainerSubMenu", Items = new[] { title, items.Single(i => i.Uid == "GoBack") } } } };
+            var application = new CT_Application { Forms = new[] { new FormDescription { Uid = "frmMain", Title = "Main menu", Width = 240, Height = 320, Startup = true, Items = new[] { button } } },
+                WidthFactor = 1, HeightFactor = 1, BarcodeDecoderPrefixes = new string[0] };
+            Execute("CREATE TABLE IF NOT EXISTS \"@CT_WMS_OCCT\" (\"Code\" varchar(50), \"U_Key\" varchar(100), \"U_Value\" varchar(254))");
+            Execute("CREATE TABLE IF NOT EXISTS \"@CT_WMS_OWTT\" (\"Code\" varchar(50), \"U_TemplateName\" varchar(100), \"U_Key\" varchar(254), \"U_Value\" text)");
+            Execute("DELETE FROM \"@CT_WMS_OCCT\"; DELETE FROM \"@CT_WMS_OWTT\"");
+            Execute("INSERT INTO \"@CT_WMS_OCCT\" VALUES ('1', 'TemplateWorkflowUser-worker', 'Warehouse')");
+            Execute("INSERT INTO \"@CT_WMS_OWTT\" VALUES ('1', 'Warehouse', 'StartTemplate', @value)", JsonConvert.SerializeObject(application));
+            Execute("INSERT INTO \"@CT_WMS_OWTT\" VALUES ('2', 'Warehouse', 'Container_StockMoves-Container', @value)", new JavaScriptSerializer().Serialize(container));
+            HandToTheClient(server.SignIn());
+            LicenceGate.BehindTheGate();
+
+            var apps = JsonConvert.DeserializeObject<CT_Application[]>(new ServerConnection().Get("api/Initializations?width=400&height=500").ResponseContent);
+            RootWorkItem.Items.Remove(RootWorkItem.Items.Get("App:description"));
+            RootWorkItem.Items.Add(apps[0], "App:description");
+            try
+            {
+                using (var shell = new MainForm())
+                {
+                    shell.Show();
+                    Application.DoEvents();
+                    var workspace = Descendants<OpenNETCF.IoC.UI.Workspace>(shell).Single();
+                    var menu = workspace.ActiveSmartPart;
+
+                    Assert.Empty(Answering(() => Descendants<Button>(shell).Single(b => b.Name == "StockMoves-Container").PerformClick()));
+                    var subMenu = (Control)workspace.ActiveSmartPart;
+                    Assert.Equal("ContainerSubMenu", subMenu.Name);
+                    Assert.Contains(Descendants<Control>(subMenu), c => c.Name == "Title" && c.Text == "Stock Moves");
+
+                    Descendants<Button>(subMenu).Single(b => b.Name == "GoBack").PerformClick();
+                    Application.DoEvents();
+                    Assert.Same(menu, workspace.ActiveSmartPart);
+                    Assert.Null(RootWorkItem.Services.Get<WorkflowsService>().Workflow);
+                }
+            }
+            finally
+            {
+                WorkflowsService.RemoveFromRootWorkItem();
+                Execute("DELETE FROM \"@CT_WMS_OCCT\"; DELETE FROM \"@CT_WMS_OWTT\"");
             }
         }
 
