@@ -30,6 +30,9 @@ namespace CylaLia.Windows.Tests
 
         public void Dispose()
         {
+            // The shell's workflows service and stack go with the shell (the next test's shell has its own workspace).
+            WorkflowsService.RemoveFromRootWorkItem();
+            RootWorkItem.Services.Remove<NewWebAPIClients.Model.WorkflowStack>();
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", _before);
             if (Directory.Exists(_home)) Directory.Delete(_home, true);
         }
