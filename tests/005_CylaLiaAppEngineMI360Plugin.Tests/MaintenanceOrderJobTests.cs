@@ -56,24 +56,31 @@ namespace CylaLia.AppEngine.MI360.Plugin.Tests
         }
 
         [Fact]
-        public void TimeBasedJobGeneratesAMaintenanceOrderFromADueSchedule()
+        public void TimeBasedJobGeneratesAMaintenanceOrderFromEachDueSchedule()
         {
-            // A PM schedule in service whose one time-based line fell due yesterday.
-            host.Execute("INSERT INTO \"@CT_PF_OPMS\" (\"Code\", \"Name\", \"DocEntry\", \"U_MICode\", \"U_TimeBased\", \"U_MeterBased\", \"U_OutOfService\", \"U_ManualTrigger\", \"U_SkipRules\", \"U_PMType\") " +
-                "VALUES ('PMS1', 'PMS1', 1, 'PUMP1', 'Y', 'N', 'N', 'N', 'N', 'F')");
-            host.Execute("INSERT INTO \"@CT_PF_PMS1\" (\"Code\", \"LineId\", \"U_LineCode\", \"U_MICode\", \"U_Description\", \"U_MOTemplate\", \"U_TimeBased\", \"U_MeterBased\", " +
-                "\"U_OutOfService\", \"U_PMType\", \"U_PerformEvery\", \"U_PerformEveryType\", \"U_StartingDate\", \"U_StartingTime\", \"U_RequiredDate\", \"U_CurrentTriggerDate\", \"U_CurrentTriggerTime\") " +
-                "VALUES ('PMS1', 1, 'L1', 'PUMP1', 'Pump', 'TPL1', 'Y', 'N', 'N', 'F', 1, 'Mon', @p0, 800, @p0, @p0, 800)", DateTime.Today.AddDays(-1));
+            // Two PM schedules in service, each with one time-based line that fell due yesterday.
+            foreach (var (code, entry) in new[] { ("PMS1", 1), ("PMS3", 3) })
+            {
+                host.Execute("INSERT INTO \"@CT_PF_OPMS\" (\"Code\", \"Name\", \"DocEntry\", \"U_MICode\", \"U_TimeBased\", \"U_MeterBased\", \"U_OutOfService\", \"U_ManualTrigger\", \"U_SkipRules\", \"U_PMType\") " +
+                    "VALUES (@p0, @p0, @p1, 'PUMP1', 'Y', 'N', 'N', 'N', 'N', 'F')", code, entry);
+                host.Execute("INSERT INTO \"@CT_PF_PMS1\" (\"Code\", \"LineId\", \"U_LineCode\", \"U_MICode\", \"U_Description\", \"U_MOTemplate\", \"U_TimeBased\", \"U_MeterBased\", " +
+                    "\"U_OutOfService\", \"U_PMType\", \"U_PerformEvery\", \"U_PerformEveryType\", \"U_StartingDate\", \"U_StartingTime\", \"U_RequiredDate\", \"U_CurrentTriggerDate\", \"U_CurrentTriggerTime\") " +
+                    "VALUES (@p1, 1, 'L1', 'PUMP1', 'Pump', 'TPL1', 'Y', 'N', 'N', 'F', 1, 'Mon', @p0, 800, @p0, @p0, 800)", DateTime.Today.AddDays(-1), code);
+            }
 
             LicenceGate.BehindTheGate();
             // The first sign-in to the company: its jobs run from then on (PMScheduleTimeBasedJob every 10 s).
             Assert.NotNull(host.Token);
-            Assert.True(SpinWait.SpinUntil(() => Convert.ToInt64(host.Scalar("SELECT count(*) FROM \"@CT_PF_OMTR\" WHERE \"U_PMSchedule\" = 'PMS1'")) > 0, 60000),
-                "no maintenance order was generated");
-            var order = Convert.ToInt32(host.Scalar("SELECT \"DocEntry\" FROM \"@CT_PF_OMTR\" WHERE \"U_PMSchedule\" = 'PMS1'"));
-            Assert.Equal("PUMP1", host.Scalar("SELECT \"U_MICode\" FROM \"@CT_PF_OMTR\" WHERE \"DocEntry\" = @p0", order));
-            // The schedule's line moved on: its last order is this one.
-            Assert.True(SpinWait.SpinUntil(() => Convert.ToString(host.Scalar("SELECT \"U_LastMODocEntry\" FROM \"@CT_PF_PMS1\" WHERE \"Code\" = 'PMS1'")) == order.ToString(), 20000));
+            foreach (var code in new[] { "PMS1", "PMS3" })
+            {
+                Assert.True(SpinWait.SpinUntil(() => Convert.ToInt64(host.Scalar("SELECT count(*) FROM \"@CT_PF_OMTR\" WHERE \"U_PMSchedule\" = @p0", code)) > 0, 60000),
+                    "no maintenance order was generated for " + code);
+                var order = Convert.ToInt32(host.Scalar("SELECT \"DocEntry\" FROM \"@CT_PF_OMTR\" WHERE \"U_PMSchedule\" = @p0", code));
+                Assert.Equal("PUMP1", host.Scalar("SELECT \"U_MICode\" FROM \"@CT_PF_OMTR\" WHERE \"DocEntry\" = @p0", order));
+                // The schedule's line moved on: its last order is its own one (found by the order's number in its series).
+                Assert.True(SpinWait.SpinUntil(() => Convert.ToString(host.Scalar("SELECT \"U_LastMODocEntry\" FROM \"@CT_PF_PMS1\" WHERE \"Code\" = @p0", code)) == order.ToString(), 20000),
+                    "the line of " + code + " does not name its order " + order);
+            }
         }
     }
 

@@ -141,7 +141,16 @@ namespace SAPbobsCOM
                 values["Transfered"] = "N";
                 if (udo.IsDocument)
                 {
-                    if (!values.TryGetValue("DocNum", out var num) || Convert.ToInt32(num ?? 0) == 0)
+                    // A document of a series takes the series' next number (NNM1), which moves on, as in SAP.
+                    var series = values.TryGetValue("Series", out var s) && s != null && !(s is DBNull) && db.TableExists("NNM1")
+                        ? db.Scalar("SELECT \"NextNumber\" FROM \"NNM1\" WHERE \"ObjectCode\" = @p0 AND \"Series\" = @p1", udo.Code, Convert.ToInt32(s))
+                        : null;
+                    if (series != null && !(series is DBNull))
+                    {
+                        values["DocNum"] = series;
+                        db.Execute("UPDATE \"NNM1\" SET \"NextNumber\" = \"NextNumber\" + 1 WHERE \"ObjectCode\" = @p0 AND \"Series\" = @p1", udo.Code, Convert.ToInt32(s));
+                    }
+                    else if (!values.TryGetValue("DocNum", out var num) || Convert.ToInt32(num ?? 0) == 0)
                         values["DocNum"] = Records.NextNumber(db, udo.Table, "DocNum");
                     values["Status"] = "O";
                     values["Handwrtten"] = "N";
