@@ -40,8 +40,9 @@ namespace CylaLia.AppEngine.SerializationPlugin
         {
             base.BeforeInitialize();
             // The serialisation library is initialised before the base initialisation continues
-            // past this hook.
+            // past this hook; so is WMS's, whose storage units (CT_WMS_OSTU) the goods receipt makes.
             CoreManager.InitializeLibrary(new SerializationInfo());
+            CoreManager.InitializeLibrary(new CylaLia.WMS.API.BusinessObjects.WMSBaseInfo());
         }
 
         public override TranslationStreamDelegate[] TranslationStreamDelegate

@@ -16,6 +16,7 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tests
         public SerializationPluginTests(PluginHostFixture host)
         {
             this.host = host;
+            WmsInstallation.Install(host);
         }
 
         [Fact]
