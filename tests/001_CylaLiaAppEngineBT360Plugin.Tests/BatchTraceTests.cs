@@ -33,5 +33,13 @@ namespace CylaLia.AppEngine.BT360Plugin.Tests
             // An unknown object type gives an empty number.
             Assert.Equal("", JToken.Parse(host.Get("bt360/api/Batch/GetDocumentNumber/NOSUCH/1").Content.ReadAsStringAsync().Result).ToString());
         }
+
+        [Fact]
+        public void GoogleMapsKeyIsTheEngineSetting()
+        {
+            var answer = host.Get("bt360/api/BT360Common/GetGoogleMapsApiKey");
+            Assert.True(answer.StatusCode == HttpStatusCode.OK, answer.Content.ReadAsStringAsync().Result);
+            Assert.Equal("maps-key-of-the-engine", JToken.Parse(answer.Content.ReadAsStringAsync().Result).ToString());
+        }
     }
 }

@@ -50,11 +50,15 @@ namespace CylaLia.AppEngine.Host.Tests
                 foreach (var dir in Directory.GetDirectories(built))
                     CopyFolder(dir, Path.Combine(plugins, Path.GetFileName(dir)));
 
-            // The settings: the job Quiet of plug-in Test is switched off for this company.
+            // The settings: the job Quiet of plug-in Test is switched off for this company; a Google Maps key.
             CompanyId = AppEngineHost.CompanyId("sld", Server, CompanyDB);
             Directory.CreateDirectory(Path.Combine(Folder, "data"));
             File.WriteAllText(Path.Combine(Folder, "data", "appengine.json"),
-                new JObject { ["Jobs"] = new JObject { [CompanyId] = new JObject { ["Test"] = new JObject { ["Quiet"] = false } } } }.ToString());
+                new JObject
+                {
+                    ["Jobs"] = new JObject { [CompanyId] = new JObject { ["Test"] = new JObject { ["Quiet"] = false } } },
+                    ["General"] = new JObject { ["Common"] = new JObject { ["GoogleMapsAPIKey"] = "maps-key-of-the-engine" } }
+                }.ToString());
 
             Host = AppEngineHost.Start(new HostSettings
             {
