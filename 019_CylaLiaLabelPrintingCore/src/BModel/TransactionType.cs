@@ -9,6 +9,6 @@ namespace CylaLia.LabelPrinting.Core.BModel
 
         // The names the callers use for the same transactions.
         ADD = Add, UPDATE = Update, REMOVE = Delete, Remove = Delete,
-        Insert = Add, OperationAdd = Add, tAdd = Add, Edit = Update, tUpdate = Update, OperationRemove = Delete, tDelete = Delete, tRemove = Delete
+        Insert = Add, OperationAdd = Add, tAdd = Add, Edit = Update, Key = Update, tUpdate = Update, OperationRemove = Delete, tDelete = Delete, tRemove = Delete
     }
 }

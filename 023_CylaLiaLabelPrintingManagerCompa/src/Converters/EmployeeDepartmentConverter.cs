@@ -7,7 +7,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Converters
     using System.Linq;
     using System.Windows.Data;
 
-    [ValueConversion(typeof(Models.SAPGroupModel), typeof(string))]
+    [ValueConversion(typeof(Requests.Models.SAPGroupModel), typeof(string))]
     public class EmployeeDepartmentConverter : BaseConverter, IValueConverter
     {
         /// <summary>

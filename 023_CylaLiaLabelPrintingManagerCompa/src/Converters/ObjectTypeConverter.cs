@@ -1,12 +1,13 @@
 namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Converters
 {
+    using CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation;
     using CylaLia.LabelPrinting.Manager.Infrastructure.Converters;
     using CylaLia.LabelPrinting.Manager.CompanyPreferences.Validators;
     using System;
     using System.Globalization;
     using System.Windows.Data;
 
-    [ValueConversion(typeof(Models.SAPGroupModel), typeof(string))]
+    [ValueConversion(typeof(Requests.Models.SAPGroupModel), typeof(string))]
     public class ObjectTypeConverter : BaseConverter, IValueConverter
     {
         /// <summary>

@@ -24,6 +24,7 @@ using CylaLia.LabelPrinting.Core.Database.DataStructure;
 using CylaLia.LabelPrinting.Core.Database.Models;
 using CylaLia.LabelPrinting.Core.Profile;
 using CylaLia.LabelPrinting.Manager.Infrastructure;
+using CylaLia.LabelPrinting.Manager.Requests.Models;
 using CylaLia.LabelPrinting.Manager.Services;
 using System.Windows.Controls;
 

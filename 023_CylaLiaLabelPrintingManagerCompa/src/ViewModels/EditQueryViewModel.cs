@@ -2,6 +2,7 @@ using CylaLia.LabelPrinting.API.Models.SAPBaseModels;
 using CylaLia.LabelPrinting.Core;
 using CylaLia.LabelPrinting.Core.BModel;
 using CylaLia.LabelPrinting.Core.Database;
+using CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
 using CylaLia.LabelPrinting.Core.Profile;
 using CylaLia.LabelPrinting.Manager.Infrastructure;

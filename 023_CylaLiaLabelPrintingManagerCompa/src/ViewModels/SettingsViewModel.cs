@@ -418,7 +418,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
                 // flag changed.
                 this.sapconfiguration.TDT.ObjectState = TRStateEnumeration.Modified;
                 this.sapconfiguration.TDT.U_UseProcedures = EnableProceduresCommand ? 1 : 0;
-                sapService.BeginRawOperation<SAPConfigurationBM, SAPConfigurationTR>(BModel.TransactionType.Update, this.sapconfiguration);
+                sapService.BeginRawOperation<SAPConfigurationBM, SAPConfigurationTR>(Core.BModel.TransactionType.Update, this.sapconfiguration);
             }
             catch
             {

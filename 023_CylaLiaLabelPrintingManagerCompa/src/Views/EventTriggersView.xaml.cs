@@ -29,8 +29,8 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Views
             StaticData.EmployeesList.Clear();
             foreach (var item in DataGridEventTriggers.Items)
             {
-                Core.Database.DataStructure.SAPTableRepresentation.EventTriggersTR eTR = (Core.Database.DataStructure.SAPTableRepresentation.EventTriggersTR)item;
-                StaticData.EmployeesList.Add(eTR.U_Employee);
+                Core.Database.Data.SAPTableRepresentation.EventTriggersTR eTR = (Core.Database.Data.SAPTableRepresentation.EventTriggersTR)item;
+                StaticData.EmployeesList.Add(eTR.U_Employee.ToString());
             }
         }
     }

@@ -26,6 +26,10 @@ namespace CylaLia.LabelPrinting.Core.Database.Data.SAPTableRepresentation
         public string U_Description { get; set; }
         [DbColumn("U_FormType")]
         public string U_FormType { get; set; }
+        /// <summary>
+        /// Marks a row of the settings screen's list (023) that is not stored yet (-1); no field of @CT_LP_TSTS.
+        /// </summary>
+        public int Code { get; set; }
 
 
         public object Clone()
