@@ -338,7 +338,8 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
                 // deletion.
                 if (rr.TDT.DocEntry > 0)
                 {
-                    rr.TDT.ObjectState = TRStateEnumeration.Deleted;
+                    // The database service deletes a stored record only (the Update state).
+                    rr.TDT.ObjectState = TRStateEnumeration.Update;
                     rr.Delete();
                 }
             }
@@ -394,7 +395,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
             {
                 try
                     {
-                        var result = new TransactionTypesBM(this.sapService.PassDbService(), new TransactionTypesTR() { DocEntry = item, ObjectState = TRStateEnumeration.Deleted });
+                        var result = new TransactionTypesBM(this.sapService.PassDbService(), new TransactionTypesTR() { DocEntry = item, ObjectState = TRStateEnumeration.Update });
                         // The name comes from the snapshot, because the row has already left
                         // TransactionTypes. Its request-query record is removed before the
                         // transaction type itself.

@@ -140,7 +140,8 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
                 try
                 {
                     var tr = ToTable(row);
-                    tr.ObjectState = TRStateEnumeration.Deleted;
+                    // The database service deletes a stored record only (the Update state), as the auto triggers' save does.
+                    tr.ObjectState = TRStateEnumeration.Update;
                     ((TBM)Activator.CreateInstance(typeof(TBM), sapService.PassDbService(), tr)).Delete();
                     removed.Remove(row);
                 }
