@@ -13,9 +13,9 @@ using CylaLia.WMS.API.BusinessObjects;
 namespace CylaLia.AppEngine.SerializationPlugin.Tests
 {
     /// <summary>
-    /// The WMS installation of the test company (its installer's storage-unit tables, 085) through Core2's setup on a
-    /// DI connection of the test's own, before the host's sign-in (as 046's tests do): the receipt's storage units
-    /// (CT_WMS_OSTU) are stored in them.
+    /// The WMS installation of the test company (its installer's storage-unit, packaging, SSCC-definition and code-counter
+    /// tables, 085) through Core2's setup on a DI connection of the test's own, before the host's sign-in (as 046's tests
+    /// do): the receipt's storage units (CT_WMS_OSTU) are stored in them, the SSCC generator reads the others.
     /// </summary>
     internal static class WmsInstallation
     {
@@ -36,7 +36,7 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tests
                 };
                 var connected = company.Connect();
                 if (!connected.Success) throw new InvalidOperationException(connected.ToString());
-                var ns = typeof(CylaLia.WMS.Database.Definitions.StorageUnits.StorageUnitTable).Namespace;
+                var ns = typeof(CylaLia.WMS.Database.Definitions.SSCCDefinitionObject).Namespace;
                 var setup = new CylaLia.Core2.DI.Setup.UDO.Setup(company.Token, new List<ICustomField>(), false, typeof(WmsInstallation).Assembly, ns, ns, ns, ns, ns);
                 setup.BaseLibInformation = WMSBaseInfo.Manager;
                 setup.IsUpdateRequiredNew(true);

@@ -1,0 +1,18 @@
+PROCEDURE "CT_WMS_SSCCGenerator" (IN UserSign INTEGER, IN TransType NVARCHAR(50), IN BaseDocEntry NVARCHAR(50), IN CardCode NVARCHAR(50), IN WhsCode NVARCHAR(50))
+LANGUAGE SQLSCRIPT
+AS
+BEGIN
+    DECLARE Prefix NVARCHAR(20);
+    DECLARE SerialRef NVARCHAR(20);
+    DECLARE Body NVARCHAR(20);
+    DECLARE Total INTEGER := 0;
+    DECLARE i INTEGER;
+    SELECT "U_Extension" || "U_CmpPrefix" INTO Prefix FROM "@CT_WMS_SSCC" WHERE "Code" = LPAD(TO_NVARCHAR(1), 30, CHAR(48));
+    SELECT LPAD(TO_NVARCHAR(TO_BIGINT("U_LastCode") + 1), 17 - LENGTH(:Prefix), CHAR(48)) INTO SerialRef FROM "@CT_WMS_OCGN" WHERE "U_Table" = LPAD(TO_NVARCHAR(1), 17, CHAR(48));
+    UPDATE "@CT_WMS_OCGN" SET "U_LastCode" = :SerialRef WHERE "U_Table" = LPAD(TO_NVARCHAR(1), 17, CHAR(48));
+    Body := :Prefix || :SerialRef;
+    FOR i IN 1..17 DO
+        Total := :Total + TO_INTEGER(SUBSTRING(:Body, :i, 1)) * (CASE WHEN MOD(:i, 2) = 1 THEN 3 ELSE 1 END);
+    END FOR;
+    SELECT :Body || TO_NVARCHAR(MOD(10 - MOD(:Total, 10), 10)) AS "SSCC" FROM DUMMY;
+END;
