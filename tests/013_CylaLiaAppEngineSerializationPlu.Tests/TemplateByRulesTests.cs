@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Net.Http;
 using CylaLia.AppEngine.Host.Tests;
 using Xunit;
@@ -6,7 +7,8 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tests
 {
     /// <summary>
     /// From the host's start: the serialization document's template by rules (038's rules @CT_SR_OSRU: the item group's
-    /// rules by position, an item's own rule before its group's, the default rule of no group when none matches).
+    /// rules by position, an item's own rule before its group's, the default rule of no group when none matches) and the template's attributes for an item (its group read from the
+    /// item master).
     /// </summary>
     public partial class SerializationPluginTests
     {
@@ -24,6 +26,26 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tests
             Assert.Equal("TPL-ITEM", Template(byRules + "310/RULE-ITEM/R1"));
             Assert.Equal("TPL-GROUP", Template(byRules + "310/OTHER-ITEM/R1"));
             Assert.Equal("TPL-DEFAULT", Template(byRules + "320/OTHER-ITEM/R1"));
+        }
+
+        [Fact]
+        public void ItemsTemplateAttributesComeFromItsGroupsRules()
+        {
+            Assert.NotNull(host.Token);
+            host.Execute("ALTER TABLE \"OITM\" ADD COLUMN IF NOT EXISTS \"ItemCode\" varchar(50), ADD COLUMN IF NOT EXISTS \"ItmsGrpCod\" integer");
+            host.Execute("INSERT INTO \"OITM\" (\"ItemCode\", \"ItmsGrpCod\") VALUES ('ATTR-ITEM', 330)");
+            host.Execute("INSERT INTO \"@CT_SR_OSRU\" (\"Code\", \"DocEntry\", \"U_Position\", \"U_ItmsGrpCod\", \"U_ItemCode\", \"U_Revision\", \"U_TemplateCode\") VALUES ('RU4', 4, 4, 330, '', '', 'TPL-ATTR')");
+            host.Execute("INSERT INTO \"@CT_SR_OSAT\" (\"Code\", \"DocEntry\", \"Name\", \"U_Type\") VALUES ('EXP', 4, 'Expiry', 'D')");
+            host.Execute("INSERT INTO \"@CT_SR_OSTM\" (\"Code\", \"DocEntry\", \"Name\") VALUES ('TPL-ATTR', 4, 'Attributes')");
+            host.Execute("INSERT INTO \"@CT_SR_STM1\" (\"Code\", \"LineId\", \"U_AttributeCode\", \"U_SNField\") VALUES ('TPL-ATTR', 1, 'EXP', 'U_ExpDate')");
+            LicenceGate.BehindTheGate();
+
+            // the item's group (330) read from the item master picks the group's rule
+            var answer = host.Send(HttpMethod.Get, "serialization/api/SerializationDocument/GetSerializationTemplateAttributes/ATTR-ITEM/R1");
+            Assert.True(answer.IsSuccessStatusCode, answer.Content.ReadAsStringAsync().Result);
+            var attribute = host.Json(answer).Single();
+            Assert.Equal("EXP", (string)attribute["U_AttributeCode"]);
+            Assert.Equal("U_ExpDate", (string)attribute["U_SNField"]);
         }
 
         private string Template(string path)
