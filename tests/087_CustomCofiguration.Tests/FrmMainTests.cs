@@ -48,7 +48,7 @@ namespace CustomCofiguration.Tests
         }
     
         [Fact]
-        public void TheTemplatePickerRefusesAnEmptyNameAndAddsANamedTemplateThatIsAssignedToAUser()
+        public void TheDesignersTemplateWithAContainerIsSavedAssignedToAUserAndReadBack()
         {
             using (var form = Open())
             {
@@ -58,10 +58,25 @@ namespace CustomCofiguration.Tests
                         Ui.Press(select, "OK");
                         Ui.AllControls(select).OfType<ComboBox>().Single().Text = "Night shift";
                         Ui.Press(select, "OK");
+                    },
+                    designer =>
+                    {
+                        // The designer's Container item dropped on the start menu's one cell, then "Save and Exit".
+                        try
+                        {
+                            var customizator = ((WorkflowManager.WorkflowManagerForm)designer).ContainerCustomizator;
+                            var grid = customizator.ContainerWorkflowTableLayoutPanel;
+                            var container = customizator.ButtonListTableLayoutPanel.Controls.OfType<WorkflowManager.Controls.TransactionButtonControl>().Single(b => b.IsContainer);
+                            var cell = grid.PointToScreen(new System.Drawing.Point(grid.GetColumnWidths()[0] / 2, grid.GetRowHeights()[0] / 2));
+                            customizator.GetType().GetMethod("Event_DragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(customizator,
+                                new object[] { grid, new DragEventArgs(new DataObject(container), 0, cell.X, cell.Y, DragDropEffects.Move, DragDropEffects.Move) });
+                        }
+                        finally
+                        {
+                            Ui.Press(designer, "Save and Exit");
+                        }
                     });
-                Assert.Equal("Template name cannot be empty", messages.First());
-                // The designer itself stops at its button list (WorkflowManager/XMLFiles/ButtonAvailableListFromXML.xml),
-                // which the repository lacks; the template is added by the picker before it opens.
+                Assert.Equal(new[] { "Template name cannot be empty", "Save successfully" }, messages);
                 Assert.Contains("Night shift", CylaLia.Base.Managers.WorkflowTemplateManager.Manager.GetAllAvailableTemplates(_company.Connection));
 
                 Ui.Field<CheckBox>(form, "chbManagerWorkflowManagerEnable").Checked = true;
@@ -79,6 +94,61 @@ namespace CustomCofiguration.Tests
                 Assert.Equal(new[] { "Save successfully" }, messages);
                 Assert.Equal("Night shift", Stored("TemplateWorkflowUser-" + WmsCompany.UserName));
                 Assert.Equal("Night shift", CylaLia.Base.Managers.WorkflowTemplateManager.Manager.GetTemplateNameForUser(_company.Connection));
+
+                // The user's start menu: the container's button (its action opens Container1-Container), then the
+                // standard buttons; the container's sub-menu holds its title, icon and go-back items.
+                var manager = CylaLia.Base.Managers.WorkflowTemplateManager.Manager;
+                var start = manager.GetStartTemplate(_company.Connection, manager.GetTemplateNameForUser(_company.Connection));
+                Assert.Equal(new[] { "Container1-Container", "btnOptions", "btnExit" }, start.Forms[0].Items.Select(i => i.Uid));
+                Assert.Equal("Container1-Container", start.Forms[0].Items[0].Specyfic.Actions[0].Parameters[1].Value);
+                var subMenu = manager.GetContainer(_company.Connection, "Night shift", "Container1-Container");
+                Assert.Equal(new[] { "Title", "Icon", "GoBack" }, subMenu.Steps[0].Items.Select(i => i.Uid));
+                Assert.Equal("Container 1", subMenu.Steps[0].Items[0].Specyfic.Title);
+
+                // The designer opened again on the template shows the container in its grid.
+                string[] shown = null;
+                Ui.Click(form, "btnManagerWorkflowManagerLoadTemplateCustomization_Click",
+                    select =>
+                    {
+                        Ui.AllControls(select).OfType<ComboBox>().Single().Text = "Night shift";
+                        Ui.Press(select, "OK");
+                    },
+                    designer =>
+                    {
+                        var grid = ((WorkflowManager.WorkflowManagerForm)designer).ContainerCustomizator.ContainerWorkflowTableLayoutPanel;
+                        shown = grid.Controls.OfType<WorkflowManager.Controls.TransactionButtonControl>().Select(b => b.GetText()).ToArray();
+                        Ui.Press(designer, "Cancel");
+                    });
+                Assert.Equal(new[] { "Container 1" }, shown);
+            }
+        }
+
+        [Fact]
+        public void TheSapLineFieldsChosenForADeliveryLineAreSavedAndShownOnTheNextPick()
+        {
+            using (var form = Open())
+            {
+                Ui.Field<ComboBox>(form, "cmbManagerSapLineFields").SelectedValue = "DLN1";
+                string[] listed = null;
+                var messages = Ui.Click(form, "btnManagerSapLineFields_Click", pick =>
+                {
+                    var columns = ((CustomCofiguration.Forms.ColumnSelectionForm)pick).DataColumns;
+                    listed = columns.Select(c => c.Name).ToArray();
+                    columns.Where(c => c.Name == "FreeTxt" || c.Name == "ShipDate").ToList().ForEach(c => c.Display = true);
+                    Ui.Press(pick, "OK");
+                });
+                // The columns of the shipped list Data/DocumentLinesTemplate/DocumentLineFields.txt.
+                Assert.Equal(new[] { "FreeTxt", "Text", "ShipDate", "Project", "OcrCode" }, listed);
+                Assert.Equal(new[] { "Save successfully" }, messages);
+                Assert.Equal("FreeTxt;ShipDate", Stored("SAPLineFieldsDLN1"));
+
+                string[] shown = null;
+                Ui.Click(form, "btnManagerSapLineFields_Click", pick =>
+                {
+                    shown = ((CustomCofiguration.Forms.ColumnSelectionForm)pick).DisplayFields.ToArray();
+                    Ui.Press(pick, "Cancel");
+                });
+                Assert.Equal(new[] { "FreeTxt", "ShipDate" }, shown);
             }
         }
 
