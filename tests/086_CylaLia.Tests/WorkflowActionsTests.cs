@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.Net;
+using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTemplate;
+using CylaLia.Base.Session;
 using CylaLia.BaseLayer.DI;
 using CylaLia.Connection;
 using CylaLia.WebAPI.Model.BusinessItem;
@@ -158,6 +161,50 @@ INSERT INTO ""@CT_WMS_OCCT"" (""Code"", ""Name"", ""U_Key"", ""U_Value"") VALUES
             var cleared = JsonConvert.DeserializeObject<BusinessItem>(answer.Content.ReadAsStringAsync().Result);
             Assert.Equal("", (string)cleared.Header["MnfCatalogNo1"]);
             Assert.Equal("0815", (string)cleared.Header["MnfCatalogNo2"]);
+        }
+
+        [Fact]
+        public void SerializationValidValues_RunTheAttributesQueryWithTheObjectsTemplateData()
+        {
+            var token = server.SignIn();
+            var connection = RootWorkItem.Services.GetOrCreate<ConnectionManager>().Get(token);
+            server.Sql(@"CREATE TABLE ""@CT_SR_STM1"" (""Code"" varchar(50), ""U_SNField"" varchar(50), ""U_AttributeCode"" varchar(50));
+CREATE TABLE ""@CT_SR_OSAT"" (""Code"" varchar(50), ""U_SourceField"" varchar(50));
+INSERT INTO ""@CT_SR_STM1"" VALUES ('T1', 'U_Lot', 'LOT');
+INSERT INTO ""@CT_SR_OSAT"" VALUES ('LOT', 'LotNumber');
+CREATE TABLE ""SRGRADE"" (""Code"" varchar(8), ""Name"" varchar(30), ""Lot"" varchar(20), ""ItemCode"" varchar(50));
+INSERT INTO ""SRGRADE"" VALUES ('A', 'First', 'L-7', 'SER-1'), ('B', 'Second', 'L-7', 'SER-1'), ('C', 'Other lot', 'L-8', 'SER-1')");
+            // The item's template attributes as AddNewSerialForBatchBuilderWorkflow loads them from the serialization
+            // plug-in into the session when it builds the step (the plug-in does not run here).
+            RootWorkItem.Items.Get<SessionManager>("SessionManager_" + connection.ServerName + "_" + connection.DatabaseName).Get(token)
+                .Set("SerializationTemplateAttributes", new List<SerializationTemplateAttribute>
+                {
+                    new SerializationTemplateAttribute { U_AttributeCode = "GRADE", U_SourceField = "", U_UseSQLQuery = "Y",
+                        U_SQLQuery = @"SELECT ""Code"" AS ""FldValue"", ""Name"" AS ""Desc"" FROM ""SRGRADE"" WHERE ""Lot"" = #U_Lot AND ""ItemCode"" = @ItemCode ORDER BY ""Code""" }
+                });
+            LicenceGate.BehindTheGate();
+            var sequence = new BusinessItem();
+            sequence["ItemCode"] = "SER-1";
+            sequence["TemplateCode"] = "T1";
+            sequence["LOT"] = "L-7";
+
+            var answer = server.Put("api/Serialization/ValidValues/GRADE", token, JsonConvert.SerializeObject(sequence));
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            var values = JsonConvert.DeserializeObject<SimpleBusinessItem[]>(answer.Content.ReadAsStringAsync().Result);
+            Assert.Equal(new[] { "A", "B" }, System.Array.ConvertAll(values, v => (string)v.Header["FldValue"]));
+        }
+
+        [Fact]
+        public void QCStatusPickReceipt_ListsProcessForcesQCStatuses()
+        {
+            var token = server.SignIn();
+            LicenceGate.BehindTheGate();
+
+            var answer = server.Get("api/batchserialinfo/GetListQCStatusPickReceipt", token);
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            var values = JsonConvert.DeserializeObject<SimpleBusinessItem[]>(answer.Content.ReadAsStringAsync().Result);
+            Assert.Equal(6, values.Length);
+            Assert.Contains(values, v => v.Header.GetValue<int>("QCStatueValue") == 4 && (string)v.Header["BnQCStatus"] == "Passed");
         }
     }
 }

@@ -6,9 +6,11 @@ using System.Web.Http;
 using Newtonsoft.Json.Linq;
 using CylaLia.Base;
 using CylaLia.Base.CustomConfig;
+using CylaLia.Base.Serialization.Extensions;
 using CylaLia.Base.Tools;
 using CylaLia.Base.UDF;
 using CylaLia.Core2.DI.Database;
+using CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails;
 using CylaLia.Tools.SQL;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.Placeholders;
@@ -49,9 +51,7 @@ namespace CylaLia.Service.Host.Controllers
         [HttpGet, HttpPut, HttpPost, Route("api/udf/SQLValues/{configType}/{field}/{wmsLineNum}/{workflowId}", Name = "UDFSQLValues")]
         public HttpResponseMessage UDFSQLValues(string configType, string field, int wmsLineNum, string workflowId, [FromBody] JToken content, int page = 0, int pageSize = 100)
         {
-            var documents = content == null ? new List<BusinessItem>()
-                : content is JObject o && o.Property("BusinessItems") != null ? o.ToObject<BusinessItemPlaceholder>().BusinessItems
-                : new List<BusinessItem> { content.ToObject<BusinessItem>() };
+            var documents = Documents(content);
             var parent = documents.FirstOrDefault(d => workflowId.Equals(d.WorkflowID, StringComparison.InvariantCultureIgnoreCase)) ?? documents.FirstOrDefault() ?? new BusinessItem();
             var line = parent.Childs.Count > 0 ? parent.Childs[0].Properties.FirstOrDefault(p => p.Properties.Any(k => k.Name == "WMSLineNum") && p.Properties["WMSLineNum"] == wmsLineNum) : null;
             var sql = CustomConfigurationManager.GetReader(Connection).ReadValue(UDFConfigReader.Manager.GetConfigUDFTypeSQL(configType, field));
@@ -112,6 +112,66 @@ SELECT -1 AS ""UomEntry"", T0.""SalUnitMsr"" AS ""UomCode"", T0.""NumInSale"" AS
             else
                 value[key] = "";
             return value;
+        }
+
+        /// <summary>
+        /// The list of a serialization attribute filled by its template's query (TemplateControl.Serialization.GetCTCombo:
+        /// api/Serialization/ValidValues/{attribute}, the object of the Sequence step as content): the item's template
+        /// attributes as AddNewSerialForBatchBuilderWorkflow loaded them into the session, the attribute's U_SQLQuery
+        /// with the object's values and its template data put in by SQLTools, as SerializationDocument checks a
+        /// scanned value against the same query (FldValue, Desc).
+        /// </summary>
+        [HttpGet, HttpPut, HttpPost, Route("api/Serialization/ValidValues/{attributeCode}", Name = "SerializationValidValues")]
+        public HttpResponseMessage SerializationValidValues(string attributeCode, [FromBody] JToken content, int page = 0, int pageSize = 100)
+        {
+            var value = Documents(content).FirstOrDefault() ?? new BusinessItem();
+            var attribute = SerializationExtensions.Manager.GetSerializationTemplateAttributes(Connection, Session, Optional(value, "ItemCode"), Optional(value, "RevisionCode"))
+                .FirstOrDefault(a => a.U_AttributeCode.Equals(attributeCode, StringComparison.InvariantCultureIgnoreCase));
+            if (attribute == null || !"Y".Equals(attribute.U_UseSQLQuery, StringComparison.InvariantCultureIgnoreCase) || string.IsNullOrEmpty(attribute.U_SQLQuery))
+                return ResponseTools.GetListResponse(Request, "SerializationValidValues", null, pageSize, page, new List<SimpleBusinessItem>());
+            var properties = SerializationExtensions.Manager.GetTemplateData(Connection, value);
+            var query = SQLTools.Manager.GetSQLQuery(Connection, attribute.U_SQLQuery, value, null, null, properties, null);
+            return ResponseTools.GetListResponse(Request, "SerializationValidValues", query, pageSize, page);
+        }
+
+        /// <summary>
+        /// The batch status of a pick receipt's batch (TemplateControl.GoodsReceipt.GetBnStatus, the field U_BnStatus of
+        /// @CT_PF_PRE2): ProcessForce's BatchStatus, which its pick receipt takes (BnStatusValue), by name (BnStatus).
+        /// </summary>
+        [HttpGet, Route("api/batchserialinfo/GetListStatusPickReceipt", Name = "BatchStatusPickReceipt")]
+        public HttpResponseMessage GetListStatusPickReceipt()
+        {
+            return EnumList<BatchStatus>("BatchStatusPickReceipt", "BnStatusValue", "BnStatus");
+        }
+
+        /// <summary>
+        /// The QC status of a pick receipt's batch (TemplateControl.GoodsReceipt.GetBnQCStatus, the field U_BnQCStatus of
+        /// @CT_PF_PRE2): ProcessForce's QCStatus, which its pick receipt takes (QCStatueValue), by name (BnQCStatus).
+        /// </summary>
+        [HttpGet, Route("api/batchserialinfo/GetListQCStatusPickReceipt", Name = "QCStatusPickReceipt")]
+        public HttpResponseMessage GetListQCStatusPickReceipt()
+        {
+            return EnumList<QCStatus>("QCStatusPickReceipt", "QCStatueValue", "BnQCStatus");
+        }
+
+        private HttpResponseMessage EnumList<T>(string routeName, string valueMember, string displayMember)
+        {
+            var list = Enum.GetValues(typeof(T)).Cast<T>().Select(status =>
+            {
+                var item = new SimpleBusinessItem();
+                item.Header.Add(new BusinessProperty { Name = valueMember, Value = Convert.ToInt32(status) });
+                item.Header.Add(new BusinessProperty { Name = displayMember, Value = Translator.Translate(status.ToString()) });
+                return item;
+            }).ToList();
+            return ResponseTools.GetListResponse(Request, routeName, null, list.Count, 0, list, 1, list.Count);
+        }
+
+        /// <summary>The stacked workflows' objects the client sends: one alone, or several as a placeholder.</summary>
+        private static List<BusinessItem> Documents(JToken content)
+        {
+            return content == null || content.Type == JTokenType.Null ? new List<BusinessItem>()
+                : content is JObject o && o.Property("BusinessItems") != null ? o.ToObject<BusinessItemPlaceholder>().BusinessItems
+                : new List<BusinessItem> { content.ToObject<BusinessItem>() };
         }
 
         private static string Optional(BusinessItem value, string name)
