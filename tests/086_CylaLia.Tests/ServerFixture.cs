@@ -50,6 +50,8 @@ namespace CylaLia.WMS.Server.Tests
             configuration.Port = port;
             configuration.PortSSL = 0;
             configuration.LicenseServerCylaLia = licenceUrl;
+            // the SAP stand-in's company answers as HANA (dst_HANADB)
+            configuration.DbServerType = 9;
             configuration.Companies = new List<CompanyConfig> { new CompanyConfig { ServerName = Server, DatabaseName = CompanyDB } };
             LicenceServerConnection.Manager.Reload();
 

@@ -84,6 +84,14 @@ namespace SAPbobsCOM
                     }
                 }
                 db.Execute("INSERT INTO \"OADM\" (\"CompnyName\") SELECT @p0 WHERE NOT EXISTS (SELECT 1 FROM \"OADM\")", db.Schema);
+                // SAP's transaction notifications of every company (before and after the commit), as a new company has them:
+                // no objection (0, 'Ok'), given as the INOUT outputs (the row a CALL answers here, which the callers read:
+                // error code, message)
+                foreach (var procedure in new[] { "SBO_SP_TRANSACTIONNOTIFICATION", "SBO_SP_POSTTRANSACTIONNOTICE" })
+                    if (db.Scalar("SELECT 1 FROM pg_proc p JOIN pg_namespace n ON n.oid = p.pronamespace WHERE p.proname = @p1 AND n.nspname = @p0", db.Schema, procedure) == null)
+                        db.Execute("CREATE PROCEDURE " + CompanyDatabase.Q(procedure) + " (object_type varchar, transaction_type varchar, num_of_cols_in_key integer, " +
+                                   "list_of_key_cols_tab_del varchar, list_of_cols_val_tab_del varchar, INOUT error integer DEFAULT 0, INOUT error_message varchar DEFAULT 'Ok') " +
+                                   "LANGUAGE plpgsql AS $$ BEGIN error := 0; error_message := 'Ok'; END $$");
                 db.Execute("INSERT INTO \"OADP\" (\"AttachPath\") SELECT NULL WHERE NOT EXISTS (SELECT 1 FROM \"OADP\")");
                 db.Execute("INSERT INTO \"CINF\" (\"Version\") SELECT @p0 WHERE NOT EXISTS (SELECT 1 FROM \"CINF\")", version);
                 // SAP keeps five cost accounting dimensions; a new company has the first one active.
@@ -208,6 +216,10 @@ namespace SAPbobsCOM
                 db.Atomic(() =>
                 {
                     db.CreateTable("@" + name, Metadata.UserTableColumns(TableType));
+                    // an auto-increment table numbers its records from its sequence, as SAP's HANA database does
+                    // (Core2's HANA statements take "@TABLE_S".NEXTVAL)
+                    if (TableType == BoUTBTableType.bott_NoObjectAutoIncrement)
+                        db.Execute("CREATE SEQUENCE " + CompanyDatabase.Q("@" + name + "_S"));
                     db.Execute("INSERT INTO \"OUTB\" (\"TableName\", \"Descr\", \"TblNum\", \"ObjectType\", \"Archivable\", \"ArchivDate\") " +
                                "SELECT @p0, @p1, COALESCE(MAX(\"TblNum\"), 0) + 1, @p2, @p3, @p4 FROM \"OUTB\"",
                                name, TableDescription ?? "", ((int)TableType).ToString(CultureInfo.InvariantCulture), Metadata.YesNo(Archivable), ArchiveDateField ?? "");
@@ -251,6 +263,7 @@ namespace SAPbobsCOM
                 db.Atomic(() =>
                 {
                     db.Execute("DROP TABLE IF EXISTS " + CompanyDatabase.Q("@" + name));
+                    db.Execute("DROP SEQUENCE IF EXISTS " + CompanyDatabase.Q("@" + name + "_S"));
                     db.Forget("@" + name);
                     db.Execute("DELETE FROM \"UFD1\" WHERE \"TableID\" = @p0", "@" + name);
                     db.Execute("DELETE FROM \"CUFD\" WHERE \"TableID\" = @p0", "@" + name);

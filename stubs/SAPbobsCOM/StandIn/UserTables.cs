@@ -168,7 +168,7 @@ namespace SAPbobsCOM
                 var db = company.Database;
                 if (string.IsNullOrEmpty(Code)
                     && Convert.ToInt32(db.Scalar("SELECT \"ObjectType\" FROM \"OUTB\" WHERE \"TableName\" = @p0", name)) == (int)BoUTBTableType.bott_NoObjectAutoIncrement)
-                    Code = Convert.ToString(db.Scalar($"SELECT COALESCE(MAX(CAST(\"Code\" AS integer)), 0) + 1 FROM {CompanyDatabase.Q(Table)} WHERE \"Code\" ~ '^[0-9]+$'"));
+                    Code = Convert.ToString(db.Scalar("SELECT nextval(@p0)", CompanyDatabase.Q(Table + "_S")));
                 if (string.IsNullOrEmpty(Code)) return company.SetError(-1, "Code is missing");
                 if (string.IsNullOrEmpty(Name)) Name = Code;
                 Records.Insert(db, Table, Values);
