@@ -17,9 +17,9 @@ using Xunit;
 namespace CylaLia.WMS.Server.Tests
 {
     /// <summary>
-    /// The stock counting over HTTP behind the gate: a counting started under a name and an item's counted quantity
-    /// stored as its line in the company (the WMS installation's counting tables, 085's definitions, set up through
-    /// Core2 on the signed-in company as the installer sets them up).
+    /// The stock counting over HTTP behind the gate: a counting started under a name, an item's counted quantity and a
+    /// new storage unit stored as its lines in the company (the WMS installation's counting and storage-unit tables,
+    /// 085's definitions, set up through Core2 on the company as the installer sets them up).
     /// </summary>
     [Collection("server")]
     public class StockCountingTests
@@ -48,11 +48,13 @@ namespace CylaLia.WMS.Server.Tests
                     };
                     var connected = company.Connect();
                     Assert.True(connected.Success, connected.ToString());
-                    var ns = typeof(InventoryCountingHeaderObject).Namespace;
-                    var setup = new Setup(company.Token, new List<ICustomField>(), false, typeof(InventoryCountingHeaderObject).Assembly, ns, ns, ns, ns, ns);
-                    setup.BaseLibInformation = WMSBaseInfo.Manager;
-                    setup.IsUpdateRequiredNew(true);
-                    setup.Update();
+                    foreach (var ns in new[] { typeof(InventoryCountingHeaderObject).Namespace, typeof(CylaLia.WMS.Database.Definitions.StorageUnits.StorageUnitTable).Namespace })
+                    {
+                        var setup = new Setup(company.Token, new List<ICustomField>(), false, typeof(InventoryCountingHeaderObject).Assembly, ns, ns, ns, ns, ns);
+                        setup.BaseLibInformation = WMSBaseInfo.Manager;
+                        setup.IsUpdateRequiredNew(true);
+                        setup.Update();
+                    }
                     installed = true;
                 }
                 // SAP's item data the counted list shows (name, unit, quantity in the warehouse).
@@ -123,6 +125,40 @@ INSERT INTO ""OITW"" VALUES ('CNT-1', '01', 5), ('CNT-2', '01', 2)");
             var answer = server.Put("api/StockCounting/" + second + "/Items", token, Line("CNT-2", 2));
             Assert.Equal(HttpStatusCode.InternalServerError, answer.StatusCode);
             Assert.Contains("Item Exists in another open stock counting", answer.Content.ReadAsStringAsync().Result);
+        }
+
+        /// <summary>
+        /// The code and SSCC generators of the WMS install (none in the repository), in PostgreSQL's language: called with
+        /// the caller's arguments, each gives its one value as an INOUT output (the first field ExecuteScalar reads): the
+        /// next number of its own counter, as long as the code length asked for / an 18-digit SSCC.
+        /// </summary>
+        private void Generators()
+        {
+            server.Sql(@"CREATE SEQUENCE IF NOT EXISTS ""CT_WMS_Code"";
+CREATE OR REPLACE PROCEDURE ""CT_WMS_CodeGenerator"" (""TableName"" varchar, ""CodeLength"" integer, INOUT ""Code"" varchar DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN ""Code"" := lpad(nextval('""CT_WMS_Code""')::text, ""CodeLength"", '0'); END $$;
+CREATE SEQUENCE IF NOT EXISTS ""CT_WMS_SSCC"";
+CREATE OR REPLACE PROCEDURE ""CT_WMS_SSCCGenerator"" (""UserSign"" integer, ""Transaction"" varchar, ""BaseDocEntry"" varchar, ""CardCode"" varchar, ""WhsCode"" varchar, INOUT ""SSCC"" varchar DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN ""SSCC"" := lpad(nextval('""CT_WMS_SSCC""')::text, 18, '0'); END $$;");
+        }
+
+        [Fact]
+        public void NewStorageUnit_IsStoredOpenAndCountedAsALineOfTheCounting()
+        {
+            var token = SignInWithCountingTables();
+            Generators();
+            var code = Start(token, "SU count " + Guid.NewGuid().ToString("N").Substring(0, 6));
+            var place = new BusinessItem();
+            place["WhsCode"] = "01";
+
+            var answer = Post("api/StockCounting/" + code + "/SU", token, place);
+            Assert.True(answer.StatusCode == HttpStatusCode.OK, answer.Content.ReadAsStringAsync().Result);
+            var unit = Assert.Single(JsonConvert.DeserializeObject<SimpleBusinessItem[]>(answer.Content.ReadAsStringAsync().Result));
+            string suCode = unit.Header["Code"];
+            Assert.Matches("^[0-9]{18}$", (string)unit.Header["SSCC"]);
+            server.Sql(@"DO $$ BEGIN IF (SELECT count(*) FROM """ + server.CompanyDB + @""".""@CT_WMS_OSTU"" WHERE ""U_Code"" = '" + suCode
+                + @"' AND ""U_Status"" = 'O' AND ""U_WhsCode"" = '01') <> 1 OR (SELECT count(*) FROM """ + server.CompanyDB + @""".""@CT_WMS_INC1"" WHERE ""U_InventoryCountingWMSCode"" = '"
+                + code + @"' AND ""U_SUCode"" = '" + suCode + @"') <> 1 THEN RAISE EXCEPTION 'no storage unit counted'; END IF; END $$");
         }
     }
 }

@@ -58,6 +58,25 @@ namespace CylaLia.Service.Host.Controllers
             return Items(code);
         }
 
+        /// <summary>
+        /// A new storage unit counted in a warehouse (and bin, inside a master SU): 086's
+        /// LicensePlateManager.CreateNewSUFromStockCounting stores it open (@CT_WMS_OSTU, its code and SSCC from the WMS
+        /// install's generators) and the counting's AddSUAction takes it as a line. The answer is the counting's storage
+        /// units (InventoryCountingSerivice.GetSUList).
+        /// </summary>
+        [HttpPost, Route("api/StockCounting/{code}/SU", Name = "StockCountingSUs")]
+        public HttpResponseMessage AddNewSU(string code, [FromBody] BusinessItem value)
+        {
+            string whs = value["WhsCode"];
+            var binAbs = Optional(value, "BinAbs");
+            var master = Optional(value, "MasterSUCode");
+            var suCode = CylaLia.WebAPI.LicensePlates.LicensePlateManager.CreateNewSUFromStockCounting(Connection, whs, string.IsNullOrEmpty(binAbs) ? 0 : int.Parse(binAbs), master);
+            var service = InventoryCountingServiceManager.GetInventoryCountingSerivice(code, Connection);
+            service.Execute(new AddSUAction(suCode, whs, binAbs, master), Connection.Token);
+            var list = service.GetSUList() ?? new List<SimpleBusinessItem>();
+            return ResponseTools.GetListResponse(Request, "StockCountingSUs", null, list.Count, 0, list, 1, list.Count);
+        }
+
         private static string Optional(BusinessItem value, string name)
         {
             return value.Header.Exists(p => p.Name.Equals(name, StringComparison.InvariantCultureIgnoreCase)) ? Convert.ToString(value.Header[name]) : "";
