@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -14,6 +16,7 @@ using CylaLia.LabelPrinting.Manager.Companies.Services;
 using CylaLia.LabelPrinting.Manager.CompanyPreferences.Common;
 using CylaLia.LabelPrinting.Manager.CompanyPreferences.Models;
 using CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels;
+using CylaLia.LabelPrinting.Manager.Infrastructure;
 using CylaLia.LabelPrinting.Manager.Requests.Models;
 using CylaLia.LabelPrinting.Manager.Services.Tests;
 using Microsoft.Practices.Prism.PubSubEvents;
@@ -37,10 +40,10 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Tests
 
         public RuleSaveTests()
         {
-            // The screens' messages come from the manager's language file (Profiles/Languages), which the repository
-            // does not hold: no messages, each shows empty.
-            SingletonBaseClass<CurrentProfile>.Instance.Lang = new Dictionary { Messages = new CylaLia.LabelPrinting.Core.Profile.Message[0] };
             restoreProfile = ServiceDatabase.Profile();
+            // The screens' messages: the manager's language file (Languages/enUS.xml, beside the test as beside the
+            // manager), loaded as the manager loads it.
+            SingletonBaseClass<CurrentProfile>.Instance.InitializeLanguage();
             ServiceDatabase.Sql("postgres", "CREATE DATABASE \"" + company + "\"");
             ServiceDatabase.Sql(company, "CREATE SCHEMA \"" + company + "\"");
             var di = new Company { Server = ServiceDatabase.Server, CompanyDB = company, UserName = ServiceDatabase.UserName, Password = ServiceDatabase.Password, DbServerType = BoDataServerTypes.dst_HANADB };
@@ -149,6 +152,55 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Tests
             screen.RemoveCommand.Execute(null);
             screen.UpdateCommand.Execute(null);
             Assert.Equal(0L, ServiceDatabase.Sql(company, "SELECT COUNT(*) FROM \"@CT_LP_ETRG\""));
+        }
+
+        // The automatic triggers screen, opened for the company as the navigation opens it (its rows read when the
+        // screen's read has posted them).
+        private AutoTriggersViewModel AutoTriggersScreen(EventAggregator events)
+        {
+            var screen = new AutoTriggersViewModel(new RegionManager(), events, sap);
+            var loaded = new ManualResetEventSlim();
+            screen.AutoTriggers.CollectionChanged += (s, e) => { if (e.Action == NotifyCollectionChangedAction.Reset) loaded.Set(); };
+            ((INavigationAware)screen).OnNavigatedTo(new NavigationContext(new RegionNavigationService(), new Uri("AutoTriggersView?DbName=" + company, UriKind.Relative)));
+            Assert.True(loaded.Wait(10000));
+            Assert.True(screen.UpdateEnabled);
+            return screen;
+        }
+
+        // The automatic triggers screen (AutoTriggersViewModel): a trigger added in the grid and saved is stored in
+        // @CT_LP_ATRG with the transaction type and request query chosen in its combos, and the screen says so in
+        // the language file's words; opened again, it shows the trigger with its combos; removed and saved, it goes.
+        [Fact]
+        public void AutoTrigger_IsSavedWithItsCombosAndDeleted()
+        {
+            ServiceDatabase.Sql(company, "INSERT INTO \"@CT_LP_TSTS\" (\"DocEntry\", \"U_Name\", \"U_Description\") VALUES (1, '15', 'Delivery')");
+            ServiceDatabase.Sql(company, "INSERT INTO \"@CT_LP_RQRY\" (\"DocEntry\", \"U_TransactionType\") VALUES (3, '15')");
+            var events = new EventAggregator();
+            var messages = new List<string>();
+            events.GetEvent<InfoPanelEvent>().Subscribe(m => { lock (messages) messages.Add(m.Message); });
+
+            var screen = AutoTriggersScreen(events);
+            screen.AddAutoTriggerCommand.Execute(null);
+            var row = screen.AutoTriggers.Single();
+            row.ObjectType = screen.ObjectTypes.Single();
+            row.RequestCode = screen.RequestCodes.Single();
+            row.U_PrinterCode = "P1";
+            row.U_SurveillanceQuery = "SELECT \"DocEntry\" FROM ODLN WHERE \"Printed\" = 'N'";
+            row.U_PostWorkoutQuery = "UPDATE ODLN SET \"Printed\" = 'Y'";
+            screen.UpdateCommand.Execute(null);
+            lock (messages) Assert.Equal("Update completed.", messages.Last());
+            for (int i = 0; i < 100 && (long)ServiceDatabase.Sql(company, "SELECT COUNT(*) FROM \"@CT_LP_ATRG\"") == 0; i++) Thread.Sleep(100);
+            Assert.Equal("15", ServiceDatabase.Sql(company, "SELECT \"U_TransactionType\" FROM \"@CT_LP_ATRG\""));
+            Assert.Equal("3", ServiceDatabase.Sql(company, "SELECT \"U_RequestQueryCode\" FROM \"@CT_LP_ATRG\""));
+
+            var reopened = AutoTriggersScreen(events);
+            for (int i = 0; i < 100 && reopened.AutoTriggers.Count == 0; i++) Thread.Sleep(100);
+            Assert.Equal("Delivery", reopened.AutoTriggers.Single().ObjectType.U_Description);
+            Assert.Equal("P1", reopened.AutoTriggers[0].U_PrinterCode);
+            reopened.Selected = reopened.AutoTriggers[0];
+            reopened.RemoveAutoTriggerCommand.Execute(null);
+            reopened.UpdateCommand.Execute(null);
+            Assert.Equal(0L, ServiceDatabase.Sql(company, "SELECT COUNT(*) FROM \"@CT_LP_ATRG\""));
         }
 
         // The settings screen (SettingsViewModel): a transaction type added and saved is stored with an empty request

@@ -108,6 +108,7 @@ namespace CylaLia.LabelPrinting.Database.SAPSetup
             fields.AddRange(FieldBuilder.BuildReportDocumentRulesFields());
             fields.AddRange(FieldBuilder.BuildReportDocumentCustomRulesFields());
             fields.AddRange(FieldBuilder.BuildReportParameterMapperFields());
+            fields.AddRange(FieldBuilder.BuildAutoTriggersFields());
 
             foreach (var field in fields)
             {
@@ -248,6 +249,7 @@ namespace CylaLia.LabelPrinting.Database.SAPSetup
             objectsToCreate.Add(new KeyValuePair<DbUdo, IEnumerable<DbFindField>>(UDOBuilder.BuildReportDocumentRulesUdo(), UDOBuilder.BuildReportDocumentRulesFindFields()));
             objectsToCreate.Add(new KeyValuePair<DbUdo, IEnumerable<DbFindField>>(UDOBuilder.BuildReportDocumentCustomRulesUdo(), UDOBuilder.BuildReportDocumentCustomRulesFindFields()));
             objectsToCreate.Add(new KeyValuePair<DbUdo, IEnumerable<DbFindField>>(UDOBuilder.BuildReportParameterMapperUdo(), UDOBuilder.BuildReportParameterMapperFindFields()));
+            objectsToCreate.Add(new KeyValuePair<DbUdo, IEnumerable<DbFindField>>(UDOBuilder.BuildAutoTriggersUdo(), UDOBuilder.BuildAutoTriggersFindFields()));
             foreach (var udoObject in objectsToCreate)
             {
                 try

@@ -1,4 +1,6 @@
 using System.Windows;
+using CylaLia.LabelPrinting.Core;
+using CylaLia.LabelPrinting.Core.Profile;
 
 namespace CylaLia.LabelPrinting.Manager
 {
@@ -11,6 +13,8 @@ namespace CylaLia.LabelPrinting.Manager
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
+            // The screens' messages (Lang.GetMessageById): the profile's language file, else Languages/enUS.xml.
+            SingletonBaseClass<CurrentProfile>.Instance.InitializeLanguage();
             new Bootstrapper().Run();
         }
     }

@@ -223,6 +223,87 @@ namespace CylaLia.LabelPrinting.Database.SAPDBSetup.Infrastructure
             return loGeneratedFields;
         }
 
+        /// <summary>
+        /// The fields of the automatic triggers (019's AutoTriggersTR): sized as the same fields of
+        /// "@CT_LP_RDOR", the two queries as memos.
+        /// </summary>
+        public static IEnumerable<DBField> BuildAutoTriggersFields()
+        {
+            List<DBField> loGeneratedFields = new List<DBField>();
+
+            DBField tranType = new DBField
+            {
+                Name = "TransactionType",
+                Type = BoFieldTypes.db_Alpha,
+
+                EditSize = 50,
+                Description = "TransactionType",
+
+                TableName = "@CT_LP_ATRG"
+            };
+            loGeneratedFields.Add(tranType);
+
+            DBField requester = new DBField
+            {
+                Name = "Requester",
+                Type = BoFieldTypes.db_Alpha,
+
+                EditSize = 50,
+                Description = "Requester",
+
+                TableName = "@CT_LP_ATRG"
+            };
+            loGeneratedFields.Add(requester);
+
+            DBField printercode = new DBField
+            {
+                Name = "PrinterCode",
+                Type = BoFieldTypes.db_Alpha,
+
+                EditSize = 100,
+                Description = "Printer Code",
+
+                TableName = "@CT_LP_ATRG"
+            };
+            loGeneratedFields.Add(printercode);
+
+            DBField requestQueryCode = new DBField
+            {
+                Name = "RequestQueryCode",
+                Type = BoFieldTypes.db_Alpha,
+
+                EditSize = 50,
+                Description = "Request Query Code",
+
+                TableName = "@CT_LP_ATRG"
+            };
+            loGeneratedFields.Add(requestQueryCode);
+
+            DBField surveillanceQuery = new DBField
+            {
+                Name = "SurveillanceQuery",
+                Type = BoFieldTypes.db_Memo,
+
+                Description = "Surveillance Query",
+
+                TableName = "@CT_LP_ATRG"
+            };
+            loGeneratedFields.Add(surveillanceQuery);
+
+            DBField postWorkoutQuery = new DBField
+            {
+                Name = "PostWorkoutQuery",
+                Type = BoFieldTypes.db_Memo,
+
+                Description = "Post Workout Query",
+
+                TableName = "@CT_LP_ATRG"
+            };
+            loGeneratedFields.Add(postWorkoutQuery);
+
+            return loGeneratedFields;
+        }
+
         public static IEnumerable<DBField> BuildReportParameterMapperFields()
         {
             List<DBField> loGeneratedFields = new List<DBField>();

@@ -100,6 +100,16 @@ namespace CylaLia.LabelPrinting.Database.SAPDBSetup.Infrastructure
             };
             list.Add(reportParameters);
 
+            // The automatic triggers (019's AutoTriggersTR), which company preferences' automatic
+            // triggers screen reads and saves.
+            var autoTriggers = new DbTable
+            {
+                Name = "CT_LP_ATRG",
+                Description = "Auto Triggers", // this will be used for the Main UDO
+                TableType = SAPbobsCOM.BoUTBTableType.bott_Document,
+            };
+            list.Add(autoTriggers);
+
             // The list is new on each call, so callers may change it without affecting later
             // calls.
             return list;

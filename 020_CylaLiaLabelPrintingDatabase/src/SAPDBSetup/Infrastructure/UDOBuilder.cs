@@ -122,6 +122,69 @@ namespace CylaLia.LabelPrinting.Database.SAPDBSetup.Infrastructure
         }
 
         /// <summary>
+        /// The automatic triggers object, bound to CT_LP_ATRG (the general service the manager's
+        /// saves of AutoTriggersTR call, CT_LP_ATRG_JOURNAL).
+        /// </summary>
+        public static DbUdo BuildAutoTriggersUdo()
+        {
+            return new DbUdo
+            {
+                TableName = "CT_LP_ATRG",
+                Code = "CT_LP_ATRG_JOURNAL",
+                Name = "Auto Triggers Object",
+                ObjectType = SAPbobsCOM.BoUDOObjType.boud_Document,
+                CanCancel = SAPbobsCOM.BoYesNoEnum.tYES,
+                CanClose = SAPbobsCOM.BoYesNoEnum.tYES,
+                ManageSeries = SAPbobsCOM.BoYesNoEnum.tNO,
+                CanFind = SAPbobsCOM.BoYesNoEnum.tYES,
+                CanLog = SAPbobsCOM.BoYesNoEnum.tYES,
+                LogTableName = "A" + "CT_LP_ATRG",
+            };
+        }
+
+        public static IEnumerable<DbFindField> BuildAutoTriggersFindFields()
+        {
+            var fields = new List<DbFindField>();
+
+            var docEntry = new DbFindField
+            {
+                ColumnAlias = "DocEntry",
+                ColumnDescription = "Document Id",
+            };
+            fields.Add(docEntry);
+
+            var docNum = new DbFindField
+            {
+                ColumnAlias = "DocNum",
+                ColumnDescription = "Document number",
+            };
+            fields.Add(docNum);
+
+            var transactionType = new DbFindField
+            {
+                ColumnAlias = "U_TransactionType",
+                ColumnDescription = "TransactionType",
+            };
+            fields.Add(transactionType);
+
+            var requester = new DbFindField
+            {
+                ColumnAlias = "U_Requester",
+                ColumnDescription = "Requester",
+            };
+            fields.Add(requester);
+
+            var printerCode = new DbFindField
+            {
+                ColumnAlias = "U_PrinterCode",
+                ColumnDescription = "Printer Code",
+            };
+            fields.Add(printerCode);
+
+            return fields;
+        }
+
+        /// <summary>
         /// The parameter-mapper object for reports. It mirrors BuildParameterMapperUdo but is bound
         /// to CT_LP_RPMP.
         /// </summary>
