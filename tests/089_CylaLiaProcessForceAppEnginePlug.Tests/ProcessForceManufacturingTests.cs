@@ -1,7 +1,9 @@
-using System;
+﻿using System;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Threading;
+using CylaLia.AppEngine.EventBus;
 using CylaLia.AppEngine.Host.Tests;
 using CylaLia.Core.Connection.Factory;
 using CylaLia.ProcessForce.API.Tests;
@@ -84,6 +86,53 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Assert.Equal(12.0, Convert.ToDouble(host.Scalar("SELECT \"U_Result\" FROM \"@CT_PF_MOR3\" WHERE \"DocEntry\" = @p0 AND \"U_ItemCode\" = 'WATER'", docEntry)));
 
             Missing("processforce/odata/ManufacturingOrder(999999)");
+        }
+
+        /// <summary>
+        /// The event-bus job SynchronizeBillOfMaterialsJob on the message of a bill of materials (CT_PF_OBOMCode, its
+        /// Code): with ProcessForce's bill-of-materials synchronisation on (@CT_PF_CONFIG.U_BomSync), the bill of the
+        /// item's MRP-default revision becomes SAP's production tree (OITT/ITT1) through the DI API.
+        /// </summary>
+        [Fact]
+        public void BillOfMaterialsBecomesSapsProductTreeOnItsMessage()
+        {
+            Items("JAMWH", "JAM", "FRUIT");
+            var code = (string)Ok(host.Send(HttpMethod.Post, "processforce/odata/BillOfMaterial", new
+            {
+                WithDefauls = false, U_ItemCode = "JAM", U_Revision = "code00", U_Quantity = 2.0, U_WhsCode = "JAMWH",
+                Items = new[] { new { U_ItemCode = "FRUIT", U_Quantity = 3.0, U_WhsCode = "JAMWH" } }
+            }))["Code"];
+            // the synchronisation switch of ProcessForce's general settings, on
+            var company = Company;
+            var field = (UserFieldsMD)company.GetBusinessObject(BoObjectTypes.oUserFields);
+            field.TableName = "@CT_PF_CONFIG";
+            field.Name = "BomSync";
+            field.Description = "BomSync";
+            field.Type = BoFieldTypes.db_Alpha;
+            field.EditSize = 1;
+            Assert.True(field.Add() == 0, company.GetLastErrorDescription());
+            host.Execute("UPDATE \"@CT_PF_CONFIG\" SET \"U_BomSync\" = 'Y'");
+
+            // The host's job runs on the message (published again until the host has subscribed).
+            var publisher = new EventBusClient(host.Hub.Url);
+            Assert.True(publisher.InitConnection().Wait(10000));
+            for (var i = 0; i < 60 && Tree("JAM") == 0; i++)
+            {
+                publisher.Publish("{\"Value\": {\"Code\": \"" + code + "\"}}", companySchema: host.CompanyDB, contentType: "CT_PF_OBOMCode", actionType: "U");
+                Thread.Sleep(1000);
+            }
+            Assert.Equal(1L, Tree("JAM"));
+            Assert.Equal("JAMWH", host.Scalar("SELECT \"ToWH\" FROM \"OITT\" WHERE \"Code\" = 'JAM'"));
+            Assert.Equal(2.0, Convert.ToDouble(host.Scalar("SELECT \"Qauntity\" FROM \"OITT\" WHERE \"Code\" = 'JAM'")));
+            // the line's planned amount (the bill's U_Result)
+            Assert.Equal(Convert.ToDouble(host.Scalar("SELECT \"U_Result\" FROM \"@CT_PF_BOM1\" WHERE \"Code\" = @p0 AND \"U_ItemCode\" = 'FRUIT'", code)),
+                Convert.ToDouble(host.Scalar("SELECT \"Quantity\" FROM \"ITT1\" WHERE \"Father\" = 'JAM' AND \"Code\" = 'FRUIT'")));
+        }
+
+        private long Tree(string itemCode)
+        {
+            try { return (long)host.Scalar("SELECT count(*) FROM \"OITT\" WHERE \"Code\" = @p0", itemCode); }
+            catch (Npgsql.PostgresException) { return 0; } // the stand-in makes OITT at its first tree
         }
 
         /// <summary>A warehouse with items in it, each with its ProcessForce item details (added by the test's own company).</summary>
