@@ -129,6 +129,52 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
                 Convert.ToDouble(host.Scalar("SELECT \"Quantity\" FROM \"ITT1\" WHERE \"Father\" = 'JAM' AND \"Code\" = 'FRUIT'")));
         }
 
+        /// <summary>
+        /// The event-bus job RestoreItemDetailsJob on the message of an item (content type 4, its ItemCode): an item
+        /// without ProcessForce's item details gets them (088's ItemDetailsService), with the settings' default
+        /// revision and an inventory line for that revision in each of the item's warehouses (their stock limits).
+        /// </summary>
+        [Fact]
+        public void ItemWithoutDetailsGetsThemOnItsMessage()
+        {
+            var company = Company;
+            foreach (var whsCode in new[] { "SYRWH1", "SYRWH2" })
+            {
+                var warehouse = (Warehouses)company.GetBusinessObject(BoObjectTypes.oWarehouses);
+                warehouse.WarehouseCode = whsCode;
+                warehouse.WarehouseName = whsCode;
+                Assert.True(warehouse.Add() == 0, company.GetLastErrorDescription());
+            }
+            var item = (SAPbobsCOM.Items)company.GetBusinessObject(BoObjectTypes.oItems);
+            item.ItemCode = "SYRUP";
+            item.ItemName = "Syrup";
+            item.InventoryUOM = "l";
+            item.DefaultWarehouse = "SYRWH1";
+            item.InventoryItem = BoYesNoEnum.tYES;
+            item.ManageBatchNumbers = BoYesNoEnum.tNO;
+            item.ManageSerialNumbers = BoYesNoEnum.tNO;
+            item.Frozen = BoYesNoEnum.tNO;
+            Assert.True(item.Add() == 0, company.GetLastErrorDescription());
+            host.Execute("INSERT INTO \"OITW\" (\"ItemCode\", \"WhsCode\", \"MinStock\", \"MaxStock\", \"MinOrder\") VALUES ('SYRUP', 'SYRWH1', 10, 50, 5), ('SYRUP', 'SYRWH2', 0, 20, 2)");
+
+            var publisher = new EventBusClient(host.Hub.Url);
+            Assert.True(publisher.InitConnection().Wait(10000));
+            for (var i = 0; i < 60 && Lines("SYRUP") < 2; i++)
+            {
+                publisher.Publish("{\"Value\": {\"ItemCode\": \"SYRUP\"}}", companySchema: host.CompanyDB, contentType: "4", actionType: "A");
+                Thread.Sleep(1000);
+            }
+            Assert.Equal(1L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OIDT\" WHERE \"U_ItemCode\" = 'SYRUP'"));
+            var revision = (string)host.Scalar("SELECT R.\"U_Code\" FROM \"@CT_PF_IDT1\" R INNER JOIN \"@CT_PF_OIDT\" D ON D.\"Code\" = R.\"Code\" WHERE D.\"U_ItemCode\" = 'SYRUP'");
+            Assert.Equal(host.Scalar("SELECT \"U_RevCode\" FROM \"@CT_PF_CONFIG\""), revision);
+            Assert.Equal(2L, Lines("SYRUP"));
+            Assert.Equal(50.0, Convert.ToDouble(host.Scalar("SELECT \"U_MaxStock\" FROM \"@CT_PF_IDT13\" WHERE \"U_ParentItemCode\" = 'SYRUP' AND \"U_WhsCode\" = 'SYRWH1' AND \"U_RevisionCode\" = @p0", revision)));
+            Assert.Equal(2.0, Convert.ToDouble(host.Scalar("SELECT \"U_ReqStock\" FROM \"@CT_PF_IDT13\" WHERE \"U_ParentItemCode\" = 'SYRUP' AND \"U_WhsCode\" = 'SYRWH2' AND \"U_RevisionCode\" = @p0", revision)));
+        }
+
+        /// <summary>The inventory lines of an item's details.</summary>
+        private long Lines(string itemCode) => (long)host.Scalar("SELECT count(*) FROM \"@CT_PF_IDT13\" WHERE \"U_ParentItemCode\" = @p0", itemCode);
+
         private long Tree(string itemCode)
         {
             try { return (long)host.Scalar("SELECT count(*) FROM \"OITT\" WHERE \"Code\" = @p0", itemCode); }
