@@ -172,6 +172,32 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Assert.Equal(2.0, Convert.ToDouble(host.Scalar("SELECT \"U_ReqStock\" FROM \"@CT_PF_IDT13\" WHERE \"U_ParentItemCode\" = 'SYRUP' AND \"U_WhsCode\" = 'SYRWH2' AND \"U_RevisionCode\" = @p0", revision)));
         }
 
+        /// <summary>
+        /// The event-bus job RestoreItemCostingEventBusJob on the message of an item's details (CT_PF_ItemDetails, U,
+        /// their Code): the item's revision gets its item costing (@CT_PF_OITC) in a cost category added after the
+        /// details were saved (088's ItemCostingDbSynchronizer, through ProcessForce's procedure CT_PF_CostingDataForItemProc).
+        /// </summary>
+        [Fact]
+        public void ItemCostingFollowsItsItemDetailsMessage()
+        {
+            Items("TOFWH", "TOFFEE");
+            host.Execute("INSERT INTO \"@CT_PF_OCCT\" (\"Code\", \"Name\", \"DocEntry\") VALUES ('TOF', 'Toffee costs', 90)");
+            var details = (string)host.Scalar("SELECT \"Code\" FROM \"@CT_PF_OIDT\" WHERE \"U_ItemCode\" = 'TOFFEE'");
+            Func<long> costings = () => (long)host.Scalar("SELECT count(*) FROM \"@CT_PF_OITC\" WHERE \"U_ItemCode\" = 'TOFFEE' AND \"U_CostCategoryCode\" = 'TOF'");
+            Assert.Equal(0L, costings());
+
+            var publisher = new EventBusClient(host.Hub.Url);
+            Assert.True(publisher.InitConnection().Wait(10000));
+            for (var i = 0; i < 60 && costings() == 0; i++)
+            {
+                publisher.Publish("{\"Code\": \"" + details + "\"}", companySchema: host.CompanyDB, contentType: "CT_PF_ItemDetails", actionType: "U");
+                Thread.Sleep(1000);
+            }
+            Assert.Equal(1L, costings());
+            Assert.Equal(host.Scalar("SELECT \"U_RevCode\" FROM \"@CT_PF_CONFIG\""),
+                host.Scalar("SELECT \"U_RevCode\" FROM \"@CT_PF_OITC\" WHERE \"U_ItemCode\" = 'TOFFEE' AND \"U_CostCategoryCode\" = 'TOF'"));
+        }
+
         /// <summary>The inventory lines of an item's details.</summary>
         private long Lines(string itemCode) => (long)host.Scalar("SELECT count(*) FROM \"@CT_PF_IDT13\" WHERE \"U_ParentItemCode\" = @p0", itemCode);
 
