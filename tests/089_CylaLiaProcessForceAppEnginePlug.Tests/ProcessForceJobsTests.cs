@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -357,6 +357,34 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Assert.Equal(2L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OCPL\""));
 
             Missing("processforce/api/Complaint/999999");
+        }
+
+        /// <summary>
+        /// J7 batches: the batch numbers of an item's batch template over the API (BatchTemplate/GenerateBatches), for a
+        /// SAP document: numbered on by the template's counter, with the item details' SAP default statuses and its
+        /// revision's name.
+        /// </summary>
+        [Fact]
+        public void BatchesAreGeneratedFromTheItemsBatchTemplateOverTheApi()
+        {
+            Install("Documents.BatchTemplate.BatchTemplate");
+            Install("Documents.ItemDetails.ItemDetails");
+            PfObjects.Settings(Company, "TimeZone", "N");
+            host.Execute("INSERT INTO \"@CT_PF_OBTM\" (\"Code\", \"Name\", \"DocEntry\", \"U_Template\", \"U_Counter\", \"U_SuppTemplate\", \"U_SuppCounter\") " +
+                "VALUES ('BT', 'BT', 1, 'N''G-'' || %ItemCode% || N''-'' || %Counter%', 7, 'N''S''', 0)");
+            // the item's details: its batch template and batch settings (for SAP documents not accessible and in
+            // inspection; for ProcessForce's own locked and on hold), batches valid 10 days, and its revision
+            host.Execute("INSERT INTO \"@CT_PF_OIDT\" (\"Code\", \"Name\", \"DocEntry\", \"U_ItemCode\", \"U_BtchTmpl\", \"U_ExpTyp\", \"U_Expiry\", \"U_Consume\", \"U_ShelfTime\", " +
+                "\"U_ExpWarn\", \"U_ConsWarn\", \"U_InspDays\", \"U_SapDfBS\", \"U_SapDfQCS\", \"U_PFDfBS\", \"U_PFDfQCS\") VALUES ('1', '1', 1, 'GLUE', 'BT', 'N', 'Y', 'N', '10d', 2, 0, 0, 'A', 'I', 'L', 'H')");
+            host.Execute("INSERT INTO \"@CT_PF_IDT1\" (\"Code\", \"LineId\", \"U_ParentItemCode\", \"U_Code\", \"U_Description\") VALUES ('1', 1, 'GLUE', 'code00', 'First mix')");
+
+            var batches = Ok(host.Send(HttpMethod.Get, "processforce/api/BatchTemplate/GenerateBatches/GLUE/code00/2/true"));
+            Assert.Equal(new[] { "G-GLUE-7", "G-GLUE-8" }, batches.Select(b => (string)b["DistNumber"]));
+            Assert.All(batches, b => Assert.Equal((int)CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus.NotAccesible, (int)b["Status"]));
+            Assert.All(batches, b => Assert.Equal("I", (string)b["QCStatusStr"]));
+            Assert.All(batches, b => Assert.Equal("First mix", (string)b["RevisionDscription"]));
+            Assert.All(batches, b => Assert.Equal(2, ((DateTime)b["ExpiryDate"] - (DateTime)b["WarningExpiryDate"]).TotalDays));
+            Assert.Equal(9, Convert.ToInt32(host.Scalar("SELECT \"U_Counter\" FROM \"@CT_PF_OBTM\" WHERE \"Code\" = 'BT'")));
         }
 
         /// <summary>
