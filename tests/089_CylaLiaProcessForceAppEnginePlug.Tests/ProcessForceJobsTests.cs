@@ -388,6 +388,43 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
         }
 
         /// <summary>
+        /// J14 performance indicator (MultiStatePerformanceIndicator): the manufacturing orders' operation resources
+        /// grouped by resource and filtered by order, their planned quantities and times summed, the quantities booked
+        /// on the orders' time recordings (run and setup) as actual, and the expected quantity at the actual run time.
+        /// </summary>
+        [Fact]
+        public void PerformanceIndicatorSumsTheOrdersResourcesByResource()
+        {
+            Install("Documents.ManufacturingOrder.ManufacturingOrder");
+            Install("Documents.Resource.Resource");
+            Install("Documents.OperationTimeRecording.OperationTimeRecording");
+            host.Execute("INSERT INTO \"@CT_PF_ORSC\" (\"Code\", \"Name\", \"DocEntry\", \"U_RscCode\", \"U_RscGrpCode\") VALUES ('OVEN', 'OVEN', 1, 'OVEN', 'HEAT')");
+            host.Execute("INSERT INTO \"@CT_PF_OMOR\" (\"DocEntry\", \"DocNum\", \"U_ItemCode\") VALUES (1, 1, 'BUN'), (2, 2, 'BUN'), (3, 3, 'PIE')");
+            // each order's oven line: planned 100 in 10 hours (run), 1 hour setup; the third order is filtered out
+            host.Execute("INSERT INTO \"@CT_PF_MOR16\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_OprCode\", \"U_RscCode\", \"U_PlannedQty\", \"U_RunTime\", \"U_SetupTime\", \"U_ActRun\", \"U_ActSetup\") " +
+                "VALUES (1, 1, 1, 'BAKE', 'OVEN', 100, 10, 1, 4, 1), (2, 1, 1, 'BAKE', 'OVEN', 100, 10, 1, 6, 0), (3, 1, 1, 'BAKE', 'OVEN', 500, 10, 1, 10, 1)");
+            // booked on the orders' oven lines: 30 and 45 run, 5 setup (time types 3 and 4)
+            host.Execute("INSERT INTO \"@CT_PF_OTR1\" (\"DocEntry\", \"LineId\", \"U_BaseEntry\", \"U_BaseLineNum\", \"U_TimeType\", \"U_NetQty\") " +
+                "VALUES (1, 1, 1, 1, '3', 30), (1, 2, 2, 1, '3', 45), (1, 3, 1, 1, '4', 5), (1, 4, 3, 1, '3', 400)");
+
+            var rows = Ok(host.Send(HttpMethod.Post, "processforce/api/MultiStatePerformanceIndicator/MultiStatePerformanceIndicator", new
+            {
+                IncludePlnQty = 1, IncludeActQtyRun = 1, IncludeActQtySetup = 1, IncludePlnTimeRun = 1, IncludeActTimeRun = 1,
+                IncludeGrpU_RscCode = 1, IncludeGrpU_RscGrpCode = 1, FilterDocEntry = new[] { 1, 2 }
+            }));
+            var oven = rows.Single();
+            Assert.Equal("OVEN", (string)oven["U_RscCode"]);
+            Assert.Equal("HEAT", (string)oven["U_RscGrpCode"]);
+            Assert.Equal(200m, (decimal)oven["PlnQty"]);
+            Assert.Equal(75m, (decimal)oven["ActQtyRun"]);
+            Assert.Equal(5m, (decimal)oven["ActQtySetup"]);
+            Assert.Equal(80m, (decimal)oven["ActQtyCalc"]);
+            // 200 planned in 20 hours, 10 hours run: 100 expected
+            Assert.Equal(100m, (decimal)oven["ExpQtyCalc"]);
+            Assert.Equal(0m, (decimal)oven["PlnTimeSetup"]); // not asked for
+        }
+
+        /// <summary>
         /// The event-bus job AdditionalBatchDetailsSynchronizerEB: on the message of an additional batch's update
         /// (CT_PF_AdditonalBatch, U) its details reach SAP's batch (OBTN) through the DI API's batch number details
         /// service, ProcessForce's fields and a customer's field of both tables included.

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Linq;
 using CylaLia.AppEngine.Base.Infrastructure.Security;
@@ -111,7 +111,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.Api
         private static T Value<T>(ICTFields fields, string name)
         {
             object value = fields.Get(name);
-            return value == null || value is DBNull ? default(T) : (T)Convert.ChangeType(value, typeof(T));
+            // The DI API reads a NULL text column (a column the request does not group by) as an empty string.
+            return value == null || value is DBNull || (value is string text && text.Length == 0 && typeof(T) != typeof(string))
+                ? default(T) : (T)Convert.ChangeType(value, typeof(T));
         }
     }
 }
