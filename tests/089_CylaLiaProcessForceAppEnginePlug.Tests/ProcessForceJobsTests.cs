@@ -425,6 +425,23 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
         }
 
         /// <summary>
+        /// J12 BP lead times: the rule checks over the API (BPLeadTime/CheckIfVendorLeadTimeRuleAlreadyExists,
+        /// GetVendorLeadTimeRuleCodes): a vendor's rule for an address and shipping type exists, except for the rule
+        /// being edited itself; another shipping type has none.
+        /// </summary>
+        [Fact]
+        public void VendorLeadTimeRuleIsFoundByItsKeyUnlessItIsTheOneEdited()
+        {
+            Install("Documents.MRP.BPLeadTime.BPLeadTime");
+            host.Execute("INSERT INTO \"@CT_PF_OBLT\" (\"Code\", \"Name\", \"DocEntry\", \"U_CardCode\", \"U_Address\", \"U_TrnspCode\") VALUES ('R1', 'R1', 1, 'V100', 'DOCK', 2)");
+
+            Assert.True((bool)Ok(host.Send(HttpMethod.Get, "processforce/api/BPLeadTime/CheckIfVendorLeadTimeRuleAlreadyExists/V100/DOCK/2")));
+            Assert.False((bool)Ok(host.Send(HttpMethod.Get, "processforce/api/BPLeadTime/CheckIfVendorLeadTimeRuleAlreadyExists/V100/DOCK/2/R1")));
+            Assert.False((bool)Ok(host.Send(HttpMethod.Get, "processforce/api/BPLeadTime/CheckIfVendorLeadTimeRuleAlreadyExists/V100/DOCK/3")));
+            Assert.Equal(new[] { "R1" }, Ok(host.Send(HttpMethod.Get, "processforce/api/BPLeadTime/GetVendorLeadTimeRuleCodes/V100/DOCK/2")).Select(c => (string)c));
+        }
+
+        /// <summary>
         /// The event-bus job AdditionalBatchDetailsSynchronizerEB: on the message of an additional batch's update
         /// (CT_PF_AdditonalBatch, U) its details reach SAP's batch (OBTN) through the DI API's batch number details
         /// service, ProcessForce's fields and a customer's field of both tables included.
