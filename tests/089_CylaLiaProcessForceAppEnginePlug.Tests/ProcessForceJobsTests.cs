@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -357,6 +357,88 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Assert.Equal(2L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OCPL\""));
 
             Missing("processforce/api/Complaint/999999");
+        }
+
+        /// <summary>
+        /// J7 batches: the batch numbers of an item's batch template over the API (BatchTemplate/GenerateBatches), for a
+        /// SAP document: numbered on by the template's counter, with the item details' SAP default statuses and its
+        /// revision's name.
+        /// </summary>
+        [Fact]
+        public void BatchesAreGeneratedFromTheItemsBatchTemplateOverTheApi()
+        {
+            Install("Documents.BatchTemplate.BatchTemplate");
+            Install("Documents.ItemDetails.ItemDetails");
+            PfObjects.Settings(Company, "TimeZone", "N");
+            host.Execute("INSERT INTO \"@CT_PF_OBTM\" (\"Code\", \"Name\", \"DocEntry\", \"U_Template\", \"U_Counter\", \"U_SuppTemplate\", \"U_SuppCounter\") " +
+                "VALUES ('BT', 'BT', 1, 'N''G-'' || %ItemCode% || N''-'' || %Counter%', 7, 'N''S''', 0)");
+            // the item's details: its batch template and batch settings (for SAP documents not accessible and in
+            // inspection; for ProcessForce's own locked and on hold), batches valid 10 days, and its revision
+            host.Execute("INSERT INTO \"@CT_PF_OIDT\" (\"Code\", \"Name\", \"DocEntry\", \"U_ItemCode\", \"U_BtchTmpl\", \"U_ExpTyp\", \"U_Expiry\", \"U_Consume\", \"U_ShelfTime\", " +
+                "\"U_ExpWarn\", \"U_ConsWarn\", \"U_InspDays\", \"U_SapDfBS\", \"U_SapDfQCS\", \"U_PFDfBS\", \"U_PFDfQCS\") VALUES ('1', '1', 1, 'GLUE', 'BT', 'N', 'Y', 'N', '10d', 2, 0, 0, 'A', 'I', 'L', 'H')");
+            host.Execute("INSERT INTO \"@CT_PF_IDT1\" (\"Code\", \"LineId\", \"U_ParentItemCode\", \"U_Code\", \"U_Description\") VALUES ('1', 1, 'GLUE', 'code00', 'First mix')");
+
+            var batches = Ok(host.Send(HttpMethod.Get, "processforce/api/BatchTemplate/GenerateBatches/GLUE/code00/2/true"));
+            Assert.Equal(new[] { "G-GLUE-7", "G-GLUE-8" }, batches.Select(b => (string)b["DistNumber"]));
+            Assert.All(batches, b => Assert.Equal((int)CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus.NotAccesible, (int)b["Status"]));
+            Assert.All(batches, b => Assert.Equal("I", (string)b["QCStatusStr"]));
+            Assert.All(batches, b => Assert.Equal("First mix", (string)b["RevisionDscription"]));
+            Assert.All(batches, b => Assert.Equal(2, ((DateTime)b["ExpiryDate"] - (DateTime)b["WarningExpiryDate"]).TotalDays));
+            Assert.Equal(9, Convert.ToInt32(host.Scalar("SELECT \"U_Counter\" FROM \"@CT_PF_OBTM\" WHERE \"Code\" = 'BT'")));
+        }
+
+        /// <summary>
+        /// J14 performance indicator (MultiStatePerformanceIndicator): the manufacturing orders' operation resources
+        /// grouped by resource and filtered by order, their planned quantities and times summed, the quantities booked
+        /// on the orders' time recordings (run and setup) as actual, and the expected quantity at the actual run time.
+        /// </summary>
+        [Fact]
+        public void PerformanceIndicatorSumsTheOrdersResourcesByResource()
+        {
+            Install("Documents.ManufacturingOrder.ManufacturingOrder");
+            Install("Documents.Resource.Resource");
+            Install("Documents.OperationTimeRecording.OperationTimeRecording");
+            host.Execute("INSERT INTO \"@CT_PF_ORSC\" (\"Code\", \"Name\", \"DocEntry\", \"U_RscCode\", \"U_RscGrpCode\") VALUES ('OVEN', 'OVEN', 1, 'OVEN', 'HEAT')");
+            host.Execute("INSERT INTO \"@CT_PF_OMOR\" (\"DocEntry\", \"DocNum\", \"U_ItemCode\") VALUES (1, 1, 'BUN'), (2, 2, 'BUN'), (3, 3, 'PIE')");
+            // each order's oven line: planned 100 in 10 hours (run), 1 hour setup; the third order is filtered out
+            host.Execute("INSERT INTO \"@CT_PF_MOR16\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_OprCode\", \"U_RscCode\", \"U_PlannedQty\", \"U_RunTime\", \"U_SetupTime\", \"U_ActRun\", \"U_ActSetup\") " +
+                "VALUES (1, 1, 1, 'BAKE', 'OVEN', 100, 10, 1, 4, 1), (2, 1, 1, 'BAKE', 'OVEN', 100, 10, 1, 6, 0), (3, 1, 1, 'BAKE', 'OVEN', 500, 10, 1, 10, 1)");
+            // booked on the orders' oven lines: 30 and 45 run, 5 setup (time types 3 and 4)
+            host.Execute("INSERT INTO \"@CT_PF_OTR1\" (\"DocEntry\", \"LineId\", \"U_BaseEntry\", \"U_BaseLineNum\", \"U_TimeType\", \"U_NetQty\") " +
+                "VALUES (1, 1, 1, 1, '3', 30), (1, 2, 2, 1, '3', 45), (1, 3, 1, 1, '4', 5), (1, 4, 3, 1, '3', 400)");
+
+            var rows = Ok(host.Send(HttpMethod.Post, "processforce/api/MultiStatePerformanceIndicator/MultiStatePerformanceIndicator", new
+            {
+                IncludePlnQty = 1, IncludeActQtyRun = 1, IncludeActQtySetup = 1, IncludePlnTimeRun = 1, IncludeActTimeRun = 1,
+                IncludeGrpU_RscCode = 1, IncludeGrpU_RscGrpCode = 1, FilterDocEntry = new[] { 1, 2 }
+            }));
+            var oven = rows.Single();
+            Assert.Equal("OVEN", (string)oven["U_RscCode"]);
+            Assert.Equal("HEAT", (string)oven["U_RscGrpCode"]);
+            Assert.Equal(200m, (decimal)oven["PlnQty"]);
+            Assert.Equal(75m, (decimal)oven["ActQtyRun"]);
+            Assert.Equal(5m, (decimal)oven["ActQtySetup"]);
+            Assert.Equal(80m, (decimal)oven["ActQtyCalc"]);
+            // 200 planned in 20 hours, 10 hours run: 100 expected
+            Assert.Equal(100m, (decimal)oven["ExpQtyCalc"]);
+            Assert.Equal(0m, (decimal)oven["PlnTimeSetup"]); // not asked for
+        }
+
+        /// <summary>
+        /// J12 BP lead times: the rule checks over the API (BPLeadTime/CheckIfVendorLeadTimeRuleAlreadyExists,
+        /// GetVendorLeadTimeRuleCodes): a vendor's rule for an address and shipping type exists, except for the rule
+        /// being edited itself; another shipping type has none.
+        /// </summary>
+        [Fact]
+        public void VendorLeadTimeRuleIsFoundByItsKeyUnlessItIsTheOneEdited()
+        {
+            Install("Documents.MRP.BPLeadTime.BPLeadTime");
+            host.Execute("INSERT INTO \"@CT_PF_OBLT\" (\"Code\", \"Name\", \"DocEntry\", \"U_CardCode\", \"U_Address\", \"U_TrnspCode\") VALUES ('R1', 'R1', 1, 'V100', 'DOCK', 2)");
+
+            Assert.True((bool)Ok(host.Send(HttpMethod.Get, "processforce/api/BPLeadTime/CheckIfVendorLeadTimeRuleAlreadyExists/V100/DOCK/2")));
+            Assert.False((bool)Ok(host.Send(HttpMethod.Get, "processforce/api/BPLeadTime/CheckIfVendorLeadTimeRuleAlreadyExists/V100/DOCK/2/R1")));
+            Assert.False((bool)Ok(host.Send(HttpMethod.Get, "processforce/api/BPLeadTime/CheckIfVendorLeadTimeRuleAlreadyExists/V100/DOCK/3")));
+            Assert.Equal(new[] { "R1" }, Ok(host.Send(HttpMethod.Get, "processforce/api/BPLeadTime/GetVendorLeadTimeRuleCodes/V100/DOCK/2")).Select(c => (string)c));
         }
 
         /// <summary>

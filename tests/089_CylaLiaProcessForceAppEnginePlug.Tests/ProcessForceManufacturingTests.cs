@@ -1,7 +1,9 @@
-using System;
+﻿using System;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Threading;
+using CylaLia.AppEngine.EventBus;
 using CylaLia.AppEngine.Host.Tests;
 using CylaLia.Core.Connection.Factory;
 using CylaLia.ProcessForce.API.Tests;
@@ -84,6 +86,125 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Assert.Equal(12.0, Convert.ToDouble(host.Scalar("SELECT \"U_Result\" FROM \"@CT_PF_MOR3\" WHERE \"DocEntry\" = @p0 AND \"U_ItemCode\" = 'WATER'", docEntry)));
 
             Missing("processforce/odata/ManufacturingOrder(999999)");
+        }
+
+        /// <summary>
+        /// The event-bus job SynchronizeBillOfMaterialsJob on the message of a bill of materials (CT_PF_OBOMCode, its
+        /// Code): with ProcessForce's bill-of-materials synchronisation on (@CT_PF_CONFIG.U_BomSync), the bill of the
+        /// item's MRP-default revision becomes SAP's production tree (OITT/ITT1) through the DI API.
+        /// </summary>
+        [Fact]
+        public void BillOfMaterialsBecomesSapsProductTreeOnItsMessage()
+        {
+            Items("JAMWH", "JAM", "FRUIT");
+            var code = (string)Ok(host.Send(HttpMethod.Post, "processforce/odata/BillOfMaterial", new
+            {
+                WithDefauls = false, U_ItemCode = "JAM", U_Revision = "code00", U_Quantity = 2.0, U_WhsCode = "JAMWH",
+                Items = new[] { new { U_ItemCode = "FRUIT", U_Quantity = 3.0, U_WhsCode = "JAMWH" } }
+            }))["Code"];
+            // the synchronisation switch of ProcessForce's general settings, on
+            var company = Company;
+            var field = (UserFieldsMD)company.GetBusinessObject(BoObjectTypes.oUserFields);
+            field.TableName = "@CT_PF_CONFIG";
+            field.Name = "BomSync";
+            field.Description = "BomSync";
+            field.Type = BoFieldTypes.db_Alpha;
+            field.EditSize = 1;
+            Assert.True(field.Add() == 0, company.GetLastErrorDescription());
+            host.Execute("UPDATE \"@CT_PF_CONFIG\" SET \"U_BomSync\" = 'Y'");
+
+            // The host's job runs on the message (published again until the host has subscribed).
+            var publisher = new EventBusClient(host.Hub.Url);
+            Assert.True(publisher.InitConnection().Wait(10000));
+            for (var i = 0; i < 60 && Tree("JAM") == 0; i++)
+            {
+                publisher.Publish("{\"Value\": {\"Code\": \"" + code + "\"}}", companySchema: host.CompanyDB, contentType: "CT_PF_OBOMCode", actionType: "U");
+                Thread.Sleep(1000);
+            }
+            Assert.Equal(1L, Tree("JAM"));
+            Assert.Equal("JAMWH", host.Scalar("SELECT \"ToWH\" FROM \"OITT\" WHERE \"Code\" = 'JAM'"));
+            Assert.Equal(2.0, Convert.ToDouble(host.Scalar("SELECT \"Qauntity\" FROM \"OITT\" WHERE \"Code\" = 'JAM'")));
+            // the line's planned amount (the bill's U_Result)
+            Assert.Equal(Convert.ToDouble(host.Scalar("SELECT \"U_Result\" FROM \"@CT_PF_BOM1\" WHERE \"Code\" = @p0 AND \"U_ItemCode\" = 'FRUIT'", code)),
+                Convert.ToDouble(host.Scalar("SELECT \"Quantity\" FROM \"ITT1\" WHERE \"Father\" = 'JAM' AND \"Code\" = 'FRUIT'")));
+        }
+
+        /// <summary>
+        /// The event-bus job RestoreItemDetailsJob on the message of an item (content type 4, its ItemCode): an item
+        /// without ProcessForce's item details gets them (088's ItemDetailsService), with the settings' default
+        /// revision and an inventory line for that revision in each of the item's warehouses (their stock limits).
+        /// </summary>
+        [Fact]
+        public void ItemWithoutDetailsGetsThemOnItsMessage()
+        {
+            var company = Company;
+            foreach (var whsCode in new[] { "SYRWH1", "SYRWH2" })
+            {
+                var warehouse = (Warehouses)company.GetBusinessObject(BoObjectTypes.oWarehouses);
+                warehouse.WarehouseCode = whsCode;
+                warehouse.WarehouseName = whsCode;
+                Assert.True(warehouse.Add() == 0, company.GetLastErrorDescription());
+            }
+            var item = (SAPbobsCOM.Items)company.GetBusinessObject(BoObjectTypes.oItems);
+            item.ItemCode = "SYRUP";
+            item.ItemName = "Syrup";
+            item.InventoryUOM = "l";
+            item.DefaultWarehouse = "SYRWH1";
+            item.InventoryItem = BoYesNoEnum.tYES;
+            item.ManageBatchNumbers = BoYesNoEnum.tNO;
+            item.ManageSerialNumbers = BoYesNoEnum.tNO;
+            item.Frozen = BoYesNoEnum.tNO;
+            Assert.True(item.Add() == 0, company.GetLastErrorDescription());
+            host.Execute("INSERT INTO \"OITW\" (\"ItemCode\", \"WhsCode\", \"MinStock\", \"MaxStock\", \"MinOrder\") VALUES ('SYRUP', 'SYRWH1', 10, 50, 5), ('SYRUP', 'SYRWH2', 0, 20, 2)");
+
+            var publisher = new EventBusClient(host.Hub.Url);
+            Assert.True(publisher.InitConnection().Wait(10000));
+            for (var i = 0; i < 60 && Lines("SYRUP") < 2; i++)
+            {
+                publisher.Publish("{\"Value\": {\"ItemCode\": \"SYRUP\"}}", companySchema: host.CompanyDB, contentType: "4", actionType: "A");
+                Thread.Sleep(1000);
+            }
+            Assert.Equal(1L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OIDT\" WHERE \"U_ItemCode\" = 'SYRUP'"));
+            var revision = (string)host.Scalar("SELECT R.\"U_Code\" FROM \"@CT_PF_IDT1\" R INNER JOIN \"@CT_PF_OIDT\" D ON D.\"Code\" = R.\"Code\" WHERE D.\"U_ItemCode\" = 'SYRUP'");
+            Assert.Equal(host.Scalar("SELECT \"U_RevCode\" FROM \"@CT_PF_CONFIG\""), revision);
+            Assert.Equal(2L, Lines("SYRUP"));
+            Assert.Equal(50.0, Convert.ToDouble(host.Scalar("SELECT \"U_MaxStock\" FROM \"@CT_PF_IDT13\" WHERE \"U_ParentItemCode\" = 'SYRUP' AND \"U_WhsCode\" = 'SYRWH1' AND \"U_RevisionCode\" = @p0", revision)));
+            Assert.Equal(2.0, Convert.ToDouble(host.Scalar("SELECT \"U_ReqStock\" FROM \"@CT_PF_IDT13\" WHERE \"U_ParentItemCode\" = 'SYRUP' AND \"U_WhsCode\" = 'SYRWH2' AND \"U_RevisionCode\" = @p0", revision)));
+        }
+
+        /// <summary>
+        /// The event-bus job RestoreItemCostingEventBusJob on the message of an item's details (CT_PF_ItemDetails, U,
+        /// their Code): the item's revision gets its item costing (@CT_PF_OITC) in a cost category added after the
+        /// details were saved (088's ItemCostingDbSynchronizer, through ProcessForce's procedure CT_PF_CostingDataForItemProc).
+        /// </summary>
+        [Fact]
+        public void ItemCostingFollowsItsItemDetailsMessage()
+        {
+            Items("TOFWH", "TOFFEE");
+            host.Execute("INSERT INTO \"@CT_PF_OCCT\" (\"Code\", \"Name\", \"DocEntry\") VALUES ('TOF', 'Toffee costs', 90)");
+            var details = (string)host.Scalar("SELECT \"Code\" FROM \"@CT_PF_OIDT\" WHERE \"U_ItemCode\" = 'TOFFEE'");
+            Func<long> costings = () => (long)host.Scalar("SELECT count(*) FROM \"@CT_PF_OITC\" WHERE \"U_ItemCode\" = 'TOFFEE' AND \"U_CostCategoryCode\" = 'TOF'");
+            Assert.Equal(0L, costings());
+
+            var publisher = new EventBusClient(host.Hub.Url);
+            Assert.True(publisher.InitConnection().Wait(10000));
+            for (var i = 0; i < 60 && costings() == 0; i++)
+            {
+                publisher.Publish("{\"Code\": \"" + details + "\"}", companySchema: host.CompanyDB, contentType: "CT_PF_ItemDetails", actionType: "U");
+                Thread.Sleep(1000);
+            }
+            Assert.Equal(1L, costings());
+            Assert.Equal(host.Scalar("SELECT \"U_RevCode\" FROM \"@CT_PF_CONFIG\""),
+                host.Scalar("SELECT \"U_RevCode\" FROM \"@CT_PF_OITC\" WHERE \"U_ItemCode\" = 'TOFFEE' AND \"U_CostCategoryCode\" = 'TOF'"));
+        }
+
+        /// <summary>The inventory lines of an item's details.</summary>
+        private long Lines(string itemCode) => (long)host.Scalar("SELECT count(*) FROM \"@CT_PF_IDT13\" WHERE \"U_ParentItemCode\" = @p0", itemCode);
+
+        private long Tree(string itemCode)
+        {
+            try { return (long)host.Scalar("SELECT count(*) FROM \"OITT\" WHERE \"Code\" = @p0", itemCode); }
+            catch (Npgsql.PostgresException) { return 0; } // the stand-in makes OITT at its first tree
         }
 
         /// <summary>A warehouse with items in it, each with its ProcessForce item details (added by the test's own company).</summary>
