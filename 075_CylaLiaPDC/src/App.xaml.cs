@@ -14,6 +14,7 @@ using System.Windows.Threading;
 using MahApps.Metro;
 using NLog;
 using CylaLia.PDC.Data.Model;
+using CylaLia.PDC.Properties;
 
 namespace CylaLia.PDC
 {

@@ -426,7 +426,7 @@ namespace CylaLia.PDC
                     {
                         // Success of the resource change is shown through ShowMessageDialog with
                         // an empty title.
-                        await ShowMessageDialog("", Translations.RscChanged, null);
+                        await ShowMessageDialog("", Translations.RscChanged);
                     }
                     else
                     {

@@ -20,7 +20,7 @@ namespace CylaLia.PDC.Data.Model
 
             // Plain HTTP URL built from the configured host and port, with no validation of either
             // value.
-            License.Client.LicenseServiceWmsPdcClient proxy = new License.Client.LicenseServiceWmsPdcClient($"http://{host}:{port}");
+            global::CylaLia.License.Client.LicenseServiceWmsPdcClient proxy = new global::CylaLia.License.Client.LicenseServiceWmsPdcClient($"http://{host}:{port}");
             string newUniqueId = Configurations.HardwareKey.GetNewUniqueId();
             string terminalName = Configurations.HardwareKey.GetTerminalName();
             // The license host itself is passed along with the hardware key and terminal name.

@@ -8,6 +8,7 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
 using System.ComponentModel;
 using CylaLia.Barcode.Decoder;
 using CylaLia.Scanner.USBKeyboardEmulation;
+using TimeTempRegEntry = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
 
 namespace CylaLia.PDC.Data.Model
 {
@@ -41,12 +42,12 @@ namespace CylaLia.PDC.Data.Model
             // returned, but ResourceCode is still filled in.
             if (DisableWarningResourceOccupied) return operators;
 
-            string query = QueryBase.GetQuery(CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries.Query.GetActiveOperatorForResource, this.BaseModel.Configuration.IsHana);
+            string query = QueryBase.GetQuery(CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries.Query.GetActiveOperatorForResource, BaseModel.Configuration.IsHana);
             // Single quotes are doubled so the resource code stays one SQL string literal; for
             // example O'B becomes 'O''B'.
             query = query.Replace("@RscCode", "'" + ResourceCode.Replace("'", "''") + "'");
 
-            dynamic operatorLogged = this.BaseModel.AppEngineClient.Commands.GetQueryResult<object>(query).Result;
+            dynamic operatorLogged = BaseModel.AppEngineClient.Commands.GetQueryResult<object>(query).Result;
             foreach (var op in operatorLogged)
             {
                 string fullName = op.firstName.Value + " " + op.lastName.Value;

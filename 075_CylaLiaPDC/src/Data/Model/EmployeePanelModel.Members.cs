@@ -28,7 +28,7 @@ namespace CylaLia.PDC.Data.Model
 
         public bool CanOpenMngmntBoard { get; set; }
 
-        public string EmplID { get; set; }
+        public int EmplID { get; set; }
 
         public bool IsDisableBindingOperations { get; set; }
 
@@ -58,13 +58,8 @@ namespace CylaLia.PDC.Data.Model
 
         public bool isSynchronizedDateTimeFromDBServer { get; set; }
 
-        private int _SecondsToLogOutValue;
-
-        public int SecondsToLogOut
-        {
-            get { return _SecondsToLogOutValue; }
-            set { _SecondsToLogOutValue = value; OnPropertyChanged("SecondsToLogOut"); }
-        }
+        /// <summary>@CT_PF_CONFIG.U_PDCAL: the seconds without a touch after which the employee is logged out (set once per log-in).</summary>
+        public static int SecondsToLogOut { get; set; }
 
         private bool _openIssueAfterReceiptValue;
 

@@ -23,6 +23,6 @@ namespace CylaLia.PDC.Data.Model
     {
         public string GroupBy { get; set; }
 
-        public List<ResourceElem> Resources { get; set; }
+        public List<ResourceEntity> Resources { get; set; }
     }
 }

@@ -62,7 +62,7 @@ namespace CylaLia.PDC.Data.Model
 
                 // Blocks on the query result; "First" is the first returned row, so a DocEntry
                 // with no matching row fails here and ends in the catch below.
-                string status = AppEngineClient.Commands.GetQueryResult<dynamic>($@"SELECT ""U_Status"" FROM ""@CT_PF_OMOR"" WHERE ""DocEntry"" = {MorDocEntry}").Result.First.U_Status.Value;
+                string status = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>($@"SELECT ""U_Status"" FROM ""@CT_PF_OMOR"" WHERE ""DocEntry"" = {MorDocEntry}").Result.First.U_Status.Value;
 
                 // "FI" and "CL" are the finished and closed order statuses; either stops the issue
                 // and shows a warning instead.

@@ -7,6 +7,7 @@ using CylaLia.PDC.Data.Model;
 using CylaLia.PDC.UI;
 using CylaLia.PDC.UI.Dialogs;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
+using TimeTempRegEntry = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
 
 namespace CylaLia.PDC.Data.Model
 {

@@ -78,13 +78,8 @@ namespace CylaLia.PDC.Data.Model
             set { _CloseDownTimeValue = value; OnPropertyChanged("CloseDownTime"); }
         }
 
-        private AppEngineCommands _CommandsValue;
-
-        public AppEngineCommands Commands
-        {
-            get { return _CommandsValue; }
-            set { _CommandsValue = value; OnPropertyChanged("Commands"); }
-        }
+        /// <summary>The AppEngine client's commands (BaseModel.AppEngineClient).</summary>
+        public AppEngineCommands Commands => BaseModel.AppEngineClient.Commands;
 
         private bool _ConfirmVisibleValue;
 

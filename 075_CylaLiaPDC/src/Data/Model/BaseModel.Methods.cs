@@ -1,0 +1,140 @@
+﻿using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Xml.Serialization;
+using CylaLia.Scanner;
+using MahApps.Metro.Controls;
+using NLog;
+
+namespace CylaLia.PDC.Data.Model
+{
+    // The terminal model's members its callers use and no file of the first commit holds: the periodic refresh of the
+    // employee's tiles, the saved filters, the badge scan and the label printers.
+    public partial class BaseModel
+    {
+        /// <summary>The label printing service's printers (the NorraZo address of the configuration).</summary>
+        public static LabelPrintingManager LabelPrinting { get; } = new LabelPrintingManager();
+
+        /// <summary>
+        /// Refreshes the employee's tiles (BackgroundWorkerModel every interval, and once at log-in): each tile reloads
+        /// its data and times; a tile that is closed (or a finished downtime) leaves the panel.
+        /// </summary>
+        public async Task UpdateTimes()
+        {
+            var model = EmployeeModel;
+            if (model?.TimeEntries == null)
+                return;
+            await Task.Run(() =>
+            {
+                foreach (var entry in model.TimeEntries.ToList())
+                {
+                    try
+                    {
+                        if (entry.Refresh())
+                        {
+                            if (Application.Current != null)
+                                Application.Current.Dispatcher.Invoke(new Action(() => model.TimeEntries.Remove(entry)));
+                            else
+                                model.TimeEntries.Remove(entry);
+                        }
+                        else if (!entry.IsDownTimeTile)
+                        {
+                            entry.CalculateTimes();
+                        }
+                    }
+                    catch (AggregateException ex)
+                    {
+                        if (ex.InnerException != null)
+                            logger.LogException(LogLevel.Error, ex.InnerException.Message, ex.InnerException);
+                        else
+                            logger.LogException(LogLevel.Error, ex.Message, ex);
+                    }
+                    catch (Exception ex)
+                    {
+                        logger.Log(LogLevel.Error, ex.Message, ex);
+                    }
+                }
+            }).ConfigureAwait(false);
+        }
+
+        /// <summary>
+        /// Reads the saved filters (Settings.FilterConfiguration, as QuickBookingModel saves them: an XML list of
+        /// FilterCollection); none when nothing is saved or the text does not read.
+        /// </summary>
+        public static void InitFilterCollections()
+        {
+            FilterCollections = new List<FilterCollection>();
+            string saved = Properties.Settings.Default.FilterConfiguration;
+            if (string.IsNullOrEmpty(saved))
+                return;
+            try
+            {
+                using (var reader = new StringReader(saved))
+                {
+                    FilterCollections = (List<FilterCollection>)new XmlSerializer(typeof(List<FilterCollection>)).Deserialize(reader);
+                }
+            }
+            catch (InvalidOperationException ex)
+            {
+                logger.Log(LogLevel.Error, "InitFilterCollections: " + ex.Message, ex);
+            }
+        }
+
+        /// <summary>A scan on the terminal: an employee's badge logs the employee in (or out, CustomBarcodeConnectionMehanism).</summary>
+        public async void BarcodeScan(object sender, BarcodeScannerEventArgs e)
+        {
+            try
+            {
+                if (!string.IsNullOrEmpty(e.Data))
+                    await CustomBarcodeConnectionMehanism(e.Data);
+            }
+            catch (Exception ex)
+            {
+                logger.Log(LogLevel.Error, ex.Message, ex);
+            }
+        }
+
+        /// <summary>
+        /// Lets the window's typed characters reach the keyboard-wedge scanner (MainBarcodeScanner, when it is the USB
+        /// keyboard emulation), which takes the characters between its prefix and suffix as a scan.
+        /// </summary>
+        public static void SetScannerKey(Window window)
+        {
+            if (window == null || !(MainBarcodeScanner is CylaLia.Scanner.USBKeyboardEmulation.USBKeyboardEmulation scanner))
+                return;
+            window.PreviewTextInput += (s, e) =>
+            {
+                foreach (char c in e.Text)
+                {
+                    var key = new System.Windows.Forms.KeyPressEventArgs(c);
+                    scanner.KeyPress(s, key);
+                    e.Handled |= key.Handled;
+                }
+            };
+        }
+
+        public class LabelPrintingManager
+        {
+            private static CylaLia.LabelPrinting.WebApiClient.PrintingClient CreateClient()
+            {
+                string address = Configuration.CommonWebAdressNorraZo;
+                return new CylaLia.LabelPrinting.WebApiClient.PrintingClient(address.StartsWith("http://") ? address : string.Format("http://{0}", address));
+            }
+
+            /// <summary>The printers the label printing service offers.</summary>
+            public List<string> GetAvailblePrinters()
+            {
+                return CreateClient().GetAvailablePrinters();
+            }
+
+            /// <summary>Asks the user for a label printer over the window; the chosen printer, or null on cancel.</summary>
+            public Task<string> GetPrinter(MetroWindow window)
+            {
+                return MainWindow.GlobalWindow.ShowPrintersDialog(window);
+            }
+        }
+    }
+}
