@@ -16,5 +16,8 @@ namespace CylaLia.PDC.Data.Model
         public DateTime End { get; set; }
 
         public bool Compleated { get; set; }
+
+        /// <summary>The length of a completed line (End - Start).</summary>
+        public TimeSpan Duration => End - Start;
     }
 }

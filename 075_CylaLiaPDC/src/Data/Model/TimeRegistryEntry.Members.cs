@@ -177,9 +177,9 @@ namespace CylaLia.PDC.Data.Model
             set { _MorDocNumValue = value; OnPropertyChanged("MorDocNum"); }
         }
 
-        private string _OpenValue;
+        private BaseCommand _OpenValue;
 
-        public string Open
+        public BaseCommand Open
         {
             get { return _OpenValue; }
             set { _OpenValue = value; OnPropertyChanged("Open"); }
