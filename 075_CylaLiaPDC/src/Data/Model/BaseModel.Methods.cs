@@ -6,18 +6,14 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Xml.Serialization;
 using CylaLia.Scanner;
-using MahApps.Metro.Controls;
 using NLog;
 
 namespace CylaLia.PDC.Data.Model
 {
     // The terminal model's members its callers use and no file of the first commit holds: the periodic refresh of the
-    // employee's tiles, the saved filters, the badge scan and the label printers.
+    // employee's tiles, the saved filters and the badge scan.
     public partial class BaseModel
     {
-        /// <summary>The label printing service's printers (the NorraZo address of the configuration).</summary>
-        public static LabelPrintingManager LabelPrinting { get; } = new LabelPrintingManager();
-
         /// <summary>
         /// Refreshes the employee's tiles (BackgroundWorkerModel every interval, and once at log-in): each tile reloads
         /// its data and times; a tile that is closed (or a finished downtime) leaves the panel.
@@ -114,27 +110,6 @@ namespace CylaLia.PDC.Data.Model
                     e.Handled |= key.Handled;
                 }
             };
-        }
-
-        public class LabelPrintingManager
-        {
-            private static CylaLia.LabelPrinting.WebApiClient.PrintingClient CreateClient()
-            {
-                string address = Configuration.CommonWebAdressNorraZo;
-                return new CylaLia.LabelPrinting.WebApiClient.PrintingClient(address.StartsWith("http://") ? address : string.Format("http://{0}", address));
-            }
-
-            /// <summary>The printers the label printing service offers.</summary>
-            public List<string> GetAvailblePrinters()
-            {
-                return CreateClient().GetAvailablePrinters();
-            }
-
-            /// <summary>Asks the user for a label printer over the window; the chosen printer, or null on cancel.</summary>
-            public Task<string> GetPrinter(MetroWindow window)
-            {
-                return MainWindow.GlobalWindow.ShowPrintersDialog(window);
-            }
         }
     }
 }

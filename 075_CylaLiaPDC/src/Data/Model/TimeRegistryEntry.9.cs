@@ -253,10 +253,10 @@ namespace CylaLia.PDC.Data.Model
                     // be shown through the UI dispatcher.
                     Application.Current.Dispatcher.Invoke(() =>
                     {
-                        MainWindow.GlobalWindow.ShowCloseEmptyTaskWindow(UI.Resources.Translations.Translations.StopEmptyTaskMessage, "Empty task", par =>
+                        MainWindow.GlobalWindow.ShowCloseEmptyTaskWindow(UI.Resources.Translations.Translations.StopEmptyTaskMessage, "Empty task", new Action<Tuple<string, string, int>>(par =>
                         {
                             this.AfterCloseEmptyTask(par);
-                        }, this);
+                        }), this);
                     });
                     // The return stops the quantity panel from opening. The dialog callback
                     // continues the flow instead.

@@ -8,7 +8,9 @@ using CylaLia.PDC.Data.Base;
 using CylaLia.PDC.Data.Model.PickAndPack;
 using CylaLia.PDC.UI.Forms;
 using CylaLia.PDC.UI.Resources.Translations;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.DownTime;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.OperationTimeRecording;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
 using NLog;
 using DownTimeState = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.DownTimeStatus;
@@ -18,7 +20,8 @@ namespace CylaLia.PDC.Data.Model
     // The tile's members its callers use and no file of the first commit holds: its commands, the booked lines read from
     // and written to its time entry (@CT_PF_OTRT, the ProcessForce plug-in's TimeTempRegEntry), the statuses the lines
     // give, the date dialog of the start and stop, the downtime tile (the DownTime UDO, @CT_PF_ODTM), the hand-over to
-    // another resource (the PDC plug-in's PassTaskToOtherResource) and the material issue and receipt windows.
+    // another resource (the PDC plug-in's PassTaskToOtherResource), the booking of the completed task (CreateTimeBooking)
+    // and the material issue and receipt windows.
     public partial class TimeRegistryEntry
     {
         public BaseCommand OpenInventoryIssues { get; set; }
@@ -354,6 +357,93 @@ namespace CylaLia.PDC.Data.Model
             finally
             {
                 loadingModel.IsProcessing = false;
+            }
+        }
+
+        /// <summary>
+        /// Books the completed task (ExecAdd, while the progress window waits on AddingDocument): an operation time
+        /// recording (the PDC plug-in's CreateTimeBooking) with a line per time type of the finished lines (setup S, run
+        /// R: first start, last end, the summed hours, the employee's records) with the quantities, scrap, remarks and
+        /// reasons of the quantity panel; the task is closed. Then the tile leaves the panel. A failure is kept in
+        /// LastDocumetnAddMessage, which the progress window shows.
+        /// </summary>
+        private void ProcessAddDocuments()
+        {
+            AddingDocument = true;
+            LastDocumetnAddMessage = string.Empty;
+            try
+            {
+                var qty = QtyComplateModel;
+                var booking = new OperationTimeRecording { U_BaseCode = code, Lines = new List<OperationTimeRecordingLines>() };
+                foreach (var type in new[] { "S", "R" })
+                {
+                    var done = Lines.Where(l => l.Type == type && l.Compleated).ToList();
+                    if (done.Count == 0)
+                        continue;
+                    bool setup = type == "S";
+                    var reasons = (setup ? qty?.SetupReasons : qty?.RunReasons) ?? new ObservableCollection<ReasonRepresentation>();
+                    booking.Lines.Add(new OperationTimeRecordingLines
+                    {
+                        U_BaseEntry = MorDocEntry,
+                        U_BaseDocNum = MorDocNum.ToString(),
+                        U_BaseLineNum = ResourceLineNum,
+                        U_OprCode = OperationCode,
+                        U_RscCode = ResourceCode,
+                        U_TimeType = setup ? RecordingTimeType.SetupTime : RecordingTimeType.RunTime,
+                        U_StartDate = done.Min(l => l.Start),
+                        U_StartTime = done.Min(l => l.Start),
+                        U_EndDate = done.Max(l => l.End),
+                        U_EndTime = done.Max(l => l.End),
+                        U_WorkingHours = TimeSpan.FromTicks(done.Sum(l => l.Duration.Ticks)),
+                        U_NrOfResources = 1,
+                        U_ReceiptedQty = setup ? qty?.SetupQuantity : qty?.RunQuantity,
+                        U_ScrapQty = setup ? qty?.SetupDamagedQty : qty?.RunDamagedQty,
+                        U_Remarks = setup ? qty?.SetupRemarks : qty?.RunRemarks,
+                        U_CloseTask = YesNoType.Yes,
+                        EmployeeTimeRecords = done.Select(l => new OperationTimeRecordingEmployeeTimeRecords
+                        {
+                            U_EmplID = EmployeeID,
+                            U_DateFrom = l.Start,
+                            U_TimeFrom = l.Start,
+                            U_DateTo = l.End,
+                            U_TimeTo = l.End
+                        }).ToList(),
+                        Reasons = reasons.Where(r => !string.IsNullOrEmpty(r.ReasonCode)).Select(r => new OperationTimeRecordingReasons
+                        {
+                            U_ReasonCode = r.ReasonCode,
+                            U_ReasonType = r.Type,
+                            U_Qty = r.Quantity,
+                            U_Remarks = r.Remarks
+                        }).ToList()
+                    });
+                }
+                var model = new TimeBookingModel
+                {
+                    employeeTimeBooking = booking.Lines.Count > 0 ? booking : null,
+                    MorDocEntry = MorDocEntry,
+                    ResourceLine = ResourceLineNum,
+                    SyncChildLines = BaseModel.Configuration.SynchronizeTeamWork,
+                    IsPassToOtherPerson = qty != null && qty.PassToPersonID > 0,
+                    PassEmpID = qty?.PassToPersonID ?? 0
+                };
+                BaseModel.AppEngineClient.Commands.CreateTimeBooking(model).Wait();
+                Parent.Parent.AdddedToSystem(this, null);
+            }
+            catch (AggregateException ex)
+            {
+                var inner = ex.InnerException ?? ex;
+                LastDocumetnAddMessage = inner.Message;
+                logger.LogException(LogLevel.Error, inner.Message, inner);
+            }
+            catch (Exception ex)
+            {
+                LastDocumetnAddMessage = ex.Message;
+                logger.Log(LogLevel.Error, ex.Message, ex);
+            }
+            finally
+            {
+                AddingDocument = false;
+                Adding = false;
             }
         }
 

@@ -394,7 +394,7 @@ namespace CylaLia.PDC.UI.Controls
                     var position = gridView.Columns.IndexOf(item);
 
                     ColumnDescriptor ci = new ColumnDescriptor(Name, typeof(string), headerText, position);
-                    ci.Description = headerText;
+                    ci.HeaderText = headerText;
                     ci.Name = Name;
                     ci.hardCoded = true;
                     ci.Visibility = true;

@@ -117,7 +117,7 @@ namespace CylaLia.PDC.UI.Dialogs
         /// Requires the DataContext to be an AddEntryModel. Any other or missing DataContext makes
         /// the cast yield null and throws a NullReferenceException on click.
         /// </summary>
-        bool CanAdd() => (this.DataContext as Data.Model.AddEntryModel).OperationRecord!=null &&
+        bool CanAdd() => (this.DataContext as Data.Model.AddEntryModel).SelectedOperation!=null &&
             (this.DataContext as Data.Model.AddEntryModel).Resource != null;
         #region Dependency Properties
 

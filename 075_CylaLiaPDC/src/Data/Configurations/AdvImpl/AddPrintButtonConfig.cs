@@ -43,7 +43,7 @@ namespace CylaLia.PDC.Data.Configurations.AdvImpl
             // Single quotes in UdoObject are doubled so the code stays inside the N'' literal; a
             // null UdoObject matches an empty code. Blocks on Result, and First throws when no row
             // matches.
-            TableName = AppEngineClient.Commands.GetQueryResult<dynamic>(@"SELECT 
+            TableName = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(@"SELECT 
                                                                                             ""TableName""
                                                                                       FROM
                                                                                             ""OUDO""
