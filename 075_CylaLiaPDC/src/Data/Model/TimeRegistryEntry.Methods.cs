@@ -395,7 +395,7 @@ namespace CylaLia.PDC.Data.Model
                         U_EndDate = done.Max(l => l.End),
                         U_EndTime = done.Max(l => l.End),
                         U_WorkingHours = TimeSpan.FromTicks(done.Sum(l => l.Duration.Ticks)),
-                        U_NrOfResources = 1,
+                        U_NrOfResources = qty?.Int32NumberOfResources ?? 1,
                         U_ReceiptedQty = setup ? qty?.SetupQuantity : qty?.RunQuantity,
                         U_ScrapQty = setup ? qty?.SetupDamagedQty : qty?.RunDamagedQty,
                         U_Remarks = setup ? qty?.SetupRemarks : qty?.RunRemarks,
@@ -423,7 +423,7 @@ namespace CylaLia.PDC.Data.Model
                     MorDocEntry = MorDocEntry,
                     ResourceLine = ResourceLineNum,
                     SyncChildLines = BaseModel.Configuration.SynchronizeTeamWork,
-                    IsPassToOtherPerson = qty != null && qty.PassToPersonID > 0,
+                    IsPassToOtherPerson = qty != null && qty.PassToOtherPerson,
                     PassEmpID = qty?.PassToPersonID ?? 0
                 };
                 BaseModel.AppEngineClient.Commands.CreateTimeBooking(model).Wait();
