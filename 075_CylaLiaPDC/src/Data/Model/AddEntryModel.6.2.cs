@@ -54,7 +54,7 @@ namespace CylaLia.PDC.Data.Model
                         var resourceErrorMessage = CustomViewSelectionAndValidation((int)row["DocEntry"], (int)row["U_LineNum"]);
                         if (!string.IsNullOrEmpty(resourceErrorMessage))
                         {
-                            await MainWindow.GlobalWindow.ShowMessageDialog(resourceErrorMessage);
+                            await MainWindow.GlobalWindow.ShowMessageDialog(string.Empty, resourceErrorMessage);
                             return;
                         }
                         var oprQuery = QueryBase.GetQuery(Query.ManufacturingOrderOperation, BaseModel.Configuration.IsHana);
@@ -111,7 +111,7 @@ namespace CylaLia.PDC.Data.Model
                     // existing entry, whatever its state.
                     if (Parent.TimeEntries.Any(p => p.MorDocEntry == newEntry.MorDocEntry && p.ResourceLineNum == newEntry.ResourceLineNum))
                     {
-                        await MainWindow.GlobalWindow.ShowMessageDialog(Translations.ThisEntryExiststonList);
+                        await MainWindow.GlobalWindow.ShowMessageDialog(string.Empty, Translations.ThisEntryExiststonList);
                         return;
                     }
                     newEntry.Parent = Parent;

@@ -53,7 +53,7 @@ namespace CylaLia.PDC.Data.Model
 						string validateMessage = CustomViewSelectionAndValidation((int)x.Row["DocEntry"], (int)x.Row["U_LineNum"]);
 						if (!string.IsNullOrEmpty(validateMessage))
 						{
-							await MainWindow.GlobalWindow.ShowMessageDialog(validateMessage);
+							await MainWindow.GlobalWindow.ShowMessageDialog(string.Empty, validateMessage);
 							return;
 						}
 						entriesList.Add(new Tuple<int, int>((int)x.Row["DocEntry"], (int)x.Row["U_LineNum"]));

@@ -116,7 +116,7 @@ namespace CylaLia.PDC.Data.Model
         public CylaLia.PDC.Data.Model.DocRepresentation ManOrderDE
         {
             get { return _ManOrderDEValue; }
-            set { _ManOrderDEValue = value; OnPropertyChanged("ManOrderDE"); }
+            set { _ManOrderDEValue = value; OnPropertyChanged("ManOrderDE"); OnmanDeChanged(); }
         }
 
         private int _SalesOrderDEValue;
@@ -124,7 +124,7 @@ namespace CylaLia.PDC.Data.Model
         public int SalesOrderDE
         {
             get { return _SalesOrderDEValue; }
-            set { _SalesOrderDEValue = value; OnPropertyChanged("SalesOrderDE"); }
+            set { _SalesOrderDEValue = value; OnPropertyChanged("SalesOrderDE"); OnSalesOrderChanged(); }
         }
 
         private ResourceRecord _SelectedResourceValue;

@@ -146,7 +146,7 @@ namespace CylaLia.PDC.Data.Model
                 dynamic queryResult = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(resourceHistoryListQuery).Result;
                 foreach (dynamic r in queryResult)
                 {
-                    this.ResourceHistoryList.Add(new RscHistoryLineData(HistoryLineType.Current, r));
+                    this.ResourceHistoryList.Add(new RscHistoryLineData(typeof(RscHistoryLineData), HistoryLineType.Current, r));
                 }
             }
             catch (System.AggregateException ex)

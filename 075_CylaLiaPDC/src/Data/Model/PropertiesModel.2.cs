@@ -58,7 +58,7 @@ namespace CylaLia.PDC.Data.Model
                     // line of the given entry.
                     var query2 = string.Format(query, UDFS).Replace("@DocEntry", parent.MorDocEntry.ToString()).Replace("@LineNum", parent.ResourceLineNum.ToString());
                     // .Result blocks the calling thread until the query returns.
-                    var data = this.BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(query2).Result;
+                    var data = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(query2).Result;
                     foreach (var row in data)
                     {
                         var changesBeenMade = false;
@@ -272,7 +272,7 @@ namespace CylaLia.PDC.Data.Model
                     }
                     Title = Translations.ItemDetailProperties;
                     var resultItemProperties = string.Format(queryItemProperties, UDFS3);
-                    var dataItemProperties = this.BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(resultItemProperties).Result;
+                    var dataItemProperties = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(resultItemProperties).Result;
                     foreach (var row in dataItemProperties)
                     {
                         var changesBeenMade = false;

@@ -9,15 +9,7 @@ namespace CylaLia.PDC.Data.Model
     // Members the class's callers read and set, which no file of the first commit declares.
     public partial class PropertyLine
     {
-        public bool BlockPassFailUpdate { get; set; }
-
         public bool ChangesBeenMade { get; set; }
-
-        public bool Checked { get; set; }
-
-        public string CurrentRemarks { get; set; }
-
-        public string CurrentValue { get; set; }
 
         public string CurrentWordCode { get; set; }
 
@@ -39,11 +31,7 @@ namespace CylaLia.PDC.Data.Model
 
         internal QCPropertiesModel QCParent { get; set; }
 
-        public string PassFail { get; set; }
-
         public string PropertyName { get; set; }
-
-        public string ReasonCode { get; set; }
 
         public string ReasonName { get; set; }
 
@@ -55,8 +43,6 @@ namespace CylaLia.PDC.Data.Model
 
         public bool Selected { get; set; }
 
-        public Tuple<string, string, string> SelectedCurrentWord { get; set; }
-
         public string ToolCode { get; set; }
 
         public string ToolName { get; set; }
@@ -66,10 +52,6 @@ namespace CylaLia.PDC.Data.Model
         public UDFITems UDFItems { get; set; }
 
         public string UOM { get; set; }
-
-        public string ValueFrom { get; set; }
-
-        public string ValueTo { get; set; }
 
         public string WordCode { get; set; }
 
