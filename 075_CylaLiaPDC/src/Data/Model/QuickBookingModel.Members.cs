@@ -176,9 +176,9 @@ namespace CylaLia.PDC.Data.Model
             set { _OperationsValue = value; OnPropertyChanged("Operations"); }
         }
 
-        private List<ResourceElem> _ResourcesValue;
+        private List<ResourceRecord> _ResourcesValue;
 
-        public List<ResourceElem> Resources
+        public List<ResourceRecord> Resources
         {
             get { return _ResourcesValue; }
             set { _ResourcesValue = value; OnPropertyChanged("Resources"); }
@@ -198,6 +198,29 @@ namespace CylaLia.PDC.Data.Model
         {
             get { return _TaskStartDateToValue; }
             set { _TaskStartDateToValue = value; OnPropertyChanged("TaskStartDateTo"); }
+        }
+
+        private ModelStatus _ModelStatusValue = ModelStatus.NotInitialized;
+
+        /// <summary>
+        /// NotInitialized until the screen's lists and filters are set; Created while the filters
+        /// are reset together (ExecRestoreToDefaultFiltersValues), so their handlers load nothing.
+        /// </summary>
+        public ModelStatus ModelStatus
+        {
+            get { return _ModelStatusValue; }
+            set { _ModelStatusValue = value; OnPropertyChanged("ModelStatus"); }
+        }
+
+        private string _SelectedSingleResourceValue;
+
+        /// <summary>
+        /// In resource mode, the code of the one resource whose tasks are listed.
+        /// </summary>
+        public string SelectedSingleResource
+        {
+            get { return _SelectedSingleResourceValue; }
+            set { _SelectedSingleResourceValue = value; OnPropertyChanged("SelectedSingleResource"); }
         }
 
         private int _CurrentPageValue;
@@ -240,9 +263,9 @@ namespace CylaLia.PDC.Data.Model
             set { _ResultsNumberValue = value; OnPropertyChanged("ResultsNumber"); }
         }
 
-        private ResourceElem _SelectedResourceValue;
+        private ResourceRecord _SelectedResourceValue;
 
-        public ResourceElem SelectedResource
+        public ResourceRecord SelectedResource
         {
             get { return _SelectedResourceValue; }
             set { _SelectedResourceValue = value; OnPropertyChanged("SelectedResource"); }
