@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using System.Linq;
 
 namespace CylaLia.PDC.Data.Model
 {
@@ -130,7 +129,7 @@ namespace CylaLia.PDC.Data.Model
 
         /// <summary>
         /// The resource lines of ManOrderDE under the chosen operation (code, name, line number,
-        /// remarks and downtime status); with exactly one, it is chosen.
+        /// remarks and downtime status).
         /// </summary>
         private void GetResources()
         {
@@ -143,7 +142,6 @@ namespace CylaLia.PDC.Data.Model
                 resources.Add(new ResourceRecord(item));
             Resources = resources;
             OnPropertyChanged("Resources");
-            Resource = resources.Count == 1 ? resources.First() : null;
         }
 
         /// <summary>
