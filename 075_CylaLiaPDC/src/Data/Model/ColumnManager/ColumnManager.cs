@@ -736,7 +736,7 @@ namespace CylaLia.PDC.Data.Model.ColumnManager
         {
           
 
-            var dummy = BatchSerialData.GenerateBaseReceiptColumns(UDFManager.GetUDFs(ObjectTypes.MaterialBatchesData, "CT_PF_PRE2"));
+            var dummy = PickAndPack.MaterialData.BatchSerialData.GenerateBaseReceiptColumns(UDFManager.GetUDFs(ObjectTypes.MaterialBatchesData, "CT_PF_PRE2"));
             CollumnSettings = new Dictionary<string, List<ColumnDescriptor>>();
 
             ReceiptBatchesColumns = new ObservableCollection<ColumnDescriptor>(dummy);

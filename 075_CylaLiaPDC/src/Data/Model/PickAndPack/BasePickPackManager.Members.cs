@@ -18,21 +18,16 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             set { _AddingDocumentValue = value; OnPropertyChanged("AddingDocument"); }
         }
 
-        private ObservableCollection<MaterialData.BatchSerialData> _AvailbleItemsValue;
+        private ObservableCollection<MaterialData> _AvailbleItemsValue;
 
-        public ObservableCollection<MaterialData.BatchSerialData> AvailbleItems
+        public ObservableCollection<MaterialData> AvailbleItems
         {
             get { return _AvailbleItemsValue; }
             set { _AvailbleItemsValue = value; OnPropertyChanged("AvailbleItems"); }
         }
 
-        private bool _IsKeepVisibleValue;
-
-        public bool IsKeepVisible
-        {
-            get { return _IsKeepVisibleValue; }
-            set { _IsKeepVisibleValue = value; OnPropertyChanged("IsKeepVisible"); }
-        }
+        // Read by the main window for whichever manager is open, so it is one value for all.
+        public static bool IsKeepVisible { get; set; }
 
         private ObservableCollection<PickLine> _PickedItemsValue;
 

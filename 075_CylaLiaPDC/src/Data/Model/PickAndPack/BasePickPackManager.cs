@@ -1,4 +1,7 @@
 ﻿using System.ComponentModel;
+using System.Collections.ObjectModel;
+using CylaLia.PDC.Data.Model.PickAndPack.History;
+using CylaLia.PDC.Data.Model.PickAndPack.StateModel;
 
 namespace CylaLia.PDC.Data.Model.PickAndPack
 {
@@ -14,6 +17,18 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 
         protected BasePickPackManager(string RscCode, MovmentType type, ColumnManager.ColumnManager manager, TimeRegistryEntry parent)
         {
+            this.RscCode = RscCode;
+            Type = type;
+            CManager = manager;
+            BaseTile = parent;
+            if (parent != null)
+            {
+                MorDocEntry = parent.MorDocEntry;
+            }
+            AvailbleItems = new ObservableCollection<MaterialData>();
+            PickedItems = new ObservableCollection<PickLine>();
+            DocumentHistory = new ObservableCollection<MaterialHistoryLine>();
+            StateManager = new DocumentStateManager();
         }
 
         protected virtual void ExecPrintLabel(object param)
@@ -46,6 +61,76 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
         public virtual bool CanOK(object param)
         {
             return true;
+        }
+
+        public string RscCode { get; set; }
+
+        /// <summary>
+        /// The column layouts of the terminal, which the lines' grids take.
+        /// </summary>
+        public ColumnManager.ColumnManager CManager { get; set; }
+
+        private ObservableCollection<MaterialHistoryLine> _DocumentHistory;
+
+        public ObservableCollection<MaterialHistoryLine> DocumentHistory
+        {
+            get { return _DocumentHistory; }
+            set { _DocumentHistory = value; OnPropertyChanged("DocumentHistory"); }
+        }
+
+        private MaterialHistory _MaterialHistoryModel;
+
+        /// <summary>
+        /// The moves already made for the order; setting it refills DocumentHistory with its lines.
+        /// </summary>
+        public MaterialHistory MaterialHistoryModel
+        {
+            get { return _MaterialHistoryModel; }
+            set
+            {
+                _MaterialHistoryModel = value;
+                DocumentHistory.Clear();
+                if (value != null)
+                {
+                    foreach (var line in value.Lines)
+                    {
+                        DocumentHistory.Add(line);
+                    }
+                }
+                OnPropertyChanged("MaterialHistoryModel");
+            }
+        }
+
+        private Weighting.WeightingManager _WeightingManager;
+
+        /// <summary>
+        /// The weighing wizard that drives this manager, when the lines are weighed on a scale.
+        /// </summary>
+        public Weighting.WeightingManager WeightingManager
+        {
+            get { return _WeightingManager; }
+            set { _WeightingManager = value; OnPropertyChanged("WeightingManager"); }
+        }
+
+        /// <summary>
+        /// Whether the warehouse uses bin locations (OWHS.BinActivat = 'Y').
+        /// </summary>
+        public bool ManagedByBins(string whsCode)
+        {
+            if (string.IsNullOrEmpty(whsCode))
+            {
+                return false;
+            }
+            var result = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>("SELECT \"BinActivat\" FROM \"OWHS\" WHERE \"WhsCode\" = '" + whsCode.Replace("'", "''") + "'").Result;
+            return result.Count > 0 && string.Equals((string)result.First.BinActivat.Value, "Y", System.StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Moves the document to the given state (listeners of the state manager may refuse it).
+        /// </summary>
+        protected void ChangeStatus(DocumentStateManager.State state)
+        {
+            StateManager.DocumentState = state;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

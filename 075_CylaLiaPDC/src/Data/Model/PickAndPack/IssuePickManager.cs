@@ -2,6 +2,7 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PickOrder;
 using CylaLia.PDC.Data.Model.ColumnManager;
 using CylaLia.PDC.Data.Model.PickAndPack.Selectors;
 using CylaLia.PDC.Data.Model.PickAndPack.StateModel;
+using CylaLia.PDC.Data.Model.PickAndPack.History;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Operation;
 using CylaLia.PDC.UI.Resources.Translations;
 using MahApps.Metro.Controls;
@@ -116,6 +117,8 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             DocumentHistory.Clear();
             MaterialHistoryModel =
                 new IssueMaterialHistory(UDFManager.GetUDFs(ObjectTypes.BatchSerialTransaction, "CT_PF_OABT"), docentry);
+            // What is left to issue follows from the history just loaded.
+            UpdateQuantities();
         }
 
         [Obsolete]
@@ -286,7 +289,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
                     }
                 }
 
-                PickOrderCommandResult poc = null;
+                CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PickOrder.PickOrder poc = null;
 
                 // A pick order is created only in Add state. In Update state the built document is
                 // not submitted here.
@@ -552,7 +555,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
                 foreach (var transaction in MaterialHistoryModel.Lines
                     .Where(p => p.ItemCode == item.ItemCode && p.BaseLine == item.BaseLineNum)
                     .SelectMany(t => t.Transactions))
-                    if ((item.BindedToOperaton && ((parent.OperationCode == transaction.OprCode) || string.IsNullOrEmpty(transaction.OprCode))) || !item.BindedToOperaton)
+                    if ((item.BindedToOperaton && (((parent?.OperationCode ?? OprCode) == transaction.OprCode) || string.IsNullOrEmpty(transaction.OprCode))) || !item.BindedToOperaton)
                         done += transaction.MovedQuantity;
                     
                 // Remaining quantity is clamped at zero when more was issued than planned. For

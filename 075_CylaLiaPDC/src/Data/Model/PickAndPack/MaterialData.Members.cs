@@ -145,55 +145,56 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             set { _BaseLineNumValue = value; OnPropertyChanged("BaseLineNum"); }
         }
 
-        public partial class BatchSerialData
+        private bool _BindedToOperatonValue;
+
+        // The item is an input of a routing operation, so only that operation's moves count for it.
+        public bool BindedToOperaton
         {
-            private double _PlannedQuantityValue;
-
-            public double PlannedQuantity
-            {
-                get { return _PlannedQuantityValue; }
-                set { _PlannedQuantityValue = value; OnPropertyChanged("PlannedQuantity"); }
-            }
-
-            private bool _BindedToOperatonValue;
-
-            public bool BindedToOperaton
-            {
-                get { return _BindedToOperatonValue; }
-                set { _BindedToOperatonValue = value; OnPropertyChanged("BindedToOperaton"); }
-            }
-
-            private double _WhsQuantityValue;
-
-            public double WhsQuantity
-            {
-                get { return _WhsQuantityValue; }
-                set { _WhsQuantityValue = value; OnPropertyChanged("WhsQuantity"); }
-            }
-
-            private double _OriginalWhsQtyValue;
-
-            public double OriginalWhsQty
-            {
-                get { return _OriginalWhsQtyValue; }
-                set { _OriginalWhsQtyValue = value; OnPropertyChanged("OriginalWhsQty"); }
-            }
-
-            private int _BaseLineNumValue;
-
-            public int BaseLineNum
-            {
-                get { return _BaseLineNumValue; }
-                set { _BaseLineNumValue = value; OnPropertyChanged("BaseLineNum"); }
-            }
-
-            private double _BaseLeftQuantityValue;
-
-            public double BaseLeftQuantity
-            {
-                get { return _BaseLeftQuantityValue; }
-                set { _BaseLeftQuantityValue = value; OnPropertyChanged("BaseLeftQuantity"); }
-            }
+            get { return _BindedToOperatonValue; }
+            set { _BindedToOperatonValue = value; OnPropertyChanged("BindedToOperaton"); }
         }
+
+        private double _OriginalWhsQtyValue;
+
+        public double OriginalWhsQty
+        {
+            get { return _OriginalWhsQtyValue; }
+            set { _OriginalWhsQtyValue = value; OnPropertyChanged("OriginalWhsQty"); }
+        }
+
+        private double _BaseLeftQuantityValue;
+
+        public double BaseLeftQuantity
+        {
+            get { return _BaseLeftQuantityValue; }
+            set { _BaseLeftQuantityValue = value; OnPropertyChanged("BaseLeftQuantity"); }
+        }
+
+        private string _TypeValue;
+
+        // The order line's kind, sent as the pick line's base reference: IT (item), HR (product), CP (co-product), SC (scrap).
+        public string Type
+        {
+            get { return _TypeValue; }
+            set { _TypeValue = value; OnPropertyChanged("Type"); }
+        }
+
+        private string _PagesValue;
+
+        // The serial rows' page shown, as "page/pages".
+        public string Pages
+        {
+            get { return _PagesValue; }
+            set { _PagesValue = value; OnPropertyChanged("Pages"); }
+        }
+
+        public string BarCode { get; set; }
+
+        public double ActualQuantity { get; set; }
+
+        // What pick documents already moved for the line.
+        public double TotalPicked { get; set; }
+
+        public double PackSize { get; set; }
     }
 }

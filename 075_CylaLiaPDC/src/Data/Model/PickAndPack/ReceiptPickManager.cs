@@ -369,7 +369,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
                         {
                             try
                             {
-                                Printer printer = new Printer(_reportName: "CTPFPickReceipt");
+                                Printer printer = new Printer(documentType: "CTPFPickReceipt");
                                 printer.PrintAfterAddDoc(_pickReceipt.DocEntry, "");
                             }
                             catch (AggregateException ex)
