@@ -44,10 +44,28 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
         protected abstract string GetQuery();
 
         /// <summary>
-        /// The issue and receipt managers add the line themselves; they call this first.
+        /// The issue and receipt managers add the line themselves; they call this first: each material about to
+        /// be added (the one given, or the rows selected in the list) that is on no line yet is prepared for its
+        /// line (PrepareMaterialData).
         /// </summary>
         public virtual void ExecAddNewItem(object param)
         {
+            var items = new System.Collections.Generic.List<MaterialData>();
+            if (param is MaterialData)
+            {
+                items.Add((MaterialData)param);
+            }
+            else if (param is System.Windows.Controls.ListView && ((System.Windows.Controls.ListView)param).SelectedItems != null)
+            {
+                items.AddRange(System.Linq.Enumerable.OfType<MaterialData>(((System.Windows.Controls.ListView)param).SelectedItems));
+            }
+            foreach (var item in items)
+            {
+                if (!System.Linq.Enumerable.Any(PickedItems, p => p.Item == item))
+                {
+                    PrepareMaterialData(item);
+                }
+            }
         }
 
         public virtual void ExecAddNewItemByBatchScan(object param)

@@ -10,8 +10,8 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
     {
         public ReceiptPickLine(MaterialData item, BasePickPackManager manager) : base(item, manager)
         {
-            // The receipt's warehouse list and its first (blank) batch or serial row.
-            manager.PrepareMaterialData(item);
+            // The item comes prepared (its warehouses and first blank batch or serial row: the manager's
+            // ExecAddNewItem prepares it before the line is made).
             SelectorManager = new BatchReceiptSelector(item, this, manager);
             Validated = IsRowValidated();
         }

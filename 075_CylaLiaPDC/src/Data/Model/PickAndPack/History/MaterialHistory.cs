@@ -43,7 +43,6 @@ namespace CylaLia.PDC.Data.Model.PickAndPack.History
                     DocEntry = (int)Number(row.DocEntry.Value),
                     DocNum = (int)Number(row.DocNum.Value),
                     OprCode = Convert.ToString(row.OprCode.Value),
-                    DistNumber = Convert.ToString(row.DistNumber.Value),
                     MovedQuantity = Number(row.MovedQuantity.Value)
                 };
                 string itemCode = Convert.ToString(row.ItemCode.Value);
@@ -83,8 +82,6 @@ namespace CylaLia.PDC.Data.Model.PickAndPack.History
         public int DocNum { get; set; }
 
         public string OprCode { get; set; }
-
-        public string DistNumber { get; set; }
 
         public double MovedQuantity { get; set; }
     }
