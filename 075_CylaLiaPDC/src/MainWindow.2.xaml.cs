@@ -295,57 +295,6 @@ namespace CylaLia.PDC
         }
 
         /// <summary>
-        /// Show Loading
-        /// </summary>
-        /// <param name="parameter"></param>
-        /// <param name="Title"></param>
-        /// <param name="message"></param>
-        /// <param name="isRefresh"></param>
-        internal async void ShowLoading(ResourceManagmentModel parameter, string Title, string message, bool isRefresh)
-        {
-            try
-            {
-                MetroDialogSettings dialogSettings = new MetroDialogSettings
-                {
-                    AffirmativeButtonText = Translations.Ok,
-                    NegativeButtonText = Translations.Cancel,
-                    FirstAuxiliaryButtonText = Translations.Cancel,
-                    ColorScheme = MetroDialogColorScheme.Accented,
-                    AnimateShow = true,
-                    AnimateHide = true,
-                };
-                // The progress dialog is not cancelable; it closes only after the work below
-                // finishes.
-                var controler = await DialogManager.ShowProgressAsync(this, Title, message, false, dialogSettings);
-                controler.SetIndeterminate();
-                if (isRefresh)
-                {
-                    // The short pause lets the progress dialog render before RefreshResources
-                    // runs, which is not awaited here.
-                    await Delay(500);
-                    parameter.RefreshResources(true);
-                }
-                else
-                    await parameter.GenerateDataForRescheduling(this);
-
-                // If the work throws, this line is skipped and the progress dialog stays open; the
-                // exception is only logged.
-                await controler.CloseAsync();
-            }
-            catch (AggregateException ex)
-            {
-                if (ex.InnerException != null)
-                    logger.LogException(LogLevel.Error, ex.InnerException.Message, ex.InnerException);
-                else
-                    logger.LogException(LogLevel.Error, ex.Message, ex);
-            }
-            catch (Exception ex)
-            {
-                logger.Log(LogLevel.Error, ex.Message, ex);
-            }
-        }
-
-        /// <summary>
         /// ShowProgress
         /// </summary>
         /// <param name="entry"></param>

@@ -31,7 +31,7 @@ namespace CylaLia.PDC.Data.Model
                 {
                     // If the version probe throws, the server is treated as an old AppEngine,
                     // whose login also needs the SQL server name.
-                    if (this.IsNewAE(AppEngineClient.Commands.GetAEVersion().Result))
+                    if (IsNewAE(AppEngineClient.Commands.GetAEVersion().Result))
                     {
                         Configuration.IsOldAE = false;
                     }

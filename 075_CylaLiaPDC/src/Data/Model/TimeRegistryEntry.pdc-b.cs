@@ -7,12 +7,12 @@ namespace CylaLia.PDC.Data.Model
     // start or movement stores it through AddEntryToDatabase).
     public partial class TimeRegistryEntry
     {
-        public TimeRegistryEntry(int morDocEntry, int resourceLineNum, string emplID, EmployeePanelModel parent)
+        public TimeRegistryEntry(int morDocEntry, int resourceLineNum, int emplID, EmployeePanelModel parent)
         {
             Parent = parent;
             MorDocEntry = morDocEntry;
             ResourceLineNum = resourceLineNum;
-            EmployeeID = int.Parse(emplID);
+            EmployeeID = emplID;
             // The order's number and the resource line's operation and resource, as the stored
             // entries carry them (InitializeFields).
             dynamic line = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(
