@@ -1,0 +1,242 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http.Headers;
+using System.Reflection;
+using CylaLia.AppEngine.Host.Tests;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.PickAndPack;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.TimeBooking;
+using CylaLia.Core.Connection.Factory;
+using CylaLia.PDC.Data.Model;
+using CylaLia.PDC.Data.Model.AppEngine;
+using CylaLia.ProcessForce.API.Tests;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.DownTime;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.WeightProcess;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums;
+using SAPbobsCOM;
+using Xunit;
+
+// Each test class starts its own host; the hosts share the process's static connection state, so one runs at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace CylaLia.PDC.Tests
+{
+    /// <summary>
+    /// The PDC terminal's own calls (its AppEngineClient and AppEngineCommands, its URL table, its managers and models
+    /// that need no window) against the AppEngine host with the PDC and ProcessForce plug-ins on 127.0.0.1.
+    /// </summary>
+    public class PdcTerminalTests : IClassFixture<PluginHostFixture>
+    {
+        private readonly PluginHostFixture host;
+
+        public PdcTerminalTests(PluginHostFixture host)
+        {
+            this.host = host;
+            Assert.NotNull(host.Token); // signed in (the first sign-in runs the plug-ins' setups)
+            LicenceGate.BehindTheGate();
+            var company = Company;
+            if (!((UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables)).GetByKey("CT_PF_CONFIG"))
+            {
+                // ProcessForce in the test's company as the PDC plug-in's tests put it there (058's PdcPluginTests): the
+                // objects and settings 088's tests install, the tables of the objects the terminal books and reads.
+                host.Execute("DROP TABLE IF EXISTS \"@CT_PF_OBOM\"");
+                PfObjects.Install(company);
+                PfDatabase.SapColumns(host.Scalar);
+                PfDatabase.Procedures(host.Scalar);
+                PfObjects.Fields(company, "@CT_PF_CONFIG", BoFieldTypes.db_Alpha, "PDWaySet", "PDCBlockTimeType", "BatchQueue", "AutoIssue", "EvalType",
+                    "SCEvalType", "CPEvalType", "CopyClsfPickRcpt", "LevelWarn", "AutoReceipt");
+                host.Execute("UPDATE \"@CT_PF_CONFIG\" SET \"U_PDWaySet\" = 'S', \"U_AutoIssue\" = 'N', \"U_AutoReceipt\" = 'N', \"U_LevelWarn\" = 'W'");
+                host.Execute("CREATE TABLE IF NOT EXISTS \"OHEM\" (\"empID\" integer PRIMARY KEY, \"userId\" integer, \"U_PDC_SETTINGS\" varchar(50), \"U_PDC_XML\" text)");
+                ProcessForceTables.Install(company, "Documents.ManufacturingOrder.ManufacturingOrder");
+                ProcessForceTables.Install(company, "Documents.TimeTempRegEntry.TimeTempRegEntry");
+                ProcessForceTables.Install(company, "Documents.Resource.Resource");
+                ProcessForceTables.Install(company, "Documents.PDCSettings.PDCSettings");
+                ProcessForceTables.Install(company, "Documents.ItemDetails.ItemDetails");
+                ProcessForceTables.Install(company, "Documents.DownTime.DownTime");
+                ProcessForceTables.Install(company, "Documents._Production_Planing_._Manufacturing_Order_.WeightProcess.WeightDocument");
+                // the downtimes' and weight documents' series
+                host.Execute("INSERT INTO \"NNM1\" VALUES ('CT_PF_DownTime', 4, 'Primary', 1, 'Default', 0, 'N'), ('CT_PF_WeightDocument', 5, 'Primary', 1, 'Default', 0, 'N')");
+                // A user's own field on the time entries (what the terminal's UDF manager lists).
+                var field = (UserFieldsMD)company.GetBusinessObject(BoObjectTypes.oUserFields);
+                field.TableName = "@CT_PF_OTRT";
+                field.Name = "Shift";
+                field.Description = "Shift";
+                field.Type = BoFieldTypes.db_Alpha;
+                field.EditSize = 10;
+                Assert.Equal(0, field.Add());
+                // A released manufacturing order for 5 pumps: operation OP10 on resource RSC1 (line 1).
+                var item = (Items)company.GetBusinessObject(BoObjectTypes.oItems);
+                item.ItemCode = "PUMP";
+                item.ItemName = "Pump";
+                item.InventoryUOM = "pcs";
+                Assert.Equal(0, item.Add());
+                host.Execute("INSERT INTO \"@CT_PF_ORSC\" (\"Code\", \"Name\", \"DocEntry\", \"U_RscCode\", \"U_RscName\") VALUES ('RSC1', 'RSC1', 1, 'RSC1', 'Saw')");
+                host.Execute("INSERT INTO \"@CT_PF_OMOR\" (\"DocEntry\", \"DocNum\", \"U_Status\", \"U_ItemCode\", \"U_Description\", \"U_Quantity\") VALUES (1, 1, 'RL', 'PUMP', 'Pump', 5)");
+                host.Execute("INSERT INTO \"@CT_PF_MOR12\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_OprCode\", \"U_ForceExecOrder\") VALUES (1, 1, 1, 'OP10', 'N')");
+                host.Execute("INSERT INTO \"@CT_PF_MOR16\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_OprCode\", \"U_RscCode\", \"U_Active\") VALUES (1, 1, 1, 'OP10', 'RSC1', 'Y')");
+            }
+            TerminalOnTheHost();
+        }
+
+        /// <summary>
+        /// The terminal's client on the host. Its own log-in route (LoginToCompany) is served by no part: the client
+        /// carries the session the test signed in to on the host. (The terminal's assembly is first touched here, after the
+        /// host's first sign-in has loaded the plug-ins' models from the plug-in folder.)
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void TerminalOnTheHost()
+        {
+            BaseModel.AppEngineClient = new AppEngineClient(host.Http.BaseAddress.ToString());
+            BaseModel.AppEngineClient.HttpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", host.Token);
+        }
+
+        /// <summary>P1: after its log-in the connect reads the company's database, the plug-in's version and the database type.</summary>
+        [Fact]
+        public void ConnectReadsTheCompanyThePluginVersionAndTheDatabaseType()
+        {
+            var commands = BaseModel.AppEngineClient.Commands;
+            Assert.Equal(host.CompanyDB, commands.GetDBName().Result);
+            Assert.Equal(new Version(1, 0, 0, 0), new Version(commands.GetPluginVersion().Result));
+            Assert.Contains("HANA", commands.GetDBType().Result, StringComparison.InvariantCultureIgnoreCase);
+        }
+
+        /// <summary>
+        /// Licence (issue item 4): the connect's licence check (BaseModel.HasLicence) first reads the licence server's
+        /// host and port from @CT_PF_CONFIG through the core's query route, which no part serves (the URL table holds no
+        /// value for it): the check fails there, before IsUserAllowed is asked (the connect, InternalConnect, which then
+        /// stays NotConnected, also calls WPF's Application and does not run under Mono).
+        /// </summary>
+        [Fact]
+        public void LicenceCheckStopsAtTheCoresQueryRoute()
+        {
+            var hasLicence = typeof(BaseModel).GetMethod("HasLicence", BindingFlags.NonPublic | BindingFlags.Instance);
+            var refused = Assert.Throws<TargetInvocationException>(() => hasLicence.Invoke(new BaseModel(), null)).InnerException;
+            Assert.Contains("AE Request Exception", (refused as AggregateException)?.InnerException?.Message ?? refused.Message);
+        }
+
+        /// <summary>P2: at the employee's log-in the terminal reads the PDC settings record that applies to the employee on this terminal.</summary>
+        [Fact]
+        public void EmployeesActiveSettingsAreTheTerminalsSettingsRecord()
+        {
+            host.Execute("INSERT INTO \"OHEM\" (\"empID\") VALUES (7) ON CONFLICT DO NOTHING");
+            host.Execute("INSERT INTO \"@CT_PF_OPDC\" (\"Code\", \"Name\", \"DocEntry\", \"U_PDCShowAllTasks\", \"U_PDCAirM\") VALUES ('LINE1', 'Line 1', 1, 'Y', 'N') ON CONFLICT DO NOTHING");
+            // (BaseModel.GetActiveSettingRecord asks this for the terminal's Configuration.PDCSettingCode; the
+            // Configuration raises its changes through WPF's Application, which Mono lacks.)
+            var settings = BaseModel.AppEngineClient.Commands.GetActiveSettings(7, "LINE1").Result;
+            Assert.Equal("LINE1", settings.Code);
+            Assert.Equal("Y", settings.U_PDCShowAllTasks);
+        }
+
+        /// <summary>P3: a task's booking opens its time entry, which the employee's tiles list.</summary>
+        [Fact]
+        public void TimeBookingOpensATaskThatTheEmployeesTilesList()
+        {
+            var commands = BaseModel.AppEngineClient.Commands;
+            var booked = commands.CreateTimeBooking(new TimeBookingModel
+            {
+                newEntry = new TimeTempRegEntry { U_BaseEntry = 1, U_BaseNum = 1, U_EmplID = 17, U_OprCode = "OP10", U_OprName = "Cutting", U_OprSequence = 10, U_RscCode = "RSC1", U_RscLine = 1 }
+            }).Result;
+            Assert.Equal(-1, booked.CreatedTimeBookingDocEntry);
+
+            var tile = commands.GetTimeEntries(17, "RSC1").Result.Single();
+            Assert.Equal("OP10", tile.U_OprCode);
+            Assert.Equal("O", tile.U_Status);
+            Assert.Empty(commands.GetTimeEntries(18).Result);
+        }
+
+        /// <summary>
+        /// P5: a downtime of the resource is closed as its tile closes it (TimeRegistryEntry.UpdateDownTime: the document
+        /// read, Fixed, ended, closed by the logged employee, stored). The tile itself holds WPF brushes, which Mono lacks.
+        /// </summary>
+        [Fact]
+        public void DowntimeIsClosedAsFixed()
+        {
+            var commands = BaseModel.AppEngineClient.Commands;
+            var reported = commands.CreateDownTime(new DownTime
+            {
+                WithDefauls = false, U_RscCode = "RSC1", U_DocDate = DateTime.Today, U_StartDate = DateTime.Today, U_StartTime = DateTime.Today.AddHours(8),
+                U_Status = DownTimeStatus.Reported, U_Remarks = "Blade"
+            }).Result;
+
+            var downTime = commands.GetDownTime(reported.DocEntry).Result;
+            downTime.U_Status = DownTimeStatus.Fixed;
+            downTime.U_EndDate = new DateTime(2026, 3, 2);
+            downTime.U_EndTime = new DateTime(2026, 3, 2, 9, 30, 0);
+            downTime.U_ClosedBy = 7;
+            commands.UpdateDownTime(reported.DocEntry, downTime).Wait();
+
+            var closed = commands.GetDownTime(reported.DocEntry).Result;
+            Assert.Equal(DownTimeStatus.Fixed, closed.U_Status);
+            Assert.Equal(7, closed.U_ClosedBy);
+            Assert.Equal("Blade", closed.U_Remarks);
+        }
+
+        /// <summary>
+        /// P10: the weight document of the order's resource line, started for the employee as the weighing wizard's manager
+        /// makes it (WeightingManager.CreateDocument, whose class Mono cannot load: its base holds the WPF tile).
+        /// </summary>
+        [Fact]
+        public void WeightDocumentOfTheResourceLineIsStarted()
+        {
+            var commands = BaseModel.AppEngineClient.Commands;
+            var document = commands.CreateWeightDocument(new WeightDocument
+            {
+                U_MorEntry = 1, U_BaseRscLineNum = 1, U_EmpID = 7, U_Status = WeightDocumentStatus.Started, Lines = new List<WeightDocumentLine>()
+            }).Result;
+            Assert.True(document.DocEntry > 0);
+            var read = commands.GetWeightDocument(document.DocEntry).Result;
+            Assert.Equal(1, read.U_MorEntry);
+            Assert.Equal(WeightDocumentStatus.Started, read.U_Status);
+        }
+
+        /// <summary>P8: the serials of an item in stock in a warehouse, as the issue's serial selection reads them.</summary>
+        [Fact]
+        public void SerialsInStockOfTheWarehouseAreOffered()
+        {
+            host.Execute("CREATE TABLE IF NOT EXISTS \"OSRN\" (\"AbsEntry\" integer, \"ItemCode\" varchar(50), \"SysNumber\" integer, \"DistNumber\" varchar(36), \"MnfSerial\" varchar(36), \"LotNumber\" varchar(36), \"ExpDate\" timestamp, \"U_Revision\" varchar(20), \"U_RevisionDesc\" varchar(100))");
+            host.Execute("CREATE TABLE IF NOT EXISTS \"OSRQ\" (\"ItemCode\" varchar(50), \"SysNumber\" integer, \"WhsCode\" varchar(8), \"Quantity\" numeric(19,6))");
+            host.Execute("INSERT INTO \"OSRN\" VALUES (1, 'MOTOR', 1, 'SN-1', 'M-1', 'L1', '2027-01-31', 'R2', 'Second'), (2, 'MOTOR', 2, 'SN-2', 'M-2', 'L1', NULL, 'R2', 'Second')");
+            host.Execute("INSERT INTO \"OSRQ\" VALUES ('MOTOR', 1, '01', 1), ('MOTOR', 2, '01', 0)");
+
+            var serial = BaseModel.AppEngineClient.Commands.GetSerialsData(new SerialWhsReqData { ItemCode = "MOTOR", WhsCode = "01" }).Result.Single();
+            Assert.Equal("SN-1", serial.SerialNumber);
+            Assert.Equal(new DateTime(2027, 1, 31), serial.ExpDate);
+        }
+
+        /// <summary>P9: the QC and properties screens' user fields of a ProcessForce table (the terminal's UDF manager).</summary>
+        [Fact]
+        public void UdfManagerListsTheUsersOwnFieldsOfATable()
+        {
+            var udfs = CylaLia.PDC.Data.Model.UDF.UDFManager.GetUDFs(ObjectTypes.TimeTempRegEntry, "CT_PF_OTRT");
+            Assert.Equal("Shift", udfs.UDFItems["U_Shift"].Description);
+            Assert.DoesNotContain("U_RscCode", udfs.UDFItems.Keys);
+        }
+
+        /// <summary>P11: the attachments of a manufacturing order, as the attachments form lists them (name, path, table, line).</summary>
+        [Fact]
+        public void AttachmentsOfTheManufacturingOrderAreListed()
+        {
+            host.Execute("INSERT INTO \"@CT_PF_MOR19\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_AttDate\", \"U_AttFileName\", \"U_FullPath\") " +
+                "VALUES (1, 1, 1, '2026-03-01', 'drawing.pdf', '/attachments/drawing.pdf') ON CONFLICT DO NOTHING");
+
+            var attachment = BaseModel.AppEngineClient.Commands.GetAttachments(new AttachmentsReqData { MorDocEntry = 1, attachmentsFromMor = true }).Result.Single();
+            Assert.Equal("drawing.pdf", attachment.Item1);
+            Assert.Equal("/attachments/drawing.pdf", attachment.Item2);
+            Assert.Equal("@CT_PF_MOR19", attachment.Item4);
+        }
+
+        /// <summary>P12: the column layout the employee saves is kept on the employee (OHEM.U_PDC_XML), where the log-in reads it.</summary>
+        [Fact]
+        public void ColumnLayoutIsSavedToTheEmployee()
+        {
+            host.Execute("INSERT INTO \"OHEM\" (\"empID\") VALUES (7) ON CONFLICT DO NOTHING");
+            var saved = BaseModel.AppEngineClient.Commands.SaveColumnSettingsToEmployee(new CustomizationSettingsData { emplID = 7, serializedData = "<columns/>" }).Result;
+            Assert.Equal(7, saved.emplID);
+            Assert.Equal("<columns/>", host.Scalar("SELECT \"U_PDC_XML\" FROM \"OHEM\" WHERE \"empID\" = 7"));
+        }
+
+        private Company Company => DIConnectionFactory.Connections.Values.Select(c => c.GetCompany()).First(c => c.CompanyDB == host.CompanyDB);
+    }
+}
