@@ -257,7 +257,8 @@ namespace Sap.Data.Hana
         /// Turns a HANA statement into its PostgreSQL form: SELECT TOP n becomes LIMIT n; an unquoted
         /// name (table, alias, column) is folded to upper case and quoted, as HANA folds it
         /// (PostgreSQL would fold it to lower case); HANA-only type names become PostgreSQL's; CALL p without an
-        /// argument list becomes CALL p(); a sequence's NEXTVAL/CURRVAL becomes nextval('…')/currval('…').
+        /// argument list becomes CALL p(); a sequence's NEXTVAL/CURRVAL becomes nextval('…')/currval('…'); UPDATE alias
+        /// … FROM table alias JOIN … becomes UPDATE table AS alias … (UpdateFrom).
         /// Quoted names, string literals, SQL words and function names stay as they are.
         /// </summary>
         internal static string Rewrite(string sql)
@@ -398,8 +399,101 @@ namespace Sap.Data.Hana
             while (limits.Count > 0) s = s.TrimEnd() + " LIMIT " + limits.Pop().Value;
             // HANA's CALL p without an argument list: PostgreSQL takes it only as CALL p()
             if (CallWithoutArguments.IsMatch(s)) s = s.TrimEnd() + "()";
-            sb.Append(s);
+            sb.Append(UpdateFrom(s));
             statement.Clear();
+        }
+
+        private static readonly HashSet<string> JoinWords = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "INNER", "LEFT", "RIGHT", "FULL", "CROSS", "OUTER", "JOIN"
+        };
+
+        /// <summary>
+        /// HANA's UPDATE alias SET … FROM "T" alias [INNER] JOIN "U" u ON c … [WHERE w] updates T's rows that the joins
+        /// keep. PostgreSQL names the updated table after UPDATE and cannot join it in FROM:
+        /// UPDATE "T" AS alias SET … [FROM "U" u, …] WHERE (c) AND … [AND (w)]. An inner join's table goes into FROM and
+        /// its condition into WHERE; a later outer join stays as it is. Any other statement is left as it is.
+        /// </summary>
+        private static string UpdateFrom(string statement)
+        {
+            if (!statement.TrimStart().StartsWith("UPDATE", StringComparison.OrdinalIgnoreCase)) return statement;
+            // the significant tokens (a quoted name counts as a word) and where each stands in the statement
+            var tokens = new List<KeyValuePair<string, string>>();
+            var spans = new List<Match>();
+            foreach (Match m in Token.Matches(statement))
+                if (!m.Groups["sp"].Success && !m.Groups["c"].Success)
+                {
+                    tokens.Add(new KeyValuePair<string, string>(m.Groups["q"].Success || m.Groups["w"].Success ? "w" : "o", m.Value));
+                    spans.Add(m);
+                }
+            Func<int, int, string> Text = (first, next) =>
+                first >= next ? "" : statement.Substring(spans[first].Index, spans[next - 1].Index + spans[next - 1].Length - spans[first].Index);
+            if (tokens.Count < 6 || !Is(tokens[0], "UPDATE") || !IsName(tokens[1]) || !Is(tokens[2], "SET")) return statement;
+            string alias = tokens[1].Value;
+
+            // the clauses at depth 0: SET … FROM … [WHERE …]
+            int from = -1, where = -1, depth = 0;
+            for (int i = 3; i < tokens.Count; i++)
+            {
+                if (tokens[i].Value == "(") depth++;
+                else if (tokens[i].Value == ")") depth--;
+                else if (depth == 0 && from < 0 && Is(tokens[i], "FROM")) from = i;
+                else if (depth == 0 && from >= 0 && Is(tokens[i], "WHERE")) { where = i; break; }
+            }
+            if (from < 0) return statement;
+            int end = where < 0 ? tokens.Count : where;
+
+            // FROM table [AS] alias: the table may carry its schema
+            int t = from + 1;
+            while (t + 2 < end && tokens[t + 1].Value == ".") t += 2;
+            int a = t + 1 < end && Is(tokens[t + 1], "AS") ? t + 2 : t + 1;
+            if (a >= end || tokens[a].Value != alias) return statement;
+            string table = Text(from + 1, t + 1);
+
+            // the joins: kind words, JOIN, the joined table, ON, its condition up to the next join at depth 0
+            var fromList = new StringBuilder();
+            var conditions = new List<string>();
+            int j = a + 1;
+            while (j < end)
+            {
+                int kind = j;
+                while (j < end && !Is(tokens[j], "JOIN")) j++;
+                bool inner = j == kind || (j == kind + 1 && Is(tokens[kind], "INNER"));
+                int on = j + 1;
+                depth = 0;
+                while (on < end && !(depth == 0 && Is(tokens[on], "ON")))
+                {
+                    if (tokens[on].Value == "(") depth++; else if (tokens[on].Value == ")") depth--;
+                    on++;
+                }
+                int next = on + 1;
+                depth = 0;
+                while (next < end && !(depth == 0 && tokens[next].Key == "w" && JoinWords.Contains(tokens[next].Value)))
+                {
+                    if (tokens[next].Value == "(") depth++; else if (tokens[next].Value == ")") depth--;
+                    next++;
+                }
+                if (j >= end || on >= end) return statement;
+                if (inner)
+                {
+                    fromList.Append(fromList.Length == 0 ? "" : ", ").Append(Text(j + 1, on));
+                    conditions.Add("(" + Text(on + 1, next) + ")");
+                }
+                else if (fromList.Length == 0) return statement; // an outer join of the updated table itself
+                else fromList.Append(' ').Append(Text(kind, next));
+                j = next;
+            }
+            if (where >= 0) conditions.Add("(" + Text(where + 1, tokens.Count) + ")");
+
+            var sql = new StringBuilder("UPDATE ").Append(table).Append(" AS ").Append(alias).Append(' ').Append(Text(2, from));
+            if (fromList.Length > 0) sql.Append(" FROM ").Append(fromList);
+            if (conditions.Count > 0) sql.Append(" WHERE ").Append(string.Join(" AND ", conditions));
+            return sql.ToString();
+        }
+
+        private static bool Is(KeyValuePair<string, string> token, string word)
+        {
+            return token.Key == "w" && token.Value.Equals(word, StringComparison.OrdinalIgnoreCase);
         }
 
         private static int NextSignificant(List<KeyValuePair<string, string>> tokens, int i)

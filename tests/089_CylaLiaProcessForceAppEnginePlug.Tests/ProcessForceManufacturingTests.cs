@@ -198,6 +198,53 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
                 host.Scalar("SELECT \"U_RevCode\" FROM \"@CT_PF_OITC\" WHERE \"U_ItemCode\" = 'TOFFEE' AND \"U_CostCategoryCode\" = 'TOF'"));
         }
 
+        /// <summary>
+        /// The event-bus job AdditionalBatchDetailsCreatorEB on SAP's message of a new batch (content type 10000044, A,
+        /// its AbsEntry as text): the batch gets ProcessForce's additional batch details (@CT_PF_OABT, 088's
+        /// AdditionalBatchDetailsGenerator) with its values and the document that made it, and the details and their
+        /// log's first instance carry the batch's creator (HANA's UPDATE … FROM … INNER JOIN, through the stand-in
+        /// Sap.Data.Hana).
+        /// </summary>
+        [Fact]
+        public void BatchGetsItsAdditionalDetailsOnItsMessage()
+        {
+            Items("HONWH", "HONEY");
+            var company = Company;
+            CylaLia.ProcessForce.API.Tests.PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails.AdditionalBatchDetails", "CT_PF_AABT");
+            // SAP's batch table with ProcessForce's fields (its installer adds them) and the inventory log of the
+            // receipt that made batch H-1 (user 57)
+            host.Execute("CREATE TABLE IF NOT EXISTS \"OBTN\" (\"AbsEntry\" integer PRIMARY KEY, \"ItemCode\" varchar(50), \"DistNumber\" varchar(36), \"SysNumber\" integer, \"Status\" char(1), " +
+                         "\"MnfSerial\" varchar(36), \"LotNumber\" varchar(36), \"ExpDate\" timestamp, \"MnfDate\" timestamp, \"InDate\" timestamp, \"Location\" varchar(100), \"Notes\" text, \"UserSign\" integer, " +
+                         "\"U_Revision\" varchar(50), \"U_RevisionDesc\" varchar(100), \"U_SupNumber\" varchar(100), \"U_ExpiryTime\" integer, \"U_ConsDate\" timestamp, " +
+                         "\"U_InDate\" timestamp, \"U_LstInDate\" timestamp, \"U_NxtInDate\" timestamp, \"U_MnfDocEntry\" integer, \"U_WCoDate\" timestamp, \"U_WExDate\" timestamp, " +
+                         "\"U_QCStatus\" varchar(1), \"U_Remarks\" text, \"U_BestBefDate\" timestamp, \"U_Origin\" varchar(100))");
+            host.Execute("CREATE TABLE IF NOT EXISTS \"OITL\" (\"LogEntry\" integer PRIMARY KEY, \"DocEntry\" integer, \"DocLine\" integer, \"DocType\" integer, \"ItemCode\" varchar(50))");
+            host.Execute("CREATE TABLE IF NOT EXISTS \"ITL1\" (\"LogEntry\" integer, \"ItemCode\" varchar(50), \"SysNumber\" integer, \"MdAbsEntry\" integer)");
+            host.Execute("INSERT INTO \"OBTN\" (\"AbsEntry\", \"ItemCode\", \"DistNumber\", \"SysNumber\", \"Status\", \"MnfSerial\", \"LotNumber\", \"InDate\", \"UserSign\", \"U_ExpiryTime\", \"U_MnfDocEntry\", \"U_QCStatus\", \"U_Origin\") " +
+                         "VALUES (71, 'HONEY', 'H-1', 1, '0', 'M-1', 'L-1', '2026-03-02', 57, 0, 0, 'A', 'NZ')");
+            host.Execute("INSERT INTO \"OITL\" VALUES (71, 12, 0, 59, 'HONEY')");
+            host.Execute("INSERT INTO \"ITL1\" VALUES (71, 'HONEY', 1, 71)");
+            Func<object> creator = () => host.Scalar("SELECT \"UserSign\" FROM \"@CT_PF_AABT\" WHERE \"U_ItemCode\" = 'HONEY' AND \"LogInst\" = 1");
+
+            var publisher = new EventBusClient(host.Hub.Url);
+            Assert.True(publisher.InitConnection().Wait(10000));
+            for (var i = 0; i < 60 && !Equals(creator(), 57); i++)
+            {
+                publisher.Publish("{\"Value\": {\"AbsEntry\": \"71\"}}", companySchema: host.CompanyDB, contentType: "10000044", actionType: "A",
+                    eventType: "SAPB1Object", publisherApp: "SAPB1", publisher: "AppEngine");
+                Thread.Sleep(1000);
+            }
+            Assert.Equal(57, creator());
+            Assert.Equal(1L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OABT\" WHERE \"U_ItemCode\" = 'HONEY'"));
+            Assert.Equal(57, host.Scalar("SELECT \"UserSign\" FROM \"@CT_PF_OABT\" WHERE \"U_ItemCode\" = 'HONEY'"));
+            Assert.Equal("H-1", host.Scalar("SELECT \"U_DistNumber\" FROM \"@CT_PF_OABT\" WHERE \"U_ItemCode\" = 'HONEY'"));
+            Assert.Equal("L-1", host.Scalar("SELECT \"U_LotNumber\" FROM \"@CT_PF_OABT\" WHERE \"U_ItemCode\" = 'HONEY'"));
+            Assert.Equal("NZ", host.Scalar("SELECT \"U_Origin\" FROM \"@CT_PF_OABT\" WHERE \"U_ItemCode\" = 'HONEY'"));
+            // the receipt that made the batch
+            Assert.Equal(12, Convert.ToInt32(host.Scalar("SELECT \"U_BaseEntry\" FROM \"@CT_PF_OABT\" WHERE \"U_ItemCode\" = 'HONEY'")));
+            Assert.Equal("59", Convert.ToString(host.Scalar("SELECT \"U_BaseType\" FROM \"@CT_PF_OABT\" WHERE \"U_ItemCode\" = 'HONEY'")));
+        }
+
         /// <summary>The inventory lines of an item's details.</summary>
         private long Lines(string itemCode) => (long)host.Scalar("SELECT count(*) FROM \"@CT_PF_IDT13\" WHERE \"U_ParentItemCode\" = @p0", itemCode);
 

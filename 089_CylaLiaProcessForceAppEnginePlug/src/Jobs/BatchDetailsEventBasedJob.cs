@@ -57,7 +57,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Jobs
             int absEntry = 0;
 
             // A missing or non-numeric AbsEntry ends the job quietly with nothing logged.
-            if (!int.TryParse(body.Value.AbsEntry, out absEntry))
+            if (!int.TryParse((string)body.Value.AbsEntry, out absEntry))
                 return;
 
             // Skips batches the query rules out, so repeated events do not create the details
