@@ -22,6 +22,11 @@ using CylaLia.ProcessForce.API.Core.Factory;
 using CylaLia.ProcessForce.API.Documents.ItemDetails.PreferredVendors;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Core.InternalShema;
+using CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators;
+using CylaLia.Core.DI.Database;
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Serialization;
+using System.Globalization;
 
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Utils
 {
@@ -196,6 +201,175 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Utils
             String result = JsonConvert.SerializeObject(data,
            new StringEnumConverter());
             return result;
+        }
+
+        /// <summary>
+        /// Reverse of SerializeMRPPackage, for a package replayed from its debug file: the DBType,
+        /// the recorded queries and the cache entries, each under the key its loader reads and in
+        /// its loader's data type. The scenario, manufacturing orders, forecasts, preferred vendors
+        /// and BOMs are filled back into new documents of the session's company (GetUdo). The
+        /// recommendations, schemas and exception text are not read back: the replay makes its own.
+        /// </summary>
+        public static MrpPackage DeserializePackage(String json, string token, ISerializerHandler serializingService)
+        {
+            // The writer's StringEnumConverter reads enums back from their names; properties whose
+            // setter is not public are written from their getters and read back the same way.
+            var settings = new JsonSerializerSettings() { ContractResolver = new NonPublicSetterContractResolver() };
+            settings.Converters.Add(new StringEnumConverter());
+            var reader = JsonSerializer.Create(settings);
+            Dictionary<string, object> data = JsonConvert.DeserializeObject<Dictionary<string, object>>(json, settings);
+
+            MrpPackage mrpPackage = new MrpPackage();
+            mrpPackage.DBType = GetDBTypeString(data);
+            mrpPackage.QueriesData = (data["QueriesData"] as JToken)?.ToObject<List<QueryCachedData>>(reader);
+
+            foreach (var entry in data)
+            {
+                var value = entry.Value as JToken;
+                switch (entry.Key)
+                {
+                    case "IScenario":
+                        var scenario = GetUdo<IScenario, Scenario>(token, serializingService.Get(typeof(IScenario)) as IExtendedEntitySerializer,
+                            value.ToObject<Scenario>(reader), ObjectTypes.Scenario);
+                        // "Metadata" holds the run's details in the order the writer lists them.
+                        var tmp = (data["Metadata"] as JToken).ToObject<List<String>>(reader);
+                        ScenarioData scenarioData = new ScenarioData();
+                        scenarioData.Scenario = scenario;
+                        scenarioData.DatabaseType = tmp[0];
+                        scenarioData.PFApiVersion = tmp[1];
+                        scenarioData.PFBuild = tmp[2];
+                        scenarioData.PFDbVersion = tmp[3];
+                        scenarioData.PFVersion = tmp[4];
+                        scenarioData.SapDB = tmp[5];
+                        scenarioData.SAPUser = tmp[6];
+                        scenarioData.SapVersion = tmp[7];
+                        // Read with the writer's own format, so the 24-hour hour stands with its AM/PM mark.
+                        scenarioData.ExecutionDateTime = DateTime.ParseExact(tmp[8], "yyyy-MM-dd HH:mm tt", CultureInfo.CurrentCulture);
+                        mrpPackage.CachedData.Add("IScenario", new LoaderCachedData<ScenarioData>("IScenario") { Value = scenarioData });
+                        break;
+                    case "Items":
+                        mrpPackage.CachedData.Add("Items", new LoaderCachedData<List<ItemMasterDataInfo>>("Items") { Value = value.ToObject<List<ItemMasterDataInfo>>(reader) });
+                        break;
+                    case "Calendar":
+                        mrpPackage.CachedData.Add("Calendar", SerializerHelper.PrepareCalendarToDeserialize(value.ToObject<CompanyCallendarSerializedModel>(reader)));
+                        break;
+                    case "WareHouses":
+                        mrpPackage.CachedData.Add("WareHouses", new LoaderCachedData<WarehousesData>("WareHouses") { Value = value.ToObject<WarehousesData>(reader) });
+                        break;
+                    case "CT_PF_ManOrd":
+                        var lg = serializingService.Get(typeof(IManufacturingOrder)) as IExtendedEntitySerializer;
+                        List<IManufacturingOrder> lmors = new List<IManufacturingOrder>();
+                        foreach (var x in value.ToObject<List<Models.Models.ManufacturingOrder.ManufacturingOrder>>(reader))
+                        {
+                            lmors.Add(GetUdo<IManufacturingOrder, Models.Models.ManufacturingOrder.ManufacturingOrder>(token, lg, x, ObjectTypes.ManufacturingOrder));
+                        }
+                        mrpPackage.CachedData.Add("CT_PF_ManOrd", new LoaderCachedData<List<IManufacturingOrder>>("CT_PF_ManOrd") { Value = lmors });
+                        break;
+                    // The document object types come back from their one flattened shape as the
+                    // loaders' documents, each line with its header.
+                    case "17":
+                    case "22":
+                    case "23":
+                    case "1470000113":
+                    case "540000006":
+                    case "BlanketPurchaseAgreements":
+                    case "BlanketSalesAgreements":
+                    case "13":
+                    case "18":
+                    case "1250000001":
+                        var docs = new BaseDocumentCache(entry.Key);
+                        foreach (var z in value.ToObject<List<SalesOrderSerializedData>>(reader))
+                        {
+                            BaseDocument x = new BaseDocument();
+                            x.DocType = z.DocType;
+                            x.DocNum = z.DocNum;
+                            x.ReleaseDate = z.ReleaseDate;
+                            x.DocEntry = z.DocEntry;
+                            x.Draft = z.Draft;
+                            x.Source = z.Source;
+                            foreach (var c in z.Lines)
+                            {
+                                BaseDocumentLine l = new BaseDocumentLine() { Header = x };
+                                l.ItemCode = c.ItemCode;
+                                // The exported open quantity comes back as the line's quantity,
+                                // nothing of it consumed.
+                                l.DocumentQuantity = c.InventoryQuantity;
+                                l.Direction = c.Direction;
+                                l.LineNum = c.LineNum;
+                                l.Revision = c.Revision;
+                                l.WhsCode = c.WhsCode;
+                                l.DueDate = c.DueDate;
+                                l.IsConsumeForecast = c.IsConsumeForecast;
+                                x.Lines.Add(l);
+                            }
+                            docs.Value.Add(x);
+                        }
+                        mrpPackage.CachedData.Add(entry.Key, docs);
+                        break;
+                    case "RSA":
+                    case "RPA":
+                        // Written as the loader's cache itself. Its loaders cache no documents (a
+                        // document's lines point back at it, which the writer could not write), so
+                        // the entry comes back as that empty cache.
+                        mrpPackage.CachedData.Add(entry.Key, new BaseDocumentCache(value.Value<string>("ObjectType")));
+                        break;
+                    case "198":
+                        var ls1 = serializingService.Get(typeof(CylaLia.ProcessForce.API.Documents.MRP.Forecast.IForecast)) as IExtendedEntitySerializer;
+                        ForecastCache forecastCache = new ForecastCache();
+                        foreach (var o in value.ToObject<List<Models.Models.Forecast.Forecast>>(reader))
+                        {
+                            forecastCache.Forecasts.Add(GetUdo<CylaLia.ProcessForce.API.Documents.MRP.Forecast.IForecast, Models.Models.Forecast.Forecast>(token, ls1, o, ObjectTypes.Forecast));
+                        }
+                        mrpPackage.CachedData.Add("198", new LoaderCachedData<ForecastCache>("198") { Value = forecastCache });
+                        break;
+                    case "Supplyer":
+                        // "Supplyer" and "Vendors" come back together as the one "SupplyData" entry.
+                        var serializer = serializingService.Get(typeof(IPreferredVendors)) as IExtendedEntitySerializer;
+                        SupplyData supplyData = new SupplyData();
+                        supplyData.SupplyerData = value.ToObject<Dictionary<string, CylaLia.ProcessForce.API.Tools.MRP.Data.Vendors.Vendor>>(reader);
+                        supplyData.PreferedVendors = new List<IPreferredVendors>();
+                        foreach (var pv in (data["Vendors"] as JToken).ToObject<List<Models.Models.PreferredVendors.PreferredVendors>>(reader))
+                        {
+                            supplyData.PreferedVendors.Add(GetUdo<IPreferredVendors, Models.Models.PreferredVendors.PreferredVendors>(token, serializer, pv, ObjectTypes.PreferredVendors));
+                        }
+                        mrpPackage.CachedData.Add("SupplyData", new LoaderCachedData<SupplyData>("SupplyData") { Value = supplyData });
+                        break;
+                    case "ProductionData":
+                        // The keys and the BOMs are parallel lists: index i of one belongs to
+                        // index i of the other.
+                        var serializerProductionData = serializingService.Get(typeof(IBillOfMaterial)) as IExtendedEntitySerializer;
+                        var keys = value.ToObject<List<ItemRev>>(reader);
+                        var boms = (data["ProductionDataBoms"] as JToken).ToObject<List<Models.Models.BillOfMaterials.BillOfMaterial>>(reader);
+                        var productionData = new Dictionary<ItemRev, IBillOfMaterial>();
+                        for (int i = 0; i < keys.Count; i++)
+                        {
+                            productionData.Add(keys[i], GetUdo<IBillOfMaterial, Models.Models.BillOfMaterials.BillOfMaterial>(token, serializerProductionData, boms[i], ObjectTypes.BillOfMaterial));
+                        }
+                        mrpPackage.CachedData.Add("ProductionData", new LoaderCachedData<Dictionary<ItemRev, IBillOfMaterial>>("ProductionData") { Value = productionData });
+                        break;
+                    case "MRPConfiguration":
+                        mrpPackage.CachedData.Add("MRPConfiguration", new LoaderCachedData<MRPConfigData>("MRPConfiguration") { Value = value.ToObject<MRPConfigData>(reader) });
+                        break;
+                }
+            }
+            return mrpPackage;
+        }
+
+        /// <summary>
+        /// Lets DeserializePackage set a property through a setter that is not public (e.g. a
+        /// vendor's CardCode), as the writer wrote it from its getter.
+        /// </summary>
+        private class NonPublicSetterContractResolver : DefaultContractResolver
+        {
+            protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+            {
+                var property = base.CreateProperty(member, memberSerialization);
+                if (!property.Writable)
+                {
+                    property.Writable = (member as PropertyInfo)?.GetSetMethod(true) != null;
+                }
+                return property;
+            }
         }
 
         /// <summary>

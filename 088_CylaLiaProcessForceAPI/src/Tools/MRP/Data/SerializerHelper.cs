@@ -69,5 +69,22 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data
                 throw;
             }
         }
+
+        /// <summary>
+        /// Reverse of PrepareCalendarToSerialize: the company calendar rebuilt from its serialized
+        /// model, cached under "Calendar" as the calendar loader caches it. The weekend bounds go
+        /// through their setters, which rebuild the weekend days.
+        /// </summary>
+        public static BaseCacheData PrepareCalendarToDeserialize(CompanyCallendarSerializedModel serializedCalendar)
+        {
+            var calendar = new CompanyCallendar();
+            calendar.ResourceCode = serializedCalendar.ResourceCode;
+            calendar.ResourceName = serializedCalendar.ResourceName;
+            calendar.IgnoreWeekend = serializedCalendar.IgnoreWeekend;
+            calendar.holidays = serializedCalendar.holidays;
+            calendar.WeekendStart = serializedCalendar.WeekendStart;
+            calendar.WeekendEnd = serializedCalendar.WeekendEnd;
+            return new LoaderCachedData<BaseCallendar>("Calendar") { Value = calendar };
+        }
     }
 }
