@@ -67,6 +67,10 @@ namespace CylaLia.AppEngine.Host
             return id;
         }
 
+        /// <summary>The companies signed in to (id, SLD server, database server, database), the clients' company list.</summary>
+        public IEnumerable<(string Id, string SLDServer, string Server, string CompanyDB)> Known =>
+            _logins.Values.Where(l => l.Ready).Select(l => (l.Id, l.SLDServer, l.Server, l.CompanyDB));
+
         /// <summary>The company's service session for the jobs: signed in again when it has expired.</summary>
         public Session ServiceSession(string companyId)
         {

@@ -4,7 +4,9 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Formatting;
+using System.Net.Http.Headers;
 using System.Web.Http;
+using CylaLia.AppEngine.Base.Infrastructure;
 using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.AppEngine.Base.Infrastructure.Security;
 using CylaLia.AppEngine.Base.Infrastructure.Translations;
@@ -68,6 +70,113 @@ namespace CylaLia.AppEngine.Host
         [HttpPost, Route("GetCompanyId")]
         public string GetCompanyId(JObject company) =>
             Companies.GetCompanyId((string)company?["sldServer"], (string)company?["server"], (string)company?["companyDB"]);
+    }
+
+    /// <summary>
+    /// The clients' company sign-in by company id (the PDC terminal's): the same sign-in as /Token, its session kept in
+    /// a cookie (the terminal's HttpClient sends it back), its refusal as {code, error: {message}}.
+    /// </summary>
+    [RoutePrefix("api/Login")]
+    public class LoginController : ApiController
+    {
+        public const string SessionCookie = "AppEngineSession";
+
+        /// <summary>Body: CompanyID (of api/Common/GetCompanies), UserName, Password.</summary>
+        [HttpPost, Route("LoginToCompany")]
+        public HttpResponseMessage LoginToCompany(JObject login)
+        {
+            var company = AppEngineHost.Current.Companies.Known.FirstOrDefault(c => c.Id == (string)login?["CompanyID"]);
+            return SignIn(company.Id == null ? null : company.SLDServer, company.Server, company.CompanyDB, (string)login?["UserName"], (string)login?["Password"]);
+        }
+
+        /// <summary>The older form, by database server and schema (body: ServerInstance, CompanySchema, UserName, Password).</summary>
+        [HttpPost, Route("LoginToCompanyOLD")]
+        public HttpResponseMessage LoginToCompanyOLD(JObject login)
+        {
+            var company = AppEngineHost.Current.Companies.Known.FirstOrDefault(c =>
+                string.Equals(c.Server, (string)login?["ServerInstance"], StringComparison.OrdinalIgnoreCase) &&
+                string.Equals(c.CompanyDB, (string)login?["CompanySchema"], StringComparison.OrdinalIgnoreCase));
+            return SignIn(company.Id == null ? null : company.SLDServer, company.Server, company.CompanyDB, (string)login?["UserName"], (string)login?["Password"]);
+        }
+
+        private HttpResponseMessage SignIn(string sldServer, string server, string companyDB, string userName, string password)
+        {
+            var host = AppEngineHost.Current;
+            try
+            {
+                if (companyDB == null) throw new NotFoundException("Company", server);
+                var session = host.Authentication.Login(AppType.SAP, sldServer, server, companyDB, BoSuppLangs.ln_English, userName, password);
+                CoreConnections.Register(session);
+                host.Companies.SignedIn(sldServer, server, companyDB, userName, password, BoSuppLangs.ln_English, session);
+                var response = Request.CreateResponse(HttpStatusCode.OK);
+                response.Headers.AddCookies(new[] { new CookieHeaderValue(SessionCookie, session.Id) { Path = "/", HttpOnly = true } });
+                return response;
+            }
+            catch (AppEngineException e)
+            {
+                return Request.CreateResponse(e is NotFoundException ? HttpStatusCode.NotFound : HttpStatusCode.BadRequest, new
+                {
+                    code = e.MessageId,
+                    error = new { message = TranslationManager.GetTranslatedMessage(null, BoSuppLangs.ln_English.ToString(), e.MessageId, e.Parameters) }
+                });
+            }
+        }
+
+        /// <summary>Ends the caller's session (body: empty).</summary>
+        [HttpPost, Route("LogoutFromCompany"), Authorize]
+        public HttpResponseMessage LogoutFromCompany()
+        {
+            AppEngineHost.Current.Authentication.LogOut(Request.GetOwinContext().GetSAPSessionId() ?? Request.GetOwinContext().GetAdminSessionId());
+            var response = Request.CreateResponse(HttpStatusCode.OK);
+            response.Headers.AddCookies(new[] { new CookieHeaderValue(SessionCookie, "") { Path = "/", Expires = DateTimeOffset.UtcNow.AddDays(-1) } });
+            return response;
+        }
+    }
+
+    [RoutePrefix("api/Common")]
+    public class CompaniesController : ApiController
+    {
+        /// <summary>
+        /// The companies signed in to on this AppEngine for which the plug-ins named are activated (body: UserName,
+        /// Password, Plugins): SchemaName, CompanyId, CompanyName (the stand-in's company name is its database),
+        /// ServerDescription.
+        /// </summary>
+        [HttpPost, Route("GetCompanies")]
+        public IHttpActionResult GetCompanies(JObject request)
+        {
+            var host = AppEngineHost.Current;
+            var plugins = request?["Plugins"]?.Values<string>().ToList() ?? new List<string>();
+            return Ok(host.Companies.Known
+                .Where(c => plugins.All(id => host.Plugins.Any(p => p.Id == id && p.Plugin.IsCompanyActivated(c.Id))))
+                .Select(Company).ToList());
+        }
+
+        /// <summary>The older form: the companies signed in to on a database server.</summary>
+        [HttpGet, Route("GetCompanies/{server}")]
+        public IHttpActionResult GetCompanies(string server) =>
+            Ok(AppEngineHost.Current.Companies.Known.Where(c => string.Equals(c.Server, server, StringComparison.OrdinalIgnoreCase)).Select(Company).ToList());
+
+        /// <summary>The database servers of the companies signed in to: ServerName, ServerType.</summary>
+        [HttpGet, Route("GetServerInstances")]
+        public IHttpActionResult GetServerInstances() =>
+            Ok(AppEngineHost.Current.Companies.Known.Select(c => c.Server).Distinct(StringComparer.OrdinalIgnoreCase)
+                .Select(server => new { ServerName = server, ServerType = AppEngineHost.Current.Authentication.ServerType.ToString() }).ToList());
+
+        /// <summary>The AppEngine's version (Web API writes System.Version by its fields, _Major … _Revision).</summary>
+        [HttpGet, Route("GetAEVersion")]
+        public Version GetAEVersion() => typeof(Base.Infrastructure.Security.AuthenticationManager).Assembly.GetName().Version;
+
+        /// <summary>
+        /// Runs the SQL text of the body (Query) on the caller's company (058's QueryHelper, the DI layer's query
+        /// manager) and answers its rows, each an object of its columns' values as text.
+        /// </summary>
+        [HttpPost, Route("Query"), Authorize]
+        public object Query(JObject query) =>
+            QueryHelper.ExecuteQuery(AppEngineHost.Current.Authentication.GetSession(Request.GetOwinContext().GetSAPSessionId()
+                                                                                  ?? Request.GetOwinContext().GetAdminSessionId()).Token, (string)query?["Query"]);
+
+        private static object Company((string Id, string SLDServer, string Server, string CompanyDB) c) =>
+            new { SchemaName = c.CompanyDB, CompanyId = c.Id, CompanyName = c.CompanyDB, ServerDescription = c.Server };
     }
 
     [RoutePrefix("api/AEComponents")]

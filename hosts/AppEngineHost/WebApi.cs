@@ -201,7 +201,8 @@ namespace CylaLia.AppEngine.Host
     }
 
     /// <summary>
-    /// Signs the request in from its bearer token ("Bearer t", or the SAP client's "Authorization Bearer t"): the
+    /// Signs the request in from its bearer token ("Bearer t", or the SAP client's "Authorization Bearer t"; without
+    /// the header, the session cookie of api/Login/LoginToCompany): the
     /// session's kind of client becomes the role, its id is kept for GetSAPSessionId/GetAdminSessionId, and the
     /// Session goes into the request's container.
     /// </summary>
@@ -221,6 +222,8 @@ namespace CylaLia.AppEngine.Host
             const string bearer = "Bearer ";
             var index = value?.IndexOf(bearer, StringComparison.OrdinalIgnoreCase) ?? -1;
             var session = index < 0 ? null : _authentication.GetSession(value.Substring(index + bearer.Length).Trim());
+            if (session == null && header == null)
+                session = _authentication.GetSession(request.Headers.GetCookies(LoginController.SessionCookie).FirstOrDefault()?[LoginController.SessionCookie]?.Value);
             if (session != null)
             {
                 var identity = new ClaimsIdentity(new[]

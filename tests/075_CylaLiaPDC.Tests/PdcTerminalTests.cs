@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http.Headers;
 using System.Reflection;
 using CylaLia.AppEngine.Host.Tests;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
@@ -46,7 +45,7 @@ namespace CylaLia.PDC.Tests
                 PfDatabase.SapColumns(host.Scalar);
                 PfDatabase.Procedures(host.Scalar);
                 PfObjects.Fields(company, "@CT_PF_CONFIG", BoFieldTypes.db_Alpha, "PDWaySet", "PDCBlockTimeType", "BatchQueue", "AutoIssue", "EvalType",
-                    "SCEvalType", "CPEvalType", "CopyClsfPickRcpt", "LevelWarn", "AutoReceipt");
+                    "SCEvalType", "CPEvalType", "CopyClsfPickRcpt", "LevelWarn", "AutoReceipt", "LicServer", "LicSerPort");
                 host.Execute("UPDATE \"@CT_PF_CONFIG\" SET \"U_PDWaySet\" = 'S', \"U_AutoIssue\" = 'N', \"U_AutoReceipt\" = 'N', \"U_LevelWarn\" = 'W'");
                 host.Execute("CREATE TABLE IF NOT EXISTS \"OHEM\" (\"empID\" integer PRIMARY KEY, \"userId\" integer, \"U_PDC_SETTINGS\" varchar(50), \"U_PDC_XML\" text)");
                 ProcessForceTables.Install(company, "Documents.ManufacturingOrder.ManufacturingOrder");
@@ -81,15 +80,36 @@ namespace CylaLia.PDC.Tests
         }
 
         /// <summary>
-        /// The terminal's client on the host. Its own log-in route (LoginToCompany) is served by no part: the client
-        /// carries the session the test signed in to on the host. (The terminal's assembly is first touched here, after the
-        /// host's first sign-in has loaded the plug-ins' models from the plug-in folder.)
+        /// The terminal's client on the host, signed in as the connect signs in (Configuration.LoginToCompany on a new
+        /// AppEngine): the company of the list for the PDC plug-in, then the log-in by its id, whose session cookie the
+        /// client keeps. (The terminal's assembly is first touched here, after the host's first sign-in has loaded the
+        /// plug-ins' models from the plug-in folder.)
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void TerminalOnTheHost()
         {
             BaseModel.AppEngineClient = new AppEngineClient(host.Http.BaseAddress.ToString());
-            BaseModel.AppEngineClient.HttpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", host.Token);
+            var commands = BaseModel.AppEngineClient.Commands;
+            var company = commands.GetAllCompanies(PluginHostFixture.UserName, PluginHostFixture.Password).Result.Single(c => c.SchemaName == host.CompanyDB);
+            Assert.True(commands.LoginToCompany(company.CompanyId, PluginHostFixture.UserName, PluginHostFixture.Password).Result);
+        }
+
+        /// <summary>
+        /// P1: the connect's company list and log-in (the terminal's own commands): the AppEngine answers a version, so
+        /// the terminal takes it as new (BaseModel.IsNewAE) and lists the companies for the PDC plug-in; a wrong password
+        /// is refused with the sign-in's message.
+        /// </summary>
+        [Fact]
+        public void ConnectListsTheCompaniesAndLogsIn()
+        {
+            var commands = BaseModel.AppEngineClient.Commands;
+            Assert.True(BaseModel.IsNewAE(commands.GetAEVersion().Result));
+            var company = commands.GetAllCompanies(PluginHostFixture.UserName, PluginHostFixture.Password).Result.Single(c => c.SchemaName == host.CompanyDB);
+            Assert.Equal(host.CompanyDB, company.CompanyName);
+            Assert.True(BaseModel.AppEngineClient.IsAuthenticated);
+            var refused = Assert.Throws<AggregateException>(() => commands.LoginToCompany(company.CompanyId, PluginHostFixture.UserName, "wrong").Result);
+            Assert.StartsWith("AE Request Exception", refused.InnerException.Message);
+            Assert.Contains("LoginFailed", refused.InnerException.Message);
         }
 
         /// <summary>P1: after its log-in the connect reads the company's database, the plug-in's version and the database type.</summary>
@@ -103,17 +123,32 @@ namespace CylaLia.PDC.Tests
         }
 
         /// <summary>
-        /// Licence (issue item 4): the connect's licence check (BaseModel.HasLicence) first reads the licence server's
-        /// host and port from @CT_PF_CONFIG through the core's query route, which no part serves (the URL table holds no
-        /// value for it): the check fails there, before IsUserAllowed is asked (the connect, InternalConnect, which then
-        /// stays NotConnected, also calls WPF's Application and does not run under Mono).
+        /// Licence (issue item 4): the connect's licence check (BaseModel.HasLicence) reads the licence server's host and
+        /// port from @CT_PF_CONFIG through the core's query route and asks that licence server (035 from its host, on
+        /// 127.0.0.1) IsUserAllowed for this terminal; with no PDC licence it answers false, on which the connect shows
+        /// "No Licence assigned" and stays NotConnected (that part, InternalConnect, calls WPF's Application, which Mono
+        /// lacks).
         /// </summary>
         [Fact]
-        public void LicenceCheckStopsAtTheCoresQueryRoute()
+        public void LicenceServerRefusesTheTerminal()
         {
-            var hasLicence = typeof(BaseModel).GetMethod("HasLicence", BindingFlags.NonPublic | BindingFlags.Instance);
-            var refused = Assert.Throws<TargetInvocationException>(() => hasLicence.Invoke(new BaseModel(), null)).InnerException;
-            Assert.Contains("AE Request Exception", (refused as AggregateException)?.InnerException?.Message ?? refused.Message);
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pdc-licence-tests-" + Guid.NewGuid().ToString("N"));
+            var server = CylaLia.LicenseServer.Host.Program.Start($"http://127.0.0.1:{port}/", folder);
+            try
+            {
+                host.Execute("UPDATE \"@CT_PF_CONFIG\" SET \"U_LicServer\" = '127.0.0.1', \"U_LicSerPort\" = @p0", port.ToString());
+                var hasLicence = typeof(BaseModel).GetMethod("HasLicence", BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.False((bool)hasLicence.Invoke(new BaseModel(), null));
+            }
+            finally
+            {
+                server.CloseAsync().Wait();
+                server.Dispose();
+            }
         }
 
         /// <summary>P2: at the employee's log-in the terminal reads the PDC settings record that applies to the employee on this terminal.</summary>
