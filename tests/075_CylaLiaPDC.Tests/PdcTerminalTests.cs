@@ -1,10 +1,11 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using CylaLia.AppEngine.Host.Tests;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.PickAndPack;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.TimeBooking;
 using CylaLia.Core.Connection.Factory;
 using CylaLia.PDC.Data.Model;
@@ -49,6 +50,7 @@ namespace CylaLia.PDC.Tests
                 host.Execute("UPDATE \"@CT_PF_CONFIG\" SET \"U_PDWaySet\" = 'S', \"U_AutoIssue\" = 'N', \"U_AutoReceipt\" = 'N', \"U_LevelWarn\" = 'W'");
                 host.Execute("CREATE TABLE IF NOT EXISTS \"OHEM\" (\"empID\" integer PRIMARY KEY, \"userId\" integer, \"U_PDC_SETTINGS\" varchar(50), \"U_PDC_XML\" text)");
                 ProcessForceTables.Install(company, "Documents.ManufacturingOrder.ManufacturingOrder");
+                ProcessForceTables.Install(company, "Documents.Operation.Operation");
                 ProcessForceTables.Install(company, "Documents.TimeTempRegEntry.TimeTempRegEntry");
                 ProcessForceTables.Install(company, "Documents.Resource.Resource");
                 ProcessForceTables.Install(company, "Documents.PDCSettings.PDCSettings");
@@ -73,8 +75,9 @@ namespace CylaLia.PDC.Tests
                 Assert.Equal(0, item.Add());
                 host.Execute("INSERT INTO \"@CT_PF_ORSC\" (\"Code\", \"Name\", \"DocEntry\", \"U_RscCode\", \"U_RscName\") VALUES ('RSC1', 'RSC1', 1, 'RSC1', 'Saw')");
                 host.Execute("INSERT INTO \"@CT_PF_OMOR\" (\"DocEntry\", \"DocNum\", \"U_Status\", \"U_ItemCode\", \"U_Description\", \"U_Quantity\") VALUES (1, 1, 'RL', 'PUMP', 'Pump', 5)");
-                host.Execute("INSERT INTO \"@CT_PF_MOR12\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_OprCode\", \"U_ForceExecOrder\") VALUES (1, 1, 1, 'OP10', 'N')");
-                host.Execute("INSERT INTO \"@CT_PF_MOR16\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_OprCode\", \"U_RscCode\", \"U_Active\") VALUES (1, 1, 1, 'OP10', 'RSC1', 'Y')");
+                host.Execute("INSERT INTO \"@CT_PF_OOPR\" (\"Code\", \"Name\", \"DocEntry\", \"U_OprCode\", \"U_OprName\") VALUES ('OP10', 'OP10', 1, 'OP10', 'Cutting')");
+                host.Execute("INSERT INTO \"@CT_PF_MOR12\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_OprCode\", \"U_ForceExecOrder\", \"U_RtgOprCode\", \"U_OprSequence\") VALUES (1, 1, 1, 'OP10', 'N', 1, 10)");
+                host.Execute("INSERT INTO \"@CT_PF_MOR16\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_OprCode\", \"U_RscCode\", \"U_Active\", \"U_RtgOprCode\", \"U_IssueType\") VALUES (1, 1, 1, 'OP10', 'RSC1', 'Y', 1, 'M')");
             }
             TerminalOnTheHost();
         }
@@ -149,6 +152,37 @@ namespace CylaLia.PDC.Tests
                 server.CloseAsync().Wait();
                 server.Dispose();
             }
+        }
+
+        /// <summary>
+        /// P6: the add-entry wizard's lists, through the queries AddEntryModel sends (GetAllMors, GetOperations,
+        /// GetResources, GetSequence) read as it reads them (its records; the model itself reads the query texts' flavour
+        /// from the terminal's Configuration, which Mono cannot load): the released order, its operation, the
+        /// operation's resource line, the line's sequence for the new task.
+        /// </summary>
+        [Fact]
+        public void AddEntryListsTheOrdersOperationsAndResources()
+        {
+            var commands = BaseModel.AppEngineClient.Commands;
+            var order = commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GetAllMors, true)).Result.First;
+            Assert.Equal(1, int.Parse(order.DocEntry.Value));
+            Assert.Equal("PUMP", (string)order.U_ItemCode.Value);
+            Assert.Equal(5d, BaseModel.GetDouble((string)order.U_Quantity.Value, 0d));
+
+            var operations = commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GetOperations, true).Replace("@DocEntry", "1")).Result;
+            var operation = new OperationRecord(operations.First);
+            Assert.Equal("OP10-Cutting(10)", operation.Text);
+
+            var resources = commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GetResources, true)
+                .Replace("@DocEntry", "1").Replace("@RtgOprCode", operation.RtgOprCode.ToString())).Result;
+            var resource = new ResourceRecord(resources.First);
+            Assert.Equal("RSC1", resource.RscCode);
+            Assert.Equal("Saw", resource.ResourceName);
+            Assert.Equal(1, resource.LineNum);
+            Assert.False(resource.IsInDowntime);
+
+            var sequence = commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GetSequence, true).Replace("@DocEntry", "1").Replace("@LineNum", "1")).Result;
+            Assert.Equal(10, int.Parse(sequence.First.U_OprSequence.Value.ToString()));
         }
 
         /// <summary>P2: at the employee's log-in the terminal reads the PDC settings record that applies to the employee on this terminal.</summary>
