@@ -51,6 +51,19 @@ namespace CylaLia.PDC.Tests
                 host.Execute("CREATE TABLE IF NOT EXISTS \"OHEM\" (\"empID\" integer PRIMARY KEY, \"userId\" integer, \"U_PDC_SETTINGS\" varchar(50), \"U_PDC_XML\" text)");
                 ProcessForceTables.Install(company, "Documents.ManufacturingOrder.ManufacturingOrder");
                 ProcessForceTables.Install(company, "Documents.Operation.Operation");
+                // What the quick booking list sums per resource line: the quantities booked (@CT_PF_OTQY) and the efforts
+                // booked and adjusted (@CT_PF_OTR1, @CT_PF_ATR1, seconds), as the PDC plug-in's tests put them.
+                ProcessForceTables.Install(company, "Documents.Production_Planing.Manufacturing_Order.TimeQuantityRegistration.TimeQuantityRegistration");
+                ProcessForceTables.Table(company, "CT_PF_OTR1", BoUTBTableType.bott_DocumentLines, new[]
+                {
+                    ProcessForceTables.Field("BaseEntry", BoFieldTypes.db_Numeric, 11), ProcessForceTables.Field("BaseLineNum", BoFieldTypes.db_Numeric, 11),
+                    ProcessForceTables.Field("Effort", BoFieldTypes.db_Numeric, 11), ProcessForceTables.Field("TimeType", BoFieldTypes.db_Alpha, 1)
+                });
+                ProcessForceTables.Table(company, "CT_PF_ATR1", BoUTBTableType.bott_DocumentLines, new[]
+                {
+                    ProcessForceTables.Field("MORDocEntry", BoFieldTypes.db_Numeric, 11), ProcessForceTables.Field("MORLineNum", BoFieldTypes.db_Numeric, 11),
+                    ProcessForceTables.Field("Effort", BoFieldTypes.db_Numeric, 11), ProcessForceTables.Field("TimeType", BoFieldTypes.db_Alpha, 1)
+                });
                 ProcessForceTables.Install(company, "Documents.TimeTempRegEntry.TimeTempRegEntry");
                 ProcessForceTables.Install(company, "Documents.Resource.Resource");
                 ProcessForceTables.Install(company, "Documents.PDCSettings.PDCSettings");
@@ -183,6 +196,33 @@ namespace CylaLia.PDC.Tests
 
             var sequence = commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GetSequence, true).Replace("@DocEntry", "1").Replace("@LineNum", "1")).Result;
             Assert.Equal(10, int.Parse(sequence.First.U_OprSequence.Value.ToString()));
+        }
+
+        /// <summary>
+        /// P7: the quick booking list, its query (GetAllTasks) with the filters' WHERE clause as QuickBookingModel
+        /// builds it (PrepareQuery: released and started orders, manual issue, no open downtime on the resource), read as
+        /// LoadLines reads a row (LoadLines itself takes the query's flavour from the terminal's Configuration, which
+        /// Mono cannot load): the order's resource line with its operation, the quantity and effort booked on it.
+        /// </summary>
+        [Fact]
+        public void QuickBookingListsTheOrdersResourceLines()
+        {
+            host.Execute("INSERT INTO \"@CT_PF_OTQY\" (\"Code\", \"Name\", \"DocEntry\", \"U_BaseEntry\", \"U_BaseLine\", \"U_Quantity\") VALUES ('1', '1', 1, 1, 1, 2) ON CONFLICT DO NOTHING");
+            host.Execute("INSERT INTO \"@CT_PF_OTR1\" (\"DocEntry\", \"LineId\", \"U_BaseEntry\", \"U_BaseLineNum\", \"U_Effort\", \"U_TimeType\") VALUES (1, 1, 1, 1, 600, 'R') ON CONFLICT DO NOTHING");
+            var model = Activator.CreateInstance(typeof(BaseModel).Assembly.GetType("CylaLia.PDC.Data.Model.QuickBookingModel"), true);
+            model.GetType().GetProperty("SelectedStatus").SetValue(model, new StatusElem { Status = "RL,ST" });
+            model.GetType().GetProperty("MorReqDateTo").SetValue(model, DateTime.Now);
+            model.GetType().GetProperty("TaskStartDateTo").SetValue(model, DateTime.Now);
+            var query = (string)model.GetType().GetMethod("PrepareQuery", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(model, new object[] { QueryBase.GetQuery(Query.GetAllTasks, true) });
+
+            var row = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(query).Result.First;
+            Assert.Equal("1|OP10|Cutting", $"{row.DocEntry.Value}|{row.U_OprCode.Value}|{row.U_OprName.Value}");
+            Assert.Equal("RSC1", (string)row.U_RscCode.Value);
+            Assert.Equal("Saw", (string)row.U_RscName.Value);
+            Assert.Equal("RL", (string)row.U_Status.Value);
+            Assert.Equal(2d, BaseModel.GetDouble((string)row.ActualQty.Value, 0d));
+            Assert.Equal(600d, BaseModel.GetDouble((string)row.ActualRecordedTime.Value, 0d));
         }
 
         /// <summary>P2: at the employee's log-in the terminal reads the PDC settings record that applies to the employee on this terminal.</summary>
