@@ -175,6 +175,40 @@ namespace CylaLia.AppEngine.Host
             QueryHelper.ExecuteQuery(AppEngineHost.Current.Authentication.GetSession(Request.GetOwinContext().GetSAPSessionId()
                                                                                   ?? Request.GetOwinContext().GetAdminSessionId()).Token, (string)query?["Query"]);
 
+        /// <summary>
+        /// A file attached to a line of a user table (the attachments' table, the record's key, the field holding the
+        /// file's path, the line's U_LineNum), as a data URI "data:{MIME type};base64,{bytes}". The key is the
+        /// record's DocEntry in a document table, its Code in a master-data table (the table's type in OUTB).
+        /// </summary>
+        [HttpGet, Route("GetAttachmentAsBase64"), Authorize]
+        public string GetAttachmentAsBase64(string attachmentSource, string key, string attachmentField, int lineNum)
+        {
+            var token = AppEngineHost.Current.Authentication.GetSession(Request.GetOwinContext().GetSAPSessionId()
+                                                                        ?? Request.GetOwinContext().GetAdminSessionId()).Token;
+            var tables = new Core2.DI.Database.QueryManager { SimpleTableName = "OUTB" };
+            tables.SetSimpleWhereFields("TableName");
+            tables.SetSimpleResultFields("ObjectType");
+            string objectType;
+            using (var rs = tables.ExecuteSimpleParameters(token, (attachmentSource ?? "").TrimStart('@')))
+            {
+                if (rs.RecordCount == 0) throw new NotFoundException("Table", attachmentSource);
+                objectType = Convert.ToString(rs.Fields.Item("ObjectType").Value);
+            }
+            var document = objectType == ((int)SAPbobsCOM.BoUTBTableType.bott_Document).ToString() ||
+                           objectType == ((int)SAPbobsCOM.BoUTBTableType.bott_DocumentLines).ToString();
+            var lines = new Core2.DI.Database.QueryManager { SimpleTableName = attachmentSource };
+            lines.SetSimpleWhereFields(document ? "DocEntry" : "Code", "U_LineNum");
+            lines.SetSimpleResultFields(attachmentField);
+            string path;
+            using (var rs = lines.ExecuteSimpleParameters(token, document ? (object)int.Parse(key) : key, lineNum))
+            {
+                if (rs.RecordCount == 0) throw new NotFoundException(attachmentSource, key + "/" + lineNum);
+                path = Convert.ToString(rs.Fields.Item(attachmentField).Value);
+            }
+            if (!System.IO.File.Exists(path)) throw new NotFoundException("Attachment", path);
+            return "data:" + System.Web.MimeMapping.GetMimeMapping(path) + ";base64," + Convert.ToBase64String(System.IO.File.ReadAllBytes(path));
+        }
+
         private static object Company((string Id, string SLDServer, string Server, string CompanyDB) c) =>
             new { SchemaName = c.CompanyDB, CompanyId = c.Id, CompanyName = c.CompanyDB, ServerDescription = c.Server };
     }
