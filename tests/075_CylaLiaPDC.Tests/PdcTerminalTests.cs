@@ -139,6 +139,22 @@ namespace CylaLia.PDC.Tests
         }
 
         /// <summary>
+        /// P1's disconnect (Configuration's log-out): the session ends, so the next query is refused (401) and the
+        /// client's re-login, which signs in from the terminal's Configuration (not loaded here), fails.
+        /// </summary>
+        [Fact]
+        public void LogoutEndsTheSession()
+        {
+            var commands = BaseModel.AppEngineClient.Commands;
+            Assert.Equal("1", (string)commands.GetQueryResult<dynamic>("SELECT 1 AS \"One\" FROM DUMMY").Result.First.One.Value);
+            Assert.True(commands.LogoutFromCompany().Result);
+            Assert.False(BaseModel.AppEngineClient.IsAuthenticated);
+            var refused = Assert.Throws<AggregateException>(() => commands.GetQueryResult<dynamic>("SELECT 1 AS \"One\" FROM DUMMY").Result);
+            Assert.DoesNotContain("AE Request Exception", refused.InnerException.Message); // the 401 path (SLConnectionError), not another status
+            Assert.False(BaseModel.AppEngineClient.IsAuthenticated);
+        }
+
+        /// <summary>
         /// Licence (issue item 4): the connect's licence check (BaseModel.HasLicence) reads the licence server's host and
         /// port from @CT_PF_CONFIG through the core's query route and asks that licence server (035 from its host, on
         /// 127.0.0.1) IsUserAllowed for this terminal; with no PDC licence it answers false, on which the connect shows
