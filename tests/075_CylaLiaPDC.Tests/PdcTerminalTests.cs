@@ -1,11 +1,11 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http.Headers;
 using System.Reflection;
 using CylaLia.AppEngine.Host.Tests;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.PickAndPack;
+using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.TimeBooking;
 using CylaLia.Core.Connection.Factory;
 using CylaLia.PDC.Data.Model;
@@ -46,10 +46,24 @@ namespace CylaLia.PDC.Tests
                 PfDatabase.SapColumns(host.Scalar);
                 PfDatabase.Procedures(host.Scalar);
                 PfObjects.Fields(company, "@CT_PF_CONFIG", BoFieldTypes.db_Alpha, "PDWaySet", "PDCBlockTimeType", "BatchQueue", "AutoIssue", "EvalType",
-                    "SCEvalType", "CPEvalType", "CopyClsfPickRcpt", "LevelWarn", "AutoReceipt");
+                    "SCEvalType", "CPEvalType", "CopyClsfPickRcpt", "LevelWarn", "AutoReceipt", "LicServer", "LicSerPort");
                 host.Execute("UPDATE \"@CT_PF_CONFIG\" SET \"U_PDWaySet\" = 'S', \"U_AutoIssue\" = 'N', \"U_AutoReceipt\" = 'N', \"U_LevelWarn\" = 'W'");
                 host.Execute("CREATE TABLE IF NOT EXISTS \"OHEM\" (\"empID\" integer PRIMARY KEY, \"userId\" integer, \"U_PDC_SETTINGS\" varchar(50), \"U_PDC_XML\" text)");
                 ProcessForceTables.Install(company, "Documents.ManufacturingOrder.ManufacturingOrder");
+                ProcessForceTables.Install(company, "Documents.Operation.Operation");
+                // What the quick booking list sums per resource line: the quantities booked (@CT_PF_OTQY) and the efforts
+                // booked and adjusted (@CT_PF_OTR1, @CT_PF_ATR1, seconds), as the PDC plug-in's tests put them.
+                ProcessForceTables.Install(company, "Documents.Production_Planing.Manufacturing_Order.TimeQuantityRegistration.TimeQuantityRegistration");
+                ProcessForceTables.Table(company, "CT_PF_OTR1", BoUTBTableType.bott_DocumentLines, new[]
+                {
+                    ProcessForceTables.Field("BaseEntry", BoFieldTypes.db_Numeric, 11), ProcessForceTables.Field("BaseLineNum", BoFieldTypes.db_Numeric, 11),
+                    ProcessForceTables.Field("Effort", BoFieldTypes.db_Numeric, 11), ProcessForceTables.Field("TimeType", BoFieldTypes.db_Alpha, 1)
+                });
+                ProcessForceTables.Table(company, "CT_PF_ATR1", BoUTBTableType.bott_DocumentLines, new[]
+                {
+                    ProcessForceTables.Field("MORDocEntry", BoFieldTypes.db_Numeric, 11), ProcessForceTables.Field("MORLineNum", BoFieldTypes.db_Numeric, 11),
+                    ProcessForceTables.Field("Effort", BoFieldTypes.db_Numeric, 11), ProcessForceTables.Field("TimeType", BoFieldTypes.db_Alpha, 1)
+                });
                 ProcessForceTables.Install(company, "Documents.TimeTempRegEntry.TimeTempRegEntry");
                 ProcessForceTables.Install(company, "Documents.Resource.Resource");
                 ProcessForceTables.Install(company, "Documents.PDCSettings.PDCSettings");
@@ -74,22 +88,44 @@ namespace CylaLia.PDC.Tests
                 Assert.Equal(0, item.Add());
                 host.Execute("INSERT INTO \"@CT_PF_ORSC\" (\"Code\", \"Name\", \"DocEntry\", \"U_RscCode\", \"U_RscName\") VALUES ('RSC1', 'RSC1', 1, 'RSC1', 'Saw')");
                 host.Execute("INSERT INTO \"@CT_PF_OMOR\" (\"DocEntry\", \"DocNum\", \"U_Status\", \"U_ItemCode\", \"U_Description\", \"U_Quantity\") VALUES (1, 1, 'RL', 'PUMP', 'Pump', 5)");
-                host.Execute("INSERT INTO \"@CT_PF_MOR12\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_OprCode\", \"U_ForceExecOrder\") VALUES (1, 1, 1, 'OP10', 'N')");
-                host.Execute("INSERT INTO \"@CT_PF_MOR16\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_OprCode\", \"U_RscCode\", \"U_Active\") VALUES (1, 1, 1, 'OP10', 'RSC1', 'Y')");
+                host.Execute("INSERT INTO \"@CT_PF_OOPR\" (\"Code\", \"Name\", \"DocEntry\", \"U_OprCode\", \"U_OprName\") VALUES ('OP10', 'OP10', 1, 'OP10', 'Cutting')");
+                host.Execute("INSERT INTO \"@CT_PF_MOR12\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_OprCode\", \"U_ForceExecOrder\", \"U_RtgOprCode\", \"U_OprSequence\") VALUES (1, 1, 1, 'OP10', 'N', 1, 10)");
+                host.Execute("INSERT INTO \"@CT_PF_MOR16\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_OprCode\", \"U_RscCode\", \"U_Active\", \"U_RtgOprCode\", \"U_IssueType\") VALUES (1, 1, 1, 'OP10', 'RSC1', 'Y', 1, 'M')");
             }
             TerminalOnTheHost();
         }
 
         /// <summary>
-        /// The terminal's client on the host. Its own log-in route (LoginToCompany) is served by no part: the client
-        /// carries the session the test signed in to on the host. (The terminal's assembly is first touched here, after the
-        /// host's first sign-in has loaded the plug-ins' models from the plug-in folder.)
+        /// The terminal's client on the host, signed in as the connect signs in (Configuration.LoginToCompany on a new
+        /// AppEngine): the company of the list for the PDC plug-in, then the log-in by its id, whose session cookie the
+        /// client keeps. (The terminal's assembly is first touched here, after the host's first sign-in has loaded the
+        /// plug-ins' models from the plug-in folder.)
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void TerminalOnTheHost()
         {
             BaseModel.AppEngineClient = new AppEngineClient(host.Http.BaseAddress.ToString());
-            BaseModel.AppEngineClient.HttpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", host.Token);
+            var commands = BaseModel.AppEngineClient.Commands;
+            var company = commands.GetAllCompanies(PluginHostFixture.UserName, PluginHostFixture.Password).Result.Single(c => c.SchemaName == host.CompanyDB);
+            Assert.True(commands.LoginToCompany(company.CompanyId, PluginHostFixture.UserName, PluginHostFixture.Password).Result);
+        }
+
+        /// <summary>
+        /// P1: the connect's company list and log-in (the terminal's own commands): the AppEngine answers a version, so
+        /// the terminal takes it as new (BaseModel.IsNewAE) and lists the companies for the PDC plug-in; a wrong password
+        /// is refused with the sign-in's message.
+        /// </summary>
+        [Fact]
+        public void ConnectListsTheCompaniesAndLogsIn()
+        {
+            var commands = BaseModel.AppEngineClient.Commands;
+            Assert.True(BaseModel.IsNewAE(commands.GetAEVersion().Result));
+            var company = commands.GetAllCompanies(PluginHostFixture.UserName, PluginHostFixture.Password).Result.Single(c => c.SchemaName == host.CompanyDB);
+            Assert.Equal(host.CompanyDB, company.CompanyName);
+            Assert.True(BaseModel.AppEngineClient.IsAuthenticated);
+            var refused = Assert.Throws<AggregateException>(() => commands.LoginToCompany(company.CompanyId, PluginHostFixture.UserName, "wrong").Result);
+            Assert.StartsWith("AE Request Exception", refused.InnerException.Message);
+            Assert.Contains("LoginFailed", refused.InnerException.Message);
         }
 
         /// <summary>P1: after its log-in the connect reads the company's database, the plug-in's version and the database type.</summary>
@@ -103,17 +139,106 @@ namespace CylaLia.PDC.Tests
         }
 
         /// <summary>
-        /// Licence (issue item 4): the connect's licence check (BaseModel.HasLicence) first reads the licence server's
-        /// host and port from @CT_PF_CONFIG through the core's query route, which no part serves (the URL table holds no
-        /// value for it): the check fails there, before IsUserAllowed is asked (the connect, InternalConnect, which then
-        /// stays NotConnected, also calls WPF's Application and does not run under Mono).
+        /// P1's disconnect (Configuration's log-out): the session ends, so the next query is refused (401) and the
+        /// client's re-login, which signs in from the terminal's Configuration (not loaded here), fails.
         /// </summary>
         [Fact]
-        public void LicenceCheckStopsAtTheCoresQueryRoute()
+        public void LogoutEndsTheSession()
         {
-            var hasLicence = typeof(BaseModel).GetMethod("HasLicence", BindingFlags.NonPublic | BindingFlags.Instance);
-            var refused = Assert.Throws<TargetInvocationException>(() => hasLicence.Invoke(new BaseModel(), null)).InnerException;
-            Assert.Contains("AE Request Exception", (refused as AggregateException)?.InnerException?.Message ?? refused.Message);
+            var commands = BaseModel.AppEngineClient.Commands;
+            Assert.Equal("1", (string)commands.GetQueryResult<dynamic>("SELECT 1 AS \"One\" FROM DUMMY").Result.First.One.Value);
+            Assert.True(commands.LogoutFromCompany().Result);
+            Assert.False(BaseModel.AppEngineClient.IsAuthenticated);
+            var refused = Assert.Throws<AggregateException>(() => commands.GetQueryResult<dynamic>("SELECT 1 AS \"One\" FROM DUMMY").Result);
+            Assert.DoesNotContain("AE Request Exception", refused.InnerException.Message); // the 401 path (SLConnectionError), not another status
+            Assert.False(BaseModel.AppEngineClient.IsAuthenticated);
+        }
+
+        /// <summary>
+        /// Licence (issue item 4): the connect's licence check (BaseModel.HasLicence) reads the licence server's host and
+        /// port from @CT_PF_CONFIG through the core's query route and asks that licence server (035 from its host, on
+        /// 127.0.0.1) IsUserAllowed for this terminal; with no PDC licence it answers false, on which the connect shows
+        /// "No Licence assigned" and stays NotConnected (that part, InternalConnect, calls WPF's Application, which Mono
+        /// lacks).
+        /// </summary>
+        [Fact]
+        public void LicenceServerRefusesTheTerminal()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pdc-licence-tests-" + Guid.NewGuid().ToString("N"));
+            var server = CylaLia.LicenseServer.Host.Program.Start($"http://127.0.0.1:{port}/", folder);
+            try
+            {
+                host.Execute("UPDATE \"@CT_PF_CONFIG\" SET \"U_LicServer\" = '127.0.0.1', \"U_LicSerPort\" = @p0", port.ToString());
+                var hasLicence = typeof(BaseModel).GetMethod("HasLicence", BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.False((bool)hasLicence.Invoke(new BaseModel(), null));
+            }
+            finally
+            {
+                server.CloseAsync().Wait();
+                server.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// P6: the add-entry wizard's lists, through the queries AddEntryModel sends (GetAllMors, GetOperations,
+        /// GetResources, GetSequence) read as it reads them (its records; the model itself reads the query texts' flavour
+        /// from the terminal's Configuration, which Mono cannot load): the released order, its operation, the
+        /// operation's resource line, the line's sequence for the new task.
+        /// </summary>
+        [Fact]
+        public void AddEntryListsTheOrdersOperationsAndResources()
+        {
+            var commands = BaseModel.AppEngineClient.Commands;
+            var order = commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GetAllMors, true)).Result.First;
+            Assert.Equal(1, int.Parse(order.DocEntry.Value));
+            Assert.Equal("PUMP", (string)order.U_ItemCode.Value);
+            Assert.Equal(5d, BaseModel.GetDouble((string)order.U_Quantity.Value, 0d));
+
+            var operations = commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GetOperations, true).Replace("@DocEntry", "1")).Result;
+            var operation = new OperationRecord(operations.First);
+            Assert.Equal("OP10-Cutting(10)", operation.Text);
+
+            var resources = commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GetResources, true)
+                .Replace("@DocEntry", "1").Replace("@RtgOprCode", operation.RtgOprCode.ToString())).Result;
+            var resource = new ResourceRecord(resources.First);
+            Assert.Equal("RSC1", resource.RscCode);
+            Assert.Equal("Saw", resource.ResourceName);
+            Assert.Equal(1, resource.LineNum);
+            Assert.False(resource.IsInDowntime);
+
+            var sequence = commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GetSequence, true).Replace("@DocEntry", "1").Replace("@LineNum", "1")).Result;
+            Assert.Equal(10, int.Parse(sequence.First.U_OprSequence.Value.ToString()));
+        }
+
+        /// <summary>
+        /// P7: the quick booking list, its query (GetAllTasks) with the filters' WHERE clause as QuickBookingModel
+        /// builds it (PrepareQuery: released and started orders, manual issue, no open downtime on the resource), read as
+        /// LoadLines reads a row (LoadLines itself takes the query's flavour from the terminal's Configuration, which
+        /// Mono cannot load): the order's resource line with its operation, the quantity and effort booked on it.
+        /// </summary>
+        [Fact]
+        public void QuickBookingListsTheOrdersResourceLines()
+        {
+            host.Execute("INSERT INTO \"@CT_PF_OTQY\" (\"Code\", \"Name\", \"DocEntry\", \"U_BaseEntry\", \"U_BaseLine\", \"U_Quantity\") VALUES ('1', '1', 1, 1, 1, 2) ON CONFLICT DO NOTHING");
+            host.Execute("INSERT INTO \"@CT_PF_OTR1\" (\"DocEntry\", \"LineId\", \"U_BaseEntry\", \"U_BaseLineNum\", \"U_Effort\", \"U_TimeType\") VALUES (1, 1, 1, 1, 600, 'R') ON CONFLICT DO NOTHING");
+            var model = Activator.CreateInstance(typeof(BaseModel).Assembly.GetType("CylaLia.PDC.Data.Model.QuickBookingModel"), true);
+            model.GetType().GetProperty("SelectedStatus").SetValue(model, new StatusElem { Status = "RL,ST" });
+            model.GetType().GetProperty("MorReqDateTo").SetValue(model, DateTime.Now);
+            model.GetType().GetProperty("TaskStartDateTo").SetValue(model, DateTime.Now);
+            var query = (string)model.GetType().GetMethod("PrepareQuery", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(model, new object[] { QueryBase.GetQuery(Query.GetAllTasks, true) });
+
+            var row = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(query).Result.First;
+            Assert.Equal("1|OP10|Cutting", $"{row.DocEntry.Value}|{row.U_OprCode.Value}|{row.U_OprName.Value}");
+            Assert.Equal("RSC1", (string)row.U_RscCode.Value);
+            Assert.Equal("Saw", (string)row.U_RscName.Value);
+            Assert.Equal("RL", (string)row.U_Status.Value);
+            Assert.Equal(2d, BaseModel.GetDouble((string)row.ActualQty.Value, 0d));
+            Assert.Equal(600d, BaseModel.GetDouble((string)row.ActualRecordedTime.Value, 0d));
         }
 
         /// <summary>P2: at the employee's log-in the terminal reads the PDC settings record that applies to the employee on this terminal.</summary>
@@ -225,6 +350,25 @@ namespace CylaLia.PDC.Tests
             Assert.Equal("drawing.pdf", attachment.Item1);
             Assert.Equal("/attachments/drawing.pdf", attachment.Item2);
             Assert.Equal("@CT_PF_MOR19", attachment.Item4);
+        }
+
+        /// <summary>
+        /// P11: an attachment (of another order) opened (AttachmentInfo.ExeOpenAttachment): its file comes as a data URI, which the
+        /// attachments form splits by its own pattern into the file's type and bytes.
+        /// </summary>
+        [Fact]
+        public void AttachmentOpensAsItsFilesBytes()
+        {
+            var file = System.IO.Path.Combine(host.Folder, "plan.pdf");
+            System.IO.Directory.CreateDirectory(host.Folder);
+            System.IO.File.WriteAllBytes(file, new byte[] { 0x25, 0x50, 0x44, 0x46 });
+            host.Execute("INSERT INTO \"@CT_PF_MOR19\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_AttDate\", \"U_AttFileName\", \"U_FullPath\") " +
+                "VALUES (2, 1, 1, '2026-03-01', 'plan.pdf', @p0) ON CONFLICT DO NOTHING", file);
+
+            var data = BaseModel.AppEngineClient.Commands.GetAttachmentAsBase64("@CT_PF_MOR19", "2", "U_FullPath", 1).Result;
+            var match = new System.Text.RegularExpressions.Regex(@"/(?<Extension>[a-z,A-Z]{1,5});base64,(?<Bytes>.*)").Match(data);
+            Assert.Equal("pdf", match.Groups["Extension"].Value);
+            Assert.Equal(new byte[] { 0x25, 0x50, 0x44, 0x46 }, Convert.FromBase64String(match.Groups["Bytes"].Value));
         }
 
         /// <summary>P12: the column layout the employee saves is kept on the employee (OHEM.U_PDC_XML), where the log-in reads it.</summary>
