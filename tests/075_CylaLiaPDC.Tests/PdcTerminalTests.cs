@@ -66,6 +66,7 @@ namespace CylaLia.PDC.Tests
                 });
                 ProcessForceTables.Install(company, "Documents.TimeTempRegEntry.TimeTempRegEntry");
                 ProcessForceTables.Install(company, "Documents.Resource.Resource");
+                ProcessForceTables.Install(company, "Documents.ResourceGroup.ResourceGroup");
                 ProcessForceTables.Install(company, "Documents.PDCSettings.PDCSettings");
                 ProcessForceTables.Install(company, "Documents.ItemDetails.ItemDetails");
                 ProcessForceTables.Install(company, "Documents.DownTime.DownTime");
@@ -239,6 +240,87 @@ namespace CylaLia.PDC.Tests
             Assert.Equal("RL", (string)row.U_Status.Value);
             Assert.Equal(2d, BaseModel.GetDouble((string)row.ActualQty.Value, 0d));
             Assert.Equal(600d, BaseModel.GetDouble((string)row.ActualRecordedTime.Value, 0d));
+        }
+
+        /// <summary>
+        /// The employee's log-in (MainWindow.ShowEmploYeeSelector, the run-as dialog): the company's active employees
+        /// (GET_CYLALIA_EMPLS), one entry per "first last"; the employee list of the selector and the multi-assignment
+        /// (EmployeeList) gives each employee's team, which the assignment sorts a teamless employee under ("ZZZ").
+        /// </summary>
+        [Fact]
+        public void EmployeeLogInListsTheActiveEmployees()
+        {
+            Employees();
+            var commands = BaseModel.AppEngineClient.Commands;
+            var employees = new List<Tuple<int, string>>();
+            foreach (dynamic empl in commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GET_CYLALIA_EMPLS, true)).Result)
+                if (!employees.Any(emp => emp.Item2.Equals($"{empl.firstName.Value} {empl.lastName.Value}", StringComparison.CurrentCultureIgnoreCase)))
+                    employees.Add(new Tuple<int, string>(int.Parse(empl.empID.Value), $"{empl.firstName.Value} {empl.lastName.Value}"));
+            Assert.Contains(Tuple.Create(21, "Anna Berg"), employees);
+            Assert.Contains(Tuple.Create(23, "Eva Lind"), employees);
+            Assert.DoesNotContain(employees, e => e.Item1 == 22); // left the company (not active)
+
+            var teams = new Dictionary<int, string>();
+            foreach (dynamic emp in commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.EmployeeList, true)).Result)
+                teams[int.Parse(emp.empID.Value.ToString())] = emp.teamName.Value != "" ? emp.teamName.Value : "ZZZ";
+            Assert.Equal("Assembly", teams[21]);
+            Assert.Equal("ZZZ", teams[23]);
+            Assert.False(teams.ContainsKey(22));
+        }
+
+        /// <summary>
+        /// The resource board (ResourceManagmentModel.RefreshResources for a user without a resource view): all resources
+        /// (GetAllResources), each as the board's ResourceEntity with its group's code and name.
+        /// </summary>
+        [Fact]
+        public void ResourceBoardListsTheResourcesWithTheirGroups()
+        {
+            host.Execute("INSERT INTO \"@CT_PF_ORGR\" (\"Code\", \"Name\", \"DocEntry\", \"U_RscGrpCode\", \"U_RscGrpName\") VALUES ('SAWS', 'SAWS', 1, 'SAWS', 'Saws') ON CONFLICT DO NOTHING");
+            host.Execute("INSERT INTO \"@CT_PF_ORSC\" (\"Code\", \"Name\", \"DocEntry\", \"U_RscCode\", \"U_RscName\", \"U_RscGrpCode\") VALUES ('RSC2', 'RSC2', 2, 'RSC2', 'Band saw', 'SAWS') ON CONFLICT DO NOTHING");
+            var resources = new List<CylaLia.PDC.Data.Model.ResourceManagment.ResourceEntity>();
+            foreach (var row in BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GetAllResources, true)).Result)
+                resources.Add(new CylaLia.PDC.Data.Model.ResourceManagment.ResourceEntity(row.U_RscCode.Value, row.U_RscName.Value, row.U_RscGrpCode.Value, row.U_RscGrpName.Value));
+            var band = resources.Single(r => r.ResourceCode == "RSC2");
+            Assert.Equal("Band saw", band.ResourceName);
+            Assert.Equal("(SAWS) Saws", band.ResourceGroupName);
+            Assert.Equal("Saw", resources.Single(r => r.ResourceCode == "RSC1").ResourceName);
+        }
+
+        /// <summary>
+        /// P6: before a new task the add-entry wizard asks whether its resource is occupied (AddEntryModel.ChecResourceAvalibility,
+        /// ResourceAvalibility): an employee's open task on the resource gives the employee's name and the order's number;
+        /// a resource without an open task is free.
+        /// </summary>
+        [Fact]
+        public void AddEntryFindsTheResourceOccupied()
+        {
+            Employees();
+            var commands = BaseModel.AppEngineClient.Commands;
+            commands.CreateTimeBooking(new TimeBookingModel
+            {
+                newEntry = new TimeTempRegEntry { U_BaseEntry = 1, U_BaseNum = 1, U_EmplID = 21, U_OprCode = "OP10", U_OprName = "Cutting", U_OprSequence = 10, U_RscCode = "RSC1", U_RscLine = 1 }
+            }).Wait();
+            Func<string, List<Tuple<string, string>>> occupied = rscCode =>
+            {
+                var list = new List<Tuple<string, string>>();
+                foreach (var item in commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.ResourceAvalibility, true).Replace("@RscCode", "'" + rscCode + "'")).Result)
+                    list.Add(new Tuple<string, string>(item.EmployeeName.Value?.ToString(), item.DocNum.Value?.ToString()));
+                return list;
+            };
+            Assert.Contains(Tuple.Create("Anna Berg", "1"), occupied("RSC1"));
+            Assert.Empty(occupied("RSC2"));
+        }
+
+        /// <summary>SAP's employees with their names and state, and the teams (OHTM, HTM1) of SAP's employee master.</summary>
+        private void Employees()
+        {
+            host.Execute("ALTER TABLE \"OHEM\" ADD COLUMN IF NOT EXISTS \"firstName\" varchar(50), ADD COLUMN IF NOT EXISTS \"lastName\" varchar(50), ADD COLUMN IF NOT EXISTS \"Active\" char(1)");
+            host.Execute("CREATE TABLE IF NOT EXISTS \"OHTM\" (\"teamID\" integer PRIMARY KEY, \"name\" varchar(20), \"descriptio\" varchar(50))");
+            host.Execute("CREATE TABLE IF NOT EXISTS \"HTM1\" (\"teamID\" integer, \"empID\" integer, \"role\" char(1))");
+            host.Execute("INSERT INTO \"OHEM\" (\"empID\", \"firstName\", \"lastName\", \"Active\") VALUES (21, 'Anna', 'Berg', 'Y'), (22, 'Old', 'Hand', 'N'), (23, 'Eva', 'Lind', 'Y') ON CONFLICT DO NOTHING");
+            host.Execute("INSERT INTO \"OHTM\" VALUES (1, 'Assembly', 'Assembly line') ON CONFLICT DO NOTHING");
+            if (Convert.ToInt64(host.Scalar("SELECT COUNT(*) FROM \"HTM1\"")) == 0)
+                host.Execute("INSERT INTO \"HTM1\" VALUES (1, 21, 'M')");
         }
 
         /// <summary>P2: at the employee's log-in the terminal reads the PDC settings record that applies to the employee on this terminal.</summary>
