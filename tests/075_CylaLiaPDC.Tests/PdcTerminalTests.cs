@@ -311,6 +311,29 @@ namespace CylaLia.PDC.Tests
             Assert.Empty(occupied("RSC2"));
         }
 
+        /// <summary>
+        /// The properties screen (PropertyLine.LoadOperationWords): the predefined texts of an operation property, its words
+        /// (@CT_PF_PRO1) with their names from the wordbook, in the property's order, shown as "code - name"; a line without
+        /// a word is none.
+        /// </summary>
+        [Fact]
+        public void PropertiesScreenOffersThePropertysWords()
+        {
+            ProcessForceTables.Install(Company, "Documents.OperationProperty.OperationProperty");
+            host.Execute("INSERT INTO \"@CT_PF_OWRD\" (\"Code\", \"Name\", \"DocEntry\", \"U_WordCode\", \"U_WordName\") VALUES ('RED', 'RED', 1, 'RED', 'Red'), ('BLUE', 'BLUE', 2, 'BLUE', 'Blue') ON CONFLICT DO NOTHING");
+            host.Execute("INSERT INTO \"@CT_PF_OPRO\" (\"Code\", \"Name\", \"DocEntry\", \"U_OprPrpCode\", \"U_OprPrpName\") VALUES ('1', '1', 1, 'COLOR', 'Color') ON CONFLICT DO NOTHING");
+            host.Execute("INSERT INTO \"@CT_PF_PRO1\" (\"Code\", \"LineId\", \"U_WordCode\") VALUES ('1', 1, 'BLUE'), ('1', 2, ''), ('1', 3, 'RED') ON CONFLICT DO NOTHING");
+
+            var words = new List<Tuple<string, string, string>>();
+            foreach (var row in BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GetAvailableOperationsPropertiesWords, true).Replace("@PrpCode", "'COLOR'")).Result)
+            {
+                string code = row.Code.Value;
+                string name = row.Name.Value;
+                words.Add(new Tuple<string, string, string>(code, name, $"{code} - {name}"));
+            }
+            Assert.Equal(new[] { "BLUE - Blue", "RED - Red" }, words.Select(w => w.Item3));
+        }
+
         /// <summary>SAP's employees with their names and state, and the teams (OHTM, HTM1) of SAP's employee master.</summary>
         private void Employees()
         {
