@@ -53,7 +53,17 @@ namespace CylaLia.PDC.Tests
                 ProcessForceTables.Install(company, "Documents.Operation.Operation");
                 // What the quick booking list sums per resource line: the quantities booked (@CT_PF_OTQY) and the efforts
                 // booked and adjusted (@CT_PF_OTR1, @CT_PF_ATR1, seconds), as the PDC plug-in's tests put them.
-                ProcessForceTables.Install(company, "Documents.Production_Planing.Manufacturing_Order.TimeQuantityRegistration.TimeQuantityRegistration");
+                // 088's TimeQuantityRegistration is an AutoIncrementUDOBean: a user table of no object, whose Code the insert takes
+                // from the table's sequence ("@CT_PF_OTQY_S".NEXTVAL) and reads back as a number: an auto-increment table, no UDO.
+                var quantities = typeof(CylaLia.ProcessForce.API.IProcessForceCompany).Assembly
+                    .GetType("CylaLia.ProcessForce.API.Documents.Production_Planing.Manufacturing_Order.TimeQuantityRegistration.TimeQuantityRegistration", true);
+                ProcessForceTables.Table(company, "CT_PF_OTQY", BoUTBTableType.bott_NoObjectAutoIncrement, quantities.GetProperties()
+                    .Where(p => p.Name.StartsWith("U_", StringComparison.Ordinal)).GroupBy(p => p.Name).Select(g => g.First())
+                    .Select(p => ProcessForceTables.Field(p.Name.Substring(2), p.PropertyType == typeof(int) ? BoFieldTypes.db_Numeric
+                        : p.PropertyType == typeof(double) ? BoFieldTypes.db_Float : BoFieldTypes.db_Alpha, p.PropertyType == typeof(string) ? 254 : 0)));
+                // Its Code is the bean's number (088's AutoIncrementUDOBean: an int, compared as a number when the row is read
+                // back), which HANA compares with a text column and PostgreSQL does not: the column holds the number.
+                host.Execute("ALTER TABLE \"@CT_PF_OTQY\" ALTER COLUMN \"Code\" TYPE integer USING \"Code\"::integer");
                 ProcessForceTables.Table(company, "CT_PF_OTR1", BoUTBTableType.bott_DocumentLines, new[]
                 {
                     ProcessForceTables.Field("BaseEntry", BoFieldTypes.db_Numeric, 11), ProcessForceTables.Field("BaseLineNum", BoFieldTypes.db_Numeric, 11),
@@ -224,7 +234,7 @@ namespace CylaLia.PDC.Tests
         [Fact]
         public void QuickBookingListsTheOrdersResourceLines()
         {
-            host.Execute("INSERT INTO \"@CT_PF_OTQY\" (\"Code\", \"Name\", \"DocEntry\", \"U_BaseEntry\", \"U_BaseLine\", \"U_Quantity\") VALUES ('1', '1', 1, 1, 1, 2) ON CONFLICT DO NOTHING");
+            host.Execute("INSERT INTO \"@CT_PF_OTQY\" (\"Code\", \"Name\", \"U_BaseEntry\", \"U_BaseLine\", \"U_Quantity\") SELECT nextval('\"@CT_PF_OTQY_S\"'), '', 1, 1, 2 WHERE NOT EXISTS (SELECT 1 FROM \"@CT_PF_OTQY\" WHERE \"U_Quantity\" = 2)");
             host.Execute("INSERT INTO \"@CT_PF_OTR1\" (\"DocEntry\", \"LineId\", \"U_BaseEntry\", \"U_BaseLineNum\", \"U_Effort\", \"U_TimeType\") VALUES (1, 1, 1, 1, 600, 'R') ON CONFLICT DO NOTHING");
             var model = Activator.CreateInstance(typeof(BaseModel).Assembly.GetType("CylaLia.PDC.Data.Model.QuickBookingModel"), true);
             model.GetType().GetProperty("SelectedStatus").SetValue(model, new StatusElem { Status = "RL,ST" });
@@ -374,6 +384,39 @@ namespace CylaLia.PDC.Tests
             Assert.Equal("OP10", tile.U_OprCode);
             Assert.Equal("O", tile.U_Status);
             Assert.Empty(commands.GetTimeEntries(18).Result);
+        }
+
+        /// <summary>
+        /// P4: the quantity panel's booking (TimeRegistryEntry.CreateQtyRecord: the quantity of the tile's resource line, its
+        /// type, scrap or rework reason, from the PDC); the registration is numbered by the company's table.
+        /// </summary>
+        [Fact]
+        public void QuantityIsRegisteredOnTheResourceLine()
+        {
+            var q = new CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeQuantityRegistration.TimeQuantityRegistration();
+            q.Code = 0;
+            q.Name = "";
+            q.U_Quantity = 3;
+            q.U_BaseEntry = 1;
+            q.U_BaseLine = 1;
+            q.U_Type = "G";
+            q.U_SourceType = "PDC";
+            q.U_EmpID = 21;
+            q.U_TileCode = "";
+            q.U_ReasonCode = "";
+            q.U_ReasonType = "";
+            q.U_Remarks = "first box";
+            var created = BaseModel.AppEngineClient.Commands.CreateTimeQuantityRegistration(q).Result;
+            try
+            {
+                Assert.True(created.Code > 0);
+                Assert.Equal(3m, Convert.ToDecimal(host.Scalar("SELECT \"U_Quantity\" FROM \"@CT_PF_OTQY\" WHERE \"Code\" = @p0 AND \"U_SourceType\" = 'PDC' AND \"U_EmpID\" = 21", created.Code)));
+            }
+            finally
+            {
+                // the quick booking list's test sums this resource line's quantities
+                host.Execute("DELETE FROM \"@CT_PF_OTQY\" WHERE \"Code\" = @p0", created.Code);
+            }
         }
 
         /// <summary>
