@@ -61,8 +61,8 @@ namespace CylaLia.PDC.Tests
                     .Where(p => p.Name.StartsWith("U_", StringComparison.Ordinal)).GroupBy(p => p.Name).Select(g => g.First())
                     .Select(p => ProcessForceTables.Field(p.Name.Substring(2), p.PropertyType == typeof(int) ? BoFieldTypes.db_Numeric
                         : p.PropertyType == typeof(double) ? BoFieldTypes.db_Float : BoFieldTypes.db_Alpha, p.PropertyType == typeof(string) ? 254 : 0)));
-                // Its Code is the bean's number (088's AutoIncrementUDOBean: an int, compared as a number when the row is read
-                // back), which HANA compares with a text column and PostgreSQL does not: the column holds the number.
+                // Its Code is the bean's number (088's AutoIncrementUDOBean: an int, which its statements write, read back and
+                // look up as a number), which HANA compares with a text column and PostgreSQL does not: the column holds the number.
                 host.Execute("ALTER TABLE \"@CT_PF_OTQY\" ALTER COLUMN \"Code\" TYPE integer USING \"Code\"::integer");
                 ProcessForceTables.Table(company, "CT_PF_OTR1", BoUTBTableType.bott_DocumentLines, new[]
                 {
