@@ -53,7 +53,17 @@ namespace CylaLia.PDC.Tests
                 ProcessForceTables.Install(company, "Documents.Operation.Operation");
                 // What the quick booking list sums per resource line: the quantities booked (@CT_PF_OTQY) and the efforts
                 // booked and adjusted (@CT_PF_OTR1, @CT_PF_ATR1, seconds), as the PDC plug-in's tests put them.
-                ProcessForceTables.Install(company, "Documents.Production_Planing.Manufacturing_Order.TimeQuantityRegistration.TimeQuantityRegistration");
+                // 088's TimeQuantityRegistration is an AutoIncrementUDOBean: a user table of no object, whose Code the insert takes
+                // from the table's sequence ("@CT_PF_OTQY_S".NEXTVAL) and reads back as a number: an auto-increment table, no UDO.
+                var quantities = typeof(CylaLia.ProcessForce.API.IProcessForceCompany).Assembly
+                    .GetType("CylaLia.ProcessForce.API.Documents.Production_Planing.Manufacturing_Order.TimeQuantityRegistration.TimeQuantityRegistration", true);
+                ProcessForceTables.Table(company, "CT_PF_OTQY", BoUTBTableType.bott_NoObjectAutoIncrement, quantities.GetProperties()
+                    .Where(p => p.Name.StartsWith("U_", StringComparison.Ordinal)).GroupBy(p => p.Name).Select(g => g.First())
+                    .Select(p => ProcessForceTables.Field(p.Name.Substring(2), p.PropertyType == typeof(int) ? BoFieldTypes.db_Numeric
+                        : p.PropertyType == typeof(double) ? BoFieldTypes.db_Float : BoFieldTypes.db_Alpha, p.PropertyType == typeof(string) ? 254 : 0)));
+                // Its Code is the bean's number (088's AutoIncrementUDOBean: an int, which its statements write, read back and
+                // look up as a number), which HANA compares with a text column and PostgreSQL does not: the column holds the number.
+                host.Execute("ALTER TABLE \"@CT_PF_OTQY\" ALTER COLUMN \"Code\" TYPE integer USING \"Code\"::integer");
                 ProcessForceTables.Table(company, "CT_PF_OTR1", BoUTBTableType.bott_DocumentLines, new[]
                 {
                     ProcessForceTables.Field("BaseEntry", BoFieldTypes.db_Numeric, 11), ProcessForceTables.Field("BaseLineNum", BoFieldTypes.db_Numeric, 11),
@@ -66,6 +76,7 @@ namespace CylaLia.PDC.Tests
                 });
                 ProcessForceTables.Install(company, "Documents.TimeTempRegEntry.TimeTempRegEntry");
                 ProcessForceTables.Install(company, "Documents.Resource.Resource");
+                ProcessForceTables.Install(company, "Documents.ResourceGroup.ResourceGroup");
                 ProcessForceTables.Install(company, "Documents.PDCSettings.PDCSettings");
                 ProcessForceTables.Install(company, "Documents.ItemDetails.ItemDetails");
                 ProcessForceTables.Install(company, "Documents.DownTime.DownTime");
@@ -223,7 +234,7 @@ namespace CylaLia.PDC.Tests
         [Fact]
         public void QuickBookingListsTheOrdersResourceLines()
         {
-            host.Execute("INSERT INTO \"@CT_PF_OTQY\" (\"Code\", \"Name\", \"DocEntry\", \"U_BaseEntry\", \"U_BaseLine\", \"U_Quantity\") VALUES ('1', '1', 1, 1, 1, 2) ON CONFLICT DO NOTHING");
+            host.Execute("INSERT INTO \"@CT_PF_OTQY\" (\"Code\", \"Name\", \"U_BaseEntry\", \"U_BaseLine\", \"U_Quantity\") SELECT nextval('\"@CT_PF_OTQY_S\"'), '', 1, 1, 2 WHERE NOT EXISTS (SELECT 1 FROM \"@CT_PF_OTQY\" WHERE \"U_Quantity\" = 2)");
             host.Execute("INSERT INTO \"@CT_PF_OTR1\" (\"DocEntry\", \"LineId\", \"U_BaseEntry\", \"U_BaseLineNum\", \"U_Effort\", \"U_TimeType\") VALUES (1, 1, 1, 1, 600, 'R') ON CONFLICT DO NOTHING");
             var model = Activator.CreateInstance(typeof(BaseModel).Assembly.GetType("CylaLia.PDC.Data.Model.QuickBookingModel"), true);
             model.GetType().GetProperty("SelectedStatus").SetValue(model, new StatusElem { Status = "RL,ST" });
@@ -239,6 +250,110 @@ namespace CylaLia.PDC.Tests
             Assert.Equal("RL", (string)row.U_Status.Value);
             Assert.Equal(2d, BaseModel.GetDouble((string)row.ActualQty.Value, 0d));
             Assert.Equal(600d, BaseModel.GetDouble((string)row.ActualRecordedTime.Value, 0d));
+        }
+
+        /// <summary>
+        /// The employee's log-in (MainWindow.ShowEmploYeeSelector, the run-as dialog): the company's active employees
+        /// (GET_CYLALIA_EMPLS), one entry per "first last"; the employee list of the selector and the multi-assignment
+        /// (EmployeeList) gives each employee's team, which the assignment sorts a teamless employee under ("ZZZ").
+        /// </summary>
+        [Fact]
+        public void EmployeeLogInListsTheActiveEmployees()
+        {
+            Employees();
+            var commands = BaseModel.AppEngineClient.Commands;
+            var employees = new List<Tuple<int, string>>();
+            foreach (dynamic empl in commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GET_CYLALIA_EMPLS, true)).Result)
+                if (!employees.Any(emp => emp.Item2.Equals($"{empl.firstName.Value} {empl.lastName.Value}", StringComparison.CurrentCultureIgnoreCase)))
+                    employees.Add(new Tuple<int, string>(int.Parse(empl.empID.Value), $"{empl.firstName.Value} {empl.lastName.Value}"));
+            Assert.Contains(Tuple.Create(21, "Anna Berg"), employees);
+            Assert.Contains(Tuple.Create(23, "Eva Lind"), employees);
+            Assert.DoesNotContain(employees, e => e.Item1 == 22); // left the company (not active)
+
+            var teams = new Dictionary<int, string>();
+            foreach (dynamic emp in commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.EmployeeList, true)).Result)
+                teams[int.Parse(emp.empID.Value.ToString())] = emp.teamName.Value != "" ? emp.teamName.Value : "ZZZ";
+            Assert.Equal("Assembly", teams[21]);
+            Assert.Equal("ZZZ", teams[23]);
+            Assert.False(teams.ContainsKey(22));
+        }
+
+        /// <summary>
+        /// The resource board (ResourceManagmentModel.RefreshResources for a user without a resource view): all resources
+        /// (GetAllResources), each as the board's ResourceEntity with its group's code and name.
+        /// </summary>
+        [Fact]
+        public void ResourceBoardListsTheResourcesWithTheirGroups()
+        {
+            host.Execute("INSERT INTO \"@CT_PF_ORGR\" (\"Code\", \"Name\", \"DocEntry\", \"U_RscGrpCode\", \"U_RscGrpName\") VALUES ('SAWS', 'SAWS', 1, 'SAWS', 'Saws') ON CONFLICT DO NOTHING");
+            host.Execute("INSERT INTO \"@CT_PF_ORSC\" (\"Code\", \"Name\", \"DocEntry\", \"U_RscCode\", \"U_RscName\", \"U_RscGrpCode\") VALUES ('RSC2', 'RSC2', 2, 'RSC2', 'Band saw', 'SAWS') ON CONFLICT DO NOTHING");
+            var resources = new List<CylaLia.PDC.Data.Model.ResourceManagment.ResourceEntity>();
+            foreach (var row in BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GetAllResources, true)).Result)
+                resources.Add(new CylaLia.PDC.Data.Model.ResourceManagment.ResourceEntity(row.U_RscCode.Value, row.U_RscName.Value, row.U_RscGrpCode.Value, row.U_RscGrpName.Value));
+            var band = resources.Single(r => r.ResourceCode == "RSC2");
+            Assert.Equal("Band saw", band.ResourceName);
+            Assert.Equal("(SAWS) Saws", band.ResourceGroupName);
+            Assert.Equal("Saw", resources.Single(r => r.ResourceCode == "RSC1").ResourceName);
+        }
+
+        /// <summary>
+        /// P6: before a new task the add-entry wizard asks whether its resource is occupied (AddEntryModel.ChecResourceAvalibility,
+        /// ResourceAvalibility): an employee's open task on the resource gives the employee's name and the order's number;
+        /// a resource without an open task is free.
+        /// </summary>
+        [Fact]
+        public void AddEntryFindsTheResourceOccupied()
+        {
+            Employees();
+            var commands = BaseModel.AppEngineClient.Commands;
+            commands.CreateTimeBooking(new TimeBookingModel
+            {
+                newEntry = new TimeTempRegEntry { U_BaseEntry = 1, U_BaseNum = 1, U_EmplID = 21, U_OprCode = "OP10", U_OprName = "Cutting", U_OprSequence = 10, U_RscCode = "RSC1", U_RscLine = 1 }
+            }).Wait();
+            Func<string, List<Tuple<string, string>>> occupied = rscCode =>
+            {
+                var list = new List<Tuple<string, string>>();
+                foreach (var item in commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.ResourceAvalibility, true).Replace("@RscCode", "'" + rscCode + "'")).Result)
+                    list.Add(new Tuple<string, string>(item.EmployeeName.Value?.ToString(), item.DocNum.Value?.ToString()));
+                return list;
+            };
+            Assert.Contains(Tuple.Create("Anna Berg", "1"), occupied("RSC1"));
+            Assert.Empty(occupied("RSC2"));
+        }
+
+        /// <summary>
+        /// The properties screen (PropertyLine.LoadOperationWords): the predefined texts of an operation property, its words
+        /// (@CT_PF_PRO1) with their names from the wordbook, in the property's order, shown as "code - name"; a line without
+        /// a word is none.
+        /// </summary>
+        [Fact]
+        public void PropertiesScreenOffersThePropertysWords()
+        {
+            ProcessForceTables.Install(Company, "Documents.OperationProperty.OperationProperty");
+            host.Execute("INSERT INTO \"@CT_PF_OWRD\" (\"Code\", \"Name\", \"DocEntry\", \"U_WordCode\", \"U_WordName\") VALUES ('RED', 'RED', 1, 'RED', 'Red'), ('BLUE', 'BLUE', 2, 'BLUE', 'Blue') ON CONFLICT DO NOTHING");
+            host.Execute("INSERT INTO \"@CT_PF_OPRO\" (\"Code\", \"Name\", \"DocEntry\", \"U_OprPrpCode\", \"U_OprPrpName\") VALUES ('1', '1', 1, 'COLOR', 'Color') ON CONFLICT DO NOTHING");
+            host.Execute("INSERT INTO \"@CT_PF_PRO1\" (\"Code\", \"LineId\", \"U_WordCode\") VALUES ('1', 1, 'BLUE'), ('1', 2, ''), ('1', 3, 'RED') ON CONFLICT DO NOTHING");
+
+            var words = new List<Tuple<string, string, string>>();
+            foreach (var row in BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GetAvailableOperationsPropertiesWords, true).Replace("@PrpCode", "'COLOR'")).Result)
+            {
+                string code = row.Code.Value;
+                string name = row.Name.Value;
+                words.Add(new Tuple<string, string, string>(code, name, $"{code} - {name}"));
+            }
+            Assert.Equal(new[] { "BLUE - Blue", "RED - Red" }, words.Select(w => w.Item3));
+        }
+
+        /// <summary>SAP's employees with their names and state, and the teams (OHTM, HTM1) of SAP's employee master.</summary>
+        private void Employees()
+        {
+            host.Execute("ALTER TABLE \"OHEM\" ADD COLUMN IF NOT EXISTS \"firstName\" varchar(50), ADD COLUMN IF NOT EXISTS \"lastName\" varchar(50), ADD COLUMN IF NOT EXISTS \"Active\" char(1)");
+            host.Execute("CREATE TABLE IF NOT EXISTS \"OHTM\" (\"teamID\" integer PRIMARY KEY, \"name\" varchar(20), \"descriptio\" varchar(50))");
+            host.Execute("CREATE TABLE IF NOT EXISTS \"HTM1\" (\"teamID\" integer, \"empID\" integer, \"role\" char(1))");
+            host.Execute("INSERT INTO \"OHEM\" (\"empID\", \"firstName\", \"lastName\", \"Active\") VALUES (21, 'Anna', 'Berg', 'Y'), (22, 'Old', 'Hand', 'N'), (23, 'Eva', 'Lind', 'Y') ON CONFLICT DO NOTHING");
+            host.Execute("INSERT INTO \"OHTM\" VALUES (1, 'Assembly', 'Assembly line') ON CONFLICT DO NOTHING");
+            if (Convert.ToInt64(host.Scalar("SELECT COUNT(*) FROM \"HTM1\"")) == 0)
+                host.Execute("INSERT INTO \"HTM1\" VALUES (1, 21, 'M')");
         }
 
         /// <summary>P2: at the employee's log-in the terminal reads the PDC settings record that applies to the employee on this terminal.</summary>
@@ -269,6 +384,39 @@ namespace CylaLia.PDC.Tests
             Assert.Equal("OP10", tile.U_OprCode);
             Assert.Equal("O", tile.U_Status);
             Assert.Empty(commands.GetTimeEntries(18).Result);
+        }
+
+        /// <summary>
+        /// P4: the quantity panel's booking (TimeRegistryEntry.CreateQtyRecord: the quantity of the tile's resource line, its
+        /// type, scrap or rework reason, from the PDC); the registration is numbered by the company's table.
+        /// </summary>
+        [Fact]
+        public void QuantityIsRegisteredOnTheResourceLine()
+        {
+            var q = new CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeQuantityRegistration.TimeQuantityRegistration();
+            q.Code = 0;
+            q.Name = "";
+            q.U_Quantity = 3;
+            q.U_BaseEntry = 1;
+            q.U_BaseLine = 1;
+            q.U_Type = "G";
+            q.U_SourceType = "PDC";
+            q.U_EmpID = 21;
+            q.U_TileCode = "";
+            q.U_ReasonCode = "";
+            q.U_ReasonType = "";
+            q.U_Remarks = "first box";
+            var created = BaseModel.AppEngineClient.Commands.CreateTimeQuantityRegistration(q).Result;
+            try
+            {
+                Assert.True(created.Code > 0);
+                Assert.Equal(3m, Convert.ToDecimal(host.Scalar("SELECT \"U_Quantity\" FROM \"@CT_PF_OTQY\" WHERE \"Code\" = @p0 AND \"U_SourceType\" = 'PDC' AND \"U_EmpID\" = 21", created.Code)));
+            }
+            finally
+            {
+                // the quick booking list's test sums this resource line's quantities
+                host.Execute("DELETE FROM \"@CT_PF_OTQY\" WHERE \"Code\" = @p0", created.Code);
+            }
         }
 
         /// <summary>
