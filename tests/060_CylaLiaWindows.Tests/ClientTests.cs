@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using CylaLia.Controls;
+using CylaLia.Controls.Forms;
+using CylaLia.Tools.Common.PopUpTimer;
 using CylaLia.Tools.Config;
 using CylaLia.WebAPI.Model.BusinessItem;
 using CylaLia.WebAPI.Model.UI.AppDescription;
@@ -40,6 +44,7 @@ namespace CylaLia.Windows.Tests
         [Fact]
         public void AScanBetweenTheWedgePrefixAndSuffixGoesIntoTheFocusedFieldOfTheStep()
         {
+            RootWorkItem.Items.Remove(RootWorkItem.Items.Get("App:description"));
             RootWorkItem.Items.Add(new CT_Application
             {
                 Forms = new[] { new FormDescription { Uid = "frmMain", Title = "Start", Width = 240, Height = 320, Startup = true, Items = new Item[0] } },
@@ -77,6 +82,73 @@ namespace CylaLia.Windows.Tests
 
                 Assert.Equal("5901234123457", field.Text);
                 Assert.True(allHandled);
+            }
+        }
+
+        [Fact]
+        public void APopUpTimerShowsTimeIsUpWhenItsIntervalEndsAndTheTimerHistoryListsIt()
+        {
+            RootWorkItem.Items.Remove(RootWorkItem.Items.Get("App:description"));
+            RootWorkItem.Items.Add(new CT_Application
+            {
+                Forms = new[] { new FormDescription { Uid = "frmMain", Title = "Start", Width = 240, Height = 320, Startup = true, Items = new Item[0] } },
+                WidthFactor = 1,
+                HeightFactor = 1,
+                BarcodeDecoderPrefixes = new string[0]
+            }, "App:description");
+            string title = null, message = null;
+            List<string[]> history = null;
+            using (var shell = new MainForm())
+            using (var answer = new Timer { Interval = 100 })
+            {
+                shell.Show();
+                Application.DoEvents();
+                // The notice's OK pressed; the history picker read and closed.
+                answer.Tick += (s, e) =>
+                {
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        if (form is TimeUpForm)
+                        {
+                            title = Descendants<Control>(form).First(c => c.BackColor == System.Drawing.Color.Red).Text;
+                            message = Descendants<TextBox>(form).Single().Text;
+                            Descendants<Button>(form).Single(b => b.Text == "OK").PerformClick();
+                        }
+                        else if (Descendants<CTList>(form).Any())
+                        {
+                            history = Descendants<CTList>(form).Single().CTRowData;
+                            form.Close();
+                        }
+                    }
+                };
+                answer.Start();
+
+                // As the presenter's StartTimer registers a workflow's timer: one second from now.
+                var now = DateTime.Now;
+                PopUpTimerManager.Manager.RegisterNewTimer(now, now, 1, "Put the pallet away", "Goods Receipt", new TimeUpForm("Put the pallet away"));
+                Assert.Null(title);
+                var until = DateTime.Now.AddSeconds(15);
+                while (message == null && DateTime.Now < until)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+                RootWorkItem.Services.GetOrCreate<ActionsService>().HandleAction(new ActionDescription { Type = "local", Url = "TimerHistory", Parameters = new ActionParameter[0] });
+            }
+
+            Assert.Equal("Time is UP", title);
+            Assert.Equal("Put the pallet away", message);
+            var row = history.Single(r => r.Contains("Document: Goods Receipt"));
+            Assert.Contains("Status: Finish", row);
+            Assert.Contains("Put the pallet away", row);
+        }
+
+        private static IEnumerable<T> Descendants<T>(Control parent) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T match) yield return match;
+                foreach (var inner in Descendants<T>(child)) yield return inner;
             }
         }
 

@@ -99,6 +99,10 @@ namespace CylaLia.Windows.Tests
         public void CompanyPicker_OfTheLoginFormListsTheServersCompaniesAndTheChoiceIsSaved()
         {
             CompanyManager.Manager.DatabaseName = "";
+            // The picker's list is sized by the application description, which the client holds from its first
+            // session on (the login form of a log-out); before it (the first login) the list fails (see README).
+            RootWorkItem.Items.Remove(RootWorkItem.Items.Get("App:description"));
+            RootWorkItem.Items.Add(new CT_Application { WidthFactor = 1, HeightFactor = 1, Forms = new FormDescription[0], BarcodeDecoderPrefixes = new string[0] }, "App:description");
             int rows = -1;
             using (var login = new LoginForm { FormType = LoginFormType.FirstLogin })
             {
@@ -237,6 +241,31 @@ namespace CylaLia.Windows.Tests
                 WorkflowsService.RemoveFromRootWorkItem();
                 Execute("DELETE FROM \"@CT_WMS_OCCT\"; DELETE FROM \"@CT_WMS_OWTT\"");
             }
+        }
+
+        [Fact]
+        public void Quit_LogsOutOfTheServerAndDropsTheClientsToken()
+        {
+            var token = server.SignIn();
+            HandToTheClient(token);
+            var sessions = RootWorkItem.Services.Get<ConnectionManager>();
+            Assert.NotNull(sessions.Get(token));
+            LicenceGate.BehindTheGate();
+            var action = new ActionDescription { Type = "local", Url = "Application.Quit", Parameters = new ActionParameter[0] };
+            var offered = new List<string>();
+
+            // The main menu's quit: the menu of Quit, Log out and Cancel; Quit chosen.
+            Answering(() => RootWorkItem.Services.GetOrCreate<ActionsService>().HandleAction(action), form =>
+            {
+                var choices = Descendants<Button>(form).ToList();
+                if (choices.Count == 0 || offered.Count > 0) return;
+                offered.AddRange(choices.Select(b => b.Text));
+                choices.First(b => b.Text == "Quit").PerformClick();
+            });
+
+            Assert.Equal(new[] { "Quit", "Log out", "Cancel" }, offered);
+            Assert.Null(sessions.Get(token));
+            Assert.Null(RootWorkItem.Services.Get<ConnectionToken>());
         }
 
         /// <summary>The session of a good sign-in, registered as LoginForm.DoIdentify registers the server's answer.</summary>
