@@ -143,6 +143,53 @@ namespace CylaLia.Windows.Tests
             Assert.Contains("Put the pallet away", row);
         }
 
+        [Fact]
+        public void TheCalculatorOfAStepPutsItsResultIntoTheQuantity()
+        {
+            RootWorkItem.Items.Remove(RootWorkItem.Items.Get("App:description"));
+            RootWorkItem.Items.Add(new CT_Application
+            {
+                Forms = new[] { new FormDescription { Uid = "frmMain", Title = "Start", Width = 240, Height = 320, Startup = true, Items = new Item[0] } },
+                WidthFactor = 1,
+                HeightFactor = 1,
+                BarcodeDecoderPrefixes = new string[0]
+            }, "App:description");
+            var item = new BusinessItem();
+            item.Header.Add(new BusinessProperty { Name = "Quantity", Value = 0.0 });
+            bool calculated = false;
+            using (var shell = new MainForm())
+            using (var answer = new Timer { Interval = 100 })
+            {
+                shell.Show();
+                Application.DoEvents();
+                // A step's calculator button, its local action as the designer writes one ("Workflow.Calculator").
+                var workflow = new Workflow
+                {
+                    Uid = "quantityEntry",
+                    Steps = new[] { new Step { Name = "enterQuantity", Items = new[] { new Item { Uid = "btnCalculator", Type = 3, Width = 200, Height = 30, FontSize = 9, Enabled = 1,
+                        Specyfic = new Specific { Title = "Calculator", Actions = new[] { new ActionDescription { Id = "Calculator", Name = "Calculator", Type = "local", OnEvent = "3", Url = "", Return = "Workflow.Calculator", Parameters = new ActionParameter[0] } } } } } } },
+                    DataBinding = new WorkflowBinding { Object = item }
+                };
+                RootWorkItem.Services.GetOrCreate<ActionsService>().ProcessWorkflow(workflow);
+                Application.DoEvents();
+                // On the calculator: 5 + 7 =, then Copy.
+                answer.Tick += (s, e) =>
+                {
+                    var calculator = Application.OpenForms.OfType<CalculatorForm>().FirstOrDefault(f => f.Modal);
+                    if (calculator == null || calculated) return;
+                    calculated = true;
+                    foreach (var name in new[] { "btnFive", "btnAdd", "btnSeven", "btnResult", "btnCopyTo" })
+                        Descendants<Button>(calculator).Single(b => b.Name == name).PerformClick();
+                };
+                answer.Start();
+                Descendants<Button>(shell).Single(b => b.Name == "btnCalculator").PerformClick();
+                Application.DoEvents();
+            }
+
+            Assert.True(calculated);
+            Assert.Equal(12.0, item["Quantity"]);
+        }
+
         private static IEnumerable<T> Descendants<T>(Control parent) where T : Control
         {
             foreach (Control child in parent.Controls)
