@@ -53,7 +53,9 @@ namespace CylaLia.Tools
             get
             {
                 var localAppData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-                localAppData = Path.Combine(localAppData, @"CylaLia\CylaLia WMS\Client\Temp");
+                // One name per folder: native writers (GDI+'s bitmap save) take the path as it is, and
+                // backslashes separate folders only on Windows.
+                localAppData = Path.Combine(localAppData, "CylaLia", "CylaLia WMS", "Client", "Temp");
                 if (!Directory.Exists(localAppData))
                     Directory.CreateDirectory(localAppData);
                 return localAppData;

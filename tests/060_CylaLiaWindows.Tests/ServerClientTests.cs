@@ -268,6 +268,67 @@ namespace CylaLia.Windows.Tests
             Assert.Null(RootWorkItem.Services.Get<ConnectionToken>());
         }
 
+        [Fact]
+        public void Signature_DrawnOnTheStepIsSavedAsABitmapForTheUploadAndClearedByItsClearAction()
+        {
+            HandToTheClient(server.SignIn());
+            LicenceGate.BehindTheGate();
+            RootWorkItem.Items.Remove(RootWorkItem.Items.Get("App:description"));
+            RootWorkItem.Items.Add(new CT_Application { Forms = new[] { new FormDescription { Uid = "frmMain", Title = "Start", Width = 240, Height = 320, Startup = true, Items = new Item[0] } },
+                WidthFactor = 1, HeightFactor = 1, BarcodeDecoderPrefixes = new string[0] }, "App:description");
+            var item = new CylaLia.WebAPI.Model.BusinessItem.BusinessItem();
+            Func<string, string, Item> button = (uid, action) => new Item { Uid = uid, Type = 3, Top = 200, Width = 100, Height = 30, FontSize = 9, Enabled = 1,
+                Specyfic = new Specific { Title = uid, Actions = new[] { new ActionDescription { Id = uid, Name = uid, Type = "local", OnEvent = "3", Url = "", Return = action, Parameters = new ActionParameter[0] } } } };
+            var workflow = new Workflow
+            {
+                Uid = "signedDelivery",
+                Steps = new[] { new Step { Name = "sign", Items = new[] { new Item { Uid = "signature", Type = 18, Width = 200, Height = 100, FontSize = 9, Enabled = 1, Specyfic = new Specific() },
+                    button("btnSign", "DocSignature"), button("btnClearSignature", "DocSignatureClear") } } },
+                DataBinding = new WorkflowBinding { Object = item }
+            };
+            try
+            {
+                using (var shell = new MainForm())
+                {
+                    shell.Show();
+                    Application.DoEvents();
+                    RootWorkItem.Services.GetOrCreate<ActionsService>().ProcessWorkflow(workflow);
+                    Application.DoEvents();
+                    var pad = Descendants<CylaLia.Controls.CTDocSignature>(shell).Single();
+                    Assert.Null(pad.Image);
+
+                    // A stroke across the pad.
+                    var mouse = typeof(Control).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic);
+                    Func<string, int, MouseEventArgs> at = (name, x) => new MouseEventArgs(MouseButtons.Left, 1, x, 50, 0);
+                    mouse.Single(m => m.Name == "OnMouseDown").Invoke(pad, new object[] { at("down", 10) });
+                    mouse.Single(m => m.Name == "OnMouseMove").Invoke(pad, new object[] { at("move", 150) });
+                    mouse.Single(m => m.Name == "OnMouseUp").Invoke(pad, new object[] { at("up", 150) });
+                    Assert.NotNull(pad.Image);
+
+                    Descendants<Button>(shell).Single(b => b.Name == "btnSign").PerformClick();
+                    Application.DoEvents();
+                    var saved = Directory.GetFiles(CylaLia.Tools.Utils.LocalConfigurationFileTempFolder, "DocSignature*.bmp").Single();
+                    using (var bmp = new System.Drawing.Bitmap(saved))
+                    {
+                        Assert.Equal(new System.Drawing.Size(200, 100), bmp.Size);
+                        Assert.Equal(System.Drawing.Color.Black.ToArgb(), bmp.GetPixel(80, 50).ToArgb());
+                        Assert.Equal(System.Drawing.Color.White.ToArgb(), bmp.GetPixel(80, 10).ToArgb());
+                    }
+                    // The upload's api/attachments/loafile is a route the WMS server lacks: no answer is stored.
+                    Assert.False(item.Header.Any(p => p.Name == "DocSignature"));
+
+                    Descendants<Button>(shell).Single(b => b.Name == "btnClearSignature").PerformClick();
+                    Application.DoEvents();
+                    Assert.Null(pad.Image);
+                }
+            }
+            finally
+            {
+                WorkflowsService.RemoveFromRootWorkItem();
+                RootWorkItem.Services.Remove<NewWebAPIClients.Model.WorkflowStack>();
+            }
+        }
+
         /// <summary>The session of a good sign-in, registered as LoginForm.DoIdentify registers the server's answer.</summary>
         private static void HandToTheClient(string token)
         {
