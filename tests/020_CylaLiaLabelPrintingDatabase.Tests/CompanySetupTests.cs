@@ -55,7 +55,7 @@ namespace CylaLia.LabelPrinting.Database.Tests
         {
             try { company.Disconnect(); } catch { }
             NpgsqlConnection.ClearAllPools();
-            Sql("postgres", "DROP DATABASE IF EXISTS \"" + name + "\" WITH (FORCE)");
+            try { Sql("postgres", "DROP DATABASE IF EXISTS \"" + name + "\" WITH (FORCE)"); } catch { }
         }
 
         private static void Sql(string database, string sql)

@@ -64,7 +64,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Tests
             restoreProfile();
             File.Delete(companyProfile);
             NpgsqlConnection.ClearAllPools();
-            ServiceDatabase.Sql("postgres", "DROP DATABASE IF EXISTS \"" + company + "\" WITH (FORCE)");
+            try { ServiceDatabase.Sql("postgres", "DROP DATABASE IF EXISTS \"" + company + "\" WITH (FORCE)"); } catch { }
         }
 
         private void Rule(int docEntry, string documentType)

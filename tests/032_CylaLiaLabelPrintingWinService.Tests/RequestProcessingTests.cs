@@ -339,7 +339,7 @@ namespace CylaLia.LabelPrinting.WinService.Tests
             Service("DELETE FROM \"CT_LP_EMAILS\" WHERE \"NAME\" = @p0");
             Service("DELETE FROM \"CT_LP_CONFIGURATION\" WHERE \"SERVERNAME\" = @p0");
             NpgsqlConnection.ClearAllPools();
-            PrintRequestApiTests.Sql("postgres", "DROP DATABASE IF EXISTS \"" + company + "\" WITH (FORCE)", null);
+            try { PrintRequestApiTests.Sql("postgres", "DROP DATABASE IF EXISTS \"" + company + "\" WITH (FORCE)", null); } catch { }
         }
 
         private void Sql(string sql) { PrintRequestApiTests.Sql(company, sql, null); }

@@ -76,7 +76,7 @@ namespace CylaLia.Core.Tests
         {
             try { ConnectionHolder.DIConnection.Disconnect(Token); } catch { }
             NpgsqlConnection.ClearAllPools();
-            Admin("DROP DATABASE IF EXISTS \"" + Name + "\" WITH (FORCE)");
+            try { Admin("DROP DATABASE IF EXISTS \"" + Name + "\" WITH (FORCE)"); } catch { }
         }
 
         private static void Admin(string sql)

@@ -98,7 +98,7 @@ namespace CylaLia.SAP.Tests
         {
             try { Company?.Disconnect(); } catch { }
             NpgsqlConnection.ClearAllPools();
-            Admin("DROP DATABASE IF EXISTS \"" + Name + "\" WITH (FORCE)");
+            try { Admin("DROP DATABASE IF EXISTS \"" + Name + "\" WITH (FORCE)"); } catch { }
         }
 
         private static void Admin(string sql)

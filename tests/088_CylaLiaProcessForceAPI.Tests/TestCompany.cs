@@ -86,7 +86,7 @@ namespace CylaLia.ProcessForce.API.Tests
             try { Company?.Disconnect(); } catch { }
             try { if (Connection != null) ConnectionHolder.DIConnection.Disconnect(Token); } catch { }
             NpgsqlConnection.ClearAllPools();
-            Admin("DROP DATABASE IF EXISTS \"" + Name + "\" WITH (FORCE)");
+            try { Admin("DROP DATABASE IF EXISTS \"" + Name + "\" WITH (FORCE)"); } catch { }
         }
 
         private static void Admin(string sql)

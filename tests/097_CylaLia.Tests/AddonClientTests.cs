@@ -189,7 +189,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon.Tests
                 addon.WaitForExit();
                 printingServer.Stop();
                 NpgsqlConnection.ClearAllPools();
-                Sql("postgres", "DROP DATABASE IF EXISTS \"" + name + "\" WITH (FORCE)");
+                try { Sql("postgres", "DROP DATABASE IF EXISTS \"" + name + "\" WITH (FORCE)"); } catch { }
             }
 
             private static int FreePort()

@@ -79,7 +79,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon.Tests
         public void Dispose()
         {
             NpgsqlConnection.ClearAllPools();
-            Sql("postgres", "DROP DATABASE IF EXISTS \"" + name + "\" WITH (FORCE)");
+            try { Sql("postgres", "DROP DATABASE IF EXISTS \"" + name + "\" WITH (FORCE)"); } catch { }
         }
 
         private static void Sql(string database, string sql)
