@@ -104,7 +104,7 @@ namespace CylaLia.LicenseServer.API.Tests
         private static void DropCompany(string company)
         {
             NpgsqlConnection.ClearAllPools();
-            Sql("postgres", "DROP DATABASE IF EXISTS \"" + company + "\" WITH (FORCE)", null);
+            try { Sql("postgres", "DROP DATABASE IF EXISTS \"" + company + "\" WITH (FORCE)", null); } catch { }
         }
 
         private static object Sql(string database, string sql, string value)

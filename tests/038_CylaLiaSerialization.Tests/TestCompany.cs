@@ -64,7 +64,7 @@ namespace CylaLia.Serialization.Tests
         {
             try { Core.Disconnect(); } catch { }
             NpgsqlConnection.ClearAllPools();
-            Admin("DROP DATABASE IF EXISTS \"" + Name + "\" WITH (FORCE)");
+            try { Admin("DROP DATABASE IF EXISTS \"" + Name + "\" WITH (FORCE)"); } catch { }
         }
 
         private static void Admin(string sql)
