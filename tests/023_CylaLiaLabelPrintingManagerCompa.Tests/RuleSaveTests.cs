@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.ComponentModel.Composition.Hosting;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -19,6 +20,7 @@ using CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels;
 using CylaLia.LabelPrinting.Manager.Infrastructure;
 using CylaLia.LabelPrinting.Manager.Requests.Models;
 using CylaLia.LabelPrinting.Manager.Services.Tests;
+using Microsoft.Practices.Prism.MefExtensions;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Regions;
 using Npgsql;
@@ -154,6 +156,14 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Tests
             Assert.Equal(0L, ServiceDatabase.Sql(company, "SELECT COUNT(*) FROM \"@CT_LP_ETRG\""));
         }
 
+        // The content region's navigation service, as Prism hands it to a screen it navigates to (Prism 5 reads a
+        // URI's query into the parameters only for a service with a region).
+        private static IRegionNavigationService Navigation()
+        {
+            var locator = new MefServiceLocatorAdapter(new CompositionContainer());
+            return new RegionNavigationService(locator, new RegionNavigationContentLoader(locator), new RegionNavigationJournal()) { Region = new SingleActiveRegion() };
+        }
+
         // The automatic triggers screen, opened for the company as the navigation opens it (its rows read when the
         // screen's read has posted them).
         private AutoTriggersViewModel AutoTriggersScreen(EventAggregator events)
@@ -161,7 +171,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Tests
             var screen = new AutoTriggersViewModel(new RegionManager(), events, sap);
             var loaded = new ManualResetEventSlim();
             screen.AutoTriggers.CollectionChanged += (s, e) => { if (e.Action == NotifyCollectionChangedAction.Reset) loaded.Set(); };
-            ((INavigationAware)screen).OnNavigatedTo(new NavigationContext(new RegionNavigationService(), new Uri("AutoTriggersView?DbName=" + company, UriKind.Relative)));
+            ((INavigationAware)screen).OnNavigatedTo(new NavigationContext(Navigation(), new Uri("AutoTriggersView?DbName=" + company, UriKind.Relative)));
             Assert.True(loaded.Wait(10000));
             Assert.True(screen.UpdateEnabled);
             return screen;
@@ -210,7 +220,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Tests
         {
             ServiceDatabase.Sql(company, "INSERT INTO \"@CT_LP_CONF\" (\"DocEntry\", \"U_CurrentVersion\", \"U_UseProcedures\") VALUES (1, '1', 0)");
             var screen = new SettingsViewModel(new RegionManager(), new EventAggregator(), sap);
-            ((INavigationAware)screen).OnNavigatedTo(new NavigationContext(new RegionNavigationService(), new Uri("SettingsView?DbName=" + company, UriKind.Relative)));
+            ((INavigationAware)screen).OnNavigatedTo(new NavigationContext(Navigation(), new Uri("SettingsView?DbName=" + company, UriKind.Relative)));
             for (int i = 0; i < 100 && !screen.UpdateEnabled; i++) Thread.Sleep(100);
             Assert.True(screen.UpdateEnabled);
 
