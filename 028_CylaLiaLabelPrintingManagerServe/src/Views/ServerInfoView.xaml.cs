@@ -25,6 +25,8 @@ namespace CylaLia.LabelPrinting.Manager.ServerInfo.Views
 
         private void Restart_Click(object sender, RoutedEventArgs e)
         {
+            // The label service's restart the view model holds (stop, wait for it, start).
+            (DataContext as ServerInfoViewModel)?.RestartCommandExecute(null);
         }
 
         private void SelectionChangedEvent(object sender, SelectionChangedEventArgs e)
