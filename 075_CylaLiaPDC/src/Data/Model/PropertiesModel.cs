@@ -36,6 +36,7 @@ namespace CylaLia.PDC.Data.Model
 				UpdateProperties = new BaseCommand(CanUpdate, ExecUpate);
 				UpdateAs = new BaseCommand(CanUpdate, ExecUpateAs);
 				Cancel = new BaseCommand(ExecCancel);
+				Print = new BaseCommand(ExecPrint);
 				LoadReportData(Opetration, parent);
 			}
 			catch (AggregateException ex)

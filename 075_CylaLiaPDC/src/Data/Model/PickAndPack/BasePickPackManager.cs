@@ -1,6 +1,7 @@
 ﻿using System.ComponentModel;
 using System.Collections.ObjectModel;
 using CylaLia.PDC.Data.Model.PickAndPack.History;
+using CylaLia.PDC.Data.Base;
 using CylaLia.PDC.Data.Model.PickAndPack.StateModel;
 
 namespace CylaLia.PDC.Data.Model.PickAndPack
@@ -29,7 +30,17 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
             PickedItems = new ObservableCollection<PickLine>();
             DocumentHistory = new ObservableCollection<MaterialHistoryLine>();
             StateManager = new DocumentStateManager();
+            AddNewItem = new BaseCommand(ExecAddNewItem);
+            Confirm = new BaseCommand(CanOK, ExecConfirm);
         }
+
+        /// <summary>
+        /// The window's buttons (PickAndPackWindow): a material of the list (or the list's selected rows) onto a
+        /// line; the document confirmed (the window as parameter, for its dialogs).
+        /// </summary>
+        public BaseCommand AddNewItem { get; }
+
+        public BaseCommand Confirm { get; }
 
         protected virtual void ExecPrintLabel(object param)
         {

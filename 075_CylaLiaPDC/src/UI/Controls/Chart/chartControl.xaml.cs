@@ -22,6 +22,7 @@ namespace CylaLia.PDC.UI.Controls.Chart {
     public static readonly DependencyProperty AxisGeometryProperty = DependencyProperty.Register("AxisGeometry", typeof(Geometry), typeof(ChartControl), new PropertyMetadata(null));
 
     public ChartControl() {
+      InitializeComponent();
       DependencyPropertyDescriptor.FromProperty(FrameworkElement.ActualHeightProperty, typeof(UserControl)).AddValueChanged(this, (s, e) => {
         DrawAxis();
       });
