@@ -27,7 +27,7 @@ namespace CylaLia.PDC.Tests
     /// The PDC terminal's own calls (its AppEngineClient and AppEngineCommands, its URL table, its managers and models
     /// that need no window) against the AppEngine host with the PDC and ProcessForce plug-ins on 127.0.0.1.
     /// </summary>
-    public class PdcTerminalTests : IClassFixture<PluginHostFixture>
+    public partial class PdcTerminalTests : IClassFixture<PluginHostFixture>
     {
         private readonly PluginHostFixture host;
 
@@ -498,25 +498,6 @@ namespace CylaLia.PDC.Tests
             Assert.Equal("drawing.pdf", attachment.Item1);
             Assert.Equal("/attachments/drawing.pdf", attachment.Item2);
             Assert.Equal("@CT_PF_MOR19", attachment.Item4);
-        }
-
-        /// <summary>
-        /// P11: an attachment (of another order) opened (AttachmentInfo.ExeOpenAttachment): its file comes as a data URI, which the
-        /// attachments form splits by its own pattern into the file's type and bytes.
-        /// </summary>
-        [Fact]
-        public void AttachmentOpensAsItsFilesBytes()
-        {
-            var file = System.IO.Path.Combine(host.Folder, "plan.pdf");
-            System.IO.Directory.CreateDirectory(host.Folder);
-            System.IO.File.WriteAllBytes(file, new byte[] { 0x25, 0x50, 0x44, 0x46 });
-            host.Execute("INSERT INTO \"@CT_PF_MOR19\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_AttDate\", \"U_AttFileName\", \"U_FullPath\") " +
-                "VALUES (2, 1, 1, '2026-03-01', 'plan.pdf', @p0) ON CONFLICT DO NOTHING", file);
-
-            var data = BaseModel.AppEngineClient.Commands.GetAttachmentAsBase64("@CT_PF_MOR19", "2", "U_FullPath", 1).Result;
-            var match = new System.Text.RegularExpressions.Regex(@"/(?<Extension>[a-z,A-Z]{1,5});base64,(?<Bytes>.*)").Match(data);
-            Assert.Equal("pdf", match.Groups["Extension"].Value);
-            Assert.Equal(new byte[] { 0x25, 0x50, 0x44, 0x46 }, Convert.FromBase64String(match.Groups["Bytes"].Value));
         }
 
         /// <summary>P12: the column layout the employee saves is kept on the employee (OHEM.U_PDC_XML), where the log-in reads it.</summary>
