@@ -2,7 +2,6 @@
 
 using CylaLia.LabelPrinting.Manager.PrinterTypes.ViewModels;
 using System.ComponentModel.Composition;
-using System.Windows;
 
 #endregion
 
@@ -26,10 +25,5 @@ namespace CylaLia.LabelPrinting.Manager.PrinterTypes.Views
         /// </summary>
         [Import]
         public PrinterTypesViewModel ViewModel { set { DataContext = value; } }
-
-        private void AddButton_Click(object sender, RoutedEventArgs e)
-        {
-
-        }
     }
 }
