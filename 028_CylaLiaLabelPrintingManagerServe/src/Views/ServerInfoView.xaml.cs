@@ -23,8 +23,12 @@ namespace CylaLia.LabelPrinting.Manager.ServerInfo.Views
             set { this.DataContext = value; }
         }
 
+        /// <summary>
+        /// Restarts the label service (stop, wait for it, start) through the view model.
+        /// </summary>
         private void Restart_Click(object sender, RoutedEventArgs e)
         {
+            ((ServerInfoViewModel)DataContext).RestartCommandExecute(null);
         }
 
         private void SelectionChangedEvent(object sender, SelectionChangedEventArgs e)
