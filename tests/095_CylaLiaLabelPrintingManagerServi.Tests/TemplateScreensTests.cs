@@ -1,0 +1,101 @@
+using System;
+using System.Linq;
+using System.Threading;
+using CylaLia.LabelPrinting.Core;
+using CylaLia.LabelPrinting.Core.Profile;
+using CylaLia.LabelPrinting.Core.Database.Models;
+using CylaLia.LabelPrinting.Manager.Infrastructure;
+using CylaLia.LabelPrinting.Manager.Templates.Models;
+using CylaLia.LabelPrinting.Manager.Templates.ViewModels;
+using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
+using Microsoft.Practices.Prism.PubSubEvents;
+using Microsoft.Practices.Prism.Regions;
+using Xunit;
+
+namespace CylaLia.LabelPrinting.Manager.Services.Tests
+{
+    /// <summary>
+    /// The templates screens (078) as their views bind them, on the service database's HANA path: the edit screen's
+    /// Save (ExecuteCommand with TemplateBM), the list (Templates) read from the service database, and the list's
+    /// Delete, which acts in the confirmation's callback (the InteractionRequestTrigger's popup sets Confirmed and
+    /// runs the callback when it closes).
+    /// </summary>
+    public class TemplateScreensTests
+    {
+        [Fact]
+        public void Template_SavedOnTheEditScreen_IsListedFromTheServiceDatabase()
+        {
+            string code = "T" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+            ServiceDatabase.Create();
+            Action restore = ServiceDatabase.Profile();
+            try
+            {
+                // The screens' messages, from the manager's language file as the manager loads it.
+                SingletonBaseClass<CurrentProfile>.Instance.InitializeLanguage();
+                var service = new DatabaseService(new EventAggregator());
+                var edit = new EditTemplateViewModel(service, new EventAggregator(), new TemplateService());
+                ((INavigationAware)edit).OnNavigatedTo(new NavigationContext(new RegionNavigationService(), new Uri("EditTemplateView", UriKind.Relative)));
+                edit.TemplateBM.TDT.TemplateCode = code;
+                edit.TemplateBM.TDT.TemplateName = "Pallet label";
+                edit.ExecuteCommand.Execute(edit.TemplateBM);
+                Assert.True(Wait(() => edit.State == StateEnum.Saved));
+
+                var list = new TemplatesViewModel(service, new RegionManager(), new EventAggregator(), new TemplateService());
+                Assert.True(Wait(() => list.Templates.Any(t => t.TemplateCode == code && t.TemplateName == "Pallet label")));
+            }
+            finally
+            {
+                restore();
+                ServiceDatabase.Sql(ServiceDatabase.Schema, "DELETE FROM \"CT_LP_PRINTINGTEMPLATES\" WHERE \"TEMPLATECODE\" = @p0", code);
+            }
+        }
+
+        [Fact]
+        public void Template_IsDeletedOnlyWhenTheConfirmationIsConfirmed()
+        {
+            string code = "T" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+            ServiceDatabase.Create();
+            ServiceDatabase.Sql(ServiceDatabase.Schema, "INSERT INTO \"CT_LP_PRINTINGTEMPLATES\" (\"TEMPLATECODE\", \"TEMPLATENAME\", \"DESCRIPTION\") VALUES (@p0, 'Box label', ' ')", code);
+            Action restore = ServiceDatabase.Profile();
+            try
+            {
+                // The screens' messages, from the manager's language file as the manager loads it.
+                SingletonBaseClass<CurrentProfile>.Instance.InitializeLanguage();
+                var list = new TemplatesViewModel(new DatabaseService(new EventAggregator()), new RegionManager(), new EventAggregator(), new TemplateService());
+                Assert.True(Wait(() => list.Templates.Any(t => t.TemplateCode == code)));
+                TemplateTR row = list.Templates.Single(t => t.TemplateCode == code);
+                bool answer = false;
+                list.ConfirmationRequest.Raised += (s, e) =>
+                {
+                    ((IConfirmation)e.Context).Confirmed = answer;
+                    e.Callback();
+                };
+
+                list.DeleteCommand.Execute(row);
+                Thread.Sleep(500);
+                Assert.Equal(1L, Count(code));
+                Assert.Contains(row, list.Templates);
+
+                answer = true;
+                list.DeleteCommand.Execute(row);
+                Assert.True(Wait(() => Count(code) == 0 && !list.Templates.Contains(row)));
+            }
+            finally
+            {
+                restore();
+                ServiceDatabase.Sql(ServiceDatabase.Schema, "DELETE FROM \"CT_LP_PRINTINGTEMPLATES\" WHERE \"TEMPLATECODE\" = @p0", code);
+            }
+        }
+
+        private static long Count(string code) => Convert.ToInt64(ServiceDatabase.Sql(ServiceDatabase.Schema,
+            "SELECT count(*) FROM \"CT_LP_PRINTINGTEMPLATES\" WHERE \"TEMPLATECODE\" = @p0", code));
+
+        /// <summary>The screens load and save asynchronously and post their results: waits up to ten seconds.</summary>
+        private static bool Wait(Func<bool> done)
+        {
+            for (int i = 0; i < 100 && !done(); i++)
+                Thread.Sleep(100);
+            return done();
+        }
+    }
+}
