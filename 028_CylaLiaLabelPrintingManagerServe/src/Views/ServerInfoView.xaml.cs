@@ -23,10 +23,12 @@ namespace CylaLia.LabelPrinting.Manager.ServerInfo.Views
             set { this.DataContext = value; }
         }
 
+        /// <summary>
+        /// Restarts the label service (stop, wait for it, start) through the view model.
+        /// </summary>
         private void Restart_Click(object sender, RoutedEventArgs e)
         {
-            // The label service's restart the view model holds (stop, wait for it, start).
-            (DataContext as ServerInfoViewModel)?.RestartCommandExecute(null);
+            ((ServerInfoViewModel)DataContext).RestartCommandExecute(null);
         }
 
         private void SelectionChangedEvent(object sender, SelectionChangedEventArgs e)
