@@ -66,6 +66,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon.Tests
             string request = client.Requests.Take();
             Assert.Contains("\"docKey\":7", request);
             Assert.Contains("\"itemCode\":\"A00001\"", request);
+            Assert.Contains("\"docType\":\"15\"", request);
         }
 
         [Fact]

@@ -47,9 +47,8 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon.Handlers
                     // Advanced once per item so Current stays paired with that item; if there are
                     // fewer parameter lists than items, Current no longer matches.
                     enumeratorAddictionalParameters.MoveNext();
-                    // Transaction type is passed as the document type too, and neither is
-                    // upper-cased here, unlike the update path.
-                    if (kernel.Get<PrintingWebClient>().Print(item.CompanyName, item.PrinterName, item.TransactionType, item.TransactionType, item.DocEntry, item.DocLine, item.ItemCode, item.Weight, item.DistNumber, item.CardCode, item.Quantity, item.Header, item.UoM, item.WhsCode, item.Branch, enumeratorAddictionalParameters.Current))
+                    // Neither type is upper-cased here, unlike the update path.
+                    if (kernel.Get<PrintingWebClient>().Print(item.CompanyName, item.PrinterName, item.TransactionType, item.DocType, item.DocEntry, item.DocLine, item.ItemCode, item.Weight, item.DistNumber, item.CardCode, item.Quantity, item.Header, item.UoM, item.WhsCode, item.Branch, enumeratorAddictionalParameters.Current))
                         counter++;
 
                 });
