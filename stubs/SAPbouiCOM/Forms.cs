@@ -242,18 +242,18 @@ namespace SAPbouiCOM
             switch (type)
             {
                 case BoFormItemTypes.it_EDIT:
-                case BoFormItemTypes.it_EXTEDIT: return new EditText { DataBind = new DataBind(), Item = this };
+                case BoFormItemTypes.it_EXTEDIT: return new EditText { DataBind = new DataBind { Item = this }, Item = this };
                 case BoFormItemTypes.it_BUTTON: return new Button { Item = this };
                 case BoFormItemTypes.it_STATIC: return new StaticText { Item = this };
-                case BoFormItemTypes.it_COMBO_BOX: return new ComboBox { DataBind = new DataBind(), ValidValues = new ValidValues(), Item = this };
-                case BoFormItemTypes.it_CHECK_BOX: return new CheckBox { DataBind = new DataBind() };
-                case BoFormItemTypes.it_FOLDER: return new Folder { DataBind = new DataBind() };
-                case BoFormItemTypes.it_OPTION_BUTTON: return new OptionBtn { DataBind = new DataBind() };
+                case BoFormItemTypes.it_COMBO_BOX: return new ComboBox { DataBind = new DataBind { Item = this }, ValidValues = new ValidValues(), Item = this };
+                case BoFormItemTypes.it_CHECK_BOX: return new CheckBox { DataBind = new DataBind { Item = this } };
+                case BoFormItemTypes.it_FOLDER: return new Folder { DataBind = new DataBind { Item = this } };
+                case BoFormItemTypes.it_OPTION_BUTTON: return new OptionBtn { DataBind = new DataBind { Item = this } };
                 case BoFormItemTypes.it_LINKED_BUTTON: return new LinkedButton();
-                case BoFormItemTypes.it_PICTURE: return new PictureBox { DataBind = new DataBind() };
+                case BoFormItemTypes.it_PICTURE: return new PictureBox { DataBind = new DataBind { Item = this } };
                 case BoFormItemTypes.it_MATRIX: return new Matrix();
                 case BoFormItemTypes.it_GRID: return new Grid();
-                case BoFormItemTypes.it_BUTTON_COMBO: return new ButtonCombo { DataBind = new DataBind(), ValidValues = new ValidValues() };
+                case BoFormItemTypes.it_BUTTON_COMBO: return new ButtonCombo { DataBind = new DataBind { Item = this }, ValidValues = new ValidValues() };
                 case BoFormItemTypes.it_ACTIVE_X: return new ActiveX();
             }
             return null;
@@ -262,6 +262,7 @@ namespace SAPbouiCOM
         public string UniqueID { get; }
         public BoFormItemTypes Type { get; }
         public dynamic Specific { get; }
+        internal Form Form => _form;
         public bool AffectsFormMode { get; set; }
         public int BackColor { get; set; }
         public string Description { get; set; }
@@ -349,6 +350,34 @@ namespace SAPbouiCOM
         public string GetValue(object Index, int RecordNumber) { return _rows[RecordNumber].TryGetValue(Index.ToString(), out var v) ? v : ""; }
         public void SetValue(object Index, int RecordNumber, string newVal) { _rows[RecordNumber][Index.ToString()] = newVal; }
         public void Query(Conditions Conds = null) { throw NotOffered("Query"); }
+
+        /// <summary>The field naming the form's record, and the fields the form's items are bound to.</summary>
+        internal string Key;
+        internal readonly HashSet<string> Bound = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>Reads the form's record by its key from the company database (a table it lacks or no such record: the row stays as given).</summary>
+        internal void Read(Company company)
+        {
+            var db = Database(company);
+            if (Key == null || !db.TableExists(TableName)) return;
+            var rows = SAPbobsCOM.Records.Select(db, TableName, Key, GetValue(Key, 0)).Rows;
+            if (rows.Count > 0)
+                foreach (System.Data.DataColumn c in rows[0].Table.Columns) SetValue(c.ColumnName, 0, Convert.ToString(rows[0][c], System.Globalization.CultureInfo.InvariantCulture));
+        }
+
+        /// <summary>Writes the bound fields back to the form's record.</summary>
+        internal void Write(Company company)
+        {
+            if (Key == null || Bound.Count == 0) return;
+            var values = Bound.Concat(new[] { Key }).Distinct(StringComparer.OrdinalIgnoreCase).ToDictionary(f => f, f => (object)GetValue(f, 0));
+            SAPbobsCOM.Records.Update(Database(company), TableName, values, Key);
+        }
+
+        private static SAPbobsCOM.CompanyDatabase Database(Company company)
+        {
+            object di = company.GetDICompany();
+            return ((SAPbobsCOM.Company)di).Database;
+        }
     }
 
     public class UserDataSources : StandIn

@@ -160,7 +160,8 @@ namespace SAPbouiCOM
         public ValidValue Selected { get; set; }
         public int TabOrder { get; set; }
         public ValidValues ValidValues { get; set; }
-        public string Value { get; set; }
+        private string value;
+        public string Value { get => DataBind?.Read(value) ?? value; set { if (DataBind?.Write(value) != true) this.value = value; } }
     }
 
     public partial class ComboBoxColumn : GridColumn
@@ -238,7 +239,28 @@ namespace SAPbouiCOM
         public string Alias { get; set; }
         public void Bind(string UID, string columnUid) { throw NotOffered("Bind"); }
         public bool DataBound { get; set; }
-        public void SetBound(bool Bound = false, string TableName = "", string Alias = "") { throw NotOffered("SetBound"); }
+        internal Item Item;
+        private DBDataSource source;
+
+        /// <summary>Binds the item to the field of its form's data source of that table: the item shows and sets the field.</summary>
+        public void SetBound(bool Bound = false, string TableName = "", string Alias = "")
+        {
+            DataBound = Bound;
+            this.TableName = TableName;
+            this.Alias = Alias;
+            source = Bound ? Item.Form.DataSources.DBDataSources.Item(TableName) : null;
+            if (source == null) return;
+            source.Bound.Add(Alias);
+            if (source.Size == 0) source.InsertRecord(0);
+        }
+
+        internal string Read(string own) => source != null ? source.GetValue(Alias, source.Offset) : own;
+
+        internal bool Write(string value)
+        {
+            source?.SetValue(Alias, source.Offset, value);
+            return source != null;
+        }
         public string TableName { get; set; }
         public void UnBind() { throw NotOffered("UnBind"); }
     }
@@ -363,7 +385,8 @@ namespace SAPbouiCOM
         public bool SuppressZeros { get; set; }
         public int TabOrder { get; set; }
         public int TextStyle { get; set; }
-        public string Value { get; set; }
+        private string value;
+        public string Value { get => DataBind?.Read(value) ?? value; set { if (DataBind?.Write(value) != true) this.value = value; } }
     }
 
     public partial class EditTextColumn : GridColumn

@@ -2,10 +2,13 @@
 // reads the user's actions from its standard input, one a line, performs each as the client does (raising the
 // add-on's events) and writes what the client shows to standard output, each line beginning "client: ":
 //   open <form type> [<item uid>:<item type>]… [<table>.<field>=<value>]…   opens a form of that type with those
-//        items of the client's own and one data source row; the add-on gets its load, then its activation
+//        items of the client's own and one data source row, the record its first field names read from the company
+//        database; the add-on gets its load, then its activation
 //   menus <menu uid>          lists the entries under the menu: "client: menu <uid> \"<caption>\" enabled|disabled"
 //   menu <menu uid>           chooses the menu
-//   add|update <object type>  adds or updates the active form's document (the form data event, before and after)
+//   add|update <object type>  adds or updates the active form's document (the form data event, before and after;
+//                             an update writes the fields items are bound to back to the record)
+//   choose <item uid> <value> chooses the value in the active form's combo box
 //   items                     lists the active form's items: "client: item <uid> <type> <caption or value>" (a grid:
 //                             "<n> rows <column captions>")
 // after each action "client: done <action>". Status bar texts and message boxes show as "client: status <type> <text>"
@@ -62,10 +65,11 @@ namespace SAPbouiCOM
                                 string table = word.Substring(0, dot);
                                 var source = f.DataSources.DBDataSources.Cast<DBDataSource>().FirstOrDefault(s => s.TableName == table)
                                     ?? f.DataSources.DBDataSources.Add(table);
-                                if (source.Size == 0) source.InsertRecord(0);
+                                if (source.Size == 0) { source.InsertRecord(0); source.Key = word.Substring(dot + 1, eq - dot - 1); }
                                 source.SetValue(word.Substring(dot + 1, eq - dot - 1), 0, word.Substring(eq + 1));
                             }
                         }
+                        foreach (DBDataSource source in f.DataSources.DBDataSources) source.Read(Company);
                     });
                     form.Raise(BoEventTypes.et_FORM_ACTIVATE, "");
                     break;
@@ -80,8 +84,15 @@ namespace SAPbouiCOM
                 case "update":
                     var active = Forms.ActiveForm;
                     var type = words[0] == "add" ? BoEventTypes.et_FORM_DATA_ADD : BoEventTypes.et_FORM_DATA_UPDATE;
-                    if (RaiseFormDataEvent(NewBusinessObjectInfo(active, type, words[1], true)))
-                        RaiseFormDataEvent(NewBusinessObjectInfo(active, type, words[1], false));
+                    if (!RaiseFormDataEvent(NewBusinessObjectInfo(active, type, words[1], true))) break;
+                    if (type == BoEventTypes.et_FORM_DATA_UPDATE)
+                        foreach (DBDataSource source in active.DataSources.DBDataSources) source.Write(Company);
+                    RaiseFormDataEvent(NewBusinessObjectInfo(active, type, words[1], false));
+                    break;
+                case "choose":
+                    object combo = Forms.ActiveForm.Items.Item(words[1]).Specific;
+                    ((ComboBox)combo).Select(words[2]);
+                    Forms.ActiveForm.Raise(BoEventTypes.et_COMBO_SELECT, words[1]);
                     break;
                 case "items":
                     foreach (Item item in Forms.ActiveForm.Items)

@@ -89,6 +89,18 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon.Tests
             Assert.Contains("client: item PLC it_COMBO_BOX", items);
         }
 
+        [Fact]
+        public void EmployeeForm_APrinterChosenThereIsSavedWithTheEmployeeAndShownAgain()
+        {
+            client.Do("open 60100 13:8 64:16 48:113 OHEM.empID=2");
+            client.Do("choose PLC ZEBRA2");
+            client.Do("update 171");
+
+            Assert.Equal("ZEBRA2", client.Printer(2));
+            client.Do("open 60100 13:8 64:16 48:113 OHEM.empID=2");
+            Assert.Contains("client: item PLC it_COMBO_BOX ZEBRA2", client.Do("items"));
+        }
+
         /// <summary>The company, the printing server and the add-on, started once for the tests above.</summary>
         public sealed class Client : IDisposable
         {
@@ -114,6 +126,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon.Tests
                 new DBInstaller { connection = new SapDbConnection(company, name, "HANA") }.BuildDB();
                 company.Disconnect();
 
+                Sql(name, "INSERT INTO \"" + name + "\".\"OHEM\" (\"empID\") VALUES (2)");
                 int port = FreePort();
                 Sql(name, "INSERT INTO \"" + name + "\".\"OUDG\" (\"Code\", \"U_UserPrinter\") VALUES ('LBL', 'ZEBRA1')");
                 Sql(name, "INSERT INTO \"" + name + "\".\"@CT_LP_CONF\" (\"DocEntry\", \"U_CurrentVersion\", \"U_PrintingServer\") VALUES (1, '1', 'http://127.0.0.1:" + port + "/')");
@@ -161,6 +174,19 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon.Tests
                     if (line == "client: done " + action) return shown.ToString();
                 }
                 throw new TimeoutException(action + ":\n" + shown);
+            }
+
+            /// <summary>The label printer saved with the employee.</summary>
+            public string Printer(int employee)
+            {
+                var cs = new NpgsqlConnectionStringBuilder { Host = Server.Split(':')[0], Port = int.Parse(Server.Split(':')[1]), Database = name, Username = UserName, Password = Password, Pooling = false };
+                using (var c = new NpgsqlConnection(cs.ToString()))
+                using (var cmd = new NpgsqlCommand("SELECT \"U_Printer\" FROM \"" + name + "\".\"OHEM\" WHERE \"empID\" = @e", c))
+                {
+                    cmd.Parameters.AddWithValue("e", employee);
+                    c.Open();
+                    return cmd.ExecuteScalar() as string;
+                }
             }
 
             private void Serve()

@@ -11,6 +11,9 @@ using System.Runtime.InteropServices;
 using Npgsql;
 using Sap.Data.Hana;
 
+// the client stand-in reads and writes a form's record as the client does
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("SAPbouiCOM")]
+
 namespace SAPbobsCOM
 {
     internal sealed class CompanyDatabase : IDisposable
