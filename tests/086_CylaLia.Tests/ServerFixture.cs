@@ -132,7 +132,7 @@ namespace CylaLia.WMS.Server.Tests
             try { Directory.Delete(folder, true); } catch { }
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -141,19 +141,21 @@ namespace CylaLia.WMS.Server.Tests
             return port;
         }
 
-        private static void Admin(string sql)
+        internal static void Admin(string sql) { Scalar("postgres", sql); }
+
+        internal static object Scalar(string database, string sql)
         {
             var parts = Server.Split(':');
             var cs = new NpgsqlConnectionStringBuilder
             {
-                Host = parts[0], Port = parts.Length > 1 ? int.Parse(parts[1]) : 5432, Database = "postgres",
+                Host = parts[0], Port = parts.Length > 1 ? int.Parse(parts[1]) : 5432, Database = database,
                 Username = UserName, Password = Password, Pooling = false
             }.ToString();
             using (var c = new NpgsqlConnection(cs))
             using (var cmd = new NpgsqlCommand(sql, c))
             {
                 c.Open();
-                cmd.ExecuteNonQuery();
+                return cmd.ExecuteScalar();
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Collections.Generic;
@@ -378,7 +379,7 @@ namespace UDOFromXml
             {
                 // The metadata object is released and collected before another metadata object is
                 // requested from the company.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(userTable);
+                if (Marshal.IsComObject(userTable)) Marshal.ReleaseComObject(userTable);
                 userTable = null;
                 GC.Collect();
             }
@@ -401,7 +402,7 @@ namespace UDOFromXml
             }
             finally
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(userField);
+                if (Marshal.IsComObject(userField)) Marshal.ReleaseComObject(userField);
                 userField = null;
                 GC.Collect();
             }
@@ -440,8 +441,8 @@ namespace UDOFromXml
                     Field oField = oFields.Item(0);
                   
                     dynamic val = oField.Value;
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(oField);
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(oFields);
+                    if (Marshal.IsComObject(oField)) Marshal.ReleaseComObject(oField);
+                    if (Marshal.IsComObject(oFields)) Marshal.ReleaseComObject(oFields);
 
                     // The version is stored as text in an Alpha(10) column and parsed with the
                     // invariant culture. This keeps "1.5" readable on machines whose decimal
@@ -451,7 +452,7 @@ namespace UDOFromXml
                     isInstalled = true;
                 }
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(oRecordSet);
+                if (Marshal.IsComObject(oRecordSet)) Marshal.ReleaseComObject(oRecordSet);
 
                 // Only versions strictly newer than the recorded one are applied. With a recorded
                 // "1.2" and versions 1.0, 1.2, 1.5 and 2.0 in the file, only 1.5 and 2.0 run. With
@@ -497,7 +498,7 @@ namespace UDOFromXml
                     oRecordSet.DoQuery(string.Format("INSERT INTO \"@CT_GEN_OUDO\" (\"Code\", \"Name\", \"U_Version\") VALUES ('{0}', '{1}', '{2}')", EscapeSql(obj.Code), EscapeSql(obj.Code), UDOVersion.ToString(System.Globalization.CultureInfo.InvariantCulture.NumberFormat)));
                 }
 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(oRecordSet);
+                if (Marshal.IsComObject(oRecordSet)) Marshal.ReleaseComObject(oRecordSet);
             }
             catch (Exception ex)
             {
@@ -516,9 +517,9 @@ namespace UDOFromXml
             Fields oFields = oRecordSet.Fields;
             Field oField = oFields.Item(0);
             dynamic count = oField.Value;
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(oField);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(oFields);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(oRecordSet);
+            if (Marshal.IsComObject(oField)) Marshal.ReleaseComObject(oField);
+            if (Marshal.IsComObject(oFields)) Marshal.ReleaseComObject(oFields);
+            if (Marshal.IsComObject(oRecordSet)) Marshal.ReleaseComObject(oRecordSet);
             return count > 0;
         }
 
@@ -558,7 +559,7 @@ namespace UDOFromXml
 
             lErrCode = oUserObjectMD.Update();
             sErrMsg = oCompany.GetLastErrorDescription();
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(oUserObjectMD);
+            if (Marshal.IsComObject(oUserObjectMD)) Marshal.ReleaseComObject(oUserObjectMD);
             if(lErrCode!=0)
                 throw new Exception(sErrMsg);
         }
@@ -649,7 +650,7 @@ namespace UDOFromXml
                     childTables.LogTableName = obj.UserDefinedObject[0].ChildObject[i].LogTable;
                     childTables.Add();
                 }
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(childTables);
+                if (Marshal.IsComObject(childTables)) Marshal.ReleaseComObject(childTables);
                 UserObjectMD_FindColumns findClmns = o_UserObjectMD.FindColumns;
                 for (; j < obj.UserDefinedObject[0].FindColumn.Count; j++)
                 {
@@ -663,7 +664,7 @@ namespace UDOFromXml
                     findClmns.ColumnDescription = obj.UserDefinedObject[0].FindColumn[j].Description;
                     findClmns.Add();
                 }
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(findClmns);
+                if (Marshal.IsComObject(findClmns)) Marshal.ReleaseComObject(findClmns);
                 UserObjectMD_FormColumns formClmns = o_UserObjectMD.FormColumns;
                 // The key column, Code for master data or DocEntry for documents, is always added
                 // as the first form column, ahead of the columns listed in the file.
@@ -691,7 +692,7 @@ namespace UDOFromXml
                     formClmns.FormColumnDescription = obj.UserDefinedObject[0].FormColumn[k].Description;
                     formClmns.Add();
                 }
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(formClmns);
+                if (Marshal.IsComObject(formClmns)) Marshal.ReleaseComObject(formClmns);
                 if (installed)
                 {
                     lErrCode = o_UserObjectMD.Update();
@@ -701,7 +702,7 @@ namespace UDOFromXml
                     lErrCode = o_UserObjectMD.Add();
                 }
                     
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(o_UserObjectMD);
+                if (Marshal.IsComObject(o_UserObjectMD)) Marshal.ReleaseComObject(o_UserObjectMD);
                 // The object is released before the error check, so the message is read from the
                 // company rather than from the object.
                 if (0 != lErrCode)
@@ -748,7 +749,7 @@ namespace UDOFromXml
                     lErrCode = userTable.Update();
                 }
                 sErrMsg = oCompany.GetLastErrorDescription();
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(userTable);
+                if (Marshal.IsComObject(userTable)) Marshal.ReleaseComObject(userTable);
                 if (lErrCode != 0)
                 {
                     throw new Exception(sErrMsg);
@@ -932,14 +933,14 @@ namespace UDOFromXml
                             uField.DefaultValue = obj.Table[i].Column[j].DefaultValue;
                         }
 
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(validValues);
+                        if (Marshal.IsComObject(validValues)) Marshal.ReleaseComObject(validValues);
                         lErrCode = uField.Add();
                     }
                     j++;
                     // The valid-value index restarts for the next column.
                     k = 0;
 
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(uField);
+                    if (Marshal.IsComObject(uField)) Marshal.ReleaseComObject(uField);
 
                     // Existing fields that needed no update keep the previous lErrCode. That value
                     // is 0 here, because any nonzero code would already have thrown.
@@ -1006,8 +1007,8 @@ namespace UDOFromXml
                     j++;
                     l = 0;
 
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(el);
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(vr);
+                    if (Marshal.IsComObject(el)) Marshal.ReleaseComObject(el);
+                    if (Marshal.IsComObject(vr)) Marshal.ReleaseComObject(vr);
                 }
                 // The key index restarts for the next table.
                 j = 0;
@@ -1087,7 +1088,7 @@ namespace UDOFromXml
                             k++;
                         }
 
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(validValues);
+                        if (Marshal.IsComObject(validValues)) Marshal.ReleaseComObject(validValues);
                     }
                     if (flag)
                     {
@@ -1098,7 +1099,7 @@ namespace UDOFromXml
                     lErrCode = userField.Add();
                     sErrMsg = oCompany.GetLastErrorDescription();
 
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(userField);
+                    if (Marshal.IsComObject(userField)) Marshal.ReleaseComObject(userField);
 
                     if (lErrCode != 0)
                     {
@@ -1130,19 +1131,19 @@ namespace UDOFromXml
                 {
                     aliasField = oFields.Item(0);
                     string alias = aliasField.Value.ToString();
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(aliasField);
+                    if (Marshal.IsComObject(aliasField)) Marshal.ReleaseComObject(aliasField);
 
                     Field idField = oFields.Item(1);
                     fieldId = idField.Value;
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(idField);
+                    if (Marshal.IsComObject(idField)) Marshal.ReleaseComObject(idField);
 
                     dict[alias] = fieldId;
                     oRecordSet.MoveNext();
                 }
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(oFields);
+                if (Marshal.IsComObject(oFields)) Marshal.ReleaseComObject(oFields);
             }
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(oRecordSet);
+            if (Marshal.IsComObject(oRecordSet)) Marshal.ReleaseComObject(oRecordSet);
             return dict;
         }
         #endregion
