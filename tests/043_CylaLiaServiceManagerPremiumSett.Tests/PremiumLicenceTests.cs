@@ -29,6 +29,20 @@ namespace CylaLia.ServiceManager.PremiumSettings.Tests
         }
 
         [Fact]
+        public void WithoutALicenceFile_TheViewGetsAnEmptyCompanyAndNoTrialBeforeAnInstallDateIsRecorded()
+        {
+            var manager = new PremiumLicenseManager();
+
+            PremiumCompany company = manager.GetCompany;
+            Assert.Null(company.CompanyName);
+            Assert.Null(company.CompanyVersion);
+            Assert.Equal("", string.Join(", ", manager.GetLegalVersions));
+            Assert.False(manager.IsValid(company.CompanyVersion));
+            Assert.False(manager.IsTrial);
+            Assert.Equal(-1, manager.DaysLeft);
+        }
+
+        [Fact]
         public void UnsignedPremiumLicence_IsStoredButNeitherValidNorTrial()
         {
             var manager = new PremiumLicenseManager();

@@ -38,7 +38,7 @@ namespace CylaLia.LicenseServer.API.LicenceFiles
         [XmlElement]
         public string CompanyNIP { get; set; }
         [XmlElement]
-        public List<string> SAPVersions { get; set; }
+        public List<string> SAPVersions { get; set; } = new List<string>();
         [XmlElement]
         public string HardwareKey { get; set; }
         [XmlElement]
