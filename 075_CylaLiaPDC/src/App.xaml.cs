@@ -57,6 +57,11 @@ namespace CylaLia.PDC
 				return sslPolicyErrors == SslPolicyErrors.None;
 			};
 
+			// The terminal's barcode scanner, a keyboard wedge (053): MainWindow_Loaded attaches the model's BarcodeScan to
+			// it and BaseModel.SetScannerKey feeds it the window's typed characters. Its start and end codes are STX and ETX,
+			// which the suite's other users of 053 take when nothing else is set (083's ScannerConfig).
+			BaseModel.MainBarcodeScanner = new CylaLia.Scanner.USBKeyboardEmulation.USBKeyboardEmulation(2, 3);
+
 			base.OnStartup(e);
 		}
 

@@ -27,7 +27,7 @@ namespace CylaLia.PDC.Tests
     /// The PDC terminal's own calls (its AppEngineClient and AppEngineCommands, its URL table, its managers and models
     /// that need no window) against the AppEngine host with the PDC and ProcessForce plug-ins on 127.0.0.1.
     /// </summary>
-    public class PdcTerminalTests : IClassFixture<PluginHostFixture>
+    public partial class PdcTerminalTests : IClassFixture<PluginHostFixture>
     {
         private readonly PluginHostFixture host;
 
@@ -163,35 +163,6 @@ namespace CylaLia.PDC.Tests
             var refused = Assert.Throws<AggregateException>(() => commands.GetQueryResult<dynamic>("SELECT 1 AS \"One\" FROM DUMMY").Result);
             Assert.DoesNotContain("AE Request Exception", refused.InnerException.Message); // the 401 path (SLConnectionError), not another status
             Assert.False(BaseModel.AppEngineClient.IsAuthenticated);
-        }
-
-        /// <summary>
-        /// Licence (issue item 4): the connect's licence check (BaseModel.HasLicence) reads the licence server's host and
-        /// port from @CT_PF_CONFIG through the core's query route and asks that licence server (035 from its host, on
-        /// 127.0.0.1) IsUserAllowed for this terminal; with no PDC licence it answers false, on which the connect shows
-        /// "No Licence assigned" and stays NotConnected (that part, InternalConnect, calls WPF's Application, which Mono
-        /// lacks).
-        /// </summary>
-        [Fact]
-        public void LicenceServerRefusesTheTerminal()
-        {
-            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pdc-licence-tests-" + Guid.NewGuid().ToString("N"));
-            var server = CylaLia.LicenseServer.Host.Program.Start($"http://127.0.0.1:{port}/", folder);
-            try
-            {
-                host.Execute("UPDATE \"@CT_PF_CONFIG\" SET \"U_LicServer\" = '127.0.0.1', \"U_LicSerPort\" = @p0", port.ToString());
-                var hasLicence = typeof(BaseModel).GetMethod("HasLicence", BindingFlags.NonPublic | BindingFlags.Instance);
-                Assert.False((bool)hasLicence.Invoke(new BaseModel(), null));
-            }
-            finally
-            {
-                server.CloseAsync().Wait();
-                server.Dispose();
-            }
         }
 
         /// <summary>
