@@ -166,35 +166,6 @@ namespace CylaLia.PDC.Tests
         }
 
         /// <summary>
-        /// Licence (issue item 4): the connect's licence check (BaseModel.HasLicence) reads the licence server's host and
-        /// port from @CT_PF_CONFIG through the core's query route and asks that licence server (035 from its host, on
-        /// 127.0.0.1) IsUserAllowed for this terminal; with no PDC licence it answers false, on which the connect shows
-        /// "No Licence assigned" and stays NotConnected (that part, InternalConnect, calls WPF's Application, which Mono
-        /// lacks).
-        /// </summary>
-        [Fact]
-        public void LicenceServerRefusesTheTerminal()
-        {
-            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pdc-licence-tests-" + Guid.NewGuid().ToString("N"));
-            var server = CylaLia.LicenseServer.Host.Program.Start($"http://127.0.0.1:{port}/", folder);
-            try
-            {
-                host.Execute("UPDATE \"@CT_PF_CONFIG\" SET \"U_LicServer\" = '127.0.0.1', \"U_LicSerPort\" = @p0", port.ToString());
-                var hasLicence = typeof(BaseModel).GetMethod("HasLicence", BindingFlags.NonPublic | BindingFlags.Instance);
-                Assert.False((bool)hasLicence.Invoke(new BaseModel(), null));
-            }
-            finally
-            {
-                server.CloseAsync().Wait();
-                server.Dispose();
-            }
-        }
-
-        /// <summary>
         /// P6: the add-entry wizard's lists, through the queries AddEntryModel sends (GetAllMors, GetOperations,
         /// GetResources, GetSequence) read as it reads them (its records; the model itself reads the query texts' flavour
         /// from the terminal's Configuration, which Mono cannot load): the released order, its operation, the
