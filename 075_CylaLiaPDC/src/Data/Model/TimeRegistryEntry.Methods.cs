@@ -34,6 +34,23 @@ namespace CylaLia.PDC.Data.Model
 
         public BaseCommand QtyRegister { get; set; }
 
+        public BaseCommand OperationBind { get; set; }
+
+        public BaseCommand OpenAttachments { get; set; }
+
+        public BaseCommand OperationProperties { get; set; }
+
+        public BaseCommand OpenTooling { get; set; }
+
+        public BaseCommand ResourceProperties { get; set; }
+
+        public BaseCommand OpenIOProp { get; set; }
+
+        public BaseCommand ItemDetailsProperties { get; set; }
+
+        /// <summary>The reasons the downtime panel's Add lists (DownTimeConfirmation.Reasons).</summary>
+        public ObservableCollection<ReasonRepresentation> DownTimeReasons { get; } = new ObservableCollection<ReasonRepresentation>();
+
         public int DownTimeDocNum
         {
             get { return _DownTimeDocNum; }
@@ -92,6 +109,13 @@ namespace CylaLia.PDC.Data.Model
             StartCommand = new BaseCommand(ExecStart);
             Complete = new BaseCommand(ExecCompleate);
             QtyRegister = new BaseCommand(ExecQtyRegister);
+            OperationBind = new BaseCommand(ExecOperationBind);
+            OpenAttachments = new BaseCommand(ExecOpenAttachments);
+            OperationProperties = new BaseCommand(ExecOperationProperties);
+            OpenTooling = new BaseCommand(ExecOpenTooling);
+            ResourceProperties = new BaseCommand(ExecResourceProperties);
+            OpenIOProp = new BaseCommand(ExecOpenIOProp);
+            ItemDetailsProperties = new BaseCommand(ExecItemDetailsProperties);
         }
 
         /// <summary>Starts the selected time (SetupTime / RunTime, or the command's parameter), or stops it when it runs.</summary>
