@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using CylaLia.PDC.Data.Model;
 using CylaLia.AppEngine.Host.Tests;
 using CylaLia.ProcessForce.API.Tests;
+using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PickOrder;
+using CylaLia.Core.Connection.Factory;
+using SAPbobsCOM;
 using Xunit;
 
 namespace CylaLia.PDC.Tests
@@ -50,36 +54,112 @@ namespace CylaLia.PDC.Tests
 
         /// <summary>
         /// Pick and pack, a material issue (TimeRegistryEntry.OpenIssueMaterialsWindow over an IssuePickManager, whose
-        /// class Mono cannot load: it holds the WPF tile), through the queries the manager sends: the order's material
-        /// lines for the operation as GetAvailbleItems reads them (GetPickOrdersMaterialToUse), where an open pick order's
-        /// quantity counts as picked, and the issue history LoadMaterialHistory reads (GetIssueInventoryHistory).
+        /// class Mono cannot load: it holds the WPF tile), through what the manager sends: the order's material lines for
+        /// the operation as GetAvailbleItems reads them (GetPickOrdersMaterialToUse); the window's OK (Confirm, ExecConfirm:
+        /// the order's status read, then CreateNewPickOrder) with the line of a listed material (ExecAddNewItem) of 3, sent
+        /// as CreateNewPickOrder builds it (CreatePickOrder); the pick order's quantity then counted as picked, and the issue
+        /// history LoadMaterialHistory reads (GetIssueInventoryHistory).
         /// </summary>
         [Fact]
         public void PickAndPackIssuesTheOrdersMaterial()
         {
-            ProcessForceTables.Install(Company, "Documents.PickOrder.PickOrder");
-            host.Execute("ALTER TABLE \"OWHS\" ADD COLUMN IF NOT EXISTS \"WhsName\" varchar(100)");
-            host.Execute("INSERT INTO \"OWHS\" (\"WhsCode\", \"WhsName\") SELECT '01', 'Main' WHERE NOT EXISTS (SELECT 1 FROM \"OWHS\" WHERE \"WhsCode\" = '01')");
-            host.Execute("ALTER TABLE \"OITM\" ADD COLUMN IF NOT EXISTS \"CodeBars\" varchar(254), ADD COLUMN IF NOT EXISTS \"ManBtchNum\" char(1), ADD COLUMN IF NOT EXISTS \"ManSerNum\" char(1)");
-            host.Execute("INSERT INTO \"OITM\" (\"ItemCode\", \"ItemName\") VALUES ('SCREW', 'Screw') ON CONFLICT DO NOTHING");
-            host.Execute("INSERT INTO \"@CT_PF_MOR3\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_ItemCode\", \"U_Sequence\", \"U_PlannedQty\", \"U_ActualQty\", \"U_Locked\", \"U_WhsCode\") " +
-                "VALUES (1, 1, 1, 'SCREW', 10, 4, 0, 'N', '01') ON CONFLICT DO NOTHING");
+            var order = OrderForPicking();
             var commands = BaseModel.AppEngineClient.Commands;
             Func<dynamic> material = () => commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GetPickOrdersMaterialToUse, true)
-                .Replace("@DocEntry", "1").Replace("@RtgOprCode", "1")).Result.First;
+                .Replace("@DocEntry", order.ToString()).Replace("@RtgOprCode", "1")).Result.First;
             var screw = material();
-            Assert.Equal("SCREW|1|Main", $"{screw.ItemCode.Value}|{screw.BaseLineNum.Value}|{screw.WhsName.Value}");
-            Assert.Equal(4d, BaseModel.GetDouble((string)screw.PlannedQuantity.Value, 0d));
+            Assert.Equal("SCREW|1|Main|N", $"{screw.ItemCode.Value}|{screw.BaseLineNum.Value}|{screw.WhsName.Value}|{screw.ManagedBy.Value}");
             Assert.Equal(0d, BaseModel.GetDouble((string)screw.TotalPicked.Value, 0d));
 
-            // a pick order (of the manager's OK, CreateNewPickOrder) still open with 3 of them on the order's line 1
-            host.Execute("INSERT INTO \"@CT_PF_OPOR\" (\"DocEntry\", \"DocNum\", \"Status\", \"Canceled\") VALUES (1, 1, 'O', 'N') ON CONFLICT DO NOTHING");
-            host.Execute("INSERT INTO \"@CT_PF_POR1\" (\"DocEntry\", \"LineId\", \"U_ItemCode\", \"U_BaseEntry\", \"U_BaseLineNo\", \"U_BaseType\", \"U_BaseRef\", \"U_OprCode\", \"U_PickedQty\") " +
-                "VALUES (1, 1, 'SCREW', 1, 1, '999000001', 'IT', 'OP10', 3) ON CONFLICT DO NOTHING");
+            // ExecConfirm: an order neither finished nor closed gets its pick order
+            Assert.Equal("RL", (string)commands.GetQueryResult<dynamic>($"SELECT \"U_Status\" FROM \"@CT_PF_OMOR\" WHERE \"DocEntry\" = {order}").Result.First.U_Status.Value);
+            // the line of a material managed by neither batch nor serial: one picked entry of the line's quantity
+            var line = new PickOrderRequiredItems
+            {
+                U_DocType = "60", U_ItemCode = "SCREW", U_PickedQty = 3, U_PlannedQty = BaseModel.GetDouble((string)screw.PlannedQuantity.Value, 0d), U_BaseEntry = order, U_OprCode = "OP10",
+                U_BaseLineNo = int.Parse((string)screw.BaseLineNum.Value), U_Revision = (string)screw.Revision.Value, U_BaseRef = "IT", U_BaseType = "999000001",
+                U_SrcWhsCode = (string)screw.WhsCode.Value, U_DstWhsCode = (string)screw.WhsCode.Value,
+                PickedItems = new List<PickOrderPickedItems> { new PickOrderPickedItems { U_Quantity = 3, U_ItemCode = "SCREW" } }
+            };
+            var created = commands.CreatePickOrder(new PickOrder
+            {
+                U_Employee = 21, U_Remarks = "line 1", U_Date = DateTime.Today, RequiredItems = new List<PickOrderRequiredItems> { line }
+            }).Result;
+            Assert.True(created.DocEntry > 0);
+            Assert.Equal("O|21|line 1", host.Scalar("SELECT concat_ws('|', \"Status\", \"U_Employee\", \"U_Remarks\") FROM \"@CT_PF_OPOR\" WHERE \"DocEntry\" = @p0", created.DocEntry));
+            Assert.Equal($"SCREW|code00|3.000000|PPWH|999000001|{order}|1|IT", host.Scalar("SELECT concat_ws('|', \"U_ItemCode\", \"U_Revision\", \"U_PickedQty\", \"U_SrcWhsCode\", " +
+                "\"U_BaseType\", \"U_BaseEntry\", \"U_BaseLineNo\", \"U_BaseRef\") FROM \"@CT_PF_POR1\" WHERE \"DocEntry\" = @p0", created.DocEntry));
+            // the picked entry on its required line (1)
+            Assert.Equal("SCREW|3.000000|1", host.Scalar("SELECT concat_ws('|', \"U_ItemCode\", \"U_Quantity\", \"U_ReqItmLn\") FROM \"@CT_PF_POR2\" WHERE \"DocEntry\" = @p0", created.DocEntry));
+            // the order's manual item lines locked while the pick order takes them
+            Assert.Equal("Y", host.Scalar("SELECT \"U_Locked\" FROM \"@CT_PF_MOR3\" WHERE \"DocEntry\" = @p0 AND \"U_ItemCode\" = 'SCREW'", order));
             Assert.Equal(3d, BaseModel.GetDouble((string)material().TotalPicked.Value, 0d));
 
-            var issued = commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GetIssueInventoryHistory, true).Replace("@DocEntry", "1")).Result.First;
-            Assert.Equal("1|SCREW|1|OP10", $"{issued.DocEntry.Value}|{issued.ItemCode.Value}|{issued.BaseLine.Value}|{issued.OprCode.Value}");
+            var issued = commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GetIssueInventoryHistory, true).Replace("@DocEntry", order.ToString())).Result.First;
+            Assert.Equal($"{created.DocEntry}|SCREW|1|3", $"{issued.DocEntry.Value}|{issued.ItemCode.Value}|{issued.BaseLine.Value}|{BaseModel.GetDouble((string)issued.MovedQuantity.Value, 0d)}");
+        }
+
+        /// <summary>
+        /// A released manufacturing order for 4 pumps (PPFG) made from a bill of materials with 2 screws each (SCREW), in
+        /// warehouse PPWH ("Main"), as 088's and the PDC plug-in's tests make it; the pick order object with its series and
+        /// the settings an order's update reads, as the PDC plug-in's tests install them.
+        /// </summary>
+        private int OrderForPicking()
+        {
+            var company = Company;
+            PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.PickOrder.PickOrder");
+            PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.ManufacturingRelations.ManufacturingRelations");
+            host.Execute("INSERT INTO \"NNM1\" VALUES ('CT_PF_PickOrder', 2, 'Primary', 1, 'Default', 0, 'N')");
+            host.Execute("ALTER TABLE \"OWHS\" ADD COLUMN IF NOT EXISTS \"BinActivat\" varchar(1) DEFAULT 'N'");
+            PfObjects.Fields(company, "@CT_PF_CONFIG", BoFieldTypes.db_Alpha, "ProCreateDocSchMOR", "EnableRefMorPlnCst", "MrpCoProdItemCode", "MrpHrItemCode",
+                "PoExMoDlDt", "PostWiPVar", "RefreshMorPlnCosts", "SubOprQty", "AutoCreateQCTestDocuments", "MORStatusToCreateQCTestDocument",
+                "MORStatusToCreateQCTestDocumentForOperations", "CreateOneQCTestWhileStatusChange");
+            host.Execute("UPDATE \"@CT_PF_CONFIG\" SET \"U_AutoCreateQCTestDocuments\" = 'N', \"U_MORStatusToCreateQCTestDocument\" = 'NO', " +
+                "\"U_MORStatusToCreateQCTestDocumentForOperations\" = 'NO'");
+            ProcessForceTables.Table(company, "CT_PF_OQCT", BoUTBTableType.bott_Document, new[]
+            {
+                ProcessForceTables.Field("MnfOrder", BoFieldTypes.db_Numeric, 11), ProcessForceTables.Field("Origin")
+            });
+            var warehouse = (Warehouses)company.GetBusinessObject(BoObjectTypes.oWarehouses);
+            warehouse.WarehouseCode = "PPWH";
+            warehouse.WarehouseName = "Main";
+            Assert.Equal(0, warehouse.Add());
+            var pf = CylaLia.ProcessForce.API.ProcessForceCompanyInitializator.CreateCompany();
+            pf.Connect(DIConnectionFactory.Connections.First(c => c.Value.GetCompany().CompanyDB == host.CompanyDB).Key);
+            foreach (var code in new[] { "PPFG", "SCREW" })
+            {
+                var item = (Items)company.GetBusinessObject(BoObjectTypes.oItems);
+                item.ItemCode = code;
+                item.ItemName = code;
+                item.BarCode = "";
+                item.InventoryUOM = "pcs";
+                item.DefaultWarehouse = "PPWH";
+                item.InventoryItem = BoYesNoEnum.tYES;
+                item.ManageBatchNumbers = BoYesNoEnum.tNO;
+                item.ManageSerialNumbers = BoYesNoEnum.tNO;
+                item.Frozen = BoYesNoEnum.tNO;
+                Assert.Equal(0, item.Add());
+                host.Execute("INSERT INTO \"OITW\" (\"ItemCode\", \"WhsCode\") VALUES (@p0, 'PPWH')", code);
+                var details = (CylaLia.ProcessForce.API.Documents.ItemDetails.IItemDetails)pf.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.ItemDetails);
+                details.U_ItemCode = code;
+                Assert.Equal(0, details.Add());
+            }
+            var bom = (CylaLia.ProcessForce.API.Documents.BillOfMaterials.IBillOfMaterial)pf.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.BillOfMaterial);
+            bom.U_ItemCode = "PPFG";
+            bom.U_Revision = "code00";
+            bom.U_Quantity = 1;
+            bom.U_WhsCode = "PPWH";
+            bom.Items.U_ItemCode = "SCREW";
+            bom.Items.U_Quantity = 2;
+            bom.Items.U_WhsCode = "PPWH";
+            Assert.Equal(0, bom.Add());
+            var order = (CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrder)pf.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.ManufacturingOrder);
+            order.U_RequiredDate = DateTime.Today.AddDays(7);
+            order.U_BOMCode = bom.Code;
+            order.U_Quantity = 4;
+            Assert.Equal(0, order.Add());
+            host.Execute("UPDATE \"@CT_PF_OMOR\" SET \"U_Status\" = 'RL' WHERE \"DocEntry\" = @p0", order.DocEntry);
+            return order.DocEntry;
         }
     }
 }
