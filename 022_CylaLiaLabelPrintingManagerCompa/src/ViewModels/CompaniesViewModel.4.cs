@@ -122,6 +122,9 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
         }
         void INavigationAware.OnNavigatedTo(NavigationContext navigationContext)
         {
+            // The grid's companies, read from the service database when the screen is first shown.
+            if (Companies == null)
+                LoadAvaibleCompanies();
             var paramCount = navigationContext.NavigationService.Journal.CurrentEntry.Parameters.Count();
             if (paramCount > 0)
             {

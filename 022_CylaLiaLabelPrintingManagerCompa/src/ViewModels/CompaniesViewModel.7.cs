@@ -87,6 +87,8 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
         public ICommand CommitSettings { get; }
         public ICommand StartFromScratchCommand { get; }
         public ICommand FixSettings { get; }
+        public ICommand RefreshCommand { get; }
+        public ICommand SaveCommand { get; }
 
         #endregion
         #region BackingFields
@@ -117,6 +119,8 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
             // CanExecute is re-checked only when the command raises its change event.
             StartFromScratchCommand = new DelegateCommand(StartFromScratchHandler, () => Companies.Count == 0);
             FixSettings = new DelegateCommand(FixSettingsHandler);
+            RefreshCommand = new DelegateCommand(RefreshCommandExecute);
+            SaveCommand = new DelegateCommand(SaveCommandExecute);
             InteractionRequest = new InteractionRequest<INotification>();
             // The context is captured on the constructing thread, normally the UI thread, and
             // later used to marshal updates from background tasks.
