@@ -44,7 +44,7 @@ namespace CylaLia.WMS.Server.Host
 
         /// <summary>
         /// Signs in to the company and runs 085's installer when its WMS objects are missing or older than the
-        /// server's database version; a company that cannot be connected is logged and left out.
+        /// server's database version; a company that cannot be connected, or whose install stops, is logged and left out.
         /// </summary>
         public static WMSConnection ConnectCompany(CompanyConfig company, string sapUser, string sapPassword)
         {
@@ -58,8 +58,16 @@ namespace CylaLia.WMS.Server.Host
             if (!connection.IsWMSInstalled || !connection.IfCurrentDbWMSVer())
             {
                 _log.Info("Installing the WMS database objects in {0}", company.DatabaseName);
-                new InstallDbService().InstallDbObject(connection, configuration.LicenseServerSAP, company.ServerName,
-                    configuration.DbServerType, company.DatabaseName, sapUser, sapPassword);
+                try
+                {
+                    new InstallDbService().InstallDbObject(connection, configuration.LicenseServerSAP, company.ServerName,
+                        configuration.DbServerType, company.DatabaseName, sapUser, sapPassword);
+                }
+                catch (Exception e)
+                {
+                    _log.Error(e, "Company {0}: the WMS install stopped: {1}", company.DatabaseName, e.Message);
+                    return null;
+                }
             }
             return connection;
         }

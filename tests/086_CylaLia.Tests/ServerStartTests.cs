@@ -15,13 +15,13 @@ namespace CylaLia.WMS.Server.Tests
     /// The WMS server's own Main, in an application domain whose entry program it is (085's installer finds its
     /// definitions beside the entry program), with the sapUser/sapPassword settings, its configuration naming one new
     /// company: a database of the test's own, dropped at the end. The install's procedure step needs ProcessForce's
-    /// CT_PF_INSTALL on HANA, which a new company lacks (and the HANA stand-in takes no SQLScript): the start stops
-    /// there, after the tables, UDOs and fields (README).
+    /// CT_PF_INSTALL on HANA, which a new company lacks: the install stops there, after the tables, UDOs and fields,
+    /// and the server leaves the company out and serves (README).
     /// </summary>
     public class ServerStartTests
     {
         [Fact]
-        public void StartWithSapUser_InstallsTheWMSTablesUDOsAndFieldsInANewCompany_UntilItsProceduresNeedProcessForce()
+        public void StartWithSapUser_InstallsTheWMSTablesUDOsAndFieldsInANewCompany_ThenServes()
         {
             string company = "WMS_" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant(), config = Path.GetTempFileName();
             string bin = Path.GetDirectoryName(typeof(Host.Program).Assembly.Location), exe = Path.Combine(bin, "CylaLia.WMS.Server.Host.exe");
@@ -45,8 +45,8 @@ namespace CylaLia.WMS.Server.Tests
                     for (int i = 0; i < 600 && info == null && failure == null; i++)
                         try { info = http.GetAsync("Api/info").Result; } catch (AggregateException) { Thread.Sleep(500); }
 
-                Assert.Null(info);
-                Assert.Contains("NotPFInstallProcException", failure.Message);
+                Assert.Null(failure);
+                Assert.Equal(HttpStatusCode.OK, info.StatusCode);
                 Assert.Equal(1L, ServerFixture.Scalar(company, "SELECT COUNT(*) FROM information_schema.tables WHERE table_name = '@CT_WMS_OCCT'"));
                 Assert.NotEqual(0L, ServerFixture.Scalar(company, "SELECT COUNT(*) FROM \"" + company + "\".\"OUDO\" WHERE \"Code\" LIKE 'CT_WMS%'"));
                 Assert.Equal(1L, ServerFixture.Scalar(company, "SELECT COUNT(*) FROM information_schema.columns WHERE table_name = 'OWTQ' AND column_name = 'U_Dismiss'"));
