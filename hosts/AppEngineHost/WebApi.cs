@@ -263,16 +263,21 @@ namespace CylaLia.AppEngine.Host
             var refusal = context.Exception as CylaLia.Core.Licencing.NoLicenceException ?? context.Exception?.InnerException as CylaLia.Core.Licencing.NoLicenceException;
             if (refusal != null)
             {
-                context.Response = context.Request.CreateErrorResponse(HttpStatusCode.Forbidden, refusal.Message);
+                context.Response = Error(context.Request, HttpStatusCode.Forbidden, null, refusal.Message);
                 return;
             }
             if (context.Exception is System.Runtime.InteropServices.COMException missing && missing.ErrorCode == -2028)
             {
-                context.Response = context.Request.CreateErrorResponse(HttpStatusCode.NotFound, missing.Message);
+                context.Response = Error(context.Request, HttpStatusCode.NotFound, null, missing.Message);
                 return;
             }
             var exception = context.Exception as AppEngineException ?? context.Exception?.InnerException as AppEngineException;
-            if (exception == null) return;
+            if (exception == null)
+            {
+                // Any other failure answers with its message, which the clients show (the service's own error text).
+                context.Response = Error(context.Request, HttpStatusCode.InternalServerError, null, context.Exception?.Message);
+                return;
+            }
             var request = context.Request;
             var sessionId = request.GetOwinContext().GetSAPSessionId() ?? request.GetOwinContext().GetAdminSessionId();
             var language = _authentication.GetSession(sessionId)?.Language.ToString();
@@ -280,8 +285,14 @@ namespace CylaLia.AppEngine.Host
             var message = TranslationManager.GetTranslatedMessage(plugin?.Id, language, exception.MessageId, exception.Parameters);
             if (message == exception.MessageId && plugin != null || message.StartsWith(exception.MessageId + " - "))
                 message = TranslationManager.GetTranslatedMessage(null, language, exception.MessageId, exception.Parameters);
-            context.Response = request.CreateErrorResponse(
-                exception is NotFoundException ? HttpStatusCode.NotFound : HttpStatusCode.BadRequest, message);
+            context.Response = Error(request, exception is NotFoundException ? HttpStatusCode.NotFound : HttpStatusCode.BadRequest,
+                exception.MessageId, message);
+        }
+
+        /// <summary>An error answer in the shape the AppEngine's clients read: <c>{code, error: {message}}</c>.</summary>
+        private static HttpResponseMessage Error(HttpRequestMessage request, HttpStatusCode status, string code, string message)
+        {
+            return request.CreateResponse(status, new { code = code ?? ((int)status).ToString(), error = new { message } }, new System.Net.Http.Formatting.JsonMediaTypeFormatter());
         }
     }
 }

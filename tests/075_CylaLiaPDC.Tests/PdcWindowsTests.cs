@@ -97,6 +97,14 @@ namespace CylaLia.PDC.Tests
 
             var issued = commands.GetQueryResult<dynamic>(QueryBase.GetQuery(Query.GetIssueInventoryHistory, true).Replace("@DocEntry", order.ToString())).Result.First;
             Assert.Equal($"{created.DocEntry}|SCREW|1|3", $"{issued.DocEntry.Value}|{issued.ItemCode.Value}|{issued.BaseLine.Value}|{BaseModel.GetDouble((string)issued.MovedQuantity.Value, 0d)}");
+
+            // a pick order for a line of no order: refused, the terminal's error names the service's message
+            line.U_BaseEntry = -1;
+            var refused = Assert.Throws<AggregateException>(() => commands.CreatePickOrder(new PickOrder
+            {
+                U_Employee = 21, U_Date = DateTime.Today, RequiredItems = new List<PickOrderRequiredItems> { line }
+            }).Result);
+            Assert.Contains("Creating pick order error", refused.InnerException.Message);
         }
 
         /// <summary>
