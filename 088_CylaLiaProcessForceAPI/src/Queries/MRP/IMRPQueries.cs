@@ -32,6 +32,7 @@ namespace CylaLia.ProcessForce.API.Queries.MRP
         CTRecordset CoproductsBOMList(string Token);
         CTRecordset CT_PF_RecommendationTree(string Token, string recomendationCode);
         void DeleteOMRBData(string Token, string GUID);
+        void FillOMRBData(string Token, string ScenarioCode, string GUID);
         CTRecordset GetAllBatchesForScenario(string Token, string scenarioCode);
         CTRecordset GetAllSerialsForScenario(string Token, string scenarioCode);
         CTRecordset GetBatchesForItem(string Token, string itemCode, string scenarioCode);

@@ -141,6 +141,13 @@ namespace CylaLia.ProcessForce.API.Tools.MRP
                 runcCounter++;
                 progressService.SetProgress(1);
                 LoadConfiguration(scenario);
+                // The run's items in the working table @CT_PF_OMRB under the run's GUID, which the item and document
+                // texts bind (a run from a package reads its recorded data instead).
+                if (!isRunFromPackage)
+                {
+                    _GUID = Guid.NewGuid().ToString("N");
+                    MRPQueries.FillOMRBData(Token, scenario.Code, _GUID);
+                }
                 progressService.SetProgress(2);
                 InitializeManagers();
                 progressService.SetProgress(3);
