@@ -330,6 +330,10 @@ namespace Sap.Data.Hana
                     if (Keywords.Contains(text))
                     {
                         foreach (var t in TypeNames) if (t.Key.IsMatch(text)) { text = t.Value; break; }
+                        // HANA's DOUBLE is PostgreSQL's DOUBLE PRECISION
+                        if (text.Equals("DOUBLE", StringComparison.OrdinalIgnoreCase)
+                            && !(next >= 0 && tokens[next].Value.Equals("PRECISION", StringComparison.OrdinalIgnoreCase)))
+                            text += " PRECISION";
                         statement.Append(text);
                         continue;
                     }

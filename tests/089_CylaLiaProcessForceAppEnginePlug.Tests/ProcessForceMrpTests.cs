@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Threading;
+using System.Threading.Tasks;
 using CylaLia.AppEngine.Host.Tests;
 using CylaLia.Core.Connection.Factory;
 using CylaLia.ProcessForce.API.Tests;
@@ -128,7 +129,7 @@ END $$");
         public void ScenarioWithoutDemandSavesNoRecommendation()
         {
             Items("IDLEWH", "KITE");
-            Assert.Empty(Run(Scenario("IDLE", "IDLEWH"), false));
+            Assert.Empty(Run(Scenario("IDLE", "IDLEWH"), true));
             Assert.Equal(0L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OMRC\" WHERE \"U_ScenarioCode\" = 'IDLE'"));
         }
 
@@ -154,9 +155,10 @@ END $$");
                 var started = host.Send(HttpMethod.Post, "processforce/odata/Scenario('" + code + "')/PF.RunScenario", new { debug });
                 Assert.True(started.StatusCode == HttpStatusCode.OK, started.Content.ReadAsStringAsync().Result);
                 string status = "R";
+                TaskScheduler.UnobservedTaskException += (o, e) => File.AppendAllText("/tmp/h33a_mrp.txt", e.Exception.ToString() + "\n\n");
                 for (int i = 0; i < 120 && (status == "R" || status == "N" || status == ""); i++)
                 {
-                    Thread.Sleep(1000);
+                    Thread.Sleep(1000); GC.Collect(); GC.WaitForPendingFinalizers();
                     status = Convert.ToString(host.Scalar("SELECT \"U_Status\" FROM \"@CT_PF_OSCE\" WHERE \"Code\" = @p0", code));
                 }
                 Assert.True(status == "S", status + ": " + host.Scalar("SELECT \"U_LastErrorMsg\" FROM \"@CT_PF_OSCE\" WHERE \"Code\" = @p0", code));

@@ -83,7 +83,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators.Loaders
             var data = new WarehousesData();
             // Branch mode is decided first because both lists below depend on it.
             data.BranchEnabled = ItemUtils.BrancheEnabled(configuration.Token);
-            data.DfltWhs = QueryManager.ExecuteSimpleQuery<string>(configuration.Token, "OADM", "DfltWhs", null);
+            data.DfltWhs = QueryManager.ExecuteSimpleQuery<string>(configuration.Token, "OADM", "DfltWhs");
             data.Warehouses = LoadWhs(configuration, data.BranchEnabled);
             data.Branches = LoadBranches(configuration, data.BranchEnabled);
 
