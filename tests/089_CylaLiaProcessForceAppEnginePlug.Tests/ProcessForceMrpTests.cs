@@ -36,7 +36,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             PfDatabase.SapColumns(host.Scalar);
             PfDatabase.Procedures(host.Scalar);
             CylaLia.ProcessForce.API.Tests.PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.MRP.Scenario.Scenario");
-            CylaLia.ProcessForce.API.Tests.PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.MRPOrderRecomendations.MRPOrderRecomendations");
+            CylaLia.ProcessForce.API.Tests.PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.MRPOrderRecomendations.MRPOrderRecomendations", "CT_PF_AMRC");
+            // the log of its links (SAP keeps a logged object's child rows in a log table of their own)
+            host.Execute("CREATE TABLE IF NOT EXISTS \"@CT_PF_AMRC1\" (LIKE \"@CT_PF_MRC1\")");
+            host.Execute("ALTER TABLE \"@CT_PF_AMRC1\" ADD COLUMN IF NOT EXISTS \"LogInst\" integer");
             CylaLia.ProcessForce.API.Tests.PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.ItemDetails.PreferredVendors.PreferredVendors");
             CylaLia.ProcessForce.API.Tests.PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.MRP.BPLeadTime.BPLeadTime");
             // SAP's tables and columns the run reads that the stand-in does not make (as SAP's schema has them)
@@ -54,6 +57,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
                          "\"ShipType\" smallint, \"U_LeadTime\" varchar(20), \"U_ILeadTime\" varchar(20), \"U_DelTimeSlot\" integer, \"U_DfltPrty\" integer)");
             host.Execute("CREATE TABLE IF NOT EXISTS \"CRD1\" (\"CardCode\" varchar(15), \"Address\" varchar(50), \"AdresType\" varchar(1), " +
                          "\"U_LeadTime\" varchar(20), \"U_ILeadTime\" varchar(20), \"U_DelTimeSlot\" integer)");
+            host.Execute("CREATE TABLE IF NOT EXISTS \"ORDR\" (\"DocEntry\" integer PRIMARY KEY, \"DocNum\" integer, \"DocDate\" timestamp, \"DocDueDate\" timestamp, " +
+                         "\"CardCode\" varchar(15), \"CANCELED\" varchar(1), \"DocStatus\" varchar(1))");
+            host.Execute("CREATE TABLE IF NOT EXISTS \"RDR1\" (\"DocEntry\" integer, \"LineNum\" integer, \"ItemCode\" varchar(50), \"Quantity\" numeric(19,6), " +
+                         "\"OpenInvQty\" numeric(19,6), \"WhsCode\" varchar(8), \"ShipDate\" timestamp, \"U_DelTime\" integer, \"ConsumeFCT\" varchar(1) DEFAULT 'N', " +
+                         "\"U_Revision\" varchar(50), \"U_Classification\" varchar(50), \"Project\" varchar(20), \"OcrCode\" varchar(8), \"OcrCode2\" varchar(8), " +
+                         "\"OcrCode3\" varchar(8), \"OcrCode4\" varchar(8), \"OcrCode5\" varchar(8), \"LineStatus\" varchar(1))");
             host.Execute("INSERT INTO \"OCRD\" VALUES ('V1', 'Parts vendor', 'S', '', NULL, NULL, NULL, NULL, NULL)");
             // ProcessForce's working table of a run's items and the procedure that fills it: the items the scenario
             // selects (all inventory items, or its item lines @CT_PF_SCE3) and, below them, the components of their bills
@@ -104,6 +113,8 @@ END $$");
             order.Lines.WarehouseCode = "MRPWH";
             order.Lines.ShipDate = due;
             Assert.True(order.Add() == 0, Company.GetLastErrorDescription());
+            // SAP keeps a line's open quantity beside its quantity
+            host.Execute("UPDATE \"RDR1\" SET \"OpenInvQty\" = \"Quantity\"");
 
             var recommendations = Run(Scenario("SO"), true);
             var made = recommendations.Single(r => (string)r["ItemCode"] == "BIKE");
@@ -129,7 +140,7 @@ END $$");
         public void ScenarioWithoutDemandSavesNoRecommendation()
         {
             Items("IDLEWH", "KITE");
-            Assert.Empty(Run(Scenario("IDLE", "IDLEWH"), true));
+            Assert.Empty(Run(Scenario("IDLE", "IDLEWH"), false));
             Assert.Equal(0L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OMRC\" WHERE \"U_ScenarioCode\" = 'IDLE'"));
         }
 
