@@ -399,7 +399,8 @@ namespace CylaLia.ProcessForce.API.Tools
                     collections.Add(collelemnt);
                 }
                 inputelement.Add(collections);
-                conn = DataLayer.GetConnection(Token);
+                // the data layer's own connection where it is set up; otherwise the session's (SAP recordset)
+                conn = DataLayer.GetLayerState(Token) == DataLayerState.Connected ? DataLayer.GetConnection(Token) : null;
                 QueryManager.Instentment collection_statment = QueryManager.GenerateSqlInStatment(keys);
                 XElement dataXml = new XElement("Data");
                 inputelement.Add(dataXml);
