@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Http;
 using System.Threading;
 using CylaLia.AppEngine.Host.Tests;
+using CylaLia.Core.Connection;
 using CylaLia.Core.Connection.Factory;
 using CylaLia.ProcessForce.API.Tests;
 using Newtonsoft.Json.Linq;
@@ -62,6 +63,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
                          "\"OpenInvQty\" numeric(19,6), \"WhsCode\" varchar(8), \"ShipDate\" timestamp, \"U_DelTime\" integer, \"ConsumeFCT\" varchar(1) DEFAULT 'N', " +
                          "\"U_Revision\" varchar(50), \"U_Classification\" varchar(50), \"Project\" varchar(20), \"OcrCode\" varchar(8), \"OcrCode2\" varchar(8), " +
                          "\"OcrCode3\" varchar(8), \"OcrCode4\" varchar(8), \"OcrCode5\" varchar(8), \"LineStatus\" varchar(1))");
+            foreach (var table in new[] { "OBTN", "OSRN" }) // batches and serial numbers, and their quantities per warehouse
+            {
+                host.Execute("CREATE TABLE IF NOT EXISTS \"" + table + "\" (\"AbsEntry\" integer PRIMARY KEY, \"ItemCode\" varchar(50), \"DistNumber\" varchar(36), " +
+                             "\"Status\" varchar(1), \"ExpDate\" timestamp, \"U_Revision\" varchar(50))");
+                host.Execute("CREATE TABLE IF NOT EXISTS \"" + table.Substring(0, 3) + "Q\" (\"AbsEntry\" integer PRIMARY KEY, \"MdAbsEntry\" integer, \"WhsCode\" varchar(8), \"Quantity\" numeric(19,6))");
+            }
             host.Execute("INSERT INTO \"OCRD\" VALUES ('V1', 'Parts vendor', 'S', '', NULL, NULL, NULL, NULL, NULL)");
             // ProcessForce's working table of a run's items and the procedure that fills it: the items the scenario
             // selects (all inventory items, or its item lines @CT_PF_SCE3) and, below them, the components of their bills
@@ -91,18 +98,27 @@ END $$");
         /// by the bill's quantities and the items' lead times, read back through the scenario's recommendations.
         /// The run's debug package then replays through RunScenarioFromDebugFile to the same recommendations.
         /// </summary>
-        [Fact(Skip = "The run stops in the production generator at Technology's text GetMorRowDetails (README, Query texts).")]
+        [Fact]
         public void SalesOrderGivesAnOrderForTheItemAndPurchasesForItsComponents()
         {
-            Items("MRPWH", "BIKE", "FRAME", "WHEEL");
+            var pf = Items("MRPWH", "BIKE", "FRAME", "WHEEL");
             host.Execute("UPDATE \"@CT_PF_IDT1\" SET \"U_ProcurementMethod\" = 'M', \"U_LeadTime\" = 2 WHERE \"U_ParentItemCode\" = 'BIKE'");
             host.Execute("UPDATE \"@CT_PF_IDT1\" SET \"U_ProcurementMethod\" = 'B', \"U_LeadTime\" = 5 WHERE \"U_ParentItemCode\" IN ('FRAME', 'WHEEL')");
             host.Execute("UPDATE \"OITM\" SET \"CardCode\" = 'V1', \"PrcrmntMtd\" = 'B' WHERE \"ItemCode\" IN ('FRAME', 'WHEEL')");
-            Ok(host.Send(HttpMethod.Post, "processforce/odata/BillOfMaterial", new
-            {
-                WithDefauls = false, U_ItemCode = "BIKE", U_Revision = "code00", U_Quantity = 1.0, U_WhsCode = "MRPWH",
-                Items = new[] { new { U_ItemCode = "FRAME", U_Quantity = 1.0, U_WhsCode = "MRPWH" }, new { U_ItemCode = "WHEEL", U_Quantity = 2.0, U_WhsCode = "MRPWH" } }
-            }));
+            // the bill through the ProcessForce object (a bill POSTed over OData with two item lines keeps only the last)
+            var bom = (CylaLia.ProcessForce.API.Documents.BillOfMaterials.IBillOfMaterial)pf.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.BillOfMaterial);
+            bom.U_ItemCode = "BIKE";
+            bom.U_Revision = "code00";
+            bom.U_Quantity = 1;
+            bom.U_WhsCode = "MRPWH";
+            bom.Items.U_ItemCode = "FRAME";
+            bom.Items.U_Quantity = 1;
+            bom.Items.U_WhsCode = "MRPWH";
+            bom.Items.Add();
+            bom.Items.U_ItemCode = "WHEEL";
+            bom.Items.U_Quantity = 2;
+            bom.Items.U_WhsCode = "MRPWH";
+            Assert.Equal(0, bom.Add());
             var due = DateTime.Today.AddDays(30);
             var order = (Documents)Company.GetBusinessObject(BoObjectTypes.oOrders);
             order.CardCode = "C1";
@@ -116,22 +132,46 @@ END $$");
             host.Execute("UPDATE \"RDR1\" SET \"OpenInvQty\" = \"Quantity\"");
 
             var recommendations = Run(Scenario("SO"), true);
+            // the order due on the sales order's date, released its 2 days of lead time before; the parts (purchase
+            // requests of the items' vendor) due at the order's release, each released its 5 days before
             var made = recommendations.Single(r => (string)r["ItemCode"] == "BIKE");
             Assert.Equal(5.0, (double)made["InventoryQty"]);
-            Assert.Equal(5.0, (double)recommendations.Single(r => (string)r["ItemCode"] == "FRAME")["InventoryQty"]);
-            Assert.Equal(10.0, (double)recommendations.Single(r => (string)r["ItemCode"] == "WHEEL")["InventoryQty"]);
+            Assert.Equal(due, ((DateTime)made["DueDate"]).Date);
+            Assert.Equal(due.AddDays(-2), ((DateTime)made["ReleaseDate"]).Date);
+            foreach (var (part, quantity) in new[] { ("FRAME", 5.0), ("WHEEL", 10.0) })
+            {
+                var bought = recommendations.Single(r => (string)r["ItemCode"] == part);
+                Assert.Equal(quantity, (double)bought["InventoryQty"]);
+                Assert.Equal("V1", (string)bought["CardCode"]);
+                Assert.Equal(due.AddDays(-2), ((DateTime)bought["DueDate"]).Date);
+                Assert.Equal(due.AddDays(-7), ((DateTime)bought["ReleaseDate"]).Date);
+            }
             Assert.Equal(3L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OMRC\" WHERE \"U_ScenarioCode\" = 'SO'"));
             // the run's working rows are gone
             Assert.Equal(0L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OMRB\""));
 
             // the debug package replays to the same recommendations
             var package = (string)host.Scalar("SELECT \"U_DebugResult\" FROM \"@CT_PF_OSCE\" WHERE \"Code\" = 'SO'");
+            // (the replay switches the process to its connection-less mode and adds a mock connection: put back)
+            var connType = ConnectionHolder.connType;
+            var dataLayer = ConnectionHolder.CanUseDataLayer;
+            var tokens = DIConnectionFactory.Connections.Keys.ToList();
+            var files = Directory.GetFiles(Path.GetDirectoryName(package));
             try
             {
                 var replay = Ok(host.Send(HttpMethod.Post, "processforce/api/Scenario/RunScenarioFromDebugFile", JToken.Parse(File.ReadAllText(package))));
-                Assert.Equal(3, replay["Recomendations"].Count());
+                Assert.Equal(new[] { "BIKE", "FRAME", "WHEEL" }, replay["Recomendations"].Select(r => (string)r["ItemCode"]).OrderBy(c => c));
             }
-            finally { File.Delete(package); }
+            finally
+            {
+                File.Delete(package);
+                foreach (var file in Directory.GetFiles(Path.GetDirectoryName(package)).Except(files)) // the replay's graph of the items
+                    File.Delete(file);
+                ConnectionHolder.connType = connType;
+                ConnectionHolder.CanUseDataLayer = dataLayer;
+                foreach (var token in DIConnectionFactory.Connections.Keys.Except(tokens).ToList())
+                    DIConnectionFactory.Connections.Remove(token);
+            }
         }
 
         /// <summary>A scenario with no demand in its warehouse saves no recommendation.</summary>
@@ -143,13 +183,13 @@ END $$");
             Assert.Equal(0L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OMRC\" WHERE \"U_ScenarioCode\" = 'IDLE'"));
         }
 
-        /// <summary>A scenario over one warehouse, with its sales orders for all items.</summary>
+        /// <summary>A scenario over one warehouse, with its sales orders for all items, recommending manufacturing orders for made items.</summary>
         private string Scenario(string code, string whsCode = "MRPWH")
         {
             return (string)Ok(host.Send(HttpMethod.Post, "processforce/odata/Scenario", new
             {
                 WithDefauls = false, Code = code, Name = code, U_StartDate = DateTime.Today, U_EndDate = DateTime.Today.AddDays(60),
-                U_MRPMode = "RunByWarehouse", U_AllItems = "Yes", U_SalesOrder = "Yes", U_MRPProcessingMethod = "Async",
+                U_MRPMode = "RunByWarehouse", U_AllItems = "Yes", U_SalesOrder = "Yes", U_RcmMOR = "Yes", U_MRPProcessingMethod = "Async",
                 Warehouses = new[] { new { U_WhsCode = whsCode, U_InclInventory = "Yes", U_Supply = "Yes", U_Demand = "Yes" } }
             }))["Code"];
         }
@@ -181,7 +221,7 @@ END $$");
         }
 
         /// <summary>A warehouse with items in it, each with its ProcessForce item details (added by the test's own company).</summary>
-        private void Items(string whsCode, params string[] itemCodes)
+        private CylaLia.ProcessForce.API.IProcessForceCompany Items(string whsCode, params string[] itemCodes)
         {
             var company = Company;
             var warehouse = (Warehouses)company.GetBusinessObject(BoObjectTypes.oWarehouses);
@@ -207,6 +247,7 @@ END $$");
                 details.U_ItemCode = code;
                 Assert.Equal(0, details.Add());
             }
+            return pf;
         }
 
         private JToken Ok(HttpResponseMessage answer)

@@ -406,6 +406,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Utils
             K document = UdoFactoryClass.CreateDocument(token, objType);
             MethodInfo setHandlers = document.GetType().GetMethod("SetHandlers", new Type[] { typeof(bool) });
             setHandlers.Invoke(document, new object[] { false });
+            // the package holds the whole document (its writer leaves WithDefauls unset): no defaults are kept
+            model.WithDefauls = false;
             document = (K)Serializer.FillNewExtended(document, model);
             setHandlers.Invoke(document, new object[] { true });
             return document;
