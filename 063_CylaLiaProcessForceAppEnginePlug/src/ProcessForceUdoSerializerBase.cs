@@ -92,7 +92,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers
                 return;
             }
             rows.SetCurrentLine((row as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition);
-            serializer.Update(rows, model);
+            serializer.Update((TU)row, model);
         }
 
         /// <summary>
@@ -103,7 +103,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers
             where TM : CylaLia.AppEngine.Base.Infrastructure.Controllers.AppEngineUdo where TU : CylaLia.ProcessForce.API.Core.IUDOChildBean
         {
             rows.Add();
-            serializer.FillNew(rows, model);
+            serializer.FillNew((TU)(rows as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs.Last(), model);
         }
     }
 }

@@ -61,6 +61,33 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
         }
 
         /// <summary>
+        /// J1 bills of materials: a bill POSTed with two item lines keeps both, and a PUT of both lines writes each
+        /// line's values to the line of its U_LineNum (063's row helpers filled and updated the row that was current
+        /// before, so the first line was lost and a PUT swapped values).
+        /// </summary>
+        [Fact]
+        public void BillOfMaterialsWithTwoItemsKeepsBothOverOData()
+        {
+            Items("PIEWH", "PIE", "APPLE", "DOUGH");
+            var code = (string)Ok(host.Send(HttpMethod.Post, "processforce/odata/BillOfMaterial", new
+            {
+                WithDefauls = false, U_ItemCode = "PIE", U_Revision = "code00", U_Quantity = 1.0, U_WhsCode = "PIEWH",
+                Items = new[] { new { U_ItemCode = "APPLE", U_Quantity = 3.0, U_WhsCode = "PIEWH" }, new { U_ItemCode = "DOUGH", U_Quantity = 1.0, U_WhsCode = "PIEWH" } }
+            }))["Code"];
+            Func<string, double> quantity = item => Convert.ToDouble(host.Scalar("SELECT \"U_Quantity\" FROM \"@CT_PF_BOM1\" WHERE \"Code\" = @p0 AND \"U_ItemCode\" = @p1", code, item));
+            Assert.Equal(3.0, quantity("APPLE"));
+            Assert.Equal(1.0, quantity("DOUGH"));
+
+            Func<string, int> line = item => Convert.ToInt32(host.Scalar("SELECT \"U_LineNum\" FROM \"@CT_PF_BOM1\" WHERE \"Code\" = @p0 AND \"U_ItemCode\" = @p1", code, item));
+            Ok(host.Send(HttpMethod.Put, "processforce/odata/BillOfMaterial('" + code + "')", new
+            {
+                U_ItemCode = "PIE", Items = new[] { new { U_LineNum = line("APPLE"), U_Quantity = 4.0 }, new { U_LineNum = line("DOUGH"), U_Quantity = 6.0 } }
+            }));
+            Assert.Equal(4.0, quantity("APPLE"));
+            Assert.Equal(6.0, quantity("DOUGH"));
+        }
+
+        /// <summary>
         /// J4 manufacturing orders: an order made from a bill of materials over OData, its lines taken from the bill
         /// (not patched: an order's update runs 088's query UpdateAccountCostingOnSpecificMOR, which no part holds).
         /// </summary>
