@@ -101,24 +101,15 @@ END $$");
         [Fact]
         public void SalesOrderGivesAnOrderForTheItemAndPurchasesForItsComponents()
         {
-            var pf = Items("MRPWH", "BIKE", "FRAME", "WHEEL");
+            Items("MRPWH", "BIKE", "FRAME", "WHEEL");
             host.Execute("UPDATE \"@CT_PF_IDT1\" SET \"U_ProcurementMethod\" = 'M', \"U_LeadTime\" = 2 WHERE \"U_ParentItemCode\" = 'BIKE'");
             host.Execute("UPDATE \"@CT_PF_IDT1\" SET \"U_ProcurementMethod\" = 'B', \"U_LeadTime\" = 5 WHERE \"U_ParentItemCode\" IN ('FRAME', 'WHEEL')");
             host.Execute("UPDATE \"OITM\" SET \"CardCode\" = 'V1', \"PrcrmntMtd\" = 'B' WHERE \"ItemCode\" IN ('FRAME', 'WHEEL')");
-            // the bill through the ProcessForce object (a bill POSTed over OData with two item lines keeps only the last)
-            var bom = (CylaLia.ProcessForce.API.Documents.BillOfMaterials.IBillOfMaterial)pf.CreatePFObject(CylaLia.ProcessForce.API.Core.ObjectTypes.BillOfMaterial);
-            bom.U_ItemCode = "BIKE";
-            bom.U_Revision = "code00";
-            bom.U_Quantity = 1;
-            bom.U_WhsCode = "MRPWH";
-            bom.Items.U_ItemCode = "FRAME";
-            bom.Items.U_Quantity = 1;
-            bom.Items.U_WhsCode = "MRPWH";
-            bom.Items.Add();
-            bom.Items.U_ItemCode = "WHEEL";
-            bom.Items.U_Quantity = 2;
-            bom.Items.U_WhsCode = "MRPWH";
-            Assert.Equal(0, bom.Add());
+            Ok(host.Send(HttpMethod.Post, "processforce/odata/BillOfMaterial", new
+            {
+                WithDefauls = false, U_ItemCode = "BIKE", U_Revision = "code00", U_Quantity = 1.0, U_WhsCode = "MRPWH",
+                Items = new[] { new { U_ItemCode = "FRAME", U_Quantity = 1.0, U_WhsCode = "MRPWH" }, new { U_ItemCode = "WHEEL", U_Quantity = 2.0, U_WhsCode = "MRPWH" } }
+            }));
             var due = DateTime.Today.AddDays(30);
             var order = (Documents)Company.GetBusinessObject(BoObjectTypes.oOrders);
             order.CardCode = "C1";
@@ -221,7 +212,7 @@ END $$");
         }
 
         /// <summary>A warehouse with items in it, each with its ProcessForce item details (added by the test's own company).</summary>
-        private CylaLia.ProcessForce.API.IProcessForceCompany Items(string whsCode, params string[] itemCodes)
+        private void Items(string whsCode, params string[] itemCodes)
         {
             var company = Company;
             var warehouse = (Warehouses)company.GetBusinessObject(BoObjectTypes.oWarehouses);
@@ -247,7 +238,6 @@ END $$");
                 details.U_ItemCode = code;
                 Assert.Equal(0, details.Add());
             }
-            return pf;
         }
 
         private JToken Ok(HttpResponseMessage answer)
