@@ -34,16 +34,23 @@ namespace CylaLia.AppEngine.Host.Tests
         public PluginHostFixture()
         {
             Admin("CREATE DATABASE \"" + CompanyDB + "\"");
-            var address = "http://127.0.0.1:" + FreePort() + "/";
             Hub = new HubServer("http://127.0.0.1:" + FreePort() + "/").MapHub("EventBus", new EventBusHub());
             Hub.Start();
             Directory.CreateDirectory(Path.Combine(Folder, "data"));
             File.WriteAllText(Path.Combine(Folder, "data", "appengine.json"), "{}");
-            Host = AppEngineHost.Start(new HostSettings
-            {
-                Address = address, PluginsFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins"),
-                ConfigurationFolder = Path.Combine(Folder, "data"), EventBusAddress = Hub.Url
-            });
+            string address = null;
+            // A free port can be taken by another socket before the host opens it: then the host starts on another.
+            for (int attempt = 1; Host == null; attempt++)
+                try
+                {
+                    address = "http://127.0.0.1:" + FreePort() + "/";
+                    Host = AppEngineHost.Start(new HostSettings
+                    {
+                        Address = address, PluginsFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins"),
+                        ConfigurationFolder = Path.Combine(Folder, "data"), EventBusAddress = Hub.Url
+                    });
+                }
+                catch (AggregateException e) when (attempt < 3 && e.InnerException is SocketException) { }
             Http = new HttpClient { BaseAddress = new Uri(address) };
         }
 
