@@ -10,6 +10,9 @@ using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Regions;
 using Xunit;
 
+// The test classes write the one profile (da.xml) the process reads: one runs at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace CylaLia.LabelPrinting.Manager.Requests.Tests
 {
     /// <summary>
