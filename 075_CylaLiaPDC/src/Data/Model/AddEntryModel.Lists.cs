@@ -7,7 +7,7 @@ using System.ComponentModel;
 namespace CylaLia.PDC.Data.Model
 {
     // The add-entry wizard's lists (resource groups and resources, orders, operations and their
-    // resources) and the checks ExecOK runs, which no file of the first commit holds. Each list
+    // resources) and the checks ExecOK runs. Each list
     // is read through the PDC plug-in's query that bears its name.
     public partial class AddEntryModel
     {

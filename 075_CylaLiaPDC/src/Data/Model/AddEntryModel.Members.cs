@@ -1,5 +1,4 @@
-﻿using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
-using CylaLia.AppEngine.Base.Infrastructure;
+﻿using CylaLia.AppEngine.Base.Infrastructure;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
 using CylaLia.Core.DI;
@@ -8,7 +7,6 @@ using CylaLia.PDC.Data.Base;
 using CylaLia.PDC.Data.Model.ColumnManager;
 using CylaLia.PDC.Data.Model.PickAndPack;
 using CylaLia.PDC.Data.Model.ResourceManagment;
-using CylaLia.PDC.Data.Model.Weighting;
 using CylaLia.PDC.UI.Controls.SerchBox;
 using CylaLia.PDC.UI.Forms;
 using CylaLia.PDC.UI.Resources.Translations;
@@ -19,10 +17,8 @@ using NLog;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.ComponentModel;
 using System.Data.SqlClient;
 using System.Data;
-using System.Dynamic;
 using System.Globalization;
 using System.Linq;
 using System.Net.Http;
@@ -36,7 +32,7 @@ using System;
 
 namespace CylaLia.PDC.Data.Model
 {
-    // Members the class's callers read and set, which no file of the first commit declares.
+    // Members the class's callers read and set.
     public partial class AddEntryModel
     {
         private System.Collections.Generic.List<CylaLia.PDC.Data.Model.ResourceRecord> _AllResourcesValue;

@@ -2,7 +2,7 @@ using CylaLia.PDC.Data.Base;
 
 namespace CylaLia.PDC.Data.Model
 {
-    // The terminal model's constructor, which no file of the first commit holds: the background refresh its employee
+    // The terminal model's constructor: the background refresh its employee
     // log-in starts (BW), the log list it fills from the log emitter (LogMessageEmiter_MessageRised) and the employee
     // log-in command of EmplLoginControl.
     public partial class BaseModel

@@ -10,10 +10,12 @@ using NLog;
 
 namespace CylaLia.PDC.Data.Model
 {
-    // The terminal model's members its callers use and no file of the first commit holds: the periodic refresh of the
-    // employee's tiles, the saved filters and the badge scan.
+    // The terminal model's periodic refresh of the employee's tiles, its saved filters, the badge scan and the label
+    // printing of pick and pack and the printer dialog.
     public partial class BaseModel
     {
+        internal static Printing.LabelPrintingManager LabelPrinting { get; } = new Printing.LabelPrintingManager();
+
         /// <summary>
         /// Refreshes the employee's tiles (BackgroundWorkerModel every interval, and once at log-in): each tile reloads
         /// its data and times; a tile that is closed (or a finished downtime) leaves the panel.

@@ -1,12 +1,10 @@
-﻿using System;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
+﻿using System.Collections.Generic;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 
 
 namespace CylaLia.PDC.Data.Model
 {
-    // Members the class's callers read and set, which no file of the first commit declares.
+    // Members the class's callers read and set.
     public partial class EmplInfo
     {
         // The tasks the employee works on (EmployeeOperationList), shown in the assignment dialog.

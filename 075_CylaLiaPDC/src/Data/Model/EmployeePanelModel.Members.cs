@@ -1,5 +1,4 @@
 ﻿using System.Collections.ObjectModel;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using CylaLia.Barcode.Decoder;
 using CylaLia.PDC.Data.Configurations;
@@ -19,7 +18,7 @@ using System;
 
 namespace CylaLia.PDC.Data.Model
 {
-    // Members the class's callers read and set, which no file of the first commit declares.
+    // Members the class's callers read and set.
     public partial class EmployeePanelModel
     {
         public bool AddMorVisible { get; set; }

@@ -9,9 +9,8 @@ using CylaLia.PDC.Data.Model.Weighting;
 
 namespace CylaLia.PDC.Data.Model
 {
-    // The members of the employee panel that its callers use and no file of the first commit holds: the log-in
-    // (constructor, Initialize), the log-out command (LogOut), the auto log-out timers, the log-out, the user's resource view and the
-    // configuration values LoadConfiguration fills.
+    // The members of the employee panel that its callers use: the log-in (constructor, Initialize), the auto log-out
+    // timers, the log-out, the user's resource view and the configuration values LoadConfiguration fills.
     public partial class EmployeePanelModel
     {
         /// <summary>The countdown the auto log-out warning shows (MainWindow.ShowCountDownDialog counts from 10).</summary>
@@ -23,11 +22,7 @@ namespace CylaLia.PDC.Data.Model
             EmplID = emplID;
             TimeEntries = new ObservableCollection<TimeRegistryEntry>();
             ManagmentModel = new ResourceManagmentModel();
-            LogOut = new Base.BaseCommand(p => DisconnectEmployee());
         }
-
-        /// <summary>The log-out button of the employee panel.</summary>
-        public Base.BaseCommand LogOut { get; set; }
 
         /// <summary>Restarted by every touch or click (App.OnGlobalMouseClick); at its tick the employee is logged out.</summary>
         public static DispatcherTimer AutoLogOutTimer { get; private set; }

@@ -1,5 +1,4 @@
 ﻿using System.Collections.ObjectModel;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
@@ -13,7 +12,7 @@ using System;
 
 namespace CylaLia.PDC.Data.Model
 {
-    // Members the class's callers read and set, which no file of the first commit declares.
+    // Members the class's callers read and set.
     partial class EmployeeReportModel
     {
         public DateTime End { get; set; }

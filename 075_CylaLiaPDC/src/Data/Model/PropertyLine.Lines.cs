@@ -7,8 +7,8 @@ using System.Linq;
 
 namespace CylaLia.PDC.Data.Model
 {
-    // A property line's behaviour that its callers (PropertiesModel, QCPropertiesModel) use and no
-    // file of the first commit holds: the predefined texts ("words") a line may take, the edit
+    // A property line's behaviour that its callers (PropertiesModel, QCPropertiesModel) use: the
+    // predefined texts ("words") a line may take, the edit
     // tracking that enables the windows' save commands, the QC pass/fail rule and the write-back of
     // an edited line to its check list.
     public partial class PropertyLine : INotifyPropertyChanged

@@ -15,8 +15,8 @@ using System.Windows;
 
 namespace CylaLia.PDC.Data.Model
 {
-    // The QC test screen's commands and lists that the constructor and LoadTestLines name and no
-    // file of the first commit holds; they follow PropertiesModel's screen (save, save as another
+    // The QC test screen's commands and lists that the constructor and LoadTestLines name; they
+    // follow PropertiesModel's screen (save, save as another
     // employee, cancel, print) and store the lines in the QC test (088's QualityControlTest2) through
     // the plug-in's GetQCTest/UpdateQCTest routes.
     internal partial class QCPropertiesModel

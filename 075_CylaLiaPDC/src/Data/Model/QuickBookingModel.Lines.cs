@@ -8,8 +8,7 @@ using System.Linq;
 
 namespace CylaLia.PDC.Data.Model
 {
-    // QuickBookingModel.LoadLines, which the paging, filter and booking commands call and no file
-    // of the first commit holds.
+    // QuickBookingModel.LoadLines, which the paging, filter and booking commands call.
     internal partial class QuickBookingModel
     {
         /// <summary>

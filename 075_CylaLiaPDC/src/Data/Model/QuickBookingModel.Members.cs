@@ -1,5 +1,4 @@
-﻿using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.TimeBooking;
+﻿using CylaLia.AppEngine.Plugins.PDCPlugin.Models.TimeBooking;
 using CylaLia.PDC.Data.Base;
 using CylaLia.PDC.Data;
 using CylaLia.PDC.UI.Resources.Translations;
@@ -12,7 +11,6 @@ using Newtonsoft.Json;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Collections;
 using System.ComponentModel;
 using System.Data;
 using System.Dynamic;
@@ -29,7 +27,7 @@ using System;
 
 namespace CylaLia.PDC.Data.Model
 {
-    // Members the class's callers read and set, which no file of the first commit declares.
+    // Members the class's callers read and set.
     partial class QuickBookingModel
     {
         private bool _AddingDocumentValue;

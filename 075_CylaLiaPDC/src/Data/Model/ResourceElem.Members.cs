@@ -2,7 +2,7 @@
 
 namespace CylaLia.PDC.Data.Model
 {
-    // Members the class's callers read and set, which no file of the first commit declares.
+    // Members the class's callers read and set.
     public partial class ResourceElem
     {
         public string RscCode { get; set; }

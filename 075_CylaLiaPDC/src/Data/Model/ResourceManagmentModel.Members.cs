@@ -1,10 +1,8 @@
 ﻿using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
 using CylaLia.PDC.Data.Model.ResourceManagment;
-using NLog.Fluent;
 using NLog;
 using System.ComponentModel;
 using System.Dynamic;
@@ -18,7 +16,7 @@ using System;
 
 namespace CylaLia.PDC.Data.Model
 {
-    // Members the class's callers read and set, which no file of the first commit declares.
+    // Members the class's callers read and set.
     public partial class ResourceManagmentModel
     {
         public string GroupBy { get; set; }

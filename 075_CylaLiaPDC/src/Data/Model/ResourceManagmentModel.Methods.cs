@@ -7,7 +7,7 @@ using NLog;
 
 namespace CylaLia.PDC.Data.Model
 {
-    // The resource management board's members its callers use and no file of the first commit holds: the task rows
+    // The resource management board's members its callers use: the task rows
     // UpdateResourceInfo fills, the board's visibility, the open resource history, the grouping choices and the refresh.
     public partial class ResourceManagmentModel
     {

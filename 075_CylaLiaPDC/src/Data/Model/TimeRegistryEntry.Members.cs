@@ -43,7 +43,7 @@ using System;
 
 namespace CylaLia.PDC.Data.Model
 {
-    // Members the class's callers read and set, which no file of the first commit declares.
+    // Members the class's callers read and set.
     public partial class TimeRegistryEntry
     {
         private string _ActualInProgressValue;

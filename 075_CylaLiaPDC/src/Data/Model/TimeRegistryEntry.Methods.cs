@@ -17,7 +17,7 @@ using DownTimeState = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.DownTim
 
 namespace CylaLia.PDC.Data.Model
 {
-    // The tile's members its callers use and no file of the first commit holds: its commands, the booked lines read from
+    // The tile's members its callers use: its commands, the booked lines read from
     // and written to its time entry (@CT_PF_OTRT, the ProcessForce plug-in's TimeTempRegEntry), the statuses the lines
     // give, the date dialog of the start and stop, the downtime tile (the DownTime UDO, @CT_PF_ODTM), the hand-over to
     // another resource (the PDC plug-in's PassTaskToOtherResource), the booking of the completed task (CreateTimeBooking)

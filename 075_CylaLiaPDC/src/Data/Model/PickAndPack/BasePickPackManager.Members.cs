@@ -1,13 +1,11 @@
 ﻿using CylaLia.PDC.Data.Model.PickAndPack.StateModel;
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
-using System.ComponentModel;
 
 namespace CylaLia.PDC.Data.Model.PickAndPack
 {
-    // Members the class's callers read and set, which no file of the first commit declares.
+    // Members the class's callers read and set.
     public abstract partial class BasePickPackManager
     {
         private bool _AddingDocumentValue;

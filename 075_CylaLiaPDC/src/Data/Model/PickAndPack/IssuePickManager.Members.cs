@@ -1,5 +1,4 @@
-﻿using System.Collections.ObjectModel;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
+﻿using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.PDC.Data.Model.ColumnManager;
 using CylaLia.PDC.Data.Model.PickAndPack.Selectors;
 using CylaLia.PDC.Data.Model.PickAndPack.StateModel;
@@ -18,7 +17,7 @@ using System;
 
 namespace CylaLia.PDC.Data.Model.PickAndPack
 {
-    // Members the class's callers read and set, which no file of the first commit declares.
+    // Members the class's callers read and set.
     public partial class IssuePickManager
     {
 

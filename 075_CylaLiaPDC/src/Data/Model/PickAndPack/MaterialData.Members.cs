@@ -1,5 +1,4 @@
-﻿using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.PickAndPack;
+﻿using CylaLia.AppEngine.Plugins.PDCPlugin.Models.PickAndPack;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
 using CylaLia.PDC.Data.Base;
 using CylaLia.PDC.Data.Model.ColumnManager;
@@ -18,7 +17,7 @@ using System;
 
 namespace CylaLia.PDC.Data.Model.PickAndPack
 {
-    // Members the class's callers read and set, which no file of the first commit declares.
+    // Members the class's callers read and set.
     public partial class MaterialData
     {
         private int _WhsStateValue;

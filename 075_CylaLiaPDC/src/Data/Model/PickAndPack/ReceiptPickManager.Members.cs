@@ -1,5 +1,4 @@
-﻿using System.Collections.ObjectModel;
-using CylaLia.AppEngine.Base.Infrastructure.Controllers;
+﻿using CylaLia.AppEngine.Base.Infrastructure.Controllers;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using CylaLia.PDC.Data.Model.PickAndPack.Selectors;
@@ -15,7 +14,7 @@ using System;
 
 namespace CylaLia.PDC.Data.Model.PickAndPack
 {
-    // Members the class's callers read and set, which no file of the first commit declares.
+    // Members the class's callers read and set.
     public partial class ReceiptPickManager
     {
 
