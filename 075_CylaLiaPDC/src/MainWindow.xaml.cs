@@ -66,7 +66,7 @@ namespace CylaLia.PDC
                 // application-data folder, then the Settings.Default.Configuration string, then a
                 // fresh default Configuration. The first source present wins, even if it later
                 // fails to deserialize.
-                string localConfiguration = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "NordeRio","PDC", "user.config");
+                string localConfiguration = Data.Configurations.Configuration.LocalPath;
                 Data.Configurations.Configuration configuration = null;
                 if (File.Exists(localConfiguration))
                 {

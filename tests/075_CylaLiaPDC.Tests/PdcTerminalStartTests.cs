@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using CylaLia.AppEngine.Host.Tests;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.TimeBooking;
+using CylaLia.PDC.Data.Configurations;
 using CylaLia.PDC.Data.Model;
 using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
 using CylaLia.Scanner.USBKeyboardEmulation;
@@ -11,11 +14,58 @@ using Xunit;
 namespace CylaLia.PDC.Tests
 {
     /// <summary>
-    /// The terminal's jobs as its start joins them (App's scanner, MainWindow_Loaded's model, the employee panel's tiles),
-    /// on the host and company PdcTerminalTests' constructor prepares.
+    /// The terminal's jobs as its start joins them (MainWindow_Loaded's configuration, App's scanner, MainWindow_Loaded's
+    /// model, the employee panel's tiles), on the host and company PdcTerminalTests' constructor prepares.
     /// </summary>
     public partial class PdcTerminalTests
     {
+        /// <summary>
+        /// The settings' OK (Configuration.SaveSettings: Save) writes the edited configuration, its password encrypted, to
+        /// the file MainWindow.LoadConfiguration reads; at the next start the configuration read back from it (as
+        /// LoadConfiguration reads it: DeSerialize, DecryptPassword; MainWindow, a WPF window, Mono cannot load) is
+        /// applied (ApplySettings: the client of the saved address, the AppEngine taken as new) and the terminal's client
+        /// signs in with the saved company, user and password (its re-login from the configuration) and reads the company's
+        /// database, as the connect does. (The connect itself, InternalConnect, names the WPF window, so Mono cannot run
+        /// it: "Connect at start" is saved but not set here.) The AES key of the saved password is withheld
+        /// (BaseModel.____ is a placeholder AES refuses), so the test gives that field a key of its own in its process and
+        /// puts the placeholder back.
+        /// </summary>
+        [Fact]
+        public void SettingsSavedAreReadAndSignInAtTheNextStart()
+        {
+            var company = BaseModel.AppEngineClient.Commands.GetAllCompanies(PluginHostFixture.UserName, PluginHostFixture.Password).Result.Single(c => c.SchemaName == host.CompanyDB);
+            var path = (string)typeof(Configuration).GetProperty("LocalPath", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var created = new[] { Path.GetDirectoryName(Path.GetDirectoryName(path)), Path.GetDirectoryName(path) }.Where(d => !Directory.Exists(d)).ToList();
+            var before = File.Exists(path) ? File.ReadAllBytes(path) : null;
+            var key = typeof(BaseModel).GetField("____", BindingFlags.NonPublic | BindingFlags.Static);
+            var placeholder = key.GetValue(null);
+            var configuration = BaseModel.Configuration;
+            try
+            {
+                key.SetValue(null, Guid.NewGuid().ToByteArray().Concat(Guid.NewGuid().ToByteArray()).ToArray());
+                var edited = new Configuration { CommonWebAdressAppEngine = host.Http.BaseAddress.ToString(), Company = company.CompanyId, UserName = PluginHostFixture.UserName, Password = PluginHostFixture.Password };
+                typeof(Configuration).GetMethod("Save", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(edited, null);
+                Assert.Equal(PluginHostFixture.Password, edited.Password);
+
+                var loaded = Configuration.DeSerialize(File.ReadAllText(path));
+                Assert.NotEqual(PluginHostFixture.Password, loaded.Password);
+                typeof(Configuration).GetMethod("DecryptPassword", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(loaded, null);
+                BaseModel.Configuration = loaded;
+                new BaseModel().ApplySettings();
+                Assert.False(loaded.IsOldAE);
+                Assert.False(BaseModel.AppEngineClient.IsAuthenticated);
+                Assert.Equal(host.CompanyDB, BaseModel.AppEngineClient.Commands.GetDBName().Result);
+                Assert.True(BaseModel.AppEngineClient.IsAuthenticated);
+            }
+            finally
+            {
+                key.SetValue(null, placeholder);
+                BaseModel.Configuration = configuration;
+                if (before != null) File.WriteAllBytes(path, before); else File.Delete(path);
+                foreach (var directory in Enumerable.Reverse(created)) Directory.Delete(directory);
+            }
+        }
+
         /// <summary>
         /// The employee's log-in by badge, through the scanner App creates and the model's handler MainWindow_Loaded attaches
         /// to it: refused while the terminal is not connected, as the connect leaves it when the licence server (035 from its

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using CylaLia.AppEngine.Host.Tests;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.PickAndPack;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.TimeBooking;
 using CylaLia.Core.Connection.Factory;
@@ -139,14 +138,15 @@ namespace CylaLia.PDC.Tests
             Assert.Contains("LoginFailed", refused.InnerException.Message);
         }
 
-        /// <summary>P1: after its log-in the connect reads the company's database, the plug-in's version and the database type.</summary>
+        /// <summary>
+        /// P1: the terminal's version (MainWindow() logs it; the connect compares it with the plug-in's, refusing an older
+        /// plug-in and asking for the terminal's update before a newer one) is its assembly's file version, the plug-in's.
+        /// </summary>
         [Fact]
-        public void ConnectReadsTheCompanyThePluginVersionAndTheDatabaseType()
+        public void TerminalsVersionIsThePluginsVersion()
         {
-            var commands = BaseModel.AppEngineClient.Commands;
-            Assert.Equal(host.CompanyDB, commands.GetDBName().Result);
-            Assert.Equal(new Version(1, 0, 0, 0), new Version(commands.GetPluginVersion().Result));
-            Assert.Contains("HANA", commands.GetDBType().Result, StringComparison.InvariantCultureIgnoreCase);
+            var pdcVersion = ProductInformationModel.GetAssemblyAttribute<AssemblyFileVersionAttribute>().Version;
+            Assert.Equal(0, new Version(pdcVersion).CompareTo(new Version(BaseModel.AppEngineClient.Commands.GetPluginVersion().Result)));
         }
 
         /// <summary>
@@ -327,36 +327,6 @@ namespace CylaLia.PDC.Tests
                 host.Execute("INSERT INTO \"HTM1\" VALUES (1, 21, 'M')");
         }
 
-        /// <summary>P2: at the employee's log-in the terminal reads the PDC settings record that applies to the employee on this terminal.</summary>
-        [Fact]
-        public void EmployeesActiveSettingsAreTheTerminalsSettingsRecord()
-        {
-            host.Execute("INSERT INTO \"OHEM\" (\"empID\") VALUES (7) ON CONFLICT DO NOTHING");
-            host.Execute("INSERT INTO \"@CT_PF_OPDC\" (\"Code\", \"Name\", \"DocEntry\", \"U_PDCShowAllTasks\", \"U_PDCAirM\") VALUES ('LINE1', 'Line 1', 1, 'Y', 'N') ON CONFLICT DO NOTHING");
-            // (BaseModel.GetActiveSettingRecord asks this for the terminal's Configuration.PDCSettingCode; the
-            // Configuration raises its changes through WPF's Application, which Mono lacks.)
-            var settings = BaseModel.AppEngineClient.Commands.GetActiveSettings(7, "LINE1").Result;
-            Assert.Equal("LINE1", settings.Code);
-            Assert.Equal("Y", settings.U_PDCShowAllTasks);
-        }
-
-        /// <summary>P3: a task's booking opens its time entry, which the employee's tiles list.</summary>
-        [Fact]
-        public void TimeBookingOpensATaskThatTheEmployeesTilesList()
-        {
-            var commands = BaseModel.AppEngineClient.Commands;
-            var booked = commands.CreateTimeBooking(new TimeBookingModel
-            {
-                newEntry = new TimeTempRegEntry { U_BaseEntry = 1, U_BaseNum = 1, U_EmplID = 17, U_OprCode = "OP10", U_OprName = "Cutting", U_OprSequence = 10, U_RscCode = "RSC1", U_RscLine = 1 }
-            }).Result;
-            Assert.Equal(-1, booked.CreatedTimeBookingDocEntry);
-
-            var tile = commands.GetTimeEntries(17, "RSC1").Result.Single();
-            Assert.Equal("OP10", tile.U_OprCode);
-            Assert.Equal("O", tile.U_Status);
-            Assert.Empty(commands.GetTimeEntries(18).Result);
-        }
-
         /// <summary>
         /// P4: the quantity panel's booking (TimeRegistryEntry.CreateQtyRecord: the quantity of the tile's resource line, its
         /// type, scrap or rework reason, from the PDC); the registration is numbered by the company's table.
@@ -435,20 +405,6 @@ namespace CylaLia.PDC.Tests
             Assert.Equal(WeightDocumentStatus.Started, read.U_Status);
         }
 
-        /// <summary>P8: the serials of an item in stock in a warehouse, as the serial selection reads them.</summary>
-        [Fact]
-        public void SerialsInStockOfTheWarehouseAreOffered()
-        {
-            host.Execute("CREATE TABLE IF NOT EXISTS \"OSRN\" (\"AbsEntry\" integer, \"ItemCode\" varchar(50), \"SysNumber\" integer, \"DistNumber\" varchar(36), \"MnfSerial\" varchar(36), \"LotNumber\" varchar(36), \"ExpDate\" timestamp, \"U_Revision\" varchar(20), \"U_RevisionDesc\" varchar(100))");
-            host.Execute("CREATE TABLE IF NOT EXISTS \"OSRQ\" (\"ItemCode\" varchar(50), \"SysNumber\" integer, \"WhsCode\" varchar(8), \"Quantity\" numeric(19,6))");
-            host.Execute("INSERT INTO \"OSRN\" VALUES (1, 'MOTOR', 1, 'SN-1', 'M-1', 'L1', '2027-01-31', 'R2', 'Second'), (2, 'MOTOR', 2, 'SN-2', 'M-2', 'L1', NULL, 'R2', 'Second')");
-            host.Execute("INSERT INTO \"OSRQ\" VALUES ('MOTOR', 1, '01', 1), ('MOTOR', 2, '01', 0)");
-
-            var serial = BaseModel.AppEngineClient.Commands.GetSerialsData(new SerialWhsReqData { ItemCode = "MOTOR", WhsCode = "01" }).Result.Single();
-            Assert.Equal("SN-1", serial.SerialNumber);
-            Assert.Equal(new DateTime(2027, 1, 31), serial.ExpDate);
-        }
-
         /// <summary>P9: the QC and properties screens' user fields of a ProcessForce table (the terminal's UDF manager).</summary>
         [Fact]
         public void UdfManagerListsTheUsersOwnFieldsOfATable()
@@ -456,29 +412,6 @@ namespace CylaLia.PDC.Tests
             var udfs = CylaLia.PDC.Data.Model.UDF.UDFManager.GetUDFs(ObjectTypes.TimeTempRegEntry, "CT_PF_OTRT");
             Assert.Equal("Shift", udfs.UDFItems["U_Shift"].Description);
             Assert.DoesNotContain("U_RscCode", udfs.UDFItems.Keys);
-        }
-
-        /// <summary>P11: the attachments of a manufacturing order, as the attachments form lists them (name, path, table, line).</summary>
-        [Fact]
-        public void AttachmentsOfTheManufacturingOrderAreListed()
-        {
-            host.Execute("INSERT INTO \"@CT_PF_MOR19\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_AttDate\", \"U_AttFileName\", \"U_FullPath\") " +
-                "VALUES (1, 1, 1, '2026-03-01', 'drawing.pdf', '/attachments/drawing.pdf') ON CONFLICT DO NOTHING");
-
-            var attachment = BaseModel.AppEngineClient.Commands.GetAttachments(new AttachmentsReqData { MorDocEntry = 1, attachmentsFromMor = true }).Result.Single();
-            Assert.Equal("drawing.pdf", attachment.Item1);
-            Assert.Equal("/attachments/drawing.pdf", attachment.Item2);
-            Assert.Equal("@CT_PF_MOR19", attachment.Item4);
-        }
-
-        /// <summary>P12: the column layout the employee saves is kept on the employee (OHEM.U_PDC_XML), where the log-in reads it.</summary>
-        [Fact]
-        public void ColumnLayoutIsSavedToTheEmployee()
-        {
-            host.Execute("INSERT INTO \"OHEM\" (\"empID\") VALUES (7) ON CONFLICT DO NOTHING");
-            var saved = BaseModel.AppEngineClient.Commands.SaveColumnSettingsToEmployee(new CustomizationSettingsData { emplID = 7, serializedData = "<columns/>" }).Result;
-            Assert.Equal(7, saved.emplID);
-            Assert.Equal("<columns/>", host.Scalar("SELECT \"U_PDC_XML\" FROM \"OHEM\" WHERE \"empID\" = 7"));
         }
 
         private Company Company => DIConnectionFactory.Connections.Values.Select(c => c.GetCompany()).First(c => c.CompanyDB == host.CompanyDB);

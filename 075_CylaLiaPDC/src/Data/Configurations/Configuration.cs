@@ -104,6 +104,7 @@ namespace CylaLia.PDC.Data.Configurations
             GetServerInstances = new BaseCommand(CanExecGetServerInstances, ExecGetServerInstances);
             GetCompanyList = new BaseCommand(ExcGetCompanyList);
             GetPrintersList = new BaseCommand(CanExecGetPrintersList, ExcGetPrintersList);
+            SaveSettings = new BaseCommand(ExecSaveSettings);
             DBServerType = "SQL2012";
             _databases = new ObservableCollection<CylaLia.AppEngine.Plugins.PDCPlugin.Models.Configurations.CompanyDB>();
             PropertyChanged += Configuration_PropertyChanged;
@@ -186,13 +187,55 @@ namespace CylaLia.PDC.Data.Configurations
                     // Theme changes are applied to the running application only once _Active is
                     // set, so loading or cloning a configuration does not restyle the app.
                     if (_Active)
-                    {
-                        ThemeManager.DetectAppStyle(Application.Current);
-                        // Color is the accent name and Theme the app theme name, picked from the
-                        // Colors and Themes lists.
-                        ThemeManager.ChangeAppStyle(Application.Current, ThemeManager.GetAccent(Color), ThemeManager.GetAppTheme(Theme));
-                    }
+                        ApplyAppStyle();
                     break;
+            }
+        }
+
+        private void ApplyAppStyle()
+        {
+            ThemeManager.DetectAppStyle(Application.Current);
+            // Color is the accent name and Theme the app theme name, picked from the
+            // Colors and Themes lists.
+            ThemeManager.ChangeAppStyle(Application.Current, ThemeManager.GetAccent(Color), ThemeManager.GetAppTheme(Theme));
+        }
+
+        /// <summary>
+        /// The settings' OK (SettingsForm's Save button, whose parameter is its PasswordBox): the edited configuration is
+        /// saved where MainWindow.LoadConfiguration reads it, becomes the terminal's configuration and is applied.
+        /// </summary>
+        private void ExecSaveSettings(object parameter)
+        {
+            try
+            {
+                if (parameter is PasswordBox)
+                    Password = (parameter as PasswordBox).Password;
+                Save();
+                BaseModel.Configuration = this;
+                MainWindow.GlobalWindow.Model.ApplySettings();
+            }
+            catch (Exception e)
+            {
+                logger.Log(LogLevel.Error, e.Message, e);
+            }
+        }
+
+        /// <summary>The per-user file MainWindow.LoadConfiguration reads first.</summary>
+        internal static string LocalPath => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "NordeRio", "PDC", "user.config");
+
+        /// <summary>Writes the configuration to LocalPath, its password encrypted as DecryptPassword reads it.</summary>
+        internal void Save()
+        {
+            var password = Password;
+            EncryptPassword();
+            try
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(LocalPath));
+                File.WriteAllText(LocalPath, Serialize());
+            }
+            finally
+            {
+                Password = password;
             }
         }
 
@@ -693,6 +736,8 @@ namespace CylaLia.PDC.Data.Configurations
         public BaseCommand GetPrintersList { get; set; }
         [XmlIgnore]
         public BaseCommand GetServerInstances { get; set; }
+        [XmlIgnore]
+        public BaseCommand SaveSettings { get; set; }
 
         /// <summary>
         /// Value 1 is search by manufacturing number, 0 by resource; DefaultSerchView holds this

@@ -97,7 +97,8 @@ namespace CylaLia.PDC.Data.Model
 
         /// <summary>
         /// Lets the window's typed characters reach the keyboard-wedge scanner (MainBarcodeScanner, when it is the USB
-        /// keyboard emulation), which takes the characters between its prefix and suffix as a scan.
+        /// keyboard emulation), which takes the characters between its prefix and suffix as a scan. WPF gives a control
+        /// character (the scanner's STX and ETX) as ControlText, the others as Text.
         /// </summary>
         public static void SetScannerKey(Window window)
         {
@@ -105,7 +106,7 @@ namespace CylaLia.PDC.Data.Model
                 return;
             window.PreviewTextInput += (s, e) =>
             {
-                foreach (char c in e.Text)
+                foreach (char c in string.IsNullOrEmpty(e.Text) ? e.ControlText : e.Text)
                 {
                     var key = new System.Windows.Forms.KeyPressEventArgs(c);
                     scanner.KeyPress(s, key);

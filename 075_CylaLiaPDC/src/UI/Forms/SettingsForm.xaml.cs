@@ -18,20 +18,23 @@ namespace CylaLia.PDC.UI.Forms
             this.Cancel.Click += Cancel_Click;
         }
 
+        /// <summary>Closes the dialog; the edited clone is dropped.</summary>
         void Cancel_Click(object sender, RoutedEventArgs e)
         {
-
+            MainWindow.GlobalWindow.HideMetroDialogAsync(this);
         }
 
         /// <summary>
         /// The password box has no binding, so it is copied to the configuration by hand before
-        /// validation. This needs the DataContext to be a Configuration.
+        /// validation. This needs the DataContext to be a Configuration. The button's command
+        /// (SaveSettings) then saves and applies the configuration.
         /// </summary>
         void Save_Click(object sender, RoutedEventArgs e)
         {
 
             (this.DataContext as CylaLia.PDC.Data.Configurations.Configuration).Password = Password.Password;
             (this.DataContext as CylaLia.PDC.Data.Configurations.Configuration).ValidateCreditionals();
+            MainWindow.GlobalWindow.HideMetroDialogAsync(this);
         }
     }
 }
