@@ -10,10 +10,12 @@ using NLog;
 
 namespace CylaLia.PDC.Data.Model
 {
-    // The terminal model's members its callers use and no file of the first commit holds: the periodic refresh of the
-    // employee's tiles, the saved filters and the badge scan.
+    // The terminal model's periodic refresh of the employee's tiles, its saved filters, the badge scan and the label
+    // printing of pick and pack and the printer dialog.
     public partial class BaseModel
     {
+        internal static Printing.LabelPrintingManager LabelPrinting { get; } = new Printing.LabelPrintingManager();
+
         /// <summary>
         /// Refreshes the employee's tiles (BackgroundWorkerModel every interval, and once at log-in): each tile reloads
         /// its data and times; a tile that is closed (or a finished downtime) leaves the panel.
@@ -95,7 +97,8 @@ namespace CylaLia.PDC.Data.Model
 
         /// <summary>
         /// Lets the window's typed characters reach the keyboard-wedge scanner (MainBarcodeScanner, when it is the USB
-        /// keyboard emulation), which takes the characters between its prefix and suffix as a scan.
+        /// keyboard emulation), which takes the characters between its prefix and suffix as a scan. WPF gives a control
+        /// character (the scanner's STX and ETX) as ControlText, the others as Text.
         /// </summary>
         public static void SetScannerKey(Window window)
         {
@@ -103,7 +106,7 @@ namespace CylaLia.PDC.Data.Model
                 return;
             window.PreviewTextInput += (s, e) =>
             {
-                foreach (char c in e.Text)
+                foreach (char c in string.IsNullOrEmpty(e.Text) ? e.ControlText : e.Text)
                 {
                     var key = new System.Windows.Forms.KeyPressEventArgs(c);
                     scanner.KeyPress(s, key);
