@@ -70,6 +70,8 @@ namespace CylaLia.PDC.Tests
             var screw = material();
             Assert.Equal("SCREW|1|Main|N", $"{screw.ItemCode.Value}|{screw.BaseLineNum.Value}|{screw.WhsName.Value}|{screw.ManagedBy.Value}");
             Assert.Equal(0d, BaseModel.GetDouble((string)screw.TotalPicked.Value, 0d));
+            // 4 pumps of 2 screws: the line's total (U_Result) as its planned quantity, all of it left to pick
+            Assert.Equal("8|0", $"{BaseModel.GetDouble((string)screw.PlannedQuantity.Value, 0d)}|{BaseModel.GetDouble((string)screw.ActualQuantity.Value, 0d)}");
 
             // ExecConfirm: an order neither finished nor closed gets its pick order
             Assert.Equal("RL", (string)commands.GetQueryResult<dynamic>($"SELECT \"U_Status\" FROM \"@CT_PF_OMOR\" WHERE \"DocEntry\" = {order}").Result.First.U_Status.Value);
@@ -87,7 +89,7 @@ namespace CylaLia.PDC.Tests
             }).Result;
             Assert.True(created.DocEntry > 0);
             Assert.Equal("O|21|line 1", host.Scalar("SELECT concat_ws('|', \"Status\", \"U_Employee\", \"U_Remarks\") FROM \"@CT_PF_OPOR\" WHERE \"DocEntry\" = @p0", created.DocEntry));
-            Assert.Equal($"SCREW|code00|3.000000|PPWH|999000001|{order}|1|IT", host.Scalar("SELECT concat_ws('|', \"U_ItemCode\", \"U_Revision\", \"U_PickedQty\", \"U_SrcWhsCode\", " +
+            Assert.Equal($"SCREW|code00|8.000000|3.000000|PPWH|999000001|{order}|1|IT", host.Scalar("SELECT concat_ws('|', \"U_ItemCode\", \"U_Revision\", \"U_PlannedQty\", \"U_PickedQty\", \"U_SrcWhsCode\", " +
                 "\"U_BaseType\", \"U_BaseEntry\", \"U_BaseLineNo\", \"U_BaseRef\") FROM \"@CT_PF_POR1\" WHERE \"DocEntry\" = @p0", created.DocEntry));
             // the picked entry on its required line (1)
             Assert.Equal("SCREW|3.000000|1", host.Scalar("SELECT concat_ws('|', \"U_ItemCode\", \"U_Quantity\", \"U_ReqItmLn\") FROM \"@CT_PF_POR2\" WHERE \"DocEntry\" = @p0", created.DocEntry));
