@@ -358,8 +358,10 @@ namespace CylaLia.PDC.Tests
         }
 
         /// <summary>
-        /// P4: the quantity panel's booking (TimeRegistryEntry.CreateQtyRecord: the quantity of the tile's resource line, its
-        /// type, scrap or rework reason, from the PDC); the registration is numbered by the company's table.
+        /// P4: the quantity panel's Add on a quantity-only panel (TimeRegistryEntry.ExecAdd, ProcessQtyRegistration: the run
+        /// quantity and its remarks sent as CreateQtyRecord builds them, the tile's resource line, type R, from the PDC; the
+        /// tile holds WPF brushes, which Mono lacks, so its call is run through the command it sends); the registration is
+        /// numbered by the company's table.
         /// </summary>
         [Fact]
         public void QuantityIsRegisteredOnTheResourceLine()
@@ -370,7 +372,7 @@ namespace CylaLia.PDC.Tests
             q.U_Quantity = 3;
             q.U_BaseEntry = 1;
             q.U_BaseLine = 1;
-            q.U_Type = "G";
+            q.U_Type = "R";
             q.U_SourceType = "PDC";
             q.U_EmpID = 21;
             q.U_TileCode = "";

@@ -47,7 +47,14 @@ namespace CylaLia.PDC.Data.Model
 
         public ObservableCollection<Reason> AvailableDownTimeReasons { get; set; } = new ObservableCollection<Reason>();
 
-        public ObservableCollection<DownTimeTechnicanData> AvailableDownTimeTechnicans { get; set; } = new ObservableCollection<DownTimeTechnicanData>();
+        private ObservableCollection<DownTimeTechnicanData> _AvailableDownTimeTechnicans = new ObservableCollection<DownTimeTechnicanData>();
+
+        /// <summary>The downtime panel's technicians (replaced by LoadAvailableDownTimeTechnican after the panel has bound them).</summary>
+        public ObservableCollection<DownTimeTechnicanData> AvailableDownTimeTechnicans
+        {
+            get { return _AvailableDownTimeTechnicans; }
+            set { _AvailableDownTimeTechnicans = value; OnPropertyChanged("AvailableDownTimeTechnicans"); }
+        }
 
         /// <summary>
         /// Reads the employee's configuration and loads the employee's open tasks (the PDC plug-in's

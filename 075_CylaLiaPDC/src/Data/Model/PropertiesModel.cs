@@ -78,10 +78,10 @@ namespace CylaLia.PDC.Data.Model
 			return Update;
 		}
 
-		private PropertiesWindow tempWindow;
+		private MahApps.Metro.Controls.MetroWindow tempWindow;
 		private void ExecUpate(object param)
 		{
-			UI.Forms.PropertiesWindow propertiesWindow = param as UI.Forms.PropertiesWindow;
+			MahApps.Metro.Controls.MetroWindow propertiesWindow = param as MahApps.Metro.Controls.MetroWindow;
 			try
 			{
 
@@ -102,7 +102,7 @@ namespace CylaLia.PDC.Data.Model
                     {
                         Thread.Sleep(3000);
                         // The "as" cast yields null when the command parameter is not a
-                        // PropertiesWindow, and then there is nothing to close.
+                        // window (PropertiesWindow or OperationIOWindow), and then there is nothing to close.
                         if (propertiesWindow != null)
                         {
                             Application.Current.Dispatcher.Invoke(() =>
@@ -135,15 +135,15 @@ namespace CylaLia.PDC.Data.Model
 		}
 		private void ExecUpateAs(object param)
 		{
-			PropertiesWindow propertiesWindow = param as PropertiesWindow;
+			MahApps.Metro.Controls.MetroWindow propertiesWindow = param as MahApps.Metro.Controls.MetroWindow;
 			// The login callback receives only the result and the employee, so the window is kept
 			// here for SaveAllAs to use.
 			tempWindow = propertiesWindow;
-			propertiesWindow.ShowLoginDialog(new MainWindow.AfterLoginDialogDelegate(SaveAllAs));
+			PropertiesWindow.ShowLoginDialog(propertiesWindow, new MainWindow.AfterLoginDialogDelegate(SaveAllAs));
 		}
 		private void SaveAllAs(bool success, EmplInfo info)
 		{
-			PropertiesWindow window = tempWindow;
+			MahApps.Metro.Controls.MetroWindow window = tempWindow;
 			try
 			{
 

@@ -1,17 +1,37 @@
 ﻿using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
-
+using System.ComponentModel;
 
 namespace CylaLia.PDC.Data.Model
 {
-    // Members the class's callers read and set, which no file of the first commit declares.
-    public partial class QtyConfirmModel
+    // The tile's quantity panel (TimeRegistryEntry.ExecQtyRegister/CanAdd/ProcessQtyRegistration/ProcessAddDocuments,
+    // MainWindow.ShowCloseEmptyTaskWindow): the quantities, damaged quantities, reasons and remarks of setup and run,
+    // the booking's resources count, the hand-over to another person or resource and the panel's show.
+    public partial class QtyConfirmModel : INotifyPropertyChanged
     {
+        /// <summary>
+        /// A quantity-only panel: shows the quantities already booked on the task (the panel's recorded quantity) beside
+        /// the new ones it registers.
+        /// </summary>
+        public QtyConfirmModel(TimeRegistryEntry entry, TimeRegisterData quantities) : this(entry)
+        {
+            RecordedQuantities = quantities;
+        }
+
+        public TimeRegisterData RecordedQuantities { get; }
+
         public double PlannedQty { get; set; }
 
-        public bool Visible { get; set; }
+        private bool _Visible;
+
+        /// <summary>Shows the panel (MainWindow.xaml binds its visibility).</summary>
+        public bool Visible
+        {
+            get { return _Visible; }
+            set { _Visible = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Visible))); }
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
 
         public double TotalDamagedQty { get; set; }
 
@@ -27,14 +47,31 @@ namespace CylaLia.PDC.Data.Model
 
         public double SetupQuantity { get; set; }
 
-        public ObservableCollection<ReasonRepresentation> RunReasons { get; set; }
+        public ObservableCollection<ReasonRepresentation> RunReasons { get; set; } = new ObservableCollection<ReasonRepresentation>();
 
-        public ObservableCollection<ReasonRepresentation> SetupReasons { get; set; }
+        public ObservableCollection<ReasonRepresentation> SetupReasons { get; set; } = new ObservableCollection<ReasonRepresentation>();
 
         public bool PassToOtherResource { get; set; }
 
         public string SelectedResource { get; set; }
 
         public int PassToPersonID { get; set; }
+
+        /// <summary>The number of resources the booked time is for (the booking line's U_NrOfResources); at least one.</summary>
+        public int Int32NumberOfResources { get; set; } = 1;
+
+        /// <summary>The task goes on with another employee (PassToPersonID) after the booking.</summary>
+        public bool PassToOtherPerson { get; set; }
+
+        /// <summary>The alternative resource chosen for the task (code, name, number), null when none is chosen.</summary>
+        public Tuple<string, string, int> selectedResourceValue { get; set; }
+
+        /// <summary>Raised when the panel is shown (OnShowPanel).</summary>
+        public event EventHandler ShowPanel;
+
+        public void OnShowPanel()
+        {
+            ShowPanel?.Invoke(this, EventArgs.Empty);
+        }
     }
 }

@@ -131,8 +131,8 @@ namespace CylaLia.PDC.Data.Model
                 Adding = true;
 
                 // The add runs on a worker thread while the progress view is shown on the calling
-                // thread.
-                Task t = new Task(ProcessAddDocuments);
+                // thread: a quantity-only panel registers its quantities, otherwise the completed task is booked.
+                Task t = new Task(QtyComplateModel.QtyMode == QtyConfirmModel.Mode.QtyOnly ? (Action)ProcessQtyRegistration : ProcessAddDocuments);
                 t.Start();
 
                 MainWindow.GlobalWindow.ShowProgress(this);

@@ -1,49 +1,12 @@
-﻿using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.EmployeeTask;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.SAP;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
-using CylaLia.PDC.Data.Base;
+﻿using CylaLia.PDC.Data.Base;
 using CylaLia.PDC.Data.Model.AppEngine;
-using CylaLia.PDC.Data.Model.PickAndPack.Selectors;
 using CylaLia.PDC.Data.Model.PickAndPack;
-using CylaLia.PDC.Data.Model;
-using CylaLia.PDC.Data;
-using CylaLia.PDC.UI.Dialogs;
-using CylaLia.PDC.UI.Forms;
-using CylaLia.PDC.UI.Resources.Translations;
-using CylaLia.PDC.UI;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Operation;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models;
-using MahApps.Metro.Controls.Dialogs;
-using MahApps.Metro.Controls;
-using Microsoft.CSharp.RuntimeBinder;
-using NLog;
-using Newtonsoft.Json;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.ComponentModel;
-using System.Dynamic;
-using System.Globalization;
-using System.Linq;
-using System.Net.Http.Formatting;
-using System.Net.Http;
-using System.Runtime.CompilerServices;
-using System.Security.Policy;
-using System.Threading.Tasks;
-using System.Threading;
-using System.Timers;
-using System.Windows.Forms;
-using System.Windows.Media;
-using System.Windows.Threading;
-using System.Windows;
 using System;
 
 namespace CylaLia.PDC.Data.Model
 {
-    // Members the class's callers read and set, which no file of the first commit declares.
+    // The tile's commands, times, quantities and the order, operation and resource it books, as its callers read and set them.
     public partial class TimeRegistryEntry
     {
         private string _ActualInProgressValue;

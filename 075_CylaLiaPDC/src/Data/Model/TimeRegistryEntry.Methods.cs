@@ -17,13 +17,41 @@ using DownTimeState = CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.DownTim
 
 namespace CylaLia.PDC.Data.Model
 {
-    // The tile's members its callers use and no file of the first commit holds: its commands, the booked lines read from
-    // and written to its time entry (@CT_PF_OTRT, the ProcessForce plug-in's TimeTempRegEntry), the statuses the lines
-    // give, the date dialog of the start and stop, the downtime tile (the DownTime UDO, @CT_PF_ODTM), the hand-over to
-    // another resource (the PDC plug-in's PassTaskToOtherResource), the booking of the completed task (CreateTimeBooking)
-    // and the material issue and receipt windows.
+    // The tile: the add-entry wizard's constructor, its commands, the booked lines read from and written to its time entry
+    // (@CT_PF_OTRT, the ProcessForce plug-in's TimeTempRegEntry), the statuses the lines give, the date dialog of the start
+    // and stop, the downtime tile (the DownTime UDO, @CT_PF_ODTM), the hand-over to another resource (the PDC plug-in's
+    // PassTaskToOtherResource), the booking of the completed task (CreateTimeBooking) and the material issue and receipt
+    // windows.
     public partial class TimeRegistryEntry
     {
+        // The add-entry wizard's constructor (AddEntryModel.ExecOK, AddMultipleTasks): a new task on a
+        // manufacturing order's resource line, not yet stored (its code stays empty until the first
+        // start or movement stores it through AddEntryToDatabase).
+        public TimeRegistryEntry(int morDocEntry, int resourceLineNum, int emplID, EmployeePanelModel parent)
+        {
+            Parent = parent;
+            MorDocEntry = morDocEntry;
+            ResourceLineNum = resourceLineNum;
+            EmployeeID = emplID;
+            // The order's number and the resource line's operation and resource, as the stored
+            // entries carry them (InitializeFields).
+            dynamic line = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(
+                "SELECT T0.\"DocNum\", T1.\"U_OprCode\", T2.\"U_OprSequence\", T1.\"U_RscCode\", T3.\"U_OprName\" " +
+                "FROM \"@CT_PF_OMOR\" T0 INNER JOIN \"@CT_PF_MOR16\" T1 ON T1.\"DocEntry\" = T0.\"DocEntry\" " +
+                "INNER JOIN \"@CT_PF_MOR12\" T2 ON T2.\"DocEntry\" = T1.\"DocEntry\" AND T2.\"U_RtgOprCode\" = T1.\"U_RtgOprCode\" " +
+                "LEFT JOIN \"@CT_PF_OOPR\" T3 ON T3.\"U_OprCode\" = T1.\"U_OprCode\" " +
+                $"WHERE T0.\"DocEntry\" = {morDocEntry} AND T1.\"U_LineNum\" = {resourceLineNum}").Result;
+            MorDocNum = int.Parse(line.First.DocNum.Value.ToString());
+            OperationCode = line.First.U_OprCode.Value;
+            OperationSequence = int.Parse(line.First.U_OprSequence.Value.ToString());
+            ResourceCode = line.First.U_RscCode.Value;
+            OperationName = line.First.U_OprName.Value;
+            LoadData();
+            Initialize();
+            QtyComplateModel = new QtyConfirmModel(this);
+            CustomInfo = new CustomInformations.CustomInformations();
+        }
+
         public BaseCommand OpenInventoryIssues { get; set; }
 
         public BaseCommand OpenInventoryReceipts { get; set; }
@@ -33,6 +61,9 @@ namespace CylaLia.PDC.Data.Model
         public BaseCommand Complete { get; set; }
 
         public BaseCommand QtyRegister { get; set; }
+
+        /// <summary>The quantity panel's Add: registers its quantities (quantity only) or books the completed task.</summary>
+        public BaseCommand Add { get; set; }
 
         public BaseCommand OperationBind { get; set; }
 
@@ -109,6 +140,7 @@ namespace CylaLia.PDC.Data.Model
             StartCommand = new BaseCommand(ExecStart);
             Complete = new BaseCommand(ExecCompleate);
             QtyRegister = new BaseCommand(ExecQtyRegister);
+            Add = new BaseCommand(CanAdd, ExecAdd);
             OperationBind = new BaseCommand(ExecOperationBind);
             OpenAttachments = new BaseCommand(ExecOpenAttachments);
             OperationProperties = new BaseCommand(ExecOperationProperties);

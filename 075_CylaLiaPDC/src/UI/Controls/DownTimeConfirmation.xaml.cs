@@ -62,19 +62,14 @@ namespace CylaLia.PDC.UI.Controls
             return NewReason.SelectedReason != null;
         }
         /// <summary>
-        /// The reason object is added to Reasons first and then filled with the picked code and
-        /// name. The list holds that same instance, so it shows the final values. NewReason is then
-        /// replaced with a fresh object and a reloaded list of down reasons, so later picks never
-        /// change an entry that was already added.
+        /// Lists the picked reason in Reasons (an entry of its own, so later picks never change an
+        /// entry that was already added) and keeps NewReason, a down reason, picked, which the
+        /// panel's "Add reason line" then stores as a line of the downtime document.
         /// </summary>
         void ExecAdd(object para)
         {
-            Reasons.Add(NewReason);
-            NewReason.ReasonCode = NewReason.SelectedReason.Code;
-            NewReason.ReasonName = NewReason.SelectedReason.Name;
+            Reasons.Add(new ReasonRepresentation { ReasonCode = NewReason.SelectedReason.Code, ReasonName = NewReason.SelectedReason.Name, Type = "Down" });
             NewReason.Type = "Down";
-            NewReason = new ReasonRepresentation();
-            NewReason.AllReasons = DownTimeConfirmation.GetAllReasons("Down");
         }
         static void OnReasonTypeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {

@@ -49,13 +49,13 @@ namespace CylaLia.PDC.UI.Forms
         }
 
         /// <summary>
-        /// Shows the operator login and returns the logged-in employee, or null on cancel or error.
+        /// Shows the operator login over window (a properties or input/output window) and returns the logged-in employee, or null on cancel or error.
         /// </summary>
-        public async Task<EmplInfo> ShowLoginDialog(MainWindow.AfterLoginDialogDelegate afterDialogDelegate)
+        public static async Task<EmplInfo> ShowLoginDialog(MetroWindow window, MainWindow.AfterLoginDialogDelegate afterDialogDelegate)
         {
             try
             {
-                this.MetroDialogOptions.ColorScheme = MahApps.Metro.Controls.Dialogs.MetroDialogColorScheme.Accented;
+                window.MetroDialogOptions.ColorScheme = MahApps.Metro.Controls.Dialogs.MetroDialogColorScheme.Accented;
                 MahApps.Metro.Controls.Dialogs.MetroDialogSettings mset = new MahApps.Metro.Controls.Dialogs.MetroDialogSettings()
                 {
                     AffirmativeButtonText = Translations.Ok,
@@ -64,8 +64,8 @@ namespace CylaLia.PDC.UI.Forms
                     ColorScheme = MahApps.Metro.Controls.Dialogs.MetroDialogColorScheme.Accented,
                     AnimateShow = true
                 };
-                var d = new RunAsDialog(this, mset);
-                var result = await DialogManager.ShowCustomInputAsync(this, Translations.Login, d, mset);
+                var d = new RunAsDialog(window, mset);
+                var result = await DialogManager.ShowCustomInputAsync(window, Translations.Login, d, mset);
                 // The callback gets a non-null result even if it is not an EmplInfo, so the flag
                 // can be true while the employee is null. It is not called when an exception is
                 // thrown.
