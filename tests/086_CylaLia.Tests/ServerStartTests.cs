@@ -16,7 +16,7 @@ namespace CylaLia.WMS.Server.Tests
     /// definitions beside the entry program), with the sapUser/sapPassword settings, its configuration naming one new
     /// company: a database of the test's own, dropped at the end. The install's procedure step needs ProcessForce's
     /// CT_PF_INSTALL on HANA, which a new company lacks: the install stops there, after the tables, UDOs and fields,
-    /// and the server leaves the company out and serves (README).
+    /// and the server logs it (NLog.config beside the exe: logs/), leaves the company out and serves (README).
     /// </summary>
     public class ServerStartTests
     {
@@ -50,6 +50,9 @@ namespace CylaLia.WMS.Server.Tests
                 Assert.Equal(1L, ServerFixture.Scalar(company, "SELECT COUNT(*) FROM information_schema.tables WHERE table_name = '@CT_WMS_OCCT'"));
                 Assert.NotEqual(0L, ServerFixture.Scalar(company, "SELECT COUNT(*) FROM \"" + company + "\".\"OUDO\" WHERE \"Code\" LIKE 'CT_WMS%'"));
                 Assert.Equal(1L, ServerFixture.Scalar(company, "SELECT COUNT(*) FROM information_schema.columns WHERE table_name = 'OWTQ' AND column_name = 'U_Dismiss'"));
+                string log = Path.Combine(bin, "logs", DateTime.Now.ToString("yyyy-MM-dd") + ".log");
+                using (var reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                    Assert.Contains("Company " + company + ": the WMS install stopped", reader.ReadToEnd());
             }
             finally
             {
