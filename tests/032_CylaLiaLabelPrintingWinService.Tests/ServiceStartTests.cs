@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using Xunit;
 
@@ -58,6 +59,48 @@ namespace CylaLia.LabelPrinting.WinService.Tests
                     licenceServer.CloseAsync().Wait();
                     try { Directory.Delete(data, true); } catch (IOException) { }
                 }
+            }
+        }
+
+        /// <summary>
+        /// The service's Web API is up while the licence check waits on the licence server (here a port that takes
+        /// the request and never answers): 030's GetServerVersion answers the file version of the service's exe, the
+        /// entry assembly under mono-service.
+        /// </summary>
+        [Fact]
+        public void GetServerVersion_AnswersTheServiceExesFileVersion()
+        {
+            var silentLicenceServer = new TcpListener(IPAddress.Loopback, 0);
+            silentLicenceServer.Start();
+            string url = "http://127.0.0.1:" + FreePort() + "/", profile = Path.Combine(ProfileFolder, "da.xml");
+            string lockFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".lock"), saved = File.Exists(profile) ? File.ReadAllText(profile) : null;
+            Process service = null;
+            try
+            {
+                Directory.CreateDirectory(ProfileFolder);
+                File.WriteAllText(profile,
+                    "<?xml version=\"1.0\" encoding=\"utf-8\"?><DatabaseAdmin><DBName>NORRAZO</DBName><DbType>9</DbType>" +
+                    "<LicenseServerName>" + silentLicenceServer.LocalEndpoint + "</LicenseServerName>" +
+                    "<WebServerName>" + url + "</WebServerName></DatabaseAdmin>");
+                string exe = typeof(PrintingService).Assembly.Location;
+                var start = new ProcessStartInfo("mono-service",
+                    "--debug -l:" + lockFile + " \"" + exe + "\"")
+                    { WorkingDirectory = Path.GetDirectoryName(exe), UseShellExecute = false };
+                start.EnvironmentVariables["MONO_IOMAP"] = "all";
+                service = Process.Start(start);
+                HttpResponseMessage answer = null;
+                using (var client = new HttpClient { BaseAddress = new Uri(url) })
+                    for (int i = 0; i < 120 && answer == null && !service.HasExited; i++)
+                        try { answer = client.GetAsync("api/LabelPrint/GetServerVersion").Result; } catch (AggregateException) { System.Threading.Thread.Sleep(500); }
+                Assert.Equal("\"" + FileVersionInfo.GetVersionInfo(exe).FileVersion + "\"", answer.Content.ReadAsStringAsync().Result);
+            }
+            finally
+            {
+                if (service != null && !service.HasExited) service.Kill();
+                service?.Dispose();
+                silentLicenceServer.Stop();
+                File.Delete(lockFile);
+                if (saved != null) File.WriteAllText(profile, saved); else File.Delete(profile);
             }
         }
 
