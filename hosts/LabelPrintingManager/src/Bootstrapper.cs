@@ -1,21 +1,19 @@
 using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Windows;
-using CylaLia.LabelPrinting.Manager.Infrastructure;
 using Microsoft.Practices.Prism.MefExtensions;
 
 namespace CylaLia.LabelPrinting.Manager
 {
     /// <summary>
-    /// Prism's MEF bootstrapper for the manager: the shell and Infrastructure from their assemblies, the
-    /// modules (ModuleExport) and the services (095) from the manager's assemblies in the program's folder.
+    /// Prism's MEF bootstrapper for the manager: the shell from its assembly, Infrastructure, the modules
+    /// (ModuleExport) and the services (095) from the manager's assemblies in the program's folder, each once.
     /// </summary>
     public class Bootstrapper : MefBootstrapper
     {
         protected override void ConfigureAggregateCatalog()
         {
             AggregateCatalog.Catalogs.Add(new AssemblyCatalog(typeof(Bootstrapper).Assembly));
-            AggregateCatalog.Catalogs.Add(new AssemblyCatalog(typeof(InfoPanelEvent).Assembly));
             string folder = Path.GetDirectoryName(typeof(Bootstrapper).Assembly.Location);
             AggregateCatalog.Catalogs.Add(new DirectoryCatalog(folder, "CylaLia.LabelPrinting.Manager.*.dll"));
         }

@@ -47,9 +47,9 @@ namespace Microsoft.Practices.Prism.MefExtensions
     /// </summary>
     public abstract class MefBootstrapper
     {
-        public AggregateCatalog AggregateCatalog { get; protected set; }
-        public CompositionContainer Container { get; protected set; }
-        public DependencyObject Shell { get; protected set; }
+        protected AggregateCatalog AggregateCatalog { get; set; }
+        protected CompositionContainer Container { get; set; }
+        protected DependencyObject Shell { get; set; }
 
         protected virtual AggregateCatalog CreateAggregateCatalog() => new AggregateCatalog();
 
@@ -113,8 +113,9 @@ namespace Microsoft.Practices.Prism.MefExtensions
 
         protected override object DoGetInstance(Type serviceType, string key)
         {
+            // More than one export throws (Single), which the base class reports as an ActivationException.
             var exports = compositionContainer.GetExports(serviceType, null, key).ToList();
-            if (exports.Count > 0) return exports.Last().Value;
+            if (exports.Count > 0) return exports.Single().Value;
             throw new ActivationException("No export for " + (key ?? serviceType.FullName) + ".");
         }
 
