@@ -7,8 +7,8 @@ using System.ComponentModel.Composition;
 namespace CylaLia.LabelPrinting.Manager.ServerInfo
 {
     /// <summary>
-    /// The server information module (the first commit lacks it; written as the other parts' modules): Prism finds it
-    /// through MEF and its Initialize registers the navigation item, which opens ServerInfoView.
+    /// The server information module, as the other parts' modules: Prism finds it through MEF (ModuleExport) and its
+    /// Initialize registers the navigation item, which opens ServerInfoView.
     /// </summary>
     [ModuleExport(typeof(ServerInfoModule))]
     public class ServerInfoModule : IModule

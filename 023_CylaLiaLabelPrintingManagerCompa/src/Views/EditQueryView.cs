@@ -5,8 +5,8 @@ using System.Windows.Controls;
 namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Views
 {
     /// <summary>
-    /// The add and update queries of a transaction type (EditQueryViewModel), which the settings screen's
-    /// EditQueryCommand opens; the first commit has its view model only.
+    /// The add and update queries of a transaction type (EditQueryViewModel, its DataContext), which the settings
+    /// screen's EditQueryCommand opens by the name "EditQueryView".
     /// </summary>
     [Export("EditQueryView")]
     [PartCreationPolicy(CreationPolicy.NonShared)]

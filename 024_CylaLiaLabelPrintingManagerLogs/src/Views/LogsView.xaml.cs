@@ -5,8 +5,8 @@ using System.Windows.Controls;
 namespace CylaLia.LabelPrinting.Manager.Logs.Views
 {
     /// <summary>
-    /// The logs screen that LogsNavigationItem navigates to ("LogsView"), which the first commit lacks: the
-    /// service's error logs and the day's log file, with LogsViewModel's commands.
+    /// The logs screen that LogsNavigationItem navigates to ("LogsView"): the service's error logs and the
+    /// day's log file, with LogsViewModel's commands.
     /// </summary>
     [Export("LogsView")]
     public partial class LogsView : UserControl

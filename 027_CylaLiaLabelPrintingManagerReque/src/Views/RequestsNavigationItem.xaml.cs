@@ -7,7 +7,8 @@ namespace CylaLia.LabelPrinting.Manager.Requests.Views {
     using Microsoft.Practices.Prism.Regions;
 
     /// <summary>
-    /// The requests tab of the navigation region (the first commit lacks it; written like the other modules' tabs): it opens RequestsView.
+    /// The requests tab of the navigation region, like the other modules' tabs: focused, it opens RequestsView, and it
+    /// is selected while RequestsView is shown.
     /// </summary>
     [Export()]
     [ViewSortHint("09")]

@@ -5,8 +5,8 @@ using System.Windows.Controls;
 namespace CylaLia.LabelPrinting.Manager.Requests.Views
 {
     /// <summary>
-    /// The requests screen that RequestsNavigationItem navigates to ("RequestsView"), which the first commit lacks:
-    /// the requests of the chosen dates with the column filters and RequestsViewModel's commands.
+    /// The requests screen that RequestsNavigationItem navigates to ("RequestsView"): the requests of
+    /// the chosen dates with the column filters and RequestsViewModel's commands.
     /// </summary>
     [Export("RequestsView")]
     public partial class RequestsView : UserControl
