@@ -22,6 +22,7 @@ namespace CylaLia.LabelPrinting.Manager.Logs.Views
             set
             {
                 DataContext = value;
+                value.RefreshExecute();
             }
         }
     }

@@ -161,8 +161,7 @@ namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
         }
 
         /// <summary>
-        /// IsPDF and IsNotPDF are computed and raise no change notification, so bindings read them
-        /// once the view is shown. Hidden keeps the layout space.
+        /// Hidden keeps the layout space.
         /// </summary>
         public Visibility IsPDF { get
             {
@@ -381,6 +380,7 @@ namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
                 // The path is stored as ASCII, so non-ASCII characters in it become '?'. If
                 // CheckFileExists is off, an empty path is stored.
                 ReportBM.TDT.Blobdata = Encoding.ASCII.GetBytes(fileName);
+                OnPropertyChanged(nameof(ReportBM));
             }
             catch
             {
@@ -469,7 +469,7 @@ namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
 
         private void GetCrystlReports()
         {
-            crystalReports = new ObservableCollection<SAPGroupModel>();
+            CrystalReports = new ObservableCollection<SAPGroupModel>();
             // The first entry is the "None" choice, listed ahead of the reports from the service.
             crystalReports.Add(new SAPGroupModel { Name = "-666",Description="None"});
 
@@ -493,6 +493,8 @@ namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
             // The IsPDFDriver parameter has to be present on every navigation here, because it is
             // cast and compared without a null check.
             isPDFDriver = ((string)navigationContext.Parameters[IsPDFDriver]).Equals("true", StringComparison.CurrentCultureIgnoreCase);
+            OnPropertyChanged(nameof(IsPDF));
+            OnPropertyChanged(nameof(IsNotPDF));
             // A ReportId parameter means edit (Update) and no ReportId means add. KeyColumn
             // follows from this.
             if (id != null)
