@@ -4,8 +4,7 @@ namespace CylaLia.PDC
     using CylaLia.PDC.UI.Dialogs;
 
     /// <summary>
-    /// The callbacks MainWindow's dialogs hand their result to (written from the dialogs' calls and the handlers
-    /// the models pass).
+    /// The callbacks through which MainWindow's dialogs hand their result to the handlers the models pass.
     /// </summary>
     public partial class MainWindow
     {

@@ -1,5 +1,5 @@
-// The terminal's user settings (written from their callers: the theme and accent App and BaseModel apply, the
-// serialized connection configuration MainWindow reads, the quick booking filters and the RFID devices' settings).
+// The terminal's user settings: the theme and accent App and BaseModel apply, the serialized connection
+// configuration MainWindow reads, the quick booking filters and the RFID devices' settings.
 namespace CylaLia.PDC.Properties {
     
     

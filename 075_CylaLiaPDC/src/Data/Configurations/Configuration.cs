@@ -103,6 +103,7 @@ namespace CylaLia.PDC.Data.Configurations
         {
             GetServerInstances = new BaseCommand(CanExecGetServerInstances, ExecGetServerInstances);
             GetCompanyList = new BaseCommand(ExcGetCompanyList);
+            GetPdcSettings = new BaseCommand(p => GetBoxCloseCreditionals((p as PasswordBox)?.Password));
             GetPrintersList = new BaseCommand(CanExecGetPrintersList, ExcGetPrintersList);
             SaveSettings = new BaseCommand(ExecSaveSettings);
             DBServerType = "SQL2012";
@@ -733,6 +734,8 @@ namespace CylaLia.PDC.Data.Configurations
         [XmlIgnore]
         public BaseCommand GetCompanyList { get; set; }
         [XmlIgnore]
+        public BaseCommand GetPdcSettings { get; set; }
+        [XmlIgnore]
         public BaseCommand GetPrintersList { get; set; }
         [XmlIgnore]
         public BaseCommand GetServerInstances { get; set; }
@@ -1063,9 +1066,9 @@ namespace CylaLia.PDC.Data.Configurations
 
                 bool loginResult;
                 if (IsOldAE)
-                    loginResult = BaseModel.AppEngineClient.Commands.LoginToCompany(SQLServer, Company, UserName, Password).Result;
+                    loginResult = BaseModel.AppEngineClient.Commands.LoginToCompany(SQLServer, Company, UserName, password).Result;
                 else
-                    loginResult = BaseModel.AppEngineClient.Commands.LoginToCompany(Company, UserName, Password).Result;
+                    loginResult = BaseModel.AppEngineClient.Commands.LoginToCompany(Company, UserName, password).Result;
 
                 PDCSettingCode = string.Empty;
                 var settings = BaseModel.AppEngineClient.Commands.GetAllPDCSettings().Result;

@@ -1,34 +1,6 @@
-﻿using CylaLia.AppEngine.Base.Infrastructure;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
-using CylaLia.Core.DI;
-using CylaLia.LogEmitter;
-using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.Data.Model.ColumnManager;
-using CylaLia.PDC.Data.Model.PickAndPack;
-using CylaLia.PDC.Data.Model.ResourceManagment;
-using CylaLia.PDC.UI.Controls.SerchBox;
-using CylaLia.PDC.UI.Forms;
-using CylaLia.PDC.UI.Resources.Translations;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TimeTempRegEntry;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models;
-using MahApps.Metro.Controls;
-using NLog;
-using Newtonsoft.Json;
-using System.Collections.Generic;
+﻿using CylaLia.PDC.Data.Model.ResourceManagment;
 using System.Collections.ObjectModel;
-using System.Data.SqlClient;
 using System.Data;
-using System.Globalization;
-using System.Linq;
-using System.Net.Http;
-using System.Runtime.CompilerServices;
-using System.Threading.Tasks;
-using System.Windows.Controls;
-using System.Windows.Data;
-using System.Windows.Threading;
-using System.Windows;
-using System;
 
 namespace CylaLia.PDC.Data.Model
 {

@@ -1,5 +1,4 @@
 ﻿using System.Collections.Generic;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 
 
 namespace CylaLia.PDC.Data.Model

@@ -1,20 +1,4 @@
 ﻿using System.Collections.ObjectModel;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
-using CylaLia.Barcode.Decoder;
-using CylaLia.PDC.Data.Configurations;
-using CylaLia.PDC.Data.Model.Weighting;
-using CylaLia.PDC.UI.Resources.Translations;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models;
-using CylaLia.Scanner.USBKeyboardEmulation;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Data;
-using System.Dynamic;
-using System.Linq;
-using System.Runtime.CompilerServices;
-using System.Windows.Controls;
-using System.Windows;
-using System;
 
 namespace CylaLia.PDC.Data.Model
 {

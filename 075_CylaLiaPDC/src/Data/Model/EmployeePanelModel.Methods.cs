@@ -1,7 +1,6 @@
 ﻿using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;

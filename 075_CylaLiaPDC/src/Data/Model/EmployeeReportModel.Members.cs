@@ -1,13 +1,4 @@
 ﻿using System.Collections.ObjectModel;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries;
-using Newtonsoft.Json.Linq;
-using Newtonsoft.Json;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Linq.Expressions;
-using System.Linq;
-using System.Runtime.CompilerServices;
-using System.Text;
 using System;
 
 namespace CylaLia.PDC.Data.Model

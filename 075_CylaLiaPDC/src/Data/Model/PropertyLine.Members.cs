@@ -1,6 +1,4 @@
-﻿using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
+﻿using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 
 
 namespace CylaLia.PDC.Data.Model

@@ -467,7 +467,7 @@ namespace CylaLia.PDC.Data.Model
                         Reasons = reasons.Where(r => !string.IsNullOrEmpty(r.ReasonCode)).Select(r => new OperationTimeRecordingReasons
                         {
                             U_ReasonCode = r.ReasonCode,
-                            U_ReasonType = r.Type,
+                            U_ReasonType = string.IsNullOrEmpty(r.Type) ? "" : r.Type.Equals("Rework", StringComparison.CurrentCultureIgnoreCase) ? "RW" : "SC",
                             U_Qty = r.Quantity,
                             U_Remarks = r.Remarks
                         }).ToList()

@@ -6,8 +6,6 @@ using System.Windows;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
 using CylaLia.PDC.Data;
-using CylaLia.PDC.Data.Model.Filters;
-using CylaLia.PDC.Data.Model.PickAndPack;
 
 namespace CylaLia.PDC.UI.Dialogs
 {

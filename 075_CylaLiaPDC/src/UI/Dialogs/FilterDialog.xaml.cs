@@ -1,11 +1,7 @@
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
-using CylaLia.PDC.Data.Model;
 using CylaLia.PDC.Data.Model.Filters;
 
 namespace CylaLia.PDC.UI.Dialogs

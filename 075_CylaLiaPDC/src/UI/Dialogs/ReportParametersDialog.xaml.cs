@@ -5,7 +5,6 @@ using System.Windows;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
 using CylaLia.PDC.Data.Model;
-using CylaLia.PDC.Data.Model.PickAndPack;
 
 namespace CylaLia.PDC.UI.Dialogs
 {

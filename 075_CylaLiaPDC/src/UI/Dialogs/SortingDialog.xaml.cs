@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
-using CylaLia.PDC.Data.Model;
-using CylaLia.PDC.Data.Model.Filters;
-using CylaLia.PDC.Data.Model.PickAndPack;
 
 namespace CylaLia.PDC.UI.Dialogs
 {

@@ -1,9 +1,4 @@
-﻿using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
-
-
-namespace CylaLia.PDC.Data.Model.FieldsManager
+﻿namespace CylaLia.PDC.Data.Model.FieldsManager
 {
     // Members the class's callers read and set.
     public partial class FieldRepresentation

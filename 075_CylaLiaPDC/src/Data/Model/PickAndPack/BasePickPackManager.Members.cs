@@ -1,5 +1,4 @@
 ﻿using CylaLia.PDC.Data.Model.PickAndPack.StateModel;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
 

@@ -1,21 +1,4 @@
-﻿using CylaLia.AppEngine.Plugins.PDCPlugin.Models.Custom;
-using CylaLia.PDC.Data.Model.ColumnManager;
-using CylaLia.PDC.Data.Model.PickAndPack.Selectors;
-using CylaLia.PDC.Data.Model.PickAndPack.StateModel;
-using CylaLia.PDC.UI.Resources.Translations;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Operation;
-using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PickOrder;
-using MahApps.Metro.Controls.Dialogs;
-using MahApps.Metro.Controls;
-using Microsoft.Win32;
-using System.Collections.Generic;
-using System.Linq;
-using System.Management;
-using System.Windows.Controls;
-using System.Windows;
-using System;
-
-namespace CylaLia.PDC.Data.Model.PickAndPack
+﻿namespace CylaLia.PDC.Data.Model.PickAndPack
 {
     // Members the class's callers read and set.
     public partial class IssuePickManager

@@ -1,21 +1,4 @@
-﻿using CylaLia.AppEngine.Plugins.PDCPlugin.Models.PickAndPack;
-using CylaLia.AppEngine.Plugins.PDCPlugin.Models;
-using CylaLia.PDC.Data.Base;
-using CylaLia.PDC.Data.Model.ColumnManager;
-using CylaLia.PDC.Data.Model;
-using Microsoft.CSharp.RuntimeBinder;
-using NLog;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.ComponentModel;
-using System.Dynamic;
-using System.Globalization;
-using System.Linq.Expressions;
-using System.Linq;
-using System.Runtime.CompilerServices;
-using System;
-
-namespace CylaLia.PDC.Data.Model.PickAndPack
+﻿namespace CylaLia.PDC.Data.Model.PickAndPack
 {
     // Members the class's callers read and set.
     public partial class MaterialData

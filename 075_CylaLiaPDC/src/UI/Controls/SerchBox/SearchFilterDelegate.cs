@@ -2,7 +2,7 @@ namespace CylaLia.PDC.UI.Controls.SerchBox
 {
     /// <summary>
     /// The filter a search box applies to each item of its list: whether the item matches the typed phrase
-    /// (written from the models' filters, e.g. ReasonRepresentation.ChangeSearchReasonFilter(string, object)).
+    /// (for example ReasonRepresentation.ChangeSearchReasonFilter(string, object)).
     /// </summary>
     public delegate bool searchFilterDelegate(string searchPhrase, object item);
 }

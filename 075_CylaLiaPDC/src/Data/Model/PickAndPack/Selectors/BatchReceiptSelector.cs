@@ -1,3 +1,4 @@
+using CylaLia.PDC.Data.Base;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -17,6 +18,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack.Selectors
             Item = data;
             Line = line;
             Manager = manager;
+            AutoAssign = new BaseCommand(ExecAutoAssign);
             Refresh();
         }
 
@@ -25,6 +27,8 @@ namespace CylaLia.PDC.Data.Model.PickAndPack.Selectors
         public PickLine Line { get; set; }
 
         public BasePickPackManager Manager { get; set; }
+
+        public BaseCommand AutoAssign { get; set; }
 
         public List<MaterialData.BatchSerialData> baseAvailbleItems { get; set; }
 
