@@ -30,7 +30,7 @@ namespace CylaLia.AppEngine.BT360Plugin.Common.Data
             throw new NotImplementedException();
         }
 
-        public IDbTransaction Transaction { get; set; }
+        public IDbTransaction Transaction { get => _command.Transaction; set => ((IDbCommand)_command).Transaction = value; }
 
         public string CommandText
         {
