@@ -32,15 +32,15 @@ namespace CylaLia.AppEngine.BT360Plugin.Models
 
             // The first position is copied as is, without dedup. Later positions add only entries
             // not already present.
-            _tree.BatchNodes.AddRange(Positions.FirstOrDefault()?.TreeResults.BatchNodes);
-            _tree.BatchLinks.AddRange(Positions.FirstOrDefault()?.TreeResults.BatchLinks);
-            _tree.DocumentData.AddRange(Positions.FirstOrDefault()?.TreeResults.DocumentData);
-            _tree.TransactionData.AddRange(Positions.FirstOrDefault()?.TreeResults.TransactionData);
+            _tree.BatchNodes.AddRange(Positions.FirstOrDefault()?.TreeResults?.BatchNodes ?? new List<BatchTreeModel.BatchNode>());
+            _tree.BatchLinks.AddRange(Positions.FirstOrDefault()?.TreeResults?.BatchLinks ?? new List<BatchTreeModel.BatchLink>());
+            _tree.DocumentData.AddRange(Positions.FirstOrDefault()?.TreeResults?.DocumentData ?? new List<BatchTreeModel.BatchNode>());
+            _tree.TransactionData.AddRange(Positions.FirstOrDefault()?.TreeResults?.TransactionData ?? new List<BatchTreeModel.BatchTransactions>());
 
             // Dedup keys: nodes and documents by AbsEntry, links by source and destination,
             // transactions by AbsEntry, DocType, DocEntry, Direction and MorDocEntry. On a clash,
             // the copy seen first is kept.
-            Positions.Skip(1).ToList().ForEach(p =>
+            Positions.Skip(1).Where(p => p.TreeResults != null).ToList().ForEach(p =>
             {
                 p.TreeResults.BatchNodes.ForEach(bn =>
                 {
