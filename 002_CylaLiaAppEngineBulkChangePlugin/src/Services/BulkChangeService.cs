@@ -717,7 +717,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Services
                                 BCOperations bcBomOperation = FillProposedChanges<BCOperations>(bomItem);
 
                                 // Location codes are copied here, not left to FillProposedChanges,
-                                // because that method maps U_RtgCode onto Code.
+                                // because that method does not map them to the location fields.
                                 bcBomOperation.LocationRtgCode = bomItem.U_RtgCode;
                                 bcBomOperation.LocationRtgOprCode = bomItem.U_RtgOprCode;
 
@@ -959,11 +959,11 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Services
             {
                 string bcFieldName = bomProperty.Name;
 
-                // Only one of these names exists on any given line type, so at most one is mapped
-                // to Code.
+                // A line type can hold several of these names, so the routing and operation codes
+                // are mapped to Code only on entries of their own type.
                 if (bomProperty.Name == nameof(IBillOfMaterialItems.U_ItemCode) ||
-                    bomProperty.Name == nameof(IBillOfMaterialRoutingOperations.U_RtgCode) ||
-                    bomProperty.Name == nameof(IBillOfMaterialRoutingOperations.U_OprCode) ||
+                    (bomProperty.Name == nameof(IBillOfMaterialRoutingOperations.U_RtgCode) && typeof(T) == typeof(BCRoutings)) ||
+                    (bomProperty.Name == nameof(IBillOfMaterialRoutingOperations.U_OprCode) && typeof(T) == typeof(BCOperations)) ||
                     bomProperty.Name == nameof(IBillOfMaterialRoutingOperationResources.U_RscCode))
                 {
                     bcFieldName = "Code";
