@@ -162,6 +162,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tools
                                     AdditionalRelationsToUpdate.TryGetValue(m.DocEntry, out List<IManufacturingRelations> AdditionalRelations);
                                     MORUpdateWithAdditionalData(m, AdditionalMors, AdditionalRelations, false);
                                 });
+                                pfCompany.EndTransaction(StopTransactionType.Commit);
                             }
                             catch
                             {
@@ -364,9 +365,10 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tools
                         throw new Exception($"Removing Manufacturing Order Relation failed. Relation Code: {r.Code}. {e.Message}. ");
                     }
                 });
-                // Commit runs also when the caller opened the transaction, so in one-transaction
-                // mode the first order's save ends the shared transaction.
-                pfCompany.EndTransaction(StopTransactionType.Commit);
+                // Commit runs only when this call opened the transaction; a caller's shared
+                // transaction is committed by the caller.
+                if (CreateTransaction)
+                    pfCompany.EndTransaction(StopTransactionType.Commit);
             }
             catch (Exception ex)
             {
@@ -508,7 +510,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tools
                         .OrderByDescending(p => p).ToList();
 
                     // A replaced line gets a fresh binding copied from its old one, with item code
-                    // and quantity read from the order's current row of that component type. The
+                    // and quantity read from the replaced line of that component type. The
                     // old binding is removed in the loop below.
                     changeResults.Where(r => r.Action == ChangeAction.Replace)
                         .ToList()
@@ -525,11 +527,11 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tools
 
                                 var last = mor.RoutingOperationInputOutput.Last();
                                 last.U_ItemType = existingPos.U_ItemType;
-                                last.U_ItemCode = GetMORLinePropertyValue<string>("U_ItemCode", mor, r.ComponentType);
+                                last.U_ItemCode = GetMORLinePropertyValue<string>("U_ItemCode", mor, r.ComponentType, r.LineNum);
                                 last.U_BaseLine = r.LineNum;
                                 last.U_InTimeCalc = existingPos.U_InTimeCalc;
                                 last.U_OprCode = existingPos.U_OprCode;
-                                last.U_Quantity = GetMORLinePropertyValue<double>("U_Result", mor, r.ComponentType);
+                                last.U_Quantity = GetMORLinePropertyValue<double>("U_Result", mor, r.ComponentType, r.LineNum);
                                 last.U_RtgOprCode = existingPos.U_RtgOprCode;
                                 last.U_Ratio = existingPos.U_Ratio;
                             }
@@ -823,7 +825,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tools
                 // Advanced relations are matched on child type "HR" for item lines and on an empty
                 // child type for coproducts and scraps; simple relations match on line number
                 // alone.
-                string relChildType = pos.orginalItem.GetType().Name == typeof(IManufacturingOrderItems).Name ? "HR" : String.Empty;
+                string relChildType = pos.orginalItem is IManufacturingOrderItems ? "HR" : String.Empty;
                 var advancedExistingRes = subOrders.Where(so =>
                     so.IsAdvanced
                     && so.ParentLineNum == pos.orginalItem.U_LineNum
@@ -874,6 +876,17 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Tools
                 case ManufacturingComponentType.Item: c = mor.Items; break;
                 case ManufacturingComponentType.Cooproduct: c = mor.Coproducts; break;
                 case ManufacturingComponentType.Scrap: c = mor.Scraps; break;
+            }
+            return c.GetValue<T>(PropertyKey);
+        }
+        private T GetMORLinePropertyValue<T>(string PropertyKey, IManufacturingOrder mor, ManufacturingComponentType componentType, int lineNum)
+        {
+            IUDOChildBean c = null;
+            switch (componentType)
+            {
+                case ManufacturingComponentType.Item: c = mor.Items.FirstOrDefault(l => l.U_LineNum == lineNum); break;
+                case ManufacturingComponentType.Cooproduct: c = mor.Coproducts.FirstOrDefault(l => l.U_LineNum == lineNum); break;
+                case ManufacturingComponentType.Scrap: c = mor.Scraps.FirstOrDefault(l => l.U_LineNum == lineNum); break;
             }
             return c.GetValue<T>(PropertyKey);
         }
