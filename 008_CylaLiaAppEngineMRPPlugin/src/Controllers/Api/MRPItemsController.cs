@@ -7,6 +7,7 @@ using CylaLia.Core.DI.Database;
 using CylaLia.ProcessForce.API;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using System.Web.Http;
 
@@ -224,14 +225,14 @@ namespace CylaLia.AppEngine.MRPPlugin.Controllers.Api
                 if (!string.IsNullOrWhiteSpace(model.ESCPrefferedSupplierTo)) statements.Add(new Condition("CardCode", "<=", ToSqlString(model.ESCPrefferedSupplierTo), "M"));
                 if (!string.IsNullOrWhiteSpace(model.ESCLicensePlateDescriptorFrom)) statements.Add(new Condition("U_LicPlate", ">=", ToSqlString(model.ESCLicensePlateDescriptorFrom), "M"));
                 if (!string.IsNullOrWhiteSpace(model.ESCLicensePlateDescriptorTo)) statements.Add(new Condition("U_LicPlate", "<=", ToSqlString(model.ESCLicensePlateDescriptorTo), "M"));
-                // Numeric bounds are interpolated with the current culture, so a decimal may be
-                // written with a comma separator under some cultures.
-                if (model.ESCMaximumOrderQuantityFrom != null) statements.Add(new Condition("U_MaxOrdrQty", ">=", $"{model.ESCMaximumOrderQuantityFrom}", "M"));
-                if (model.ESCMaximumOrderQuantityTo != null) statements.Add(new Condition("U_MaxOrdrQty", "<=", $"{model.ESCMaximumOrderQuantityTo}", "M"));
+                // Decimal bounds are written with the invariant culture, so the separator is
+                // always a dot.
+                if (model.ESCMaximumOrderQuantityFrom != null) statements.Add(new Condition("U_MaxOrdrQty", ">=", model.ESCMaximumOrderQuantityFrom.Value.ToString(CultureInfo.InvariantCulture), "M"));
+                if (model.ESCMaximumOrderQuantityTo != null) statements.Add(new Condition("U_MaxOrdrQty", "<=", model.ESCMaximumOrderQuantityTo.Value.ToString(CultureInfo.InvariantCulture), "M"));
                 if (model.ESCInternalLeadTimeFrom != null) statements.Add(new Condition("U_ILeadTime", ">=", $"{model.ESCInternalLeadTimeFrom}", "M"));
                 if (model.ESCInternalLeadTimeTo != null) statements.Add(new Condition("U_ILeadTime", "<=", $"{model.ESCInternalLeadTimeTo}", "M"));
-                if (model.ESCPackSizeFrom != null) statements.Add(new Condition("U_PackSize", ">=", $"{model.ESCPackSizeFrom}", "M"));
-                if (model.ESCPackSizeTo != null) statements.Add(new Condition("U_PackSize", "<=", $"{model.ESCPackSizeTo}", "M"));
+                if (model.ESCPackSizeFrom != null) statements.Add(new Condition("U_PackSize", ">=", model.ESCPackSizeFrom.Value.ToString(CultureInfo.InvariantCulture), "M"));
+                if (model.ESCPackSizeTo != null) statements.Add(new Condition("U_PackSize", "<=", model.ESCPackSizeTo.Value.ToString(CultureInfo.InvariantCulture), "M"));
                 if (!string.IsNullOrWhiteSpace(model.ESCDimensionRuleFrom)) statements.Add(new Condition("U_OcrCode", ">=", ToSqlString(model.ESCDimensionRuleFrom), "M"));
                 if (!string.IsNullOrWhiteSpace(model.ESCDimensionRuleTo)) statements.Add(new Condition("U_OcrCode", "<=", ToSqlString(model.ESCDimensionRuleTo), "M"));
                 if (!string.IsNullOrWhiteSpace(model.ESCDimensionRule2From)) statements.Add(new Condition("U_OcrCode2", ">=", ToSqlString(model.ESCDimensionRule2From), "M"));
@@ -261,10 +262,10 @@ namespace CylaLia.AppEngine.MRPPlugin.Controllers.Api
 
             #region properties
 
-            if (!model.IgnoreProperties)
+            if (!model.IgnoreProperties && model.ItemProperties != null)
             {
 
-                // Throws if ItemProperties is null while IgnoreProperties is false.
+                // A null ItemProperties adds no condition.
                 foreach (var itemProperty in model.ItemProperties)
                 {
                     // Entries whose code is not an integer are skipped silently.
