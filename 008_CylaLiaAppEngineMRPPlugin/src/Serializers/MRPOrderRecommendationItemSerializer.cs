@@ -40,7 +40,7 @@ namespace CylaLia.AppEngine.MRPPlugin.Serializers
                 item.UomCode = (string)rs.Fields.Item("UomCode").Value;
                 item.UomName = (string)rs.Fields.Item("UomName").Value;
 
-                if ((int)rs.Fields.Item("IUoMEntry").Value > 0)
+                if ((int)rs.Fields.Item("UoMEntry").Value > 0)
                     item.UoMEntry = (int)rs.Fields.Item("UoMEntry").Value;
                 item.IUomCode = (string)rs.Fields.Item("IUomCode").Value;
                 item.PUomCode = (string)rs.Fields.Item("PUomCode").Value;
@@ -81,7 +81,7 @@ namespace CylaLia.AppEngine.MRPPlugin.Serializers
                 if (item.U_CustomRcmDateSet)
                 {
                     item.U_CustomRcmDate = (System.DateTime)rs.Fields.Item("U_CustomRcmDate").Value;
-                    item.U_CustomRcmTime = (System.DateTime)rs.Fields.Item("U_CustomRcmDate").Value;
+                    item.U_CustomRcmTime = timeType.ConvertToDateTime(rs.Fields.Item("U_CustomRcmTime").Value);
                 }
                 else
                 {
