@@ -16,6 +16,7 @@ namespace CylaLia.AppEngine.MRPPlugin.Tools
                 return new DeterminedPrice();
             }
 
+            SAPbobsCOM.CompanyService SapService = null;
             if (SapService == null)
             {
                 SapService = ConnectionHolder.GetCompany(Token).GetCompanyService();
