@@ -52,9 +52,9 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
             if (string.IsNullOrEmpty(warehouseCode))
                 return false;
 
-            // A bin ID of zero or more allows receipt. Otherwise receipt depends on the warehouse
+            // A bin ID above zero allows receipt. Otherwise receipt depends on the warehouse
             // having bin locations turned off.
-            if (binID >= 0)
+            if (binID > 0)
                 return true;
 
             return isBinActive == "N" ? true : false;
@@ -119,7 +119,7 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
                 var queryManager2 = new QueryManager();
                 // Only tests that are not closed and belong to a manufacturing order qualify. The
                 // first row returned is used.
-                queryManager2.CommandText = $"SELECT t0.\"DocEntry\" FROM \"@CT_PF_OQCT\" t0 WHERE t0.\"U_Status\" <> 'CL' AND t0.\"U_TransType\" = 'MO' AND((t0.\"U_MnfOrder\" = {morEntry} AND t0.\"U_MnfOprCode\" = '{operationCode?.Replace("'", "''")}') OR (t0.\"U_MnfOrder\" = {morEntry}))";
+                queryManager2.CommandText = $"SELECT t0.\"DocEntry\" FROM \"@CT_PF_OQCT\" t0 WHERE t0.\"U_Status\" <> 'CL' AND t0.\"U_TransType\" = 'MO' AND((t0.\"U_MnfOrder\" = {morEntry} AND t0.\"U_MnfOprCode\" = '{operationCode?.Replace("'", "''")}'))";
                 using (var rs = queryManager2.Execute(company.Token))
                 {
                     if (rs.RecordCount > 0)
