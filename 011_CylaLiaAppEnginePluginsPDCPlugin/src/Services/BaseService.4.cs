@@ -130,16 +130,20 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
                 pickOrder.GetByKey(result.ToString());
                 pickOrderModel.DocEntry = (int)result;
 
+                var matchedModelLines = new List<object>();
                 foreach (var udoRequiredItem in pickOrder.RequiredItems)
                 {
-                    // Lines are matched only by item code. If several model lines share a code,
-                    // the first one receives the document's line number, account and distribution
+                    // Lines are matched by item code. If several model lines share a code, each
+                    // document line goes to the first model line with that code not yet matched,
+                    // which receives the document's line number, account and distribution
                     // rule codes.
                     var modelRequiredPickOrder =
-                        pickOrderModel.RequiredItems.Where(p => p.U_ItemCode == udoRequiredItem.U_ItemCode)
+                        pickOrderModel.RequiredItems.Where(p => p.U_ItemCode == udoRequiredItem.U_ItemCode
+                                                                && !matchedModelLines.Any(m => ReferenceEquals(m, p)))
                                       .FirstOrDefault();
                     if (modelRequiredPickOrder != null && !string.IsNullOrEmpty(modelRequiredPickOrder.U_ItemCode))
                     {
+                        matchedModelLines.Add(modelRequiredPickOrder);
                         modelRequiredPickOrder.U_LineNum = udoRequiredItem.U_LineNum;
                         modelRequiredPickOrder.U_AccCode = udoRequiredItem.U_AccCode;
                         modelRequiredPickOrder.U_OcrCode = udoRequiredItem.U_OcrCode;
