@@ -88,16 +88,18 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
                     pickReceipt.GetByKey(docEntry.ToString());
                     pickReceiptModel.DocEntry = (int)docEntry;
 
+                    var usedModelReqItems = new List<object>();
                     foreach (var udoRequiredItem in pickReceipt.RequiredItems)
                     {
-                        // Matching is by item code only, so when an item code repeats, every UDO
-                        // line writes onto the first model line with that code and the last one
-                        // wins.
+                        // Matching is by item code; when an item code repeats, each UDO line
+                        // takes the next model line with that code that has not yet been used.
                         var modelReqItem = pickReceiptModel.RequiredItems
-                            .Where(p => p.U_ItemCode == udoRequiredItem.U_ItemCode).FirstOrDefault();
+                            .Where(p => p.U_ItemCode == udoRequiredItem.U_ItemCode
+                                        && !usedModelReqItems.Any(u => ReferenceEquals(u, p))).FirstOrDefault();
                         if (modelReqItem != null &&
                             !(string.IsNullOrEmpty(modelReqItem.U_ItemCode)))
                         {
+                            usedModelReqItems.Add(modelReqItem);
                             modelReqItem.U_LineNum = udoRequiredItem.U_LineNum;
                             modelReqItem.U_AccCode = udoRequiredItem.U_AccCode;
                             modelReqItem.U_Price = udoRequiredItem.U_Price;
@@ -321,8 +323,8 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
 
         /// <summary>
         /// Removes the time entry line whose start and end match the given times to the minute,
-        /// with seconds ignored. Returns true in every case, including when the entry cannot be
-        /// loaded or no line matches.
+        /// with seconds ignored. Returns false when the save fails; otherwise true, including when
+        /// the entry cannot be loaded or no line matches.
         /// </summary>
         public bool RemoveTimeTempEntryLine(TimeTempEntryLine line, IProcessForceCompany company)
         {
@@ -360,8 +362,9 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
                 if (lineToDelete > -1)
                 {
                     taskTempEntry.Lines.DelRowAtPos(lineToDelete);
-                    // The result of Update is not checked, so a failed save still returns true.
-                    taskTempEntry.Update();
+                    // A non-zero result of Update means the save failed.
+                    if (taskTempEntry.Update() != 0)
+                        return false;
                 }
             }
 
