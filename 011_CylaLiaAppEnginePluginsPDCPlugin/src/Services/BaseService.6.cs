@@ -57,7 +57,10 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
                     timeEntry.U_RscCode = model.PassRscCode;
                     timeEntry.U_RscLine = rscLine;
 
-                    timeEntry.Add();
+                    if (timeEntry.Add() != 0)
+                    {
+                        return false;
+                    }
 
                     return true;
                 }
