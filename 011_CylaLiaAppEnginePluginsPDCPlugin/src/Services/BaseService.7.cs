@@ -62,25 +62,20 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
                 }
             }
 
-            int BinAllocationIndex = -1;
-            // Unlike the picked-item loop this one never breaks, so when several bin allocations
-            // match, only the last one is deleted.
-            for (int i = 0; i < ps_po.BinAllocations.Count; i++)
+            // Unlike the picked-item loop this one never breaks, so every matching bin allocation
+            // is deleted; it runs backwards so a deletion never shifts a row still to be checked.
+            for (int i = ps_po.BinAllocations.Count - 1; i >= 0; i--)
             {
                 ps_po.BinAllocations.SetCurrentLine(i);
                 if (ps_po.BinAllocations.U_SnAndBnLine == pickOrderLine)
                 {
-                    BinAllocationIndex = i;
+                    ps_po.BinAllocations.DelRowAtPos(i);
                 }
             }
 
 
-            // Each collection is searched in full before any row is deleted, so a deletion never
-            // shifts the position of a row that is still to be found.
-            if (BinAllocationIndex >= 0)
-            {
-                ps_po.BinAllocations.DelRowAtPos(BinAllocationIndex);
-            }
+            // The picked line is found before any row is deleted, so a deletion never shifts the
+            // position of a row that is still to be found.
             if (index >= 0)
             {
                 ps_po.PickedItems.DelRowAtPos(index);
