@@ -39,13 +39,13 @@ namespace CylaLia.AppEngine.PPF.Api.Services
             var currentManufacturingOrder = this.CreateManufacturingOrder(mor);
             ManufacturingOrdersFlow.AddManufacturingOrder(currentManufacturingOrder);
             // With no resource line number, the first resource of the order is used. If nothing
-            // matches, MORResource is null and the Parent access on the next line throws.
+            // matches, MORResource is null and no operation is used as the zero point.
             var MORResource = MORResourceLineNum == null
                                   ? mor.RoutingOperationResources.FirstOrDefault() as CylaLia.ProcessForce.Scheduling.Task.IResourceTask
                                   : mor.RoutingOperationResources.FirstOrDefault(r => r.U_LineNum == MORResourceLineNum) as CylaLia.ProcessForce.Scheduling.Task.IResourceTask;
             // The operation that owns the chosen resource becomes the zero point for distances in
             // its own order. Related orders get it only when their DocEntry matches.
-            var OperationToCountDistancesFrom = MORResource.Parent as CylaLia.ProcessForce.Scheduling.Task.IOperationTask;
+            var OperationToCountDistancesFrom = MORResource?.Parent as CylaLia.ProcessForce.Scheduling.Task.IOperationTask;
             currentManufacturingOrder.OperationsFlow = this.GetOperationsFlowForManufacturingOrder(mor, OperationToCountDistancesFrom);
             // The name caches are cleared after the main order's flow is built. Names fetched
             // while building related orders below stay cached after this call.
@@ -68,12 +68,12 @@ namespace CylaLia.AppEngine.PPF.Api.Services
                         var flag = ManufacturingOrdersFlow.AddManufacturingOrders(ps, psPred);
                         if (flag.Item1)
                         {
-                            ps.OperationsFlow = this.GetOperationsFlowForManufacturingOrder(mo, mo.DocEntry == OperationToCountDistancesFrom.DocEntry ? OperationToCountDistancesFrom : null);
+                            ps.OperationsFlow = this.GetOperationsFlowForManufacturingOrder(mo, mo.DocEntry == OperationToCountDistancesFrom?.DocEntry ? OperationToCountDistancesFrom : null);
                         }
 
                         if (flag.Item2)
                         {
-                            psPred.OperationsFlow = this.GetOperationsFlowForManufacturingOrder(cmo as IManufacturingOrder, cmo.DocEntry == OperationToCountDistancesFrom.DocEntry ? OperationToCountDistancesFrom : null);
+                            psPred.OperationsFlow = this.GetOperationsFlowForManufacturingOrder(cmo as IManufacturingOrder, cmo.DocEntry == OperationToCountDistancesFrom?.DocEntry ? OperationToCountDistancesFrom : null);
                         }
                     }
                 }
