@@ -121,10 +121,11 @@ namespace CylaLia.AppEngine.PPF.Api.Tools.Data
                     DataColumnCollection columnsInTable = resultTable.Columns;
                     DataRowCollection rows = resultTable.Rows;
 
-                    // If two tables both hold a name, adding the column a second time throws.
+                    // If two tables both hold a name, the column is added once and the later table's value is kept.
                     if ((rows.Count > 0) && (columnsInTable.Contains(name)))
                     {
-                        result.Columns.Add(name, columnsInTable[name].DataType);
+                        if (!result.Columns.Contains(name))
+                            result.Columns.Add(name, columnsInTable[name].DataType);
                         row[name] = rows[0][name];
                     }
                 }
