@@ -29,6 +29,7 @@ namespace CylaLia.AppEngine.PPF.Api.Tools.Data
             param.ParameterName = "@" + parameterName;
             param.SqlDbType = ToSqlDbType(dbType);
             param.Value = value;
+            param.Direction = direction;
 
             (_command as SqlCommand).Parameters.Add(param);
         }
@@ -83,6 +84,7 @@ namespace CylaLia.AppEngine.PPF.Api.Tools.Data
             param.SqlDbType = ToSqlDbType(dbType);
             param.Value = value;
             param.Size = size;
+            param.Direction = direction;
             (_command as SqlCommand).Parameters.Add(param);
         }
 
