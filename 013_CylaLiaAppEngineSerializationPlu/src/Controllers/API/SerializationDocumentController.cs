@@ -1,5 +1,6 @@
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.Serialization;
+using CylaLia.AppEngine.Base.Infrastructure.Exceptions;
 using CylaLia.AppEngine.SerializationPlugin.Custom.Model;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTemplate;
 using CylaLia.AppEngine.SerializationPlugin.SerializationDocument.Services;
@@ -89,10 +90,15 @@ namespace CylaLia.AppEngine.SerializationPlugin.Controllers.API
         {
             ISerializationMasterData serial = (ISerializationMasterData)CoreManager.GetUDO(Session.Token, "CT_SR_MasterData");
 
-            if (serial.GetByKey(code) == 0)
+            if (serial.GetByKey(code) != 0)
             {
-                serial.U_BinCode = binCode;
-                serial.Update();
+                throw new NotFoundException(nameof(ISerializationMasterData), code);
+            }
+
+            serial.U_BinCode = binCode;
+            if (serial.Update() != 0)
+            {
+                throw new AppEngineException(AppEngineException.UpdateEntityException, nameof(ISerializationMasterData), serial.ErrorDescription);
             }
 
             return Ok();
