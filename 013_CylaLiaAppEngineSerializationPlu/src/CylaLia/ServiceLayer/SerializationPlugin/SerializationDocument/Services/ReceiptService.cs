@@ -77,7 +77,8 @@ public class ReceiptService
         {
             // The closed check runs before the transaction starts, so a closed document is
             // rejected without touching any data.
-            if(GetDocumentStatus(docEntry).Equals("C", StringComparison.CurrentCultureIgnoreCase))
+            if(GetDocumentStatus(docEntry).Equals("C", StringComparison.CurrentCultureIgnoreCase)
+                || GetDocumentStatus(docEntry).Equals("CL", StringComparison.CurrentCultureIgnoreCase))
             {
                 throw new Exception("Document is close");
             }
@@ -233,18 +234,18 @@ public class ReceiptService
                         {
                             binAllocations.Add();
                         }
+                        int batchBinAbsEntry = binAbsEntry;
                         if (this.manualBinLocations != null)
                         {
                             var manual = this.manualBinLocations.Where(x => x.InternalBatch.Equals(batch["DistNumber"], StringComparison.InvariantCultureIgnoreCase)).FirstOrDefault();
                             if (manual != null)
                             {
-                                // A manual match overwrites the shared binAbsEntry field, so later
-                                // batches without a match, and the later storage unit and log
-                                // steps, use the last matched bin.
-                                binAbsEntry = manual.BinAbsEntry;
+                                // A manual match sets the bin for this batch only. Batches without
+                                // a match keep the default bin.
+                                batchBinAbsEntry = manual.BinAbsEntry;
                             }
                         }
-                        binAllocations.BinAbsEntry = binAbsEntry;
+                        binAllocations.BinAbsEntry = batchBinAbsEntry;
                         binAllocations.Quantity = batch["Quantity"];
                         binAllocations.SerialAndBatchNumbersBaseLine = baseLine;
                         binAllocations.Add();
@@ -510,18 +511,19 @@ GROUP BY T0.""U_ItemCode"", T0.""U_DistNumber"", T0.""U_Revision"", T0.""U_Revis
                     throw new KeyNotFoundException();
                 }
                 udoMasterData.U_WhsCode = whsCode;
-                // As in the document lines, a manual bin match changes binCode and binAbsEntry for
-                // this serial and for every following one.
+                // As in the document lines, a manual bin match sets the bin for this serial only.
+                var serialBinCode = binCode;
+                var serialBinAbsEntry = binAbsEntry;
                 if (manualBinLocations != null)
                 {
                     var manual = this.manualBinLocations.Where(x => x.InternalBatch.Equals(udoSource.U_DistNumber, StringComparison.InvariantCultureIgnoreCase)).FirstOrDefault();
                     if (manual != null)
                     {
-                        binCode = manual.BinCode;
-                        binAbsEntry = manual.BinAbsEntry;
+                        serialBinCode = manual.BinCode;
+                        serialBinAbsEntry = manual.BinAbsEntry;
                     }
                 }
-                udoMasterData.U_BinCode = binCode;
+                udoMasterData.U_BinCode = serialBinCode;
                 udoMasterData.U_ItemCode = udoSource.U_ItemCode;
                 udoMasterData.U_Revision = udoSource.U_Revision;
                 udoMasterData.U_Remarks = udoSource.U_Remarks;
@@ -596,6 +598,11 @@ GROUP BY T0.""U_ItemCode"", T0.""U_DistNumber"", T0.""U_Revision"", T0.""U_Revis
 
                 var baseDocEntry = udoSource.U_BaseDocEntry;
                 var documentLinesKey = new DocumentLinesKey(udoMasterData.U_ItemCode, baseDocEntry);
+                // Lines whose base entry was not an open order were keyed with base entry 0.
+                if (!DocumentLines.ContainsKey(documentLinesKey))
+                {
+                    documentLinesKey = new DocumentLinesKey(udoMasterData.U_ItemCode, 0);
+                }
 
                 SerializationTransactions transaction = new SerializationTransactions()
                 {
@@ -610,7 +617,7 @@ GROUP BY T0.""U_ItemCode"", T0.""U_DistNumber"", T0.""U_Revision"", T0.""U_Revis
                     U_TransType = Convert.ToString(baseDocumentType),
                     U_UserID = user,
                     U_WhsCode = this.whsCode,
-                    U_BinAbs = binAbsEntry
+                    U_BinAbs = serialBinAbsEntry
                 };
                 SerializationLogs.Add(transaction);
             }
@@ -758,12 +765,12 @@ SELECT
     T0.""U_Code"",
     T0.""U_SSCC"" ,
     T0.""U_ParentSSCC""
-FROM ""@CT_SR_ODSU"" T0, ""@CT_SR_ODSU"" T1
+FROM ""@CT_SR_ODSU"" T0
 WHERE
     T0.""U_Direction"" = {Parameters.ParseParameter("Out")}
     AND T0.""U_BaseEntry"" = {Parameters.ParseParameter(docEntry)}
     AND T0.""U_BaseParentCode"" = {Parameters.ParseParameter(baseParentCode)}
-    AND T1.""U_SSCC"" = T0.""U_ParentSSCC""
+    AND EXISTS (SELECT 1 FROM ""@CT_SR_ODSU"" T1 WHERE T1.""U_SSCC"" = T0.""U_ParentSSCC"")
 ";
             QueryManager queryManager = new QueryManager();
             queryManager.CommandText = query;
@@ -915,7 +922,7 @@ GROUP BY
                 throw new KeyNotFoundException();
             }
             // Setting "CL" marks the document closed. The check at the start of Execute compares
-            // against "C".
+            // against "C" and "CL".
             documentMasterData.U_Status = "CL";
             if (documentMasterData.Update() != 0)
             {
