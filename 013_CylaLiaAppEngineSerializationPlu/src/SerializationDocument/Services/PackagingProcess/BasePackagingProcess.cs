@@ -277,11 +277,11 @@ WHERE
         }
         protected int FindBottonLayerId()
         {
-            // The deepest storage-unit layer is the highest layer number. Max throws when no
-            // detail is marked as a storage unit.
+            // The deepest storage-unit layer is the highest layer number. When no detail is
+            // marked as a storage unit, the result falls back to layer 0.
             int? result = this.packagingInstructionModel.InstructionDetails
                 .Where(prp => prp.U_IsSU.Equals("Y", StringComparison.CurrentCultureIgnoreCase))
-                .Max(prp => prp.U_Layer);
+                .Max(prp => prp.U_Layer) ?? 0;
 
             // Layer 0 means the instruction header itself is the unit; -1 signals that neither the
             // details nor the header are storage units.
@@ -301,9 +301,9 @@ WHERE
             if (levels.Count() > 0)
                 result = levels.Last().U_Layer.Value;
 
-            // When the header is not a storage unit, -1 is returned even if a detail layer was
-            // found.
-            if (!packagingInstructionModel.U_IsSU.Equals("Y", StringComparison.CurrentCultureIgnoreCase))
+            // When no detail layer was found and the header is not a storage unit, -1 is
+            // returned.
+            if (result == 0 && !packagingInstructionModel.U_IsSU.Equals("Y", StringComparison.CurrentCultureIgnoreCase))
                 return -1;
             else
                 return result;
