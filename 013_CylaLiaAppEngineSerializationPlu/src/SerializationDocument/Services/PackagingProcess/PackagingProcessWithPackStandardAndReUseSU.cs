@@ -40,8 +40,8 @@ namespace CylaLia.AppEngine.SerializationPlugin.SerializationDocument.Services.P
             }
             else
             {
-                // If the previous unit exists but is marked no-reuse or not-parent, newSU stays
-                // false and the model keeps an empty SSCC.
+                // If the previous unit exists but is marked no-reuse or not-parent, a new unit is
+                // generated as well.
                 if (prevBotttomSUModel != null)
                 {
                     if ((bool)prevBotttomSUModel.Reuse)
@@ -61,7 +61,9 @@ namespace CylaLia.AppEngine.SerializationPlugin.SerializationDocument.Services.P
                             }
                             else newSU = true;
                         }
+                        else newSU = true;
                     }
+                    else newSU = true;
                 }
                 else // jezeli jest null musimy zrobi nowy SU
                     newSU = true;
