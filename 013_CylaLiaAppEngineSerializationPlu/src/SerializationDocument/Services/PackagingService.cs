@@ -244,6 +244,7 @@ namespace CylaLia.AppEngine.SerializationPlugin.SerializationDocument.Services
                     {
                         model.U_BaseParentCode = parLayerSSCCCodeMax;
                         _updatedTransactionStorageUnitHierarchyIn = UpdateTransactionStorageUnitHierarchy(model);
+                        _updatedTransactionStorageUnitHierarchyIn.Description = model.Description;
                         listStorageUnitHierarchyModelOut[index] = _updatedTransactionStorageUnitHierarchyIn;
                     }
                 }
