@@ -305,7 +305,7 @@ WHERE
                         // Trimming applies only when both bounds are non-zero and both fall inside
                         // the value's 1-based positions; otherwise the whole scanned value is
                         // compared untrimmed.
-                        if ((item["TrimFrom"] != 0 && item["TrimTo"] != 0) && item["TrimTo"] - item["TrimFrom"] - 1 <= gs1Data[item["GS1Desc"].ToString()].Length && item["TrimFrom"] <= valueLength - 1 && item["TrimTo"] <= valueLength - 1)
+                        if ((item["TrimFrom"] != 0 && item["TrimTo"] != 0) && item["TrimTo"] - item["TrimFrom"] - 1 <= gs1Data[item["GS1Desc"].ToString()].Length && item["TrimFrom"] <= valueLength && item["TrimTo"] <= valueLength)
                         {
                             var value = gs1Data[item["GS1Desc"].ToString()];
                             // Trim bounds are 1-based and inclusive: TrimFrom 3 and TrimTo 6 on
