@@ -29,7 +29,7 @@ namespace CylaLia.BaseLayer.Connection.Transactions
 
         public override int GetHashCode()
         {
-            return Server.GetHashCode() * 17 + Database.GetHashCode();
+            return StringComparer.CurrentCultureIgnoreCase.GetHashCode(Server) * 17 + StringComparer.CurrentCultureIgnoreCase.GetHashCode(Database);
         }
     }
 }
