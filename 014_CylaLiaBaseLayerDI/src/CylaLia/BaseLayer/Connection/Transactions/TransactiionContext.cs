@@ -215,7 +215,8 @@ namespace CylaLia.BaseLayer.Connection.Transactions
         /// Takes GlobalLock first and then this context's write lock, and they are released in the
         /// reverse order. Keep that order the same everywhere so two paths cannot each hold one
         /// lock while waiting for the other. The lock stays held after this method returns.
-        /// EndTransaction, or InTransaction finding the transaction gone, releases it.
+        /// EndTransaction, or InTransaction finding the transaction gone, releases it. When the
+        /// start itself throws, both locks are released before the exception is passed on.
         /// </summary>
         internal void StartTransaction(string token)
         {
@@ -225,20 +226,35 @@ namespace CylaLia.BaseLayer.Connection.Transactions
 
             lockSlim.EnterWriteLock();
 
-            OnLockGranted(token);
-            logger.Log(LogLevel.Debug, $"Start Transaction Lock Granted {token}");
-
-            // BeforeTransactionStarted fires while the context is still Inactive.
-            // TransactionStarted fires only after the backend has started the transaction.
-            OnBeforeTransactionStarted(token);
-            lock (syncRoot)
+            try
             {
-                State = TransState.Active;
-                Token = token;
-                logger.Log(LogLevel.Debug, $"Start Transaction Context Data Changed{token}");
+                OnLockGranted(token);
+                logger.Log(LogLevel.Debug, $"Start Transaction Lock Granted {token}");
 
+                // BeforeTransactionStarted fires while the context is still Inactive.
+                // TransactionStarted fires only after the backend has started the transaction.
+                OnBeforeTransactionStarted(token);
+                lock (syncRoot)
+                {
+                    State = TransState.Active;
+                    Token = token;
+                    logger.Log(LogLevel.Debug, $"Start Transaction Context Data Changed{token}");
+
+                }
+                TransactionManager.Invoker.StartTransaction(token);
             }
-            TransactionManager.Invoker.StartTransaction(token);
+            catch
+            {
+                lock (syncRoot)
+                {
+                    State = TransState.Inactive;
+                    Token = string.Empty;
+                }
+                lockSlim.ExitWriteLock();
+                GlobalLock.ExitTransaction();
+                OnLockReleased(token);
+                throw;
+            }
             logger.Log(LogLevel.Debug, $"Start Transaction End  {token}");
 
             OnTransactionStarted(token);
