@@ -20,7 +20,7 @@ namespace CylaLia.BaseLayer.Tools
         {
             lock (syncRoot)
             {
-                return Dictionary.Select((P) =>
+                return Dictionary.ToList().Select((P) =>
                 {
                     return new KeyValuePair<K, R>(P.Key, P.Value.GetValue());
                 }
