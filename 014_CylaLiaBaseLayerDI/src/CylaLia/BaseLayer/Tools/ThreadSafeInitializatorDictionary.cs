@@ -30,9 +30,10 @@ namespace CylaLia.BaseLayer.Tools
         }
         public ThreadSafeInitializatorDictionary<S, R> GetValues(K key)
         {
-            // Reads without taking the lock and throws KeyNotFoundException for a first key never
+            // Reads under the lock and throws KeyNotFoundException for a first key never
             // passed to Get.
-            return Dictionary[key];
+            lock (syncRoot)
+                return Dictionary[key];
 
         }
 
