@@ -56,9 +56,8 @@ namespace CylaLia.Compatibility.Tools.Jobs
                 _logger.Info($"Batch {code}, old status '{batchStatusData.OldStatus ?? string.Empty}', new status '{batchStatusData.NewStatus ?? string.Empty}'");
                                 
                 // Only a non-empty new status that differs from the stored one, ignoring case,
-                // triggers a write; this calls Equals on OldStatus, so a null stored status throws
-                // and lands in the outer catch.
-                if (!string.IsNullOrEmpty(batchStatusData.NewStatus) && !batchStatusData.OldStatus.Equals(batchStatusData.NewStatus, System.StringComparison.InvariantCultureIgnoreCase))
+                // triggers a write; a null stored status counts as different.
+                if (!string.IsNullOrEmpty(batchStatusData.NewStatus) && !string.Equals(batchStatusData.OldStatus, batchStatusData.NewStatus, System.StringComparison.InvariantCultureIgnoreCase))
                 {
                     try
                     {
