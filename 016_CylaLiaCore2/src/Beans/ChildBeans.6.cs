@@ -37,8 +37,8 @@ namespace CylaLia.Core2.Beans
                     CurrentValue = Count - 1;
                     pos.SetValue(child, CurrentValue);
 
-                    // Any exception while the fields are set up is swallowed. The row stays in the
-                    // list, with its fields only partly filled.
+                    // If setting up the fields throws, the row is taken out of the list again and
+                    // the exception is passed on.
                     try
                     {
                         childCond.FieldDictionary = new FieldDictionary();
@@ -57,7 +57,12 @@ namespace CylaLia.Core2.Beans
                         }
                         childCond._UDFItems = new UDFItems2(childCond.FieldDictionary);
                     }
-                    catch { }
+                    catch
+                    {
+                        Childs.Remove(child as IUDOChildBean);
+                        CurrentValue = Count - 1;
+                        throw;
+                    }
                     
                     // Line numbers are given only when the row fields include U_LineNum.
                     if (FieldDictionary.ContainsKey("U_LineNum"))
@@ -104,7 +109,12 @@ namespace CylaLia.Core2.Beans
                     }
                     tmpMasterChild._UDFItems = new UDFItems2(tmpMasterChild.FieldDictionary);
                 }
-                catch { }
+                catch
+                {
+                    Childs.Remove(child as IUDOChildBean);
+                    CurrentValue = Count - 1;
+                    throw;
+                }
                 tmpMasterChild.NeedUpdate = true;
                 tmpMasterChild.RaiseEvents = true;
                 tmpMasterChild.Added();
