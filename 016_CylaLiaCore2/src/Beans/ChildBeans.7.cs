@@ -62,6 +62,8 @@ namespace CylaLia.Core2.Beans
                     }
                     catch
                     {
+                        Childs.RemoveAt(pos);
+                        throw;
                     }
                     // Runs after the insert so that rows from pos onward are recalculated with the
                     // new row in place.
