@@ -63,7 +63,7 @@ namespace CylaLia.Core2.Beans
         {
             get
             {
-                return (this.BaseUdo as Beans.UDOBean).Childs.FirstOrDefault(p => p.Value.Equals(MasterChild)).Key;
+                return (this.BaseUdo as Beans.UDOBean).Childs.FirstOrDefault(p => p.Value.Equals(MasterChild ? (object)this : masterBean)).Key;
             }
         }
 
