@@ -213,7 +213,7 @@ namespace CylaLia.Core2.Beans.InternalShema
                             // element's sequence, so each RTable link expands recursively, with
                             // one recordset query per level. A table that refers back to itself or
                             // to an ancestor would recurse without end.
-                            element.ComplexType.Sequence.Element.ComplexType.All.Element.Add(complexDelegate(value));
+                            element.ComplexType.Sequence.Element.ComplexType = complexDelegate(value);
                         }
                         complexType.All.Element.Add(element);
                         cTRecordset.MoveNext();
