@@ -119,9 +119,9 @@ namespace CylaLia.Core2.Beans.Structures
             if (string.IsNullOrEmpty(val))
                 val = "0";
 
-            if (val.Contains(':'))//format hhmmss
+            if (val.Contains(':'))//format hhmmss or hhmm
             {
-                return DateTime.ParseExact(val, "HH:mm:ss", CultureInfo.InvariantCulture);
+                return DateTime.ParseExact(val, new[] { "HH:mm:ss", "HH:mm" }, CultureInfo.InvariantCulture, DateTimeStyles.None);
             }
             else
             {
