@@ -42,6 +42,7 @@ namespace CylaLia.Core2.Beans.Tests
         }
         public UdoTestGeneratorRunner<T> TestsForUpdate(string code)
         {
+            this.AddTest = false;
             this.UpdateTest = true;
             this.UpdateTestKey = code;
             return this;
