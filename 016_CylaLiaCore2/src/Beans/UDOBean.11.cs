@@ -285,7 +285,7 @@ namespace CylaLia.Core2.Beans
                                         prop.SetValue(c, TimeSpan.Zero);
                                     else
                                     {
-                                        prop.SetValue(c, (timeSpanAttributes[0] as TimeSpanType).Convert(Convert.ToInt32(item.Value)));
+                                        prop.SetValue(c, (timeSpanAttributes[0] as TimeSpanType).Convert(Convert.ToInt32(string.IsNullOrEmpty(item.Value) ? "0" : item.Value)));
                                     }
                                 }
                                 else
