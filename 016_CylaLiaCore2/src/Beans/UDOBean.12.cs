@@ -89,6 +89,11 @@ namespace CylaLia.Core2.Beans
         XDocument xdocument = XDocument.Parse(this.SAPdata.ToXMLString());
         return xdocument;
       }
+      catch
+      {
+        this.RaiseEvents = true;
+        throw;
+      }
       finally
       {
         Memory.ReleaseComObject(this.SAPdata);
