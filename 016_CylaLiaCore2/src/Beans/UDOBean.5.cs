@@ -93,7 +93,7 @@ namespace CylaLia.Core2.Beans
             }
             if (sucess && !ConnectionHolder.InTransaction(Token))
             {
-                CoreManager.OnObjectChanged(this, new ObjectActionEventArgs(UDOCode, ActionType.Added));
+                CoreManager.OnObjectChanged(this, new ObjectActionEventArgs(UDOCode, ActionType.Updated));
             }
         }
         #endregion
