@@ -114,14 +114,15 @@ namespace CylaLia.Core2.Beans
    {
        string Result;
         if (DocumentType == UDOTypes.Document) {
-            // The direct cast throws InvalidCastException if the stored value is not a string, and
+            // A non-string value is returned in its string form, and
             // FieldDictionary throws if the bean has no DocEntry field. A null value comes back as
             // null.
-            Result = (string)FieldDictionary["DocEntry"].Value;
+            Result = FieldDictionary["DocEntry"].Value?.ToString();
         }
         else
         {
-            // Same rules as DocEntry, applied to the Code field.
+            // The direct cast throws InvalidCastException if the stored value is not a string, and
+            // FieldDictionary throws if the bean has no Code field. A null value comes back as null.
             Result = (string)FieldDictionary["Code"].Value;
         }
         
