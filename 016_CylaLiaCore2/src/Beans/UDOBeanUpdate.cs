@@ -131,8 +131,6 @@ namespace CylaLia.Core2.Beans
 						{
 							generalDataParams.SetProperty("Code", this.FieldDictionary["Code"].Value);
 						}
-						// The current code becomes the lookup key for the next update.
-						this.originalCode = this.FieldDictionary["Code"].Value;
 					}
 					// The stored record is loaded first and then overwritten with this bean's XML,
 					// so the update starts from the stored record's state.
@@ -151,6 +149,11 @@ namespace CylaLia.Core2.Beans
 					else
 					{
 						generalService.Update(this.SAPdata);
+					}
+					// The current code becomes the lookup key for the next update.
+					if (this.DocumentType != UDOTypes.Document)
+					{
+						this.originalCode = this.FieldDictionary["Code"].Value;
 					}
 					UDOLogManager.GetLastLogEntry(this, this.GetKey());
 					this.AfterUpdateInternal(true);
@@ -260,7 +263,7 @@ namespace CylaLia.Core2.Beans
 						ChildBeans remainingChild = childList[i] as ChildBeans;
 						remainingChild.FieldDictionary.DataManager = (IExchangeDataManager)this.Childs[childEntry.Value].FieldDictionary.DataManager.Clone();
 						remainingChild.FieldDictionary.DataManager.NewRow = false;
-						remainingChild.FieldDictionary.DataManager.RowIndex = rowIndex;
+						remainingChild.FieldDictionary.DataManager.RowIndex = i;
 						i++;
 					}
 				}
