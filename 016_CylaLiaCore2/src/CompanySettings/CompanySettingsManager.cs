@@ -44,6 +44,12 @@ namespace CylaLia.Core2.CompanySettings
 
             lock (_lock)
             {
+                var existing = FindConfiguration<T>(info);
+                if (existing != null)
+                {
+                    return existing;
+                }
+
                 var cnfg = Initialize<T>(token);
                 InsertConfiguration<T>(info, cnfg);
                 return cnfg;
@@ -96,16 +102,19 @@ namespace CylaLia.Core2.CompanySettings
 
         private static T FindConfiguration<T>(DBInfo info) where T : CompanyBasedSettings
         {
-            if (!Store.ContainsKey(info))
-                return null;
+            lock (_lock)
+            {
+                if (!Store.ContainsKey(info))
+                    return null;
 
-            var settings = Store[info];
+                var settings = Store[info];
 
-            // Matches the exact runtime type, so a subclass of T stored earlier is not returned
-            // for T; the first match wins.
-            var setting = settings.FirstOrDefault(p => p.GetType() == typeof(T));
+                // Matches the exact runtime type, so a subclass of T stored earlier is not returned
+                // for T; the first match wins.
+                var setting = settings.FirstOrDefault(p => p.GetType() == typeof(T));
 
-            return (T)setting;
+                return (T)setting;
+            }
         }
     }
 }
