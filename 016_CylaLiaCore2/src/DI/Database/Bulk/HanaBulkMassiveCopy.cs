@@ -17,8 +17,8 @@ namespace CylaLia.Core2.DI.Database.Bulk
 
         private Sap.Data.Hana.HanaBulkCopyOptions GetCopyOptions(BulkMassiveCopyOptions massiveCopyOptions)
         {
-            // Each generic option maps to exactly one HANA flag; any unmapped value falls back to
-            // Default instead of throwing.
+            // Each generic option maps to exactly one HANA flag; combined values are mapped flag by
+            // flag, and bits with no HANA counterpart are ignored instead of throwing.
             switch (massiveCopyOptions)
             {
                 case BulkMassiveCopyOptions.Default:
@@ -33,7 +33,14 @@ namespace CylaLia.Core2.DI.Database.Bulk
                     return Sap.Data.Hana.HanaBulkCopyOptions.UseInternalTransaction;
 
                 default:
-                    return Sap.Data.Hana.HanaBulkCopyOptions.Default;
+                    var options = Sap.Data.Hana.HanaBulkCopyOptions.Default;
+                    if ((massiveCopyOptions & BulkMassiveCopyOptions.KeepIdentity) == BulkMassiveCopyOptions.KeepIdentity)
+                        options |= Sap.Data.Hana.HanaBulkCopyOptions.KeepIdentity;
+                    if ((massiveCopyOptions & BulkMassiveCopyOptions.TableLock) == BulkMassiveCopyOptions.TableLock)
+                        options |= Sap.Data.Hana.HanaBulkCopyOptions.TableLock;
+                    if ((massiveCopyOptions & BulkMassiveCopyOptions.UseInternalTransaction) == BulkMassiveCopyOptions.UseInternalTransaction)
+                        options |= Sap.Data.Hana.HanaBulkCopyOptions.UseInternalTransaction;
+                    return options;
             }
         }
 
