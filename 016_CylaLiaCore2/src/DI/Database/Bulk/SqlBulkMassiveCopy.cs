@@ -18,8 +18,8 @@ namespace CylaLia.Core2.DI.Database.Bulk
         }
 
         /// <summary>
-        /// Maps one option value only; combined flags fall to the default branch and become
-        /// Default.
+        /// Maps single option values directly; combined flags are mapped flag by flag in the
+        /// default branch.
         /// </summary>
         private System.Data.SqlClient.SqlBulkCopyOptions GetCopyOptions(BulkMassiveCopyOptions massiveCopyOptions)
         {
@@ -44,6 +44,12 @@ namespace CylaLia.Core2.DI.Database.Bulk
 
                 default:
                     returnBulkCopyOptions = System.Data.SqlClient.SqlBulkCopyOptions.Default;
+                    if (massiveCopyOptions.HasFlag(BulkMassiveCopyOptions.KeepIdentity))
+                        returnBulkCopyOptions |= System.Data.SqlClient.SqlBulkCopyOptions.KeepIdentity;
+                    if (massiveCopyOptions.HasFlag(BulkMassiveCopyOptions.TableLock))
+                        returnBulkCopyOptions |= System.Data.SqlClient.SqlBulkCopyOptions.TableLock;
+                    if (massiveCopyOptions.HasFlag(BulkMassiveCopyOptions.UseInternalTransaction))
+                        returnBulkCopyOptions |= System.Data.SqlClient.SqlBulkCopyOptions.UseInternalTransaction;
                     break;
             }
 
