@@ -128,7 +128,8 @@ namespace CylaLia.Core2.DI.Database
     {
       string retVal = string.Empty;
       string trimmedParameter = parameter;
-      if (parameter.Length > length)
+      // A length of 0 means the field's size is not known, so the text is kept whole.
+      if (length > 0 && parameter.Length > length)
       {
         trimmedParameter = parameter.Substring(0, length);
       }
@@ -137,7 +138,7 @@ namespace CylaLia.Core2.DI.Database
       if (!PreventInjection(parameter))
         throw new IncorrectSQLParameterException();
 
-      retVal = string.Format("N'{0}'", parameter.Replace("'", "''"));
+      retVal = string.Format("N'{0}'", trimmedParameter.Replace("'", "''"));
       
       return retVal;
     }
