@@ -25,7 +25,7 @@ namespace CylaLia.Core2.DI.Database
             else if (type == typeof(QueryManager.Instentment))
                 parsedString = ParseParameter(((QueryManager.Instentment)parameter));
             else
-                parsedString = parameter.ToString();
+                parsedString = Convert.ToString(parameter, CultureInfo.InvariantCulture);
             return parsedString;
         }
 
