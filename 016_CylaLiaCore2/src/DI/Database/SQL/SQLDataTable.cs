@@ -122,7 +122,7 @@ namespace CylaLia.Core2.DI.Database.SQL
                     ti.Add(tr);
                     for (int i = 0; i < row.Values.Length; i++)
                     {
-                        ti.Add(new XElement("pos" + i, row.Values[i].ToString()));
+                        tr.Add(new XElement("pos" + i, row.Values[i].ToString()));
                     }
                 }
                 return t;
