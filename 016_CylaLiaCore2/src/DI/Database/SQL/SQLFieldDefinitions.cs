@@ -204,7 +204,7 @@ namespace CylaLia.Core2.DI.Database.SQL
           if (Obj is DBNull)
             result = string.Empty;
           else
-            result = (string)Obj;
+            result = Convert.ToString(Obj);
           break;
         case BoFieldTypes.db_Numeric:
           if (Obj is DBNull)
