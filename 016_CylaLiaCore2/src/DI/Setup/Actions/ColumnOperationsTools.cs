@@ -18,8 +18,8 @@ namespace CylaLia.Core2.DI.Setup.Actions {
         // Returns false without touching the database when the table or column is empty, or when
         // no change is asked for, meaning every int is negative and both strings are empty.
         if ((!string.IsNullOrEmpty(Table) && !string.IsNullOrEmpty(Column))
-          && ((!(string.IsNullOrEmpty(Description) && string.IsNullOrEmpty(DefaultValue) && string.IsNullOrEmpty(Type.ToString()) && Type < 0 && string.IsNullOrEmpty(SubType.ToString()) && SubType < 0
-            && string.IsNullOrEmpty(SizeID.ToString()) && SizeID < 0 && string.IsNullOrEmpty(EditSize.ToString()) && EditSize < 0)))) {
+          && ((!(string.IsNullOrEmpty(Description) && string.IsNullOrEmpty(DefaultValue) && Type < 0 && SubType < 0
+            && SizeID < 0 && EditSize < 0)))) {
           // The temporary alias is the first 8 characters of a GUID, for example "3f2a9c1e", so it
           // is unlikely to clash with an existing field.
           newColumnName = Guid.NewGuid().ToString().Substring(0, 8);
