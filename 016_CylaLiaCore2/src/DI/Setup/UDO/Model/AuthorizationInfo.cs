@@ -156,10 +156,13 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                 upf = upt.UserPermissionForms;
                 // The first form type fills the entry's initial line, and each Add opens the next
                 // one.
+                bool firstForm = true;
                 foreach (string item in docAuthorizationInfo.FormType)
                 {
+                    if (!firstForm)
+                        upf.Add();
+                    firstForm = false;
                     upf.FormType = item;
-                    upf.Add();
                 }
                 ret = upt.Add();
             }
