@@ -58,7 +58,10 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                         users.UserPermission.Add();
                     users.UserPermission.PermissionID = docAuthorizationInfo.PermissionID;
                     users.UserPermission.Permission = GetPerm(current.Value);
-                    users.Update();
+                    // A failed save is recorded and the remaining users are still restored.
+                    int result = users.Update();
+                    if (result != 0)
+                        CylaLia.Core2.Exceptions.ExceptionHandler.RegisterError("Saving permission " + docAuthorizationInfo.PermissionID + " for user " + current.Key + " failed: " + ConnectionHolder.GetCompany(Token).GetLastErrorDescription(), true);
                 }
             }
             finally
