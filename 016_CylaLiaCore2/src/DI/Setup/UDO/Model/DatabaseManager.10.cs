@@ -135,6 +135,12 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                         if (lMD.GetByKey($"@{tableName}", field.FieldID))
                         {
                             lMD2 = lMD.ValidValues;
+                            var existingValues = new HashSet<string>();
+                            for (int i = 0; i < lMD2.Count; i++)
+                            {
+                                lMD2.SetCurrentLine(i);
+                                existingValues.Add(lMD2.Value);
+                            }
                             // Moves to the last existing value line so new entries follow the
                             // stored ones.
                             lMD2.SetCurrentLine(lMD2.Count - 1);
@@ -146,6 +152,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                             if (lMD2.Count > 1 || (lMD2.Count == 1 && !string.IsNullOrEmpty(lMD2.Value))) lMD2.Add();
                             foreach (KeyValuePair<string, string> item in field.ValidValuesMD)
                             {
+                                if (existingValues.Contains(item.Key)) continue;
                                 lMD2.Value = item.Key;
                                 lMD2.Description = item.Value;
                                 lMD2.Add();
