@@ -280,7 +280,7 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                 segment.Value = oDoc.LayoutCode;
 
                 // read the file content
-                FileStream fs = new FileStream(doc.RptFileName, FileMode.Open);
+                FileStream fs = new FileStream(doc.RptFileName, FileMode.Open, FileAccess.Read);
                 // The cast limits a file to int.MaxValue bytes; a single Read call is relied on to
                 // fill the whole buffer.
                 int count = (int)fs.Length;
