@@ -343,8 +343,8 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                 if (!IsTableInstalled(Token))
                     InstallTable(Token);
 
-                // Runs on every call with all extra fields, including fields that already exist.
-                InstallUdoFields(Token, ExtraFields);
+                // Runs on every call, but only with extra fields that are not yet defined on the table.
+                InstallUdoFields(Token, GetFieldsForUpdate(Token));
 
                 // Registration runs only once; changes to an existing object go through UpdateUDO.
                 if (!IsUdoRegistered(Token))
