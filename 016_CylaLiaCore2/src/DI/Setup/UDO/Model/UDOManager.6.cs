@@ -71,7 +71,8 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
 
                     // Existing users' rights to this entry were read by GetUserAuth just before,
                     // so they can be written back by SetUserAuth once the entry is added again.
-                    upt.Remove();
+                    if (upt.GetByKey(auth.PermissionID))
+                        upt.Remove();
 
                     this.AddNewDocumentAuthorization(auth);
                     this.SetUserAuth(auth);
