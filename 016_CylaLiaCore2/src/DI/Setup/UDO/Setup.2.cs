@@ -8,6 +8,8 @@ namespace CylaLia.Core2.DI.Setup.UDO
 {
     public partial class Setup
     {
+        private Assembly _setupCallerAssembly;
+
         public Setup(string token, List<ICustomField> userfields)
         {
             // This list and the flag are set before the try block, so they are initialised even if
@@ -17,6 +19,7 @@ namespace CylaLia.Core2.DI.Setup.UDO
             try
             {
                 Token = token;
+                _setupCallerAssembly = Assembly.GetCallingAssembly();
                 // Token must be assigned before this call, because each custom action created
                 // during the scan copies this.Token. Moving the assignment below the call would
                 // leave every action with an unset token.
@@ -46,10 +49,8 @@ namespace CylaLia.Core2.DI.Setup.UDO
             // throws something other than ReflectionTypeLoadException.
             TablesToCheck = new List<object>();
             // GetTablesToCheck is only called from the constructor in this class. The scanned
-            // assembly is therefore the one this class is compiled into, not whichever assembly
-            // creates Setup. Calling this method from another assembly changes which types are
-            // found.
-            System.Reflection.Assembly asm = Assembly.GetCallingAssembly();
+            // assembly is the one that creates Setup, captured in the constructor.
+            System.Reflection.Assembly asm = _setupCallerAssembly;
             List<Type> TablesTypes = new List<Type>();
             List<Type> ReportTypes = new List<Type>();
             List<Type> AuthorizationTypes = new List<Type>();
