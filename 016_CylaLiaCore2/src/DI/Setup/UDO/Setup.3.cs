@@ -30,12 +30,11 @@ namespace CylaLia.Core2.DI.Setup.UDO
                 List<Type> authorizationList = new List<Type>();
                 List<Type> actionsList = new List<Type>();
                 List<Type> AlertList = new List<Type>(); 
-                // If GetTypes throws ReflectionTypeLoadException, every type after the failing
-                // point is lost. The lists keep whatever was added before the throw, and
-                // installation goes ahead with a partial scan.
+                // If GetTypes throws ReflectionTypeLoadException, the types that did load are
+                // still scanned and only the failing ones are left out.
                 try
                 {
-                    foreach (Type t in currentAssembly.GetTypes())
+                    foreach (Type t in GetLoadableTypes(currentAssembly))
                     {
                         // Types in the global namespace have a null Namespace. They are skipped so
                         // that StartsWith is not called on null.
@@ -277,6 +276,23 @@ namespace CylaLia.Core2.DI.Setup.UDO
             }
 
 
+        }
+        private static IEnumerable<Type> GetLoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                List<Type> loaded = new List<Type>();
+                foreach (Type t in ex.Types)
+                {
+                    if (t != null)
+                        loaded.Add(t);
+                }
+                return loaded;
+            }
         }
     #endregion
 
