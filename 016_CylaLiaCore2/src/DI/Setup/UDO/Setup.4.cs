@@ -264,12 +264,14 @@ namespace CylaLia.Core2.DI.Setup.UDO
                         valid.Add();
                     }
                     field.DefaultValue = fieldToUpdate.DefaultValue;
-                    // A non-zero return code means the update failed; the error text is read but
-                    // not reported, so the loop continues with the next field.
+                    // A non-zero return code means the update failed; the error text is raised as
+                    // an exception, which skips the remaining fields.
                     int res = field.Update();
                     if (res != 0)
                     {
                         string msg = ConnectionHolder.GetCompany(Token).GetLastErrorDescription();
+                        global::CylaLia.Core2.DI.Tools.Memory.ReleaseComObject(field);
+                        throw new Exception(msg);
                     }
                     // Releases the COM object on every pass so that a new UserFieldsMD object is
                     // created for each field.
@@ -310,11 +312,14 @@ namespace CylaLia.Core2.DI.Setup.UDO
                     }
                     field.DefaultValue = ((ICustomField)item.Current).DefaultValue;
                     // A non-zero return code means the field was not created; as with updates, the
-                    // failure is not added to the result.
+                    // error text is raised as an exception.
                     int res = field.Add();
                     if (res != 0)
                     {
                         string msg = ConnectionHolder.GetCompany(Token).GetLastErrorDescription();
+                        global::CylaLia.Core2.DI.Tools.Memory.ReleaseComObject(valid);
+                        global::CylaLia.Core2.DI.Tools.Memory.ReleaseComObject(field);
+                        throw new Exception(msg);
                     }
                     global::CylaLia.Core2.DI.Tools.Memory.ReleaseComObject(valid);
                     global::CylaLia.Core2.DI.Tools.Memory.ReleaseComObject(field);
