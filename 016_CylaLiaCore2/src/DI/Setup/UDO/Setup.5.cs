@@ -13,8 +13,8 @@ namespace CylaLia.Core2.DI.Setup.UDO
         /// <summary>
         /// Scans every kind of add-on object and reports whether anything must be installed or
         /// updated; the pending work is left in the ...ToInstall/...ToUpdate/ToExecute lists for
-        /// the installer to act on. Any exception is swallowed and the method returns false, so a
-        /// failed check looks the same as "nothing to do" and no log is written.
+        /// the installer to act on. Any exception is written to the event log together with the
+        /// partial log and then rethrown to the caller.
         /// </summary>
         public bool IsUpdateRequired(bool CheckDBVersion = true)
         {
@@ -63,7 +63,7 @@ namespace CylaLia.Core2.DI.Setup.UDO
                 foreach (var item in TablesToCheck)
                 {
                     // The cast throws for any entry that is not a UDOManager, and the catch then
-                    // turns the whole check into false.
+                    // logs and rethrows the exception.
                     UDOManager MgTbl = (UDOManager)item;
                     // One table can report several update types at once, so it may be added to
                     // more than one list in the switch below.
@@ -206,7 +206,7 @@ namespace CylaLia.Core2.DI.Setup.UDO
                     foreach (var action in ActionsToCheck)
                     {
                         // Every action type must carry ExecuteInstallAction; without it the [0]
-                        // index throws and the whole check returns false.
+                        // index throws and the whole check fails.
                         ExecuteInstallAction attribute = (ExecuteInstallAction)action.GetType().GetCustomAttributes(typeof(ExecuteInstallAction), false)[0];
                         // An action runs while the database is still below its threshold, e.g.
                         // threshold 5 with database 4 queues it, database 5 does not. With
@@ -272,13 +272,16 @@ namespace CylaLia.Core2.DI.Setup.UDO
 
                 sb.AppendLine();
                 sb.AppendLine("The data structure has been successfully checked.");
-                // The log is written only when the whole scan finishes; an exception anywhere
-                // discards it.
+                // The log is written when the whole scan finishes; on an exception the catch
+                // below writes the partial log with the error.
                 ExceptionHandler.RegisterMessageInEventLog(sb.ToString());
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                result = false;
+                sb.AppendLine();
+                sb.AppendLine(ex.ToString());
+                ExceptionHandler.RegisterMessageInEventLog(sb.ToString());
+                throw;
             }
 
             return result;
@@ -464,7 +467,7 @@ namespace CylaLia.Core2.DI.Setup.UDO
                     foreach (var action in ActionsToCheck)
                     {
                         // As before, each action type needs ExecuteInstallAction or the check
-                        // fails and returns false.
+                        // fails with an exception.
                         ExecuteInstallAction attribute = (ExecuteInstallAction)action.GetType().GetCustomAttributes(typeof(ExecuteInstallAction), false)[0];
                         if (attribute.RunIfPFVersionIsLessThan > this.Current_DB_Number)
                         {
@@ -526,9 +529,12 @@ namespace CylaLia.Core2.DI.Setup.UDO
                 sb.AppendLine("The data structure has been successfully checked.");
                 ExceptionHandler.RegisterMessageInEventLog(sb.ToString());
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                result = false;
+                sb.AppendLine();
+                sb.AppendLine(ex.ToString());
+                ExceptionHandler.RegisterMessageInEventLog(sb.ToString());
+                throw;
             }
 
             return result;
