@@ -81,7 +81,7 @@ namespace CylaLia.Core2.DI.Setup.UDO
         {
             var oQueryUserFieldsTable = new QueryManager();
             oQueryUserFieldsTable.SimpleTableName = "CUFD";
-            oQueryUserFieldsTable.SetSimpleResultFields(new string[] { "TableID", "EditSize", "TypeID", "FieldID" });
+            oQueryUserFieldsTable.SetSimpleResultFields(new string[] { "TableID", "EditSize", "TypeID", "FieldID", "NotNull" });
             oQueryUserFieldsTable.SetSimpleWhereFields(new string[] { "TableID", "AliasID" });
 
             foreach (var item in UserfFields)
