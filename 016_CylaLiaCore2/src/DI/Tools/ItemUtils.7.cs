@@ -103,7 +103,7 @@ namespace CylaLia.Core2.DI.Tools
                     if (rs.RecordCount > 0)
                         item_uom = rs.Fields.Item(0).Value;
                     rs.CleanMemory();
-                    result = item_uom;
+                    result = item_uom ?? string.Empty;
                 }
             }
             catch (Exception ex)
