@@ -38,7 +38,7 @@ namespace CylaLia.Core2.DI.Tools
 
             if (rs.RecordCount > 0)
             {
-                double ret = Convert.ToDouble(rs.Fields.Item(0));
+                double ret = Convert.ToDouble(rs.Fields.Item(0).Value);
                 rs.CleanMemory();
                 return ret;
             }
