@@ -21,7 +21,8 @@ namespace CylaLia.Core2.DI.Tools
                 case "%": return BaseLayer.DI.BoFldSubTypes.st_Percentage;
                 case "P": return BaseLayer.DI.BoFldSubTypes.st_Price;
                 case "T": return BaseLayer.DI.BoFldSubTypes.st_Time;
-                case "B": return BaseLayer.DI.BoFldSubTypes.st_Rate;
+                case "B": return BaseLayer.DI.BoFldSubTypes.st_Link;
+                case "R": return BaseLayer.DI.BoFldSubTypes.st_Rate;
                 case "I": return BaseLayer.DI.BoFldSubTypes.st_Image;
                 default: return BaseLayer.DI.BoFldSubTypes.st_None;
             }
