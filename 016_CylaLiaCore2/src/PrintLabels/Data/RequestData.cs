@@ -55,10 +55,13 @@ namespace CylaLia.Core2.PrintLabels.Data
         {
             List<RequestData> retVal = new List<RequestData>();
             List<ExtendedDictionaryKeyValue> def = GetDefinitions(rec);
-            // One request is built per RecordCount, each reading the recordset in its current
-            // state; the loop does not advance it.
+            // One request is built per RecordCount, each reading the recordset's current row;
+            // the loop advances it after each request.
             for (int i = 0; i < rec.RecordCount; i++)
+            {
                 retVal.Add(new RequestData(rec, def));
+                rec.MoveNext();
+            }
             return retVal;
         }
 
