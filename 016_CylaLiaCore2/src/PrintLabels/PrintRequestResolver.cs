@@ -80,6 +80,8 @@ namespace CylaLia.Core2.PrintLabels
 
                     if (empl == user.EmployeeId)
                         return CheckActionType(type);
+
+                    rs.MoveNext();
                 }
                 return false;
             }
