@@ -60,24 +60,22 @@ namespace CylaLia.Core2.PrintLabels
             string  user = CylaLia.Core2.DI.Database.QueryManager.ExecuteSimpleQuery<string>(this.Token, "OHEM", "U_Printer", "empID", EmployeeId);
             if (string.IsNullOrEmpty(user))
             {
-                // Group fallback returns the first column (U_UserPrinter) of the first row, or an
-                // empty string when no rows come back, so an empty name can be returned without an
-                // exception.
+                // Group fallback takes the first column (U_UserPrinter) of the user's default group row;
+                // an empty result leads to the exception below.
                 try
                 {
                     CylaLia.Core2.DI.Database.QueryManager query = new CylaLia.Core2.DI.Database.QueryManager();
                     query.CommandText = string.Format(@"SELECT T1.""U_UserPrinter"", T0.""DfltsGroup"" FROM ""OUDG"" T1 
-                                    INNER JOIN ""OUSR"" T0 ON T0.""USERID"" = {0} ", UserId);
+                                    INNER JOIN ""OUSR"" T0 ON T0.""DfltsGroup"" = T1.""Code"" WHERE T0.""USERID"" = {0} ", UserId);
                     using (CylaLia.Core2.DI.Database.CTRecordset rs = query.Execute(this.Token))
                     {
-                        if (rs.RecordCount == 0)
-                            return string.Empty;
-                        return rs.Fields.Item(0).Value;
+                        if (rs.RecordCount != 0)
+                            user = rs.Fields.Item(0).Value;
                     }
                 }
                 catch (Exception)
                 { }
-                // Reached only when the group query throws, because the try block always returns.
+                // Reached when the group query throws or after it has run.
                 if (string.IsNullOrEmpty(user))
                 {
                     throw new Exception("Printer must be set in SAP");
