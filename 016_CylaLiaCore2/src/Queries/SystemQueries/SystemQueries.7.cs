@@ -57,7 +57,7 @@ namespace CylaLia.Core2.Queries.SystemQueries
         public CTRecordset GetBatchesInFMFOOrder(string token, string ItemCode, string WhsCode, string Revision)
         {
             QueryManager qManager = new QueryManager();
-            string CommandText = QueryResourceManager.GetResurce("GetBatchesInFEFOOrder");
+            string CommandText = QueryResourceManager.GetResurce("GetBatchesInFMFOOrder");
             qManager.CommandText = CommandText;
             qManager.AddParameter("ItemCode", ItemCode);
             qManager.AddParameter("WhsCode", WhsCode);
