@@ -165,10 +165,13 @@ namespace CylaLia.Core2.Tools
         private static DateTimeZoneInfo GetCompanyTimeZoneConfig(string Token)
         {
             // Cached per token for the process lifetime; later changes to the company setting or
-            // offset are not seen until restart. The Dictionary is not synchronized, so concurrent
-            // first calls for one token can both miss and the second Add throws.
-            if (dateTimeZoneOffset.ContainsKey(Token))
-                return dateTimeZoneOffset[Token];
+            // offset are not seen until restart. Access to the Dictionary is locked; concurrent
+            // first calls for one token may both query, and the first stored entry is kept.
+            lock (dateTimeZoneOffset)
+            {
+                if (dateTimeZoneOffset.ContainsKey(Token))
+                    return dateTimeZoneOffset[Token];
+            }
 
             DateTimeZoneInfo config = new DateTimeZoneInfo();
             string EnableTimeZone = CylaLia.Core2.DI.Database.QueryManager.ExecuteSimpleQuery<string>(Token, "@CT_PF_CONFIG", "U_TimeZone");
@@ -183,7 +186,12 @@ namespace CylaLia.Core2.Tools
             config.dateTimeZoneOffset = DI.Queries.Query.Queries.GetTimeZoneOffset(Token);
             // ServerOffset is always set to zero here.
             config.ServerOffset = TimeSpan.Zero;
-            dateTimeZoneOffset.Add(Token, config);
+            lock (dateTimeZoneOffset)
+            {
+                if (dateTimeZoneOffset.ContainsKey(Token))
+                    return dateTimeZoneOffset[Token];
+                dateTimeZoneOffset.Add(Token, config);
+            }
             return config;
         }
 
