@@ -189,7 +189,12 @@ namespace CylaLia.Core2.Translations
                     lang = "Default";
                     break;
             }
-            var message = GetTranslatedMessage(lang, MessageID);
+            if (!MessageDictionary.ContainsKey(lang))
+            {
+                LoadMessageTranslations(lang);
+            }
+            Dictionary<string, string> dict = MessageDictionary[lang];
+            var message = dict.ContainsKey(MessageID) ? dict[MessageID] : string.Format("Translation with id {0} not Found", MessageID);
             return message;
         }
         public static string GetTranslatedMessage(string token, string MessageID, params object[] parameters)
