@@ -392,8 +392,8 @@ namespace CylaLia.LabelPrinting.API.Checkers
                     });
 
                     DbParameters parameters = new DbParameters(new BaseParameters { Name = "ID", ParameterType = typeof(int), Value = templates[i].EmailAccount });
-                    account = dbService.GetObjectModels<EmailAccountBM, EmailAccountTR>(parameters).FirstOrDefault().TDT;
-                    if (!string.IsNullOrEmpty(account.Password) && account.Password != "!#zcthO")
+                    account = dbService.GetObjectModels<EmailAccountBM, EmailAccountTR>(parameters).FirstOrDefault()?.TDT;
+                    if (account != null && !string.IsNullOrEmpty(account.Password) && account.Password != "!#zcthO")
                     {
                         account.Password = CryptorEngine.Decrypt(account.Password, true);
                     }
