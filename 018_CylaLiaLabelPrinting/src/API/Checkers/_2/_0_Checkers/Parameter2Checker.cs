@@ -279,9 +279,9 @@ namespace CylaLia.LabelPrinting.API.Checkers._2._0_Checkers
                         string.Format("{0}", templateView.Quantity.ToString(CultureInfo.InvariantCulture)));
                     valuePairs.Add("@UoM", string.Format("{0}", templateView.UoM.ToString()));
                     valuePairs.Add("@WhsCode",
-                        string.Format("{0}", templateView.WhsCode != null ? templateView.WhsCode.ToString() : ""));
+                        string.Format("{0}", templateView.WhsCode != null ? EscapeSqlLiteral(templateView.WhsCode) : ""));
                     valuePairs.Add("@Branch",
-                        string.Format("{0}", templateView.Branch != null ? templateView.Branch.ToString() : ""));
+                        string.Format("{0}", templateView.Branch != null ? EscapeSqlLiteral(templateView.Branch) : ""));
                     valuePairs.Add("@TemplateCode", string.Format("N'{0}'", EscapeSqlLiteral(templateView.TemplateCode)));
                     valuePairs.Add("@TransactionType", string.Format("N'{0}'", EscapeSqlLiteral(templateView.TransactionType)));
                     valuePairs.Add("@Requester", string.Format("N'{0}'", EscapeSqlLiteral(templateView.Requester)));
