@@ -168,7 +168,10 @@ namespace CylaLia.LabelPrinting.API.Checkers._2._0_Checkers
                 // Rules arrive sorted by U_RuleIndex, so the list keeps rule order. With "Ignore
                 // all others" the first such match ends the search and discards every rule after
                 // it.
-                returnList.Add(CreateTemplateView(tbm));
+                var templateView = CreateTemplateView(tbm);
+                if (templateView == null)
+                    continue;
+                returnList.Add(templateView);
                 // Both "T" and "Y" count as true. Any other value, including lowercase, lets
                 // matching continue to later rules.
                 if (tbm.TDT.U_IgnoreAllOthers.Equals("T") || tbm.TDT.U_IgnoreAllOthers.Equals("Y"))
@@ -275,10 +278,12 @@ namespace CylaLia.LabelPrinting.API.Checkers._2._0_Checkers
 
         private TemplatesViewTR CreateTemplateView(TemplateRulesBM tbm)
         {
-            // A failed check is only logged; the view is still built, so a null that the check
-            // caught can still throw while the view is being filled in.
+            // A failed check is only logged; the view is still built, unless the rule's template
+            // definition is missing: the view is filled in from it, so null is returned instead.
             if (!ValidateCreateTemplateView(tbm)) {
                 SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Info(String.Format("ValidateCreateTemplateView not validated"));
+                if (tbm.TemplateDefinition?.TDT == null)
+                    return null;
 
             }
             return new TemplatesViewTR()
