@@ -84,6 +84,7 @@ namespace CylaLia.LabelPrinting.API
             if (Directory.Exists(actualPath))
             {
                 string[] DLLFiles = Directory.GetFiles(actualPath, "*.dll");
+                SupportedDrivers.Clear();
                 foreach (string DLLFile in DLLFiles)
                 {
                     // The match on the helper name is exact and case-sensitive, so the helper is
@@ -93,8 +94,8 @@ namespace CylaLia.LabelPrinting.API
                     if (driver != null)
                     {
                         driver.DriverFileName = Path.GetFileName(DLLFile);
-                        // Nothing clears the list before loading, so calling this again through
-                        // UpdateSettings adds a second instance for each driver already loaded.
+                        // The list is cleared before loading, so calling this again through
+                        // UpdateSettings replaces the drivers already loaded.
                         // Lookups still return the first match.
                         SupportedDrivers.Add(driver);
                     }
