@@ -52,7 +52,7 @@ namespace CylaLia.LabelPrinting.API.Managers.Print_Managers
                 var Ips = dbService.GetObjectModels<InstalledPrinterBM, InstalledPrinterTR>(new DbParameters());
 
                 // ToDictionary throws on a duplicate printer code, which lands in the catch below
-                // and leaves Printers null, so later lookups fail.
+                // and leaves Printers empty, so later lookups find no printer.
                 Printers = new System.Collections.Concurrent.ConcurrentDictionary<string, InstalledPrinterBM>(Ips.ToDictionary(a => a.TDT.PrinterCode, b => b));
 
                 foreach (var item in Printers)
@@ -80,6 +80,8 @@ namespace CylaLia.LabelPrinting.API.Managers.Print_Managers
             catch (Exception ex)
             {
                 SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Error(SingletonBaseClass<PrintingServiceLog>.Instance.PrepareStatement(ex), "An error ocurred while initializing printers");
+                if (Printers == null)
+                    Printers = new System.Collections.Concurrent.ConcurrentDictionary<string, InstalledPrinterBM>();
             }
         }
 
@@ -184,9 +186,10 @@ namespace CylaLia.LabelPrinting.API.Managers.Print_Managers
             catch (Exception ex)
             {
                 SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Error($"Error during adding attachment", ex);
+                return false;
             }
 
-            // Always returns true, even when the attachment failed and was only logged.
+            // Returns true when the attachment was added; a failure is logged and returns false.
             return true;
         }
 
@@ -221,8 +224,8 @@ namespace CylaLia.LabelPrinting.API.Managers.Print_Managers
                                 "userName",databaseAdmin.DBUserName,
                                 "password",databaseAdmin.DBPassword
                             });
-                        // An unknown printer code skips all work and returns an empty PrintResult
-                        // without errors.
+                        // An unknown printer code skips all work and returns a PrintResult
+                        // with an error.
                         if (Printers.TryGetValue(printerCode, out InstalledPrinterBM bm))
                         {
                             // Either "NumberOfCopies" or "NoOfCopies" is accepted,
@@ -400,6 +403,10 @@ namespace CylaLia.LabelPrinting.API.Managers.Print_Managers
                             SendEmailIfEnabled(emailAccount, email, returnvalue, parameters.RequestId);
                             AddToAtachmentsIfEnabled(attachPDFToRequestedDocument, parameters, returnvalue, dbName);
                         }
+                        else
+                        {
+                            returnvalue.AddError(1, $"Printer {printerCode} is not installed");
+                        }
                     }
                     catch (Exception ex)
                     {
@@ -482,8 +489,8 @@ namespace CylaLia.LabelPrinting.API.Managers.Print_Managers
             else
             {
                 var connection = SAPConectionManager.Manager.GetConnection(((BaseTR)parameters).DatabaseName);
-                AttachReportPDF(connection.oCompany, parameters.RequestId, pr.OutputFilePdf);
-                step.Step(ProcessPhase.ReportPrint, "Attach report to SAP transaction", StepStatus.Verified,
+                var attached = AttachReportPDF(connection.oCompany, parameters.RequestId, pr.OutputFilePdf);
+                step.Step(ProcessPhase.ReportPrint, "Attach report to SAP transaction", attached ? StepStatus.Verified : StepStatus.Failed,
                     pr.OutputFilePdf);
             }
         }
