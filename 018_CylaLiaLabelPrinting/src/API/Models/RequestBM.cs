@@ -647,11 +647,12 @@ namespace CylaLia.LabelPrinting.API.Models
         }
         /// <summary>
         /// The request row and all of its details are updated inside one transaction opened on a
-        /// clone of the service. Failures roll back and are logged at Trace level only.
+        /// clone of the service. Failures roll back and are only logged.
         /// </summary>
         public override void Update()
         {
             IDbService _dbService = (IDbService)dbService.Clone();
+            dbService = _dbService;
             try
             {
                 _dbService.Connect();
@@ -670,7 +671,7 @@ namespace CylaLia.LabelPrinting.API.Models
             {
                 _dbService.Rollback();
                 _dbService.Disconnect();
-                SingletonLogger.Instance.Logger.Trace(SingletonLogger.Instance.PrepareStatement(ex, "Error adding a request"));
+                SingletonLogger.Instance.Logger.Error(SingletonLogger.Instance.PrepareStatement(ex, "Error adding a request"));
             }
         }
         /// <summary>
@@ -681,6 +682,7 @@ namespace CylaLia.LabelPrinting.API.Models
         {
             SingletonLogger.Instance.Logger.Trace(SingletonLogger.Instance.PrepareTraceStatement("Deleting request details...", System.Reflection.MethodBase.GetCurrentMethod().Name));
             IDbService _dbService = (IDbService)dbService.Clone();
+            dbService = _dbService;
             try
             {
                 _dbService.Connect();
