@@ -359,7 +359,7 @@ namespace CylaLia.LabelPrinting.API
         {
             foreach (var item in RequestsQueue)
             {
-                item.Value.Thread.Abort();
+                item.Value.Thread?.Abort();
             }
         }
 
