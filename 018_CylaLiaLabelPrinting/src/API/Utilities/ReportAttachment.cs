@@ -3,6 +3,7 @@ using CylaLia.LabelPrinting.Core;
 using SAPbobsCOM;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.NetworkInformation;
@@ -99,7 +100,7 @@ namespace CylaLia.LabelPrinting.API.Utilities
                 " $operationUdo.Attachments.SetCurrentLine($operationUdo.Attachments.Count-1); ",
                 $" $operationUdo.Attachments.U_AttPath = \"{PsDoubleQuoted(reportAttachmentItem.SourcePath)}\";",
                 $"$operationUdo.Attachments.U_AttFileName = '{PsSingleQuoted(reportAttachmentItem.FileName + "." + reportAttachmentItem.FileExtension)}';",
-                $"$operationUdo.Attachments.U_AttDate = '{String.Format("{0:MM/dd/yyyy}", DateTime.Today)}';",
+                $"$operationUdo.Attachments.U_AttDate = '{String.Format(CultureInfo.InvariantCulture, "{0:MM/dd/yyyy}", DateTime.Today)}';",
                 $"$operationUdo.Update();",
                 "}"
 
@@ -198,7 +199,8 @@ namespace CylaLia.LabelPrinting.API.Utilities
             }
             // Needed even when only the attachment record changed; in the new-record branch this
             // is what links the record to the document.
-            documentObject.Update();
+            if (documentObject.Update() != 0)
+                throw new Exception(company.GetLastErrorDescription());
         }
     }
 }
