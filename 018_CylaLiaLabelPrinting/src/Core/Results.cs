@@ -37,12 +37,13 @@ namespace CylaLia.LabelPrinting.Core
         }
 
         /// <summary>
-        /// The rp argument is not stored, so RunParameters stays null on this error result.
+        /// The rp argument is stored in RunParameters on this error result.
         /// </summary>
         public ResultReport(string errormessage, RunParametersTR rp)
         {
             this.Error = true;
             this.ErrorMessage = errormessage;
+            this.RunParameters = rp;
         }
         
         public ResultReport()
@@ -97,12 +98,13 @@ namespace CylaLia.LabelPrinting.Core
         }
 
         /// <summary>
-        /// As with ResultReport, rp is accepted but RunParameters is left null.
+        /// As with ResultReport, rp is stored in RunParameters.
         /// </summary>
         public Result(string errormessage, RunParametersTR rp)
         {
             this.Error = true;
             this.ErrorMessage = errormessage;
+            this.RunParameters = rp;
         }
 
         public Result()
