@@ -36,7 +36,7 @@ namespace CylaLia.LabelPrinting.Core.Database.Commands.HANA
                     // Strings and dates are quoted with quotes doubled; other types go through
                     // FormatNonStringLiteral, so a null becomes an empty slot followed by a comma.
                     if (parameter.ParameterType == typeof(string) || parameter.ParameterType == typeof(DateTime))
-                        queryArguments += "'" + parameter.Value?.ToString().Replace("'", "''") + "',";
+                        queryArguments += "'" + (parameter.Value is DateTime date ? date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : parameter.Value?.ToString().Replace("'", "''")) + "',";
                     else
                         queryArguments += FormatNonStringLiteral(parameter.Value) + ",";
 
