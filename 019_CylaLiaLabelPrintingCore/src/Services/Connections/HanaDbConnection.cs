@@ -87,11 +87,11 @@ namespace CylaLia.LabelPrinting.Core.Services.Connections
 
         public override bool InTransaction()
         {
-            // True only while the transaction's connection is Executing or Fetching, so an idle
-            // open transaction reports false.
+            // True while a started transaction is still bound to its connection, whether idle or
+            // running a command.
             if (Transaction == null)
                 return false;
-            return Transaction.Connection.State == ConnectionState.Executing || Transaction.Connection.State == ConnectionState.Fetching;
+            return Transaction.Connection != null;
         }
 
         /// <summary>
@@ -104,17 +104,17 @@ namespace CylaLia.LabelPrinting.Core.Services.Connections
         }
 
         /// <summary>
-        /// The connection is closed here only when a transaction is still pending; otherwise it is
-        /// left as is.
+        /// Any pending transaction is released, and the connection is always closed and disposed.
         /// </summary>
         public override void Dispose()
         {
             if (Transaction != null)
             {
-                Transaction.Connection.Close();
-                Transaction.Connection.Dispose();
                 Transaction.Dispose();
+                Transaction = null;
             }
+            Connection?.Close();
+            Connection?.Dispose();
         }
 
         public override IDataMapper CreateMaper()
