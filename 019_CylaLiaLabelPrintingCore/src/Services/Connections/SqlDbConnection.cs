@@ -90,7 +90,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Connections
         }
 
         /// <summary>
-        /// The connection is closed here only when a transaction is still pending.
+        /// A pending transaction is ended here, and the connection is always disposed.
         /// </summary>
         public override void Dispose()
         {
@@ -100,6 +100,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Connections
                 Transaction.Connection.Dispose();
                 Transaction.Dispose();
             }
+            Connection?.Dispose();
         }
 
         public override IDataMapper CreateMaper()
