@@ -141,7 +141,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Raw
                         values.Add($"{c.ColumnName} = {valueToSave}");
                     }
                     else
-                        values.Add($"{c.ColumnName} = {c.Property.GetValue(entity)}");
+                        values.Add($"{c.ColumnName} = {Convert.ToString(c.Property.GetValue(entity), CultureInfo.InvariantCulture)}");
                 }
             }
 
@@ -184,7 +184,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Raw
                     {
                         DateTime val = (DateTime)c.Property.GetValue(entity);
 
-                        values.Add($"{c.ColumnName} = '{val.ToString("yyyyMMdd")}'");
+                        values.Add($"{c.ColumnName} = '{val.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)}'");
                     }
                     else
                         values.Add($"{ c.ColumnName} = '{c.Property.GetValue(entity)?.ToString().FormatApostrophe()}'");
@@ -214,7 +214,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Raw
             foreach (BaseColumns c in entity.GetKeys())
             {
                 if (CheckMoustache(c))
-                    keys.Add($"{ c.ColumnName} = '{((string)c.Property.GetValue(entity)).FormatApostrophe()}'");
+                    keys.Add($"{ c.ColumnName} = '{c.Property.GetValue(entity)?.ToString().FormatApostrophe()}'");
                 else
                     keys.Add($"{ c.ColumnName} = {c.Property.GetValue(entity).ToString().FormatApostrophe()}");
             }
@@ -258,7 +258,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Raw
                 else // There is no swither between names new_int_8 and newInt8
                 {
                     PropertyInfo propInRow = typeof(T).GetProperty(drColName, BindingFlags.IgnoreCase | BindingFlags.Public | BindingFlags.Instance);
-                    if (propInRow != null && propInRow.CanWrite)
+                    if (propInRow != null && propInRow.CanWrite && !dr.IsDBNull(i))
                     {
                         object varValueCasted = Convert.ChangeType(bar, propInRow.PropertyType, CultureInfo.InvariantCulture);
                         propInRow.SetValue(ent, varValueCasted, null);
