@@ -81,7 +81,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Raw
                     }
                     else
                     {
-                        conditionalQuery += string.Format(@"""{0}"" = {1} AND ", (isNorraZo) ? pa.Name.ToUpper(CultureInfo.InvariantCulture) : pa.Name, pa.Value.ToString().Replace("'", "''"));
+                        conditionalQuery += string.Format(@"""{0}"" = {1} AND ", (isNorraZo) ? pa.Name.ToUpper(CultureInfo.InvariantCulture) : pa.Name, Convert.ToString(pa.Value, CultureInfo.InvariantCulture).Replace("'", "''"));
                     }
 
                 }
@@ -132,7 +132,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Raw
                     }
                     else
                     {
-                        conditionalQuery += string.Format(@"(""{0}"" >= {1} AND ""{0}"" <= {2}) AND ", (isNorraZo) ? pa.Name.ToUpper(CultureInfo.InvariantCulture) : pa.Name, pa.GetFirst().Value, pa.GetSecond().Value);
+                        conditionalQuery += string.Format(CultureInfo.InvariantCulture, @"(""{0}"" >= {1} AND ""{0}"" <= {2}) AND ", (isNorraZo) ? pa.Name.ToUpper(CultureInfo.InvariantCulture) : pa.Name, pa.GetFirst().Value, pa.GetSecond().Value);
                     }
 
                 }
