@@ -54,7 +54,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Raw
                 {
                     if (parameter.Value == null)
                         continue;
-                    if (parameter.ParameterType == typeof(string))
+                    if (parameter.ParameterType == typeof(string) || parameter.ParameterType == typeof(DateTime) || parameter.ParameterType == typeof(bool))
                     {
                         query2 += string.Format("{0} = N'{1}' AND ", parameter.Name, parameter.Value.ToString().Replace("'", "''"));
                     }
@@ -79,7 +79,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Raw
         {
             string format = "EXEC {0} {1}";
             List<BaseParameters> filteredParameters = parameters.BaseParameters.Where(k => !k.Name.Equals("ReportStatus", StringComparison.CurrentCultureIgnoreCase)).ToList();
-            IEnumerable<string> values = filteredParameters.Select(item=> item.ParameterType == typeof(string) || item.ParameterType == typeof(DateTime)? QuoteProcedureValue(item.Value) : item.Value.ToString());
+            IEnumerable<string> values = filteredParameters.Select(item=> item.ParameterType == typeof(string) || item.ParameterType == typeof(DateTime)? QuoteProcedureValue(item.Value) : (item.Value == null ? "NULL" : item.Value.ToString()));
             string joinedValues = string.Join(",",values);
             string procedureQuery= String.Format(format, tablename, joinedValues);
             return procedureQuery;
