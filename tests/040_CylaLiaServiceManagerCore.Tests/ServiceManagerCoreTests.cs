@@ -38,14 +38,14 @@ namespace CylaLia.ServiceManager.Core.Tests
         }
 
         [Fact]
-        public void BrokenSettingsFileReachesCallerButFailedWriteIsSwallowed()
+        public void BrokenSettingsFileAndFailedWriteReachCaller()
         {
             var broken = Path.Combine(dir, "broken.xml");
             File.WriteAllText(broken, "<ConfigParameters><Config>");
             Assert.Throws<InvalidOperationException>(() => new Serializer().DeSerializeObject<ConfigModel>(broken));
 
             var unwritable = Path.Combine(dir, "missing", "ConfigSettings.xml");
-            new Serializer().SerializeObject(unwritable, new ConfigModel());
+            Assert.Throws<DirectoryNotFoundException>(() => new Serializer().SerializeObject(unwritable, new ConfigModel()));
             Assert.False(File.Exists(unwritable));
         }
 

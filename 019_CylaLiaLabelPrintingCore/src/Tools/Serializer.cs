@@ -26,6 +26,7 @@ namespace CylaLia.LabelPrinting.Core.Tools
             catch (Exception e)
             {
                 logger.Error(e.Message + Environment.NewLine + e.StackTrace);
+                throw;
             }
         }
 
