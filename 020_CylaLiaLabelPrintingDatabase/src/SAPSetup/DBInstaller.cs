@@ -191,7 +191,7 @@ namespace CylaLia.LabelPrinting.Database.SAPSetup
                             var validValuesToInsert = field.ValidValues as Dictionary<string, string>;
 
                             // delete the existing valid values
-                            for (int line = 0; line < oUserFields.ValidValues.Count; line++)
+                            for (int line = oUserFields.ValidValues.Count - 1; line >= 0; line--)
                             {
                                 oUserFields.ValidValues.SetCurrentLine(line);
                                 oUserFields.ValidValues.Delete();
@@ -310,6 +310,10 @@ namespace CylaLia.LabelPrinting.Database.SAPSetup
                             // search column twice.
                             if (!findFieldsLoaded.Contains(findField.ColumnAlias))
                             {
+                                if (!string.IsNullOrEmpty(oFC.ColumnAlias))
+                                {
+                                    oFC.Add();
+                                }
                                 oFC.ColumnAlias = findField.ColumnAlias;
                                 oFC.ColumnDescription = findField.ColumnDescription;
                                 oFC.Add();
