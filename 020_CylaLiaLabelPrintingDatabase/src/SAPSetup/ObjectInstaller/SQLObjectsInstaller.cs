@@ -85,9 +85,8 @@ namespace CylaLia.LabelPrinting.Database.SAPSetup.ObjectInstaller
                     { operation = "ALTER "; }
 
 
-                    // The view formatter does not double quotes, yet the text is still wrapped in
-                    // EXEC(N'...'). A view script that contains a single quote ends the literal
-                    // early.
+                    // The view formatter doubles quotes because the text is wrapped in
+                    // EXEC(N'...').
                     this.FormatProcedureForSQLView(ref procQuery, connection.oCompany.CompanyDB, objectName);
 
                     String qry = "EXEC(N'" + operation + procQuery + "')";
@@ -119,7 +118,8 @@ namespace CylaLia.LabelPrinting.Database.SAPSetup.ObjectInstaller
         private void FormatProcedureForSQLView(ref String str, String company, String objectName)
         {
             str = str.Replace("[COMPANY]", String.Format("{0}", company))
-                .Replace("[OBJECTNAME]", String.Format("\"{0}\"", objectName));
+                .Replace("[OBJECTNAME]", String.Format("\"{0}\"", objectName))
+                .Replace("'", "''");
         }
 
         /// <summary>
