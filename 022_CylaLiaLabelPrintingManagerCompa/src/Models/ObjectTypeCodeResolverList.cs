@@ -11,7 +11,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.Models
         /// Matches by the source code's decimal text, so 17 matches "17" but not "017"; when
         /// several entries share a source code, the first in list order wins.
         /// </summary>
-        public string this[string source] =>  CodeResovlerList.FirstOrDefault(c => c.TemplateSourceCode.ToString() == source).TemplateTargetCode.ToString();
+        public string this[string source] =>  CodeResovlerList.FirstOrDefault(c => c.TemplateSourceCode.ToString() == source)?.TemplateTargetCode.ToString();
     }
 
     public class ObjectTypeCodeResolver
