@@ -106,7 +106,14 @@ namespace CylaLia.LabelPrinting.Manager.Companies.Services
             // back to the UI thread before touching bound data.
             ThreadPool.QueueUserWorkItem(o =>
             {
-                asyncResult.SetComplete(GetItems<T, K>(new DbParameters()), false);
+                try
+                {
+                    asyncResult.SetComplete(GetItems<T, K>(new DbParameters()), false);
+                }
+                catch (Exception ex)
+                {
+                    asyncResult.SetComplete(ex, false);
+                }
             }
                 );
             return asyncResult;
@@ -841,10 +848,11 @@ namespace CylaLia.LabelPrinting.Manager.Companies.Services
                 fields = cc.oCompany.GetBusinessObject(BoObjectTypes.oUserFields);
 
                 // When the field is not found, for example GetFieldId returned -1, nothing changes
-                // and the method still returns true. It returns false only after an exception.
+                // and the method still returns true. It returns false after an exception or when
+                // the server refuses the update (a nonzero return code).
                 if (fields.GetByKey("@CT_LP_TPLR", fid))
                 {
-                    for (int i = 0; i < fields.ValidValues.Count; i++)
+                    for (int i = fields.ValidValues.Count - 1; i >= 0; i--)
                     {
                         fields.ValidValues.SetCurrentLine(i);
                         fields.ValidValues.Delete();
@@ -858,8 +866,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.Services
                         fields.ValidValues.Description = ttem.Value;
                         fields.ValidValues.Add();
                     }
-                    fields.Update();
-                    return true;
+                    return fields.Update() == 0;
                 }
 
                 return true;
