@@ -398,7 +398,19 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 					}
 
 				}
-			});
+			}).ContinueWith(fault =>
+			{
+				foreach (var exception in fault.Exception.InnerExceptions)
+				{
+					SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Error(SingletonBaseClass<PrintingServiceLog>.Instance.PrepareStatement(
+						exception, SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("ErrorHasOccurred")
+					));
+					synchronizationContext.Post(new SendOrPostCallback((object s) =>
+					{
+						eventAggregator.GetEvent<InfoPanelEvent>().Publish($"{SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("ErrorHasOccurred")} {exception.Message}", false);
+					}), null);
+				}
+			}, TaskContinuationOptions.OnlyOnFaulted);
 			task.Start();
 			// Wait covers only the connection task, not the continuation that does the copying.
 			task.Wait();
