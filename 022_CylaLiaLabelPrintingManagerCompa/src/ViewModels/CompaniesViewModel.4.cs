@@ -64,9 +64,9 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                         // never marks every known company as deleted.
                         if (cmpList.Count > 0)
                         {
-                            foreach (var c in Companies)
+                            synchronizationContext.Post(r =>
                             {
-                                synchronizationContext.Post(r =>
+                                foreach (var c in Companies)
                                 {
                                     if (!cmpList.Any(@as => c.CompanyDatabase == @as.Key))
                                     {
@@ -74,8 +74,8 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                                         c.ObjectState = Core.Database.Enumerations.TRStateEnumeration.DELETED;
                                         sapService.BeginRawOperation<CompanyBM, CompanyTR>(Core.BModel.TransactionType.tRemove, new CompanyBM(companyService.CloneDbService(), c));
                                     }
-                                }, null);
-                            }
+                                }
+                            }, null);
                         }
                     }
                     catch (Exception e)
@@ -232,7 +232,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
         {
             var InstallDefaultData = new Task(() =>
             {
-                GetTemplates(Selected.CompanyDatabase);
+                GetTemplates(dbname);
 
                 // The progress message is posted to the UI context before the default data install
                 // starts.
