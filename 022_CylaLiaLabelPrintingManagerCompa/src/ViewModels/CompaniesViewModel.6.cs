@@ -33,10 +33,8 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 
         private void CopyData()
         {
-            // The connection attempt is awaited synchronously here, so the continuation below only
-            // runs once the target connection has settled.
+            // The continuation below only runs once the target connection has settled.
             ICerberusResponse result = companyService.AsyncTryConnect(out connectionToTargetSemaphoreSlim, targetDB, false);
-            result.ConfigureAwait(true).GetAwaiter().GetResult();
             result.ContinueWith((res) =>
 
             {
@@ -325,7 +323,15 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                         }), null);
                     }
                 }
-            });
+            }).ContinueWith(t =>
+            {
+                Exception baseException = t.Exception.GetBaseException();
+                SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Error(SingletonBaseClass<PrintingServiceLog>.Instance.PrepareStatement(baseException, SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("ErrorHasOccurred")));
+                synchronizationContext.Post(new SendOrPostCallback(s =>
+                {
+                    eventAggregator.GetEvent<InfoPanelEvent>().Publish($"{SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("ErrorHasOccurred")} {baseException.Message}", false);
+                }), null);
+            }, TaskContinuationOptions.OnlyOnFaulted);
         }
         #endregion Private Methods
     }
