@@ -108,6 +108,11 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
             parameters.Add("View", "CompanyCredentialsView");
             // ViewHolder holds the name of the view to return to. Removing "Model" turns a view
             // model name into its view name before the navigation URI is built.
+            if (ViewHolder == null)
+            {
+                if (navigationJournal != null) navigationJournal.GoBack();
+                return;
+            }
             ViewHolder = ViewHolder.Replace("Model", "");
             // Adding the parameters to the string puts the query string after the view name in the
             // relative URI.
