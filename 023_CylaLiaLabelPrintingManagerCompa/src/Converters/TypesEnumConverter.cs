@@ -35,8 +35,8 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Converters
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-                // Throws NullReferenceException when the value is null.
-                return value.ToString();
+                // A null value stays null.
+                return value?.ToString();
         }
     }
 }
