@@ -15,14 +15,22 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Sql
         /// <summary>
         /// Binds two-way by default so a plain binding in XAML pushes edits back to the view model;
         /// the final true disables data-binding updates on animation, and only string values are
-        /// expected.
+        /// expected. The coerce callback runs for every value the binding sets, also one equal to
+        /// the default, so the box is wired even when no change callback fires.
         /// </summary>
         public static readonly DependencyProperty SqlTextProperty =
             DependencyProperty.RegisterAttached(
                 "SqlText", typeof(string), typeof(SqlEditor),
-                new FrameworkPropertyMetadata(string.Empty,
+                new FrameworkPropertyMetadata(null,
                     FrameworkPropertyMetadataOptions.BindsTwoWayByDefault | FrameworkPropertyMetadataOptions.Journal,
-                    OnSqlTextChanged, null, true));
+                    OnSqlTextChanged, CoerceSqlText, true));
+
+        private static object CoerceSqlText(DependencyObject d, object value)
+        {
+            var rtb = d as RichTextBox;
+            if (rtb != null) GetState(rtb);
+            return value;
+        }
 
         public static string GetSqlText(DependencyObject d)
         {
