@@ -75,8 +75,8 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Sql
         private static readonly Regex Pattern = new Regex(
             @"(?<comment>--[^\r\n]*|/\*[\s\S]*?\*/)"
             + @"|(?<string>N?'(?:[^']|'')*'|""(?:[^""]|"""")*"")"
-            + @"|(?<number>\b\d+(?:\.\d+)?\b)"
-            + @"|(?<word>[A-Za-z_@#][A-Za-z0-9_$]*)"
+            + @"|(?<number>\b(?:0[xX][0-9A-Fa-f]*|\d+(?:\.\d+)?(?:[eE][+\-]?\d+)?)\b)"
+            + @"|(?<word>\[(?:[^\]]|\]\])*\]|[A-Za-z_@#][A-Za-z0-9_$@#]*)"
             + @"|(?<punct>[,;()\[\]\.])"
             + @"|(?<op>[<>=!+\-*/%|&^~]+|::)"
             + @"|(?<ws>\s+)"
