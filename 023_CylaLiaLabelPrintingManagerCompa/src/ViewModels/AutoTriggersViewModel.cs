@@ -170,8 +170,15 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
                         this.sapService.BeginOperation<AutoTriggersBM, AutoTriggersTR>(TransactionType.Add, model, (r) =>
                         {
                             // Once the add completes, the row no longer carries -1, so a later
-                            // save will not add it a second time.
+                            // save will not add it a second time. A stored row takes the key the
+                            // object service gave it and gets a baseline, so later edits and
+                            // deletes reach that record.
                             item.Code = 0;
+                            if (this.sapService.EndOperation<AutoTriggersBM, AutoTriggersTR>(r) != null)
+                            {
+                                item.DocEntry = Convert.ToInt32(this.sapService.PassDbService().Transformer.GetLatestId());
+                                synchronizationContext.Post(s => DeepCopyMappers.AddRange(ObservableCollectionHelpers.DeepCopyList(new List<AutoTriggersAltTR> { item })), null);
+                            }
                         }, null);
                     }
                     else
