@@ -93,7 +93,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
             get { return customQuery; }
             set
             {
-                customQuery = value;
+                SetProperty(ref customQuery, value);
             }
         }
         /// <summary>
