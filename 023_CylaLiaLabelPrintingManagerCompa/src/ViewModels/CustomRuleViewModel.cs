@@ -83,7 +83,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
 
             private set
             {
-                SetProperty(ref this.transactionType, value);
+                if (SetProperty(ref this.transactionType, value)) OnPropertyChanged("KeyColumn");
             }
         }
 
@@ -117,7 +117,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
         {
             get
             {
-                return this.type == TransactionType.Edit;
+                return this.transactionType == TransactionType.Edit;
             }
         }
 
