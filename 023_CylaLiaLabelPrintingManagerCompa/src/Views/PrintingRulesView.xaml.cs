@@ -127,7 +127,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Views
                     if (m_TargetItem == null || m_TargetItem.U_Requester == null) return;
                     // Rules may be reordered only within the same requester and transaction type;
                     // the target is cleared so it cannot carry over into the next drag.
-                    if (!selectedObject.U_Requester.Equals(m_TargetItem.U_Requester)
+                    if (!object.Equals(selectedObject.U_Requester, m_TargetItem.U_Requester)
                         || !selectedObject.U_TransactionType.Equals(m_TargetItem.U_TransactionType))
                     {
                         m_TargetItem = null;
