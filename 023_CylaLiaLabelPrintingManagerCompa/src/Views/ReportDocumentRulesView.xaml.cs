@@ -125,7 +125,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Views
                     int temp = 0;
                     int srcPos = m_ViewModel.TemplatesLCV.IndexOf(selectedObject);
                     int destPos = m_ViewModel.TemplatesLCV.IndexOf(m_TargetItem);
-                    if (m_TargetItem == null || m_TargetItem.U_Requester == null) return;
+                    if (m_TargetItem == null || m_TargetItem.U_Requester == null || selectedObject.U_Requester == null) return;
                     // Swaps are limited to rules sharing requester and transaction type; clearing
                     // the target keeps it from leaking into the next drag.
                     if (!selectedObject.U_Requester.Equals(m_TargetItem.U_Requester)
