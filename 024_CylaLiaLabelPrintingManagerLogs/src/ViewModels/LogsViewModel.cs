@@ -494,7 +494,8 @@ namespace CylaLia.LabelPrinting.Manager.Logs.ViewModels
         private void LastSpick(string file)
         {
             ErrorInstance e;
-            using (StreamReader sr = new StreamReader(file))
+            DateTime headerDate;
+            using (StreamReader sr = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
             {
                 string line = string.Empty;
                 while (!sr.EndOfStream)
@@ -503,23 +504,23 @@ namespace CylaLia.LabelPrinting.Manager.Logs.ViewModels
                     line = sr.ReadLine();
                     if (!line.Equals(string.Empty))
                     {
-                        if (line.Contains("201"))
+                        if (line.Length >= 19 && DateTime.TryParse(line.Substring(0, 19), out headerDate))
                         {
-                            e.Date = DateTime.Parse(line.Substring(0, 19));
+                            e.Date = headerDate;
                             e.Title = line.Substring(26);
                             line = sr.ReadLine();
                         }
-                        if (line.Contains("Message:"))
+                        if (line != null && line.Contains("Message:"))
                         {
                             e.Message = line.Substring(line.IndexOf(":")).Substring(2);
                             line = sr.ReadLine();
                         }
-                        if (line.Contains("Inner Exception:"))
+                        if (line != null && line.Contains("Inner Exception:"))
                         {
                             e.InnerMessage = line.Substring(line.IndexOf(":"));
                             line = sr.ReadLine();
                         }
-                        while (!line.Equals(string.Empty))
+                        while (line != null && !line.Equals(string.Empty))
                         {
                             line = sr.ReadLine();
                         }
