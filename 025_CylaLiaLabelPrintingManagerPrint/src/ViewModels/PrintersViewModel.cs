@@ -292,6 +292,8 @@ namespace CylaLia.LabelPrinting.Manager.Printers.ViewModels
         /// </summary>
         public void AssignLisenseCommandExecute()
         {
+            if (Selected == null)
+                return;
             if (Selected.IsEnabled)
             {
                 eventAggregator.GetEvent<InfoPanelEvent>().Publish(SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("AlreadyHasALicense"));
@@ -315,6 +317,8 @@ namespace CylaLia.LabelPrinting.Manager.Printers.ViewModels
         /// </summary>
         public void RemoveLicenseCommandExecute()
         {
+            if (Selected == null)
+                return;
             if (!Selected.IsEnabled)
             {
                 eventAggregator.GetEvent<InfoPanelEvent>().Publish(SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("It does not have a license."));
