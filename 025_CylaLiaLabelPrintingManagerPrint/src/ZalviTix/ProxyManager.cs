@@ -85,6 +85,7 @@ namespace ZalviTix
                 Task<ILabelsProxyConnector> task = this.GetLabelProxyConnectorAsync(name);
                 task.Wait();
                 iLabelsProxyConnector = task.Result;
+                if (iLabelsProxyConnector == null) return null;
                 iLabelsProxyConnector.Connect();
                 // Add throws on a key that is already present; the stale entry was removed above
                 // for that reason.
