@@ -334,7 +334,14 @@ namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
                     }
                     else
                     {
-                        eventAggregator.GetEvent<InfoPanelEvent>().Publish(CurrentProfile.Instance.Lang.GetMessageById("couldnotupdate"), false);
+                        synchronizationContext.Post(
+                            s =>
+                            {
+                                State = StateEnum.Edit;
+
+                                eventAggregator.GetEvent<InfoPanelEvent>().Publish(CurrentProfile.Instance.Lang.GetMessageById("couldnotupdate"), false);
+                            },
+                          null);
                     }
                 },
                 null);
