@@ -157,7 +157,7 @@ namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
             this.cancelcommand = new DelegateCommand<object>(CancelCommandExecute);
 
             // These lists back the Printers and Templates properties used by the generate
-            // commands. Unlike the display lists and Reports, they are not reloaded in
+            // commands. Like the display lists and Reports, they are reloaded in
             // OnNavigatedTo.
             printers = reportsService.GetRawItems<InstalledPrinterBM, InstalledPrinterTR>().ToList();
             templates = reportsService.GetRawItems<TemplateBM, TemplateTR>().ToList();
@@ -552,13 +552,15 @@ namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
             
 
             printersList.Clear();
-            foreach (var printer in reportsService.GetRawItems<InstalledPrinterBM, InstalledPrinterTR>().ToList())
+            printers = reportsService.GetRawItems<InstalledPrinterBM, InstalledPrinterTR>().ToList();
+            foreach (var printer in printers)
             {
                 this.printersList.Add(printer.TDT.PrinterCode);
             }
 
             templatesList.Clear();
-            foreach (var template in reportsService.GetRawItems<TemplateBM, TemplateTR>().ToList())
+            templates = reportsService.GetRawItems<TemplateBM, TemplateTR>().ToList();
+            foreach (var template in templates)
             {
                 this.templatesList.Add(template.TDT.TemplateCode);
             }
