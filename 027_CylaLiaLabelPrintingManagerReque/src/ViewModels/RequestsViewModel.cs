@@ -875,10 +875,10 @@ namespace CylaLia.LabelPrinting.Manager.Requests.ViewModels
                             synchronizationContext.Post(y =>
                             {
                                 var filteredDetails = details.Select(c => c.TDT).ToList();
-                                // The backing field is assigned directly, so no change
-                                // notification for RequestDetails is raised. The next line reads
-                                // the new collection through the getter.
-                                requestDetails = new ObservableCollection<RequestDetailsTR>(filteredDetails);
+                                // The property is assigned, so a change notification for
+                                // RequestDetails is raised. The next line reads the new
+                                // collection through the getter.
+                                RequestDetails = new ObservableCollection<RequestDetailsTR>(filteredDetails);
                                 // ToDictionary throws on a duplicate PKey or a null PKey. That
                                 // exception happens inside the posted callback and is not caught
                                 // by the try around the Begin call.
@@ -1041,10 +1041,11 @@ namespace CylaLia.LabelPrinting.Manager.Requests.ViewModels
 
             foreach (RequestTR item in Requests)
             {
-                // GetProperty returns null for an unknown name, and a null property value makes
-                // ToString throw. Both fail this call.
+                // GetProperty returns null for an unknown name, which fails this call. Null
+                // property values are skipped.
                 object value = item.GetType().GetProperty(name).GetValue(item);
-                values.Add(value.ToString());
+                if (value != null)
+                    values.Add(value.ToString());
             }
 
             return values.Distinct().ToList();
@@ -1170,6 +1171,11 @@ namespace CylaLia.LabelPrinting.Manager.Requests.ViewModels
         /// </summary>
         private void InfoCommandExecute()
         {
+            if (Selected == null)
+            {
+                return;
+            }
+
             NavigationParameters navigationParameters = new NavigationParameters();
             navigationParameters.Add(RequestId, Selected.RequestId);
 
@@ -1482,14 +1488,14 @@ namespace CylaLia.LabelPrinting.Manager.Requests.ViewModels
         /// </summary>
         private void InitializeLCV()
         {
-            // A new view is built on every navigation to this screen. The instance is assigned to
-            // the field without raising a RequestsLCV change, so bindings keep the earlier view
-            // until something notifies.
+            // A new view is built on every navigation to this screen. A RequestsLCV change is
+            // raised once the view is configured, so bindings pick up the new view.
             requestsLCV = new ListCollectionView(this.Requests);
             // The sort property is named by the same "RequestId" constant used as the navigation
             // key.
             this.requestsLCV.SortDescriptions.Add(new SortDescription(RequestId, ListSortDirection.Ascending));
             requestsLCV.Filter = new Predicate<object>(this.FilterFunction);
+            OnPropertyChanged("RequestsLCV");
         }
 
         /// <summary>
