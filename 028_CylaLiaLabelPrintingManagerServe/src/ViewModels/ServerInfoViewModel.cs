@@ -234,9 +234,16 @@ namespace CylaLia.LabelPrinting.Manager.ServerInfo.ViewModels
                 {
                     Task.Run(() =>
                     {
-                        service.Stop();
-                        service.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(10));
-                        service.Start();
+                        try
+                        {
+                            service.Stop();
+                            service.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(10));
+                            service.Start();
+                        }
+                        catch (Exception ex)
+                        {
+                            SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Error(SingletonBaseClass<PrintingServiceLog>.Instance.PrepareStatement(ex, SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("ServiceError")));
+                        }
                     });
                 }
             }
