@@ -56,12 +56,11 @@ namespace CylaLia.LabelPrinting.SAPApiClient
         }
 
         /// <summary>
-        /// The JSON body is built by interpolation without escaping, so a quote or backslash in any
-        /// argument yields invalid JSON.
+        /// The JSON body is serialized, so each argument is escaped.
         /// </summary>
         public async Task<bool> LoginAsync(string dbInstance, String companyName, string userName, string password)
         {
-            var jsonPayload = $@"{{""CompanyDB"": ""{companyName}"", ""UserName"": ""{userName}"", ""DBInstance"": ""{dbInstance}"", ""Password"": ""{password}""}}";
+            var jsonPayload = JsonConvert.SerializeObject(new { CompanyDB = companyName, UserName = userName, DBInstance = dbInstance, Password = password });
             // The password is left out of the trace line.
             SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Trace($@"Login to ApiGateway {{""CompanyDB"": ""{companyName}"", ""UserName"": ""{userName}"", ""DBInstance"": ""{dbInstance}""");
             var content = new StringContent(jsonPayload, Encoding.UTF8, "application/json");
@@ -204,8 +203,7 @@ namespace CylaLia.LabelPrinting.SAPApiClient
                 string value = string.Empty;
 
                 // Dates are sent as dd-MM-yyyy, e.g. 2024-03-05 becomes "05-03-2024". When
-                // conversion throws, value stays empty and the entry is written without a value
-                // field.
+                // conversion throws, the exception is passed on to the caller.
                 if (itm.type == "xsd:date")
                 {
                     try
@@ -214,7 +212,7 @@ namespace CylaLia.LabelPrinting.SAPApiClient
                     }
                     catch (Exception exception)
                     {
-
+                        throw;
                     }
                 } else
                 {
@@ -263,6 +261,8 @@ namespace CylaLia.LabelPrinting.SAPApiClient
         /// </summary>
         public async void Logout()
         {
+            try
+            {
             HttpResponseMessage response = httpClient.SendAsync(new HttpRequestMessage()
             {
                 Method = HttpMethod.Get,
@@ -276,6 +276,12 @@ namespace CylaLia.LabelPrinting.SAPApiClient
             else
             {
                 System.Console.WriteLine($@"Error logout.");
+            }
+            }
+            catch (Exception ex)
+            {
+                exception = ex;
+                exceptionMsg = ex.Message;
             }
             connected = false;
         }
