@@ -993,7 +993,7 @@ namespace CylaLia.LabelPrinting.WebApi.Controllers
             {
                 U_ParameterName = f1.U_ParameterName,
                 U_TemplateCode = f1.U_TemplateCode,
-                U_TemplateName = templates.Where(x => x.DocEntry.ToString() == f1.U_TemplateCode.ToString()).FirstOrDefault().U_Name,
+                U_TemplateName = templates.Where(x => x.DocEntry.ToString() == f1.U_TemplateCode.ToString()).FirstOrDefault()?.U_Name,
                 U_Value = f1.U_Value,
             });
 
