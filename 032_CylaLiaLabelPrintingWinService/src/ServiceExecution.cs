@@ -362,7 +362,7 @@ namespace CylaLia.LabelPrinting.WinService
                         "Label Service Exception");
                     // Only ODBC and invalid-operation errors are tolerated. Any other exception
                     // ends this thread.
-                    throw;
+                    return;
                 }
 
                 try
