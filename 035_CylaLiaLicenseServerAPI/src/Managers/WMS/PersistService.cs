@@ -88,6 +88,8 @@ namespace CylaLia.LicenseServer.API.Managers.WMS
             // SQLite returns count(*) as a 64-bit integer, so it must be unboxed as Int64, not
             // int.
             var result = (System.Int64)r["count"];
+            r.Dispose();
+            command.Dispose();
             log.Trace(string.Format($"IsNotActive {sqlCommand}: result {result} "));
             return result > 0;
         }
@@ -100,6 +102,8 @@ namespace CylaLia.LicenseServer.API.Managers.WMS
             SQLiteDataReader r = command.ExecuteReader();
             r.Read();
             var result = (System.Int64)r["count"];
+            r.Dispose();
+            command.Dispose();
             log.Trace(string.Format($"IsActive {sqlCommand}: result {result} "));
             return result > 0;
         }
@@ -116,6 +120,8 @@ namespace CylaLia.LicenseServer.API.Managers.WMS
             SQLiteDataReader r = command.ExecuteReader();
             r.Read();
             var result = (System.Int64)r["count"];
+            r.Dispose();
+            command.Dispose();
             return result > 0;
         }
         
