@@ -42,6 +42,8 @@ namespace CylaLia.Scales
             DisposeSerialPort();
             _connectionPort = new SerialPort(ComPort, BaudRate, Parity, DataBits, StopBits);
             _connectionPort.ErrorReceived += new SerialErrorReceivedEventHandler(_connectionPort_ErrorReceived);
+            if (CollectsRepliesOnDataReceived)
+                _connectionPort.DataReceived += new SerialDataReceivedEventHandler(_connectionPort_DataReceived);
             // Reads and writes fail after 5 s. Callers that loop on Port.Read rely on this to stop
             // waiting for a silent device.
             _connectionPort.ReadTimeout = 5000;
@@ -58,6 +60,16 @@ namespace CylaLia.Scales
             // This is reset on every connect, so a new command waits afresh for a terminated
             // reply.
             CommandExecuted = false;
+        }
+
+        /// <summary>
+        /// True when commands wait on the replies that the DataReceived handler collects. A scale
+        /// that reads its replies itself with Port.Read returns false, so the handler does not take
+        /// those bytes first.
+        /// </summary>
+        protected virtual bool CollectsRepliesOnDataReceived
+        {
+            get { return true; }
         }
 
         public SerialPort Port
