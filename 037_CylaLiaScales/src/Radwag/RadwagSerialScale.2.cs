@@ -56,9 +56,17 @@ namespace CylaLia.Scales.Radwag
                 if (CommandExecuted)
                 {
                     Log.Debug("Data from scale: {0}", DataReceived);
-                    return parseWeight(DataReceived);
+                    result = parseWeight(DataReceived);
                 }
-                result = -1;
+                else
+                {
+                    result = -1;
+                }
+
+                if (isContinoues)
+                {
+                    EnableContinuesReading();
+                }
             }
             else
             {
