@@ -32,11 +32,19 @@ namespace CylaLia.Scales.Radwag
 
         #region Communication
 
+        /// <summary>
+        /// Replies are read with Port.Read, so the base DataReceived handler stays unsubscribed.
+        /// </summary>
+        protected override bool CollectsRepliesOnDataReceived
+        {
+            get { return false; }
+        }
+
         protected sealed override bool CheckIfDataFinishDownloading(string readData)
         {
             // Checks only the latest fragment. A reply split between CR and LF still completes,
-            // because the final fragment then ends with the pair.
-            return readData.EndsWith("\r\n");
+            // because the final fragment then ends with the LF.
+            return readData.EndsWith("\n");
         }
 
         public sealed override double GetStableWeight()
@@ -44,13 +52,32 @@ namespace CylaLia.Scales.Radwag
             double result = 0;
             if (Port.IsOpen)
             {
+                var wasContinuesSet = _cintinuesReading;
+                if (wasContinuesSet)
+                {
+                    DisableContinuesReading();
+                }
+                Port.DiscardInBuffer();
+                Port.DiscardOutBuffer();
                 Port.Write(RadwagConstants.GetStableWeightCommand, 0, RadwagConstants.GetStableWeightCommand.Length);
                 var buffer = new byte[1024];
-                // A single read may return only part of the reply. parseWeight then finds no full
-                // frame and gives 0.
+                // Reads until the reply ends with the line terminator.
                 int bytesRead = Port.Read(buffer, 0, buffer.Length);
                 string data = System.Text.Encoding.UTF8.GetString(buffer, 0, bytesRead);
+                var readBuilder = new System.Text.StringBuilder(data);
+                while (!CheckIfDataFinishDownloading(data))
+                {
+                    buffer = new byte[1024];
+                    bytesRead = Port.Read(buffer, 0, buffer.Length);
+                    data = System.Text.Encoding.UTF8.GetString(buffer, 0, bytesRead);
+                    readBuilder.Append(data);
+                }
+                data = readBuilder.ToString();
                 WaitForCommandExecutionOrTimeout();
+                if (wasContinuesSet)
+                {
+                    EnableContinuesReading();
+                }
                 return parseWeight(data);
             }
             else
@@ -136,6 +163,15 @@ namespace CylaLia.Scales.Radwag
             buffer = new byte[1024];
             bytesRead = Port.Read(buffer, 0, buffer.Length);
             data = System.Text.Encoding.UTF8.GetString(buffer, 0, bytesRead);
+            readBuilder = new System.Text.StringBuilder(data);
+            while (!CheckIfDataFinishDownloading(data))
+            {
+                buffer = new byte[1024];
+                bytesRead = Port.Read(buffer, 0, buffer.Length);
+                data = System.Text.Encoding.UTF8.GetString(buffer, 0, bytesRead);
+                readBuilder.Append(data);
+            }
+            data = readBuilder.ToString();
 
             string netValue = parseTareValue(data);
             OnTareReading(new Events.ScaleReadingEventArgs() { ScaleReadingAsString = netValue });
