@@ -188,8 +188,8 @@ namespace CylaLia.Scales.Radwag.Settings
             cb.Items.Clear();
             // Items hold the enum member names from ToString so that ScaleFactory can turn them
             // back with Enum.Parse. Text that is not a StopBits name fails there.
-            cb.Items.Add(StopBits.None.ToString());
             cb.Items.Add(StopBits.One.ToString());
+            cb.Items.Add(StopBits.Two.ToString());
             cb.Items.Add(StopBits.OnePointFive.ToString());
             cb.SelectedIndex = 0;
             cb.Bounds = new System.Drawing.Rectangle(113, 61, 134, 25);
