@@ -29,10 +29,10 @@ namespace CylaLia.Scales
         }
         public static BaseScale GetScale(SupportedScales scaleType, ConnectionInterface connectionInterface, Dictionary<string, string> settings)
         {
-            // Once a scale is registered, every call returns it and ignores scaleType,
-            // connectionInterface and settings. The first successful call fixes the scale for the
-            // process.
-            if(RootWorkItem.Services.Contains<BaseScale>())
+            // Once a scale is registered, every call without settings returns it and ignores
+            // scaleType and connectionInterface. The first successful call fixes the registered
+            // scale for the process.
+            if(settings == null && RootWorkItem.Services.Contains<BaseScale>())
             {
                     return RootWorkItem.Services.Get<BaseScale>();
             }
@@ -97,8 +97,11 @@ namespace CylaLia.Scales
                         break;
                     }
             }
-            // Registering the scale here makes later calls return this instance.
-            RootWorkItem.Services.Add<BaseScale>(scale);
+            // Registering the scale here makes later calls without settings return this instance.
+            if (!RootWorkItem.Services.Contains<BaseScale>())
+            {
+                RootWorkItem.Services.Add<BaseScale>(scale);
+            }
             return scale;
         }
     }
