@@ -25,7 +25,7 @@ namespace CylaLia.Serialization.DBInstall.SerializationConfig
             var udoFields = CreateFieldsForHeaderTable();
             var udoFindColumns = CreateFindColumnsList();
             // This is the only table here with an explicit find-column list and a default form.
-            var ret = new UDOTable(udoFields, udoFindColumns, TABLE_NAME, TABLE_DESCRIPTION, BoUTBTableType.bott_Document)
+            var ret = new UDOTable(udoFields, udoFindColumns, TABLE_NAME, TABLE_DESCRIPTION, BoUTBTableType.bott_MasterData)
             { RegisteredUDOName = OBJECT_CODE,
                 RegisteredUDOCode = OBJECT_CODE,
                 CanArchive = BoYesNoEnum.tYES,
