@@ -247,7 +247,7 @@ namespace CylaLia.Serialization.Objects.SerializationTransactions
             {
                 QueryManager queryManager = new QueryManager()
                 {
-                    SimpleTableName = "OUSR",
+                    SimpleTableName = "OHEM",
                 };
                 queryManager.SetSimpleResultFields(new string[] { "firstName", "lastName" });
                 queryManager.SetSimpleWhereFields(new string[] { "empID" });
