@@ -729,9 +729,10 @@ private string getSettingsExeByServiceName(string serviceName)
                     bwerror = false;
                 }));
 
-            timer.Stop();
-            timer.Enabled = false;
-            timer.Dispose();
+            var elapsedTimer = (System.Timers.Timer)sender;
+            elapsedTimer.Stop();
+            elapsedTimer.Enabled = false;
+            elapsedTimer.Dispose();
 
         }
         private void btnOK_Click(object sender, RoutedEventArgs e)
