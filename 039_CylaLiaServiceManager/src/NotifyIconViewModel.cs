@@ -25,8 +25,8 @@ namespace CylaLia.ServiceManager
 			}
 		}
 		/// <summary>
-		/// Decides at read time, so the returned command reflects window state only when the
-		/// binding reads the property.
+		/// Decides at execution time, so the returned command shows or hides the window
+		/// according to its state when the command runs.
 		/// </summary>
 		public ICommand ShowOrHideWindowCommand
 		{
@@ -35,8 +35,9 @@ namespace CylaLia.ServiceManager
                 if(Application.Current.MainWindow==null)
 		        return new DelegateCommand
 		        {
-		            CanExecuteFunc= () => Application.Current.MainWindow==null,
+		            CanExecuteFunc= () => true,
 		            CommandAction= () => {
+                            if (Application.Current.MainWindow != null) { Application.Current.MainWindow.Close(); return; }
                             Application.Current.MainWindow = new MainWindow();
                             Application.Current.MainWindow.Show();
 
@@ -44,8 +45,8 @@ namespace CylaLia.ServiceManager
                     }; else
 		            return new DelegateCommand
 		            {
-		                CommandAction = () => Application.Current.MainWindow.Close(),
-		                CanExecuteFunc = () => Application.Current.MainWindow != null,
+		                CommandAction = () => { if (Application.Current.MainWindow != null) Application.Current.MainWindow.Close(); else { Application.Current.MainWindow = new MainWindow(); Application.Current.MainWindow.Show(); } },
+		                CanExecuteFunc = () => true,
 		            };
 
                 
