@@ -26,6 +26,7 @@ namespace CylaLia.ServiceManager.Core
             }
             catch (Exception)
             {
+                throw;
             }
 
         }
