@@ -90,6 +90,8 @@ namespace CylaLia.ServiceManager.LicenseServerSettings.Forms
         {
             serviceName = "CylaLia License Server";
             string serviceExePath = GetServiceInstallPath(serviceName);
+            // With no installed service there is no configuration to read, so the boxes stay empty.
+            if (serviceExePath == "Not Found") return;
             // Expects ImagePath wrapped in double quotes and removes the first and last character,
             // e.g. "C:\S\svc.exe" in quotes becomes C:\S\svc.exe.
             serviceExePath = serviceExePath.Substring(1);
@@ -192,7 +194,7 @@ namespace CylaLia.ServiceManager.LicenseServerSettings.Forms
             Microsoft.Win32.RegistryKey oReg = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(
             string.Format(@"SYSTEM\CurrentControlSet\services\{0}", serviceName));
             // Look for the 'ImagePath' key
-            if (oReg.GetValue("ImagePath") == null) return "Not Found";
+            if (oReg == null || oReg.GetValue("ImagePath") == null) return "Not Found";
             else return oReg.GetValue("ImagePath").ToString();
         }
         private void ModifyConfigSetting(System.Configuration.Configuration config)
