@@ -87,6 +87,8 @@ namespace CylaLia.WebAPI.Model.UI.Workflows
         {
             int start = startStep;
             int nextStep = 0;
+            if (start >= Steps.Length)
+                return start;
             nextStep = CheckStepCondition(start);
             while (start != nextStep && nextStep < Steps.Length)
             {
