@@ -68,12 +68,12 @@ namespace CylaLia.WebAPI.Model
                             }
                         }
                         // An empty CompareType is treated as AND. Under AND, any one field
-                        // matching its expected value returns true.
+                        // not matching its expected value returns true.
                         if (string.IsNullOrEmpty(condition.CompareType) || condition.CompareType.Equals("AND", StringComparison.InvariantCultureIgnoreCase))
                         {
                             for (int n = 0; n < conditionValues.Count; n++)
                             {
-                                if (headerValues[n] == conditionValues[n]) return true;
+                                if (headerValues[n] != conditionValues[n]) return true;
                             }
                         }
                         else if (condition.CompareType.Equals("OR", StringComparison.InvariantCultureIgnoreCase))
