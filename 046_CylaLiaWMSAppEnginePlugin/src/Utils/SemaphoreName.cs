@@ -11,7 +11,7 @@ namespace CylaLia.WMS.AppEngine.Plugin.Utils
         public static string GetSemaphoreName(Company company)
         {
             string name = string.Format("S_{0}_{1}_{2}", company.CompanyName, company.Server, company.CompanyDB);
-            return name;
+            return name.Replace('\\', '_');
         }
     }
 }
