@@ -16,6 +16,7 @@ namespace NorlaBex
         private SerialPort port { get; set; }
         private static Logger logger = LogManager.GetCurrentClassLogger();
         private Timer timer;
+        private string pendingData = string.Empty;
 
         public CustomRFIDSettings CurrentSettings { get; set; }
 
@@ -242,10 +243,12 @@ namespace NorlaBex
             {
                 if (port.IsOpen)
                 {
-                    // ReadExisting returns only what has arrived so far, so a reply split across
-                    // two events holds no bracket pair in either part and raises nothing.
-                    var serialData = port.ReadExisting();
-                    if(serialData.Contains('[')&&serialData.Contains(']'))
+                    // ReadExisting returns only what has arrived so far, so an unfinished reply
+                    // is kept from its '[' and joined with the next event's data.
+                    var serialData = pendingData + port.ReadExisting();
+                    int open = serialData.LastIndexOf('[');
+                    pendingData = open >= 0 && serialData.IndexOf(']', open) < 0 ? serialData.Substring(open) : string.Empty;
+                    if(pendingData.Length == 0 && serialData.Contains('[')&&serialData.Contains(']'))
                     {
                         // For a reply like "xx[ABC123]yy", Split gives {"xx", "ABC123", "yy"}, so
                         // index 1 is the text between the first pair of brackets.
@@ -263,6 +266,7 @@ namespace NorlaBex
         public bool Start()
         {
             // Initialize must succeed first; otherwise port and timer are null here.
+            pendingData = string.Empty;
             port.Open();
             timer.Start();
             return true;
