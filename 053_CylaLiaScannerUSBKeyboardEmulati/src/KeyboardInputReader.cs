@@ -94,6 +94,7 @@ namespace CylaLia.Scanner.USBKeyboardEmulation
                 if (e.ControlText.Equals(Convert.ToChar(3) + "", StringComparison.InvariantCultureIgnoreCase) || (!string.IsNullOrEmpty(e.Text) && Convert.ToByte(Encoding.ASCII.GetBytes(e.Text).FirstOrDefault()) == 3 || (!string.IsNullOrEmpty(Suffix) && scannedData.ToString().Contains(Suffix))))
                 {
                     isScanning = false;
+                    scannedData.Replace(Convert.ToChar(3) + "", "");
                     // Replace removes every occurrence, including any inside the barcode itself.
                     if (!string.IsNullOrEmpty(Preffix))
                         scannedData.Replace(Preffix, "");
@@ -167,6 +168,8 @@ namespace CylaLia.Scanner.USBKeyboardEmulation
                 if (_LeftCtrlDown && GetIntFromKey(e.Key) == 67 || e.Key == Key.System  || (!string.IsNullOrEmpty(Suffix) && _ScanData.ToString().ToUpper().Contains(Suffix.ToUpper()) ))
                 {
                     _Scanning = false;
+                    if (_LeftCtrlDown && GetIntFromKey(e.Key) == 67 && _ScanData.Length > 0)
+                        _ScanData.Length--;
                     _LeftCtrlDown = false;
                     // Everything is uppercased, so the reported code and the marker removal do not
                     // depend on letter case.
@@ -192,6 +195,7 @@ namespace CylaLia.Scanner.USBKeyboardEmulation
                 if (_LeftCtrlDown && GetIntFromKey(e.Key) == 66 || e.Key == Key.System || (!string.IsNullOrEmpty(Preffix) && _ScanData.ToString().ToUpper().Contains(Preffix.ToUpper())))
                 {
                     _Scanning = true;
+                    _LeftCtrlDown = false;
                     _ScanData.Clear();
                 }
 
