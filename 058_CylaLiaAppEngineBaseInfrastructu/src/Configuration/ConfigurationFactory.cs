@@ -84,9 +84,9 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Configuration
             var parentConfigurationType = interfaceType?.GetGenericArguments().First();
             settings.ForEach(setting =>
             {
-                // This check uses the key before the context prefix is added. For example, "Db" in
+                // This check uses the key after the context prefix is added. For example, "Db" in
                 // context "Tenant" is stored as "Tenant:Db".
-                if (!_settingDefinitions.ContainsKey(settingCollection.ConfigurationType, setting.Key))
+                if (!_settingDefinitions.ContainsKey(settingCollection.ConfigurationType, string.IsNullOrWhiteSpace(context) ? setting.Key : context + ":" + setting.Key))
                 {
                     if (!string.IsNullOrWhiteSpace(context))
                         setting.Key = context + ":" + setting.Key;
