@@ -95,7 +95,7 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta
                         // update existing elements or are always appended.
                         var keyField = elementType.GetProperties().Where(elementProperty => Attribute.IsDefined(elementProperty, typeof(KeyAttribute))).FirstOrDefault();
 
-                        if (keyField != null)
+                        if (keyField != null && keyField.PropertyType.IsValueType)
                             Activator.CreateInstance(keyField.PropertyType);
 
                         // A null collection is created from the declared property type, so that
@@ -154,7 +154,11 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta
                     }
                     else if (t.GetInterface("IConvertible") == null) {                        
 
-                        if(value != null)
+                        if(value != null && !(value is JObject))
+                        {
+                            property.SetValue(entity, JToken.FromObject(value).ToObject(t));
+                        }
+                        else if(value != null)
                         {
                             var oldValue = property.GetValue(entity);
 
@@ -193,9 +197,8 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Delta
                     
                     var values = UDFsProperty.GetValue(entity) as IDictionary<string, object>;
 
-                    // values is used without a null check, so an entity whose UDFs is null fails
-                    // here.
-                    if (values.Any())
+                    // An entity whose UDFs is null has no existing keys, so nothing is taken over.
+                    if (values != null && values.Any())
                     {
                         _notAllowedValueMap.Where(p => values.Keys.Contains(p.Key)).ToList()
                             .ForEach(p => { tmp.Add(p.Key, p.Value); });
