@@ -61,7 +61,7 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Translator.Sem
         /// </summary>
         public override string SkipClause => "limit {0} OFFSET {1}";
 
-        public override string SubstringOfForamat => "CHARINDEX({1}, {0})";
+        public override string SubstringOfForamat => "LOCATE({0}, {1})";
 
         /// <summary>
         /// The suffix is joined to the wildcard with the || concatenation operator; the value is
@@ -77,7 +77,7 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Translator.Sem
         /// {0} and {1} are passed to Locate in the order given, which is the reverse of CHARINDEX
         /// in the MsSqlSymbols version.
         /// </summary>
-        public override string IndexOfFunction => "Locate({0}, {1})";
+        public override string IndexOfFunction => "(Locate({0}, {1}) - 1)";
 
         public override string ReplaceFunction => "REPLACE({0}, {1}, {2})";
 
@@ -117,6 +117,6 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Translator.Sem
 
         public override string FloorFunction => "FLOOR({0})";
 
-        public override string CeilingFunction => "CEILING ({0})";
+        public override string CeilingFunction => "CEIL ({0})";
     }
 }
