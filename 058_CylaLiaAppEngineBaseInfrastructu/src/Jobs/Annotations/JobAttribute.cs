@@ -37,8 +37,7 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Jobs.Annotations
         }
 
         /// <summary>
-        /// The queue arguments are not stored; QueueSize and QueueIfSizeNotExceeded keep their
-        /// defaults of 1 and true unless set through the properties.
+        /// The queue arguments are stored as QueueSize and QueueIfSizeNotExceeded.
         /// </summary>
         protected JobAttribute(
             string jobId,
@@ -49,6 +48,8 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Jobs.Annotations
         {
             _jobId = jobId;
             _description = description;
+            _queueSize = queueSize;
+            _queueIfSizeNotExceeded = queueIfSizeNotExceeded;
         }
 
 
