@@ -112,9 +112,11 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Services
                 {
                     try
                     {
-                        var image = System.Drawing.Image.FromFile(attachmentFullPath);
-                        var thumb = image.GetThumbnailImage(120, 120, () => false, IntPtr.Zero);
-                        thumb.Save(tmpAttachmentFullPath);
+                        using (var image = System.Drawing.Image.FromFile(attachmentFullPath))
+                        using (var thumb = image.GetThumbnailImage(120, 120, () => false, IntPtr.Zero))
+                        {
+                            thumb.Save(tmpAttachmentFullPath);
+                        }
                     }
                     catch (Exception)
                     {
@@ -186,7 +188,8 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Services
                 AttachmentDefinitions = new MultiKeyDictionary<string, string, List<AttachmentDefinition>>();
             }
 
-            if (!AttachmentDefinitions.ContainsKey(session.Company.Server, session.Company.CompanyDB))
+            if (!AttachmentDefinitions.ContainsKey(session.Company.Server, session.Company.CompanyDB)
+                || AttachmentDefinitions[session.Company.Server, session.Company.CompanyDB].Count == 0)
             {
                 try
                 {
@@ -266,9 +269,9 @@ where
             int output;
             int num2;
 
-            using (FileStream fileStream = new FileStream(file1, FileMode.Open))
+            using (FileStream fileStream = new FileStream(file1, FileMode.Open, FileAccess.Read))
             {
-                using (FileStream fileStream2 = new FileStream(file2, FileMode.Open))
+                using (FileStream fileStream2 = new FileStream(file2, FileMode.Open, FileAccess.Read))
                 {
                     if (fileStream.Length != fileStream2.Length)
                     {
