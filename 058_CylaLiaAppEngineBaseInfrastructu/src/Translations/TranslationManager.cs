@@ -194,7 +194,9 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Translations
 
                 // Despite its name, this holds the texts of the requested language.
                 var defaultLanguage = Messages[componentId][messageLanguage];
-                var defaultMessages = Messages[componentId][DefaultLanguageIdentifier];
+                var defaultMessages = Messages.ContainsKey(componentId, DefaultLanguageIdentifier)
+                    ? Messages[componentId][DefaultLanguageIdentifier]
+                    : defaultLanguage;
 
 
                 // Default texts fill only the ids the requested language lacks, so keys never
