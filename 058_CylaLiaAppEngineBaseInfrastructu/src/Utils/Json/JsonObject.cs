@@ -92,7 +92,7 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Utils.Json
                 // its path. Indexing into it afterwards then has something to return.
                 if (!asJObject.Properties().Any(p => p.Name.Equals(currentKey)))
                 {
-                    asJObject.Add(currentKey, this.BeforeGet.Invoke(fullKey ?? "", null));
+                    asJObject.Add(currentKey, this.BeforeGet != null ? this.BeforeGet.Invoke(fullKey ?? "", null) : null);
                 }
             }
 
@@ -201,7 +201,7 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Utils.Json
                 bool containsKey = !asJObject.Properties().Any(p => p.Name.Equals(currentKey));
                 if (containsKey || (!containsKey && asJObject[currentKey] == null))
                 {
-                    asJObject[currentKey] = CreateNewToken(value);
+                    asJObject[currentKey] = nestedKeys != null ? new JObject() : CreateNewToken(value);
                 }
             }
 
@@ -226,7 +226,8 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Utils.Json
                         newValue = this.BeforeSet(orgKey + SettingRouteDelimiter + property.Name, members[currentKey], newValue != null && newValue.Contains(property.Name) ? newValue[property.Name] : null);
                     }
 
-                    Set(property.Name, property.Value, members[currentKey], orgKey + SettingRouteDelimiter + property.Name, ref currentPath);
+                    var propertyPath = currentPath;
+                    Set(property.Name, property.Value, members[currentKey], orgKey + SettingRouteDelimiter + property.Name, ref propertyPath);
                 }
 
                 return;
@@ -288,6 +289,7 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Utils.Json
 
         private JToken CreateNewToken(JToken token)
         {
+            if (token == null) return JValue.CreateNull();
             Type type = token.GetType();
             // JValue instances are copied with their value. Objects and arrays come back as empty
             // containers of the same type.
