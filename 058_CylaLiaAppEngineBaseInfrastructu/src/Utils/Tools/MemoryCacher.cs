@@ -6,14 +6,10 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Utils.Tools
     class MemoryCacher
     {
         private readonly MemoryCache _memoryCache;
-        private readonly CacheItemPolicy _cacheItemPolicy;
 
         public MemoryCacher()
         {
             _memoryCache = new MemoryCache("AppEngine");
-            // One policy is shared by all entries: absolute expiry 60000 ms (one minute) after
-            // this instance was constructed.
-            _cacheItemPolicy = new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddMilliseconds(60000) };
         }
 
         internal T GetValue<T>(string key)
@@ -26,18 +22,25 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Utils.Tools
         internal void Add<T>(string key, T value)
         {
             // Add leaves an existing entry unchanged, while Update replaces it.
-            _memoryCache.Add(key, value, _cacheItemPolicy);
+            _memoryCache.Add(key, value, CreatePolicy());
         }
 
         internal void Update<T>(string key, T value)
         {
-           _memoryCache.Set(key,value,_cacheItemPolicy);
+           _memoryCache.Set(key,value,CreatePolicy());
         }
 
         internal void Delete(string key)
         {
             if (_memoryCache.Contains(key))
                 _memoryCache.Remove(key);
+        }
+
+        // Each entry gets an absolute expiry 60000 ms (one minute) after it is added or
+        // updated.
+        private CacheItemPolicy CreatePolicy()
+        {
+            return new CacheItemPolicy { AbsoluteExpiration = DateTimeOffset.Now.AddMilliseconds(60000) };
         }
     }
 }
