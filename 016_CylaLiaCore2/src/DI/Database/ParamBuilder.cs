@@ -67,7 +67,7 @@ namespace CylaLia.Core2.DI.Database
       else if (type == typeof(Instentment))
         retVal = ParseParameter((Instentment)parameter);
       else
-        retVal = parameter.ToString();
+        retVal = Convert.ToString(parameter, CultureInfo.InvariantCulture);
 
       return retVal;
     }
