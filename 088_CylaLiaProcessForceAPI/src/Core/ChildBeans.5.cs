@@ -89,7 +89,7 @@ namespace CylaLia.ProcessForce.API.Core
         {
             get
             {
-                return ((this.BaseUdo as UDOBean).Childs as System.Collections.Generic.IDictionary<string, ChildBeans>).FirstOrDefault((System.Collections.Generic.KeyValuePair<string, ChildBeans> p) => p.Value.Equals(this.MasterChild)).Key;
+                return ((this.BaseUdo as UDOBean).Childs as System.Collections.Generic.IDictionary<string, ChildBeans>).FirstOrDefault((System.Collections.Generic.KeyValuePair<string, ChildBeans> p) => p.Value.Equals(this.MasterBean)).Key;
             }
         }
         public IAdvancedUDOChildBean IMasterBean
