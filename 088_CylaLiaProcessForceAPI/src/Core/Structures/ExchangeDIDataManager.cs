@@ -150,7 +150,7 @@ namespace CylaLia.ProcessForce.API.Core.Structures
             if (val == "0.0") val = "0";
             if (string.IsNullOrEmpty(val)) val = "0";
             if (val.Contains(':'))
-                return DateTime.ParseExact(val, "HH:mm:ss", CultureInfo.InvariantCulture);
+                return DateTime.ParseExact(val, new[] { "HH:mm:ss", "HH:mm" }, CultureInfo.InvariantCulture, DateTimeStyles.None);
             switch (val.Count())
             {
                 case 4:
