@@ -61,10 +61,8 @@ namespace CylaLia.ProcessForce.API.Core
                     else
                     {
                         string temp_fdltVal = x.DefaultValue;
-                        // For int fields the default is always replaced by "0", even when one is
-                        // given, so a default of "5" becomes 0. For double fields "0" only
-                        // replaces an empty or null default.
-                        if (TypeBase == typeof(int) || (TypeBase == typeof(double) && String.IsNullOrEmpty(x.DefaultValue)))
+                        // For int and double fields "0" only replaces an empty or null default.
+                        if ((TypeBase == typeof(int) || TypeBase == typeof(double)) && String.IsNullOrEmpty(x.DefaultValue))
                             temp_fdltVal = "0";
                         // Date and time fields with a non-empty default still start at the minimum
                         // date; the given default is never parsed.
@@ -137,9 +135,9 @@ namespace CylaLia.ProcessForce.API.Core
                       Items.Add(name, new UDFItem(name, DateTime.MinValue, DateTime.MinValue, TypeBase, description,hasValidValues,isTime));
                   else
                   {
-                      // As in the other overload, long fields always get 0 whatever default is
-                      // passed, and double fields get 0 only when the default is empty or null.
-                      if (TypeBase == typeof(int) || ((TypeBase == typeof(double) && String.IsNullOrEmpty(dfltValue))))
+                      // As in the other overload, long and double fields get 0 only when the
+                      // default is empty or null.
+                      if ((TypeBase == typeof(int) || TypeBase == typeof(double)) && String.IsNullOrEmpty(dfltValue))
                           dfltValue = "0";
                       // Without a format provider, the conversion follows the current culture, so
                       // "1,5" or "1.5" may parse differently on different machines. An unparsable
