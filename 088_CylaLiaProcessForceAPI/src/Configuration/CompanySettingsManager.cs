@@ -51,6 +51,9 @@ namespace CylaLia.ProcessForce.API.Configuration
                     lock (_lock)
                     {
                         // Creating the object and inserting it both happen under the shared lock.
+                        CompanySettings = FindConfiguration<T>(info);
+                        if (CompanySettings != null)
+                            return CompanySettings;
                         CompanySettings = Initialize<T>(token);
                         InsertConfiguration(info, CompanySettings);
                     }
@@ -112,16 +115,19 @@ namespace CylaLia.ProcessForce.API.Configuration
 
         private static T FindConfiguration<T>(DBInfo info) where T : CompanyBasedSettings
         {
-            if (!Store.ContainsKey(info))
+            lock (_lock)
             {
-                // This yields null, because T is a class.
-                return default(T);
-            }
+                if (!Store.ContainsKey(info))
+                {
+                    // This yields null, because T is a class.
+                    return default(T);
+                }
 
-            return
-                (T)
-                    Store[info].FirstOrDefault(
-                        p => p.GetType() == typeof(T));
+                return
+                    (T)
+                        Store[info].FirstOrDefault(
+                            p => p.GetType() == typeof(T));
+            }
         }
     }
 }
