@@ -44,10 +44,17 @@ namespace CylaLia.Core.DI.Database.Bulk
                 case BulkMassiveCopyOptions.UseInternalTransaction:
                     return HanaBulkCopyOptions.UseInternalTransaction;
 
-                // Any option value without a HANA counterpart, including combined flags, falls
-                // back to Default silently.
+                // Combined values are mapped flag by flag; bits without a HANA counterpart are
+                // ignored.
                 default:
-                    return HanaBulkCopyOptions.Default;
+                    var options = HanaBulkCopyOptions.Default;
+                    if ((massiveCopyOptions & BulkMassiveCopyOptions.KeepIdentity) == BulkMassiveCopyOptions.KeepIdentity)
+                        options |= HanaBulkCopyOptions.KeepIdentity;
+                    if ((massiveCopyOptions & BulkMassiveCopyOptions.TableLock) == BulkMassiveCopyOptions.TableLock)
+                        options |= HanaBulkCopyOptions.TableLock;
+                    if ((massiveCopyOptions & BulkMassiveCopyOptions.UseInternalTransaction) == BulkMassiveCopyOptions.UseInternalTransaction)
+                        options |= HanaBulkCopyOptions.UseInternalTransaction;
+                    return options;
             }
         }
 
