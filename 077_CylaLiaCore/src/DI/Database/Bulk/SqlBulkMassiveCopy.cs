@@ -42,8 +42,8 @@ namespace CylaLia.Core.DI.Database.Bulk
         }
 
         /// <summary>
-        /// Maps exactly one option to its SqlBulkCopyOptions counterpart; combined flags or unknown
-        /// values fall back to Default.
+        /// Maps single options directly; combined flags are mapped flag by flag in the default
+        /// branch, and unknown bits are ignored.
         /// </summary>
         private SqlBulkCopyOptions GetCopyOptions(BulkMassiveCopyOptions massiveCopyOptions)
         {
@@ -55,7 +55,16 @@ namespace CylaLia.Core.DI.Database.Bulk
                 case BulkMassiveCopyOptions.UseInternalTransaction: return SqlBulkCopyOptions.UseInternalTransaction;
                 case BulkMassiveCopyOptions.KeepNulls: return SqlBulkCopyOptions.KeepNulls;
                 default:
-                    return SqlBulkCopyOptions.Default;
+                    var options = SqlBulkCopyOptions.Default;
+                    if ((massiveCopyOptions & BulkMassiveCopyOptions.KeepIdentity) == BulkMassiveCopyOptions.KeepIdentity)
+                        options |= SqlBulkCopyOptions.KeepIdentity;
+                    if ((massiveCopyOptions & BulkMassiveCopyOptions.TableLock) == BulkMassiveCopyOptions.TableLock)
+                        options |= SqlBulkCopyOptions.TableLock;
+                    if ((massiveCopyOptions & BulkMassiveCopyOptions.UseInternalTransaction) == BulkMassiveCopyOptions.UseInternalTransaction)
+                        options |= SqlBulkCopyOptions.UseInternalTransaction;
+                    if ((massiveCopyOptions & BulkMassiveCopyOptions.KeepNulls) == BulkMassiveCopyOptions.KeepNulls)
+                        options |= SqlBulkCopyOptions.KeepNulls;
+                    return options;
             }
 
         }
