@@ -61,9 +61,8 @@ namespace CylaLia.Core.DI.Database.SQL
                 docRoot.Add(xRow);
                 for (var i = 0; i < r.Values.Length; i++)
                 {
-                    // Values are added to the root, not to the row element, and a DBNull value
-                    // becomes an empty string here.
-                    docRoot.Add(new XElement("pos" + i, r.Values[i].ToString()));
+                    // A DBNull value becomes an empty string here.
+                    xRow.Add(new XElement("pos" + i, r.Values[i].ToString()));
                 }
 
             }
