@@ -148,7 +148,7 @@ namespace CylaLia.Core2.Beans
                                     }
                                     else if (timeSpanType.Count() == 1)
                                     {
-                                        o.SetValue(currentChildBean, (timeSpanType[0] as TimeSpanType).Convert(Convert.ToInt32(item.Value)), null);
+                                        o.SetValue(currentChildBean, (timeSpanType[0] as TimeSpanType).Convert(Convert.ToInt32(string.IsNullOrEmpty(item.Value) ? "0" : item.Value)), null);
                                     }
                                     else
                                     {
