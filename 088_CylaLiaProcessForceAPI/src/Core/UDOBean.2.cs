@@ -109,7 +109,7 @@ namespace CylaLia.ProcessForce.API.Core
 
                                         if (timeTypes.Count() == 1) p.SetValue(beancurrentitem, (timeTypes[0] as CylaLia.Core.DI.Attributes.TimeType).ConvertToDateTime(Convert.ToInt32(item.Value)), null);
                                         else if (enumTypes.Count() == 1) p.SetValue(beancurrentitem, (enumTypes[0] as CylaLia.Core.DI.Attributes.EnumType).getValue(item.Value), null);
-                                        else if (timeSpanTypes.Count() == 1) p.SetValue(beancurrentitem, (timeSpanTypes[0] as CylaLia.Core.DI.Attributes.TimeSpanType).Convert(Convert.ToInt32(item.Value)), null);
+                                        else if (timeSpanTypes.Count() == 1) p.SetValue(beancurrentitem, (timeSpanTypes[0] as CylaLia.Core.DI.Attributes.TimeSpanType).Convert(Convert.ToInt32(string.IsNullOrEmpty(item.Value) ? "0" : item.Value)), null);
                                         else {
                                             try
                                             {
