@@ -82,6 +82,31 @@ namespace CylaLia.Core2.Tests
         }
 
         [Fact]
+        public void DecimalQueryParameterKeepsItsPointUnderCommaCulture()
+        {
+            db.Sql("CREATE TABLE \"CYL_QTY\" (\"Code\" varchar(10), \"Qty\" numeric(19,6))");
+            db.Sql("INSERT INTO \"CYL_QTY\" VALUES ('A', 2), ('B', 3)");
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pl-PL");
+            try
+            {
+                var qm = new QueryManager { CommandText = "SELECT \"Code\" FROM \"CYL_QTY\" WHERE \"Qty\" > @Qty" };
+                qm.AddParameter("Qty", 2.5m);
+                using (var rs = qm.Execute(db.Token))
+                {
+                    Assert.False(rs.EoF);
+                    Assert.Equal("B", rs.Fields.Item("Code").Value);
+                    rs.MoveNext();
+                    Assert.True(rs.EoF);
+                }
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void BulkCopyAndQueryThroughDataLayer()
         {
             // The broker hands out the company's database login encrypted with a salt the company
