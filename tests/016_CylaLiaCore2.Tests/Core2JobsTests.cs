@@ -82,6 +82,24 @@ namespace CylaLia.Core2.Tests
         }
 
         [Fact]
+        public void DocumentUdoBeanUpdatedByItsDocEntry()
+        {
+            new NoteTable(ConnectionManager.GetConnection(db.Token)).Register();
+            CoreManager.InitializeLibrary(new TestLibrary());
+
+            var note = CoreManager.GetUDO<Note>(db.Token);
+            note.U_Text = "first";
+            Assert.Equal(0, note.Add());
+            var docEntry = note.GetLastObjectCode().ToString();
+
+            var read = CoreManager.GetUDO<Note>(db.Token);
+            Assert.Equal(0, read.GetByKey(docEntry));
+            read.U_Text = "second";
+            Assert.Equal(0, read.Update());
+            Assert.Equal("second", db.Scalar("SELECT \"U_Text\" FROM \"@CYL_NOTE\" WHERE \"DocEntry\" = " + int.Parse(docEntry)));
+        }
+
+        [Fact]
         public void DecimalQueryParameterKeepsItsPointUnderCommaCulture()
         {
             db.Sql("CREATE TABLE \"CYL_QTY\" (\"Code\" varchar(10), \"Qty\" numeric(19,6))");

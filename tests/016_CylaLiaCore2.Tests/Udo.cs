@@ -64,6 +64,53 @@ namespace CylaLia.Core2.Tests.Udo
         public int U_Level { get { return FieldDictionary["U_Level"].Value; } set { FieldDictionary["U_Level"].Value = value; } }
     }
 
+    /// <summary>A document UDO (keyed by DocEntry) with one field: table and object CYL_NOTE.</summary>
+    [TableInstall]
+    public class NoteTable : UDOManager
+    {
+        public NoteTable(IDIConnection connection) : base(connection) { }
+
+        protected override IUDOTable CreateUDOTable()
+        {
+            var text = new UDOTableField();
+            text.SetName("Text");
+            text.SetDescription("Text");
+            text.SetType(BoFieldTypes.db_Alpha);
+            text.SetEditSize(20);
+            var entry = new UDOFindColumn();
+            entry.SetColumnAlias("DocEntry");
+            entry.SetColumnDescription("DocEntry");
+            return new UDOTable(new List<IUDOField> { text }, new List<IUDOFindColumn> { entry }, "CYL_NOTE", "Notes", BoUTBTableType.bott_Document)
+            {
+                RegisteredUDOName = "CYL_NOTE",
+                RegisteredUDOCode = "CYL_NOTE",
+                CanDelete = BoYesNoEnum.tYES,
+                CanFind = BoYesNoEnum.tYES,
+            };
+        }
+
+        protected override void SetChildTables() { }
+    }
+
+    /// <summary>The bean of that document UDO.</summary>
+    public class Note : UDOBean
+    {
+        public Note()
+        {
+            Childs = new Dictionary<string, ChildBeans>();
+            ChildDictionary = new Dictionary<string, string>();
+            UDOCode = "CYL_NOTE";
+            TableName = "CYL_NOTE";
+            DocumentType = UDOTypes.Document;
+        }
+
+        public int DocEntry { get { return FieldDictionary["DocEntry"].Value; } set { FieldDictionary["DocEntry"].Value = value; } }
+
+        public int Series { get { return FieldDictionary["Series"].Value; } set { FieldDictionary["Series"].Value = value; } }
+
+        public string U_Text { get { return FieldDictionary["U_Text"].Value; } set { FieldDictionary["U_Text"].Value = value; } }
+    }
+
     /// <summary>The add-on's library as Core2 knows it: its objects, database version and messages.</summary>
     public class TestLibrary : CoreInfo
     {
@@ -74,9 +121,9 @@ namespace CylaLia.Core2.Tests.Udo
                 "<translation lang=\"ln_English\">Good day, {0}</translation></Message></messageTranslations>"));
         }
 
-        public override object CreateObject(string Token, string ObjectType) => ObjectType == "CYL_COLOR" ? CoreManager.GetUDO<Color>(Token) : null;
+        public override object CreateObject(string Token, string ObjectType) => ObjectType == "CYL_COLOR" ? CoreManager.GetUDO<Color>(Token) : ObjectType == "CYL_NOTE" ? (object)CoreManager.GetUDO<Note>(Token) : null;
 
-        public override bool ImplementObject(string ObjectType) => ObjectType == "CYL_COLOR";
+        public override bool ImplementObject(string ObjectType) => ObjectType == "CYL_COLOR" || ObjectType == "CYL_NOTE";
 
         public override double GetCurrentDBVersion(string Token) => 1.0;
     }
