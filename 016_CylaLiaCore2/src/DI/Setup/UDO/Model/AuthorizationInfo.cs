@@ -445,7 +445,8 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                     user.UserPermission.Add();
                 user.UserPermission.PermissionID = docAuthorizationInfo.PermissionID;
                 user.UserPermission.Permission = GetPerm(userAuth.Value);
-                user.Update();
+                if (user.Update() != 0)
+                    CylaLia.Core2.Exceptions.ExceptionHandler.RegisterError("Saving permission " + docAuthorizationInfo.PermissionID + " for user " + userAuth.Key + " failed: " + ConnectionHolder.GetCompany(Token).GetLastErrorDescription(), true);
             }
         }
     }
