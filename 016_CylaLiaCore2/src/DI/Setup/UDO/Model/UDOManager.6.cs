@@ -122,10 +122,15 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                 upt.Options = docAuthorizationInfo.Option;
                 upt.ParentID = docAuthorizationInfo.ParentID;
                 upForms = upt.UserPermissionForms;
+                // The first form type fills the entry's initial line, and each Add opens the next
+                // one.
+                bool firstForm = true;
                 foreach (string type in docAuthorizationInfo.FormType)
                 {
+                    if (!firstForm)
+                        upForms.Add();
+                    firstForm = false;
                     upForms.FormType = type;
-                    upForms.Add();
                 }
                 upt.Add();
             }
