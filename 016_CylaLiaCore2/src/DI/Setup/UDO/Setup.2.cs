@@ -58,9 +58,9 @@ namespace CylaLia.Core2.DI.Setup.UDO
 
             try
             {
-                // If GetTypes throws here, the whole loop stops. All four type lists then stay
-                // empty, so nothing is found to install.
-                foreach (Type t in asm.GetTypes())
+                // If GetTypes throws ReflectionTypeLoadException, the types that did load are
+                // still scanned and only the failing ones are left out.
+                foreach (Type t in GetLoadableTypes(asm))
                 {
                     if (t.Namespace != null)
                     {
