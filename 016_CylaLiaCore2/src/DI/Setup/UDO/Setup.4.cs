@@ -249,6 +249,12 @@ namespace CylaLia.Core2.DI.Setup.UDO
                     if (field.EditSize < fieldSize) field.EditSize = fieldSize;
                     field.Mandatory = fieldToUpdate.Mandatory;
                     ValidValuesMD valid = field.ValidValues;
+                    var existingValues = new HashSet<string>();
+                    for (int i = 0; i < valid.Count; i++)
+                    {
+                        valid.SetCurrentLine(i);
+                        existingValues.Add(valid.Value);
+                    }
                     // Moves to the last existing valid value so the new values are written after
                     // the ones already stored on the field.
                     valid.SetCurrentLine(valid.Count - 1);
@@ -259,6 +265,7 @@ namespace CylaLia.Core2.DI.Setup.UDO
                     if (valid.Count > 1 || (valid.Count == 1 && !string.IsNullOrEmpty(valid.Value))) valid.Add();
                     foreach (KeyValuePair<string, string> m in fieldToUpdate.ValidValuesMD)
                     {
+                        if (existingValues.Contains(m.Key)) continue;
                         valid.Value = m.Key;
                         valid.Description = m.Value;
                         valid.Add();
