@@ -62,12 +62,12 @@ namespace CylaLia.Core2.DI.Tools
                     manager.SetSimpleResultFields(new string[] { "ItemName" });
                     manager.SetSimpleWhereFields(new string[] { "ItemCode" });
                     var rs = manager.ExecuteSimpleParameters(token, new object[] { itemCode, });
-                    // With no matching row, item_name keeps the empty string it started with,
-                    // because TryGetValue reset it on the miss.
+                    // TryGetValue set item_name to null on the miss, so no matching row gives an
+                    // empty string.
                     if (rs.RecordCount > 0)
                         item_name = rs.Fields.Item(0).Value;
                     rs.CleanMemory();
-                    result = item_name;
+                    result = item_name ?? string.Empty;
                 }
             }
             catch (Exception ex)
