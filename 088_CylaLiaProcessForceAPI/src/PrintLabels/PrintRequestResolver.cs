@@ -78,6 +78,7 @@ namespace CylaLia.ProcessForce.API.PrintLabels
                         return CheckActionType(pfValue);
                     }
 
+                    recordset.MoveNext();
                 }
                 return false;
             }
