@@ -38,8 +38,7 @@ namespace CylaLia.ProcessForce.API.PrintLabels
             EmployeeId = QueryManager.ExecuteSimpleQuery<int>(Token, "OHEM", "empID", "userId", UserId);
             EmployeeDepartmentId = QueryManager.ExecuteSimpleQuery<int>(Token, "OUSR", "Department", "USERID", UserId);
 
-            // Runs the lookup once so that a missing printer with a failing fallback query throws
-            // during construction.
+            // Runs the lookup once so that a missing printer throws during construction.
             SetPrinterNameInSAP();
         }
 
@@ -69,17 +68,16 @@ namespace CylaLia.ProcessForce.API.PrintLabels
                     QueryManager query = new QueryManager
                     {
                         CommandText = string.Format(@"SELECT T1.""U_UserPrinter"", T0.""DfltsGroup"" FROM ""OUDG"" T1 
-                                    INNER JOIN ""OUSR"" T0 ON T0.""USERID"" = {0} ", UserId)
+                                    INNER JOIN ""OUSR"" T0 ON T0.""DfltsGroup"" = T1.""Code"" WHERE T0.""USERID"" = {0} ", UserId)
                     };
                     using (var result = query.Execute(Token))
                     {
                         if (result.RecordCount != 0)
                         {
-                            // Takes U_UserPrinter from the first returned row.
-                            return (string)result.Fields.Item(0).Value;
+                            // Takes U_UserPrinter from the user's default group row.
+                            printerName = (string)result.Fields.Item(0).Value;
                         }
-                        // No group row gives an empty name rather than an exception.
-                        return string.Empty;
+                        // No group row or no printer on it leads to the exception below.
                     }
                 }
                 catch (Exception) { }
