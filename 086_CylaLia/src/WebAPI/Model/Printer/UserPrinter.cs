@@ -16,7 +16,7 @@ namespace CylaLia.WebAPI.Model.Printer
 			// the user-group default.
 			if (string.IsNullOrEmpty(printerName))
 			{
-				query = string.Format("SELECT T1.\"U_UserPrinter\", T0.\"DfltsGroup\" FROM \"OUDG\" T1 \r\nINNER JOIN \"OUSR\" T0 ON T0.\"USERID\" = {0} ", UserId);
+				query = string.Format("SELECT T1.\"U_UserPrinter\", T0.\"DfltsGroup\" FROM \"OUDG\" T1 \r\nINNER JOIN \"OUSR\" T0 ON T0.\"DfltsGroup\" = T1.\"Code\" WHERE T0.\"USERID\" = {0} ", UserId);
 				printerName = _WMSConnection.ExecuteScalar<string>(query);
 
 				// Throws when neither the employee record nor the group default names a printer.
