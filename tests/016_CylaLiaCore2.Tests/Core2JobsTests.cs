@@ -1,11 +1,14 @@
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using CylaLia.Core2.Connection;
 using CylaLia.Core2.DI.Database;
 using CylaLia.Core2.DI.Database.Bulk;
 using CylaLia.License.Data.Models.DatabaseCredentials;
 using CylaLia.Core2.DI.Setup.UDO;
 using CylaLia.Core2.DI.Setup.UDO.Model;
+using CylaLia.Core2.DI.Tools;
+using CylaLia.Core2.PrintLabels.Data;
 using CylaLia.Core2.Tests.Udo;
 using CylaLia.Core2.Translations;
 using Xunit;
@@ -54,6 +57,36 @@ namespace CylaLia.Core2.Tests
             Assert.Equal(1L, db.Scalar("SELECT count(*) FROM information_schema.columns WHERE table_name = @p0 AND column_name = @p1", "@CYL_SIZE", "U_Width"));
             Assert.Equal(1L, db.Scalar("SELECT count(*) FROM \"OUDO\" WHERE \"Code\" = @p0", "CYL_SIZE"));
             Assert.False(setup.IsUpdateRequiredNew(false));
+        }
+
+        [Fact]
+        public void DocumentAuthorizationKeepsItsParentEntry()
+        {
+            var table = new Tasks.TaskTable(ConnectionManager.GetConnection(db.Token));
+            table.InstallDocumentAuthorization();
+            Assert.Equal(1L, db.Scalar("SELECT count(*) FROM \"OUPT\" WHERE \"PermId\" = @p0", "CYL_TASK"));
+            Assert.Equal("CYL_TASK", db.Scalar("SELECT \"Father\" FROM \"OUPT\" WHERE \"PermId\" = @p0", "CYL_TASK_D"));
+        }
+
+        [Fact]
+        public void PrintRequestsAreBuiltOnePerRow()
+        {
+            db.Sql("CREATE TABLE \"CYL_LABEL_ROWS\" (\"ItemCode\" varchar(20), \"Quantity\" numeric(19,6))");
+            db.Sql("INSERT INTO \"CYL_LABEL_ROWS\" VALUES ('A1', 1), ('B2', 2), ('C3', 3)");
+            var qm = new QueryManager { CommandText = "SELECT \"ItemCode\", \"Quantity\" FROM \"CYL_LABEL_ROWS\" ORDER BY \"ItemCode\"" };
+            using (var rs = qm.Execute(db.Token))
+            {
+                var requests = RequestData.CreateRequests(rs);
+                Assert.Equal(new[] { "A1", "B2", "C3" }, requests.Select(r => (string)r["ItemCode"]).ToArray());
+            }
+        }
+
+        [Fact]
+        public void PriceIsReadFromPriceList()
+        {
+            db.Sql("CREATE TABLE IF NOT EXISTS \"ITM1\" (\"ItemCode\" varchar(50), \"PriceList\" integer, \"Price\" numeric(19,6))");
+            db.Sql("INSERT INTO \"ITM1\" (\"ItemCode\", \"PriceList\", \"Price\") VALUES ('PRICED', 2, 12.5)");
+            Assert.Equal(12.5, ItemUtils.GetPriceFormPriceList(db.Token, "PRICED", "2"));
         }
 
         [Fact]

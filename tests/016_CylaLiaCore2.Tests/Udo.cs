@@ -129,6 +129,31 @@ namespace CylaLia.Core2.Tests.Udo
     }
 }
 
+namespace CylaLia.Core2.Tests.Tasks
+{
+    /// <summary>A user table whose object carries a permission entry with one document entry below it.</summary>
+    public class TaskTable : UDOManager
+    {
+        public TaskTable(IDIConnection connection) : base(connection) { }
+
+        protected override IUDOTable CreateUDOTable()
+        {
+            var title = new UDOTableField();
+            title.SetName("Title");
+            title.SetDescription("Title");
+            title.SetType(BoFieldTypes.db_Alpha);
+            title.SetEditSize(30);
+            var entry = new DocumentAuthorizationInfo("CYL_TASK_D", "Task documents", "CYL_TASK", BoUPTOptions.bou_FullNone, 1, "CYL_TASK");
+            return new UDOTable(new List<IUDOField> { title }, new List<IUDOFindColumn>(), "CYL_TASK", "Tasks", BoUTBTableType.bott_MasterData)
+            {
+                Authorizations = new AuthorizationUDO("CYL_TASK", "Tasks", BoUPTOptions.bou_FullNone, new List<DocumentAuthorizationInfo> { entry }),
+            };
+        }
+
+        protected override void SetChildTables() { }
+    }
+}
+
 namespace CylaLia.Core2.Tests.Sizes
 {
     /// <summary>A no-object user table with one field, installed by DI.Setup from this namespace.</summary>
