@@ -22,7 +22,7 @@ namespace CylaLia.Core.DI.Setup.Actions
                 // Returns false without touching the database when the table or column is missing,
                 // or when every setting is left at its default (negative numbers, null or empty
                 // strings).
-                if ((string.IsNullOrEmpty(Table) || string.IsNullOrEmpty(Column)) || (string.IsNullOrEmpty(Description) && string.IsNullOrEmpty(DefaultValue) && string.IsNullOrEmpty(Type.ToString()) && Type < 0 && string.IsNullOrEmpty(SubType.ToString()) && SubType < 0 && string.IsNullOrEmpty(SizeID.ToString()) && SizeID < 0 && string.IsNullOrEmpty(EditSize.ToString()) && EditSize < 0))
+                if ((string.IsNullOrEmpty(Table) || string.IsNullOrEmpty(Column)) || (string.IsNullOrEmpty(Description) && string.IsNullOrEmpty(DefaultValue) && Type < 0 && SubType < 0 && SizeID < 0 && EditSize < 0))
                     return Success = false;
                 // The temporary field name is the first 8 characters of a new GUID, for example
                 // "3f2a9c1e".
