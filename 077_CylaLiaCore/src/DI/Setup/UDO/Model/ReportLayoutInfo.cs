@@ -262,7 +262,7 @@ namespace CylaLia.Core.DI.Setup.UDO.Model
                 // The whole file is read into memory, and its size is cast to int. A missing file
                 // throws here after the layout record already exists, which leaves that layout
                 // without a template.
-                FileStream fileStream = new FileStream(doc.RptFileName, FileMode.Open);
+                FileStream fileStream = new FileStream(doc.RptFileName, FileMode.Open, FileAccess.Read);
                 int size = (int)fileStream.Length;
                 byte[] bytes = new byte[size];
                 fileStream.Read(bytes, 0, size);
