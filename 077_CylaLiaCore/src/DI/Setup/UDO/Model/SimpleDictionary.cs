@@ -170,9 +170,8 @@ namespace CylaLia.Core.DI.Setup.UDO.Model
             if (!IsTableInstalled(Token))
                 InstallTable(Token);
 
-            // Every extra field is added unconditionally; if a field already exists,
-            // InstallUdoFields throws on the failed Add().
-            InstallUdoFields(Token, ExtraFields);
+            // Only extra fields that are not yet defined on the table are added.
+            InstallUdoFields(Token, GetFieldsForUpdate(Token));
 
             if (!IsUdoRegistered(Token))
                 InstalUdo(Token);
