@@ -510,9 +510,10 @@ namespace CylaLia.Core.DI.Setup.UDO.Model
                     foreach (var d in UdoTable.Authorizations.Authorizations)
                     {
                         GetUserAuth(d);
-                        // upt holds the top-level node and is not loaded by d's PermissionID, so
-                        // this Remove does not act on d's own node.
-                        upt.Remove();
+                        // upt is loaded by d's PermissionID first, so this Remove acts on d's own
+                        // node and never on the top-level node just added.
+                        if (upt.GetByKey(d.PermissionID))
+                            upt.Remove();
                         AddNewDocumentAuthorization(d);
                         SetUserAuth(d);
                     }
