@@ -21,7 +21,7 @@ namespace CylaLia.AppEngine.PPF.Api.Tools.Data
             throw new NotImplementedException();
         }
 
-        public IDbTransaction Transaction { get; set; }
+        public IDbTransaction Transaction { get => _command.Transaction; set => ((IDbCommand)_command).Transaction = value; }
 
         public string CommandText
         {
