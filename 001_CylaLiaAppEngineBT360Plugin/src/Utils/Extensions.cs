@@ -132,9 +132,10 @@ namespace CylaLia.AppEngine.BT360Plugin.Utils
                     if (internalRows.Count > 0
                         && internalColumnNames.Contains(name))
                     {
-                        // Adding the same name twice throws, so a requested column must appear in
-                        // only one non-empty table.
-                        output.Columns.Add(name, internalColumnNames[name].DataType);
+                        // If two tables both hold a name, the column is added once and the later
+                        // table's value is kept.
+                        if (!output.Columns.Contains(name))
+                            output.Columns.Add(name, internalColumnNames[name].DataType);
                         row[name] = internalRows[0][name];
                     }
                 }
