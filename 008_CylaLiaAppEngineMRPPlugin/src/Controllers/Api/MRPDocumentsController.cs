@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Web.Http;
 using CylaLia.AppEngine.Base.Infrastructure.Controllers.API;
@@ -538,19 +539,19 @@ namespace CylaLia.AppEngine.MRPPlugin.Controllers.Api
                 {
                     // Example: From=10 and To=50 gives "((H."DocTotal" - H."PaidSum") >= 10 AND
                     // (H."DocTotal" - H."PaidSum") <= 50)". Decimals are formatted with the
-                    // current culture.
-                    balStament = string.Format(" (({0} - {1}) >= {2} ", ColumnName(document, Parameters.TotalAmount), ColumnName(document, Parameters.PaidSum), cm.BalanceDueFrom);
-                    balStament += string.Format(" AND ({0} - {1}) <= {2}) ", ColumnName(document, Parameters.TotalAmount), ColumnName(document, Parameters.PaidSum), cm.BalanceDueTo);
+                    // invariant culture.
+                    balStament = string.Format(CultureInfo.InvariantCulture, " (({0} - {1}) >= {2} ", ColumnName(document, Parameters.TotalAmount), ColumnName(document, Parameters.PaidSum), cm.BalanceDueFrom);
+                    balStament += string.Format(CultureInfo.InvariantCulture, " AND ({0} - {1}) <= {2}) ", ColumnName(document, Parameters.TotalAmount), ColumnName(document, Parameters.PaidSum), cm.BalanceDueTo);
 
                 }
                 else
                 {
-                    balStament = string.Format(" ({0} - {1}) <= {2} ", ColumnName(document, Parameters.TotalAmount), ColumnName(document, Parameters.PaidSum), cm.BalanceDueTo);
+                    balStament = string.Format(CultureInfo.InvariantCulture, " ({0} - {1}) <= {2} ", ColumnName(document, Parameters.TotalAmount), ColumnName(document, Parameters.PaidSum), cm.BalanceDueTo);
                 }
             }
             else if (cm.BalanceDueFrom.HasValue)
             {
-                balStament = string.Format(" ({0} - {1}) >= {2} ", ColumnName(document, Parameters.TotalAmount), ColumnName(document, Parameters.PaidSum), cm.BalanceDueFrom);
+                balStament = string.Format(CultureInfo.InvariantCulture, " ({0} - {1}) >= {2} ", ColumnName(document, Parameters.TotalAmount), ColumnName(document, Parameters.PaidSum), cm.BalanceDueFrom);
 
             }
 
@@ -1092,12 +1093,12 @@ namespace CylaLia.AppEngine.MRPPlugin.Controllers.Api
             if (s2.HasValue)
             {
                 if (s1.HasValue)
-                    ret = string.Format(" ({0} >= {1} AND {2} <= {3} ) ", fieldName, s1, fieldName, s2);
+                    ret = string.Format(CultureInfo.InvariantCulture, " ({0} >= {1} AND {2} <= {3} ) ", fieldName, s1, fieldName, s2);
                 else
-                    ret = string.Format(" {0} <= {1} ", fieldName, s2);
+                    ret = string.Format(CultureInfo.InvariantCulture, " {0} <= {1} ", fieldName, s2);
             }
             else if (s1.HasValue)
-                ret = string.Format(" {0} >= {1} ", fieldName, s1);
+                ret = string.Format(CultureInfo.InvariantCulture, " {0} >= {1} ", fieldName, s1);
 
             return ret;
         }
