@@ -358,9 +358,8 @@ namespace CylaLia.AppEngine.MRPPlugin.Services
         {
             var where = new List<Condition>();
 
-            // ItemProperties must not be null when properties are not ignored; the loop would
-            // throw on null.
-            if (!model.IgnoreProperties)
+            // A null ItemProperties adds no condition.
+            if (!model.IgnoreProperties && model.ItemProperties != null)
             {
                 foreach (var property in model.ItemProperties)
                 {
@@ -390,7 +389,7 @@ namespace CylaLia.AppEngine.MRPPlugin.Services
 
             // Business partner properties need the vendor filter on as well, matching
             // GetWhereStatements, so alias C is filtered only under the same switch.
-            if (!model.BPIgnoreProperties && model.VendorFilterEnabled)
+            if (!model.BPIgnoreProperties && model.VendorFilterEnabled && model.BPProperties != null)
             {
                 foreach (var property in model.BPProperties)
                 {
