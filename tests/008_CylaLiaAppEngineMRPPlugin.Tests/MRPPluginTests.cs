@@ -41,6 +41,14 @@ namespace CylaLia.AppEngine.MRPPlugin.Tests
         }
 
         [Fact]
+        public void ItemSelectionWithoutAPropertyListReturnsTheInventoryItemsInTheRange()
+        {
+            var reply = host.Send(HttpMethod.Post, "mrp/api/MRPItems", new { ItemCodeFrom = "A1", ItemCodeTo = "A9" });
+            Assert.True(reply.IsSuccessStatusCode, reply.Content.ReadAsStringAsync().Result);
+            Assert.Equal(new[] { "A1", "A2" }, host.Json(reply).Select(i => (string)i["ItemCode"]).OrderBy(c => c));
+        }
+
+        [Fact]
         public void DocumentSelectionReturnsThePurchaseOrdersOfThePartnerRange()
         {
             host.Execute("CREATE TABLE \"OPOR\" (\"DocEntry\" integer PRIMARY KEY, \"DocNum\" integer, \"CardCode\" varchar(15), \"ReqDate\" timestamp, " +
@@ -132,6 +140,11 @@ namespace CylaLia.AppEngine.MRPPlugin.Tests
             Assert.Equal("Steelworks", (string)lines[1]["CardName"]);
             Assert.Equal("Zinc plated", (string)lines[1]["RevisionName"]);
             Assert.Equal(3m, (decimal)lines[1]["Price"]);
+
+            // Without a property list the properties add no condition.
+            var unfiltered = host.Send(HttpMethod.Post, "mrp/api/MRPOrderRecommendations", new { ScenarioCode = "S1", BPIgnoreProperties = true });
+            Assert.True(unfiltered.IsSuccessStatusCode, unfiltered.Content.ReadAsStringAsync().Result);
+            Assert.Equal(new[] { "R2", "R1" }, host.Json(unfiltered)["Recommendations"].Select(l => (string)l["Code"]));
 
             Assert.False(host.Send(HttpMethod.Post, "mrp/api/MRPOrderRecommendations", new { ScenarioCode = "NONE", IgnoreProperties = true }).IsSuccessStatusCode);
         }
