@@ -60,13 +60,13 @@ namespace CylaLia.WebAPI.Model.BusinessItem
                 if (Value == null || string.IsNullOrEmpty(Value.ToString()))
                     valid = false;
             if (DataType == PropertyDataType.BOInt)
-                if ((int)Value == 0)
+                if (Value == null || (int)Value == 0)
                     valid = false;
             if (DataType == PropertyDataType.BODouble)
-                if ((double)Value == 0.0)
+                if (Value == null || (double)Value == 0.0)
                     valid = false;
             if (DataType == PropertyDataType.BODate)
-                if ((DateTime)Value == DateTime.MinValue)
+                if (Value == null || (DateTime)Value == DateTime.MinValue)
                     valid = false;
             return valid;
         }
