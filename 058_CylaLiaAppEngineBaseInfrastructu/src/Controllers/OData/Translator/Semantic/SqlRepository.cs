@@ -208,7 +208,7 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Controllers.OData.Translator.Sem
         /// <summary>
         /// CHARINDEX takes the text to find first and the text to search second.
         /// </summary>
-        public override string IndexOfFunction => "CHARINDEX ({1}, {0})";
+        public override string IndexOfFunction => "(CHARINDEX ({1}, {0}) - 1)";
 
         public override string ReplaceFunction => "REPLACE({0}, {1}, {2})";
 
