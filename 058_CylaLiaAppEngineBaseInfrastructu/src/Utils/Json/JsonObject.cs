@@ -252,14 +252,15 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Utils.Json
                             (members[currentKey] as JArray)?.Insert(i, newToken);
                         }
 
+                        var itemPath = currentPath;
                         if (this.BeforeSet != null)
                         {
                             var itemValue = this.BeforeSet(orgKey + SettingRouteDelimiter + i.ToString(), members[currentKey][i], newValue[i]);
-                            Set(i.ToString(), itemValue, members[currentKey], orgKey + SettingRouteDelimiter + i.ToString(), ref currentPath);
+                            Set(i.ToString(), itemValue, members[currentKey], orgKey + SettingRouteDelimiter + i.ToString(), ref itemPath);
                         }
                         else
                         {
-                            Set(i.ToString(), newArray[i], members[currentKey], orgKey + SettingRouteDelimiter + i.ToString(), ref currentPath);
+                            Set(i.ToString(), newArray[i], members[currentKey], orgKey + SettingRouteDelimiter + i.ToString(), ref itemPath);
                         }
                     }
 
