@@ -24,12 +24,13 @@ namespace CylaLia.Scales.Radwag
         #region IScale Members
 
         /// <summary>
-        /// A response counts as complete only once it ends in CR LF, so a partial frame never sets
-        /// CommandExecuted.
+        /// Gets only the latest fragment. A response counts as complete once it ends in LF, so a
+        /// partial frame never sets CommandExecuted, and a reply split between CR and LF still
+        /// completes.
         /// </summary>
         protected sealed override bool CheckIfDataFinishDownloading(string readData)
         {
-            return readData.EndsWith("\r\n");
+            return readData.EndsWith("\n");
         }
 
         /// <summary>
