@@ -175,6 +175,8 @@ namespace CylaLia.LicenseServer.API.Managers.WMS
                 // rather than null on insert and update for this reason.
                 pluginInfos.Add(new MessageInfo() { Active = (int)r["active"] == 1, Locked = (int)r["locked"] == 1, Host = (string)r["host"], Port = (int)r["port"], Protocol = (string)r["protocol"], Pulk = (string)r["pulk"], Remark = (string)r["remark"] });
             }
+            r.Dispose();
+            command.Dispose();
             return pluginInfos;
         }
 
