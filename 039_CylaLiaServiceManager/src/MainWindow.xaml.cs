@@ -458,9 +458,10 @@ namespace CylaLia.ServiceManager
 
             }));
            
-            timerRestart.Stop();
-            timerRestart.Enabled = false;
-            timerRestart.Dispose();
+            var elapsedTimer = (System.Timers.Timer)sender;
+            elapsedTimer.Stop();
+            elapsedTimer.Enabled = false;
+            elapsedTimer.Dispose();
 
         }
 
