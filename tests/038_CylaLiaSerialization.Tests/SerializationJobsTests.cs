@@ -2,6 +2,7 @@ using CylaLia.Core2;
 using CylaLia.Core2.DI.Setup.UDO;
 using CylaLia.Serialization.DBInstall;
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionSerialNumber;
+using CylaLia.Serialization.Objects.SerializationTransactions;
 using Xunit;
 
 namespace CylaLia.Serialization.Tests
@@ -66,6 +67,19 @@ namespace CylaLia.Serialization.Tests
             again.U_Direction = "Out";
             var refused = Assert.Throws<CylaLia.Core2.Beans.UDOException>(() => again.Add());
             Assert.Contains("already exist", refused.Message);
+        }
+
+        [Fact]
+        public void SerializationTransactionNamesItsEmployee()
+        {
+            // SAP's employees (OHEM).
+            db.Scalar("CREATE TABLE IF NOT EXISTS \"OHEM\" (\"empID\" integer PRIMARY KEY, \"firstName\" varchar(50), \"lastName\" varchar(50))");
+            db.Scalar("INSERT INTO \"OHEM\" (\"empID\", \"firstName\", \"lastName\") VALUES (7, 'Anna', 'Berg') ON CONFLICT DO NOTHING");
+            CoreManager.InitializeLibrary(new SerializationInfo());
+            var transaction = (ISerializationTransactions)CoreManager.GetUDO(db.Token, "CT_SR_Transactions");
+            transaction.U_EmplID = 7;
+            Assert.Equal("Anna", transaction.DS_EmployeeFirstName);
+            Assert.Equal("Berg", transaction.DS_EmployeeLastName);
         }
     }
 }
