@@ -96,6 +96,30 @@ namespace CylaLia.Scales.Tests
         }
 
         [Fact]
+        public void ScaleTestReadsTheTypedConnectionWhenAScaleIsAlreadyKept()
+        {
+            using (var first = new ScaleStandIn(new Dictionary<string, string> { ["SI\r\n"] = "SI        1.000 kg \r\n" }))
+            using (var second = new ScaleStandIn(new Dictionary<string, string> { ["SI\r\n"] = "SI        2.000 kg \r\n" }))
+            {
+                var kept = ConnectedScale(first);
+                BaseScale typed = null;
+                try
+                {
+                    // The settings panel's Test passes the typed address and port.
+                    typed = ScaleFactory.GetScale(SupportedScales.Radwag, ConnectionInterface.Tcp, second.Settings);
+                    Assert.Equal(2.0, typed.GetStableWeight(), 6);
+                }
+                finally
+                {
+                    RootWorkItem.Services.Remove<BaseScale>();
+                    kept.Dispose();
+                    if (typed != null && typed != kept)
+                        typed.Dispose();
+                }
+            }
+        }
+
+        [Fact]
         public void TareOutOfRangeIsReportedAsAScaleError()
         {
             using (var standIn = new ScaleStandIn(new Dictionary<string, string> { ["T\r\n"] = "T A\r\nT v\r\n" }))
