@@ -95,11 +95,15 @@ namespace CylaLia.Core.DI.Setup.UDO.Model
                 upt.ParentID = docAuthorizationInfo.ParentID;
                 upf = upt.UserPermissionForms;
                 // Form lines are filled on the tree object before Add, so they are saved together
-                // with the entry.
+                // with the entry. The first form type fills the initial line, and each Add opens
+                // the next one.
+                bool firstForm = true;
                 foreach (var formType in docAuthorizationInfo.FormType)
                 {
+                    if (!firstForm)
+                        upf.Add();
+                    firstForm = false;
                     upf.FormType = formType;
-                    upf.Add();
                 }
 
                 upt.Add();
@@ -330,7 +334,8 @@ namespace CylaLia.Core.DI.Setup.UDO.Model
                     oUsers.UserPermission.Add();
                 oUsers.UserPermission.PermissionID = docAuthorizationInfo.PermissionID;
                 oUsers.UserPermission.Permission = GetPerm(userAuth.Value);
-                oUsers.Update();
+                if (oUsers.Update() != 0)
+                    CylaLia.Core.Exceptions.ExceptionHandler.RegisterError("Saving permission " + docAuthorizationInfo.PermissionID + " for user " + userAuth.Key + " failed: " + ConnectionHolder.GetCompany(Token).GetLastErrorDescription(), true);
             }
         }
     }
