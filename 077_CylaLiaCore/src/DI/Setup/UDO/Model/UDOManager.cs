@@ -556,10 +556,15 @@ namespace CylaLia.Core.DI.Setup.UDO.Model
                     upt.Options = docAuthorizationInfo.Option;
                     upt.ParentID = docAuthorizationInfo.ParentID;
                     upf = upt.UserPermissionForms;
+                    // The first form type fills the entry's initial line, and each Add opens the
+                    // next one.
+                    bool firstForm = true;
                     foreach (string s in docAuthorizationInfo.FormType)
                     {
+                        if (!firstForm)
+                            upf.Add();
+                        firstForm = false;
                         upf.FormType = s;
-                        upf.Add();
                     }
                     int i = upt.Add();
                     if (i != 0)
@@ -636,7 +641,8 @@ namespace CylaLia.Core.DI.Setup.UDO.Model
                             docAuthorizationInfo.PermissionID;
                         oUserObj.UserPermission.Permission =
                             GetPerm(d.Value);
-                        oUserObj.Update();
+                        if (oUserObj.Update() != 0)
+                            CylaLia.Core.Exceptions.ExceptionHandler.RegisterError("Saving permission " + docAuthorizationInfo.PermissionID + " for user " + d.Key + " failed: " + CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token).GetLastErrorDescription(), true);
                     }
                 }
                 finally
