@@ -1260,8 +1260,8 @@ namespace CylaLia.Core.DI.Setup.UDO.Model
                                 foreach (KeyValuePair<string, string> validValue in field.ValidValuesMD)
                                 {
                                     // A field is queued only when the definition has a valid-value
-                                    // key that the database lacks. The field's full list of valid
-                                    // values is then appended by UpdateFieldsInTable.
+                                    // key that the database lacks. UpdateFieldsInTable then appends
+                                    // only the values not yet stored.
                                     if (!dbValues.Any(vKey => validValue.Key.Equals(vKey)))
                                         hasChanges = true;
                                     else
@@ -1435,6 +1435,12 @@ namespace CylaLia.Core.DI.Setup.UDO.Model
                     if (fieldsMd.GetByKey($"@{tableName}", iudoField.FieldID))
                     {
                         validValuesMD = fieldsMd.ValidValues;
+                        var existingValues = new HashSet<string>();
+                        for (int i = 0; i < validValuesMD.Count; i++)
+                        {
+                            validValuesMD.SetCurrentLine(i);
+                            existingValues.Add(validValuesMD.Value);
+                        }
                         // Positions on the last valid-value line. A new line is appended only if
                         // the list already holds more than one line, or one line with a value. A
                         // single empty placeholder line is therefore filled with the first new
@@ -1444,6 +1450,7 @@ namespace CylaLia.Core.DI.Setup.UDO.Model
                             validValuesMD.Add();
                         foreach (KeyValuePair<string, string> validValue in iudoField.ValidValuesMD)
                         {
+                            if (existingValues.Contains(validValue.Key)) continue;
                             validValuesMD.Value = validValue.Key;
                             validValuesMD.Description = validValue.Value;
                             validValuesMD.Add();
