@@ -247,7 +247,7 @@ namespace CylaLia.Core.DI.Setup.UDO
 
             try
             {
-                foreach (Type objType in assembly.GetTypes())
+                foreach (Type objType in GetLoadableTypes(assembly))
                 {
                     if (objType.Namespace != null)
                     {
@@ -477,7 +477,7 @@ namespace CylaLia.Core.DI.Setup.UDO
 
             try
             {
-                foreach (Type objType in assemblyc.GetTypes())
+                foreach (Type objType in GetLoadableTypes(assemblyc))
                 {
                     if (objType.Namespace != null)
                     {
@@ -724,6 +724,24 @@ namespace CylaLia.Core.DI.Setup.UDO
                 {
                     ExceptionHandler.DisplayException(Translation.GetTranslatedMessage("mwi07", alertType.Name), ex, false);
                 }
+            }
+        }
+
+        private static IEnumerable<Type> GetLoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                List<Type> loaded = new List<Type>();
+                foreach (Type t in ex.Types)
+                {
+                    if (t != null)
+                        loaded.Add(t);
+                }
+                return loaded;
             }
         }
 
@@ -1118,9 +1136,9 @@ namespace CylaLia.Core.DI.Setup.UDO
             }
         }
         /// <summary>
-        /// Updates each field in UserfFieldsToUpdate. Edit size only ever grows. Valid values are
-        /// appended, and ValidValuesMD at this point holds only the keys that are missing, because
-        /// the check step removed the keys already present.
+        /// Updates each field in UserfFieldsToUpdate. Edit size only ever grows. Only valid values
+        /// not yet stored on the field are appended; the check step removes the keys already
+        /// present only when at least one key is missing.
         /// </summary>
         private void UpdateCustomFields()
         {
@@ -1141,6 +1159,12 @@ namespace CylaLia.Core.DI.Setup.UDO
                 // that line is reused. With 0 values, SetCurrentLine(-1) is called and the first
                 // key is written onto the initial line.
                 var vMD = fieldMD.ValidValues;
+                var existingValues = new HashSet<string>();
+                for (int i = 0; i < vMD.Count; i++)
+                {
+                    vMD.SetCurrentLine(i);
+                    existingValues.Add(vMD.Value);
+                }
                 vMD.SetCurrentLine(vMD.Count - 1);
 
                 if (vMD.Count >= 1)
@@ -1152,6 +1176,7 @@ namespace CylaLia.Core.DI.Setup.UDO
                 }
                 foreach (var key in cField.ValidValuesMD)
                 {
+                    if (existingValues.Contains(key.Key)) continue;
                     vMD.Value = key.Key;
                     vMD.Description = key.Value;
 
