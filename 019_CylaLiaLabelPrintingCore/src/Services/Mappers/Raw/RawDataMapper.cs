@@ -198,7 +198,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Raw
                         values.Add($"{c.ColumnName} = {valueToSave}");
                     }
                     else
-                        values.Add($"{c.ColumnName} = {c.Property.GetValue(entity)}");
+                        values.Add($"{c.ColumnName} = {Convert.ToString(c.Property.GetValue(entity), CultureInfo.InvariantCulture)}");
                 }
             }
 
