@@ -366,7 +366,7 @@ namespace CylaLia.LabelPrinting.API {
         }
         public void CloseThreads() {
             foreach (var request in RequestsQueue) {
-                request.Value.Thread.Abort();
+                request.Value.Thread?.Abort();
             }
         }
         private void MarkRequestFailed(RequestPR request, Exception failure) {
