@@ -386,7 +386,7 @@ namespace CylaLia.LabelPrinting.WinService
                     SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Error(
                         SingletonBaseClass<PrintingServiceLog>.Instance.PrepareStatement(ex),
                         "Label Report Service Exception");
-                    throw;
+                    return;
                 }
 
                 // Clearing the flag after both queries, not before, means a signal set during a
