@@ -77,10 +77,11 @@ namespace CylaLia.LabelPrinting.Core.Services.Connections
 
         public override bool InTransaction()
         {
-            // An open but idle transaction reports false; only Executing or Fetching count.
+            // True while a started transaction is still bound to its connection, whether idle or
+            // running a command.
             if (Transaction == null)
                 return false;
-            return Transaction.Connection.State == ConnectionState.Executing || Transaction.Connection.State == ConnectionState.Fetching;
+            return Transaction.Connection != null;
         }
 
         public override object Clone()
