@@ -161,7 +161,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Raw
             foreach (BaseParameters pa in parameters.BaseParameters.Where(k => !(k.Name.Equals("ReportStatus", StringComparison.CurrentCultureIgnoreCase))))
             {
                 if (pa.ParameterType == typeof(string) || pa.ParameterType == typeof(DateTime))
-                    paramList += "'" + pa.Value?.ToString().Replace("'", "''") + "',";
+                    paramList += "'" + (pa.Value is DateTime date ? date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : pa.Value?.ToString().Replace("'", "''")) + "',";
                 else
                     paramList += pa.Value + ",";
 
