@@ -128,6 +128,32 @@ namespace CylaLia.LabelPrinting.WinService.Tests
         }
 
         [Fact]
+        public void Request_WhoseFirstRuleNamesAMissingTemplate_IsPrintedByTheNextRule()
+        {
+            // Rule 1 names template 9, which the company does not have; rule 2 names PALLET and leaves its card group empty.
+            Sql("INSERT INTO \"" + company + "\".\"@CT_LP_TPLD\" (\"DocEntry\", \"U_Name\") VALUES (1, 'PALLET')");
+            Sql("INSERT INTO \"" + company + "\".\"@CT_LP_TPLR\" (\"DocEntry\", \"U_RuleIndex\", \"U_TransactionType\", \"U_Requester\", \"U_EmpID\", \"U_UserSign\", " +
+                "\"U_DocumentType\", \"U_ItemCode\", \"U_ItemGroup\", \"U_CardCode\", \"U_IgnoreAllOthers\", \"U_TemplateCode\", \"U_Header\") " +
+                "VALUES (1, 1, 'P', 'SAP', -666, -666, 'All', 'All', 'All', 'All', 'N', '9', 'Y'), (2, 2, 'P', 'SAP', -666, -666, 'All', 'All', 'All', 'All', 'N', '1', 'Y')");
+            Service("INSERT INTO \"CT_LP_REPORTREPRESENTATION\" (\"PRINTERCODE\", \"TEMPLATECODE\", \"FILENAME\", \"BLOBDATA\") " +
+                "VALUES (@p0, 'PALLET', 'Pallet.rpt', convert_to('C:\\ProgramData\\Reports\\Labels\\Pallet.rpt', 'UTF8'))");
+            string output = Path.Combine(Path.GetTempPath(), "labelhub-" + Guid.NewGuid().ToString("N"));
+            using (var hub = new LabelHub(0, output))
+            {
+                PrintRequestApiTests.Sql("NORRAZO", "INSERT INTO \"CT_LP_PRINTERPARAMETERS\" (\"PRINTERCODE\", \"PARAMETERNAME\", \"PRINTERTYPE\", \"NVARCHARVALUE\") " +
+                    "VALUES ('" + company + "', 'CTServiceLayer', '" + company + "', @p0), ('" + company + "', 'PrinterName', '" + company + "', 'ZEBRA1')", hub.Address);
+                SingletonBaseClass<LazyValuesClass>.Instance.UpdatePrinters(new List<string> { company });
+                long id = NewRequest();
+
+                Assert.Equal("F", Process(id));
+                JObject print;
+                do Assert.True(hub.Invocations.TryTake(out print, 10000)); while ((string)print["M"] != "Print");
+                Assert.Contains("&lt;TemplateCode&gt;PALLET&lt;/TemplateCode&gt;", File.ReadAllText(Path.Combine(output, "print-1.xml")));
+            }
+            Directory.Delete(output, true);
+        }
+
+        [Fact]
         public void CompanysTemplatesAndTriggers_AreServedByTheWebApi()
         {
             Sql("INSERT INTO \"" + company + "\".\"@CT_LP_TPLD\" (\"DocEntry\", \"U_Name\", \"U_Desc\") VALUES (1, 'PALLET', 'Pallet label'), (2, 'BOX', 'Box label')");
