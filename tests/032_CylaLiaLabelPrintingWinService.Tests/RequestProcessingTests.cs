@@ -207,6 +207,28 @@ namespace CylaLia.LabelPrinting.WinService.Tests
         }
 
         [Fact]
+        public void ReportRequest_WhoseEmailAccountIsGone_IsStillRendered()
+        {
+            // The report rule sends e-mail from account 999999, which the service database does not have.
+            string layout, pdfs = ReportPrinter();
+            Sql("INSERT INTO \"" + company + "\".\"@CT_LP_RDOR\" (\"DocEntry\", \"U_RuleName\", \"U_TransactionType\", \"U_Requester\", \"U_EmpID\", \"U_UserSign\", " +
+                "\"U_DocumentType\", \"U_CardCode\", \"U_CardGroup\", \"U_PrinterCode\", \"U_Report\", \"U_SendEmail\", \"U_AttachPDFToReqDoc\", \"U_Enabled\", " +
+                "\"U_EmailAccount\", \"U_MTo\", \"U_MSubject\", \"U_MBody\") VALUES (1, 'Delivery note', 'P', 'SAP', -666, -666, 'All', 'All', 'All', '" + company + "', " +
+                "'" + company + "', 'Y', 'N', 'Y', 999999, 'shipping@example.com', 'Your delivery', '<p>Your delivery note</p>')");
+            layout = Path.Combine(new ReportManager(dbService).ReportsPath, company + ".rpt");
+            Directory.CreateDirectory(Path.GetDirectoryName(layout));
+            File.WriteAllText(layout, "Delivery note");
+            SingletonBaseClass<LazyValuesClass>.Instance.UpdatePrinters(new List<string> { company });
+            long id = NewRequest();
+
+            string status = ProcessReport(id);
+            Assert.True(status == "F", status + ": " + Scalar("SELECT string_agg(\"MESSAGE\", '; ') FROM \"CT_LP_ERRORLOGS\" WHERE \"REQUESTID\" = " + id));
+            Assert.Single(Directory.GetFiles(pdfs, "*.pdf"));
+            File.Delete(layout);
+            Directory.Delete(pdfs, true);
+        }
+
+        [Fact]
         public void ReportRequest_PdfIsAttachedToTheRequestedDocument()
         {
             // A delivery added through the DI stand-in, the company's attachments folder (OADP), the company's report
