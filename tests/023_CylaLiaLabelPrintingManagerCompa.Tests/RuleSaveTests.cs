@@ -213,6 +213,31 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Tests
             Assert.Equal(0L, ServiceDatabase.Sql(company, "SELECT COUNT(*) FROM \"@CT_LP_ATRG\""));
         }
 
+        // The automatic triggers screen: a trigger added and saved, then removed and saved again on the same screen,
+        // is deleted (the row takes the number the object service gave the stored record).
+        [Fact]
+        public void AutoTrigger_AddedAndRemovedOnTheSameScreen_IsDeleted()
+        {
+            ServiceDatabase.Sql(company, "INSERT INTO \"@CT_LP_TSTS\" (\"DocEntry\", \"U_Name\", \"U_Description\") VALUES (1, '15', 'Delivery')");
+            ServiceDatabase.Sql(company, "INSERT INTO \"@CT_LP_RQRY\" (\"DocEntry\", \"U_TransactionType\") VALUES (3, '15')");
+            var screen = AutoTriggersScreen(new EventAggregator());
+            screen.AddAutoTriggerCommand.Execute(null);
+            var row = screen.AutoTriggers.Single();
+            row.ObjectType = screen.ObjectTypes.Single();
+            row.RequestCode = screen.RequestCodes.Single();
+            row.U_PrinterCode = "P1";
+            row.U_SurveillanceQuery = "SELECT \"DocEntry\" FROM ODLN WHERE \"Printed\" = 'N'";
+            row.U_PostWorkoutQuery = "UPDATE ODLN SET \"Printed\" = 'Y'";
+            screen.UpdateCommand.Execute(null);
+            for (int i = 0; i < 100 && (row.Code == -1 || row.DocEntry == 0); i++) Thread.Sleep(100);
+            Assert.Equal(1L, ServiceDatabase.Sql(company, "SELECT COUNT(*) FROM \"@CT_LP_ATRG\""));
+
+            screen.Selected = row;
+            screen.RemoveAutoTriggerCommand.Execute(null);
+            screen.UpdateCommand.Execute(null);
+            Assert.Equal(0L, ServiceDatabase.Sql(company, "SELECT COUNT(*) FROM \"@CT_LP_ATRG\""));
+        }
+
         // The settings screen (SettingsViewModel): a transaction type added and saved is stored with an empty request
         // query record and the procedures flag; removed and saved, both go.
         [Fact]
