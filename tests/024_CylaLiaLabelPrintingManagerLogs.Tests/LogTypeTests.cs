@@ -17,6 +17,7 @@ namespace CylaLia.LabelPrinting.Manager.Logs.Tests
     /// file of the selected day (CTLPM.yyyy.MM.dd.log in the log folder) instead of the service's (CTLP.…), which the
     /// screen shows first.
     /// </summary>
+    [Collection("Log folder")]
     public class LogTypeTests
     {
         [Fact]
