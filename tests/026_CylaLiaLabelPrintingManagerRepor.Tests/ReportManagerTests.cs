@@ -3,6 +3,10 @@ using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using System.Threading;
+using CylaLia.LabelPrinting.API.Models;
+using CylaLia.LabelPrinting.Core.Database.DataStructure;
+using CylaLia.LabelPrinting.Core.Database.Models;
+using CylaLia.LabelPrinting.Manager.Infrastructure;
 using CommonServiceLocator;
 using CylaLia.LabelPrinting.Core;
 using CylaLia.LabelPrinting.Core.Profile;
@@ -61,6 +65,55 @@ namespace CylaLia.LabelPrinting.Manager.Reports.Tests
                 Assert.Equal(code + code + "P", ServiceDatabase.Sql(ServiceDatabase.Schema,
                     "SELECT \"FILENAME\" FROM \"CT_LP_REPORTREPRESENTATION\" WHERE \"TEMPLATECODE\" = @p0 AND \"PRINTERCODE\" = @p1", code, code + "P"));
                 Assert.Equal(1L, Count(code));
+            }
+            finally
+            {
+                restore();
+                ServiceDatabase.Sql(ServiceDatabase.Schema, "DELETE FROM \"CT_LP_REPORTREPRESENTATION\" WHERE \"TEMPLATECODE\" = @p0", code);
+                ServiceDatabase.Sql(ServiceDatabase.Schema, "DELETE FROM \"CT_LP_PRINTERS\" WHERE \"PRINTERCODE\" = @p0", code + "P");
+                ServiceDatabase.Sql(ServiceDatabase.Schema, "DELETE FROM \"CT_LP_PRINTINGTEMPLATES\" WHERE \"TEMPLATECODE\" = @p0", code);
+            }
+        }
+
+        // The report manager is one shared instance: a printer stored after its first visit is generated for when the
+        // screen is opened again (its lists are read at every visit, not only when it was built).
+        [Fact]
+        public void ManageReports_OpenedAgain_GeneratesForAPrinterStoredSinceTheFirstVisit()
+        {
+            string code = "R" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+            ServiceDatabase.Create();
+            ServiceDatabase.Sql(ServiceDatabase.Schema, "INSERT INTO \"CT_LP_PRINTINGTEMPLATES\" (\"TEMPLATECODE\", \"TEMPLATENAME\", \"DESCRIPTION\") VALUES (@p0, 'Box label', ' ')", code);
+            Action restore = ServiceDatabase.Profile();
+            try
+            {
+                SingletonBaseClass<CurrentProfile>.Instance.InitializeLanguage();
+                var container = new CompositionContainer(new TypeCatalog(typeof(MefServiceLocatorAdapter), typeof(EventAggregator), typeof(MefRegionManager),
+                    typeof(MefRegionNavigationService), typeof(MefRegionNavigationJournal), typeof(MefRegionNavigationContentLoader),
+                    typeof(DatabaseService), typeof(SAPService), typeof(ReportsService), typeof(ReportsViewModel), typeof(ReportManagerViewModel),
+                    typeof(ReportsView), typeof(ReportManagerView)));
+                container.ComposeExportedValue(container);
+                var locator = container.GetExportedValue<IServiceLocator>();
+                ServiceLocator.SetLocatorProvider(() => locator);
+                var regionManager = container.GetExportedValue<IRegionManager>();
+                regionManager.Regions.Add(new SingleActiveRegion { Name = "MainContentRegion" });
+                var region = regionManager.Regions["MainContentRegion"];
+                regionManager.RequestNavigate("MainContentRegion", new Uri("ReportsView", UriKind.Relative));
+                container.GetExportedValue<ReportsViewModel>().ManageReportsCommand.Execute(null);
+                regionManager.RequestNavigate("MainContentRegion", new Uri("ReportsView", UriKind.Relative));
+
+                // A printer stored since then, in the service's list as the printers screen's read puts it there.
+                ServiceDatabase.Sql(ServiceDatabase.Schema, "INSERT INTO \"CT_LP_PRINTERS\" (\"PRINTERCODE\", \"PRINTERNAME\", \"ISENABLED\", \"TYPE\") VALUES (@p0, 'Zebra', true, 'R')", code + "P");
+                container.GetExportedValue<IDatabaseService>().GetItems<InstalledPrinterBM, InstalledPrinterTR>(new DbParameters());
+                container.GetExportedValue<ReportsViewModel>().ManageReportsCommand.Execute(null);
+
+                var manager = Assert.IsType<ReportManagerView>(region.ActiveViews.Single()).DataContext;
+                manager.SelectedTemplate = code;
+                manager.SelectedPrinter = code + "P";
+                manager.GenerateTemplatesCommand.Execute(null);
+
+                for (int i = 0; i < 100 && Count(code) == 0; i++) Thread.Sleep(100);
+                Assert.Equal(code + code + "P", ServiceDatabase.Sql(ServiceDatabase.Schema,
+                    "SELECT \"FILENAME\" FROM \"CT_LP_REPORTREPRESENTATION\" WHERE \"TEMPLATECODE\" = @p0 AND \"PRINTERCODE\" = @p1", code, code + "P"));
             }
             finally
             {
