@@ -918,7 +918,14 @@ namespace CylaLia.LabelPrinting.Manager.Companies.Services
 
             ThreadPool.QueueUserWorkItem(o =>
             {
-                asyncResult.SetComplete(GetRawItems<T, K>(), false);
+                try
+                {
+                    asyncResult.SetComplete(GetRawItems<T, K>(), false);
+                }
+                catch (Exception ex)
+                {
+                    asyncResult.SetComplete(ex, false);
+                }
             }
                 );
             return asyncResult;
