@@ -122,6 +122,8 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
                         tr.ObjectState = TRStateEnumeration.Add;
                         model.Add();
                         added.Remove(row);
+                        // The row keeps the number the object service gave the record, so a later update or delete reaches it.
+                        typeof(TTR).GetProperty("DocEntry").SetValue(row, Convert.ToInt32(sapService.PassDbService().Transformer.GetLatestId()));
                     }
                     else
                     {
