@@ -156,6 +156,26 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Tests
             Assert.Equal(0L, ServiceDatabase.Sql(company, "SELECT COUNT(*) FROM \"@CT_LP_ETRG\""));
         }
 
+        // A grid screen: a row added and saved, then removed and saved again without reading the grid anew, is deleted.
+        [Fact]
+        public void EventTrigger_AddedAndRemovedWithoutReload_IsDeleted()
+        {
+            var screen = new EventTriggersViewModel(new RegionManager(), new EventAggregator(), sap);
+            screen.AddCommand.Execute(null);
+            var row = screen.Rows[0];
+            row.U_ObjectType = "13";
+            row.U_SAP = "Y";
+            row.U_PDC = "N";
+            row.U_WMS = "N";
+            screen.UpdateCommand.Execute(null);
+            Assert.Equal(1L, ServiceDatabase.Sql(company, "SELECT COUNT(*) FROM \"@CT_LP_ETRG\" WHERE \"U_ObjectType\" = '13'"));
+
+            screen.Selected = row;
+            screen.RemoveCommand.Execute(null);
+            screen.UpdateCommand.Execute(null);
+            Assert.Equal(0L, ServiceDatabase.Sql(company, "SELECT COUNT(*) FROM \"@CT_LP_ETRG\""));
+        }
+
         // The content region's navigation service, as Prism hands it to a screen it navigates to (Prism 5 reads a
         // URI's query into the parameters only for a service with a region).
         private static IRegionNavigationService Navigation()
