@@ -390,19 +390,15 @@ namespace CylaLia.AppEngine.Plugins.PDCPlugin.Services
                 }
             }
 
-            int linkLineNum = -1;
-            for(int i = 0; i < pickReceipt.BinAllocations.Count; i++)
+            // Every bin allocation of the picked line is deleted, backwards so a deletion never
+            // shifts a row still to be checked.
+            for(int i = pickReceipt.BinAllocations.Count - 1; i >= 0; i--)
             {
                 pickReceipt.BinAllocations.SetCurrentLine(i);
                 if (pickReceipt.BinAllocations.U_SnAndBnLine == lineNum)
                 {
-                    linkLineNum = i;
+                    pickReceipt.BinAllocations.DelRowAtPos(i);
                 }
-            }
-
-            if (linkLineNum >= 0)
-            {
-                pickReceipt.BinAllocations.DelRowAtPos(linkLineNum);
             }
 
             if (mainLineNum >= 0)
