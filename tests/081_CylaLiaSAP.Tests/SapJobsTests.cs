@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
+using CylaLia.BaseLayer.Connection.Transactions;
 using CylaLia.BaseLayer.DI;
 using Xunit;
 
@@ -137,6 +139,31 @@ namespace CylaLia.SAP.Tests
             {
                 table.Dispose();
             }
+        }
+
+        [Fact]
+        public void TransactionStartsAfterAStartThatFailed()
+        {
+            // A handler before the start refuses it; the next transaction of the company, on another thread, still starts.
+            var token = db.Connection.Token;
+            var context = TransactionManager.GetTransactionContext(token);
+            TransactionNotifyDelegate refuse = (t, e) => { throw new InvalidOperationException("refused"); };
+            context.BeforeTransactionStarted += refuse;
+            try
+            {
+                Assert.Throws<InvalidOperationException>(() => TransactionManager.StartTransaction(token));
+            }
+            finally
+            {
+                context.BeforeTransactionStarted -= refuse;
+            }
+
+            var next = Task.Run(() =>
+            {
+                TransactionManager.StartTransaction(token);
+                TransactionManager.EndTransaction(StopTransactionType.Rollback, token);
+            });
+            Assert.True(next.Wait(TimeSpan.FromSeconds(30)));
         }
 
         private void AddUserField(string table, string name)
