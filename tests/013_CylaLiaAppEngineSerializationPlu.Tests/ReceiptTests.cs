@@ -28,6 +28,42 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tests
         }
 
         /// <summary>
+        /// A serial whose base order is no longer open (its line goes under base entry 0) is received like the others.
+        /// </summary>
+        [Fact]
+        public void SerialOfAnOrderNoLongerOpenIsReceived()
+        {
+            SerialInBin("OB", 504);
+            host.Execute("INSERT INTO \"@CT_SR_OSDO\" (\"Code\", \"Name\", \"DocEntry\", \"U_TransType\", \"U_Status\") VALUES ('ODOC', 'ODOC', 984, '59', 'AC')");
+            host.Execute("INSERT INTO \"@CT_SR_OSDS\" (\"Code\", \"DocEntry\", \"U_BaseEntry\", \"U_BaseDocEntry\", \"U_Direction\", \"U_ItemCode\", \"U_Revision\", \"U_SN\", \"U_STempl\", \"U_Accepted\") VALUES " +
+                         "('9841', 9841, 984, 77, 'Out', 'OB-ITEM', 'R1', 'SN-OB2', 'OB-TPL', 'Y')");
+            LicenceGate.BehindTheGate();
+
+            var received = host.Send(HttpMethod.Post, "serialization/api/SerializationReceipt/ReceiptSerialNumber?docEntryGRPO=56&docEntry=984&baseDocumentType=20&cardCode=V1&whsCode=OB&series=0&binCode=OB-A2&user=1", "");
+            Assert.True(received.IsSuccessStatusCode, received.Content.ReadAsStringAsync().Result);
+            var code = host.Scalar("SELECT \"Code\" FROM \"@CT_SR_OSMD\" WHERE \"U_SN\" = 'SN-OB2' AND \"U_BinCode\" = 'OB-A2'");
+            Assert.NotNull(code);
+            Assert.Equal(0, System.Convert.ToInt32(host.Scalar("SELECT \"U_TransLineNum\" FROM \"@CT_SR_OSTR\" WHERE \"U_ParentCode\" = @p0 AND \"U_TransEntry\" = 56", code)));
+        }
+
+        /// <summary>A document already closed (CL, as a receipt leaves it) is not received again.</summary>
+        [Fact]
+        public void ClosedDocumentIsNotReceivedAgain()
+        {
+            ReceiptInBin("KR", 505);
+            host.Execute("INSERT INTO \"@CT_SR_OSDO\" (\"Code\", \"Name\", \"DocEntry\", \"U_TransType\", \"U_Status\") VALUES ('KDOC', 'KDOC', 985, '59', 'CL')");
+            host.Execute("INSERT INTO \"@CT_SR_OSDB\" (\"Code\", \"DocEntry\", \"U_BaseEntry\", \"U_ItemCode\", \"U_DistNumber\", \"U_Revision\", \"U_ExpiryDate\", \"U_Status\") VALUES ('9851', 9851, 985, 'KR-ITEM', 'B-KR1', 'R1', '2027-06-30', '0')");
+            host.Execute("INSERT INTO \"@CT_SR_OSDS\" (\"Code\", \"DocEntry\", \"U_BaseEntry\", \"U_BaseDocEntry\", \"U_Direction\", \"U_ItemCode\", \"U_Revision\", \"U_SN\", \"U_STempl\", \"U_DistNumber\", \"U_Accepted\") VALUES " +
+                         "('9851', 9851, 985, 0, 'Out', 'KR-ITEM', 'R1', 'SN-KR2', 'KR-TPL', 'B-KR1', 'Y')");
+            LicenceGate.BehindTheGate();
+
+            var saved = host.Send(HttpMethod.Post, "serialization/api/SerializationReceipt/SaveReceiptDocument?docEntry=985&baseDocumentType=59&cardCode=&whsCode=KR&series=0&binCode=KR-A2&user=1", "");
+            Assert.False(saved.IsSuccessStatusCode);
+            Assert.Null(host.Scalar("SELECT \"Code\" FROM \"@CT_SR_OSMD\" WHERE \"U_SN\" = 'SN-KR2'"));
+            Assert.Null(host.Scalar("SELECT B.\"AbsEntry\" FROM \"OBTN\" B WHERE B.\"DistNumber\" = 'B-KR1'"));
+        }
+
+        /// <summary>
         /// The whole receipt of a document from the host's start: the SAP goods receipt with the batch and its bin
         /// allocation, the batch's additional details, the serials received and the document closed.
         /// </summary>
