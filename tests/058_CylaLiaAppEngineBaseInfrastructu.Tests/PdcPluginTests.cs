@@ -514,6 +514,28 @@ namespace CylaLia.AppEngine.Host.Tests
         }
 
         [Fact]
+        public void RemovingAPickOrdersPickedLineRemovesEachOfItsBinAllocations()
+        {
+            var order = OrderFromBillOfMaterials("RMPB");
+            var pick = Post("pdc/api/PickAndPack/CreatePickOrder", new
+            {
+                RequiredItems = order.Items.Where(l => !string.IsNullOrEmpty(l.U_ItemCode)).Select(l => new { l.U_ItemCode, U_BaseEntry = order.DocEntry, U_BaseLineNo = l.U_LineNum, PickedItems = new object[0] })
+            });
+            var docEntry = (int)pick["DocEntry"];
+            var required = (int)pick["RequiredItems"].Single(r => (string)r["U_ItemCode"] == "RMPBC1")["U_LineNum"];
+            // a picked line of 5 taken from two bins (2 and 3)
+            host.Scalar("UPDATE \"@CT_PF_POR1\" SET \"U_PickedQty\" = 5 WHERE \"DocEntry\" = @p0 AND \"U_LineNum\" = @p1", docEntry, required);
+            host.Scalar("INSERT INTO \"@CT_PF_POR2\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_ItemCode\", \"U_Quantity\", \"U_ReqItmLn\") " +
+                "VALUES (@p0, 1, 1, 'RMPBC1', 5, @p1)", docEntry, required);
+            host.Scalar("INSERT INTO \"@CT_PF_POR5\" (\"DocEntry\", \"LineId\", \"U_BinAbsEntry\", \"U_Quantity\", \"U_SnAndBnLine\") " +
+                "VALUES (@p0, 1, 11, 2, 1), (@p0, 2, 12, 3, 1)", docEntry);
+
+            Post("pdc/api/PickAndPack/RemoveLinesFromPickOrder", new { m_Item1 = docEntry, m_Item2 = 1, m_Item3 = required });
+            Assert.Equal(0L, host.Scalar("SELECT count(*) FROM \"@CT_PF_POR2\" WHERE \"DocEntry\" = @p0", docEntry));
+            Assert.Equal(0L, host.Scalar("SELECT count(*) FROM \"@CT_PF_POR5\" WHERE \"DocEntry\" = @p0", docEntry));
+        }
+
+        [Fact]
         public void GenerateBatchGivesTheBatchesOfTheItemsBatchTemplate()
         {
             // the item's batch template and batch settings (its item details): batches valid 30 days, locked and on hold at first
