@@ -362,7 +362,7 @@ namespace CylaLia.LabelPrinting.WinService
                         "Label Service Exception");
                     // Only ODBC and invalid-operation errors are tolerated. Any other exception
                     // ends this thread.
-                    throw;
+                    return;
                 }
 
                 try
@@ -386,7 +386,7 @@ namespace CylaLia.LabelPrinting.WinService
                     SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Error(
                         SingletonBaseClass<PrintingServiceLog>.Instance.PrepareStatement(ex),
                         "Label Report Service Exception");
-                    throw;
+                    return;
                 }
 
                 // Clearing the flag after both queries, not before, means a signal set during a

@@ -458,9 +458,10 @@ namespace CylaLia.ServiceManager
 
             }));
            
-            timerRestart.Stop();
-            timerRestart.Enabled = false;
-            timerRestart.Dispose();
+            var elapsedTimer = (System.Timers.Timer)sender;
+            elapsedTimer.Stop();
+            elapsedTimer.Enabled = false;
+            elapsedTimer.Dispose();
 
         }
 
@@ -729,9 +730,10 @@ private string getSettingsExeByServiceName(string serviceName)
                     bwerror = false;
                 }));
 
-            timer.Stop();
-            timer.Enabled = false;
-            timer.Dispose();
+            var elapsedTimer = (System.Timers.Timer)sender;
+            elapsedTimer.Stop();
+            elapsedTimer.Enabled = false;
+            elapsedTimer.Dispose();
 
         }
         private void btnOK_Click(object sender, RoutedEventArgs e)

@@ -1,11 +1,14 @@
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using CylaLia.Core2.Connection;
 using CylaLia.Core2.DI.Database;
 using CylaLia.Core2.DI.Database.Bulk;
 using CylaLia.License.Data.Models.DatabaseCredentials;
 using CylaLia.Core2.DI.Setup.UDO;
 using CylaLia.Core2.DI.Setup.UDO.Model;
+using CylaLia.Core2.DI.Tools;
+using CylaLia.Core2.PrintLabels.Data;
 using CylaLia.Core2.Tests.Udo;
 using CylaLia.Core2.Translations;
 using Xunit;
@@ -57,6 +60,36 @@ namespace CylaLia.Core2.Tests
         }
 
         [Fact]
+        public void DocumentAuthorizationKeepsItsParentEntry()
+        {
+            var table = new Tasks.TaskTable(ConnectionManager.GetConnection(db.Token));
+            table.InstallDocumentAuthorization();
+            Assert.Equal(1L, db.Scalar("SELECT count(*) FROM \"OUPT\" WHERE \"PermId\" = @p0", "CYL_TASK"));
+            Assert.Equal("CYL_TASK", db.Scalar("SELECT \"Father\" FROM \"OUPT\" WHERE \"PermId\" = @p0", "CYL_TASK_D"));
+        }
+
+        [Fact]
+        public void PrintRequestsAreBuiltOnePerRow()
+        {
+            db.Sql("CREATE TABLE \"CYL_LABEL_ROWS\" (\"ItemCode\" varchar(20), \"Quantity\" numeric(19,6))");
+            db.Sql("INSERT INTO \"CYL_LABEL_ROWS\" VALUES ('A1', 1), ('B2', 2), ('C3', 3)");
+            var qm = new QueryManager { CommandText = "SELECT \"ItemCode\", \"Quantity\" FROM \"CYL_LABEL_ROWS\" ORDER BY \"ItemCode\"" };
+            using (var rs = qm.Execute(db.Token))
+            {
+                var requests = RequestData.CreateRequests(rs);
+                Assert.Equal(new[] { "A1", "B2", "C3" }, requests.Select(r => (string)r["ItemCode"]).ToArray());
+            }
+        }
+
+        [Fact]
+        public void PriceIsReadFromPriceList()
+        {
+            db.Sql("CREATE TABLE IF NOT EXISTS \"ITM1\" (\"ItemCode\" varchar(50), \"PriceList\" integer, \"Price\" numeric(19,6))");
+            db.Sql("INSERT INTO \"ITM1\" (\"ItemCode\", \"PriceList\", \"Price\") VALUES ('PRICED', 2, 12.5)");
+            Assert.Equal(12.5, ItemUtils.GetPriceFormPriceList(db.Token, "PRICED", "2"));
+        }
+
+        [Fact]
         public void UdoBeanAddedReadUpdatedAndRemoved()
         {
             new ColorTable(ConnectionManager.GetConnection(db.Token)).Register();
@@ -79,6 +112,49 @@ namespace CylaLia.Core2.Tests
 
             Assert.Equal(0, read.Delete());
             Assert.Equal(0L, db.Scalar("SELECT count(*) FROM \"@CYL_COLOR\""));
+        }
+
+        [Fact]
+        public void DocumentUdoBeanUpdatedByItsDocEntry()
+        {
+            new NoteTable(ConnectionManager.GetConnection(db.Token)).Register();
+            CoreManager.InitializeLibrary(new TestLibrary());
+
+            var note = CoreManager.GetUDO<Note>(db.Token);
+            note.U_Text = "first";
+            Assert.Equal(0, note.Add());
+            var docEntry = note.GetLastObjectCode().ToString();
+
+            var read = CoreManager.GetUDO<Note>(db.Token);
+            Assert.Equal(0, read.GetByKey(docEntry));
+            read.U_Text = "second";
+            Assert.Equal(0, read.Update());
+            Assert.Equal("second", db.Scalar("SELECT \"U_Text\" FROM \"@CYL_NOTE\" WHERE \"DocEntry\" = " + int.Parse(docEntry)));
+        }
+
+        [Fact]
+        public void DecimalQueryParameterKeepsItsPointUnderCommaCulture()
+        {
+            db.Sql("CREATE TABLE \"CYL_QTY\" (\"Code\" varchar(10), \"Qty\" numeric(19,6))");
+            db.Sql("INSERT INTO \"CYL_QTY\" VALUES ('A', 2), ('B', 3)");
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pl-PL");
+            try
+            {
+                var qm = new QueryManager { CommandText = "SELECT \"Code\" FROM \"CYL_QTY\" WHERE \"Qty\" > @Qty" };
+                qm.AddParameter("Qty", 2.5m);
+                using (var rs = qm.Execute(db.Token))
+                {
+                    Assert.False(rs.EoF);
+                    Assert.Equal("B", rs.Fields.Item("Code").Value);
+                    rs.MoveNext();
+                    Assert.True(rs.EoF);
+                }
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -156,6 +156,26 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Tests
             Assert.Equal(0L, ServiceDatabase.Sql(company, "SELECT COUNT(*) FROM \"@CT_LP_ETRG\""));
         }
 
+        // A grid screen: a row added and saved, then removed and saved again without reading the grid anew, is deleted.
+        [Fact]
+        public void EventTrigger_AddedAndRemovedWithoutReload_IsDeleted()
+        {
+            var screen = new EventTriggersViewModel(new RegionManager(), new EventAggregator(), sap);
+            screen.AddCommand.Execute(null);
+            var row = screen.Rows[0];
+            row.U_ObjectType = "13";
+            row.U_SAP = "Y";
+            row.U_PDC = "N";
+            row.U_WMS = "N";
+            screen.UpdateCommand.Execute(null);
+            Assert.Equal(1L, ServiceDatabase.Sql(company, "SELECT COUNT(*) FROM \"@CT_LP_ETRG\" WHERE \"U_ObjectType\" = '13'"));
+
+            screen.Selected = row;
+            screen.RemoveCommand.Execute(null);
+            screen.UpdateCommand.Execute(null);
+            Assert.Equal(0L, ServiceDatabase.Sql(company, "SELECT COUNT(*) FROM \"@CT_LP_ETRG\""));
+        }
+
         // The content region's navigation service, as Prism hands it to a screen it navigates to (Prism 5 reads a
         // URI's query into the parameters only for a service with a region).
         private static IRegionNavigationService Navigation()
@@ -210,6 +230,31 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Tests
             reopened.Selected = reopened.AutoTriggers[0];
             reopened.RemoveAutoTriggerCommand.Execute(null);
             reopened.UpdateCommand.Execute(null);
+            Assert.Equal(0L, ServiceDatabase.Sql(company, "SELECT COUNT(*) FROM \"@CT_LP_ATRG\""));
+        }
+
+        // The automatic triggers screen: a trigger added and saved, then removed and saved again on the same screen,
+        // is deleted (the row takes the number the object service gave the stored record).
+        [Fact]
+        public void AutoTrigger_AddedAndRemovedOnTheSameScreen_IsDeleted()
+        {
+            ServiceDatabase.Sql(company, "INSERT INTO \"@CT_LP_TSTS\" (\"DocEntry\", \"U_Name\", \"U_Description\") VALUES (1, '15', 'Delivery')");
+            ServiceDatabase.Sql(company, "INSERT INTO \"@CT_LP_RQRY\" (\"DocEntry\", \"U_TransactionType\") VALUES (3, '15')");
+            var screen = AutoTriggersScreen(new EventAggregator());
+            screen.AddAutoTriggerCommand.Execute(null);
+            var row = screen.AutoTriggers.Single();
+            row.ObjectType = screen.ObjectTypes.Single();
+            row.RequestCode = screen.RequestCodes.Single();
+            row.U_PrinterCode = "P1";
+            row.U_SurveillanceQuery = "SELECT \"DocEntry\" FROM ODLN WHERE \"Printed\" = 'N'";
+            row.U_PostWorkoutQuery = "UPDATE ODLN SET \"Printed\" = 'Y'";
+            screen.UpdateCommand.Execute(null);
+            for (int i = 0; i < 100 && (row.Code == -1 || row.DocEntry == 0); i++) Thread.Sleep(100);
+            Assert.Equal(1L, ServiceDatabase.Sql(company, "SELECT COUNT(*) FROM \"@CT_LP_ATRG\""));
+
+            screen.Selected = row;
+            screen.RemoveAutoTriggerCommand.Execute(null);
+            screen.UpdateCommand.Execute(null);
             Assert.Equal(0L, ServiceDatabase.Sql(company, "SELECT COUNT(*) FROM \"@CT_LP_ATRG\""));
         }
 

@@ -24,12 +24,13 @@ namespace CylaLia.Scales.Radwag
         #region IScale Members
 
         /// <summary>
-        /// A response counts as complete only once it ends in CR LF, so a partial frame never sets
-        /// CommandExecuted.
+        /// Gets only the latest fragment. A response counts as complete once it ends in LF, so a
+        /// partial frame never sets CommandExecuted, and a reply split between CR and LF still
+        /// completes.
         /// </summary>
         protected sealed override bool CheckIfDataFinishDownloading(string readData)
         {
-            return readData.EndsWith("\r\n");
+            return readData.EndsWith("\n");
         }
 
         /// <summary>
@@ -56,9 +57,17 @@ namespace CylaLia.Scales.Radwag
                 if (CommandExecuted)
                 {
                     Log.Debug("Data from scale: {0}", DataReceived);
-                    return parseWeight(DataReceived);
+                    result = parseWeight(DataReceived);
                 }
-                result = -1;
+                else
+                {
+                    result = -1;
+                }
+
+                if (isContinoues)
+                {
+                    EnableContinuesReading();
+                }
             }
             else
             {

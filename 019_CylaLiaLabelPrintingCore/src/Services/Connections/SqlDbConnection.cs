@@ -77,10 +77,11 @@ namespace CylaLia.LabelPrinting.Core.Services.Connections
 
         public override bool InTransaction()
         {
-            // An open but idle transaction reports false; only Executing or Fetching count.
+            // True while a started transaction is still bound to its connection, whether idle or
+            // running a command.
             if (Transaction == null)
                 return false;
-            return Transaction.Connection.State == ConnectionState.Executing || Transaction.Connection.State == ConnectionState.Fetching;
+            return Transaction.Connection != null;
         }
 
         public override object Clone()
@@ -90,7 +91,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Connections
         }
 
         /// <summary>
-        /// The connection is closed here only when a transaction is still pending.
+        /// A pending transaction is ended here, and the connection is always disposed.
         /// </summary>
         public override void Dispose()
         {
@@ -100,6 +101,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Connections
                 Transaction.Connection.Dispose();
                 Transaction.Dispose();
             }
+            Connection?.Dispose();
         }
 
         public override IDataMapper CreateMaper()

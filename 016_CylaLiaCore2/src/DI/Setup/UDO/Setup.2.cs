@@ -8,6 +8,8 @@ namespace CylaLia.Core2.DI.Setup.UDO
 {
     public partial class Setup
     {
+        private Assembly _setupCallerAssembly;
+
         public Setup(string token, List<ICustomField> userfields)
         {
             // This list and the flag are set before the try block, so they are initialised even if
@@ -17,6 +19,7 @@ namespace CylaLia.Core2.DI.Setup.UDO
             try
             {
                 Token = token;
+                _setupCallerAssembly = Assembly.GetCallingAssembly();
                 // Token must be assigned before this call, because each custom action created
                 // during the scan copies this.Token. Moving the assignment below the call would
                 // leave every action with an unset token.
@@ -46,10 +49,8 @@ namespace CylaLia.Core2.DI.Setup.UDO
             // throws something other than ReflectionTypeLoadException.
             TablesToCheck = new List<object>();
             // GetTablesToCheck is only called from the constructor in this class. The scanned
-            // assembly is therefore the one this class is compiled into, not whichever assembly
-            // creates Setup. Calling this method from another assembly changes which types are
-            // found.
-            System.Reflection.Assembly asm = Assembly.GetCallingAssembly();
+            // assembly is the one that creates Setup, captured in the constructor.
+            System.Reflection.Assembly asm = _setupCallerAssembly;
             List<Type> TablesTypes = new List<Type>();
             List<Type> ReportTypes = new List<Type>();
             List<Type> AuthorizationTypes = new List<Type>();
@@ -57,9 +58,9 @@ namespace CylaLia.Core2.DI.Setup.UDO
 
             try
             {
-                // If GetTypes throws here, the whole loop stops. All four type lists then stay
-                // empty, so nothing is found to install.
-                foreach (Type t in asm.GetTypes())
+                // If GetTypes throws ReflectionTypeLoadException, the types that did load are
+                // still scanned and only the failing ones are left out.
+                foreach (Type t in GetLoadableTypes(asm))
                 {
                     if (t.Namespace != null)
                     {

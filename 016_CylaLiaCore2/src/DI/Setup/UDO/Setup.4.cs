@@ -249,6 +249,12 @@ namespace CylaLia.Core2.DI.Setup.UDO
                     if (field.EditSize < fieldSize) field.EditSize = fieldSize;
                     field.Mandatory = fieldToUpdate.Mandatory;
                     ValidValuesMD valid = field.ValidValues;
+                    var existingValues = new HashSet<string>();
+                    for (int i = 0; i < valid.Count; i++)
+                    {
+                        valid.SetCurrentLine(i);
+                        existingValues.Add(valid.Value);
+                    }
                     // Moves to the last existing valid value so the new values are written after
                     // the ones already stored on the field.
                     valid.SetCurrentLine(valid.Count - 1);
@@ -259,17 +265,20 @@ namespace CylaLia.Core2.DI.Setup.UDO
                     if (valid.Count > 1 || (valid.Count == 1 && !string.IsNullOrEmpty(valid.Value))) valid.Add();
                     foreach (KeyValuePair<string, string> m in fieldToUpdate.ValidValuesMD)
                     {
+                        if (existingValues.Contains(m.Key)) continue;
                         valid.Value = m.Key;
                         valid.Description = m.Value;
                         valid.Add();
                     }
                     field.DefaultValue = fieldToUpdate.DefaultValue;
-                    // A non-zero return code means the update failed; the error text is read but
-                    // not reported, so the loop continues with the next field.
+                    // A non-zero return code means the update failed; the error text is raised as
+                    // an exception, which skips the remaining fields.
                     int res = field.Update();
                     if (res != 0)
                     {
                         string msg = ConnectionHolder.GetCompany(Token).GetLastErrorDescription();
+                        global::CylaLia.Core2.DI.Tools.Memory.ReleaseComObject(field);
+                        throw new Exception(msg);
                     }
                     // Releases the COM object on every pass so that a new UserFieldsMD object is
                     // created for each field.
@@ -310,11 +319,14 @@ namespace CylaLia.Core2.DI.Setup.UDO
                     }
                     field.DefaultValue = ((ICustomField)item.Current).DefaultValue;
                     // A non-zero return code means the field was not created; as with updates, the
-                    // failure is not added to the result.
+                    // error text is raised as an exception.
                     int res = field.Add();
                     if (res != 0)
                     {
                         string msg = ConnectionHolder.GetCompany(Token).GetLastErrorDescription();
+                        global::CylaLia.Core2.DI.Tools.Memory.ReleaseComObject(valid);
+                        global::CylaLia.Core2.DI.Tools.Memory.ReleaseComObject(field);
+                        throw new Exception(msg);
                     }
                     global::CylaLia.Core2.DI.Tools.Memory.ReleaseComObject(valid);
                     global::CylaLia.Core2.DI.Tools.Memory.ReleaseComObject(field);

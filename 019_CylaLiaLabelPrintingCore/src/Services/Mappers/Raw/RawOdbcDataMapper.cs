@@ -81,7 +81,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Raw
                     }
                     else
                     {
-                        conditionalQuery += string.Format(@"""{0}"" = {1} AND ", (isNorraZo) ? pa.Name.ToUpper(CultureInfo.InvariantCulture) : pa.Name, pa.Value.ToString().Replace("'", "''"));
+                        conditionalQuery += string.Format(@"""{0}"" = {1} AND ", (isNorraZo) ? pa.Name.ToUpper(CultureInfo.InvariantCulture) : pa.Name, Convert.ToString(pa.Value, CultureInfo.InvariantCulture).Replace("'", "''"));
                     }
 
                 }
@@ -132,7 +132,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Raw
                     }
                     else
                     {
-                        conditionalQuery += string.Format(@"(""{0}"" >= {1} AND ""{0}"" <= {2}) AND ", (isNorraZo) ? pa.Name.ToUpper(CultureInfo.InvariantCulture) : pa.Name, pa.GetFirst().Value, pa.GetSecond().Value);
+                        conditionalQuery += string.Format(CultureInfo.InvariantCulture, @"(""{0}"" >= {1} AND ""{0}"" <= {2}) AND ", (isNorraZo) ? pa.Name.ToUpper(CultureInfo.InvariantCulture) : pa.Name, pa.GetFirst().Value, pa.GetSecond().Value);
                     }
 
                 }
@@ -161,7 +161,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Raw
             foreach (BaseParameters pa in parameters.BaseParameters.Where(k => !(k.Name.Equals("ReportStatus", StringComparison.CurrentCultureIgnoreCase))))
             {
                 if (pa.ParameterType == typeof(string) || pa.ParameterType == typeof(DateTime))
-                    paramList += "'" + pa.Value?.ToString().Replace("'", "''") + "',";
+                    paramList += "'" + (pa.Value is DateTime date ? date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) : pa.Value?.ToString().Replace("'", "''")) + "',";
                 else
                     paramList += pa.Value + ",";
 

@@ -156,10 +156,13 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                 upf = upt.UserPermissionForms;
                 // The first form type fills the entry's initial line, and each Add opens the next
                 // one.
+                bool firstForm = true;
                 foreach (string item in docAuthorizationInfo.FormType)
                 {
+                    if (!firstForm)
+                        upf.Add();
+                    firstForm = false;
                     upf.FormType = item;
-                    upf.Add();
                 }
                 ret = upt.Add();
             }
@@ -442,7 +445,8 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                     user.UserPermission.Add();
                 user.UserPermission.PermissionID = docAuthorizationInfo.PermissionID;
                 user.UserPermission.Permission = GetPerm(userAuth.Value);
-                user.Update();
+                if (user.Update() != 0)
+                    CylaLia.Core2.Exceptions.ExceptionHandler.RegisterError("Saving permission " + docAuthorizationInfo.PermissionID + " for user " + userAuth.Key + " failed: " + ConnectionHolder.GetCompany(Token).GetLastErrorDescription(), true);
             }
         }
     }
