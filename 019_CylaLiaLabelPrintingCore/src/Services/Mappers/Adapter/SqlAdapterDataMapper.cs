@@ -279,19 +279,10 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Adapter
                 string q = stringQuery + (!string.IsNullOrEmpty(whereClause) ? " WHERE " + whereClause : string.Empty);
             return q;
         }
-        // Callers hand string values already wrapped in quotes; the quotes are taken off and the
-        // text quoted again with its own quotes doubled.
-        private static string QuoteProcedureValue(object value)
-        {
-            string text = value == null ? string.Empty : value.ToString();
-            if (text.Length >= 2 && text[0] == '\'' && text[text.Length - 1] == '\'')
-                text = text.Substring(1, text.Length - 2);
-            return "'" + text.Replace("'", "''") + "'";
-        }
         private string ProcedureSelect(string dbname, string tablename, string schema, IList<BaseParameters> parameters)
         {
             string str1 = string.Empty;
-            string str2 = string.Join<object>(",", parameters.Select<BaseParameters, object>((c => c.ParameterType == typeof(string) ? QuoteProcedureValue(c.Value) : c.Value)));
+            string str2 = string.Join<object>(",", parameters.Select<BaseParameters, object>((c => c.ParameterType == typeof(string) ? Raw.RawSqlDataMapper.QuoteProcedureValue(c.Value) : c.Value)));
             return string.Format("SELECT * FROM [{0}].[{1}].[{2}]({3})", (object)dbname, (object)schema, (object)tablename, (object)str2);
         }
         public override object Clone()

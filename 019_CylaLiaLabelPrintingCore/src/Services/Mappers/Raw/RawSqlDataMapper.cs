@@ -85,7 +85,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Raw
             return procedureQuery;
         }
 
-        private static string QuoteProcedureValue(object value)
+        internal static string QuoteProcedureValue(object value)
         {
             string text = value == null ? string.Empty : value.ToString();
             if (text.Length >= 2 && text[0] == '\'' && text[text.Length - 1] == '\'')
