@@ -7,6 +7,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Npgsql;
@@ -33,6 +34,10 @@ namespace CylaLia.AppEngine.Host.Tests
 
         public PluginHostFixture()
         {
+            // The host's jobs wait on the host's own HTTP answers (ProcessForce's update asks the AppEngine's start page,
+            // allowing it 1.5 s): the pool has threads to answer at once, as on a machine with more cores.
+            ThreadPool.GetMinThreads(out var workers, out var ports);
+            ThreadPool.SetMinThreads(Math.Max(workers, 16), Math.Max(ports, 16));
             Admin("CREATE DATABASE \"" + CompanyDB + "\"");
             Hub = new HubServer("http://127.0.0.1:" + FreePort() + "/").MapHub("EventBus", new EventBusHub());
             Hub.Start();
