@@ -62,6 +62,17 @@ namespace CylaLia.ProcessForce.Scheduling.Tests
         }
 
         [Fact]
+        public void FailedRescheduleThrowsAndKeepsTheBaseQuantity()
+        {
+            var baseTask = PartlyWorkedTask(100, 30);
+            var input = Input(baseTask);
+            input[RescheduleTask.SETTINGS] = null;
+
+            Assert.ThrowsAny<Exception>(() => new RescheduleTask().Action(input));
+            Assert.Equal(100, baseTask.Data.Quantity);
+        }
+
+        [Fact]
         public void MissingOrWrongBaseTaskIsRejected()
         {
             Assert.Throws<ParametersNotValidException>(() => new RescheduleTask().Action(new Dictionary<string, object>()));

@@ -46,6 +46,7 @@ namespace CylaLia.ProcessForce.Scheduling.Actions.Impl
             this.Parameters.Add(BASEDATESMARK,
                 new BaseTimes((ITimes)baseTask.Data));
             this.Parameters.Add(BASETASK, baseTask);
+            double originalQuantity = baseTask.Data.Quantity;
             try
             {
                 // Computed before Quantity is overwritten below; e.g. quantity 100 with 30 worked
@@ -90,7 +91,9 @@ namespace CylaLia.ProcessForce.Scheduling.Actions.Impl
             }
             catch
             {
+                baseTask.Data.Quantity = originalQuantity;
                 baseTask.Data.Status = TaskStatus.PartialyBooked;
+                throw;
             }
         }
 
