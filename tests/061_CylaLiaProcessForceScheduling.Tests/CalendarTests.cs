@@ -56,6 +56,13 @@ namespace CylaLia.ProcessForce.Scheduling.Tests
         }
 
         [Fact]
+        public void PreviousWorkingTimeAtTheEndOfAShiftIsThatEnd()
+        {
+            // 12:00 ends the morning shift and comes before the afternoon one.
+            Assert.Equal(Monday.AddHours(12), Calendar().GetPreviousWorkingTime(Monday.AddHours(12)));
+        }
+
+        [Fact]
         public void DatedExceptionReplacesTheStandardDay()
         {
             var calendar = Calendar();

@@ -193,7 +193,7 @@ namespace CylaLia.ProcessForce.Scheduling.Callendars
                                 {
                                     // Between intervals, the result is the end of the latest
                                     // interval that finished before current.
-                                    getPreviousWorkingTime = ITimeIntervals.Where<ITimeInterval>(p => p.ToDate < current).OrderByDescending<ITimeInterval, System.DateTime>(k => k.ToDate).FirstOrDefault<ITimeInterval>().ToDate;
+                                    getPreviousWorkingTime = ITimeIntervals.Where<ITimeInterval>(p => p.ToDate <= current).OrderByDescending<ITimeInterval, System.DateTime>(k => k.ToDate).FirstOrDefault<ITimeInterval>().ToDate;
                                 }
                             }
                         }
