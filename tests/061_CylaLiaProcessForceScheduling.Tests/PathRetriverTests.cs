@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CylaLia.ProcessForce.Scheduling.ScheduleManager;
 using CylaLia.ProcessForce.Scheduling.Task;
+using CylaLia.ProcessForce.Scheduling.Task.Entities;
 using Xunit;
 
 namespace CylaLia.ProcessForce.Scheduling.Tests
@@ -98,6 +99,42 @@ namespace CylaLia.ProcessForce.Scheduling.Tests
         }
 
         [Fact]
+        public void LockedOperationTwoStepsBackIsReported()
+        {
+            var mor = Orders.Order(1);
+            var op10 = Orders.Operation(mor, 10);
+            var op20 = Orders.Operation(mor, 20, op10);
+            var op30 = Orders.Operation(mor, 30, op20);
+            op10.Locked = true;
+
+            bool hadLocked;
+            var path = new PathRetriver().GetPathToCalculate(mor, op30, true, new SchedulingContainer(), out hadLocked);
+
+            Assert.True(hadLocked);
+            Assert.DoesNotContain(op10, path);
+        }
+
+        [Fact]
+        public void LockedSuccessorIsReported()
+        {
+            // 10 -> 20 -> 30 -> 40 with 40 locked; 20 changes.
+            var mor = Orders.Order(1);
+            var op10 = Orders.Operation(mor, 10);
+            var op20 = Orders.Operation(mor, 20, op10);
+            var op30 = Orders.Operation(mor, 30, op20);
+            var op40 = Orders.Operation(mor, 40, op30);
+            op40.Locked = true;
+            var entity = new ManufacturingOrderEntity(mor, new SchedulingContainer(true), true);
+
+            bool hadLocked, entityHadLocked;
+            new PathRetriver().GetPathToCalculate(mor, op20, true, new SchedulingContainer(), out hadLocked);
+            new PathRetriver().GetPathToCalculate(entity, entity.Operations.First(p => p.Data == op20), true, out entityHadLocked);
+
+            Assert.True(hadLocked);
+            Assert.True(entityHadLocked);
+        }
+
+        [Fact]
         public void RelatedOrdersAreGroupedAndLevelledFromTheLastOne()
         {
             // Order 1 feeds order 2, which feeds order 3; order 4 stands alone.
@@ -115,6 +152,21 @@ namespace CylaLia.ProcessForce.Scheduling.Tests
             Assert.Equal(new IManufacturingOrderTask[] { m1, m2, m3 }, chain);
             Assert.Equal(new[] { 3, 2, 1, 1 }, new[] { m1.Level, m2.Level, m3.Level, m4.Level });
             Assert.Equal(new IManufacturingOrderTask[] { m2 }, m1.Sucessors);
+        }
+
+        [Fact]
+        public void OrderReachedByALongerRouteGetsTheHigherLevel()
+        {
+            // Order 1 feeds orders 2 and 3, and order 2 feeds order 3.
+            var m1 = Orders.Order(1);
+            var m2 = Orders.Order(2);
+            var m3 = Orders.Order(3);
+            var relations = new List<Tuple<int, int>> { Tuple.Create(1, 3), Tuple.Create(1, 2), Tuple.Create(2, 3) };
+
+            new PathRetriver().GetListOfMorsConsideringAdvancedRelations(
+                new List<IManufacturingOrderTask> { m1, m2, m3 }, relations);
+
+            Assert.Equal(new[] { 3, 2, 1 }, new[] { m1.Level, m2.Level, m3.Level });
         }
     }
 }

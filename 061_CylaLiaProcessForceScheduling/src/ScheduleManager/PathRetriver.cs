@@ -266,6 +266,8 @@ namespace CylaLia.ProcessForce.Scheduling.ScheduleManager
             entity.ClearVisited();
             bool foundlocked = false;
             res.AddRange(this.GetDirectSuccessorsInWorkOrder(op, out foundlocked, ommitLocked));
+            if (foundlocked)
+                HadLocked = true;
 
             var result = res.Select(p => p.Data).ToList();
 
@@ -327,6 +329,8 @@ namespace CylaLia.ProcessForce.Scheduling.ScheduleManager
                     bool foundLocked = false;
                     var succResult = this.GetDirectSuccessorsInWorkOrder(pd, out foundLocked, ommitLocked);
                     pr.AddRange(succResult);
+                    if (foundLocked)
+                        HadLocked = true;
                 }
 
                 // Successor walks from several predecessors overlap, so duplicates are removed,
@@ -337,6 +341,8 @@ namespace CylaLia.ProcessForce.Scheduling.ScheduleManager
             {
                 bool foundLocked = false;
                 pr.AddRange(this.GetDirectSuccessorsInWorkOrder(res, out foundLocked, ommitLocked));
+                if (foundLocked)
+                    HadLocked = true;
             }
 
             return pr;
@@ -471,9 +477,8 @@ namespace CylaLia.ProcessForce.Scheduling.ScheduleManager
                         foundLocked = foundLock;
                 }
 
-                // Overwrites the result of the loop above: only a locked direct predecessor counts
-                // from here.
-                foundLocked = operation.Predacessors.Any(p => !(p.FromEntity as IOperationEntity).Data.CanMove());
+                // A locked direct predecessor is added to the result of the loop above.
+                foundLocked = foundLocked || operation.Predacessors.Any(p => !(p.FromEntity as IOperationEntity).Data.CanMove());
 
                 if (!operation.Visited & operation.Data.CanMove())
                 {
@@ -482,7 +487,7 @@ namespace CylaLia.ProcessForce.Scheduling.ScheduleManager
                 }
                 else if (!operation.Data.CanMove())
                 {
-                    foundLocked = false;
+                    foundLocked = true;
                 }
             }
 
@@ -743,8 +748,8 @@ namespace CylaLia.ProcessForce.Scheduling.ScheduleManager
 
         /// <summary>
         /// Orders with no successors get level 1, and each step through predecessors adds one. The
-        /// first level reached wins, so an order reached by routes of length 2 and 3 keeps
-        /// whichever route was walked first.
+        /// highest level reached wins, so an order reached by routes of length 2 and 3 keeps the
+        /// level of the longer route.
         /// </summary>
         private void SetLevels(List<List<IManufacturingOrderTask>> groupsOfMors)
         {
@@ -760,19 +765,24 @@ namespace CylaLia.ProcessForce.Scheduling.ScheduleManager
 
         private void SetCurrentLevelToCurrentMorRecursive(int level, IManufacturingOrderTask mor, ref List<IManufacturingOrderTask> alreadySetMors)
         {
-            // The walk still goes on through an order that already has a level; looped predecessor
-            // links would recurse without end.
-            if (!alreadySetMors.Contains(mor))
-            {
-                mor.Level = level;
-                alreadySetMors.Add(mor);
-            }
+            // The walk goes on through an order only when its level rises; an order already on the
+            // current walk is not entered again, so looped predecessor links end.
+            if (alreadySetMors.Contains(mor) && (mor.Level >= level || levelPath.Contains(mor)))
+                return;
 
+            if (!alreadySetMors.Contains(mor))
+                alreadySetMors.Add(mor);
+            mor.Level = level;
+
+            levelPath.Add(mor);
             foreach (var predacesor in mor.Predacessor)
             {
                 SetCurrentLevelToCurrentMorRecursive(level + 1, predacesor, ref alreadySetMors);
             }
+            levelPath.Remove(mor);
         }
+
+        private readonly List<IManufacturingOrderTask> levelPath = new List<IManufacturingOrderTask>();
 
         internal List<List<IManufacturingOrderTask>> GroupOfMors(List<IManufacturingOrderTask> initialListOfMors)
         {
