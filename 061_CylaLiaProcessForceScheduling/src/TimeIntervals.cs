@@ -80,7 +80,7 @@ namespace CylaLia.ProcessForce.Scheduling
                                       && p.ToDate <= interval.ToDate) > 0)
             {
                 _times.RemoveAll(p => p.FromDate >= interval.FromDate && p.ToDate <= interval.ToDate);
-                Add(interval.Clone() as ITimeInterval);
+                Add(interval);
                 return;
             }
 
@@ -91,7 +91,7 @@ namespace CylaLia.ProcessForce.Scheduling
                             || (p.FromDate < interval.ToDate && p.ToDate >= interval.ToDate)).OrderBy(p => p.FromDate);
 
             // Clipping works on a clone, so the caller's instance is never stored or changed.
-            ITimeInterval t = interval.Clone() as ITimeInterval;
+            ITimeInterval t = new TimeInterval(interval.FromDate, interval.ToDate, interval.Remarks, interval.Reference);
             foreach (var l in inIntervals)
             {
                 // For example, existing 8:00-10:00 and new 9:00-12:00 become new 10:00-12:00.

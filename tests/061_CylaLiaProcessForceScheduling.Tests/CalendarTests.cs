@@ -86,6 +86,18 @@ namespace CylaLia.ProcessForce.Scheduling.Tests
         }
 
         [Fact]
+        public void ClippedIntervalKeepsItsReference()
+        {
+            var order = Orders.Order(1);
+            var intervals = new TimeIntervals();
+            intervals.Add(new TimeInterval(Monday.AddHours(8), Monday.AddHours(10)));
+            intervals.Add(new TimeInterval(Monday.AddHours(9), Monday.AddHours(12), "booked", order));
+
+            Assert.Equal(Monday.AddHours(10), intervals[1].FromDate);
+            Assert.Same(order, intervals[1].Reference);
+        }
+
+        [Fact]
         public void IntervalEndingBeforeItsStartIsRejected()
         {
             Assert.Throws<Exception>(() => new TimeInterval(Monday.AddHours(10), Monday.AddHours(9)));

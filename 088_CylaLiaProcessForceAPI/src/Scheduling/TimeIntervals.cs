@@ -89,11 +89,12 @@ namespace CylaLia.ProcessForce.API.Scheduling
             if (this._times.Count(p => p.FromDate >= interval.FromDate && p.ToDate <= interval.ToDate) > 0)
             {
                 _times.RemoveAll(p => p.FromDate >= interval.FromDate && p.ToDate <= interval.ToDate);
-                this.Add(interval.Clone() as ITimeInterval);
+                this.Add(interval);
                 return;
             }
 
             var d = interval.Clone() as ITimeInterval;
+            d.Reference = interval.Reference;
 
             // Partial overlaps are cut off rather than joined, so stored intervals never overlap.
             // Example: with 08:00-12:00 stored, adding 10:00-14:00 stores only 12:00-14:00.
