@@ -17,10 +17,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
         /// </summary>
         protected override void UdoToModel(IBillOfMaterial udo, BillOfMaterialRouting model)
         {
-            // Unlike every child table below, operation rows are not filtered by IsRowFilled, so
-            // each operation row is copied, empty ones included. ToList takes a snapshot so
+            // Like every child table below, operation rows are filtered by IsRowFilled, so
+            // empty ones are skipped. ToList takes a snapshot so
             // ForEach can be used on the document collection.
-            udo.RoutingOperations.ToList().ForEach(udoRoutingOperations =>
+            udo.RoutingOperations.Where(udoRoutingOperation => udoRoutingOperation.IsRowFilled())
+                .ToList().ForEach(udoRoutingOperations =>
             {
                 var routingOperations = new BillOfMaterialRoutingOperations();
                 // The model row is added before its fields are set. This works because the list
