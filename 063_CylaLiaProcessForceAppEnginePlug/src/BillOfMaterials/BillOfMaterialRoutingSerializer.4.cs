@@ -167,17 +167,18 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
 
                     #region RoutingsOperationResourceProperties
 
-                    // A missing property list is treated as empty, so every matching property row
-                    // is deleted below.
+                    // A missing property list is treated as empty, so this resource keeps no
+                    // property rows of its own.
                     if (routingOperationResources.RoutingsOperationResourceProperties is null)
                         routingOperationResources.RoutingsOperationResourceProperties = new List<BillOfMaterialRoutingOperationResourceProperties>();
                     var routingsOperationResourcePropertiesMasterBean = udo.RoutingsOperationResourceProperties.IMasterBean.Childs;
                     // The match uses the routing and operation codes, just like the resource rows
-                    // above. No resource line is part of the filter.
+                    // above. No resource line is part of the filter, so a row is kept while any
+                    // resource of this operation still lists its line number.
                     var routingsOperationResourcePropertiesRowsToDel = from childBean in routingsOperationResourcePropertiesMasterBean
                                                                        where (childBean as IBillOfMaterialRoutingOperationResourceProperties).U_RtgCode == routingOperationsItem.U_RtgCode
                                                                            && (childBean as IBillOfMaterialRoutingOperationResourceProperties).U_RtgOprCode == routingOperationsItem.U_RtgOprCode
-                                                                           && (!routingOperationResources.RoutingsOperationResourceProperties.Any(routingOperationResourceProperties => (childBean as IBillOfMaterialRoutingOperationResourceProperties).U_LineNum == routingOperationResourceProperties.U_LineNum) || !(childBean as IAdvancedUDOChildBean).IsRowFilled())
+                                                                           && (!routingOperations.RoutingOperationResources.Any(operationResource => operationResource.RoutingsOperationResourceProperties != null && operationResource.RoutingsOperationResourceProperties.Any(routingOperationResourceProperties => (childBean as IBillOfMaterialRoutingOperationResourceProperties).U_LineNum == routingOperationResourceProperties.U_LineNum)) || !(childBean as IAdvancedUDOChildBean).IsRowFilled())
                                                                        select routingsOperationResourcePropertiesMasterBean.IndexOf(childBean);
                     // Rows are deleted from the highest index down, for the same reason as the
                     // resource rows.
