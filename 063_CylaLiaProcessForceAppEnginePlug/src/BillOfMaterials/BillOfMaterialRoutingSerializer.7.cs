@@ -41,16 +41,16 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 {
                     // OrderByDescending buffers the whole filtered sequence before yielding
                     // anything. Because of that, deleting rows while this loop runs does not
-                    // change the collection being enumerated. Deleting from the highest LineId
+                    // change the collection being enumerated. Deleting from the highest position
                     // down leaves the lower ones in place. For example, with 2, 5 and 7 to remove,
                     // 7 goes first, then 5, then 2.
                     foreach (var IdOfItemToRemove in resourceBeanList
                     .Where(childBean => ((childBean as IBillOfMaterialRoutingOperationResources).U_RtgCode == udo.RoutingOperations.U_RtgCode && (childBean as IBillOfMaterialRoutingOperationResources).U_RtgOprCode == udo.RoutingOperations.U_RtgOprCode))
-                    .Select(u => u.LineId)
+                    .Select(u => resourceBeanList.IndexOf(u))
                     .OrderByDescending(u => u))
                     {
-                        // Row removal is keyed by the LineId collected above, in the descending
-                        // order it was sorted into.
+                        // Row removal is keyed by the row position collected above, in the
+                        // descending order it was sorted into.
                         udo.RoutingOperationResources.DelRowAtPos(IdOfItemToRemove);
                     }
                 }
@@ -129,7 +129,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                         // are removed.
                         foreach (var IdOfItemToRemove in refBeanList
                         .Where(childBean => (((childBean as IBillOfMaterialRoutingOperationResourceProperties).U_RtgCode == udo.RoutingOperationResources.U_RtgCode && (childBean as IBillOfMaterialRoutingOperationResourceProperties).U_RtgOprCode == udo.RoutingOperationResources.U_RtgOprCode && (childBean as IBillOfMaterialRoutingOperationResourceProperties).U_RtOpRscCode == udo.RoutingOperationResources.U_RtgOprRscCode)))
-                        .Select(u => u.LineId)
+                        .Select(u => refBeanList.IndexOf(u))
                         .OrderByDescending(u => u))
                         {
                             udo.RoutingsOperationResourceProperties.DelRowAtPos(IdOfItemToRemove);
@@ -180,11 +180,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 // removed before the incoming ones are written.
                 if (!serializableBean.WithDefauls.Value)
                 {
-                    // Deletion is buffered and runs from the highest LineId down, as for
+                    // Deletion is buffered and runs from the highest position down, as for
                     // resources.
                     foreach (var IdOfItemToRemove in propertyBeanList
                     .Where(childBean => ((childBean as IBillOfMaterialRoutingOperationProperties).U_RtgCode == udo.RoutingOperations.U_RtgCode && (childBean as IBillOfMaterialRoutingOperationProperties).U_RtgOprCode == udo.RoutingOperations.U_RtgOprCode))
-                    .Select(u => u.LineId)
+                    .Select(u => propertyBeanList.IndexOf(u))
                     .OrderByDescending(u => u))
                     {
                         udo.RoutingOperationProperties.DelRowAtPos(IdOfItemToRemove);
@@ -231,10 +231,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 if (!serializableBean.WithDefauls.Value)
                 {
                     // The sequence is buffered before deleting, and deletion goes from the highest
-                    // LineId down.
+                    // position down.
                     foreach (var IdOfItemToRemove in inputOutputBeanList
                     .Where(childBean => ((childBean as IBillOfMaterialRoutingOperationInputOutput).U_RtgCode == udo.RoutingOperations.U_RtgCode && (childBean as IBillOfMaterialRoutingOperationInputOutput).U_RtgOprCode == udo.RoutingOperations.U_RtgOprCode && (childBean as IBillOfMaterialRoutingOperationInputOutput).U_OprCode == udo.RoutingOperations.U_OprCode))
-                    .Select(u => u.LineId)
+                    .Select(u => inputOutputBeanList.IndexOf(u))
                     .OrderByDescending(u => u))
                     {
                         udo.RoutingsOperationInputOutput.DelRowAtPos(IdOfItemToRemove);
@@ -288,7 +288,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                         // the document.
                         foreach (var IdOfItemToRemove in refBeanList
                         .Where(childBean => (((childBean as IBillOfMaterialRoutingOperationInputOutputProperties).U_RtgCode == udo.RoutingsOperationInputOutput.U_RtgCode && (childBean as IBillOfMaterialRoutingOperationInputOutputProperties).U_RtgOprCode == udo.RoutingsOperationInputOutput.U_RtgOprCode && (childBean as IBillOfMaterialRoutingOperationInputOutputProperties).U_IOOprCode == udo.RoutingsOperationInputOutput.U_IOOprCode)))
-                        .Select(u => u.LineId)
+                        .Select(u => refBeanList.IndexOf(u))
                         .OrderByDescending(u => u))
                         {
                             udo.RoutingsOperationInputOutputProperties.DelRowAtPos(IdOfItemToRemove);
@@ -338,10 +338,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 if (!serializableBean.WithDefauls.Value)
                 {
                     // The sequence is buffered before deleting, and deletion goes from the highest
-                    // LineId down.
+                    // position down.
                     foreach (var IdOfItemToRemove in relationBeanList
                     .Where(childBean => (childBean as IBillOfMaterialRoutingOperationRelations).U_BaseLine == udo.RoutingOperations.U_LineNum)
-                    .Select(u => u.LineId)
+                    .Select(u => relationBeanList.IndexOf(u))
                     .OrderByDescending(u => u))
                     {
                         udo.RoutingsOperationRelation.DelRowAtPos(IdOfItemToRemove);
