@@ -173,9 +173,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                     }
 
                     ((IUDOChildBean)rtg.RoutingsOperationRelation)["U_LineNum"] = operationResourceRelation.U_LineNum;
-                    // Operation is dereferenced without a null check, so every relation line sent
-                    // in must carry its operation or this throws.
-                    rtg.RoutingsOperationRelation.U_BaseLine = operationResourceRelation.Operation.U_LineNum;
+                    // The base line is taken from the operation only when one is set; otherwise
+                    // the row keeps the value it already holds.
+                    if (operationResourceRelation.Operation != null) { rtg.RoutingsOperationRelation.U_BaseLine = operationResourceRelation.Operation.U_LineNum; }
                     if (operationResourceRelation.U_POprLine != null) { rtg.RoutingsOperationRelation.U_POprLine = operationResourceRelation.U_POprLine.Value; }
                     if (operationResourceRelation.U_PhantomOprCode != null) { rtg.RoutingsOperationRelation.U_PhantomOprCode = operationResourceRelation.U_PhantomOprCode; }
                     if (operationResourceRelation.U_PhantomItemCode != null) { rtg.RoutingsOperationRelation.U_PhantomItemCode = operationResourceRelation.U_PhantomItemCode; }
