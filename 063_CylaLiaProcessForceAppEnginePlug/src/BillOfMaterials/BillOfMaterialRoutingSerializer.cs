@@ -114,6 +114,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             // The parent bill of materials gives access to the shared routing operations
             // collection that the steps below rebuild.
             var udo = ((udoChild as IAdvancedUDOChildBean).Parent as IBillOfMaterial);
+            var rtgCode = udoChild.U_RtgCode;
 
             // Only non-null header values are copied, so a partial model leaves the other header
             // fields of the routing as they were. U_NextRtgOprCode and U_LineNum are not copied
@@ -132,18 +133,18 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             // and the existing operation rows are cleared down to one.
             if (model.RoutingOperations == null) model.RoutingOperations = new List<BillOfMaterialRoutingOperations>();
             var routingOperationsMasterBean = (udo.RoutingOperations as IAdvancedUDOChildBean).IMasterBean.Childs;
-            // Deletes every operation row except the one at the last position, highest position
-            // first. Deleting in descending order keeps the positions still to be deleted valid,
-            // because removing a row shifts only the rows after it. With 4 rows (positions 0 to
+            // Deletes every operation row of this routing except the one at the last position,
+            // highest position first. Deleting in descending order keeps the positions still to be deleted valid,
+            // because removing a row shifts only the rows after it. With 4 rows of this routing (positions 0 to
             // 3), rows 2, 1 and 0 are removed in that order and the old row 3 survives as the only
             // row.
-            foreach (var i in routingOperationsMasterBean.Where(i => (i as IAdvancedUDOChildBean).CurrentPosition != udo.RoutingOperations.Count - 1).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
+            foreach (var i in routingOperationsMasterBean.Where(i => (i as IAdvancedUDOChildBean).CurrentPosition != udo.RoutingOperations.Count - 1 && (i as IAdvancedUDOChildBean).GetValue("U_RtgCode").ToStr() == rtgCode.ToStr()).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
             {
                 udo.RoutingOperations.DelRowAtPos(i);
             }
             // Each model row is written into one operation row, in model order. Rows are appended
-            // to the single operations collection of the parent bill of materials, so after this
-            // call that collection holds only this routing's operations.
+            // to the single operations collection of the parent bill of materials, alongside the
+            // operations of the other routings.
             model.RoutingOperations.ForEach(modelRow =>
                 {
                     // CustomColumns is cleared just before it is tested, so the test below always
@@ -254,7 +255,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 // Unlike Update, this keeps the row at position 0 instead of the last one.
                 // Deleting from the highest position down keeps the remaining positions stable
                 // while rows are removed.
-                foreach (var i in routingOperationsMasterBean.Where(i => (i as IAdvancedUDOChildBean).CurrentPosition != 0).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
+                foreach (var i in routingOperationsMasterBean.Where(i => (i as IAdvancedUDOChildBean).CurrentPosition != 0 && (i as IAdvancedUDOChildBean).GetValue("U_RtgCode").ToStr() == udoChild.U_RtgCode.ToStr()).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
                 {
                     udo.RoutingOperations.DelRowAtPos(i);
                 }
@@ -363,10 +364,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
 
             var routingOperationsMasterBean = (udo.RoutingOperations as IAdvancedUDOChildBean).IMasterBean.Childs;
             // WithDefauls must have a value, because .Value throws on null. When it is false,
-            // every row except position 0 is removed before the model rows are written.
+            // every row of this routing except position 0 is removed before the model rows are written.
             if (!model.WithDefauls.Value)
             {
-                foreach (var i in routingOperationsMasterBean.Where(i => (i as IAdvancedUDOChildBean).CurrentPosition != 0).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
+                foreach (var i in routingOperationsMasterBean.Where(i => (i as IAdvancedUDOChildBean).CurrentPosition != 0 && (i as IAdvancedUDOChildBean).GetValue("U_RtgCode").ToStr() == udoChild.U_RtgCode.ToStr()).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
                 {
                     udo.RoutingOperations.DelRowAtPos(i);
                 }
