@@ -33,9 +33,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                                     || !(childBean as IAdvancedUDOChildBean).IsRowFilled()));
 
             // The row's U_LineNum is passed as the position to delete.
-            foreach (var childBean in routingOperationPropertiesToDeleteRow)
+            foreach (var childBean in routingOperationPropertiesToDeleteRow
+                     .Select(childBean => (childBean as IBillOfMaterialRoutingOperationProperties).U_LineNum)
+                     .OrderByDescending(u_LineNum => u_LineNum))
             {
-                udo.RoutingOperationProperties.DelRowAtPos((childBean as IBillOfMaterialRoutingOperationProperties).U_LineNum);
+                udo.RoutingOperationProperties.DelRowAtPos(childBean);
             }
 
             // New rows (U_LineNum 0) are added before existing rows are updated. This way every
@@ -157,9 +159,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                                                                                                                    && (childBean as IBillOfMaterialRoutingOperationInputOutput).U_OprCode == routingOperationsItem.U_OprCode
                                                                                                                    && (!routingOperationInputOutputs.Any(routingsOperationInputOutput => (childBean as IBillOfMaterialRoutingOperationInputOutput).U_LineNum == routingsOperationInputOutput.U_LineNum)
                                                                                                                    || !(childBean as IAdvancedUDOChildBean).IsRowFilled()));
-            foreach (var childBean in routingsOperationInputOutputsToDelete)
+            foreach (var childBean in routingsOperationInputOutputsToDelete
+                     .Select(childBean => (childBean as IBillOfMaterialRoutingOperationInputOutput).U_LineNum)
+                     .OrderByDescending(u_LineNum => u_LineNum))
             {
-                udo.RoutingsOperationInputOutput.DelRowAtPos((childBean as IBillOfMaterialRoutingOperationInputOutput).U_LineNum);
+                udo.RoutingsOperationInputOutput.DelRowAtPos(childBean);
             }
 
             var routingOperationInputOutput = routingOperations.RoutingsOperationInputOutput.Where(routingOperationInputOutput =>
@@ -337,9 +341,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             var routingsOperationRelationsToDelete = routingsOperationRelationMasterBean.Where(childBean => (childBean as IBillOfMaterialRoutingOperationRelations).U_BaseLine == routingOperationsItem.U_LineNum
                                                                                                              && (!routingOperationRelations.Any(routingsOperationRelation => (childBean as IBillOfMaterialRoutingOperationRelations).U_LineNum == routingsOperationRelation.U_LineNum)
                                                                                                              || !(childBean as IAdvancedUDOChildBean).IsRowFilled()));
-            foreach (var childBean in routingsOperationRelationsToDelete)
+            foreach (var childBean in routingsOperationRelationsToDelete
+                     .Select(childBean => (childBean as IBillOfMaterialRoutingOperationRelations).U_LineNum)
+                     .OrderByDescending(u_LineNum => u_LineNum))
             {
-                udo.RoutingsOperationRelation.DelRowAtPos((childBean as IBillOfMaterialRoutingOperationRelations).U_LineNum);
+                udo.RoutingsOperationRelation.DelRowAtPos(childBean);
             }
 
             var routingOperationRelation = routingOperations.RoutingsOperationRelation.Where(routingOperationRelation =>
@@ -434,9 +440,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                                  && (!routingOperationResources.RoutingsOperationResourceProperties.Any(routingsOperationResourceProperties => (childBean as IBillOfMaterialRoutingOperationResourceProperties).U_LineNum == routingsOperationResourceProperties.U_LineNum)
                                  || !(childBean as IAdvancedUDOChildBean).IsRowFilled()));
 
-            foreach (var childBean in routingsOperationResourceProperties)
+            foreach (var childBean in routingsOperationResourceProperties
+                     .Select(childBean => (childBean as IBillOfMaterialRoutingOperationResourceProperties).U_LineNum)
+                     .OrderByDescending(u_LineNum => u_LineNum))
             {
-                udo.RoutingsOperationResourceProperties.DelRowAtPos((childBean as IBillOfMaterialRoutingOperationResourceProperties).U_LineNum);
+                udo.RoutingsOperationResourceProperties.DelRowAtPos(childBean);
             }
 
             // New rows (U_LineNum 0) are processed first, then existing rows, in the same order as
