@@ -131,6 +131,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
                 var dataToDelete = routingsMasterBean.Where(childBean => !model.Routings.Any(routings => (childBean as IBillOfMaterialRouting).U_LineNum == routings.U_LineNum) || !(childBean as IAdvancedUDOChildBean).IsRowFilled()).ToList();
                 foreach (var childBean in dataToDelete)
                 {
+                    if ((childBean as IAdvancedUDOChildBean).IsRowFilled())
+                    {
+                        var rtgCode = (childBean as IBillOfMaterialRouting).U_RtgCode;
+                        foreach (var pos in ((IAdvancedUDOChildBean)udo.RoutingOperations).IMasterBean.Childs.Where(opBean => (opBean as IBillOfMaterialRoutingOperations).U_RtgCode == rtgCode).Select(opBean => opBean.Pos).OrderByDescending(pos => pos).ToList())
+                        {
+                            udo.RoutingOperations.DelRowAtPos(pos);
+                        }
+                    }
                     routingsMasterBean.Remove(childBean);
                 }
 
@@ -226,6 +234,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
             }
             else
             {
+                ((IAdvancedUDOChildBean)udo.RoutingOperations).IMasterBean.ClearChilds();
                 ((IAdvancedUDOChildBean)udo.Routings).IMasterBean.ClearChilds();
             }
 
