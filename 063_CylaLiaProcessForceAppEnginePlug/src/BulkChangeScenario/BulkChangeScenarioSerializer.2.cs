@@ -84,7 +84,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             // positions still waiting in the list pointing at the same rows. Deleting in ascending
             // order would shift later rows down and remove the wrong ones. The same descending
             // order is used for every child list below.
-            foreach (var i in filterItemsMasterBean.Where(q => (q is BulkChangeScenarioSerializer Key) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
+            foreach (var i in filterItemsMasterBean.Where(q => model.FilterItems.Any(e => filterItemsMasterBean.FilterKeys(e.Key) == q.SystemRowPos) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
                 udo.FilterItems.DelRowAtPos(i);
 
             // Model rows are applied in list order after the removals. If two model rows share a
@@ -114,7 +114,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 model.FilterProperties = new System.Collections.Generic.List<BulkChangeScenarioFilterProperties>();
 
             var filterPropertiesMasterBean = (udo.FilterProperties as IAdvancedUDOChildBean).IMasterBean.Childs;
-            foreach (var i in filterPropertiesMasterBean.Where(q => (q is BulkChangeScenarioSerializer Key) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
+            foreach (var i in filterPropertiesMasterBean.Where(q => model.FilterProperties.Any(e => filterPropertiesMasterBean.FilterKeys(e.Key) == q.SystemRowPos) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
                 udo.FilterProperties.DelRowAtPos(i);
 
             model.FilterProperties.ForEach(e =>
@@ -137,7 +137,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 model.FilterRoutings = new System.Collections.Generic.List<BulkChangeScenarioFilterProdProcRoutings>();
 
             var filterRoutingsMasterBean = (udo.FilterRoutings as IAdvancedUDOChildBean).IMasterBean.Childs;
-            foreach (var i in filterRoutingsMasterBean.Where(q => (q is BulkChangeScenarioSerializer Key) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
+            foreach (var i in filterRoutingsMasterBean.Where(q => model.FilterRoutings.Any(e => filterRoutingsMasterBean.FilterKeys(e.Key) == q.SystemRowPos) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
                 udo.FilterRoutings.DelRowAtPos(i);
 
             model.FilterRoutings.ForEach(e =>
@@ -164,7 +164,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 model.FilterOperations = new System.Collections.Generic.List<BulkChangeScenarioFilterProdProcOperations>();
 
             var filterOperationsMasterBean = (udo.FilterOperations as IAdvancedUDOChildBean).IMasterBean.Childs;
-            foreach (var i in filterOperationsMasterBean.Where(q => (q is BulkChangeScenarioSerializer Key) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
+            foreach (var i in filterOperationsMasterBean.Where(q => model.FilterOperations.Any(e => filterOperationsMasterBean.FilterKeys(e.Key) == q.SystemRowPos) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
                 udo.FilterOperations.DelRowAtPos(i);
 
             model.FilterOperations.ForEach(e =>
@@ -201,7 +201,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 model.FilterResources = new System.Collections.Generic.List<BulkChangeScenarioFilterProdProcResources>();
 
             var filterResourcesMasterBean = (udo.FilterResources as IAdvancedUDOChildBean).IMasterBean.Childs;
-            foreach (var i in filterResourcesMasterBean.Where(q => (q is BulkChangeScenarioSerializer Key) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
+            foreach (var i in filterResourcesMasterBean.Where(q => model.FilterResources.Any(e => filterResourcesMasterBean.FilterKeys(e.Key) == q.SystemRowPos) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
                 udo.FilterResources.DelRowAtPos(i);
 
             model.FilterResources.ForEach(e =>
@@ -251,7 +251,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 model.BOMs = new System.Collections.Generic.List<BulkChangeBOMs>();
 
             var bOMsMasterBean = (udo.BOMs as IAdvancedUDOChildBean).IMasterBean.Childs;
-            foreach (var i in bOMsMasterBean.Where(q => (q is BulkChangeScenarioSerializer Key) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
+            foreach (var i in bOMsMasterBean.Where(q => model.BOMs.Any(e => bOMsMasterBean.FilterKeys(e.Key) == q.SystemRowPos) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
                 udo.BOMs.DelRowAtPos(i);
             model.BOMs.ForEach(e =>
             {
@@ -301,7 +301,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             if (model.Items == null)
                 model.Items = new System.Collections.Generic.List<BulkChangeItems>();
             var itemsMasterBean = (udo.Items as IAdvancedUDOChildBean).IMasterBean.Childs;
-            foreach (var i in itemsMasterBean.Where(q => (q is BulkChangeScenarioSerializer Key) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
+            foreach (var i in itemsMasterBean.Where(q => model.Items.Any(e => itemsMasterBean.FilterKeys(e.Key) == q.SystemRowPos) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
                 udo.Items.DelRowAtPos(i);
 
             model.Items.ForEach(e =>
@@ -375,7 +375,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 model.Routings = new System.Collections.Generic.List<BulkChangeRoutings>();
 
             var routingsMasterBean = (udo.Routings as IAdvancedUDOChildBean).IMasterBean.Childs;
-            foreach (var i in routingsMasterBean.Where(q => (q is BulkChangeScenarioSerializer Key) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
+            foreach (var i in routingsMasterBean.Where(q => model.Routings.Any(e => routingsMasterBean.FilterKeys(e.Key) == q.SystemRowPos) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
                 udo.Routings.DelRowAtPos(i);
 
             model.Routings.ForEach(e =>
@@ -403,7 +403,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 model.Operations = new System.Collections.Generic.List<BulkChangeOperations>();
 
             var operationsMasterBean = (udo.Operations as IAdvancedUDOChildBean).IMasterBean.Childs;
-            foreach (var i in operationsMasterBean.Where(q => (q is BulkChangeScenarioSerializer Key) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
+            foreach (var i in operationsMasterBean.Where(q => model.Operations.Any(e => operationsMasterBean.FilterKeys(e.Key) == q.SystemRowPos) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
                 udo.Operations.DelRowAtPos(i);
 
             model.Operations.ForEach(e =>
@@ -439,7 +439,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 model.Resources = new System.Collections.Generic.List<BulkChangeResources>();
 
             var resourcesMasterBean = (udo.Resources as IAdvancedUDOChildBean).IMasterBean.Childs;
-            foreach (var i in resourcesMasterBean.Where(q => (q is BulkChangeScenarioSerializer Key) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
+            foreach (var i in resourcesMasterBean.Where(q => model.Resources.Any(e => resourcesMasterBean.FilterKeys(e.Key) == q.SystemRowPos) == false).Select(q => q.SystemRowPos).OrderByDescending(q => q))
                 udo.Resources.DelRowAtPos(i);
 
             model.Resources.ForEach(e =>
