@@ -108,121 +108,126 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             {
                 udo.U_ResourceFilter = model.U_ResourceFilter;
             }
-            // For each filter line, the model line is skipped unless the document already has a
-            // row with the same U_LineNum. Writes then go to the last row, or to a new row added
-            // when that row is filled.
+            // For each filter line, a document row with the same U_LineNum is updated. Otherwise
+            // (and always for U_LineNum 0, a new line) the line is written to the last row, or to
+            // a new row added when that row is filled.
             foreach (var filterItems in model.FilterItems)
             {
-                var childBean = udo.FilterItems.FirstOrDefault(childBean => (childBean as IBulkChangeScenarioFilterItems).U_LineNum == filterItems.U_LineNum);
+                var childBean = udo.FilterItems.FirstOrDefault(childBean => filterItems.U_LineNum != 0 && (childBean as IBulkChangeScenarioFilterItems).U_LineNum == filterItems.U_LineNum) as IBulkChangeScenarioFilterItems;
 
                 if (childBean == null)
-                    continue;
-
-                // Moves to the last row, so IsRowFilled checks the trailing row.
-                udo.FilterItems.SetCurrentLine((udo.FilterItems as IUDOChildBean).Count - 1);
-                if ((udo.FilterItems as IAdvancedUDOChildBean).IsRowFilled())
                 {
-                    udo.FilterItems.Add();
+                    // Moves to the last row, so IsRowFilled checks the trailing row.
                     udo.FilterItems.SetCurrentLine((udo.FilterItems as IUDOChildBean).Count - 1);
+                    if ((udo.FilterItems as IAdvancedUDOChildBean).IsRowFilled())
+                    {
+                        udo.FilterItems.Add();
+                        udo.FilterItems.SetCurrentLine((udo.FilterItems as IUDOChildBean).Count - 1);
+                    }
+                    childBean = udo.FilterItems;
                 }
                 if (filterItems.U_ItemCode != null)
                 {
-                    udo.FilterItems.U_ItemCode = filterItems.U_ItemCode;
+                    childBean.U_ItemCode = filterItems.U_ItemCode;
                 }
                 if (filterItems.U_ComponentType.HasValue)
                 {
-                    udo.FilterItems.U_ComponentType = filterItems.U_ComponentType.Value;
+                    childBean.U_ComponentType = filterItems.U_ComponentType.Value;
                 }
-                UDFsToUdo(udo.FilterItems, filterItems, true);
+                UDFsToUdo(childBean, filterItems, true);
             }
 
-            // Same row handling as the item filter lines: the line is skipped when no row with the
-            // same line number exists, and otherwise written to the trailing or a newly added row.
+            // Same row handling as the item filter lines: a row with the same line number is
+            // updated, and otherwise the line is written to the trailing or a newly added row.
             foreach (var filterProperties in model.FilterProperties)
             {
-                var childBean = udo.FilterProperties.FirstOrDefault(childBean => (childBean as IBulkChangeScenarioFilterProperties).U_LineNum == filterProperties.U_LineNum);
+                var childBean = udo.FilterProperties.FirstOrDefault(childBean => filterProperties.U_LineNum != 0 && (childBean as IBulkChangeScenarioFilterProperties).U_LineNum == filterProperties.U_LineNum) as IBulkChangeScenarioFilterProperties;
 
                 if (childBean == null)
-                    continue;
-
-                udo.FilterProperties.SetCurrentLine((udo.FilterProperties as IUDOChildBean).Count - 1);
-                if ((udo.FilterProperties as IAdvancedUDOChildBean).IsRowFilled())
                 {
-                    udo.FilterProperties.Add();
                     udo.FilterProperties.SetCurrentLine((udo.FilterProperties as IUDOChildBean).Count - 1);
+                    if ((udo.FilterProperties as IAdvancedUDOChildBean).IsRowFilled())
+                    {
+                        udo.FilterProperties.Add();
+                        udo.FilterProperties.SetCurrentLine((udo.FilterProperties as IUDOChildBean).Count - 1);
+                    }
+                    childBean = udo.FilterProperties;
                 }
                 if (filterProperties.U_PropertyCode != null)
                 {
-                    udo.FilterProperties.U_PropertyCode = filterProperties.U_PropertyCode;
+                    childBean.U_PropertyCode = filterProperties.U_PropertyCode;
                 }
                 if (filterProperties.U_Selected.HasValue)
                 {
-                    udo.FilterProperties.U_Selected = filterProperties.U_Selected.Value;
+                    childBean.U_Selected = filterProperties.U_Selected.Value;
                 }
-                UDFsToUdo(udo.FilterProperties, filterProperties, true);
+                UDFsToUdo(childBean, filterProperties, true);
             }
 
             // Same row handling as the other filter lines, keyed on U_LineNum.
             foreach (var filterRoutings in model.FilterRoutings)
             {
-                var childBean = udo.FilterRoutings.FirstOrDefault(childBean => (childBean as IBulkChangeScenarioFilterProdProcRoutings).U_LineNum == filterRoutings.U_LineNum);
+                var childBean = udo.FilterRoutings.FirstOrDefault(childBean => filterRoutings.U_LineNum != 0 && (childBean as IBulkChangeScenarioFilterProdProcRoutings).U_LineNum == filterRoutings.U_LineNum) as IBulkChangeScenarioFilterProdProcRoutings;
 
                 if (childBean == null)
-                    continue;
-
-                udo.FilterRoutings.SetCurrentLine((udo.FilterRoutings as IUDOChildBean).Count - 1);
-                if ((udo.FilterRoutings as IAdvancedUDOChildBean).IsRowFilled())
                 {
-                    udo.FilterRoutings.Add();
                     udo.FilterRoutings.SetCurrentLine((udo.FilterRoutings as IUDOChildBean).Count - 1);
+                    if ((udo.FilterRoutings as IAdvancedUDOChildBean).IsRowFilled())
+                    {
+                        udo.FilterRoutings.Add();
+                        udo.FilterRoutings.SetCurrentLine((udo.FilterRoutings as IUDOChildBean).Count - 1);
+                    }
+                    childBean = udo.FilterRoutings;
                 }
                 if (filterRoutings.U_RtgCode != null)
                 {
-                    udo.FilterRoutings.U_RtgCode = filterRoutings.U_RtgCode;
+                    childBean.U_RtgCode = filterRoutings.U_RtgCode;
                 }
-                UDFsToUdo(udo.FilterRoutings, filterRoutings, true);
+                UDFsToUdo(childBean, filterRoutings, true);
             }
 
             // Same row handling as the other filter lines, keyed on U_LineNum.
             foreach (var filterOperations in model.FilterOperations)
             {
-                var childBean = udo.FilterOperations.FirstOrDefault(childBean => (childBean as IBulkChangeScenarioFilterProdProcOperations).U_LineNum == filterOperations.U_LineNum);
+                var childBean = udo.FilterOperations.FirstOrDefault(childBean => filterOperations.U_LineNum != 0 && (childBean as IBulkChangeScenarioFilterProdProcOperations).U_LineNum == filterOperations.U_LineNum) as IBulkChangeScenarioFilterProdProcOperations;
 
                 if (childBean == null)
-                    continue;
-
-                udo.FilterOperations.SetCurrentLine((udo.FilterOperations as IUDOChildBean).Count - 1);
-                if ((udo.FilterOperations as IAdvancedUDOChildBean).IsRowFilled())
                 {
-                    udo.FilterOperations.Add();
                     udo.FilterOperations.SetCurrentLine((udo.FilterOperations as IUDOChildBean).Count - 1);
+                    if ((udo.FilterOperations as IAdvancedUDOChildBean).IsRowFilled())
+                    {
+                        udo.FilterOperations.Add();
+                        udo.FilterOperations.SetCurrentLine((udo.FilterOperations as IUDOChildBean).Count - 1);
+                    }
+                    childBean = udo.FilterOperations;
                 }
                 if (filterOperations.U_OprCode != null)
                 {
-                    udo.FilterOperations.U_OprCode = filterOperations.U_OprCode;
+                    childBean.U_OprCode = filterOperations.U_OprCode;
                 }
-                UDFsToUdo(udo.FilterOperations, filterOperations, true);
+                UDFsToUdo(childBean, filterOperations, true);
             }
 
             // Same row handling as the other filter lines, keyed on U_LineNum.
             foreach (var filterResources in model.FilterResources)
             {
-                var childBean = udo.FilterResources.FirstOrDefault(childBean => (childBean as IBulkChangeScenarioFilterProdProcResources).U_LineNum == filterResources.U_LineNum);
+                var childBean = udo.FilterResources.FirstOrDefault(childBean => filterResources.U_LineNum != 0 && (childBean as IBulkChangeScenarioFilterProdProcResources).U_LineNum == filterResources.U_LineNum) as IBulkChangeScenarioFilterProdProcResources;
 
                 if (childBean == null)
-                    continue;
-
-                udo.FilterResources.SetCurrentLine((udo.FilterResources as IUDOChildBean).Count - 1);
-                if ((udo.FilterResources as IAdvancedUDOChildBean).IsRowFilled())
                 {
-                    udo.FilterResources.Add();
                     udo.FilterResources.SetCurrentLine((udo.FilterResources as IUDOChildBean).Count - 1);
+                    if ((udo.FilterResources as IAdvancedUDOChildBean).IsRowFilled())
+                    {
+                        udo.FilterResources.Add();
+                        udo.FilterResources.SetCurrentLine((udo.FilterResources as IUDOChildBean).Count - 1);
+                    }
+                    childBean = udo.FilterResources;
                 }
                 if (filterResources.U_RscCode != null)
                 {
-                    udo.FilterResources.U_RscCode = filterResources.U_RscCode;
+                    childBean.U_RscCode = filterResources.U_RscCode;
                 }
-                UDFsToUdo(udo.FilterResources, filterResources, true);
+                UDFsToUdo(childBean, filterResources, true);
             }
 
             // Snapshot of the existing routing rows, taken before new rows are appended. This
