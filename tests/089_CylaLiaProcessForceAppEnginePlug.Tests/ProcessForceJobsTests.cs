@@ -327,6 +327,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
         }
 
         /// <summary>
+        /// J10 complaints: a complaint group replaced over OData (PUT) without its group code keeps the stored one,
+        /// as every other field the model leaves out.
+        /// </summary>
+        [Fact]
+        public void ComplaintGroupPutWithoutItsGroupCodeKeepsIt()
+        {
+            Install("Documents.QualityControl.ComplaintGroup.ComplaintGroup");
+            var code = (string)Ok(host.Send(HttpMethod.Post, "processforce/odata/ComplaintGroup", new { WithDefauls = false, U_GrpCode = "DMG", U_GrpName = "Damage" }))["Code"];
+
+            var replaced = Ok(host.Send(HttpMethod.Put, "processforce/odata/ComplaintGroup('" + code + "')", new { U_GrpName = "Breakage" }));
+            Assert.Equal("DMG", (string)replaced["U_GrpCode"]);
+            Assert.Equal("Breakage", host.Scalar("SELECT \"U_GrpName\" FROM \"@CT_PF_OCGR\" WHERE \"Code\" = @p0", code));
+            Assert.Equal("DMG", host.Scalar("SELECT \"U_GrpCode\" FROM \"@CT_PF_OCGR\" WHERE \"Code\" = @p0", code));
+        }
+
+        /// <summary>
         /// J10 complaints: a complaint with a reason over the API, numbered after the last one (088's GetNextComplaintNo); a started complaint
         /// without its start date is refused.
         /// </summary>

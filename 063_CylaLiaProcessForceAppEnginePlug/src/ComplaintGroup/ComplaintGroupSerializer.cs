@@ -6,7 +6,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Complain
 {
     /// <summary>
     /// Serializer for complaint group records; ToModel reads every field, and the write paths copy
-    /// only supplied values, except the group code.
+    /// only supplied values, except the group code when a new record is filled.
     /// </summary>
     public class ComplaintGroupSerializer : ProcessForceUdoBeanSerializer<global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ComplaintGroup.ComplaintGroup, IComplaintGroup>
     {
@@ -36,8 +36,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Complain
             return model;
         }
         /// <summary>
-        /// Unlike the other fields, U_GrpCode is copied without a null check, so a model without a
-        /// group code overwrites the stored one with null.
+        /// Like the other fields, U_GrpCode is copied only when supplied, so a model without a
+        /// group code keeps the stored one.
         /// </summary>
         public override IComplaintGroup Update(IComplaintGroup udo, global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ComplaintGroup.ComplaintGroup model)
         {
@@ -47,9 +47,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Complain
 			if (model.U_PFDBVersion != null)
 				udo.U_PFDBVersion = model.U_PFDBVersion;
 
-            // Unconditional copy: this is the only field in Update that is written even when the
-            // model leaves it out.
-            udo.U_GrpCode = model.U_GrpCode;
+            // Copied only when the model supplies it, like the other fields.
+            if (model.U_GrpCode != null)
+                udo.U_GrpCode = model.U_GrpCode;
 
 			if (model.U_GrpName != null)
 				udo.U_GrpName = model.U_GrpName;
@@ -78,7 +78,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Complain
 			if (model.U_PFDBVersion != null)
 				udo.U_PFDBVersion = model.U_PFDBVersion;
 
-            // Same unconditional group-code copy as in Update, so FillNew also writes a null group
+            // Unconditional group-code copy, so FillNew writes a null group
             // code when none is given.
             udo.U_GrpCode = model.U_GrpCode;
 
@@ -103,7 +103,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Complain
 
         /// <summary>
         /// System fields go through the indexer first; the typed fields then follow the same rules
-        /// as Update, the group code included.
+        /// as FillNew, the group code included.
         /// </summary>
         protected override IComplaintGroup FillNewExtended(IComplaintGroup udo, global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ComplaintGroup.ComplaintGroup model)
         {
