@@ -284,9 +284,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 			{
 				udo.U_PFDBVersion = model.U_PFDBVersion;
 			}
-			// U_ItemCode is written without a null check, unlike the other header fields. A model
-			// that omits the item code overwrites the stored one with null.
-			udo.U_ItemCode = model.U_ItemCode;
+			// U_ItemCode is written only when supplied, like the other header fields.
+			if (model.U_ItemCode != null)
+			{
+				udo.U_ItemCode = model.U_ItemCode;
+			}
 			if (model.U_RevCode != null)
 			{
 				udo.U_RevCode = model.U_RevCode;
@@ -1204,7 +1206,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 			{
 				udo.U_PFDBVersion = model.U_PFDBVersion;
 			}
-			// As in Update, the item code is written even when the model's value is null.
+			// Unlike Update, the item code is written even when the model's value is null.
 			udo.U_ItemCode = model.U_ItemCode;
 			if (model.U_RevCode != null)
 			{
@@ -2022,7 +2024,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 			{
 				udo.U_PFDBVersion = model.U_PFDBVersion;
 			}
-			// The item code is written unconditionally, as in the other write methods.
+			// The item code is written unconditionally, as in FillNew.
 			udo.U_ItemCode = model.U_ItemCode;
 			if (model.U_RevCode != null)
 			{
