@@ -22,7 +22,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             #region RevisionsBean
             // Only rows reporting IsRowFilled are exported, so blank trailing rows never reach the
             // model. Sorting by CurrentPosition fixes the order of the model list.
-            udo.Revisions.GetAsEnumerable().Where(udoRevisions => (udoRevisions as IAdvancedUDOChildBean).IsRowFilled()).OrderBy(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => i).ForEachWithIndex((udoRevisions, currentRow) =>
+            udo.Revisions.GetAsEnumerable().Where(udoRevisions => (udoRevisions as IAdvancedUDOChildBean).IsRowFilled()).OrderBy(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => i).ForEachWithIndex((udoRevisions, currentRow) =>
             {
                 var revisions = new ItemDetailsRevisions() { };
                 // The line is added to the model before its fields are set. If a cast below
@@ -73,7 +73,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             });
             #endregion
             #region Attachments
-            udo.Attachments.GetAsEnumerable().Where(udoAttachments => (udoAttachments as IAdvancedUDOChildBean).IsRowFilled()).OrderBy(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => i).ForEachWithIndex((udoAttachments, currentRow) =>
+            udo.Attachments.GetAsEnumerable().Where(udoAttachments => (udoAttachments as IAdvancedUDOChildBean).IsRowFilled()).OrderBy(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => i).ForEachWithIndex((udoAttachments, currentRow) =>
             {
                 var attachments = new ItemDetailsAttachments() { };
                 model.Attachments.Add(attachments);
@@ -90,7 +90,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             });
             #endregion
             #region ClassificationsBean
-            udo.Classifications.GetAsEnumerable().Where(udoClassifications => (udoClassifications as IAdvancedUDOChildBean).IsRowFilled()).OrderBy(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => i).ForEachWithIndex((udoClassifications, currentRow) =>
+            udo.Classifications.GetAsEnumerable().Where(udoClassifications => (udoClassifications as IAdvancedUDOChildBean).IsRowFilled()).OrderBy(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => i).ForEachWithIndex((udoClassifications, currentRow) =>
             {
                 var classifications = new ItemDetailsClassifications() { };
                 model.Classifications.Add(classifications);
@@ -113,7 +113,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             });
             #endregion
             #region PropertiesBean
-            udo.Properties.GetAsEnumerable().Where(udoProperties => (udoProperties as IAdvancedUDOChildBean).IsRowFilled()).OrderBy(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => i).ForEachWithIndex((udoProperties, currentRow) =>
+            udo.Properties.GetAsEnumerable().Where(udoProperties => (udoProperties as IAdvancedUDOChildBean).IsRowFilled()).OrderBy(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => i).ForEachWithIndex((udoProperties, currentRow) =>
             {
                 var properties = new ItemDetailsProperties() { };
                 model.Properties.Add(properties);
@@ -130,7 +130,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             });
             #endregion
             #region GroupsBean
-            udo.Groups.GetAsEnumerable().Where(udoGroups => (udoGroups as IAdvancedUDOChildBean).IsRowFilled()).OrderBy(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => i).ForEachWithIndex((udoGroups, currentRow) =>
+            udo.Groups.GetAsEnumerable().Where(udoGroups => (udoGroups as IAdvancedUDOChildBean).IsRowFilled()).OrderBy(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => i).ForEachWithIndex((udoGroups, currentRow) =>
             {
                 var groups = new ItemDetailsGroups() { };
                 model.Groups.Add(groups);
@@ -152,7 +152,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             });
             #endregion
             #region PhrasesBean
-            udo.Phrases.GetAsEnumerable().Where(udoPhrases => (udoPhrases as IAdvancedUDOChildBean).IsRowFilled()).OrderBy(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => i).ForEachWithIndex((udoPhrases, currentRow) =>
+            udo.Phrases.GetAsEnumerable().Where(udoPhrases => (udoPhrases as IAdvancedUDOChildBean).IsRowFilled()).OrderBy(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => i).ForEachWithIndex((udoPhrases, currentRow) =>
             {
                 var phrases = new ItemDetailsPhrases() { };
                 model.Phrases.Add(phrases);
@@ -174,7 +174,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             });
             #endregion
             #region TextsBean
-            udo.Texts.GetAsEnumerable().Where(udoTexts => (udoTexts as IAdvancedUDOChildBean).IsRowFilled()).OrderBy(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => i).ForEachWithIndex((udoTexts, currentRow) =>
+            udo.Texts.GetAsEnumerable().Where(udoTexts => (udoTexts as IAdvancedUDOChildBean).IsRowFilled()).OrderBy(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => i).ForEachWithIndex((udoTexts, currentRow) =>
             {
                 var texts = new ItemDetailsTexts() { };
                 model.Texts.Add(texts);
@@ -196,7 +196,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             });
             #endregion
             #region OriginsBean
-            udo.Origins.GetAsEnumerable().Where(udoOrigins => (udoOrigins as IAdvancedUDOChildBean).IsRowFilled()).OrderBy(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => i).ForEachWithIndex((udoOrigins, currentRow) =>
+            udo.Origins.GetAsEnumerable().Where(udoOrigins => (udoOrigins as IAdvancedUDOChildBean).IsRowFilled()).OrderBy(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => i).ForEachWithIndex((udoOrigins, currentRow) =>
             {
                 var origins = new ItemDetailsOrigins() { };
                 model.Origins.Add(origins);
@@ -208,7 +208,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             });
             #endregion
             #region InventoryLinesBean
-            udo.InventoryLines.GetAsEnumerable().Where(udoInventoryLines => (udoInventoryLines as IAdvancedUDOChildBean).IsRowFilled()).OrderBy(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => i).ForEachWithIndex((udoInventoryLines, currentRow) =>
+            udo.InventoryLines.GetAsEnumerable().Where(udoInventoryLines => (udoInventoryLines as IAdvancedUDOChildBean).IsRowFilled()).OrderBy(i => (i as IAdvancedUDOChildBean).CurrentPosition).Select(i => i).ForEachWithIndex((udoInventoryLines, currentRow) =>
             {
                 var inventoryLines = new ItemDetailsInventoryLines() { };
                 model.InventoryLines.Add(inventoryLines);
@@ -276,7 +276,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             // line whose number already exists is not copied back here, so edits to existing lines
             // are not applied by this pass. Ordering by list index keeps new rows in model order.
             // IndexOf uses the model's equality, so two equal entries share one index.
-            model.Revisions.Where(revisions => (!revisions.U_LineNum.HasValue || !System.Linq.Enumerable.Any(revisionsMasterBean, revisionsInner => (revisionsInner as IItemDetailsRevisions).U_LineNum == revisions.U_LineNum))).OrderBy(i => model.Revisions.IndexOf(i)).Select(i => model.Revisions.IndexOf(i)).Select(i => i).ForEachWithIndex((revisions, currentRow) =>
+            model.Revisions.Where(revisions => (!revisions.U_LineNum.HasValue || !System.Linq.Enumerable.Any(revisionsMasterBean, revisionsInner => (revisionsInner as IItemDetailsRevisions).U_LineNum == revisions.U_LineNum))).OrderBy(i => model.Revisions.IndexOf(i)).Select(i => i).ForEachWithIndex((revisions, currentRow) =>
             {
                 // GetCurrentRow supplies the row that the new line's fields are written into.
                 // Every field below is written to that same row.
@@ -320,7 +320,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             #region Attachments
             // Attachments with no line number, or whose number matches no remaining row, are
             // appended in model order. Lines that already exist are not rewritten.
-            model.Attachments.Where(attachments => (!attachments.U_LineNum.HasValue || !System.Linq.Enumerable.Any(attachmentsMasterBean, attachmentsInner => (attachmentsInner as IItemDetailsAttachments).U_LineNum == attachments.U_LineNum))).OrderBy(i => model.Attachments.IndexOf(i)).Select(i => model.Attachments.IndexOf(i)).Select(i => i).ForEachWithIndex((attachments, currentRow) =>
+            model.Attachments.Where(attachments => (!attachments.U_LineNum.HasValue || !System.Linq.Enumerable.Any(attachmentsMasterBean, attachmentsInner => (attachmentsInner as IItemDetailsAttachments).U_LineNum == attachments.U_LineNum))).OrderBy(i => model.Attachments.IndexOf(i)).Select(i => i).ForEachWithIndex((attachments, currentRow) =>
             {
                 var udoAttachmentsCurrentRow = udo.Attachments.GetCurrentRow();
                 udoAttachmentsCurrentRow.Code = attachments.Code;
@@ -336,7 +336,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             #region ClassificationsBean
             // Classification lines that are new or unmatched are appended in model order. Existing
             // lines are left as they are.
-            model.Classifications.Where(classifications => (!classifications.U_LineNum.HasValue || !System.Linq.Enumerable.Any(classificationsMasterBean, classificationsInner => (classificationsInner as IItemDetailsClassifications).U_LineNum == classifications.U_LineNum))).OrderBy(i => model.Classifications.IndexOf(i)).Select(i => model.Classifications.IndexOf(i)).Select(i => i).ForEachWithIndex((classifications, currentRow) =>
+            model.Classifications.Where(classifications => (!classifications.U_LineNum.HasValue || !System.Linq.Enumerable.Any(classificationsMasterBean, classificationsInner => (classificationsInner as IItemDetailsClassifications).U_LineNum == classifications.U_LineNum))).OrderBy(i => model.Classifications.IndexOf(i)).Select(i => i).ForEachWithIndex((classifications, currentRow) =>
             {
                 var udoClassificationsCurrentRow = udo.Classifications.GetCurrentRow();
                 udoClassificationsCurrentRow.U_ClsCode = classifications.U_ClsCode;
@@ -357,7 +357,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             #region PropertiesBean
             // Property lines that are new or unmatched are appended in model order. Existing lines
             // are left as they are.
-            model.Properties.Where(properties => (!properties.U_LineNum.HasValue || !System.Linq.Enumerable.Any(propertiesMasterBean, propertiesInner => (propertiesInner as IItemDetailsProperties).U_LineNum == properties.U_LineNum))).OrderBy(i => model.Properties.IndexOf(i)).Select(i => model.Properties.IndexOf(i)).Select(i => i).ForEachWithIndex((properties, currentRow) =>
+            model.Properties.Where(properties => (!properties.U_LineNum.HasValue || !System.Linq.Enumerable.Any(propertiesMasterBean, propertiesInner => (propertiesInner as IItemDetailsProperties).U_LineNum == properties.U_LineNum))).OrderBy(i => model.Properties.IndexOf(i)).Select(i => i).ForEachWithIndex((properties, currentRow) =>
             {
                 var udoPropertiesCurrentRow = udo.Properties.GetCurrentRow();
                 udoPropertiesCurrentRow.U_PrpCode = properties.U_PrpCode;
@@ -372,7 +372,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             #region GroupsBean
             // Group lines that are new or unmatched are appended in model order. Existing lines
             // are left as they are.
-            model.Groups.Where(groups => (!groups.U_LineNum.HasValue || !System.Linq.Enumerable.Any(groupsMasterBean, groupsInner => (groupsInner as IItemDetailsGroups).U_LineNum == groups.U_LineNum))).OrderBy(i => model.Groups.IndexOf(i)).Select(i => model.Groups.IndexOf(i)).Select(i => i).ForEachWithIndex((groups, currentRow) =>
+            model.Groups.Where(groups => (!groups.U_LineNum.HasValue || !System.Linq.Enumerable.Any(groupsMasterBean, groupsInner => (groupsInner as IItemDetailsGroups).U_LineNum == groups.U_LineNum))).OrderBy(i => model.Groups.IndexOf(i)).Select(i => i).ForEachWithIndex((groups, currentRow) =>
             {
                 var udoGroupsCurrentRow = udo.Groups.GetCurrentRow();
                 udoGroupsCurrentRow.U_GrpCode = groups.U_GrpCode;
@@ -393,7 +393,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             #region PhrasesBean
             // Phrase lines that are new or unmatched are appended in model order. Existing lines
             // are left as they are.
-            model.Phrases.Where(phrases => (!phrases.U_LineNum.HasValue || !System.Linq.Enumerable.Any(phrasesMasterBean, phrasesInner => (phrasesInner as IItemDetailsPhrases).U_LineNum == phrases.U_LineNum))).OrderBy(i => model.Phrases.IndexOf(i)).Select(i => model.Phrases.IndexOf(i)).Select(i => i).ForEachWithIndex((phrases, currentRow) =>
+            model.Phrases.Where(phrases => (!phrases.U_LineNum.HasValue || !System.Linq.Enumerable.Any(phrasesMasterBean, phrasesInner => (phrasesInner as IItemDetailsPhrases).U_LineNum == phrases.U_LineNum))).OrderBy(i => model.Phrases.IndexOf(i)).Select(i => i).ForEachWithIndex((phrases, currentRow) =>
             {
                 var udoPhrasesCurrentRow = udo.Phrases.GetCurrentRow();
                 udoPhrasesCurrentRow.U_PhCode = phrases.U_PhCode;
@@ -414,7 +414,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             #region TextsBean
             // Text lines that are new or unmatched are appended in model order. Existing lines are
             // left as they are.
-            model.Texts.Where(texts => (!texts.U_LineNum.HasValue || !System.Linq.Enumerable.Any(textsMasterBean, textsInner => (textsInner as IItemDetailsTexts).U_LineNum == texts.U_LineNum))).OrderBy(i => model.Texts.IndexOf(i)).Select(i => model.Texts.IndexOf(i)).Select(i => i).ForEachWithIndex((texts, currentRow) =>
+            model.Texts.Where(texts => (!texts.U_LineNum.HasValue || !System.Linq.Enumerable.Any(textsMasterBean, textsInner => (textsInner as IItemDetailsTexts).U_LineNum == texts.U_LineNum))).OrderBy(i => model.Texts.IndexOf(i)).Select(i => i).ForEachWithIndex((texts, currentRow) =>
             {
                 var udoTextsCurrentRow = udo.Texts.GetCurrentRow();
                 udoTextsCurrentRow.U_TxtCode = texts.U_TxtCode;
@@ -435,7 +435,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             #region OriginsBean
             // Origin lines that are new or unmatched are appended in model order. Only the country
             // code and user-defined fields are written.
-            model.Origins.Where(origins => (!origins.U_LineNum.HasValue || !System.Linq.Enumerable.Any(originsMasterBean, originsInner => (originsInner as IItemDetailsOrigins).U_LineNum == origins.U_LineNum))).OrderBy(i => model.Origins.IndexOf(i)).Select(i => model.Origins.IndexOf(i)).Select(i => i).ForEachWithIndex((origins, currentRow) =>
+            model.Origins.Where(origins => (!origins.U_LineNum.HasValue || !System.Linq.Enumerable.Any(originsMasterBean, originsInner => (originsInner as IItemDetailsOrigins).U_LineNum == origins.U_LineNum))).OrderBy(i => model.Origins.IndexOf(i)).Select(i => i).ForEachWithIndex((origins, currentRow) =>
             {
                 var udoOriginsCurrentRow = udo.Origins.GetCurrentRow();
                 udoOriginsCurrentRow.U_CountryCode = origins.U_CountryCode;
@@ -446,7 +446,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             // Stock lines that are new or unmatched are appended in model order. For example, a
             // model with lines numbered 1 and 2 plus one line with no number, against rows 1 and
             // 2, appends just the unnumbered line.
-            model.InventoryLines.Where(inventoryLines => (!inventoryLines.U_LineNum.HasValue || !System.Linq.Enumerable.Any(inventoryLinesMasterBean, inventoryLinesInner => (inventoryLinesInner as IItemDetailsInventoryLines).U_LineNum == inventoryLines.U_LineNum))).OrderBy(i => model.InventoryLines.IndexOf(i)).Select(i => model.InventoryLines.IndexOf(i)).Select(i => i).ForEachWithIndex((inventoryLines, currentRow) =>
+            model.InventoryLines.Where(inventoryLines => (!inventoryLines.U_LineNum.HasValue || !System.Linq.Enumerable.Any(inventoryLinesMasterBean, inventoryLinesInner => (inventoryLinesInner as IItemDetailsInventoryLines).U_LineNum == inventoryLines.U_LineNum))).OrderBy(i => model.InventoryLines.IndexOf(i)).Select(i => i).ForEachWithIndex((inventoryLines, currentRow) =>
             {
                 var udoInventoryLinesCurrentRow = udo.InventoryLines.GetCurrentRow();
                 udoInventoryLinesCurrentRow.U_ParentItemCode = inventoryLines.U_ParentItemCode;
