@@ -27,15 +27,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                    var routeToolChildrens = ((IAdvancedUDOChildBean)udo.RouteTools).IMasterBean.Childs;
                    // Positions are deleted from highest to lowest so that removing one row never
                    // shifts the positions still waiting to be deleted. This clears only the
-                   // route-tool rows whose U_MainOrderLineNo equals the line number of the current
-                   // row of udo.RouteMaintenanceOrders, so other route orders keep their tools.
-                   foreach (var pos in routeToolChildrens.Where(childBean => (childBean as IRouteTool).U_MainOrderLineNo == udo.RouteMaintenanceOrders.U_LineNum).Select(x => x.Pos).OrderByDescending(x => x))
+                   // route-tool rows whose U_MainOrderLineNo equals the line number of the routed
+                   // order being processed, so other route orders keep their tools.
+                   foreach (var pos in routeToolChildrens.Where(childBean => (childBean as IRouteTool).U_MainOrderLineNo == item.U_LineNum).Select(x => x.Pos).OrderByDescending(x => x))
                    {
                        ((IUDOChildBean)udo.RouteTools).DelRowAtPos(pos);
                    }
-                   // Every new tool row is tagged with the current route-order line number at line
-                   // 37. That tag must match the filter used in the delete above, or later runs
-                   // will not find these rows.
+                   // Every new tool row is tagged with the routed order's line number. That tag
+                   // must match the filter used in the delete above, or later runs will not find
+                   // these rows.
                    item.RouteTools.ForEach(routeTools =>
                    {
                        ((IUDOChildBean)udo.RouteTools).SetCurrentLine(((IUDOChildBean)udo.RouteTools).Count - 1);
@@ -49,7 +49,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                            ((IUDOChildBean)udo.RouteTools).Add();
                            ((IUDOChildBean)udo.RouteTools).SetCurrentLine(((IUDOChildBean)udo.RouteTools).Count - 1);
                        }
-                       udo.RouteTools.U_MainOrderLineNo = udo.RouteMaintenanceOrders.U_LineNum;
+                       ((IUDOChildBean)udo.RouteTools)["U_MainOrderLineNo"] = item.U_LineNum;
 
                        // A null in the model means "not sent", so the value already in the row is
                        // kept. Each field is copied only when the model carries a value, which
