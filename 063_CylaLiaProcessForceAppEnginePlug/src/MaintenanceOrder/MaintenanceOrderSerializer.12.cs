@@ -41,9 +41,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 // by this number.
                 udo.RouteMaterials["U_LineNum"] = routeMaterials.U_LineNum;
 
-                // Every material line is tied to the line number of whichever route maintenance
-                // order line is current at this moment, not to a value from the model.
+                // Every material line is tied to the route maintenance order line supplied by the
+                // model, or to whichever one is current when the model supplies none.
                 udo.RouteMaterials.U_MainOrderLineNo = udo.RouteMaintenanceOrders.U_LineNum;
+                if (routeMaterials.U_MainOrderLineNo != null)
+                {
+                    udo.RouteMaterials["U_MainOrderLineNo"] = routeMaterials.U_MainOrderLineNo;
+                }
 
                 // Every field from here down follows one rule: a null model value leaves the field
                 // untouched, and only supplied values overwrite it.
@@ -143,8 +147,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 // compares against.
                 udo.RouteTools["U_LineNum"] = routeTools.U_LineNum;
 
-                // Links each tool line to the currently selected route maintenance order line.
+                // Links each tool line to the model's route maintenance order line, or to the
+                // currently selected one when the model supplies none.
                 udo.RouteTools.U_MainOrderLineNo = udo.RouteMaintenanceOrders.U_LineNum;
+                if (routeTools.U_MainOrderLineNo != null)
+                {
+                    udo.RouteTools["U_MainOrderLineNo"] = routeTools.U_MainOrderLineNo;
+                }
 
                 if (routeTools.U_ItemCode != null)
                 {
