@@ -114,6 +114,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 // would miss.
                 foreach (var i in udoTasksToRemove.Select(t => ((IAdvancedUDOChildBean)t).CurrentPosition)
                              .OrderByDescending(x => x)) udo.Tasks.DelRowAtPos(i);
+                // Checklist rows belong to the removed tasks, so they are removed with them.
+                var udoChecklistsToRemove = ((IAdvancedUDOChildBean)udo.Checklists).IMasterBean.Childs;
+                foreach (var i in udoChecklistsToRemove.Select(t => ((IAdvancedUDOChildBean)t).CurrentPosition)
+                             .OrderByDescending(x => x)) udo.Checklists.DelRowAtPos(i);
             }
             model.Tasks.ForEach(m =>
             {
@@ -144,8 +148,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                         // added, so the checklists must be written before udo.Tasks.Add() moves to
                         // the next row. If that line number is assigned only on Add, every
                         // checklist from this request would carry the same value. The existing
-                        // Checklists collection is never cleared here, even when WithDefauls is
-                        // false.
+                        // Checklists collection is cleared above, together with the tasks, when
+                        // WithDefauls is false.
                         udo.Checklists.U_TaskLineNum = udo.Tasks.U_LineNum;
                         if (mc.U_Sequence.HasValue) udo.Checklists.U_Sequence = mc.U_Sequence.Value;
                         if (mc.U_CheckCode != null) udo.Checklists.U_CheckCode = mc.U_CheckCode;
