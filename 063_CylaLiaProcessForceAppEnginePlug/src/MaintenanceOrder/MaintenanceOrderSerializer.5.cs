@@ -254,6 +254,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
 					routeMaintenanceOrders.U_PlanCode = udoRouteMaintenanceOrders.U_PlanCode;
 					routeMaintenanceOrders.U_PlanVersion = udoRouteMaintenanceOrders.U_PlanVersion;
 					routeMaintenanceOrders.U_PlanDate = udoRouteMaintenanceOrders.U_PlanDate;
+
+					UDFsToModel(udoRouteMaintenanceOrders, routeMaintenanceOrders);
 				
 
 				// The list is created fresh for each route order so route tasks gathered for one
