@@ -233,7 +233,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 List<IUDOChildBean> checklistsMasterBean =
                     ((udo.Checklists as IAdvancedUDOChildBean).IMasterBean as IAdvancedIMasterBean).Childs;
                 // Selects rows that match no checklist of this task by both line number and task
-                // line, together with every filled row. Their positions are then deleted from
+                // line, together with every unfilled row. Their positions are then deleted from
                 // highest to lowest so that earlier deletions do not shift the positions still
                 // waiting. Example: rows at positions 1, 4 and 2 are deleted in the order 4, 2, 1.
                 foreach (var row in checklistsMasterBean
@@ -242,7 +242,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                             (childBean as CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.IChecklist)
                             .U_LineNum == checklists.U_LineNum &&
                             (childBean as CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.IChecklist)
-                            .U_TaskLine == checklists.U_TaskLine) || ((childBean as IAdvancedUDOChildBean).IsRowFilled()))
+                            .U_TaskLine == checklists.U_TaskLine) || !((childBean as IAdvancedUDOChildBean).IsRowFilled()))
                     .Select(childBean => childBean.GetLineNum())
                     .OrderByDescending(x => x))
                 {
@@ -780,7 +780,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     UDFsToUdo(routeMaintenanceOrderItem, routeMaintenanceOrders, true);
                 });
             // When any row still has line number 0, the first such row that is unfilled is
-            // removed. First throws InvalidOperationException if every line-0 row is filled.
+            // removed. Nothing is removed if every line-0 row is filled.
             if ((udo.RouteMaintenanceOrders as IAdvancedUDOChildBean).IMasterBean.Childs.Any(childBean =>
                                                                                                 (childBean
                                                                                                     as
@@ -792,7 +792,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                             (udo.RouteMaintenanceOrders as IAdvancedUDOChildBean).IMasterBean.Childs
                         where (childBean as IRouteMaintenanceOrder).U_LineNum == 0 && !childBean.IsRowFilled()
                         select childBean)
-                    .First());
+                    .FirstOrDefault());
             }
 
             // Tasks follow the same pattern: null becomes empty, rows that are unmatched or empty
@@ -812,8 +812,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                                                        tasks.U_LineNum) ||
                                                    !(childBean as IAdvancedUDOChildBean).IsRowFilled()
             );
-            // Removes one empty line-0 task row. First throws when line-0 rows exist but all of
-            // them are filled.
+            // Removes one empty line-0 task row. Nothing is removed when line-0 rows exist but all
+            // of them are filled.
             if ((udo.Tasks as IAdvancedUDOChildBean).IMasterBean.Childs.Any(childBean =>
                                                                                 (childBean
                                                                                     as
@@ -824,7 +824,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     from IUDOChildBean childBean in
                     (udo.Tasks as IAdvancedUDOChildBean).IMasterBean.Childs
                     where (childBean as ITask).U_LineNum == 0 && !childBean.IsRowFilled()
-                    select childBean).First());
+                    select childBean).FirstOrDefault());
             }
 
             // Deletes from the end so that earlier positions stay valid. Position 0 is never
@@ -914,7 +914,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 // IAdvancedIMasterBean as the other lookups are.
                 var checklistsMasterBean =
                 (udo.Checklists as IAdvancedUDOChildBean).IMasterBean.Childs;
-                // Picks unmatched rows together with every filled row, then deletes them from the
+                // Picks unmatched rows together with every unfilled row, then deletes them from the
                 // highest position down so that the remaining positions do not shift.
                 foreach (var row in checklistsMasterBean
                     .Where(childBean =>
@@ -922,7 +922,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                             (childBean as CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.IChecklist)
                             .U_LineNum == checklists.U_LineNum &&
                             (childBean as CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder.IChecklist)
-                            .U_TaskLine == checklists.U_TaskLine) || ((childBean as IAdvancedUDOChildBean).IsRowFilled()))
+                            .U_TaskLine == checklists.U_TaskLine) || !((childBean as IAdvancedUDOChildBean).IsRowFilled()))
                     .Select(childBean => childBean.GetLineNum())
                     .OrderByDescending(x => x))
                 {
@@ -1001,7 +1001,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                                                            materials.U_LineNum) ||
                                                        !(childBean as IAdvancedUDOChildBean).IsRowFilled()
             );
-            // Drops the first empty line-0 material row. First throws if every line-0 row is
+            // Drops the first empty line-0 material row. Nothing is dropped if every line-0 row is
             // filled.
             if ((udo.Materials as IAdvancedUDOChildBean).IMasterBean.Childs.Any(childBean =>
                                                                                     (childBean
@@ -1013,7 +1013,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     from IUDOChildBean childBean in
                     (udo.Materials as IAdvancedUDOChildBean).IMasterBean.Childs
                     where (childBean as IMaterial).U_LineNum == 0 && !childBean.IsRowFilled()
-                    select childBean).First());
+                    select childBean).FirstOrDefault());
             }
 
             // Backwards sweep from the last position down to 1.
@@ -1126,8 +1126,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                                                        tools.U_LineNum) ||
                                                    !(childBean as IAdvancedUDOChildBean).IsRowFilled()
             );
-            // Removes the first unfilled line-0 tool row. First throws if line-0 rows exist and
-            // all of them are filled.
+            // Removes the first unfilled line-0 tool row. Nothing is removed if line-0 rows exist
+            // and all of them are filled.
             if ((udo.Tools as IAdvancedUDOChildBean).IMasterBean.Childs.Any(childBean =>
                                                                                 (childBean
                                                                                     as
@@ -1138,7 +1138,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     from IUDOChildBean childBean in
                     (udo.Tools as IAdvancedUDOChildBean).IMasterBean.Childs
                     where (childBean as ITool).U_LineNum == 0 && !childBean.IsRowFilled()
-                    select childBean).First());
+                    select childBean).FirstOrDefault());
             }
 
             // Deletes high positions first so that positions below stay stable. Position 0
@@ -1261,8 +1261,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                                                              attachments.U_LineNum) ||
                                                          !(childBean as IAdvancedUDOChildBean).IsRowFilled()
             );
-            // Removes the first empty line-0 attachment row. First throws when none of the line-0
-            // rows is empty.
+            // Removes the first empty line-0 attachment row. Nothing is removed when none of the
+            // line-0 rows is empty.
             if ((udo.Attachments as IAdvancedUDOChildBean).IMasterBean.Childs.Any(childBean =>
                                                                                       (childBean
                                                                                           as
@@ -1273,7 +1273,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     from IUDOChildBean childBean in
                     (udo.Attachments as IAdvancedUDOChildBean).IMasterBean.Childs
                     where (childBean as IAttachment).U_LineNum == 0 && !childBean.IsRowFilled()
-                    select childBean).First());
+                    select childBean).FirstOrDefault());
             }
 
             // Backwards sweep that deletes positions the model does not list. Position 0 is kept.
@@ -1349,7 +1349,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                                                            documents.U_LineNum) ||
                                                        !(childBean as IAdvancedUDOChildBean).IsRowFilled()
             );
-            // Drops the first empty line-0 document row. First throws if every line-0 row is
+            // Drops the first empty line-0 document row. Nothing is dropped if every line-0 row is
             // filled.
             if ((udo.Documents as IAdvancedUDOChildBean).IMasterBean.Childs.Any(childBean =>
                                                                                     (childBean
@@ -1361,7 +1361,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     from IUDOChildBean childBean in
                     (udo.Documents as IAdvancedUDOChildBean).IMasterBean.Childs
                     where (childBean as IDocument).U_LineNum == 0 && !childBean.IsRowFilled()
-                    select childBean).First());
+                    select childBean).FirstOrDefault());
             }
 
             // Deletes from the last position down to 1, never position 0.
