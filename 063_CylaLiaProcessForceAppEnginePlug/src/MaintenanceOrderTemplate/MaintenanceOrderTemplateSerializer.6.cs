@@ -298,7 +298,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             });
 
             // Top-level tasks are matched by U_LineNum and are not linked to any route template.
-            udo.Tasks.Childs.RemoveAll(childBean => !model.Tasks.Any(tasks => ((ITask)childBean as ITask).U_LineNum == tasks.U_LineNum) && !(childBean as IAdvancedUDOChildBean).IsRowFilled());
+            udo.Tasks.Childs.RemoveAll(childBean => !model.Tasks.Any(tasks => ((ITask)childBean as ITask).U_LineNum == tasks.U_LineNum) || !(childBean as IAdvancedUDOChildBean).IsRowFilled());
 
             model.Tasks.ForEach(tasks =>
             {
@@ -400,7 +400,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             });
 
             // Top-level materials are reconciled by U_LineNum in the same way as tasks.
-            udo.Materials.Childs.RemoveAll(childBean => !model.Materials.Any(materials => ((IMaterial)childBean as IMaterial).U_LineNum == materials.U_LineNum) && !(childBean as IAdvancedUDOChildBean).IsRowFilled());
+            udo.Materials.Childs.RemoveAll(childBean => !model.Materials.Any(materials => ((IMaterial)childBean as IMaterial).U_LineNum == materials.U_LineNum) || !(childBean as IAdvancedUDOChildBean).IsRowFilled());
 
             model.Materials.ForEach(materials =>
             {
@@ -436,7 +436,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
             });
 
             // Top-level tools are reconciled by U_LineNum in the same way as tasks and materials.
-            udo.Tools.Childs.RemoveAll(childBean => !model.Tools.Any(tools => ((ITool)childBean as ITool).U_LineNum == tools.U_LineNum) && !(childBean as IAdvancedUDOChildBean).IsRowFilled());
+            udo.Tools.Childs.RemoveAll(childBean => !model.Tools.Any(tools => ((ITool)childBean as ITool).U_LineNum == tools.U_LineNum) || !(childBean as IAdvancedUDOChildBean).IsRowFilled());
 
             model.Tools.ForEach(tools =>
             {
