@@ -66,7 +66,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     // Positions go in descending order so the lower positions still point at the
                     // same rows. Incoming task checklists are always appended, never matched by
                     // line number.
-                    if (!tasks.WithDefauls.Value)
+                    if (!tasks.WithDefauls.GetValueOrDefault())
                         foreach (var rowPos in checklistsMasterBean.Where(childBean => (childBean as IChecklist).U_TaskLineNum == udo.Tasks.U_LineNum)
                             .Select(childBean => childBean.U_LineId).OrderByDescending(rowPos => rowPos))
                             udo.Checklists.DelRowAtPos(rowPos);

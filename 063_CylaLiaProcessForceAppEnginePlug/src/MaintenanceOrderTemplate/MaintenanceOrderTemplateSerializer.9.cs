@@ -62,11 +62,11 @@ using Task = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrde
                     var childs = udo.Checklists.AsAdvanced().IMasterBean.Childs;
 
 
-                    // WithDefauls is read through .Value, so a null here throws. When it is false,
+                    // An unset WithDefauls counts as false. When it is false,
                     // every checklist row linked to this task is removed before the model's rows
                     // are added, so the record ends up holding only what the model sends. When it
                     // is true, the existing rows stay and the model's rows are appended.
-                    if (!tasks.WithDefauls.Value)
+                    if (!tasks.WithDefauls.GetValueOrDefault())
                     {
                         // Rows are matched on the task's line number as already written to the
                         // record. So the U_LineNum assignment above has to run before this filter,
@@ -111,7 +111,7 @@ using Task = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrde
                     if (tasks.Materials == null) tasks.Materials = new List<Material>();
                     // This follows the same rule as checklists: when defaults are not kept, the
                     // material rows of this task are removed before the new ones are appended.
-                    if (!tasks.WithDefauls.Value)
+                    if (!tasks.WithDefauls.GetValueOrDefault())
                     {
                         udo.Materials.AsAdvanced().IMasterBean.Childs.Where((childBean) => ((IMaterial)childBean).U_TaskLineNum == udo.Tasks.U_LineNum).Select(item => item.GetCurrentLine()).OrderByDescending(item => item).ForEach(i => udo.Materials.DelRowAtPos(i));
                     }
@@ -148,7 +148,7 @@ using Task = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrde
                     if (tasks.Tools == null) tasks.Tools = new List<Tool>();
                     // This follows the same rule as checklists: when defaults are not kept, the
                     // tool rows of this task are removed before the new ones are appended.
-                    if (!tasks.WithDefauls.Value)
+                    if (!tasks.WithDefauls.GetValueOrDefault())
                     {
                         udo.Tools.AsAdvanced().IMasterBean.Childs.Where((childBean) => ((ITool)childBean).U_TaskLineNum == udo.Tasks.U_LineNum).Select(item => item.GetCurrentLine()).OrderByDescending(item => item).ForEach(i => udo.Tools.DelRowAtPos(i));
                     }
