@@ -252,18 +252,19 @@ using Task = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrde
             }
             if (model.RouteMaterials != null)
             {
+                var routeMaterialsFirstPass = true;
                 model.RouteMaterials.ForEach(routeMaterials =>
                     {
-                        // This check runs inside the loop once for each route material. With
-                        // defaults off, each pass removes every route material row of the current
-                        // route template, including rows added by earlier passes. Only the last
-                        // such material survives.
-                        if (!routeMaterials.WithDefauls.Value)
+                        // This check runs inside the loop, but removes rows only on the first
+                        // pass. With defaults off, it removes every route material row of the
+                        // current route template before any of the model's rows are added.
+                        if (!routeMaterials.WithDefauls.Value && routeMaterialsFirstPass)
                         {
                             // Route materials are matched by template line, not by task. So the
                             // rows removed are all of them under the current route template.
                             udo.RouteMaterials.AsAdvanced().IMasterBean.Childs.Where((childBean) => ((IRouteMaterial)childBean).U_TemplateLineNo == udo.RouteTemplates.U_LineNum).Select(item => item.GetCurrentLine()).OrderByDescending(item => item).ForEach(i => udo.RouteMaterials.DelRowAtPos(i));
                         }
+                        routeMaterialsFirstPass = false;
 
 
                     // Reuses a trailing blank row, or appends a new one, as with the other
@@ -301,15 +302,17 @@ using Task = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrde
             }
             if (model.RouteTools != null)
             {
+                var routeToolsFirstPass = true;
                 model.RouteTools.ForEach(routeTools =>
                     {
-                        // This check also runs once for each route tool. Each pass with defaults
-                        // off clears every route tool row under the current route template,
-                        // including rows just added in this loop.
-                        if (!routeTools.WithDefauls.Value)
+                        // This check also removes rows only on the first pass. With defaults
+                        // off it clears every route tool row under the current route template
+                        // before any of the model's rows are added.
+                        if (!routeTools.WithDefauls.Value && routeToolsFirstPass)
                         {
                             udo.RouteTools.AsAdvanced().IMasterBean.Childs.Where((childBean) => ((IRouteTool)childBean).U_TemplateLineNo == udo.RouteTemplates.U_LineNum).Select(item => item.GetCurrentLine()).OrderByDescending(item => item).ForEach(i => udo.RouteTools.DelRowAtPos(i));
                         }
+                        routeToolsFirstPass = false;
 
 
                     udo.RouteTools.SetCurrentLine(udo.RouteTools.Count - 1);
