@@ -196,12 +196,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             // resource by routing, routing operation and operation code.
             var routingOperationResourcePropertiesMasterBean = (udo.RoutingOperationResourceProperties as IAdvancedUDOChildBean).IMasterBean.Childs;
 
-            // A stored property row of this resource's routing and operation is removed when the
-            // model has no entry with its line number, or when the row is not filled. So a model
+            // A stored property row of this resource's routing, operation and resource line is removed
+            // when the model has no entry with its line number, or when the row is not filled. So a model
             // list left empty or null removes every property row of this resource.
             foreach (int i in routingOperationResourcePropertiesMasterBean.Where(childBean => (childBean as UdoObjectsManufacturingOrder.IManufacturingOrderRoutingOperationResourceProperties).U_RtgCode == udoChild.U_RtgCode
                                                                && (childBean as UdoObjectsManufacturingOrder.IManufacturingOrderRoutingOperationResourceProperties).U_RtgOprCode == udoChild.U_RtgOprCode
                                                                && (childBean as UdoObjectsManufacturingOrder.IManufacturingOrderRoutingOperationResourceProperties).U_OprCode == udoChild.U_OprCode
+                                                               && (childBean as UdoObjectsManufacturingOrder.IManufacturingOrderRoutingOperationResourceProperties).U_RtOpRscCode == udoChild.U_RtgOprRscCode
                                                                && (!model.RoutingOperationResourceProperties.Any(routingOperationResourceProperties => (childBean as UdoObjectsManufacturingOrder.IManufacturingOrderRoutingOperationResourceProperties).U_LineNum == routingOperationResourceProperties.U_LineNum)
                                                                || !(childBean as IAdvancedUDOChildBean).IsRowFilled())).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
                 udo.RoutingOperationResourceProperties.DelRowAtPos(i);
@@ -322,7 +323,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             if (!((AppEngineUdo)model).WithDefauls.Value)
                 foreach (int i in routingOperationResourcePropertiesMasterBean.Where(childBean => (childBean as UdoObjectsManufacturingOrder.IManufacturingOrderRoutingOperationResourceProperties).U_RtgCode == udoChild.U_RtgCode
                                                                    && (childBean as UdoObjectsManufacturingOrder.IManufacturingOrderRoutingOperationResourceProperties).U_RtgOprCode == udoChild.U_RtgOprCode
-                                                                   && (childBean as UdoObjectsManufacturingOrder.IManufacturingOrderRoutingOperationResourceProperties).U_OprCode == udoChild.U_OprCode).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
+                                                                   && (childBean as UdoObjectsManufacturingOrder.IManufacturingOrderRoutingOperationResourceProperties).U_OprCode == udoChild.U_OprCode
+                                                                   && (childBean as UdoObjectsManufacturingOrder.IManufacturingOrderRoutingOperationResourceProperties).U_RtOpRscCode == udoChild.U_RtgOprRscCode).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
                     udo.RoutingOperationResourceProperties.DelRowAtPos(i);
 
             model.RoutingOperationResourceProperties.ForEach(routingOperationResourceProperties =>

@@ -692,13 +692,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 				// operation.
 				routingOperationResources.RoutingOperationResourceProperties = (routingOperationResources.RoutingOperationResourceProperties ?? new List<ManufacturingOrderRoutingOperationResourceProperties>());
 				List<IUDOChildBean> routingOperationResourcesPropertiesMasterBean = ((IAdvancedUDOChildBean)udo.RoutingOperationResourceProperties).IMasterBean.Childs;
-				// Resource properties are linked only by operation codes, not by resource. This
-				// loop runs once per resource, and each pass deletes every property row of the
-				// operation, including rows that earlier resources in the same loop just appended.
-				// Only the last resource's properties survive. Deleting in descending position
-				// order keeps the positions valid.
+				// Resource properties are linked by operation codes and by the resource's line, so
+				// each pass deletes only this resource's property rows. Deleting in descending
+				// position order keeps the positions valid.
 				foreach (int pos in routingOperationResourcesPropertiesMasterBean
-					.Where(childBean => ((IManufacturingOrderRoutingOperationResourceProperties)childBean).U_OprCode == udoChild.U_OprCode && ((IManufacturingOrderRoutingOperationResourceProperties)childBean).U_RtgCode == udoChild.U_RtgCode && ((IManufacturingOrderRoutingOperationResourceProperties)childBean).U_RtgOprCode == udoChild.U_RtgOprCode)
+					.Where(childBean => ((IManufacturingOrderRoutingOperationResourceProperties)childBean).U_OprCode == udoChild.U_OprCode && ((IManufacturingOrderRoutingOperationResourceProperties)childBean).U_RtgCode == udoChild.U_RtgCode && ((IManufacturingOrderRoutingOperationResourceProperties)childBean).U_RtgOprCode == udoChild.U_RtgOprCode && ((IManufacturingOrderRoutingOperationResourceProperties)childBean).U_RtOpRscCode == routingOperationResourcesItem.U_RtgOprRscCode)
 					.Select(childBean => childBean.Pos)
 					.OrderByDescending(pos => pos))
 				{

@@ -225,13 +225,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                     routingOperationResources.RoutingOperationResourceProperties = new System.Collections.Generic.List<ManufacturingOrderRoutingOperationResourceProperties>();
                 }
                 // Picks out the property rows that belong to the resource row just written,
-                // matched on U_RtgCode, U_RtgOprCode and U_OprCode. U_RtgCode is not assigned
+                // matched on U_RtgCode, U_RtgOprCode, U_OprCode and the resource line. U_RtgCode is not assigned
                 // above, so the match uses whatever value the row already holds. The query is
                 // deferred, so it runs only when the loop below enumerates it. OrderByDescending
                 // reads the whole source before it yields anything, so every index is taken before
                 // the first row is deleted.
                 var trueChildsToDel = ((IAdvancedUDOChildBean)udo.RoutingOperationResourceProperties).IMasterBean.Childs.Where(childBean => (childBean as IManufacturingOrderRoutingOperationResourceProperties).U_RtgCode == udo.RoutingOperationResources.U_RtgCode &&
-                    (childBean as IManufacturingOrderRoutingOperationResourceProperties).U_RtgOprCode == udo.RoutingOperationResources.U_RtgOprCode && (childBean as IManufacturingOrderRoutingOperationResourceProperties).U_OprCode == udo.RoutingOperationResources.U_OprCode)
+                    (childBean as IManufacturingOrderRoutingOperationResourceProperties).U_RtgOprCode == udo.RoutingOperationResources.U_RtgOprCode && (childBean as IManufacturingOrderRoutingOperationResourceProperties).U_OprCode == udo.RoutingOperationResources.U_OprCode
+                    && (childBean as IManufacturingOrderRoutingOperationResourceProperties).U_RtOpRscCode == udo.RoutingOperationResources.U_RtgOprRscCode)
                         .Select(childBean => ((IAdvancedUDOChildBean)udo.RoutingOperationResourceProperties).IMasterBean.Childs.IndexOf(childBean)).OrderByDescending(x => x);
                 // WithDefauls must have a value, because .Value on an empty nullable throws
                 // InvalidOperationException. When it is true, the existing matching property rows

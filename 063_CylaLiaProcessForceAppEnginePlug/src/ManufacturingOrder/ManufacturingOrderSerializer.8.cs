@@ -423,7 +423,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                                                     ((CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrderRoutingOperationResourceProperties)child)
                                                     .U_RtgOprCode == udoBean.RoutingOperationResources.U_RtgOprCode &&
                                                     ((CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrderRoutingOperationResourceProperties)child)
-                                                    .U_OprCode == udoBean.RoutingOperationResources.U_OprCode
+                                                    .U_OprCode == udoBean.RoutingOperationResources.U_OprCode &&
+                                                    ((CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrderRoutingOperationResourceProperties)child)
+                                                    .U_RtOpRscCode == udoBean.RoutingOperationResources.U_RtgOprRscCode
                                                 select ((CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrderRoutingOperationResourceProperties)child).LineId.GetValueOrDefault()
                                                 into lineId
                                                 orderby lineId descending
