@@ -126,7 +126,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                     udo.RoutingOperationInputOutput.U_Ratio = (double)routingOperationInputOutput.U_Ratio;
                 ((IUDOChildBean)udo.RoutingOperationInputOutput)["U_LineNum"] = routingOperationInputOutput.U_LineNum;
 
-                UDFsToModel(udo.RoutingOperationInputOutput, routingOperationInputOutput);
+                UDFsToUdo(udo.RoutingOperationInputOutput, routingOperationInputOutput, true);
 
 
                 // The nested property list is only normalised to empty here. This method writes
@@ -176,7 +176,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 if (routingOperationProperties.U_Remarks != null)
                     udo.RoutingOperationProperties.U_Remarks = routingOperationProperties.U_Remarks;
                 ((IUDOChildBean)udo.RoutingOperationProperties)["U_LineNum"] = routingOperationProperties.U_LineNum;
-                UDFsToModel(udo.RoutingOperationProperties, routingOperationProperties);
+                UDFsToUdo(udo.RoutingOperationProperties, routingOperationProperties, true);
 
             });
 
@@ -207,7 +207,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 if (routingOperationRelations.U_POprLine.HasValue)
                     udo.RoutingOperationRelations.U_POprLine = (int)routingOperationRelations.U_POprLine;
                 ((IUDOChildBean)udo.RoutingOperationRelations)["U_LineNum"] = routingOperationRelations.U_LineNum;
-                UDFsToModel(udo.RoutingOperationRelations, routingOperationRelations);
+                UDFsToUdo(udo.RoutingOperationRelations, routingOperationRelations, true);
 
             });
 
