@@ -16,14 +16,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 	public partial class ManufacturingOrderRoutingOperationsSerializer : ProcessForceUdoChildBeanSerializer<ManufacturingOrderRoutingOperations, IManufacturingOrderRoutingOperations>
 	{
 		/// <summary>
-		/// Builds the model side from the order document. Resources, inputs/outputs and relations
-		/// are copied from the whole table with no filter on the operation's codes, so each
-		/// operation model receives every row of those tables. Only the operation properties are
-		/// narrowed to the rows that belong to this operation.
+		/// Builds the model side from the order document. Resources, inputs/outputs, relations
+		/// and operation properties are narrowed to the rows that belong to this operation.
 		/// </summary>
 		protected override void ChildToModel(IManufacturingOrderRoutingOperations udoChild, ManufacturingOrderRoutingOperations model, IManufacturingOrder udo)
 		{
-			udo.RoutingOperationResources.ForEach(delegate(IManufacturingOrderRoutingOperationResources udoRoutingOperationResources)
+			udo.RoutingOperationResources.Where((IManufacturingOrderRoutingOperationResources udoRoutingOperationResources) => udoRoutingOperationResources.U_RtgCode == udoChild.U_RtgCode && udoRoutingOperationResources.U_RtgOprCode == udoChild.U_RtgOprCode && udoRoutingOperationResources.U_OprCode == udoChild.U_OprCode).ToList<IManufacturingOrderRoutingOperationResources>().ForEach(delegate(IManufacturingOrderRoutingOperationResources udoRoutingOperationResources)
 			{
 				ManufacturingOrderRoutingOperationResources routingOperationResources = new ManufacturingOrderRoutingOperationResources();
 				model.RoutingOperationResources.Add(routingOperationResources);
@@ -106,10 +104,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 				// Resource property rows live in one flat table for the whole order. A row belongs
 				// to this resource when its routing, routing-operation and operation codes match
 				// the resource's codes. Rows that are not filled are skipped, which drops the
-				// trailing blank row the table keeps for new input. The match does not include the
-				// resource code, so every resource of the same operation gets the same set of
-				// property rows.
-				udo.RoutingOperationResourceProperties.Where((IManufacturingOrderRoutingOperationResourceProperties udoRoutingOperationResourceProperties) => udoRoutingOperationResources.U_RtgCode == udoRoutingOperationResourceProperties.U_RtgCode && udoRoutingOperationResources.U_RtgOprCode == udoRoutingOperationResourceProperties.U_RtgOprCode && udoRoutingOperationResources.U_OprCode == udoRoutingOperationResourceProperties.U_OprCode && (udoRoutingOperationResourceProperties as IAdvancedUDOChildBean).IsRowFilled()).ToList<IManufacturingOrderRoutingOperationResourceProperties>().ForEach(delegate(IManufacturingOrderRoutingOperationResourceProperties udoRoutingOperationResourceProperties)
+				// trailing blank row the table keeps for new input. The match also includes the
+				// resource code, so each resource gets only its own property rows.
+				udo.RoutingOperationResourceProperties.Where((IManufacturingOrderRoutingOperationResourceProperties udoRoutingOperationResourceProperties) => udoRoutingOperationResources.U_RtgCode == udoRoutingOperationResourceProperties.U_RtgCode && udoRoutingOperationResources.U_RtgOprCode == udoRoutingOperationResourceProperties.U_RtgOprCode && udoRoutingOperationResources.U_OprCode == udoRoutingOperationResourceProperties.U_OprCode && udoRoutingOperationResources.U_RtgOprRscCode == udoRoutingOperationResourceProperties.U_RtOpRscCode && (udoRoutingOperationResourceProperties as IAdvancedUDOChildBean).IsRowFilled()).ToList<IManufacturingOrderRoutingOperationResourceProperties>().ForEach(delegate(IManufacturingOrderRoutingOperationResourceProperties udoRoutingOperationResourceProperties)
 				{
 					ManufacturingOrderRoutingOperationResourceProperties i = new ManufacturingOrderRoutingOperationResourceProperties();
 					routingOperationResources.RoutingOperationResourceProperties.Add(i);
@@ -127,7 +124,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 					this.UDFsToModel(udoRoutingOperationResourceProperties, i);
 				});
 			});
-			udo.RoutingOperationInputOutput.ForEach(delegate(IManufacturingOrderRoutingOperationInputOutput udoRoutingOperationInputOutput)
+			udo.RoutingOperationInputOutput.Where((IManufacturingOrderRoutingOperationInputOutput udoRoutingOperationInputOutput) => udoRoutingOperationInputOutput.U_RtgCode == udoChild.U_RtgCode && udoRoutingOperationInputOutput.U_RtgOprCode == udoChild.U_RtgOprCode && udoRoutingOperationInputOutput.U_OprCode == udoChild.U_OprCode).ToList<IManufacturingOrderRoutingOperationInputOutput>().ForEach(delegate(IManufacturingOrderRoutingOperationInputOutput udoRoutingOperationInputOutput)
 			{
 				ManufacturingOrderRoutingOperationInputOutput routingOperationInputOutput = new ManufacturingOrderRoutingOperationInputOutput();
 				model.RoutingOperationInputOutput.Add(routingOperationInputOutput);
@@ -163,7 +160,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 					this.UDFsToModel(udoRoutingOperationInputOutputProperties, i);
 				});
 			});
-			udo.RoutingOperationRelations.ForEach(delegate(IManufacturingOrderRoutingOperationRelations udoRoutingOperationRelations)
+			udo.RoutingOperationRelations.Where((IManufacturingOrderRoutingOperationRelations udoRoutingOperationRelations) => udoRoutingOperationRelations.U_RtgOprCode == udoChild.U_RtgOprCode && udoRoutingOperationRelations.U_OprCode == udoChild.U_OprCode).ToList<IManufacturingOrderRoutingOperationRelations>().ForEach(delegate(IManufacturingOrderRoutingOperationRelations udoRoutingOperationRelations)
 			{
 				ManufacturingOrderRoutingOperationRelations routingOperationRelations = new ManufacturingOrderRoutingOperationRelations();
 				model.RoutingOperationRelations.Add(routingOperationRelations);
@@ -297,7 +294,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 				// example, deleting at 2, then at 5 in ascending order would remove the wrong row
 				// the second time.
 				foreach (int pos in routingOperationInputOutputPropertiesMasterBean
-					.Where(childBean => ((IManufacturingOrderRoutingOperationInputOutputProperties)childBean).U_OprCode == udoChild.U_OprCode && ((IManufacturingOrderRoutingOperationInputOutputProperties)childBean).U_RtgCode == udoChild.U_RtgCode && ((IManufacturingOrderRoutingOperationInputOutputProperties)childBean).U_RtgOprCode == udoChild.U_RtgOprCode && ((IManufacturingOrderRoutingOperationInputOutputProperties)childBean).U_IOOprCode == routingOperationInputOutput.U_IOOprCode)
+					.Where(childBean => ((IManufacturingOrderRoutingOperationInputOutputProperties)childBean).U_OprCode == udoChild.U_OprCode && ((IManufacturingOrderRoutingOperationInputOutputProperties)childBean).U_RtgCode == udoChild.U_RtgCode && ((IManufacturingOrderRoutingOperationInputOutputProperties)childBean).U_RtgOprCode == udoChild.U_RtgOprCode && ((IManufacturingOrderRoutingOperationInputOutputProperties)childBean).U_IOOprCode == routingOperationInputOutputItem.U_IOOprCode)
 					.Select(childBean => childBean.Pos)
 					.OrderByDescending(pos => pos))
 				{
