@@ -36,12 +36,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             // one. That is why the filter below matches on the operation's codes, and why
             // positions taken from this list can be passed to DelRowAtPos.
             var routingOperationPropertiesMasterBean = ((IAdvancedUDOChildBean)udo.RoutingOperationProperties).IMasterBean.Childs;
-            // This filter does not look at the model's line numbers. Every property row of this
-            // operation is selected for deletion, including rows the model goes on to reference by
-            // U_LineNum.
+            // Property rows of this operation whose U_LineNum is absent from the model are
+            // selected for deletion. Rows the model references by U_LineNum are kept for the
+            // update below.
             var routingOperationPropertiesIndexes =
                     routingOperationPropertiesMasterBean.Where(o => ((IManufacturingOrderRoutingOperationProperties)o).U_RtgOprCode == udoChild.U_RtgOprCode
-                                                                    && ((IManufacturingOrderRoutingOperationProperties)o).U_OprCode == udoChild.U_OprCode)
+                                                                    && ((IManufacturingOrderRoutingOperationProperties)o).U_OprCode == udoChild.U_OprCode
+                                                                    && !model.RoutingOperationProperties.Any(routingOperationProperties => ((IManufacturingOrderRoutingOperationProperties)o).U_LineNum == routingOperationProperties.U_LineNum))
                     .Select(o => routingOperationPropertiesMasterBean.IndexOf(o))
                     .OrderByDescending(o => o).ToList();
 
@@ -267,6 +268,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
                         // Key fields are copied from the parent input/output item, not from the
                         // model. They therefore match the codes the delete filter used.
+                        routingOperationInputOutputPropertiesItem.U_RtgCode = routingOperationInputOutputItem.U_RtgCode;
                         routingOperationInputOutputPropertiesItem.U_RtgOprCode = routingOperationInputOutputItem.U_RtgOprCode;
                         routingOperationInputOutputPropertiesItem.U_OprCode = routingOperationInputOutputItem.U_OprCode;
                         // U_IOOprCode is again set from the operation code, matching what was
@@ -409,8 +411,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                             $"{routingOperationResources.U_LineNum}");
                     }
                 }
-                // Only the routing operation and operation codes are written from the parent here.
-                // The routing code is not assigned.
+                // The routing, routing operation and operation codes are written from the parent
+                // here.
+                routingOperationResourcesItem.U_RtgCode = udoChild.U_RtgCode;
                 routingOperationResourcesItem.U_RtgOprCode = udoChild.U_RtgOprCode;
                 routingOperationResourcesItem.U_OprCode = udoChild.U_OprCode;
                 // U_RscCode is set before the nested properties section, because that section uses
@@ -595,6 +598,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                         }
                         // Key fields come from the parent resource item, so the row stays inside
                         // the set the delete filter matches for that resource.
+                        routingOperationResourcesPropertiesItem.U_RtgCode = routingOperationResourcesItem.U_RtgCode;
                         routingOperationResourcesPropertiesItem.U_RtgOprCode = routingOperationResourcesItem.U_RtgOprCode;
                         routingOperationResourcesPropertiesItem.U_OprCode = routingOperationResourcesItem.U_OprCode;
                         // If the model changed U_RscCode on the resource, its properties follow
