@@ -94,12 +94,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                                           new List<ManufacturingOrderRoutingOperationInputOutputProperties>();
                              var routingOperationInputOutputPropertiesMasterBean =
                                      ((IAdvancedUDOChildBean)udo.RoutingOperationInputOutputProperties).IMasterBean.Childs;
-                             // WithDefauls is read with .Value, so a request without it throws
-                             // InvalidOperationException. When it is false, the existing
+                             // A request without WithDefauls is treated as false. When it is
+                             // false, the existing
                              // properties of this input/output row are deleted first, highest
                              // position first. When it is true, existing rows stay and the
                              // incoming ones are added after them.
-                             if (!routingOperationInputOutput.WithDefauls.Value)
+                             if (!routingOperationInputOutput.WithDefauls.GetValueOrDefault())
                                  routingOperationInputOutputPropertiesMasterBean
                                          .Where(childBean =>
                                               ((IManufacturingOrderRoutingOperationInputOutputProperties)childBean)
@@ -294,6 +294,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                          }
 
                          routingOperationResourcesItem = udo.RoutingOperationResources;
+                         routingOperationResourcesItem.U_RtgOprCode = udoChild.U_RtgOprCode;
+                         routingOperationResourcesItem.U_OprCode = udoChild.U_OprCode;
                      }
 
                      // Only the resource code is taken from the nested resource object. Its other
@@ -318,7 +320,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                          routingOperationResourcesItem.U_PrpCode = routingOperationResources.U_PrpCode;
                      UDFsToUdo(routingOperationResourcesItem, routingOperationResources, true);
                      // Collects the resource-property rows to delete. These are rows of this
-                     // operation whose line number is not in the request, plus any unfilled row
+                     // resource whose line number is not in the request, plus any unfilled row
                      // from any operation. Because && binds tighter than ||, the IsRowFilled test
                      // applies on its own. The list is built before WithDefauls is checked, and it
                      // throws if RoutingOperationResourceProperties is null.
@@ -334,6 +336,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                                               ((IManufacturingOrderRoutingOperationResourceProperties)childBean)
                                               .U_OprCode ==
                                               routingOperationResourcesItem.U_OprCode &&
+                                              ((IManufacturingOrderRoutingOperationResourceProperties)childBean)
+                                              .U_RtOpRscCode ==
+                                              routingOperationResourcesItem.U_RtOpRscCode &&
                                               !routingOperationResources
                                                       .RoutingOperationResourceProperties.Any(
                                                            routingOperationResourceProperties =>
@@ -346,7 +351,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
                      // Resource properties are pruned only when WithDefauls is false. Otherwise
                      // all existing rows stay and the incoming rows are merged in.
-                     if (!routingOperationResources.WithDefauls.Value)
+                     if (!routingOperationResources.WithDefauls.GetValueOrDefault())
                          routingOperationResourcePropertiesClear.ForEach(i =>
                                           udo.RoutingOperationResourceProperties.DelRowAtPos(i));
 
@@ -568,8 +573,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                                        routingOperationResources.U_RtgOprCode &&
                                        ((IManufacturingOrderRoutingOperationResourceProperties)childBean).U_OprCode ==
                                        routingOperationResources.U_OprCode &&
-                                       ((IManufacturingOrderRoutingOperationResourceProperties)childBean).U_LineNum ==
-                                       routingOperationResources.U_LineNum &&
+                                       ((IManufacturingOrderRoutingOperationResourceProperties)childBean).U_RtOpRscCode ==
+                                       routingOperationResources.U_RtOpRscCode &&
                                        ((IAdvancedUDOChildBean)childBean).IsRowFilled())
                                .Cast<IManufacturingOrderRoutingOperationResourceProperties>().ToList()
                                .ForEach(routingOperationResourceProperties =>
