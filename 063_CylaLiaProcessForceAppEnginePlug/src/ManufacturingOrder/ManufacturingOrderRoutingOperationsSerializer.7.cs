@@ -234,10 +234,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                     (childBean as IManufacturingOrderRoutingOperationResourceProperties).U_RtgOprCode == udo.RoutingOperationResources.U_RtgOprCode && (childBean as IManufacturingOrderRoutingOperationResourceProperties).U_OprCode == udo.RoutingOperationResources.U_OprCode
                     && (childBean as IManufacturingOrderRoutingOperationResourceProperties).U_RtOpRscCode == udo.RoutingOperationResources.U_RtgOprRscCode)
                         .Select(childBean => ((IAdvancedUDOChildBean)udo.RoutingOperationResourceProperties).IMasterBean.Childs.IndexOf(childBean)).OrderByDescending(x => x);
-                // WithDefauls must have a value, because .Value on an empty nullable throws
-                // InvalidOperationException. When it is true, the existing matching property rows
-                // are kept and the incoming ones are appended after them.
-                if (!routingOperationResources.WithDefauls.Value)
+                // An empty WithDefauls counts as false. When it is true, the existing matching
+                // property rows are kept and the incoming ones are appended after them.
+                if (!routingOperationResources.WithDefauls.GetValueOrDefault())
                 {
                     // Deletes from the highest position down. Removing a later row first keeps the
                     // lower positions that are still waiting in the list pointing at the same
@@ -355,9 +354,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 var trueChildsToDel = ((IAdvancedUDOChildBean)udo.RoutingOperationInputOutputProperties).IMasterBean.Childs.Where(childBean => (childBean as IManufacturingOrderRoutingOperationInputOutputProperties).U_RtgCode == udo.RoutingOperationInputOutput.U_RtgCode &&
                     (childBean as IManufacturingOrderRoutingOperationInputOutputProperties).U_RtgOprCode == udo.RoutingOperationInputOutput.U_RtgOprCode && (childBean as IManufacturingOrderRoutingOperationInputOutputProperties).U_OprCode == udo.RoutingOperationInputOutput.U_OprCode && (childBean as IManufacturingOrderRoutingOperationInputOutputProperties).U_IOOprCode == udo.RoutingOperationInputOutput.U_IOOprCode)
                         .Select(childBean => ((IAdvancedUDOChildBean)udo.RoutingOperationInputOutputProperties).IMasterBean.Childs.IndexOf(childBean)).OrderByDescending(x => x);
-                // Same rule as for resources: an empty WithDefauls throws here, and true keeps the
-                // existing matching rows.
-                if (!routingOperationInputOutput.WithDefauls.Value)
+                // Same rule as for resources: an empty WithDefauls counts as false, and true keeps
+                // the existing matching rows.
+                if (!routingOperationInputOutput.WithDefauls.GetValueOrDefault())
                 {
                     // Deleting in descending index order keeps the positions that are still
                     // pending valid.
