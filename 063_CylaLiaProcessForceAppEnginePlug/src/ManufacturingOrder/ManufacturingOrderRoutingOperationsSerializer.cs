@@ -254,11 +254,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 routingOperationResources.RoutingOperationResourceProperties = new System.Collections.Generic.List<ManufacturingOrderRoutingOperationResourceProperties>();
 
                 // Resource properties are matched on the routing code, routing operation code and
-                // operation code of the resource row only. U_RtOpRscCode is copied but not
-                // compared, so every resource of the same operation receives the same set of
-                // property rows. For example, two resources on one operation with three property
-                // rows between them each get all three.
-                udo.RoutingOperationResourceProperties.Where(udoRoutingOperationResourceProperties => udoRoutingOperationResources.U_RtgCode == udoRoutingOperationResourceProperties.U_RtgCode && udoRoutingOperationResources.U_RtgOprCode == udoRoutingOperationResourceProperties.U_RtgOprCode && udoRoutingOperationResources.U_OprCode == udoRoutingOperationResourceProperties.U_OprCode && (udoRoutingOperationResourceProperties as IAdvancedUDOChildBean).IsRowFilled()).ToList().ForEach(udoRoutingOperationResourceProperties =>
+                // operation code of the resource row, and U_RtOpRscCode is compared with the
+                // resource's U_RtgOprRscCode, so each resource of the same operation receives
+                // only its own property rows.
+                udo.RoutingOperationResourceProperties.Where(udoRoutingOperationResourceProperties => udoRoutingOperationResources.U_RtgCode == udoRoutingOperationResourceProperties.U_RtgCode && udoRoutingOperationResources.U_RtgOprCode == udoRoutingOperationResourceProperties.U_RtgOprCode && udoRoutingOperationResources.U_OprCode == udoRoutingOperationResourceProperties.U_OprCode && udoRoutingOperationResources.U_RtgOprRscCode == udoRoutingOperationResourceProperties.U_RtOpRscCode && (udoRoutingOperationResourceProperties as IAdvancedUDOChildBean).IsRowFilled()).ToList().ForEach(udoRoutingOperationResourceProperties =>
                 {
                     var i = new ManufacturingOrderRoutingOperationResourceProperties();
                     routingOperationResources.RoutingOperationResourceProperties.Add(i);
