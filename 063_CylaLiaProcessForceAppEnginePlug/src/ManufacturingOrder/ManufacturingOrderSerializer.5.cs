@@ -304,36 +304,29 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                                                                                         //UDF
                                                                                         UDFsToModel(udoRoutingOperationResources, routingOperationResources);
 
-                                                                                        // Assigned per resource, even though the filter
-                                                                                        // below gives all resources of one operation the
-                                                                                        // same set of rows.
+                                                                                        // Assigned per resource, so each resource has its
+                                                                                        // own list, empty when no row matches.
                                                                                         routingOperationResources.RoutingOperationResourceProperties = new System.Collections.Generic.List<ManufacturingOrderRoutingOperationResourceProperties>();
-                                                                                        // Resource properties are matched only on routing
-                                                                                        // code, routing operation code and operation code,
-                                                                                        // never on the resource code or U_RtOpRscCode. Every
-                                                                                        // resource of one operation therefore receives a
-                                                                                        // model of every filled resource property row for
-                                                                                        // that operation, and two resources under the same
-                                                                                        // operation end up with equal property lists. Adding
-                                                                                        // the resource key to this filter would change which
-                                                                                        // rows each resource gets.
+                                                                                        // Resource properties are matched on routing code,
+                                                                                        // routing operation code and operation code, and
+                                                                                        // U_RtOpRscCode must equal the resource's
+                                                                                        // U_RtgOprRscCode, so each resource receives only
+                                                                                        // its own filled resource property rows.
                                                                                         udo.RoutingOperationResourceProperties.Where(udoRoutingOperationResourceProperties => udoRoutingOperationResources.U_RtgCode == udoRoutingOperationResourceProperties.U_RtgCode
                                                                                                                                                                                     && udoRoutingOperationResources.U_RtgOprCode == udoRoutingOperationResourceProperties.U_RtgOprCode
                                                                                                                                                                                     && udoRoutingOperationResources.U_OprCode == udoRoutingOperationResourceProperties.U_OprCode
+                                                                                                                                                                                    && udoRoutingOperationResources.U_RtgOprRscCode == udoRoutingOperationResourceProperties.U_RtOpRscCode
                                                                                                                                                                                     && udoRoutingOperationResourceProperties.IsRowFilled()).ToList().ForEach(udoRoutingOperationResourceProperties =>
                                                                                                                                                                                     {
 
-                                                                                                                                                                                        // A new model is created for each pair of resource
-                                                                                                                                                                                        // and property row, so the same source row becomes a
-                                                                                                                                                                                        // separate object under each resource of the
-                                                                                                                                                                                        // operation.
+                                                                                                                                                                                        // A new model is created for each matching filled
+                                                                                                                                                                                        // property row of this resource.
                                                                                                                                                                                         ManufacturingOrderRoutingOperationResourceProperties i = new ManufacturingOrderRoutingOperationResourceProperties();
                                                                                                                                                                                         routingOperationResources.RoutingOperationResourceProperties.Add(i);
 
-                                                                                                                                                                                        // U_RtOpRscCode is copied but takes no part in the
+                                                                                                                                                                                        // U_RtOpRscCode is copied and also takes part in the
                                                                                                                                                                                         // match above. The copied value shows which resource
-                                                                                                                                                                                        // the row was entered for, even when it sits under
-                                                                                                                                                                                        // another resource.
+                                                                                                                                                                                        // the row was entered for.
                                                                                                                                                                                         i.U_RtOpRscCode = udoRoutingOperationResourceProperties.U_RtOpRscCode;
                                                                                                                                                                                         i.U_PrpCode = udoRoutingOperationResourceProperties.U_PrpCode;
                                                                                                                                                                                         i.U_MorCode = udoRoutingOperationResourceProperties.U_MorCode;
