@@ -11,8 +11,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
     public partial class ManufacturingOrderSerializer : ProcessForceUdoBeanSerializer<Models.Models.ManufacturingOrder.ManufacturingOrder, IManufacturingOrder>
     {
         /// <summary>
-        /// Null checks run on the caller's thread, so a missing argument throws here rather than
-        /// inside the background task.
+        /// Null checks run before the copy, so a missing argument throws here before any row is
+        /// changed.
         /// </summary>
         public override void SerializeForUpdate(Models.Models.ManufacturingOrder.ManufacturingOrder model, IManufacturingOrder udoBean)
         {
@@ -26,14 +26,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 throw new ArgumentNullException(nameof(model));
             }
 
-            // The copy runs on a started Task that is neither awaited nor returned, so this method
-            // returns before any row is closed, added or filled. An exception thrown by
-            // SerializeItems, such as NotFoundException, surfaces only on that Task and never
-            // reaches the caller of SerializeForUpdate.
-            new Task(() =>
-            {
-                SerializeItems(model, udoBean);
-            }).Start();
+            // The copy runs on the caller's thread, so this method returns only after every row is
+            // closed, added or filled. An exception thrown by SerializeItems, such as
+            // NotFoundException, reaches the caller of SerializeForUpdate.
+            SerializeItems(model, udoBean);
         }
 
         /// <summary>
@@ -53,11 +49,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 
             itemsMasterBean.ForEach(childBean =>
             {
-                // A component row is closed when the model has no line with its U_LineNum, or when
-                // the row is empty. Every existing row whose number is absent from model.Items is
+                // A component row is closed when it is filled and the model has no line with its
+                // U_LineNum. Every filled row whose number is absent from model.Items is
                 // closed, so the model must list all components to keep, not only the changed
                 // ones.
-                if (!model.Items.Any(items => (childBean as IManufacturingOrderItems).U_LineNum == items.U_LineNum) || !(childBean as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IsRowFilled())
+                if (!model.Items.Any(items => (childBean as IManufacturingOrderItems).U_LineNum == items.U_LineNum) && (childBean as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IsRowFilled())
                 {
                     childBean.Close();
                 }
@@ -296,15 +292,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 // way for every collection.
                 UDFsToUdo(udoItems, items, true);
             });
-            // Co-products follow the same rules as components. A row is closed when it is absent
-            // from the model or when it is empty.
+            // Co-products follow the same rules as components. A row is closed when it is filled
+            // and absent from the model.
             var coproductsMasterBean = (udo.Coproducts as CylaLia.ProcessForce.API.Core.IMasterBean).MasterBeanUDOChilds.ToList();
 
             coproductsMasterBean.ForEach(childBean =>
             {
-                // The || condition also closes unfilled rows, not only rows missing from the
-                // model.
-                if (!model.Coproducts.Any(coproducts => (childBean as IManufacturingOrderCoproducts).U_LineNum == coproducts.U_LineNum) || !(childBean as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IsRowFilled())
+                // The && condition keeps unfilled rows open so a new line can reuse them.
+                if (!model.Coproducts.Any(coproducts => (childBean as IManufacturingOrderCoproducts).U_LineNum == coproducts.U_LineNum) && (childBean as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IsRowFilled())
                 {
                     childBean.Close();
                 }
@@ -895,7 +890,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 if (salesOrders.PriceList != null)
                 {
                     // This is converted the same way as DocEntry; a value that cannot be converted
-                    // throws inside the task.
+                    // throws to the caller.
                     udoSalesOrders.U_PriceList = System.Convert.ToInt32( salesOrders.PriceList);
                 }
 
@@ -1077,7 +1072,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 if (routingOperations.U_OperationStepId != null)
                 {
                     // Convert.ToInt32 throws when the value cannot be converted, and that
-                    // exception surfaces only on the Task.
+                    // exception reaches the caller.
                     udoRoutingOperations.U_OperationStepId = System.Convert.ToInt32( routingOperations.U_OperationStepId);
                 }
 
