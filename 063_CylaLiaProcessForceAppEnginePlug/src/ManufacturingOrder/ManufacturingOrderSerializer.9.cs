@@ -350,7 +350,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                 // deleting 5, and the wrong row would go.
                 if (!routingOperations.WithDefauls.Value)
                     foreach (var i in
-                        childsRoutingOperationInputOutput.Where(childBean => (childBean as IManufacturingOrderRoutingOperationInputOutput).U_RtgCode == udo.RoutingOperations.U_RtgCode && (childBean as IManufacturingOrderRoutingOperationInputOutput).U_RtgOprCode == udo.RoutingOperations.U_RtgOprCode && (childBean as IManufacturingOrderRoutingOperationInputOutput).U_OprCode == udo.RoutingOperations.U_OprCode).Select(t => t.RealRow).OrderByDescending(t => t)) { udo.RoutingOperationInputOutput.DelRowAtPos(i); }
+                        childsRoutingOperationInputOutput.Where(childBean => childBean is IManufacturingOrderRoutingOperationInputOutput && (childBean as IManufacturingOrderRoutingOperationInputOutput).U_RtgCode == udo.RoutingOperations.U_RtgCode && (childBean as IManufacturingOrderRoutingOperationInputOutput).U_RtgOprCode == udo.RoutingOperations.U_RtgOprCode && (childBean as IManufacturingOrderRoutingOperationInputOutput).U_OprCode == udo.RoutingOperations.U_OprCode).Select(t => t.RealRow).OrderByDescending(t => t)) { udo.RoutingOperationInputOutput.DelRowAtPos(i); }
 
                 routingOperations.RoutingOperationInputOutput.ForEach(routingOperationInputOutput =>
                 {
