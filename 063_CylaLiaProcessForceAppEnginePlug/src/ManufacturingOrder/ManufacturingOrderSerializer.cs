@@ -552,13 +552,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
             UDFsToModel(udoRoutingOperationResources, subItem);
             // The property list is created for every resource even when nothing matches.
             subItem.RoutingOperationResourceProperties = new List<ManufacturingOrderRoutingOperationResourceProperties>();
-            // Resource properties are matched on routing code, routing-operation code and
-            // operation code only. Every resource of the same operation therefore receives the
-            // same set of property rows, whatever its U_RtOpRscCode holds.
+            // Resource properties are matched on routing code, routing-operation code,
+            // operation code and the resource's routing-operation resource code, so each
+            // resource receives only the property rows whose U_RtOpRscCode matches it.
             udo.RoutingOperationResourceProperties.
               Where(udoRoutingOperationResourceProperties => udoRoutingOperationResources.U_RtgCode == udoRoutingOperationResourceProperties.U_RtgCode
               && udoRoutingOperationResources.U_RtgOprCode == udoRoutingOperationResourceProperties.U_RtgOprCode
               && udoRoutingOperationResources.U_OprCode == udoRoutingOperationResourceProperties.U_OprCode
+              && udoRoutingOperationResources.U_RtgOprRscCode == udoRoutingOperationResourceProperties.U_RtOpRscCode
               && (udoRoutingOperationResourceProperties as IAdvancedUDOChildBean).IsRowFilled()).ToList().ForEach(udoRoutingOperationResourceProperties =>
               {
                 var subItemInner = new ManufacturingOrderRoutingOperationResourceProperties();
