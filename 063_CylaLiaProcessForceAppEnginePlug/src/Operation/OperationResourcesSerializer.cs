@@ -266,12 +266,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                     }
                     else
                     {
-                        // The lookup runs over every child row of the operation, not only this
-                        // resource's rows, so a line number belonging to another resource's
-                        // property row is also matched and would be rewritten and relinked to this
-                        // resource.
+                        // The lookup runs over every child row of the operation but only matches
+                        // rows carrying this resource's link pair, so another resource's property
+                        // row is never rewritten or relinked here.
                         udoOperationResourceProperties = operationResourcePropertiesMasterBean
-                            .FirstOrDefault((childBean) => childBean.U_LineNum == operationResourceProperties.U_LineNum) as
+                            .FirstOrDefault((childBean) => childBean.U_LineNum == operationResourceProperties.U_LineNum
+                                && (childBean as IOperationResourceProperties).U_OprRscCode == udoChild.U_OprRscCode
+                                && (childBean as IOperationResourceProperties).U_OprCode == udoChild.U_OprCode) as
                             IOperationResourceProperties;
                         if (udoOperationResourceProperties == null)
                         {

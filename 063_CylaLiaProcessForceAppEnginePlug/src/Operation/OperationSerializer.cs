@@ -267,9 +267,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                             CylaLia.ProcessForce.API.Documents.Operation.IOperationResourceProperties
                                 udoOperationResourceProperties = null;
                             // A resource property with U_LineNum 0 is appended as a new row. A
-                            // nonzero value is looked up across all resource property rows, not
-                            // only those of this resource, and an unknown value throws
-                            // NotFoundException.
+                            // nonzero value is looked up among this resource's property rows, and
+                            // an unknown value throws NotFoundException.
                             if (operationResourceProperties.U_LineNum == 0)
                             {
                                 udo.OperationResourceProperties.SetCurrentLine(udo.OperationResourceProperties.Count - 1);
@@ -287,7 +286,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                                     operationResourcePropertiesMasterBean.FirstOrDefault(childBean =>
                                                 (childBean as
                                                     CylaLia.ProcessForce.API.Documents.Operation.
-                                                    IOperationResourceProperties).U_LineNum == operationResourceProperties.U_LineNum) as
+                                                    IOperationResourceProperties).U_LineNum == operationResourceProperties.U_LineNum
+                                                && (childBean as CylaLia.ProcessForce.API.Documents.Operation.IOperationResourceProperties).U_OprRscCode == operationResourcesItem.U_OprRscCode
+                                                && (childBean as CylaLia.ProcessForce.API.Documents.Operation.IOperationResourceProperties).U_OprCode == operationResourcesItem.U_OprCode) as
                                         CylaLia.ProcessForce.API.Documents.Operation.IOperationResourceProperties;
                                 if (udoOperationResourceProperties == null)
                                 {
