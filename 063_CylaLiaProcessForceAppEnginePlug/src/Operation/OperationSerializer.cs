@@ -576,6 +576,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
                     List<Models.Models.Operation.OperationResourceProperties>();
             }
 
+            udo.OperationResources["U_LineNum"] = operationResources.U_LineNum;
             var operationResourcePropertiesMasterBean = (udo.OperationResourceProperties as IAdvancedUDOChildBean).IMasterBean.Childs;
             // As in FillNew, the resource's WithDefauls decides whether this resource's default
             // property rows are deleted first, matched on the current resource row's U_OprRscCode
