@@ -188,6 +188,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
       // has no line with the same U_LineNum, or when the row is empty. Because a null Lines list
       // was just replaced with an empty one, a model without Lines removes every stored line.
       var linesMasterBean = (udo.Lines as IAdvancedUDOChildBean).IMasterBean.Childs;
+      // Employee and reason rows of lines that the model no longer holds are removed with them,
+      // unless the model lists them under another line, which they are moved to below.
+      var removedLineNums = (from childBean in linesMasterBean
+                             where !model.Lines.Any(lines => (childBean as IOperationTimeRecordingLines).U_LineNum == lines.U_LineNum)
+                             select (childBean as IOperationTimeRecordingLines).U_LineNum).ToList();
+      foreach (int num in (udo.EmployeeTimeRecords as IAdvancedUDOChildBean).IMasterBean.Childs.Where(childBean => removedLineNums.Any(n => n == (childBean as IOperationTimeRecordingEmployeeTimeRecords).U_BaseLine) && !model.Lines.Any(lines => lines.EmployeeTimeRecords != null && lines.EmployeeTimeRecords.Any(employeeTimeRecords => employeeTimeRecords.U_LineNum == (childBean as IOperationTimeRecordingEmployeeTimeRecords).U_LineNum))).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
+        udo.EmployeeTimeRecords.DelRowAtPos(num);
+      foreach (int num in (udo.Reasons as IAdvancedUDOChildBean).IMasterBean.Childs.Where(childBean => removedLineNums.Any(n => n == (childBean as IOperationTimeRecordingReasons).U_BaseLine) && !model.Lines.Any(lines => lines.Reasons != null && lines.Reasons.Any(reasons => reasons.U_LineNum == (childBean as IOperationTimeRecordingReasons).U_LineNum))).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
+        udo.Reasons.DelRowAtPos(num);
       // Positions are deleted from highest to lowest, so each deletion leaves the lower positions
       // still waiting to be deleted where they were. For example, deleting positions 1 and 3 in
       // ascending order would shift the old row 3 to position 2 after the first deletion.
