@@ -176,6 +176,19 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.PickOrde
       // Positions are removed in descending order so each deletion leaves the lower positions
       // still valid. For example, removing 1 and then 3 in ascending order would shift the old row
       // 3 to position 2.
+      // Picked rows and bin allocations of required lines left out of the model are removed too,
+      // unless the model lists them under another line, which they are moved to below.
+      var removedRequiredLines = requiredItemsMasterBean.Where(bean => !model.RequiredItems.Any((requiredItems) => ((IPickOrderRequiredItems)bean).U_LineNum ==  requiredItems.U_LineNum)).Select(bean => ((IPickOrderRequiredItems)bean).U_LineNum).ToList();
+      var listedPickedItems = model.RequiredItems.Where(requiredItems => requiredItems.PickedItems != null).SelectMany(requiredItems => requiredItems.PickedItems).ToList();
+      var removedPickedLines = ((IAdvancedUDOChildBean)udo.PickedItems).IMasterBean.Childs.Where(bean => removedRequiredLines.Any(line => line == ((IPickOrderPickedItems)bean).U_ReqItmLn) && !listedPickedItems.Any(pickedItems => pickedItems.U_LineNum == ((IPickOrderPickedItems)bean).U_LineNum)).Select(bean => ((IPickOrderPickedItems)bean).U_LineNum).ToList();
+      foreach (var childBean in ((IAdvancedUDOChildBean)udo.BinAllocations).IMasterBean.Childs.Where(bean => removedPickedLines.Any(line => line == ((IPickOrderBinAllocations)bean).U_SnAndBnLine) && !listedPickedItems.Any(pickedItems => pickedItems.BinAllocations != null && pickedItems.BinAllocations.Any(binAllocations => binAllocations.U_LineNum == ((IPickOrderBinAllocations)bean).U_LineNum))).Select(i=>((IAdvancedUDOChildBean)i).CurrentPosition).OrderByDescending(i=>i).ToList())
+      {
+	      ((IUDOChildBean) udo.BinAllocations).DelRowAtPos(childBean);
+      }
+      foreach (var childBean in ((IAdvancedUDOChildBean)udo.PickedItems).IMasterBean.Childs.Where(bean => removedRequiredLines.Any(line => line == ((IPickOrderPickedItems)bean).U_ReqItmLn) && !listedPickedItems.Any(pickedItems => pickedItems.U_LineNum == ((IPickOrderPickedItems)bean).U_LineNum)).Select(i=>((IAdvancedUDOChildBean)i).CurrentPosition).OrderByDescending(i=>i).ToList())
+      {
+	      ((IUDOChildBean) udo.PickedItems).DelRowAtPos(childBean);
+      }
       foreach (var childBean in requiredItemsMasterBean.Where(bean => !model.RequiredItems.Any((requiredItems) => ((IPickOrderRequiredItems)bean).U_LineNum ==  requiredItems.U_LineNum) || !((IAdvancedUDOChildBean)bean).IsRowFilled()).Select(i=>((IAdvancedUDOChildBean)i).CurrentPosition).OrderByDescending(i=>i))
       {
 	      ((IUDOChildBean) udo.RequiredItems).DelRowAtPos(childBean);
