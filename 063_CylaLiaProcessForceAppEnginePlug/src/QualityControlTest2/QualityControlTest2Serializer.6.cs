@@ -135,7 +135,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.QualityC
                 UDFsToUdo(_udoAttachments, attachments, true);
             }
             // Unused lines
-            foreach (var childBean in ((IChildBeanContainer) udo.Attachments).CreateCopy().Where(childBean => !model.Attachments.Any(attachments => ((IQualityControlTestAttachments) childBean).U_LineNum == attachments.U_LineNum) || !(childBean as IAdvancedUDOChildBean).IsRowFilled()))
+            foreach (var childBean in ((IChildBeanContainer) udo.Attachments).CreateCopy().Where(childBean => !model.Attachments.Any(attachments => ((IQualityControlTestAttachments) childBean).U_LineNum == attachments.U_LineNum) && (childBean as IAdvancedUDOChildBean).IsRowFilled()))
             {
                 ((IChildBeanContainer) udo.Attachments).Add(childBean);
             }
