@@ -82,6 +82,28 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Missing("processforce/api/Routing/MISSING");
         }
 
+        /// <summary>J2: a routing whose operation and resource lines leave WithDefauls out is added (the flag counts as false).</summary>
+        [Fact]
+        public void RoutingOperationWithoutWithDefaulsIsAdded()
+        {
+            Install("Documents.Routing.Routing");
+            Install("Documents.Operation.Operation");
+            Install("Documents.Resource.Resource");
+            host.Execute("INSERT INTO \"@CT_PF_ORSC\" (\"Code\", \"Name\", \"DocEntry\", \"U_RscCode\", \"U_RscName\", \"U_RscType\") VALUES ('DRILL', 'DRILL', 2, 'DRILL', 'Drill', '1')");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/api/Routing", new
+            {
+                WithDefauls = false, U_RtgCode = "RT2", U_RtgName = "Drill",
+                Operations = new[] { new
+                {
+                    U_RtgCode = "RT2", U_RtgOprCode = 1, U_OprCode = "OP20", U_OprSequence = 20,
+                    OperationResources = new[] { new { U_RscCode = "DRILL", U_IsDefault = "Y", U_RscType = 1 } }
+                } }
+            }));
+
+            var read = Ok(host.Send(HttpMethod.Get, "processforce/api/Routing/" + (string)added["Code"]));
+            Assert.Equal("OP20", (string)read["Operations"].Single()["U_OprCode"]);
+        }
+
         /// <summary>
         /// J3 resources: a resource property with a word over the API (a resource itself stops at 088's data layer
         /// for dynamic costing, which nothing connects: README).

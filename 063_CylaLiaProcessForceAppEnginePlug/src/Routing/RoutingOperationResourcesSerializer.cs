@@ -275,9 +275,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             var operationResourcePropertiesMasterBean = (udo.OperationResourceProperties as IAdvancedUDOChildBean).IMasterBean.Childs;
             // When WithDefauls is false, every existing property line of this resource is removed
             // before the model's lines are written, so only the lines supplied remain. When it is
-            // true, the existing lines are kept and the model's lines are appended after them. The
-            // flag is read with Value, so a null WithDefauls throws.
-            if (!model.WithDefauls.Value)
+            // true, the existing lines are kept and the model's lines are appended after them. A
+            // missing WithDefauls counts as false.
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 var positionsToDelete = operationResourcePropertiesMasterBean.Where(
                         childBean =>

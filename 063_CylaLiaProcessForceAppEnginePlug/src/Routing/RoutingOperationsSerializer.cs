@@ -464,11 +464,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             if (model.OperationProperties == null)
                 model.OperationProperties = new List<RoutingOperationProperties>();
             var operationPropertiesMasterBean = (udo.OperationProperties as IAdvancedUDOChildBean).IMasterBean.Childs;
-            // WithDefauls must be set, because reading .Value on a null nullable throws
-            // InvalidOperationException. When it is false, every property row already on this
+            // A missing WithDefauls counts as false. When it is false, every property row already on this
             // operation is deleted, filled or not, so only the request rows remain. When it is
             // true, the existing rows are kept and the request rows are appended after them.
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
                 foreach (int pos in operationPropertiesMasterBean.Where(childBean => { return (childBean as IRoutingOperationProperties).U_RtgCode == udoChild.U_RtgCode && (childBean as IRoutingOperationProperties).U_RtgOprCode == udoChild.U_RtgOprCode; }).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
                 {
                     udo.OperationProperties.DelRowAtPos(pos);
@@ -505,7 +504,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             var operationResourcesMasterBean = (udo.OperationResources as IAdvancedUDOChildBean).IMasterBean.Childs;
             // WithDefauls decides, in the same way as for properties, whether the resource rows
             // already on this operation are cleared before the request rows are appended.
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
                 foreach (int pos in operationResourcesMasterBean.Where(childBean => { return (childBean as IRoutingOperationResources).U_RtgCode == udoChild.U_RtgCode && (childBean as IRoutingOperationResources).U_RtgOprCode == udoChild.U_RtgOprCode; }).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
                 {
                     udo.OperationResources.DelRowAtPos(pos);
@@ -571,7 +570,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
                 // Each resource has its own WithDefauls, which decides whether that resource's
                 // existing property rows are cleared. The keys are read from the current resource
                 // line, so this has to run while the resource just filled is still current.
-                if (!operationResources.WithDefauls.Value)
+                if (!operationResources.WithDefauls.GetValueOrDefault())
                     foreach (int pos in operationResourcePropertiesMasterBean.Where(childBean => { return (childBean as IRoutingOperationResourceProperties).U_RtgCode == udo.OperationResources.U_RtgCode && (childBean as IRoutingOperationResourceProperties).U_RtgOprCode == udo.OperationResources.U_RtgOprCode && (childBean as IRoutingOperationResourceProperties).U_RtgOprRscCode == udo.OperationResources.U_RtgOprRscCode; }).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
                     {
                         udo.OperationResourceProperties.DelRowAtPos(pos);
@@ -610,7 +609,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             var relationsMasterBean = (udo.Relations as IAdvancedUDOChildBean).IMasterBean.Childs;
             // Relations are cleared by U_BaseLine, which matches this operation's U_LineNum, and
             // only when WithDefauls is false.
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
                 foreach (int pos in relationsMasterBean.Where(childBean => { return (childBean as IRoutingOperationRelations).U_BaseLine == udoChild.U_LineNum; }).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
                 {
                     udo.Relations.DelRowAtPos(pos);
@@ -690,7 +689,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             if (model.OperationProperties == null)
                 model.OperationProperties = new List<RoutingOperationProperties>();
             var operationPropertiesMasterBean = (udo.OperationProperties as IAdvancedUDOChildBean).IMasterBean.Childs;
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
                 foreach (int pos in operationPropertiesMasterBean.Where(childBean => { return (childBean as IRoutingOperationProperties).U_RtgCode == udoChild.U_RtgCode && (childBean as IRoutingOperationProperties).U_RtgOprCode == udoChild.U_RtgOprCode; }).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
                 {
                     udo.OperationProperties.DelRowAtPos(pos);
@@ -732,7 +731,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             }); if (model.OperationResources == null)
                 model.OperationResources = new List<RoutingOperationResources>();
             var operationResourcesMasterBean = (udo.OperationResources as IAdvancedUDOChildBean).IMasterBean.Childs;
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
                 foreach (int pos in operationResourcesMasterBean.Where(childBean => { return (childBean as IRoutingOperationResources).U_RtgCode == udoChild.U_RtgCode && (childBean as IRoutingOperationResources).U_RtgOprCode == udoChild.U_RtgOprCode; }).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
                 {
                     udo.OperationResources.DelRowAtPos(pos);
@@ -796,7 +795,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
                     operationResources.OperationResourceProperties = new List<RoutingOperationResourceProperties>();
                 var operationResourcePropertiesMasterBean = (udo.OperationResourceProperties as IAdvancedUDOChildBean).IMasterBean.Childs;
                 // This is the per-resource WithDefauls switch, read from the resource's own model.
-                if (!operationResources.WithDefauls.Value)
+                if (!operationResources.WithDefauls.GetValueOrDefault())
                     foreach (int pos in operationResourcePropertiesMasterBean.Where(childBean => { return (childBean as IRoutingOperationResourceProperties).U_RtgCode == udo.OperationResources.U_RtgCode && (childBean as IRoutingOperationResourceProperties).U_RtgOprCode == udo.OperationResources.U_RtgOprCode && (childBean as IRoutingOperationResourceProperties).U_RtgOprRscCode == udo.OperationResources.U_RtgOprRscCode; }).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
                     {
                         udo.OperationResourceProperties.DelRowAtPos(pos);
@@ -835,7 +834,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Routing
             }); if (model.Relations == null)
                 model.Relations = new List<RoutingOperationRelations>();
             var relationsMasterBean = (udo.Relations as IAdvancedUDOChildBean).IMasterBean.Childs;
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
                 foreach (int pos in relationsMasterBean.Where(childBean => { return (childBean as IRoutingOperationRelations).U_BaseLine == udoChild.U_LineNum; }).Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
                 {
                     udo.Relations.DelRowAtPos(pos);
