@@ -345,9 +345,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
                     Items.U_OrderInterval = items.U_OrderInterval.Value;
                 }
                 UDFsToUdo(Items, items, true);
-                // A null list is turned into an empty one, so the removal step below treats every
-                // existing vendor lead time row as stale and deletes it. Sending no list clears
-                // these rows rather than leaving them as they were.
+                // A null list is turned into an empty one, so this item keeps no vendor lead time
+                // rows in the removal step below. Rows that no item in the model lists are
+                // deleted rather than left as they were.
                 if (items.ItemsVendorLeadTimes == null)
                 {
                     items.ItemsVendorLeadTimes = new System.Collections.Generic.List<ScenarioItemsVendorLeadTimes>();
@@ -361,7 +361,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
                 // move the old row 3 to position 2, and the second delete would then hit the wrong
                 // row. The list is built with ToList before any deletion, so the positions are
                 // fixed up front.
-                foreach (var lineId in itemsVendorLeadTimesMasterBean.Where(childBean => !items.ItemsVendorLeadTimes.Any(itemsVendorLeadTimes => ((IScenarioItemsVendorLeadTimes)childBean).U_LineNum == itemsVendorLeadTimes.U_LineNum) || !(childBean as IAdvancedUDOChildBean).IsRowFilled()).Select(childBean => childBean.GetCurrentLine()).OrderByDescending(o => o).ToList())
+                foreach (var lineId in itemsVendorLeadTimesMasterBean.Where(childBean => !model.Items.Any(modelItems => modelItems.ItemsVendorLeadTimes != null && modelItems.ItemsVendorLeadTimes.Any(itemsVendorLeadTimes => ((IScenarioItemsVendorLeadTimes)childBean).U_LineNum == itemsVendorLeadTimes.U_LineNum)) || !(childBean as IAdvancedUDOChildBean).IsRowFilled()).Select(childBean => childBean.GetCurrentLine()).OrderByDescending(o => o).ToList())
                 {
                     udo.ItemsVendorLeadTimes.DelRowAtPos(lineId);
                 }
@@ -406,8 +406,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
                     }
                     UDFsToUdo(ItemsVendorLeadTimes, itemsVendorLeadTimes, true);
                 });
-                // As with vendor lead times, a null list becomes empty, and that removes every
-                // existing internal lead time row.
+                // As with vendor lead times, a null list becomes empty, so this item keeps no
+                // internal lead time rows; rows that no item lists are removed.
                 if (items.ItemsVendorInternalLeadTimes == null)
                 {
                     items.ItemsVendorInternalLeadTimes = new System.Collections.Generic.List<ScenarioItemsInternalVendorLeadTimes>();
@@ -417,7 +417,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
                 // Deletes by position in descending order for the same reason as the vendor lead
                 // times above. Removing the higher position first leaves the lower positions
                 // valid.
-                foreach (var lineId in itemsVendorInternalLeadTimesMasterBean.Where(childBean => !items.ItemsVendorInternalLeadTimes.Any(itemsVendorInternalLeadTimes => ((IScenarioItemsInternalVendorLeadTimes)childBean).U_LineNum == itemsVendorInternalLeadTimes.U_LineNum) || !(childBean as IAdvancedUDOChildBean).IsRowFilled()).Select(childBean => childBean.GetCurrentLine()).OrderByDescending(o => o).ToList())
+                foreach (var lineId in itemsVendorInternalLeadTimesMasterBean.Where(childBean => !model.Items.Any(modelItems => modelItems.ItemsVendorInternalLeadTimes != null && modelItems.ItemsVendorInternalLeadTimes.Any(itemsVendorInternalLeadTimes => ((IScenarioItemsInternalVendorLeadTimes)childBean).U_LineNum == itemsVendorInternalLeadTimes.U_LineNum)) || !(childBean as IAdvancedUDOChildBean).IsRowFilled()).Select(childBean => childBean.GetCurrentLine()).OrderByDescending(o => o).ToList())
                 {
                     udo.ItemsVendorInternalLeadTimes.DelRowAtPos(lineId);
                 }
