@@ -160,13 +160,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
                 // true, the rows already present stay and the incoming rows are added after them.
                 if (!items.WithDefauls.Value)
                 {
-                    // Line IDs are deleted from the highest down so that each removal leaves the
+                    // Rows are deleted from the highest position down so that each removal leaves the
                     // positions of the rows still to be deleted unchanged; deleting in ascending
                     // order would shift later rows and remove the wrong ones. DelRowAtPos receives
-                    // the LineID as a position, so the two are expected to match.
+                    // the row's current position in the collection.
                     foreach (var linenum in existinUDOChilds
-                        .Where(childBean => (childBean as IScenarioItemsVendorLeadTimes).U_ItemCode == udo.Items.U_ItemCode && (childBean as IScenarioItemsVendorLeadTimes).U_Revision == udo.Items.U_Revision)
-                        .Select(childBean => childBean.LineID)
+                        .Select((childBean, pos) => new { childBean, pos })
+                        .Where(x => (x.childBean as IScenarioItemsVendorLeadTimes).U_ItemCode == udo.Items.U_ItemCode && (x.childBean as IScenarioItemsVendorLeadTimes).U_Revision == udo.Items.U_Revision)
+                        .Select(x => x.pos)
                         .OrderByDescending(i => i))
                     {
                         udo.ItemsVendorLeadTimes.DelRowAtPos((int)linenum);
@@ -227,8 +228,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
                     // Deleted in descending order for the same reason as above, so the remaining
                     // positions stay valid while rows are removed.
                     foreach (var linenum in existinUDOIntenalChilds
-                        .Where(childBean => (childBean as IScenarioItemsInternalVendorLeadTimes).U_ItemCode == udo.Items.U_ItemCode && (childBean as IScenarioItemsInternalVendorLeadTimes).U_Revision == udo.Items.U_Revision)
-                        .Select(childBean => childBean.LineID)
+                        .Select((childBean, pos) => new { childBean, pos })
+                        .Where(x => (x.childBean as IScenarioItemsInternalVendorLeadTimes).U_ItemCode == udo.Items.U_ItemCode && (x.childBean as IScenarioItemsInternalVendorLeadTimes).U_Revision == udo.Items.U_Revision)
+                        .Select(x => x.pos)
                         .OrderByDescending(i => i))
                     {
                         udo.ItemsVendorInternalLeadTimes.DelRowAtPos((int)linenum);
