@@ -235,13 +235,20 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
             });
             //RouteTasks
             routeTasksMasterBean.RemoveAll(childBean => !model.RouteTasks.Any(routeTasks => ((IRouteTask)childBean).U_LineNum == routeTasks.U_LineNum) || !((IAdvancedUDOChildBean)childBean).IsRowFilled());
-            // Route tasks use a foreach and carry no branch for positioning a new row, unlike the
+            // Route tasks use a foreach and follow the same add-or-update rules as the
             // collections above.
             foreach (var routeTasks in model.RouteTasks)
             {
                 IRouteTask routeTasksUDO = null;
                 if (routeTasks.U_LineNum == 0)
                 {
+                    ((IUDOChildBean)udo.RouteTasks).SetCurrentLine(((IUDOChildBean)udo.RouteTasks).Count - 1);
+                    if (((IAdvancedUDOChildBean)udo.RouteTasks).IsRowFilled())
+                    {
+                        ((IUDOChildBean)udo.RouteTasks).Add();
+                        ((IUDOChildBean)udo.RouteTasks).SetCurrentLine(((IUDOChildBean)udo.RouteTasks).Count - 1);
+                    }
+                    routeTasksUDO = udo.RouteTasks;
                 }
                 else
                 {
