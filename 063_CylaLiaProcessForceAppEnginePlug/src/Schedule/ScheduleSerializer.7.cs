@@ -45,8 +45,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
     udo.U_RepSpecEq = model.U_RepSpecEq;
     udo.U_MCClass = model.U_MCClass;
 
-    // A null list leaves the stored serviced items untouched. Serviced items, tasks, checklists,
-    // route templates and route tasks are not pruned, so stored lines that are not sent again are
+    // A null list leaves the stored serviced items untouched. Serviced items, tasks, checklists
+    // and route templates are not pruned, so stored lines that are not sent again are
     // kept as they are.
     if (model.ServicedMIs != null)
     {
@@ -261,6 +261,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Schedule
     if (model.RouteTasks != null)
     {
         var routeTasksMasterBean = udo.RouteTasks.MasterBean;
+        routeTasksMasterBean.RemoveAll(childBean => !model.RouteTasks.Any(routeTasks => (childBean as CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule.IRouteTask).U_LineNum == routeTasks.U_LineNum) || !(childBean as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IsRowFilled());
         this.UdoChildBeansToModel(udo.RouteTasks, model.RouteTasks, routeTasks =>
         {
             CylaLia.ProcessForce.API.Documents.PlantMaintenance.Schedule.IRouteTask newUdo = null;
