@@ -246,7 +246,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Team{
                 model.Members = new List<CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Team.TeamMembers>();
             }
             var membersMasterBean = (udo.Members as global::CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs;
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 foreach (var i in membersMasterBean.Select(i => (i as global::CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
                 {
