@@ -45,7 +45,7 @@ namespace CylaLia.WMS.API.Barcoder
                 }
                 foreach (Match match in matches)
                 {
-                    if (match.Groups != null && match.Groups.Count > 0)
+                    if (match.Groups != null && match.Groups.Count > 1)
                     {
                         for (int i = 0; i < match.Groups.Count; i++)
                         {
