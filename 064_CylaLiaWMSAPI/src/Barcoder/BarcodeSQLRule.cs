@@ -53,11 +53,12 @@ namespace CylaLia.WMS.API.Barcoder
         {
             base.Calculate(headerVariables, allRules, errors);
             QueryManager qm = new QueryManager();
+            string query = _query;
             foreach (var inVar in InputVariables)
             {
-                _query = _query.Replace("@" + inVar.Name, string.Format("{0}", inVar.Value).Replace("'", "''"));
+                query = query.Replace("@" + inVar.Name, string.Format("{0}", inVar.Value).Replace("'", "''"));
             }
-            qm.CommandText = _query;
+            qm.CommandText = query;
             try
             {
                 using (CTRecordset rec = qm.Execute(_token))
@@ -97,11 +98,12 @@ namespace CylaLia.WMS.API.Barcoder
         public void RunTestQuery()
         {
             QueryManager qm = new QueryManager();
+            string query = _query;
             foreach (var inVar in InputVariables)
             {
-                _query = _query.Replace("@" + inVar.Name, (inVar.TestValue ?? "").Replace("'", "''"));
+                query = query.Replace("@" + inVar.Name, (inVar.TestValue ?? "").Replace("'", "''"));
             }
-            qm.CommandText = _query;
+            qm.CommandText = query;
             QueryResult = string.Empty;
             try
             {
