@@ -98,7 +98,7 @@ namespace CylaLia.WMS.API.Base
         {
             try
             {
-                lock (_actionLock)
+                lock (Lock)
                 {
                     _logger.Debug($"Executing {action} for token {token}");
                     action.SetModel(this.Cache);
@@ -108,7 +108,15 @@ namespace CylaLia.WMS.API.Base
                     this.ActionManager.RecordAction(action);
                     // ThrowOnFailures turns rule failures into ValidationException, which the
                     // catch below turns into an undo instead of an error.
-                    validator.Validate(this.Cache, options => options.ThrowOnFailures());
+                    try
+                    {
+                        validator?.Validate(this.Cache, options => options.ThrowOnFailures());
+                    }
+                    catch (ValidationException)
+                    {
+                        this.ActionManager.Undo();
+                        return;
+                    }
                     this.Cache.LastAction = action;
                     actionCounter++;
                     this.SynchronizeToDB(this.LastusedToken);
