@@ -40,6 +40,22 @@ namespace CylaLia.WMS.AppEngine.Plugin.Tests
         }
 
         [Fact]
+        public void StorageUnitLineIsReadByItsLineNum()
+        {
+            var added = host.Send(HttpMethod.Post, "wms/api/StorageUnit", new
+            {
+                Code = "SU2", U_Code = "SU2", U_WhsCode = "01", U_Status = "O", WithDefauls = false,
+                StorageUnitLines = new[] { new { U_ItemCode = "A100", U_Quantity = 1.0, U_LineNum = 10 }, new { U_ItemCode = "B200", U_Quantity = 3.0, U_LineNum = 20 } }
+            });
+            Assert.True(added.IsSuccessStatusCode, added.Content.ReadAsStringAsync().Result);
+
+            var line = host.Send(HttpMethod.Get, "wms/odata/StorageUnit('SU2')/StorageUnitLines(20)");
+            Assert.True(line.IsSuccessStatusCode, line.Content.ReadAsStringAsync().Result);
+            Assert.Equal("B200", (string)host.Json(line)["U_ItemCode"]);
+            Assert.Equal(20, (int)host.Json(line)["U_LineNum"]);
+        }
+
+        [Fact]
         public void UnknownStorageUnitIsNotFound()
         {
             Assert.Equal(HttpStatusCode.NotFound, host.Send(HttpMethod.Get, "wms/odata/StorageUnit('NOPE')").StatusCode);

@@ -91,7 +91,7 @@ namespace CylaLia.WMS.API.BusinessObjects.StorageUnit
 
         public int U_LineNum
         {
-            get => FieldDictionary["LineId"].Value;
+            get => FieldDictionary["U_LineNum"].Value;
             set => FieldDictionary["U_LineNum"].Value = value;
         }
 
