@@ -154,12 +154,13 @@ SELECT T1.""AbsEntry"" ""AbsEntry"",T1.""BinCode"" AS ""Loc"", min(T2.""DocDate"
                         query = string.Format(FIFOBinsWitnOnHandQtySerial, whereItemCode, noLock);
                     }
                     qm.CommandText = query;
-                    CTRecordset rs = qm.Execute(conn.Token);
+                    using (CTRecordset rs = qm.Execute(conn.Token))
                     if (rs.RecordCount > 0)
                     {
                         while (!rs.EoF)
                         {
-                            string whsCode = itemWhsManages.FirstOrDefault().WhsCode;
+                            string rowItemCode = rs.Fields.Item(0).Value;
+                            string whsCode = items.First(k => k.ItemCode == rowItemCode).WhsCode;
                             ItemWhsManage itemWhsManage = new ItemWhsManage(){ItemCode = rs.Fields.Item(0).Value, WhsCode = whsCode};
                             string val;
                             // Only the first row seen for an item is stored, and later rows for
