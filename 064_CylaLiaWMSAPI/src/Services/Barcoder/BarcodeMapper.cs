@@ -34,9 +34,9 @@ namespace CylaLia.WMS.API.Services.Barcoder
 
         private static void MapDecoderVariables2UDO(BarcodeDecoderHeader decoder, IBarcodeDecoderUDO barcodeDecoderUDO)
         {
-            // A null or empty variable list returns before any rows are deleted, so the stored
-            // variables stay as they were instead of being cleared.
-            if (decoder.BarcodeVariables == null || !decoder.BarcodeVariables.Any())
+            // A null variable list returns before any rows are deleted, so the stored
+            // variables stay as they were; an empty non-null list clears them.
+            if (decoder.BarcodeVariables == null)
                 return;
 
             var variablesUDO = barcodeDecoderUDO.BarcodeVariables;
@@ -74,7 +74,7 @@ namespace CylaLia.WMS.API.Services.Barcoder
 
         private static void MapDecoderRules2UDO(BarcodeDecoderHeader decoder, IBarcodeDecoderUDO barcodeDecoderUDO)
         {
-            // Unlike the variables, an empty non-null rule list still clears all stored rules;
+            // As with the variables, an empty non-null rule list still clears all stored rules;
             // only null leaves them in place.
             if (decoder.Rules == null)
                 return;
