@@ -39,7 +39,7 @@ namespace CylaLia.WMS.API.Services
 
         /// <summary>
         /// For "AbsEntry: 42" returns AbsEntry 42 with an empty DistNumber; any other input returns
-        /// -1 and "".
+        /// -1 and the serial itself as DistNumber.
         /// </summary>
         public DistNumberAbs GetDistNuberAbsEntryAndSerial(string serial)
         {
@@ -51,6 +51,10 @@ namespace CylaLia.WMS.API.Services
                     int.TryParse(serial.Substring(EmptySerialName.Length), out int value);
                     result.AbsEntry = value;
                     result.DistNumber = string.Empty;
+            }
+            else
+            {
+                    result.DistNumber = serial;
             }
             
             return result;

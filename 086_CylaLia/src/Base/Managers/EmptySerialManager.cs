@@ -159,7 +159,7 @@ namespace CylaLia.Base.Managers
 
         /// <summary>
         /// Turns a placeholder label such as "AbsEntry: 42" back into AbsEntry 42 with an empty
-        /// serial. A string without the prefix returns a result with no fields set.
+        /// serial. A string without the prefix returns AbsEntry -1 and the string itself as DistNumber.
         /// </summary>
         public DistNumberAbs GetDistNuberAbsEntryAndSerial(string serial)
         {
@@ -171,6 +171,10 @@ namespace CylaLia.Base.Managers
                 int.TryParse(serial.Substring(EmptySerialManager.EmptySerialName.Length), out int absEntry);
                 result.AbsEntry = absEntry;
                 result.DistNumber = string.Empty;
+            }
+            else
+            {
+                result.DistNumber = serial;
             }
 
             return result;
