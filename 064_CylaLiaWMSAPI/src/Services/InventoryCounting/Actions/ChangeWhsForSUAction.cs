@@ -40,8 +40,9 @@ namespace CylaLia.WMS.API.Services.InventoryCounting.Actions
             {
                 line.Whs = Whs;
                 line.BinAbs = BinAbs;
-                // Marks the moved lines for update when the document is saved.
-                line.DbAction = BaseDbAction.Update;
+                // Marks the moved lines for update when the document is saved, unless already pending add or delete.
+                if (line.DbAction != BaseDbAction.Add && line.DbAction != BaseDbAction.Delete)
+                    line.DbAction = BaseDbAction.Update;
             }
 
 
