@@ -9,7 +9,7 @@ namespace CylaLia.WMS.API.Services.InventoryCounting
     {
         /// <summary>
         /// Returns an empty string on success, or a translated message when an open count already
-        /// uses the name.
+        /// uses the name or the header cannot be added.
         /// </summary>
         public string CreateNewStockCountingHeader(string token, bool isHana, string name, BusinessObjects.InventoryCounting.Header.StatusType status, Translator translator)
         {
@@ -27,6 +27,10 @@ namespace CylaLia.WMS.API.Services.InventoryCounting
             if (headerForInsertion.Add() == 0)
             {
                 headerForInsertion.GetLastObjectCode();
+            }
+            else
+            {
+                Result = translator.Translate("Stock counting could not be created");
             }
 
             return Result;
