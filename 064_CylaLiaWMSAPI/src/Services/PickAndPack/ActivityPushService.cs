@@ -13,19 +13,18 @@ namespace CylaLia.WMS.API.Services.PickAndPack
     public class ActionResult<T> : ValidationResult<T>
     {
         /// <summary>
-        /// Only the success flag is set here. Item keeps its default value and the argument is not
-        /// stored.
+        /// The success flag is set here and the argument is stored in Item.
         /// </summary>
         public static ActionResult<T> Ok(T Acivity)
         {
-            return new ActionResult<T>() { IsSuccess = true };
+            return new ActionResult<T>() { IsSuccess = true, Item = Acivity };
         }
         /// <summary>
-        /// Only the flag and message are set. Item keeps its default value.
+        /// The flag and message are set, and the argument is stored in Item.
         /// </summary>
         public static ActionResult<T> Error(T activityy, string errorMessage)
         {
-            return new ActionResult<T>() { IsSuccess = false, _errorMsg = errorMessage };
+            return new ActionResult<T>() { IsSuccess = false, _errorMsg = errorMessage, Item = activityy };
         }
     }
 
