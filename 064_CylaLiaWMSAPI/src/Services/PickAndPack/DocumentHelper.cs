@@ -363,7 +363,7 @@ namespace CylaLia.WMS.API.Services.PickAndPack
 
             // In release-only management, an entry whose DistNumber equals the item code and whose
             // AbsEntry is 0 carries no real serial, so it is skipped.
-            var isMngMethodContainerProp = manageMethodOnReleaseOnly && distNumber.Equals(itemCode, StringComparison.CurrentCultureIgnoreCase) && serialEntry.Properties.Exists(k => k.Name.Equals("AbsEntry", StringComparison.CurrentCultureIgnoreCase));
+            var isMngMethodContainerProp = manageMethodOnReleaseOnly && string.Equals(distNumber, itemCode, StringComparison.CurrentCultureIgnoreCase) && serialEntry.Properties.Exists(k => k.Name.Equals("AbsEntry", StringComparison.CurrentCultureIgnoreCase));
             var mngMethodContainer = isMngMethodContainerProp && (int)serialEntry["AbsEntry"] == 0;
             if (mngMethodContainer)
                 return -1;
