@@ -55,21 +55,32 @@ namespace CylaLia.WMS.API.Services.PickAndPack
         {
             // A second call while a pass is running returns at once; the running pass sends any
             // new pending entries through a further Run after it ends.
-            if (IsRunning())
-                return;
+            lock (_lock)
+            {
+                if (isRunning)
+                    return;
+                isRunning = true;
+            }
 
             Task.Run(() =>
             {
                 try
                 {
-                    StartRunning(connection, documentTools, allowPickListWithEmptyBinLocation);
+                    try
+                    {
+                        StartRunning(connection, documentTools, allowPickListWithEmptyBinLocation);
+                    }
+                    finally
+                    {
+                        SetIsRunning(false);
+                    }
                     // Entries that became pending during the pass start another background run.
                     if (ArePending())
                         Run(connection, documentTools, allowPickListWithEmptyBinLocation);
                 }
                 catch (Exception ex)
                 {
-                    NLog.Fluent.Log.Error("Run - " + ex.Message + ex.StackTrace);
+                    _logger.Error("Run - " + ex.Message + ex.StackTrace);
                 }
             });
         }
@@ -79,9 +90,6 @@ namespace CylaLia.WMS.API.Services.PickAndPack
             var lines = service.GetCache();
             if (!lines.Any())
                 return;
-            // The flag is set only when there is work, and the finally block always clears it,
-            // even after a failure.
-            SetIsRunning(true);
             int ret = 0;
             var groupedDocuments = lines
                 .GroupBy(k => new
@@ -216,6 +224,7 @@ namespace CylaLia.WMS.API.Services.PickAndPack
                 // trace level for diagnosis.
                 if (conn.InTransaction)
                     conn.EndTransaction(BoWfTransOpt.wf_RollBack);
+                service.UpdateProcessingToError();
                 var xml = toBeProcessed.GetAsXML();
                 _logger.Error(ex.Message);
                 _logger.Error(ex.StackTrace);
@@ -225,7 +234,6 @@ namespace CylaLia.WMS.API.Services.PickAndPack
             {
                 groupedDocuments.Dispose();
                 ((IDisposable)toBeProcessed).Dispose();
-                SetIsRunning(false);
             }
         }
 

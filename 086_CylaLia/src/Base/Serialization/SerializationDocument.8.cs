@@ -132,7 +132,7 @@ WHERE
             }
             catch (Exception)
             {
-                Log.Error("Error while getting list with query - " + query);
+                NLog.LogManager.GetCurrentClassLogger().Error("Error while getting list with query - " + query);
             }
 
             return result;

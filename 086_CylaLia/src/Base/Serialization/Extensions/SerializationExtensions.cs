@@ -202,7 +202,7 @@ WHERE
                 // Any failure while reading is only logged together with the full query text, and
                 // whatever rows were read before it are still returned. A caller gets an empty or
                 // partial list instead of an exception.
-                NLog.Fluent.Log.Error($"Error while getting list with query - {query}");
+                NLog.LogManager.GetCurrentClassLogger().Error($"Error while getting list with query - {query}");
             }
             return pickedSerials;
         }
