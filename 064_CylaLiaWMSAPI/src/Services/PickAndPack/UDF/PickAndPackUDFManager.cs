@@ -17,7 +17,8 @@ namespace CylaLia.WMS.API.Services.PickAndPack.UDF
             var pickLists = (conn.Company.GetBusinessObject(BaseLayer.DI.BoObjectTypes.oPickLists));
 
             BaseLayer.DI.PickLists dbObject = (BaseLayer.DI.PickLists)pickLists;
-            dbObject.GetByKey(pickAndpackAbsEntry);
+            if (!dbObject.GetByKey(pickAndpackAbsEntry))
+                throw new InvalidOperationException("Pick list " + pickAndpackAbsEntry + " was not found.");
 
             // Each property name is looked up with a "U_" prefix, so names are passed without it;
             // Item fails on a name the object lacks.
@@ -46,7 +47,9 @@ namespace CylaLia.WMS.API.Services.PickAndPack.UDF
             }
             // One update after all fields are set, so a single failing conversion above leaves
             // nothing saved.
-            dbObject.Update();
+            int updateResult = dbObject.Update();
+            if (updateResult != 0)
+                throw new InvalidOperationException("Pick list " + pickAndpackAbsEntry + " could not be updated (code " + updateResult + ").");
         }
     }
 }
