@@ -51,10 +51,10 @@ namespace CylaLia.WMS.API.Services.PickAndPack2
         public static bool IsCatchWeightItem(this WMSConnection connection, string itemCode)
         {
             // Only batch-managed items can qualify, so a serial or unmanaged item gives no row and
-            // the Equals call throws.
+            // the method returns false.
             string Query = @$"
 SELECT ""U_CTCatchWeight"" FROM ""OITM"" WHERE ""ManBtchNum"" = 'Y' AND ""ItemCode"" = {Parameters.ParseParameter(itemCode)}";
-            return connection.ExecuteScalar<string>(Query).Equals("Y", StringComparison.CurrentCultureIgnoreCase);
+            return string.Equals(connection.ExecuteScalar<string>(Query), "Y", StringComparison.CurrentCultureIgnoreCase);
         }
 
         public static string GetInventoryUoM(this WMSConnection connection, string itemCode)

@@ -507,7 +507,7 @@ WHERE T0.""ItemCode"" = " + paramItemCode;
         {
             var sql = $@"
 SELECT ""U_CTCatchWeight"" FROM ""OITM"" {connection.GetWithNoLock()} WHERE ""ManBtchNum"" = 'Y' AND ""UgpEntry"" = -1  AND ""ItemCode"" = {Parameters.ParseParameter(itemCode)}";
-            return connection.ExecuteScalar<string>(sql).EqualsICIC("Y");
+            return string.Equals(connection.ExecuteScalar<string>(sql), "Y", StringComparison.InvariantCultureIgnoreCase);
         }
 
          /// <summary>
