@@ -45,6 +45,7 @@ namespace CylaLia.WMS.API.Services.SU
             ISUTransaction result = null;
             if (_transactions.TryGetValue(transactionGuid, out SUTransactionData transactionData))
             {
+                transactionData.LastUsed = DateTime.Now;
                 result = transactionData.Transaction;
             }
 
