@@ -69,9 +69,14 @@ namespace CylaLia.WMS.API.Services.SU
             Translator translator,
             ICustomConfigReaderDB customConfigReader)
         {
-            // An unknown or released ID yields null and Validate then throws a
-            // NullReferenceException.
+            // An unknown or released ID yields null and is reported as an error response.
             var transaction = GetTransaction(transactionGuid);
+            if (transaction == null)
+            {
+                var msg = $"Transaction {transactionGuid} not found";
+                _log.Error(msg);
+                return GetHttpErrorResponse(msg);
+            }
             if (!transaction.Validate(out string validateMsg))
             {
                 return GetHttpErrorResponse(validateMsg);
