@@ -109,30 +109,30 @@ namespace CylaLia.Barcode.Decoder
                 // it carries. Each group lists the six enum members in ascending order, ending in
                 // 0 through 5. Only those six are matched; a label using any other last digit is
                 // not matched.
-                case SupportedApplicationIdentifier.VMTINetWeightInKilograms: return new string[] { "" + (int)IdentifierECC._3110___spec3_4_3_p116_vm,
-                                                                                                    "" + (int)IdentifierECC._3111___spec3_4_3_p116_vm,
-                                                                                                    "" + (int)IdentifierECC._3112___spec3_4_3_p116_vm,
-                                                                                                    "" + (int)IdentifierECC._3113___spec3_4_3_p116_vm,
-                                                                                                    "" + (int)IdentifierECC._3114___spec3_4_3_p116_vm,
-                                                                                                    "" + (int)IdentifierECC._3115___spec3_4_3_p116_vm};
-                case SupportedApplicationIdentifier.VMTIFirstDimensionInMeters: return new string[] { "" + (int)IdentifierECC._3120___spec3_4_3_p121_vm,
-                                                                                                      "" + (int)IdentifierECC._3121___spec3_4_3_p121_vm,
-                                                                                                      "" + (int)IdentifierECC._3122___spec3_4_3_p121_vm,
-                                                                                                      "" + (int)IdentifierECC._3123___spec3_4_3_p121_vm,
-                                                                                                      "" + (int)IdentifierECC._3124___spec3_4_3_p121_vm,
-                                                                                                      "" + (int)IdentifierECC._3125___spec3_4_3_p121_vm};
-                case SupportedApplicationIdentifier.VMTISecondDimensionInMeters: return new string[] { "" + (int)IdentifierECC._3130___spec3_4_3_p126_vm,
-                                                                                                       "" + (int)IdentifierECC._3131___spec3_4_3_p126_vm,
-                                                                                                       "" + (int)IdentifierECC._3132___spec3_4_3_p126_vm,
-                                                                                                       "" + (int)IdentifierECC._3133___spec3_4_3_p126_vm,
-                                                                                                       "" + (int)IdentifierECC._3134___spec3_4_3_p126_vm,
-                                                                                                       "" + (int)IdentifierECC._3135___spec3_4_3_p126_vm};
-                case SupportedApplicationIdentifier.VMTIThirdDimensionInMeters: return new string[] { "" + (int)IdentifierECC._3140___spec3_4_3_p131_vm,
-                                                                                                      "" + (int)IdentifierECC._3141___spec3_4_3_p131_vm,
-                                                                                                      "" + (int)IdentifierECC._3142___spec3_4_3_p131_vm,
-                                                                                                      "" + (int)IdentifierECC._3143___spec3_4_3_p131_vm,
-                                                                                                      "" + (int)IdentifierECC._3144___spec3_4_3_p131_vm,
-                                                                                                      "" + (int)IdentifierECC._3145___spec3_4_3_p131_vm};
+                case SupportedApplicationIdentifier.VMTINetWeightInKilograms: return new string[] { "" + (int)IdentifierECC._3100___spec3_4_3_p116_vm,
+                                                                                                    "" + (int)IdentifierECC._3101___spec3_4_3_p116_vm,
+                                                                                                    "" + (int)IdentifierECC._3102___spec3_4_3_p116_vm,
+                                                                                                    "" + (int)IdentifierECC._3103___spec3_4_3_p116_vm,
+                                                                                                    "" + (int)IdentifierECC._3104___spec3_4_3_p116_vm,
+                                                                                                    "" + (int)IdentifierECC._3105___spec3_4_3_p116_vm};
+                case SupportedApplicationIdentifier.VMTIFirstDimensionInMeters: return new string[] { "" + (int)IdentifierECC._3110___spec3_4_3_p121_vm,
+                                                                                                      "" + (int)IdentifierECC._3111___spec3_4_3_p121_vm,
+                                                                                                      "" + (int)IdentifierECC._3112___spec3_4_3_p121_vm,
+                                                                                                      "" + (int)IdentifierECC._3113___spec3_4_3_p121_vm,
+                                                                                                      "" + (int)IdentifierECC._3114___spec3_4_3_p121_vm,
+                                                                                                      "" + (int)IdentifierECC._3115___spec3_4_3_p121_vm};
+                case SupportedApplicationIdentifier.VMTISecondDimensionInMeters: return new string[] { "" + (int)IdentifierECC._3120___spec3_4_3_p126_vm,
+                                                                                                       "" + (int)IdentifierECC._3121___spec3_4_3_p126_vm,
+                                                                                                       "" + (int)IdentifierECC._3122___spec3_4_3_p126_vm,
+                                                                                                       "" + (int)IdentifierECC._3123___spec3_4_3_p126_vm,
+                                                                                                       "" + (int)IdentifierECC._3124___spec3_4_3_p126_vm,
+                                                                                                       "" + (int)IdentifierECC._3125___spec3_4_3_p126_vm};
+                case SupportedApplicationIdentifier.VMTIThirdDimensionInMeters: return new string[] { "" + (int)IdentifierECC._3130___spec3_4_3_p131_vm,
+                                                                                                      "" + (int)IdentifierECC._3131___spec3_4_3_p131_vm,
+                                                                                                      "" + (int)IdentifierECC._3132___spec3_4_3_p131_vm,
+                                                                                                      "" + (int)IdentifierECC._3133___spec3_4_3_p131_vm,
+                                                                                                      "" + (int)IdentifierECC._3134___spec3_4_3_p131_vm,
+                                                                                                      "" + (int)IdentifierECC._3135___spec3_4_3_p131_vm};
                 case SupportedApplicationIdentifier.VMTINetVolumeInLitres: return new string[] { "" + (int)IdentifierECC._3150___spec3_4_3_p134_vm_litres,
                                                                                                  "" + (int)IdentifierECC._3151___spec3_4_3_p134_vm_litres,
                                                                                                  "" + (int)IdentifierECC._3152___spec3_4_3_p134_vm_litres,
