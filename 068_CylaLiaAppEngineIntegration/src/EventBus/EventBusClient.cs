@@ -237,9 +237,9 @@ namespace CylaLia.AppEngine.Integration.EventBus
 
         public void Unsubscribe(string subscriptionId)
         {
-            // Entries whose SubscriptionId is still null (server reply not yet received) make this
-            // throw.
-            _subscriptions.RemoveAll(subscription => subscription.SubscriptionId.Equals(subscriptionId));
+            // Entries whose SubscriptionId is still null (server reply not yet received) are
+            // skipped.
+            _subscriptions.RemoveAll(subscription => subscription.SubscriptionId != null && subscription.SubscriptionId.Equals(subscriptionId));
             _hubProxy.Invoke("Unsubscribe", subscriptionId);
         }
 
