@@ -152,9 +152,9 @@ namespace CylaLia.AppEngine.EventBus
 
         private void HubConnectionOnStateChanged(StateChange obj)
         {
-            // Buffered messages are flushed only after a reconnect, not after the first connect.
+            // Buffered messages are flushed on every transition to Connected, including the first connect.
             // Publish sends immediately while Connected, so the loop drains the queue.
-            if (obj.OldState == ConnectionState.Reconnecting && obj.NewState == ConnectionState.Connected )
+            if (obj.NewState == ConnectionState.Connected)
             {
                 while (_publishedMessages.Any())
                 {

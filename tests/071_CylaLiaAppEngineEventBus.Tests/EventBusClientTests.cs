@@ -45,6 +45,27 @@ namespace CylaLia.AppEngine.EventBus.Tests
         }
 
         [Fact]
+        public void MessagePublishedWhileTheFirstConnectionStartsIsSentOnceConnected()
+        {
+            using (var hub = StartHub())
+            {
+                var received = new BlockingCollection<Message>();
+                var subscriber = new EventBusClient(hub.Url);
+                subscriber.Subscribe(m => received.Add(m));
+                Assert.True(subscriber.InitConnection().Wait(10000));
+                Assert.True(SpinWait.SpinUntil(() => subscriber.Subscriptions[0].SubscriptionId != null, 10000));
+
+                var publisher = new EventBusClient(hub.Url);
+                var start = publisher.InitConnection();
+                publisher.Publish("early");
+                Assert.True(start.Wait(10000));
+
+                Assert.True(received.TryTake(out var message, 10000));
+                Assert.Equal("early", message.Body);
+            }
+        }
+
+        [Fact]
         public void EventReachesOnlySubscriptionsWhoseFiltersMatchUntilUnsubscribed()
         {
             using (var hub = StartHub())

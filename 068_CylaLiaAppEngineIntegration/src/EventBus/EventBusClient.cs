@@ -284,12 +284,12 @@ namespace CylaLia.AppEngine.Integration.EventBus
         }
 
         /// <summary>
-        /// Order matters: queued messages are flushed only after a reconnect, not the first
-        /// connect, and subscriptions are re-sent on every connect.
+        /// Queued messages are flushed, and subscriptions re-sent, on every connect, the first
+        /// one included.
         /// </summary>
         private void HubConnectionOnStateChanged(StateChange obj)
         {
-            if (obj.OldState == ConnectionState.Reconnecting && obj.NewState == ConnectionState.Connected)
+            if (obj.NewState == ConnectionState.Connected)
             {
                 while (_publishedMessages.Any())
                 {
