@@ -162,8 +162,8 @@ namespace CylaLia.LabelPrinting.Manager.EmailAccounts.ViewModels
 
         private void DeleteCommandExecute(EmailAccountAltTR TDT)
         {
-            // The confirmation callback works on Selected, not on the command argument, so the row
-            // to remove is whatever is selected when the user confirms.
+            // The confirmation callback works on the command argument, falling back to Selected
+            // when no argument is passed.
             ConfirmationRequest.Raise(new Confirmation
             {
                 Content = "DeleteData",
@@ -181,7 +181,8 @@ namespace CylaLia.LabelPrinting.Manager.EmailAccounts.ViewModels
         {
             if (yes)
             {
-                if (Selected == null)
+                tr = tr ?? Selected;
+                if (tr == null)
                 {
                     this.eventAggregator.GetEvent<InfoPanelEvent>().Publish(SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("NothingSelected"), false);
                     return;
@@ -196,12 +197,12 @@ namespace CylaLia.LabelPrinting.Manager.EmailAccounts.ViewModels
 
                 // Items with Code -1 were added locally and never stored, so they are only dropped
                 // from the list and not queued for deletion.
-                if (Selected.Code != -1)
+                if (tr.Code != -1)
                 {
-                    this.deleteList.Add(Selected.Id);
+                    this.deleteList.Add(tr.Id);
                 }
 
-                this.emailAccountsTR.Remove(Selected);
+                this.emailAccountsTR.Remove(tr);
             }
         }
 
@@ -265,14 +266,14 @@ namespace CylaLia.LabelPrinting.Manager.EmailAccounts.ViewModels
 
 
         /// <summary>
-        /// Returns true when r2 is null, so an item with no snapshot entry counts as unchanged and
-        /// is not written.
+        /// Returns false when r2 is null, so an item with no snapshot entry counts as changed and
+        /// is written.
         /// </summary>
         bool EmailAccountsEqual(EmailAccountTR r1, EmailAccountTR r2)
         {
             if (r2 == null)
             {
-                return true;
+                return false;
             }
             // Every persisted field is compared, including Password; a change to any one of them
             // triggers an update.
@@ -314,8 +315,8 @@ namespace CylaLia.LabelPrinting.Manager.EmailAccounts.ViewModels
                     {
                         // A plain EmailAccountTR, as for an added row: the table's columns are read from the row's own type.
                         var emailAccountBM = new EmailAccountBM(this.emailAccountsService.PassDbService(), item.GetRealEmailAccountTRModel());
-                        // Matches on Id against the snapshot from the last load; rows added since
-                        // then have no match.
+                        // Matches on Id against the snapshot from the last load or save; rows added
+                        // since then have no match.
                         var proonent = DeepCopyEmailAccountsTR.Where(c => c.Id == item.Id).FirstOrDefault();
 
                         if (!EmailAccountsEqual(emailAccountBM.TDT, proonent))
@@ -335,6 +336,11 @@ namespace CylaLia.LabelPrinting.Manager.EmailAccounts.ViewModels
                 }
             }
 
+
+            if (errors == 0)
+            {
+                DeepCopyEmailAccountsTR = this.EmailAccountsTR.Select(c => c).ToList().DeepCopyList();
+            }
 
             // Deletions iterate over a copy because deleteList is changed inside the loop;
             // removing from it while enumerating it directly would throw.
