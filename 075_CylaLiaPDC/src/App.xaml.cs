@@ -25,6 +25,8 @@ namespace CylaLia.PDC
 	{
 		private static Logger logger = LogManager.GetCurrentClassLogger();
 
+		private Process oskLauncherProcess;
+
 		protected override void OnStartup(StartupEventArgs e)
 		{
 			EventManager.RegisterClassHandler(typeof(TextBox), UIElement.GotFocusEvent, new RoutedEventHandler(ShowOnScreenKeybourd));
@@ -145,7 +147,7 @@ namespace CylaLia.PDC
 					// folder, and its Sysnative alias reaches the real System32 through a 64-bit
 					// cmd.
 					string windowsFolder = Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).FullName;
-					Process.Start(new ProcessStartInfo
+					oskLauncherProcess = Process.Start(new ProcessStartInfo
 					{
 						FileName = Path.Combine(windowsFolder, "Sysnative", "cmd.exe"),
 						Arguments = "/c osk.exe",
@@ -175,7 +177,10 @@ namespace CylaLia.PDC
 			{
 				foreach (Process cmdProcess in cmdProcesses)
 				{
-					cmdProcess.Kill();
+					if (oskLauncherProcess != null && cmdProcess.Id == oskLauncherProcess.Id)
+					{
+						cmdProcess.Kill();
+					}
 				}
 			}
 		}
