@@ -416,6 +416,23 @@ namespace CylaLia.PDC.Tests
             Assert.DoesNotContain("U_RscCode", udfs.UDFItems.Keys);
         }
 
+        /// <summary>
+        /// Label printing: an employee with no printer of their own prints on the printer of their user's default group
+        /// (OUSR.DfltsGroup, OUDG.U_UserPrinter), not on another group's.
+        /// </summary>
+        [Fact]
+        public void LabelPrinterIsTheUsersDefaultGroupsPrinter()
+        {
+            host.Execute("ALTER TABLE \"OHEM\" ADD COLUMN IF NOT EXISTS \"U_Printer\" varchar(50)");
+            host.Execute("INSERT INTO \"OHEM\" (\"empID\") VALUES (31) ON CONFLICT DO NOTHING");
+            host.Execute("ALTER TABLE \"OUSR\" ADD COLUMN IF NOT EXISTS \"DfltsGroup\" varchar(20)");
+            host.Execute("INSERT INTO \"OUSR\" (\"USERID\", \"USER_CODE\", \"DfltsGroup\") VALUES (31, 'labeller', 'PACK') ON CONFLICT DO NOTHING");
+            host.Execute("CREATE TABLE IF NOT EXISTS \"OUDG\" (\"Code\" varchar(20) PRIMARY KEY, \"U_UserPrinter\" varchar(50))");
+            host.Execute("INSERT INTO \"OUDG\" VALUES ('PACK', 'ZEBRA-PACK'), ('SHIP', 'ZEBRA-SHIP') ON CONFLICT DO NOTHING");
+            var printer = new CylaLia.WebAPI.Model.Printer.UserPrinter("labeller", 31, host.CompanyDB, 31, 0);
+            Assert.Equal("ZEBRA-PACK", printer.PrinterNameInSAP);
+        }
+
         private Company Company => DIConnectionFactory.Connections.Values.Select(c => c.GetCompany()).First(c => c.CompanyDB == host.CompanyDB);
     }
 }

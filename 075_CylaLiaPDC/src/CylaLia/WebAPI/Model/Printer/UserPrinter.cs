@@ -90,7 +90,7 @@ namespace CylaLia.WebAPI.Model.Printer
                                                                                         INNER JOIN 
                                                                                             ""OUSR"" T0 
                                                                                         ON 
-                                                                                            T0.""USERID"" = {0} ",
+                                                                                            T0.""DfltsGroup"" = T1.""Code"" AND T0.""USERID"" = {0} ",
                                                                                             this.UserId)).Result;
                 // As with the employee lookup, the last returned row wins.
                 foreach (var item in dynamic)
