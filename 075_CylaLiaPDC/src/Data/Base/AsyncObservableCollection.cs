@@ -16,7 +16,7 @@ namespace CylaLia.PDC.Data.Base
     {
         /// <summary>
         /// Captures the context of the creating thread; when created off the UI thread this may be
-        /// null and Send would then throw.
+        /// null and events are then raised on the calling thread.
         /// </summary>
         private SynchronizationContext _synchronizationContext = SynchronizationContext.Current;
 
@@ -33,7 +33,7 @@ namespace CylaLia.PDC.Data.Base
         {
             // Same context means already on the creator thread, so raising directly avoids a
             // blocking round trip.
-            if (SynchronizationContext.Current == _synchronizationContext)
+            if (_synchronizationContext == null || SynchronizationContext.Current == _synchronizationContext)
             {
                 // Execute the CollectionChanged event on the current thread
                 RaiseCollectionChanged(e);
@@ -62,7 +62,7 @@ namespace CylaLia.PDC.Data.Base
 
         protected override void OnPropertyChanged(PropertyChangedEventArgs e)
         {
-            if (SynchronizationContext.Current == _synchronizationContext)
+            if (_synchronizationContext == null || SynchronizationContext.Current == _synchronizationContext)
             {
                 // Execute the PropertyChanged event on the current thread
                 RaisePropertyChanged(e);
