@@ -167,8 +167,22 @@ namespace CylaLia.PDC.Data.Configurations
 
         private void ExcGetPrintersList(object obj)
         {
-            var client = new CylaLia.LabelPrinting.WebApiClient.PrintingClient(CommonWebAdressNorraZo.StartsWith("http://") ? CommonWebAdressNorraZo : string.Format("http://{0}", CommonWebAdressNorraZo));
-            PrintersList = client.GetAvailablePrinters();
+            try
+            {
+                var client = new CylaLia.LabelPrinting.WebApiClient.PrintingClient(CommonWebAdressNorraZo.StartsWith("http", StringComparison.CurrentCultureIgnoreCase) ? CommonWebAdressNorraZo : string.Format("http://{0}", CommonWebAdressNorraZo));
+                PrintersList = client.GetAvailablePrinters();
+            }
+            catch (AggregateException e)
+            {
+                if (e.InnerException != null)
+                    logger.LogException(LogLevel.Error, e.InnerException.Message, e.InnerException);
+                else
+                    logger.LogException(LogLevel.Error, e.Message, e);
+            }
+            catch (Exception e)
+            {
+                logger.LogException(LogLevel.Error, e.Message, e);
+            }
         }
 
         private bool CanExecGetPrintersList(object p)

@@ -13,7 +13,7 @@ namespace CylaLia.PDC.Data.Model.Printing
         public List<string> GetAvailblePrinters()
         {
             var address = BaseModel.Configuration.CommonWebAdressNorraZo;
-            var client = new CylaLia.LabelPrinting.WebApiClient.PrintingClient(address.StartsWith("http://") ? address : string.Format("http://{0}", address));
+            var client = new CylaLia.LabelPrinting.WebApiClient.PrintingClient(address.StartsWith("http", System.StringComparison.CurrentCultureIgnoreCase) ? address : string.Format("http://{0}", address));
             return client.GetAvailablePrinters();
         }
 

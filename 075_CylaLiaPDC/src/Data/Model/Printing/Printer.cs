@@ -83,7 +83,7 @@ namespace CylaLia.PDC.Data.Model.Printing
                         #endregion
                         SetStatusPrinter();
                         UserPrinter = new UserPrinter();
-                        string webApiAdress = WebAdressNorraZo.StartsWith("http://") ? WebAdressNorraZo : $"http://{WebAdressNorraZo}";
+                        string webApiAdress = WebAdressNorraZo.StartsWith("http", StringComparison.CurrentCultureIgnoreCase) ? WebAdressNorraZo : $"http://{WebAdressNorraZo}";
                         _printingClient = new PrintingClient(webApiAdress);
                         // UserPrinter is assigned just above, and SetPrinterName may read
                         // PrinterNameInSAP from it, so this call has to come after that
@@ -272,7 +272,7 @@ namespace CylaLia.PDC.Data.Model.Printing
             try
             {
                 var client = new HttpClient();
-                string webApiAdress =  _webAdressNorraZo.StartsWith("http://") ? _webAdressNorraZo : $"http://{_webAdressNorraZo}";
+                string webApiAdress =  _webAdressNorraZo.StartsWith("http", StringComparison.CurrentCultureIgnoreCase) ? _webAdressNorraZo : $"http://{_webAdressNorraZo}";
                 if (Uri.TryCreate(webApiAdress, UriKind.Absolute, out Uri baseUri))
                 {
                     client.BaseAddress = baseUri;
