@@ -14,7 +14,8 @@ namespace CylaLia.PDC.Data
         {
             // An empty Binding binds to the inherited DataContext itself.
             BindingOperations.SetBinding(this, DataContextProperty, new Binding());
-            WPFLocalizeExtension.Engine.LocalizeDictionary.Instance.PropertyChanged += Instance_PropertyChanged;
+            System.ComponentModel.PropertyChangedEventManager.AddHandler(
+                WPFLocalizeExtension.Engine.LocalizeDictionary.Instance, Instance_PropertyChanged, string.Empty);
         }
 
         private void Instance_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
@@ -24,8 +25,8 @@ namespace CylaLia.PDC.Data
                 // Setting null and then the old value forces dependent bindings to re-evaluate, so
                 // localized text refreshes.
                 var tmp = DataContext;
-                DataContext = null;
-                DataContext = tmp;
+                SetCurrentValue(DataContextProperty, null);
+                SetCurrentValue(DataContextProperty, tmp);
             }
         }
 
