@@ -92,6 +92,11 @@ namespace CylaLia.PDC.Data.Model
 										Parent.TimeEntries.Add(newEntry);
 									}));
 						}
+						else
+						{
+							// Another employee's task: an open time entry of that employee, as the single add makes it.
+							CreateTempEntryWithUser(SelectedEmployee, row.Item2, newEntry.OperationSequence, new DocRepresentation { DocEntry = newEntry.MorDocEntry, DocNum = newEntry.MorDocNum });
+						}
 					}
 				}
 			}

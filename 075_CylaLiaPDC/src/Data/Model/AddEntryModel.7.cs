@@ -36,21 +36,22 @@ namespace CylaLia.PDC.Data.Model
         #region Methods
 
         /// <summary>
-        /// Assigns resource line rscbaseLine of ManOrderDE to the employee by creating an open time
+        /// Assigns resource line rscbaseLine of the order (ManOrderDE unless given) to the employee by creating an open time
         /// entry, and reports the outcome in a dialog.
         /// </summary>
-        private void CreateTempEntryWithUser(EmplInfo empl, int rscbaseLine,int oprSequence)
+        private void CreateTempEntryWithUser(EmplInfo empl, int rscbaseLine,int oprSequence, DocRepresentation order = null)
         {
+            order = order ?? ManOrderDE;
             // Any row here means this employee already holds an open entry on the same order and
             // resource line, so nothing is created.
-            var cnt = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>($"SELECT \"Code\" FROM \"@CT_PF_OTRT\" WHERE \"U_BaseEntry\" = {ManOrderDE.DocEntry} AND \"U_RscLine\" = {rscbaseLine} AND \"U_Status\" = 'O' AND \"U_EmplID\" = {empl.EmplID}").Result;
+            var cnt = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>($"SELECT \"Code\" FROM \"@CT_PF_OTRT\" WHERE \"U_BaseEntry\" = {order.DocEntry} AND \"U_RscLine\" = {rscbaseLine} AND \"U_Status\" = 'O' AND \"U_EmplID\" = {empl.EmplID}").Result;
             if (cnt.Count == 0)
             {
                 try
                 {
                     // The placeholders are replaced as plain text, and the query text differs for
                     // HANA databases.
-                    var query = QueryBase.GetQuery(Query.GetOpenResourceTimeTempEntries, (BaseModel.Configuration.IsHana)).Replace("@DocEntry", ManOrderDE.DocEntry.ToString()).Replace("@RscLine", rscbaseLine.ToString());
+                    var query = QueryBase.GetQuery(Query.GetOpenResourceTimeTempEntries, (BaseModel.Configuration.IsHana)).Replace("@DocEntry", order.DocEntry.ToString()).Replace("@RscLine", rscbaseLine.ToString());
                     cnt = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(query).Result;
                     if (cnt.Count > 0)
                     {
@@ -58,8 +59,8 @@ namespace CylaLia.PDC.Data.Model
                         // line; the new entry opens today with status 'O'.
                         var ttEntry = new TimeTempRegEntry()
                         {
-                            U_BaseEntry = ManOrderDE.DocEntry,
-                            U_BaseNum = ManOrderDE.DocNum,
+                            U_BaseEntry = order.DocEntry,
+                            U_BaseNum = order.DocNum,
                             U_DocDate = DateTime.Today,
                             U_EmplID = empl.EmplID,
                             U_Status = "O",
