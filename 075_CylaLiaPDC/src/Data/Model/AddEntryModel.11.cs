@@ -70,10 +70,10 @@ namespace CylaLia.PDC.Data.Model
             }
 
             CustomDataTable = DT;
-            // The column list is replaced only when its count differs from the query's, so saved
-            // visibility and order survive a reload with the same number of columns, even if the
-            // names differ.
-            if (BaseModel.CManager.AddEntryModelResourceList.Count != tmpCManagerList.Count)
+            // The column list is replaced only when its count or names differ from the query's, so saved
+            // visibility and order survive a reload with the same columns.
+            if (BaseModel.CManager.AddEntryModelResourceList.Count != tmpCManagerList.Count
+                || tmpCManagerList.Any(d => !BaseModel.CManager.AddEntryModelResourceList.Any(o => o.HeaderText == d.HeaderText)))
             {
                 BaseModel.CManager.AddEntryModelResourceList = tmpCManagerList;
                 foreach (var item in BaseModel.CManager.AddEntryModelResourceList)

@@ -66,9 +66,10 @@ namespace CylaLia.PDC.Data.Model
                 BaseCustomDataTable.Rows.Add(values);
             }
             CustomDataTable = table;
-            // The descriptors are replaced only when the column count changes. This keeps the
-            // user's visibility and order across resources whose queries return as many columns.
-            if (BaseModel.CManager.AddEntryModelResourceList.Count != l.Count)
+            // The descriptors are replaced only when the column count or names change. This keeps the
+            // user's visibility and order across resources whose queries return the same columns.
+            if (BaseModel.CManager.AddEntryModelResourceList.Count != l.Count
+                || l.Any(d => !BaseModel.CManager.AddEntryModelResourceList.Any(o => o.HeaderText == d.HeaderText)))
             {
                 BaseModel.CManager.AddEntryModelResourceList = l;
                 foreach (var item in BaseModel.CManager.AddEntryModelResourceList)
