@@ -108,13 +108,20 @@ namespace CylaLia.PDC.Data.Model.AppEngine
                 bool isReloginSuccess = await Relogin();
                 if (isReloginSuccess)
                 {
-                    // Retries the same request once the session is restored. There is no depth
-                    // limit, so a server that answers 401 even right after a successful login
-                    // keeps the recursion going, with a fresh relogin on every pass.
-                    return await GetObjectAsync<T>(path).ConfigureAwait(false);
+                    // Retries the same request once the session is restored. A second 401 is
+                    // treated as a connection error, with no further relogin.
+                    response = await HttpClient.GetAsync(path).ConfigureAwait(false);
+                    if (response.IsSuccessStatusCode)
+                    {
+                        await LogResponse("GetObjectAsync", response);
+                        return await response.Content.ReadAsAsync<T>().ConfigureAwait(false);
+                    }
                 }
-                IsAuthenticated = false;
-                throw new Exception(UI.Resources.Translations.Translations.SLConnectionError);
+                if (!isReloginSuccess || response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
+                {
+                    IsAuthenticated = false;
+                    throw new Exception(UI.Resources.Translations.Translations.SLConnectionError);
+                }
             }
             // Any status other than success or 401 marks the session as not authenticated before
             // throwing, even for errors that do not concern the login, such as 404.
@@ -180,7 +187,7 @@ namespace CylaLia.PDC.Data.Model.AppEngine
             return Logged;
         }
 
-        public async Task<T1> GetObjectPostAsync<T, T1>(T obj, string path)
+        public async Task<T1> GetObjectPostAsync<T, T1>(T obj, string path, bool retried = false)
         {
             string jsonString = JsonConvert.SerializeObject(obj);
             logger.Log(LogLevel.Trace, $"GetObjectPostAsync : path - {path}, object - {jsonString} ");
@@ -205,10 +212,11 @@ namespace CylaLia.PDC.Data.Model.AppEngine
             }
             else if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
             {
-                bool isReloginSuccess = await Relogin();
+                // A request already resent after a relogin is not resent again.
+                bool isReloginSuccess = !retried && await Relogin();
                 if (isReloginSuccess)
                 {
-                    return await GetObjectPostAsync<T, T1>(obj, path).ConfigureAwait(false);
+                    return await GetObjectPostAsync<T, T1>(obj, path, true).ConfigureAwait(false);
                 }
                 IsAuthenticated = false;
                 throw new Exception(UI.Resources.Translations.Translations.SLConnectionError);
@@ -219,7 +227,7 @@ namespace CylaLia.PDC.Data.Model.AppEngine
             throw new Exception($"AE Request Exception: {response.RequestMessage.RequestUri} - {responseMessage}");
         }
 
-        public async Task<T> CreateObjectAsync<T>(T obj, string path)
+        public async Task<T> CreateObjectAsync<T>(T obj, string path, bool retried = false)
         {
             string jsonString = JsonConvert.SerializeObject(obj);
             logger.Log(LogLevel.Trace, $"CreateObjectAsync : path - {path}, object - {jsonString} ");
@@ -233,10 +241,11 @@ namespace CylaLia.PDC.Data.Model.AppEngine
             }
             else if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
             {
-                bool isReloginSuccess = await Relogin();
+                // A request already resent after a relogin is not resent again.
+                bool isReloginSuccess = !retried && await Relogin();
                 if (isReloginSuccess)
                 {
-                    return await CreateObjectAsync(obj, path).ConfigureAwait(false);
+                    return await CreateObjectAsync(obj, path, true).ConfigureAwait(false);
                 }
                 IsAuthenticated = false;
                 throw new Exception(UI.Resources.Translations.Translations.SLConnectionError);
@@ -298,7 +307,7 @@ namespace CylaLia.PDC.Data.Model.AppEngine
             }
         }
 
-        public async Task<T> UpdateObjectAsync<T>(object objID, T obj, string path)
+        public async Task<T> UpdateObjectAsync<T>(object objID, T obj, string path, bool retried = false)
         {
             string jsonString = JsonConvert.SerializeObject(obj);
             logger.Log(LogLevel.Trace, $"UpdateObjectAsync : path - {path}, object - {jsonString} ");
@@ -314,10 +323,11 @@ namespace CylaLia.PDC.Data.Model.AppEngine
             }
             else if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
             {
-                bool isReloginSuccess = await Relogin();
+                // A request already resent after a relogin is not resent again.
+                bool isReloginSuccess = !retried && await Relogin();
                 if (isReloginSuccess)
                 {
-                    return await UpdateObjectAsync(objID, obj,path).ConfigureAwait(false);
+                    return await UpdateObjectAsync(objID, obj,path, true).ConfigureAwait(false);
                 }
                 IsAuthenticated = false;
                 throw new Exception(UI.Resources.Translations.Translations.SLConnectionError);
@@ -328,7 +338,7 @@ namespace CylaLia.PDC.Data.Model.AppEngine
             throw new Exception($"AE Request Exception: {response.RequestMessage.RequestUri} - {responseMessage}");
         }
 
-        public async Task<System.Net.HttpStatusCode> DeleteObjecttAsync(object objID, string path)
+        public async Task<System.Net.HttpStatusCode> DeleteObjecttAsync(object objID, string path, bool retried = false)
         {
             logger.Log(LogLevel.Trace, $"DeleteObjecttAsync : path - {path}, object - {objID} ");
 
@@ -343,10 +353,11 @@ namespace CylaLia.PDC.Data.Model.AppEngine
             }
             else if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
             {
-                bool isReloginSuccess = await Relogin();
+                // A request already resent after a relogin is not resent again.
+                bool isReloginSuccess = !retried && await Relogin();
                 if (isReloginSuccess)
                 {
-                    return await DeleteObjecttAsync(objID, path).ConfigureAwait(false);
+                    return await DeleteObjecttAsync(objID, path, true).ConfigureAwait(false);
                 }
                 IsAuthenticated = false;
                 throw new Exception(UI.Resources.Translations.Translations.SLConnectionError);
