@@ -60,6 +60,7 @@ namespace CylaLia.PDC.Data.Model
         public BaseCommand Invoke { get; set; }
         public Task<int> ThreadAction { get; set; }
         Thread BackgroundThread { get; set; }
+        private int _Generation;
 
         public void Start()
         {
@@ -83,6 +84,7 @@ namespace CylaLia.PDC.Data.Model
                         Interval = TimeSpan.FromMinutes(interval);
                 }
                 Left = Interval;
+                _Generation++;
                 Working = true;
                 BackgroundThread = new Thread(InternalThreadAction);
                 // This flag is static, so it is shared by every instance; clearing it ends the
@@ -123,8 +125,7 @@ namespace CylaLia.PDC.Data.Model
                             Thread.Sleep(TimeSpan.FromSeconds(1));
                         }
                     }
-                    // Stop only marks the model as not working; the countdown loop keeps going
-                    // while IsBackgroundThreadEnable is set.
+                    // Clearing Working ends the countdown loop at its next check.
                     Working = false;
                     Pause = false;
                 }
@@ -193,9 +194,10 @@ namespace CylaLia.PDC.Data.Model
 
         async private void InternalThreadAction()
         {
+            int generation = _Generation;
             try
             {
-                while (IsBackgroundThreadEnable)
+                while (IsBackgroundThreadEnable && Working && generation == _Generation)
                 {
 #pragma warning restore S4462 // Calls to "async" methods should not be blocking
 
@@ -237,6 +239,8 @@ namespace CylaLia.PDC.Data.Model
             }
             catch (AggregateException e)
             {
+                if (generation == _Generation)
+                    Working = false;
                 if (e.InnerException != null)
                 {
                     logger.LogException(LogLevel.Error, e.InnerException.Message, e.InnerException);
@@ -249,6 +253,8 @@ namespace CylaLia.PDC.Data.Model
             catch (Exception e)
             {
                 Executing = false;
+                if (generation == _Generation)
+                    Working = false;
                 logger.Log(LogLevel.Error, e.Message, e);
 #pragma warning disable S2696 // Instance members should not write to "static" fields
                 IsBackgroundThreadEnable = false;
