@@ -112,7 +112,7 @@ namespace CylaLia.PDC.Data.Model
                 // the error is only logged.
                 CManager = new ColumnManager.ColumnManager(xml);
                 // Only "Y", in any case, allows the employee to change the column layout.
-                CManager.CanChange = canChange.Equals("Y", StringComparison.InvariantCultureIgnoreCase);
+                CManager.CanChange = string.Equals(canChange as string, "Y", StringComparison.InvariantCultureIgnoreCase);
 
                 CManager.Refresch();
             }
@@ -163,7 +163,7 @@ namespace CylaLia.PDC.Data.Model
             dynamic result = AppEngineClient.Commands.SetLabelSettings(labelSetting).Result;
             // The service answers with a JSON string, so success is the text Ok including its
             // quotes. Anything else is logged as an error.
-            if (result != "\"Ok\"") logger.Log(LogLevel.Error, string.Format(result));
+            if (result != "\"Ok\"") logger.Log(LogLevel.Error, (string)result);
         }
         private void Disconnect(object p)
         {

@@ -111,7 +111,7 @@ namespace CylaLia.PDC.Data.Model
                 CManager = new ColumnManager.ColumnManager(userLayout);
                 // Only "Y", in any letter case, allows the employee to change columns. Any other
                 // value, null included, leaves CanChange false.
-                CManager.CanChange = configData.Equals("Y", StringComparison.InvariantCultureIgnoreCase);
+                CManager.CanChange = string.Equals(configData as string, "Y", StringComparison.InvariantCultureIgnoreCase);
                 CManager.Refresch();
             }
             catch (Exception ex)
@@ -168,7 +168,7 @@ namespace CylaLia.PDC.Data.Model
             // The server replies with a JSON string, so success arrives with its quotes, as
             // "\"Ok\"". Any other reply text is logged as the error.
             if (setLabelSettingsResult != "\"Ok\"")
-                logger.Log(LogLevel.Error, string.Format(setLabelSettingsResult));
+                logger.Log(LogLevel.Error, (string)setLabelSettingsResult);
         }
 
         /// <summary>
