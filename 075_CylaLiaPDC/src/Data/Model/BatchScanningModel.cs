@@ -181,8 +181,8 @@ namespace CylaLia.PDC.Data.Model
             var SelectedItem = item as MaterialData;
             Items = new List<MaterialData>();
             Items.Add(SelectedItem);
-            // This match compares batch numbers with ==, so case must agree exactly.
-            Batches = SelectedItem.ItemWhsInfo.Where(p => p.DistNumber == WrittenBatch).ToList();
+            // This match compares batch numbers case-insensitively in the current culture.
+            Batches = SelectedItem.ItemWhsInfo.Where(p => p.DistNumber.Equals(WrittenBatch, StringComparison.CurrentCultureIgnoreCase)).ToList();
 
             // A single bin entry for the batch is chosen automatically. With several, the user
             // must pick one.
