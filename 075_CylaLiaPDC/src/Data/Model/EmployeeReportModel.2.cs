@@ -62,10 +62,10 @@ namespace CylaLia.PDC.Data.Model
                             foreach (dynamic docLine in resultPreLines)
                             {
                                 // The picked total shown per item is PickedQty plus ReceiptedQty.
-                                // Both are parsed with the current culture, so a decimal separator
-                                // that differs from it will throw or misread.
-                                double preQty = double.Parse(docLine.U_PickedQty.Value);
-                                double preSecQty = double.Parse(docLine.U_ReceiptedQty.Value);
+                                // Both are parsed with the invariant culture, so the stored text
+                                // reads the same whatever the current culture is.
+                                double preQty = double.Parse(docLine.U_PickedQty.Value, System.Globalization.CultureInfo.InvariantCulture);
+                                double preSecQty = double.Parse(docLine.U_ReceiptedQty.Value, System.Globalization.CultureInfo.InvariantCulture);
                                 // Only the first item is written without a leading ", ", which
                                 // gives "A - Picked: 1, B - Picked: 2". If the document has no
                                 // lines, Remarks stays empty.
@@ -91,8 +91,8 @@ namespace CylaLia.PDC.Data.Model
                             {
                                 // Same rule as for receipts, but with IssuedQty: for example 3
                                 // picked plus 2 issued is shown as "Picked: 5".
-                                double porQty = double.Parse(docLine.U_PickedQty.Value);
-                                double porSecQty = double.Parse(docLine.U_IssuedQty.Value);
+                                double porQty = double.Parse(docLine.U_PickedQty.Value, System.Globalization.CultureInfo.InvariantCulture);
+                                double porSecQty = double.Parse(docLine.U_IssuedQty.Value, System.Globalization.CultureInfo.InvariantCulture);
                                 if (porIdx > 0)
                                 {
                                     sb.Append(String.Format(", {0} - Picked: {1}", docLine.U_ItemCode.Value, porQty + porSecQty));
