@@ -74,9 +74,9 @@ namespace CylaLia.PDC.Data.Model
                     if (tileFinishDateTime != DateTime.MinValue)
                     {
                         var duration = tileFinishDateTime - tileStartDateTime;
-                        // This shows the Hours and Minutes components of the span, so 90 minutes
-                        // reads "Duration: 1h 30m".
-                        rTileStart.Remarks = string.Format("Duration: {0}h {1}m", duration.Hours, duration.Minutes % 60);
+                        // This shows the total whole hours and the Minutes component of the span, so
+                        // 90 minutes reads "Duration: 1h 30m".
+                        rTileStart.Remarks = string.Format("Duration: {0}h {1}m", (int)duration.TotalHours, duration.Minutes % 60);
                     }
                     Lines.Add(rTileStart);
                 }
@@ -99,7 +99,7 @@ namespace CylaLia.PDC.Data.Model
                     rTileEnd.Resource = string.Format("{0} - {1}", pdcTile.U_RscCode.Value, pdcTile.U_RscName.Value);
                     rTileEnd.LineNum = int.Parse(pdcTile.U_RscLine.Value);
                     var duration = tileFinishDateTime - tileStartDateTime;
-                    rTileEnd.Remarks = string.Format("Duration: {0}h {1}m", duration.Hours, duration.Minutes % 60);
+                    rTileEnd.Remarks = string.Format("Duration: {0}h {1}m", (int)duration.TotalHours, duration.Minutes % 60);
                     // Only the end line carries a Duration value. The start line gets the text
                     // remark alone.
                     rTileEnd.Duration = duration;
