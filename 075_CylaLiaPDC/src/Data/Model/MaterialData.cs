@@ -52,6 +52,7 @@ namespace CylaLia.PDC.Data.Model
                         // quote @ItemCode or @WhsCode itself.
                         var query = Queries.QueryBase.GetQuery(Queries.Query.LoadWhsBins, BaseModel.Configuration.IsHana).Replace("@ItemCode", "'" + EscapeQueryValue(ItemCode) + "'").Replace("@WhsCode", "'" + EscapeQueryValue(WhsCode) + "'");
                         dynamic result = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(query).Result;
+                        WhsQuantity = 0;
                         foreach (var el in result)
                         {
                             var batchSerialData = new BatchSerialData(ItemCode, "", "", "", 0, BSUdfItems);

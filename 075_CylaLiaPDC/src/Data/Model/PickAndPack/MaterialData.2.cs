@@ -53,6 +53,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
                 {
                     dynamic batchserials = BaseModel.AppEngineClient.Commands.GetQueryResult<object>(QueryBase.GetQuery(Query.Select_STOCK_QTY_FROM_BINS, BaseModel.Configuration.IsHana).Replace("@ItemCode", $"'{ItemCode?.Replace("'", "''")}'").Replace("@WhsCode", $"'{WhsCode?.Replace("'", "''")}'")).Result;
 
+                    WhsQuantity = 0;
                     foreach (var row in batchserials)
                     {
                         var bsData = new BatchSerialData(ItemCode, "", "", "", 0, BSUdfItems)
@@ -62,8 +63,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
                             Quantity = BaseModel.GetDouble(row.OnHandQty.Value, 0d)
                         };
 
-                        // This adds each bin onto the current WhsQuantity, because this branch
-                        // never zeroes it first.
+                        // The total is the sum of OnHandQty over all returned bins.
                         WhsQuantity += bsData.Quantity;
 
                         // With addLines false the bins still count towards the total, but no lines
