@@ -34,7 +34,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
                     RevisionCode = data.First.U_Revision.Value;
                     // U_RevisionDesc must be exactly eight digits in yyyyMMdd form, e.g.
                     // "20240131" gives 31 January 2024; any other text throws a FormatException.
-                    RevisonName = DateTime.ParseExact(data.First.U_RevisionDesc.Value, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
+                    RevisonName = DateTime.ParseExact(data.First.U_RevisionDesc.Value, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture).ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
                 }
                 // A null items argument leaves UDFItems unset.
                 if (items != null)

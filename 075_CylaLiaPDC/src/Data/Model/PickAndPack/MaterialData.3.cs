@@ -41,7 +41,7 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
                     // The description column must hold exactly eight digits in year, month, day
                     // order. Any other text makes ParseExact throw a FormatException out of the
                     // constructor.
-                    RevisonName = DateTime.ParseExact(testo.First.U_RevisionDesc.Value, "yyyyMMdd", CultureInfo.InvariantCulture);
+                    RevisonName = DateTime.ParseExact(testo.First.U_RevisionDesc.Value, "yyyyMMdd", CultureInfo.InvariantCulture).ToString("yyyyMMdd", CultureInfo.InvariantCulture);
                 }
 
                 if (items != null)
