@@ -590,6 +590,10 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
                     item = lstItems.FirstOrDefault();
                     foreach (MaterialData elem in lstItems)
                     {
+                        if (PickedItems.Any(p => p.Item == elem))
+                        {
+                            continue;
+                        }
                         var pItem = new ReceiptPickLine(elem, this);
                         pItem.UDFItems = (UDFITems)LineUdfitems.Clone();
                         // Line numbers start at 1 and follow the current count, so they stay
