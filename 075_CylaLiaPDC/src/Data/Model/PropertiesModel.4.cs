@@ -133,7 +133,9 @@ namespace CylaLia.PDC.Data.Model
             try
             {
                 // Each line is saved under the employee returned by the login dialog rather than
-                // the current user; the success flag is not checked here.
+                // the current user; nothing is saved unless the login succeeded.
+                if (!success)
+                    return;
                 foreach (var line in Lines)
                 {
                     line.Update(info);

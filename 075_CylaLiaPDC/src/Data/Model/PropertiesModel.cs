@@ -146,7 +146,9 @@ namespace CylaLia.PDC.Data.Model
 			MahApps.Metro.Controls.MetroWindow window = tempWindow;
 			try
 			{
-
+				// Nothing is saved unless the login succeeded.
+				if (!success)
+					return;
 				foreach (var item in Lines)
 				{
 					item.Update(info);
