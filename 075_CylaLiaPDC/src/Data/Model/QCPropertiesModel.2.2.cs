@@ -78,7 +78,7 @@ namespace CylaLia.PDC.Data.Model
                     lineNum = int.Parse(testLine.U_LineNum.Value),
                     IsMasterLine = true,
                     IsEnabledMultRslt = this.IsEnableMltRslt,
-                    HasReference = String.IsNullOrEmpty(testLine.U_RefCode.Value.ToString()) ? false : true,
+                    HasReference = String.IsNullOrEmpty(testLine.U_RefCode.Value?.ToString()) ? false : true,
                     PassFail = tempStatus,
                 };
                 TestLines.Add(pl);
