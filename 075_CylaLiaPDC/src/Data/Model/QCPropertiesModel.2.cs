@@ -71,7 +71,7 @@ namespace CylaLia.PDC.Data.Model
                     lineNum = int.Parse(item.U_LineNum.Value),
                     IsMasterLine = true,
                     IsEnabledMultRslt = IsEnableMltRslt,
-                    HasReference = !String.IsNullOrEmpty(item.U_RefCode.Value.ToString()),
+                    HasReference = !String.IsNullOrEmpty(Convert.ToString((object)item.U_RefCode.Value)),
                     PassFail = passFail
 
                 };
