@@ -228,12 +228,12 @@ namespace CylaLia.PDC.Data.Model
                 }
                 catch (AggregateException agEx)
                 {
-                    // Same unwrapping as for printing. This path only logs; it does not set
-                    // LastDocumetnAddMessage.
+                    // Same unwrapping as for printing; the message is shown as the result of the add.
                     if (agEx.InnerException != null)
                         logger.LogException(LogLevel.Error, (agEx.InnerException).Message, agEx.InnerException);
                     else
                         logger.LogException(LogLevel.Error, agEx.Message, agEx);
+                    LastDocumetnAddMessage = agEx.InnerException != null ? agEx.InnerException.Message : agEx.Message;
                 }
                 catch (Exception exc)
                 {
@@ -567,8 +567,9 @@ namespace CylaLia.PDC.Data.Model
                         }
                     }
                     // The clicked row is replaced by the time-type rows inserted below it. If no
-                    // time type produced a row, the operation row still disappears from the list.
-                    Lines.Remove(line);
+                    // time type produced a row, the operation row stays.
+                    if (expandCount > 0)
+                        Lines.Remove(line);
                 }
             }
         }

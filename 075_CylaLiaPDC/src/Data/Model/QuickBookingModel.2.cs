@@ -193,6 +193,7 @@ namespace CylaLia.PDC.Data.Model
                     {
                         logger.LogException(LogLevel.Error, ex.Message, ex);
                     }
+                    LastDocumetnAddMessage = ex.InnerException != null ? ex.InnerException.Message : ex.Message;
                 }
                 catch (Exception e)
                 {
@@ -683,7 +684,10 @@ namespace CylaLia.PDC.Data.Model
                     // The clicked row is removed last, because every insert above uses its index
                     // as the anchor. The first inserted time-type row takes its place as the
                     // group's master.
-                    Lines.Remove(line);
+                    if (count > 0)
+                    {
+                        Lines.Remove(line);
+                    }
                 }
             }
         }
