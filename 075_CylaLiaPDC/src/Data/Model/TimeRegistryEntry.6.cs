@@ -238,6 +238,10 @@ namespace CylaLia.PDC.Data.Model
                 date = new DateTime(date.Year, date.Month, date.Day, date.Hour, date.Minute, 0);
                 if (success)
                 {
+                    DateTime checkDateTime = (Parent.isSynchronizedDateTimeFromDBServer && !EmployeePanelModel.GetEnableDateTimeMode()) ? GetServerDateTime() : date;
+                    if (Lines.Any(l => (l.Start.Date == checkDateTime.Date && l.Start.Hour == checkDateTime.Hour && l.Start.Minute == checkDateTime.Minute)))
+                        throw new Exception(string.Format(Translations.YouHaveAlreadyLine, checkDateTime.Hour, checkDateTime.Minute));
+
                     // An open setup is closed before the run line is added, so only one line is
                     // ever left open by this path.
                     if (SetupRegister == RegisterMode.InProgress)
@@ -397,6 +401,10 @@ namespace CylaLia.PDC.Data.Model
                 date = new DateTime(date.Year, date.Month, date.Day, date.Hour, date.Minute, 0);
                 if (success)
                 {
+                    DateTime checkDateTime = (Parent.isSynchronizedDateTimeFromDBServer && !EmployeePanelModel.GetEnableDateTimeMode()) ? GetServerDateTime() : date;
+                    if (Lines.Any(l => (l.Start.Date == checkDateTime.Date && l.Start.Hour == checkDateTime.Hour && l.Start.Minute == checkDateTime.Minute)))
+                        throw new Exception(string.Format(Translations.YouHaveAlreadyLine, checkDateTime.Hour, checkDateTime.Minute));
+
                     // An open run is closed before the setup line is added, mirroring
                     // StartRunAfter.
                     if (RunRegister == RegisterMode.InProgress)
