@@ -169,9 +169,8 @@ namespace CylaLia.PDC.Data.Model
 
                     issuePickManager.SelectedBatch = batchSerial;
                 }
-                // Tests the manager's current batch, which may be one left from an earlier scan
-                // when this lookup found nothing.
-                if (issuePickManager.SelectedBatch != null)
+                // Applies only to a batch selected by this lookup.
+                if (batchSerial != null && !blockBatch)
                 {
                     issuePickManager.selectedBinLocation = issuePickManager.SelectedBatch.BinCode;
                     if (quantity != 0)

@@ -104,7 +104,7 @@ namespace CylaLia.PDC.Data.Model
                             issuePickManager.SelectedItem = item;
                             issuePickManager.SelectedBatch = batchSerial;
                         }
-                        if (issuePickManager.SelectedBatch != null)
+                        if (batchSerial != null && !blockBatch)
                         {
                             // The bin is taken from the selected batch, whatever bin was scanned.
                             issuePickManager.selectedBinLocation = issuePickManager.SelectedBatch.BinCode;
