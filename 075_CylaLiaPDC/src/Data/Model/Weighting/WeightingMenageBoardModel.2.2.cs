@@ -17,7 +17,7 @@ namespace CylaLia.PDC.Data.Model.Weighting
             // dropped and bindings must follow the new instance.
             Documents = new ObservableCollection<WeightingDocument>();
             string query = QueryBase.GetQuery(Query.WeightingDocumentsMonitoring, BaseModel.Configuration.IsHana);
-            query = query.Replace("@EmpID", BaseModel.EmployeeID.ToString());
+            query = query.Replace("@EmpID", empID.ToString());
             // Result blocks the calling thread until the query completes.
             var result = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(query).Result;
             foreach (var res in result)
