@@ -15,7 +15,18 @@ namespace CylaLia.PDC.Data.Model.Weighting
 
         private WeightingDocument _selectedDocument;
 
-        public bool IsCommandMenuVisible { get; set; }
+        public bool IsCommandMenuVisible
+        {
+            get
+            {
+                return _isCommandMenuVisible;
+            }
+            set
+            {
+                _isCommandMenuVisible = value;
+                OnPropertyChanged("IsCommandMenuVisible");
+            }
+        }
         private bool _IsActiveDocumentsChecked;
 
         private ObservableCollection<WeightingDocument> _documents;
