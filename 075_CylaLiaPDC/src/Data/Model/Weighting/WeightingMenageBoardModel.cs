@@ -17,7 +17,7 @@ namespace CylaLia.PDC.Data.Model.Weighting
             string query = QueryBase.GetQuery(Query.PDC_GetWeightingsManageBoard, BaseModel.Configuration.IsHana);
             // Blocks until the query completes. Any int.Parse or ParseExact below throws on a
             // malformed row, leaving Documents partly filled.
-            var TempDocuments = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(query.Replace("@EmpID", BaseModel.EmployeeID.ToString())).Result;
+            var TempDocuments = BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(query.Replace("@EmpID", empID.ToString())).Result;
             foreach (dynamic item in TempDocuments)
             {
                 WeightingDocument tempDoc = new WeightingDocument()
