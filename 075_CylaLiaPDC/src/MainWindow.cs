@@ -40,9 +40,9 @@ namespace CylaLia.PDC
                 List<EmplInfo> allEmp = new List<EmplInfo>();
                 List<EmplInfo> assignList = new List<EmplInfo>();
 
-                // .Result blocks until the query finishes; failures surface as AggregateException,
+                // The query is awaited, so the UI thread stays free; failures surface as exceptions,
                 // handled below.
-                var allEmployees = (BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries.QueryBase.GetQuery(CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries.Query.EmployeeList, BaseModel.Configuration.IsHana).ToString()).Result);
+                var allEmployees = (await BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries.QueryBase.GetQuery(CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries.Query.EmployeeList, BaseModel.Configuration.IsHana).ToString()));
                 foreach (var emp in allEmployees)
                 {
 
@@ -62,7 +62,7 @@ namespace CylaLia.PDC
                     .Replace("@DocNum", morDocNum.ToString())
                     .Replace("@OprCode", "'" + (oprCode ?? string.Empty).Replace("'", "''") + "'")
                     .Replace("@RscCode", "'" + (rscCode ?? string.Empty).Replace("'", "''") + "'");
-                var result = (BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(query).Result);
+                var result = (await BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(query));
 
                 foreach (var item in result)
                 {
@@ -99,7 +99,7 @@ namespace CylaLia.PDC
 
                     // One task query per employee, so the round trips grow with the number of
                     // assigned employees.
-                    var employeeTaskList = (BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries.QueryBase.GetQuery(CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries.Query.EmployeeOperationList, BaseModel.Configuration.IsHana).Replace("@EmplID", item.EmplID.ToString())).Result);
+                    var employeeTaskList = (await BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries.QueryBase.GetQuery(CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries.Query.EmployeeOperationList, BaseModel.Configuration.IsHana).Replace("@EmplID", item.EmplID.ToString())));
                     foreach (var a in employeeTaskList)
                     {
                         item.taskList.Add(new TaskDetailsModel()
@@ -115,7 +115,7 @@ namespace CylaLia.PDC
 
                     // Same per-employee task lookup for the not-assigned list; with N employees
                     // this issues N queries.
-                    var employeeTaskList = (BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries.QueryBase.GetQuery(CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries.Query.EmployeeOperationList, BaseModel.Configuration.IsHana).Replace("@EmplID", item.EmplID.ToString())).Result);
+                    var employeeTaskList = (await BaseModel.AppEngineClient.Commands.GetQueryResult<dynamic>(CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries.QueryBase.GetQuery(CylaLia.AppEngine.Plugins.PDCPlugin.Models.Queries.Query.EmployeeOperationList, BaseModel.Configuration.IsHana).Replace("@EmplID", item.EmplID.ToString())));
                     foreach (var a in employeeTaskList)
                     {
                         item.taskList.Add(new TaskDetailsModel()
