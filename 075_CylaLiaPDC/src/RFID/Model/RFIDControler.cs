@@ -113,7 +113,7 @@ namespace CylaLia.PDC.RFID.Model
                 if (e.InnerException != null)
                 {
                     settings = (Reader as IRFIDCustomReader).GetDefaultSettings();
-                    string msg = string.Format("Error Loading Settings From Config {0}", Info.UIInterfaceType.FullName + ". " + e.InnerException.Message);
+                    string msg = string.Format("Error Loading Settings From Config {0}", (Info.UIInterfaceType != null ? Info.UIInterfaceType.FullName : "") + ". " + e.InnerException.Message);
                     logger.Log(LogLevel.Error, msg, e.InnerException);
                     // No handler can be attached during construction, so this message reaches only
                     // the log.
@@ -123,7 +123,7 @@ namespace CylaLia.PDC.RFID.Model
                 else
                 {
                     settings = (Reader as IRFIDCustomReader).GetDefaultSettings(); ;
-                    string msg = string.Format("Error Loading Settings From Config {0}", Info.UIInterfaceType.FullName + ". " + e.Message);
+                    string msg = string.Format("Error Loading Settings From Config {0}", (Info.UIInterfaceType != null ? Info.UIInterfaceType.FullName : "") + ". " + e.Message);
                     logger.Log(LogLevel.Error, msg, e);
                     SendMessage(msg);
                 }
@@ -131,7 +131,7 @@ namespace CylaLia.PDC.RFID.Model
             catch (Exception e)
             {
                 settings = (Reader as IRFIDCustomReader).GetDefaultSettings();
-                string msg = string.Format("Error Loading Settings From Config {0}", Info.UIInterfaceType.FullName + ". " + e.Message);
+                string msg = string.Format("Error Loading Settings From Config {0}", (Info.UIInterfaceType != null ? Info.UIInterfaceType.FullName : "") + ". " + e.Message);
                 logger.Log(LogLevel.Error, msg, e);
                 SendMessage(msg);
             }
@@ -240,7 +240,7 @@ namespace CylaLia.PDC.RFID.Model
             }
             catch (Exception e)
             {
-                string msg = string.Format("Error Loading Settings Control {0}", Info.UIInterfaceType.FullName);
+                string msg = string.Format("Error Loading Settings Control {0}", (Info.UIInterfaceType != null ? Info.UIInterfaceType.FullName : ""));
                 logger.Log(LogLevel.Error, msg, e);
                 SendMessage(msg);
                 return null;
@@ -288,7 +288,7 @@ namespace CylaLia.PDC.RFID.Model
             catch (Exception e)
             {
                 Status = ControlerStatus.NotInitialized;
-                string msg = string.Format("Error Initizlizing {0}", Info.UIInterfaceType.FullName + ". " + e.Message);
+                string msg = string.Format("Error Initizlizing {0}", (Info.UIInterfaceType != null ? Info.UIInterfaceType.FullName : "") + ". " + e.Message);
                 logger.Log(LogLevel.Error, msg, e);
                 SendMessage(msg);
             }
@@ -319,7 +319,7 @@ namespace CylaLia.PDC.RFID.Model
             }
             catch (Exception e)
             {
-                string msg = string.Format("Error Starting {0}", Info.UIInterfaceType.FullName + ". " + e.Message);
+                string msg = string.Format("Error Starting {0}", (Info.UIInterfaceType != null ? Info.UIInterfaceType.FullName : "") + ". " + e.Message);
                 logger.Log(LogLevel.Error, msg, e);
                 SendMessage(msg);
             }
@@ -341,7 +341,7 @@ namespace CylaLia.PDC.RFID.Model
             }
             catch (Exception e)
             {
-                string msg = string.Format("Error Stoping {0}", Info.UIInterfaceType.FullName);
+                string msg = string.Format("Error Stoping {0}", (Info.UIInterfaceType != null ? Info.UIInterfaceType.FullName : ""));
                 logger.Log(LogLevel.Error, msg, e);
                 SendMessage(msg);
             }
@@ -363,7 +363,7 @@ namespace CylaLia.PDC.RFID.Model
             }
             catch (Exception e)
             {
-                string msg = string.Format("Error Disconnect {0}", Info.UIInterfaceType.FullName);
+                string msg = string.Format("Error Disconnect {0}", (Info.UIInterfaceType != null ? Info.UIInterfaceType.FullName : ""));
                 logger.Log(LogLevel.Error, msg, e);
                 SendMessage(msg);
             }
@@ -383,7 +383,7 @@ namespace CylaLia.PDC.RFID.Model
             }
             catch (Exception e)
             {
-                string msg = string.Format("Error Getting settings {0}", Info.UIInterfaceType.FullName);
+                string msg = string.Format("Error Getting settings {0}", (Info.UIInterfaceType != null ? Info.UIInterfaceType.FullName : ""));
                 logger.Log(LogLevel.Error, msg, e);
                 SendMessage(msg);
                 return null;
@@ -430,7 +430,7 @@ namespace CylaLia.PDC.RFID.Model
             }
             catch (Exception e)
             {
-                string msg = string.Format("Error Saving settings {0}", Info.UIInterfaceType.FullName);
+                string msg = string.Format("Error Saving settings {0}", (Info.UIInterfaceType != null ? Info.UIInterfaceType.FullName : ""));
                 logger.Log(LogLevel.Error, msg, e);
                 SendMessage(msg);
             }
