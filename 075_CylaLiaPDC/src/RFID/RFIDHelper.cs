@@ -139,8 +139,15 @@ namespace CylaLia.PDC.RFID
             List<RFIDControler> controlers = new List<RFIDControler>();
             foreach (Assembly asm in RFIDHelper.GetRFIDAssembleys())
             {
-                List<RFIDControler> crs = RFIDHelper.GetControlers(asm);
-                controlers.AddRange(crs);
+                try
+                {
+                    List<RFIDControler> crs = RFIDHelper.GetControlers(asm);
+                    controlers.AddRange(crs);
+                }
+                catch (Exception ex)
+                {
+                    logger.LogException(LogLevel.Error, $"Loading controllers from {asm.FullName} failed ", ex);
+                }
             }
             return controlers;
         }
