@@ -193,6 +193,7 @@ namespace CylaLia.PDC.UI.Controls
                 CustomColumnInfo.SetColumnInfo(column, info);
                 CustomColumnInfo.SetPosition(column, info.Position);
                 column.CanUserSort = false;
+                info.PropertyChanged -= this.Info_PropertyChanged;
                 info.PropertyChanged += this.Info_PropertyChanged;
                 column.Visibility = info.Visibility ? Visibility.Visible : Visibility.Collapsed;
             }
@@ -395,10 +396,12 @@ namespace CylaLia.PDC.UI.Controls
         private List<DataGridColumn> CustomColumns;
         private void CreateColumns(ICollectionView collectionView)
         {
-            // Does nothing until the grid has loaded. Grid_Loaded calls this again at that point.
-            if (grid.IsLoaded)
+            // Does nothing until the grid has loaded and ColumnsSource holds descriptions.
+            // Grid_Loaded calls this again at that point.
+            if (grid.IsLoaded && columnsSource is IEnumerable<ICustomColumnDeclaration>)
             {
                 List<DataGridColumn> newColunms = new List<DataGridColumn>();
+                ClearCustomColumns();
 
                 foreach (DataGridColumn column in this.grid.Columns)
                 {
@@ -422,17 +425,18 @@ namespace CylaLia.PDC.UI.Controls
                     if (newColumn != null)
                     {
                         newColunms.Add(newColumn);
+                        CustomColumns.Add(newColumn);
                         grid.Columns.Add(newColumn);
                     }
                 }
 
                 // Descriptions are walked from the highest Position down, and display indexes are
-                // handed out from Length - 1 downwards. Example: positions 9, 5 and 2 receive
+                // handed out from the number of matching columns - 1 downwards. Example: positions 9, 5 and 2 receive
                 // display indexes 2, 1 and 0. The index only decreases when a matching column
                 // exists.
                 var qww = (columnsSource as IEnumerable<ICustomColumnDeclaration>).OrderByDescending(p => p.Position).ToArray();
 
-                int index = qww.Length - 1;
+                int index = qww.Count(p => this.GetColumnByInfo(p) != null) - 1;
                 foreach (var item in qww)
                 {
                     var e = this.GetColumnByInfo(item);
