@@ -36,11 +36,14 @@ namespace CylaLia.PDC.UI.Controls.Bahaviours
                 this.ApplyBinding();
 
                 // Detaching before attaching keeps a repeated Initialize on the same definition
-                // from subscribing twice. A null result from GetFieldRepresentation throws here,
-                // because the check only happens inside ApplyBinding.
-                definition.PropertyChanged -= OnDefinitionChanged;
+                // from subscribing twice. A null result from GetFieldRepresentation is not
+                // subscribed to.
+                if (definition != null)
+                {
+                    definition.PropertyChanged -= OnDefinitionChanged;
 
-                definition.PropertyChanged += OnDefinitionChanged;
+                    definition.PropertyChanged += OnDefinitionChanged;
+                }
             }
         }
 
@@ -59,7 +62,10 @@ namespace CylaLia.PDC.UI.Controls.Bahaviours
 
                 this.ApplyBinding();
 
-                definition.PropertyChanged += OnDefinitionChanged;
+                if (definition != null)
+                {
+                    definition.PropertyChanged += OnDefinitionChanged;
+                }
             }
         }
 
