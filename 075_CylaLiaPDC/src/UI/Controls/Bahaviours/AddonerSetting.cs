@@ -95,7 +95,7 @@ namespace CylaLia.PDC.UI.Controls.Bahaviours
 
         /// <summary>
         /// Registered under the name "AddonerSettingProperty" and typed as the behaviour; this slot
-        /// is read but no code here stores a behaviour in it.
+        /// holds the behaviour created for the element.
         /// </summary>
         public static readonly DependencyProperty AddonerSettingProperty = DependencyProperty.RegisterAttached("AddonerSettingProperty", typeof(AddonerDecoratorBahaviour), typeof(AddonerSetting), new UIPropertyMetadata(null));
         public static readonly DependencyProperty AddornersVisibleProperty = DependencyProperty.RegisterAttached("AddornersVisible", typeof(bool), typeof(AddonerSetting), new PropertyMetadata(false, OnAddornersVisibleChanged));
@@ -181,8 +181,8 @@ namespace CylaLia.PDC.UI.Controls.Bahaviours
             return (AddonerDecoratorBahaviour)obj.GetValue(AddonerSettingProperty);
         }
         /// <summary>
-        /// Nothing here stores the new behaviour on the element, so each call finds none and builds
-        /// another one, and one that sees AddornersVisible true also shows an overlay.
+        /// The new behaviour is stored on the element, so later calls reuse it; a new one that sees
+        /// AddornersVisible true also shows an overlay.
         /// </summary>
         private static AddonerDecoratorBahaviour GetOrCreateColumnCollectionBehaviour(DependencyObject source)
         {
@@ -194,6 +194,7 @@ namespace CylaLia.PDC.UI.Controls.Bahaviours
                 if (!(source is UIElement)) throw new Exception("This property can only be set on controls deriving DataGrid");
 
                 Behaviour = new AddonerDecoratorBahaviour(typedSource as FrameworkElement);
+                source.SetValue(AddonerSettingProperty, Behaviour);
                 if (AddonerSetting.GetAddornersVisible(source)) ShowAddoner(source, Behaviour);
             }
             return Behaviour;
@@ -205,6 +206,7 @@ namespace CylaLia.PDC.UI.Controls.Bahaviours
         private static void ShowAddoner(DependencyObject source, AddonerDecoratorBahaviour beh)
         {
             var typedSource = source as UIElement;
+            HideAddoner(source);
             UserControl UC = new UserControl();
             var AdonerStyle = AddonerSetting.GetAdornerStyle(source);
             // This red background holds only while the style has no Background setter; a style
@@ -251,8 +253,8 @@ namespace CylaLia.PDC.UI.Controls.Bahaviours
 
 
         /// <summary>
-        /// Registered as a string while the accessors cast to BindingBase; each change asks the
-        /// behaviour to apply its binding.
+        /// Holds the value that the binding given to SetDefaultBinding supplies (the element's fallback
+        /// binding shows it); each change asks the behaviour to apply its binding.
         /// </summary>
         public static readonly DependencyProperty DefaultBindingProperty =
             DependencyProperty.RegisterAttached(
@@ -272,12 +274,12 @@ namespace CylaLia.PDC.UI.Controls.Bahaviours
 
         public static BindingBase GetDefaultBinding(DependencyObject obj)
         {
-            return (BindingBase)obj.GetValue(DefaultBindingProperty);
+            return BindingOperations.GetBindingBase(obj, DefaultBindingProperty);
         }
 
         public static void SetDefaultBinding(DependencyObject obj, BindingBase value)
         {
-            obj.SetValue(DefaultBindingProperty, value);
+            BindingOperations.SetBinding(obj, DefaultBindingProperty, value);
         }
 
         private static void OnBindingBaseChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
