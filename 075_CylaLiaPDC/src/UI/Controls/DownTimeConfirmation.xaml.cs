@@ -158,6 +158,7 @@ namespace CylaLia.PDC.UI.Controls
         private void DownTimeConfirmation_Loaded(object sender, RoutedEventArgs e)
         {
             NewReason = new ReasonRepresentation();
+            NewReason.AllReasons = DownTimeConfirmation.GetAllReasons("Down");
             Add = new BaseCommand(CanAdd, ExecAdd);
             ReasonList.Visibility = Visibility.Visible;
             NewReason.SelectedReason = null;
