@@ -121,7 +121,7 @@ namespace CylaLia.PDC.UI.Controls
 
                     }
 
-                    if (this.columnsSource.Count == 0)
+                    if (gridView.Columns.Any(p => p.GetColumnInfo() == null))
                     {
                         SerializeExistingColumns();
                     }
@@ -362,15 +362,17 @@ namespace CylaLia.PDC.UI.Controls
         }
 
         /// <summary>
-        /// Every column in the view needs a ColumnDescriptor attached, or the cast and assignment
-        /// fail. Positions follow view order, so three columns get 0, 1 and 2.
+        /// Columns with no ColumnDescriptor attached are skipped but still take an index.
+        /// Positions follow view order, so three columns get 0, 1 and 2.
         /// </summary>
         private void CollectPositions()
         {
             int position = 0;
             foreach (var item in gridView.Columns)
             {
-                ((item.GetColumnInfo() as ColumnDescriptor).Position) = position;
+                var descriptor = item.GetColumnInfo() as ColumnDescriptor;
+                if (descriptor != null)
+                    descriptor.Position = position;
                 position++;
             }
         }
@@ -594,7 +596,7 @@ namespace CylaLia.PDC.UI.Controls
                         var info = item.GetColumnInfo() as ColumnDescriptor;
                         gridView.Dispatcher.BeginInvoke(new Action(() =>
                         {
-                            info.ResortColumns();
+                            info?.ResortColumns();
 
                         }));
                     }
