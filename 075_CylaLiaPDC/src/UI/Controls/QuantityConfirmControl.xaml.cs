@@ -247,7 +247,7 @@ namespace CylaLia.PDC.UI.Controls
             // the fresh NewReason.
             ReasonType = String.Empty;
             DamagedSection.Visibility = Visibility.Collapsed;
-            (DataContext as QtyConfirmModel).TotalDamagedQty += Reasons.Sum(p => p.Quantity);
+            (DataContext as QtyConfirmModel).TotalDamagedQty += Reasons[Reasons.Count - 1].Quantity;
             TotalRecQty = RecordedQty + Quantity;
             // Delete is first set here, so the list's Delete buttons have no command until at
             // least one reason has been added.
@@ -331,13 +331,20 @@ namespace CylaLia.PDC.UI.Controls
             this.Loaded += QuantityConfirmControl_Loaded;
         }
 
+        private bool isInitialized;
+
         /// <summary>
         /// Reasons, NewReason and Add are created on Loaded, not in the constructor. Before the
         /// control loads they hold their defaults: Reasons and Add are null. Loaded can fire again
-        /// after the control is re-parented, which replaces the reason list.
+        /// after the control is re-parented, which keeps the existing reason list.
         /// </summary>
         private void QuantityConfirmControl_Loaded(object sender, RoutedEventArgs e)
         {
+            if (isInitialized)
+            {
+                return;
+            }
+            isInitialized = true;
             Reasons = new ObservableCollection<ReasonRepresentation>();
             Reasons.CollectionChanged += Reasons_CollectionChanged;
             NewReason = new ReasonRepresentation();
