@@ -88,7 +88,7 @@ namespace CylaLia.PDC.UI.Dialogs
                 {
                     if (e.Key == Key.Return)
                     {
-                        cleanUpHandlers();
+                        affirmativeHandler(sender, e);
                     }
                 };
                 negativeAclick = (sender, e) =>
