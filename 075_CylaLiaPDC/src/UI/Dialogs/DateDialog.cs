@@ -61,7 +61,7 @@ namespace CylaLia.PDC.UI.Dialogs
         // ############################################################################
 
         public static readonly DependencyProperty DateFormatProperty = DependencyProperty.Register(
-            "DateFormat", typeof(string), typeof(DateDialog), new PropertyMetadata("yyyy/mm/dd HH:mm"));
+            "DateFormat", typeof(string), typeof(DateDialog), new PropertyMetadata("yyyy/MM/dd HH:mm"));
         // ############################################################################
 
         public static readonly DependencyProperty IsEndTimeProperty = DependencyProperty
