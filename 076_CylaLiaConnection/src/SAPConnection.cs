@@ -39,9 +39,14 @@ namespace CylaLia.Connection
             _company.XmlExportType = SAPbobsCOM.BoXmlExportTypes.xet_ExportImportMode;
 
 
-            // The return code of Connect is not checked here, so a failed login still produces a
-            // Token.
-            _company.Connect();
+            // The return code of Connect is checked here, so a failed login produces no Token.
+            if (_company.Connect() != 0)
+            {
+                string error = _company.GetLastErrorDescription();
+                Marshal.ReleaseComObject(_company);
+                _company = null;
+                throw new Exception("Error when connecting to company: " + error);
+            }
             Token = Guid.NewGuid().ToString();
         }
         /// <summary>
@@ -113,6 +118,7 @@ namespace CylaLia.Connection
             {
                 Log.Error("Error when executing query", ex);
                 ExceptionConnectionManager.Manager.CheckException_HRESULT(this, ex);
+                throw;
             }
             finally
             {
