@@ -56,6 +56,13 @@ namespace CylaLia.ProcessForce.Scheduling.Tests
         }
 
         [Fact]
+        public void PreviousWorkingTimeAtTheEndOfAShiftIsThatEnd()
+        {
+            // 12:00 ends the morning shift and comes before the afternoon one.
+            Assert.Equal(Monday.AddHours(12), Calendar().GetPreviousWorkingTime(Monday.AddHours(12)));
+        }
+
+        [Fact]
         public void DatedExceptionReplacesTheStandardDay()
         {
             var calendar = Calendar();
@@ -76,6 +83,18 @@ namespace CylaLia.ProcessForce.Scheduling.Tests
 
             Assert.Equal(TimeSpan.FromHours(6), intervals.TotalDuration);
             Assert.Equal(Monday.AddHours(13), intervals.GetFinish(Monday.AddHours(8), TimeSpan.FromHours(5)));
+        }
+
+        [Fact]
+        public void ClippedIntervalKeepsItsReference()
+        {
+            var order = Orders.Order(1);
+            var intervals = new TimeIntervals();
+            intervals.Add(new TimeInterval(Monday.AddHours(8), Monday.AddHours(10)));
+            intervals.Add(new TimeInterval(Monday.AddHours(9), Monday.AddHours(12), "booked", order));
+
+            Assert.Equal(Monday.AddHours(10), intervals[1].FromDate);
+            Assert.Same(order, intervals[1].Reference);
         }
 
         [Fact]

@@ -62,11 +62,11 @@ using Task = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrde
                     var childs = udo.Checklists.AsAdvanced().IMasterBean.Childs;
 
 
-                    // WithDefauls is read through .Value, so a null here throws. When it is false,
+                    // An unset WithDefauls counts as false. When it is false,
                     // every checklist row linked to this task is removed before the model's rows
                     // are added, so the record ends up holding only what the model sends. When it
                     // is true, the existing rows stay and the model's rows are appended.
-                    if (!tasks.WithDefauls.Value)
+                    if (!tasks.WithDefauls.GetValueOrDefault())
                     {
                         // Rows are matched on the task's line number as already written to the
                         // record. So the U_LineNum assignment above has to run before this filter,
@@ -111,7 +111,7 @@ using Task = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrde
                     if (tasks.Materials == null) tasks.Materials = new List<Material>();
                     // This follows the same rule as checklists: when defaults are not kept, the
                     // material rows of this task are removed before the new ones are appended.
-                    if (!tasks.WithDefauls.Value)
+                    if (!tasks.WithDefauls.GetValueOrDefault())
                     {
                         udo.Materials.AsAdvanced().IMasterBean.Childs.Where((childBean) => ((IMaterial)childBean).U_TaskLineNum == udo.Tasks.U_LineNum).Select(item => item.GetCurrentLine()).OrderByDescending(item => item).ForEach(i => udo.Materials.DelRowAtPos(i));
                     }
@@ -148,7 +148,7 @@ using Task = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrde
                     if (tasks.Tools == null) tasks.Tools = new List<Tool>();
                     // This follows the same rule as checklists: when defaults are not kept, the
                     // tool rows of this task are removed before the new ones are appended.
-                    if (!tasks.WithDefauls.Value)
+                    if (!tasks.WithDefauls.GetValueOrDefault())
                     {
                         udo.Tools.AsAdvanced().IMasterBean.Childs.Where((childBean) => ((ITool)childBean).U_TaskLineNum == udo.Tasks.U_LineNum).Select(item => item.GetCurrentLine()).OrderByDescending(item => item).ForEach(i => udo.Tools.DelRowAtPos(i));
                     }
@@ -252,18 +252,19 @@ using Task = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrde
             }
             if (model.RouteMaterials != null)
             {
+                var routeMaterialsFirstPass = true;
                 model.RouteMaterials.ForEach(routeMaterials =>
                     {
-                        // This check runs inside the loop once for each route material. With
-                        // defaults off, each pass removes every route material row of the current
-                        // route template, including rows added by earlier passes. Only the last
-                        // such material survives.
-                        if (!routeMaterials.WithDefauls.Value)
+                        // This check runs inside the loop, but removes rows only on the first
+                        // pass. With defaults off, it removes every route material row of the
+                        // current route template before any of the model's rows are added.
+                        if (!routeMaterials.WithDefauls.Value && routeMaterialsFirstPass)
                         {
                             // Route materials are matched by template line, not by task. So the
                             // rows removed are all of them under the current route template.
                             udo.RouteMaterials.AsAdvanced().IMasterBean.Childs.Where((childBean) => ((IRouteMaterial)childBean).U_TemplateLineNo == udo.RouteTemplates.U_LineNum).Select(item => item.GetCurrentLine()).OrderByDescending(item => item).ForEach(i => udo.RouteMaterials.DelRowAtPos(i));
                         }
+                        routeMaterialsFirstPass = false;
 
 
                     // Reuses a trailing blank row, or appends a new one, as with the other
@@ -301,15 +302,17 @@ using Task = CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.MaintenanceOrde
             }
             if (model.RouteTools != null)
             {
+                var routeToolsFirstPass = true;
                 model.RouteTools.ForEach(routeTools =>
                     {
-                        // This check also runs once for each route tool. Each pass with defaults
-                        // off clears every route tool row under the current route template,
-                        // including rows just added in this loop.
-                        if (!routeTools.WithDefauls.Value)
+                        // This check also removes rows only on the first pass. With defaults
+                        // off it clears every route tool row under the current route template
+                        // before any of the model's rows are added.
+                        if (!routeTools.WithDefauls.Value && routeToolsFirstPass)
                         {
                             udo.RouteTools.AsAdvanced().IMasterBean.Childs.Where((childBean) => ((IRouteTool)childBean).U_TemplateLineNo == udo.RouteTemplates.U_LineNum).Select(item => item.GetCurrentLine()).OrderByDescending(item => item).ForEach(i => udo.RouteTools.DelRowAtPos(i));
                         }
+                        routeToolsFirstPass = false;
 
 
                     udo.RouteTools.SetCurrentLine(udo.RouteTools.Count - 1);

@@ -237,9 +237,9 @@ namespace CylaLia.AppEngine.Integration.EventBus
 
         public void Unsubscribe(string subscriptionId)
         {
-            // Entries whose SubscriptionId is still null (server reply not yet received) make this
-            // throw.
-            _subscriptions.RemoveAll(subscription => subscription.SubscriptionId.Equals(subscriptionId));
+            // Entries whose SubscriptionId is still null (server reply not yet received) are
+            // skipped.
+            _subscriptions.RemoveAll(subscription => subscription.SubscriptionId != null && subscription.SubscriptionId.Equals(subscriptionId));
             _hubProxy.Invoke("Unsubscribe", subscriptionId);
         }
 
@@ -284,12 +284,12 @@ namespace CylaLia.AppEngine.Integration.EventBus
         }
 
         /// <summary>
-        /// Order matters: queued messages are flushed only after a reconnect, not the first
-        /// connect, and subscriptions are re-sent on every connect.
+        /// Queued messages are flushed, and subscriptions re-sent, on every connect, the first
+        /// one included.
         /// </summary>
         private void HubConnectionOnStateChanged(StateChange obj)
         {
-            if (obj.OldState == ConnectionState.Reconnecting && obj.NewState == ConnectionState.Connected)
+            if (obj.NewState == ConnectionState.Connected)
             {
                 while (_publishedMessages.Any())
                 {
