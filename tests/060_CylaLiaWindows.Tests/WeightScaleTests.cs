@@ -76,7 +76,9 @@ namespace CylaLia.Windows.Tests
                     form.Show();
                     var labels = Descendants<Label>(scale).ToList();
                     var until = DateTime.Now.AddSeconds(15);
-                    while (!labels.Any(l => l.Text == "12.5") && DateTime.Now < until)
+                    // The control sets the gross, net and unit labels in that order, each through Invoke: the wait
+                    // is for the last of them.
+                    while (!labels.Any(l => l.Name == "lblUoM" && l.Text == "kg") && DateTime.Now < until)
                     {
                         Application.DoEvents();
                         System.Threading.Thread.Sleep(20);
