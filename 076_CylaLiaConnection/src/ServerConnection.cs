@@ -20,7 +20,8 @@ namespace CylaLia.Connection
 {
     /// <summary>
     /// Builds a fresh HttpClient per call, stamps the identifying headers on it, and retries by
-    /// calling itself again after connection or ERP-connection failures, with no retry limit.
+    /// calling itself again after connection or ERP-connection failures, with no retry limit; the
+    /// action-based Get retries only after an ERP-connection failure.
     /// </summary>
     public class ServerConnection
     {
@@ -59,16 +60,16 @@ namespace CylaLia.Connection
         {
 
             var serverAddress = new Uri(Utils.GetConfigAppSettingsValue("serverAddress"));
-            // A trailing '&' is dropped so the '?' appended below does not follow a dangling
-            // separator.
+            // A trailing '&' is dropped so the separator appended below does not follow a
+            // dangling one.
             string actionUrl = action.Url.TrimEnd('&');
             if (action.Parameters != null && action.Parameters.Length > 0)
             {
                 // The '?' is added only when at least one "uri" parameter exists, so a URL without
-                // them stays bare.
+                // them stays bare; a URL that already carries a query gets '&' instead.
                 if (action.Parameters.Where(pp => pp.Type.Equals("uri", StringComparison.InvariantCultureIgnoreCase)).Count() > 0)
                 {
-                    actionUrl += "?";
+                    actionUrl += actionUrl.Contains('?') ? "&" : "?";
 
                     int count = 0;
                     foreach (var p in action.Parameters)
@@ -115,10 +116,10 @@ namespace CylaLia.Connection
             }
             catch (Exception e)
             {
-                // Any transport error, including a timeout, is reported and then the same request
-                // is made again, recursively and with no cap.
+                // Any transport error, including a timeout, is reported and an empty string is
+                // returned.
                 ExceptionManager.Manager.CatchException(new Exception("ErrorConnection"), e);
-                return Get(url, action);
+                return "";
             }
 
             // A 204 response yields an empty string instead of reading the body.
@@ -128,13 +129,17 @@ namespace CylaLia.Connection
             }
             else if (!response.IsSuccessStatusCode)
             {
-                // A server reason phrase "SAPConnectionError" or a 403 leads to a retry. Other
-                // failing statuses fall through and their body is returned as if it were data.
+                // A server reason phrase "SAPConnectionError" leads to a retry; a 403 is reported
+                // without one. Other failing statuses fall through and their body is returned as
+                // if it were data.
                 if (response.ReasonPhrase.Equals("SAPConnectionError", StringComparison.InvariantCultureIgnoreCase)
                     || response.StatusCode == HttpStatusCode.Forbidden)
                 {
                     ExceptionManager.Manager.CatchException(new Exception("ErrorConnection"), new Exception("SAPConnectionError"));
-                    return Get(url, action);
+                    if (response.StatusCode != HttpStatusCode.Forbidden)
+                    {
+                        return Get(url, action);
+                    }
                 }
             }
 
@@ -348,7 +353,7 @@ namespace CylaLia.Connection
             {
                 if (action.Parameters.Where(pp => pp.Type.Equals("uri", StringComparison.InvariantCultureIgnoreCase)).Count() > 0)
                 {
-                    actionUrl += "?";
+                    actionUrl += actionUrl.Contains('?') ? "&" : "?";
 
                     int count = 0;
                     foreach (var p in action.Parameters)
