@@ -62,9 +62,9 @@ namespace CylaLia.Connection
                 string[] split = attribute.Version.Split('.');
                 int major = int.Parse(split[1]);
                 int minor = int.Parse(split[2]);
-                // Both conditions are checked separately, so 94.5 is not 2 but also not 92/93,
-                // giving 0; 93.7 gives 1.
-                if (major >= 93 && minor >= 8)
+                // Level 2 starts at 93.8, so 94.5 gives 2;
+                // 93.7 gives 1.
+                if (major > 93 || (major == 93 && minor >= 8))
                 {
                     return 2;
                 }
