@@ -751,25 +751,34 @@ namespace CylaLia.Connection
         public SimpleBusinessItem ExecuteQueryWithCallTransaction(string query, string callPostTransactProcedureQuery = "", string callTNProcedureQuery = "")
         {
             StartTransaction();
-            // ExecuteQuery swallows errors, so a failed statement still goes on to the validation
-            // call.
-            ExecuteQuery(query);
-            // The validation query must return a status in column 0, where 0 means success, and a
-            // message in column 1. An empty result makes Header[0] throw while the transaction is
-            // still open.
-            var res = ExecuteMultiFieldQuery(callTNProcedureQuery);
+            SimpleBusinessItem res;
+            try
+            {
+                // A failed statement throws here, so the transaction is rolled back below.
+                ExecuteQueryThrowable(query);
+                // The validation query must return a status in column 0, where 0 means success, and a
+                // message in column 1. An empty result makes Header[0] throw, and the transaction is
+                // then rolled back.
+                res = ExecuteMultiFieldQuery(callTNProcedureQuery);
 
-            if (res.Header[0].Value != 0)
-            {
-                EndTransaction(BoWfTransOpt.wf_RollBack);
-                throw new Exception((string) res.Header[1].Value);
+                if (res.Header[0].Value != 0)
+                {
+                    EndTransaction(BoWfTransOpt.wf_RollBack);
+                    throw new Exception((string) res.Header[1].Value);
+                }
+                else
+                {
+                    EndTransaction(BoWfTransOpt.wf_Commit);
+                    // The post-transaction procedure runs after the commit, outside the transaction,
+                    // so its failure cannot roll anything back.
+                    ExecuteQuery(callPostTransactProcedureQuery);
+                }
             }
-            else
+            catch
             {
-                EndTransaction(BoWfTransOpt.wf_Commit);
-                // The post-transaction procedure runs after the commit, outside the transaction,
-                // so its failure cannot roll anything back.
-                ExecuteQuery(callPostTransactProcedureQuery);
+                if (InTransaction)
+                    EndTransaction(BoWfTransOpt.wf_RollBack);
+                throw;
             }
             return res;
         }
