@@ -56,12 +56,15 @@ namespace CylaLia.Core.AppEngine.Jobs
         private JobInfo Get(string pluginId, string jobId)
         {
             _log.Info("AEJobCompany.Get, pluginId: " + pluginId + ", jobId: " + jobId);
-            // Reads jobStore without taking _lock, while AddJob adds to it under the lock; the
-            // pair match is case-sensitive here.
-            JobInfo jobFrom = (from p in jobStore
-                               where p.PluginId.Equals(pluginId) && p.JobId.Equals(jobId)
-                               select p).FirstOrDefault();
-            return jobFrom;
+            // Reads jobStore under _lock, as AddJob adds to it under the lock; the pair match is
+            // case-sensitive here.
+            lock (_lock)
+            {
+                JobInfo jobFrom = (from p in jobStore
+                                   where p.PluginId.Equals(pluginId) && p.JobId.Equals(jobId)
+                                   select p).FirstOrDefault();
+                return jobFrom;
+            }
         }
 
         HttpClient _httpClient = null;
@@ -131,7 +134,12 @@ namespace CylaLia.Core.AppEngine.Jobs
             {
                 // Each cached job is asked again one by one; any failure marks only that job as
                 // not running and the loop goes on.
-                foreach (JobInfo jobInfo in jobStore)
+                List<JobInfo> jobs;
+                lock (_lock)
+                {
+                    jobs = jobStore.ToList();
+                }
+                foreach (JobInfo jobInfo in jobs)
                 {
                     try
                     {
@@ -175,7 +183,9 @@ namespace CylaLia.Core.AppEngine.Jobs
             // time.
             if (string.IsNullOrEmpty(_CompanyID))
             {
+                AEEnabled = false;
                 _CompanyID = GetCompanyId(SLDServer, Server, CompanyDB);
+                AEEnabled = !string.IsNullOrEmpty(_CompanyID);
             }
             _log.Info("AEJobCompany.InitializeConnection, CompanyID: '" + (_CompanyID == null ? "null" : _CompanyID) + "'");
         }
