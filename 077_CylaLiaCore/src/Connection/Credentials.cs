@@ -80,7 +80,7 @@ namespace CylaLia.Core.Connection
             return UserName;
         }
 
-        public void SetSapPassword(string Password)
+        public void SetSapPassword([NotLogged] string Password)
         {
             this.Password = Password;
         }
@@ -95,7 +95,7 @@ namespace CylaLia.Core.Connection
             return Password;
         }
 
-        public void SetDatabasePassword(string DBPassword)
+        public void SetDatabasePassword([NotLogged] string DBPassword)
         {
             this.DBPassword = DBPassword;
         }
