@@ -19,8 +19,8 @@ namespace CylaLia.Core.Connection.Factory
     {
         public static NLog.Logger _log = NLog.LogManager.GetLogger("Connection");
         /// <summary>
-        /// Shared by all factory instances. Only AddConnection and Remove take _lock; lookups read
-        /// the dictionary without it.
+        /// Shared by all factory instances. Members of this factory take _lock around every access
+        /// to the dictionary.
         /// </summary>
         public static Dictionary<string, IDIConnection> Connections = new Dictionary<string, IDIConnection>();
         private static object _lock = new object();
@@ -33,13 +33,16 @@ namespace CylaLia.Core.Connection.Factory
                 Company company;
                 // A token that is not registered raises
                 // ConnectionNotFoundInConnectionsScopeException rather than returning null.
-                if (Connections.ContainsKey(Token))
+                lock (_lock)
                 {
-                    company = Connections[Token].GetCompany();
-                }
-                else
-                {
-                    throw new ConnectionNotFoundInConnectionsScopeException($"Connection not found in Connections scope Token: {Token}");
+                    if (Connections.ContainsKey(Token))
+                    {
+                        company = Connections[Token].GetCompany();
+                    }
+                    else
+                    {
+                        throw new ConnectionNotFoundInConnectionsScopeException($"Connection not found in Connections scope Token: {Token}");
+                    }
                 }
                 return company;
             }
@@ -99,17 +102,20 @@ namespace CylaLia.Core.Connection.Factory
             _log.Debug($"DIConnectionfactory.Disconnect({Token})");
             try
             {
-                if (Connections.ContainsKey(Token))
+                lock (_lock)
                 {
-                    var connection = Connections[Token];
-                    // The entry is removed before the company object is released, so no other
-                    // lookup hands out a released company.
-                    this.Remove(Token);
+                    if (Connections.ContainsKey(Token))
+                    {
+                        var connection = Connections[Token];
+                        // The entry is removed before the company object is released, so no other
+                        // lookup hands out a released company.
+                        this.Remove(Token);
 
-                    DI.Tools.Memory.ReleaseComObject(connection.GetCompany());
-                    _log.Debug($"DIConnectionfactory.Connections Release Company Object({Token})");
+                        DI.Tools.Memory.ReleaseComObject(connection.GetCompany());
+                        _log.Debug($"DIConnectionfactory.Connections Release Company Object({Token})");
 
-                    connection = null;
+                        connection = null;
+                    }
                 }
             }
             catch (Exception e)
@@ -141,12 +147,16 @@ namespace CylaLia.Core.Connection.Factory
             {
                 // Compared by reference. If several tokens share one company, the first one found
                 // is returned.
-                var exists = Connections.Any(p => p.Value.GetCompany() == company);
-                if (!exists)
-                    throw new ConnectionNotFoundInConnectionsScopeException();
+                string token;
+                lock (_lock)
+                {
+                    var exists = Connections.Any(p => p.Value.GetCompany() == company);
+                    if (!exists)
+                        throw new ConnectionNotFoundInConnectionsScopeException();
 
-                var kv = Connections.FirstOrDefault(p => p.Value.GetCompany() == company);
-                string token = kv.Key;
+                    var kv = Connections.FirstOrDefault(p => p.Value.GetCompany() == company);
+                    token = kv.Key;
+                }
 
                 return token;
             }
