@@ -251,11 +251,11 @@ namespace CylaLia.Core.DI.Database.Mock
                 XElement row = new XElement("row");
                 foreach (var colDef in _QueryData.Definition)
                 {
-                    if (colDef.ColumnType == typeof(double))
+                    if (colDef.ColumnType == typeof(double) && _QueryData.Values[i][colDef.Position] != null)
                     {
                         row.Add(new XElement(colDef.ColName, _QueryData.Values[i][colDef.Position].ToString("0.000000", System.Globalization.CultureInfo.InvariantCulture)));
                     }
-                    else if (colDef.ColumnType == typeof(DateTime))
+                    else if (colDef.ColumnType == typeof(DateTime) && _QueryData.Values[i][colDef.Position] != null)
                     {
                         if (_QueryData.Values[i][colDef.Position] == DateTime.FromOADate(0)) row.Add(new XElement(colDef.ColName, ""));
                         else row.Add(new XElement(colDef.ColName, ((DateTime)_QueryData.Values[i][colDef.Position]).ToString(ExtendedInformations ? "yyyyMMdd HH:mm:ss" : "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture)));
