@@ -190,7 +190,7 @@ namespace CylaLia.Core.DI.Database.SQL
                 case BoFieldTypes.db_Alpha:
                     {
                         if (Obj is DBNull) return string.Empty;
-                        return (string)Obj;
+                        return Convert.ToString(Obj);
                     }
                 case BoFieldTypes.db_Numeric:
                     {
