@@ -125,6 +125,9 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
                 user = (BaseLayer.DI.Users)ConnectionHolder.GetCompany(Token).GetBusinessObject(BaseLayer.DI.BoObjectTypes.oUsers);
                 user.GetByKey(ConnectionHolder.GetCompany(Token).UserSignature);
                 up = user.UserPermission;
+                up.SetCurrentLine(up.Count - 1);
+                if (!string.IsNullOrEmpty(up.PermissionID))
+                    up.Add();
                 up.PermissionID = PermissionID;
                 up.Permission = BaseLayer.DI.BoPermission.boper_Full;
                 user.Update();
@@ -363,6 +366,9 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
             try
             {
                 user.GetByKey(ConnectionHolder.GetCompany(Token).UserSignature);
+                user.UserPermission.SetCurrentLine(user.UserPermission.Count - 1);
+                if (!string.IsNullOrEmpty(user.UserPermission.PermissionID))
+                    user.UserPermission.Add();
                 user.UserPermission.PermissionID = PermissionID;
                 user.UserPermission.Permission = BaseLayer.DI.BoPermission.boper_Full;
                 user.Update();

@@ -71,6 +71,9 @@ namespace CylaLia.Core.DI.Setup.UDO.Model
                 oUsers = ConnectionHolder.Company.GetBusinessObject(SAPbobsCOM.BoObjectTypes.oUsers);
                 oUsers.GetByKey(ConnectionHolder.Company.UserSignature);
                 up = oUsers.UserPermission;
+                up.SetCurrentLine(up.Count - 1);
+                if (!string.IsNullOrEmpty(up.PermissionID))
+                    up.Add();
                 up.PermissionID = PermissionID;
                 up.Permission = BoPermission.boper_Full;
                 oUsers.Update();
@@ -272,6 +275,9 @@ namespace CylaLia.Core.DI.Setup.UDO.Model
             try
             {
                 oUsers.GetByKey(ConnectionHolder.Company.UserSignature);
+                oUsers.UserPermission.SetCurrentLine(oUsers.UserPermission.Count - 1);
+                if (!string.IsNullOrEmpty(oUsers.UserPermission.PermissionID))
+                    oUsers.UserPermission.Add();
                 oUsers.UserPermission.PermissionID = PermissionID;
                 oUsers.UserPermission.Permission = BoPermission.boper_Full;
                 oUsers.Update();
