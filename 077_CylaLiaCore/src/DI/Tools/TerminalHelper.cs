@@ -123,12 +123,11 @@ namespace CylaLia.Core.DI.Tools
         {
             try
             {
-                string username = "SYSTEM";
+                string username = string.Empty;
                 int length;
                 IntPtr buffer;
                 // A returned length of 1 or less means an empty string (only the terminator), so
-                // the name stays "SYSTEM", which is not empty and therefore never triggers the
-                // caller's fallbacks.
+                // the name stays empty, which lets the caller's fallbacks run.
                 if (TerminalHelper.WTSQuerySessionInformation(IntPtr.Zero, sessionId, WtsInfoClass.WTSUserName, out buffer, out length) && length > 1)
                 {
                     username = Marshal.PtrToStringAnsi(buffer);
