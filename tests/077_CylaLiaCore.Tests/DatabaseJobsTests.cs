@@ -58,6 +58,19 @@ namespace CylaLia.Core.Tests
         }
 
         [Fact]
+        public void MessageWithParametersIsTranslatedAfterAModelLookup()
+        {
+            using (var db = new TestCompany())
+            {
+                CoreConfiguration.Translations.TranslationPathInvoker = type => new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(
+                    "<messageTranslations><Message id=\"CT_TST_Hello\"><translation lang=\"Default\">Hello {0}</translation></Message></messageTranslations>"));
+                CylaLia.Core.Translations.Translation.GetTrasnlationsForModel("CT_TST_");
+
+                Assert.Equal("Hello Anna", CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_TST_Hello", "Anna"));
+            }
+        }
+
+        [Fact]
         public void WorkInATransactionThatIsRolledBackLeavesNoRows()
         {
             using (var db = new TestCompany())

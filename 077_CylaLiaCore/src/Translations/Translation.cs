@@ -313,7 +313,7 @@ namespace CylaLia.Core.Translations
         #region Load Translation Message
         public static string GetTranslatedMessage(string MessageID, params object[] parameters)
         {
-            if (MessageDictionary == null)
+            if (MessageDictionary == null || MessageDictionary.Count == 0)
                 LoadDefaultMessageTranslations();
 
             // The stored text is a composite format string. A placeholder index beyond
@@ -404,9 +404,8 @@ namespace CylaLia.Core.Translations
                     DocumentTotranslate.Load(path);
                 }
 
-                // Only FirstChild is translated. If the document starts with an XML declaration,
-                // that declaration node is what gets passed in.
-                XmlNode node = Translate(DocumentTotranslate.FirstChild, translationData, language, FormUID, newUID);
+                // Only the root element is translated, so a leading XML declaration is skipped.
+                XmlNode node = Translate(DocumentTotranslate.DocumentElement, translationData, language, FormUID, newUID);
                 if (string.IsNullOrEmpty(node.InnerXml.ToString()))
                     return "";
                 else
