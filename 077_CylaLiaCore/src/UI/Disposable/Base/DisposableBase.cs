@@ -142,7 +142,7 @@ namespace CylaLia.Core.UI.Disposable.Base
             {
                 if (child.IsAllowedToRelease)
                 {
-                    (child as DisposableBase).Release();
+                    (child as DisposableBase).Release(release);
                 }
                 else
                 {
