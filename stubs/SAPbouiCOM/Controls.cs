@@ -65,6 +65,13 @@ namespace SAPbouiCOM
         public IEnumerator GetEnumerator() { return _values.ToList().GetEnumerator(); }
     }
 
+    public partial class ButtonCombo
+    {
+        public void Select(object Index, BoSearchKey SearchKey = BoSearchKey.psk_ByValue) { Selected = ValidValues.Find(Index, SearchKey); }
+
+        public void SelectExclusive(object Index, BoSearchKey SearchKey = BoSearchKey.psk_ByValue) { Select(Index, SearchKey); }
+    }
+
     public partial class ComboBox : IComboBox
     {
         public void Select(object Index, BoSearchKey SearchKey = BoSearchKey.psk_ByValue)

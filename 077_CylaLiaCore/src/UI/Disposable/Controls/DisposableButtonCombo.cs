@@ -90,7 +90,7 @@ namespace CylaLia.Core.UI.Disposable.Controls
             {
                 throw new ValidValueDoesNotExistException();
             }
-            ((OriginalComObject as ComboBox) as IComboBox).Select(Index, SearchKey);
+            (OriginalComObject as ButtonCombo).Select(Index, SearchKey);
         }
         /// <summary>
         /// Uses the same existence check as Select, then makes an exclusive selection.
@@ -104,7 +104,7 @@ namespace CylaLia.Core.UI.Disposable.Controls
             {
                 throw new ValidValueDoesNotExistException();
             }
-            ((OriginalComObject as ComboBox) as IComboBox).SelectExclusive(Index, SearchKey);
+            (OriginalComObject as ButtonCombo).SelectExclusive(Index, SearchKey);
         }
     }
 }
