@@ -76,8 +76,8 @@ namespace CylaLia.Core.UI.Disposable.Controls
             AddChildObject("21350166-5336-47A3-98E4-D5ED4D797A09", _dataBind);
         }
         /// <summary>
-        /// Logged call. It throws ValidValueDoesNotExistException before calling into COM when the
-        /// index is not a registered valid value.
+        /// Logged call. When searching by value, it throws ValidValueDoesNotExistException before
+        /// calling into COM when the index is not a registered valid value.
         /// </summary>
         [Log]
         [Log(LogLevel.Error)]
@@ -85,7 +85,7 @@ namespace CylaLia.Core.UI.Disposable.Controls
         {
             // The check only matches entries that the valid-values wrapper holds as its own
             // children, keyed by the given string.
-            bool isContains = ChildObjects["DC3F9D65-A00C-4046-BD3F-415B01BB42B5"].ChildObjects.ContainsKey(Index);
+            bool isContains = SearchKey != BoSearchKey.psk_ByValue || ChildObjects["DC3F9D65-A00C-4046-BD3F-415B01BB42B5"].ChildObjects.ContainsKey(Index);
             if (!isContains)
             {
                 throw new ValidValueDoesNotExistException();
@@ -99,7 +99,7 @@ namespace CylaLia.Core.UI.Disposable.Controls
         [Log(LogLevel.Error)]
         public void SelectExclusive(string Index, BoSearchKey SearchKey = BoSearchKey.psk_ByValue)
         {
-            bool isContains = ChildObjects["DC3F9D65-A00C-4046-BD3F-415B01BB42B5"].ChildObjects.ContainsKey(Index);
+            bool isContains = SearchKey != BoSearchKey.psk_ByValue || ChildObjects["DC3F9D65-A00C-4046-BD3F-415B01BB42B5"].ChildObjects.ContainsKey(Index);
             if (!isContains)
             {
                 throw new ValidValueDoesNotExistException();

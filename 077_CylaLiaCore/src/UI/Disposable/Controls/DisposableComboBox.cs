@@ -115,10 +115,10 @@ namespace CylaLia.Core.UI.Disposable.Controls
         [Log]
         public void Select(string Index, SAPbouiCOM.BoSearchKey SearchKey = SAPbouiCOM.BoSearchKey.psk_ByValue)
         {
-            // The check compares the argument with the tracked valid values' keys whatever the
-            // search key, so a value the wrapper has not registered throws here before the client
+            // When searching by value, the check compares the argument with the tracked valid values'
+            // keys, so a value the wrapper has not registered throws here before the client
             // is ever called.
-            if (!ChildObjects["DC3F9D65-A00C-4046-BD3F-415B01BB42B5"].ChildObjects.ContainsKey(Index))
+            if (SearchKey == SAPbouiCOM.BoSearchKey.psk_ByValue && !ChildObjects["DC3F9D65-A00C-4046-BD3F-415B01BB42B5"].ChildObjects.ContainsKey(Index))
             {
                 throw new ValidValueDoesNotExistException();
             }
@@ -128,7 +128,7 @@ namespace CylaLia.Core.UI.Disposable.Controls
         public void SelectExclusive(string Index, SAPbouiCOM.BoSearchKey SearchKey = SAPbouiCOM.BoSearchKey.psk_ByValue)
         {
             // Same existence check as Select, made before the exclusive selection.
-            if (!ChildObjects["DC3F9D65-A00C-4046-BD3F-415B01BB42B5"].ChildObjects.ContainsKey(Index))
+            if (SearchKey == SAPbouiCOM.BoSearchKey.psk_ByValue && !ChildObjects["DC3F9D65-A00C-4046-BD3F-415B01BB42B5"].ChildObjects.ContainsKey(Index))
             {
                 throw new ValidValueDoesNotExistException();
             }
