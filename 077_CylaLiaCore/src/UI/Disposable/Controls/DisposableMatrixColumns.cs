@@ -51,17 +51,16 @@ namespace CylaLia.Core.UI.Disposable.Controls
             try
             {
                 DisposableMatrixColumn ret;
-                // Integer lookups are cached under the decimal text of the position, so Item(2)
-                // and Item("2") share one cache entry and return the same wrapper.
-                var key = Index.ToString();
+                // Integer lookups are cached under the column's unique ID, so a position lookup
+                // and a lookup by that ID share one cache entry and return the same wrapper.
+                var column = (OriginalComObject as SAPbouiCOM.Columns).Item(Index);
+                var key = column.UniqueID;
                 if (ChildObjects.ContainsKey(key))
                 {
                     ret = (ChildObjects[key] as DisposableMatrixColumn);
                 }
                 else
                 {
-                    var column = (OriginalComObject as SAPbouiCOM.Columns).Item(Index);
-
                     var disposableMatrixColumn = new DisposableMatrixColumn(column, this);
                     AddChildObject(key, disposableMatrixColumn);
                     ret = disposableMatrixColumn;
@@ -111,7 +110,10 @@ namespace CylaLia.Core.UI.Disposable.Controls
                     throw new MatrixColumnDoesNotExistException();
                 }
 
-                (OriginalComObject as SAPbouiCOM.Columns).Remove(Index);              
+                (OriginalComObject as SAPbouiCOM.Columns).Remove(Index);
+                var removedColumn = ChildObjects[Index] as DisposableMatrixColumn;
+                ChildObjects.Remove(Index);
+                removedColumn?.Release();
             }
             catch
             {
