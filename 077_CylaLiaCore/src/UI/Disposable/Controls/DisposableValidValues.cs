@@ -33,14 +33,14 @@ namespace CylaLia.Core.UI.Disposable.Controls
         #region Methods
         public DisposableValidValue Item(int index)
         {
-            // Integer positions share the key space with string keys, so position 0 and an entry
-            // whose value is "0" map to the same cached wrapper.
-            string Child_Key = index.ToString();
+            // Integer positions are cached under the entry value, the same key used by Item(string),
+            // Add and Remove(string).
+            SAPbouiCOM.ValidValue v = (OriginalComObject as SAPbouiCOM.ValidValues).Item(index);
+
+            string Child_Key = v.Value;
 
             if (ChildObjects.ContainsKey(Child_Key))
                 return (ChildObjects[Child_Key] as DisposableValidValue);
-
-            SAPbouiCOM.ValidValue v = (OriginalComObject as SAPbouiCOM.ValidValues).Item(index);
 
             DisposableValidValue ret = new DisposableValidValue(v, this);
             AddChildObject(Child_Key, ret);
@@ -86,11 +86,12 @@ namespace CylaLia.Core.UI.Disposable.Controls
         }
         public void Remove(string Index, SAPbouiCOM.BoSearchKey SearchKey = SAPbouiCOM.BoSearchKey.psk_ByValue)
         {
-            // The cached wrapper stays in the cache after the entry is removed.
+            // The cached wrapper is dropped from the cache after the entry is removed.
             if (!ChildObjects.ContainsKey(Index))
                 throw new ValidValueDoesNotExistException();
 
             (OriginalComObject as SAPbouiCOM.ValidValues).Remove(Index, SearchKey);
+            ChildObjects.Remove(Index);
         }
 
         public void Remove(int Index, SAPbouiCOM.BoSearchKey SearchKey = SAPbouiCOM.BoSearchKey.psk_ByValue)
