@@ -60,10 +60,11 @@ namespace CylaLia.Core.UI.Disposable.DataSources
     {
       if (!ChildObjects.ContainsKey(Index))
       {
-        // The cached wrapper stays in ChildObjects after removal.
         throw new DataTableColumnDoesNotExistException();
       }
       (OriginalComObject as SAPbouiCOM.DataColumns).Remove(Index);
+      // The cached wrapper is dropped from ChildObjects after removal.
+      ChildObjects.Remove(Index);
     }
   }
 }
