@@ -86,9 +86,11 @@ namespace SAPbouiCOM
 
     public partial class ChooseFromList : StandIn
     {
-        public Conditions GetConditions() { throw NotOffered("GetConditions"); }
+        private Conditions _conditions;
+        public Conditions GetConditions() { return _conditions ?? throw NotOffered("GetConditions"); }
         public bool IsSystem { get; set; }
         public string ObjectType { get; set; }
+        public void SetConditions(Conditions Conditions) { _conditions = Conditions; }
         public string UniqueID { get; set; }
     }
 

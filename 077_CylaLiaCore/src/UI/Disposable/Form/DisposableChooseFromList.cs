@@ -43,8 +43,9 @@ namespace CylaLia.Core.UI.Disposable.Form
         {
             try
             {
-                // Overwrites the entry in ChildObjects only; the _conditions field keeps the
-                // wrapper created in the constructor.
+                // Passes the conditions to the underlying list and overwrites the entry in
+                // ChildObjects; the _conditions field keeps the wrapper created in the constructor.
+                (OriginalComObject as SAPbouiCOM.ChooseFromList).SetConditions(pConditions.OriginalComObject as SAPbouiCOM.Conditions);
                 if (ChildObjects.ContainsKey("AD6F76E6-EA5E-416C-8575-3F6E55C33113"))
                     ChildObjects["AD6F76E6-EA5E-416C-8575-3F6E55C33113"] = pConditions;
                 else
