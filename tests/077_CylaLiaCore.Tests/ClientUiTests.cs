@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using CylaLia.Core.UI.Attributes;
+using CylaLia.Core.UI.Disposable.Base;
+using CylaLia.Core.UI.Disposable.Form;
 using CylaLia.Core.UI.Events;
 using CylaLia.Core.UI.Events.Registers;
 using CylaLia.Core.UI.Forms;
@@ -47,6 +49,21 @@ namespace CylaLia.Core.Tests
             {
                 client.Application.ItemEvent -= register.EventHandler;
             }
+        }
+
+        [Fact]
+        public void MenuRemovedThroughItsWrapperIsReleasedAndCanBeAddedAgain()
+        {
+            var menus = new DisposableMenus(client.Application.Menus, null);
+            var package = new MenuCreationParams { UniqueID = "CT_TST_MENU", String = "Test", Type = BoMenuType.mt_STRING };
+            menus.AddEx(package);
+
+            menus.RemoveEx("CT_TST_MENU");
+            Assert.Contains(DisposableBase.GetReleaseInfo(), r => r.Type == DisposableType.MenuItem && r.Id == "CT_TST_MENU" && r.IsReleased);
+            var again = menus.AddEx(package);
+
+            Assert.Same(again, menus.Item("CT_TST_MENU"));
+            menus.RemoveEx("CT_TST_MENU");
         }
     }
 

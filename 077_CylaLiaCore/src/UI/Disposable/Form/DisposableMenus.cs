@@ -226,6 +226,9 @@ namespace CylaLia.Core.UI.Disposable.Form
                     throw  new MenuItemDoesNotExistException();
                 }
                 (OriginalComObject as SAPbouiCOM.Menus).RemoveEx(MenuUID);
+                var removedItem = ChildObjects[MenuUID];
+                ChildObjects.Remove(MenuUID);
+                (removedItem as DisposableBase)?.Release();
                
             }
             catch (Exception)
