@@ -127,6 +127,12 @@ namespace CylaLia.Core.UI.Events.Registers
                 {
                     BubbleEvent = eventDictionary[pEvent.FormTypeEx].RaiseMenuEvent(ref pEvent, BubbleEvent);
                 }
+
+                // A cancelled Find or Add gets no after-action event, so the form is unfrozen here.
+                if (!BubbleEvent && pEvent.BeforeAction && (pEvent.MenuUID == "1281" || pEvent.MenuUID == "1282") && pEvent.FormTypeEx.StartsWith("CT_"))
+                {
+                    pEvent.CurrentForm.Freeze(false);
+                }
             }
             catch (System.Exception e)
             {
