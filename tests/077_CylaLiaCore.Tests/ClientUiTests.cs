@@ -65,6 +65,22 @@ namespace CylaLia.Core.Tests
             Assert.Same(again, menus.Item("CT_TST_MENU"));
             menus.RemoveEx("CT_TST_MENU");
         }
+
+        [Fact]
+        public void RightClickCancelledOnceDoesNotCancelTheNextOne()
+        {
+            Form form = new TestFormInitializer(client.Application).LoadForm(FormXml);
+            var handler = new TestFormRightClick { Cancel = true };
+            var register = new ApplictionRightClickEventRegister(new List<IApplicationRightClickEvent> { handler });
+            var info = new ContextMenuInfo { FormUID = form.UniqueID, ItemUID = "Code", BeforeAction = true };
+
+            register.application_RightClickEvent(ref info, out bool first);
+            handler.Cancel = false;
+            register.application_RightClickEvent(ref info, out bool second);
+
+            Assert.False(first);
+            Assert.True(second);
+        }
     }
 
     /// <summary>The add-on's initializer of its test form: fills the code field when the form opens.</summary>
@@ -94,6 +110,23 @@ namespace CylaLia.Core.Tests
         public override void OnItemPressedAfter(string FormUID, ref PItemEvent itemEvent)
         {
             Pressed.Add(FormUID + ":" + itemEvent.ItemUID);
+        }
+    }
+
+    /// <summary>The add-on's right-click handler of the test form: cancels the click while asked to.</summary>
+    [EnableEvent("CT_TST_FORM")]
+    public class TestFormRightClick : ApplicationRightClickEvent
+    {
+        public bool Cancel;
+
+        public override void OnRightClickBefore(ref PContextMenuInfo eventInfo, bool BubbleEvent, string formTypeEx)
+        {
+            if (Cancel)
+                SetBubbleEvent(false);
+        }
+
+        public override void OnRightClickAfter(ref PContextMenuInfo eventInfo, bool BubbleEvent, string formTypeEx)
+        {
         }
     }
 }

@@ -89,11 +89,12 @@ namespace CylaLia.Core.UI.Events.Registers
                         break;
                     }
                 }
-                // The form-type handler is not reset with SetBubbleEvent here, so it starts from
-                // whatever state it last held.
+                // The form-type handler is reset with SetBubbleEvent here, so it starts from
+                // a true bubble state.
                 if (BubbleEvent && eventDictionary.ContainsKey(formTypeEx))
                 {
                     IApplicationRightClickEvent evt = eventDictionary[formTypeEx];
+                    evt.SetBubbleEvent(true);
                     if (eventInfo.BeforeAction)
                     {
                         evt.OnRightClickBefore(ref pEvent, BubbleEvent, formTypeEx);
