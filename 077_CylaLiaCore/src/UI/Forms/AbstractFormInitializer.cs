@@ -451,9 +451,9 @@ namespace CylaLia.Core.UI.Forms
                     FormModeVisualChange formType1 = new FormModeVisualChange();
                     formType1.GoToAddModeItemUID = activeItemAdd.Value;
                     formType1.GoToFindModeItemUID = activeItemFind.Value;
-                    // Unlike LoadForm, this adds the entry without checking for it, so a form type
-                    // already in VisualBehaviour throws here.
-                    VisualBehaviour.Add(formType, formType1);
+                    // As in LoadForm, the key is checked here, so a form type already registered
+                    // by another load path is not added a second time.
+                    if (!VisualBehaviour.ContainsKey(formType)) VisualBehaviour.Add(formType, formType1);
                     XmlNode parentNode = activeItemNode.ParentNode;
                     parentNode.RemoveChild(activeItemNode);
                 }
