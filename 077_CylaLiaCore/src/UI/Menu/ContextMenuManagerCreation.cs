@@ -86,9 +86,9 @@ namespace CylaLia.Core.UI.Menu
                 // The loop ends only when every entry is marked Created. Each pass marks exactly
                 // one entry.
                 if (InternalMenu.All(p => p.Created == true)) break;
-                // Each pass emits the first entry not yet emitted, in registration order, and
-                // marks it Created.
-                InternalContextMenu getFirstWhereParentisCreated = InternalMenu.FirstOrDefault(p => p.Created == false);
+                // Each pass emits the first entry not yet emitted, in registration order, whose
+                // registered parent (if any) is already emitted, and marks it Created.
+                InternalContextMenu getFirstWhereParentisCreated = InternalMenu.FirstOrDefault(p => p.Created == false && !InternalMenu.Any(q => q.UID == p.ParentUid && q.Created == false)) ?? InternalMenu.FirstOrDefault(p => p.Created == false);
                 if (getFirstWhereParentisCreated != null)
                 {
                     // Position becomes the count of already emitted siblings under the same parent
