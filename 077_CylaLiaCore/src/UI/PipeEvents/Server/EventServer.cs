@@ -111,6 +111,7 @@ namespace CylaLia.Core.UI.PipeEvents.Server
                 for (int i = 0; i < NumberOfTrhreads; i++)
                 {
                     var t = new Thread(ServerThread);
+                    t.IsBackground = true;
 
                     ThreadsPool[i] = t;
                     t.Start(System.Windows.Threading.Dispatcher.CurrentDispatcher);
