@@ -52,7 +52,11 @@ namespace CylaLia.Core.UI.ProgressBars
         static private void CreateAppBarText()
         {
             if (_TextItem != null)
+            {
+                if (!_TextItem.Visible)
+                    _TextItem.Visible = true;
                 return;
+            }
 
             // Form type 0, count 0 is the form that hosts the message field; item "3" gives the
             // position and size that the field copies.
