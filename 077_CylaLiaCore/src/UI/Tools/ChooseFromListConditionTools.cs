@@ -15,16 +15,28 @@ namespace CylaLia.Core.UI.Tools
         {
             Conditions conds = ConnectionHolder.Application.CreateObject(BoCreatableObjectType.cot_Conditions);
             Condition cond = conds.Add();
-            // Opens two brackets but the second condition closes only one, so one bracket stays
+            // Opens three brackets but closes only two, so one bracket stays
             // open for conditions the caller appends.
             cond.BracketOpenNum = 2;
-            cond.ComparedAlias = FromFieldName;
+            cond.Alias = FromFieldName;
             cond.Operation = BoConditionOperation.co_IS_NULL;
-            cond.Relationship = BoConditionRelationship.cr_AND;
+            cond.Relationship = BoConditionRelationship.cr_OR;
+            Condition condFrom = conds.Add();
+            condFrom.Alias = FromFieldName;
+            condFrom.Operation = BoConditionOperation.co_LESS_EQUAL;
+            condFrom.CondVal = Date.ToString("yyyyMMdd");
+            condFrom.BracketCloseNum = 1;
+            condFrom.Relationship = BoConditionRelationship.cr_AND;
             Condition cond2 = conds.Add();
 
-            cond2.ComparedAlias = ToFieldName;
+            cond2.BracketOpenNum = 1;
+            cond2.Alias = ToFieldName;
             cond2.Operation = BoConditionOperation.co_IS_NULL;
+            cond2.Relationship = BoConditionRelationship.cr_OR;
+            cond2 = conds.Add();
+            cond2.Alias = ToFieldName;
+            cond2.Operation = BoConditionOperation.co_GRATER_EQUAL;
+            cond2.CondVal = Date.ToString("yyyyMMdd");
             cond2.BracketCloseNum = 1;
             // The trailing AND joins whatever condition the caller adds next.
             cond2.Relationship = BoConditionRelationship.cr_AND;
