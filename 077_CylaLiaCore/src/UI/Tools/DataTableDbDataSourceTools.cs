@@ -159,9 +159,9 @@ namespace CylaLia.Core.UI.Tools
         {
 
             var data = from p in doc.Descendants("Cell")
-                       where p.Element("ColumnUid").Value == "U_OprCode"
+                       where p.Element("ColumnUid").Value == ColumnUid
                        select p.Element("Value").Value;
-            var a = data.ToList<string>();
+            var a = data.Distinct().ToList<string>();
             return a;
 
 
@@ -880,9 +880,8 @@ namespace CylaLia.Core.UI.Tools
                 vals.Clear();
                 foreach (string k in keys)
                 {
-                    // Source values are compared as GetValue returns them, without Trim, while the
-                    // output cells below are trimmed.
-                    vals.Add(k, dbs.GetValue(k, pos));
+                    // Source values are trimmed before comparison, as are the output cells below.
+                    vals.Add(k, dbs.GetValue(k, pos).Trim());
                 }
                    
                 if (Match(vals, rows)==true )
