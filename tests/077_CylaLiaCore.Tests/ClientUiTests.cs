@@ -5,6 +5,7 @@ using CylaLia.Core.UI.Disposable.Form;
 using CylaLia.Core.UI.Events;
 using CylaLia.Core.UI.Events.Registers;
 using CylaLia.Core.UI.Forms;
+using CylaLia.Core.UI.Tools;
 using SAPbouiCOM;
 using Xunit;
 
@@ -80,6 +81,21 @@ namespace CylaLia.Core.Tests
 
             Assert.False(first);
             Assert.True(second);
+        }
+
+        [Fact]
+        public void TwelveHourTimeWithASpaceBeforeThePmMarkerStaysInTheAfternoon()
+        {
+            client.Database.Sql("UPDATE \"OADM\" SET \"TimeFormat\" = '1'");
+            try
+            {
+                Assert.Equal("5:30PM", DateAndTimeConversionsToolClass.ConvertAndValidateTimeEntryForSAPFormat("5:30 PM", out bool error));
+                Assert.False(error);
+            }
+            finally
+            {
+                client.Database.Sql("UPDATE \"OADM\" SET \"TimeFormat\" = '0'");
+            }
         }
     }
 

@@ -337,7 +337,7 @@ namespace CylaLia.Core2.Tools
             {
                 // The company's time-format setting is read on every call and is not cached.
                 var  timeFormatOADM = CylaLia.Core2.DI.Database.QueryManager.ExecuteSimpleQuery<string>(string.Empty, "OADM", "TimeFormat");
-                string patternTwelveHourFormat = @"(?<hr>\d+)*(?<delimiter>\D*)*(?<min>\d{2})(?<frmt>[A|P])*";
+                string patternTwelveHourFormat = @"(?<hr>\d+)*(?<delimiter>\D*)*(?<min>\d{2})\s*(?<frmt>[A|P])*";
                 string patternTwentyFourHourFormat = @"(?<hr>\d+)*(?<delimiter>\D*)*(?<min>\d{2})";
                 // The flag name is inverted relative to its use. "1" selects the AM/PM pattern and
                 // the 12-hour branches below, while anything else selects the 24-hour pattern,

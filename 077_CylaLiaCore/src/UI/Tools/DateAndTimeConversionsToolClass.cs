@@ -375,7 +375,7 @@ namespace CylaLia.Core.UI.Tools
                 TimeFormatSetting = QueryManager.ExecuteSimpleQuery<string>(string.Empty, "OADM", "TimeFormat");
                 // The frmt group only captures the first letter, A or P, case-insensitively. hr is
                 // optional, so "30" alone matches with minutes only.
-                TestValueDelimiter = @"(?<hr>\d+)*(?<delimiter>\D*)*(?<min>\d{2})(?<frmt>[A|P])*";
+                TestValueDelimiter = @"(?<hr>\d+)*(?<delimiter>\D*)*(?<min>\d{2})\s*(?<frmt>[A|P])*";
                 TestValueNoDelimiter = @"(?<hr>\d+)*(?<delimiter>\D*)*(?<min>\d{2})";
                 // Any setting other than "1", including null, selects 24-hour validation.
                 H24 = (TimeFormatSetting != "1"); // 1 - meaning 12 hour time
