@@ -368,8 +368,8 @@ namespace CylaLia.Core.UI.Tools
                 frmDBDSDT = frmDBDS.Item(table);
                 docNum = 0;
 
-                frmValidValues.LoadSeries(form.TypeEx, BoSeriesMode.sf_Add);
-                defSeries = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(token)/*Company*/, form.TypeEx /*DocType*/, out docNum);
+                frmValidValues.LoadSeries(objectType, BoSeriesMode.sf_Add);
+                defSeries = CylaLia.Core.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(ConnectionHolder.GetCompany(token)/*Company*/, objectType /*DocType*/, out docNum);
 
                 frmDBDSDT.SetValue("Series", 0, defSeries.ToString());
                 frmDBDSDT.SetValue("DocNum", 0, docNum.ToString());
