@@ -30,7 +30,8 @@ namespace CylaLia.Core.UI.Tools
                         }
 
                         object o = (cells.Item(i).Specific);
-                        string sel = (o as SAPbouiCOM.ComboBox).Selected.Value;
+                        SAPbouiCOM.ValidValue selVal = (o as SAPbouiCOM.ComboBox).Selected;
+                        string sel = selVal == null ? null : selVal.Value;
                         if (string.IsNullOrEmpty(sel) == true)
                             DbRowNr++;
                     }
