@@ -55,7 +55,7 @@ namespace CylaLia.Core.UI.Tools.Xml
             for (int i = 0; i < count; i++)
             {
                 // A duplicate column ID makes Add throw.
-                columns.Add(columnIDs[i].Replace("<ID>", "").Replace("</ID>", ""), columnValues[i].Replace("<Value>", "").Replace("</Value>", ""));
+                columns.Add(columnIDs[i].Replace("<ID>", "").Replace("</ID>", ""), System.Net.WebUtility.HtmlDecode(columnValues[i].Replace("<Value>", "").Replace("</Value>", "")));
             }
             return columns;
         }
