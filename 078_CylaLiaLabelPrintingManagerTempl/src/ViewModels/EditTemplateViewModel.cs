@@ -203,8 +203,9 @@ namespace CylaLia.LabelPrinting.Manager.Templates.ViewModels
                 }
                 else
                 {
-                    // On failure, State stays at Loading, so leaving afterwards asks no
+                    // On failure, State returns to Modified, so leaving afterwards asks for
                     // confirmation.
+                    synchronizationContext.Post(s => { State = StateEnum.Modified; }, null);
                     eventAggregator.GetEvent<InfoPanelEvent>().Publish(SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("couldnotupdate"));
                 }
             }, null);
