@@ -91,6 +91,25 @@ namespace CylaLia.LabelPrinting.Manager.Services.Tests
             }
         }
 
+        [Fact]
+        public void Template_EditWithNoRowSelected_LeavesTheListAsItIs()
+        {
+            ServiceDatabase.Create();
+            Action restore = ServiceDatabase.Profile();
+            try
+            {
+                SingletonBaseClass<CurrentProfile>.Instance.InitializeLanguage();
+                var list = new TemplatesViewModel(new DatabaseService(new EventAggregator()), new RegionManager(), new EventAggregator(), new TemplateService());
+
+                // The grid's selected item, which the Edit button passes, is null while no row is selected.
+                Assert.Null(Record.Exception(() => list.EditCommand.Execute(null)));
+            }
+            finally
+            {
+                restore();
+            }
+        }
+
         private static long Count(string code) => Convert.ToInt64(ServiceDatabase.Sql(ServiceDatabase.Schema,
             "SELECT count(*) FROM \"CT_LP_PRINTINGTEMPLATES\" WHERE \"TEMPLATECODE\" = @p0", code));
 

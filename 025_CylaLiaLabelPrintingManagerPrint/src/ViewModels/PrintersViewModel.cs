@@ -232,6 +232,10 @@ namespace CylaLia.LabelPrinting.Manager.Printers.ViewModels
         }
         private void EditCommandExecute(InstalledPrinterTR TDT)
         {
+            if (TDT == null)
+            {
+                return;
+            }
             var parameter = new NavigationParameters();
             // The printer code travels as a navigation parameter appended to the view URI, so the
             // edit view reads it under the PrinterId key.

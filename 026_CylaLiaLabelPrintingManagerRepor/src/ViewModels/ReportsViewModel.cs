@@ -216,8 +216,10 @@ namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
         /// </summary>
         private void EditCommandExecute(ReportFileTR TDT)
         {
-            // With a null TDT the PDF check still returns false, but reading FileName on the next
-            // line throws.
+            if (TDT == null)
+            {
+                return;
+            }
             var isPDFPrinter = IsPrinterPDFType(TDT?.PrinterCode);
 
             var navigationParam = new NavigationParameters()

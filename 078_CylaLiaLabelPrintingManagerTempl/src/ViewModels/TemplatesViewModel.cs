@@ -145,6 +145,10 @@ namespace CylaLia.LabelPrinting.Manager.Templates.ViewModels
 
         private void EditCommandExecute(TemplateTR TDT)
         {
+            if (TDT == null)
+            {
+                return;
+            }
             NavigationParameters parameters = new NavigationParameters();
             // TDT is the grid's selected item and is null when nothing is selected, so the edit
             // command needs a selected row.

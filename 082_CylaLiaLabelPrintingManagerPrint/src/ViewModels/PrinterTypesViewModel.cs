@@ -124,9 +124,12 @@ namespace CylaLia.LabelPrinting.Manager.PrinterTypes.ViewModels
 
         private void EditCommandExecute(PrinterTypeTR TDT)
         {
+            if (TDT == null)
+            {
+                return;
+            }
             NavigationParameters n = new NavigationParameters();
-            // The code is passed as a query parameter so the edit view can find the type; TDT must
-            // not be null here.
+            // The code is passed as a query parameter so the edit view can find the type.
             n.Add(PrinterTypeId, TDT.PrinterTypeCode);
             // NavigationParameters renders as a query string, so the URI reads like the edit view
             // name followed by "?PrinterTypeId=..." with the code.
