@@ -80,7 +80,7 @@ namespace CylaLia.WebAPI.Model
                         {
                             for (int n = 0; n < conditionValues.Count; n++)
                             {
-                                if (headerValues[n] != conditionValues[n]) return false;
+                                if (headerValues[n] == conditionValues[n]) return false;
                             }
                             return true;
                         }

@@ -100,9 +100,9 @@ namespace CylaLia.WebAPI.Client.Actions
                     {
                         for (int i = 0; i < valuesToCompare.Count; i++)
                         {
-                            // OR gives true as soon as any field differs from its flag, and false
-                            // only when all of them match.
-                            if (values[i] != valuesToCompare[i]) return true;
+                            // OR gives true as soon as any field matches its flag, and false
+                            // only when none of them match.
+                            if (values[i] == valuesToCompare[i]) return true;
                         }
                         return false;
                     }
