@@ -174,7 +174,7 @@ namespace CylaLia.WebAPI.Client.Datasources
                     if (x > 0)
                         cond += " or ";
 
-                    cond += string.Format("substring('{0}', {1})", Convert.ToString(queryParam.Value).Replace("'", "''"), queryParam.Key);
+                    cond += string.Format("substring('{0}', {1})", Uri.EscapeDataString(Convert.ToString(queryParam.Value).Replace("'", "''")), queryParam.Key);
                     x++;
                 }
                 url += cond;
