@@ -124,7 +124,7 @@ namespace CylaLia.Controls.Datasources
         public bool MoveNext()
         {
             // Uses the filtered count, so enumeration ends after the last matching container.
-            if (_currentIdx + 1 == TotalCount) return false;
+            if (_currentIdx + 1 >= TotalCount) return false;
             _currentIdx++;
             return true;
         }

@@ -116,7 +116,7 @@ namespace CylaLia.WebAPI.Client.Datasources
         {
             // With an empty DS, TotalCount is 0 and -1 + 1 == 0, so the first call already returns
             // false.
-            if (_currentIdx + 1 == TotalCount)
+            if (_currentIdx + 1 >= TotalCount)
                 return false;
             _currentIdx++;
             return true;
