@@ -176,9 +176,10 @@ namespace CylaLia.Controls.Datasources
                 {
                     try
                     {
+                        int countBefore = _buffer.Count;
                         GetDataChunk(nextLink);
-                        // A buffer still empty after the fetch means the server returned no rows.
-                        if (_buffer.Count == 0)
+                        // A fetch that adds nothing means the server returned no rows.
+                        if (_buffer.Count == countBefore)
                             return false;
                     }
                     catch (Exception)

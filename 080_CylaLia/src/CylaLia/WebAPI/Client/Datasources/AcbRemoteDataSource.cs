@@ -139,7 +139,10 @@ namespace CylaLia.WebAPI.Client.Datasources
                 {
                     try
                     {
+                        int countBefore = _buffer.Count;
                         GetDataChunk(nextLink);
+                        if (_buffer.Count == countBefore)
+                            return false;
                     }
                     catch (Exception)
                     {

@@ -155,8 +155,9 @@ namespace CylaLia.WebAPI.Client.Datasources
                     {
                         // Passing nextLink back through GetDataChunk appends the $filter again,
                         // because the link goes through the same query building as the first URL.
+                        int countBefore = _buffer.Count;
                         GetDataChunk(nextLink);
-                        if (_buffer.Count == 0)
+                        if (_buffer.Count == countBefore)
                             return false;
                     }
                     catch (Exception)
