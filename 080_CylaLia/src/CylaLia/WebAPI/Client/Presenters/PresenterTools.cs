@@ -138,11 +138,11 @@ namespace CylaLia.WebAPI.Client.Presenters
                     var paramsList = new List<ActionParameter>(a.Parameters);
                     // Every original content parameter is replaced by the single merged one added
                     // at the end. jsonContent parameters stay in the list.
-                    paramsList.RemoveAll(aa => aa.Type.Equals("content", StringComparison.InvariantCultureIgnoreCase));
-                    if (a.Parameters.Select(w => w.Type).Any(k => k.Equals("jsonContent", StringComparison.InvariantCultureIgnoreCase)))
+                    paramsList.RemoveAll(aa => string.Equals(aa.Type, "content", StringComparison.InvariantCultureIgnoreCase));
+                    if (a.Parameters.Select(w => w.Type).Any(k => string.Equals(k, "jsonContent", StringComparison.InvariantCultureIgnoreCase)))
                     {
                         var ci = new BusinessItem();
-                        a.Parameters.Where(k => k.Type.Equals("jsonContent", StringComparison.InvariantCultureIgnoreCase)).ToList()
+                        a.Parameters.Where(k => string.Equals(k.Type, "jsonContent", StringComparison.InvariantCultureIgnoreCase)).ToList()
                             .ForEach(v =>
                             {
                                 // An explicit OutputType wins. Otherwise the type is guessed from
@@ -184,8 +184,8 @@ namespace CylaLia.WebAPI.Client.Presenters
                 case PropertyDataType.BODouble:
                     return Convert.ToDouble(value);
                 case PropertyDataType.BOInt:
-                    // Int values become 16-bit numbers, so "40000" throws OverflowException.
-                    return Convert.ToInt16(value);
+                    // Int values become 32-bit numbers, matching the detection.
+                    return Convert.ToInt32(value);
                 case PropertyDataType.BOString:
                     return Convert.ToString(value);
 
@@ -214,9 +214,10 @@ namespace CylaLia.WebAPI.Client.Presenters
 
             }
 
+            double number;
             try
             {
-                if (Convert.ToDateTime(value).Year > 2000)
+                if (Convert.ToDateTime(value).Year > 2000 && !double.TryParse(value, NumberStyles.Float, CultureInfo.CurrentCulture, out number))
                 {
                     return PropertyDataType.BODate;
                 }
@@ -437,8 +438,8 @@ namespace CylaLia.WebAPI.Client.Presenters
                             var propType = lds.DS.ElementAt(list.SelectedRow.Index)[tmp[2]].GetType() as Type;
                             if (propType == typeof(double) || propType == typeof(Decimal))
                             {
-                                // This cast unboxes, so it succeeds only for a boxed double.
-                                var number = (double)lds.DS.ElementAt(list.SelectedRow.Index)[tmp[2]];
+                                // Both double and decimal values are converted to double.
+                                var number = Convert.ToDouble(lds.DS.ElementAt(list.SelectedRow.Index)[tmp[2]]);
                                 p.Value = number.ToString(CultureInfo.InvariantCulture);
                             }
                             else
