@@ -270,14 +270,16 @@ namespace NewWebAPIClients.Actions
                 try
                 {
                     string resp = ex.Message;
+                    result.Code = ErrorCode.ServerError;
+                    result.Message = resp;
 
                     using (StreamReader sr = new StreamReader(ex.Response.GetResponseStream()))
                     {
                         resp = sr.ReadToEnd();
                     }
 
-                    // If the error body cannot be read, the Status is returned unchanged from its
-                    // default.
+                    // If the error body cannot be read, the Status keeps ServerError with the
+                    // exception message.
                     result.Code = ErrorCode.ServerError;
                     result.Message = resp;
                 }
@@ -456,6 +458,8 @@ namespace NewWebAPIClients.Actions
             // can no longer be changed.
             wr.ContentLength = length;
 
+            try
+            {
             using (Stream requestStream = wr.GetRequestStream())
             {
 
@@ -500,6 +504,11 @@ namespace NewWebAPIClients.Actions
                     requestStream.Close();
 
                 }
+            }
+            }
+            catch (Exception)
+            {
+                return resp;
             }
 
             WebResponse wresp = null;
