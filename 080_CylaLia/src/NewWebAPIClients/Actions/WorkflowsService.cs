@@ -155,8 +155,8 @@ namespace NewWebAPIClients.Actions
                 }
 
                 bool stopHandlingScan = false;
-                // Tells the presenter that the actions come from a scan. The finally block always
-                // resets it, even when an action throws.
+                // Tells the presenter that the actions come from a scan. The finally block resets
+                // it, even when an action throws, unless no workflow is left.
                 Presenter.CallFromScanner = true;
 
                 if (Workflow.ScannerActions != null)
@@ -355,7 +355,8 @@ namespace NewWebAPIClients.Actions
             }
             finally
             {
-                Presenter.CallFromScanner = false;
+                if (Workflow != null)
+                    Presenter.CallFromScanner = false;
                 prBar.Visible = false;
             }
         }
@@ -696,7 +697,8 @@ namespace NewWebAPIClients.Actions
                         {
                             BusinessItemPlaceholder urlData = new BusinessItemPlaceholder();
                             ProcessUrlContentForList(itm.Specyfic.Databind.UrlContent, urlData);
-                            ws.Urlcontent = urlData;
+                            if (ws != null)
+                                ws.Urlcontent = urlData;
                         }
 
                         (ctrl as CTList).LastPositionScrollBar = (ctrl as CTList).ScrollPos;
