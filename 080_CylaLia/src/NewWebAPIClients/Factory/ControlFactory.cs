@@ -129,9 +129,8 @@ namespace NewWebAPIClients.Factory
                     }
                     string imagesDir = Utils.GetImagesDirectory();
                     Image defImg = new Bitmap(Path.Combine(imagesDir, itm.Specyfic.DefaultImage));
-                    // The pressed image is loaded whenever a default image exists, so a screen
-                    // with a default image but no pressed image fails here.
-                    Image pressedImg = new Bitmap(Path.Combine(imagesDir, itm.Specyfic.PressedImage));
+                    // The pressed image falls back to the default image when none is given.
+                    Image pressedImg = string.IsNullOrEmpty(itm.Specyfic.PressedImage) ? defImg : new Bitmap(Path.Combine(imagesDir, itm.Specyfic.PressedImage));
                     button.BackColor = Color.Transparent;
                     button.ButtonStyle = Resco.Controls.OutlookControls.ImageButton.ButtonType.ToolButton;
                     button.BorderColor = Color.Transparent;
@@ -441,7 +440,7 @@ namespace NewWebAPIClients.Factory
             try
             {
                 // Bool operators ! eq ne
-                string Expression = expression.Replace("!", " not ").Replace("(", " ( ").Replace(")", " ) ").Replace(" eq ", " = ").Replace(" ne ", "<>");
+                string Expression = expression.Replace("!", " not ").Replace("(", " ( ").Replace(")", " ) ").Replace(" eq ", " = ").Replace(" ne ", " <> ");
                 // !(T.missing_hours and T.Nextfree) or !(T.Chorobowe and T.Nextfree)
                 string[] xxx = Expression.Trim().Split(' ');
 
