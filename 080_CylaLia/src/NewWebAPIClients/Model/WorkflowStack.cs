@@ -30,7 +30,7 @@ namespace NewWebAPIClients.Model
         public Workflow Pop()
         {
             Workflow value = Stack[Count - 1];
-            Stack.Remove(value);
+            Stack.RemoveAt(Count - 1);
             // Pop takes the last entry, not the current one, then moves the position to the new
             // end, which is -1 once the stack is empty.
             CurrentPosition = Count - 1;
