@@ -106,8 +106,8 @@ namespace NewWebAPIClients.Presenters
                 catch (WebException e)
                 {
                     // The server's error text replaces the exception message when a response body
-                    // can be read; if reading fails, an empty Status with no error code is
-                    // returned.
+                    // can be read; if reading fails, the exception message is returned with a
+                    // server error code.
                     try
                     {
                         string str = e.Message;
@@ -120,7 +120,8 @@ namespace NewWebAPIClients.Presenters
                     }
                     catch (Exception)
                     {
-
+                        ret.Code = ErrorCode.ServerError;
+                        ret.Message = e.Message;
                     }
                     return ret;
                 }
