@@ -151,7 +151,7 @@ namespace NewWebAPIClients.Presenters
                         // Only the first action decides which control event gets wired. The "100"
                         // templated-row hook below is different: it is checked across all actions.
                         ActionDescription action = item.Specyfic.Actions.First();
-                        if (action.OnEvent != null && action.OnEvent.Equals("3", StringComparison.InvariantCultureIgnoreCase))
+                        if (control != null && action.OnEvent != null && action.OnEvent.Equals("3", StringComparison.InvariantCultureIgnoreCase))
                         {
                             CTExpander tb = control as CTExpander;
                             if (tb == null)
@@ -177,7 +177,7 @@ namespace NewWebAPIClients.Presenters
                                 combo.SelectedValueChanged += new EventHandler(c_Click);
                             }
                         }
-                        else if (action.OnEvent != null && action.OnEvent.Equals("0", StringComparison.InvariantCultureIgnoreCase))
+                        else if (control != null && action.OnEvent != null && action.OnEvent.Equals("0", StringComparison.InvariantCultureIgnoreCase))
                         {
                             control.TextChanged += tbx_TextChanged;
                         }
@@ -185,15 +185,15 @@ namespace NewWebAPIClients.Presenters
                         {
                             (control as CTList).CellClickForTemplatedRow += new EventHandler(c_ClickTemplatedRow);
                         }
-                        _log.Trace("Addding to comntainer: {0}", control.Name);
+                        _log.Trace("Addding to comntainer: {0}", control != null ? control.Name : null);
                         // The action list is stored under the control name, and tbx_TextChanged
                         // reads it back by that name. If two controls share a name, the first one
                         // registered keeps its actions.
-                        if (!WorkItem.Items.Contains(control.Name))
+                        if (control != null && !WorkItem.Items.Contains(control.Name))
                             this.WorkItem.Items.Add(item.Specyfic.Actions, control.Name);
 
                     }
-                    if (item.Specyfic.Databind != null)
+                    if (item.Specyfic != null && item.Specyfic.Databind != null)
                     {
                         if (item.Specyfic.Databind.Type.Equals("local", StringComparison.InvariantCultureIgnoreCase))
                         {
