@@ -166,6 +166,39 @@ namespace CylaLia.SAP.Tests
             Assert.True(next.Wait(TimeSpan.FromSeconds(30)));
         }
 
+        [Fact]
+        public void AddOnAParamsCollectionAppendsOneEntryAndKeepsItsWrapper()
+        {
+            var native = new CostCenterTypesParams();
+            var types = (CylaLia.BaseLayer.DI.CostCenterTypesParams)Wrapper.Wrapper.GetWrapper<SAPbobsCOM.CostCenterTypesParams>(native, (CylaLia.BaseLayer.IBaseSap)db.Company);
+            types.Add().CostCenterTypeCode = "CC1";
+            Assert.Equal(1, native.Count);
+            Assert.Equal("CC1", native.Item(0).CostCenterTypeCode);
+        }
+
+        // A DI params collection and its entry, found by their class names as the DI API's objects are.
+        private class CostCenterTypesParams : SAPbobsCOM.CostCenterTypesParams
+        {
+            private readonly List<SAPbobsCOM.CostCenterTypeParams> items = new List<SAPbobsCOM.CostCenterTypeParams>();
+            public int Count => items.Count;
+            public System.Collections.IEnumerator GetEnumerator() => items.GetEnumerator();
+            public SAPbobsCOM.CostCenterTypeParams Item(object vtIndex) => items[(int)vtIndex];
+            public SAPbobsCOM.CostCenterTypeParams Add() { var p = new CostCenterTypeParams(); items.Add(p); return p; }
+            public void ToXMLFile(string bstrFileName) => throw new NotSupportedException();
+            public string ToXMLString() => throw new NotSupportedException();
+            public string GetXMLSchema() => throw new NotSupportedException();
+        }
+
+        private class CostCenterTypeParams : SAPbobsCOM.CostCenterTypeParams
+        {
+            public string CostCenterTypeCode { get; set; }
+            public void ToXMLFile(string bstrFileName) => throw new NotSupportedException();
+            public string ToXMLString() => throw new NotSupportedException();
+            public string GetXMLSchema() => throw new NotSupportedException();
+            public void FromXMLFile(string bstrFileName) => throw new NotSupportedException();
+            public void FromXMLString(string bstrXML) => throw new NotSupportedException();
+        }
+
         private void AddUserField(string table, string name)
         {
             var field = (UserFieldsMD)db.Company.GetBusinessObject(BoObjectTypes.oUserFields);

@@ -26,7 +26,7 @@ namespace CylaLia.SAP.BaseCom
             // Rebuild info is looked up by the runtime type name, so each derived class gets its
             // own settings.
             TypesToRebuild = COMReleaseManager.GetRebuildInfo(this.GetType().Name);
-            if (TypesToRebuild != null)
+            if (TypesToRebuild?.InjectedRebuild != null)
                 InjectedRebuild = TypesToRebuild.InjectedRebuild;
             else
             {
