@@ -108,8 +108,9 @@ namespace CylaLia.SAP.BaseCom
                         catch (Exception ex)
                         {
                             _logger.Error("Error " + Print(), ex);
-                            // The COM object is released before the exception is rethrown.
-                            Memory.ReleaseCOMObject(tempcompany);
+                            // A newly created COM object is released before the exception is rethrown.
+                            if (!ReferenceEquals(tempcompany, company))
+                                Memory.ReleaseCOMObject(tempcompany);
                             tempcompany = null;
                             throw;
                         }
