@@ -122,7 +122,7 @@ namespace CylaLia.SAP.DbConnection
             try
             {
                 _connectionLog.Debug(_token + " CylaLia.SAP.ConnnectionFactory:CreateBasedOnExistingConnection");
-                if (Microsoft.VisualBasic.Information.TypeName(Connection).Equals(typeof(SAPbobsCOM.ICompany).Name))
+                if (Microsoft.VisualBasic.Information.TypeName(Connection).Equals(typeof(SAPbobsCOM.ICompany).Name) || Microsoft.VisualBasic.Information.TypeName(Connection).Equals("CompanyClass"))
                 {
                     company = new CompanySap(Connection as SAPbobsCOM.Company);
                     // Unlike the three-argument overload, this keeps the factory's current token
@@ -145,8 +145,8 @@ namespace CylaLia.SAP.DbConnection
             {
                 _connectionLog.Debug($"{Token} newtoken:{_Token} CylaLia.SAP.ConnnectionFactory:CreateBasedOnExistingConnection");
                 // TypeName reports the runtime class of a COM object, so an adopted DI company may
-                // show as the interface name or as "CompanyClass"; both are accepted here, while
-                // the single-argument overload accepts only the interface name.
+                // show as the interface name or as "CompanyClass"; both are accepted here, as in
+                // the single-argument overload.
                 string objType = Microsoft.VisualBasic.Information.TypeName(Connection);
                 if (objType.Equals(typeof(SAPbobsCOM.ICompany).Name) || objType.Equals("CompanyClass"))
                 {
