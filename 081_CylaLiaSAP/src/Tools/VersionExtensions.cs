@@ -17,7 +17,7 @@ namespace CylaLia.SAP.Tools
             var fileName = assembly.Location;
             var versionInfo = FileVersionInfo.GetVersionInfo(fileName);
             var version = versionInfo.FileVersion;
-            var result = new Version(version);
+            var result = new Version(versionInfo.FileMajorPart, versionInfo.FileMinorPart, versionInfo.FileBuildPart, versionInfo.FilePrivatePart);
             return result;
         }
 
@@ -27,7 +27,7 @@ namespace CylaLia.SAP.Tools
             string fileName = typeof(T).Assembly.Location;
             var versionInfo = FileVersionInfo.GetVersionInfo(fileName);
             var version = versionInfo.FileVersion;
-            var result = new Version(version);
+            var result = new Version(versionInfo.FileMajorPart, versionInfo.FileMinorPart, versionInfo.FileBuildPart, versionInfo.FilePrivatePart);
             return result;
         }
     }
