@@ -274,6 +274,7 @@ namespace CylaLia.LabelPrinting.Manager.Printers.ViewModels
                 UControlName = "Add New Printer";
                 type = TransactionType.Insert;
             }
+            OnPropertyChanged("KeyColumn");
             // Remembers the enabled flag as it was when the record was opened.
             firststatus = PrinterBM.TDT.IsEnabled;
             // The journal is kept so that Cancel can go back; before the first navigation Cancel

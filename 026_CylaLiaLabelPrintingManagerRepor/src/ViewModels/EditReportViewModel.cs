@@ -524,6 +524,7 @@ namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
                 UControlName = CurrentProfile.Instance.Lang.GetMessageById("AddNewReportFile");
                 type = TransactionType.Add;
             }
+            OnPropertyChanged(nameof(KeyColumn));
 
             // The addresses are read from the database in the background so that navigation is not
             // blocked.

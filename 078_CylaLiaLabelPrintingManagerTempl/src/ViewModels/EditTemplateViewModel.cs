@@ -278,6 +278,8 @@ namespace CylaLia.LabelPrinting.Manager.Templates.ViewModels
                 type = TransactionType.Insert;
             }
 
+            OnPropertyChanged("KeyColumn");
+
             // The journal is kept so Cancel can go back to the previous view.
             navigationJournal = navigationContext.NavigationService.Journal;
         }

@@ -259,6 +259,8 @@ namespace CylaLia.LabelPrinting.Manager.PrinterTypes.ViewModels
                 type = TransactionType.Add;
             }
 
+            OnPropertyChanged("KeyColumn");
+
             // Kept so Cancel can go back to the previous view.
             navigationJournal = navigationContext.NavigationService.Journal;
         }
