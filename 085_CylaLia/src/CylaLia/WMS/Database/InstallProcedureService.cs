@@ -33,7 +33,7 @@ namespace CylaLia.WMS.Database
         private bool IsHana { get; set; }
         /// <summary>
         /// On HANA, DDL is passed as text to this helper procedure, which runs it. That text sits
-        /// inside quotes, so any single quote in the procedure source would end the literal early.
+        /// inside quotes, so any single quote in the procedure source is doubled before it is passed.
         /// </summary>
         public static string PF_Install_Procedure =
             "create procedure CT_PF_INSTALL( body nclob)\nas Begin\nexec :body;\nend;";
@@ -120,7 +120,7 @@ namespace CylaLia.WMS.Database
             {
                 // HANA procedure files leave out the leading CREATE keyword, so it is added here.
                 procedure = "CREATE " + procedure;
-                this._conn.ExecuteQueryThrowable(string.Format("call CT_PF_INSTALL ('{0}')", procedure));
+                this._conn.ExecuteQueryThrowable(string.Format("call CT_PF_INSTALL ('{0}')", procedure.Replace("'", "''")));
             }
             else
             {

@@ -121,9 +121,9 @@ namespace CylaLia.WMS.Database.Services.Functions
         {
             if (IsHana)
             {
-                // The script text goes into the literal unescaped here, so a script that contains
-                // a single quote changes the call.
-                var query = string.Format("call CT_PF_INSTALL ('{0}')", function);
+                // The script text goes into the literal with its quotes escaped, as the DROP
+                // above.
+                var query = string.Format("call CT_PF_INSTALL ('{0}')", EscapeLiteral(function));
                 _conn.ExecuteQueryThrowable(query);
             }
             else
