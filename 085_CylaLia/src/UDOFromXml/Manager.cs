@@ -473,7 +473,8 @@ namespace UDOFromXml
                         AddUDO(ver, isUDOInstalled);
                         // After the first applied version creates the object, later versions in
                         // the same run must call Update instead of Add.
-                        isUDOInstalled = true;
+                        if (ver.UserDefinedObject != null && ver.UserDefinedObject.Count > 0)
+                            isUDOInstalled = true;
                     }
 
                     // This records the highest applied version. When nothing was applied,
@@ -906,7 +907,7 @@ namespace UDOFromXml
                         uField.Mandatory = manConvert;
                         // The default value is applied only when there are no valid values or when
                         // one valid value's code equals DefaultValue.
-                        isDefault = false;
+                        isDefault = obj.Table[i].Column[j].ValidValue.Count == 0;
                         validValues = uField.ValidValues;
                         if (obj.Table[i].Column[j].ValidValue.Count > 0)
                         {
@@ -1026,7 +1027,7 @@ namespace UDOFromXml
         {
             int integer;
             bool flag = true;
-            UserFieldsMD userField = (UserFieldsMD)oCompany.GetBusinessObject(BoObjectTypes.oUserFields);
+            UserFieldsMD userField = null;
             ValidValuesMD validValues = null;
             int i = 0;
             int j = 0;
