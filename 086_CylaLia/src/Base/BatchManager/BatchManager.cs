@@ -67,19 +67,20 @@ namespace CylaLia.Base.BatchManager
             // consulted.
             if (CustomConfigurationManager.GetReader(conn).ReadBoolValue("ManagerBatchQueueManagerEnable"))
             {
+                // Without a bin code in a bin-managed warehouse, the bin is taken from where
+                // the batch lies; if it cannot be resolved to one bin, the check is skipped.
+                if (!string.IsNullOrEmpty(batchNumber) && !ignoreQuestion &&
+                    string.IsNullOrEmpty(binCode) && conn.BinEnabled(whsCode))
+                {
+                    int absEntry = conn.GetIsOneBinAbsBatchNumber(itemCode, batchNumber, whsCode);
+                    binCode = conn.BinCode(absEntry);
+                    if (string.IsNullOrEmpty(binCode))
+                        return b;
+                }
+
                 if (DoCheckBatchQueue(conn, transactionWMS, batchNumber, ignoreQuestion, whsCode, binCode))
                 {
                     SimpleBusinessItem queueResult;
-
-                    // Without a bin code in a bin-managed warehouse, the bin is taken from where
-                    // the batch lies; if it cannot be resolved to one bin, the check is skipped.
-                    if (string.IsNullOrEmpty(binCode) && conn.BinEnabled(whsCode))
-                    {
-                        int absEntry = conn.GetIsOneBinAbsBatchNumber(itemCode, batchNumber, whsCode);
-                        binCode = conn.BinCode(absEntry);
-                        if (string.IsNullOrEmpty(binCode))
-                            return b;
-                    }
 
                     // The parent document is preferred over the single line when both are given.
                     if (parent != null)
