@@ -108,7 +108,7 @@ namespace CylaLia.Base.BatchManager
             // Single quotes are doubled so the item code stays inside its string literal.
             var queryRevisionBasedOnBase = $"SELECT T1.\"U_Code\" FROM \"@CT_PF_OIDT\" T0 INNER JOIN \"@CT_PF_IDT1\" T1 ON T1.\"Code\" = T0.\"Code\" WHERE T1.\"U_ParentItemCode\" = '{itemCode?.Replace("'", "''")}' AND T1.\"U_Default\" = 'Y'";
             var revisionCodeBasedOnBase = conn.ExecuteScalar<string>(queryRevisionBasedOnBase);
-            if ((!string.IsNullOrEmpty(revisionCode)&&revisionCodeBasedOnBase.Equals(revisionCode)) || string.IsNullOrEmpty(revisionCode))
+            if ((!string.IsNullOrEmpty(revisionCode)&&revisionCode.Equals(revisionCodeBasedOnBase)) || string.IsNullOrEmpty(revisionCode))
             {
 
                 // COALESCE turns NULL revisions into '', so rows with no revision still pass the
