@@ -43,7 +43,7 @@ namespace CylaLia.Base.CatchWeight
                         GetBoxesToCalculation(boxesToCalculation, box, _conn, itemCode, whsCode, box["DistNumber"], box["Quantity"], _transactionWMS == TransactionWMS.PurchaseRetuns);
                         boxesToRemoveFromDB.AddRange(boxesToCalculation);
                         //Calculation
-                        double packageWeight = box.GetValue<double>("QuantityCatchWeight", 0);
+                        double packageWeight = box.GetValue<double>("QuantityCatchWeight", 1);
                         double boxQty = box["Quantity"];
                         // The weight value is rounded up to get the package count, so 2.5 gives
                         // three packages.
