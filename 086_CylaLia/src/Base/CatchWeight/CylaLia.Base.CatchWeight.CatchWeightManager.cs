@@ -130,9 +130,9 @@ namespace CylaLia.Base.CatchWeight
                 // Round up so a fractional quantity still gets a sub-line of its own. For example,
                 // Quantity 2.5 gives 3 sub-lines.
                 int eachCount = (int)Math.Ceiling(qtyUom);
-                // The amount needed to lift the quantity to the next whole number. For example,
-                // for Quantity 2.5 this is 3 - 2.5 = 0.5, which the last sub-line takes.
-                double restQty = eachCount - qtyUom;
+                // The part of the quantity left after the whole units. For example, for
+                // Quantity 2.5 this is 2.5 - 2 = 0.5, which the last sub-line takes.
+                double restQty = qtyUom - (eachCount - 1);
                 // Weight per unit, found by dividing the catch-weight quantity by the count of
                 // units. For example, QuantityCatchWeight 10 over Quantity 4 gives 2.5 per label.
                 double qtyToLabel = Math.Round(baseQtyUom / qtyUom, FormattingSapSettings.Manager.QtyPrecision);
@@ -140,8 +140,8 @@ namespace CylaLia.Base.CatchWeight
                 {
                     if ((eachCount - 1) == i)
                     {
-                        // A whole quantity leaves restQty at 0, so the last sub-line falls back to
-                        // 1.
+                        // A whole quantity leaves restQty at 1, so the last sub-line is a full
+                        // unit.
                         from["Quantity"] = (restQty > 0 ? restQty : 1);
                         // The last sub-line takes whatever is left after the rounded shares, so
                         // the sub-lines add up to baseQtyUom. For example, 10 over 3 units at
@@ -178,7 +178,7 @@ namespace CylaLia.Base.CatchWeight
                     {
                         parameters.Add(new DictionaryKeyValue { ParameterKey = item.Name, ParameterValue = item.Value.ToString(), ParameterType = item.Value.GetType().ToString() });
                     }
-                    printer.PrintingItemLabel(itemCode, qtyToLabel, from["DistNumber"], from.GetValue<string>("SupNumber", ""), from.GetValue<DateTime>("ExpDate", DateTime.MinValue), from.GetValue<DateTime>("MnfDate", DateTime.MinValue), qtyToLabel, conn.GetInventoryUoM(itemCode), to.GetValue<string>("CardCode", ""), parameters, -1, -1, "N", "A", documentType);
+                    printer.PrintingItemLabel(itemCode, from.GetValue<double>("QuantityCatchWeight"), from["DistNumber"], from.GetValue<string>("SupNumber", ""), from.GetValue<DateTime>("ExpDate", DateTime.MinValue), from.GetValue<DateTime>("MnfDate", DateTime.MinValue), from.GetValue<double>("QuantityCatchWeight"), conn.GetInventoryUoM(itemCode), to.GetValue<string>("CardCode", ""), parameters, -1, -1, "N", "A", documentType);
                 }
             }
             else
@@ -228,7 +228,7 @@ namespace CylaLia.Base.CatchWeight
                     {
                         parameters.Add(new DictionaryKeyValue { ParameterKey = item.Name, ParameterValue = item.Value.ToString(), ParameterType = item.Value.GetType().ToString() });
                     }
-                    printer.PrintingItemLabel(itemCode, qtyToLabel, from["DistNumber"], from.GetValue<string>("SupNumber", ""), from.GetValue<DateTime>("ExpDate", DateTime.MinValue), from.GetValue<DateTime>("MnfDate", DateTime.MinValue), qtyToLabel, conn.GetInventoryUoM(itemCode), to.GetValue<string>("CardCode", ""), parameters, -1, -1, "N", "A", documentType);
+                    printer.PrintingItemLabel(itemCode, from.GetValue<double>("Quantity"), from["DistNumber"], from.GetValue<string>("SupNumber", ""), from.GetValue<DateTime>("ExpDate", DateTime.MinValue), from.GetValue<DateTime>("MnfDate", DateTime.MinValue), from.GetValue<double>("Quantity"), conn.GetInventoryUoM(itemCode), to.GetValue<string>("CardCode", ""), parameters, -1, -1, "N", "A", documentType);
                 }
             }
         }
