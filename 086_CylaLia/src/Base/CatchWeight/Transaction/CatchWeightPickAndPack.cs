@@ -65,9 +65,11 @@ namespace CylaLia.Base.CatchWeight.Transaction
                         -boxToSave.Header.GetValue<double>("Quantity"), (int)CatchWeightBoxStatus.Deleted);
                 }
             }
-
-            CatchWeightRegisterLog.Execute(conn, documentEntry, pickAbsEntry, BaseDocType, pickLineNum, itemCode, whsCode, boxToSave.Header["DistNumber"],
+            else
+            {
+                CatchWeightRegisterLog.Execute(conn, documentEntry, pickAbsEntry, BaseDocType, pickLineNum, itemCode, whsCode, boxToSave.Header["DistNumber"],
                         qty, (int)documentTransaction.U_Status);
+            }
 
             return documentEntry;
         }
