@@ -31,6 +31,11 @@ namespace CylaLia.Base.CatchWeight.Transaction
                 {
                     var catchWeight = batchLine.GetValue<double>("QuantityCatchWeight", 0);
                     double quantity = batchLine["Quantity"];
+                    if (catchWeight <= 0)
+                    {
+                        newBatches.Add((SubBusinessItemContainer)batchLine.Clone());
+                        continue;
+                    }
 
                     int loopCount = (int)Math.Ceiling(catchWeight);
                     double newQuantity = Math.Round(quantity / catchWeight, FormattingSapSettings.Manager.QtyPrecision);
