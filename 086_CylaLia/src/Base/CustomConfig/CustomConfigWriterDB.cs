@@ -71,6 +71,7 @@ namespace CylaLia.Base.CustomConfig
             catch (Exception ex)
             {
                 _log.Error(ex);
+                throw;
             }
             finally
             {
