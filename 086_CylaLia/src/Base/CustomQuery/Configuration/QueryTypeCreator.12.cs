@@ -197,7 +197,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                 // The reads below use the transaction value set on the next line, so that key
                 // decides which stored settings this entry loads.
                 case QueryTypeEnum.DocumentSeries:
-                    result.TransactionWMS = TransactionWMS.InventoryTransferRequestFromSO;
+                    result.TransactionWMS = TransactionWMS.InventoryTransferRequestFromMOR;
                     result.QueryTypeEnum = QueryTypeEnum.DocumentSeries;
                     result.RequiredFields.Add(new KeyValuePair<string, string>("Series", "Series Code"));
                     result.RequiredFields.Add(new KeyValuePair<string, string>("SeriesName", "Series Name"));
