@@ -73,7 +73,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
           model.RequiredFields.Add(new KeyValuePair<string, string>("OnHandQty", "Quantity available on bin"));
           model.BindField = "AbsEntry";
           model.CountAvailableFields = 4;
-          model.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.PickAndPack_Issue, QueryTypeEnum.PickAndPack_Pick_BinLocationForWhsAndItemnBatchPF);
+          model.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.PickAndPack_Pick, QueryTypeEnum.PickAndPack_Pick_BinLocationForWhsAndItemnBatchPF);
           model.AvailableParameters.Add(Parameters.DocumentSeries);
           model.AvailableParameters.Add(Parameters.CardCode);
           model.AvailableParameters.Add(Parameters.BaseDocEntry);
@@ -87,7 +87,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
           // to where a given batch lies. The serial and non-managed bin variants below stop at
           // ItemCode.
           model.AvailableParameters.Add(Parameters.DistNumber);
-          model.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.PickAndPack_Issue, QueryTypeEnum.PickAndPack_Pick_BinLocationForWhsAndItemnBatchPF);
+          model.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.PickAndPack_Pick, QueryTypeEnum.PickAndPack_Pick_BinLocationForWhsAndItemnBatchPF);
           model.ResourceName = "BinLocationListForWarehouseAndItemBatchPF";
           break;
         #endregion
@@ -103,7 +103,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
           model.RequiredFields.Add(new KeyValuePair<string, string>("OnHandQty", "Quantity available on bin"));
           model.BindField = "AbsEntry";
           model.CountAvailableFields = 4;
-          model.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.PickAndPack_Issue, QueryTypeEnum.PickAndPack_Pick_BinLocationForWhsAndItemnBatchSAP);
+          model.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.PickAndPack_Pick, QueryTypeEnum.PickAndPack_Pick_BinLocationForWhsAndItemnBatchSAP);
           model.AvailableParameters.Add(Parameters.DocumentSeries);
           model.AvailableParameters.Add(Parameters.CardCode);
           model.AvailableParameters.Add(Parameters.BaseDocEntry);
@@ -114,7 +114,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
           model.AvailableParameters.Add(Parameters.WhsCode);
           model.AvailableParameters.Add(Parameters.ItemCode);
           model.AvailableParameters.Add(Parameters.DistNumber);
-          model.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.PickAndPack_Issue, QueryTypeEnum.PickAndPack_Pick_BinLocationForWhsAndItemnBatchSAP);
+          model.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.PickAndPack_Pick, QueryTypeEnum.PickAndPack_Pick_BinLocationForWhsAndItemnBatchSAP);
           model.ResourceName = "BinLocationListForWarehouseAndItemBatchSAP";
           break;
         #endregion
