@@ -222,7 +222,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     data.RequiredFields.Add(new KeyValuePair<string, string>("Cde", "SU Code"));
                     data.BindField = "Cde";
                     data.CountAvailableFields = 6;
-                    data.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.StockTransfer, QueryTypeEnum.GoodsReceipt_SU_LIST_FOR_ITEM_WHSE);
+                    data.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, TransactionWMS.GoodsReceiptPO, QueryTypeEnum.GoodsReceipt_SU_LIST_FOR_ITEM_WHSE);
                     data.AvailableParameters.Add(ExtraFieldSQL.Parameters.DocumentSeries);
                     data.AvailableParameters.Add(ExtraFieldSQL.Parameters.WhsCode);
                     data.AvailableParameters.Add(ExtraFieldSQL.Parameters.ItemCode);
