@@ -186,10 +186,10 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     custQ.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.PF_PickOrderCompletion, QueryTypeEnum.SerialListForSAPWhsAndItemBinLocation);
                     custQ.ResourceName = "SerialListForWhsAndItemSAP";
                     break;
-                // This case stores its own query type on the model and reads its own filters, but
-                // its SQL is read with the key of SerialListForPFWhsAndItemBinLocation and it
-                // reuses that resource name. Editing the stored SQL for this query type therefore
-                // has no effect on the query used here, while edits to the other one do.
+                // This case stores its own query type on the model and reads its own filters and
+                // SQL, but it reuses the resource name of SerialListForPFWhsAndItemBinLocation.
+                // Editing the stored SQL for this query type therefore changes the query used
+                // here, while edits to the other one do not.
                 case QueryTypeEnum.SerialListForPFWhsAndItemSerialBinLocation:
                     custQ.TransactionWMS = TransactionWMS.PF_PickOrderCompletion;
                     custQ.QueryTypeEnum = QueryTypeEnum.SerialListForPFWhsAndItemSerialBinLocation;
@@ -210,7 +210,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     custQ.AvailableParameters.Add(Parameters.MorLineNum);
                     custQ.AvailableParameters.Add(Parameters.BinAbsEntry);
                     custQ.AvailableParameters.Add(Parameters.ItemCode);
-                    custQ.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.PF_PickOrderCompletion, QueryTypeEnum.SerialListForPFWhsAndItemBinLocation);
+                    custQ.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.PF_PickOrderCompletion, QueryTypeEnum.SerialListForPFWhsAndItemSerialBinLocation);
                     custQ.ResourceName = "SerialListForWhsAndItemPF";
                     break;
                 // Batch lists add the queue-by-batch setting, the batch status for the transaction
