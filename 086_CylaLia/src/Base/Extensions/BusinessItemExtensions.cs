@@ -61,7 +61,7 @@ namespace CylaLia.Base.Extensions
             }
             foreach (var lp in licensePlate.LicensePlates)
             {
-                if (lp.IsItemInSU(itemCode, whsCode))
+                if (lp.IsItemInSU(itemCode, whsCode, checkWhs))
                 {
                     return true;
                 }
