@@ -177,7 +177,10 @@ namespace CylaLia.Base.SU
                     irGenDataObj.SetProperty("U_LplLineId", line.Header["SULine"]);
                     irGenDataObj.SetProperty("U_Quantity", line.Header["SULineQty"]);
                     irGenDataObj.SetProperty("U_Direction", line.Header["Direction"]);
-                    irGenDataObj.SetProperty("U_DocLineId", line.Header["DocLineNum"]);
+                    if (line.Header.Exists(k => k.Name.EqualsICIC("DocLineNum")))
+                    {
+                        irGenDataObj.SetProperty("U_DocLineId", line.Header["DocLineNum"]);
+                    }
                     irGenDataObj.SetProperty("U_DistNumber", line.Header.Where(pr => pr.Name.Equals("DistNumber", StringComparison.InvariantCultureIgnoreCase)).Count() > 0 ? line.Header["DistNumber"] : "");
                     // On this add path a missing OriginalSULn or OriginalSUQty is stored as ""
                     // rather than 0.
@@ -237,7 +240,10 @@ namespace CylaLia.Base.SU
                 irGenDataObj.SetProperty("U_LplLineId", line.Header["SULine"]);
                 irGenDataObj.SetProperty("U_Quantity", line.Header["SULineQty"]);
                 irGenDataObj.SetProperty("U_Direction", line.Header["Direction"]);
-                irGenDataObj.SetProperty("U_DocLineId", line.Header["DocLineNum"]);
+                if (line.Header.Exists(k => k.Name.EqualsICIC("DocLineNum")))
+                {
+                    irGenDataObj.SetProperty("U_DocLineId", line.Header["DocLineNum"]);
+                }
                 irGenDataObj.SetProperty("U_OriginalSU", line.Header.Where(pr => pr.Name.Equals("OriginalSU", StringComparison.InvariantCultureIgnoreCase)).Count() > 0 ? line.Header["OriginalSU"] : "");
                 irGenDataObj.SetProperty("U_OriginalSULn", line.Header.Where(pr => pr.Name.Equals("OriginalSULn", StringComparison.InvariantCultureIgnoreCase)).Count() > 0 ? line.Header["OriginalSULn"] : 0);
                 irGenDataObj.SetProperty("U_OriginalSUQty", line.Header.Where(pr => pr.Name.Equals("OriginalSUQty", StringComparison.InvariantCultureIgnoreCase)).Count() > 0 ? line.Header["OriginalSUQty"] : 0);
