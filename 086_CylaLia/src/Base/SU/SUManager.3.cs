@@ -31,6 +31,7 @@ namespace CylaLia.Base.SU
 			GeneralData suContainer = null;
 			GeneralDataCollection suLines = null;
 			var simpleBusinessItems = new List<SimpleBusinessItem>();
+			var ownSimpleBusinessItems = new List<SimpleBusinessItem>();
 			string newCode = "";
 			try {
 
@@ -344,6 +345,7 @@ namespace CylaLia.Base.SU
 									// record refers to.
 									lineGroup.ToList().ForEach(ln => ln["LineId"] = lineId);
 									simpleBusinessItems.Add(simpleBusinessItem);
+									ownSimpleBusinessItems.Add(simpleBusinessItem);
 									// lineId counts saved lines and nested units. It is the SULine
 									// value in the records, not the stored LineId.
 									lineId++;
@@ -374,7 +376,7 @@ namespace CylaLia.Base.SU
 					newCode = nextCode;
             su["Code"] = newCode;
 
-					foreach (var item in simpleBusinessItems) {
+					foreach (var item in ownSimpleBusinessItems) {
                 item.Header["SUCode"] = newCode;
 					}
 
