@@ -45,7 +45,7 @@ namespace CylaLia.Base.SU
             var deSU = clonedSU.Childs.First().Properties;
             deSU.Clear();
 
-            foreach (var pairs in su.Childs.First().Properties.GroupBy(k => k["ItemCode"]).ToList())
+            foreach (var pairs in su.DeepClone().Childs.First().Properties.GroupBy(k => k["ItemCode"]).ToList())
             {
                 var mainLines = pairs.ToList();
 
