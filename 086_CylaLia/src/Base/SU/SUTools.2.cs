@@ -27,7 +27,7 @@ namespace CylaLia.Base.SU
             TransactionWMS docTransactionType = (TransactionWMS) document["TransactionWMS"];
             dynamic whsCode = su["WhsCode"];
             int BinAbs = su.Header.GetValue<int>("BinAbs");
-            string itemCodeToMatch = "";
+            string itemCodeToMatch = docItemCodeToMatch;
             // SUAction "3" marks a unit whose contents carry selected quantities. In that case the
             // unit itself is not counted as an item, and contents with SelectedQty 0 are skipped.
             Boolean docHasSelectedQty = su.Header.FirstOrDefault(pr => pr.Name.Equals("SUAction", StringComparison.InvariantCultureIgnoreCase) &&
@@ -380,14 +380,13 @@ namespace CylaLia.Base.SU
                     {
                         foreach (SubBusinessItemContainer subl in subItem.SubLines)
                         {
-                            // Each serial sub line counts as one piece on the line.
-                            Quantity++;
-
                             var qty = subl.Properties.Exists(k => k.Name.EqualsICIC("SelectedQty")) ? subl["SelectedQty"] : subl["Quantity"];
                             // Serial sub lines whose selected or stated quantity is 0 are not
                             // copied to the line and get no bin allocation.
                             if (qty != 0)
                             {
+                                // Each copied serial sub line counts as one piece on the line.
+                                Quantity++;
                                 SubBusinessItemContainer newSub = subl.Clone() as SubBusinessItemContainer;
                                 gtlnFromContent.SubLines.Add(newSub);
                                 int newLineId = gtlnFromContent.SubLines.Count() - 1;
