@@ -144,7 +144,7 @@ namespace CylaLia.Base.SU
             // Only lines with a non-zero quantity (SelectedQty2 when the line has it, otherwise
             // Quantity) or nested storage units are moved. The clone keeps this filtering and the
             // rewrites below from touching the storage unit's own lines.
-            var toAdd = ((SubBusinessItemContainers)su.Childs[0].Properties.Clone()).Where(new Func<SubBusinessItemContainer, bool>(k => k.Properties.Exists(z => z.Name.EqualsICIC("SelectedQty2") ? k["SelectedQty2"] != 0f : k["Quantity"] != 0f) ||
+            var toAdd = ((SubBusinessItemContainers)su.Childs[0].Properties.Clone()).Where(new Func<SubBusinessItemContainer, bool>(k => (k.Properties.Exists(z => z.Name.EqualsICIC("SelectedQty2")) ? k["SelectedQty2"] != 0f : k["Quantity"] != 0f) ||
                                 (k.Properties.Exists(w => w.Name.EqualsICIC("ItemType"))
                                 && k["ItemType"] == "SU"))).ToList();
             toAdd.ForEach(k =>
