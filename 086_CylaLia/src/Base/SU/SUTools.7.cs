@@ -82,10 +82,9 @@ namespace CylaLia.Base.SU
                 if (itemType.Equals("SU", StringComparison.InvariantCultureIgnoreCase))
                 {
                     var subSu = su.LicensePlates.FirstOrDefault(s => s["SUCode"].Equals(itemCode, StringComparison.InvariantCultureIgnoreCase));
-                    // The nested unit goes through CheckSUForDocument, not this transfer variant,
-                    // so its items are matched by LinkedWMSLineNum and ItemCode instead of by
-                    // their own WMSLineNum.
-                    CheckSUForDocument(document, subSu);
+                    // The nested unit goes through this transfer variant, so its items are
+                    // matched by their own WMSLineNum.
+                    CheckSUForDocumentInventoryTransfer(document, subSu);
                 }
                 else if (item.Properties.Count(pr => pr.Name.Equals("WMSLineNum", StringComparison.InvariantCultureIgnoreCase)) > 0)
                 {
