@@ -195,7 +195,7 @@ namespace CylaLia.Base.Serialization.Extensions
                 slConn.SetAuthorizationHeader(client);
                 // The body is the bin list serialized as a JSON array. With no items it is "[]",
                 // and the request is still sent.
-                var content = new StringContent(JsonConvert.SerializeObject(PrepareBinLocationData(binData)));
+                var content = new StringContent(JsonConvert.SerializeObject(PrepareBinLocationData(binData)), System.Text.Encoding.UTF8, "application/json");
                 HttpResponseMessage response = client.PostAsync(requestString, content).Result;
                 if (!response.IsSuccessStatusCode)
                 {
