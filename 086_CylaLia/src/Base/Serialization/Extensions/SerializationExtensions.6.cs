@@ -76,16 +76,19 @@ namespace CylaLia.Base.Serialization.Extensions
         {
 
             List<SerializationTemplateAttribute> serializationTemplateAttributes = (List<SerializationTemplateAttribute>)session.Get<List<SerializationTemplateAttribute>>("SerializationTemplateAttributes");
-            // The session key does not include itemCode or revision, so a cached list is returned
-            // for any item until refresh is true. The single | evaluates both sides, which has no
-            // effect here.
-            if (serializationTemplateAttributes == null | refresh == true)
+            string cachedItemKey = (string)session.Get<string>("SerializationTemplateAttributesItem");
+            string itemKey = itemCode + "|" + revision;
+            // The cached list is reused only for the itemCode and revision it was loaded for,
+            // and is reloaded for another item or when refresh is true; a list stored without
+            // an item key is reused. The single | evaluates both sides, which has no effect here.
+            if (serializationTemplateAttributes == null | refresh == true | (cachedItemKey != null && cachedItemKey != itemKey))
             {
 
                 var slConn = ServiceLayerConnection.GetSericeLayerConnection(conn, session);
 
                 serializationTemplateAttributes = Manager.GetSerializationTemplateAttributes(slConn, itemCode, revision);
                 session.Set<List<SerializationTemplateAttribute>>("SerializationTemplateAttributes", serializationTemplateAttributes);
+                session.Set<string>("SerializationTemplateAttributesItem", itemKey);
             }
 
             // This changes the cached objects themselves, so the session copy also holds "U_SN"
