@@ -55,10 +55,8 @@ namespace CylaLia.Base.Serialization
             su.U_SSCC = value["NewSSCC"];
             su.U_Confirm = "Y";
             su.DoUpdate = true;
-            // Only the first child that points at the old code gets its parent reference moved;
-            // any other children keep OldSSCC.
-            var parentSU = result.ListSUHierarchyModel.FirstOrDefault(prp => prp.U_ParentSSCC.Equals(value["OldSSCC"]));
-            if (parentSU != null)
+            // Every child that points at the old code gets its parent reference moved.
+            foreach (var parentSU in result.ListSUHierarchyModel.Where(prp => prp.U_ParentSSCC.Equals(value["OldSSCC"])).ToList())
             {
                 parentSU.DoUpdate = true;
                 parentSU.U_ParentSSCC = value["NewSSCC"];
