@@ -37,10 +37,10 @@ namespace CylaLia.Base.Serialization
             {
                 if (!isGoodsReceipt || !listFieldNotvalid.Contains(item.U_AttributeCode))
                 {
-                    // An attribute flagged U_MGRMOR returns the message without looking at its
-                    // value. One flagged U_MGRPO returns it only when ValidationEmptyField finds
-                    // the value empty. Either way the loop stops at the first failing attribute.
-                    if (item.U_MGRMOR.Equals("Y", StringComparison.InvariantCultureIgnoreCase) || (item.U_MGRPO.Equals("Y", StringComparison.InvariantCultureIgnoreCase) && ValidationEmptyField(value, item)))
+                    // An attribute flagged U_MGRMOR or U_MGRPO returns the message only when
+                    // ValidationEmptyField finds the value empty. Either way the loop stops at the
+                    // first failing attribute.
+                    if ((item.U_MGRMOR.Equals("Y", StringComparison.InvariantCultureIgnoreCase) || item.U_MGRPO.Equals("Y", StringComparison.InvariantCultureIgnoreCase)) && ValidationEmptyField(value, item))
                     {
                         return string.Format(t.Translate("{0} can not be empty"), item.U_DescriptionWMS);
                     }
