@@ -62,10 +62,9 @@ namespace CylaLia.Base.Serialization
                     {
 
                         // Trim positions are 1-based and inclusive, so From=3, To=8 takes six
-                        // characters starting at index 2; this check uses To-From-1 (here 4),
-                        // which is smaller than the Substring length, so a value of 4 or 5
-                        // characters passes it and Substring then throws.
-                        int? trimLenth = (serializationTemplateAttribute.U_TrimTo - serializationTemplateAttribute.U_TrimFrom - 1);
+                        // characters starting at index 2; the value must therefore be at least
+                        // To characters long.
+                        int? trimLenth = serializationTemplateAttribute.U_TrimTo;
                         if (trimLenth <= decoder.GetIdentificationKeyValue(ideKey.Key).Count())
                         {
                             if (serializationTemplateAttribute.U_DataType.Equals("D", StringComparison.InvariantCultureIgnoreCase))
