@@ -41,12 +41,11 @@ namespace CylaLia.Base.Serialization
         /// </summary>
         private void SSCCRemoveSUChild(SubBusinessItemContainers subContainers, string removeSSCC)
         {
-            // Only the first child is followed. With two direct children, the second and its own
-            // descendants stay in the list. Every element must carry "ParentSSCC" in Properties,
-            // or the lookup fails before any match.
-            var subBusinessItemContainerToRemove =
-                subContainers.FirstOrDefault(prp => prp.Properties["ParentSSCC"].Equals(removeSSCC, StringComparison.InvariantCultureIgnoreCase));
-            if (subBusinessItemContainerToRemove != null)
+            // Every direct child is followed, together with its own descendants. Every element
+            // must carry "ParentSSCC" in Properties, or the lookup fails before any match.
+            var subBusinessItemContainersToRemove =
+                subContainers.Where(prp => prp.Properties["ParentSSCC"].Equals(removeSSCC, StringComparison.InvariantCultureIgnoreCase)).ToList();
+            foreach (var subBusinessItemContainerToRemove in subBusinessItemContainersToRemove)
             {
                 // Recursion runs before the removal, so the deepest unit goes first. A chain of N
                 // nested units needs N stack frames. A child whose "ParentSSCC" points back to an
