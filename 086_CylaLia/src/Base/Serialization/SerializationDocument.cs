@@ -82,9 +82,9 @@ namespace CylaLia.Base.Serialization
         public void LoadDetailsLineGoodsReceipt(WMSConnection conn, BusinessItem parent, BusinessItem value)
         {
             // The entered display text becomes the stored quantity and is then reformatted.
-            // Convert.ToDecimal uses the current culture, not the quantity format, so "1,5" can
-            // parse differently from what is shown.
-            value["Quantity"] = Convert.ToDecimal(value["DisplayQty"]);
+            // Convert.ToDecimal uses the quantity format, so the text parses the same way it is
+            // shown.
+            value["Quantity"] = Convert.ToDecimal(value["DisplayQty"], FormattingSapSettings.Manager.QtyNumberFormatInfo);
             value["DisplayQty"] = value["Quantity"].ToString(FormattingSapSettings.Manager.QtyNumberFormatInfo);
         }
         public int GetStorageUnitOutDocEntry(WMSConnection conn, string sscc)
@@ -153,9 +153,9 @@ namespace CylaLia.Base.Serialization
         }
         public bool ShowViewSSCCDetails(WMSConnection conn, ScannerPlaceholder scannerData)
         {
-            // ExecuteScalar returns null when the key row is missing, and Equals on null then
-            // throws. Only the text "True", in any case, enables reuse.
-            bool reUseStorageUnit = conn.ExecuteScalar<string>("SELECT \"U_Value\" FROM \"@CT_WMS_OCCT\" WHERE \"U_Key\" = N'SerializationReUseStorageUnit'").Equals("True", StringComparison.InvariantCultureIgnoreCase);
+            // ExecuteScalar returns null when the key row is missing, which counts as no reuse.
+            // Only the text "True", in any case, enables reuse.
+            bool reUseStorageUnit = string.Equals(conn.ExecuteScalar<string>("SELECT \"U_Value\" FROM \"@CT_WMS_OCCT\" WHERE \"U_Key\" = N'SerializationReUseStorageUnit'"), "True", StringComparison.InvariantCultureIgnoreCase);
             if (reUseStorageUnit)
             {
                 // The details view is shown only when no open ("O") outgoing storage unit with
