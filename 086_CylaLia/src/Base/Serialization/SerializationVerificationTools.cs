@@ -224,7 +224,7 @@ WHERE
     AND	T0.""U_Accepted"" = " + "N".ParseParameter() + @"
 ";
             var count = conn.ExecuteScalar<int>(query);
-            return count > 0;
+            return count == 0;
         }
 
         /// <summary>
@@ -537,14 +537,14 @@ WHERE
         }
         #region private method
         /// <summary>
-        /// Removes a unit from the tree. It first recurses into a container whose parent is this
+        /// Removes a unit from the tree. It first recurses into each container whose parent is this
         /// unit, so nested entries are removed before the unit itself.
         /// </summary>
         private void SSCCRemoveSUChild(SubBusinessItemContainers subContainers, string removeSSCC)
         {
-            var currentContainer = subContainers.FirstOrDefault(prp => prp.Properties["ParentSSCC"].Equals(removeSSCC, StringComparison.InvariantCultureIgnoreCase));
+            var childContainers = subContainers.Where(prp => prp.Properties["ParentSSCC"].Equals(removeSSCC, StringComparison.InvariantCultureIgnoreCase)).ToList();
 
-            if (currentContainer != null)
+            foreach (var currentContainer in childContainers)
             {
                 SSCCRemoveSUChild(subContainers, currentContainer["SSCC"]);
             }
