@@ -224,23 +224,36 @@ namespace CylaLia.Base.Tools
                     spName = spNameFromConfig;
 
                 var param = conn.IsHana ? "CALL \"" + spName + "\"" : "EXEC \"" + spName + "\"";
-                // This first call is not made under lockObject, unlike the calls for the clones
+                // This first call is made under lockObject, like the calls for the clones
                 // below.
-                var generatedVal = conn.ExecuteScalar<string>(param);
+                string generatedVal;
+                lock (lockObject)
+                {
+                    generatedVal = conn.ExecuteScalar<string>(param);
+                }
                 bi["DistNumber"] = generatedVal;
                 CommonTools.Manager.CheckForbiddenCharacter(bi["DistNumber"]);
                 int bimWMSLineNum = bi["WMSLineNum"];
                 SubBusinessItemContainer matchedBooking = globalBI.Childs.Count > 0 ? globalBI.Childs[0].Properties.FirstOrDefault(p => p.Properties["WMSLineNum"] == bimWMSLineNum) : null;
+                if (matchedBooking != null)
+                    matchedBooking = CommonTools.GetItemFromSUWhenInSU(globalBI, matchedBooking);
                 int bookingStartingPosition = matchedBooking == null ? 0 : matchedBooking.SubLines.Count();
-                // The non-add-on path does not re-resolve the storage unit before the workflow
-                // runs, so the start index comes from the plain line.
+                // The storage unit is resolved before the workflow runs, so the start index
+                // comes from the same line the loop walks.
                 ProcessItemWorkflow(items, ignoreQuestion, printerName);
 
                 if (matchedBooking == null)
                 {
                     matchedBooking = globalBI.Childs[0].Properties.FirstOrDefault(p => p.Properties["WMSLineNum"] == bimWMSLineNum);
                 }
-                matchedBooking = CommonTools.GetItemFromSUWhenInSU(globalBI, matchedBooking);
+                var helperMatchedBooking = CommonTools.GetItemFromSUWhenInSU(globalBI, matchedBooking);
+                // When the workflow has moved the line into a storage unit, only the new line's
+                // last sub-line is cloned, as on the add-on path.
+                if (helperMatchedBooking != matchedBooking)
+                {
+                    matchedBooking = helperMatchedBooking;
+                    bookingStartingPosition = matchedBooking.SubLines.Count() - 1;
+                }
                 int bookingEndingPosition = matchedBooking.SubLines.Count();
                 for (int x = 1; x < noOfCreate; x++)
                 {
