@@ -78,7 +78,7 @@ namespace CylaLia.Base.Tools
 			{
 				// A non-numeric entry makes int.Parse throw. An empty or null list returns null.
 				wmsLineNumsList = wmsLineNums.Split(',').Select(int.Parse).ToList();
-				if (wmsLineNumsList.Count > 1)
+				if (wmsLineNumsList.Count > 0)
 				{
 					lines = value.Childs[0].Properties.Where<SubBusinessItemContainer>(p => wmsLineNumsList.Contains((int)p.Properties["WMSLineNum"]));
 				}
