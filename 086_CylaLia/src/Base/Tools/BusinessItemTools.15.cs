@@ -223,9 +223,9 @@ namespace CylaLia.Base.Tools {
                 string str = rn as string;
                 dynamic resultObject = Newtonsoft.Json.JsonConvert.DeserializeObject( str );
                 SubBusinessItemContainer nb = new SubBusinessItemContainer( default , default);
-                nb["Quantity"] = resultObject.sQty ;
-                nb["CompQty"] = resultObject.sQty;
-                nb["BatchNumber"] = resultObject.DistNumber;
+                nb["Quantity"] = (decimal)resultObject.sQty ;
+                nb["CompQty"] = (decimal)resultObject.sQty;
+                nb["BatchNumber"] = (string)resultObject.DistNumber;
                 subLines.Add( nb );
             }
             
