@@ -68,7 +68,11 @@ namespace CylaLia.Base.Tools
             if (child.Properties.Count(pp => pp.Properties["ItemCode"].Equals(itemCode, StringComparison.InvariantCultureIgnoreCase)) == 0)
             {
                 var oItems = conn.Company.GetBusinessObject(CylaLia.BaseLayer.DI.BoObjectTypes.oItems) as CylaLia.BaseLayer.DI.Items;
-                oItems.GetByKey(itemCode);
+                if (!oItems.GetByKey(itemCode))
+                {
+                    ((IDisposable)oItems).Dispose();
+                    return value;
+                }
                 if(string.IsNullOrEmpty(whsCode))
                 {
                     whsCode = oItems.DefaultWarehouse;
