@@ -155,11 +155,10 @@ namespace CylaLia.Base.Tools
                     {
                         Properties = businessProperties
                     };
-                    // The first storage location is looked up with the caller's whsCode, which is
-                    // empty here when none was passed. The fallback wCode taken from the header is
-                    // not used for this lookup. This runs before the container is added, so the
-                    // lookup sees the list without the new line.
-                    BusinessItemTools.AddFirstLocationProperty(transactionWms, businessItemContainer, conn, itemCode, whsCode, WarehouseExtensions.BinEnabled(conn, whsCode), "", null, null);
+                    // The first storage location is looked up with the resolved wCode, which falls
+                    // back to the header warehouse when none was passed. This runs before the
+                    // container is added, so the lookup sees the list without the new line.
+                    BusinessItemTools.AddFirstLocationProperty(transactionWms, businessItemContainer, conn, itemCode, wCode, WarehouseExtensions.BinEnabled(conn, wCode), "", null, null);
                     subBusinessItem.Properties.Add(businessItemContainer);
                 }
                 ((IDisposable)businessObject)?.Dispose();
