@@ -23,8 +23,8 @@ namespace CylaLia.Base.Tools
             }
             else
             {
-                // A null Value here throws instead of counting as empty.
-                if (string.IsNullOrEmpty(property.Value.ToString()))
+                // A null Value here counts as empty.
+                if (property.Value == null || string.IsNullOrEmpty(property.Value.ToString()))
                     isFilled = false;
             }
             return isFilled;
