@@ -58,16 +58,16 @@ namespace CylaLia.Base.Tools
                 var listLocationWithAllocatedQty = GetListLocationWithAllocatedQtyNoneItem(conn, itemCode, whsCode);
 
                 var ListNameOfFieldToChangeQty = ItemQuantityTools.ListFieldsNameToChangeQty(listLocation);
+                var originalOnHandQty = listLocation.Select(prp => (double)prp.Header["OnHandQty"]).ToList();
                 foreach (var itm in listLocation)
                 {
                     var locationWithAllocatedQty = listLocationWithAllocatedQty.FirstOrDefault(prp => prp.Header["BinCode"].Equals(itm.Header["BinCode"]));
 
                     double qtyByWarehouseAndLocation = 0;
 
-                    // This sums the other bins' OnHandQty as it stands mid-loop, so bins already
-                    // visited count with their reduced values and the result depends on the order
-                    // of listLocation.
-                    double sumQtyByBin = listLocation.Where(prp => prp.Header["BinCode"] != itm.Header["BinCode"]).Sum(prp => (double)prp.Header["OnHandQty"]);
+                    // This sums the other bins' OnHandQty as it stood before the loop, so the
+                    // result does not depend on the order of listLocation.
+                    double sumQtyByBin = listLocation.Zip(originalOnHandQty, (prp, qty) => new { prp, qty }).Where(x => x.prp.Header["BinCode"] != itm.Header["BinCode"]).Sum(x => x.qty);
                     if (locationWithAllocatedQty != null)
                     {
                         qtyByWarehouseAndLocation = locationWithAllocatedQty.Header["AllocQty"];
