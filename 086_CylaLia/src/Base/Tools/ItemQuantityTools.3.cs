@@ -50,7 +50,9 @@ namespace CylaLia.Base.Tools
                             sum = value.LicensePlates.Where(whs => whs["BinAbs"] == binAbs)
                                 .SelectMany(w => w.Childs)
                                 .SelectMany(e => e.Properties)
-                                .Where(w => w.GetValue<string>("ManageType").EqualsICIC("B"))
+                                .Where(w => w.GetValue<string>("ManageType").EqualsICIC("B") &&
+                                    w.GetValue<string>("ItemCode").EqualsICIC(itemCode) &&
+                                    w.GetValue<string>("DistNumber").EqualsICIC(batch.Header.GetValue<string>("DistNumber")))
                                 .Sum(it => it.GetValue<double>("SelectedQty"));
                         if (transaction == TransactionWMS.ProductionIssue || transaction == TransactionWMS.ProductionReceipt)
                         {
