@@ -22,9 +22,8 @@ namespace CylaLia.Base.Tools
                 // 2.
                 if (useOtherBins && batchQtyOtherThanBin < BatchAllocated)
                 {
-                    // When useBatchAllocated is false, this branch adds back the quantity held in
-                    // other bins instead of leaving the bin untouched.
-                    batchQtyForBin -= (useBatchAllocated ? BatchAllocated : 0) - batchQtyOtherThanBin;
+                    // When useBatchAllocated is false, this branch leaves the bin untouched.
+                    batchQtyForBin -= useBatchAllocated ? BatchAllocated - batchQtyOtherThanBin : 0;
                 } else if (useBatchAllocated)
                 {
                     // When the other bins cover the allocation, only pick and release lines tied
