@@ -114,7 +114,7 @@ HAVING SUM(T1.""CommitQty"") > 0
                 query.Append(@"
 SELECT SUM(T0.""OnHandQty"") FROM (
 SELECT T2.""OnHandQty"" FROM ""OSRN"" T0
-    INNER JOIN ""OSRQ"" T1 ON T1.""SysNumber"" = T0.""SysNumber""
+    INNER JOIN ""OSRQ"" T1 ON T1.""SysNumber"" = T0.""SysNumber"" AND T1.""ItemCode"" = T0.""ItemCode""
     INNER JOIN ""OSBQ"" T2 ON T2.""SnBMDAbs"" = T1.""MdAbsEntry""
     INNER JOIN ""OBIN"" T3 ON T3.""AbsEntry"" = T2.""BinAbs""
 WHERE 
