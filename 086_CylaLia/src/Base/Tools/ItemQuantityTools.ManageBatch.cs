@@ -90,6 +90,7 @@ namespace CylaLia.Base.Tools
                                 // or -1 reduce the available stock; other rows on the same line
                                 // are ignored.
                                 props["OnHandQty"] -= containers.Where(k => k.GetValue<string>("Line_ID").Equals(wmsLineNum.ToString())
+                                                    && k.GetValue<string>("Location").EqualsICIC(w.Header.GetValue<string>("Loc"))
                                                     && (k.GetValue<int>("nuBiO_Quantity") == 1 || (k.GetValue<int>("nuBiO_Quantity").Equals(-1))))
                                                     .Sum(s => s.GetValue<double>("Quantity"));
                             });
