@@ -364,10 +364,10 @@ HAVING SUM(T1.""AllocQty"") > 0
                 {
                     return 0;
                 }
-                // Only the first U_Quantity is read as a scalar. Rows are not summed, so several
-                // open lines for the same batch count only once.
+                // U_Quantity is summed over all open lines for the same batch and read as a
+                // scalar.
                 string query = $@"
-SELECT T2.""U_Quantity"" FROM ""@CT_PF_OPOR"" T0
+SELECT COALESCE(SUM(T2.""U_Quantity""), 0) FROM ""@CT_PF_OPOR"" T0
     INNER JOIN ""@CT_PF_POR1"" T1 ON T1.""DocEntry"" = T0.""DocEntry"" 
     INNER JOIN ""@CT_PF_POR2"" T2 ON T2.""DocEntry"" = T0.""DocEntry"" AND T2.""U_ReqItmLn"" = T1.""LineId""
 WHERE
@@ -394,7 +394,7 @@ WHERE
                 var nolock = conn.GetWithNoLock();
 
                 string query = $@"
-SELECT T4.""U_Quantity"" FROM ""@CT_PF_OPOR"" T0 {nolock}
+SELECT COALESCE(SUM(T4.""U_Quantity""), 0) FROM ""@CT_PF_OPOR"" T0 {nolock}
     INNER JOIN ""@CT_PF_POR1"" T1 {nolock} ON T1.""DocEntry"" = T0.""DocEntry"" 
     INNER JOIN ""@CT_PF_POR2"" T2 {nolock} ON T2.""DocEntry"" = T0.""DocEntry"" AND T2.""U_ReqItmLn"" = T1.""LineId""
     INNER JOIN ""@CT_PF_POR5"" T4 {nolock} ON T4.""DocEntry"" = T0.""DocEntry"" AND T4.""U_SnAndBnLine"" = T2.""U_LineNum""  
@@ -414,7 +414,7 @@ WHERE
             private double GetBatchQtyPickAndRelForBin(WMSConnection conn, string itemCode, string distNumber, int binAbsEntry, int baseDocEntry = -1)
             {
                 string query = $@"	
-SELECT (T1.""PickQtty"" + T1.""RelQtty"") AS ""Quantity"" FROM ""PKL2"" T1 {conn.GetWithNoLock()}
+SELECT COALESCE(SUM(T1.""PickQtty"" + T1.""RelQtty""), 0) AS ""Quantity"" FROM ""PKL2"" T1 {conn.GetWithNoLock()}
     INNER JOIN ""PKL1"" T4 {conn.GetWithNoLock()} ON T1.""AbsEntry"" = T4.""AbsEntry"" AND T1.""PickEntry"" = T4.""PickEntry"" AND T4.""PickStatus"" <> 'C'
     INNER JOIN ""OPKL"" T3 {conn.GetWithNoLock()} ON T1.""AbsEntry"" = T3.""AbsEntry"" AND T3.""Status"" <> 'C'
     INNER JOIN ""OBIN"" T2 {conn.GetWithNoLock()} ON T1.""BinAbs"" = T2.""AbsEntry""
