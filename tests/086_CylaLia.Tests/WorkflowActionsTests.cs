@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Net;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTemplate;
 using CylaLia.Base.Session;
+using CylaLia.Base.UDF;
 using CylaLia.BaseLayer.DI;
 using CylaLia.Connection;
 using CylaLia.WebAPI.Model.BusinessItem;
@@ -205,6 +206,43 @@ INSERT INTO ""SRGRADE"" VALUES ('A', 'First', 'L-7', 'SER-1'), ('B', 'Second', '
             var values = JsonConvert.DeserializeObject<SimpleBusinessItem[]>(answer.Content.ReadAsStringAsync().Result);
             Assert.Equal(6, values.Length);
             Assert.Contains(values, v => v.Header.GetValue<int>("QCStatueValue") == 4 && (string)v.Header["BnQCStatus"] == "Passed");
+        }
+
+        [Fact]
+        public void UDFValidation_OfAStockTransferLine_RefusesAValueOutsideTheFieldsValidValues()
+        {
+            var token = server.SignIn();
+            var connection = RootWorkItem.Services.GetOrCreate<ConnectionManager>().Get(token);
+            var field = (UserFieldsMD)connection.Company.GetBusinessObject(BoObjectTypes.oUserFields);
+            field.TableName = "WTR1";
+            field.Name = "WMSTrZone";
+            field.Type = BoFieldTypes.db_Alpha;
+            field.EditSize = 10;
+            field.ValidValues.Value = "A";
+            field.ValidValues.Add();
+            field.ValidValues.Value = "B";
+            Assert.Equal(0, field.Add());
+
+            var udfs = new BusinessProperties { new BusinessProperty { Name = "WMSTrZone", Value = "X" } };
+            Assert.ThrowsAny<System.Exception>(() => UDFChecking.Manager.ValidatingUDFData(connection, UDFConfigReader.ConfigTransactionType.UDFStockTransferLine, udfs));
+        }
+
+        [Fact]
+        public void UDFValidation_WithALengthRule_TakesAValueOfThatLength()
+        {
+            var token = server.SignIn();
+            var connection = RootWorkItem.Services.GetOrCreate<ConnectionManager>().Get(token);
+            var field = (UserFieldsMD)connection.Company.GetBusinessObject(BoObjectTypes.oUserFields);
+            field.TableName = "DLN1";
+            field.Name = "WMSLot5";
+            field.Type = BoFieldTypes.db_Alpha;
+            field.EditSize = 10;
+            Assert.Equal(0, field.Add());
+            server.Sql($@"UPDATE ""{server.CompanyDB}"".""CUFD"" SET ""ValidRule"" = 'len=5' WHERE ""TableID"" = 'DLN1' AND ""AliasID"" = 'WMSLot5'");
+
+            var udfs = new BusinessProperties { new BusinessProperty { Name = "WMSLot5", Value = "AB123" } };
+            UDFChecking.Manager.ValidatingUDFData(connection, UDFConfigReader.ConfigTransactionType.UDFDeliveryLine, udfs);
+            Assert.Equal("AB123", (string)udfs[0].Value);
         }
     }
 }

@@ -221,15 +221,14 @@ GROUP BY T0.""TypeID"", T0.""EditSize"", T0.""ValidRule"", T0.""RTable"", T0.""F
             //check length
             if (model.Type == BoFieldTypes.db_Alpha || BoFieldTypes.db_Numeric == model.Type)
             {
-                // Over-long alpha or numeric values are truncated and the method returns at once,
-                // so a truncated value skips the numeric, valid-value and rule checks.
+                // Over-long alpha or numeric values are truncated, and the truncated value then
+                // goes through the numeric, valid-value and rule checks below.
                 // CheckingCorrectValue throws in the same case instead.
                 if (model.Lenght < value.ToString().Length)
                 {
                     // Math.Min is redundant here because the branch already guarantees that the
                     // value is longer than Lenght, so the cut length is always Lenght.
                     value = value.ToString().Substring(0, Math.Min(model.Lenght, value.ToString().Length));
-                    return;
                 }
             }
 
@@ -426,9 +425,9 @@ WHERE ""TableID"" = '{this.EscapeSqlValue(model.TableName)}' AND ""FieldID"" = {
                 case UDFConfigReader.ConfigTransactionType.UDFReturnLine:
                     return "RDN1";
                 case UDFConfigReader.ConfigTransactionType.UDFStockTransferDoc:
-                    return "OWRT";
+                    return "OWTR";
                 case UDFConfigReader.ConfigTransactionType.UDFStockTransferLine:
-                    return "WRT1";
+                    return "WTR1";
                 case UDFConfigReader.ConfigTransactionType.UDFStockTransferRequestDoc:
                     return "OWTQ";
                 case UDFConfigReader.ConfigTransactionType.UDFStockTransferRequestLine:
@@ -497,7 +496,7 @@ WHERE ""TableID"" = '{this.EscapeSqlValue(model.TableName)}' AND ""FieldID"" = {
                 case BoObjectTypes.oReturns:
                     return "ORDN";
                 case BoObjectTypes.oStockTransfer:
-                    return "OWRT";
+                    return "OWTR";
                 case BoObjectTypes.oInventoryTransferRequest:
                     return "OWTQ";
             }
@@ -530,18 +529,17 @@ WHERE ""TableID"" = '{this.EscapeSqlValue(model.TableName)}' AND ""FieldID"" = {
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Value cannot contain")} '{validationRuleModel.Value}'");
                             break;
                         case UDFValidationRuleEnum.LenghtEqualTo:
-                            // These length rules compare against the length of the rule text, not
-                            // its numeric value: "len=5" has a one-character operand, so only
-                            // one-character values pass.
-                            if (value.Length != validationRuleModel.Value.Length)
+                            // These length rules compare against the numeric value of the rule
+                            // text: "len=5" allows only five-character values.
+                            if (value.Length != int.Parse(validationRuleModel.Value, CultureInfo.InvariantCulture))
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Length have to be equal with")} '{validationRuleModel.Value}'");
                             break;
                         case UDFValidationRuleEnum.LenghtGreaterThanOrEqualTo:
-                            if (value.Length < validationRuleModel.Value.Length)
+                            if (value.Length < int.Parse(validationRuleModel.Value, CultureInfo.InvariantCulture))
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Length must be greater or equal")} '{validationRuleModel.Value}'");
                             break;
                         case UDFValidationRuleEnum.LenghtLessThanOrEqualTo:
-                            if (value.Length > validationRuleModel.Value.Length)
+                            if (value.Length > int.Parse(validationRuleModel.Value, CultureInfo.InvariantCulture))
                                 throw new System.Exception($"{validationRuleModel.UDFCorrectModel.Name} - { t.Translate("Length must be less or equal")} '{validationRuleModel.Value}'");
                             break;
                     }
