@@ -314,7 +314,8 @@ namespace CylaLia.Base.UDF
 
         public string GetUDFTransactionConfigTypeShowInMain(string configTransactionType)
         {
-            return "UDFConfigReader" + configTransactionType + "_ShowInMain";
+            string resolvedType = GetUDFTransactionConfigType(configTransactionType);
+            return "UDFConfigReader" + (string.IsNullOrEmpty(resolvedType) ? configTransactionType : resolvedType) + "_ShowInMain";
         }
 
         public string GetUDFTransactionConfigType(string table, string objectCode = "")
