@@ -161,6 +161,8 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSim
                 txtQuantity.Top += additionalSpace;
                 txtNumberOfCreates.Top += additionalSpace;
                 btnCalculator.Top += additionalSpace;
+                lblQuantityCatchWeight.Top += additionalSpace;
+                txtNumberOfCreateCatchWeight.Top += additionalSpace;
             }
 
             // The separator icon gets the same offset so it stays aligned with the shifted fields.
