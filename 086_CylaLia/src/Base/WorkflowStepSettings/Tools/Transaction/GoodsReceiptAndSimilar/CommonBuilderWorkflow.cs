@@ -133,9 +133,10 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSim
                         };
                         BusinessProperties properties = new BusinessProperties();
                         _UDFManagerModel.SetDefaultValueFieldFromSAP(itm.GetName(), b, null);
-                        // A list field gets its stored default here even when the header already
-                        // holds a value, unlike the guarded default further down.
-                        this._value["UDFLine_" + itm.GetName()] = b.Value;
+                        // A list field gets its stored default here only when the header holds no
+                        // value yet, like the guarded default further down.
+                        if (!this._value.Header.Exists(k => k.Name.EqualsICIC(("UDFLine_" + itm.GetName()))))
+                            this._value["UDFLine_" + itm.GetName()] = b.Value;
                     }
                     else
                     {
@@ -163,6 +164,11 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSim
 
             mainLayoutResizer.Resize();
             topLabelResizer.Resize();
+
+            if (topLabelResizer.GetListControl().Count > 0)
+            {
+                _lastTop = topLabelResizer.GetLastControlTop();
+            }
         }
 
         protected void PreparingCustomField(CustomFieldItemTypeEnum type)
