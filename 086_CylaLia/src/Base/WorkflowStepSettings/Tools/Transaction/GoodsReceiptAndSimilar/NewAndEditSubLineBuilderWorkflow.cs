@@ -187,6 +187,8 @@ namespace CylaLia.Base.WorkflowStepSettings.Tools.Transaction.GoodsReceiptAndSim
                 qtyLbl.Top += extrafieldHigh;
                 batchLbl.Top += extrafieldHigh;
                 qtyEdt.Top += extrafieldHigh;
+                qtyCatchWeightLbl.Top += extrafieldHigh;
+                qtyCatchWeightEdt.Top += extrafieldHigh;
                 // The calculator is moved even when it was not added, which is harmless because an
                 // unadded control is not shown.
                 calculatorBtn.Top += extrafieldHigh;
