@@ -107,6 +107,7 @@ namespace CylaLia.Base.WorkflowTemplate
             catch (Exception ex)
             {
                 _log.Error(ex);
+                throw;
             }
             finally
             {
