@@ -114,11 +114,11 @@ namespace CylaLia.WebAPI.LicensePlates
                             SubBusinessItemContainer snLPLLine = stLicensePlateLine.SubLines[snIndex];
 
                             GeneralData lPLLine;
-                            // Existing lines are reused by position pickIndex + snIndex and
+                            // Existing lines are reused by position lplLineId - 1 and
                             // overwritten; beyond the current line count new lines are appended.
-                            if (lplExists && ((pickIndex + snIndex) < lPLLines.Count))
+                            if (lplExists && ((lplLineId - 1) < lPLLines.Count))
                             {
-                                lPLLine = lPLLines.Item(pickIndex + snIndex);
+                                lPLLine = lPLLines.Item(lplLineId - 1);
                             }
                             else
                             {
@@ -183,11 +183,11 @@ WHERE T0.""DocEntry"" = {pickEntry} AND T0.""DocType"" = {baseDocType} AND T0.""
                     // path without a lookup.
                     licensePlate["InDB"] = true;
 
-                    // This walks all register lines gathered so far, including those of earlier
-                    // plates, and sets SUCode to this plate's key.
-                    foreach(GeneralData tracking in trackingLines)
+                    // This walks only the register lines added for this plate and sets SUCode to
+                    // this plate's key.
+                    for (int trIndex = trackingLines.Count - equalityCount; trIndex < trackingLines.Count; trIndex++)
                     {
-                        tracking.SetProperty("SUCode", login);   
+                        trackingLines.Item(trIndex).SetProperty("SUCode", login);   
                     }
                 }
                 // The last error code is read after each plate so a failure stops the loop before
