@@ -282,14 +282,14 @@ namespace CylaLia.WebAPI.Model.Printer
                                 for (int i = 0; i < recordSet.RecordCount; i++)
                                 {
                                     string header = Convert.ToString(recordSet.Fields.Item("Header").Value);
-                                    // Header "Y" (any case) marks an item row. Header mode skips
+                                    // Header "Y" (any case) marks a header row. Header mode skips
                                     // item rows and Items mode skips header rows, while All keeps
                                     // every row.
-                                    bool isItemRow = header.EqualsICIC("Y");
+                                    bool isHeaderRow = header.EqualsICIC("Y");
                                     var printerName = this.PrinterName;
                                     if (
-                                        (PrinterDataType == PrinterDataType.Header && !isItemRow) ||
-                                        (PrinterDataType == PrinterDataType.Items && isItemRow)
+                                        (PrinterDataType == PrinterDataType.Header && !isHeaderRow) ||
+                                        (PrinterDataType == PrinterDataType.Items && isHeaderRow)
                                         )
                                     { recordSet.MoveNext(); continue; }
 
@@ -346,7 +346,7 @@ namespace CylaLia.WebAPI.Model.Printer
                                     }
                                     foreach (var it in listExtraPrintValue)
                                     {
-                                        System.IO.File.AppendAllText(@"C:\test.txt", it.ParameterValue + " - " + it.ParameterKey);
+                                        _log.Trace(it.ParameterValue + " - " + it.ParameterKey);
                                     }
 
                                     // The copy count is sent only when above one, so the service
@@ -445,7 +445,7 @@ namespace CylaLia.WebAPI.Model.Printer
                         int documentSubKey = value.Header.GetValue<int>("documentSubKey");
                         var empID = value.Header.GetValue<int>("empID");
                         var userSign = value.Header.GetValue<int>("userSign");
-                        // A missing or empty header is treated as "Y", which makes it an item row.
+                        // A missing or empty header is treated as "Y", which makes it a header row.
                         var header = string.IsNullOrEmpty(value.Header.GetValue<string>("header")) ? "Y" : value.Header.GetValue<string>("header");
                         // An empty company database falls back to the connection's database name.
                         if (string.IsNullOrEmpty(database))
@@ -477,7 +477,7 @@ namespace CylaLia.WebAPI.Model.Printer
                         );
 
                         var tasks = new List<Task>();
-                        var task = PrintingItemLabel(itemCode, quantity, distNumber, "", new DateTime(), new DateTime(), weight, uom, cardGroup, dynamicParameters, documentKey, documentSubKey, header, transactionType, documentType, whsCode, branch);
+                        var task = PrintingItemLabel(itemCode, quantity, distNumber, "", new DateTime(), new DateTime(), weight, uom, cardGroup, dynamicParameters, documentKey, documentSubKey, header, transactionType, documentType, whsCode, branch, printerName);
                         tasks.Add(task);
                         // Blocks until the single request finishes, keeping this call synchronous
                         // for the caller.
