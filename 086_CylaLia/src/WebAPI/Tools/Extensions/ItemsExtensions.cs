@@ -245,12 +245,12 @@ WHERE ""ItemCode"" = N'{0}' ", EscapeSql(itemCode), nolock);
 
         public static string GetDistNumberForBatchAbsEntry(this WMSConnection connection, int absEntry)
         {
-            return connection.ExecuteScalar<string>($@"SELECT ""DistNumber"" FROM ""OSRN"" {connection.GetWithNoLock()} WHERE ""AbsEntry"" = '{absEntry}' ");
+            return connection.ExecuteScalar<string>($@"SELECT ""DistNumber"" FROM ""OBTN"" {connection.GetWithNoLock()} WHERE ""AbsEntry"" = '{absEntry}' ");
         }
 
         public static int GetSysNumberForBatchAbsEntry(this WMSConnection connection, int absEntry)
         {
-            return connection.ExecuteScalar<int>($@"SELECT ""SysNumber"" FROM ""OSRN"" {connection.GetWithNoLock()} WHERE ""AbsEntry"" = '{absEntry}' ");
+            return connection.ExecuteScalar<int>($@"SELECT ""SysNumber"" FROM ""OBTN"" {connection.GetWithNoLock()} WHERE ""AbsEntry"" = '{absEntry}' ");
         }
 
         public static int GetAbsEntryForItemSysNumber(this WMSConnection connection, string itemCode, int sysNumber)
