@@ -72,6 +72,28 @@ INSERT INTO ""OITM"" (""ItemCode"", ""UgpEntry"", ""InvntryUom"", ""BuyUnitMsr""
             Assert.Equal(12, purchase.Header.GetValue<double>("BaseQty"));
         }
 
+        [Fact]
+        public void ItemUoMs_OnTheOnlyPage_LinkToNoPrevOrNextPage()
+        {
+            var token = server.SignIn();
+            server.Sql(@"CREATE TABLE IF NOT EXISTS ""OITM"" (""ItemCode"" varchar(50) PRIMARY KEY);
+ALTER TABLE ""OITM"" ADD COLUMN IF NOT EXISTS ""UgpEntry"" integer, ADD COLUMN IF NOT EXISTS ""InvntryUom"" varchar(100),
+    ADD COLUMN IF NOT EXISTS ""BuyUnitMsr"" varchar(100), ADD COLUMN IF NOT EXISTS ""NumInBuy"" numeric(19,6),
+    ADD COLUMN IF NOT EXISTS ""SalUnitMsr"" varchar(100), ADD COLUMN IF NOT EXISTS ""NumInSale"" numeric(19,6);
+CREATE TABLE IF NOT EXISTS ""UGP1"" (""UgpEntry"" integer, ""UomEntry"" integer, ""BaseQty"" numeric(19,6), ""AltQty"" numeric(19,6));
+CREATE TABLE IF NOT EXISTS ""OUOM"" (""UomEntry"" integer PRIMARY KEY, ""UomCode"" varchar(20));
+INSERT INTO ""OITM"" (""ItemCode"", ""UgpEntry"", ""InvntryUom"", ""BuyUnitMsr"", ""NumInBuy"", ""SalUnitMsr"", ""NumInSale"")
+    VALUES ('UOM-2', -1, 'PC', 'BOX', 12, 'PACK', 6)");
+            LicenceGate.BehindTheGate();
+
+            // The item code and UoM type ride along in the links, but with one page there is no page to link to.
+            var answer = server.Get("api/items/uoms/?itemCode=UOM-2&uomType=P", token);
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            var pagination = JsonConvert.DeserializeObject<Dictionary<string, object>>(string.Join("", answer.Headers.GetValues("X-Pagination")));
+            Assert.Equal("", pagination["PrevPageLink"]);
+            Assert.Equal("", pagination["NextPageLink"]);
+        }
+
         /// <summary>
         /// The generator procedures of the WMS install (none in the repository), in PostgreSQL's language: called with no
         /// arguments, each gives the caller's one value (an INOUT output: the first field ExecuteScalar reads), the next

@@ -55,10 +55,10 @@ namespace CylaLia.WebAPI.Tools
            int totalPages, int totalRecords)
         {
             var url = new UrlHelper(request);
-            // An empty parameter dictionary means there is no such page; GetPrevParams and
+            // A parameter dictionary without a page value means there is no such page; GetPrevParams and
             // GetNextParams only add page values when that page exists.
-            string prevLink = prevLinkParams.Count > 0 ? url.Link(routeName, prevLinkParams) : "";
-            string nextLink = nextLinkParams.Count > 0 ? url.Link(routeName, nextLinkParams) : "";
+            string prevLink = prevLinkParams.ContainsKey("page") ? url.Link(routeName, prevLinkParams) : "";
+            string nextLink = nextLinkParams.ContainsKey("page") ? url.Link(routeName, nextLinkParams) : "";
 
             prevLink = CorrectProtocol(prevLink);
             nextLink = CorrectProtocol(nextLink);
