@@ -484,5 +484,21 @@ END $$;");
                 Assert.Equal(instruction, _company.Scalar("SELECT \"U_PackId\" FROM \"@CT_WMS_OPCR\" WHERE \"Code\" = '00000000000000000001' AND \"U_ItemCode\" = 'PALLETISED' AND \"U_Type\" = 'I'"));
             }
         }
+
+        [Fact]
+        public void ABinStoredToCopyTheWarehouseSettingsOpensWithTheOtherFlagAndLoadLocked()
+        {
+            _company.Execute("CREATE TABLE IF NOT EXISTS \"OBIN\" (\"WhsCode\" varchar(8), \"BinCode\" varchar(228))");
+            _company.Execute("INSERT INTO \"OBIN\" (\"WhsCode\", \"BinCode\") VALUES ('BINWHS', 'BINWHS-A1')");
+            var stored = new List<CylaLia.Tools.BatchManager.BatchManagerBinModel> { new CylaLia.Tools.BatchManager.BatchManagerBinModel { BinCode = "BINWHS-A1", Enabled = true, CopyWhsSettings = true } };
+            using (var form = new CustomCofiguration.BatchManager.Forms.BinSelectionForm(new CustomCofiguration.BatchManager.Forms.ModelForm.BinSelectionFormModel(_company.Connection, "BINWHS", stored)))
+            {
+                form.Show();
+                Application.DoEvents();
+                var row = Ui.Field<DataGridView>(form, "dataGridView").Rows[0];
+                Assert.True(row.Cells[Ui.Field<DataGridViewColumn>(form, "colCopyDefaultSettings").Index].ReadOnly);
+                Assert.True(row.Cells[Ui.Field<DataGridViewColumn>(form, "colSettingsLoad").Index].ReadOnly);
+            }
+        }
     }
 }

@@ -42,7 +42,7 @@ namespace CustomCofiguration.BatchManager.Forms
         private void LoadData()
         {
             // The value-changed handler is attached only after the rows are filled, so loading the
-            // stored flags does not run the lock/unlock logic.
+            // stored flags does not raise it; rows with a set flag are locked explicitly instead.
             dataGridView.SuspendLayout();
             foreach (BinFormRowModel binRowModel in modelForm.ListRow)
             {
@@ -61,6 +61,10 @@ namespace CustomCofiguration.BatchManager.Forms
                 dataGridView.Rows[rowIndex].Cells[colSelect.Index].Value = binRowModel.Selected;
                 dataGridView.Rows[rowIndex].Cells[colCopyWhsSettings.Index].Value = binRowModel.CopyWhsSettings;
                 dataGridView.Rows[rowIndex].Cells[colCopyDefaultSettings.Index].Value = binRowModel.CopyDefaultSettings;
+                if (Equals(binRowModel.CopyWhsSettings, true))
+                    dataGridView_CellValueChanged(dataGridView, new DataGridViewCellEventArgs(colCopyWhsSettings.Index, rowIndex));
+                if (Equals(binRowModel.CopyDefaultSettings, true))
+                    dataGridView_CellValueChanged(dataGridView, new DataGridViewCellEventArgs(colCopyDefaultSettings.Index, rowIndex));
             }
             dataGridView.CellValueChanged += dataGridView_CellValueChanged;
             dataGridView.ResumeLayout();
