@@ -335,8 +335,8 @@ namespace CustomCofiguration.Forms
                     {
                         var pos1 = tableLayoutPanel.GetPositionFromControl(buttonToDrop);
 
-                        // A drag from the last row swaps nothing.
-                        if (pos1.Row == tableLayoutPanel.RowCount - 1)
+                        // A drag from the last row, or a drop onto the header or last row, swaps nothing.
+                        if (pos1.Row == tableLayoutPanel.RowCount - 1 || rowCount == 0 || rowCount == tableLayoutPanel.RowCount - 1)
                         {
                             return;
                         }
@@ -347,19 +347,21 @@ namespace CustomCofiguration.Forms
                         var col3pos1 = tableLayoutPanel.GetControlFromPosition(3, pos1.Row);
                         var col4pos1 = tableLayoutPanel.GetControlFromPosition(4, pos1.Row);
                         var col5pos1 = tableLayoutPanel.GetControlFromPosition(5, pos1.Row);
+                        var col6pos1 = tableLayoutPanel.GetControlFromPosition(6, pos1.Row);
                         var col0pos2 = tableLayoutPanel.GetControlFromPosition(0, rowCount);
                         var col1pos2 = tableLayoutPanel.GetControlFromPosition(1, rowCount);
                         var col2pos2 = tableLayoutPanel.GetControlFromPosition(2, rowCount);
                         var col3pos2 = tableLayoutPanel.GetControlFromPosition(3, rowCount);
                         var col4pos2 = tableLayoutPanel.GetControlFromPosition(4, rowCount);
                         var col5pos2 = tableLayoutPanel.GetControlFromPosition(5, rowCount);
+                        var col6pos2 = tableLayoutPanel.GetControlFromPosition(6, rowCount);
 
                         panel.SuspendLayout();
                         this.panel.SuspendLayout();
                         this.SuspendLayout();
 
-                        // Columns 0 to 5 of the dragged row and the target row swap places; the
-                        // Load button in column 6 stays put. Because the getters scan rows top to
+                        // Columns 0 to 6 of the dragged row and the target row swap places; the
+                        // Load button in column 6 moves with its row. Because the getters scan rows top to
                         // bottom, this new order becomes the saved display order.
                         panel.SetRow(col0pos1, rowCount);
                         panel.SetRow(col0pos2, pos1.Row);
@@ -373,6 +375,8 @@ namespace CustomCofiguration.Forms
                         panel.SetRow(col4pos2, pos1.Row);
                         panel.SetRow(col5pos1, rowCount);
                         panel.SetRow(col5pos2, pos1.Row);
+                        panel.SetRow(col6pos1, rowCount);
+                        panel.SetRow(col6pos2, pos1.Row);
 
                         panel.ResumeLayout();
                         this.panel.ResumeLayout();
