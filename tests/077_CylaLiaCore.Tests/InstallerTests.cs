@@ -47,6 +47,15 @@ namespace CylaLia.Core.Tests
                     Ns + "Tables", Ns + "Reports", Ns + "Authorizations", Ns + "Actions", Ns + "Alerts", () => 1.0, () => 1.0).IsUpdateRequiredNew(false));
             }
         }
+
+        [Fact]
+        public void ObjectWithoutFindColumnsIsRegisteredAndUpdated()
+        {
+            var labels = new CylaLia.Core.Tests.Install.Objects.TestLabels();
+            labels.Register();
+
+            labels.UpdateUDO();
+        }
     }
 }
 
@@ -75,6 +84,31 @@ namespace CylaLia.Core.Tests.Install.Tables
             note.SetType(BoFieldTypes.db_Alpha);
             note.SetEditSize(50);
             return new UDOTable(new List<IUDOField> { qty, note }, "CT_TST_ORD", "Test orders", BoUTBTableType.bott_NoObject);
+        }
+    }
+}
+
+namespace CylaLia.Core.Tests.Install.Objects
+{
+    /// <summary>A master-data object the tests' add-on registers without find columns.</summary>
+    public class TestLabels : UDOManager
+    {
+        protected override void SetChildTables()
+        {
+        }
+
+        protected override IUDOTable CreateUDOTable()
+        {
+            var label = new UDOTableField();
+            label.SetName("Label");
+            label.SetDescription("Label");
+            label.SetType(BoFieldTypes.db_Alpha);
+            label.SetEditSize(20);
+            return new UDOTable(new List<IUDOField> { label }, "CT_TST_LBL", "Test labels", BoUTBTableType.bott_MasterData)
+            {
+                RegisteredUDOName = "CT_TST_LBL",
+                RegisteredUDOCode = "CT_TST_LBL",
+            };
         }
     }
 }

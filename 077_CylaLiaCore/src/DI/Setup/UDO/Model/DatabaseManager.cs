@@ -1267,7 +1267,7 @@ namespace CylaLia.Core.DI.Setup.UDO.Model
                                     else
                                         listValues.Add(validValue.Key);
                                 }
-                                if (hasChanges)
+                                if (hasChanges && !listToUpdate.Contains(field))
                                 {
                                     listToUpdate.Add(field);
                                     field.FieldID = (int) r.Fields.Item("FieldID").Value;
@@ -1616,10 +1616,13 @@ namespace CylaLia.Core.DI.Setup.UDO.Model
                     }
                     var udoFindColumnAliases = new List<string>();
                     var udoFindColumnAliasesDB = new List<string>();
-                    foreach (IUDOFindColumn udoFindColumn in udoTable.UDOFindColumns)
+                    if (udoTable.UDOFindColumns != null)
                     {
-                        if (!string.IsNullOrEmpty(udoFindColumn.GetColumnAlias()))
-                            udoFindColumnAliasesDB.Add(udoFindColumn.GetColumnAlias());
+                        foreach (IUDOFindColumn udoFindColumn in udoTable.UDOFindColumns)
+                        {
+                            if (!string.IsNullOrEmpty(udoFindColumn.GetColumnAlias()))
+                                udoFindColumnAliasesDB.Add(udoFindColumn.GetColumnAlias());
+                        }
                     }
                     oUserObjectMdFindColumns = oUserObjectsMd.FindColumns;
                     for (int i = 0; i < oUserObjectMdFindColumns.Count; i++)
