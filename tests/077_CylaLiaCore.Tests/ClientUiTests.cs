@@ -1,8 +1,11 @@
 using System.Collections.Generic;
 using CylaLia.Core.UI.Attributes;
+using CylaLia.Core.UI.Disposable.Base;
+using CylaLia.Core.UI.Disposable.Form;
 using CylaLia.Core.UI.Events;
 using CylaLia.Core.UI.Events.Registers;
 using CylaLia.Core.UI.Forms;
+using CylaLia.Core.UI.Tools;
 using SAPbouiCOM;
 using Xunit;
 
@@ -48,6 +51,52 @@ namespace CylaLia.Core.Tests
                 client.Application.ItemEvent -= register.EventHandler;
             }
         }
+
+        [Fact]
+        public void MenuRemovedThroughItsWrapperIsReleasedAndCanBeAddedAgain()
+        {
+            var menus = new DisposableMenus(client.Application.Menus, null);
+            var package = new MenuCreationParams { UniqueID = "CT_TST_MENU", String = "Test", Type = BoMenuType.mt_STRING };
+            menus.AddEx(package);
+
+            menus.RemoveEx("CT_TST_MENU");
+            Assert.Contains(DisposableBase.GetReleaseInfo(), r => r.Type == DisposableType.MenuItem && r.Id == "CT_TST_MENU" && r.IsReleased);
+            var again = menus.AddEx(package);
+
+            Assert.Same(again, menus.Item("CT_TST_MENU"));
+            menus.RemoveEx("CT_TST_MENU");
+        }
+
+        [Fact]
+        public void RightClickCancelledOnceDoesNotCancelTheNextOne()
+        {
+            Form form = new TestFormInitializer(client.Application).LoadForm(FormXml);
+            var handler = new TestFormRightClick { Cancel = true };
+            var register = new ApplictionRightClickEventRegister(new List<IApplicationRightClickEvent> { handler });
+            var info = new ContextMenuInfo { FormUID = form.UniqueID, ItemUID = "Code", BeforeAction = true };
+
+            register.application_RightClickEvent(ref info, out bool first);
+            handler.Cancel = false;
+            register.application_RightClickEvent(ref info, out bool second);
+
+            Assert.False(first);
+            Assert.True(second);
+        }
+
+        [Fact]
+        public void TwelveHourTimeWithASpaceBeforeThePmMarkerStaysInTheAfternoon()
+        {
+            client.Database.Sql("UPDATE \"OADM\" SET \"TimeFormat\" = '1'");
+            try
+            {
+                Assert.Equal("5:30PM", DateAndTimeConversionsToolClass.ConvertAndValidateTimeEntryForSAPFormat("5:30 PM", out bool error));
+                Assert.False(error);
+            }
+            finally
+            {
+                client.Database.Sql("UPDATE \"OADM\" SET \"TimeFormat\" = '0'");
+            }
+        }
     }
 
     /// <summary>The add-on's initializer of its test form: fills the code field when the form opens.</summary>
@@ -77,6 +126,23 @@ namespace CylaLia.Core.Tests
         public override void OnItemPressedAfter(string FormUID, ref PItemEvent itemEvent)
         {
             Pressed.Add(FormUID + ":" + itemEvent.ItemUID);
+        }
+    }
+
+    /// <summary>The add-on's right-click handler of the test form: cancels the click while asked to.</summary>
+    [EnableEvent("CT_TST_FORM")]
+    public class TestFormRightClick : ApplicationRightClickEvent
+    {
+        public bool Cancel;
+
+        public override void OnRightClickBefore(ref PContextMenuInfo eventInfo, bool BubbleEvent, string formTypeEx)
+        {
+            if (Cancel)
+                SetBubbleEvent(false);
+        }
+
+        public override void OnRightClickAfter(ref PContextMenuInfo eventInfo, bool BubbleEvent, string formTypeEx)
+        {
         }
     }
 }

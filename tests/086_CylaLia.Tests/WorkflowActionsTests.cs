@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Net;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTemplate;
 using CylaLia.Base.Session;
+using CylaLia.Base.UDF;
 using CylaLia.BaseLayer.DI;
 using CylaLia.Connection;
 using CylaLia.WebAPI.Model.BusinessItem;
@@ -69,6 +70,28 @@ INSERT INTO ""OITM"" (""ItemCode"", ""UgpEntry"", ""InvntryUom"", ""BuyUnitMsr""
             var purchase = Assert.Single(uoms, u => u.Header.GetValue<int>("UomEntry") == -2);
             Assert.Equal("BOX", (string)purchase.Header["UomCode"]);
             Assert.Equal(12, purchase.Header.GetValue<double>("BaseQty"));
+        }
+
+        [Fact]
+        public void ItemUoMs_OnTheOnlyPage_LinkToNoPrevOrNextPage()
+        {
+            var token = server.SignIn();
+            server.Sql(@"CREATE TABLE IF NOT EXISTS ""OITM"" (""ItemCode"" varchar(50) PRIMARY KEY);
+ALTER TABLE ""OITM"" ADD COLUMN IF NOT EXISTS ""UgpEntry"" integer, ADD COLUMN IF NOT EXISTS ""InvntryUom"" varchar(100),
+    ADD COLUMN IF NOT EXISTS ""BuyUnitMsr"" varchar(100), ADD COLUMN IF NOT EXISTS ""NumInBuy"" numeric(19,6),
+    ADD COLUMN IF NOT EXISTS ""SalUnitMsr"" varchar(100), ADD COLUMN IF NOT EXISTS ""NumInSale"" numeric(19,6);
+CREATE TABLE IF NOT EXISTS ""UGP1"" (""UgpEntry"" integer, ""UomEntry"" integer, ""BaseQty"" numeric(19,6), ""AltQty"" numeric(19,6));
+CREATE TABLE IF NOT EXISTS ""OUOM"" (""UomEntry"" integer PRIMARY KEY, ""UomCode"" varchar(20));
+INSERT INTO ""OITM"" (""ItemCode"", ""UgpEntry"", ""InvntryUom"", ""BuyUnitMsr"", ""NumInBuy"", ""SalUnitMsr"", ""NumInSale"")
+    VALUES ('UOM-2', -1, 'PC', 'BOX', 12, 'PACK', 6)");
+            LicenceGate.BehindTheGate();
+
+            // The item code and UoM type ride along in the links, but with one page there is no page to link to.
+            var answer = server.Get("api/items/uoms/?itemCode=UOM-2&uomType=P", token);
+            Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+            var pagination = JsonConvert.DeserializeObject<Dictionary<string, object>>(string.Join("", answer.Headers.GetValues("X-Pagination")));
+            Assert.Equal("", pagination["PrevPageLink"]);
+            Assert.Equal("", pagination["NextPageLink"]);
         }
 
         /// <summary>
@@ -205,6 +228,43 @@ INSERT INTO ""SRGRADE"" VALUES ('A', 'First', 'L-7', 'SER-1'), ('B', 'Second', '
             var values = JsonConvert.DeserializeObject<SimpleBusinessItem[]>(answer.Content.ReadAsStringAsync().Result);
             Assert.Equal(6, values.Length);
             Assert.Contains(values, v => v.Header.GetValue<int>("QCStatueValue") == 4 && (string)v.Header["BnQCStatus"] == "Passed");
+        }
+
+        [Fact]
+        public void UDFValidation_OfAStockTransferLine_RefusesAValueOutsideTheFieldsValidValues()
+        {
+            var token = server.SignIn();
+            var connection = RootWorkItem.Services.GetOrCreate<ConnectionManager>().Get(token);
+            var field = (UserFieldsMD)connection.Company.GetBusinessObject(BoObjectTypes.oUserFields);
+            field.TableName = "WTR1";
+            field.Name = "WMSTrZone";
+            field.Type = BoFieldTypes.db_Alpha;
+            field.EditSize = 10;
+            field.ValidValues.Value = "A";
+            field.ValidValues.Add();
+            field.ValidValues.Value = "B";
+            Assert.Equal(0, field.Add());
+
+            var udfs = new BusinessProperties { new BusinessProperty { Name = "WMSTrZone", Value = "X" } };
+            Assert.ThrowsAny<System.Exception>(() => UDFChecking.Manager.ValidatingUDFData(connection, UDFConfigReader.ConfigTransactionType.UDFStockTransferLine, udfs));
+        }
+
+        [Fact]
+        public void UDFValidation_WithALengthRule_TakesAValueOfThatLength()
+        {
+            var token = server.SignIn();
+            var connection = RootWorkItem.Services.GetOrCreate<ConnectionManager>().Get(token);
+            var field = (UserFieldsMD)connection.Company.GetBusinessObject(BoObjectTypes.oUserFields);
+            field.TableName = "DLN1";
+            field.Name = "WMSLot5";
+            field.Type = BoFieldTypes.db_Alpha;
+            field.EditSize = 10;
+            Assert.Equal(0, field.Add());
+            server.Sql($@"UPDATE ""{server.CompanyDB}"".""CUFD"" SET ""ValidRule"" = 'len=5' WHERE ""TableID"" = 'DLN1' AND ""AliasID"" = 'WMSLot5'");
+
+            var udfs = new BusinessProperties { new BusinessProperty { Name = "WMSLot5", Value = "AB123" } };
+            UDFChecking.Manager.ValidatingUDFData(connection, UDFConfigReader.ConfigTransactionType.UDFDeliveryLine, udfs);
+            Assert.Equal("AB123", (string)udfs[0].Value);
         }
     }
 }

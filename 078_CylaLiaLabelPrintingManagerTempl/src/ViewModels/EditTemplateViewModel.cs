@@ -203,8 +203,9 @@ namespace CylaLia.LabelPrinting.Manager.Templates.ViewModels
                 }
                 else
                 {
-                    // On failure, State stays at Loading, so leaving afterwards asks no
+                    // On failure, State returns to Modified, so leaving afterwards asks for
                     // confirmation.
+                    synchronizationContext.Post(s => { State = StateEnum.Modified; }, null);
                     eventAggregator.GetEvent<InfoPanelEvent>().Publish(SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("couldnotupdate"));
                 }
             }, null);
@@ -276,6 +277,8 @@ namespace CylaLia.LabelPrinting.Manager.Templates.ViewModels
                 UControlName = SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("addtemplate");
                 type = TransactionType.Insert;
             }
+
+            OnPropertyChanged("KeyColumn");
 
             // The journal is kept so Cancel can go back to the previous view.
             navigationJournal = navigationContext.NavigationService.Journal;

@@ -139,7 +139,10 @@ namespace CylaLia.WebAPI.Client.Datasources
                 {
                     try
                     {
+                        int countBefore = _buffer.Count;
                         GetDataChunk(nextLink);
+                        if (_buffer.Count == countBefore)
+                            return false;
                     }
                     catch (Exception)
                     {
@@ -174,7 +177,7 @@ namespace CylaLia.WebAPI.Client.Datasources
                     if (x > 0)
                         cond += " or ";
 
-                    cond += string.Format("substring('{0}', {1})", Convert.ToString(queryParam.Value).Replace("'", "''"), queryParam.Key);
+                    cond += string.Format("substring('{0}', {1})", Uri.EscapeDataString(Convert.ToString(queryParam.Value).Replace("'", "''")), queryParam.Key);
                     x++;
                 }
                 url += cond;
