@@ -193,6 +193,9 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Tests
             screen.AutoTriggers.CollectionChanged += (s, e) => { if (e.Action == NotifyCollectionChangedAction.Reset) loaded.Set(); };
             ((INavigationAware)screen).OnNavigatedTo(new NavigationContext(Navigation(), new Uri("AutoTriggersView?DbName=" + company, UriKind.Relative)));
             Assert.True(loaded.Wait(10000));
+            // The load's callback refills the rows first and then takes the screen's saved baseline, which a save adds to.
+            var baseline = typeof(AutoTriggersViewModel).GetField("DeepCopyMappers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            for (int i = 0; i < 100 && baseline.GetValue(screen) == null; i++) Thread.Sleep(10);
             Assert.True(screen.UpdateEnabled);
             return screen;
         }
