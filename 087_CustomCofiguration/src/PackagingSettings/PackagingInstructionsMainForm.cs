@@ -315,11 +315,16 @@ namespace CustomCofiguration.PackagingSettings
         {
             var col = (sender as Button).Tag as string;
 
-            DataGridViewCell dgvRow = this.dgvRows.SelectedCells[0];
+            var btnCell = sender as Button;
+            var hit = this.dgvRows.HitTest(btnCell.Left + btnCell.Width / 2, btnCell.Top + btnCell.Height / 2);
+            if (hit.RowIndex < 0)
+            {
+                return;
+            }
 
             // The grid row index is used as an index into the binding list, so grid order must
             // match list order.
-            var row = this._ds.List[dgvRow.RowIndex] as PacakgingInstructionRowModel;
+            var row = this._ds.List[hit.RowIndex] as PacakgingInstructionRowModel;
 
             if (col == nameof(PacakgingInstructionRowModel.ContainerId))
             {
