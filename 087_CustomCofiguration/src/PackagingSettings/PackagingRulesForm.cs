@@ -48,6 +48,7 @@ namespace CustomCofiguration.PackagingSettings
                     Name = item.Header["Name"],
                     BinCode = item.Header["U_BinCode"],
                     CardCode = item.Header["U_CardCode"],
+                    WhsCode = item.Header["U_WhsCode"],
                     CardLocation = item.Header["U_CardLocation"],
                     ItemCode = item.Header["U_ItemCode"],
                     Revision = item.Header["U_Revision"],

@@ -22,7 +22,7 @@ namespace CylaLia.Base.Packaging
             {
                 // An existing record is loaded by its key so that fields not set below keep their
                 // stored values.
-                dynamic fp = gs.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
+                var fp = (GeneralDataParams)gs.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
                 fp.SetProperty("Code", data.Properties["Code"]);
                 document = gs.GetByParams(fp);
             }
@@ -127,7 +127,7 @@ namespace CylaLia.Base.Packaging
                 var companyService = connection.Company.GetCompanyService();
                 var gs = companyService.GetGeneralService(data.UdoKey);
 
-                dynamic fp = gs.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
+                var fp = (GeneralDataParams)gs.GetDataInterface(GeneralServiceDataInterfaces.gsGeneralDataParams);
                 fp.SetProperty("Code", data.Properties["Code"]);
 
                 gs.Delete(fp);
