@@ -130,9 +130,8 @@ namespace CustomCofiguration.WorkflowManager
             }
             // Record the handlers just attached so the next Reload, from any instance, can detach
             // them.
-            _listEventHandlerButton.Clear();
-            _listEventHandlerButton.Add(Button_MouseDownLeft);
-            _listEventHandlerButton.Add(Button_MouseDownRight);
+            if (!_listEventHandlerButton.Contains(Button_MouseDownLeft)) _listEventHandlerButton.Add(Button_MouseDownLeft);
+            if (!_listEventHandlerButton.Contains(Button_MouseDownRight)) _listEventHandlerButton.Add(Button_MouseDownRight);
 
         }
 
@@ -233,7 +232,7 @@ namespace CustomCofiguration.WorkflowManager
                 {
                     panel.RowStyles[buttonToDrop.SourceRow].Height = 55;
                     
-                    panel.Controls.Add(buttonToDrop, 1, buttonToDrop.SourceRow);
+                    panel.Controls.Add(buttonToDrop, 0, buttonToDrop.SourceRow);
 
                 }
                 else
@@ -251,7 +250,7 @@ namespace CustomCofiguration.WorkflowManager
                     {
                         var tr = coll[0] as TransactionButtonControl;
                         panel.RowStyles[tr.SourceRow].Height = 55;
-                        panel.Controls.Add(tr, 1, tr.SourceRow);
+                        panel.Controls.Add(tr, 0, tr.SourceRow);
                     }
                     // The container button itself is discarded; its buttons have already gone back
                     // to the list.
