@@ -128,7 +128,7 @@ namespace CustomCofiguration
 
         /// <summary>
         /// The save runs on a worker thread so the form stays responsive while the progress form is
-        /// shown. If Update throws, the await rethrows here, so the progress form stays visible and
+        /// shown. If Update throws, the progress form is hidden, the error is shown and
         /// SettingsToSave is not cleared.
         /// </summary>
         private async void btnSave_Click(object sender, EventArgs e)
@@ -142,7 +142,16 @@ namespace CustomCofiguration
             PrepareConfigWriterDataToSave();
             ProgressBarForm progressForm = new ProgressBarForm();
             progressForm.Show(this);
-            await Task.Run(() => { _configWriter.Update(); });
+            try
+            {
+                await Task.Run(() => { _configWriter.Update(); });
+            }
+            catch (Exception ex)
+            {
+                progressForm.Hide();
+                MessageBox.Show(this, ex.Message);
+                return;
+            }
             progressForm.Hide();
             MessageBox.Show(this, "Save successfully");
             // The pending-change list is cleared only after a completed save, so a later save
