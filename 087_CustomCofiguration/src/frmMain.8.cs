@@ -490,6 +490,8 @@ namespace CustomCofiguration
 			// unset value gives an empty array.
 			var DisplaySelectString = _configReader.ReadValue("ManagerEnableSignaturedDocumentTransactionsDisplay").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 			var RequiredSelectString = _configReader.ReadValue("ManagerEnableSignaturedDocumentTransactionsRequired").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+			if (_connection == null) GetConnection();
+			if (_connection == null) return;
 			var _dataSource = new List<ColumnSelectionData>();
 			foreach (var value in SignatureDocumentManager.Manager.ListSupportedTransaction)
 			{
