@@ -212,7 +212,10 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment {
                 }
 
                 UpdateServicemanOrderQuantities();
-                ManufacturingOrder.Update();
+                int ret = ManufacturingOrder.Update();
+                if (ret != 0) {
+                    throw new System.Exception(string.Format("Can't update Manufacturing Order documents. {0}: {1}", ret, ConnectionHolder.GetCompany(Token).GetLastErrorDescription()));
+                }
 
                 // Removing the key lets the next backflush call start from the following document.
                 documentNumbers.Remove(firstKey);

@@ -143,7 +143,11 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
 
                     UpdateServicemanOrderQuantities();
                 }
-                MaintenanceOrder.Update();
+                int ret = MaintenanceOrder.Update();
+                if (ret != 0)
+                {
+                    throw new Exception(String.Format("Can't update Maintenance Order documents. {0}: {1}", ret, ConnectionHolder.GetCompany(Token).GetLastErrorDescription()));
+                }
 
                 // Removing the handled entry lets the next call pick up the next document through
                 // FirstOrDefault.
