@@ -68,7 +68,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                         b.Quantity = (double)tq;
                         break;
                     }
-                    else
+                    else if (b.Quantity != 0)
                     {
                         var batchAllocated = new BatchNumber();
                         batchAllocated.BatchNum = b.BatchNum;
