@@ -178,7 +178,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
         {
             if (operationType.Equals("60"))
             {
-                return QueryManager.ExecuteSimpleQuery<int>(Token, "OPDN", "DocNum", "DocEntry", operationDocEntry);
+                return QueryManager.ExecuteSimpleQuery<int>(Token, "OIGE", "DocNum", "DocEntry", operationDocEntry);
             }
             else if (operationType.Equals("59"))
             {
