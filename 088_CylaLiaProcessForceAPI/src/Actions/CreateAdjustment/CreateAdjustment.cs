@@ -365,8 +365,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                     ConnectionHolder.GetCompany(Token).GetLastError(out errCode, out errMsg);
                     // An empty Token means a client connection, which shows the error on the
                     // status bar instead of throwing. The exception thrown for other connections
-                    // is caught by the empty catch below, so a failed cancellation never reaches
-                    // the caller.
+                    // is passed on to the caller by the catch below.
                     if (string.IsNullOrEmpty(Token))
                     { // only if client
                         ConnectionHolder.Application.StatusBar.SetText($"{Translation.GetTranslatedMessage("CT_CantCancelGoodsReceiptPO", docEntry)}: {errCode}; {errMsg}", SAPbouiCOM.BoMessageTime.bmt_Medium, SAPbouiCOM.BoStatusBarMessageType.smt_Error);
@@ -387,7 +386,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
 
                 }
             }
-            catch { }
+            catch { throw; }
         }
         #endregion
 
