@@ -42,6 +42,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
 
             bool result = true;
             bool reversed = false;
+            bool anyReversed = false;
 
             try
             {
@@ -119,8 +120,8 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
 
                         docProcessed = true;
                         // reversed is reset per row, so after the loop it holds the value of the
-                        // last type "60" row only. That value decides whether the release entry is
-                        // posted.
+                        // last type "60" row only. Whether the release entry is posted depends on
+                        // any row having built reversal lines.
                         reversed = false;
                         message = "";
                         List<BinElement> binElements = new List<BinElement>();
@@ -483,6 +484,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                         {
                             // Header fields are overwritten for every reversed row, so the values
                             // from the last such row stand. Lines build up, two per reversed row.
+                            anyReversed = true;
                             journalEntries.Memo = "Reversal (" + settlementCostsByTypeJournalEntry.TransactionCode + ")";
                             journalEntries.Series = settlementCostsByTypeJournalEntry.Series;
                             journalEntries.U_TransType = "60";
@@ -554,7 +556,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
 
                     //Korekta
                     receiptFromProduction.GetByKey(receiptDocEntry);
-                    if (reversed && journalEntries.Lines.Count > 0)
+                    if (anyReversed && journalEntries.Lines.Count > 0)
                     {
                         var releaseJournalEntry =
                             CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(
