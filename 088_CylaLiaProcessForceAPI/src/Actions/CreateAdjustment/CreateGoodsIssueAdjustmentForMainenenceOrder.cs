@@ -23,6 +23,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
 
             var retVal = true;
             var add = false;
+            var addJe = false;
             try
             {
                 var successLines = true;
@@ -80,8 +81,8 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                     {
                         isOK = true;
                         // add is reset for every matching record, so after the loop it reflects
-                        // only the last type-60 record. That value decides below whether the
-                        // reversal entry is posted.
+                        // only the last type-60 record. Whether the reversal entry is posted is
+                        // tracked separately in addJe.
                         add = false;
 
                         var costingTransactions = new List<Tuple<string, int, double>>();
@@ -189,10 +190,9 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                                 {
                                     objDoc.Lines.BatchNumbers.BatchNumber = batches.BatchNum;
                                     objDoc.Lines.BatchNumbers.Quantity = batches.Quantity;
-                                    // Bins are matched against this record's DistNumber rather
-                                    // than each returned batch's number, so only batches sharing
-                                    // that number get bin allocations here.
-                                    foreach (Tuple<string, int, double> p in costingTransactions.Where(p => p.Item1 == distNumber))
+                                    // Bins are matched against each returned batch's number, so
+                                    // every batch gets the bin allocations recorded for it.
+                                    foreach (Tuple<string, int, double> p in costingTransactions.Where(p => p.Item1 == (string)batches.BatchNum))
                                     {
                                         objDoc.Lines.BinAllocations.BinAbsEntry = p.Item2;
                                         objDoc.Lines.BinAllocations.Quantity = p.Item3;
@@ -278,6 +278,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                             oJournalEntriesPD.U_TransType = "60";
                             oJournalEntriesPD.U_BaseRef = operationEntry;
                             oJournalEntriesPD.U_BaseJERef = creditDocEntry;
+                            addJe = true;
 
                             var accCost = CylaLia.Core.DI.Tools.Accounting.AccountPicker.GetCostsByTypeAccount(objDoc.Lines.ItemCode,
                                 objDoc.Lines.WarehouseCode, objDoc.Lines.ItemCode, objDoc.Lines.WarehouseCode, Token);
@@ -349,7 +350,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment
                     // Reloading the added receipt supplies its DocNum, TransNum and dates for the
                     // journal entry header.
                     objDoc.GetByKey((d));
-                    if (add && oJournalEntriesPD.Lines.Count > 0)
+                    if (addJe && oJournalEntriesPD.Lines.Count > 0)
                     {
                         var oJournalEntries = (SAPbobsCOM.JournalEntries)CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oJournalEntries);
                         // Reference and due dates follow the receipt's due date, which is the
