@@ -52,8 +52,8 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.WhseJ
         }
 
         /// <summary>
-        /// Returns 0 when the lines load, 9001 when GetData reports false, and -1 if the query or
-        /// the load throws.
+        /// Returns 0 when the lines load and 9001 when GetData reports false; if the query or
+        /// the load throws, the exception is passed on to the caller.
         /// </summary>
         private int Getdata()
         {
@@ -74,7 +74,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateAdjustment.HelpStructures.WhseJ
             }
             catch (Exception)
             {
-                return -1;
+                throw;
             }
         }
 
