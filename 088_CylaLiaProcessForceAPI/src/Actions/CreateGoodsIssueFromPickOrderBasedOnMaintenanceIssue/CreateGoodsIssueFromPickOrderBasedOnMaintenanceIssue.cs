@@ -512,7 +512,10 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsIssueFromPickOrderBasedOnM
                             item.Value.U_MOStatus=MaintenanceOrderStatus.Started;
                         }
 
-                        item.Value.Update();
+                        if (item.Value.Update() != 0)
+                        {
+                            throw new UDOException(CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token).GetLastErrorDescription(), "CT_PF_OMTR");
+                        }
                     }
 
                     // The pick order closes only when no filled required line still has issued

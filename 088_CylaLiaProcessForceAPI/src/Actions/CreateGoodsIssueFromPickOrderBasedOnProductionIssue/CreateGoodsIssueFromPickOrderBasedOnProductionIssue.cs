@@ -427,7 +427,10 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsIssueFromPickOrderBasedOnP
                     {
                         doc.Value.U_Status = ManufacturingOrderStatus.Started;
                     }
-                    doc.Value.Update();
+                    if (doc.Value.Update() != 0)
+                    {
+                        throw new UDOException(ConnectionHolder.GetCompany(Token).GetLastErrorDescription(), "CT_PF_OMOR");
+                    }
                 }
 
                 // The pick closes once no filled required row still has an issued quantity below
