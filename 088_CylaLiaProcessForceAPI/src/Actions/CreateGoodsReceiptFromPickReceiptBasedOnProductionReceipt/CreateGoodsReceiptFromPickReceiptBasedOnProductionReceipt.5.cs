@@ -19,7 +19,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
     {
         private void RemoveZeroBinAndBatches(List<BatchElem> availableBatches)
         {
-            availableBatches = availableBatches.Where(b => b.BatchQty > 0).ToList();
+            availableBatches.RemoveAll(b => !(b.BatchQty > 0));
             availableBatches.ForEach(p =>
             {
                 // Each batch's Bins list is replaced with one that holds only bins with positive
