@@ -100,7 +100,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                     // received quantity plus the receipted quantity, minus the time for the
                     // already received quantity. For example, with 10 already received and 5
                     // receipted, the effort is RunTime(15) minus RunTime(10).
-                    effortTime = cresource.CalculateResourceRunTime(line.U_ReceiptedQty + moruo.U_ActualQty) - cresource.CalculateResourceRunTime(moruo.U_ActualQty);
+                    effortTime = cresource.CalculateResourceRunTime(receiptQty + moruo.U_ActualQty) - cresource.CalculateResourceRunTime(moruo.U_ActualQty);
                     break;
                 case RecordingTimeType.SetupTime:
                     effortTime = cresource.U_SetupTotal;
