@@ -53,13 +53,13 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
         }
 
         /// <summary>
-        /// The first call for an item loads every free serial in the warehouse, returns the first
-        /// ones and caches the rest under the item code alone. Later calls serve from that cache
-        /// and ignore whscode.
+        /// The first call for an item and warehouse loads every free serial in the warehouse, returns
+        /// the first ones and caches the rest under the item code and warehouse. Later calls for the
+        /// same item and warehouse serve from that cache.
         /// </summary>
         private List<int> GetFreeSerias(string itemcode, string whscode, double qty)
         {
-            if (BackflushSerials.ContainsKey(itemcode) == false)
+            if (BackflushSerials.ContainsKey(itemcode + "|" + whscode) == false)
             {
                 List<int> retVal = new List<int>();
                 List<int> keepSerias = new List<int>();
@@ -84,12 +84,12 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                         rs.MoveNext();
                     }
                 }
-                BackflushSerials.Add(itemcode, keepSerias);
+                BackflushSerials.Add(itemcode + "|" + whscode, keepSerias);
                 return retVal;
             }
             else
             {
-                List<int> serials = BackflushSerials[itemcode];
+                List<int> serials = BackflushSerials[itemcode + "|" + whscode];
                 // qty is truncated to a whole count. It must not exceed the serials still cached,
                 // or CopyTo throws.
                 int[] intRt = new int[(int)qty];
@@ -97,7 +97,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreateGoodsReceiptFromPickReceiptBase
                 // Removing the handed-out serials keeps a later call from returning the same
                 // numbers again.
                 serials.RemoveRange(0, (int)qty);
-                BackflushSerials[itemcode] = serials;
+                BackflushSerials[itemcode + "|" + whscode] = serials;
                 return new List<int>(intRt);
             }
         }
