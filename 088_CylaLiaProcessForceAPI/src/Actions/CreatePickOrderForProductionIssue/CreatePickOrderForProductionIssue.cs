@@ -76,7 +76,6 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickOrderForProductionIssue
                 ret = CreateDocumentPicOrder(out DocumentNumer);
             }
 
-            ChangeSeriesIfNeeded();
             return ret;
         }
 
@@ -158,6 +157,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickOrderForProductionIssue
                 {
                     porderDocument = (IPickOrder)UdoFactoryClass.CreateDocument(Token, API.Core.ObjectTypes.PickOrder);
                     porderDocument.U_Date = ConnectionHolder.GetCompanyDate(Token);
+                    ChangeSeriesIfNeeded();
                 }
 
                 List<IManufacturingOrder> morDocuments = new List<IManufacturingOrder>();
@@ -257,6 +257,7 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickOrderForProductionIssue
                 {
                     porderDocument = (IPickOrder)UdoFactoryClass.CreateDocument(Token, API.Core.ObjectTypes.PickOrder);
                     porderDocument.U_Date = ConnectionHolder.GetCompanyDate(Token);
+                    ChangeSeriesIfNeeded();
                 }
 
                 var pickOrdersInfos = new Dictionary<int, List<Tuple<string, double, int, int>>>();
@@ -499,7 +500,6 @@ namespace CylaLia.ProcessForce.API.Actions.CreatePickOrderForProductionIssue
 
             object objecteDocumentNumber;
             CreateDocumentPicOrder(out objecteDocumentNumber);
-            ChangeSeriesIfNeeded();
             return objecteDocumentNumber;
         }
 
