@@ -69,13 +69,12 @@ namespace CylaLia.ProcessForce.API.Actions.CreateSubContractingProcurmentDocumen
             // for orders and PRQ1 for requests.
             qm.SimpleTableName =  procDocumentType == SubContracting.ProcurmentDocumentType.Order ? "POR1" : "PRQ1";
             qm.SetSimpleResultFields("ItemCode","ShipDate","DocEntry", "LineNum","LineStatus", "U_LineNum");
-            qm.SetSimpleWhereFields("U_DocEntry","U_LineNum", "U_ItemType");
+            qm.SetSimpleWhereFields("U_DocEntry", "U_ItemType");
 
             var itemsToRemove = new List<Tuple<int, int>>();
 
-            // Parameters bind in the order of the where fields: order entry, resource line
-            // numbers, then item type "RS".
-            using (CTRecordset rs = qm.ExecuteSimpleParameters(Token,mor.DocEntry, QueryManager.GenerateSqlInStatment(subContractingLines.Select(p=>p.RscLineNum)) , "RS"))
+            // Parameters bind in the order of the where fields: order entry, then item type "RS".
+            using (CTRecordset rs = qm.ExecuteSimpleParameters(Token,mor.DocEntry, "RS"))
             {
                 while (!rs.EoF) 
                 { 
