@@ -158,7 +158,7 @@ namespace CylaLia.ProcessForce.API.Core.Bulk
         {
             if (field.FieldInformation.SubType == FieldSubTypes.Date)
             {
-                DateTime dt = field.Value;
+                DateTime dt = (DateTime)field.Value;
                 // MaxValue and the OLE zero date (30 Dec 1899) count as "no date", so the cell is
                 // left unset and stays DBNull.
                 if (dt == DateTime.MaxValue || dt.ToOADate() == 0)
