@@ -251,12 +251,13 @@ namespace CylaLia.ProcessForce.API.Core.Bulk
                 logger.Error(string.Format("Bulk TransactionNotification: {0}", sw.ElapsedMilliseconds));
                 sw = Stopwatch.StartNew();
                 tran.Commit();
+                tran = null;
                 sw.Stop();
                 logger.Error(string.Format("Bulk Commit: {0}", sw.ElapsedMilliseconds));
                 sw = Stopwatch.StartNew();
                 // Post-transaction notifications and after-commit actions run after the commit. If
-                // they fail, the catch block still calls Rollback on a transaction that has
-                // already committed.
+                // they fail, the catch block skips Rollback because the transaction has already
+                // committed.
                 PostTransactionNotification(connection);
                 sw.Stop();
                 logger.Error(string.Format("Bulk PostTransactionNotification: {0}", sw.ElapsedMilliseconds));
@@ -406,7 +407,7 @@ namespace CylaLia.ProcessForce.API.Core.Bulk
             {
                 return;
             }
-            var groups = this.Store.GroupBy(p => p.Udo["Series"]).Select(p => new { Series = p.Key, Group = p, Count = p.Count() });
+            var groups = this.Store.Where(p => p.TypeOfChange == UDOBean.SupporteMethod.Add).GroupBy(p => p.Udo["Series"]).Select(p => new { Series = p.Key, Group = p, Count = p.Count() });
             foreach (var gr in groups)
             {
                 var docNum = AllocateSeries(gr.Series, gr.Count);
@@ -430,7 +431,7 @@ namespace CylaLia.ProcessForce.API.Core.Bulk
         {
             int i = 0;
             // Numbers run upward from nextnum, for example 100, 101 and 102 for three records.
-            foreach (var udo in this.Store.Where(p => p.Udo["Series"] == series))
+            foreach (var udo in this.Store.Where(p => p.TypeOfChange == UDOBean.SupporteMethod.Add && p.Udo["Series"] == series))
             {
                 udo.Udo["DocNum"] = nextnum + i;
                 i++;
