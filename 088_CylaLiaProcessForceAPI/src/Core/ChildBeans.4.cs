@@ -46,8 +46,8 @@ namespace CylaLia.ProcessForce.API.Core
         CurrentValue = Count - 1;
         pos.SetValue(newChild, CurrentValue);
         ChildBeans childBean = (ChildBeans)newChild;
-        // Any exception while setting up the field dictionary is swallowed, so the row stays in
-        // Childs even when that setup fails partway.
+        // Any exception while setting up the field dictionary removes the row from Childs again
+        // and is passed on to the caller.
         try
         {
           if (((UDOBean)BaseUdo).NewMechanism)
@@ -79,6 +79,9 @@ namespace CylaLia.ProcessForce.API.Core
         }
         catch
         {
+          Childs.Remove(newChild as IUDOChildBean);
+          CurrentValue = Count - 1;
+          throw;
         }
 
         // Line numbering is done here and not in InternalAdd, so internally added rows keep
@@ -157,6 +160,9 @@ namespace CylaLia.ProcessForce.API.Core
         }
         catch
         {
+          Childs.Remove(newChild as IUDOChildBean);
+          CurrentValue = Count - 1;
+          throw;
         }
         childBean.NeedUpdate = true;
         childBean.RaiseEvents = true;
