@@ -105,6 +105,8 @@ namespace CylaLia.ProcessForce.API.Core
                    
                 }
                 catch { 
+                    Childs.RemoveAt(pos);
+                    throw;
                 }
 
                 // Runs after the insert, so the new row and every row after it get CurrentPos
