@@ -134,7 +134,7 @@ namespace CylaLia.ProcessForce.API.Core.InternalShema
                             el.ComplexType.Sequence = new CylaLia.ProcessForce.API.Core.Temporary.UDOXmlStructure.Sequence();
                             el.ComplexType.Sequence.Element = new CylaLia.ProcessForce.API.Core.Temporary.UDOXmlStructure.Element();
                             el.ComplexType.Sequence.Element.Name = rtable;
-                            el.ComplexType.Sequence.Element.ComplexType.All.Element.Add(fun(rtable));
+                            el.ComplexType.Sequence.Element.ComplexType = fun(rtable);
                         }
                         ct.All.Element.Add(el);
                         rs.MoveNext();
