@@ -170,7 +170,7 @@ namespace CylaLia.Core2.Beans.Structures
                     }
                     else
                     {
-                        tmp = dateTimeAsObject.ToString("yyyy-MM-dd");
+                        tmp = dateTimeAsObject.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     }
                 }
                 else

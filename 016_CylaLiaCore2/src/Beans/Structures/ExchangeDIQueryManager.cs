@@ -191,7 +191,7 @@ namespace CylaLia.Core2.Beans.Structures
                         }
                         else
                         {
-                            value = dtm.ToString("yyyy-MM-dd");
+                            value = dtm.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                         }
                     }
                     else

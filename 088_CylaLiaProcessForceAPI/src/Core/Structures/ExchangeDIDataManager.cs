@@ -204,7 +204,7 @@ namespace CylaLia.ProcessForce.API.Core.Structures
                     {
                         ret_val = string.Empty;
                     }
-                    else ret_val = value.ToString("yyyy-MM-dd");
+                    else ret_val = value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                 }
                 else ret_val = value.ToString("t", CultureInfo.InvariantCulture);
             }

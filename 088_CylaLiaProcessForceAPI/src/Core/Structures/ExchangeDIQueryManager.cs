@@ -147,7 +147,7 @@ namespace CylaLia.ProcessForce.API.Core.Structures
                         return string.Empty;
                     }
 
-                    return dt.ToString("yyyy-MM-dd");
+                    return dt.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                 }
                 // The invariant "t" pattern gives 24-hour "HH:mm", for example "14:30".
                 return dt.ToString("t", CultureInfo.InvariantCulture);
