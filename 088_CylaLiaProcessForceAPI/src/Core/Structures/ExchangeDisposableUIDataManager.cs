@@ -194,7 +194,7 @@ namespace CylaLia.ProcessForce.API.Core.Structures
             if (field.TypeOfProperty == typeof(TimeSpan))
             {
                 TimeSpan tmp = field.Value;
-                (DBDataSource as DisposableDbDataSource).SetValue(field.PropertyName, RowIndex, tmp.TotalSeconds.ToString());
+                (DBDataSource as DisposableDbDataSource).SetValue(field.PropertyName, RowIndex, ((int) tmp.TotalSeconds).ToString(System.Globalization.CultureInfo.InvariantCulture));
                 return;
             }
 

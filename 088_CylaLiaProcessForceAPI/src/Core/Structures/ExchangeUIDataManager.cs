@@ -175,7 +175,7 @@ namespace CylaLia.ProcessForce.API.Core.Structures
 			else if (field.TypeOfProperty == timeSpanType)
 			{
 				TimeSpan value = field.Value;
-				(DBDataSource as SAPbouiCOM.DBDataSource).SetValue(field.PropertyName, RowIndex, value.TotalSeconds.ToString());
+				(DBDataSource as SAPbouiCOM.DBDataSource).SetValue(field.PropertyName, RowIndex, ((int) value.TotalSeconds).ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
 			else if (field.TypeOfProperty.IsEnum)
 			{

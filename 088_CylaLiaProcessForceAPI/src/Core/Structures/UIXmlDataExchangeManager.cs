@@ -370,9 +370,9 @@ namespace CylaLia.ProcessForce.API.Core.Structures
             else if (field.TypeOfProperty == TimeSpanType)
             {
                 TimeSpan timeSpanValue = field.Value;
-                double secondsValue = timeSpanValue.TotalSeconds;
+                int secondsValue = (int)timeSpanValue.TotalSeconds;
 
-                value = secondsValue.ToString();
+                value = secondsValue.ToString(CultureInfo.InvariantCulture);
             }
             else if (field.TypeOfProperty.IsEnum)
             {
