@@ -133,7 +133,8 @@ namespace CylaLia.ProcessForce.API.Core.Structures
                     ReadedFromSource = true;
                     IsValueChanged = true;
 
-                    ValueChanged(this, new PropertyChangedEventArgs(PropertyName, this));
+                    if (ValueChanged != null)
+                        ValueChanged(this, new PropertyChangedEventArgs(PropertyName, this));
                 }
             }
         }
@@ -142,7 +143,8 @@ namespace CylaLia.ProcessForce.API.Core.Structures
         internal void FirePropertyChanged()
         {
             this.IsValueChanged = true;
-            ValueChanged(this, new PropertyChangedEventArgs(PropertyName, this));
+            if (ValueChanged != null)
+                ValueChanged(this, new PropertyChangedEventArgs(PropertyName, this));
         }
 
 
