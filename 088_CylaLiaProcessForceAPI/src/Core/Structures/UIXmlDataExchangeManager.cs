@@ -5,6 +5,8 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Net;
+using System.Security;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -89,7 +91,7 @@ namespace CylaLia.ProcessForce.API.Core.Structures
                     MatchCollection uidMatches = Regex.Matches(cellMatch.ToString(), "<uid>[\\s\\S]*?</uid>");
                     MatchCollection valueMatches = Regex.Matches(cellMatch.ToString(), "<value>[\\s\\S]*?<\\/value>");
 
-                    headerData.Add(uidMatches[0].Value.Replace("<uid>", "").Replace("</uid>", ""), valueMatches[0].Value.Replace("<value>", "").Replace("</value>", ""));
+                    headerData.Add(uidMatches[0].Value.Replace("<uid>", "").Replace("</uid>", ""), WebUtility.HtmlDecode(valueMatches[0].Value.Replace("<value>", "").Replace("</value>", "")));
                 }
 
                 // The header map is replaced whole on each extraction.
@@ -111,7 +113,7 @@ namespace CylaLia.ProcessForce.API.Core.Structures
                         MatchCollection uidMatches = Regex.Matches(cellMatch.ToString(), "<uid>[\\s\\S]*?</uid>");
                         MatchCollection valueMatches = Regex.Matches(cellMatch.ToString(), "<value>[\\s\\S]*?<\\/value>");
 
-                        childRowData.Add(uidMatches[0].Value.Replace("<uid>", "").Replace("</uid>", ""), valueMatches[0].Value.Replace("<value>", "").Replace("</value>", ""));
+                        childRowData.Add(uidMatches[0].Value.Replace("<uid>", "").Replace("</uid>", ""), WebUtility.HtmlDecode(valueMatches[0].Value.Replace("<value>", "").Replace("</value>", "")));
                     }
 
                     // Rows are appended to whatever ChildData already holds, and nothing is
@@ -170,6 +172,12 @@ namespace CylaLia.ProcessForce.API.Core.Structures
             {
                 // Empty dates read as MinValue. The writer turns MinValue back into an empty
                 // string, so empty values round-trip.
+                DateTime compactDate;
+                if (!string.IsNullOrEmpty(dbValue) && DateTime.TryParseExact(dbValue, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out compactDate))
+                {
+                    return compactDate;
+                }
+
                 return string.IsNullOrEmpty(dbValue) ? DateTime.MinValue : DateTime.Parse(dbValue, CultureInfo.InvariantCulture);
             }
 
@@ -211,8 +219,8 @@ namespace CylaLia.ProcessForce.API.Core.Structures
 
             foreach (var item in HeaderData)
             {
-                // Values go back exactly as stored, which is the raw text the regex extracted.
-                cellsSB.AppendLine(string.Format(UIXmlDataStructures.Cell, item.Key, item.Value));
+                // Values go back as stored, escaped for XML.
+                cellsSB.AppendLine(string.Format(UIXmlDataStructures.Cell, item.Key, SecurityElement.Escape((string)item.Value)));
             }
 
             string rowString = string.Format(UIXmlDataStructures.Row, cellsSB.ToString());
@@ -230,7 +238,7 @@ namespace CylaLia.ProcessForce.API.Core.Structures
 
                 foreach (var item in row)
                 {
-                    cellsSB.AppendLine(string.Format(UIXmlDataStructures.Cell, item.Key, item.Value));
+                    cellsSB.AppendLine(string.Format(UIXmlDataStructures.Cell, item.Key, SecurityElement.Escape((string)item.Value)));
                 }
 
                 rowsSB.AppendLine(string.Format(UIXmlDataStructures.Row, cellsSB.ToString()));
