@@ -30,7 +30,7 @@ namespace CylaLia.Core2.Beans.DataLayer.DbObjectInfo
 			// produced.
 			keyNameCodes.Add(builder.ParseParameter(bean.FieldDictionary["Code"]));
 			foreach (var key in keyNameCodes)
-				dboInfo.Statements.Add(string.Format(DeleteTemplateQuery(dboInfo, key)));
+				dboInfo.Statements.Add(DeleteTemplateQuery(dboInfo, key));
 			return dboInfo;
 		}
 
@@ -45,7 +45,7 @@ namespace CylaLia.Core2.Beans.DataLayer.DbObjectInfo
 			int step = 1;
 
 			for (int i = 0; i < step; i++)
-				dboInfo.Statements.Add(string.Format(AddTemplateQuery(dboInfo, string.Join(",", keyNames.Select(p => string.Format("\"{0}\"", p))), string.Join(",", values))));
+				dboInfo.Statements.Add(AddTemplateQuery(dboInfo, string.Join(",", keyNames.Select(p => string.Format("\"{0}\"", p))), string.Join(",", values)));
 
 
 			return dboInfo;
@@ -77,7 +77,7 @@ namespace CylaLia.Core2.Beans.DataLayer.DbObjectInfo
 				// list.
 				if (keyNames.Count() > 0)
 					setExpressions.Add(string.Format("\"{0}\" = {1}", keyNames.Last(), values.Last()));
-				dboInfo.Statements.Add(string.Format(UpdateTemplateQuery(dboInfo, string.Concat(setExpressions), keyNameCodes[i])));
+				dboInfo.Statements.Add(UpdateTemplateQuery(dboInfo, string.Concat(setExpressions), keyNameCodes[i]));
 			}
 
 			return dboInfo;

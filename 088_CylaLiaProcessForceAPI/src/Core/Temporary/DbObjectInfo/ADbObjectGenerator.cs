@@ -22,7 +22,7 @@ namespace CylaLia.ProcessForce.API.Core.Temporary.DbObjectInfo
             codes.Add(Parameters.ParseParameter(bean.FieldDictionary["Code"].Value));
             foreach(string k in codes)
             {
-                info.Statements.Add(string.Format(this.DeleteTemplateQuery(info,k)));
+                info.Statements.Add(this.DeleteTemplateQuery(info,k));
             }
             return info;
         }
@@ -36,7 +36,7 @@ namespace CylaLia.ProcessForce.API.Core.Temporary.DbObjectInfo
             int repeats = 1;
             for(int i=0;i<repeats;i++)
             {
-                info.Statements.Add(string.Format(AddTemplateQuery(info, string.Join(",", fields.Select(p => string.Format("\"{0}\"", p))), string.Join(",",fieldValues))));
+                info.Statements.Add(AddTemplateQuery(info, string.Join(",", fields.Select(p => string.Format("\"{0}\"", p))), string.Join(",",fieldValues)));
             }
             return info;
         }
@@ -59,7 +59,7 @@ namespace CylaLia.ProcessForce.API.Core.Temporary.DbObjectInfo
                 {
                     setList.Add(string.Format("\"{0}\" = {1}", fields.Last(), fieldValues.Last()));
                 }
-                info.Statements.Add(string.Format(UpdateTemplateQuery(info, string.Concat(setList), codes[i])));
+                info.Statements.Add(UpdateTemplateQuery(info, string.Concat(setList), codes[i]));
             }
             return info;
         }
