@@ -77,7 +77,7 @@ namespace CylaLia.ProcessForce.API.Core
             size = ((DBDataSource)item.Value.FieldDictionary.DataManager.DBDataSource).Size;
             // GroupBy keeps only the first child for each row index, so ToDictionary never sees a
             // duplicate key.
-            item.Value.RowManager.OriginalRows = item.Value.Childs.GroupBy(x => ((ChildBeans)x).FieldDictionary.DataManager.RowIndex).ToDictionary(x => x.Key, x => (ChildBeans)x.First());
+            item.Value.RowManager.OriginalRows = childs.GroupBy(x => ((ChildBeans)x).FieldDictionary.DataManager.RowIndex).ToDictionary(x => x.Key, x => (ChildBeans)x.First());
         }
 
         private void LoadToFormBodyNewMethodologyoff(SAPbouiCOM.Form frm, bool RemoveEmptyRows)
