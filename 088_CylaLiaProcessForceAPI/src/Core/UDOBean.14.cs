@@ -104,9 +104,10 @@ namespace CylaLia.ProcessForce.API.Core
             
             foreach(var chld in udoinformation.Childs)
             {
-                // First throws when a child collection is absent. The times-only path skips
-                // missing collections instead.
-                var childNodes = doc.Descendants().First(p => p.Name == $"{chld.Key}Collection");
+                // A missing child collection is skipped, as in the times-only path.
+                var childNodes = doc.Descendants().FirstOrDefault(p => p.Name == $"{chld.Key}Collection");
+                if (childNodes == null)
+                    continue;
                 var dateChildFields = chld.Value.FieldInformations.Where(p => p.FieldType == typeof(DateTime)).ToArray();
                 for (int ti = 0; ti < dateChildFields.Length; ti++)
                 {
