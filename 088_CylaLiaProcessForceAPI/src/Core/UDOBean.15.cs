@@ -85,9 +85,9 @@ namespace CylaLia.ProcessForce.API.Core
                     var exchangeDataManagerInLevel = new ExchangeUIDataManager(key.Key, matrix);
                     childInLevel.FieldDictionary.DataManager = exchangeDataManagerInLevel;
                     exchangeDataManagerInLevel.DBDataSource = dbDataSource;
-                    exchangeDataManagere.RowIndex = i;
-                    child.FieldDictionary.DataManager.RowIndex = i;
-                    child.FieldDictionary.DataManager.NewRow = true;
+                    exchangeDataManagerInLevel.RowIndex = i;
+                    childInLevel.FieldDictionary.DataManager.RowIndex = i;
+                    childInLevel.FieldDictionary.DataManager.NewRow = true;
                 }
             }
         }
