@@ -164,7 +164,7 @@ namespace CylaLia.ProcessForce.API.Core
                                     if (element.HasAttributes)
                                         prop.SetValue(childBean, TimeSpan.Zero, null);
                                     else
-                                    prop.SetValue(childBean, ((TimeSpanType)timeSpanTypeTable[0]).Convert(Convert.ToInt32(element.Value)), null);
+                                    prop.SetValue(childBean, ((TimeSpanType)timeSpanTypeTable[0]).Convert(Convert.ToInt32(String.IsNullOrEmpty(element.Value) ? "0" : element.Value)), null);
                                 }
                                 else
                                 {
