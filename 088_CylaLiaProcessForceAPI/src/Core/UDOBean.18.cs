@@ -166,6 +166,8 @@ namespace CylaLia.ProcessForce.API.Core
                         }
 
                         iChild.RaiseEvents = false;
+                        try
+                        {
                         if (found_RuntimeUds != null)
                         {
                             dbdsC.Offset = i;
@@ -319,9 +321,13 @@ namespace CylaLia.ProcessForce.API.Core
                             }
                         }
 
-                        // This line is only reached when the whole row was read without an
-                        // exception.
-                        iChild.RaiseEvents = true;
+                        }
+                        finally
+                        {
+                            // Events are turned back on whether or not the row was read without
+                            // an exception.
+                            iChild.RaiseEvents = true;
+                        }
                         
                     }
                 }
