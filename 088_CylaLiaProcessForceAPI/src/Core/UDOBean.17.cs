@@ -169,7 +169,7 @@ namespace CylaLia.ProcessForce.API.Core
                     ud_val = uds.Item(prop.Key);
                     // The value is trimmed and then converted to the property type, so an empty
                     // field bound to an int property makes Convert.ChangeType throw.
-                    prop.Value.SetValue(this, Convert.ChangeType(ud_val.ValueEx.Trim(), prop.Value.PropertyType), null);
+                    prop.Value.SetValue(this, Convert.ChangeType(ud_val.ValueEx.Trim(), prop.Value.PropertyType, System.Globalization.CultureInfo.InvariantCulture), null);
                 }
                 catch
                 {

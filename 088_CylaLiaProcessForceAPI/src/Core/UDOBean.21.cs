@@ -317,10 +317,10 @@ namespace CylaLia.ProcessForce.API.Core
                             {
                                 try
                                 {
-                                    // The text is converted with the current culture, not the
-                                    // invariant one used for ints elsewhere.
+                                    // The text is converted with the invariant culture, as
+                                    // used for ints elsewhere.
                                     var strValue = form.DataSources.UserDataSources.Item(dynamicprop.Key).ValueEx.Trim();
-                                    dynamicprop.Value.SetValue(childBean, Convert.ChangeType(strValue, dynamicprop.Value.PropertyType), null);
+                                    dynamicprop.Value.SetValue(childBean, Convert.ChangeType(strValue, dynamicprop.Value.PropertyType, CultureInfo.InvariantCulture), null);
 
                                 }
                                 catch (Exception ex)
