@@ -190,6 +190,7 @@ namespace CylaLia.ProcessForce.API.Core
 					{
 						matrix = (formItems.Item(item.Value).Specific as DisposableMatrix);
 					}
+					MatrixIsPresent = matrix != null;
 				}
 				catch
 				{
@@ -309,7 +310,7 @@ namespace CylaLia.ProcessForce.API.Core
 						}
 						else if (item1.GetValueType() == typeof(System.DateTime))
 						{
-							DateTime gDat = ((DateTime)(item1.Value));
+							DateTime gDat = item1.Value == null ? DateTime.MinValue : ((DateTime)(item1.Value));
 
 							if (((UDFItem)item1).time)
 							{
@@ -388,7 +389,7 @@ namespace CylaLia.ProcessForce.API.Core
 								userDataSource.ValueEx = sVal;
 							}
 
-							matrix.SetLineData((i + 1));
+							matrix.SetLineData((rowPosition + 1));
 						}
 						finally
 						{
