@@ -30,7 +30,7 @@ namespace CylaLia.ProcessForce.API.Core
 			DisposableDbDataSource headerDataSource = form.DataSources.DBDataSources.Item("@" + TableName);
 			//simple do UDF -first loop
 
-			Parallel.For(0, udoinformation.usedProperties.Count, delegate (int i)
+			Parallel.For(0, udoinformation.usedProperties.Count, new ParallelOptions { MaxDegreeOfParallelism = 1 }, delegate (int i)
 			{
 				PropertyInfo property = udoinformation.usedProperties[i]; ;
 				Type type = property.PropertyType;
@@ -175,7 +175,7 @@ namespace CylaLia.ProcessForce.API.Core
 
 			// Each child table is handled by its own iteration, with its own data source, matrix
 			// and row counter.
-			Parallel.ForEach(ChildDictionary, item =>
+			Parallel.ForEach(ChildDictionary, new ParallelOptions { MaxDegreeOfParallelism = 1 }, item =>
 			{
 				DisposableDbDataSource childSource = form.DataSources.DBDataSources.Item("@" + item.Key);
 				UDOChildInfo udoChildInformation = udoinformation.Childs[item.Key];
@@ -425,6 +425,10 @@ namespace CylaLia.ProcessForce.API.Core
 				while (childSource.Size > rowPosition)
 				{
 					childSource.RemoveRecord(rowPosition);
+				}
+				if (MatrixIsPresent && !udfsArePresent)
+				{
+					matrix.LoadFromDataSource();
 				}
 
 			});

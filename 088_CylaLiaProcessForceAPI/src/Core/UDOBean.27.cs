@@ -26,7 +26,7 @@ namespace CylaLia.ProcessForce.API.Core
             DateTime now = DateTime.Now;
             SAPbouiCOM.DBDataSource dBDataSource = frm2.DataSources.DBDataSources.Item("@" + this.TableName);
             // Each iteration writes a different header field on record 0 of the main data source.
-            Parallel.For(0, this.udoinformation.usedProperties.Count, delegate (int i)
+            Parallel.For(0, this.udoinformation.usedProperties.Count, new ParallelOptions { MaxDegreeOfParallelism = 1 }, delegate (int i)
             {
                 PropertyInfo pi = this.udoinformation.usedProperties[i];
                 Type type = pi.PropertyType;
@@ -173,7 +173,7 @@ namespace CylaLia.ProcessForce.API.Core
             SAPbouiCOM.Items formItems = frm2.Items;
             // ChildDictionary keys are child table names (the data source is "@" plus the key).
             // Values are form item UIDs and also keys into Childs.
-            Parallel.ForEach(ChildDictionary, delegate (KeyValuePair<string, string> item)
+            Parallel.ForEach(ChildDictionary, new ParallelOptions { MaxDegreeOfParallelism = 1 }, delegate (KeyValuePair<string, string> item)
             {
                 SAPbouiCOM.DBDataSource childDataSource = frm2.DataSources.DBDataSources.Item("@" + item.Key);
                 UDOChildInfo UDOChild = this.udoinformation.Childs[item.Key];
@@ -194,6 +194,7 @@ namespace CylaLia.ProcessForce.API.Core
                 {
                     isMatrix = false;
                 }
+                isMatrix = isMatrix && m != null;
                 ChildBeans childBeans = Childs[item.Value];
                 bool FillDynamicFields = childBeans.List_DynamicFields.Count > 0;
                 // GridLine counts the lines actually written and is the target record index. It
@@ -387,7 +388,7 @@ namespace CylaLia.ProcessForce.API.Core
                                         }
                                     }
                                 }
-                                m.SetLineData(rowIter + 1);
+                                m.SetLineData(GridLine + 1);
                             }
                             finally
                             {
@@ -418,6 +419,10 @@ namespace CylaLia.ProcessForce.API.Core
                 while (childDataSource.Size > GridLine)
                 {
                     childDataSource.RemoveRecord(GridLine);
+                }
+                if (isMatrix && !FillDynamicFields)
+                {
+                    m.LoadFromDataSource();
                 }
                 // This runs once per child table, after all its lines are written and trimmed.
                 childBeans.MasterBean.ClearMasterLineNum();

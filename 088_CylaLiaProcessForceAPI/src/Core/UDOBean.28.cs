@@ -407,6 +407,8 @@ namespace CylaLia.ProcessForce.API.Core
                         {
                             dbChildDataSource.RemoveRecord(count);
                         }
+                        if (hasMatrix && !hasDynamicFields)
+                            m.LoadFromDataSource();
                         // Runs once per child table after all its rows are written and trimmed.
                         cbeans.MasterBean.ClearMasterLineNum();
                     }
