@@ -29,7 +29,7 @@ namespace CylaLia.ProcessForce.API.Core
             if (ItemsToLoad.Contains("header"))
             {
                 SAPbouiCOM.DBDataSource headerDataSource = frm.DataSources.DBDataSources.Item("@" + this.TableName);
-                Parallel.For(0, udoinformation.usedProperties.Count, (i) =>
+                for (int i = 0; i < udoinformation.usedProperties.Count; i++)
                 {
                     PropertyInfo p = udoinformation.usedProperties[i];
                     Type pt = p.PropertyType;
@@ -102,7 +102,7 @@ namespace CylaLia.ProcessForce.API.Core
                             }
                         }
                     }
-                });
+                }
 
                 // UDF values are converted with the same rules as the typed properties. The
                 // exception is a DateTime UDF flagged as time, which is written as a TimeType
@@ -167,7 +167,7 @@ namespace CylaLia.ProcessForce.API.Core
             }
 
             // Key is the child table name, and Value is the form item ID that also keys Childs.
-            Parallel.ForEach(ChildDictionary, (item) =>
+            foreach (var item in ChildDictionary)
                 {
                     if (ItemsToLoad.Contains(item.Value))
                     {
@@ -187,6 +187,8 @@ namespace CylaLia.ProcessForce.API.Core
                                 m = (frm.Items.Item(item.Value).Specific as SAPbouiCOM.Matrix);
 
                             }
+                            else
+                                hasMatrix = false;
                         }
                         catch
                         {
@@ -374,7 +376,7 @@ namespace CylaLia.ProcessForce.API.Core
 
                                     }
 
-                                    m.SetLineData(i + 1);
+                                    m.SetLineData(count + 1);
                                 }
                                 finally
                                 {
@@ -413,7 +415,7 @@ namespace CylaLia.ProcessForce.API.Core
                         cbeans.MasterBean.ClearMasterLineNum();
                     }
 
-                });
+                }
         }
     }
 }
