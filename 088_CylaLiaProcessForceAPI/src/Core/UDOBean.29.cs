@@ -102,7 +102,7 @@ namespace CylaLia.ProcessForce.API.Core
                         continue;
                     }
 
-                    if (attributeType == typeof(TimeSpan))
+                    if (attributeType == typeof(TimeSpanType))
                     {
                         item.SetValue(this, TimeSpan.Zero, null);
                         continue;
