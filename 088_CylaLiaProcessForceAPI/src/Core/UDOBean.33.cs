@@ -35,9 +35,8 @@ namespace CylaLia.ProcessForce.API.Core
                 // path moves it, and its finally block puts it back to 0.
                 childDataSource.Offset = 0;
                 DisposableMatrix oMatrix = null;
-                // Stays true when the item lookup throws and also when the item exists but is not
-                // a matrix, in which case oMatrix is null. Only a failed lookup clears it, and
-                // then every matrix step below is bypassed.
+                // Stays true only when the item is a matrix. A failed lookup or an item that is
+                // not a matrix clears it, and then every matrix step below is bypassed.
                 bool skip = true;
                 try
                 {
@@ -45,6 +44,7 @@ namespace CylaLia.ProcessForce.API.Core
                     {
                         oMatrix = (formItems.Item(item.Value).Specific as DisposableMatrix);
                     }
+                    skip = oMatrix != null;
                 }
                 catch
                 {
@@ -275,8 +275,9 @@ namespace CylaLia.ProcessForce.API.Core
                                     }
                                     uds.ValueEx = filled;
                                 }
-                                // Matrix lines are 1-based, so child index i maps to line i + 1.
-                                oMatrix.SetLineData(i + 1);
+                                // Matrix lines are 1-based, so record index currentDataSourceLine
+                                // maps to line currentDataSourceLine + 1.
+                                oMatrix.SetLineData(currentDataSourceLine + 1);
                             }
                             finally
                             {
