@@ -42,7 +42,7 @@ namespace CylaLia.ProcessForce.API.Core
                 SAPbouiCOM.Matrix matrix = null;
                 bool sboMatrixExist = true;
                 // A missing item throws, and that is taken to mean no matrix. An item that exists
-                // but is not a matrix leaves matrix null while sboMatrixExist stays true.
+                // but is not a matrix is also treated as no matrix.
                 try
                 {
                     if (formItems.Item(item.Value).Type == SAPbouiCOM.BoFormItemTypes.it_MATRIX)
@@ -54,6 +54,8 @@ namespace CylaLia.ProcessForce.API.Core
                 {
                     sboMatrixExist = false;
                 }
+                if (matrix == null)
+                    sboMatrixExist = false;
 
                 ChildBeans childBeans = Childs[item.Value];
                 var countDynFields = childBeans.List_DynamicFields.Count > 0;
@@ -256,6 +258,8 @@ namespace CylaLia.ProcessForce.API.Core
                 // trims the tail. With Size 5 and sboRow 3, two records are removed.
                 while (child.Size > sboRow)
                     child.RemoveRecord(sboRow);
+                if (sboMatrixExist && !countDynFields)
+                    matrix.LoadFromDataSource();
                 // The bean's master line numbers are cleared after each collection is written
                 // back.
                 childBeans.MasterBean.ClearMasterLineNum();
