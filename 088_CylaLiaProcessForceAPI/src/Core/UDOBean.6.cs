@@ -109,7 +109,7 @@ namespace CylaLia.ProcessForce.API.Core
 
             else
             {
-                result = type.GetProperty("Code").GetValue(this).ToString();
+                result = type.GetProperty("Code").GetValue(this)?.ToString();
             }
             return result;
         }
