@@ -242,9 +242,9 @@ namespace CylaLia.ProcessForce.API.Core
                                         uds.ValueEx = value;
                                     }
                                 }
-                                // The grid line number is one-based and taken from b, the position
-                                // in the whole collection, not from index.
-                                x.SetLineData(b + 1);
+                                // The grid line number is one-based and taken from index, the
+                                // packed row position.
+                                x.SetLineData(index + 1);
                             }
                             finally
                             {
