@@ -226,9 +226,14 @@ namespace CylaLia.ProcessForce.API.CoreCalcExtensions
                 }
             }
 
+            var sequenceValue = es[0].Eval(sheet, col, row);
+            if (!(sequenceValue is NumberValue))
+            {
+                return sequenceValue is ErrorValue ? sequenceValue : ErrorValue.Make(Translation.GetTranslatedMessage("CT_PF_CorecalcException4"));
+            }
             // Convert.ToInt32 rounds half to even, so an argument of 2.5 selects sequence 2 and
             // 3.5 selects 4.
-            int sequence = Convert.ToInt32((es[0].Eval(sheet, col, row) as NumberValue).value);
+            int sequence = Convert.ToInt32((sequenceValue as NumberValue).value);
 
             return GetChildValue(sheet, parameters.Item1, parameters.Item2, sequence);
         }
@@ -266,8 +271,9 @@ namespace CylaLia.ProcessForce.API.CoreCalcExtensions
             string CollectionName = string.Empty;
             string FieldName = string.Empty;
             // A name is treated as a collection reference only when its second segment starts with
-            // "U_". Otherwise the first segment is taken as a header field name.
-            if (FNameParameters.Length >= 2 && SupportedCollections.Contains(FNameParameters.First().ToUpper().Trim()) && FNameParameters[1].StartsWith("U_"))
+            // "U_" or it has three segments ending in an aggregation suffix. Otherwise the first
+            // segment is taken as a header field name.
+            if (FNameParameters.Length >= 2 && SupportedCollections.Contains(FNameParameters.First().ToUpper().Trim()) && (FNameParameters[1].StartsWith("U_") || (FNameParameters.Length == 3 && !string.IsNullOrEmpty(AggregationSufix))))
             {
                 CollectionName = FNameParameters.First();
                 FieldName = FNameParameters[1];
