@@ -475,6 +475,8 @@ namespace CylaLia.ProcessForce.API.Costing.Executors
                         {
                             to.U_ItemCost = from.U_ItemCost;
                             to.U_WhenZero = from.U_WhenZero;
+                            to.U_Type = from.U_Type;
+                            to.U_PriceList = from.U_PriceList;
                             to.U_FixOH = from.U_FixOH;
                             to.U_FixOHOther = from.U_FixOHOther;
                             to.U_FixOHPrct = from.U_FixOHPrct;
