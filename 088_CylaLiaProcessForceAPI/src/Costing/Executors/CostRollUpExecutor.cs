@@ -540,6 +540,8 @@ namespace CylaLia.ProcessForce.API.Costing.Executors
         {
             var result = new Result();
 
+            if (this.BillOfMaterials.Routings == null) return result;
+
             foreach (var rtg in this.BillOfMaterials.Routings)
             {
                 foreach (var r in rtg.Resources)
