@@ -79,6 +79,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Calculator
                 var prerequisiteSettings = settings.Clone() as CalculatorSettings;
                 prerequisiteSettings.QuantityToCalculate = decimal.One;
                 prerequisiteSettings.Level = 0;
+                prerequisiteSettings.BatchSizeToCalculate = (decimal)itemCosting.BatchSize;
                 prerequisiteSettings.Routing = settings.Routing;
 
                 CalculateCosting(ref itemCosting, prerequisiteSettings);
