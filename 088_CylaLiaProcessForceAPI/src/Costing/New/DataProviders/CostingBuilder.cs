@@ -76,6 +76,8 @@ namespace CylaLia.ProcessForce.API.Costing.New.DataProviders
                 // This is a deferred query, so each later use re-filters the item's raw costs for
                 // the current category.
                 var itemCostCategory = itemCost.Where(p => p.CostingCategoryCode == costCategory);
+                if (!itemCostCategory.Any())
+                    continue;
 
                 // Takes a fresh entry from the container for every category, so entries do not
                 // share state.
