@@ -339,7 +339,9 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
 
                         // The list is emptied so that tasks from this run are not waited on again
                         // by a later Export call on the same instance.
+                        var pushTasks = tasks.ToArray();
                         tasks.Clear();
+                        Task.WaitAll(pushTasks);
                         DataLayerConnection = DataLayer.GetConnection(Token);
 
 
@@ -1758,7 +1760,8 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
 
             // This copy uses the ITC1 temp table name set before the fills began. The fill
             // therefore depends on PrepareITC1TempTableDefinition having run first.
-            using (var bulkCopy = BulkMassiveCopy.CreateBulkMassiveCopy(DataLayer.GetConnection(Token), BulkMassiveCopyOptions.TableLock, transaction))
+            using (var cn = DataLayer.GetConnection(Token))
+            using (var bulkCopy = BulkMassiveCopy.CreateBulkMassiveCopy(cn, BulkMassiveCopyOptions.TableLock, transaction))
             {
 
                 bulkCopy.BatchSize = BatchSize;
