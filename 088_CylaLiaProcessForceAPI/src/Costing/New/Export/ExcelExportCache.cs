@@ -97,9 +97,9 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
                 {
                     if (type == typeof(string))
                     {
-                        // A leading apostrophe keeps the text from being read as a number or
-                        // formula. A null string is written as just the apostrophe.
-                        MyWorksheet.Cells[row, col] = new Cell($"'{value}");
+                        // The string is written as text, exactly as it is.
+                        // A null string is written as an empty string.
+                        MyWorksheet.Cells[row, col] = new Cell($"{value}");
                     }
                     else
                     {
@@ -121,7 +121,7 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
                 // A null dynamic value leaves its cell unset rather than writing an empty cell.
                 if (value != null)
                 {
-                    this.MyWorksheet.Cells[this.row, col] = value.GetType() == typeof(string) ? new Cell($"'{value}") : new Cell(value.ToString());
+                    this.MyWorksheet.Cells[this.row, col] = new Cell(value.ToString());
                 }
                 i++;
             }
