@@ -79,6 +79,8 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
         /// </summary>
         private void IitializeFormatsfromDB()
         {
+            bool decSepAssigned = this._DecimalSeparator != null;
+            bool thouSepAssigned = this._ThousandSeparator != null;
             QueryManager qm = new QueryManager();
             qm.SimpleTableName = "OADM";
             qm.SetSimpleResultFields("PriceDec", "QtyDec", "DecSep", "ThousSep");
@@ -108,16 +110,16 @@ namespace CylaLia.ProcessForce.API.Costing.New.Export
             using (var userRs = userQm.Execute(Token))
             {
                 // The user's own separators are applied only when exactly one row comes back, and
-                // only when non-empty. They then replace whatever separator is held, including one
-                // loaded from the company just above.
+                // only when non-empty. They then replace a separator loaded from the company just
+                // above, but not one assigned through the setters.
                 if (userRs.RecordCount == 1)
                 {
                     string DecSeparator = userRs.Fields.Item(0).Value;
-                    if (!string.IsNullOrEmpty(DecSeparator))
+                    if (!decSepAssigned && !string.IsNullOrEmpty(DecSeparator))
                         this._DecimalSeparator = DecSeparator;
 
                     string ThouSeparator = userRs.Fields.Item(1).Value;
-                    if (!string.IsNullOrEmpty(ThouSeparator))
+                    if (!thouSepAssigned && !string.IsNullOrEmpty(ThouSeparator))
                         this._ThousandSeparator = ThouSeparator;
                 }
             }
