@@ -98,6 +98,9 @@
                         }
                         else
                         {
+                            // A single null list is read as an empty one.
+                            this.BillOfMaterials = this.BillOfMaterials ?? new List<RollingUpBillOfMaterials>();
+                            this.RawMaterials = this.RawMaterials ?? new List<string>();
                             bool flag3 = this.BillOfMaterials.Count == 0 && this.RawMaterials.Count == 0;
                             if (flag3)
                             {
@@ -301,12 +304,29 @@
                                             return result;
                                         }
                                         // With rollUpOverStructure the record is rolled up over
-                                        // the warehouses; otherwise it is refreshed. Either way
-                                        // the record is then saved.
+                                        // the warehouses; otherwise it is refreshed. A failed
+                                        // roll-up ends the run; otherwise the record is then saved.
                                         bool flag20 = rollUpOverStructure;
                                         if (flag20)
                                         {
-                                            itemCosting.RollUp(warehouses);
+                                            Result result5 = itemCosting.RollUp(warehouses);
+                                            if (!result5.Success)
+                                            {
+                                                if (ConnectionHolder.ConType == ConnectionType.UIDI)
+                                                {
+                                                    progressBar.Stop();
+                                                    System.Runtime.InteropServices.Marshal.ReleaseComObject(progressBar);
+                                                }
+                                                result2.Errors.AddRange(result5.Errors);
+                                                result2.Add(new Error(new int?(30100008), Translation.GetTranslatedMessage("CT_PF_RollUpPerformer_BillOfMaterialsRollUpError", new object[]
+                                                {
+                                                    current3.ItemCode,
+                                                    current3.RevisionCode,
+                                                    this.CostCategory
+                                                })));
+                                                result = result2;
+                                                return result;
+                                            }
                                         }
                                         else
                                         {
@@ -646,7 +666,7 @@
                             }
                             cTRecordset.MoveNext();
                         }
-                        // Ascending order here, unlike the descending sort on the HANA path.
+                        // Ascending order here, as on the HANA path.
                         list = (from x in list
                                 orderby x.Order
                                 select x).ToList<RollUpOrder>();
@@ -767,10 +787,10 @@
             /// </summary>
             private List<RollUpOrder> GetRollUpOrderForSapHana(List<RollUpOrderForSapHana> items)
             {
-                // Sorts by descending level, so parents with the highest level come first.
+                // Sorts by ascending level, so parents with the lowest level come first.
                 // List.Sort is not stable, so entries with the same level have no fixed order
                 // among themselves.
-                items.Sort((RollUpOrderForSapHana item1, RollUpOrderForSapHana item2) => item2.Order.CompareTo(item1.Order));
+                items.Sort((RollUpOrderForSapHana item1, RollUpOrderForSapHana item2) => item1.Order.CompareTo(item2.Order));
                 List<RollUpOrder> list = new List<RollUpOrder>();
                 foreach (RollUpOrderForSapHana current in items)
                 {
