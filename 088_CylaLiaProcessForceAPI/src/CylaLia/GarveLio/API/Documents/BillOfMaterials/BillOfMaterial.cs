@@ -79,6 +79,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
                     // Set before the cycle search, which receives this whole document and not the
                     // routing code.
                     SelectedRouting = routing.U_RtgCode;
+                    Operations = null;
                     List<List<string>> cycles = pathRetriver.FindCyclesInMOR(this);
                     // The cycle check comes first, so a routing with a cycle throws before any of
                     // its relations are defaulted or deleted. Only the first cycle is reported,
