@@ -33,7 +33,7 @@ namespace CylaLia.ProcessForce.API.Documents.AdditionalBatchDetails
                         var quantity = (double)rs.Fields.Item(1).Value;
                         // Unit cost is the batch total cost over its quantity, e.g. 150 / 30 = 5.
                         // With no batch row the cost is 0.
-                        Cost = costTotal / quantity;
+                        Cost = quantity != 0 ? costTotal / quantity : 0;
                     }
                 }
 
