@@ -109,7 +109,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
         {
             using (var recordSet = CylaLia.ProcessForce.API.Queries.Query.TechnologyQueries.ValidateCoproductsScraps(Token, items))
             {
-                if (recordSet.RecordCount == 1)
+                if (recordSet.RecordCount >= 1)
                 {
                     var itemCode = recordSet.Fields.Item("U_ItemCode").Value;
                     var errorMessage = string.Empty;
