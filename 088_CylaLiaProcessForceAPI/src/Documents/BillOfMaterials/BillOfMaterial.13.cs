@@ -125,7 +125,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
                 // divide by 100, so the factor is 1. With scrap 20, the quantity is multiplied by
                 // 100/80 = 1.25.
                 if (childName != "Items")
-                    return "=U_Quantity()*U_Factor()*" + childName + ".U_Factor(" + sequence + ")*" + childName + ".U_Quantity(" + sequence + ")*100/(100))";
+                    return "=U_Quantity()*U_Factor()*" + childName + ".U_Factor(" + sequence + ")*" + childName + ".U_Quantity(" + sequence + ")*100/(100)";
                 else
                     return "=U_Quantity()*U_Factor()*" + childName + ".U_Factor(" + sequence + ")*" + childName + ".U_Quantity(" + sequence + ")*100/(100-" + childName + ".U_ScrapPercentage(" + sequence + "))";
             }
