@@ -207,6 +207,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
                         throw new UDOException(Translation.GetTranslatedMessage("CT_PF_ResourceRelatedTool"), "Routing");
                     }
                 }
+                RoutingOperationResources.SetCurrentLine(e.RowNumber);
                 // Removes the properties that belong to the deleted resource. They are matched on
                 // routing, routing operation and resource line code.
                 List<int> posToRemove1 = new List<int>();

@@ -72,6 +72,7 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
                             throw new UDOException(Translation.GetTranslatedMessage("CT_PF_ResourceRelatedTool"), "Routing");
                         }
                     }
+                    OperationResources.SetCurrentLine(e.RowNumber);
                     DeleteResourceProperties(GetResourceProperties(U_RtgCode, OperationResources.U_RtgOprCode,OperationResources.U_RtgOprRscCode));
                     break;
             }
