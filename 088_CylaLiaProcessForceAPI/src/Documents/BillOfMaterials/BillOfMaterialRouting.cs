@@ -286,19 +286,21 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
 
         /// <summary>
         /// Reports whether any line other than the current one has the given code. It moves the
-        /// current line of the master's child, so callers must restore the position afterwards.
+        /// current line of the master's child while searching and restores it before returning.
         /// </summary>
         private bool ContainsRtgCode(string RtgCode)
         {
             bool result = false;
+            int pos = this.CurrentPos;
             for (int i = 0; i < MasterBean.Count; i++)
             {
                 MasterBean.CurrentChild.SetCurrentLine(i);
-                if (i != CurrentPos && RtgCode == ((IBillOfMaterialRouting)this.MasterBean.CurrentChild).U_RtgCode)
+                if (i != pos && RtgCode == ((IBillOfMaterialRouting)this.MasterBean.CurrentChild).U_RtgCode)
                 {
                     result = true;
                 }
             }
+            MasterBean.CurrentChild.SetCurrentLine(pos);
             return result;
         }
 
@@ -311,6 +313,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
             {
                 return;
             }
+            int pos = this.CurrentPos;
             for (int i = 0; i < MasterBean.Count; i++)
             {
                 MasterBean.CurrentChild.SetCurrentLine(i);
@@ -318,8 +321,9 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
                 // An empty new value is not checked for duplicates, so a code can be cleared.
                 if (!string.IsNullOrEmpty((string)e.NewValue))
                 {
-                    if (r.U_RtgCode == (string)e.NewValue && i != this.CurrentPos)
+                    if (r.U_RtgCode == (string)e.NewValue && i != pos)
                     {
+                        MasterBean.CurrentChild.SetCurrentLine(pos);
                         cancel = true;
                         throw new UDOException(CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_PF_BOM_RoutingCodeExist"), "Bill of Manufacturing");
                     }
@@ -327,6 +331,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
                 }
 
             }
+            MasterBean.CurrentChild.SetCurrentLine(pos);
             // This runs before the change, so U_RtgCode still holds the old code here. The
             // operation rows of the routing being replaced are removed. Only RoutingOperations is
             // cleared in this step.
