@@ -204,9 +204,11 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
 		{
 			if (((BillOfMaterial)BaseUdo).ChangingFromUdo)
 				return;
-			U_IOOprCode = GetMaxIOOPrCode() + 1;
+			int pos = CurrentPos;
+			int nextIOOprCode = GetMaxIOOPrCode() + 1;
 			// The max scan moves the line cursor, so this row is made current again.
-			SetCurrentLine(CurrentPos);
+			SetCurrentLine(pos);
+			U_IOOprCode = nextIOOprCode;
 
 		}
 		/// <summary>
@@ -301,7 +303,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
 		{
 			SetRatio();
 
-			return base.BeforeAdd();
+			return base.BeforeUpdate();
 		}
 
 		/// <summary>
