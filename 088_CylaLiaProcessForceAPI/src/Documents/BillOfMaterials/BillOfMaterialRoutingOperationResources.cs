@@ -652,7 +652,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
             if (((BillOfMaterial)BaseUdo).ChangingFromUdo)
                 return;
 
-            if (string.IsNullOrEmpty(newValue as string))
+            if (string.IsNullOrEmpty(e.NewValue as string))
                 return;
 
             if (U_RscType != ResourceType.Tool)
@@ -785,7 +785,10 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
                 // The new number is one more than the highest U_RtgOprRscCode among rows with the
                 // same routing, operation and routing-operation line. This row's own current
                 // number is part of that set. Example: rows numbered 1, 2 and 4 give 5.
-                U_RtgOprRscCode = GetMaxRtgOprRscCode(U_RtgCode, U_OprCode, U_RtgOprCode) + 1;
+                var currentPos = CurrentPos;
+                var maxRtgOprRscCode = GetMaxRtgOprRscCode(U_RtgCode, U_OprCode, U_RtgOprCode);
+                ((BillOfMaterial)BaseUdo).RoutingOperationResources.SetCurrentLine(currentPos);
+                U_RtgOprRscCode = maxRtgOprRscCode + 1;
                 BillOfMaterial billOfMaterial = (BillOfMaterial)BaseUdo;
 
                 // The resource is read through the document's store under its code. The factory
