@@ -111,7 +111,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
 
 				return _templPredacessords;
 			}
-			set => throw new NotSupportedException();
+			set => _templPredacessords = value;
 		}
 
 		/// <summary>
@@ -670,7 +670,7 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
 
 		/// <summary>
 		/// Hands out the routing's stored next key and advances the counter, so each call uses up
-		/// one key. Before advancing, the counter is raised to the largest key already used by
+		/// one key. Before advancing, the counter is raised above the largest key already used by
 		/// filled operations of that routing. E.g. with a counter of 10 and a largest key of 7, it
 		/// returns 10 and the counter becomes 11. An unknown routing code returns 0 and changes
 		/// nothing.
@@ -684,17 +684,18 @@ namespace CylaLia.ProcessForce.API.Documents.BillOfMaterials
 
 			var myRoutings = bom.RoutingOperations.Where(p => ((ChildBeans) p).IsRowFilled() && p.U_RtgCode == RoutingCode);
 
-			int mx = next;
+			int mx = next - 1;
 			if (myRoutings.Any())
 			{
 				mx = myRoutings.Max(p => p.U_RtgOprCode);
 			}
 
-			if ((routing as BillOfMaterialRouting).U_NextRtgOprCode < mx)
+			if ((routing as BillOfMaterialRouting).U_NextRtgOprCode <= mx)
 			{
-				(routing as BillOfMaterialRouting).U_NextRtgOprCode = mx;
+				(routing as BillOfMaterialRouting).U_NextRtgOprCode = mx + 1;
 			}
 
+			next = (routing as BillOfMaterialRouting).U_NextRtgOprCode;
 			(routing as BillOfMaterialRouting).U_NextRtgOprCode++;
 			return next;
 		}

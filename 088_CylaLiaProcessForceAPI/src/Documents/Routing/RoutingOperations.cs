@@ -287,8 +287,6 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
                     }
 
                 }
-                this.Predacessors = null;
-                this.Sucessors = null;
                 this._templPredacessords = null;
             }
             catch (Exception)
