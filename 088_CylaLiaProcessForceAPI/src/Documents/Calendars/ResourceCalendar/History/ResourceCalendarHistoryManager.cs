@@ -16,8 +16,8 @@ using PostSharp.Patterns.Diagnostics;
 namespace CylaLia.ProcessForce.API.Documents.Calendars.ResourceCalendar.History
 {
     /// <summary>
-    /// Static state is shared by every call; Create clears the queue and reseeds the code counter
-    /// at the start of each run.
+    /// Static state is shared by every call, so Create runs one call at a time; it clears the queue
+    /// and reseeds the code counter at the start of each run.
     /// </summary>
     internal class ResourceCalendarHistoryManager
     {
@@ -25,114 +25,119 @@ namespace CylaLia.ProcessForce.API.Documents.Calendars.ResourceCalendar.History
 
         private static int NextCode = 0;
 
+        private static readonly object CreateLock = new object();
+
         [Log(
             AttributeExclude = false,
             AttributePriority = 1,
             AttributeTargetElements = MulticastTargets.Method)]
         public static void Create(string resourceCode, DateTime startDate, string Token)
         {
-            //Rebuild queue
-            QueriesToExecute.Clear();
-
-            //Initialize Code
-            NextCode = InitializeCode(Token);
-
-            // Only a transaction opened here is committed or rolled back here; one the caller
-            // already holds is left for the caller to end.
-            bool transaction = false;
-            if (CylaLia.Core.Connection.ConnectionHolder.InTransaction(Token))
-                transaction = false;
-            else
+            lock (CreateLock)
             {
-                CylaLia.Core.Connection.ConnectionHolder.StartTransaction(Token);
-                transaction = true;
-            }
-            try
-            {
-                //Remove History
-                Delete(Token, resourceCode, startDate);
-            }
-            catch (Exception ex)
-            {
-                if (transaction)
-                {
-                    if (CylaLia.Core.Connection.ConnectionHolder.InTransaction(Token))
-                    {
-                        CylaLia.Core.Connection.ConnectionHolder.EndTransaction(Token, SAPbobsCOM.BoWfTransOpt.wf_RollBack);
-                    }
-                }
-                // Old rows are removed before any new row is built, so a failed delete stops the
-                // run before inserts begin.
-                throw new ResourceCalendarHistoryCreateException(ex.Message, ex);
-            }
-            try
-            {
-                ResourceCalendarDateConfiguration resourceCalendarDateConfiguration = new ResourceCalendarDateConfiguration(Token, resourceCode);
-                //History covers the next 366 days
-                var endDate = startDate.AddDays(366);
-                // Both ends are included, so 367 days are visited.
-                for (var day = startDate; day <= endDate; day = day.AddDays(1))
-                {
-                    //Check if today is holiday
-                    if (resourceCalendarDateConfiguration.Holidays.Contains(day))
-                        continue;
-                    // Holidays are checked first, so a holiday with exception ranges still gets no
-                    // rows. An exception replaces the weekday ranges, and an empty exception list
-                    // gives the day no rows.
-                    if (resourceCalendarDateConfiguration.Exceptions.ContainsKey(day))
-                    {
-                        //Today is exception, so all bets are off
-                        foreach (var timeRange in resourceCalendarDateConfiguration.Exceptions[day])
-                        {
-                            // Each time range becomes its own row with its own code.
-                            QueriesToExecute.Add(GetInsertQuery(Token, IncrementCode(), resourceCode, day, timeRange.StartTime, timeRange.EndTime));
-                        }
-                    }
-                    //Today is not an exception, but maybe is a working day?
-                    else if (resourceCalendarDateConfiguration.WorkingDays.ContainsKey(day.DayOfWeek))
-                    {
-                        foreach (var timeRange in resourceCalendarDateConfiguration.WorkingDays[day.DayOfWeek])
-                        {
-                            QueriesToExecute.Add(GetInsertQuery(Token, IncrementCode(), resourceCode, day, timeRange.StartTime, timeRange.EndTime));
-                        }
-                    }
-                }
+                //Rebuild queue
+                QueriesToExecute.Clear();
 
-                //Split Queries to chunks
-                var queriesToExecute = Chunk(QueriesToExecute, 200);
+                //Initialize Code
+                NextCode = InitializeCode(Token);
 
-                //Create preped query and execute it
-                foreach (var queries in queriesToExecute)
-                {
-                    // The batches run in order, each as one statement. For example, 450 inserts
-                    // run as batches of 200, 200 and 50.
-                    var preparedQuery = PrepareQuery(queries);
-                    // An empty batch is skipped rather than sent.
-                    if (!string.IsNullOrEmpty(preparedQuery))
-                    {
-                        ExecuteQuery(Token, preparedQuery);
-                    }
-                }
-
-                //Commit Transaction
-                if (transaction && CylaLia.Core.Connection.ConnectionHolder.InTransaction(Token))
-                {
-                    // Cleared before the commit so that, if the commit throws, the catch block
-                    // does not also try a rollback.
+                // Only a transaction opened here is committed or rolled back here; one the caller
+                // already holds is left for the caller to end.
+                bool transaction = false;
+                if (CylaLia.Core.Connection.ConnectionHolder.InTransaction(Token))
                     transaction = false;
-                    CylaLia.Core.Connection.ConnectionHolder.EndTransaction(Token, SAPbobsCOM.BoWfTransOpt.wf_Commit);
-                }
-            }
-            catch (Exception ex)
-            {
-                if (transaction)
+                else
                 {
-                    if (CylaLia.Core.Connection.ConnectionHolder.InTransaction(Token))
+                    CylaLia.Core.Connection.ConnectionHolder.StartTransaction(Token);
+                    transaction = true;
+                }
+                try
+                {
+                    //Remove History
+                    Delete(Token, resourceCode, startDate);
+                }
+                catch (Exception ex)
+                {
+                    if (transaction)
                     {
-                        CylaLia.Core.Connection.ConnectionHolder.EndTransaction(Token, SAPbobsCOM.BoWfTransOpt.wf_RollBack);
+                        if (CylaLia.Core.Connection.ConnectionHolder.InTransaction(Token))
+                        {
+                            CylaLia.Core.Connection.ConnectionHolder.EndTransaction(Token, SAPbobsCOM.BoWfTransOpt.wf_RollBack);
+                        }
+                    }
+                    // Old rows are removed before any new row is built, so a failed delete stops the
+                    // run before inserts begin.
+                    throw new ResourceCalendarHistoryCreateException(ex.Message, ex);
+                }
+                try
+                {
+                    ResourceCalendarDateConfiguration resourceCalendarDateConfiguration = new ResourceCalendarDateConfiguration(Token, resourceCode);
+                    //History covers the next 366 days
+                    var endDate = startDate.AddDays(366);
+                    // Both ends are included, so 367 days are visited.
+                    for (var day = startDate; day <= endDate; day = day.AddDays(1))
+                    {
+                        //Check if today is holiday
+                        if (resourceCalendarDateConfiguration.Holidays.Contains(day))
+                            continue;
+                        // Holidays are checked first, so a holiday with exception ranges still gets no
+                        // rows. An exception replaces the weekday ranges, and an empty exception list
+                        // gives the day no rows.
+                        if (resourceCalendarDateConfiguration.Exceptions.ContainsKey(day))
+                        {
+                            //Today is exception, so all bets are off
+                            foreach (var timeRange in resourceCalendarDateConfiguration.Exceptions[day])
+                            {
+                                // Each time range becomes its own row with its own code.
+                                QueriesToExecute.Add(GetInsertQuery(Token, IncrementCode(), resourceCode, day, timeRange.StartTime, timeRange.EndTime));
+                            }
+                        }
+                        //Today is not an exception, but maybe is a working day?
+                        else if (resourceCalendarDateConfiguration.WorkingDays.ContainsKey(day.DayOfWeek))
+                        {
+                            foreach (var timeRange in resourceCalendarDateConfiguration.WorkingDays[day.DayOfWeek])
+                            {
+                                QueriesToExecute.Add(GetInsertQuery(Token, IncrementCode(), resourceCode, day, timeRange.StartTime, timeRange.EndTime));
+                            }
+                        }
+                    }
+
+                    //Split Queries to chunks
+                    var queriesToExecute = Chunk(QueriesToExecute, 200);
+
+                    //Create preped query and execute it
+                    foreach (var queries in queriesToExecute)
+                    {
+                        // The batches run in order, each as one statement. For example, 450 inserts
+                        // run as batches of 200, 200 and 50.
+                        var preparedQuery = PrepareQuery(queries);
+                        // An empty batch is skipped rather than sent.
+                        if (!string.IsNullOrEmpty(preparedQuery))
+                        {
+                            ExecuteQuery(Token, preparedQuery);
+                        }
+                    }
+
+                    //Commit Transaction
+                    if (transaction && CylaLia.Core.Connection.ConnectionHolder.InTransaction(Token))
+                    {
+                        // Cleared before the commit so that, if the commit throws, the catch block
+                        // does not also try a rollback.
+                        transaction = false;
+                        CylaLia.Core.Connection.ConnectionHolder.EndTransaction(Token, SAPbobsCOM.BoWfTransOpt.wf_Commit);
                     }
                 }
-                throw new ResourceCalendarHistoryCreateException(Translation.GetTranslatedMessage("CT_PF_ResourceCalendarHistory_HistoryDataCouldNotBeCreatedException", ex.Message), ex);
+                catch (Exception ex)
+                {
+                    if (transaction)
+                    {
+                        if (CylaLia.Core.Connection.ConnectionHolder.InTransaction(Token))
+                        {
+                            CylaLia.Core.Connection.ConnectionHolder.EndTransaction(Token, SAPbobsCOM.BoWfTransOpt.wf_RollBack);
+                        }
+                    }
+                    throw new ResourceCalendarHistoryCreateException(Translation.GetTranslatedMessage("CT_PF_ResourceCalendarHistory_HistoryDataCouldNotBeCreatedException", ex.Message), ex);
+                }
             }
         }
 
@@ -281,6 +286,7 @@ namespace CylaLia.ProcessForce.API.Documents.Calendars.ResourceCalendar.History
             }
             catch
             {
+                throw;
             }
         }
 
