@@ -28,7 +28,7 @@ namespace CylaLia.ProcessForce.API.Documents.Calendars.ResourceCalendar.History
         public bool CheckTimeBetweenRange(TimeSpan time)
         {
             // Both bounds are inclusive.
-            if (StartTime <= time && time <= EndTime)
+            if (StartTime <= time && (time <= EndTime || (EndTime < StartTime && EndTime == TimeSpan.Zero)))
                 return true;
             return false;
         }
