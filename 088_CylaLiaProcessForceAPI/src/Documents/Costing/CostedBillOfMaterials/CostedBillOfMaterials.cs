@@ -308,7 +308,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.CostedBillOfMaterials
                 throw new UDOException(Translation.GetTranslatedMessage("CostedBillOfMaterialsUdo_RevisionCodeIsNotDefined"), UDOCode);
             }
 
-            if (string.IsNullOrEmpty(U_RevCode))
+            if (string.IsNullOrEmpty(U_CostCategoryCode))
             {
                 throw new UDOException(Translation.GetTranslatedMessage("CostedBillOfMaterialsUdo_CostCategoryCodeIsNotDefined"), UDOCode);
             }
