@@ -36,7 +36,10 @@ namespace CylaLia.ProcessForce.API.Documents.Costing
 			{
 				// The recordset is released in finally, so this also happens when the query
 				// returns no rows.
-				System.Runtime.InteropServices.Marshal.ReleaseComObject(recordset);
+				if (recordset != null)
+				{
+					recordset.Dispose();
+				}
 			}
 		}
 
