@@ -149,7 +149,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
                         {
                             decimal costValue = (decimal)cost;
 
-                            if (!this.WarehouseExistsInRolledCostsPrecision(warehouse))
+                            if (!this.RoutingExistsInRolledCostsPrecision(warehouse, routing))
                             {
                                 this.RolledCostPrecision.SetCurrentLine(this.RolledCostPrecision.Count - 1);
 
@@ -179,7 +179,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
                 {
                     foreach (string warehouse in warehousesToBeAdded)
                     {
-                        if (!WarehouseExistsInCoproducts(warehouse))
+                        if (!this.CoproductExistsInWarehouse(warehouse, data.ItemCode))
                         {
                             this.Coproducts.SetCurrentLine(this.Coproducts.Count - 1);
 
@@ -202,7 +202,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
                 {
                     foreach (string warehouse in warehousesToBeAdded)
                     {
-                        if (!this.WarehouseExistsInScraps(warehouse))
+                        if (!this.ScrapExistsInWarehouse(warehouse, data.ItemCode))
                         {
                             this.Scrap.SetCurrentLine(this.Scrap.Count - 1);
 
@@ -289,7 +289,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
         /// <summary>
         /// Scans the rows in order and moves the collection's current line as a side effect. On a
         /// match the current line stays on that row, otherwise on the last row, or unchanged if the
-        /// collection is empty. The same holds for the three checks below.
+        /// collection is empty. The same holds for the checks below.
         /// </summary>
         private bool WarehouseExistsInCostingDetails(string warehouse)
         {
@@ -306,36 +306,6 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
             return false;
         }
 
-        private bool WarehouseExistsInCoproducts(string warehouse)
-        {
-            int objectCount = this.Coproducts.Count;
-            for (int i = 0; i < objectCount; i++)
-            {
-                this.Coproducts.SetCurrentLine(i);
-                if (this.Coproducts.U_WhsCode == warehouse)
-                {
-                    return true;
-                }
-            }
-
-            return false;
-        }
-
-        private bool WarehouseExistsInScraps(string warehouse)
-        {
-            int objectCount = this.Scrap.Count;
-            for (int i = 0; i < objectCount; i++)
-            {
-                this.Scrap.SetCurrentLine(i);
-                if (this.Scrap.U_WhsCode == warehouse)
-                {
-                    return true;
-                }
-            }
-
-            return false;
-        }
-
         private bool WarehouseExistsInRolledCostsPrecision(string warehouse)
         {
             int objectCount = this.RolledCostPrecision.Count;
@@ -343,6 +313,51 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
             {
                 this.RolledCostPrecision.SetCurrentLine(i);
                 if (this.RolledCostPrecision.U_WhsCode == warehouse)
+                {
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        private bool RoutingExistsInRolledCostsPrecision(string warehouse, string routing)
+        {
+            int objectCount = this.RolledCostPrecision.Count;
+            for (int i = 0; i < objectCount; i++)
+            {
+                this.RolledCostPrecision.SetCurrentLine(i);
+                if (this.RolledCostPrecision.U_WhsCode == warehouse && this.RolledCostPrecision.U_RtgCode == routing)
+                {
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        private bool CoproductExistsInWarehouse(string warehouse, string itemCode)
+        {
+            int objectCount = this.Coproducts.Count;
+            for (int i = 0; i < objectCount; i++)
+            {
+                this.Coproducts.SetCurrentLine(i);
+                if (this.Coproducts.U_WhsCode == warehouse && this.Coproducts.U_ItemCode == itemCode)
+                {
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        private bool ScrapExistsInWarehouse(string warehouse, string itemCode)
+        {
+            int objectCount = this.Scrap.Count;
+            for (int i = 0; i < objectCount; i++)
+            {
+                this.Scrap.SetCurrentLine(i);
+                if (this.Scrap.U_WhsCode == warehouse && this.Scrap.U_ItemCode == itemCode)
                 {
                     return true;
                 }
