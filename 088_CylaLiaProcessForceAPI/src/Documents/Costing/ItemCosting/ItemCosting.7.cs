@@ -118,7 +118,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ItemCosting
 
         public void RecalculateRolledCosts(List<string> warehouses)
         {
-            var chosenWarehouses = warehouses;
+            var chosenWarehouses = warehouses ?? new List<string>();
             if (this.IsItemCostManagedPerWarehouse && (chosenWarehouses == null || chosenWarehouses.Count == 0))
                 return;
 
