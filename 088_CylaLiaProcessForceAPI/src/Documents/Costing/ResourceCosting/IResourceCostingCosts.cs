@@ -8,7 +8,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.ResourceCosting
     /// <summary>
     /// Cost rows of a resource, each with an hourly rate and fixed and variable overheads.
     /// </summary>
-    [AppEngineUDOChildBean(ObjectCode = "CT_PF_RCT1_CODE")]
+    [AppEngineUDOChildBean(ObjectCode = "CT_PF_RCT1")]
     public interface IResourceCostingCosts : IUDOChildBean, IEnumerable<IResourceCostingCosts>
     {
         [AppEnginePropertyIgnore]
