@@ -305,7 +305,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Restoration
                         continue;
                     }
 
-                    ItemCosting = UdoFactoryClass.CreateDocument(Token, ObjectTypes.ItemCosting);
+                    ItemCosting = UdoFactoryClass.CreateDocument(Token, ObjectTypes.ItemCosting) as IItemCosting;
 
                     if (ItemCosting.GetByKey(Code) != 0)
                     {
@@ -347,14 +347,15 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Restoration
             }
             catch (Exception ex)
             {
-                // All phases share one transaction. On failure the user chooses whether to keep
-                // the partial work (Yes, button 1, commits) or discard it. The prompt shows the
-                // position and count of the phase that was running.
+                // All phases share one transaction. On failure on a UI connection the user chooses
+                // whether to keep the partial work (Yes, button 1, commits) or discard it; other
+                // connections discard it. The prompt shows the position and count of the phase
+                // that was running.
                 if (TransactionIsStarted && ConnectionHolder.InTransaction(Token))
                 {
                     if (!recordsWereAdded)
                     {
-                        if (ConnectionHolder.Application.MessageBox(
+                        if (ConnectionHolder.ConType == ConnectionType.UIDI && ConnectionHolder.Application.MessageBox(
                             string.Format(Translation.GetTranslatedMessage("CT_PF_ItemCostingRestoreErrorCommitOrRollback"), loopIndex, loopMax),
                             1,
                             Translation.GetTranslatedMessage("Yes"),
@@ -370,7 +371,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Restoration
                     }
                     else
                     {
-                        if (ConnectionHolder.Application.MessageBox(
+                        if (ConnectionHolder.ConType == ConnectionType.UIDI && ConnectionHolder.Application.MessageBox(
                             string.Format(Translation.GetTranslatedMessage("CT_PF_ItemCostingRestoreErrorCommitOrRollbackPrecision"), loopIndex, loopMax),
                             1,
                             Translation.GetTranslatedMessage("Yes"),
