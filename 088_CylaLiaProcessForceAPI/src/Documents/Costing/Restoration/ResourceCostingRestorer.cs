@@ -121,7 +121,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Restoration
                     // currentCount already includes the record that failed. Answering Yes (button
                     // 1) commits the records added so far, and any other answer rolls them all
                     // back.
-                    if (ConnectionHolder.Application.MessageBox(string.Format(Translation.GetTranslatedMessage("CT_PF_ResourceCostingRestoreErrorCommitOrRollback"), currentCount, totalCount), 1, Translation.GetTranslatedMessage("Yes"),
+                    if (ConnectionHolder.ConType == ConnectionType.UIDI && ConnectionHolder.Application.MessageBox(string.Format(Translation.GetTranslatedMessage("CT_PF_ResourceCostingRestoreErrorCommitOrRollback"), currentCount, totalCount), 1, Translation.GetTranslatedMessage("Yes"),
                         Translation.GetTranslatedMessage("No"), "") == 1)
                         ConnectionHolder.EndTransaction(Token, SAPbobsCOM.BoWfTransOpt.wf_Commit);
                     else
