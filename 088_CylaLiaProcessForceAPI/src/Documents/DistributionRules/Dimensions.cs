@@ -44,11 +44,11 @@ namespace CylaLia.ProcessForce.API.Documents.DistributionRules
         /// </summary>
         private readonly Dictionary<int, IDimension> dimensions = new Dictionary<int, IDimension>()
                                                                                    {
-                                                                                       {1, new Dimension("U_OcrCode", "U_OcrCode", "Dimension 1", SAPbouiCOM.BoFormItemTypes.it_LINKED_BUTTON, SAPbouiCOM.BoLinkedObject.lf_BusinessPartner)},
-                                                                                       {2, new Dimension("U_OcrCode2", "U_OcrCode2", "Dimension 2", SAPbouiCOM.BoFormItemTypes.it_LINKED_BUTTON, SAPbouiCOM.BoLinkedObject.lf_BusinessPartner)},
-                                                                                       {3, new Dimension("U_OcrCode3", "U_OcrCode3", "Dimension 3", SAPbouiCOM.BoFormItemTypes.it_LINKED_BUTTON, SAPbouiCOM.BoLinkedObject.lf_BusinessPartner)},
-                                                                                       {4, new Dimension("U_OcrCode4", "U_OcrCode4", "Dimension 4", SAPbouiCOM.BoFormItemTypes.it_LINKED_BUTTON, SAPbouiCOM.BoLinkedObject.lf_BusinessPartner)},
-                                                                                       {5, new Dimension("U_OcrCode5", "U_OcrCode5", "Dimension 5", SAPbouiCOM.BoFormItemTypes.it_LINKED_BUTTON, SAPbouiCOM.BoLinkedObject.lf_BusinessPartner)}
+                                                                                       {1, new Dimension("U_OcrCode", "U_OcrCode", "Dimension 1", SAPbouiCOM.BoFormItemTypes.it_LINKED_BUTTON, SAPbouiCOM.BoLinkedObject.lf_LoadingFactors)},
+                                                                                       {2, new Dimension("U_OcrCode2", "U_OcrCode2", "Dimension 2", SAPbouiCOM.BoFormItemTypes.it_LINKED_BUTTON, SAPbouiCOM.BoLinkedObject.lf_LoadingFactors)},
+                                                                                       {3, new Dimension("U_OcrCode3", "U_OcrCode3", "Dimension 3", SAPbouiCOM.BoFormItemTypes.it_LINKED_BUTTON, SAPbouiCOM.BoLinkedObject.lf_LoadingFactors)},
+                                                                                       {4, new Dimension("U_OcrCode4", "U_OcrCode4", "Dimension 4", SAPbouiCOM.BoFormItemTypes.it_LINKED_BUTTON, SAPbouiCOM.BoLinkedObject.lf_LoadingFactors)},
+                                                                                       {5, new Dimension("U_OcrCode5", "U_OcrCode5", "Dimension 5", SAPbouiCOM.BoFormItemTypes.it_LINKED_BUTTON, SAPbouiCOM.BoLinkedObject.lf_LoadingFactors)}
                                                                                    };
         public Dictionary<int, IDimension> DimensionsList
         {
@@ -64,7 +64,7 @@ namespace CylaLia.ProcessForce.API.Documents.DistributionRules
         /// <summary>
         /// The table column code is null because this column is not bound to a table field.
         /// </summary>
-        private IDimension dimension = new Dimension(null, "OcrCodeDS", "Distribution Rules", SAPbouiCOM.BoFormItemTypes.it_LINKED_BUTTON, SAPbouiCOM.BoLinkedObject.lf_BusinessPartner);
+        private IDimension dimension = new Dimension(null, "OcrCodeDS", "Distribution Rules", SAPbouiCOM.BoFormItemTypes.it_LINKED_BUTTON, SAPbouiCOM.BoLinkedObject.lf_LoadingFactors);
         public IDimension UDSColumn
         {
             get
