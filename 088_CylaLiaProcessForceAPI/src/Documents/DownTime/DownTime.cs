@@ -162,7 +162,7 @@ namespace CylaLia.ProcessForce.API.Documents.DownTime
             ValidateStartDate();
       
             prevoiusStatus = GetCurrentStatus();
-            return base.BeforeAdd();
+            return base.BeforeUpdate();
         }
         /// <summary>
         /// Pauses open time registrations on this resource after a successful save. No error raised
