@@ -149,10 +149,14 @@ namespace CylaLia.ProcessForce.API.Documents.DraftDocumentAuthorization.Manager
                 // The transfer is added only inside a transaction, so the check goes through the
                 // full posting logic without leaving a posted document.
                 StartTransaction(Token);
-                int statusCode = document.Add();
-                // A successful Add is rolled back right away, so validation never leaves a stock
+                int statusCode;
+                // The Add is always rolled back right away, so validation never leaves a stock
                 // movement behind. The method returns true only when Add returned 0.
-                if (statusCode == 0)
+                try
+                {
+                    statusCode = document.Add();
+                }
+                finally
                 {
                     RollbackTransaction(Token);   // ROLLBACK.
                 }
