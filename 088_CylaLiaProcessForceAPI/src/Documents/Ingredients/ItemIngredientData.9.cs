@@ -165,7 +165,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
 				{
 					IItemIngredientData iidata = Core.Factory.UdoFactoryClass.CreateDocument(Token, ObjectTypes.ItemIngredientData) as IItemIngredientData;
 					iidata.GetByCodeAndRevision(item.U_ItemCode, item.U_Revision);
-					kcal += iidata.U_KCal;
+					kcal += item.U_Quantity * iidata.U_KCal;
 					for (int i = 0; i < iidata.Ingredients.Count; i++)
 					{
 						iidata.Ingredients.SetCurrentLine(i);
