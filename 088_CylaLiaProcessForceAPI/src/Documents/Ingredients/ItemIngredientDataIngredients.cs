@@ -308,7 +308,7 @@ namespace CylaLia.ProcessForce.API.Documents.Ingredients
             List_DynamicFields.Add("UoM", "IgdUoM");
             List_DynamicFields.Add("Remarks", "IgdRmks");
             List_DynamicFields.Add("CategoryCode", "IgdCatCode");
-            List_DynamicFields.Add("CategotyDescription", "IgdCatDesc");
+            List_DynamicFields.Add("CategoryDescription", "IgdCatDesc");
 
             // Allergen copying depends on this subscription, so it only happens for rows that went
             // through InitChild.
