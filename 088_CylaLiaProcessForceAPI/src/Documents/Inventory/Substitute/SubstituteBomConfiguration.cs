@@ -141,7 +141,7 @@ namespace CylaLia.ProcessForce.API.Documents.Inventory.Substitute
             {
                 // With substitution disabled the ratio is not checked; otherwise it must be above
                 // zero, so a ratio of 0 leaves the row incomplete.
-                return (U_DisableSubs == YesNoType.No || U_Ratio > 0);
+                return (U_DisableSubs == YesNoType.Yes || U_Ratio > 0);
             }
 
             return false;
