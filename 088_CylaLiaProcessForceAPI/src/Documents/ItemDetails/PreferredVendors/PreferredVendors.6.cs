@@ -60,9 +60,9 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails.PreferredVendors
 
                 biObject.GetByKey(this.U_ItemCode);
 
-                // Each pass deletes line 0, so the list empties front to back. Count is read again
-                // on every pass while it shrinks.
-                for (int i = 0; i <= biObject.PreferredVendors.Count; i++)
+                // Each pass deletes line 0, so the list empties front to back. Count is read once
+                // before the first pass, so every line is removed.
+                for (int i = biObject.PreferredVendors.Count - 1; i >= 0; i--)
                 {
                     biObject.PreferredVendors.SetCurrentLine(0);
                     biObject.PreferredVendors.Delete();
