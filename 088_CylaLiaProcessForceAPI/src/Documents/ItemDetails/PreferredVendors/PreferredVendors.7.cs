@@ -85,8 +85,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails.PreferredVendors
                 foreach (var filledRow in filledRows)
                 {
                     // Rows that repeat the same vendor and the same period are rejected here. The
-                    // strict comparisons below never flag a row against an identical one,
-                    // including itself.
+                    // comparisons below skip the row itself.
                     if (filledRows.Where(x => x.U_VendorCode == filledRow.U_VendorCode && x.U_StartDate == filledRow.U_StartDate && x.U_EndDate == filledRow.U_EndDate).Count() > 1)
                     {
                         throw new UDOException(Translation.GetTranslatedMessage("CT_PF_PreferredVendors_UDO_ThereAreRowsWithIdenticalPeriodsAndVendorError", filledRow.U_VendorCode, filledRow.U_StartDate.ToString("yyyy-MM-dd"), filledRow.U_EndDate.ToString("yyyy-MM-dd")), UDOCode);
@@ -97,10 +96,14 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails.PreferredVendors
                         //Next we will check if there are any intersections on vendors (vendors cannot have different percenatages for the same period)
                         foreach (var row in sameSupplierRows)
                         {
-                            // This check and the next one catch one period lying strictly inside
+                            if (row.U_LineNum == filledRow.U_LineNum)
+                            {
+                                continue;
+                            }
+                            // This check and the next one catch one period lying inside
                             // another of the same vendor. The first reports the outer row, the
                             // second the inner one.
-                            if (row.U_StartDate < filledRow.U_StartDate && filledRow.U_EndDate < row.U_EndDate)
+                            if (row.U_StartDate <= filledRow.U_StartDate && filledRow.U_EndDate <= row.U_EndDate)
                             {
                                 throw new UDOException(Translation.GetTranslatedMessage("CT_PF_PreferredVendors_UDO_ThereIsAtLeastOneRowThatCoversTheVendorRowError"
                                                                                         , filledRow.U_VendorCode
@@ -109,7 +112,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails.PreferredVendors
                                                                                         , row.U_StartDate.ToString("yyyy-MM-dd")
                                                                                         , row.U_EndDate.ToString("yyyy-MM-dd")), UDOCode);
                             }
-                            if (filledRow.U_StartDate < row.U_StartDate && row.U_EndDate < filledRow.U_EndDate)
+                            if (filledRow.U_StartDate <= row.U_StartDate && row.U_EndDate <= filledRow.U_EndDate)
                             {
                                 throw new UDOException(Translation.GetTranslatedMessage("CT_PF_PreferredVendors_UDO_ThereIsAtLeastOneAbsorbedRowForVendorError"
                                                                                          , filledRow.U_VendorCode
@@ -120,7 +123,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails.PreferredVendors
                             }
                             // Partial overlap where the filled row starts first. For example,
                             // 01-01..01-20 against 01-10..01-31 is rejected.
-                            if (filledRow.U_StartDate < row.U_StartDate && filledRow.U_EndDate > row.U_StartDate && filledRow.U_EndDate < row.U_EndDate)
+                            if (filledRow.U_StartDate < row.U_StartDate && filledRow.U_EndDate >= row.U_StartDate && filledRow.U_EndDate < row.U_EndDate)
                             {
                                 throw new UDOException(Translation.GetTranslatedMessage("CT_PF_PreferredVendors_UDO_ThereIsAtLeastOneRowForVendorWithPartiallyCoveredPeriodError"
                                                                                          , filledRow.U_VendorCode
@@ -131,7 +134,7 @@ namespace CylaLia.ProcessForce.API.Documents.ItemDetails.PreferredVendors
                             }
                             // This is the mirror case, so the message lists the earlier row's
                             // dates first.
-                            if (row.U_StartDate < filledRow.U_StartDate && row.U_EndDate > filledRow.U_StartDate && row.U_EndDate < filledRow.U_EndDate)
+                            if (row.U_StartDate < filledRow.U_StartDate && row.U_EndDate >= filledRow.U_StartDate && row.U_EndDate < filledRow.U_EndDate)
                             {
                                 throw new UDOException(Translation.GetTranslatedMessage("CT_PF_PreferredVendors_UDO_ThereIsAtLeastOneRowForVendorWithPartiallyCoveredPeriodError"
                                                                                         , filledRow.U_VendorCode
