@@ -68,9 +68,9 @@ namespace CylaLia.ProcessForce.API.Documents.LicencePlate
         public string U_LplCode
         {
             // Yields the last eight characters of Code, e.g. "PLATE-0012345678" gives "12345678";
-            // a null or empty Code gives an empty string. A non-empty Code must have at least
-            // eight characters, or Substring throws.
-            get { return string.IsNullOrEmpty(this.Code) ? string.Empty : new string((new string((this.Code).Reverse().ToArray())).Substring(0, 8).Reverse().ToArray()); }
+            // a null or empty Code gives an empty string. A Code shorter than eight characters
+            // is returned whole.
+            get { return string.IsNullOrEmpty(this.Code) ? string.Empty : new string((new string((this.Code).Reverse().ToArray())).Substring(0, Math.Min(8, this.Code.Length)).Reverse().ToArray()); }
         }
 
         public string U_Name
