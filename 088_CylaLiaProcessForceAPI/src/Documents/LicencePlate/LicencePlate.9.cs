@@ -66,7 +66,7 @@ namespace CylaLia.ProcessForce.API.Documents.LicencePlate
                 item.U_QtyLeft = 0;
             }
             foreach (var item in from p in Items
-                                 where p.U_MngType == "S"
+                                 where p.U_MngType == "SerialNumbers"
                                        && !string.IsNullOrEmpty(p.U_ItemCode)
                                  select p)
             {
