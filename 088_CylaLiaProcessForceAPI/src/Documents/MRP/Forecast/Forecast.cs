@@ -186,16 +186,16 @@ namespace CylaLia.ProcessForce.API.Documents.MRP.Forecast
             }
 
             // A date counts as unset when it is DateTime.MinValue, DateTime.MaxValue, or its
-            // default string form starts with 1899-12-30. Each case raises the same "not defined"
+            // date is 1899-12-30. Each case raises the same "not defined"
             // error.
             if(U_StartDate == DateTime.MinValue || U_StartDate == DateTime.MaxValue
-                || U_StartDate.ToString().Substring(0,10) == "1899-12-30")
+                || U_StartDate.Date == new DateTime(1899, 12, 30))
             {
                 throw new UDOException(Translation.GetTranslatedMessage("CT_PF_Forecast_StartDateIsNotDefined"), UDOCode);
             }
 
             if(U_EndDate == DateTime.MinValue || U_EndDate == DateTime.MaxValue
-                || U_EndDate.ToString().Substring(0, 10) == "1899-12-30")
+                || U_EndDate.Date == new DateTime(1899, 12, 30))
             {
                 throw new UDOException(Translation.GetTranslatedMessage("CT_PF_Forecast_EndDateIsNotDefined"), UDOCode);
             }
