@@ -179,7 +179,7 @@ namespace CylaLia.ProcessForce.API.Documents.MRPOrderRecomendations
                         mr.U_ChildDocEntry = recordSet.Fields.Item("U_BaseDocEntry").Value;
                         mr.U_ChildLineNum = recordSet.Fields.Item("ChildLineNum").Value;
                         mr.U_ChildType = recordSet.Fields.Item("U_ItemType").Value;
-                        mr.Add();
+                        if (mr.Add() != 0) throw new Exception(ConnectionHolder.GetCompany(Token).GetLastErrorDescription());
                         recordSet.MoveNext();
                     }
                 }
@@ -200,7 +200,7 @@ namespace CylaLia.ProcessForce.API.Documents.MRPOrderRecomendations
                     mr.U_ChildDocEntry = createdDocEntry;
                     mr.U_ChildLineNum = childLineNum;
                     mr.U_ChildType = childType;
-                    mr.Add();
+                    if (mr.Add() != 0) throw new Exception(ConnectionHolder.GetCompany(Token).GetLastErrorDescription());
                     recordSet.MoveNext();
                 }
             }
