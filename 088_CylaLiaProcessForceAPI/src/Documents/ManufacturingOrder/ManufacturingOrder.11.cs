@@ -61,8 +61,9 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             {
                 // For external production the subcontractor is the business partner
                 // (OITM.CardCode) of the first subreceipt line that has an item code.
-                var ItemCode = billOfMaterials.Items.Where(p => p.U_SubRecepitItem == YesNoType.Yes && !string.IsNullOrEmpty(p.U_ItemCode)).FirstOrDefault().U_ItemCode;
-                U_SubcontractorCode = QueryManager.ExecuteSimpleQuery<string>(Token, "OITM", "CardCode", "ItemCode", ItemCode);
+                var ItemCode = billOfMaterials.Items.Where(p => p.U_SubRecepitItem == YesNoType.Yes && !string.IsNullOrEmpty(p.U_ItemCode)).FirstOrDefault()?.U_ItemCode;
+                if (ItemCode != null)
+                    U_SubcontractorCode = QueryManager.ExecuteSimpleQuery<string>(Token, "OITM", "CardCode", "ItemCode", ItemCode);
             }
             else
                 U_SubcontractorCode = billOfMaterials.U_BpCode;
