@@ -69,7 +69,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                                 }
                             }
 
-                            else if (model.relationsToBeCreated[i].relation.U_ParentDocEntry <= 0 && model.relationsToBeCreated[i].relation.U_ParentDocEntry <= 0)
+                            else if (model.relationsToBeCreated[i].relation.U_ParentDocEntry <= 0 && model.relationsToBeCreated[i].parent.DocEntry <= 0)
                             {
                                 model.relationsToBeCreated[i].parent.Add();
                                 model.relationsToBeCreated[i].relation.U_ParentLineNum = model.relationsToBeCreated[i].parent.Items.Where(a => a.U_BaseLine == model.relationsToBeCreated[i].relation.U_ParentLineNum).First().U_LineNum;
