@@ -55,9 +55,9 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                         var rtgcode = RoutingOperationResources.U_RtgCode;
                         var rtgopr = RoutingOperationResources.U_RtgOprCode;
                         var rsccode = RoutingOperationResources.U_RscCode;
-                        // Throws when exactly one line in the same routing and operation has this
+                        // Throws when any line in the same routing and operation has this
                         // resource as its U_MachineCode.
-                        if (RoutingOperationResources.Count(p => rtgcode == p.U_RtgCode && p.U_RtgOprCode == rtgopr && p.U_MachineCode == rsccode) == 1)
+                        if (RoutingOperationResources.Count(p => rtgcode == p.U_RtgCode && p.U_RtgOprCode == rtgopr && p.U_MachineCode == rsccode) > 0)
                             throw new UDOException(Translation.GetTranslatedMessage("CT_PF_ResourceRelatedTool"), "MOR");
                     }
                     break;
@@ -79,22 +79,21 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                     //properties
                     var opr = RoutingOperationProperties.Where(p => p.U_OprCode == OprCode && p.U_RtgOprCode == RtgOprCode)
                         .Select(p => ((ManufacturingOrderRoutingOperationProperties)p).CurrentPos);
-                    opr.Reverse();
+                    opr = opr.OrderByDescending(p => p).ToList();
                     foreach (int pos in opr)
                         RoutingOperationProperties.DelRowAtPos(pos);
 
                     //resources
                     var res = RoutingOperationResources.Where(p => p.U_OprCode == OprCode && p.U_RtgOprCode == RtgOprCode)
                        .OrderByDescending(p => p.U_RscType)
-                        .Select(p => ((ManufacturingOrderRoutingOperationResources)p).CurrentPos);
-                    res.Reverse();
-                    foreach (int pos in res)
-                        RoutingOperationResources.DelRowAtPos(pos);
+                        .Select(p => (ManufacturingOrderRoutingOperationResources)p).ToList();
+                    foreach (var rsc in res)
+                        RoutingOperationResources.DelRowAtPos(rsc.CurrentPos);
                     //resourceprops
 
                     var resp = RoutingOperationResourceProperties.Where(p => p.U_OprCode == OprCode && p.U_RtgOprCode == RtgOprCode)
                         .Select(p => ((ManufacturingOrderRoutingOperationResourceProperties)p).CurrentPos);
-                    resp.Reverse();
+                    resp = resp.OrderByDescending(p => p).ToList();
 
                     foreach (int pos in resp)
                         RoutingOperationResourceProperties.DelRowAtPos(pos);
@@ -102,14 +101,14 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                     // input output
                     var plr = RoutingOperationInputOutput.Where(p => p.U_RtgOprCode == RtgOprCode && p.U_OprCode == OprCode)
                         .Select(p => ((ManufacturingOrderRoutingOperationInputOutput)p).CurrentPos);
-                    plr.Reverse();
+                    plr = plr.OrderByDescending(p => p).ToList();
                     foreach (int pos in plr)
                         RoutingOperationInputOutput.DelRowAtPos(pos);
                     //input output props
 
                     var piop = RoutingOperationInputOutputProperties.Where(p => p.U_RtgOprCode == RtgOprCode && p.U_OprCode == OprCode)
                     .Select(p => ((ManufacturingOrderRoutingOperationInputOutputProperties)p).CurrentPos);
-                    piop.Reverse();
+                    piop = piop.OrderByDescending(p => p).ToList();
                     foreach (int pos in piop)
                         RoutingOperationInputOutputProperties.DelRowAtPos(pos);
 
