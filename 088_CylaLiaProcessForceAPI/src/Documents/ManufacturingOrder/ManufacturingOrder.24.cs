@@ -130,7 +130,7 @@ private void CopyRoutingOperationsChild(IBillOfMaterial bom, string routingCode)
                                 RoutingOperationInputOutput.U_ItemCode = phantom.U_ItemCode;
                                 RoutingOperationInputOutput.U_ItemType = ManufacturingComponentType.Phantom;
                                 RoutingOperationInputOutput.U_OprCode = operation.U_OprCode;
-                                RoutingOperationInputOutput.U_RtgOprCode = routingsOperationCodeList[operation.U_LineNum];
+                                RoutingOperationInputOutput.U_RtgOprCode = customOperationCode;
                                 RoutingOperationInputOutput.U_InTimeCalc = YesNoType.Yes;
                                 RoutingOperationInputOutput.Add();
                             }
