@@ -111,8 +111,11 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                 qmanager.SetSimpleWhereFields("U_RscCode");
                 using (var rs = qmanager.ExecuteSimpleParameters(this.Token, QueryManager.GenerateSqlInStatment(resourceCodes)))
                 {
-                    if (rs.RecordCount > 0)
+                    for (var ix = 0; ix < rs.RecordCount && status != "U"; ix++)
+                    {
                         status = rs.Fields.Item(0).Value;
+                        rs.MoveNext();
+                    }
                 }
                 if (!string.IsNullOrEmpty(status) && status == "U")
                     throw new UDOException(Translation.GetTranslatedMessage("CT_PF_InactiveResource", status), UDOCode);
