@@ -121,8 +121,8 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                 if (ItemPhantomBom(item))
                 { 
                     var revision = item.U_Revision;
-                    string.IsNullOrEmpty(revision);
-                    RevisionIsValidForPhantomBom(revision, itemCode);
+                    if (string.IsNullOrEmpty(revision) || !RevisionIsValidForPhantomBom(revision, itemCode))
+                        throw new UDOException(Translation.GetTranslatedMessage("CT_PF_RevisionNotExists", revision, itemCode), UDOCode);
                     
                     MovePhantomItemToWipItems(item);
                     
@@ -141,7 +141,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                 ++row;
             }
 
-            foreach (int r in toRemove) Items.DelRowAtPos(r);
+            foreach (int r in toRemove.OrderByDescending(x => x)) Items.DelRowAtPos(r);
         }
 
         private void MovePhantomItemToWipItems(IManufacturingOrderItems item)
