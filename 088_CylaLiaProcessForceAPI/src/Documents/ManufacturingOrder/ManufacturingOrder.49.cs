@@ -136,6 +136,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                     #region event DATA!!!
                     if (!afterDataEvent)
                     {
+                        FormModeChange(form);
                         List<String> lst = new List<String>();
                         if (!uids.ContainsKey(form.UniqueID)) uids.Add(form.UniqueID, lst);
                         foreach (Item item in form.Items)
