@@ -31,9 +31,8 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             dynamic validTo = rs.Fields.Item("U_ValidTo").Value;
             if (validTo.GetType() != typeof(DateTime))
                 return true;
-            // ToLocalTime treats a value of Unspecified kind as UTC, so the company date is
-            // shifted before it is compared.
-            DateTime companyDate = ConnectionHolder.GetCompanyDate(Token).ToLocalTime();
+            // The company date is compared as returned, with no time zone conversion.
+            DateTime companyDate = ConnectionHolder.GetCompanyDate(Token);
             // An OLE Automation date of 0 marks an empty bound, so that bound is not checked.
             // Comparisons include the time of day, and a start equal to the company date passes.
             if (validFrom.ToOADate() != 0 && validFrom.CompareTo(companyDate) > 0)
