@@ -160,7 +160,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                             var ops = op.Sucessors.Where(p => ((ManufacturingOrderRoutingOperations)p).U_TotalSeconds > TimeSpan.Zero).ToArray();
                             if (ops.Any())
                             {
-                                var successorsMinStartDate = ops.Max(p => p.Start);
+                                var successorsMinStartDate = ops.Min(p => p.Start);
 
                                 op.U_OperStartTime = successorsMinStartDate;
                                 op.U_OperStartDate = successorsMinStartDate;
