@@ -240,7 +240,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder {
         /// </summary>
         public override bool BeforeUpdate() {
             SetRatio();
-            return base.BeforeAdd();
+            return base.BeforeUpdate();
         }
 
         private void SetRatio() {
@@ -263,9 +263,9 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder {
             // gives a ratio of 0.4 and, with a full quantity of 50, a quantity of 20.
             if (sumRatio < minValue || sumRatio > maxValue) {
                 decimal quantity = 0;
-                decimal Ratio = Decimal.One - sumRatio;
-                // The remainder exceeds 1 only when the sum is negative. It is below 0 when the
-                // sum is over 1, e.g. 1.3 gives -0.3, clamped to a ratio and quantity of 0.
+                decimal Ratio = Decimal.One - (sumRatio - (decimal)U_Ratio);
+                // The remainder exceeds 1 only when the other lines sum to less than 0. It is below 0
+                // when they sum to over 1, e.g. 1.3 gives -0.3, clamped to a ratio and quantity of 0.
                 if (Ratio > 1) {
                     Ratio = 1;
                 }
