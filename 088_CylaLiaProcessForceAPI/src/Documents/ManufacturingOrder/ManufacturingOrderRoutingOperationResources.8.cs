@@ -100,7 +100,10 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             // Any lookup result other than 0 cancels the change. cPos keeps -1 when bom was
             // already loaded, so that case also sets cancel.
             if (cPos != 0)
+            {
                 cancel = true;
+                return;
+            }
 
             var indexesToDelete =
                 MOR.RoutingOperationResourceProperties.Where(
@@ -332,9 +335,9 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                 }
                 else
                 {
-                    // Times, rates, dimensions and the resource count come from the first BOM row
-                    // of the operation, whichever resource it holds.
-                    var bomRecord = routingOpertaionRecors.First();
+                    // Times, rates, dimensions and the resource count come from the BOM row of the
+                    // operation that holds the new code, or else from its first row.
+                    var bomRecord = routingOpertaionRecors.FirstOrDefault(p => p.U_RscCode == U_RscCode) ?? routingOpertaionRecors.First();
                     // Costs always come from the resource costing for the new code, never from the
                     // BOM row.
                     U_QTimeCost = costs.QueueCost.HourRate;
@@ -376,7 +379,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                         try
                         {
                             UDFItems.Item(udfName).Value =
-                                routingOpertaionRecors.First().UDFItems.Item(udfName).Value;
+                                bomRecord.UDFItems.Item(udfName).Value;
                         }
                         catch { }
                     }
