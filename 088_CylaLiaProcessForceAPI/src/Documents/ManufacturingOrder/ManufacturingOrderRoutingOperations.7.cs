@@ -94,8 +94,8 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                 // properties use it as their U_RtOpRscCode link.
                 int RSCRTGOPRCODE = 0;
                 var res = operationDoc.OperationResources.Where(orc => orc.U_OprCode == U_OprCode);
-                // This branch is reached only when the operation has no resources for this code.
-                if (!res.Any())
+                // This branch is reached only when the operation has exactly one resource for this code.
+                if (res.Count() == 1)
                 {
                     var tmpRsc = operationDoc.OperationResources.Where(orc => orc.U_OprCode == U_OprCode).First();
                     MOR.RoutingOperationResources.U_OprCode = U_OprCode;
@@ -128,6 +128,9 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                     // The cost tuple groups as the assignments show: Item1 queue, Item2 setup,
                     // Item3 run and Item4 stock, each as time, fixed and variable cost.
                     var resCost = GetRscCost(tmpRsc.U_RscCode);
+                    MOR.RoutingOperationResources.U_QTimeCost = resCost.Item1.Item1;
+                    MOR.RoutingOperationResources.U_QFixedCost = resCost.Item1.Item2;
+                    MOR.RoutingOperationResources.U_QVariableCost = resCost.Item1.Item3;
                     MOR.RoutingOperationResources.U_RTimeCost = resCost.Item3.Item1;
                     MOR.RoutingOperationResources.U_RFixedCost = resCost.Item3.Item2;
                     MOR.RoutingOperationResources.U_RVariableCost = resCost.Item3.Item3;
