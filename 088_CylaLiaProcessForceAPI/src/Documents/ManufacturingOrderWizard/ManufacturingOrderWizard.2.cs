@@ -154,11 +154,12 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
             {
                 SetProgress(GetActualProgressValue() + 1);
                 IManufacturingOrder mor;
-                IManufacturingOrder actualItemCodeMor = UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
+                IManufacturingOrder actualItemCodeMor = subWizardOrder.U_Status == MORWizardOrderStatus.Created
+                    ? GetExistingManufacturingOrder(Token, subWizardOrder.U_TargetEntry)
+                    : UdoFactoryClass.CreateDocument(Token, ObjectTypes.ManufacturingOrder);
                 // TryAdd claims the child line atomically. If another path already claimed it,
                 // this parent is only added to the existing order's Parents and its subtree is not
-                // walked again. The order made here is discarded in that case, and also when the
-                // child already exists as a created order.
+                // walked again. The order made here is discarded in that case.
                 if (!includedMors.TryAdd(subWizardOrder.U_LineNum, actualItemCodeMor))
                 {
                     (includedMors[subWizardOrder.U_LineNum] as ManufacturingOrder.ManufacturingOrder).Parents.Add(parentMor);
@@ -166,7 +167,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
                 }
                 if (subWizardOrder.U_Status == MORWizardOrderStatus.Created)
                 {
-                    mor = GetExistingManufacturingOrder(Token, subWizardOrder.U_TargetEntry);
+                    mor = actualItemCodeMor;
                 }
                 else
                 {
