@@ -258,12 +258,11 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
                     var qty = setRecalculatedQty ? node.RecalculatedQuantity : node.QuantityFromTechnology;
                     while (qty > 0)
                     {
-                        var sourceNode = orderedSourceNodes.FirstOrDefault(os => os.RecalculatedQuantity - os.ConsumedQty > 0);
+                        var sourceNode = orderedSourceNodes.FirstOrDefault(os => os.RecalculatedQuantity - os.ConsumedQty > 0) ?? orderedSourceNodes.LastOrDefault();
 
                         if (sourceNode == null)
                         {
-                            // Reached when no source has open quantity left, for example when no
-                            // source nodes were passed or all their open quantity is below zero.
+                            // Reached only when no source nodes were passed.
                             throw new Exception("No open sources found. Cannot apply recalculated qty to nodes.");
                         }
 
