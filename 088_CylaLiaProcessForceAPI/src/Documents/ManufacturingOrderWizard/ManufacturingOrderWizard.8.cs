@@ -31,11 +31,11 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
             {
                 ManufacturingOrder.ManufacturingOrder parentMor = task as ManufacturingOrder.ManufacturingOrder;
 
-                // The first root's source is kept for later roots as well, because the parameter
-                // is overwritten.
-                if (source == null)
+                // Each root looks up its own source when none is passed.
+                IManufacturingOrderWizardSources rootSource = source;
+                if (rootSource == null)
                 {
-                    source = Sources.First(s => s.Key == parentMor.Key);
+                    rootSource = Sources.First(s => s.Key == parentMor.Key);
                 }
 
                 if (parentMor == null)
@@ -45,14 +45,14 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
 
                 MOWizardNode treeRoot = new MOWizardNode()
                 {
-                    Code = source.Code,
-                    LineNum = source.U_LineNum,
+                    Code = rootSource.Code,
+                    LineNum = rootSource.U_LineNum,
                     Key = parentMor.Key,
                     MOR = parentMor,
                     Level = task.Level,
                     ItemCode = parentMor.U_ItemCode,
                     RevCode = parentMor.U_Revision,
-                    WarehouseCode = source.U_WhsCode,
+                    WarehouseCode = rootSource.U_WhsCode,
                     CalculatedQty = parentMor.U_Quantity
                 };
 
@@ -323,7 +323,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
         /// <summary>
         /// Walks up the chain of consumers from a zero-quantity order until one with quantity above
         /// zero is found. It returns that order and sets lineNum to the order's item line for the
-        /// starting order's item and revision. lineNum stays -1 when no such order is found.
+        /// item and revision of the order it directly consumes. lineNum stays -1 when no such order is found.
         /// </summary>
         private IManufacturingOrder GetIndirectParent(IManufacturingOrder mor, List<IManufacturingOrder> listOfAllMors, out int lineNum)
         {
@@ -334,17 +334,17 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
             {
                 var currentMor = queue.Dequeue();
 
-                // First throws when no order consumes currentMor, so reaching a top order with no
-                // quantity ends in an exception, not the null branch.
+                // FirstOrDefault gives null when no order consumes currentMor, so reaching a top
+                // order with no quantity returns that order through the null branch.
                 var parMor = listOfAllMors
-                .First(m => (m as IManufacturingOrderTask).Predacessor.Contains(currentMor as IManufacturingOrderTask));
+                .FirstOrDefault(m => (m as IManufacturingOrderTask).Predacessor.Contains(currentMor as IManufacturingOrderTask));
                 if (parMor == null)
                 {
                     return currentMor;
                 }
                 else if (parMor != null && parMor.U_Quantity > 0)
                 {
-                    lineNum = parMor.Items.First(itm => itm.U_ItemCode == mor.U_ItemCode && itm.U_Revision == mor.U_Revision).U_LineNum;
+                    lineNum = parMor.Items.First(itm => itm.U_ItemCode == currentMor.U_ItemCode && itm.U_Revision == currentMor.U_Revision).U_LineNum;
                     return parMor;
                 }
 
