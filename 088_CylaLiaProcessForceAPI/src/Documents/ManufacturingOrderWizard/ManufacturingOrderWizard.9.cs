@@ -293,7 +293,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
                                 ItemCode = childSourceTyped.U_ItemCode,
                                 RevCode = childSourceTyped.U_Revision,
                                 WarehouseCode = childSourceTyped.U_WhsCode,
-                                Level = initialNode.Level + 1,
+                                Level = currentParentNode.Level + 1,
                                 LineNum = childSourceTyped.U_LineNum,
                                 OriginalQuantity = childSourceTyped.U_BaseInventoryQty,
                                 RecalculatedQuantity = childSourceTyped.U_SelectedInvQty
