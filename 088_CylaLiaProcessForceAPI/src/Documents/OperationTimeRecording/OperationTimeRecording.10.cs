@@ -168,6 +168,10 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
                         }
                     }
                 }
+                if (!InTrans)
+                {
+                    ConnectionHolder.EndTransaction(Token, BoWfTransOpt.wf_Commit);
+                }
             }
             catch (Exception e)
             {
@@ -203,7 +207,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
                     foreach (var lin in morLine.Lines)
                     {
                         var rsc = mor.RoutingOperationResources.FirstOrDefault(p => p.U_LineNum == lin.U_BaseLineNum);
-                        if (!routingOperationStatus.ContainsKey(rsc.U_RtgOprCode))
+                        if (rsc != null && !routingOperationStatus.ContainsKey(rsc.U_RtgOprCode))
                         {
                             routingOperationStatus.Add(rsc.U_RtgOprCode, lin.OperationStatus);
                         }
