@@ -90,10 +90,10 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
                 var tp = results.FirstOrDefault(p => p.Item1 == item.U_BaseEntry && p.Item2 == item.U_BaseLineNum);
                 // Keeps only tasks the query returned, that some line marks for closing, and whose
                 // U_Active is "Y" in any letter case. Because of the close condition, Item3 in the
-                // returned list is always true.
+                // returned list is always false, so the task is made inactive.
                 if (tp != null && item.CLoseTask && tp.Item3.Equals("Y", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    lst.Add(new Tuple<int, int, bool>(item.U_BaseEntry, item.U_BaseLineNum, item.CLoseTask));
+                    lst.Add(new Tuple<int, int, bool>(item.U_BaseEntry, item.U_BaseLineNum, !item.CLoseTask));
                 }
             }
             return lst;

@@ -189,7 +189,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
                     if ((line.Close && morMergeCompleteness.Item3.Equals("Y", StringComparison.InvariantCultureIgnoreCase)) ||
                         (!line.Close && morMergeCompleteness.Item3.Equals("N", StringComparison.InvariantCultureIgnoreCase)))
                     {
-                        res.Add(new Tuple<int, int, bool>(line.U_MORDocEntry, line.U_MORLineNum, line.Close));
+                        res.Add(new Tuple<int, int, bool>(line.U_MORDocEntry, line.U_MORLineNum, !line.Close));
                     }
                 }
             }
