@@ -138,6 +138,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
             this.ValidatePositiveTime();
             ValidateCloseTaskField();
             this.ValidatePossibilityRecordOnOperations();
+            CheckNrOfResourcesValue();
             WasTransaction = ConnectionHolder.InTransaction(Token);
             if (!WasTransaction)
             {
@@ -172,7 +173,6 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
             // 50.
             U_JrnlRemark = U_JrnlRemark.Length > 50 ? U_JrnlRemark.Substring(0, 50) : U_JrnlRemark;
             ValidateIfThereIsActiveResourcesOnlyAtMor16();
-            CheckNrOfResourcesValue();
 
             return base.BeforeAdd();
         }
@@ -276,8 +276,8 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
                 if ((Reasons as ChildBeans).IsRowFilled() == false) continue;
 
                 IOperationTimeRecordingLines line = this.Lines.Where(f => f.U_LineNum == this.Reasons.U_BaseLine).FirstOrDefault();
-                IOperationTimeRecordingEmployeeTimeRecords EmployeeTimeRecordLine = this.EmployeeTimeRecords.Where(p => p.U_BaseLine == line.U_LineNum).FirstOrDefault();
                 if (line == null) continue;
+                IOperationTimeRecordingEmployeeTimeRecords EmployeeTimeRecordLine = this.EmployeeTimeRecords.Where(p => p.U_BaseLine == line.U_LineNum).FirstOrDefault();
                 // A reason row is skipped when both its stored and temporary quantities are 0 or
                 // less.
                 if ((this.Reasons.U_Qty <=0) && (((OperationTimeRecordingReasons)this.Reasons).TempQty <= 0)) continue;
@@ -286,7 +286,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
                 // As for lines, a positive temporary quantity takes precedence over U_Qty.
                 if (((OperationTimeRecordingReasons)this.Reasons).TempQty > 0)
                 {
-                    timeQuantityRegistration.U_BaseLine = ((OperationTimeRecordingLines)this.Lines).TempBaseLineNum;
+                    timeQuantityRegistration.U_BaseLine = ((OperationTimeRecordingLines)line).TempBaseLineNum;
                     timeQuantityRegistration.U_Quantity = ((OperationTimeRecordingReasons)this.Reasons).TempQty;
                 }
                 else
@@ -309,17 +309,17 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
                 timeQuantityRegistration.Add();
 
                 //resource
-                if (((OperationTimeRecordingLines)this.Lines).BaseMachineLineNum > 0 || ((OperationTimeRecordingLines)this.Lines).TempBaseMachineLineNum > 0)
+                if (((OperationTimeRecordingLines)line).BaseMachineLineNum > 0 || ((OperationTimeRecordingLines)line).TempBaseMachineLineNum > 0)
                 {
                     timeQuantityRegistration.U_BaseEntry = line.U_BaseEntry;
                     if (((OperationTimeRecordingReasons)this.Reasons).TempQty > 0)
                     {
-                        timeQuantityRegistration.U_BaseLine = ((OperationTimeRecordingLines)this.Lines).TempBaseMachineLineNum;
+                        timeQuantityRegistration.U_BaseLine = ((OperationTimeRecordingLines)line).TempBaseMachineLineNum;
                         timeQuantityRegistration.U_Quantity = ((OperationTimeRecordingReasons)this.Reasons).TempQty;
                     }
                     else
                     {
-                        timeQuantityRegistration.U_BaseLine = ((OperationTimeRecordingLines)this.Lines).BaseMachineLineNum;
+                        timeQuantityRegistration.U_BaseLine = ((OperationTimeRecordingLines)line).BaseMachineLineNum;
                         timeQuantityRegistration.U_Quantity = this.Reasons.U_Qty;
                     }
 
