@@ -46,7 +46,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording {
             // number, operation and resource.
             var item = Lines.GroupBy(p => new { p.U_TimeType, p.U_RscCode, p.U_OprCode, p.U_BaseLineNum, p.U_BaseEntry, p.U_BaseDocNum }).Select(k => new { Key = k.Key, Count = k.Count() }).FirstOrDefault(u => u.Count > 1);
             if (item != null)
-                throw new CannotUnloadAppDomainException(CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_PF_OperTimeRecDuplicatedLinesExc", new object[] { item.Key.U_BaseDocNum, item.Key.U_OprCode, item.Key.U_RscCode }));
+                throw new InvalidOperationException(CylaLia.Core.Translations.Translation.GetTranslatedMessage("CT_PF_OperTimeRecDuplicatedLinesExc", new object[] { item.Key.U_BaseDocNum, item.Key.U_OprCode, item.Key.U_RscCode }));
         }
 
         private void RequiredDate() {
