@@ -76,9 +76,9 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
                     double secondsToSubstract=0;
                     foreach (var exc in resourceCalendar.WorkingHoursExceptions)
                     {
-                        // Only the first clipped period on the exception's date is checked for
+                        // Every clipped period on the exception's date is checked for
                         // overlap.
-                        var result = timePeriods.Where(p => p.startDate.Date == exc.U_Date.Date).FirstOrDefault();
+                        foreach (var result in timePeriods.Where(p => p.startDate.Date == exc.U_Date.Date))
                         if (result != null)
                         {
                             // Rebuilds the exception times on the exception's own date so they can
