@@ -97,7 +97,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
             RaiseEvents = false;
             try
             {
-                U_NetQty = U_ReceiptedQty * U_Yield / 100;
+                U_NetQty = U_ReceiptedQty * (U_Yield == 0.0 ? 100 : U_Yield) / 100;
             }
             finally
             {

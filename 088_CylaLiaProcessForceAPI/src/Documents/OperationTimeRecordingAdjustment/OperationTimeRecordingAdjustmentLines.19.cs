@@ -208,7 +208,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
             {
                 // Net quantity is the received quantity reduced by the yield percentage: received
                 // 100 at yield 90 gives 90.
-                U_NetQty = U_ReceiptedQty * U_Yield / 100;
+                U_NetQty = U_ReceiptedQty * (U_Yield == 0 ? 100 : U_Yield) / 100;
             }
             finally
             {
