@@ -37,9 +37,8 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
             get { return _u_AcctCode; }
             set
             {
-                // A null or empty code is ignored and the previous code stays, so this setter
-                // cannot clear the account code, and no event fires.
-                if (_u_AcctCode != value && !string.IsNullOrEmpty(value))
+                // A null or empty code clears the account code like any other change.
+                if (_u_AcctCode != value)
                 {
                     _u_AcctCode = value;
                     if (acctCodeChangedHandler != null && RaiseEvents)

@@ -61,9 +61,8 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
             get { return _u_acctCode; }
             set
             {
-                // Null or empty is ignored: the old code stays and no event fires, so this setter
-                // cannot clear an account code.
-                if ((_u_acctCode != value) && (!string.IsNullOrEmpty(value)))
+                // A null or empty code clears the account code like any other change.
+                if (_u_acctCode != value)
                 {
                     _u_acctCode = value;
                     if (acctCodeChanged != null && RaiseEvents)
