@@ -149,6 +149,14 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
         }
         void ClearAllRows()
         {
+            for (var i = this.EmployeeTimeRecords.Count - 1; i >= 0; i--)
+            {
+                this.EmployeeTimeRecords.DelRowAtPos(i);
+            }
+            for (var i = this.Reasons.Count - 1; i >= 0; i--)
+            {
+                this.Reasons.DelRowAtPos(i);
+            }
             if (this.Lines.Count > 0)
             {
                 // The loop stops before index 0, so one row always survives. It is then reset
