@@ -578,7 +578,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
                                                         }
                                                     }
 
-                                                    if (timeDifferentialTimeCost > 0)
+                                                    if (timeDifferentialFixedCost > 0)
                                                     {
                                                         journalEntry.Lines.Debit = timeDifferentialFixedCost;
                                                         journalEntry.Lines.Credit = 0;
@@ -633,7 +633,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
                                                             journalEntry.Lines.CostingCode5 = line.U_OcrCode5;
                                                         }
                                                     }
-                                                    if (timeDifferentialTimeCost > 0)
+                                                    if (timeDifferentialFixedCost > 0)
                                                     {
                                                         journalEntry.Lines.Debit = 0;
                                                         journalEntry.Lines.Credit = timeDifferentialFixedCost;
@@ -813,7 +813,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
                                                         }
                                                     }
 
-                                                    if (timeDifferentialTimeCost > 0)
+                                                    if (timeDifferentialVariableCost > 0)
                                                     {
                                                         journalEntry.Lines.Debit = timeDifferentialVariableCost;
                                                         journalEntry.Lines.Credit = 0;
@@ -868,7 +868,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
                                                             journalEntry.Lines.CostingCode5 = line.U_OcrCode5;
                                                         }
                                                     }
-                                                    if (timeDifferentialTimeCost > 0)
+                                                    if (timeDifferentialVariableCost > 0)
                                                     {
                                                         journalEntry.Lines.Debit = 0;
                                                         journalEntry.Lines.Credit = timeDifferentialVariableCost;
