@@ -471,11 +471,16 @@ namespace CylaLia.ProcessForce.API.Documents.OrderlessProductionDocument
                 // Finds the BOM code whose order created this pick line.
                 var g = docentry.FirstOrDefault(p => p.Value == pickLine.U_BaseEntry);
                 var bomcode = g.Key;
-                OrderlessProductionDocumentLines line = Lines.FirstOrDefault(p => p.U_BomCode == bomcode && p.U_MorLine == pickLine.U_BaseLineNo && pickLine.U_BaseRef.Substring(0, 1) == p.U_ItemType) as OrderlessProductionDocumentLines;
+                var matching = Lines.Where(p => p.U_BomCode == bomcode && p.U_MorLine == pickLine.U_BaseLineNo && pickLine.U_BaseRef.Substring(0, 1) == p.U_ItemType).ToList();
+                // When the positive lines span several warehouses, the required line was split per
+                // warehouse, so only the lines of this pick line's warehouse apply.
+                if (matching.Where(p => p.U_Qty > 0).Select(p => p.U_WhsCode).Distinct().Count() > 1 && matching.Any(p => p.U_WhsCode == pickLine.U_DstWhsCode))
+                    matching = matching.Where(p => p.U_WhsCode == pickLine.U_DstWhsCode).ToList();
+                OrderlessProductionDocumentLines line = matching.FirstOrDefault() as OrderlessProductionDocumentLines;
 
-                // The picked quantity is the total over all matching document lines. For example,
+                // The picked quantity is the total over the applicable document lines. For example,
                 // 3 and 2 give 5.
-                var qty = Lines.Where(p => p.U_BomCode == bomcode && p.U_MorLine == pickLine.U_BaseLineNo && pickLine.U_BaseRef.Substring(0, 1) == p.U_ItemType).Sum(p => p.U_Qty);
+                var qty = matching.Sum(p => p.U_Qty);
                 pickLine.U_PickedQty = qty;
                 pickLine.U_Classification = line.U_Classification;
                 pickLine.U_DstWhsCode = line.U_WhsCode;
@@ -537,7 +542,7 @@ namespace CylaLia.ProcessForce.API.Documents.OrderlessProductionDocument
                         pick.PickedItems.U_BnExpTime = batchInfo.ExpiryTime;
                         pick.PickedItems.U_BnInspDate = batchInfo.InspectionDate;
                         pick.PickedItems.U_BnLInspDate = batchInfo.LastInspectionDate;
-                        pick.PickedItems.U_BnLInspDate = batchInfo.NextInspectionDate;
+                        pick.PickedItems.U_BnNInspDate = batchInfo.NextInspectionDate;
                         pick.PickedItems.U_BnLotNumber = batchInfo.SuppNumber;
                         // The manufacturing date comes from the document date, not from the
                         // generator.
@@ -734,6 +739,7 @@ namespace CylaLia.ProcessForce.API.Documents.OrderlessProductionDocument
                     pick.RequiredItems.U_BaseRef = pickLine.U_BaseRef;
                     pick.RequiredItems.U_BaseType = pickLine.U_BaseRef;
                     pick.RequiredItems.U_BaseEntry = pickLine.U_BaseEntry;
+                    pick.RequiredItems.U_BaseLineNo = pickLine.U_BaseLineNo;
                     pick.RequiredItems.U_OcrCode = pickLine.U_OcrCode;
                     pick.RequiredItems.U_OcrCode2 = pickLine.U_OcrCode2;
                     pick.RequiredItems.U_OcrCode3 = pickLine.U_OcrCode3;
