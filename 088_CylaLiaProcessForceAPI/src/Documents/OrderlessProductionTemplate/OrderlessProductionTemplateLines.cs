@@ -129,7 +129,7 @@ namespace CylaLia.ProcessForce.API.Documents.OrderlessProductionTemplate
                 ParentItem = U_ItemCode;
                 U_BaseLine = 0;
 
-                ItemName = ItemUtils.GetRevisionName(U_ItemCode, U_RevCode, Token);
+                RevisionName = ItemUtils.GetRevisionName(U_ItemCode, U_RevCode, Token);
                 ItemUOM = CylaLia.Core.DI.Tools.ItemUtils.GetItemUnitOfMesure(Token, U_ItemCode);
                 ItemName = CylaLia.Core.DI.Tools.ItemUtils.GetItemName(Token, U_ItemCode);
 
