@@ -118,11 +118,11 @@ namespace CylaLia.ProcessForce.API.Documents.PDCLog
 	{
 	    get
 	    {
-	        return (System.Int32) this.FieldDictionary["Object"].Value;
+	        return (System.Int32) this.FieldDictionary["LogInst"].Value;
 	    }
 	    set
 	    {
-	        this.FieldDictionary["Object"].Value = value;
+	        this.FieldDictionary["LogInst"].Value = value;
 	    }
 	}
 	public int UserSign
