@@ -310,7 +310,8 @@ namespace CylaLia.ProcessForce.API.Documents.PDCSettings
             {
                 ValidateDefaultView();
             }
-            return base.BeforeAdd();
+            ValidateTaskListQuery(Token, GetTaskListQuery());
+            return base.BeforeUpdate();
         }
 
     }
