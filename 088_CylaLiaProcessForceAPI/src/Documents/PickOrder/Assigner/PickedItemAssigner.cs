@@ -433,7 +433,7 @@ namespace CylaLia.ProcessForce.API.Documents.PickOrder.Assigner
                 throw new UDOException("An error occurred while Picked Items were assigning to Pick Order UDO.", ex);
             }
 
-            return true;
+            return assigned;
         }
         #endregion
     }
