@@ -61,9 +61,9 @@ namespace CylaLia.ProcessForce.API.Documents.PickOrder
                 if (LoadedFromUI || _AutoIssue || NeedUpdateReferencesOnUpdate)
                 {
                     if (!sucess) return;
-                    // DocEntry is taken from the latest pick order for U_Date before the reference
+                    // DocEntry is taken from the key of this added pick order before the reference
                     // queries below, because they look up order lines by this DocEntry.
-                    FieldDictionary.SetValueWithoutHandling("DocEntry", Queries.Query.PickAndPackQueries.GetLastPickOrderDocEntry(Token, U_Date));
+                    FieldDictionary.SetValueWithoutHandling("DocEntry", addedKey);
 
                     // Lines copied from manufacturing orders have base type 999000001.
                     if (RequiredItems.Any(p => p.U_BaseType == "999000001" && p.U_BaseEntry > 0))

@@ -809,9 +809,9 @@ namespace CylaLia.ProcessForce.API.Documents.PickReceipt
                 if (LoadedFromUI == true || _AutoReceipt || NeedUpdateReferencesOnUpdate)
                 {
                     // UpdateReferenceOnMorDocuments queries by this.DocEntry, so DocEntry is set
-                    // to the last pick receipt for U_Date before the call. After base.AfterAdd it
-                    // is replaced by addedKey, and AutoReceiptAfter uses that value.
-                    FieldDictionary.SetValueWithoutHandling("DocEntry", CylaLia.ProcessForce.API.Queries.Query.PickAndPackQueries.GetLastPickReceiptDocEntry(Token, this.U_Date));
+                    // to the key of this added pick receipt before the call. After base.AfterAdd
+                    // it is set from addedKey again, and AutoReceiptAfter uses that value.
+                    FieldDictionary.SetValueWithoutHandling("DocEntry", addedKey);
                     UpdateReferenceOnMorDocuments(mors);
                 }
                 base.AfterAdd(sucess);
