@@ -52,7 +52,7 @@ namespace CylaLia.ProcessForce.API.Documents.PickOrder
                     {
                         if (pickOrder.PickedItems.U_Issued=="Y")
                         {
-                            issuedLine.Remove(i+1);
+                            issuedLine.Remove(pickOrder.PickedItems.U_LineNum);
                         }
                         else
                         {
