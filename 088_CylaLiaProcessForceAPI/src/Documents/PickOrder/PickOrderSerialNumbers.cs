@@ -144,6 +144,7 @@ namespace CylaLia.ProcessForce.API.Documents.PickOrder
             AssosiatedItems.RemoveAt(selectedRowNumber);
             if (selectedRowNumber > 0) selectedRowNumber--;
             ((ChildBeans)pickOrderPickedItems).DelRowAtPos(((ChildBeans)pickOrderPickedItems).CurrentPos);
+            if (AssosiatedItems.Count == 0) BuildAssosiatedItems();
         }
 
         public override int BinAbsEntry
