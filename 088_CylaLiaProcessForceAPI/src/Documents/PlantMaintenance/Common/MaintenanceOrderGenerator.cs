@@ -288,19 +288,18 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
                         // The generator records "0" as the creator, since these orders are made by
                         // the system rather than by a user.
                         maintenanceOrderData.CreatedBy = "0";
-                        // A TimeAndMeterBased trigger that is not excluding matches neither block
-                        // below, so its required and trigger date and value stay unset on the
-                        // order.
+                        // A TimeAndMeterBased trigger matches both blocks below, so its required
+                        // and trigger date and value are set on the order.
                         bool isForcedOrExcluding = maintenanceOrderData.PmSchTriggeredBy == PMTriggeredBy.ManuallyForced
                                                     || excluding;
-                        if (isForcedOrExcluding || maintenanceOrderData.PmSchTriggeredBy == PMTriggeredBy.TimeBased)
+                        if (isForcedOrExcluding || maintenanceOrderData.PmSchTriggeredBy == PMTriggeredBy.TimeBased || maintenanceOrderData.PmSchTriggeredBy == PMTriggeredBy.TimeAndMeterBased)
                         {
                             maintenanceOrderData.PmSchRequiredDate = servicedMI.U_RequiredDate;
                             maintenanceOrderData.PmSchRequiredTime = servicedMI.U_RequiredTime;
                             maintenanceOrderData.PmSchTriggerDate = maintenanceOrderData.CompanyDate;
                             maintenanceOrderData.PmSchTriggerTime = maintenanceOrderData.CompanyTime;
                         }
-                        if (isForcedOrExcluding || maintenanceOrderData.PmSchTriggeredBy == PMTriggeredBy.MeterBased)
+                        if (isForcedOrExcluding || maintenanceOrderData.PmSchTriggeredBy == PMTriggeredBy.MeterBased || maintenanceOrderData.PmSchTriggeredBy == PMTriggeredBy.TimeAndMeterBased)
                         {
                             maintenanceOrderData.PmSchRequiredValue = servicedMI.U_RequiredMeterValue;
                             maintenanceOrderData.PmSchTriggerValue = triggerValue;
@@ -705,9 +704,15 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
 
                     ((MaintenanceOrder.MaintenanceOrder)childMOTemplate).SetDefaultSeries();
                     ((MaintenanceOrder.MaintenanceOrder)childMOTemplate).SetCreatedBy(true);
-                    // The return code of Add is not checked. A failed save that does not throw
-                    // still goes on and records the child's DocEntry and DocNum.
-                    childMOTemplate.Add();
+                    // A failed save that does not throw is recorded and stops the sibling lines,
+                    // without writing the child's numbers onto the parent.
+                    if (childMOTemplate.Add() != 0)
+                    {
+                        Result.Add(new Error(Translation.GetTranslatedMessage("CT_PF_MaintenanceOrder_ErrorCreatingMOFromTemplate", parentRouteMaintenanceOrder.U_Code,
+                            parentMaintenanceOrder.DocNum)));
+                        GlobalCreationError = true;
+                        return;
+                    }
 
                     // Writes the child's numbers back onto the parent route line, so the route can
                     // track which order it produced.
