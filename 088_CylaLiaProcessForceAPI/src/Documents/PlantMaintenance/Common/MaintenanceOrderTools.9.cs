@@ -100,7 +100,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
                     int hours = Convert.ToInt32(items[0]);
                     int minutes = Convert.ToInt32(items[1]);
 
-                    ts = new TimeSpan(0, hours, minutes);
+                    ts = new TimeSpan(hours, minutes, 0);
                     return true;
                 }
 
@@ -151,7 +151,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
                     int hours = Convert.ToInt32(items[0]);
                     int minutes = Convert.ToInt32(items[1]);
 
-                    return new TimeSpan(0, hours, minutes);
+                    return new TimeSpan(hours, minutes, 0);
                 }
 
                 if (items.Length == 3)
