@@ -70,7 +70,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintainableItem
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return (IEnumerator<Aspect>)this.GetEnumerator();
+            return this.GetEnumerator();
         }
 
         #endregion
