@@ -143,7 +143,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
         /// Both arrays must stay the same length and in step with MaintenanceOrderType.
         /// </summary>
         [DefaultValue(MaintenanceOrderType.ChangeOverRequest)]
-        [EnumType(new int[] { 1, 2, 3, 4, 5, 6 }, new string[] { "MR", "SR", "CR", "NR", "BR", "PR" }, 1)]
+        [EnumType(new int[] { 1, 2, 3, 4, 5, 6 }, new string[] { "MR", "SR", "CR", "NR", "BR", "PR" }, 3)]
         public MaintenanceOrderType U_MOType
         {
             get { return FieldDictionary["U_MOType"].Value; }

@@ -439,7 +439,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
         /// Stored as a two-letter code mapped to values 1 to 6.
         /// </summary>
         [DefaultValue(MaintenanceOrderType.ChangeOverRequest)]
-        [EnumType(new int[] { 1, 2, 3, 4, 5, 6 }, new string[] { "MR", "SR", "CR", "NR", "BR", "PR" }, 1)]
+        [EnumType(new int[] { 1, 2, 3, 4, 5, 6 }, new string[] { "MR", "SR", "CR", "NR", "BR", "PR" }, 3)]
         public MaintenanceOrderType U_MOType
         {
             get
