@@ -72,12 +72,14 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrder
             // finishing date in the same save.
             UpdateTasksProgress();
             UpdateMoStatusBecauseOfTasksProgress();
+            statusWasChanged = statusWasChanged || StatusIsChanging();
             UpdateStatusDates();
             return base.BeforeUpdate();
         }
         public override void AfterUpdate(bool sucess)
         {
-            UpdatePMScheduleServicedMILine();
+            if (sucess)
+                UpdatePMScheduleServicedMILine();
             base.AfterUpdate(sucess);
         }
         private void UpdateStatusDates()
