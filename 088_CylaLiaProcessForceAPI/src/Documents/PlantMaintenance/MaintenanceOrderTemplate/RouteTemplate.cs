@@ -321,7 +321,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MaintenanceOrderTe
         [DBField("U_MOClassCode", 20)]
         public string U_MOClassCode { get { return FieldDictionary["U_MOClassCode"].Value; } set { FieldDictionary["U_MOClassCode"].Value = value; } }
         [EditBoxSettings(LabelAfterText_EN = "Order Category", LabelAfterText_PL = "Kategoria zlec. utrz. ruch.", LabelAfterText_DE = "Wartungsauftragskategorie", Size = 20)]
-        [SearchFilter(QueryID = "MPT0003", CFL_ID = "CFL_MICA", AliasID = "Code")]
+        [SearchFilter(QueryID = "MPT0003", CFL_ID = "CFL_MOCA", AliasID = "Code")]
         [DBField("U_MOCategoryCode", 20)]
         public string U_MOCategoryCode { get { return FieldDictionary["U_MOCategoryCode"].Value; } set { FieldDictionary["U_MOCategoryCode"].Value = value; } }
         [EditBoxSettings(LabelAfterText_EN = "Parent", LabelAfterText_PL = "Główny", LabelAfterText_DE = "Haupt", Size = 20)]
