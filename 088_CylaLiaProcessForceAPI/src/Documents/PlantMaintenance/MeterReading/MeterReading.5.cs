@@ -58,11 +58,11 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.MeterReading
 
                 //Calculate if we are in overflow state, eg. previous input reading was after(numerically) next value,
                 //so number turns over will already have been counted
-                readingOverflow = this.U_NumberTurnsOver != this.physicalMeterCharacteristics.NumberTurnsOver;
-                // Counting starts from the entry's own turn count, not the meter's. On a re-save
+                readingOverflow = this.U_NumberTurnsOver > this.physicalMeterCharacteristics.NumberTurnsOver;
+                // Counting starts from the larger of the entry's and the meter's turn count. On a re-save
                 // the entry may already hold the incremented count, and the difference from the
                 // meter's count is what adds whole rollovers to the derived value.
-                numberTurnsOver = this.U_NumberTurnsOver;
+                numberTurnsOver = Math.Max(this.U_NumberTurnsOver, this.physicalMeterCharacteristics.NumberTurnsOver);
             }
             #endregion
 
