@@ -203,6 +203,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Task
             var templates = templateCodes.Count > 0 ? (new CheckPointTemplatesData(Token, templateCodes)).CheckPointTemplates : new List<CheckpointData>();
             var MeterUnit = "";
             var PhysicalMICode = "";
+            var UoM = "";
             var EntryType2 = MeterReading.EntryType.NotSet;
             // Only meter-reading lines fill the entry type, unit and physical MI code; every other
             // type resets them to empty.
@@ -214,7 +215,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Task
                         var template = templates.Where(x => x.CheckpointTemplateCode == U_CheckCode).FirstOrDefault();
                         if (template != null)
                         {
-                            var UoM = template.UnitOfMeasure;
+                            UoM = template.UnitOfMeasure;
                         }
                     }
                     break;
@@ -245,6 +246,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Task
             DS_EntryType = EntryType2;
             DS_MeterUnit = MeterUnit;
             DS_PhysicalMICode = PhysicalMICode;
+            FieldDictionary["DS_UoM"].Value = UoM;
         }
         public string Code { get { return FieldDictionary["Code"].Value; } set { FieldDictionary["Code"].Value = value; } }
         public int LineId { get { return FieldDictionary["LineId"].Value; } set { FieldDictionary["LineId"].Value = value; } }
