@@ -305,6 +305,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Task
             foreach (IChecklist checkList in Checklists)
             {
                 string unit = "";
+                string uom = "";
                 string physcialMiCode = "";
                 MeterReading.EntryType entryType = MeterReading.EntryType.NotSet;
 
@@ -318,7 +319,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Task
                             var cp = checkpointTemplates.Where(x => x.CheckpointTemplateCode == checkList.U_CheckCode).FirstOrDefault();
                             if (cp != null)
                             {
-                                string entryPhysicalUnit = cp.UnitOfMeasure;
+                                uom = cp.UnitOfMeasure;
                             }
                         }
                         break;
@@ -350,6 +351,7 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Task
                 checkList.DS_EntryType = entryType;
                 checkList.DS_MeterUnit = unit;
                 checkList.DS_PhysicalMICode = physcialMiCode;
+                ((Checklist)checkList).FieldDictionary["DS_UoM"].Value = uom;
             }
         }
 
