@@ -82,7 +82,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.QualityControlTestPo
 					  }
 					  if (q.Update()!=0)
 					  {
-
+						  throw new Exception("Failed to update additional batch details " + docCode);
 					  }
 				  }
 			  }

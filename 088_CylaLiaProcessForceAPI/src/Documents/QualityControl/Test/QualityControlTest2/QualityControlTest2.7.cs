@@ -172,7 +172,10 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlT
 
                     // Each batch record is saved once, after its quality status and batch status
                     // are both set.
-                    batchCard.Update();
+                    if (batchCard.Update() != 0)
+                    {
+                        throw new Exception("Failed to update additional batch details " + batchCode);
+                    }
                 }
             }
         }
