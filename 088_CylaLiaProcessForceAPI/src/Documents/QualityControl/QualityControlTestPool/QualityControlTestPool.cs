@@ -173,7 +173,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.QualityControlTestPo
                     if (
                         this.U_Created == DateTime.MinValue ||
                         this.U_Created == DateTime.MaxValue ||
-                        this.U_Created.ToString().Substring(0, 10) == "1899-12-30"
+                        this.U_Created.Date == new DateTime(1899, 12, 30)
                     )
                     {
                         this.U_Created = ConnectionHolder.GetCompanyDate(this.Token);
