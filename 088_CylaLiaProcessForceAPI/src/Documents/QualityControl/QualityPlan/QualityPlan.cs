@@ -116,6 +116,10 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.QualityPlan
             {
                 qPlanSumCalculated += plansLine.QuantityTo - plansLine.QuantityFrom;
             }
+            if (plansLines.Count == 0)
+            {
+                return;
+            }
             double qPlanInterval = plansLines.Max(x => x.QuantityTo) - plansLines.Min(x => x.QuantityFrom);
             // No range overlaps by this point, so the widths add up to the full span only when
             // there are no gaps. For example, 0–10 and 10–20 sum to 20 over a span of 20 and pass,
