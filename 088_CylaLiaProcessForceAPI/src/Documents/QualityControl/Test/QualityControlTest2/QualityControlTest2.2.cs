@@ -312,7 +312,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlT
                 {
                     // The created date is filled only while the status is Created and the field
                     // holds no real date (min, max or 1899-12-30). An existing date is kept.
-                    if (U_Created == DateTime.MinValue || U_Created == DateTime.MaxValue || U_Created.ToString().Substring(0, 10) == "1899-12-30")
+                    if (U_Created == DateTime.MinValue || U_Created == DateTime.MaxValue || U_Created.Date == new DateTime(1899, 12, 30))
                         U_Created = ConnectionHolder.GetCompanyDate(Token);
                 }
                 // Priority is goods receipt PO, then A/P invoice, then manufacturing order. When
