@@ -144,8 +144,8 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlT
 
                     }
                     // Results are copied to batch properties only when the test is closing, it has
-                    // more than one batch, and the configuration flag equals Yes, ignoring case.
-                    if (_changeStatusToClose && Batches.Count > 1)
+                    // at least one batch, and the configuration flag equals Yes, ignoring case.
+                    if (_changeStatusToClose && Batches.Count > 0)
                     {
                         string param = QueryManager.ExecuteSimpleQuery<string>(Token, ConfigurationConstants.TableName, ConfigurationConstants.Fields.CopyQCRsltToBatch);
                         if (param.Equals(KeyHolder.Yes.ToString(), StringComparison.CurrentCultureIgnoreCase))
