@@ -198,7 +198,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlT
                     if (qcPoolDocEntry > 0)
                     {
                         IQualityControlTestPool QCPool =
-                            UdoFactoryClass.CreateDocument(string.Empty, ObjectTypes.QualityControlTestPool);
+                            UdoFactoryClass.CreateDocument(Token, ObjectTypes.QualityControlTestPool);
 
                         if (QCPool.GetByKey(qcPoolDocEntry.ToString()) == 0)
                         {
