@@ -17,7 +17,6 @@ namespace CylaLia.ProcessForce.API.Documents.Resource
         public RateType U_StockRate { get { return (RateType)FieldDictionary["U_StockRate"].Value; } set { FieldDictionary["U_StockRate"].Value = value; } }
         [CylaLia.Core.DI.Attributes.EnumType(new int[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 }, new string[] { "FS", "FM", "FH", "SPP", "MPP", "HPP", "PPS", "PPM", "PPH" }, 2)]
         public RateType U_QueueRate { get { return (RateType)FieldDictionary["U_QueueRate"].Value; } set { FieldDictionary["U_QueueRate"].Value = value; } }
-        [CylaLia.Core.DI.Attributes.EnumType(new int[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 }, new string[] { "FS", "FM", "FH", "SPP", "MPP", "HPP", "PPS", "PPM", "PPH" }, 2)]
         public YesNoType U_HasCycles { get { return (YesNoType)FieldDictionary["U_HasCycles"].Value; } set { FieldDictionary["U_HasCycles"].Value = value; } }
         public string U_Remarks { get { return (string)FieldDictionary["U_Remarks"].Value; } set { FieldDictionary["U_Remarks"].Value = value; } }
         /// <summary>
