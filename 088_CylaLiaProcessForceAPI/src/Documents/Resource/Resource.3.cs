@@ -137,7 +137,7 @@ namespace CylaLia.ProcessForce.API.Documents.Resource
         public string DS_RscCode
         {
 
-            get { return FieldDictionary["DS_RscCode"].Value; }
+            get { return (string)FieldDictionary["DS_RscCode"].Value; }
             set { FieldDictionary["DS_RscCode"].Value = value; }
         }
 
