@@ -46,7 +46,10 @@ namespace CylaLia.ProcessForce.API.Documents.Resource
                 }
 
                 CheckIfLinkedToolIsDifferentThanTool();
-                CheckIfToolsAreNotDuplicate();
+                if (CheckIfToolsAreNotDuplicate())
+                {
+                    throw new UDOException("Linked tool codes must not be repeated.", "Resource");
+                }
                 ValidateCyclesHasPositiveNumber();
                 ValidateTimesHavePositiveValue();
                 ValidateRunTimeHasFixedValueWhenHasCycleOn();

@@ -157,7 +157,8 @@ namespace CylaLia.ProcessForce.API.Documents.Resource
             }
 
             CheckIfLinkedToolIsDifferentThanTool();
-            CheckIfToolsAreNotDuplicate();
+            if (CheckIfToolsAreNotDuplicate())
+                throw new UDOException("Linked tool codes must not be repeated.", "Resource");
             ValidateCyclesHasPositiveNumber();
             ValidateTimesHavePositiveValue();
             ValidateRunTimeHasFixedValueWhenHasCycleOn();
@@ -191,8 +192,9 @@ namespace CylaLia.ProcessForce.API.Documents.Resource
 
         private bool CheckIfToolsAreNotDuplicate()
         {
-            // Blank codes are grouped too, so two rows without a code count as a repeat.
-            if (LinkedTools.Select(a => a.U_LinkToolCode).GroupBy(n => n).Any(c => c.Count() > 1))
+            // Rows without a code are not filled rows, so they are left out and never count as a
+            // repeat.
+            if (LinkedTools.Select(a => a.U_LinkToolCode).Where(n => !string.IsNullOrEmpty(n)).GroupBy(n => n).Any(c => c.Count() > 1))
                 return true;
 
             return false;
