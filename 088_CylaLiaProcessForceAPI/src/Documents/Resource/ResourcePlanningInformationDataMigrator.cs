@@ -41,7 +41,7 @@ namespace CylaLia.ProcessForce.API.Documents.Resource
                     string code = rs.Fields.Item("Code").Value;
                     try
                     {
-                        IResource udo = UdoFactoryClass.CreateDocument("", ObjectTypes.Resource);
+                        IResource udo = UdoFactoryClass.CreateDocument(Token, ObjectTypes.Resource);
                         // Only a lookup that returns 0 is migrated. Other resources are skipped
                         // without adding an error.
                         if (udo.GetByKey(code) == 0)
