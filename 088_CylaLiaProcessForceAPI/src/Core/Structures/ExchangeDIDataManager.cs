@@ -62,11 +62,11 @@ namespace CylaLia.ProcessForce.API.Core.Structures
             // element wins.
             var element = Data.FirstOrDefault(p => p.Name.LocalName == field.PropertyName);
 
-            string dbDatasourceValue = element.Value;
+            string dbDatasourceValue = element?.Value;
 
             // The nil attribute is removed as soon as the value is changed. But in the model user / app, DataSourceManager still stores it in the
             // DBDataSource. This case will not be used in the DS that own this property, because we do not allow nulls in db.
-            bool IsNull = (element.Attribute("nil") != null && element.Attribute("nil").Value == "true");
+            bool IsNull = (element != null && element.Attribute("nil") != null && element.Attribute("nil").Value == "true");
 
             // If new row is added or the value is null
             if (NewRow || IsNull)
@@ -92,7 +92,7 @@ namespace CylaLia.ProcessForce.API.Core.Structures
             }
             else if (field.TypeOfProperty == typeof(double))
             {
-                return Convert.ToDouble(element.Value, CultureInfo.InvariantCulture);
+                return Convert.ToDouble(dbDatasourceValue, CultureInfo.InvariantCulture);
             }
             else if (field.TypeOfProperty == typeof(TimeSpan))
             {
