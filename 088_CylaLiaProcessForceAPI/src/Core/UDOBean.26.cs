@@ -30,7 +30,7 @@ namespace CylaLia.ProcessForce.API.Core
 			DisposableDbDataSource headerDataSource = form.DataSources.DBDataSources.Item("@" + TableName);
 			//simple do UDF -first loop
 
-			Parallel.For(0, udoinformation.usedProperties.Count, delegate (int i)
+			Parallel.For(0, udoinformation.usedProperties.Count, new ParallelOptions { MaxDegreeOfParallelism = 1 }, delegate (int i)
 			{
 				PropertyInfo property = udoinformation.usedProperties[i]; ;
 				Type type = property.PropertyType;
@@ -175,7 +175,7 @@ namespace CylaLia.ProcessForce.API.Core
 
 			// Each child table is handled by its own iteration, with its own data source, matrix
 			// and row counter.
-			Parallel.ForEach(ChildDictionary, item =>
+			Parallel.ForEach(ChildDictionary, new ParallelOptions { MaxDegreeOfParallelism = 1 }, item =>
 			{
 				DisposableDbDataSource childSource = form.DataSources.DBDataSources.Item("@" + item.Key);
 				UDOChildInfo udoChildInformation = udoinformation.Childs[item.Key];
@@ -190,6 +190,7 @@ namespace CylaLia.ProcessForce.API.Core
 					{
 						matrix = (formItems.Item(item.Value).Specific as DisposableMatrix);
 					}
+					MatrixIsPresent = matrix != null;
 				}
 				catch
 				{
@@ -309,7 +310,7 @@ namespace CylaLia.ProcessForce.API.Core
 						}
 						else if (item1.GetValueType() == typeof(System.DateTime))
 						{
-							DateTime gDat = ((DateTime)(item1.Value));
+							DateTime gDat = item1.Value == null ? DateTime.MinValue : ((DateTime)(item1.Value));
 
 							if (((UDFItem)item1).time)
 							{
@@ -388,7 +389,7 @@ namespace CylaLia.ProcessForce.API.Core
 								userDataSource.ValueEx = sVal;
 							}
 
-							matrix.SetLineData((i + 1));
+							matrix.SetLineData((rowPosition + 1));
 						}
 						finally
 						{
@@ -424,6 +425,10 @@ namespace CylaLia.ProcessForce.API.Core
 				while (childSource.Size > rowPosition)
 				{
 					childSource.RemoveRecord(rowPosition);
+				}
+				if (MatrixIsPresent && !udfsArePresent)
+				{
+					matrix.LoadFromDataSource();
 				}
 
 			});

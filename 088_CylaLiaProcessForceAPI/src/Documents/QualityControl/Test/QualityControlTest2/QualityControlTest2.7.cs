@@ -172,7 +172,10 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlT
 
                     // Each batch record is saved once, after its quality status and batch status
                     // are both set.
-                    batchCard.Update();
+                    if (batchCard.Update() != 0)
+                    {
+                        throw new Exception("Failed to update additional batch details " + batchCode);
+                    }
                 }
             }
         }
@@ -195,7 +198,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlT
                     if (qcPoolDocEntry > 0)
                     {
                         IQualityControlTestPool QCPool =
-                            UdoFactoryClass.CreateDocument(string.Empty, ObjectTypes.QualityControlTestPool);
+                            UdoFactoryClass.CreateDocument(Token, ObjectTypes.QualityControlTestPool);
 
                         if (QCPool.GetByKey(qcPoolDocEntry.ToString()) == 0)
                         {
