@@ -581,7 +581,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers
                     if (!routingOperations.WithDefauls.Value)
                     {
                         //delete all previous lines
-                        foreach (var i in childList11.Where(childBean => AsRowOf(childBean, udo.RoutingsOperationRelation).U_RtgCode == udo.RoutingOperations.U_RtgCode && AsRowOf(childBean, udo.RoutingsOperationRelation).U_RtgOprCode == udo.RoutingOperations.U_RtgOprCode).Select(x => childList11.IndexOf(x)).OrderByDescending(x => x).ToList())
+                        foreach (var i in childList11.Where(childBean => (childBean as IBillOfMaterialRoutingOperationRelations).U_RtgCode == udo.RoutingOperations.U_RtgCode && (childBean as IBillOfMaterialRoutingOperationRelations).U_RtgOprCode == udo.RoutingOperations.U_RtgOprCode).Select(x => childList11.IndexOf(x)).OrderByDescending(x => x).ToList())
                         {
                             udo.RoutingsOperationRelation.DelRowAtPos(i);
                         }
@@ -621,11 +621,6 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers
                         UDFsToUdo(udo.RoutingsOperationRelation, routingsOperationRelation);
                     });
                 }
-            }
-
-            private static T AsRowOf<T>(object bean, T row) where T : class
-            {
-                return bean as T;
             }
         }
     }
