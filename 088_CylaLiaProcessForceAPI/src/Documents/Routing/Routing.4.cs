@@ -63,9 +63,9 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
                 // Lines with a zero routing operation code get no picker entry. Text shows
                 // operation name and sequence, such as "Cutting (20)".
                 if (Operations.U_RtgOprCode != 0) {
-                    // The name lookup is keyed by the operation code; an operation code missing
-                    // from the names result throws here.
-                    routingComboBox.ValidValues.Add($"{Operations.U_RtgOprCode}", $"{names[Operations.U_OprCode]} ({Operations.U_OprSequence})");
+                    // The name lookup is keyed by the operation code; an empty operation code, or
+                    // one missing from the names result, shows an empty name.
+                    routingComboBox.ValidValues.Add($"{Operations.U_RtgOprCode}", $"{(string.IsNullOrEmpty(Operations.U_OprCode) || !names.ContainsKey(Operations.U_OprCode) ? "" : names[Operations.U_OprCode])} ({Operations.U_OprSequence})");
                 }            
             }
             // Empty default choice is added last, so the picker lists real operations first.
