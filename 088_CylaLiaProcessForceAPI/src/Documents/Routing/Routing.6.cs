@@ -11,7 +11,7 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
         private  void SaveOperationPropertiesToDataSource(SBO.DataTable fromDataTable, SBO.DBDataSource toDbDataSource)
         {
             // Any exception, such as a non-numeric operation code in Convert.ToInt32, ends the
-            // copy with no error, and rows already written keep their new values.
+            // copy and is passed on to the caller, and rows already written keep their new values.
             try {
                 for (int i = 0; i < fromDataTable.Rows.Count; i++) {
                     string rtgCode = fromDataTable.GetValue("rtgCodCol", i);
@@ -41,7 +41,7 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
                     }
                 }
             }
-            catch { }
+            catch { throw; }
         }
     }
 }
