@@ -13,16 +13,21 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
 
         void SaveOperationResourcesToDataSource(SAPbouiCOM.DataTable fromDataTable, SAPbouiCOM.DBDataSource toDbDataSource)
         {
-            // Any exception ends the copy silently, including a key value that Convert.ToInt32
-            // cannot parse. Rows updated before the failure keep their new values.
+            // A row whose key value Convert.ToInt32 cannot parse is skipped. Any other exception
+            // ends the copy silently. Rows updated before the failure keep their new values.
             try
             {
 
             for (int gridRowIndex = 0; gridRowIndex < fromDataTable.Rows.Count; gridRowIndex++)
             {
                 string gridRtgCode = fromDataTable.GetValue("rtgCodCol", gridRowIndex);
-                int gridOperationCode = Convert.ToInt32(fromDataTable.GetValue("rtgOCdCol", gridRowIndex));
-                int gridOperationRow = Convert.ToInt32(fromDataTable.GetValue("rtgORCCol", gridRowIndex));
+                int gridOperationCode;
+                int gridOperationRow;
+                if (!TryToInt32((object)fromDataTable.GetValue("rtgOCdCol", gridRowIndex), out gridOperationCode) ||
+                    !TryToInt32((object)fromDataTable.GetValue("rtgORCCol", gridRowIndex), out gridOperationRow))
+                {
+                    continue;
+                }
                 string gridResourceCode = fromDataTable.GetValue("rscCodCol", gridRowIndex);
 
                 // Every grid row scans the whole data source, so the cost grows with grid rows
@@ -32,8 +37,13 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
                     // Data source values can carry trailing spaces and are trimmed so they compare
                     // equal. Grid values are compared exactly as read.
                     string dbdsRtgCode = toDbDataSource.GetValue("U_RtgCode", dbdsIndex).TrimEnd();
-                    int dbdsOperationCode = Convert.ToInt32(toDbDataSource.GetValue("U_RtgOprCode", dbdsIndex));
-                    int dbdsOperationRow = Convert.ToInt32(toDbDataSource.GetValue("U_RtgOprRscCode", dbdsIndex));
+                    int dbdsOperationCode;
+                    int dbdsOperationRow;
+                    if (!TryToInt32(toDbDataSource.GetValue("U_RtgOprCode", dbdsIndex), out dbdsOperationCode) ||
+                        !TryToInt32(toDbDataSource.GetValue("U_RtgOprRscCode", dbdsIndex), out dbdsOperationRow))
+                    {
+                        continue;
+                    }
                     string dbdsResourceCode = toDbDataSource.GetValue("U_RscCode", dbdsIndex).TrimEnd();
 
                     // A matching but empty grid row leaves its data source row unchanged.
@@ -61,6 +71,25 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
             }
             }
             catch {}
+        }
+
+        private static bool TryToInt32(object value, out int result)
+        {
+            try
+            {
+                result = Convert.ToInt32(value);
+                return true;
+            }
+            catch (FormatException)
+            {
+                result = 0;
+                return false;
+            }
+            catch (OverflowException)
+            {
+                result = 0;
+                return false;
+            }
         }
     }
 }
