@@ -47,7 +47,10 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
                     }
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                throw new InvalidOperationException("Could not copy operation resource properties to the data source.", ex);
+            }
         }
     }
 }
