@@ -22,9 +22,9 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
         /// <summary>
         /// Each read returns a new empty list, so items added to the result are not kept.
         /// </summary>
-        public List<IManufacturingOrderTask> Predacessor { get => new List<IManufacturingOrderTask>(); set => throw new NotImplementedException(); }
+        public List<IManufacturingOrderTask> Predacessor { get => new List<IManufacturingOrderTask>(); set { } }
 
-        public List<IManufacturingOrderTask> Sucessors { get => new List<IManufacturingOrderTask>(); set => throw new NotImplementedException(); }
+        public List<IManufacturingOrderTask> Sucessors { get => new List<IManufacturingOrderTask>(); set { } }
 
         List<IOperationTask> IManufacturingOrderTask.Operations
         {
@@ -181,7 +181,7 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
             {
                 if (recurrentlyAll)
                 {
-                    foreach (var operation in this.templOperations)
+                    foreach (var operation in this.templOperations ?? new List<IOperationTask>())
                     {
                         operation.Clean(recurrentlyAll);
                     }
