@@ -62,6 +62,7 @@ namespace CylaLia.ProcessForce.API.Documents.SimpleProductionPlanning
         /// <summary>
         /// Resource name shown with U_SppRscCode and not written back.
         /// </summary>
+        [AppEnginePropertyIgnore]
         string DS_RscName { get; }
     }
 
