@@ -4,6 +4,7 @@ using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Documents.ItemDetails;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
+using CylaLia.ProcessForce.API.Documents.SimpleProductionPlanning;
 using CylaLia.ProcessForce.API.Documents.Wordbook;
 using SAPbobsCOM;
 using Xunit;
@@ -126,6 +127,28 @@ namespace CylaLia.ProcessForce.API.Tests
             Assert.Equal(0, order.Add());
             Assert.Equal("BOMFG", db.Scalar("SELECT \"U_ItemCode\" FROM \"@CT_PF_OMOR\" WHERE \"DocEntry\" = @p0", order.DocEntry));
             Assert.Equal(20.0, System.Convert.ToDouble(db.Scalar("SELECT \"U_Result\" FROM \"@CT_PF_MOR3\" WHERE \"DocEntry\" = @p0 AND \"U_ItemCode\" = 'BOMC2'", order.DocEntry)));
+        }
+
+        [Fact]
+        public void SimpleProductionPlanIsAddedWithItsCodeOnEveryOperationLine()
+        {
+            var company = ConnectionHolder.GetCompany(db.Token);
+            if (!((UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables)).GetByKey("CT_PF_OSPP"))
+                PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.SimpleProductionPlanning.SimpleProductionPlanning");
+
+            // The plan's code is set first, its second operation line added after it.
+            var plan = (ISimpleProductionPlanning)db.Company.CreatePFObject(ObjectTypes.SimpleProductionPlanning);
+            plan.U_SppCode = "PLAN1";
+            plan.U_SppRscCode = "RSC1";
+            plan.U_SppDate = System.DateTime.Today;
+            plan.Operations.U_MorDocEntry = 1;
+            plan.Operations.U_OprCode = "OP10";
+            plan.Operations.Add();
+            plan.Operations.U_MorDocEntry = 1;
+            plan.Operations.U_OprCode = "OP20";
+            Assert.Equal(0, plan.Add());
+
+            Assert.Equal(2L, db.Scalar("SELECT count(*) FROM \"@CT_PF_SPP1\" WHERE \"Code\" = @p0 AND \"U_SppCode\" = 'PLAN1'", plan.Code));
         }
     }
 }

@@ -440,6 +440,11 @@ namespace CylaLia.ProcessForce.API.Documents.SimpleProductionPlanning
             // this check.
             if (U_SppDate == DateTime.MinValue || U_SppDate == DateTime.MaxValue)
                 throw new UDOException("Please fill the U_SppDate field.", nameof(SimpleProductionPlanning));
+            for (int i = 0; i < Operations.Count; i++)
+            {
+                Operations.SetCurrentLine(i);
+                Operations.U_SppCode = U_SppCode;
+            }
             var uniqueCode = GenerateCode();
             // Code and Name get the same generated string. For example, if the generator returns
             // "42", both Code and Name become "42".
