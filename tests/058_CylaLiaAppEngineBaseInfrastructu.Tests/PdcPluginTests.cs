@@ -214,6 +214,19 @@ namespace CylaLia.AppEngine.Host.Tests
         }
 
         [Fact]
+        public void TimeBookingOnAResourceLineWithoutAnOperationRowOpensAnEntry()
+        {
+            // Resource line 2 of the order names operation OP20, which has no operation row (@CT_PF_MOR12) and so no
+            // forced execution order.
+            host.Scalar("INSERT INTO \"@CT_PF_MOR16\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_OprCode\", \"U_RscCode\", \"U_Active\") VALUES (1, 2, 2, 'OP20', 'RSC1', 'Y')");
+            Post("pdc/api/Employee/CreateTimeBooking", new
+            {
+                newEntry = new { U_BaseEntry = 1, U_BaseNum = 1, U_EmplID = 12, U_OprCode = "OP20", U_OprName = "Welding", U_OprSequence = 20, U_RscCode = "RSC1", U_RscLine = 2 }
+            });
+            Assert.Equal("O", host.Scalar("SELECT \"U_Status\" FROM \"@CT_PF_OTRT\" WHERE \"U_EmplID\" = 12 AND \"U_OprCode\" = 'OP20'"));
+        }
+
+        [Fact]
         public void SerialsDataListsTheSerialsInStockOfTheWarehouseOrBin()
         {
             // SAP's serial numbers (OSRN with ProcessForce's revision fields), their stock per warehouse (OSRQ) and per bin (OSBQ, OBIN).

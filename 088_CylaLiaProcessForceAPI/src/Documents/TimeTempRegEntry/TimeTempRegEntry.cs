@@ -380,7 +380,7 @@ namespace CylaLia.ProcessForce.API.Documents.TimeTempRegEntry
 
                 // Execution order is enforced per operation, when U_ForceExecOrder on the order's
                 // operation row is "Y" (case-insensitive).
-                if (QueryManager.ExecuteSimpleQuery<string>(Token, "@CT_PF_MOR12", "U_ForceExecOrder", new[] { "DocEntry", "U_OprCode" }, new object[] { U_BaseEntry.ToString(), U_OprCode }).Equals("Y", StringComparison.CurrentCultureIgnoreCase))
+                if ("Y".Equals(QueryManager.ExecuteSimpleQuery<string>(Token, "@CT_PF_MOR12", "U_ForceExecOrder", new[] { "DocEntry", "U_OprCode" }, new object[] { U_BaseEntry.ToString(), U_OprCode }), StringComparison.CurrentCultureIgnoreCase))
                 {
                     // The execution order check runs only when some line has a start date and no
                     // end date. Entries that only close or record finished times skip it.
@@ -587,7 +587,7 @@ namespace CylaLia.ProcessForce.API.Documents.TimeTempRegEntry
                 }
 
                 UpdateOperationStatusIfNeeded();
-                return base.BeforeAdd();
+                return base.BeforeUpdate();
             }
             finally
             {
@@ -609,7 +609,7 @@ namespace CylaLia.ProcessForce.API.Documents.TimeTempRegEntry
                     ConnectionHolder.EndTransaction(Token, sucess ? SAPbobsCOM.BoWfTransOpt.wf_Commit : SAPbobsCOM.BoWfTransOpt.wf_RollBack);
                 }
 
-                base.AfterAdd(sucess);
+                base.AfterUpdate(sucess);
             }
             finally
             {
