@@ -83,7 +83,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials
             }
             catch(Exception)
             {
-
+                throw;
             }
         }
 
@@ -115,7 +115,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials
             }
             catch(Exception)
             {
-
+                throw;
             }
         }
     }
