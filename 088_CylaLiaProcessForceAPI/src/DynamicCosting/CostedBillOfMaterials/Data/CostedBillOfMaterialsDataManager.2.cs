@@ -8,7 +8,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
 
         /// <summary>
         /// True when the company does not run a continuous (perpetual) inventory system; the
-        /// stored costs are then read per warehouse.
+        /// stored costs are then read without a warehouse.
         /// </summary>
         internal bool IsNonContinuousInventorySystem { get; set; }
     }

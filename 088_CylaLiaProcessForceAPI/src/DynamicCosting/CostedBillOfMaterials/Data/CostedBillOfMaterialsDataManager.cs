@@ -15,7 +15,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
         {
             // Only this branch passes the bill's warehouse code to the query. The other branch
             // looks up costs without a warehouse.
-            if (this.IsNonContinuousInventorySystem)
+            if (!this.IsNonContinuousInventorySystem)
             {
                 // Null and empty routing codes are treated the same, selecting the costs stored
                 // without a routing.
