@@ -99,11 +99,11 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                 {
                     // Cycles are counted by adding CycleCapacity until it covers the
                     // yield-adjusted batch, e.g. capacity 40 and batch 100 gives 3 cycles. A
-                    // CycleCapacity of zero or less never reaches the batch, so the loop does not
-                    // end.
+                    // CycleCapacity of zero or less, or an infinite batch, counts as a single
+                    // cycle.
                     var resultQuantity = CycleCapacity;
                     var cyclesCount = 1;
-                    while (resultQuantity < batchSize)
+                    while (CycleCapacity > 0 && !double.IsInfinity(batchSize) && resultQuantity < batchSize)
                     {
                         resultQuantity += CycleCapacity;
                         cyclesCount++;
@@ -146,8 +146,8 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                     default:
                         if (operation.UseInTimeCalculation)
                         {
-                            // Unlike every other path, the non-cycle time-based cost is not
-                            // divided by batchSize or scaled by NoOfResources.
+                            // As in GetAtlFixedOverHeadCosts, the non-cycle time-based cost is
+                            // not divided by batchSize or scaled by NoOfResources.
                             double time = operation.ResultQuantity * Costing.RunFixedOverHead;
                             if (double.IsInfinity(time) || double.IsNaN(time)) return 0; else return time;
                         }
