@@ -132,9 +132,9 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                 {
                     var total = CycleCapacity;
                     var noOfCycles = 1;
-                    // If CycleCapacity is zero or negative while batchSize is positive, total
-                    // never grows, so this loop does not end.
-                    while (total < batchSize)
+                    // If CycleCapacity is zero or negative, or batchSize is infinite, the loop
+                    // is skipped and the count stays at 1.
+                    while (total < batchSize && CycleCapacity > 0 && !double.IsInfinity(batchSize))
                     {
                         total += CycleCapacity;
                         noOfCycles++;
@@ -144,11 +144,12 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                         case default(RateType):
                         case RateType.FixedHours:
                         case RateType.FixedMinutes:
-                            // This branch returns without the infinity and NaN guard that the
-                            // other branches use.
-                            return (isDynamic ? NoOfResources : 1) *
+                            var fixedCycleCost = (isDynamic ? NoOfResources : 1) *
                                    (RunTimeInHours * withoutDividedOperationYield *
                                     Costing.RunVariableOverHead * noOfCycles / batchSize);
+                            if (!(double.IsInfinity(fixedCycleCost) || double.IsNaN(fixedCycleCost)))
+                                return fixedCycleCost;
+                            return 0;
                         default:
                             if (operation.UseInTimeCalculation)
                             {
@@ -175,7 +176,10 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                     case RateType.FixedMinutes:
                         // On the path without cycles, fixed-rate run cost is spread over the
                         // batch. Piece-based run costs below are not divided by batchSize.
-                        return (isDynamic ? NoOfResources : 1) * (RunTimeInHours * withoutDividedOperationYield * Costing.RunVariableOverHead / batchSize);
+                        var fixedCost = (isDynamic ? NoOfResources : 1) * (RunTimeInHours * withoutDividedOperationYield * Costing.RunVariableOverHead / batchSize);
+                        if (!(double.IsInfinity(fixedCost) || double.IsNaN(fixedCost)))
+                            return fixedCost;
+                        return 0;
                     default:
                         if (operation.UseInTimeCalculation)
                         {
