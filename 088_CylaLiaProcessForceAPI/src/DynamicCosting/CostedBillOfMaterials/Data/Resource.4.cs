@@ -75,7 +75,8 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
             try
             {
                 // Unlike the variable overhead methods, this one does not check batchSize or
-                // Costing, so a null Costing throws and a zero batch gives infinite terms.
+                // Costing, so a null Costing throws; a zero batch or yield gives a non-finite
+                // total, which is returned as 0.
                 if (!operation.IgnoreYield)
                     batchSize = batchSize * 100 / yield;
 
@@ -87,9 +88,9 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                     int cycles = 1;
                     // Counts how many cycles of CycleCapacity are needed to cover batchSize, with
                     // a minimum of one. Example: capacity 40, batch 100 gives 40, 80, 120, so
-                    // three cycles. A non-positive CycleCapacity with a positive batch never ends
-                    // the loop.
-                    for (; cache < batchSize; cache += CycleCapacity, cycles++)
+                    // three cycles. A non-positive CycleCapacity or an infinite batch leaves one
+                    // cycle.
+                    for (; CycleCapacity > 0 && cache < batchSize && !double.IsInfinity(batchSize); cache += CycleCapacity, cycles++)
                     {
                     }
                     double baseCost = 0;
@@ -124,7 +125,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
 
                     baseCost += (isDynamic ? NoOfResources : 1) * (SetupTimeInHours * yieldFactor * Costing.SetupHourlyRate / batchSize);
                     baseCost += (isDynamic ? NoOfResources : 1) * (StockTimeInHours * yieldFactor * Costing.StockHourlyRate / batchSize);
-                    return baseCost;
+                    return double.IsInfinity(baseCost) || double.IsNaN(baseCost) ? 0 : baseCost;
                 }
                 else
                 {
@@ -160,7 +161,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                     }
                     baseCost += (isDynamic ? NoOfResources : 1) * (SetupTimeInHours * yieldFactor * Costing.SetupHourlyRate / batchSize);
                     baseCost += (isDynamic ? NoOfResources : 1) * (StockTimeInHours * yieldFactor * Costing.StockHourlyRate / batchSize);
-                    return baseCost;
+                    return double.IsInfinity(baseCost) || double.IsNaN(baseCost) ? 0 : baseCost;
                 }
 
 
@@ -199,8 +200,8 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                     double cache = CycleCapacity;
                     int cycles = 1;
                     // Cycle count as above: capacity 40 and batch 100 give three cycles;
-                    // CycleCapacity must be positive or the loop does not terminate.
-                    for (; cache < batchSize; cache += CycleCapacity, cycles++)
+                    // a non-positive CycleCapacity or an infinite batch leaves one cycle.
+                    for (; CycleCapacity > 0 && cache < batchSize && !double.IsInfinity(batchSize); cache += CycleCapacity, cycles++)
                     {
                     }
                     double baseCost = 0;
@@ -234,7 +235,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
 
                     baseCost += (isDynamic ? NoOfResources : 1) * (SetupTimeInHours * yieldFactor * Costing.SetupFixedOverHead / batchSize);
                     baseCost += (isDynamic ? NoOfResources : 1) * (StockTimeInHours * yieldFactor * Costing.StockFixedOverHead / batchSize);
-                    return baseCost;
+                    return double.IsInfinity(baseCost) || double.IsNaN(baseCost) ? 0 : baseCost;
                 }
                 else
                 {
@@ -268,7 +269,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                     }
                     baseCost += (isDynamic ? NoOfResources : 1) * (SetupTimeInHours * yieldFactor * Costing.SetupFixedOverHead / batchSize);
                     baseCost += (isDynamic ? NoOfResources : 1) * (StockTimeInHours * yieldFactor * Costing.StockFixedOverHead / batchSize);
-                    return baseCost;
+                    return double.IsInfinity(baseCost) || double.IsNaN(baseCost) ? 0 : baseCost;
                 }
 
 

@@ -41,8 +41,8 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                     int numberOfCycles = 1;
                     // This counts the cycles needed to cover batchSize. For capacity 40 and batch
                     // 125, capacity runs 40→80→120→160 and gives 4 cycles. A CycleCapacity of zero
-                    // or less never reaches batchSize, so the loop never ends.
-                    while (capacity < batchSize)
+                    // or less, or an infinite batchSize, leaves one cycle.
+                    while (this.CycleCapacity > 0 && !double.IsInfinity(batchSize) && capacity < batchSize)
                     {
                         capacity = capacity + this.CycleCapacity;
                         numberOfCycles++;
@@ -113,7 +113,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                     cost += (isDynamic ? NoOfResources : 1) * (this.SetupTimeInHours * runTimeRatio * this.Costing.SetupVariableOverHead / batchSize);
                     cost += (isDynamic ? NoOfResources : 1) * (this.StockTimeInHours * runTimeRatio * this.Costing.StockVariableOverHead / batchSize);
 
-                    return cost;
+                    return double.IsInfinity(cost) || double.IsNaN(cost) ? 0 : cost;
                 }
                 else
                 {
@@ -180,7 +180,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                     cost += (isDynamic ? NoOfResources : 1) * (this.SetupTimeInHours * runTimeRatio * this.Costing.SetupVariableOverHead / batchSize);
                     cost += (isDynamic ? NoOfResources : 1) * (this.StockTimeInHours * runTimeRatio * this.Costing.StockVariableOverHead / batchSize);
 
-                    return cost;
+                    return double.IsInfinity(cost) || double.IsNaN(cost) ? 0 : cost;
                 }
             }
             finally
