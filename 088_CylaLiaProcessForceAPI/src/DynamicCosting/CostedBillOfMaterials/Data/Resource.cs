@@ -396,7 +396,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                     int noOfCycles = 1;
                     // Counts the whole cycles needed to cover the batch, with at least one. For
                     // example, CycleCapacity 40 and batchSize 100 gives 3 cycles.
-                    while (batchLeftCapacity < batchSize)
+                    while (CycleCapacity > 0 && !double.IsInfinity(batchSize) && batchLeftCapacity < batchSize)
                     {
                         batchLeftCapacity += CycleCapacity;
                         noOfCycles++;
@@ -407,8 +407,10 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                         case RateType.FixedHours:
                         case RateType.FixedMinutes:
                         case RateType.FixedSeconds:
-                            return (isDynamic ? NoOfResources : 1) *
+                            var atlRunFixed = (isDynamic ? NoOfResources : 1) *
                                 (RunTimeInHours * yieldMilestone * Costing.RunHourlyRate * noOfCycles / batchSize);
+                            return !double.IsInfinity(atlRunFixed) && !double.IsNaN(atlRunFixed) ?
+                                atlRunFixed : 0;
 
                         default:
                             if (operation.UseInTimeCalculation)
@@ -431,7 +433,9 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.CostedBillOfMaterials.Data
                         case RateType.FixedHours:
                         case RateType.FixedMinutes:
                         case RateType.FixedSeconds:
-                            return (isDynamic ? NoOfResources : 1) * (RunTimeInHours * yieldMilestone * Costing.RunHourlyRate / batchSize);
+                            var atlRunFixed = (isDynamic ? NoOfResources : 1) * (RunTimeInHours * yieldMilestone * Costing.RunHourlyRate / batchSize);
+                            return !double.IsInfinity(atlRunFixed) && !double.IsNaN(atlRunFixed) ?
+                                atlRunFixed : 0;
 
                         // Per-piece times are already hours per unit, so this branch does not
                         // divide by batchSize.
