@@ -441,9 +441,9 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Restoration
 
                         var itemCostingCode = Convert.ToString(DataReader["ItemCostingCode"], CultureInfo.InvariantCulture);
                         var lineId = Convert.ToInt32(DataReader["LineId"], CultureInfo.InvariantCulture);
-                        // This variant has no empty check, so a null CoproductSequenceNo makes
-                        // Convert.ToInt32 throw InvalidCastException.
-                        var sequenceNo = Convert.ToInt32(DataReader["CoproductSequenceNo"], CultureInfo.InvariantCulture);
+                        // As in the per-warehouse variant, a null or empty CoproductSequenceNo
+                        // becomes 0.
+                        var sequenceNo = Convert.ToInt32(string.IsNullOrEmpty(Convert.ToString(DataReader["CoproductSequenceNo"], CultureInfo.InvariantCulture)) ? "0" : DataReader["CoproductSequenceNo"], CultureInfo.InvariantCulture);
                         var coproductCode = Convert.ToString(DataReader["CoproductCode"], CultureInfo.InvariantCulture);
                         
                         if (string.IsNullOrEmpty(itemCostingCode))
