@@ -165,7 +165,10 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Restoration
             RolledCostsPrecisionData.Clear();
             Lines.Clear();
 
-            DeleteHeaderData();
+            if (DeleteAllData)
+            {
+                DeleteHeaderData();
+            }
             GetCostingDetailsLineData();
             GetCoproductsLineData();
             GetScrapLineData();
