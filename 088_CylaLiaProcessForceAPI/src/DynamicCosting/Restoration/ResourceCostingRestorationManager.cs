@@ -101,6 +101,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.Restoration
         {
             HeaderData.Clear();
             CostsData.Clear();
+            DataToSave.DatabaseDataSet.Clear();
             CostingQueries.CallCleanUpProcedure(Token);
             //check if restore the log costing data from the archive tables
             CheckArchiveDataRestorationStatus();
