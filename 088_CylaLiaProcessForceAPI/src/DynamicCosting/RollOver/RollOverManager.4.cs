@@ -134,7 +134,8 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
 			// matching warehouse are not written back.
 			if (updated)
 			{
-				items.Update();
+				if (items.Update() != 0)
+					throw new InvalidOperationException(string.Format(CultureInfo.InvariantCulture, "{0}: {1}", item.ItemCode, CylaLia.Core.Connection.ConnectionHolder.GetCompany(Token).GetLastErrorDescription()));
 			}
 		}
 
