@@ -710,7 +710,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollOver
                         string branchId = Convert.ToString(reader["BranchId"], CultureInfo.InvariantCulture);
                         int seriesId = Convert.ToInt32(reader["SeriesId"], CultureInfo.InvariantCulture);
 
-                        if (!branchSeries.ContainsKey(branchId))
+                        if (!branchSeries.ContainsKey(!string.IsNullOrEmpty(branchId) ? branchId : "ALL"))
                         {
                             // A NULL or empty branch id is stored under the key "ALL". Otherwise
                             // the first series read for a branch is kept. SeriesId must not be
