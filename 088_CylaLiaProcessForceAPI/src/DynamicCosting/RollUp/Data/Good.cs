@@ -141,7 +141,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollUp.Data
             exampleClone.Yield = Yield;
             exampleClone.BillOfMaterialsEntryId = BillOfMaterialsEntryId;
             exampleClone.Sequence = Sequence;
-            this.IsCalculated = false;
+            exampleClone.IsCalculated = false;
 
             foreach (RawMaterial material in this.RawMaterials)
             {
