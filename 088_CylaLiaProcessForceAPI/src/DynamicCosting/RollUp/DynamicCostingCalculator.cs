@@ -565,10 +565,10 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollUp
                     {
                         try
                         {
-                            // The nested call uses the calculator's UseFinalGoodBatchSize. When it
-                            // is on, the same final-good batch size is passed to every level;
+                            // The nested call uses this call's useFinalGoodBatchSize. When it is
+                            // on, the same final-good batch size is passed to every level;
                             // otherwise the parent's own BatchSize becomes the semi-good's batch.
-                            if (RollUpGood(semiGood, UseFinalGoodBatchSize, UseFinalGoodBatchSize ? finalGoodBatchSize : goodData.BatchSize) == false)
+                            if (RollUpGood(semiGood, useFinalGoodBatchSize, useFinalGoodBatchSize ? finalGoodBatchSize : goodData.BatchSize) == false)
                             {
                                 Exception ex = new Exception(Translation.GetTranslatedMessage("CT_PF_DynamicCostingSemiGoodRollUpFailed", semiGood.ItemCode, semiGood.RevisionCode));
                                 RegisterError(ErrorType.SemiGoodRollUp, 2004, ex, semiGood.ItemCode, semiGood.RevisionCode);
@@ -609,7 +609,7 @@ namespace CylaLia.ProcessForce.API.DynamicCosting.RollUp
             CalculateAtlCosts(goodData);
             CalculateLlCosts(goodData, semiGoods);
             CalculateCaCosts(goodData);
-            CalculateResources(goodData, UseFinalGoodBatchSize, finalGoodBatchSize);
+            CalculateResources(goodData, useFinalGoodBatchSize, finalGoodBatchSize);
             CalculateManual(goodData);
             RecalculateCostingDetails(goodData);
 
