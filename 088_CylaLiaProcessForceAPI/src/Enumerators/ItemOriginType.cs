@@ -5,7 +5,7 @@ namespace CylaLia.ProcessForce.API.Enumerators
     /// <summary>
     /// Codes pair with values by position.
     /// </summary>
-    [EnumType(new[] { 1, 2 }, new[] { "BOM", "Phantom", "BOMPhantom" }, 1)]
+    [EnumType(new[] { 1, 2, 3 }, new[] { "BOM", "Phantom", "BOMPhantom" }, 1)]
     public enum ItemOriginType
     {
         BOM = 1,

@@ -73,7 +73,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
         public YesNoType U_Locked { get { return (YesNoType)FieldDictionary["U_Locked"].Value; } set { FieldDictionary["U_Locked"].Value = value; } }
 
         [DefaultValue(ItemOriginType.BOM)]
-        [EnumType(new int[] { 1, 2 }, new string[] { "BOM", "Phantom", "BOMPhantom" }, 1)]
+        [EnumType(new int[] { 1, 2, 3 }, new string[] { "BOM", "Phantom", "BOMPhantom" }, 1)]
         public ItemOriginType U_Origin { get { return (ItemOriginType)FieldDictionary["U_Origin"].Value; } set { FieldDictionary["U_Origin"].Value = value; } }
         public double U_ItemCost { get { return (double)FieldDictionary["U_ItemCost"].Value; } set { FieldDictionary["U_ItemCost"].Value = value; } }
         public double U_FixedCost { get { return (double)FieldDictionary["U_FixedCost"].Value; } set { FieldDictionary["U_FixedCost"].Value = value; } }

@@ -439,7 +439,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
         }
 
         [System.ComponentModel.DefaultValue(Enumerators.ItemOriginType.BOM)]
-        [CylaLia.Core.DI.Attributes.EnumType(new int[] { (int)Enumerators.ItemOriginType.BOM, (int)Enumerators.ItemOriginType.Phantom }, new string[] {   "BOM", "Phantom", "BOMPhantom" }, (int)Enumerators.ItemOriginType.BOM)]
+        [CylaLia.Core.DI.Attributes.EnumType(new int[] { (int)Enumerators.ItemOriginType.BOM, (int)Enumerators.ItemOriginType.Phantom, (int)Enumerators.ItemOriginType.PhantomBom }, new string[] {   "BOM", "Phantom", "BOMPhantom" }, (int)Enumerators.ItemOriginType.BOM)]
         public Enumerators.ItemOriginType U_Origin
         {
             get

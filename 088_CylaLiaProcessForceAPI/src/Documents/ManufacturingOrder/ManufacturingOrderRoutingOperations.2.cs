@@ -45,7 +45,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
         [TimeSpanType]
         public TimeSpan U_TotalSeconds { get { return (TimeSpan)FieldDictionary["U_TotalSeconds"].Value; } set { FieldDictionary["U_TotalSeconds"].Value = value; } }
 
-        [EnumType(new int[] { 1, 2 }, new string[] { "BOM", "Phantom", "BOMPhantom" }, 1)]
+        [EnumType(new int[] { 1, 2, 3 }, new string[] { "BOM", "Phantom", "BOMPhantom" }, 1)]
         public ItemOriginType U_Origin { get { return (ItemOriginType)FieldDictionary["U_Origin"].Value; } set { FieldDictionary["U_Origin"].Value = value; } }
 
 

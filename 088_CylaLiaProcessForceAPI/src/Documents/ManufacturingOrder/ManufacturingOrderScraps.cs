@@ -220,7 +220,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
         }
 
         [DefaultValue(ItemOriginType.BOM)]
-        [EnumType(new int[] { 1, 2 }, new string[] { "BOM", "Phantom", "BOMPhantom" }, 1)]
+        [EnumType(new int[] { 1, 2, 3 }, new string[] { "BOM", "Phantom", "BOMPhantom" }, 1)]
         public ItemOriginType U_Origin
         {
             get { return FieldDictionary["U_Origin"].Value; }
