@@ -383,7 +383,7 @@ namespace CylaLia.ProcessForce.API.Queries.CostedBillOfMaterials
             
             // If the warehouse setting cannot be read, the exception propagates and the cost query
             // never runs.
-            if(GetItemCostWarehouseManagementState(string.Empty))
+            if(GetItemCostWarehouseManagementState(token))
             {
                 queryParams.AddParameter("WhsCode", whsCode);
             }
@@ -408,7 +408,7 @@ namespace CylaLia.ProcessForce.API.Queries.CostedBillOfMaterials
             queryParams.AddParameter("ItemCode", itemCode);
             queryParams.AddParameter("CostCategoryCode", costCategoryCode);
             
-            if(GetItemCostWarehouseManagementState(string.Empty))
+            if(GetItemCostWarehouseManagementState(token))
             {
                 queryParams.AddParameter("WhsCode", whsCode);
             }
@@ -434,7 +434,7 @@ namespace CylaLia.ProcessForce.API.Queries.CostedBillOfMaterials
             queryParams.AddParameter("RevCode", revisionCode);
             queryParams.AddParameter("CostCategoryCode", costCategoryCode);
             
-            if(GetItemCostWarehouseManagementState(string.Empty))
+            if(GetItemCostWarehouseManagementState(token))
             {
                 queryParams.AddParameter("WhsCode", whsCode);
             }
@@ -454,7 +454,7 @@ namespace CylaLia.ProcessForce.API.Queries.CostedBillOfMaterials
             queryParams.AddParameter("RevCode", revisionCode);
             queryParams.AddParameter("CostCategoryCode", costCategoryCode);
             
-            if(GetItemCostWarehouseManagementState(string.Empty))
+            if(GetItemCostWarehouseManagementState(token))
             {
                 queryParams.AddParameter("WhsCode", whsCode);
             }
@@ -474,7 +474,7 @@ namespace CylaLia.ProcessForce.API.Queries.CostedBillOfMaterials
             queryParams.AddParameter("RevCode", revisionCode);
             queryParams.AddParameter("CostCategoryCode", costCategoryCode);
             
-            if(GetItemCostWarehouseManagementState(string.Empty))
+            if(GetItemCostWarehouseManagementState(token))
             {
                 queryParams.AddParameter("WhsCode", whsCode);
             }
@@ -497,7 +497,7 @@ namespace CylaLia.ProcessForce.API.Queries.CostedBillOfMaterials
             queryParams.AddParameter("ItemCode", itemCode);
             queryParams.AddParameter("RevCode", revisionCode);
             
-            if(GetItemCostWarehouseManagementState(string.Empty))
+            if(GetItemCostWarehouseManagementState(token))
             {
                 queryParams.AddParameter("WhsCode", whsCode);
             }
