@@ -93,11 +93,13 @@ namespace CylaLia.ProcessForce.API.Queries.ItemDetails
             {
                 QueryManager qm = new QueryManager() { CommandText = QueryResourceManager.GetResurce("GetDefaultOrigin") };
                 qm.AddParameter("itemCode", ItemCode);
-                CTRecordset rs = qm.Execute(Token);
-                // With no matching row this returns null rather than throwing, and only the first
-                // row's Origin is read.
-                if (rs.RecordCount == 0) return null;
-                return rs.Fields.Item("Origin").Value;
+                using (CTRecordset rs = qm.Execute(Token))
+                {
+                    // With no matching row this returns null rather than throwing, and only the first
+                    // row's Origin is read.
+                    if (rs.RecordCount == 0) return null;
+                    return rs.Fields.Item("Origin").Value;
+                }
             }
             catch (Exception)
             {
