@@ -16,13 +16,15 @@ namespace CylaLia.ProcessForce.API.Queries.ItemDetails
 				};
 				qm.AddParameter("grpCode", grpCode);
 
-				CTRecordset recordset = qm.Execute(Token);
-				// No row for grpCode gives null, not an empty string, so callers must check for
-				// null.
-				if (recordset.RecordCount == 0)
-					return null;
+				using (CTRecordset recordset = qm.Execute(Token))
+				{
+					// No row for grpCode gives null, not an empty string, so callers must check for
+					// null.
+					if (recordset.RecordCount == 0)
+						return null;
 
-				return recordset.Fields.Item("GrpName").Value;
+					return recordset.Fields.Item("GrpName").Value;
+				}
 			}
 			catch
 			{
