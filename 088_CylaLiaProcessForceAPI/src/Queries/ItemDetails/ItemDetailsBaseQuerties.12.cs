@@ -40,16 +40,18 @@ namespace CylaLia.ProcessForce.API.Queries.ItemDetails
             };
 
             query.AddParameter("ItemCode", itemCode);
-            var recordSet = query.Execute(token);
-            // No default BOM row gives null rather than an empty string, so callers must check for
-            // null.
-            if (recordSet.RecordCount == 0)
-                return null;
+            using (var recordSet = query.Execute(token))
+            {
+                // No default BOM row gives null rather than an empty string, so callers must check for
+                // null.
+                if (recordSet.RecordCount == 0)
+                    return null;
 
-            // Only the first row is read; any further rows are ignored.
-            string defaultBomCode = recordSet.Fields.Item("Code").Value;
+                // Only the first row is read; any further rows are ignored.
+                string defaultBomCode = recordSet.Fields.Item("Code").Value;
 
-            return defaultBomCode;
+                return defaultBomCode;
+            }
         }
 
         [Log]
