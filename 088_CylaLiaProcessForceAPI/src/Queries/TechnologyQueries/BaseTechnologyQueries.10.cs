@@ -25,8 +25,8 @@ namespace CylaLia.ProcessForce.API.Queries.TechnologyQueries
         {
             var query = new QueryManager { CommandText = QueryResourceManager.GetResurce(MethodBase.GetCurrentMethod().Name) };
             query.AddParameter("BomCode", BomCode);
-            query.AddParameter("Revision ", Revision);
-            query.AddParameter("RtgOprCode ", RtgOprCode);
+            query.AddParameter("Revision", Revision);
+            query.AddParameter("RtgOprCode", RtgOprCode);
             query.AddParameter("RtgCode", RtgCode);
             query.AddParameter("OprCode", OprCode);
             query.AddParameter("RscType", RscType);
