@@ -54,7 +54,7 @@ namespace CylaLia.ProcessForce.API.Queries.TechnologyQueries
         public string GetAvailableParentMors(int DocEntry, string baseItemCode)
         {
             string query;
-            query = string.Format(QueryResourceManager.GetResurce("GetAvailableParentMors"), DocEntry, baseItemCode);
+            query = string.Format(QueryResourceManager.GetResurce("GetAvailableParentMors"), DocEntry, baseItemCode?.Replace("'", "''"));
             return query;
         }
 
@@ -62,9 +62,9 @@ namespace CylaLia.ProcessForce.API.Queries.TechnologyQueries
         {
             QueryManager qm = new QueryManager();
             if(branchId > 0)
-                qm.CommandText = string.Format(QueryResourceManager.GetResurce("GetAvailableWarehousesWithBranches"), itemCode, branchId);
+                qm.CommandText = string.Format(QueryResourceManager.GetResurce("GetAvailableWarehousesWithBranches"), itemCode?.Replace("'", "''"), branchId);
             else
-                qm.CommandText = string.Format(QueryResourceManager.GetResurce("GetAvailableWarehouses"), itemCode);
+                qm.CommandText = string.Format(QueryResourceManager.GetResurce("GetAvailableWarehouses"), itemCode?.Replace("'", "''"));
             return qm.Execute(Token);
         }
 
