@@ -111,7 +111,7 @@ namespace CylaLia.ProcessForce.API.Scheduling.Helpers
                         // Every day but the last ends one millisecond before the next midnight so
                         // the intervals never overlap. The last day ends at the run end.
                         var eDate = (endDate.Date == date.Date) ? endDate : date.AddDays(1).AddMilliseconds(-1);
-                        var interval = new TimeInterval(date, eDate);
+                        var interval = new TimeInterval((date == startDate.Date) ? startDate : date, eDate);
                         ign_Intervals.Add(interval);
                     }
                 }
@@ -123,9 +123,9 @@ namespace CylaLia.ProcessForce.API.Scheduling.Helpers
             var remainingTime = TimeSpan.Zero;
             DateTime pointerTime = DateTime.MinValue;
             int pointerInterval = 0;
-            var curInterval = intervals[pointerInterval];
+            var curInterval = intervals.Length > 0 ? intervals[pointerInterval] : null;
 
-            while (true)
+            while (intervals.Length > 0)
             {
                 // MinValue marks that the walk has not started yet. After that, only an interval
                 // change moves the pointer to an interval's start.
@@ -191,9 +191,9 @@ namespace CylaLia.ProcessForce.API.Scheduling.Helpers
             {
                 result.Add(new FlowData
                 {
-                    Date = GetDateTime(Resource.U_RunStartDate, Resource.U_RunStartTime),
-                    Quantity = QtyPerFrequency,
-                    SumQuantity = Math.Round(QtyPerFrequency, decimalDigits)
+                    Date = from,
+                    Quantity = Quantity,
+                    SumQuantity = Math.Round(Quantity, decimalDigits)
                 });
 
                 GeneratedData = result;
@@ -211,9 +211,9 @@ namespace CylaLia.ProcessForce.API.Scheduling.Helpers
             var remainingTime = TimeSpan.Zero;
             DateTime pointerTime = DateTime.MinValue;
             int pointerInterval = 0;
-            var curInterval = intervals[pointerInterval];
+            var curInterval = intervals.Length > 0 ? intervals[pointerInterval] : null;
 
-            while (true)
+            while (intervals.Length > 0)
             {
                 if (pointerTime == DateTime.MinValue)
                     pointerTime = curInterval.FromDate;
