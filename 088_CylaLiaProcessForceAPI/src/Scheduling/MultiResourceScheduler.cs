@@ -204,7 +204,7 @@ namespace CylaLia.ProcessForce.API.Scheduling {
 					return lst;
 				}
 			} else {
-				return lst;
+				return FindUnion(inIntervals, startdate);
 			}
 		}
 		public TimeIntervals GetExceptionDay(DateTime day) {
