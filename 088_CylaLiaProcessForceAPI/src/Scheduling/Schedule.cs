@@ -158,10 +158,10 @@ namespace CylaLia.ProcessForce.API.Scheduling
                 {
                     if (endDateCycle.Duration == TimeSpan.Zero && endDateCycle.FromDate != DateTime.MinValue)
                     {
-                        return GetFreeTimeToDate(endDateCycle.FromDate.AddSeconds(-1), Effort);
+                        return GetFreeTimeToDate(endDateCycle.FromDate.AddSeconds(-1), Effort, references);
                     }
 
-                    return GetFreeTimeToDate(endDateCycle.FromDate, Effort);
+                    return GetFreeTimeToDate(endDateCycle.FromDate, Effort, references);
                 }
             }
             catch (Exception e)
@@ -233,9 +233,9 @@ namespace CylaLia.ProcessForce.API.Scheduling
                 {
                     if (startDateCycle.Duration == TimeSpan.Zero)
                     {
-                        return GetFreeTimeFromDate(startDateCycle.ToDate.AddSeconds(1), Effort);
+                        return GetFreeTimeFromDate(startDateCycle.ToDate.AddSeconds(1), Effort, references);
                     }
-                    return GetFreeTimeFromDate(startDateCycle.ToDate, Effort);
+                    return GetFreeTimeFromDate(startDateCycle.ToDate, Effort, references);
                 }
             }
             catch (Exception e)
