@@ -86,7 +86,7 @@ namespace CylaLia.ProcessForce.API.Scheduling
                             var m = mo;
                             // An order in the wrong status is skipped silently and stays in the
                             // schedule without a quantity refresh. A frozen resource only shows a
-                            // warning, and only on a DI connection.
+                            // warning, and never on a DI connection.
                             try
                             {
                                 UpdateQuantityForResource(ref m, new SchedulingContainer(false), true, false);
@@ -95,7 +95,7 @@ namespace CylaLia.ProcessForce.API.Scheduling
                             {}
                             catch (CannotRescheduleFreezeRscException e)
                             {
-                                if(ConnectionHolder.ConType == ConnectionType.DI)
+                                if(ConnectionHolder.ConType != ConnectionType.DI)
                                 {
                                     ConnectionHolder.Application.StatusBar.SetText(e.Message, BoMessageTime.bmt_Short, BoStatusBarMessageType.smt_Warning);
                                 }
