@@ -162,7 +162,7 @@ namespace CylaLia.ProcessForce.API.Scheduling
                                     }
                                     else
                                     {
-                                        startDate = (mor as IManufacturingOrderTask).Predacessor.Where(r => docEntriesOfScheduledMors.Any(d => d == r)).Max(r => GetDateTime((r as IManufacturingOrder).U_PlannedEndDate, (r as IManufacturingOrder).U_PlannedEndTime));
+                                        startDate = (mor as IManufacturingOrderTask).Predacessor.Where(r => docEntriesOfScheduledMors.Any(d => d == r)).Select(r => GetDateTime((r as IManufacturingOrder).U_PlannedEndDate, (r as IManufacturingOrder).U_PlannedEndTime)).DefaultIfEmpty(GetDateTime(mor.U_RecommendationStartDate, mor.U_RecommendationStartTime)).Max();
                                     }
                                     // All four recommendation fields get the same moment. Only the
                                     // date or time part of each is presumably read.
