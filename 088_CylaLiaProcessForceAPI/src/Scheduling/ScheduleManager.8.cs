@@ -95,7 +95,7 @@ namespace CylaLia.ProcessForce.API.Scheduling
                         (operation as ManufacturingOrderRoutingOperationResources).OriginalMinStartTime = tool_operation_minStart;
                         //Check if the machine operation is active...
                         if (operation.U_Active != YesNoType.No)
-                            if (tool.Values.Any(x => x.U_Active == YesNoType.No))
+                            if (!tool.Values.Any(x => x.U_Active == YesNoType.No))
                                 continue;
                         (operation as ManufacturingOrderRoutingOperationResources).U_Active = YesNoType.No;
                         foreach (var val in tool.Values)
