@@ -258,10 +258,10 @@ namespace CylaLia.ProcessForce.API.Synchronization.ProductionOrder.Data
                     {
                         changed = true;
 
-                        // The status is set to the code GetStatus maps "PL" to (the default "C")
+                        // The status is set to planned ("P")
                         // before the item code changes. The original released status is re-applied
                         // after the item save.
-                        Header.Status = this.GetStatus("PL");
+                        Header.Status = "P";
 
                         if (alreadyAdded)
                         {
@@ -312,7 +312,7 @@ namespace CylaLia.ProcessForce.API.Synchronization.ProductionOrder.Data
                     {
                         changed = true;
 
-                        Header.Status = GetStatus("PL");
+                        Header.Status = "P";
 
                         if (alreadyAdded)
                             AddUpdate(company);
