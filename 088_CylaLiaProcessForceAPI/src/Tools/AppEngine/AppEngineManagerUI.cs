@@ -189,7 +189,7 @@ namespace CylaLia.ProcessForce.API.Tools.AppEngine
                         if (responseDictionary != null && responseDictionary.Any())
                         {
                             var token = responseDictionary.FirstOrDefault().Value;
-                            _eventBusClient.AppClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Authorization", $"Bearer {token}");
+                            _eventBusClient.AppClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
                             _token = token;
                             return token;
                         }
