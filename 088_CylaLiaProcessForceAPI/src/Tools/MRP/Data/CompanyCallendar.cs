@@ -16,6 +16,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data
         public CompanyCallendar()
         {
             holidays = new List<DateTime>();
+            weekends = buildWeekends();
         }
         public CompanyCallendar(string Token, string HolidayCode)
         {
