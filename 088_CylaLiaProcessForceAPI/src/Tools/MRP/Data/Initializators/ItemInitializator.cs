@@ -51,9 +51,10 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
                     }
                     LoadExcludedBatches(mrpManager.ItemManagers);
                 }
-                catch
+                catch when (mrpManager.ItemManagers == null || mrpManager.ItemManagers.Count == 0)
                 {
-
+                    // No items, so there are no batches to load and no initial quantities.
+                    InitialQuantityItems = new List<InitialQuantityItem>();
                 }
 
                 return result;
