@@ -96,12 +96,12 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators.Loaders
             }    
             else if(tableName == "CT_PF_BOM1")
             {
-                // Besides the scenario's rows, every row flagged U_SubRecepitItem = 'Y' is kept,
-                // whatever its key or scenario. The left join keeps these rows even when the item
+                // Besides the scenario's rows, every requested row flagged U_SubRecepitItem = 'Y' is kept,
+                // whatever its scenario. The left join keeps these rows even when the item
                 // has no CT_PF_OMRB entry.
                 return $"Select t0.* from \"@{tableName}\" t0 left outer join (SELECT DISTINCT \"U_ItemCode\", \"U_ScenarioGuid\" " +
-                                                                                    $"FROM \"@CT_PF_OMRB\") t1 on t0.\"U_ItemCode\" = t1.\"U_ItemCode\" " +
-                                                                                    $"where t0.\"U_SubRecepitItem\" = 'Y' OR (t1.\"U_ScenarioGuid\" = '{Convert.ToString(MrpManager._GUID)?.Replace("'", "''")}' AND t0.\"{key}\" in (@Collection)) order by \"{key}\"";
+                                                                                    $"FROM \"@CT_PF_OMRB\") t1 on t0.\"U_ItemCode\" = t1.\"U_ItemCode\" AND t1.\"U_ScenarioGuid\" = '{Convert.ToString(MrpManager._GUID)?.Replace("'", "''")}' " +
+                                                                                    $"where t0.\"{key}\" in (@Collection) AND (t0.\"U_SubRecepitItem\" = 'Y' OR t1.\"U_ScenarioGuid\" IS NOT NULL) order by \"{key}\"";
             }
             else
             {
