@@ -34,6 +34,11 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
 
             // Distinct requests each order once even if the query repeats a DocEntry.
             var orders = BulkUdoConverter.GetBulkObjects<int>(configuration.Token, ObjectTypes.ManufacturingOrder, docEntries.Distinct());
+            foreach (var order in orders.OfType<IDoc>())
+            {
+                if (!manager.ContainsDocument(order.DocType, order.DocEntry.ToString()))
+                    manager.SetDocument(order);
+            }
 
             // Type match ignores case under the current culture.
             var toReturn = manager.Documents.Where(p => p.DocType.Equals("CT_PF_ManufacOrd", System.StringComparison.CurrentCultureIgnoreCase)).ToList();
