@@ -50,6 +50,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data.Initializators
                 tDoc.DocEntry = tDocEntry;
                 tDoc.Draft = false;
                 tDoc.Source = Source.Document;
+                manager.SetDocument(tDoc);
             }
 
             var line = new BaseDocumentLine { Header = tDoc };
