@@ -24,7 +24,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Data
         {
             // Any object that is not an ItemRev, including null, compares unequal.
             var ir = obj as ItemRev;
-            return ir != null && this.GetHashCode() == ir.GetHashCode();
+            return ir != null && this.ItemCode == ir.ItemCode && this.Revision == ir.Revision;
         }
     }
 }
