@@ -140,10 +140,9 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine
                             entry.Demand = entry.Entities.Where(p => p.Direction == Direction.Out&& p.SourceEntity).Sum(p => p.StockQuantity);
                             linkedlist.AddLast(entry);
                         }
-                        // Opening stock is OnHand summed over every path of this item manager,
-                        // whatever the revision, so each revision group of the item starts its
-                        // projection from the same figure.
-                        RecalculateQuantities(item.Paths.Sum(p => p.Item.OnHand), linkedlist);
+                        // Opening stock is OnHand summed over the paths of this revision group
+                        // only, one path for each warehouse.
+                        RecalculateQuantities(itemrev.Sum(p => p.Item.OnHand), linkedlist);
                         Result.Add(key, linkedlist);
                     }
                 }
