@@ -114,7 +114,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine
                 // Unlimited.
                 var forceUnlimited = internalLeadTime == TimeSpan.Zero;
                 var dd = (MRPManager.SubstractCalendarDate(i.DemandDate, internalLeadTime));
-                dates.Add(MRPManager.SubstractCalendarDate(dd, internalLeadTime));
+                dates.Add(dd);
                 i.DueDate = dd;
                 var demand = new MrpEntity(path, i, forceUnlimited ? SupplyType.Unlimited : SupplyType.Limited);
                 result.Add(demand);
