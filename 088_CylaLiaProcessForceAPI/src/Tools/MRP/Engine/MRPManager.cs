@@ -254,12 +254,13 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine
             if (calendar != null)
             {
                 int days = 0;
-                // Walks the release date back to the nearest working day, counting the days
-                // stepped over.
-                while (_releaseDate != calendar.GetNextWorkingTime(_releaseDate).Date)
+                DateTime _checkDate = _releaseDate;
+                // Counts the days stepped over when walking back from the release date to the
+                // nearest working day.
+                while (_checkDate != calendar.GetNextWorkingTime(_checkDate).Date)
                 {
                     days++;
-                    _releaseDate = _releaseDate.AddDays(-1);
+                    _checkDate = _checkDate.AddDays(-1);
                 }
 
                 _releaseDate = _releaseDate.AddDays(-1 * days);
