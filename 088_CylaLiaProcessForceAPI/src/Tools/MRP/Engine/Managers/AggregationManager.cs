@@ -152,9 +152,9 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.Managers
                         aggregationList.AddLast(aggregation);
                     }
 
-                    // The opening stock is the on-hand quantity summed over every path of the item
-                    // manager, not only the paths of this revision.
-                    RecalculateQuantities(itemManager.Paths.Sum(p => p.Item.OnHand), aggregationList);
+                    // The opening stock is the on-hand quantity summed over the paths of this
+                    // revision only, one path for each warehouse.
+                    RecalculateQuantities(itemrev.Sum(p => p.Item.OnHand), aggregationList);
 
                     // Dictionary.Add throws if the same item revision was already added from
                     // another item manager.
