@@ -55,7 +55,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine
 
             internal  bool RemoveDocument(IDoc doc)
             {
-                return _Documents.Remove(doc.Key);
+                return _Documents.Remove(doc.Draft ? doc.Key : doc.DocEntry.ToString());
             }
         }
 

@@ -650,14 +650,13 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.Managers
             }
 
             /// <summary>
-            /// Removal always looks up by doc.Key, while AddDocument keys non-draft documents by
-            /// DocEntry, so a non-draft document is only removed when its Key equals its DocEntry
-            /// text.
+            /// Removal looks up by the same key as AddDocument: DocEntry text for non-draft
+            /// documents and Key for drafts.
             /// </summary>
             [Log()]
             internal bool RemoveDocument(IDoc doc)
             {
-                return _Documents.Remove(doc.Key);
+                return _Documents.Remove(doc.Draft ? doc.Key : doc.DocEntry.ToString());
             }
 
             private Dictionary<string, IDoc> _Documents = new Dictionary<string, IDoc>();
