@@ -139,7 +139,21 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine
                         }
                     });
 
-                    // This must run after the new drafts are saved with this runId. They then
+                    // Existing drafts that are still in the results take this runId as well.
+                    string keepCondition = recomendationsToDelete.Any() ? " AND \"Code\" NOT IN (@Codes)" : string.Empty;
+                    foreach (string table in new[] { "@CT_PF_OMRC", "@CT_PF_AMRC" })
+                    {
+                        var update = new QueryManager() { CommandText = $"UPDATE \"{table}\" SET \"U_RunId\" = @RunId WHERE \"U_ScenarioCode\" = @ScenarioCode AND \"U_Opened\" = 'D'{keepCondition}" };
+                        update.AddParameter("ScenarioCode", results.Scenario);
+                        update.AddParameter("RunId", runId);
+                        if (recomendationsToDelete.Any())
+                            update.AddParameter("Codes", QueryManager.GenerateSqlInStatment(recomendationsToDelete));
+                        using (var res = update.Execute(company))
+                        {
+                        }
+                    }
+
+                    // This must run after the new and kept drafts carry this runId. They then
                     // survive, while drafts of the same scenario from every other run are removed.
                     DeleteMRPRecommendationsFromQuery(company, results.Scenario, runId);
                 }
