@@ -248,6 +248,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators.Strategy
                 foreach (var path in makePathsMaterial) {
                     if (finalQueue.Contains(path))
                         finalQueue.Remove(path);
+                    pathsResult.Remove(path);
                 }
                 pathsResult.AddRange(makePathsMaterial);
 
