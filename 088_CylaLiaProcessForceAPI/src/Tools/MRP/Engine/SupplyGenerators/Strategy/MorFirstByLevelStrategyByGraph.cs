@@ -34,10 +34,11 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators.Strategy
 
         public override bool Equals(object obj)
         {
-            // Two keys count as equal when their hash values match, so distinct item/revision
-            // pairs that happen to collide are treated as the same key.
+            // Two keys count as equal when both item code and revision match.
+            if (!(obj is BomKey))
+                return false;
             BomKey key = (BomKey) obj;
-            return key.GetHashCode() == this.GetHashCode();
+            return key.ItemCode == ItemCode && key.Revision == Revision;
         }
     }
     
