@@ -174,6 +174,37 @@ END $$");
             Assert.Equal(0L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OMRC\" WHERE \"U_ScenarioCode\" = 'IDLE'"));
         }
 
+        /// <summary>
+        /// The vendor's rule for no address and no shipping method, stored with shipping type -1, sets the bought
+        /// item's lead time: its purchase recommendation is released the rule's 3 days before it is due, not the
+        /// item's 5.
+        /// </summary>
+        [Fact]
+        public void VendorRuleWithoutShippingMethodSetsThePurchaseLeadTime()
+        {
+            Items("RULEWH", "PUMP");
+            host.Execute("UPDATE \"@CT_PF_IDT1\" SET \"U_ProcurementMethod\" = 'B', \"U_LeadTime\" = 5 WHERE \"U_ParentItemCode\" = 'PUMP'");
+            host.Execute("INSERT INTO \"OCRD\" VALUES ('V3', 'Pump vendor', 'S', '', NULL, NULL, NULL, NULL, NULL)");
+            host.Execute("UPDATE \"OITM\" SET \"CardCode\" = 'V3', \"PrcrmntMtd\" = 'B' WHERE \"ItemCode\" = 'PUMP'");
+            host.Execute("INSERT INTO \"@CT_PF_OBLT\" (\"Code\", \"DocEntry\", \"U_CardCode\", \"U_Priority\", \"U_Address\", \"U_TrnspCode\", \"U_Active\", \"U_Add\", \"U_LeadTime\") " +
+                         "VALUES ('V3', 1, 'V3', 1, '', -1, 'Y', 'N', 3)");
+            var due = DateTime.Today.AddDays(30);
+            var order = (Documents)Company.GetBusinessObject(BoObjectTypes.oOrders);
+            order.CardCode = "C1";
+            order.DocDueDate = due;
+            order.Lines.ItemCode = "PUMP";
+            order.Lines.Quantity = 4;
+            order.Lines.WarehouseCode = "RULEWH";
+            order.Lines.ShipDate = due;
+            Assert.True(order.Add() == 0, Company.GetLastErrorDescription());
+            host.Execute("UPDATE \"RDR1\" SET \"OpenInvQty\" = \"Quantity\"");
+
+            var bought = Run(Scenario("RULE", "RULEWH"), false).Single(r => (string)r["ItemCode"] == "PUMP");
+            Assert.Equal(4.0, (double)bought["InventoryQty"]);
+            Assert.Equal(due, ((DateTime)bought["DueDate"]).Date);
+            Assert.Equal(due.AddDays(-3), ((DateTime)bought["ReleaseDate"]).Date);
+        }
+
         /// <summary>A scenario over one warehouse, with its sales orders for all items, recommending manufacturing orders for made items.</summary>
         private string Scenario(string code, string whsCode = "MRPWH")
         {

@@ -29,7 +29,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine.SupplyGenerators
                 // Without address or shipping only fully general rules qualify; address-specific
                 // or shipping-specific rules are never chosen here.
                 var subList = rules
-                    .Where(p => p.ShippingType == 0 && string.IsNullOrEmpty(p.Address))
+                    .Where(p => p.ShippingType <= 0 && string.IsNullOrEmpty(p.Address))
                     .ToList();
                 if (subList.Any())
                 {
