@@ -22,10 +22,9 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Rules
 
             string _revison = (Scenario.U_IncludeRevision == YesNoType.Yes && !string.IsNullOrEmpty(revision)) ? revision : itemManager.DefaultRevision;
             IPathItem path = itemManager.Paths.FirstOrDefault(p => p.Revision.Equals(_revison, StringComparison.InvariantCulture));
-            if (path == null)
-                return path;
 
-            // Items without batch or serial management plan on the default revision.
+            // Items without batch or serial management plan on the default revision, also when the
+            // chosen revision has no path.
             if (includeItemManagementType && itemManager.ManagedBy == ManagedByType.None)
                 path = itemManager.Paths.FirstOrDefault(p => p.Revision == itemManager.DefaultRevision);
             return path;

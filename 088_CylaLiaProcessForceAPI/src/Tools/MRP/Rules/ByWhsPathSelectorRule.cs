@@ -55,15 +55,10 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Rules
                 var _whs = whs;
                 IPathItem path = null;
                 path = manager.Paths.FirstOrDefault(p => p.Revision.Equals(_revison, StringComparison.InvariantCulture) && p.WhsCode.Equals(_whs, StringComparison.InvariantCulture));
-                // With no path for the chosen revision and warehouse, the result is null and the
-                // default-revision preference below is never tried.
-                if (path == null)
-                    return path;
-
 
                 // Items without batch or serial management switch to the default-revision path in
-                // the same warehouse. The result can still be null if that revision has no path
-                // there.
+                // the same warehouse, also when the chosen revision has no path there. The result
+                // can still be null if the default revision has no path there.
                 if (includeItemManagementType && manager.ManagedBy == ManagedByType.None)
                 {
                     path = manager.Paths.FirstOrDefault(p => p.Revision == manager.DefaultRevision && p.WhsCode.Equals(_whs, StringComparison.InvariantCulture));
