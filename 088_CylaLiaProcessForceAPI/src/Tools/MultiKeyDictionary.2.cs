@@ -76,7 +76,12 @@ namespace CylaLia.ProcessForce.API.Tools
                 this[key1].Remove(key2, key3);
                 // This checks the level just emptied and calls the shorter Remove, so removing the
                 // last value cascades upward through every emptied level.
-                if (!this[key1][key2].Any())
+                if (!ContainsKey(key1, key2))
+                {
+                    if (!this[key1].Any())
+                        this.Remove(key1);
+                }
+                else if (!this[key1][key2].Any())
                     this.Remove(key1, key2);
             }
         }
@@ -86,7 +91,12 @@ namespace CylaLia.ProcessForce.API.Tools
             if (ContainsKey(key1, key2, key3, key4))
             {
                 this[key1].Remove(key2, key3, key4);
-                if (!this[key1][key2][key3].Any())
+                if (!ContainsKey(key1, key2, key3))
+                {
+                    if (!this[key1].Any())
+                        this.Remove(key1);
+                }
+                else if (!this[key1][key2][key3].Any())
                     this.Remove(key1, key2, key3);
             }
         }

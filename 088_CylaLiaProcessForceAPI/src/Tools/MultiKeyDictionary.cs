@@ -55,10 +55,10 @@ namespace CylaLia.ProcessForce.API.Tools {
         public void Remove(K1 key1, K2 key2, K3 key3) {
             if (ContainsKey(key1, key2, key3)) {
                 base[key1].Remove(key2, key3);
-                // Once the last third-level entry under key2 goes, the two-key overload drops key2
-                // and then key1 if that leaves it empty, so no empty levels stay behind.
-                if (!base[key1][key2].Any()) {
-                    Remove(key1, key2);
+                // Once the last third-level entry under key2 goes, the two-key level drops key2;
+                // key1 is then dropped if that leaves it empty, so no empty levels stay behind.
+                if (!base[key1].Any()) {
+                    Remove(key1);
                 }
             }
         }
