@@ -454,6 +454,8 @@ namespace CylaLia.ProcessForce.API.Tools
             string dateFormat = CylaLia.ProcessForce.API.Tools.Converters.DateTimeConverter.GetDateFormat(token);
             string timeFormat = CylaLia.ProcessForce.API.Tools.Converters.DateTimeConverter.GetTimeFormat(token);
             var value = GetDynamicRawValue(token, field, rscOperLine);
+            if (value == null)
+                return string.Empty;
             // Dates use the configured date and time formats joined by a space. Any other type
             // yields an empty string.
             if (value.GetType() == typeof(DateTime))
