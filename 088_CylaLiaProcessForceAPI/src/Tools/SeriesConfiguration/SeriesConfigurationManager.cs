@@ -446,9 +446,10 @@ namespace CylaLia.ProcessForce.API.Tools.SeriesConfiguration
                         {
                             foreach (var series in dbSeries)
                             {
-                                // A manufacturing-order series saved twice makes Add throw. The
-                                // catch below then answers with the default series.
-                                SynchronizationSeries.Add(series.ManufacturingOrderSeries, series.ProductionOrderSeries);
+                                // A manufacturing-order series saved twice keeps the first
+                                // relation read.
+                                if (!SynchronizationSeries.ContainsKey(series.ManufacturingOrderSeries))
+                                    SynchronizationSeries.Add(series.ManufacturingOrderSeries, series.ProductionOrderSeries);
                             }
                         }
                     }
