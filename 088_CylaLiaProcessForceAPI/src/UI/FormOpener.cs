@@ -1033,7 +1033,10 @@ namespace CylaLia.ProcessForce.API.UI
             Memory.ReleaseComObject(oCons);
 
             if (!LoadMatrix)
+            {
+                OForm.Freeze(false);
                 return OForm;
+            }
 
             foreach (Item item in OForm.Items)
             {
@@ -1624,7 +1627,7 @@ namespace CylaLia.ProcessForce.API.UI
                 {
                     if (ConnectionHolder.Application.Menus.Item("1281").Enabled) ConnectionHolder.Application.Menus.Item("1281").Activate();
                     (frm.Items.Item("33").Specific as SAPbouiCOM.EditText).Value = employeeID.ToString();
-                    frm.Items.Item("2").Click();
+                    frm.Items.Item("1").Click();
                 }
             }
             catch
