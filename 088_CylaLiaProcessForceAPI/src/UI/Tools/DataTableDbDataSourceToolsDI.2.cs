@@ -23,7 +23,12 @@ namespace CylaLia.ProcessForce.API.UI.Tools
         {
 
             // Only the first item decides between the 2.0 and 1.0 paths, so all items must share
-            // one base UDO. An empty sequence makes First() throw InvalidOperationException.
+            // one base UDO. An empty sequence loads an empty table.
+            if (!itemsToCopy.Any())
+            {
+                table.LoadSerializedXML(BoDataTableXmlSelect.dxs_DataOnly, PrepareDocument(table.UniqueID, new List<List<Tuple<string, string>>>()).ToString());
+                return;
+            }
             if (((itemsToCopy.First() as ChildBeans).BaseUdo as UDOBean).NewMechanism) CopyToDataTableUdo2_0<T>(table, itemsToCopy);
             else CopyToDataTableUdo1_0<T>(table, itemsToCopy);
         }
@@ -267,7 +272,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools
                     Tuple<string, string> tuple = new Tuple<string, string>(column, udfValue);
                     row.Add(tuple);
                 }
-                foreach (var column in undefinedProperties)
+                foreach (var column in undefinedProperties.Where(p => !udfColumns.Contains(p)))
                 {
                     // Placeholder cell: text columns get an empty string, all other column types
                     // get "0".
