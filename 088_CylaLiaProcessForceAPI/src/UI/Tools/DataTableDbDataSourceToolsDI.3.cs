@@ -260,8 +260,8 @@ namespace CylaLia.ProcessForce.API.UI.Tools
 
             var listOfProperties = GetListOfProperties((itemsToCopy.First() as ChildBeans));
 
-            // Grid columns with no matching property get a placeholder cell in every row. This
-            // includes UDF columns.
+            // Grid columns with no matching property get a placeholder cell in every row, except
+            // UDF columns.
             var currentEnumsFields = dtColumns.Where(p => !listOfProperties.Any(l => l.Name == p));
 
             foreach (var item in itemsToCopy)
@@ -340,7 +340,7 @@ namespace CylaLia.ProcessForce.API.UI.Tools
                     properties.Add(tuple);
                 }
 
-                foreach (var enumField in currentEnumsFields)
+                foreach (var enumField in currentEnumsFields.Where(p => !udfs.Contains(p)))
                 {
                     Tuple<string, string> tuple = new Tuple<string, string>(
                         enumField,
