@@ -213,10 +213,12 @@ namespace CylaLia.ProcessForce.API.UI.Tools
             var dtColumns = GetColumns(table);
             var data = new List<List<Tuple<string, string>>>();
             var properties = GetListOfProperties(itemsToCopy.First() as ChildBeans);
-            // These are table columns with no matching bean property. Each row fills them with ""
-            // for text columns and "0" for any other type, so every column gets a cell.
+            // These are table columns with no matching bean property or user-defined field. Each
+            // row fills them with "" for text columns and "0" for any other type, so every column
+            // gets one cell.
             var dtPropNames = dtColumns
-                .Where(p => !properties.Any(l => l.Name == p)).ToArray();
+                .Where(p => !properties.Any(l => l.Name == p) &&
+                            !(itemsToCopy.First() as ChildBeans).UDFItems.getUDFNames().Contains(p)).ToArray();
             foreach (var item in itemsToCopy)
             {
                 var prop = new List<Tuple<string, string>>();
@@ -361,6 +363,12 @@ namespace CylaLia.ProcessForce.API.UI.Tools
                                 dic.Add(columnuid, date);
                             }
                         }
+                        else if (property.PropertyType.IsEnum &&
+                                 property.GetCustomAttributes(typeof(EnumType), false).Length > 0)
+                        {
+                            var et = (EnumType)property.GetCustomAttributes(typeof(EnumType), false)[0];
+                            dic.Add(columnuid, Enum.ToObject(property.PropertyType, et.getValue(value)));
+                        }
                         else
                         {
                             var converted = Convert.ChangeType(value, property.PropertyType,
@@ -412,6 +420,26 @@ namespace CylaLia.ProcessForce.API.UI.Tools
                     var strVal = ExchangeDIDataManager.GetFieldValueDataTable(pr);
                     var tuple = new Tuple<string, string>(pr.Name, strVal);
                     prop.Add(tuple);
+                }
+
+                foreach (var udfItem in obj.UDFItems.getUDFNames().Where(p => dtColumns.Contains(p) &&
+                             !bean.FieldDictionary.Values.Any(f => f.Name == p)))
+                {
+                    string strVal;
+                    if (obj.UDFItems.Item(udfItem).GetValueType() == typeof(DateTime))
+                    {
+                        DateTime val = (DateTime)obj.UDFItems.Item(udfItem).Value;
+                        strVal = val == DateTime.MinValue || val == DateTime.MaxValue
+                            ? "00000000"
+                            : val.ToString("yyyyMMdd");
+                    }
+                    else
+                    {
+                        strVal = (string)Convert.ChangeType(obj.UDFItems.Item(udfItem).Value, typeof(string),
+                            CultureInfo.InvariantCulture);
+                    }
+
+                    prop.Add(new Tuple<string, string>(udfItem, strVal));
                 }
 
                 data.Add(prop);
