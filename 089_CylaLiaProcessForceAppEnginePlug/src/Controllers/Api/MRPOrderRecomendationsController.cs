@@ -64,7 +64,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.Api
                 // The saved flag is set only after all items were added, inside the same
                 // transaction.
                 scenario.U_RcmSaved = YesNoType.Yes;
-                scenario.Update();
+                if (scenario.Update() != 0)
+                {
+                    throw new Exception($"Cannot Update Scenario {docEntry}.");
+                }
                 CylaLia.Core.Connection.ConnectionHolder.EndTransaction(Session.Token, SAPbobsCOM.BoWfTransOpt.wf_Commit);
                 return Ok();
             }
