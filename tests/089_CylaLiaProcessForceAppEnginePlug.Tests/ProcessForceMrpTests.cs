@@ -143,7 +143,7 @@ END $$");
 
             // the debug package replays to the same recommendations
             var package = (string)host.Scalar("SELECT \"U_DebugResult\" FROM \"@CT_PF_OSCE\" WHERE \"Code\" = 'SO'");
-            // (the replay switches the process to its connection-less mode and adds a mock connection: put back)
+            // (the replay adds a mock connection: put back; so is the connection mode, should the replay not put it back)
             var connType = ConnectionHolder.connType;
             var dataLayer = ConnectionHolder.CanUseDataLayer;
             var tokens = DIConnectionFactory.Connections.Keys.ToList();
@@ -152,6 +152,9 @@ END $$");
             {
                 var replay = Ok(host.Send(HttpMethod.Post, "processforce/api/Scenario/RunScenarioFromDebugFile", JToken.Parse(File.ReadAllText(package))));
                 Assert.Equal(new[] { "BIKE", "FRAME", "WHEEL" }, replay["Recomendations"].Select(r => (string)r["ItemCode"]).OrderBy(c => c));
+                // the replay runs without a connection and then puts the process's connection mode back
+                Assert.Equal(connType, ConnectionHolder.connType);
+                Assert.Equal(dataLayer, ConnectionHolder.CanUseDataLayer);
             }
             finally
             {

@@ -22,6 +22,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.Api
             ExceptaionHandler.LogName = "CylaLia";
             ExceptaionHandler.SourceName = "CylaLia ProcessForce";
 
+            var previousConnType = ConnectionHolder.connType;
+            var previousCanUseDataLayer = ConnectionHolder.CanUseDataLayer;
+            try
+            {
             ConnectionHolder.connType = ConnectionConstans.UnitTestingNoConnectionType;
             ConnectionHolder.CanUseDataLayer = false;
 
@@ -58,6 +62,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers.Api
             {
                 UnitTestingConstaints.SetMode(UnitTestingConstaints.DataCollectionMode.Disabled, Session.Token);
                 UnitTestingConstaints.Clear(Session.Token);
+            }
+            }
+            finally
+            {
+                ConnectionHolder.connType = previousConnType;
+                ConnectionHolder.CanUseDataLayer = previousCanUseDataLayer;
             }
 
         }
