@@ -172,6 +172,17 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Missing("processforce/odata/TestProperty('MISSING')");
         }
 
+        /// <summary>J9: an OData POST answers with the header as stored, with the fields filled in while saving.</summary>
+        [Fact]
+        public void TestPropertyAddedOverODataAnswersWithItsStoredHeader()
+        {
+            Install("Documents.QualityControl.TestProperty.TestProperty");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/odata/TestProperty", new { WithDefauls = false, U_TestPrpCode = "TEMP", U_TestPrpName = "Temperature" }));
+            var code = (string)added["Code"];
+            Assert.Equal(host.Scalar("SELECT \"Object\" FROM \"@CT_PF_OTPR\" WHERE \"Code\" = @p0", code), (string)added["Object"]);
+            Assert.Equal(Convert.ToInt32(host.Scalar("SELECT \"UserSign\" FROM \"@CT_PF_OTPR\" WHERE \"Code\" = @p0", code)), (int)added["UserSign"]);
+        }
+
         /// <summary>J0: an OData entity set read through its $filter, which becomes SQL on the object's table.</summary>
         [Fact]
         public void EntitySetIsFilteredInSqlAndReadWithItsLines()

@@ -139,8 +139,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers
             }
 
             instance = CreateEntity();
-            // Post saves with Add directly rather than AddEntity, so RefreshHeaderData is not
-            // called here.
+            // Post saves with Add directly rather than AddEntity, so it calls RefreshHeaderData
+            // after Add itself, to return the header fields filled in while saving.
             Serializer.FillNew(instance, model);
             T value;
             if (instance.Add() != 0)
@@ -149,6 +149,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Controllers
 
                 throw new Exception(string.Format("Cannot Add {0}: {1}", typeof(T).Name, error));
             }
+            instance.RefreshHeaderData();
             value = Serializer.ToModel(instance);
             // Overwrites the model key with the new object code; the cast fails unless that code's
             // runtime type is TK.
