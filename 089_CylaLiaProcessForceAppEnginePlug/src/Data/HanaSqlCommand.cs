@@ -43,9 +43,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Data
 
         public override void FillDataSet(ref DataSet dataSet)
         {
-            // The adapter is built from the command text and connection only, so parameters added
-            // to Command do not reach this query.
-            HanaDataAdapter adapter = new HanaDataAdapter(Command.CommandText, (Command.Connection as HanaConnection));
+            // The adapter is built from Command itself, so parameters added to Command reach this
+            // query.
+            HanaDataAdapter adapter = new HanaDataAdapter(Command as HanaCommand);
             adapter.Fill(dataSet);
         }
 
