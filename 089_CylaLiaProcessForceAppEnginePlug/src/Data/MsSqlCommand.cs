@@ -24,8 +24,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Data
             // match the placeholder in the SQL text.
             param.ParameterName = '@' + parameterName;
             param.SqlDbType = ToSqlDbType(dbType);
-            // The direction argument is never applied, so every parameter stays an input
-            // parameter.
+            // The direction argument decides whether the parameter is input, output or a
+            // return value.
+            param.Direction = direction;
             param.Value = value;
             (Command as SqlCommand).Parameters.Add(param);
         }
@@ -38,6 +39,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Data
             param.Value = value;
             // Size caps the length of variable-length values such as VarChar and NVarChar.
             param.Size = size;
+            param.Direction = direction;
             (Command as SqlCommand).Parameters.Add(param);
         }
 
