@@ -252,7 +252,7 @@ namespace CylaLia.Controls
             // A row whose HiddenRow field reads "true" (any case) is skipped and never shown.
             if (e.DataRow.FieldNames.Names.Count(n => n.Equals("HiddenRow", StringComparison.InvariantCultureIgnoreCase)) > 0)
             {
-                if (e.DataRow["HiddenRow"].ToString().Equals("true", StringComparison.InvariantCultureIgnoreCase))
+                if (e.DataRow["HiddenRow"] != null && e.DataRow["HiddenRow"].ToString().Equals("true", StringComparison.InvariantCultureIgnoreCase))
                 {
                     e.Skip = true;
                 }
@@ -319,7 +319,7 @@ namespace CylaLia.Controls
                 if (e.DataRow.FieldNames.Names.Count(n => n.Equals("UoM", StringComparison.InvariantCultureIgnoreCase)) > 0)
                 {
                     object o = e.DataRow["UoM"];
-                    string UoM = o.ToString();
+                    string UoM = o != null ? o.ToString() : null;
                     if (UoM != null && UoM.Equals("STU", StringComparison.InvariantCultureIgnoreCase))
                     {
                         return;
@@ -808,7 +808,7 @@ namespace CylaLia.Controls
                 }
                 else if (template.TemplateType.Equals("selected", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    SelectedTemplateIndex = 0;
+                    SelectedTemplateIndex = idx;
                 }
             }
         }
