@@ -172,7 +172,7 @@ namespace CylaLia.Controls
         private void Click_MouseUp(object sender, MouseEventArgs e)
         {
             _timer.Stop();
-            if (_timer.Elapsed.TotalMilliseconds >= 300)
+            if (_timer.Elapsed.TotalMilliseconds >= 300 && !_loadingValueToControl)
             {
                 _sumValueStatus = true;
             }
