@@ -140,14 +140,14 @@ namespace CylaLia.Controls
 							// The separator goes only between values, e.g. "a;b;c".
 							if (!string.IsNullOrEmpty(ret))
 								ret += ";";
-							ret += _list.SelectedRows[i][property].ToString();
+							ret += _list.SelectedRows[i][property].ToString().Trim('"');
 						}
 					}
                     else if (this.ItemsCount == 1)
                     {
                         for (int i = 0; i < _valueFields.Length; i++)
                         {
-                            ret = _list.DataRows[0][property].ToString();    
+                            ret = _list.DataRows[0][property].ToString().Trim('"');    
                         }
                     }
 				}
