@@ -29,7 +29,7 @@ namespace CylaLia.Controls.Forms
             // 0.
             if (!string.IsNullOrEmpty(tbxDigits.Text))
             {
-                digit = double.Parse(tbxDigits.Text);
+                digit = double.Parse(tbxDigits.Text, System.Globalization.CultureInfo.InvariantCulture);
             }
 
             switch (btn.Name)
@@ -80,7 +80,7 @@ namespace CylaLia.Controls.Forms
                     {
                         tbxDigits.Text += "0.";
                     }
-                    else
+                    else if (!tbxDigits.Text.Contains("."))
                     {
                         tbxDigits.Text += ".";
                     }
@@ -155,8 +155,9 @@ namespace CylaLia.Controls.Forms
 
         private void tbxDigits_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Only digits and '.' get through; control keys such as Backspace are swallowed too.
-            e.Handled = !char.IsDigit(e.KeyChar) && e.KeyChar != '.';
+            // Only digits and a first '.' get through; control keys such as Backspace are swallowed
+            // too.
+            e.Handled = !char.IsDigit(e.KeyChar) && e.KeyChar != '.' || e.KeyChar == '.' && tbxDigits.Text.Contains(".");
         }
 
         private void btnClear_Click(object sender, EventArgs e)
@@ -273,7 +274,7 @@ namespace CylaLia.Controls.Forms
                             {
                                 foreach (var value in list)
                                 {
-                                    cmbUnitTo.Items.Add(value.Header["UomCode"]);
+                                    cmbUnitFrom.Items.Add(value.Header["UomCode"]);
                                 }
                             }
                             else
@@ -331,7 +332,7 @@ namespace CylaLia.Controls.Forms
             var fromUom = _list.FirstOrDefault(un => un.Header.GetValue<string>("UomCode").Equals(fromUnitCode, StringComparison.InvariantCultureIgnoreCase));
             var toUom = _list.FirstOrDefault(un => un.Header.GetValue<string>("UomCode").Equals(toUnitCode, StringComparison.InvariantCultureIgnoreCase));
             double qty = NumberParser.ParseToDouble(tbxUomConverterQty.Text);
-            double result = (fromUom.Header.GetValue<double>("BaseQty") / fromUom.Header.GetValue<double>("AltQty")) * qty * (toUom.Header.GetValue<double>("BaseQty") / toUom.Header.GetValue<double>("AltQty"));
+            double result = (fromUom.Header.GetValue<double>("BaseQty") / fromUom.Header.GetValue<double>("AltQty")) * qty / (toUom.Header.GetValue<double>("BaseQty") / toUom.Header.GetValue<double>("AltQty"));
             lblUomConverterResult.Text = result.ToString();
             // Overwrites the calculator total, so Result and Copy return the converted quantity
             // while the pending operator stays as it was.
