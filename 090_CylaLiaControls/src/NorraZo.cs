@@ -88,6 +88,8 @@ namespace CylaLia.Controls
                     text = text.Substring(0, index-- - 3) + "...";
                 }
             }
+            graph.Dispose();
+            dummyControl.Dispose();
             return text;
         }
 
