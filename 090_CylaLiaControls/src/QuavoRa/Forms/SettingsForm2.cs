@@ -1088,10 +1088,9 @@ namespace QuavoRa.Forms {
 
 						cbPrinterName.Invoke(new ThreadStart(delegate { cbPrinterName.ValueMember = "Key"; }));
 
-						// Enabled only for more than one entry; with exactly one printer the combo
-						// stays disabled as set in InitializeComponent, so that single entry
-						// cannot be picked by hand.
-						if (printers.Count > 1)
+						// Enabled whenever the server listed at least one printer; with an empty
+						// list the combo stays disabled as set in InitializeComponent.
+						if (presentListPrinters.Count > 0)
 							cbPrinterName.Invoke(new ThreadStart(delegate { cbPrinterName.Enabled = true; }));
 
 
