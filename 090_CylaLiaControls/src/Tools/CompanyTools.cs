@@ -29,7 +29,7 @@ namespace CylaLia.Controls.Tools
             };
             ctComboPickerCompany.CTList.InitUI();
             ctComboPickerCompany.CTList.ValueField = "DatabaseName";
-            ctComboPickerCompany.CTList.DataConnector = new RemoteDataSource(String.Format("api/CompanyList?userNameWMS={0}&passwordWMS={1}",userNameWMS, passwordWMS),
+            ctComboPickerCompany.CTList.DataConnector = new RemoteDataSource(String.Format("api/CompanyList?userNameWMS={0}&passwordWMS={1}",Uri.EscapeDataString(userNameWMS ?? String.Empty), Uri.EscapeDataString(passwordWMS ?? String.Empty)),
                 new string[] { "CompanyName", "Version","DatabaseName","ServerName"},
                 new String[] { },
                 "DatabaseName");
