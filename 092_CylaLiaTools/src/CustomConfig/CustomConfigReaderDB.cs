@@ -20,7 +20,7 @@ namespace CylaLia.Tools.CustomConfig
         {
             // Quotes in the key are doubled so the key stays inside the N'...' literal, e.g.
             // O'Neil becomes O''Neil.
-            string query = "SELECT \"U_Value\" FROM \"@CT_WMS_OCCT\" WHERE \"U_Key\" = N'" + key?.Replace("'", "''") + "'";
+            string query = "SELECT \"U_Value\" FROM \"" + _tableName + "\" WHERE \"U_Key\" = N'" + key?.Replace("'", "''") + "'";
 
             var output = _conn.ExecuteScalar<string>(query);
 
