@@ -147,14 +147,14 @@ namespace CylaLia.Base.Tools.Workflows
 							{
 								int index = cloneSteps.FindIndex((Step sstt) => sstt.Name.Equals(customizedStep.BeforeStep, StringComparison.InvariantCultureIgnoreCase));
 
-								cloneSteps.Insert(index, customizedStep);
+								cloneSteps.Insert(index < 0 ? cloneSteps.Count : index, customizedStep);
 							}
 
 							foreach (Step customizedStep in customized.Steps.Where(st => !string.IsNullOrEmpty(st.AfterStep)))
 							{
 								int index = cloneSteps.FindIndex((Step sstt) => sstt.Name.Equals(customizedStep.AfterStep, StringComparison.InvariantCultureIgnoreCase));
 
-								cloneSteps.Insert(index + 1, customizedStep);
+								cloneSteps.Insert(index < 0 ? cloneSteps.Count : index + 1, customizedStep);
 							}
 
 							// A step with neither anchor is matched by name against an existing
@@ -190,11 +190,9 @@ namespace CylaLia.Base.Tools.Workflows
 												else if (!String.IsNullOrEmpty(action.BeforId))
 												{
 													int index = actions.FindIndex(a => a.Id.Equals(action.BeforId, StringComparison.InvariantCultureIgnoreCase));
-													// A missing anchor id, or an anchor that is the last
-													// action, appends the action instead of inserting
-													// it. For example, with 3 actions, a match at index
-													// 2 gives 2 + 1 > 2, so the action is appended.
-													if (index < 0 || index + 1 > actions.Count - 1)
+													// A missing anchor id appends the action instead of
+													// inserting it.
+													if (index < 0)
 													{
 														actions.Add(action);
 													}
@@ -245,7 +243,7 @@ namespace CylaLia.Base.Tools.Workflows
 									else if (!String.IsNullOrEmpty(action.BeforId))
 									{
 										int index = scannerActions.FindIndex(a => a.Id.Equals(action.BeforId, StringComparison.InvariantCultureIgnoreCase));
-										if (index < 0 || index + 1 > scannerActions.Count - 1)
+										if (index < 0)
 										{
 											scannerActions.Add(action);
 										}
