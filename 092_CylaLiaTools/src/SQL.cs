@@ -30,7 +30,7 @@ namespace CylaLia.Tools
                     {
                         var propName = match.Value.Trim('@');
                         var propValue = value.Header.First(p => p.Name.Equals(propName, StringComparison.InvariantCultureIgnoreCase)).Value;
-                        sqlQuery = sqlQuery.Replace(match.Value, propValue.ToString());
+                        sqlQuery = sqlQuery.Replace(match.Value, propValue.ToString().Replace("'", "''"));
                     }
                 }
 
@@ -61,7 +61,7 @@ namespace CylaLia.Tools
                         }
                         if (propValue != null)
                         {
-                            sqlQuery = sqlQuery.Replace(match.Value, propValue.ToString());
+                            sqlQuery = sqlQuery.Replace(match.Value, propValue.ToString().Replace("'", "''"));
                         }
                     }
                 }
@@ -92,7 +92,7 @@ namespace CylaLia.Tools
                         }
                         if (propValue != null)
                         {
-                            sqlQuery = sqlQuery.Replace(match.Value, propValue.Value.ToString());
+                            sqlQuery = sqlQuery.Replace(match.Value, propValue.Value.ToString().Replace("'", "''"));
                         }
                     }
                 }
@@ -118,7 +118,7 @@ namespace CylaLia.Tools
                     propValueUDF = new BusinessProperty();
                     propValueUDF.Value = propNameUDF;
                 }
-                sqlQuery = sqlQuery.Replace(matchUDF.Value, propValueUDF.Value.ToString());
+                sqlQuery = sqlQuery.Replace(matchUDF.Value, propValueUDF.Value?.ToString());
             }
             return sqlQuery;
         }
@@ -141,7 +141,7 @@ namespace CylaLia.Tools
                         }
                         if (propValue != null)
                         {
-                            sqlQuery = sqlQuery.Replace(match.Value, propValue.Value.ToString());
+                            sqlQuery = sqlQuery.Replace(match.Value, propValue.Value.ToString().Replace("'", "''"));
                         }
                     }
                 }
