@@ -494,6 +494,21 @@ namespace CylaLia.Tools.UDF
                     ListParameters.Add(ExtraFieldSQL.Parameters.BaseDocEntry);
                     return ListParameters;
 
+                case "UDFGoodsReceiptLine":
+                    ListParameters.Add(ExtraFieldSQL.Parameters.ItemCode);
+                    ListParameters.Add(ExtraFieldSQL.Parameters.WhsCode);
+                    return ListParameters;
+
+                case "UDFGoodsReceiptBatch":
+                    ListParameters.Add(ExtraFieldSQL.Parameters.ItemCode);
+                    ListParameters.Add(ExtraFieldSQL.Parameters.DistNumber);
+                    ListParameters.Add(ExtraFieldSQL.Parameters.WhsCode);
+                    return ListParameters;
+
+                case "UDFGoodsReceiptDoc":
+                    ListParameters.Add(ExtraFieldSQL.Parameters.WhsCode);
+                    return ListParameters;
+
                 case "UDFStockTransferLine":
                     ListParameters.Add(ExtraFieldSQL.Parameters.ItemCode);
                     ListParameters.Add(ExtraFieldSQL.Parameters.WhsCode);
@@ -618,6 +633,14 @@ namespace CylaLia.Tools.UDF
                 // production.
                 case "UDFSAPReceiptFromProductionLine":
                     ListParameters.Add(ExtraFieldSQL.Parameters.ItemCode);
+                    ListParameters.Add(ExtraFieldSQL.Parameters.WhsCode);
+                    ListParameters.Add(ExtraFieldSQL.Parameters.SAPIssueForProductionDocEntry);
+                    ListParameters.Add(ExtraFieldSQL.Parameters.SAPIssueForProductionLineNum);
+                    return ListParameters;
+
+                case "UDFSAPReceiptFromProductionBatch":
+                    ListParameters.Add(ExtraFieldSQL.Parameters.ItemCode);
+                    ListParameters.Add(ExtraFieldSQL.Parameters.DistNumber);
                     ListParameters.Add(ExtraFieldSQL.Parameters.WhsCode);
                     ListParameters.Add(ExtraFieldSQL.Parameters.SAPIssueForProductionDocEntry);
                     ListParameters.Add(ExtraFieldSQL.Parameters.SAPIssueForProductionLineNum);
