@@ -187,9 +187,9 @@ namespace CylaLia.Tools.UDF
             {
                 var udfModel = ListUDFModel.FirstOrDefault(prp => prp.Name.Equals(udfName, StringComparison.InvariantCultureIgnoreCase));
 
-                // FirstOrDefault gives null when the field is not in the model list, and the
-                // SQLEnabled read then throws.
-                if (udfModel.SQLEnabled)
+                // FirstOrDefault gives null when the field is not in the model list, and such a
+                // field only gets its default value.
+                if (udfModel != null && udfModel.SQLEnabled)
                 {
                     string sqlQuery = SQL.GetSQLQueryWithCustomParameters(udfModel.SQLQuery, Parent, Line);
 

@@ -215,11 +215,10 @@ namespace CylaLia.Base.UDF
         {
             if (Enabled)
             {
-                // Expects a model for every field asked about; an unknown name gives null and the
-                // next line throws.
+                // An unknown name gives null, and such a field only gets its default value.
                 UDFModel udf = ListUDFModel.FirstOrDefault(prp => prp.Name.Equals(udfName, StringComparison.InvariantCultureIgnoreCase));
 
-                if (udf.SQLEnabled)
+                if (udf != null && udf.SQLEnabled)
                 {
                    
                     var subqueryProcessComplex = SQLTools.Manager.GetSQLQuery(conn, udf.SQLQuery,Parent ,null, Line,userFields, request);
