@@ -261,9 +261,9 @@ namespace CylaLia.Tools.WorkflowStepSettings.CustomFieldWorkflow
                     .Where(udf => from.Header.Exists(prp => prp.Name.Equals(udf, StringComparison.InvariantCultureIgnoreCase))))
             {
                 object value = from[udf];
-                // The current value must not be null, because its runtime type chooses the reset
-                // value.
-                from[udf] = PreparingDefaultValue(value.GetType());
+                // A null value resets to an empty string; otherwise its runtime type chooses the
+                // reset value.
+                from[udf] = PreparingDefaultValue(value?.GetType());
             }
         }
 
@@ -274,7 +274,7 @@ namespace CylaLia.Tools.WorkflowStepSettings.CustomFieldWorkflow
                     .Where(udf => from.Header.Exists((prp) => prp.Name.Equals(udf, StringComparison.InvariantCultureIgnoreCase))))
             {
                 object value = from[udf];
-                from[udf] = PreparingDefaultValue(value.GetType());
+                from[udf] = PreparingDefaultValue(value?.GetType());
             }
         }
 

@@ -244,9 +244,9 @@ namespace CylaLia.Base.WorkflowStepSettings.CustomFieldWorkflow
                 if (from.Header.Exists(prp => prp.Name.Equals(udf, StringComparison.InvariantCultureIgnoreCase)))
                 {
                     var val = from[udf];
-                    // The default follows the current value's runtime type, so a field holding
-                    // null would fail when GetType is called.
-                    from[udf] = PreparingDefaultValue(val.GetType());
+                    // The default follows the current value's runtime type; a field holding null
+                    // resets to an empty string.
+                    from[udf] = PreparingDefaultValue(val?.GetType());
                 }
             }
         }
@@ -258,7 +258,7 @@ namespace CylaLia.Base.WorkflowStepSettings.CustomFieldWorkflow
                 if (from.Header.Exists(prp => prp.Name.Equals(udf, StringComparison.InvariantCultureIgnoreCase)))
                 {
                     var val = from[udf];
-                    from[udf] = PreparingDefaultValue(val.GetType());
+                    from[udf] = PreparingDefaultValue(val?.GetType());
                 }
             }
         }
