@@ -112,8 +112,8 @@ namespace CrystalDriver
 		}
 
 		/// <summary>
-		/// Returns false on any failure, including when FileName already exists, because
-		/// FileMode.CreateNew never overwrites.
+		/// Returns false on any failure. An existing FileName is overwritten with the fetched
+		/// template.
 		/// </summary>
 		public static bool GetFile(string ReportCode, string FileName, SAPbobsCOM.CompanyService companyService)
 		{
@@ -136,7 +136,7 @@ namespace CrystalDriver
 				// before writing.
 				byte[] byteArray = System.Convert.FromBase64String(blob.Content);
 
-				FileStream fileStream = new FileStream(FileName, FileMode.CreateNew, FileAccess.Write);
+				FileStream fileStream = new FileStream(FileName, FileMode.Create, FileAccess.Write);
 				fileStream.Write(byteArray, 0, byteArray.Length);
 				fileStream.Close();
 				fileStream.Dispose();
@@ -150,8 +150,8 @@ namespace CrystalDriver
 		}
 
 		/// <summary>
-		/// Tables that already pass TestConnectivity keep their current logon; only failing ones
-		/// get the new one applied.
+		/// The new logon is applied to every table; TestConnectivity is only logged before and
+		/// after.
 		/// </summary>
 		private static void SetTableConnectionInfo(Table table, ConnectionInfo ci, bool isODBC)
 		{
@@ -184,7 +184,6 @@ namespace CrystalDriver
 
 				}
 
-				if (!isCorrectConnection)
 				{
 					table.ApplyLogOnInfo(logonInfo);
 

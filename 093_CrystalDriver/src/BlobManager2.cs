@@ -22,8 +22,7 @@ namespace CrystalDriver
 		private static Logger logger = LogManager.GetCurrentClassLogger();
 
 		/// <summary>
-		/// Same contract as BlobManager.GetFile: false on any error, and an existing file is never
-		/// overwritten.
+		/// False on any error, and an existing file is never overwritten.
 		/// </summary>
 		public static bool GetFile(string ReportCode, string FileName, CompanyService companyService)
 		{
@@ -293,8 +292,8 @@ namespace CrystalDriver
 			return report;
 		}
 		/// <summary>
-		/// Unlike BlobManager.SetConnection, this always applies logon info, even to tables that
-		/// already connect, and exceptions propagate to the caller.
+		/// Applies logon info to every table, as BlobManager.SetConnection does, but exceptions
+		/// propagate to the caller.
 		/// </summary>
 		private static void SetConnection(ReportDocument report, string databaseName, string serverName, string userName, string password)
 		{
