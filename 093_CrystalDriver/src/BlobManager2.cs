@@ -54,14 +54,16 @@ namespace CrystalDriver
 			}
 		}
 		/// <summary>
-		/// Loads, exports to PDF, prints, then deletes the template file. Deletion runs only if
-		/// every earlier step succeeds.
+		/// Loads a working copy of the template, exports to PDF, prints, then deletes that copy.
+		/// Deletion runs only if every earlier step succeeds.
 		/// </summary>
 		public static void OpenDocumentReport(string Type, string code)
 		{
 			try
 			{
-				string filename = @"C:\ProgramData\ExampleVendor\Label Printing\Reports\02276965-70a5-4444-b9ba-94cb27291a04.rpt";
+				string template = @"C:\ProgramData\ExampleVendor\Label Printing\Reports\02276965-70a5-4444-b9ba-94cb27291a04.rpt";
+				string filename = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + ".rpt");
+				File.Copy(template, filename);
 				ReportDocument report = GetReportDocument(Type, code, ref filename);
 
 
