@@ -20,8 +20,8 @@ using System.Linq;
 namespace CylaLia.LabelPrinting.Manager.Services
 {
     /// <summary>
-    /// One shared instance is exported, so every importer sees the same caches; the lists are not
-    /// locked, and background calls can modify them concurrently with readers.
+    /// One shared instance is exported, so every importer sees the same caches; changes to the
+    /// lists are made under a lock, but callers enumerate the returned lists without it.
     /// </summary>
     [Export(typeof(IDatabaseService))]
     [PartCreationPolicy(CreationPolicy.Shared)]
@@ -40,6 +40,8 @@ namespace CylaLia.LabelPrinting.Manager.Services
         List<EmailAccountBM> emailAccounts;
 
         List<TemplateRulesBM> templateRules;
+
+        private readonly object cacheLock = new object();
 
         private readonly IEventAggregator eventAggregator;
 
@@ -100,6 +102,8 @@ namespace CylaLia.LabelPrinting.Manager.Services
         /// </summary>
         public void UpdateBaseModelAdd<T, K>(T item) where T : BaseModel<K> where K : BaseTR
         {
+            lock (cacheLock)
+            {
             if (item is InstalledPrinterBM)
             {
                 var printer = (InstalledPrinterBM)Activator.CreateInstance(typeof(InstalledPrinterBM), this.PassDbService(), item.TDT);
@@ -167,6 +171,7 @@ namespace CylaLia.LabelPrinting.Manager.Services
                     }
                 }
             }
+            }
         }
 
         /// <summary>
@@ -176,6 +181,8 @@ namespace CylaLia.LabelPrinting.Manager.Services
         /// </summary>
         public void UpdateBaseModelUpdate<T, K>(T item) where T : BaseModel<K> where K : BaseTR
         {
+            lock (cacheLock)
+            {
             if (item is InstalledPrinterBM)
             {
                 var printer = (InstalledPrinterBM)Activator.CreateInstance(typeof(InstalledPrinterBM), this.PassDbService(), item.TDT);
@@ -246,6 +253,7 @@ namespace CylaLia.LabelPrinting.Manager.Services
                     this.emailAccounts.Add(acc);
                 }
             }
+            }
         }
 
         /// <summary>
@@ -254,6 +262,8 @@ namespace CylaLia.LabelPrinting.Manager.Services
         /// </summary>
         public void UpdateBaseModelDelete<T, K>(T item) where T : BaseModel<K> where K : BaseTR
         {
+            lock (cacheLock)
+            {
             if (item is InstalledPrinterBM)
             {
                 var printer = (InstalledPrinterBM)Activator.CreateInstance(typeof(InstalledPrinterBM), this.PassDbService(), item.TDT);
@@ -314,13 +324,14 @@ namespace CylaLia.LabelPrinting.Manager.Services
                     this.emailAccounts.RemoveAll(c => c.TDT.Id == acc.TDT.Id);
                 }
             }
+            }
         }
         #endregion
 
         #region GetItems
         /// <summary>
         /// The work runs on the thread pool, so the callback fires off the UI thread, and GetItems
-        /// refreshes the caches from there without locking.
+        /// refreshes the caches from there under the cache lock.
         /// </summary>
         public IAsyncResult BeginGetItems<T, K>(AsyncCallback callback, object userState) where T : BaseModel<K> where K : BaseTR
         {
@@ -499,7 +510,7 @@ namespace CylaLia.LabelPrinting.Manager.Services
             {
                 try
                 {
-                    configuration = new List<ConfigurationBM>(this.dbService.GetObjectModels<ConfigurationBM, ConfigurationTR>(parameters));
+                    lock (cacheLock) configuration = new List<ConfigurationBM>(this.dbService.GetObjectModels<ConfigurationBM, ConfigurationTR>(parameters));
                 }
                 catch (Exception ex)
                 {
@@ -516,7 +527,7 @@ namespace CylaLia.LabelPrinting.Manager.Services
             {
                 try
                 {
-                    companies = new List<CompanyBM>(this.dbService.GetObjectModels<CompanyBM, CompanyTR>(parameters));
+                    lock (cacheLock) companies = new List<CompanyBM>(this.dbService.GetObjectModels<CompanyBM, CompanyTR>(parameters));
                 }
                 catch (Exception ex)
                 {
@@ -530,7 +541,7 @@ namespace CylaLia.LabelPrinting.Manager.Services
             {
                 try
                 {
-                    printers = new List<InstalledPrinterBM>(this.dbService.GetObjectModels<InstalledPrinterBM, InstalledPrinterTR>(parameters));
+                    lock (cacheLock) printers = new List<InstalledPrinterBM>(this.dbService.GetObjectModels<InstalledPrinterBM, InstalledPrinterTR>(parameters));
                 }
                 catch (Exception ex)
                 {
@@ -545,7 +556,7 @@ namespace CylaLia.LabelPrinting.Manager.Services
             {
                 try
                 {
-                    printerTypes = new List<PrinterTypeBM>(this.dbService.GetObjectModels<PrinterTypeBM, PrinterTypeTR>(parameters));
+                    lock (cacheLock) printerTypes = new List<PrinterTypeBM>(this.dbService.GetObjectModels<PrinterTypeBM, PrinterTypeTR>(parameters));
                 }
                 catch (Exception ex)
                 {
@@ -562,7 +573,7 @@ namespace CylaLia.LabelPrinting.Manager.Services
             {
                 try
                 {
-                    templates = new List<TemplateBM>(this.dbService.GetObjectModels<TemplateBM, TemplateTR>(parameters));
+                    lock (cacheLock) templates = new List<TemplateBM>(this.dbService.GetObjectModels<TemplateBM, TemplateTR>(parameters));
                 }
                 catch (Exception ex)
                 {
@@ -579,7 +590,7 @@ namespace CylaLia.LabelPrinting.Manager.Services
             {
                 try
                 {
-                    reports = new List<ReportFileBM>(this.dbService.GetObjectModels<ReportFileBM, ReportFileTR>(parameters));
+                    lock (cacheLock) reports = new List<ReportFileBM>(this.dbService.GetObjectModels<ReportFileBM, ReportFileTR>(parameters));
                 }
                 catch (Exception ex)
                 {
@@ -597,7 +608,7 @@ namespace CylaLia.LabelPrinting.Manager.Services
             {
                 try
                 {
-                    requests = new List<RequestBM>(this.dbService.GetObjectModels<RequestBM, RequestTR>(parameters));
+                    lock (cacheLock) requests = new List<RequestBM>(this.dbService.GetObjectModels<RequestBM, RequestTR>(parameters));
                 }
                 catch (Exception Ex)
                 {
