@@ -43,6 +43,21 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tests
         }
 
         [Fact]
+        public void PackagingInstructionUpdateKeepsItsOneLine()
+        {
+            host.Execute("INSERT INTO \"@CT_WMS_OPKI\" (\"Code\", \"DocEntry\", \"Name\", \"U_Description\") VALUES ('PKI-UPD', 71, 'PKI-UPD', 'Boxes')");
+            host.Execute("INSERT INTO \"@CT_WMS_PKI1\" (\"Code\", \"LineId\", \"U_LineNum\", \"U_Layer\", \"U_Count\", \"U_Description\") VALUES ('PKI-UPD', 1, 1, 1, 10, 'Layer one')");
+
+            var updated = host.Send(HttpMethod.Put, "serialization/api/PackagingInstruction/PKI-UPD", new
+            {
+                Code = "PKI-UPD", U_Description = "Boxes",
+                InstructionDetails = new[] { new { U_LineNum = 1, U_Layer = 1, U_Count = 12, U_Description = "Layer one" } }
+            });
+            Assert.True(updated.IsSuccessStatusCode, updated.Content.ReadAsStringAsync().Result);
+            Assert.Equal(1L, System.Convert.ToInt64(host.Scalar("SELECT COUNT(*) FROM \"@CT_WMS_PKI1\" WHERE \"Code\" = 'PKI-UPD'")));
+        }
+
+        [Fact]
         public void UnknownTemplateCodeIsNotFound()
         {
             var read = host.Send(HttpMethod.Get, "serialization/odata/SerializationTemplate('NOSUCH')");

@@ -109,10 +109,6 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.PackagingStan
                 packagingInstructionDetails.U_PackRule = instructionDetails.U_PackRule;
                 packagingInstructionDetails.U_Description = instructionDetails.U_Description;
                 UDFsToUdo(packagingInstructionDetails, instructionDetails);
-                // An empty row is appended and made current after each model line. These rows are
-                // not among the ones removed by the deletion step above.
-                udo.InstructionDetails.Add();
-                udo.InstructionDetails.SetCurrentLine(udo.InstructionDetails.Count - 1);
             });
             return udo;
         }
