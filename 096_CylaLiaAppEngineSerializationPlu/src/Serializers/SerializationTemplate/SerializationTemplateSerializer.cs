@@ -230,10 +230,6 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.Serialization
                         }
 
                         this.UDFsToUdo(udoAttributes, attributes, true);
-                        // After each line, a trailing row is appended and made current, so the
-                        // next new line starts on a fresh row.
-                        udo.Attributes.Add();
-                        udo.Attributes.SetCurrentLine(udo.Attributes.Count - 1);
                     });
             if (model.Pools == null)
             {
@@ -276,8 +272,6 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.Serialization
 
                         udoPools.U_PoolCode = pools.U_PoolCode;
                         this.UDFsToUdo(udoPools, pools, true);
-                        udo.Pools.Add();
-                        udo.Pools.SetCurrentLine(udo.Pools.Count - 1);
                     });
 
             return udo;
