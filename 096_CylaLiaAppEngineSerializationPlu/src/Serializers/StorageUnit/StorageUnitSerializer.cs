@@ -177,12 +177,6 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers.StorageUnit
 
 
                 UDFsToUdo(obj, storageUnitLines);
-
-
-                // A further row is appended after each processed line and the cursor is moved onto
-                // it, so every pass leaves a trailing empty row.
-                udo.StorageUnitLines.Add();
-                udo.StorageUnitLines.SetCurrentLine(udo.StorageUnitLines.Count - 1);
             });
 
             return udo;
