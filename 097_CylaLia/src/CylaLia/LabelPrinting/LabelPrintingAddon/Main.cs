@@ -562,7 +562,7 @@ namespace CylaLia.LabelPrinting.LabelPrintingAddon
                     selectQuery = query;
                 }
 
-                if (!string.IsNullOrEmpty(formOpenData.OrderBy))
+                if (!string.IsNullOrEmpty(formOpenData.OrderBy) && !query.Trim().StartsWith("call", StringComparison.InvariantCultureIgnoreCase))
                 {
                     // The column name is put in double quotes and any embedded quote is doubled,
                     // so a column header name cannot end the identifier early.
