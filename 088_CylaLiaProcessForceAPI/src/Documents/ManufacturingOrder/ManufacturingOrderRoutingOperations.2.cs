@@ -72,19 +72,24 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
         [EnumType(new int[] { 1, 2 }, new string[] { "Y", "N" }, 2)]
         public YesNoType U_HasRelations { get { return (YesNoType)this.FieldDictionary["U_HasRelations"].Value; } set { this.FieldDictionary["U_HasRelations"].Value = value; } }
 
+        private bool _isCleaning;
+
         /// <summary>
         /// Drops this operation's links to template predecessors, predecessors and successors. With
-        /// recurrentlyAll set, each linked task is cleaned first, and in turn its own links.
+        /// recurrentlyAll set, each linked task is cleaned first, and in turn its own links; a task
+        /// reached again while it is being cleaned is skipped.
         /// Returns false if any step throws.
         /// </summary>
         public bool Clean(bool recurrentlyAll = false)
         {
             bool isCleanFinished = true;
 
+            if (_isCleaning) return true;
+            _isCleaning = true;
             try
             {
-                // The linked tasks have to be visited before the lists are set to null below,
-                // because the loops read those same lists.
+                // The linked tasks have to be visited before the cache is set to null below,
+                // because the loops read it.
                 if (recurrentlyAll)
                 {
                     // The nested calls' return values are not checked, so only an exception raised
@@ -100,16 +105,18 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
                 }
 
                 // Reached only if every loop above completed; after a throw this task keeps its
-                // links. Once the lists are null, a later recursive Clean on this task, for
-                // example when it is reached a second time through another link, throws inside
-                // foreach and so returns false.
+                // cached predecessors. Once the cache is null, a later recursive Clean on this
+                // task, for example when it is reached a second time through another link, throws
+                // inside foreach and so returns false.
                 _templPredacessords = null;
-                Predacessors = null;
-                Sucessors = null;
             }
             catch (Exception)
             {
                 isCleanFinished = false;
+            }
+            finally
+            {
+                _isCleaning = false;
             }
 
             return isCleanFinished;

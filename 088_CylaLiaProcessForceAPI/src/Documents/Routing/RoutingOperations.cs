@@ -102,7 +102,7 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
                                 bomDoc.Relations.Where(
                                     p => ((ChildBeans)p).IsRowFilled() && p.U_BaseLine == this.U_LineNum))
                             {
-                                var foundOprRelOper = bomDoc.Relations.FirstOrDefault(
+                                var foundOprRelOper = bomDoc.Operations.FirstOrDefault(
                                     p => ((ChildBeans)p).IsRowFilled() && p.U_LineNum == x.U_POprLine);
 
 
@@ -262,11 +262,15 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
             throw new NotImplementedException();
         }
 
+        private bool _isCleaning;
+
         /// <summary>
         /// Czyści wszystkie macierze relacji
         /// </summary>
         public bool Clean(bool recurrentlyAll = false)
         {
+            if (_isCleaning) return true;
+            _isCleaning = true;
             try
             {
                 if (recurrentlyAll)
@@ -292,6 +296,10 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
             catch (Exception)
             {
                 return false;
+            }
+            finally
+            {
+                _isCleaning = false;
             }
 
             return true;
