@@ -182,8 +182,9 @@ namespace CylaLia.Controls.Datasources
                         if (_buffer.Count == countBefore)
                             return false;
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        NLog.LogManager.GetLogger("Remote Data source").Error("error fetching next page", ex);
                         return false;
                     }
                 }

@@ -160,8 +160,9 @@ namespace CylaLia.WebAPI.Client.Datasources
                         if (_buffer.Count == countBefore)
                             return false;
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        LogManager.GetLogger("Remote Data source").Error("error fetching next page", ex);
                         return false;
                     }
                 }
