@@ -22,8 +22,7 @@ namespace CrystalDriver
 		private static Logger logger = LogManager.GetCurrentClassLogger();
 
 		/// <summary>
-		/// Same contract as BlobManager.GetFile: false on any error, and an existing file is never
-		/// overwritten.
+		/// False on any error, and an existing file is never overwritten.
 		/// </summary>
 		public static bool GetFile(string ReportCode, string FileName, CompanyService companyService)
 		{
@@ -55,14 +54,16 @@ namespace CrystalDriver
 			}
 		}
 		/// <summary>
-		/// Loads, exports to PDF, prints, then deletes the template file. Deletion runs only if
-		/// every earlier step succeeds.
+		/// Loads a working copy of the template, exports to PDF, prints, then deletes that copy.
+		/// Deletion runs only if every earlier step succeeds.
 		/// </summary>
 		public static void OpenDocumentReport(string Type, string code)
 		{
 			try
 			{
-				string filename = @"C:\ProgramData\ExampleVendor\Label Printing\Reports\02276965-70a5-4444-b9ba-94cb27291a04.rpt";
+				string template = @"C:\ProgramData\ExampleVendor\Label Printing\Reports\02276965-70a5-4444-b9ba-94cb27291a04.rpt";
+				string filename = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + ".rpt");
+				File.Copy(template, filename);
 				ReportDocument report = GetReportDocument(Type, code, ref filename);
 
 
@@ -293,8 +294,8 @@ namespace CrystalDriver
 			return report;
 		}
 		/// <summary>
-		/// Unlike BlobManager.SetConnection, this always applies logon info, even to tables that
-		/// already connect, and exceptions propagate to the caller.
+		/// Applies logon info to every table, as BlobManager.SetConnection does, but exceptions
+		/// propagate to the caller.
 		/// </summary>
 		private static void SetConnection(ReportDocument report, string databaseName, string serverName, string userName, string password)
 		{

@@ -143,7 +143,7 @@ END $$");
 
             // the debug package replays to the same recommendations
             var package = (string)host.Scalar("SELECT \"U_DebugResult\" FROM \"@CT_PF_OSCE\" WHERE \"Code\" = 'SO'");
-            // (the replay switches the process to its connection-less mode and adds a mock connection: put back)
+            // (the replay adds a mock connection: put back; so is the connection mode, should the replay not put it back)
             var connType = ConnectionHolder.connType;
             var dataLayer = ConnectionHolder.CanUseDataLayer;
             var tokens = DIConnectionFactory.Connections.Keys.ToList();
@@ -152,6 +152,9 @@ END $$");
             {
                 var replay = Ok(host.Send(HttpMethod.Post, "processforce/api/Scenario/RunScenarioFromDebugFile", JToken.Parse(File.ReadAllText(package))));
                 Assert.Equal(new[] { "BIKE", "FRAME", "WHEEL" }, replay["Recomendations"].Select(r => (string)r["ItemCode"]).OrderBy(c => c));
+                // the replay runs without a connection and then puts the process's connection mode back
+                Assert.Equal(connType, ConnectionHolder.connType);
+                Assert.Equal(dataLayer, ConnectionHolder.CanUseDataLayer);
             }
             finally
             {
@@ -172,6 +175,37 @@ END $$");
             Items("IDLEWH", "KITE");
             Assert.Empty(Run(Scenario("IDLE", "IDLEWH"), false));
             Assert.Equal(0L, host.Scalar("SELECT count(*) FROM \"@CT_PF_OMRC\" WHERE \"U_ScenarioCode\" = 'IDLE'"));
+        }
+
+        /// <summary>
+        /// The vendor's rule for no address and no shipping method, stored with shipping type -1, sets the bought
+        /// item's lead time: its purchase recommendation is released the rule's 3 days before it is due, not the
+        /// item's 5.
+        /// </summary>
+        [Fact]
+        public void VendorRuleWithoutShippingMethodSetsThePurchaseLeadTime()
+        {
+            Items("RULEWH", "PUMP");
+            host.Execute("UPDATE \"@CT_PF_IDT1\" SET \"U_ProcurementMethod\" = 'B', \"U_LeadTime\" = 5 WHERE \"U_ParentItemCode\" = 'PUMP'");
+            host.Execute("INSERT INTO \"OCRD\" VALUES ('V3', 'Pump vendor', 'S', '', NULL, NULL, NULL, NULL, NULL)");
+            host.Execute("UPDATE \"OITM\" SET \"CardCode\" = 'V3', \"PrcrmntMtd\" = 'B' WHERE \"ItemCode\" = 'PUMP'");
+            host.Execute("INSERT INTO \"@CT_PF_OBLT\" (\"Code\", \"DocEntry\", \"U_CardCode\", \"U_Priority\", \"U_Address\", \"U_TrnspCode\", \"U_Active\", \"U_Add\", \"U_LeadTime\") " +
+                         "VALUES ('V3', 1, 'V3', 1, '', -1, 'Y', 'N', 3)");
+            var due = DateTime.Today.AddDays(30);
+            var order = (Documents)Company.GetBusinessObject(BoObjectTypes.oOrders);
+            order.CardCode = "C1";
+            order.DocDueDate = due;
+            order.Lines.ItemCode = "PUMP";
+            order.Lines.Quantity = 4;
+            order.Lines.WarehouseCode = "RULEWH";
+            order.Lines.ShipDate = due;
+            Assert.True(order.Add() == 0, Company.GetLastErrorDescription());
+            host.Execute("UPDATE \"RDR1\" SET \"OpenInvQty\" = \"Quantity\"");
+
+            var bought = Run(Scenario("RULE", "RULEWH"), false).Single(r => (string)r["ItemCode"] == "PUMP");
+            Assert.Equal(4.0, (double)bought["InventoryQty"]);
+            Assert.Equal(due, ((DateTime)bought["DueDate"]).Date);
+            Assert.Equal(due.AddDays(-3), ((DateTime)bought["ReleaseDate"]).Date);
         }
 
         /// <summary>A scenario over one warehouse, with its sales orders for all items, recommending manufacturing orders for made items.</summary>
