@@ -13,7 +13,7 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
 
         void SaveOperationResourcesToDataSource(SAPbouiCOM.DataTable fromDataTable, SAPbouiCOM.DBDataSource toDbDataSource)
         {
-            // A row whose key value Convert.ToInt32 cannot parse is skipped. Any other exception
+            // A row whose key value is not a whole number is skipped. Any other exception
             // ends the copy silently. Rows updated before the failure keep their new values.
             try
             {
@@ -23,8 +23,8 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
                 string gridRtgCode = fromDataTable.GetValue("rtgCodCol", gridRowIndex);
                 int gridOperationCode;
                 int gridOperationRow;
-                if (!TryToInt32((object)fromDataTable.GetValue("rtgOCdCol", gridRowIndex), out gridOperationCode) ||
-                    !TryToInt32((object)fromDataTable.GetValue("rtgORCCol", gridRowIndex), out gridOperationRow))
+                if (!int.TryParse($"{fromDataTable.GetValue("rtgOCdCol", gridRowIndex)}", out gridOperationCode) ||
+                    !int.TryParse($"{fromDataTable.GetValue("rtgORCCol", gridRowIndex)}", out gridOperationRow))
                 {
                     continue;
                 }
@@ -39,8 +39,8 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
                     string dbdsRtgCode = toDbDataSource.GetValue("U_RtgCode", dbdsIndex).TrimEnd();
                     int dbdsOperationCode;
                     int dbdsOperationRow;
-                    if (!TryToInt32(toDbDataSource.GetValue("U_RtgOprCode", dbdsIndex), out dbdsOperationCode) ||
-                        !TryToInt32(toDbDataSource.GetValue("U_RtgOprRscCode", dbdsIndex), out dbdsOperationRow))
+                    if (!int.TryParse(toDbDataSource.GetValue("U_RtgOprCode", dbdsIndex), out dbdsOperationCode) ||
+                        !int.TryParse(toDbDataSource.GetValue("U_RtgOprRscCode", dbdsIndex), out dbdsOperationRow))
                     {
                         continue;
                     }
@@ -71,25 +71,6 @@ namespace CylaLia.ProcessForce.API.Documents.Routing
             }
             }
             catch {}
-        }
-
-        private static bool TryToInt32(object value, out int result)
-        {
-            try
-            {
-                result = Convert.ToInt32(value);
-                return true;
-            }
-            catch (FormatException)
-            {
-                result = 0;
-                return false;
-            }
-            catch (OverflowException)
-            {
-                result = 0;
-                return false;
-            }
         }
     }
 }

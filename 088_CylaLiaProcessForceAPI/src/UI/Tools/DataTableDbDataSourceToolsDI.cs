@@ -422,26 +422,6 @@ namespace CylaLia.ProcessForce.API.UI.Tools
                     prop.Add(tuple);
                 }
 
-                foreach (var udfItem in obj.UDFItems.getUDFNames().Where(p => dtColumns.Contains(p) &&
-                             !bean.FieldDictionary.Values.Any(f => f.Name == p)))
-                {
-                    string strVal;
-                    if (obj.UDFItems.Item(udfItem).GetValueType() == typeof(DateTime))
-                    {
-                        DateTime val = (DateTime)obj.UDFItems.Item(udfItem).Value;
-                        strVal = val == DateTime.MinValue || val == DateTime.MaxValue
-                            ? "00000000"
-                            : val.ToString("yyyyMMdd");
-                    }
-                    else
-                    {
-                        strVal = (string)Convert.ChangeType(obj.UDFItems.Item(udfItem).Value, typeof(string),
-                            CultureInfo.InvariantCulture);
-                    }
-
-                    prop.Add(new Tuple<string, string>(udfItem, strVal));
-                }
-
                 data.Add(prop);
             }
 
