@@ -48,11 +48,11 @@ namespace CylaLia.LabelPrinting.Manager.Services.Tests
                 Assert.True(id > 0);
                 row.ServerPort = "587";
                 var update = new EmailAccountBM(service.PassDbService(), row.GetRealEmailAccountTRModel());
-                update.TDT.ObjectState = TRStateEnumeration.MODIFIED;
+                update.TDT.ObjectState = TRStateEnumeration.ReaderFromSource;
                 update.Update();
                 Assert.Equal("587", service.PassDbService().GetObjects<EmailAccountTR>(new DbParameters()).Single(a => a.Id == id).ServerPort);
 
-                new EmailAccountBM(service.PassDbService(), new EmailAccountTR { Id = id, ObjectState = TRStateEnumeration.MODIFIED }).Delete();
+                new EmailAccountBM(service.PassDbService(), new EmailAccountTR { Id = id, ObjectState = TRStateEnumeration.ReaderFromSource }).Delete();
                 Assert.DoesNotContain(service.PassDbService().GetObjects<EmailAccountTR>(new DbParameters()), a => a.Id == id);
             }
             finally

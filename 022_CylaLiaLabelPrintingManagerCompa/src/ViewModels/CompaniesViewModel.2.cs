@@ -138,17 +138,17 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 
 						if (sourceRequestQueryExist == null)
 						{
-							sourceRequestQuerie.ObjectState = TRStateEnumeration.Insert;
+							sourceRequestQuerie.ObjectState = TRStateEnumeration.NewInstance;
 							requestQueriesToInsert.Add(new RequestQueriesBM(sapService.PassDbService(), sourceRequestQuerie));
 						}
 						else if (!sourceRequestQueryExist.Equals(sourceRequestQuerie))
 						{
 							// Changed rows are marked Insert, as the update happens by removing
 							// the old row and adding this one.
-							sourceRequestQuerie.ObjectState = TRStateEnumeration.Insert;
+							sourceRequestQuerie.ObjectState = TRStateEnumeration.NewInstance;
 							requestQueriesToUpdate.Add(new RequestQueriesBM(sapService.PassDbService(), sourceRequestQuerie));
 
-							sourceRequestQueryExist.ObjectState = TRStateEnumeration.Remove;
+							sourceRequestQueryExist.ObjectState = TRStateEnumeration.Removed;
 							requestQueriesToDelete.Add(new RequestQueriesBM(sapService.PassDbService(), sourceRequestQueryExist));
 						}
 					}
@@ -170,7 +170,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 
 						if (eventTriggerExistInTarget == null)
 						{
-							eventTrigger.ObjectState = TRStateEnumeration.Insert;
+							eventTrigger.ObjectState = TRStateEnumeration.NewInstance;
 							// A trigger without a print layout is stored with NoAction.
 							if (eventTrigger.U_PrintLayout == null)
 								eventTrigger.U_PrintLayout =
@@ -191,7 +191,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 
 						if (targetTransactionType == null)
 						{
-							sourceTransactionType.ObjectState = TRStateEnumeration.Insert;
+							sourceTransactionType.ObjectState = TRStateEnumeration.NewInstance;
 							transactionTypesToInsert.Add(
 								new TransactionTypesBM(sapService.PassDbService(), sourceTransactionType));
 						}
@@ -207,7 +207,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 
 						if (existingDocRule == null)
 						{
-							reportDocRule.ObjectState = TRStateEnumeration.Insert;
+							reportDocRule.ObjectState = TRStateEnumeration.NewInstance;
 							reportDocumentRulesToInsert.Add(new ReportDocumentRulesBM(sapService.PassDbService(), reportDocRule));
 						}
 					}
@@ -225,7 +225,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 
 						if (existingReportParam == null)
 						{
-							reportParam.ObjectState = TRStateEnumeration.Insert;
+							reportParam.ObjectState = TRStateEnumeration.NewInstance;
 							reportParameterMapperToInsert.Add(
 								new ReportParameterMapperBM(sapService.PassDbService(), reportParam));
 						}
@@ -263,7 +263,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 								{
 									reportCustomRule.U_ReportCode =
 										targetReportRuleCode.DocEntry.ToString();
-									reportCustomRule.ObjectState = TRStateEnumeration.Insert;
+									reportCustomRule.ObjectState = TRStateEnumeration.NewInstance;
 									reportDocumentCustomRulesToInsert.Add(
 										new ReportDocumentCustomRulesBM(sapService.PassDbService(), reportCustomRule));
 								}
@@ -284,15 +284,15 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 
 						if (targetQueryTemplate == null)
 						{
-							sourceQueryTemplate.ObjectState = TRStateEnumeration.Insert;
+							sourceQueryTemplate.ObjectState = TRStateEnumeration.NewInstance;
 							templateDefinitionsToInsert.Add(new TemplatesDefinitionBM(sapService.PassDbService(),sourceQueryTemplate));
 						}
 						else if (!targetQueryTemplate.Equals(sourceQueryTemplate))
 						{
-							sourceQueryTemplate.ObjectState = TRStateEnumeration.Insert;
+							sourceQueryTemplate.ObjectState = TRStateEnumeration.NewInstance;
 							templateDefinitionsToUpdate.Add(new TemplatesDefinitionBM(sapService.PassDbService(), sourceQueryTemplate));
 
-							targetQueryTemplate.ObjectState = TRStateEnumeration.Remove;
+							targetQueryTemplate.ObjectState = TRStateEnumeration.Removed;
 							templateDefinitionsToDelete.Add(new TemplatesDefinitionBM(sapService.PassDbService(), targetQueryTemplate));
 						}
 					}
@@ -348,7 +348,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 							c.U_TransactionType == targetRule.U_TransactionType &&
 							c.U_TemplateCode == TemplateCodeResolver[targetRule.U_TemplateCode]))
 						{
-							targetRule.ObjectState = TRStateEnumeration.Insert;
+							targetRule.ObjectState = TRStateEnumeration.NewInstance;
 							// The template code is rewritten to the targetDB DocEntry before
 							// insert, so the copied rule points at the template copy in targetDB.
 							targetRule.U_TemplateCode = TemplateCodeResolver[targetRule.U_TemplateCode];
@@ -371,7 +371,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 							c.U_ParameterName == targetParameter.U_ParameterName &&
 							c.U_TemplateCode == TemplateCodeResolver[targetParameter.U_TemplateCode]))
 						{
-							targetParameter.ObjectState = TRStateEnumeration.Insert;
+							targetParameter.ObjectState = TRStateEnumeration.NewInstance;
 							targetParameter.U_TemplateCode = TemplateCodeResolver[targetParameter.U_TemplateCode];
 							parameterMapperToInsert.Add(new ParameterMapperBM(sapService.PassDbService(), targetParameter));
 						}

@@ -88,7 +88,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                       // Each row is marked as an add because the target was just cleared. Bundle
                       // rows are changed in place, so the bundle holds target-side values after
                       // the import.
-                      rqTr.ObjectState = TRStateEnumeration.Add;
+                      rqTr.ObjectState = TRStateEnumeration.NewInstance;
                       rqBm.Add(new RequestQueriesBM(((IService)sapService).PassDbService(), rqTr));
                   }
 
@@ -99,7 +99,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                   var etBm = new List<EventTriggersBM>();
                   foreach (var etTr in bundle.EventTriggers)
                   {
-                      etTr.ObjectState = TRStateEnumeration.Add;
+                      etTr.ObjectState = TRStateEnumeration.NewInstance;
                       // A trigger with no print layout is stored with the "NoAction" layout
                       // instead of null.
                       if (etTr.U_PrintLayout == null)
@@ -114,7 +114,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                   var ttBm = new List<TransactionTypesBM>();
                   foreach (var ttTr in bundle.TransactionTypes)
                   {
-                      ttTr.ObjectState = TRStateEnumeration.Add;
+                      ttTr.ObjectState = TRStateEnumeration.NewInstance;
                       ttBm.Add(new TransactionTypesBM(((IService)sapService).PassDbService(), ttTr));
                   }
 
@@ -125,7 +125,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                   var rdrBm = new List<ReportDocumentRulesBM>();
                   foreach (var rdrTr in bundle.ReportDocumentRules)
                   {
-                      rdrTr.ObjectState = TRStateEnumeration.Add;
+                      rdrTr.ObjectState = TRStateEnumeration.NewInstance;
                       rdrBm.Add(new ReportDocumentRulesBM(((IService)sapService).PassDbService(), rdrTr));
                   }
 
@@ -136,7 +136,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                   var rpmBm = new List<ReportParameterMapperBM>();
                   foreach (var rpmTr in bundle.ReportParameterMapper)
                   {
-                      rpmTr.ObjectState = TRStateEnumeration.Add;
+                      rpmTr.ObjectState = TRStateEnumeration.NewInstance;
                       rpmBm.Add(new ReportParameterMapperBM(((IService)sapService).PassDbService(), rpmTr));
                   }
 
@@ -165,7 +165,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                       if (targetRule == null)
                           continue;
                       rdcrTr.U_ReportCode = targetRule.DocEntry.ToString();
-                      rdcrTr.ObjectState = TRStateEnumeration.Add;
+                      rdcrTr.ObjectState = TRStateEnumeration.NewInstance;
                       rdcrBm.Add(new ReportDocumentCustomRulesBM(((IService)sapService).PassDbService(), rdcrTr));
                   }
 
@@ -178,7 +178,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                   var tdBM = new List<TemplatesDefinitionBM>();
                   foreach (var tdTr in bundle.TemplatesDefinition)
                   {
-                      tdTr.ObjectState = TRStateEnumeration.Add;
+                      tdTr.ObjectState = TRStateEnumeration.NewInstance;
                       tdBM.Add(new TemplatesDefinitionBM(((IService)sapService).PassDbService(), tdTr));
                   }
 
@@ -202,7 +202,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                   var tr = new List<TemplateRulesBM>();
                   foreach (var trTr in bundle.TemplateRules)
                   {
-                      trTr.ObjectState = TRStateEnumeration.Add;
+                      trTr.ObjectState = TRStateEnumeration.NewInstance;
                       // This relies on the resolver mapping built above from the templates just
                       // imported. That is why template rules and parameter mappers are built only
                       // after templates are copied.
@@ -218,7 +218,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                   var pr = new List<ParameterMapperBM>();
                   foreach (var prTr in bundle.ParameterMapper)
                   {
-                      prTr.ObjectState = TRStateEnumeration.Add;
+                      prTr.ObjectState = TRStateEnumeration.NewInstance;
                       prTr.U_TemplateCode = this.TemplateCodeResolver[prTr.U_TemplateCode];
                       pr.Add(new ParameterMapperBM(((IService)sapService).PassDbService(), prTr));
                   }
@@ -280,7 +280,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                         new CompanyBM(((IService)companyService).PassDbService(), item));
                     // ObjectState is set after the add call, but before the edit call in the else
                     // branch.
-                    item.ObjectState = TRStateEnumeration.Add;
+                    item.ObjectState = TRStateEnumeration.NewInstance;
                     CompanyDatabasesStringList.Add(new CompanyStr()
                     {
                         CompanyName = item.CompanyName,
@@ -289,7 +289,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                 }
                 else
                 {
-                    item.ObjectState = TRStateEnumeration.Edit;
+                    item.ObjectState = TRStateEnumeration.ReaderFromSource;
 
                     ((IService)companyService).BeginRawOperation<CompanyBM, CompanyTR>(
                    TransactionType.Edit,

@@ -56,7 +56,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                             {
                                 if (!Companies.Any(o => o.CompanyDatabase == kvp.Key))
                                 {
-                                    Companies.Add(new CompanyTR() { CompanyDatabase = kvp.Key, CompanyName = kvp.Value, IsActive = false, IsInstalled = false, InstallationVersion = "0.0.0.0", ObjectState = Core.Database.Enumerations.TRStateEnumeration.NEW, TypeOfEntity = Core.Database.DataTier.Enumerations.BaseModelTypes.MODEL_CFL });
+                                    Companies.Add(new CompanyTR() { CompanyDatabase = kvp.Key, CompanyName = kvp.Value, IsActive = false, IsInstalled = false, InstallationVersion = "0.0.0.0", ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance, TypeOfEntity = Core.Database.DataTier.Enumerations.BaseModelTypes.MODEL_CFL });
                                 }
                             }, null);
                         }
@@ -71,7 +71,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                                     if (!cmpList.Any(@as => c.CompanyDatabase == @as.Key))
                                     {
                                         lstDeletedDatabases.Add(c.CompanyDatabase);
-                                        c.ObjectState = Core.Database.Enumerations.TRStateEnumeration.DELETED;
+                                        c.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed;
                                         sapService.BeginRawOperation<CompanyBM, CompanyTR>(Core.BModel.TransactionType.tRemove, new CompanyBM(companyService.CloneDbService(), c));
                                     }
                                 }
@@ -386,7 +386,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                 // definitions exist at all, every rule and every mapper is removed.
                 if (!templatesSAP.Any(c => c.TDT.DocEntry.ToString() == item.TDT.U_TemplateCode))
                 {
-                    item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.DELETED;
+                    item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed;
                     sapService.BeginRawOperation<TemplateRulesBM, TemplateRulesTR>(TransactionType.tRemove, new TemplateRulesBM(sapService.PassDbService(), item.TDT));
                 }
             }
@@ -395,7 +395,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
             {
                 if (!templatesSAP.Any(c => c.TDT.DocEntry.ToString() == item.TDT.U_TemplateCode))
                 {
-                    item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.DELETED;
+                    item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed;
                     sapService.BeginRawOperation<ParameterMapperBM, ParameterMapperTR>(TransactionType.tRemove, new ParameterMapperBM(sapService.PassDbService(), item.TDT));
                 }
             }

@@ -49,7 +49,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels {
                 // U_Name twice, only the first row's DocEntry is updated.
                 if (templates.Any(c => c.TDT.U_Name == item.TDT.TemplateCode)) {
                     tr.DatabaseName = dbname;
-                    tr.ObjectState = Core.Database.Enumerations.TRStateEnumeration.stModified;
+                    tr.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
                     // The update targets the existing row by its DocEntry; without it the update
                     // could not address the stored record.
                     tr.DocEntry = templates.Where(n => n.TDT.U_Name == item.TDT.TemplateCode).First().TDT.DocEntry;
@@ -68,7 +68,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels {
                     continue;
                 }
                 tr.DatabaseName = dbname;
-                tr.ObjectState = Core.Database.Enumerations.TRStateEnumeration.stInserted;
+                tr.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
                 try {
                     // DocEntry is still unset here, so the trace shows its default value for new
                     // rows.
@@ -90,7 +90,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels {
 
                         // Delete is issued with the modified state on the existing row's own data,
                         // keeping its DatabaseName and DocEntry.
-                        item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.stModified;
+                        item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
                         sapService.BeginRawOperation<TemplatesDefinitionBM, TemplatesDefinitionTR>(Core.BModel.TransactionType.tDelete, new TemplatesDefinitionBM(sapService.PassDbService(), item.TDT));
                     }
                     catch (Exception ex) {

@@ -102,7 +102,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 
                         if (existingRequestQuery == null)
                         {
-                            sourceRQ.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Insert;
+                            sourceRQ.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
                             requestQueriesBMToAdd.Add(new RequestQueriesBM(sapService.PassDbService(), sourceRQ));
                             continue;
                         }
@@ -110,9 +110,9 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                         // as a new insert and the target row is queued for deletion.
                         if (!existingRequestQuery.Equals(sourceRQ))
                         {
-                            sourceRQ.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Insert;
+                            sourceRQ.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
                             requestQueriesBMToUpdate.Add(new RequestQueriesBM(sapService.PassDbService(), sourceRQ));
-                            existingRequestQuery.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Delete;
+                            existingRequestQuery.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed;
                             requestQueriesBMToDelete.Add(new RequestQueriesBM(sapService.PassDbService(), existingRequestQuery));
                             continue;
                         }
@@ -131,7 +131,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                         EventTriggersTR existingTrigger = targetTriggers.FirstOrDefault(c => c.U_ObjectType == sourceTrigger.U_ObjectType);
                         if (existingTrigger == null)
                         {
-                            sourceTrigger.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Insert;
+                            sourceTrigger.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
                             // A missing print layout is stored as "NoAction" instead of null.
                             if (sourceTrigger.U_PrintLayout == null)
                             {
@@ -148,7 +148,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                         TransactionTypesTR existingTransactionType = targetTransactionTypes.FirstOrDefault(c => c.U_Name == sourceTransactionType.U_Name);
                         if (existingTransactionType == null)
                         {
-                            sourceTransactionType.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Insert;
+                            sourceTransactionType.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
                             transactionTypesBMsToAdd.Add(new TransactionTypesBM(sapService.PassDbService(), sourceTransactionType));
                         }
                     }
@@ -160,7 +160,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                         ReportDocumentRulesTR existingReportDocumentRulesTR = targetReportDocumentRules.FirstOrDefault(c => c.U_RuleName == sourceReportDocumentRulesTR.U_RuleName);
                         if (existingReportDocumentRulesTR == null)
                         {
-                            sourceReportDocumentRulesTR.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Insert;
+                            sourceReportDocumentRulesTR.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
                             reportDocumentRulesBMsToAdd.Add(new ReportDocumentRulesBM(sapService.PassDbService(), sourceReportDocumentRulesTR));
                         }
                     }
@@ -172,7 +172,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                         ReportParameterMapperTR existingReportParameterMapperTR = targetReportParameterMappers.FirstOrDefault(c => c.U_DocCode == sourceReportParameterMapperTR.U_DocCode && c.U_ParameterName == sourceReportParameterMapperTR.U_ParameterName);
                         if (existingReportParameterMapperTR == null)
                         {
-                            sourceReportParameterMapperTR.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Insert;
+                            sourceReportParameterMapperTR.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
                             reportParameterMappersToAdd.Add(new ReportParameterMapperBM(sapService.PassDbService(), sourceReportParameterMapperTR));
                         }
                     }
@@ -203,7 +203,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                                     // the target turns "5" into "12". A custom rule whose parent
                                     // cannot be found in either database is skipped.
                                     sourceReportDocumentCustomRulesTR.U_ReportCode = popReportDocumentRulesTR.DocEntry.ToString();
-                                    sourceReportDocumentCustomRulesTR.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Insert;
+                                    sourceReportDocumentCustomRulesTR.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
                                     reportDocumentCustomRulesBMsToAdd.Add(new ReportDocumentCustomRulesBM(sapService.PassDbService(), sourceReportDocumentCustomRulesTR));
                                 }
 
@@ -221,15 +221,15 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                         TemplatesDefinitionTR existingTemplateDefinition = targetTemplates.FirstOrDefault(c => c.U_Name == sourceTemplate.U_Name);
                         if (existingTemplateDefinition == null)
                         {
-                            sourceTemplate.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Insert;
+                            sourceTemplate.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
                             templateToAdd.Add(new TemplatesDefinitionBM(sapService.PassDbService(), sourceTemplate));
                             continue;
                         }
                         if (!existingTemplateDefinition.Equals(sourceTemplate))
                         {
-                            sourceTemplate.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Insert;
+                            sourceTemplate.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
                             templatesToUpdate.Add(new TemplatesDefinitionBM(sapService.PassDbService(), sourceTemplate));
-                            existingTemplateDefinition.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Delete;
+                            existingTemplateDefinition.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed;
                             templatesToDelete.Add(new TemplatesDefinitionBM(sapService.PassDbService(), existingTemplateDefinition));
                             continue;
                         }
@@ -271,7 +271,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                         // translated template code all match a target rule.
                         if (!targetTR.Any(c => c.U_Requester == TRS.U_Requester && c.U_TransactionType == TRS.U_TransactionType && c.U_TemplateCode == TemplateCodeResolver[TRS.U_TemplateCode]))
                         {
-                            TRS.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Insert;
+                            TRS.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
                             // The source row is changed in place to carry the target template code
                             // before it is queued.
                             TRS.U_TemplateCode = TemplateCodeResolver[TRS.U_TemplateCode];
@@ -298,7 +298,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                         // template code.
                         if (!targetParametersTR.Any(c => c.U_ParameterName == PMT.U_ParameterName && c.U_TemplateCode == TemplateCodeResolver[PMT.U_TemplateCode]))
                         {
-                            PMT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Insert;
+                            PMT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
                             PMT.U_TemplateCode = TemplateCodeResolver[PMT.U_TemplateCode];
                             parametersMapperToAdd.Add(new ParameterMapperBM(sapService.PassDbService(), PMT));
                         }

@@ -257,7 +257,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                             List<RequestQueriesBM> requestQueries = new List<RequestQueriesBM>();
                             foreach (var rq in bundle.RequestQueries)
                             {
-                                rq.ObjectState = TRStateEnumeration.Add;
+                                rq.ObjectState = TRStateEnumeration.NewInstance;
                                 requestQueries.Add(new RequestQueriesBM(sapService.PassDbService(), rq));
                             }
                             sapService.CopyDataAdd<RequestQueriesBM, RequestQueriesTR>(sapService.PassDbService() as SapDbConnection, bundle.SourceCompany, targetDB, requestQueries);
@@ -265,7 +265,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                             List<EventTriggersBM> eventTriggers = new List<EventTriggersBM>();
                             foreach (var et in bundle.EventTriggers)
                             {
-                                et.ObjectState = TRStateEnumeration.Add;
+                                et.ObjectState = TRStateEnumeration.NewInstance;
                                 // An event trigger with no print layout gets "NoAction" before it
                                 // is added to the target.
                                 if (et.U_PrintLayout is null) et.U_PrintLayout = "NoAction";
@@ -277,7 +277,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                             List<TransactionTypesBM> tt = new List<TransactionTypesBM>();
                             foreach (var t in bundle.TransactionTypes)
                             {
-                                t.ObjectState = TRStateEnumeration.Add;
+                                t.ObjectState = TRStateEnumeration.NewInstance;
                                 tt.Add(new TransactionTypesBM(sapService.PassDbService(), t));
                             }
                             sapService.CopyDataAdd<TransactionTypesBM, TransactionTypesTR>(sapService.PassDbService() as SapDbConnection, bundle.SourceCompany, targetDB, tt);
@@ -285,7 +285,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                             List<ReportDocumentRulesBM> ReportRules = new List<ReportDocumentRulesBM>();
                             foreach (var rule in bundle.ReportDocumentRules)
                             {
-                                rule.ObjectState = TRStateEnumeration.Add;
+                                rule.ObjectState = TRStateEnumeration.NewInstance;
                                 ReportRules.Add(new ReportDocumentRulesBM(sapService.PassDbService(), rule));
                             }
                             sapService.CopyDataAdd<ReportDocumentRulesBM, ReportDocumentRulesTR>(sapService.PassDbService() as SapDbConnection, bundle.SourceCompany, targetDB, ReportRules);
@@ -293,7 +293,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                             List<ReportParameterMapperBM> reportParameterMapperBMs = new List<ReportParameterMapperBM>();
                             foreach (var m in bundle.ReportParameterMapper)
                             {
-                                m.ObjectState = TRStateEnumeration.Add;
+                                m.ObjectState = TRStateEnumeration.NewInstance;
                                 reportParameterMapperBMs.Add(new ReportParameterMapperBM(sapService.PassDbService(), m));
                             }
                             sapService.CopyDataAdd<ReportParameterMapperBM, ReportParameterMapperTR>(sapService.PassDbService() as SapDbConnection, bundle.SourceCompany, targetDB, reportParameterMapperBMs);
@@ -325,7 +325,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                                 // If the target row named "Pallet" got DocEntry 3, then
                                 // U_ReportCode becomes "3".
                                 item.U_ReportCode = targetRule.DocEntry.ToString();
-                                item.ObjectState = TRStateEnumeration.Add;
+                                item.ObjectState = TRStateEnumeration.NewInstance;
                                 customRules.Add(new ReportDocumentCustomRulesBM(sapService.PassDbService(), item));
 
 
@@ -335,7 +335,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                             List<TemplatesDefinitionBM> templatesDefinitionBMs = new List<TemplatesDefinitionBM>();
                             foreach (var template in bundle.TemplatesDefinition)
                             {
-                                template.ObjectState = TRStateEnumeration.Add;
+                                template.ObjectState = TRStateEnumeration.NewInstance;
                                 templatesDefinitionBMs.Add(new TemplatesDefinitionBM(sapService.PassDbService(), template));
                             }
                             sapService.CopyDataAdd<TemplatesDefinitionBM, TemplatesDefinitionTR>(sapService.PassDbService() as SapDbConnection, bundle.SourceCompany, targetDB, templatesDefinitionBMs);
@@ -364,7 +364,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                             List<TemplateRulesBM> templateRulesBMs = new List<TemplateRulesBM>();
                             foreach (var rule in bundle.TemplateRules)
                             {
-                                rule.ObjectState = TRStateEnumeration.Add;
+                                rule.ObjectState = TRStateEnumeration.NewInstance;
                                 // The source template code is swapped for the target code through
                                 // the resolver built above.
                                 rule.U_TemplateCode = TemplateCodeResolver[rule.U_TemplateCode];
@@ -380,7 +380,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                             List<ParameterMapperBM> parameterMapperBMs = new List<ParameterMapperBM>();
                             foreach (var parameter in bundle.ParameterMapper)
                             {
-                                parameter.ObjectState = TRStateEnumeration.Add;
+                                parameter.ObjectState = TRStateEnumeration.NewInstance;
                                 parameter.U_TemplateCode = TemplateCodeResolver[parameter.U_TemplateCode];
                                 parameterMapperBMs.Add(new ParameterMapperBM(sapService.PassDbService(), parameter));
                             }

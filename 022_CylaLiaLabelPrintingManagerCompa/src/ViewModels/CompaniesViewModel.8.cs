@@ -131,7 +131,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                                   var Company = Companies.First(c => c.CompanyDatabase == dbname);
                                   Company.IsInstalled = true;
                                   Company.InstallationVersion = new DatabaseManager().DatabaseVersion;
-                                  Company.ObjectState = CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.noSAPReference_Modified;
+                                  Company.ObjectState = CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
                                   UpdateDatabase(Company);
 
                                   bool Updated = false;
@@ -145,7 +145,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                                   {
                                       var configurationObject = string.Format("CurrentVersion = {0}, PrintingServer = {1}, UseProcedures = {2}", conf.TDT.U_CurrentVersion, conf.TDT.U_PrintingServer, conf.TDT.U_UseProcedures);
                                       SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Trace(SingletonBaseClass<PrintingServiceLog>.Instance.PrepareTraceStatement("Updating conf object: " + configurationObject));
-                                      conf.TDT.ObjectState = CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.noSAPReference_Modified;
+                                      conf.TDT.ObjectState = CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
                                       conf.TDT.U_CurrentVersion = new DatabaseManager().DatabaseVersion;
                                       if (sapService.BeginRawOperation(TransactionType.Update, new SAPConfigurationBM(sapService.PassDbService(), conf.TDT)))
                                       {
@@ -156,7 +156,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                                   {
                                       var configurationObject = string.Format("CurrentVersion = {0}, PrintingServer = {1}, UseProcedures = {2}", new DatabaseManager().DatabaseVersion, "localhost", 0);
                                       SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Trace(SingletonBaseClass<PrintingServiceLog>.Instance.PrepareTraceStatement("Adding conf object with data: " + configurationObject));
-                                      var configuration = new SAPConfigurationBM(sapService.PassDbService(), new SAPConfigurationTR { ObjectState = CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.noSAPReference_New, U_CurrentVersion = new DatabaseManager().DatabaseVersion, U_PrintingServer = "localhost", U_UseProcedures = 0 });
+                                      var configuration = new SAPConfigurationBM(sapService.PassDbService(), new SAPConfigurationTR { ObjectState = CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.NewInstance, U_CurrentVersion = new DatabaseManager().DatabaseVersion, U_PrintingServer = "localhost", U_UseProcedures = 0 });
                                       if (sapService.BeginRawOperation(TransactionType.Add, configuration))
                                       {
                                           Updated = true;

@@ -34,7 +34,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Common
             return Run(() =>
             {
                 var tr = rule.GetRealTRModel();
-                tr.ObjectState = TRStateEnumeration.Modified;
+                tr.ObjectState = TRStateEnumeration.ReaderFromSource;
                 new ReportDocumentRulesBM(sapService.PassDbService(), tr).Update();
             });
         }
@@ -56,7 +56,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Common
                     case RuleQueryTags.Printer: rule.TDT.U_PrinterQuery = query; break;
                     default: throw new ArgumentException("Unknown query tag: " + tag);
                 }
-                rule.TDT.ObjectState = TRStateEnumeration.Modified;
+                rule.TDT.ObjectState = TRStateEnumeration.ReaderFromSource;
                 rule.Update();
             });
             return result == RuleSaveResult.Saved && rule == null ? RuleSaveResult.RuleNotCreatedYet : result;
@@ -80,7 +80,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Common
                 else
                 {
                     tr.DocEntry = docEntryToUpdate;
-                    tr.ObjectState = TRStateEnumeration.Modified;
+                    tr.ObjectState = TRStateEnumeration.ReaderFromSource;
                     new ReportDocumentCustomRulesBM(db, tr).Update();
                 }
             });

@@ -189,7 +189,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
                         AutoTriggersAltTR x = DeepCopyMappers.Where(c => c.DocEntry == item.DocEntry).FirstOrDefault();
                         if (!TriggersEqual(model.TDT,x))
                         {
-                            model.TDT.ObjectState = TRStateEnumeration.Update;
+                            model.TDT.ObjectState = TRStateEnumeration.ReaderFromSource;
                             this.sapService.BeginOperation<AutoTriggersBM, AutoTriggersTR>(TransactionType.Update, model, null, null);
 
                         }
@@ -211,7 +211,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
                 {
                     IDbService test = this.sapService.PassDbService();
                     AutoTriggersTR trest = new AutoTriggersTR() { DocEntry = item };
-                    trest.ObjectState = TRStateEnumeration.Update;
+                    trest.ObjectState = TRStateEnumeration.ReaderFromSource;
                     AutoTriggersBM mtest = new AutoTriggersBM(test, trest);
                     mtest.Delete();
                     // Only successful deletes leave the list; failed ones stay queued and are

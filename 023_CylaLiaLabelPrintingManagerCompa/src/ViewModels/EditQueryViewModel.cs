@@ -126,9 +126,9 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
             // The object state must match the mode, or the save would insert an existing record or
             // update a missing one.
             if (type == TransactionType.Insert)
-                requestQueriesBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Insert;
+                requestQueriesBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
             else
-                requestQueriesBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Update;
+                requestQueriesBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
 
             State = StateEnum.Busy;
             // The callback may run off the UI thread. On success the returned record replaces the

@@ -339,7 +339,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
                 if (rr.TDT.DocEntry > 0)
                 {
                     // The database service deletes a stored record only (the Update state).
-                    rr.TDT.ObjectState = TRStateEnumeration.Update;
+                    rr.TDT.ObjectState = TRStateEnumeration.ReaderFromSource;
                     rr.Delete();
                 }
             }
@@ -376,7 +376,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
                         var pritingrule = deepcopytt.Where(c => c.DocEntry == item.DocEntry).FirstOrDefault();
                         if (!PrintingRulesEqual(eresult.TDT, pritingrule))
                         {
-                            eresult.TDT.ObjectState = TRStateEnumeration.Modified;
+                            eresult.TDT.ObjectState = TRStateEnumeration.ReaderFromSource;
                             eresult.Update();
                         }
                     }
@@ -395,7 +395,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
             {
                 try
                     {
-                        var result = new TransactionTypesBM(this.sapService.PassDbService(), new TransactionTypesTR() { DocEntry = item, ObjectState = TRStateEnumeration.Update });
+                        var result = new TransactionTypesBM(this.sapService.PassDbService(), new TransactionTypesTR() { DocEntry = item, ObjectState = TRStateEnumeration.ReaderFromSource });
                         // The name comes from the snapshot, because the row has already left
                         // TransactionTypes. Its request-query record is removed before the
                         // transaction type itself.
@@ -417,7 +417,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
             {
                 // The configuration row is written on every save, whether or not the procedures
                 // flag changed.
-                this.sapconfiguration.TDT.ObjectState = TRStateEnumeration.Modified;
+                this.sapconfiguration.TDT.ObjectState = TRStateEnumeration.ReaderFromSource;
                 this.sapconfiguration.TDT.U_UseProcedures = EnableProceduresCommand ? 1 : 0;
                 sapService.BeginRawOperation<SAPConfigurationBM, SAPConfigurationTR>(Core.BModel.TransactionType.Update, this.sapconfiguration);
             }

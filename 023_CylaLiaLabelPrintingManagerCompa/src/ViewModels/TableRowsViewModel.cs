@@ -119,7 +119,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
                     var model = (TBM)Activator.CreateInstance(typeof(TBM), sapService.PassDbService(), tr);
                     if (added.Contains(row))
                     {
-                        tr.ObjectState = TRStateEnumeration.Add;
+                        tr.ObjectState = TRStateEnumeration.NewInstance;
                         model.Add();
                         added.Remove(row);
                         // The row keeps the number the object service gave the record, so a later update or delete reaches it.
@@ -127,7 +127,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
                     }
                     else
                     {
-                        tr.ObjectState = TRStateEnumeration.Modified;
+                        tr.ObjectState = TRStateEnumeration.ReaderFromSource;
                         model.Update();
                     }
                 }
@@ -143,7 +143,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
                 {
                     var tr = ToTable(row);
                     // The database service deletes a stored record only (the Update state), as the auto triggers' save does.
-                    tr.ObjectState = TRStateEnumeration.Update;
+                    tr.ObjectState = TRStateEnumeration.ReaderFromSource;
                     ((TBM)Activator.CreateInstance(typeof(TBM), sapService.PassDbService(), tr)).Delete();
                     removed.Remove(row);
                 }

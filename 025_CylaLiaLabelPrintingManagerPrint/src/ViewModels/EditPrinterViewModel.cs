@@ -173,11 +173,11 @@ namespace CylaLia.LabelPrinting.Manager.Printers.ViewModels
             // insert, Modified for an update.
             if (type == TransactionType.Insert)
             {
-                PrinterBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.tDataRow_Added;
+                PrinterBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
             }
             else
             {
-                PrinterBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.tDataRow_Modified;
+                PrinterBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
             }
             printersService.BeginOperation<InstalledPrinterBM, InstalledPrinterTR>(type, printerBM, new System.AsyncCallback(r =>
             {
@@ -264,7 +264,7 @@ namespace CylaLia.LabelPrinting.Manager.Printers.ViewModels
                     ParameterType = typeof(string),
                     Value = parameter
                 }));
-                PrinterBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.tDataRow_Modified;
+                PrinterBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
                 UControlName = "Edit Printer";
                 type = TransactionType.Update;
             }

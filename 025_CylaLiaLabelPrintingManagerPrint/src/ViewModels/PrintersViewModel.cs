@@ -259,7 +259,7 @@ namespace CylaLia.LabelPrinting.Manager.Printers.ViewModels
         {
             if (yes)
             {
-                tr.ObjectState = TRStateEnumeration.Delete;
+                tr.ObjectState = TRStateEnumeration.Removed;
                 // Templates are deleted only from the completion callback, after the printer
                 // delete has been issued.
                 this.printersService.BeginOperation<InstalledPrinterBM, InstalledPrinterTR>(TransactionType.Delete, new InstalledPrinterBM(this.printersService.PassDbService(), tr), r =>

@@ -507,7 +507,7 @@ namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
             if (id != null)
             {
                 ReportBM = reportsService.GetItem<ReportFileBM, ReportFileTR>(new DbParameters(new BaseParameters { Name = "FileName", ParameterType = typeof(string), Value = id }));
-                ReportBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.osFound;
+                ReportBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
 
                 UControlName = CurrentProfile.Instance.Lang.GetMessageById("EditReportFile");
                 type = TransactionType.Update;

@@ -97,7 +97,7 @@ namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
                             {
                                 PrinterCode = c.TDT.PrinterCode,
                                 TemplateCode = c.TDT.TemplateCode,
-                                ObjectState = Core.Database.Enumerations.TRStateEnumeration.tsDelete
+                                ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed
                             };
 
                             var bm = new ReportFileBM(dbService, tdt);

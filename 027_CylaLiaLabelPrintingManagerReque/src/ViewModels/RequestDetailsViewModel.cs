@@ -201,7 +201,7 @@ namespace CylaLia.LabelPrinting.Manager.Requests.ViewModels
                     // Each copy is cloned from the same source, so every new request starts from
                     // identical data.
                     RequestTR newTr = (RequestTR)sourceTR.Clone();
-                    newTr.ObjectState = TRStateEnumeration.Insert;
+                    newTr.ObjectState = TRStateEnumeration.NewInstance;
                     // Both statuses are reset so copies enter as new requests rather than
                     // inheriting the source state.
                     newTr.Status = "C";
@@ -211,7 +211,7 @@ namespace CylaLia.LabelPrinting.Manager.Requests.ViewModels
                         var cloned = (RequestDetailsTR)d.Clone();
                         // Every detail is marked Insert as well; otherwise it would not be saved
                         // with the new header.
-                        cloned.ObjectState = TRStateEnumeration.Insert;
+                        cloned.ObjectState = TRStateEnumeration.NewInstance;
                         return new RequestDetailsBM(clonedService, cloned);
                     }).ToList();
 

@@ -1218,12 +1218,12 @@ namespace CylaLia.LabelPrinting.Manager.Requests.ViewModels
             // existing request and its parameters.
             var request = new RequestBM(((IService)requestsService).PassDbService(), Selected);
 
-            request.TDT.ObjectState = CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.Modified;
+            request.TDT.ObjectState = CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
             if (request.Parameters != null)
             {
                 foreach (var item in request.Parameters)
                 {
-                    item.TDT.ObjectState = CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.Modified;
+                    item.TDT.ObjectState = CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
                 }
             }
 
@@ -1287,7 +1287,7 @@ namespace CylaLia.LabelPrinting.Manager.Requests.ViewModels
 
             // Marking rows NotModified together with Add makes a new request from the selected
             // one's data. The original keeps its row.
-            request.TDT.ObjectState = CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.NotModified;
+            request.TDT.ObjectState = CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
 
 
             request.TDT.Remarks = "Mirror from request " + request.TDT.RequestId.ToString();
@@ -1307,7 +1307,7 @@ namespace CylaLia.LabelPrinting.Manager.Requests.ViewModels
                 // The Parameters list is used without a null check here, unlike in retry.
                 foreach (var item in request.Parameters)
                 {
-                    item.TDT.ObjectState = CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.NotModified;
+                    item.TDT.ObjectState = CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
                 }
                 request.Add();
                 eventAggregator.GetEvent<InfoPanelEvent>().Publish(CurrentProfile.Instance.Lang.GetMessageById("RequestHasBeenAdded"), false);

@@ -123,7 +123,7 @@ namespace CylaLia.LabelPrinting.Manager.ServerInfo.ViewModels
                 Configuration.CT_LP_ReportRepresentationVersion = config.CT_LP_ReportRepresentationVersion;
                 Configuration.CT_LP_RequestsVersion = config.CT_LP_RequestsVersion;
                 Configuration.CT_LP_RunParametersVersion = config.CT_LP_RunParametersVersion;
-                 Configuration.ObjectState = TRStateEnumeration.Modified;
+                 Configuration.ObjectState = TRStateEnumeration.ReaderFromSource;
                    bool IsServiceRunning = service != null && service.Status == ServiceControllerStatus.Running;
 
                     resultList.Add(new ServerViewModel(config,this,IsServiceRunning, currentLang));
@@ -846,7 +846,7 @@ namespace CylaLia.LabelPrinting.Manager.ServerInfo.ViewModels
         {
             foreach (T item in dbService.GetObjects<T>(dbParams))
             {
-                item.ObjectState = TRStateEnumeration.Modified;
+                item.ObjectState = TRStateEnumeration.ReaderFromSource;
                 dbService.Delete<T>(item);
             }
         }
@@ -860,7 +860,7 @@ namespace CylaLia.LabelPrinting.Manager.ServerInfo.ViewModels
 
             foreach (T item in items)
             {
-                item.ObjectState = TRStateEnumeration.Added;
+                item.ObjectState = TRStateEnumeration.NewInstance;
                 item.DatabaseName = "NORRAZO";
                 dbService.Add<T>(item);
             }

@@ -222,7 +222,7 @@ namespace CylaLia.LabelPrinting.Manager.EmailAccounts.ViewModels
         
                 // The loaded record is flagged Existing to match the Update transaction type set
                 // below.
-                this.emailAccountBM.TDT.ObjectState = TRStateEnumeration.Existing;            
+                this.emailAccountBM.TDT.ObjectState = TRStateEnumeration.ReaderFromSource;            
                 this.UControlName = SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("EditEmailAccount");
                 this.type = TransactionType.Update;
             }

@@ -322,7 +322,7 @@ namespace CylaLia.LabelPrinting.Manager.EmailAccounts.ViewModels
                         if (!EmailAccountsEqual(emailAccountBM.TDT, proonent))
                         {
 
-                            emailAccountBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.MODIFIED;
+                            emailAccountBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
                             emailAccountBM.Update();
                         }
 
@@ -355,7 +355,7 @@ namespace CylaLia.LabelPrinting.Manager.EmailAccounts.ViewModels
                 try
                 {
                     IDbService svc = emailAccountsService.PassDbService();
-                    EmailAccountBM EmailAccountsBM = new EmailAccountBM(svc, new EmailAccountTR { Id = i, ObjectState = Core.Database.Enumerations.TRStateEnumeration.MODIFIED });
+                    EmailAccountBM EmailAccountsBM = new EmailAccountBM(svc, new EmailAccountTR { Id = i, ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource });
                     EmailAccountsBM.Delete();
                     // Only ids that were deleted successfully leave the queue, so failed ones are
                     // tried again on the next save.

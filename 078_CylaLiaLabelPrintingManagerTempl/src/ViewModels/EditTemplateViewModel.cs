@@ -267,7 +267,7 @@ namespace CylaLia.LabelPrinting.Manager.Templates.ViewModels
 
                 // Marks the freshly loaded record Unchanged, so the save acts on an unedited
                 // baseline.
-                TemplateBM.TDT.ObjectState = TRStateEnumeration.Unchanged;
+                TemplateBM.TDT.ObjectState = TRStateEnumeration.ReaderFromSource;
                 UControlName = SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("edittemplate");
                 type = TransactionType.Update;
             }

@@ -248,7 +248,7 @@ namespace CylaLia.LabelPrinting.Manager.PrinterTypes.ViewModels
                 }));
                 // The loaded record is marked as edited so the service updates it instead of
                 // inserting it.
-                printertypeBM.TDT.ObjectState = TRStateEnumeration.Edit;
+                printertypeBM.TDT.ObjectState = TRStateEnumeration.ReaderFromSource;
                 UControlName = CurrentProfile.Instance.Lang.GetMessageById("EditPrinterType");
                 type = TransactionType.Update;
             }

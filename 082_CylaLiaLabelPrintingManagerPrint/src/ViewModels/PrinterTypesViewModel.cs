@@ -72,7 +72,7 @@ namespace CylaLia.LabelPrinting.Manager.PrinterTypes.ViewModels
                     foreach (var item in printers)
                     {
                         // Every loaded item is marked Create, whatever state it had before.
-                        item.TDT.ObjectState = TRStateEnumeration.Create;
+                        item.TDT.ObjectState = TRStateEnumeration.NewInstance;
                         printerTypes.Add(item.TDT);
                     }
 

@@ -173,19 +173,19 @@ namespace CylaLia.LabelPrinting.API.Models
         {
             // After an insert the record switches to Update, so a later Update or Delete on the
             // same object passes the state check.
-            TDT.ObjectState = global::CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.Update;
+            TDT.ObjectState = global::CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
         }
 
         public virtual void DataUpdated()
         {
-            TDT.ObjectState = global::CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.Update;
+            TDT.ObjectState = global::CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
         }
 
         public virtual void DataRemoved()
         {
             // A deleted record moves to None, so any further Add, Update or Delete on it is
             // rejected.
-            TDT.ObjectState = global::CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.None;
+            TDT.ObjectState = global::CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.Removed;
         }
     }
 }

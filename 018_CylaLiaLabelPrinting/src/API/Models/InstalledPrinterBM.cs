@@ -441,7 +441,7 @@ namespace CylaLia.LabelPrinting.API.Models
             var db = dbService;
             // A printer not yet stored cannot have rows, so it gets an empty list without a query.
             // If the query returns null, the previous Parameters are kept.
-            if (TDT.ObjectState == Core.Database.Enumerations.TRStateEnumeration.stNew)
+            if (TDT.ObjectState == Core.Database.Enumerations.TRStateEnumeration.NewInstance)
             {
                 Parameters = new List<PrinterParametersBM>();
                 return;

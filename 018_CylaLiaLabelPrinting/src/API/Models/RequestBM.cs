@@ -75,7 +75,7 @@ namespace CylaLia.LabelPrinting.API.Models
         public void ProcessRequest(IDbService dbService, IChecker serviceContainer)
         {
             // Object state and entity type are reset at the start of every processing run.
-            TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NotFound;
+            TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
             TDT.TypeOfEntity = Core.Database.DataTier.Enumerations.BaseModelTypes.Request;
 
             requestService = serviceContainer;
@@ -248,7 +248,7 @@ namespace CylaLia.LabelPrinting.API.Models
         }
         public void ProcessReportRequest(IDbService dbService, IChecker serviceContainer)
         {
-            TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NotFound;
+            TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
             TDT.TypeOfEntity = Core.Database.DataTier.Enumerations.BaseModelTypes.Request;
 
             requestService = serviceContainer;
@@ -450,7 +450,7 @@ namespace CylaLia.LabelPrinting.API.Models
                     Message = msg.Replace("'", "''"),
                     Localization = printer,
                     RequestId = TDT.RequestId,
-                    ObjectState = Core.Database.Enumerations.TRStateEnumeration.New
+                    ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance
                 };
                 if (!string.IsNullOrEmpty(newError.Message)) SingletonLogger.Instance.Logger.Trace("Adding error log " + newError.Message);
                 dbService.Add(newError);
@@ -706,7 +706,7 @@ namespace CylaLia.LabelPrinting.API.Models
         public void GetParameters()
         {
             // A new, unsaved request starts with an empty detail list and no query is made.
-            if (TDT.ObjectState == Core.Database.Enumerations.TRStateEnumeration.New)
+            if (TDT.ObjectState == Core.Database.Enumerations.TRStateEnumeration.NewInstance)
             {
                 Parameters = new List<RequestDetailsBM>();
                 return;

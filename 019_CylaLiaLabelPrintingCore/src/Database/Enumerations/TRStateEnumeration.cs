@@ -8,15 +8,5 @@ namespace CylaLia.LabelPrinting.Core.Database.Enumerations
         Removed,
         NewInstance,
         ReaderFromSource,
-
-        // The names the callers use for the same states: deleted, new (not stored yet) and stored.
-        Delete = Removed, DELETED = Removed, Deleted = Removed, Remove = Removed, tsDelete = Removed, None = Removed,
-        Add = NewInstance, Insert = NewInstance, New = NewInstance, NEW = NewInstance, stNew = NewInstance, Create = NewInstance,
-        noSAPReference_New = NewInstance, Added = NewInstance, ObjectAdded = NewInstance, tDataRow_Added = NewInstance, stInserted = NewInstance,
-        Update = ReaderFromSource, Modified = ReaderFromSource, MODIFIED = ReaderFromSource, stModified = ReaderFromSource,
-        tDataRow_Modified = ReaderFromSource, noSAPReference_Modified = ReaderFromSource, Edit = ReaderFromSource,
-        osFound = ReaderFromSource, Existing = ReaderFromSource, Unchanged = ReaderFromSource, NotModified = ReaderFromSource,
-        // RequestBM resets the request it processes to NotFound, then writes its status: a stored record.
-        NotFound = ReaderFromSource
     }
 }

@@ -23,7 +23,7 @@ namespace CylaLia.LabelPrinting.API.Checkers.MockCheckers
                 InstallationVersion = "1.0.0.0",
                 IsActive = false,
                 IsInstalled = true,
-                ObjectState = CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.Added
+                ObjectState = CylaLia.LabelPrinting.Core.Database.Enumerations.TRStateEnumeration.NewInstance
             };
 
             return result;

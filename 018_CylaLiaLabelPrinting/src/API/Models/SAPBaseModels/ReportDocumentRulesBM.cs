@@ -55,7 +55,7 @@ namespace CylaLia.LabelPrinting.API.Models.SAPBaseModels
         /// </summary>
         public void GetDefinitions()
         {
-            if (TDT.ObjectState == TRStateEnumeration.ObjectAdded)
+            if (TDT.ObjectState == TRStateEnumeration.NewInstance)
             {
                 CustomRules = new List<ReportDocumentCustomRulesBM>();
             }

@@ -77,7 +77,7 @@ namespace CylaLia.LabelPrinting.API.Services.DbServices
             Connect();
             // Only a record in the Add state can be inserted. After a successful add the model
             // moves it to Update.
-            if (tr.ObjectState != TRStateEnumeration.Add)
+            if (tr.ObjectState != TRStateEnumeration.NewInstance)
             {
                 throw new DataCannotBeAddedException();
             }
@@ -93,7 +93,7 @@ namespace CylaLia.LabelPrinting.API.Services.DbServices
         public virtual void Update<T>(T tr) where T : BaseTR
         {
             Connect();
-            if (tr.ObjectState != TRStateEnumeration.Update)
+            if (tr.ObjectState != TRStateEnumeration.ReaderFromSource)
             {
                 throw new DataCannotBeAddedException();
             }
@@ -111,7 +111,7 @@ namespace CylaLia.LabelPrinting.API.Services.DbServices
             Connect();
             // Delete expects the Update state, which is the state a loaded or saved record is in.
             // A record in the Add state was never stored.
-            if (tr.ObjectState != TRStateEnumeration.Update)
+            if (tr.ObjectState != TRStateEnumeration.ReaderFromSource)
             {
                 throw new DataCannotBeDeletedException();
             }
@@ -177,7 +177,7 @@ namespace CylaLia.LabelPrinting.API.Services.DbServices
         public void Update<T>(T tr, string columns) where T : BaseTR
         {
             Connect();
-            if (tr.ObjectState != TRStateEnumeration.Update)
+            if (tr.ObjectState != TRStateEnumeration.ReaderFromSource)
             {
                 throw new DataCannotBeAddedException();
             }
