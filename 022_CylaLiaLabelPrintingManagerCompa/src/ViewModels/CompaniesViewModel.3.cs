@@ -292,7 +292,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                     item.ObjectState = TRStateEnumeration.ReaderFromSource;
 
                     ((IService)companyService).BeginRawOperation<CompanyBM, CompanyTR>(
-                   TransactionType.Edit,
+                   TransactionType.Update,
                    new CompanyBM(((IService)companyService).PassDbService(), item));
                 }
             }

@@ -72,7 +72,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                                     {
                                         lstDeletedDatabases.Add(c.CompanyDatabase);
                                         c.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed;
-                                        sapService.BeginRawOperation<CompanyBM, CompanyTR>(Core.BModel.TransactionType.tRemove, new CompanyBM(companyService.CloneDbService(), c));
+                                        sapService.BeginRawOperation<CompanyBM, CompanyTR>(Core.BModel.TransactionType.Delete, new CompanyBM(companyService.CloneDbService(), c));
                                     }
                                 }
                             }, null);
@@ -276,7 +276,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                 foreach (QueryGeneratorBM item in qgf)
                 {
                     item.TDT.IsInstalled = "N";
-                    sapService.BeginRawOperation<QueryGeneratorBM, QueryGeneratorTR>(TransactionType.tUpdate, item);
+                    sapService.BeginRawOperation<QueryGeneratorBM, QueryGeneratorTR>(TransactionType.Update, item);
                 }
 
                 synchronizationContext.Post(s =>
@@ -336,7 +336,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
             // chosen company's SAP configuration.
             sapconfiguration.TDT.U_PrintingServer = localconfiguration.TDT.WebArrd;
 
-            sapService.BeginRawOperation<SAPConfigurationBM, SAPConfigurationTR>(Core.BModel.TransactionType.tUpdate, new SAPConfigurationBM(sapService.PassDbService(), sapconfiguration.TDT));
+            sapService.BeginRawOperation<SAPConfigurationBM, SAPConfigurationTR>(Core.BModel.TransactionType.Update, new SAPConfigurationBM(sapService.PassDbService(), sapconfiguration.TDT));
         }
 
         private void GetTemplates(string dbname)
@@ -347,7 +347,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 
         private void UpdateDatabase(CompanyTR company)
         {
-            companyService.BeginOperation<CompanyBM, CompanyTR>(Core.BModel.TransactionType.tUpdate, new CompanyBM(companyService.PassDbService(), company), null, null);
+            companyService.BeginOperation<CompanyBM, CompanyTR>(Core.BModel.TransactionType.Update, new CompanyBM(companyService.PassDbService(), company), null, null);
         }
 
         /// <summary>
@@ -387,7 +387,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                 if (!templatesSAP.Any(c => c.TDT.DocEntry.ToString() == item.TDT.U_TemplateCode))
                 {
                     item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed;
-                    sapService.BeginRawOperation<TemplateRulesBM, TemplateRulesTR>(TransactionType.tRemove, new TemplateRulesBM(sapService.PassDbService(), item.TDT));
+                    sapService.BeginRawOperation<TemplateRulesBM, TemplateRulesTR>(TransactionType.Delete, new TemplateRulesBM(sapService.PassDbService(), item.TDT));
                 }
             }
             // Parameter mappers follow the same matching rule as template rules above.
@@ -396,7 +396,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                 if (!templatesSAP.Any(c => c.TDT.DocEntry.ToString() == item.TDT.U_TemplateCode))
                 {
                     item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed;
-                    sapService.BeginRawOperation<ParameterMapperBM, ParameterMapperTR>(TransactionType.tRemove, new ParameterMapperBM(sapService.PassDbService(), item.TDT));
+                    sapService.BeginRawOperation<ParameterMapperBM, ParameterMapperTR>(TransactionType.Delete, new ParameterMapperBM(sapService.PassDbService(), item.TDT));
                 }
             }
         }

@@ -57,7 +57,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels {
                     try {
                         PrintingServiceLog.Instance.Logger.Trace(string.Format("InnerGetTemplates UPDATE DBName=[{0}],DocEntry=[{1}], TemplateCode=[{2}]", dbname, tr.DocEntry, item.TDT.TemplateCode));
 
-                        sapService.BeginRawOperation<TemplatesDefinitionBM, TemplatesDefinitionTR>(Core.BModel.TransactionType.tUpdate, new TemplatesDefinitionBM(sapService.PassDbService(), tr));
+                        sapService.BeginRawOperation<TemplatesDefinitionBM, TemplatesDefinitionTR>(Core.BModel.TransactionType.Update, new TemplatesDefinitionBM(sapService.PassDbService(), tr));
                     }
                     catch (Exception) {
                         // The rethrow ends the whole sync, so errorCount never reaches a later
@@ -74,7 +74,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels {
                     // rows.
                     PrintingServiceLog.Instance.Logger.Trace(string.Format("InnerGetTemplates ADD DBName=[{0}],DocEntry=[{1}], TemplateCode=[{2}]", dbname, tr.DocEntry, item.TDT.TemplateCode));
 
-                    sapService.BeginRawOperation<TemplatesDefinitionBM, TemplatesDefinitionTR>(Core.BModel.TransactionType.tAdd, new TemplatesDefinitionBM(sapService.PassDbService(), tr));
+                    sapService.BeginRawOperation<TemplatesDefinitionBM, TemplatesDefinitionTR>(Core.BModel.TransactionType.Add, new TemplatesDefinitionBM(sapService.PassDbService(), tr));
                 }
                 catch (Exception) {
                     errorCount++;
@@ -91,7 +91,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels {
                         // Delete is issued with the modified state on the existing row's own data,
                         // keeping its DatabaseName and DocEntry.
                         item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
-                        sapService.BeginRawOperation<TemplatesDefinitionBM, TemplatesDefinitionTR>(Core.BModel.TransactionType.tDelete, new TemplatesDefinitionBM(sapService.PassDbService(), item.TDT));
+                        sapService.BeginRawOperation<TemplatesDefinitionBM, TemplatesDefinitionTR>(Core.BModel.TransactionType.Delete, new TemplatesDefinitionBM(sapService.PassDbService(), item.TDT));
                     }
                     catch (Exception ex) {
                         PrintingServiceLog.Instance.Logger.Error(PrintingServiceLog.Instance.PrepareStatement(ex, CurrentProfile.Instance.Lang.GetMessageById("ErrorDeletingTemplates")));

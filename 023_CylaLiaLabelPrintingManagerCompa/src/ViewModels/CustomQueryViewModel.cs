@@ -75,7 +75,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
 
         public bool KeyColumn
         {
-            get { return type == TransactionType.Key; }
+            get { return type == TransactionType.Update; }
         }
 
         public ICommand ExecuteCommand

@@ -117,7 +117,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
         {
             get
             {
-                return this.transactionType == TransactionType.Edit;
+                return this.transactionType == TransactionType.Update;
             }
         }
 
@@ -262,7 +262,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
             this.TransType = (TransactionType)Enum.Parse(typeof(TransactionType), (string)navigationContext.Parameters[TransactionTypeParam], true);
             this.customRuleDocEntry = ParseDocEntry(navigationContext.Parameters["CustomRuleDocEntry"]);
             this.parentDocEntry = ParseDocEntry(navigationContext.Parameters["ParentDocEntry"]);
-            if(TransType == TransactionType.Edit)
+            if(TransType == TransactionType.Update)
             {
                 this.UControlName = "Edit Custom Rule";
             }

@@ -125,7 +125,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
 
             // The object state must match the mode, or the save would insert an existing record or
             // update a missing one.
-            if (type == TransactionType.Insert)
+            if (type == TransactionType.Add)
                 requestQueriesBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
             else
                 requestQueriesBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
@@ -185,7 +185,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
             if (requestQueriesBM.TDT.U_TransactionType is null)
             {
                 requestQueriesBM.TDT.U_TransactionType = transactionTypesBM.TDT.U_Name;
-                type = TransactionType.Insert;
+                type = TransactionType.Add;
 
             }
             // Kept for the screen title built once loading finishes.

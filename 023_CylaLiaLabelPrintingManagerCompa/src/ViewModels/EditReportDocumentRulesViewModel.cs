@@ -68,7 +68,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
             navigationParameters.Add("ReportCode", parentDocEntry.ToString());
             navigationParameters.Add("RuleName", rule?.U_RuleName ?? string.Empty);
             navigationParameters.Add("Query", rule?.U_Query ?? string.Empty);
-            navigationParameters.Add("TransactionType", (rule == null ? TransactionType.Add : TransactionType.Edit).ToString());
+            navigationParameters.Add("TransactionType", (rule == null ? TransactionType.Add : TransactionType.Update).ToString());
             navigationParameters.Add("CustomRuleDocEntry", rule?.DocEntry ?? 0);
             navigationParameters.Add("ParentDocEntry", parentDocEntry);
             regionManager.RequestNavigate("MainContentRegion", new Uri(CustomRuleView, UriKind.Relative), navigationParameters);

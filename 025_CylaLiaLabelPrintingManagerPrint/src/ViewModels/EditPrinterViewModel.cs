@@ -171,7 +171,7 @@ namespace CylaLia.LabelPrinting.Manager.Printers.ViewModels
             State = StateEnum.WaitingForConfirmation;
             // The row state must match the transaction type chosen in OnNavigatedTo: Added for an
             // insert, Modified for an update.
-            if (type == TransactionType.Insert)
+            if (type == TransactionType.Add)
             {
                 PrinterBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
             }
@@ -220,7 +220,7 @@ namespace CylaLia.LabelPrinting.Manager.Printers.ViewModels
         /// </summary>
         private void ClearIfNecessary()
         {
-            if (type == TransactionType.Insert)
+            if (type == TransactionType.Add)
             {
                 PrinterBM = new InstalledPrinterBM(printersService.PassDbService(), new InstalledPrinterTR());
             }
@@ -272,7 +272,7 @@ namespace CylaLia.LabelPrinting.Manager.Printers.ViewModels
             {
                 PrinterBM = new InstalledPrinterBM(printersService.PassDbService(), new InstalledPrinterTR());
                 UControlName = "Add New Printer";
-                type = TransactionType.Insert;
+                type = TransactionType.Add;
             }
             OnPropertyChanged("KeyColumn");
             // Remembers the enabled flag as it was when the record was opened.

@@ -228,7 +228,7 @@ namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
                         if (!Reports.Any(c => c.TDT.TemplateCode == SelectedTemplate && c.TDT.PrinterCode == printer.TDT.PrinterCode))
                         {
 
-                            reportstate = reportsService.BeginRawOperation<ReportFileBM, ReportFileTR>(Core.BModel.TransactionType.OperationAdd, new ReportFileBM(reportsService.PassDbService(), rf));
+                            reportstate = reportsService.BeginRawOperation<ReportFileBM, ReportFileTR>(Core.BModel.TransactionType.Add, new ReportFileBM(reportsService.PassDbService(), rf));
                             if (reportstate)
                             {
                                 this.Reports.Add(new ReportFileBM(reportsService.PassDbService(), rf));
@@ -322,7 +322,7 @@ namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
                        if (!Reports.Any(c => c.TDT.PrinterCode == SelectedPrinter && c.TDT.TemplateCode == template.TDT.TemplateCode))
                        {
 
-                           reportstate = reportsService.BeginRawOperation<ReportFileBM, ReportFileTR>(Core.BModel.TransactionType.OperationAdd, new ReportFileBM(reportsService.PassDbService(), rf));
+                           reportstate = reportsService.BeginRawOperation<ReportFileBM, ReportFileTR>(Core.BModel.TransactionType.Add, new ReportFileBM(reportsService.PassDbService(), rf));
                            if (reportstate)
                            {
                                this.Reports.Add(new ReportFileBM(reportsService.PassDbService(), rf));
@@ -397,7 +397,7 @@ namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
                     || GenerateOnlySelected && this.Reports[i].TDT.TemplateCode == SelectedTemplate && this.Reports[i].TDT.PrinterCode.Equals(SelectedPrinter))
                     {
 
-                        if (reportsService.BeginRawOperation<ReportFileBM, ReportFileTR>(Core.BModel.TransactionType.OperationRemove, this.Reports[i]))
+                        if (reportsService.BeginRawOperation<ReportFileBM, ReportFileTR>(Core.BModel.TransactionType.Delete, this.Reports[i]))
                         {
                             // A removed entry stays in the list with an empty TDT rather than
                             // being taken out. The indices in this loop therefore stay stable, and
@@ -478,7 +478,7 @@ namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
                         || GenerateOnlySelected && this.Reports[i].TDT.PrinterCode == SelectedPrinter && this.Reports[i].TDT.TemplateCode == SelectedTemplate)
                         {
 
-                            if (reportsService.BeginRawOperation<ReportFileBM, ReportFileTR>(Core.BModel.TransactionType.OperationRemove, this.Reports[i]))
+                            if (reportsService.BeginRawOperation<ReportFileBM, ReportFileTR>(Core.BModel.TransactionType.Delete, this.Reports[i]))
                             {
                                 // Same as the template removal: the entry is blanked in place so
                                 // the loop index stays valid and later lookups skip it.

@@ -222,7 +222,7 @@ namespace CylaLia.LabelPrinting.Manager.Templates.ViewModels
 
         private void ClearIfNecessary()
         {
-            if (type == TransactionType.Insert)
+            if (type == TransactionType.Add)
             {
                 // After an insert, the form gets a new empty template so another one can be added
                 // straight away.
@@ -275,7 +275,7 @@ namespace CylaLia.LabelPrinting.Manager.Templates.ViewModels
             {
                 TemplateBM = new TemplateBM(templatesService.PassDbService(), new TemplateTR());
                 UControlName = SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("addtemplate");
-                type = TransactionType.Insert;
+                type = TransactionType.Add;
             }
 
             OnPropertyChanged("KeyColumn");

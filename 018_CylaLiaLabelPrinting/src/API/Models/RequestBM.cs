@@ -533,7 +533,7 @@ namespace CylaLia.LabelPrinting.API.Models
                     return true;
                 case Core.BModel.TransactionType.Update:
                     return true;
-                case Core.BModel.TransactionType.Remove:
+                case Core.BModel.TransactionType.Delete:
                     return true;
                 default:
                     return false;

@@ -40,14 +40,14 @@ namespace CylaLia.LabelPrinting.API.Models.SAPBaseModels
         /// </summary>
         public override bool ValidateData(TransactionType type)
         {
-            if (type == TransactionType.ADD || type == TransactionType.UPDATE)
+            if (type == TransactionType.Add || type == TransactionType.Update)
             {
                 if (string.IsNullOrEmpty(TDT.U_SurveillanceQuery) || string.IsNullOrEmpty(TDT.U_TransactionType) || string.IsNullOrEmpty(TDT.U_PrinterCode) || string.IsNullOrEmpty(TDT.U_Requester) || string.IsNullOrEmpty(TDT.U_PostWorkoutQuery) || string.IsNullOrEmpty(TDT.U_RequestQueryCode))
                     return false;
                 
                 
             }
-            if (type == TransactionType.REMOVE)
+            if (type == TransactionType.Delete)
                 if (TDT.DocEntry < 0)
                     return false;
             return true;

@@ -40,14 +40,14 @@ namespace CylaLia.LabelPrinting.API.Models.SAPBaseModels
         /// </summary>
         public override bool ValidateData(TransactionType type)
         {
-            if (type == TransactionType.ADD || type == TransactionType.UPDATE)
+            if (type == TransactionType.Add || type == TransactionType.Update)
             {
                 if (string.IsNullOrEmpty(TDT.U_ObjectType) || string.IsNullOrEmpty(TDT.U_PDC) || string.IsNullOrEmpty(TDT.U_SAP) || string.IsNullOrEmpty(TDT.U_WMS))
                     return false;
 
 
             }
-            if (type == TransactionType.REMOVE)
+            if (type == TransactionType.Delete)
                 if (TDT.DocEntry < 0)
                     return false;
             return true;

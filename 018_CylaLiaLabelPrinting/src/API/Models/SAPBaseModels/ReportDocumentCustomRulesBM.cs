@@ -68,12 +68,12 @@ namespace CylaLia.LabelPrinting.API.Models.SAPBaseModels
         public override bool ValidateData(TransactionType type)
         {
 
-            if (type == TransactionType.ADD || type == TransactionType.UPDATE)
+            if (type == TransactionType.Add || type == TransactionType.Update)
             {
                 return true;
             }
                 
-            if (type == TransactionType.REMOVE)
+            if (type == TransactionType.Delete)
                 if (TDT.DocEntry < 0)
                     return false;
             return true;

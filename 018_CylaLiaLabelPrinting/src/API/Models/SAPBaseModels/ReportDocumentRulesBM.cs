@@ -78,14 +78,14 @@ namespace CylaLia.LabelPrinting.API.Models.SAPBaseModels
         /// </summary>
         public override bool ValidateData(TransactionType type)
         {
-            if (type == TransactionType.ADD || type == TransactionType.UPDATE)
+            if (type == TransactionType.Add || type == TransactionType.Update)
             {
                 if (string.IsNullOrEmpty(TDT.U_DocumentType) || string.IsNullOrEmpty(TDT.U_Requester) )
                     return false;
 
                 return true;
             }
-            if (type == TransactionType.REMOVE)
+            if (type == TransactionType.Delete)
                 if (TDT.DocEntry < 0)
                     return false;
             return true;

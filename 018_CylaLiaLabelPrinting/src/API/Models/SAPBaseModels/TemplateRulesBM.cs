@@ -102,7 +102,7 @@ namespace CylaLia.LabelPrinting.API.Models.SAPBaseModels
                 if (!(!string.IsNullOrEmpty(TDT.U_DocumentType) && !string.IsNullOrEmpty(TDT.U_Requester)) || string.IsNullOrEmpty(TDT.U_TransactionType))
                     return false;
             }
-            if (type == TransactionType.Remove)
+            if (type == TransactionType.Delete)
                 if (TDT.DocEntry < 0)
                     return false;
 

@@ -52,7 +52,7 @@ namespace CylaLia.LabelPrinting.API.Models.SAPBaseModels
                 if (string.IsNullOrEmpty(TDT.U_Name))
                     return false;
 
-            if (type == TransactionType.Remove)
+            if (type == TransactionType.Delete)
             {
                 // A negative DocEntry is rejected before any lookup is made.
                 if (TDT.DocEntry < 0)
