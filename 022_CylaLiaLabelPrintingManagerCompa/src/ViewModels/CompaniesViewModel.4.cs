@@ -56,7 +56,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                             {
                                 if (!Companies.Any(o => o.CompanyDatabase == kvp.Key))
                                 {
-                                    Companies.Add(new CompanyTR() { CompanyDatabase = kvp.Key, CompanyName = kvp.Value, IsActive = false, IsInstalled = false, InstallationVersion = "0.0.0.0", ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance, TypeOfEntity = Core.Database.DataTier.Enumerations.BaseModelTypes.MODEL_CFL });
+                                    Companies.Add(new CompanyTR() { CompanyDatabase = kvp.Key, CompanyName = kvp.Value, IsActive = false, IsInstalled = false, InstallationVersion = "0.0.0.0", ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance, TypeOfEntity = Core.Database.DataTier.Enumerations.BaseModelTypes.DataEntity });
                                 }
                             }, null);
                         }

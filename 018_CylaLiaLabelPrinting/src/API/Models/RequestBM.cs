@@ -76,7 +76,7 @@ namespace CylaLia.LabelPrinting.API.Models
         {
             // Object state and entity type are reset at the start of every processing run.
             TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
-            TDT.TypeOfEntity = Core.Database.DataTier.Enumerations.BaseModelTypes.Request;
+            TDT.TypeOfEntity = Core.Database.DataTier.Enumerations.BaseModelTypes.DataEntity;
 
             requestService = serviceContainer;
             this.dbService = dbService;
@@ -249,7 +249,7 @@ namespace CylaLia.LabelPrinting.API.Models
         public void ProcessReportRequest(IDbService dbService, IChecker serviceContainer)
         {
             TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
-            TDT.TypeOfEntity = Core.Database.DataTier.Enumerations.BaseModelTypes.Request;
+            TDT.TypeOfEntity = Core.Database.DataTier.Enumerations.BaseModelTypes.DataEntity;
 
             requestService = serviceContainer;
             this.dbService = dbService;

@@ -35,7 +35,7 @@ namespace CylaLia.LabelPrinting.Core.Services.Mappers.Raw
         public BaseDbConnection Connection { get; protected set; }
         public IDataReader SelectCommand(string tablename, IList<BaseColumns> columns, BaseModelTypes type, TargetDbType targetType, IParameterList parameters)
         {
-            if (type == BaseModelTypes.Default || type == BaseModelTypes.Select)
+            if (type == BaseModelTypes.DataEntity || type == BaseModelTypes.Select)
             { return ExecuteCustomReader(parameters.DatabaseName, SelectEntityQuery(tablename, columns, targetType, parameters)); }
             else if (type == BaseModelTypes.ProcedureEntity)
             { return ExecuteCustomReader(parameters.DatabaseName, SelectProcedureQuery(tablename, columns, targetType, parameters)); }
