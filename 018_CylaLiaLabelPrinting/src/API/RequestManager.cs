@@ -225,7 +225,7 @@ namespace CylaLia.LabelPrinting.API {
                         SingletonBaseClass<PrintingServiceLog>.Instance.PrepareStatement(ex, "Error while processing request"));
                     if (request.ProcessLog != null) {
                         request.ProcessLog.Step(
-                            ProcessPhase.RequestCompleted, "Label request processing has been finished", StepStatus.Error, ex.Message, request.timer.Elapsed);
+                            ProcessPhase.Finished, "Label request processing has been finished", StepStatus.Error, ex.Message, request.timer.Elapsed);
                         request.ProcessLog.Release();
                     }
                     RemoveRequest(request.RequestBM.TDT.RequestId);
@@ -242,15 +242,15 @@ namespace CylaLia.LabelPrinting.API {
                     var checker = GetChecker(request.RequestBM.TDT.CompanyDatabase);
                     request.ProcessLog = RequestProcessLog.Instance.Open(
                         request.RequestBM.TDT.RequestId,
-                        ProcessWorkflow.RequestProcessing, ProcessPhase.RequestLoaded,
-                        "Request has been created", StepStatus.Success,
+                        ProcessWorkflow.Label, ProcessPhase.Received,
+                        "Request has been created", StepStatus.OK,
                         RequestStepText.RequestCreated(request.RequestBM.TDT.Requester,
                             request.RequestBM.TDT.TransactionType,
                             !"C".Equals(request.RequestBM.TDT.Status, StringComparison.OrdinalIgnoreCase)));
                     Console.WriteLine($"Create thread requestID={key}");
                     Thread thread = new Thread(new ThreadStart(() => {
                         RequestLogScope.WithRequestId(key, () => {
-                            RequestProcessLog.WithWorkflow(ProcessWorkflow.RequestProcessing, () => {
+                            RequestProcessLog.WithWorkflow(ProcessWorkflow.Label, () => {
                                 WorkerRun.Execute(() => {
                                     // 'C' moves to 'S' and any other status moves to 'SR'; the 'C'
                                     // test here matches the one passed to RequestCreated above.
@@ -276,8 +276,8 @@ namespace CylaLia.LabelPrinting.API {
                                         stopwatch.Stop();
                                         request.PrintingInSeconds = (int)stopwatch.ElapsedMilliseconds / 1000;
                                         int failedQueries = result.Count(c => !c.Sucess);
-                                        request.ProcessLog.Step(ProcessPhase.PrintingFinished, "Label print process has been finished",
-                                            failedQueries > 0 ? StepStatus.Error : StepStatus.Success,
+                                        request.ProcessLog.Step(ProcessPhase.Print, "Label print process has been finished",
+                                            failedQueries > 0 ? StepStatus.Error : StepStatus.OK,
                                             RequestStepText.PrintTaskFinished(result.Count - failedQueries, failedQueries), stopwatch.Elapsed);
 
                                         foreach (Drivers.PrintResult item in result) {
@@ -383,7 +383,7 @@ namespace CylaLia.LabelPrinting.API {
             // Falls back to a session looked up by id when no process log was opened for this
             // request.
             var session = request.ProcessLog ?? RequestProcessLog.For(requestId);
-            session.Step(ProcessPhase.RequestCompleted,
+            session.Step(ProcessPhase.Finished,
                 "Label request processing has been finished",
                 RequestStepText.FinishedStatus(request.RequestBM.TDT.Status, session.WarningCount),
                 request.FailureMessage ?? RequestStepText.RequestFinished(request.NumberOfTemplatesPrinterSuccessfully, session.WarningCount),

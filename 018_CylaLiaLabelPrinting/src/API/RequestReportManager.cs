@@ -241,10 +241,10 @@ namespace CylaLia.LabelPrinting.API
 
                     request.ProcessLog = RequestProcessLog.Instance.Open(
                         request.RequestBM.TDT.RequestId,
-                        ProcessWorkflow.ReportingRequest,
-                        ProcessPhase.Started,
+                        ProcessWorkflow.Report,
+                        ProcessPhase.Received,
                         "Report request has been created",
-                        StepStatus.Completed,
+                        StepStatus.OK,
                         RequestStepText.RequestCreated(
                             request.RequestBM.TDT.Requester,
                             request.RequestBM.TDT.TransactionType,
@@ -253,7 +253,7 @@ namespace CylaLia.LabelPrinting.API
                     Thread t = new Thread(delegate ()
                     {
                         RequestLogScope.WithRequestId(RequestLogScope.ReportId(key), () =>
-                        RequestProcessLog.WithWorkflow(ProcessWorkflow.ReportingRequest, () =>
+                        RequestProcessLog.WithWorkflow(ProcessWorkflow.Report, () =>
                         WorkerRun.Execute(
                         work: () =>
                     {
@@ -384,7 +384,7 @@ namespace CylaLia.LabelPrinting.API
             request.JobWellDone();
             var processLog = request.ProcessLog ?? RequestProcessLog.For(requestid);
             processLog.Step(
-                ProcessPhase.CounterPostingFinished,
+                ProcessPhase.Print,
                 "Report request processing has been finished",
                 RequestStepText.ReportFinishedStatus(request.RequestBM.TDT.ReportStatus, processLog.WarningCount),
                 request.FailureMessage ?? RequestStepText.ReportRequestFinished(

@@ -14,7 +14,8 @@ namespace CylaLia.LabelPrinting.Core.ProcessLog
         Print = 4,
         Finished = 5,
 
-        // The names the callers use for the same phases.
+        // Other names of the same phases, kept for the process log: a phase is written by name (ToString, which may
+        // give any of these names) to the log files and the request steps API, and read back with Enum.TryParse.
         RequestLoaded = Received, Started = Received, Validation = Received,
         TemplateMatching = Templates,
         Resolving = Parameters,
@@ -28,6 +29,7 @@ namespace CylaLia.LabelPrinting.Core.ProcessLog
         Label = 0,
         Report = 1,
 
+        // Other names of the same workflows, kept for the process log (see ProcessPhase).
         RequestProcessing = Label,
         ReportingRequest = Report
     }
@@ -41,7 +43,7 @@ namespace CylaLia.LabelPrinting.Core.ProcessLog
         Pending = 4,
         Unknown = 5,
 
-        // The names the callers use for the same outcomes.
+        // Other names of the same outcomes, kept for the process log (see ProcessPhase).
         Ok = OK, Success = OK, Succeeded = OK, Done = OK, Completed = OK, Verified = OK,
         Failed = Error, Failure = Error,
         NotApplicable = Skipped

@@ -109,7 +109,7 @@ namespace CylaLia.LabelPrinting.API.Checkers
                 }
                 if (reportFileTr.FileName == null)
                 {
-                    processSession.Step(Core.ProcessLog.ProcessPhase.Resolving,
+                    processSession.Step(Core.ProcessLog.ProcessPhase.Parameters,
                         "Label design file has been found",
                         Core.ProcessLog.StepStatus.Error,
                         string.Format("No report file for template {0} on printer {1}", templates[i].TemplateName, effectivePrinterCode));
@@ -117,9 +117,9 @@ namespace CylaLia.LabelPrinting.API.Checkers
                 }
                 else
                 {
-                    processSession.Step(Core.ProcessLog.ProcessPhase.Resolving,
+                    processSession.Step(Core.ProcessLog.ProcessPhase.Parameters,
                         "Label design file has been found",
-                        Core.ProcessLog.StepStatus.Ok,
+                        Core.ProcessLog.StepStatus.OK,
                         printerResolvedFromTemplate
                             ? string.Format("{0}; Printer=\"{1}\" -> \"{2}\"",
                                 RequestStepText.LabelDesignFound(reportFileTr.FileName), printercode, effectivePrinterCode)
@@ -223,7 +223,7 @@ namespace CylaLia.LabelPrinting.API.Checkers
 
             processSession.Step(Core.ProcessLog.ProcessPhase.Parameters,
                 "Report parameters have been found",
-                Core.ProcessLog.StepStatus.Ok, RequestStepText.ParametersLoaded(reportprams.Count, templateView.Report));
+                Core.ProcessLog.StepStatus.OK, RequestStepText.ParametersLoaded(reportprams.Count, templateView.Report));
 
             foreach (var item in reportprams)
             {
@@ -285,7 +285,7 @@ namespace CylaLia.LabelPrinting.API.Checkers
                 {
                     processSession.Step(Core.ProcessLog.ProcessPhase.Parameters,
                         "Resolving report parameters",
-                        Core.ProcessLog.StepStatus.Ok,
+                        Core.ProcessLog.StepStatus.OK,
                         RequestStepText.ParameterResolved(stepName, valueNote));
                 }
 

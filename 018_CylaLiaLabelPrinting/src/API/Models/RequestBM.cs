@@ -100,12 +100,12 @@ namespace CylaLia.LabelPrinting.API.Models
                     var compReason = Describe(requestService.CompanyMessage,
                         "Company is not available");
                     SingletonLogger.Instance.Logger.Error($"Company {TDT.CompanyDatabase}: {compReason}");
-                    session.Step(ProcessPhase.Validation, "Company is validated", StepStatus.Failed, $"{TDT.CompanyDatabase}: {compReason}", phaseTimer.Elapsed);
+                    session.Step(ProcessPhase.Received, "Company is validated", StepStatus.Error, $"{TDT.CompanyDatabase}: {compReason}", phaseTimer.Elapsed);
                     procRes.Add(new Core.Result(requestService.CompanyMessage));
                     AddError(requestService.CompanyMessage, TDT.Printer);
                     return;
                 }
-                session.Step(ProcessPhase.Validation, "Company is validated", StepStatus.Succeeded, TDT.CompanyDatabase, phaseTimer.Elapsed);
+                session.Step(ProcessPhase.Received, "Company is validated", StepStatus.OK, TDT.CompanyDatabase, phaseTimer.Elapsed);
                 phaseTimer.Restart();
                 BaseParameters[] paramsDb =
                 {
@@ -123,14 +123,14 @@ namespace CylaLia.LabelPrinting.API.Models
                     var printerSkipped = "printer is for other type".Equals(requestService.PrinterMessage, StringComparison.OrdinalIgnoreCase);
                     if (printerSkipped) SingletonLogger.Instance.Logger.Info(printerLog);
                     else SingletonLogger.Instance.Logger.Error(printerLog);
-                    session.Step(ProcessPhase.Validation, "Printer is validated",
-                        printerSkipped ? StepStatus.Skipped : StepStatus.Failed,
+                    session.Step(ProcessPhase.Received, "Printer is validated",
+                        printerSkipped ? StepStatus.Skipped : StepStatus.Error,
                         $"{TDT.Printer}: {printerReason}");
                     procRes.Add(new Core.Result(requestService.PrinterMessage));
                     AddError(requestService.PrinterMessage, TDT.Printer);
                     return;
                 }
-                session.Step(ProcessPhase.Validation, "Printer is validated", StepStatus.Succeeded, TDT.Printer);
+                session.Step(ProcessPhase.Received, "Printer is validated", StepStatus.OK, TDT.Printer);
                 // This must run before GetTemplates, because the selected auto-manage value is
                 // passed into template selection. It is an empty string when the request has no
                 // such detail.
@@ -140,7 +140,7 @@ namespace CylaLia.LabelPrinting.API.Models
                 var templates = requestService.GetTemplates<TemplatesViewTR>(dbService, this, autoManage);
                 if (templates.Count == 0)
                 {
-                    session.Step(ProcessPhase.TemplateMatching, "Template has been found", StepStatus.Failed,
+                    session.Step(ProcessPhase.Templates, "Template has been found", StepStatus.Error,
                         RequestStepText.NoTemplateMatched(TDT.Requester, TDT.TransactionType), phaseTimer.Elapsed);
                     SingletonLogger.Instance.Logger.Error($"No template matches requester {Describe(TDT.Requester, "(none)")} / transaction type {Describe(TDT.TransactionType, "(none)")} (company {TDT.CompanyDatabase}, printer {TDT.Printer})");
                     procRes.Add(new Core.Result("No templates were found for this request"));
@@ -153,7 +153,7 @@ namespace CylaLia.LabelPrinting.API.Models
                     bool firstMatch = true;
                     foreach (var templateDetail in templates)
                     {
-                        session.Step(ProcessPhase.TemplateMatching, "Template has been found", StepStatus.Succeeded,
+                        session.Step(ProcessPhase.Templates, "Template has been found", StepStatus.OK,
                             RequestStepText.TemplateMatched(templateDetail.TemplateName,
                                 TDT.Requester, TDT.TransactionType, templateDetail.RuleEntry),
                             firstMatch ? phaseTimer.Elapsed : (TimeSpan?)null);
@@ -216,7 +216,7 @@ namespace CylaLia.LabelPrinting.API.Models
                 // below are not reached.
                 UpdateRequest("E");
                 AddError(ex.Message, TDT.Printer);
-                session.Step(ProcessPhase.Print, "Processing failed", StepStatus.Failed, ex.Message);
+                session.Step(ProcessPhase.Print, "Processing failed", StepStatus.Error, ex.Message);
                 SingletonLogger.Instance.Logger.Error(SingletonLogger.Instance.PrepareStatement(ex, $"Error while processing request {TDT.RequestId}"));
             }
         }
@@ -267,12 +267,12 @@ namespace CylaLia.LabelPrinting.API.Models
                 {
                     var compReason = Describe(requestService.CompanyMessage, "Company is not available");
                     SingletonLogger.Instance.Logger.Error($"Company {TDT.CompanyDatabase}: {compReason}");
-                    session.Step(ProcessPhase.Validation, "Company is validated", StepStatus.Failed, $"{TDT.CompanyDatabase}: {compReason}", phaseTimer.Elapsed);
+                    session.Step(ProcessPhase.Received, "Company is validated", StepStatus.Error, $"{TDT.CompanyDatabase}: {compReason}", phaseTimer.Elapsed);
                     procRes.Add(new Core.Result(requestService.CompanyMessage));
                     AddError(requestService.CompanyMessage, TDT.Printer);
                     return;
                 }
-                session.Step(ProcessPhase.Validation, "Company is validated", StepStatus.Succeeded, TDT.CompanyDatabase, phaseTimer.Elapsed);
+                session.Step(ProcessPhase.Received, "Company is validated", StepStatus.OK, TDT.CompanyDatabase, phaseTimer.Elapsed);
                 SingletonLogger.Instance.Logger.Trace("Checking Report Templates...");
                 phaseTimer.Restart();
                 var reportTemplates = requestService.GetReportTemplates<ReportTemplatesViewTR>(dbService, this);
@@ -283,7 +283,7 @@ namespace CylaLia.LabelPrinting.API.Models
                     bool firstMatch = true;
                     foreach (var reportDetail in reportTemplates)
                     {
-                        session.Step(ProcessPhase.TemplateMatching, "Report design file has been found", StepStatus.Succeeded,
+                        session.Step(ProcessPhase.Templates, "Report design file has been found", StepStatus.OK,
                             RequestStepText.ReportTemplateMatched(reportDetail.Report,
                                 TDT.Requester, TDT.TransactionType),
                             firstMatch ? phaseTimer.Elapsed : (TimeSpan?)null);
@@ -330,7 +330,7 @@ namespace CylaLia.LabelPrinting.API.Models
             {
                 UpdateReportRequest("E");
                 AddError(ex.Message, TDT.Printer);
-                session.Step(ProcessPhase.Print, "Report processing failed", StepStatus.Failed, ex.Message);
+                session.Step(ProcessPhase.Print, "Report processing failed", StepStatus.Error, ex.Message);
                 SingletonLogger.Instance.Logger.Error(SingletonLogger.Instance.PrepareStatement(ex, $"Error while processing report request {TDT.RequestId}"));
             }
         }

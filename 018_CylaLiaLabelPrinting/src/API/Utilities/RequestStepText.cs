@@ -98,7 +98,7 @@ namespace CylaLia.LabelPrinting.API.Utilities
         /// </summary>
         public static StepStatus ParametersResolvedStatus(int fellBack)
         {
-            return fellBack > 0 ? StepStatus.Warning : StepStatus.Success;
+            return fellBack > 0 ? StepStatus.Warning : StepStatus.OK;
         }
 
         public static string PrintTaskStarted(string physicalPrinter, int copies)
@@ -189,7 +189,7 @@ namespace CylaLia.LabelPrinting.API.Utilities
             if (!string.Equals(requestStatus, "F",
                                StringComparison.OrdinalIgnoreCase))
                 return StepStatus.Error;
-            return warnings > 0 ? StepStatus.Warning : StepStatus.Success;
+            return warnings > 0 ? StepStatus.Warning : StepStatus.OK;
         }
 
         private static string Or(string value)

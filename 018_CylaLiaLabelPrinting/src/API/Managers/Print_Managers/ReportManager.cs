@@ -101,7 +101,7 @@ namespace CylaLia.LabelPrinting.API.Managers.Print_Managers
                 try
                 {
                     SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Trace($"Start print task report for printer {i.PrinterCode}");
-                    step.Step(ProcessPhase.ReportPrint, "Report processing has been started", StepStatus.Verified,
+                    step.Step(ProcessPhase.Print, "Report processing has been started", StepStatus.OK,
                         RequestStepText.ReportPrintTaskStarted(
                             PrinterDevices.Resolve(Printers, i.PrinterCode), i.TemplateCode));
                     var task = GetPrintTask(i.PrinterCode, i.TemplateCode, i.EmailAccount, i.Email,
@@ -119,7 +119,7 @@ namespace CylaLia.LabelPrinting.API.Managers.Print_Managers
                 catch (Exception ex)
                 {
                     SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Error(SingletonBaseClass<PrintingServiceLog>.Instance.PrepareStatement(ex, "Error setting to print"));
-                    step.Step(ProcessPhase.ReportPrint, "Report processing has been finished", StepStatus.Failed,
+                    step.Step(ProcessPhase.Print, "Report processing has been finished", StepStatus.Error,
                         FaultText.Of(ex), sw.Elapsed);
                     // A failure on one item is recorded and the loop goes on with the next item,
                     // so the returned list has one entry per input.
@@ -477,20 +477,20 @@ namespace CylaLia.LabelPrinting.API.Managers.Print_Managers
             var step = RequestProcessLog.For(parameters.RequestId);
             if (!attachPDFToRequestedDocument)
             {
-                step.Step(ProcessPhase.ReportPrint, "Attach report to SAP transaction", StepStatus.Unknown,
+                step.Step(ProcessPhase.Print, "Attach report to SAP transaction", StepStatus.Unknown,
                     "Function is not enabled");
             }
             else if (String.IsNullOrEmpty(pr.OutputFilePdf))
             {
                 SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Error("No created PDF for attachment");
-                step.Step(ProcessPhase.ReportPrint, "Attach report to SAP transaction", StepStatus.Failed,
+                step.Step(ProcessPhase.Print, "Attach report to SAP transaction", StepStatus.Error,
                     "No PDF was produced, so there was nothing to attach");
             }
             else
             {
                 var connection = SAPConectionManager.Manager.GetConnection(((BaseTR)parameters).DatabaseName);
                 var attached = AttachReportPDF(connection.oCompany, parameters.RequestId, pr.OutputFilePdf);
-                step.Step(ProcessPhase.ReportPrint, "Attach report to SAP transaction", attached ? StepStatus.Verified : StepStatus.Failed,
+                step.Step(ProcessPhase.Print, "Attach report to SAP transaction", attached ? StepStatus.OK : StepStatus.Error,
                     pr.OutputFilePdf);
             }
         }
@@ -500,13 +500,13 @@ namespace CylaLia.LabelPrinting.API.Managers.Print_Managers
             var step = RequestProcessLog.For(requestId);
             if (emailAccount == null || email == null)
             {
-                step.Step(ProcessPhase.ReportPrint, "Report e-mail sent", StepStatus.Unknown,
+                step.Step(ProcessPhase.Print, "Report e-mail sent", StepStatus.Unknown,
                     "E-mail is not configured for this report");
             }
             else if (String.IsNullOrEmpty(pr.OutputFilePdf))
             {
                 SingletonBaseClass<PrintingServiceLog>.Instance.Logger.Trace("No PDF file to send");
-                step.Step(ProcessPhase.ReportPrint, "Report e-mail sent", StepStatus.Failed,
+                step.Step(ProcessPhase.Print, "Report e-mail sent", StepStatus.Error,
                     "No PDF was produced, so there was nothing to send");
             }
             else
@@ -521,10 +521,10 @@ namespace CylaLia.LabelPrinting.API.Managers.Print_Managers
                     ? new System.Collections.Generic.List<System.Tuple<int, string>>()
                     : pr.Errors.Skip(errorsBefore).ToList();
                 if (failures.Count == 0)
-                    step.Step(ProcessPhase.ReportPrint, "Report e-mail sent", StepStatus.Verified,
+                    step.Step(ProcessPhase.Print, "Report e-mail sent", StepStatus.OK,
                         RecipientsOf(email));
                 else
-                    step.Step(ProcessPhase.ReportPrint, "Report e-mail sent", StepStatus.Failed,
+                    step.Step(ProcessPhase.Print, "Report e-mail sent", StepStatus.Error,
                         string.Join("; ", failures.Select(e => e.Item2)));
             }
         }
@@ -541,11 +541,11 @@ namespace CylaLia.LabelPrinting.API.Managers.Print_Managers
             var errors = result == null || result.Errors == null ? new System.Collections.Generic.List<Tuple<int, string>>() : result.Errors;
             var warnings = result == null || result.Warnings == null ? new List<string>() : result.Warnings;
             foreach (var warning in warnings)
-                steps.Step(ProcessPhase.ReportPrint, "Report parameter could not be set", StepStatus.Warning, warning);
+                steps.Step(ProcessPhase.Print, "Report parameter could not be set", StepStatus.Warning, warning);
             // Any error marks the step Failed, warnings without errors give Warning, otherwise
             // Verified with the PDF description.
-            steps.Step(ProcessPhase.ReportPrint, "Report processing has been finished",
-                errors.Count > 0 ? StepStatus.Failed : (warnings.Count > 0 ? StepStatus.Warning : StepStatus.Verified),
+            steps.Step(ProcessPhase.Print, "Report processing has been finished",
+                errors.Count > 0 ? StepStatus.Error : (warnings.Count > 0 ? StepStatus.Warning : StepStatus.OK),
                 errors.Count == 0 ? PdfDescription(result) : string.Join("; ", errors.Select(e => e.Item2)), elapsed);
         }
 
