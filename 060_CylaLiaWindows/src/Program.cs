@@ -88,7 +88,7 @@ namespace CylaLia.Windows
                 {
                     using (LoginForm frm = new LoginForm())
                     {
-                        frm.FormType = LoginFormType.FirstLogin;
+                        frm.FormType = LoginFormType.Startup;
                         if (frm.ShowDialog() != DialogResult.OK)
                         {
                             return;
@@ -130,7 +130,7 @@ namespace CylaLia.Windows
                         var serverName = CompanyManager.Manager.ServerName;
                         var databaseName = CompanyManager.Manager.DatabaseName;
                         var oldConnectionUser = RootWorkItem.Services.Get<ConnectionUser>(); //changing database will cause CylaLia.Connection.ConnectionUser change
-                        frm.FormType = LoginFormType.LoginAgain;
+                        frm.FormType = LoginFormType.Logout;
                         var result = frm.ShowDialog();
                         if (result == DialogResult.Cancel)
                         {

@@ -60,7 +60,7 @@ namespace CylaLia.Windows.Tests
         [Fact]
         public void Login_WrongPassword_ShowsTheServersRefusalAndStaysOnTheLoginForm()
         {
-            using (var login = new LoginForm { FormType = LoginFormType.FirstLogin })
+            using (var login = new LoginForm { FormType = LoginFormType.Startup })
             {
                 login.Show();
                 login.UserName = "worker";
@@ -104,7 +104,7 @@ namespace CylaLia.Windows.Tests
             RootWorkItem.Items.Remove(RootWorkItem.Items.Get("App:description"));
             RootWorkItem.Items.Add(new CT_Application { WidthFactor = 1, HeightFactor = 1, Forms = new FormDescription[0], BarcodeDecoderPrefixes = new string[0] }, "App:description");
             int rows = -1;
-            using (var login = new LoginForm { FormType = LoginFormType.FirstLogin })
+            using (var login = new LoginForm { FormType = LoginFormType.Startup })
             {
                 login.Show();
                 Application.DoEvents();

@@ -134,7 +134,7 @@ namespace NewWebAPIClients.Actions
 
                             using (var f = new LoginForm())
                             {
-                                f.FormType = LoginFormType.LoginWithDomain;
+                                f.FormType = LoginFormType.Logout;
                                 // Cancelling the login closes the whole program, because no valid
                                 // session remains.
                                 if (f.ShowDialog() == DialogResult.Cancel)

@@ -115,7 +115,7 @@ namespace NewWebAPIClients.Actions
                         {
                             using (var f = new LoginForm()
                             {
-                                FormType = CylaLia.Controls.Forms.LoginFormType.LogOnForManager,
+                                FormType = CylaLia.Controls.Forms.LoginFormType.Confirmation,
                                 UserName = question.ResponsiblePerson
                             })
                             {

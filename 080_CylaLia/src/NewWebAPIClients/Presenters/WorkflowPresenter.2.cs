@@ -226,7 +226,7 @@ namespace NewWebAPIClients.Presenters
                                     {
                                         using (LoginForm confirmationForm = new LoginForm())
                                         {
-                                            confirmationForm.FormType = LoginFormType.UserAndPassword;
+                                            confirmationForm.FormType = LoginFormType.Confirmation;
                                             confirmationForm.UserName = confirmation.ResponsiblePerson;
                                             var svc = RootWorkItem.Services.Get<WorkflowsService>();
                                             // Barcode scanner events are removed while the login
