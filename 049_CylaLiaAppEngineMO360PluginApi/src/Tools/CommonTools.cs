@@ -95,7 +95,7 @@ namespace CylaLia.AppEngine.MO360.Plugin.Api.Tools
                     planned.IsActive = u_Active == "Y";
 
                     break;
-                case TimeSpanTypeEnum.Booked:
+                case TimeSpanTypeEnum.BookedTime:
                     // Booked spans are cast to ResourceGanttTimeSpan rather than a booked subtype,
                     // so this case only needs T to derive from ResourceGanttTimeSpan.
                     var booked = ts as ResourceGanttTimeSpan;
@@ -113,7 +113,7 @@ namespace CylaLia.AppEngine.MO360.Plugin.Api.Tools
 
                 // Besides the phase times, WIP rows name the employee and the time booking the
                 // work comes from.
-                case TimeSpanTypeEnum.WIP:
+                case TimeSpanTypeEnum.WIPFromPDC:
                     var wip = ts as WIPGanttTimeSpan;
                     wip.queueStart = rs.Fields.Item("queueStart").Value;
                     wip.queueEnd = rs.Fields.Item("queueEnd").Value;
