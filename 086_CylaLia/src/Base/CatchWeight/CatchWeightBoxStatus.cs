@@ -2,8 +2,7 @@ namespace CylaLia.Base.CatchWeight
 {
     /// <summary>
     /// U_Status of a catch-weight box and its log rows (@CT_CW_OBTN/@CT_CW_OBTR): the values 085's installer declares
-    /// (0 Close … 4 Counting); Used and Deleted are the pick-and-pack names of PickAndPack and Close, Transfer marks a
-    /// box moved by a stock transfer.
+    /// (0 Close … 4 Counting); Transfer marks a box moved by a stock transfer.
     /// </summary>
     public enum CatchWeightBoxStatus
     {
@@ -13,7 +12,5 @@ namespace CylaLia.Base.CatchWeight
         PickAndPack = 3,
         Counting = 4,
         Transfer = 5,
-        Deleted = Close,
-        Used = PickAndPack,
     }
 }

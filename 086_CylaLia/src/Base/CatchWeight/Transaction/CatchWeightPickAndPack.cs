@@ -43,7 +43,7 @@ namespace CylaLia.Base.CatchWeight.Transaction
 
             // Rest boxes with stock stay Open for reuse, emptied rest boxes are Deleted, and all
             // other boxes are marked Used.
-            documentTransaction.U_Status = restBox ? qty > 0 ? (int)CatchWeightBoxStatus.Open : (int)CatchWeightBoxStatus.Deleted : (int)CatchWeightBoxStatus.Used;
+            documentTransaction.U_Status = restBox ? qty > 0 ? (int)CatchWeightBoxStatus.Open : (int)CatchWeightBoxStatus.Close : (int)CatchWeightBoxStatus.PickAndPack;
             documentTransaction.Add();
             var documentEntry = CatchWeightManager.Manager.GetBoxDocEntry(conn, documentTransaction.Code);
 
@@ -62,7 +62,7 @@ namespace CylaLia.Base.CatchWeight.Transaction
                         boxToSave.Header.GetValue<double>("Quantity"), (int)CatchWeightBoxStatus.Open);
 
                     CatchWeightRegisterLog.Execute(conn, documentEntry, pickAbsEntry, BaseDocType, pickLineNum, itemCode, whsCode, boxToSave.Header["DistNumber"],
-                        -boxToSave.Header.GetValue<double>("Quantity"), (int)CatchWeightBoxStatus.Deleted);
+                        -boxToSave.Header.GetValue<double>("Quantity"), (int)CatchWeightBoxStatus.Close);
                 }
             }
             else
