@@ -39,7 +39,7 @@ namespace CylaLia.AppEngine.BT360Plugin.Services
                 // This call cannot use named parameters, so the inputs are built into the text
                 // through SqlText and SqlNumber. The trailing ? marks stand for the procedure's
                 // result sets.
-                if (this.Session.Comapny.DbServerType == BoDataServerTypes.dst_HANADB)
+                if (this.Session.Company.DbServerType == BoDataServerTypes.dst_HANADB)
                 {
                     command = CommandFactory.CreateCommand("call \"CT_PF_BT360_Action_Recall_Batches\"('" + SqlText(itemCode) + "', " + SqlNumber(sysNumber) + ",'" + SqlText(guid) + "', ?, ?, ?)", connection, this._logger);
                     command.CommandType = CommandType.Text;
@@ -125,7 +125,7 @@ namespace CylaLia.AppEngine.BT360Plugin.Services
 
                 // Same branching and parameter rules as GetActionRecallBatches, with two result
                 // markers instead of three.
-                if (this.Session.Comapny.DbServerType == BoDataServerTypes.dst_HANADB)
+                if (this.Session.Company.DbServerType == BoDataServerTypes.dst_HANADB)
                 {
                     command = CommandFactory.CreateCommand("call \"CT_PF_BT360_Action_Place_Batches\"('" + SqlText(itemCode) + "', " + SqlNumber(sysNumber) + ",'" + SqlText(guid) + "', ?, ?)", connection, this._logger);
                     command.CommandType = CommandType.Text;

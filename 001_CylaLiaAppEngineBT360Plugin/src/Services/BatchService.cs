@@ -175,7 +175,7 @@ namespace CylaLia.AppEngine.BT360Plugin.Services
 				BaseCommand command = null;
 				// HANA is called with an inline CALL statement, and the five '?' placeholders are
 				// left for its output tables. Other servers use named stored-procedure parameters.
-				if (this.Session.Comapny.DbServerType == BaseLayer.DI.BoDataServerTypes.dst_HANADB)
+				if (this.Session.Company.DbServerType == BaseLayer.DI.BoDataServerTypes.dst_HANADB)
 				{
 					int sysNum;
 					// A sysNumber that is not an integer is passed to HANA as NULL instead of
@@ -300,7 +300,7 @@ namespace CylaLia.AppEngine.BT360Plugin.Services
 				using (DbConnection connection = DataLayer.GetConnection(this.Session.Token))
 				{
 					BaseCommand command = null;
-					if (this.Session.Comapny.DbServerType == BaseLayer.DI.BoDataServerTypes.dst_HANADB)
+					if (this.Session.Company.DbServerType == BaseLayer.DI.BoDataServerTypes.dst_HANADB)
 					{
 						command = CommandFactory.CreateCommand("call \"CT_PF_BT360_BatchDetails\"('" + EscapeSqlLiteral(itemCode) + "', " + num.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", '" + EscapeSqlLiteral(guid) + "', ?, ?, ?)", connection, _logger);
 						command.CommandType = CommandType.Text;

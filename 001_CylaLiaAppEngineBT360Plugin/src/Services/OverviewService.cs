@@ -62,7 +62,7 @@ public BT360Model.OverviewModel GetOverview(string itemCode, string sysNumber, s
     {
         BaseCommand command = null;
 
-        if (this.Session.Comapny.DbServerType == CylaLia.BaseLayer.DI.BoDataServerTypes.dst_HANADB)
+        if (this.Session.Company.DbServerType == CylaLia.BaseLayer.DI.BoDataServerTypes.dst_HANADB)
         {
             command = CommandFactory.CreateCommand(
                 $"call \"CT_PF_BT360_Overview\"('{EscapeSqlLiteral(itemCode)}', {SqlNumber(sysNumber)},'{EscapeSqlLiteral(guid)}', ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
@@ -151,7 +151,7 @@ public BT360Model.OverviewComplaintsModel GetOverviewComplaints(string itemCode,
     {
         BaseCommand command = null;
 
-        if (this.Session.Comapny.DbServerType == CylaLia.BaseLayer.DI.BoDataServerTypes.dst_HANADB)
+        if (this.Session.Company.DbServerType == CylaLia.BaseLayer.DI.BoDataServerTypes.dst_HANADB)
         {
             command = CommandFactory.CreateCommand(
                 $"call \"CT_PF_BT360_Overview_Complaints\"('{EscapeSqlLiteral(itemCode)}', {SqlNumber(sysNumber)},'{EscapeSqlLiteral(guid)}', ?, ?, ?, ?)",
@@ -241,7 +241,7 @@ public BT360Model.OverviewCreditNotesModel GetOverviewCreditNotes(string itemCod
         {
             BaseCommand command = null;
 
-            if (this.Session.Comapny.DbServerType == CylaLia.BaseLayer.DI.BoDataServerTypes.dst_HANADB)
+            if (this.Session.Company.DbServerType == CylaLia.BaseLayer.DI.BoDataServerTypes.dst_HANADB)
             {
                 command = CommandFactory.CreateCommand(
                     $"call \"CT_PF_BT360_Overview_Credit_Notes\"('{EscapeSqlLiteral(itemCode)}', {SqlNumber(sysNumber)},'{EscapeSqlLiteral(guid)}', ?, ?, ?)",
@@ -318,7 +318,7 @@ public BT360Model.OverviewCustomersModel GetOverviewCustomers(string itemCode, s
     {
         BaseCommand command = null;
 
-        if (this.Session.Comapny.DbServerType == CylaLia.BaseLayer.DI.BoDataServerTypes.dst_HANADB)
+        if (this.Session.Company.DbServerType == CylaLia.BaseLayer.DI.BoDataServerTypes.dst_HANADB)
         {
             command = CommandFactory.CreateCommand(
                 $"call \"CT_PF_BT360_Overview_Customers\"('{EscapeSqlLiteral(itemCode)}', {SqlNumber(sysNumber)},'{EscapeSqlLiteral(guid)}', ?, ?, ?, ?)",
@@ -391,7 +391,7 @@ public BT360Model.OverviewCustomersModel GetOverviewCustomers(string itemCode, s
         {
             BaseCommand command = null;
 
-            if (this.Session.Comapny.DbServerType == CylaLia.BaseLayer.DI.BoDataServerTypes.dst_HANADB)
+            if (this.Session.Company.DbServerType == CylaLia.BaseLayer.DI.BoDataServerTypes.dst_HANADB)
             {
                 command = CommandFactory.CreateCommand(
                     $"call \"CT_PF_BT360_Overview_Deliveries\"('{EscapeSqlLiteral(itemCode)}', {SqlNumber(sysNumber)},'{EscapeSqlLiteral(guid)}', ?, ?, ?)",
@@ -469,7 +469,7 @@ public BT360Model.OverviewCustomersModel GetOverviewCustomers(string itemCode, s
             {
                 BaseCommand command = null;
 
-                if (this.Session.Comapny.DbServerType == CylaLia.BaseLayer.DI.BoDataServerTypes.dst_HANADB)
+                if (this.Session.Company.DbServerType == CylaLia.BaseLayer.DI.BoDataServerTypes.dst_HANADB)
                 {
                     command = CommandFactory.CreateCommand(
                         $"call \"CT_PF_BT360_Overview_Inventory\"('{EscapeSqlLiteral(itemCode)}', {SqlNumber(sysNumber)},'{EscapeSqlLiteral(guid)}', ?, ?)",
@@ -529,7 +529,7 @@ public BT360Model.OverviewCustomersModel GetOverviewCustomers(string itemCode, s
         {
             BaseCommand command = null;
 
-            if (this.Session.Comapny.DbServerType == CylaLia.BaseLayer.DI.BoDataServerTypes.dst_HANADB)
+            if (this.Session.Company.DbServerType == CylaLia.BaseLayer.DI.BoDataServerTypes.dst_HANADB)
             {
                 command = CommandFactory.CreateCommand(
                     $"call \"CT_PF_BT360_Overview_Production_Orders\"('{EscapeSqlLiteral(itemCode)}', {SqlNumber(sysNumber)},'{EscapeSqlLiteral(guid)}', ?, ?, ?, ?)",
@@ -614,7 +614,7 @@ public BT360Model.OverviewCustomersModel GetOverviewCustomers(string itemCode, s
         {
             BaseCommand command = null;
 
-            if (this.Session.Comapny.DbServerType == CylaLia.BaseLayer.DI.BoDataServerTypes.dst_HANADB)
+            if (this.Session.Company.DbServerType == CylaLia.BaseLayer.DI.BoDataServerTypes.dst_HANADB)
             {
                 command = CommandFactory.CreateCommand(
                     $"call \"CT_PF_BT360_Overview_Products_Affected\"('{EscapeSqlLiteral(itemCode)}', {SqlNumber(sysNumber)},'{EscapeSqlLiteral(guid)}', ?, ?, ?)",
@@ -675,7 +675,7 @@ public BT360Model.OverviewCustomersModel GetOverviewCustomers(string itemCode, s
         {
             BaseCommand command = null;
 
-            if (this.Session.Comapny.DbServerType == CylaLia.BaseLayer.DI.BoDataServerTypes.dst_HANADB)
+            if (this.Session.Company.DbServerType == CylaLia.BaseLayer.DI.BoDataServerTypes.dst_HANADB)
             {
                 command = CommandFactory.CreateCommand(
                     $"call \"CT_PF_BT360_Overview_Returns\"('{EscapeSqlLiteral(itemCode)}', {SqlNumber(sysNumber)},'{EscapeSqlLiteral(guid)}', ?, ?, ?)",

@@ -43,7 +43,7 @@ namespace CylaLia.AppEngine.BulkChangePlugin.Services
             IBulkChangeScenario bulkChangeScenario = this.GetBulkChangeScenario(ScenarioCode);
 
             // update user and stats (IN Progres)
-            bulkChangeScenario.U_LastExecutedBy = this.Session.Comapny.UserSignature;
+            bulkChangeScenario.U_LastExecutedBy = this.Session.Company.UserSignature;
             bulkChangeScenario.U_LastExecutedDate = DateTime.Now;
             bulkChangeScenario.U_Status = BulkChangeScenarioStatus.Executing;
             bulkChangeScenario.Update();

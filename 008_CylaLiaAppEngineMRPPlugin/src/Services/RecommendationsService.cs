@@ -348,7 +348,7 @@ namespace CylaLia.AppEngine.MRPPlugin.Services
             }
             else
             {
-                var val = Core2.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(Session.Comapny, docType, out int _);
+                var val = Core2.DI.Tools.DocumentsHelper.GetDefaultSeriesForDocument(Session.Company, docType, out int _);
                 series.Add(docType, val);
                 return val;
             }

@@ -36,9 +36,6 @@ namespace CylaLia.AppEngine.Base.Infrastructure.Security
 
         public Company Company { get; }
 
-        /// <summary>Same as Company (the name some callers use).</summary>
-        public Company Comapny => Company;
-
         public AppType AppType { get; }
 
         public BoSuppLangs Language { get; }
