@@ -464,7 +464,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                 SourceCompany = sourceDBName
             };
             SelectedCompany = sourceDBName;
-            GetComapnySettings();
+            GetCompanySettings();
         }
 
         /// <summary>
@@ -472,7 +472,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
         /// Reassigning CopyBundle at the end does not raise a change, because it is the same
         /// instance.
         /// </summary>
-        public void GetComapnySettings()
+        public void GetCompanySettings()
         {
             if (CopyBundle is null) return;
 
