@@ -1,8 +1,0 @@
-using System.ComponentModel;
-
-namespace CylaLia.PDC.Data.Model
-{
-    internal partial class QuickBookingModel : INotifyPropertyChanged
-    {
-    }
-}

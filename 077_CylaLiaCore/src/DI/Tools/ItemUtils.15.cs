@@ -1,6 +1,0 @@
-namespace CylaLia.Core.DI.Tools
-{
-    public partial class ItemUtils
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace CylaLia.Base.Tools
-{
-    public partial class BusinessItemTools
-    {
-    }
-}

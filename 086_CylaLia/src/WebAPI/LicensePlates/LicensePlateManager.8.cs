@@ -1,6 +1,0 @@
-namespace CylaLia.WebAPI.LicensePlates
-{
-    public partial class LicensePlateManager
-    {
-    }
-}

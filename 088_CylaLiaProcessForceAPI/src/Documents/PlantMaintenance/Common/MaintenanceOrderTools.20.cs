@@ -1,6 +1,0 @@
-namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common
-{
-    internal partial class MaintenanceOrderTools
-    {
-    }
-}

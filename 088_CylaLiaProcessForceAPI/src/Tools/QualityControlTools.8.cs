@@ -1,7 +1,0 @@
-
-namespace CylaLia.ProcessForce.API.Tools
-{
-    internal partial class QualityControlTools
-    {
-    }
-}
