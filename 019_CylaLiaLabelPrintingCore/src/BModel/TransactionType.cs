@@ -5,6 +5,6 @@ namespace CylaLia.LabelPrinting.Core.BModel
         Add,
         Update,
         Delete,
-        Print,
+        Print
     }
 }

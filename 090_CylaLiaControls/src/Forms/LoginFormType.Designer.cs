@@ -4,6 +4,6 @@ namespace CylaLia.Controls.Forms
     {
         Startup,
         Logout,
-        Confirmation,
+        Confirmation
     }
 }

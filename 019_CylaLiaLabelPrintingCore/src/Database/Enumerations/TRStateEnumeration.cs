@@ -7,6 +7,6 @@ namespace CylaLia.LabelPrinting.Core.Database.Enumerations
     {
         Removed,
         NewInstance,
-        ReaderFromSource,
+        ReaderFromSource
     }
 }

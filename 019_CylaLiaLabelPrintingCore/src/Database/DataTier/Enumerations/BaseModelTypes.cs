@@ -7,6 +7,6 @@ namespace CylaLia.LabelPrinting.Core.Database.DataTier.Enumerations
     {
         DataEntity,
         ProcedureEntity, 
-        Select,
+        Select
     }
 }
