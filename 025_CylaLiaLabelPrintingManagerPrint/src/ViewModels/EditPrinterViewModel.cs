@@ -171,13 +171,13 @@ namespace CylaLia.LabelPrinting.Manager.Printers.ViewModels
             State = StateEnum.WaitingForConfirmation;
             // The row state must match the transaction type chosen in OnNavigatedTo: Added for an
             // insert, Modified for an update.
-            if (type == TransactionType.Insert)
+            if (type == TransactionType.Add)
             {
-                PrinterBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.tDataRow_Added;
+                PrinterBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
             }
             else
             {
-                PrinterBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.tDataRow_Modified;
+                PrinterBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
             }
             printersService.BeginOperation<InstalledPrinterBM, InstalledPrinterTR>(type, printerBM, new System.AsyncCallback(r =>
             {
@@ -220,7 +220,7 @@ namespace CylaLia.LabelPrinting.Manager.Printers.ViewModels
         /// </summary>
         private void ClearIfNecessary()
         {
-            if (type == TransactionType.Insert)
+            if (type == TransactionType.Add)
             {
                 PrinterBM = new InstalledPrinterBM(printersService.PassDbService(), new InstalledPrinterTR());
             }
@@ -264,7 +264,7 @@ namespace CylaLia.LabelPrinting.Manager.Printers.ViewModels
                     ParameterType = typeof(string),
                     Value = parameter
                 }));
-                PrinterBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.tDataRow_Modified;
+                PrinterBM.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
                 UControlName = "Edit Printer";
                 type = TransactionType.Update;
             }
@@ -272,7 +272,7 @@ namespace CylaLia.LabelPrinting.Manager.Printers.ViewModels
             {
                 PrinterBM = new InstalledPrinterBM(printersService.PassDbService(), new InstalledPrinterTR());
                 UControlName = "Add New Printer";
-                type = TransactionType.Insert;
+                type = TransactionType.Add;
             }
             OnPropertyChanged("KeyColumn");
             // Remembers the enabled flag as it was when the record was opened.

@@ -222,7 +222,7 @@ namespace CylaLia.LabelPrinting.Manager.Templates.ViewModels
 
         private void ClearIfNecessary()
         {
-            if (type == TransactionType.Insert)
+            if (type == TransactionType.Add)
             {
                 // After an insert, the form gets a new empty template so another one can be added
                 // straight away.
@@ -267,7 +267,7 @@ namespace CylaLia.LabelPrinting.Manager.Templates.ViewModels
 
                 // Marks the freshly loaded record Unchanged, so the save acts on an unedited
                 // baseline.
-                TemplateBM.TDT.ObjectState = TRStateEnumeration.Unchanged;
+                TemplateBM.TDT.ObjectState = TRStateEnumeration.ReaderFromSource;
                 UControlName = SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("edittemplate");
                 type = TransactionType.Update;
             }
@@ -275,7 +275,7 @@ namespace CylaLia.LabelPrinting.Manager.Templates.ViewModels
             {
                 TemplateBM = new TemplateBM(templatesService.PassDbService(), new TemplateTR());
                 UControlName = SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("addtemplate");
-                type = TransactionType.Insert;
+                type = TransactionType.Add;
             }
 
             OnPropertyChanged("KeyColumn");

@@ -56,7 +56,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                             {
                                 if (!Companies.Any(o => o.CompanyDatabase == kvp.Key))
                                 {
-                                    Companies.Add(new CompanyTR() { CompanyDatabase = kvp.Key, CompanyName = kvp.Value, IsActive = false, IsInstalled = false, InstallationVersion = "0.0.0.0", ObjectState = Core.Database.Enumerations.TRStateEnumeration.NEW, TypeOfEntity = Core.Database.DataTier.Enumerations.BaseModelTypes.MODEL_CFL });
+                                    Companies.Add(new CompanyTR() { CompanyDatabase = kvp.Key, CompanyName = kvp.Value, IsActive = false, IsInstalled = false, InstallationVersion = "0.0.0.0", ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance, TypeOfEntity = Core.Database.DataTier.Enumerations.BaseModelTypes.DataEntity });
                                 }
                             }, null);
                         }
@@ -71,8 +71,8 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                                     if (!cmpList.Any(@as => c.CompanyDatabase == @as.Key))
                                     {
                                         lstDeletedDatabases.Add(c.CompanyDatabase);
-                                        c.ObjectState = Core.Database.Enumerations.TRStateEnumeration.DELETED;
-                                        sapService.BeginRawOperation<CompanyBM, CompanyTR>(Core.BModel.TransactionType.tRemove, new CompanyBM(companyService.CloneDbService(), c));
+                                        c.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed;
+                                        sapService.BeginRawOperation<CompanyBM, CompanyTR>(Core.BModel.TransactionType.Delete, new CompanyBM(companyService.CloneDbService(), c));
                                     }
                                 }
                             }, null);
@@ -276,7 +276,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                 foreach (QueryGeneratorBM item in qgf)
                 {
                     item.TDT.IsInstalled = "N";
-                    sapService.BeginRawOperation<QueryGeneratorBM, QueryGeneratorTR>(TransactionType.tUpdate, item);
+                    sapService.BeginRawOperation<QueryGeneratorBM, QueryGeneratorTR>(TransactionType.Update, item);
                 }
 
                 synchronizationContext.Post(s =>
@@ -336,7 +336,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
             // chosen company's SAP configuration.
             sapconfiguration.TDT.U_PrintingServer = localconfiguration.TDT.WebArrd;
 
-            sapService.BeginRawOperation<SAPConfigurationBM, SAPConfigurationTR>(Core.BModel.TransactionType.tUpdate, new SAPConfigurationBM(sapService.PassDbService(), sapconfiguration.TDT));
+            sapService.BeginRawOperation<SAPConfigurationBM, SAPConfigurationTR>(Core.BModel.TransactionType.Update, new SAPConfigurationBM(sapService.PassDbService(), sapconfiguration.TDT));
         }
 
         private void GetTemplates(string dbname)
@@ -347,7 +347,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 
         private void UpdateDatabase(CompanyTR company)
         {
-            companyService.BeginOperation<CompanyBM, CompanyTR>(Core.BModel.TransactionType.tUpdate, new CompanyBM(companyService.PassDbService(), company), null, null);
+            companyService.BeginOperation<CompanyBM, CompanyTR>(Core.BModel.TransactionType.Update, new CompanyBM(companyService.PassDbService(), company), null, null);
         }
 
         /// <summary>
@@ -386,8 +386,8 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                 // definitions exist at all, every rule and every mapper is removed.
                 if (!templatesSAP.Any(c => c.TDT.DocEntry.ToString() == item.TDT.U_TemplateCode))
                 {
-                    item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.DELETED;
-                    sapService.BeginRawOperation<TemplateRulesBM, TemplateRulesTR>(TransactionType.tRemove, new TemplateRulesBM(sapService.PassDbService(), item.TDT));
+                    item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed;
+                    sapService.BeginRawOperation<TemplateRulesBM, TemplateRulesTR>(TransactionType.Delete, new TemplateRulesBM(sapService.PassDbService(), item.TDT));
                 }
             }
             // Parameter mappers follow the same matching rule as template rules above.
@@ -395,8 +395,8 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
             {
                 if (!templatesSAP.Any(c => c.TDT.DocEntry.ToString() == item.TDT.U_TemplateCode))
                 {
-                    item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.DELETED;
-                    sapService.BeginRawOperation<ParameterMapperBM, ParameterMapperTR>(TransactionType.tRemove, new ParameterMapperBM(sapService.PassDbService(), item.TDT));
+                    item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed;
+                    sapService.BeginRawOperation<ParameterMapperBM, ParameterMapperTR>(TransactionType.Delete, new ParameterMapperBM(sapService.PassDbService(), item.TDT));
                 }
             }
         }

@@ -49,7 +49,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels {
                 // U_Name twice, only the first row's DocEntry is updated.
                 if (templates.Any(c => c.TDT.U_Name == item.TDT.TemplateCode)) {
                     tr.DatabaseName = dbname;
-                    tr.ObjectState = Core.Database.Enumerations.TRStateEnumeration.stModified;
+                    tr.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
                     // The update targets the existing row by its DocEntry; without it the update
                     // could not address the stored record.
                     tr.DocEntry = templates.Where(n => n.TDT.U_Name == item.TDT.TemplateCode).First().TDT.DocEntry;
@@ -57,7 +57,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels {
                     try {
                         PrintingServiceLog.Instance.Logger.Trace(string.Format("InnerGetTemplates UPDATE DBName=[{0}],DocEntry=[{1}], TemplateCode=[{2}]", dbname, tr.DocEntry, item.TDT.TemplateCode));
 
-                        sapService.BeginRawOperation<TemplatesDefinitionBM, TemplatesDefinitionTR>(Core.BModel.TransactionType.tUpdate, new TemplatesDefinitionBM(sapService.PassDbService(), tr));
+                        sapService.BeginRawOperation<TemplatesDefinitionBM, TemplatesDefinitionTR>(Core.BModel.TransactionType.Update, new TemplatesDefinitionBM(sapService.PassDbService(), tr));
                     }
                     catch (Exception) {
                         // The rethrow ends the whole sync, so errorCount never reaches a later
@@ -68,13 +68,13 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels {
                     continue;
                 }
                 tr.DatabaseName = dbname;
-                tr.ObjectState = Core.Database.Enumerations.TRStateEnumeration.stInserted;
+                tr.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
                 try {
                     // DocEntry is still unset here, so the trace shows its default value for new
                     // rows.
                     PrintingServiceLog.Instance.Logger.Trace(string.Format("InnerGetTemplates ADD DBName=[{0}],DocEntry=[{1}], TemplateCode=[{2}]", dbname, tr.DocEntry, item.TDT.TemplateCode));
 
-                    sapService.BeginRawOperation<TemplatesDefinitionBM, TemplatesDefinitionTR>(Core.BModel.TransactionType.tAdd, new TemplatesDefinitionBM(sapService.PassDbService(), tr));
+                    sapService.BeginRawOperation<TemplatesDefinitionBM, TemplatesDefinitionTR>(Core.BModel.TransactionType.Add, new TemplatesDefinitionBM(sapService.PassDbService(), tr));
                 }
                 catch (Exception) {
                     errorCount++;
@@ -90,8 +90,8 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels {
 
                         // Delete is issued with the modified state on the existing row's own data,
                         // keeping its DatabaseName and DocEntry.
-                        item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.stModified;
-                        sapService.BeginRawOperation<TemplatesDefinitionBM, TemplatesDefinitionTR>(Core.BModel.TransactionType.tDelete, new TemplatesDefinitionBM(sapService.PassDbService(), item.TDT));
+                        item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
+                        sapService.BeginRawOperation<TemplatesDefinitionBM, TemplatesDefinitionTR>(Core.BModel.TransactionType.Delete, new TemplatesDefinitionBM(sapService.PassDbService(), item.TDT));
                     }
                     catch (Exception ex) {
                         PrintingServiceLog.Instance.Logger.Error(PrintingServiceLog.Instance.PrepareStatement(ex, CurrentProfile.Instance.Lang.GetMessageById("ErrorDeletingTemplates")));
