@@ -101,15 +101,15 @@ namespace NewWebAPIClients.Actions
                     //Application quit
                     if (url[1].Equals("quit", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        var menuItemQuit = new Resco.Controls.MessageBox.MenuItem(Translator.CurrentTranslator.Translate("Quit"), (int)0)
+                        var menuItemQuit = new Resco.Controls.MessageBox.MenuItem(Translator.CurrentTranslator.Translate("Quit"), 0)
                         {
                             Height = 50
                         };
-                        var menuItemLogOut = new Resco.Controls.MessageBox.MenuItem(Translator.CurrentTranslator.Translate("Log out"), (int)1)
+                        var menuItemLogOut = new Resco.Controls.MessageBox.MenuItem(Translator.CurrentTranslator.Translate("Log out"), 1)
                         {
                             Height = 50
                         };
-                        var menuItemCancel = new Resco.Controls.MessageBox.MenuItem(Translator.CurrentTranslator.Translate("Cancel"), (int)2)
+                        var menuItemCancel = new Resco.Controls.MessageBox.MenuItem(Translator.CurrentTranslator.Translate("Cancel"), 2)
                         {
                             Height = 50
                         };
@@ -117,14 +117,14 @@ namespace NewWebAPIClients.Actions
                         // The returned int is the tag given to the chosen menu item: 0 quit, 1 log
                         // out, 2 cancel.
                         int result = MessageBoxEx.Show<int>(MessageBoxIcon.None, false, "", -1, menuItemQuit, menuItemLogOut, menuItemCancel);
-                        if (result == (int)0)
+                        if (result == 0)
                         {
                             //close application
                             LogOut();
 
                             Application.Exit();
                         }
-                        else if (result == (int)1)
+                        else if (result == 1)
                         {
                             // The server session and the stored token are dropped before the login
                             // dialog, so the new login starts without the old token.

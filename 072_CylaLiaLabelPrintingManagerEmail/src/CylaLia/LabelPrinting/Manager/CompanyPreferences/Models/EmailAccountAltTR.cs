@@ -30,7 +30,7 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Models
         {
             get
             {
-                string str = (string)null;
+                string str = null;
                 switch (fieldname)
                 {
                     case "Email":
