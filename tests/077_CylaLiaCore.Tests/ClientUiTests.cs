@@ -1,10 +1,13 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization;
 using CylaLia.Core.UI.Attributes;
 using CylaLia.Core.UI.Disposable.Base;
 using CylaLia.Core.UI.Disposable.Form;
 using CylaLia.Core.UI.Events;
 using CylaLia.Core.UI.Events.Registers;
 using CylaLia.Core.UI.Forms;
+using CylaLia.Core.UI.PipeEvents;
 using CylaLia.Core.UI.Tools;
 using SAPbouiCOM;
 using Xunit;
@@ -96,6 +99,20 @@ namespace CylaLia.Core.Tests
             {
                 client.Database.Sql("UPDATE \"OADM\" SET \"TimeFormat\" = '0'");
             }
+        }
+
+        [Fact]
+        public void EventMessageReadsTheFormParametersAndRefusesOtherTypes()
+        {
+            var stream = new MemoryStream();
+            new Message { EventType = "FormLoaded", Parameters = new Dictionary<string, object> { { "FormTypeEx", "139" }, { "FormUID", "F_1" } } }.Serialize(stream);
+            stream.Position = 0;
+            Assert.Equal("F_1", Message.Deserialize(stream).Parameters["FormUID"]);
+
+            stream = new MemoryStream();
+            new Message { EventType = "FormLoaded", Parameters = new Dictionary<string, object> { { "Lines", new List<string> { "1" } } } }.Serialize(stream);
+            stream.Position = 0;
+            Assert.Throws<SerializationException>(() => Message.Deserialize(stream));
         }
     }
 

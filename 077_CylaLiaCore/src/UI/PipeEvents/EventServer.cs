@@ -80,9 +80,26 @@ namespace CylaLia.Core.UI.PipeEvents
         public static Message Deserialize(Stream stream)
         {
             var bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            bf.Binder = new MessageBinder();
             var deserMessage = bf.Deserialize(stream);
             var result = (Message)deserMessage;
             return result;
+        }
+    }
+
+    /// <summary>
+    /// Lets a message bring only its own types (its parameters as a string-keyed dictionary); any other type stops the read.
+    /// </summary>
+    public class MessageBinder : System.Runtime.Serialization.SerializationBinder
+    {
+        private static readonly Type[] MessageTypes = { typeof(Message), typeof(Dictionary<string, object>), typeof(KeyValuePair<string, object>), EqualityComparer<string>.Default.GetType() };
+
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            foreach (var t in MessageTypes)
+                if (t.FullName == typeName)
+                    return t;
+            throw new System.Runtime.Serialization.SerializationException(string.Format("Type {0} is not allowed in a message", typeName));
         }
     }
 }
