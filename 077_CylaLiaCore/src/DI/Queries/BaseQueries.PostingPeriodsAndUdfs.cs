@@ -46,7 +46,7 @@ namespace CylaLia.Core.DI.Queries
     public CTRecordset GetCommonUDFs(string token, string baseTable, string toCopyTable, string listOFUdfsNames)
     {
       var q = new QueryManager();
-      q.CommandText = string.Format(QueryResourceManager.GetResurce("GetCommonUDFs"), listOFUdfsNames, baseTable, toCopyTable);
+      q.CommandText = string.Format(QueryResourceManager.GetResurce("GetCommonUDFs"), listOFUdfsNames);
       q.AddParameter("BaseTable", baseTable);
       q.AddParameter("ToCopyTable", toCopyTable);
       return q.Execute(token);
