@@ -57,14 +57,14 @@ namespace CrystalDriver
 		/// Loads a working copy of the template, exports to PDF, prints, then deletes that copy.
 		/// Deletion runs only if every earlier step succeeds.
 		/// </summary>
-		public static void OpenDocumentReport(string Type, string code)
+		public static void OpenDocumentReport(string Type, string code, Conf conf)
 		{
 			try
 			{
 				string template = @"C:\ProgramData\ExampleVendor\Label Printing\Reports\02276965-70a5-4444-b9ba-94cb27291a04.rpt";
 				string filename = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + ".rpt");
 				File.Copy(template, filename);
-				ReportDocument report = GetReportDocument(Type, code, ref filename);
+				ReportDocument report = GetReportDocument(Type, code, ref filename, conf);
 
 
 				var exportFile = @"C:\ProgramData\ExampleVendor\Label Printing\Reports\INV20002.pdf";
@@ -236,12 +236,11 @@ namespace CrystalDriver
 
 			return result;
 		}
-		public static ReportDocument GetReportDocument(string Type, string code, ref string filename)
+		public static ReportDocument GetReportDocument(string Type, string code, ref string filename, Conf conf)
 		{
 			ReportDocument report = new ReportDocument();
 			report.Load(filename);
 
-			Conf conf = new Conf { Company = "PFDEMOGB", SQLServer= "hana.example:30015", SQLUserName="SYSTEM", SQLPassword= "<password>" };
             bool isODBC = false;
             if (report != null && report.DataSourceConnections.Count > 0)
             {
