@@ -5,6 +5,7 @@ using NLog;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace CylaLia.WMS.API.Barcoder
 {
@@ -54,9 +55,10 @@ namespace CylaLia.WMS.API.Barcoder
             base.Calculate(headerVariables, allRules, errors);
             QueryManager qm = new QueryManager();
             string query = _query;
+            // A placeholder inside quotes takes the value with its quotes doubled; one outside quotes takes it as a literal.
             foreach (var inVar in InputVariables)
             {
-                query = query.Replace("@" + inVar.Name, string.Format("{0}", inVar.Value).Replace("'", "''"));
+                query = Regex.Replace(query, "'[^']*'|@" + Regex.Escape(inVar.Name), m => m.Value.StartsWith("'") ? m.Value.Replace("@" + inVar.Name, string.Format("{0}", inVar.Value).Replace("'", "''")) : ParamBuilder.ParseParameter(inVar.Value ?? ""));
             }
             qm.CommandText = query;
             try
@@ -101,7 +103,7 @@ namespace CylaLia.WMS.API.Barcoder
             string query = _query;
             foreach (var inVar in InputVariables)
             {
-                query = query.Replace("@" + inVar.Name, (inVar.TestValue ?? "").Replace("'", "''"));
+                query = Regex.Replace(query, "'[^']*'|@" + Regex.Escape(inVar.Name), m => m.Value.StartsWith("'") ? m.Value.Replace("@" + inVar.Name, (inVar.TestValue ?? "").Replace("'", "''")) : ParamBuilder.ParseParameter(inVar.TestValue ?? ""));
             }
             qm.CommandText = query;
             QueryResult = string.Empty;
