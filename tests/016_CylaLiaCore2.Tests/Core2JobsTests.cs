@@ -69,6 +69,16 @@ namespace CylaLia.Core2.Tests
         }
 
         [Fact]
+        public void CachedValueIsBuiltAgainAfterItsFactoryFailed()
+        {
+            var cache = new CylaLia.BaseLayer.Tools.ThreadSafeInitializatorDictionary<string, string>();
+            var calls = 0;
+            System.Func<string> factory = () => calls++ == 0 ? throw new System.InvalidOperationException("offline") : "ready";
+            Assert.Throws<System.InvalidOperationException>(() => cache.Get("COLOR", factory));
+            Assert.Equal("ready", cache.Get("COLOR", factory));
+        }
+
+        [Fact]
         public void PrintRequestsAreBuiltOnePerRow()
         {
             db.Sql("CREATE TABLE \"CYL_LABEL_ROWS\" (\"ItemCode\" varchar(20), \"Quantity\" numeric(19,6))");

@@ -4,8 +4,8 @@ using System;
 namespace CylaLia.BaseLayer.Tools
 {
     /// <summary>
-    /// Lazily computes a value from a factory on the first GetValue call. All later calls return
-    /// the stored result without calling the factory again.
+    /// Lazily computes a value from a factory on the first GetValue call that succeeds. All later
+    /// calls return the stored result without calling the factory again.
     /// </summary>
     internal class Holder<T>
     {
@@ -32,16 +32,9 @@ namespace CylaLia.BaseLayer.Tools
             {
                 if (ObjectState == State.NotInitialized)
                 {
-                    try
-                    {
-                        Value = Initialzator();
-                    }
-                    finally
-                    {
-                        // This runs in finally, so a throwing factory still marks the holder
-                        // initialized. Later calls then return default(T) and never retry.
-                        ObjectState = State.Initialized;
-                    }
+                    // A throwing factory leaves the holder uninitialized, so the next call tries again.
+                    Value = Initialzator();
+                    ObjectState = State.Initialized;
                 }
 
                 return Value;
