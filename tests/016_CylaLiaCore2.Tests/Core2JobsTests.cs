@@ -100,6 +100,17 @@ namespace CylaLia.Core2.Tests
         }
 
         [Fact]
+        public void RefreshedItemNameAndUnitAreCached()
+        {
+            db.Sql("CREATE TABLE IF NOT EXISTS \"OITM\" (\"ItemCode\" varchar(50), \"ItemName\" varchar(100), \"InvntryUom\" varchar(20))");
+            db.Sql("INSERT INTO \"OITM\" (\"ItemCode\", \"ItemName\", \"InvntryUom\") VALUES ('BOLT', 'Bolt M8', 'pcs')");
+            ItemUtils.UpdateItemName(db.Token, "BOLT");
+            ItemUtils.UpdatingItemInventoryUOM(db.Token, "BOLT");
+            Assert.Equal("Bolt M8", ItemUtils.ItemNames["BOLT"]);
+            Assert.Equal("pcs", ItemUtils.InventoryUOM["BOLT"]);
+        }
+
+        [Fact]
         public void UdoBeanAddedReadUpdatedAndRemoved()
         {
             new ColorTable(ConnectionManager.GetConnection(db.Token)).Register();

@@ -114,9 +114,8 @@ namespace CylaLia.Core2.DI.Tools
                 item = ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oItems) as Items;
                 item.GetByKey(itemCode);
                 string ItemName = item.ItemName;
-                // Replaces the cached name only when the key already exists; the indexer throws
-                // KeyNotFoundException for an item not yet cached, so this never adds an entry.
-                _itemNames.TryUpdate(itemCode, ItemName, _itemNames[itemCode]);
+                // Replaces the cached name, or adds it when the item is not cached yet.
+                ItemNames[itemCode] = ItemName;
             }
             catch (Exception e)
             {
@@ -134,10 +133,8 @@ namespace CylaLia.Core2.DI.Tools
                 item = ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oItems) as Items;
                 item.GetByKey(itemCode);
                 string NewIUOM = item.InventoryUOM;
-                // Same rule as the name cache: the indexer throws if the item has no cached unit
-                // yet, and TryUpdate fails quietly if another thread changed the value after it
-                // was read.
-                _IUOM.TryUpdate(itemCode, NewIUOM, _IUOM[itemCode]);
+                // Same rule as the name cache: the unit is replaced, or added when not cached yet.
+                InventoryUOM[itemCode] = NewIUOM;
             }
             catch (Exception e)
             {

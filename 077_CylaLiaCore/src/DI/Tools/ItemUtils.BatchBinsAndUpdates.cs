@@ -92,10 +92,8 @@ namespace CylaLia.Core.DI.Tools
             // from an unloaded object.
             itm.GetByKey(itemCode);
             string name = itm.ItemName;
-            // The indexer throws KeyNotFoundException when the code is not yet cached, so only
-            // names already cached are refreshed; TryUpdate also leaves the entry unchanged if
-            // another thread changed it between the read and the update.
-            _itemNames.TryUpdate(itemCode, name, _itemNames[itemCode]);
+            // Replaces the cached name, or adds it when the code is not cached yet.
+            ItemNames[itemCode] = name;
         }
 
         /// <summary>
@@ -108,10 +106,8 @@ namespace CylaLia.Core.DI.Tools
             SAPbobsCOM.Items itm = (SAPbobsCOM.Items)Connection.ConnectionHolder.Company.GetBusinessObject(SAPbobsCOM.BoObjectTypes.oItems);
             itm.GetByKey(itemCode);
             string uom = itm.InventoryUOM;
-            // Only refreshes a code already in the cache: the indexer throws for an unknown code,
-            // and TryUpdate skips the write if the cached unit changed concurrently after it was
-            // read.
-            inventoryUomCache.TryUpdate(itemCode, uom, inventoryUomCache[itemCode]);
+            // Replaces the cached unit, or adds it when the code is not cached yet.
+            InventoryUOM[itemCode] = uom;
         }
         /// <summary>
         /// Get the serial unique reference key on item master data
