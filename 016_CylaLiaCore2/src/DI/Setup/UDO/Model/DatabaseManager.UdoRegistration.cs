@@ -21,16 +21,16 @@ namespace CylaLia.Core2.DI.Setup.UDO.Model
             foreach (var field in fields)
                 if (field.IsPrimaryKey())
                 {
-                    table.Add();
                     table.ColumnAlias = field.GetName();
+                    table.Add();
                 }
 
             keys.TableName = tableName;
             keys.KeyName = "Key";
             keys.Unique = BoYesNoEnum.tYES;
 
-            // The key is only added when more than one column is flagged as primary; with zero or
-            // one flagged field, no unique key is created.
+            // Each flagged column fills a line and then moves to a fresh one, so the key is added
+            // when at least one column is flagged as primary; with none, no unique key is created.
             if (table.Count > 1)
                 HandleException(keys.Add());
 

@@ -1482,8 +1482,8 @@ namespace CylaLia.Core.DI.Setup.UDO.Model
                 IUDOField field = (IUDOField) enumerator.Current;
                 if (field.IsPrimaryKey())
                 {
-                    oUserKeysMd_Elements.Add();
                     oUserKeysMd_Elements.ColumnAlias = field.GetName();
+                    oUserKeysMd_Elements.Add();
                 }
             }
             oUserKeysMd.TableName = tableName;
