@@ -8,6 +8,7 @@ using CylaLia.License.Data.Models.DatabaseCredentials;
 using CylaLia.Core2.DI.Setup.UDO;
 using CylaLia.Core2.DI.Setup.UDO.Model;
 using CylaLia.Core2.DI.Tools;
+using CylaLia.Core2.DI.Tools.Accounting;
 using CylaLia.Core2.PrintLabels.Data;
 using CylaLia.Core2.Tests.Udo;
 using CylaLia.Core2.Translations;
@@ -102,12 +103,22 @@ namespace CylaLia.Core2.Tests
         [Fact]
         public void RefreshedItemNameAndUnitAreCached()
         {
-            db.Sql("CREATE TABLE IF NOT EXISTS \"OITM\" (\"ItemCode\" varchar(50), \"ItemName\" varchar(100), \"InvntryUom\" varchar(20))");
+            db.Sql("CREATE TABLE IF NOT EXISTS \"OITM\" (\"ItemCode\" varchar(50) PRIMARY KEY, \"ItemName\" varchar(100), \"InvntryUom\" varchar(20), \"ItmsGrpCod\" integer, \"DfltWH\" varchar(8), \"GLMethod\" integer)");
             db.Sql("INSERT INTO \"OITM\" (\"ItemCode\", \"ItemName\", \"InvntryUom\") VALUES ('BOLT', 'Bolt M8', 'pcs')");
             ItemUtils.UpdateItemName(db.Token, "BOLT");
             ItemUtils.UpdatingItemInventoryUOM(db.Token, "BOLT");
             Assert.Equal("Bolt M8", ItemUtils.ItemNames["BOLT"]);
             Assert.Equal("pcs", ItemUtils.InventoryUOM["BOLT"]);
+        }
+
+        [Fact]
+        public void CostsByTypeAccountIsReadFromTheWarehouseOfAWarehouseManagedItem()
+        {
+            db.Sql("CREATE TABLE IF NOT EXISTS \"OITM\" (\"ItemCode\" varchar(50) PRIMARY KEY, \"ItemName\" varchar(100), \"InvntryUom\" varchar(20), \"ItmsGrpCod\" integer, \"DfltWH\" varchar(8), \"GLMethod\" integer)");
+            db.Sql("INSERT INTO \"OITM\" (\"ItemCode\", \"ItmsGrpCod\", \"DfltWH\", \"GLMethod\") VALUES ('COSTED', 100, '01', 0)");
+            db.Sql("CREATE TABLE IF NOT EXISTS \"OWHS\" (\"WhsCode\" varchar(8) PRIMARY KEY, \"U_CostsAcct\" varchar(15))");
+            db.Sql("INSERT INTO \"OWHS\" VALUES ('01', '5010'), ('02', '5020')");
+            Assert.Equal("5020", AccountPicker.GetCostsByTypeAccount("COSTED", "02", db.Token));
         }
 
         [Fact]

@@ -80,13 +80,13 @@ namespace CylaLia.Core2.DI.Tools.Accounting
             {
                 Items items = Core2.Connection.ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oItems) as Items;
                 items.GetByKey(ItemCode);
-                if (items.GLMethod == BoGLMethods.glm_ItemLevel)
+                if (items.GLMethod == BoGLMethods.glm_ItemClass)
                 {
                     ItemGroups bO = ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oItemGroups) as ItemGroups;
                     bO.GetByKey(items.ItemsGroupCode);
                     return bO.UserFields.Fields.Item("U_CostsAcct").Value.ToString();
                 }
-                if (items.GLMethod == BoGLMethods.glm_WH)
+                if (items.GLMethod == BoGLMethods.glm_ItemLevel)
                 {
                     int i = 0;
                     // An empty whsCode matches the item's default warehouse; otherwise it must
@@ -111,11 +111,11 @@ namespace CylaLia.Core2.DI.Tools.Accounting
                     // read from the last warehouse line rather than failing.
                     return items.WhsInfo.UserFields.Fields.Item("U_CostsAcct").Value.ToString();
                 }
-                if (items.GLMethod == BoGLMethods.glm_ItemClass)
+                if (items.GLMethod == BoGLMethods.glm_WH)
                 {
                     Warehouses warehouses = ConnectionHolder.GetCompany(Token).GetBusinessObject(BoObjectTypes.oWarehouses) as Warehouses;
                     // An empty whsCode falls back to the item's default warehouse, as on the
-                    // warehouse-level path.
+                    // item-level path.
                     if (string.IsNullOrEmpty(whsCode))
                     {
                         warehouses.GetByKey(items.DefaultWarehouse);
