@@ -42,9 +42,9 @@ namespace CylaLia.ProcessForce.API.Costing.Accounting
                 {
                     GetAdvAccount(Token, ParentItemCode, ParentWhs, ItemCode, ItemWhsCode, postingDate, SAPbobsCOM.InventoryAccountTypeEnum.iatInventory, bean);
                     WIPAcct = GetAdvAccount(Token, ParentItemCode, ParentWhs, ItemCode, ItemWhsCode, postingDate, SAPbobsCOM.InventoryAccountTypeEnum.iatWip, bean);
-                    // The expenses account passes the service item as both master and component,
-                    // so it is keyed to the service whichever transaction type is set.
-                    ExpansesAcct = GetAdvAccount(Token, ItemCode, ParentWhs, ItemCode, ItemWhsCode, postingDate, SAPbobsCOM.InventoryAccountTypeEnum.iatExpenses, bean);
+                    // The expenses account passes the service item and its warehouse as both master
+                    // and component, so it is keyed to the service whichever transaction type is set.
+                    ExpansesAcct = GetAdvAccount(Token, ItemCode, ItemWhsCode, ItemCode, ItemWhsCode, postingDate, SAPbobsCOM.InventoryAccountTypeEnum.iatExpenses, bean);
                     return true;
 
                 }

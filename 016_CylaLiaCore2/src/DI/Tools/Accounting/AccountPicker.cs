@@ -44,9 +44,9 @@ namespace CylaLia.Core2.DI.Tools.Accounting
                 // Balance-sheet type on the parent/component pair gives the WIP account under the
                 // dated advanced rules for postingDate.
                 WIPAcct = GetAdvAccount(Token, ParentItemCode, ParentWhs, ItemCode, ItemWhsCode, postingDate, InventoryAccountTypeEnum.iatWip);
-                // The cost account is looked up with the component as both parent and item, while
-                // the parent warehouse is kept.
-                ExpansesAcct = GetAdvAccount(Token, ItemCode, ParentWhs, ItemCode, ItemWhsCode, postingDate, InventoryAccountTypeEnum.iatExpenses);
+                // The cost account is looked up with the component and its warehouse as both the
+                // parent pair and the item pair.
+                ExpansesAcct = GetAdvAccount(Token, ItemCode, ItemWhsCode, ItemCode, ItemWhsCode, postingDate, InventoryAccountTypeEnum.iatExpenses);
                 return true;
             }
 

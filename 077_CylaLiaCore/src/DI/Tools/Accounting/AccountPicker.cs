@@ -54,9 +54,9 @@ namespace CylaLia.Core.DI.Tools.Accounting
             if (IsAdvancedAccountDeterminationEnabled(Token))
             {
                 WIPAcct = GetAdvAccount(Token, ParentItemCode, ParentWhs, ItemCode, ItemWhsCode, postingDate, SAPbobsCOM.InventoryAccountTypeEnum.iatWip);
-                // The expense account is looked up with the component item in the parent-item
-                // position, unlike the WIP lookup above it.
-                ExpansesAcct = GetAdvAccount(Token, ItemCode, ParentWhs, ItemCode, ItemWhsCode, postingDate, SAPbobsCOM.InventoryAccountTypeEnum.iatExpenses);
+                // The expense account is looked up with the component item and its warehouse in
+                // the parent positions, unlike the WIP lookup above it.
+                ExpansesAcct = GetAdvAccount(Token, ItemCode, ItemWhsCode, ItemCode, ItemWhsCode, postingDate, SAPbobsCOM.InventoryAccountTypeEnum.iatExpenses);
 
                 return true;
             }
