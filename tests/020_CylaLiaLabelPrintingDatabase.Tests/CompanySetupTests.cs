@@ -1,5 +1,6 @@
 using System;
 using CylaLia.LabelPrinting.Core.Services.Connections;
+using CylaLia.LabelPrinting.Database.SAPDBSetup;
 using CylaLia.LabelPrinting.Database.SAPSetup;
 using Npgsql;
 using SAPbobsCOM;
@@ -49,6 +50,13 @@ namespace CylaLia.LabelPrinting.Database.Tests
             rs.DoQuery("SELECT \"U_TransactionType\", \"U_AddQuery\", \"U_UpdateQuery\" FROM \"@CT_LP_RQRY\"");
             rs.DoQuery("SELECT \"U_Printer\" FROM \"OHEM\"");
             rs.DoQuery("SELECT \"U_UserPrinter\" FROM \"OUDG\"");
+        }
+
+        [Fact]
+        public void GetSubType_GivesTheSubtypeOfTheNameForTheBaseType()
+        {
+            Enumerations.GetSubType(BoFieldTypes.db_Float, "Price", out BoFldSubTypes subtype);
+            Assert.Equal(BoFldSubTypes.st_Price, subtype);
         }
 
         public void Dispose()

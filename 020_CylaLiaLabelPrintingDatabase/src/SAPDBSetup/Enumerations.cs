@@ -105,6 +105,8 @@ namespace CylaLia.LabelPrinting.Database.SAPDBSetup
         /// </summary>
         public static void GetSubType(BoFieldTypes field, string str, out BoFldSubTypes subfield)
         {
+            // Names not listed for the base type, and Numeric fields, give st_None.
+            subfield= BoFldSubTypes.st_None;
             if (field==BoFieldTypes.db_Alpha)
             {
                 if (str=="Address")
@@ -117,8 +119,6 @@ namespace CylaLia.LabelPrinting.Database.SAPDBSetup
             }
             else if (field==BoFieldTypes.db_Date)
             {
-                // A date field with a name other than these two leaves subfield unassigned at this
-                // point.
                 switch (str)
                 {
                     case "Time":
@@ -166,10 +166,6 @@ namespace CylaLia.LabelPrinting.Database.SAPDBSetup
                         break;
                 }
             }
-
-            // This assignment runs on every path and overwrites whatever the branches above chose,
-            // so the out value is always st_None.
-            subfield= BoFldSubTypes.st_None;
         }
 
         public static BoDataServerTypes ServerType(int serverNum)
