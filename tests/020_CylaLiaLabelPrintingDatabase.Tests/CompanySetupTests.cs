@@ -57,6 +57,8 @@ namespace CylaLia.LabelPrinting.Database.Tests
         {
             Enumerations.GetSubType(BoFieldTypes.db_Float, "Price", out BoFldSubTypes subtype);
             Assert.Equal(BoFldSubTypes.st_Price, subtype);
+            Enumerations.GetSubType(BoFieldTypes.db_Date, "Date", out subtype);
+            Assert.Equal(BoFldSubTypes.st_None, subtype);
         }
 
         public void Dispose()

@@ -125,8 +125,7 @@ namespace CylaLia.LabelPrinting.Database.SAPDBSetup
                         subfield= BoFldSubTypes.st_Time;
                         break;
                     case "Date":
-                        // "Date" maps to st_Time here, the same as "Time".
-                        subfield= BoFldSubTypes.st_Time; 
+                        subfield= BoFldSubTypes.st_None;
                         break;
                 }
             }
