@@ -1,4 +1,7 @@
 using System;
+using CylaLia.LabelPrinting.API.Services;
+using CylaLia.LabelPrinting.API.Services.DbServices;
+using CylaLia.LabelPrinting.Core;
 using CylaLia.LabelPrinting.Core.Database;
 using CylaLia.LabelPrinting.Core.Database.DataStructure;
 using CylaLia.LabelPrinting.Core.Database.Models;
@@ -45,6 +48,25 @@ namespace CylaLia.LabelPrinting.API.Tests
                 mapper.Dispose();
                 restore();
                 ServiceDatabase.Sql(ServiceDatabase.Schema, "DELETE FROM \"CT_LP_REQUESTS\" WHERE \"PRINTER\" = @p0", printer);
+            }
+        }
+
+        [Fact]
+        public void WebApiService_ReadsOverTheMapperOfTheServiceCreated()
+        {
+            ServiceDatabase.Create();
+            Action restore = ServiceDatabase.Profile();
+            try
+            {
+                var service = (BaseDBService)SingletonBaseClass<DBServiceFactory>.Instance.GetDefaultService();
+                WebApiService webApi = SingletonBaseClass<DBServiceFactory>.Instance.GetWebApiService();
+                Assert.Same(service.Transformer, webApi.Transformer);
+                Assert.Empty(webApi.GetObjects<RequestTR>(new DbParameters(ServiceDatabase.Schema,
+                    new BaseParameters { Name = "Printer", Value = "none-" + Guid.NewGuid().ToString("N"), ParameterType = typeof(string) })));
+            }
+            finally
+            {
+                restore();
             }
         }
     }

@@ -60,9 +60,13 @@ namespace CylaLia.LabelPrinting.API.Services
         }
         public WebApiService GetWebApiService()
         {
-            // The cast throws unless the last service created is a WebApiService, and returns null
-            // when no service has been created yet.
-            return (WebApiService)dbService;
+            // A Web API service on the mapper of the last service created; null when no service
+            // has been created yet.
+            if (dbService == null)
+                return null;
+            WebApiService service = new WebApiService();
+            service.AssignTransformer(((BaseDBService)dbService).Transformer);
+            return service;
         }
         public IDbService GetCurrentService()
         {
