@@ -287,5 +287,23 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.Tests
             Assert.Equal(0L, ServiceDatabase.Sql(company, "SELECT COUNT(*) FROM \"@CT_LP_TSTS\" WHERE \"U_Name\" = 'CT_SHIP'"));
             Assert.Equal(0L, ServiceDatabase.Sql(company, "SELECT COUNT(*) FROM \"@CT_LP_RQRY\" WHERE \"U_TransactionType\" = 'CT_SHIP'"));
         }
+
+        // The settings screen: only the description of a stored transaction type edited and saved is stored.
+        [Fact]
+        public void TransactionType_DescriptionEditIsSaved()
+        {
+            ServiceDatabase.Sql(company, "INSERT INTO \"@CT_LP_CONF\" (\"DocEntry\", \"U_CurrentVersion\", \"U_UseProcedures\") VALUES (1, '1', 0)");
+            var screen = new SettingsViewModel(new RegionManager(), new EventAggregator(), sap);
+            ((INavigationAware)screen).OnNavigatedTo(new NavigationContext(Navigation(), new Uri("SettingsView?DbName=" + company, UriKind.Relative)));
+            for (int i = 0; i < 100 && !screen.UpdateEnabled; i++) Thread.Sleep(100);
+            screen.AddTransactionCommand.Execute(null);
+            screen.TransactionTypes[screen.TransactionTypes.Count - 1].U_Name = "CT_SHIP";
+            screen.TransactionTypes[screen.TransactionTypes.Count - 1].U_Description = "Shipping labels";
+            screen.UpdateCommand.Execute(null);
+
+            screen.TransactionTypes.Single(t => t.U_Name == "CT_SHIP").U_Description = "Pallet labels";
+            screen.UpdateCommand.Execute(null);
+            Assert.Equal("Pallet labels", ServiceDatabase.Sql(company, "SELECT \"U_Description\" FROM \"@CT_LP_TSTS\" WHERE \"U_Name\" = 'CT_SHIP'"));
+        }
     }
 }

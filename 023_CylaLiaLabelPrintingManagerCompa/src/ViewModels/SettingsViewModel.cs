@@ -458,12 +458,12 @@ namespace CylaLia.LabelPrinting.Manager.CompanyPreferences.ViewModels
         }
         private bool PrintingRulesEqual(TransactionTypesTR r1, TransactionTypesTR r2)
         {
-            // A missing baseline is treated as unchanged. Only DocEntry, U_Name and U_FormType are
-            // compared, so a change to any other field, such as U_Description, does not trigger an
-            // update.
+            // A missing baseline is treated as unchanged. DocEntry, U_Name, U_Description and
+            // U_FormType are compared, so a change to any stored field triggers an update.
             if (r2 == null) return true;
             return r1.DocEntry == r2.DocEntry
             && r1.U_Name == r2.U_Name
+            && r1.U_Description == r2.U_Description
             && r1.U_FormType == r2.U_FormType;
         }
         private void AddTransactionCommandExecute()
