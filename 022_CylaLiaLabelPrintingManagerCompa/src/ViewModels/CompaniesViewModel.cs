@@ -34,9 +34,9 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                 // Only DocEntry is copied into the new record. The delete relies on that key
                 // alone, not on the other fields of the loaded row.
                 TemplateRulesTR tr = new TemplateRulesTR() {DocEntry = item.TDT.DocEntry};
-                // The record is marked for deletion before the model is built around it, so Delete
-                // acts on that state.
-                tr.ObjectState = TRStateEnumeration.Removed;
+                // The record is put in the stored state (Update) before the model is built around
+                // it, the state the database service deletes a record in.
+                tr.ObjectState = TRStateEnumeration.ReaderFromSource;
                 TemplateRulesBM trBM = new TemplateRulesBM(workingConnection, tr);
                 trBM.Delete();
             }
@@ -44,7 +44,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
             {
                 IDbService workingConnection = sapService.PassDbService();
                 EventTriggersTR tr = new EventTriggersTR() {DocEntry = item.TDT.DocEntry};
-                tr.ObjectState = TRStateEnumeration.Removed;
+                tr.ObjectState = TRStateEnumeration.ReaderFromSource;
                 EventTriggersBM trBM = new EventTriggersBM(workingConnection, tr);
                 trBM.Delete();
             }
@@ -52,7 +52,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
             {
                 IDbService workingConnection = sapService.PassDbService();
                 ParameterMapperTR tr = new ParameterMapperTR() {DocEntry = item.TDT.DocEntry};
-                tr.ObjectState = TRStateEnumeration.Removed;
+                tr.ObjectState = TRStateEnumeration.ReaderFromSource;
                 ParameterMapperBM trBM = new ParameterMapperBM(workingConnection, tr);
                 trBM.Delete();
             }
@@ -60,7 +60,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
             {
                 IDbService workingConnection = sapService.PassDbService();
                 RequestQueriesTR tr = new RequestQueriesTR() {DocEntry = item.TDT.DocEntry};
-                tr.ObjectState = TRStateEnumeration.Removed;
+                tr.ObjectState = TRStateEnumeration.ReaderFromSource;
                 RequestQueriesBM trBM = new RequestQueriesBM(workingConnection, tr);
                 trBM.Delete();
             }
@@ -70,7 +70,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
             {
                 IDbService workingConnection = sapService.PassDbService();
                 TemplatesDefinitionTR tr = new TemplatesDefinitionTR() {DocEntry = item.TDT.DocEntry};
-                tr.ObjectState = TRStateEnumeration.Removed;
+                tr.ObjectState = TRStateEnumeration.ReaderFromSource;
                 TemplatesDefinitionBM trBM = new TemplatesDefinitionBM(workingConnection, tr);
                 trBM.Delete();
             }
@@ -78,7 +78,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
             {
                 IDbService workingConnection = sapService.PassDbService();
                 TransactionTypesTR tr = new TransactionTypesTR() {DocEntry = item.TDT.DocEntry};
-                tr.ObjectState = TRStateEnumeration.Removed;
+                tr.ObjectState = TRStateEnumeration.ReaderFromSource;
                 TransactionTypesBM trBM = new TransactionTypesBM(workingConnection, tr);
                 trBM.Delete();
             }
@@ -88,7 +88,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
             {
                 IDbService workingConnection = sapService.PassDbService();
                 ReportDocumentCustomRulesTR tr = new ReportDocumentCustomRulesTR() {DocEntry = item.TDT.DocEntry};
-                tr.ObjectState = TRStateEnumeration.Removed;
+                tr.ObjectState = TRStateEnumeration.ReaderFromSource;
                 ReportDocumentCustomRulesBM trBM = new ReportDocumentCustomRulesBM(workingConnection, tr);
                 trBM.Delete();
             }
@@ -96,7 +96,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
             {
                 IDbService workingConnection = sapService.PassDbService();
                 ReportParameterMapperTR tr = new ReportParameterMapperTR() {DocEntry = item.TDT.DocEntry};
-                tr.ObjectState = TRStateEnumeration.Removed;
+                tr.ObjectState = TRStateEnumeration.ReaderFromSource;
                 ReportParameterMapperBM trBM = new ReportParameterMapperBM(workingConnection, tr);
                 trBM.Delete();
             }
@@ -104,7 +104,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
             {
                 IDbService workingConnection = sapService.PassDbService();
                 ReportDocumentRulesTR tr = new ReportDocumentRulesTR() {DocEntry = item.TDT.DocEntry};
-                tr.ObjectState = TRStateEnumeration.Removed;
+                tr.ObjectState = TRStateEnumeration.ReaderFromSource;
                 ReportDocumentRulesBM trBM = new ReportDocumentRulesBM(workingConnection, tr);
                 trBM.Delete();
             }
