@@ -307,11 +307,12 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 
                             var customRules = new List<ReportDocumentCustomRulesBM> { };
 
-                            foreach (var item in bundle.ReportDocumentCustomRules)
+                            foreach (var item in bundle.ReportDocumentCustomRules.Select(r => (ReportDocumentCustomRulesTR)r.Clone()))
                             {
                                 // Custom rules refer to their parent by the source DocEntry in
                                 // text form. The parent is found in the source bundle first, and
-                                // then matched in the target by rule name, ignoring case.
+                                // then matched in the target by rule name, ignoring case. Each rule
+                                // is a copy, so the bundle keeps its source codes for a later import.
                                 var sourceRule = bundle.ReportDocumentRules.FirstOrDefault(k => k.DocEntry.ToString() == item.U_ReportCode);
 
                                 // A custom rule whose parent rule is not in the bundle, or whose
@@ -362,11 +363,11 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                             // These steps run after the resolver list has been filled. The indexer
                             // lookups below depend on every template having been mapped already.
                             List<TemplateRulesBM> templateRulesBMs = new List<TemplateRulesBM>();
-                            foreach (var rule in bundle.TemplateRules)
+                            foreach (var rule in bundle.TemplateRules.Select(r => (TemplateRulesTR)r.Clone()))
                             {
                                 rule.ObjectState = TRStateEnumeration.NewInstance;
                                 // The source template code is swapped for the target code through
-                                // the resolver built above.
+                                // the resolver built above, on a copy of the bundle's rule.
                                 rule.U_TemplateCode = TemplateCodeResolver[rule.U_TemplateCode];
                                 // Null branch, UoM and warehouse values are stored as empty
                                 // strings. Empty means "any" when rules are matched, so rows are
@@ -378,7 +379,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                             }
 
                             List<ParameterMapperBM> parameterMapperBMs = new List<ParameterMapperBM>();
-                            foreach (var parameter in bundle.ParameterMapper)
+                            foreach (var parameter in bundle.ParameterMapper.Select(p => (ParameterMapperTR)p.Clone()))
                             {
                                 parameter.ObjectState = TRStateEnumeration.NewInstance;
                                 parameter.U_TemplateCode = TemplateCodeResolver[parameter.U_TemplateCode];

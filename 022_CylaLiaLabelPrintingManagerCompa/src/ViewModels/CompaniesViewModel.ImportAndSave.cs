@@ -86,8 +86,8 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                   foreach (var rqTr in bundle.RequestQueries)
                   {
                       // Each row is marked as an add because the target was just cleared. Bundle
-                      // rows are changed in place, so the bundle holds target-side values after
-                      // the import.
+                      // rows are changed in place, except that the rows whose codes are remapped
+                      // below are copied first, so the bundle keeps its source codes.
                       rqTr.ObjectState = TRStateEnumeration.NewInstance;
                       rqBm.Add(new RequestQueriesBM(((IService)sapService).PassDbService(), rqTr));
                   }
@@ -149,7 +149,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                   // Custom rules are copied after the rules themselves, since the lookup below
                   // reads the target rules table.
                   var rdcrBm = new List<ReportDocumentCustomRulesBM>();
-                  foreach (var rdcrTr in bundle.ReportDocumentCustomRules)
+                  foreach (var rdcrTr in bundle.ReportDocumentCustomRules.Select(r => (ReportDocumentCustomRulesTR)r.Clone()))
                   {
                       // Rule codes are stored as text, so the DocEntry is compared in its string
                       // form.
@@ -200,7 +200,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                   }
 
                   var tr = new List<TemplateRulesBM>();
-                  foreach (var trTr in bundle.TemplateRules)
+                  foreach (var trTr in bundle.TemplateRules.Select(r => (TemplateRulesTR)r.Clone()))
                   {
                       trTr.ObjectState = TRStateEnumeration.NewInstance;
                       // This relies on the resolver mapping built above from the templates just
@@ -216,7 +216,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                   }
 
                   var pr = new List<ParameterMapperBM>();
-                  foreach (var prTr in bundle.ParameterMapper)
+                  foreach (var prTr in bundle.ParameterMapper.Select(p => (ParameterMapperTR)p.Clone()))
                   {
                       prTr.ObjectState = TRStateEnumeration.NewInstance;
                       prTr.U_TemplateCode = this.TemplateCodeResolver[prTr.U_TemplateCode];
