@@ -112,7 +112,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                         {
                             sourceRQ.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
                             requestQueriesBMToUpdate.Add(new RequestQueriesBM(sapService.PassDbService(), sourceRQ));
-                            existingRequestQuery.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed;
+                            existingRequestQuery.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
                             requestQueriesBMToDelete.Add(new RequestQueriesBM(sapService.PassDbService(), existingRequestQuery));
                             continue;
                         }
@@ -229,7 +229,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                         {
                             sourceTemplate.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
                             templatesToUpdate.Add(new TemplatesDefinitionBM(sapService.PassDbService(), sourceTemplate));
-                            existingTemplateDefinition.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed;
+                            existingTemplateDefinition.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
                             templatesToDelete.Add(new TemplatesDefinitionBM(sapService.PassDbService(), existingTemplateDefinition));
                             continue;
                         }

@@ -148,7 +148,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 							sourceRequestQuerie.ObjectState = TRStateEnumeration.NewInstance;
 							requestQueriesToUpdate.Add(new RequestQueriesBM(sapService.PassDbService(), sourceRequestQuerie));
 
-							sourceRequestQueryExist.ObjectState = TRStateEnumeration.Removed;
+							sourceRequestQueryExist.ObjectState = TRStateEnumeration.ReaderFromSource;
 							requestQueriesToDelete.Add(new RequestQueriesBM(sapService.PassDbService(), sourceRequestQueryExist));
 						}
 					}
@@ -292,7 +292,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 							sourceQueryTemplate.ObjectState = TRStateEnumeration.NewInstance;
 							templateDefinitionsToUpdate.Add(new TemplatesDefinitionBM(sapService.PassDbService(), sourceQueryTemplate));
 
-							targetQueryTemplate.ObjectState = TRStateEnumeration.Removed;
+							targetQueryTemplate.ObjectState = TRStateEnumeration.ReaderFromSource;
 							templateDefinitionsToDelete.Add(new TemplatesDefinitionBM(sapService.PassDbService(), targetQueryTemplate));
 						}
 					}
