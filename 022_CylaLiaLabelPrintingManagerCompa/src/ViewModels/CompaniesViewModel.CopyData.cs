@@ -243,6 +243,8 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                     // Templates are reloaded after writing, because replaced and added templates
                     // receive new DocEntry values in the target.
                     targetTemplates = suppDb.GetObjects<TemplatesDefinitionTR>(new DbParameters() { DatabaseName = targetDB });
+                    // Mappings of an earlier copy must not resolve codes for this one.
+                    TemplateCodeResolver.CodeResovlerList.Clear();
 
                     // Each source template is paired with its target DocEntry by name. Template
                     // rules and parameter mappers reference templates by code, so their codes must

@@ -310,6 +310,8 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
 					// assigned DocEntry values are visible to the code mapping below.
 					queryTemplates =
 						dbService.GetObjects<TemplatesDefinitionTR>(new DbParameters() { DatabaseName = targetDB });
+					// Mappings of an earlier copy must not resolve codes for this one.
+					TemplateCodeResolver.CodeResovlerList.Clear();
 
 					foreach (var sourceTemplate in sourceQueryTemplates)
 					{
