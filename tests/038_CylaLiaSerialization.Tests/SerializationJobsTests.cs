@@ -2,6 +2,7 @@ using CylaLia.Core2;
 using CylaLia.Core2.DI.Setup.UDO;
 using CylaLia.Serialization.DBInstall;
 using CylaLia.Serialization.Objects.SerializationDocument.TransactionSerialNumber;
+using CylaLia.Serialization.Objects.SerializationDocument.TransactionStorageUnitHierarchy;
 using CylaLia.Serialization.Objects.SerializationTransactions;
 using Xunit;
 
@@ -67,6 +68,20 @@ namespace CylaLia.Serialization.Tests
             again.U_Direction = "Out";
             var refused = Assert.Throws<CylaLia.Core2.Beans.UDOException>(() => again.Add());
             Assert.Contains("already exist", refused.Message);
+        }
+
+        [Fact]
+        public void ClusterizationStorageUnitKeepsTheCodeItIsAddedWith()
+        {
+            // The WMS code generator that the document's own storage units take their codes from.
+            db.Scalar("CREATE OR REPLACE PROCEDURE \"CT_WMS_CodeGenerator\" (TableName varchar, CodeLength int, INOUT \"Code\" varchar DEFAULT NULL) LANGUAGE plpgsql AS $$ BEGIN \"Code\" := 'WMS-CODE'; END $$");
+            CoreManager.InitializeLibrary(new SerializationInfo());
+            var unit = (CATransactionStorageUnitHierarchy)CoreManager.GetUDO(db.Token, "CT_SR_CA_Doc_SU");
+            unit.Code = "SU-COPY";
+            unit.U_Direction = "In";
+            unit.U_SSCC = "SSCC-COPY";
+            Assert.Equal(0, unit.Add());
+            Assert.Equal("SSCC-COPY", db.Scalar("SELECT \"U_SSCC\" FROM \"@CT_SR_OCAU\" WHERE \"Code\" = 'SU-COPY'"));
         }
 
         [Fact]

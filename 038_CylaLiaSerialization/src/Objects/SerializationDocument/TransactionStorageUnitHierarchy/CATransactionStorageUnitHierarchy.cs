@@ -55,8 +55,9 @@ namespace CylaLia.Serialization.Objects.SerializationDocument.TransactionStorage
                 this.Name = code;
             }
 
-            // Generation runs before the base check, so that check already sees the filled code.
-            return base.BeforeAdd();
+            // The document unit's own BeforeAdd is not run: it would give the record a new Code
+            // and Name, so a copy could no longer be matched to its original by code.
+            return true;
         }
 
         public override void AfterAdd(bool sucess)
