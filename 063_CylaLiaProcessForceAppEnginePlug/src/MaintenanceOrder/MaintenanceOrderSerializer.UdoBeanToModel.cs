@@ -16,8 +16,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
         public override void UdoBeanToModel(IMaintenanceOrder udo, Models.Models.MaintenanceOrder.MaintenanceOrder model)
         {
             // Every task row is taken as it stands, with no IsRowFilled() check. Only the nested
-            // checklists are filtered. Of the task itself, only its Checklists list is filled
-            // here.
+            // checklists are filtered.
             foreach (var udoTasks in udo.Tasks)
             {
                 var tasks = new Task();
@@ -25,6 +24,17 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                 // holds the same object reference, checklists added afterwards are still visible
                 // through model.Tasks.
                 model.Tasks.Add(tasks);
+
+				tasks.U_LineNum = udoTasks.U_LineNum;
+				tasks.U_Sequence = udoTasks.U_Sequence;
+				tasks.U_TaskCode = udoTasks.U_TaskCode;
+				tasks.U_TaskName = udoTasks.U_TaskName;
+				tasks.U_Trade = udoTasks.U_Trade;
+				tasks.U_EstimatedDuration = udoTasks.U_EstimatedDuration;
+				tasks.U_PeopleRequired = udoTasks.U_PeopleRequired;
+				tasks.U_Done = (Enums.YesNoType?) udoTasks.U_Done;
+
+				UDFsToModel(udoTasks, tasks);
 
 				// A new list is assigned to each task, replacing any list the Task constructor may
 				// have set. Checklists from one task therefore never land in another task's list.
