@@ -82,12 +82,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                     udo.FilterItems.DelRowAtPos(i);
                     continue;
                 }
-                // A line with no matching row is appended, and i becomes the position of the new
-                // row, so SetCurrentLine below targets it.
+                // A line with no matching row is appended, and the new row becomes the current
+                // one; a matched line moves the cursor to its row i. Either way the fields below
+                // are written to the line's own row.
                 if (i == -1)
                 {
-                    i = udo.FilterItems.Add();
+                    udo.FilterItems.Add();
                 }
+                else
+                    udo.FilterItems.IMasterBean.SetCurrentLine(i);
                 // Field values are written through the child accessor, and again only when the
                 // model field is not null.
                 if (udoFilterItems.U_ItemCode != null) udo.FilterItems.U_ItemCode = udoFilterItems.U_ItemCode;
@@ -97,9 +100,6 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 // existing line number.
                 if (udoFilterItems.U_LineNum != 0) udo.FilterItems.U_LineNum = udoFilterItems.U_LineNum;
                 UDFsToUdo(udo.FilterItems, udoFilterItems);
-
-                // Moves the child cursor to row i once this line's fields have been written.
-                udo.FilterItems.IMasterBean.SetCurrentLine(i);
             }
             #endregion FilterItems Child
             #region FilterProperties Child
@@ -129,8 +129,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (i == -1)
                 {
-                    i = udo.FilterProperties.Add();
+                    udo.FilterProperties.Add();
                 }
+                else
+                    udo.FilterProperties.IMasterBean.SetCurrentLine(i);
                 if (udoFilterProperties.U_PropertyCode != null)
                     udo.FilterProperties.U_PropertyCode = udoFilterProperties.U_PropertyCode;
                 if (udoFilterProperties.U_Selected != null) udo.FilterProperties.U_Selected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(udoFilterProperties.U_Selected.Value);
@@ -138,8 +140,6 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 // unchanged.
                 if (udoFilterProperties.U_LineNum != 0) udo.FilterProperties.U_LineNum = udoFilterProperties.U_LineNum;
                 UDFsToUdo(udo.FilterProperties, udoFilterProperties);
-
-                udo.FilterProperties.IMasterBean.SetCurrentLine(i);
             }
             #endregion FilterProperties Child
             #region FilterRoutings Child
@@ -168,13 +168,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (i == -1)
                 {
-                    i = udo.FilterRoutings.Add();
+                    udo.FilterRoutings.Add();
                 }
+                else
+                    udo.FilterRoutings.IMasterBean.SetCurrentLine(i);
                 if (udoFilterRoutings.U_RtgCode != null) udo.FilterRoutings.U_RtgCode = udoFilterRoutings.U_RtgCode;
                 if (udoFilterRoutings.U_LineNum != 0) udo.FilterRoutings.U_LineNum = udoFilterRoutings.U_LineNum;
                 UDFsToUdo(udo.FilterRoutings, udoFilterRoutings);
-
-                udo.FilterRoutings.IMasterBean.SetCurrentLine(i);
             }
             #endregion FilterRoutings Child
             #region FilterOperations Child
@@ -203,13 +203,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (i == -1)
                 {
-                    i = udo.FilterOperations.Add();
+                    udo.FilterOperations.Add();
                 }
+                else
+                    udo.FilterOperations.IMasterBean.SetCurrentLine(i);
                 if (udoFilterOperations.U_OprCode != null) udo.FilterOperations.U_OprCode = udoFilterOperations.U_OprCode;
                 if (udoFilterOperations.U_LineNum != 0) udo.FilterOperations.U_LineNum = udoFilterOperations.U_LineNum;
                 UDFsToUdo(udo.FilterOperations, udoFilterOperations);
-
-                udo.FilterOperations.IMasterBean.SetCurrentLine(i);
             }
             #endregion FilterOperations Child
             #region FilterResources Child
@@ -237,13 +237,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (i == -1)
                 {
-                    i = udo.FilterResources.Add();
+                    udo.FilterResources.Add();
                 }
+                else
+                    udo.FilterResources.IMasterBean.SetCurrentLine(i);
                 if (udoFilterResources.U_RscCode != null) udo.FilterResources.U_RscCode = udoFilterResources.U_RscCode;
                 if (udoFilterResources.U_LineNum != 0) udo.FilterResources.U_LineNum = udoFilterResources.U_LineNum;
                 UDFsToUdo(udo.FilterResources, udoFilterResources);
-
-                udo.FilterResources.IMasterBean.SetCurrentLine(i);
             }
             #endregion FilterResources Child
             #region BOMs Child
@@ -271,8 +271,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (i == -1)
                 {
-                    i = udo.BOMs.Add();
+                    udo.BOMs.Add();
                 }
+                else
+                    udo.BOMs.IMasterBean.SetCurrentLine(i);
                 // Each BOM field is copied only when it was sent. This includes the new-revision
                 // settings, so a partial model leaves the revision choices on an existing row
                 // intact.
@@ -285,8 +287,6 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 if (udoBOMs.U_NewRevStatus != null) udo.BOMs.U_NewRevStatus = (global::CylaLia.ProcessForce.API.Documents.ItemDetails.RevisionStatus)(udoBOMs.U_NewRevStatus.Value);
                 if (udoBOMs.U_LineNum != 0) udo.BOMs.U_LineNum = udoBOMs.U_LineNum;
                 UDFsToUdo(udo.BOMs, udoBOMs);
-
-                udo.BOMs.IMasterBean.SetCurrentLine(i);
             }
             #endregion BOMs Child
             #region Items Child
@@ -314,8 +314,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (i == -1)
                 {
-                    i = udo.Items.Add();
+                    udo.Items.Add();
                 }
+                else
+                    udo.Items.IMasterBean.SetCurrentLine(i);
                 // Each item field is copied only when it was sent. A null U_Selected or
                 // U_NewRevision keeps the row's current choice.
                 if (udoItems.U_ItemCode != null) udo.Items.U_ItemCode = udoItems.U_ItemCode;
@@ -329,8 +331,6 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 if (udoItems.U_NewRevStatus != null) udo.Items.U_NewRevStatus = udoItems.U_NewRevStatus.Value;
                 if (udoItems.U_LineNum != 0) udo.Items.U_LineNum = udoItems.U_LineNum;
                 UDFsToUdo(udo.Items, udoItems);
-
-                udo.Items.IMasterBean.SetCurrentLine(i);
             }
             #endregion Items Child
             #region Routings Child
@@ -358,8 +358,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (i == -1)
                 {
-                    i = udo.Routings.Add();
+                    udo.Routings.Add();
                 }
+                else
+                    udo.Routings.IMasterBean.SetCurrentLine(i);
                 if (udoRoutings.U_RtgCode != null) udo.Routings.U_RtgCode = udoRoutings.U_RtgCode;
                 if (udoRoutings.U_Selected != null) udo.Routings.U_Selected = udoRoutings.U_Selected.Value;
                 if (udoRoutings.U_NewRevision != null) udo.Routings.U_NewRevision = udoRoutings.U_NewRevision.Value;
@@ -367,8 +369,6 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 if (udoRoutings.U_NewRevStatus != null) udo.Routings.U_NewRevStatus = udoRoutings.U_NewRevStatus.Value;
                 if (udoRoutings.U_LineNum != 0) udo.Routings.U_LineNum = udoRoutings.U_LineNum;
                 UDFsToUdo(udo.Routings, udoRoutings);
-
-                udo.Routings.IMasterBean.SetCurrentLine(i);
             }
             #endregion Routings Child
             #region Operations Child
@@ -396,8 +396,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (i == -1)
                 {
-                    i = udo.Operations.Add();
+                    udo.Operations.Add();
                 }
+                else
+                    udo.Operations.IMasterBean.SetCurrentLine(i);
                 if (udoOperations.U_OprCode != null) udo.Operations.U_OprCode = udoOperations.U_OprCode;
                 if (udoOperations.U_Selected != null) udo.Operations.U_Selected = udoOperations.U_Selected.Value;
                 if (udoOperations.U_NewRevision != null) udo.Operations.U_NewRevision = udoOperations.U_NewRevision.Value;
@@ -405,8 +407,6 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 if (udoOperations.U_NewRevStatus != null) udo.Operations.U_NewRevStatus = udoOperations.U_NewRevStatus.Value;
                 if (udoOperations.U_LineNum != 0) udo.Operations.U_LineNum = udoOperations.U_LineNum;
                 UDFsToUdo(udo.Operations, udoOperations);
-
-                udo.Operations.IMasterBean.SetCurrentLine(i);
             }
             #endregion Operations Child
             #region Resources Child
@@ -434,8 +434,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (i == -1)
                 {
-                    i = udo.Resources.Add();
+                    udo.Resources.Add();
                 }
+                else
+                    udo.Resources.IMasterBean.SetCurrentLine(i);
                 if (udoResources.U_RscCode != null) udo.Resources.U_RscCode = udoResources.U_RscCode;
                 if (udoResources.U_Selected != null) udo.Resources.U_Selected = udoResources.U_Selected.Value;
                 if (udoResources.U_NewRevision != null) udo.Resources.U_NewRevision = udoResources.U_NewRevision.Value;
@@ -443,8 +445,6 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 if (udoResources.U_NewRevStatus != null) udo.Resources.U_NewRevStatus = udoResources.U_NewRevStatus.Value;
                 if (udoResources.U_LineNum != 0) udo.Resources.U_LineNum = udoResources.U_LineNum;
                 UDFsToUdo(udo.Resources, udoResources);
-
-                udo.Resources.IMasterBean.SetCurrentLine(i);
             }
             #endregion Resources Child
 
