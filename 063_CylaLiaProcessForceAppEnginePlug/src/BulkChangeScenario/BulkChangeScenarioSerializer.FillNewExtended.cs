@@ -62,7 +62,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             // rows stay and model lines are merged into them. WithDefauls must have a value,
             // because reading Value on an empty nullable throws InvalidOperationException.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoFilterItemsList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoFilterItemsList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.FilterItems.DelRowAtPos(i);
             foreach (var udoFilterItems in model.FilterItems)
             {
@@ -109,9 +109,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
 
             var udoFilterPropertiesList = (udo.FilterProperties as IAdvancedUDOChildBean).IMasterBean.Childs;
             // Has the same WithDefauls rule as the filter items. Existing property rows are
-            // cleared from the highest line down unless defaults are kept.
+            // cleared from the highest position down unless defaults are kept.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoFilterPropertiesList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoFilterPropertiesList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.FilterProperties.DelRowAtPos(i);
             foreach (var udoFilterProperties in model.FilterProperties)
             {
@@ -151,7 +151,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             // Has the same clearing rule as the other children. Routing filter rows are removed in
             // descending order so the positions stay valid.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoFilterRoutingsList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoFilterRoutingsList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.FilterRoutings.DelRowAtPos(i);
             foreach (var udoFilterRoutings in model.FilterRoutings)
             {
@@ -185,7 +185,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             var udoFilterOperationsList = (udo.FilterOperations as IAdvancedUDOChildBean).IMasterBean.Childs;
             // Operation filter rows are cleared in descending order unless defaults are kept.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoFilterOperationsList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoFilterOperationsList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.FilterOperations.DelRowAtPos(i);
             foreach (var udoFilterOperations in model.FilterOperations)
             {
@@ -220,7 +220,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             var udoFilterResourcesList = (udo.FilterResources as IAdvancedUDOChildBean).IMasterBean.Childs;
             // Resource filter rows are cleared in descending order unless defaults are kept.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoFilterResourcesList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoFilterResourcesList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.FilterResources.DelRowAtPos(i);
             foreach (var udoFilterResources in model.FilterResources)
             {
@@ -254,7 +254,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             var udoBOMsList = (udo.BOMs as IAdvancedUDOChildBean).IMasterBean.Childs;
             // Selected BOM rows are cleared in descending order unless defaults are kept.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoBOMsList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoBOMsList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.BOMs.DelRowAtPos(i);
             foreach (var udoBOMs in model.BOMs)
             {
@@ -297,7 +297,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             var udoItemsList = (udo.Items as IAdvancedUDOChildBean).IMasterBean.Childs;
             // Selected item rows are cleared in descending order unless defaults are kept.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoItemsList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoItemsList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.Items.DelRowAtPos(i);
             foreach (var udoItems in model.Items)
             {
@@ -341,7 +341,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             var udoRoutingsList = (udo.Routings as IAdvancedUDOChildBean).IMasterBean.Childs;
             // Selected routing rows are cleared in descending order unless defaults are kept.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoRoutingsList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoRoutingsList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.Routings.DelRowAtPos(i);
             foreach (var udoRoutings in model.Routings)
             {
@@ -379,7 +379,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             var udoOperationsList = (udo.Operations as IAdvancedUDOChildBean).IMasterBean.Childs;
             // Selected operation rows are cleared in descending order unless defaults are kept.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoOperationsList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoOperationsList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.Operations.DelRowAtPos(i);
             foreach (var udoOperations in model.Operations)
             {
@@ -417,7 +417,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             var udoResourcesList = (udo.Resources as IAdvancedUDOChildBean).IMasterBean.Childs;
             // Selected resource rows are cleared in descending order unless defaults are kept.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoResourcesList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoResourcesList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.Resources.DelRowAtPos(i);
             foreach (var udoResources in model.Resources)
             {
