@@ -158,53 +158,41 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Maintena
                     #endregion
                     #endregion
                     #region Fill Udo.Tasks.Checklists
-                        // This block reads in the other direction: the task's Checklists list in
-                        // the model is discarded and rebuilt from the object's checklist rows
-                        // whose U_TaskLineNum matches this task's U_LineNum and that are filled.
-                        // Any checklists sent by the client are not written to the object here.
-                        modelTasks.Checklists = new List<Checklist>();
-                        // ToList takes a snapshot of the matching rows before the ForEach runs, so
-                        // the loop works over a fixed set.
-                        udo.Checklists
-                            .Where(udoChecklists => udoTasks.U_LineNum == udoChecklists.U_TaskLineNum && ((IAdvancedUDOChildBean)udoChecklists).IsRowFilled())
-                            .ToList()
-                            .ForEach(udoChecklists =>
+                        // The task's checklists in the model are appended to the object's
+                        // checklist rows, each linked to this task by U_TaskLineNum. A task sent
+                        // without a Checklists list adds none.
+                        modelTasks.Checklists?.ForEach(modelChecklist =>
                             {
                                 #region Main Fields
-                                var modelChecklist = new Checklist();
-
-                        modelTasks.Checklists.Add(modelChecklist);
+                                udo.Checklists.Add(); var udoChecklists = udo.Checklists;
                                 #endregion
                                 #region Fill IUDOChildBean
-                                modelChecklist.U_LineNum = udoChecklists.U_LineNum;
+                                ((IUDOChildBean)udoChecklists)["U_LineNum"] = modelChecklist.U_LineNum;
                                 #endregion
                                 #region Main fields
-                                // These casts read values already held by the object, converting
-                                // the API enums into the model's own enum types by their numeric
-                                // value.
-                                modelChecklist.U_Sequence = (int)udoChecklists.U_Sequence;
-                                modelChecklist.U_CheckCode = udoChecklists.U_CheckCode;
-                                modelChecklist.U_CheckScope = udoChecklists.U_CheckScope;
-                                modelChecklist.U_Type = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.CheckpointType)(udoChecklists.U_Type);
-                                modelChecklist.U_RequiredEntry = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)udoChecklists.U_RequiredEntry;
-                                modelChecklist.U_Done = (global::CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)(udoChecklists.U_Done);
-                                modelChecklist.U_MeterType = udoChecklists.U_MeterType;
-                                modelChecklist.U_Aspect = udoChecklists.U_Aspect;
-                                modelChecklist.U_AspectDescription = udoChecklists.U_AspectDescription;
-                                modelChecklist.U_PointType = udoChecklists.U_PointType;
-                                modelChecklist.U_PointTypeDescription = udoChecklists.U_PointTypeDescription;
-                                modelChecklist.U_Findings = udoChecklists.U_Findings;
-                                modelChecklist.U_MICode = udoChecklists.U_MICode;
-                                modelChecklist.U_FollowUp = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.YesNoType)udoChecklists.U_FollowUp;
-                                modelChecklist.U_SourceFollowUp = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.FollowUpSource)udoChecklists.U_SourceFollowUp;
-                                modelChecklist.U_MemoFollowUp = udoChecklists.U_MemoFollowUp;
-                                modelChecklist.U_Remarks = udoChecklists.U_Remarks;
-                                modelChecklist.U_TemplateMO = udoChecklists.U_TemplateMO;
-                                modelChecklist.U_MainOrderStatus = (CylaLia.ProcessForce.AppEngine.Plugin.Models.Enums.MaintenanceOrderStatus)udoChecklists.U_MainOrderStatus;
-                                modelChecklist.U_MainOrderPriority = udoChecklists.U_MainOrderPriority;
+                                udoChecklists.U_TaskLineNum = udoTasks.U_LineNum;
+                                // The nullable values are written only when present. U_Type,
+                                // U_Done and the two description fields are the object's own and
+                                // are not written, as in the task serializer.
+                                if (modelChecklist.U_Sequence.HasValue) udoChecklists.U_Sequence = modelChecklist.U_Sequence.Value;
+                                udoChecklists.U_CheckCode = modelChecklist.U_CheckCode;
+                                udoChecklists.U_CheckScope = modelChecklist.U_CheckScope;
+                                if (modelChecklist.U_RequiredEntry.HasValue) udoChecklists.U_RequiredEntry = (CylaLia.ProcessForce.API.Enumerators.YesNoType)modelChecklist.U_RequiredEntry.Value;
+                                udoChecklists.U_MeterType = modelChecklist.U_MeterType;
+                                udoChecklists.U_Aspect = modelChecklist.U_Aspect;
+                                udoChecklists.U_PointType = modelChecklist.U_PointType;
+                                udoChecklists.U_Findings = modelChecklist.U_Findings;
+                                udoChecklists.U_MICode = modelChecklist.U_MICode;
+                                if (modelChecklist.U_FollowUp.HasValue) udoChecklists.U_FollowUp = (CylaLia.ProcessForce.API.Enumerators.YesNoType)modelChecklist.U_FollowUp.Value;
+                                if (modelChecklist.U_SourceFollowUp.HasValue) udoChecklists.U_SourceFollowUp = (CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.FollowUpSource)modelChecklist.U_SourceFollowUp.Value;
+                                udoChecklists.U_MemoFollowUp = modelChecklist.U_MemoFollowUp;
+                                udoChecklists.U_Remarks = modelChecklist.U_Remarks;
+                                udoChecklists.U_TemplateMO = modelChecklist.U_TemplateMO;
+                                if (modelChecklist.U_MainOrderStatus.HasValue) udoChecklists.U_MainOrderStatus = (CylaLia.ProcessForce.API.Documents.PlantMaintenance.Common.MaintenanceOrderStatus)modelChecklist.U_MainOrderStatus.Value;
+                                udoChecklists.U_MainOrderPriority = modelChecklist.U_MainOrderPriority;
                                 #endregion
                                 #region UDFs
-                            UDFsToModel(udoChecklists, modelChecklist);
+                            UDFsToUdo(udoChecklists, modelChecklist);
                                 #endregion
                             });
                     #endregion
