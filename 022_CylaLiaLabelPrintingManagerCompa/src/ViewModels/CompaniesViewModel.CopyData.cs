@@ -112,7 +112,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                         {
                             sourceRQ.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
                             requestQueriesBMToUpdate.Add(new RequestQueriesBM(sapService.PassDbService(), sourceRQ));
-                            existingRequestQuery.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed;
+                            existingRequestQuery.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
                             requestQueriesBMToDelete.Add(new RequestQueriesBM(sapService.PassDbService(), existingRequestQuery));
                             continue;
                         }
@@ -229,7 +229,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                         {
                             sourceTemplate.ObjectState = Core.Database.Enumerations.TRStateEnumeration.NewInstance;
                             templatesToUpdate.Add(new TemplatesDefinitionBM(sapService.PassDbService(), sourceTemplate));
-                            existingTemplateDefinition.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed;
+                            existingTemplateDefinition.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
                             templatesToDelete.Add(new TemplatesDefinitionBM(sapService.PassDbService(), existingTemplateDefinition));
                             continue;
                         }
@@ -243,6 +243,8 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                     // Templates are reloaded after writing, because replaced and added templates
                     // receive new DocEntry values in the target.
                     targetTemplates = suppDb.GetObjects<TemplatesDefinitionTR>(new DbParameters() { DatabaseName = targetDB });
+                    // Mappings of an earlier copy must not resolve codes for this one.
+                    TemplateCodeResolver.CodeResovlerList.Clear();
 
                     // Each source template is paired with its target DocEntry by name. Template
                     // rules and parameter mappers reference templates by code, so their codes must

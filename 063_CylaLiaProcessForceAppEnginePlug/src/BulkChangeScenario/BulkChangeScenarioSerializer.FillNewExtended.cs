@@ -62,7 +62,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             // rows stay and model lines are merged into them. WithDefauls must have a value,
             // because reading Value on an empty nullable throws InvalidOperationException.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoFilterItemsList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoFilterItemsList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.FilterItems.DelRowAtPos(i);
             foreach (var udoFilterItems in model.FilterItems)
             {
@@ -82,12 +82,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                     udo.FilterItems.DelRowAtPos(i);
                     continue;
                 }
-                // A line with no matching row is appended, and i becomes the position of the new
-                // row, so SetCurrentLine below targets it.
+                // A line with no matching row is appended, and the new row becomes the current
+                // one; a matched line moves the cursor to its row i. Either way the fields below
+                // are written to the line's own row.
                 if (i == -1)
                 {
-                    i = udo.FilterItems.Add();
+                    udo.FilterItems.Add();
                 }
+                else
+                    udo.FilterItems.IMasterBean.SetCurrentLine(i);
                 // Field values are written through the child accessor, and again only when the
                 // model field is not null.
                 if (udoFilterItems.U_ItemCode != null) udo.FilterItems.U_ItemCode = udoFilterItems.U_ItemCode;
@@ -97,9 +100,6 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 // existing line number.
                 if (udoFilterItems.U_LineNum != 0) udo.FilterItems.U_LineNum = udoFilterItems.U_LineNum;
                 UDFsToUdo(udo.FilterItems, udoFilterItems);
-
-                // Moves the child cursor to row i once this line's fields have been written.
-                udo.FilterItems.IMasterBean.SetCurrentLine(i);
             }
             #endregion FilterItems Child
             #region FilterProperties Child
@@ -109,9 +109,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
 
             var udoFilterPropertiesList = (udo.FilterProperties as IAdvancedUDOChildBean).IMasterBean.Childs;
             // Has the same WithDefauls rule as the filter items. Existing property rows are
-            // cleared from the highest line down unless defaults are kept.
+            // cleared from the highest position down unless defaults are kept.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoFilterPropertiesList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoFilterPropertiesList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.FilterProperties.DelRowAtPos(i);
             foreach (var udoFilterProperties in model.FilterProperties)
             {
@@ -129,8 +129,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (i == -1)
                 {
-                    i = udo.FilterProperties.Add();
+                    udo.FilterProperties.Add();
                 }
+                else
+                    udo.FilterProperties.IMasterBean.SetCurrentLine(i);
                 if (udoFilterProperties.U_PropertyCode != null)
                     udo.FilterProperties.U_PropertyCode = udoFilterProperties.U_PropertyCode;
                 if (udoFilterProperties.U_Selected != null) udo.FilterProperties.U_Selected = (global::CylaLia.ProcessForce.API.Enumerators.YesNoType)(udoFilterProperties.U_Selected.Value);
@@ -138,8 +140,6 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 // unchanged.
                 if (udoFilterProperties.U_LineNum != 0) udo.FilterProperties.U_LineNum = udoFilterProperties.U_LineNum;
                 UDFsToUdo(udo.FilterProperties, udoFilterProperties);
-
-                udo.FilterProperties.IMasterBean.SetCurrentLine(i);
             }
             #endregion FilterProperties Child
             #region FilterRoutings Child
@@ -151,7 +151,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             // Has the same clearing rule as the other children. Routing filter rows are removed in
             // descending order so the positions stay valid.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoFilterRoutingsList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoFilterRoutingsList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.FilterRoutings.DelRowAtPos(i);
             foreach (var udoFilterRoutings in model.FilterRoutings)
             {
@@ -168,13 +168,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (i == -1)
                 {
-                    i = udo.FilterRoutings.Add();
+                    udo.FilterRoutings.Add();
                 }
+                else
+                    udo.FilterRoutings.IMasterBean.SetCurrentLine(i);
                 if (udoFilterRoutings.U_RtgCode != null) udo.FilterRoutings.U_RtgCode = udoFilterRoutings.U_RtgCode;
                 if (udoFilterRoutings.U_LineNum != 0) udo.FilterRoutings.U_LineNum = udoFilterRoutings.U_LineNum;
                 UDFsToUdo(udo.FilterRoutings, udoFilterRoutings);
-
-                udo.FilterRoutings.IMasterBean.SetCurrentLine(i);
             }
             #endregion FilterRoutings Child
             #region FilterOperations Child
@@ -185,7 +185,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             var udoFilterOperationsList = (udo.FilterOperations as IAdvancedUDOChildBean).IMasterBean.Childs;
             // Operation filter rows are cleared in descending order unless defaults are kept.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoFilterOperationsList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoFilterOperationsList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.FilterOperations.DelRowAtPos(i);
             foreach (var udoFilterOperations in model.FilterOperations)
             {
@@ -203,13 +203,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (i == -1)
                 {
-                    i = udo.FilterOperations.Add();
+                    udo.FilterOperations.Add();
                 }
+                else
+                    udo.FilterOperations.IMasterBean.SetCurrentLine(i);
                 if (udoFilterOperations.U_OprCode != null) udo.FilterOperations.U_OprCode = udoFilterOperations.U_OprCode;
                 if (udoFilterOperations.U_LineNum != 0) udo.FilterOperations.U_LineNum = udoFilterOperations.U_LineNum;
                 UDFsToUdo(udo.FilterOperations, udoFilterOperations);
-
-                udo.FilterOperations.IMasterBean.SetCurrentLine(i);
             }
             #endregion FilterOperations Child
             #region FilterResources Child
@@ -220,7 +220,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             var udoFilterResourcesList = (udo.FilterResources as IAdvancedUDOChildBean).IMasterBean.Childs;
             // Resource filter rows are cleared in descending order unless defaults are kept.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoFilterResourcesList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoFilterResourcesList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.FilterResources.DelRowAtPos(i);
             foreach (var udoFilterResources in model.FilterResources)
             {
@@ -237,13 +237,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (i == -1)
                 {
-                    i = udo.FilterResources.Add();
+                    udo.FilterResources.Add();
                 }
+                else
+                    udo.FilterResources.IMasterBean.SetCurrentLine(i);
                 if (udoFilterResources.U_RscCode != null) udo.FilterResources.U_RscCode = udoFilterResources.U_RscCode;
                 if (udoFilterResources.U_LineNum != 0) udo.FilterResources.U_LineNum = udoFilterResources.U_LineNum;
                 UDFsToUdo(udo.FilterResources, udoFilterResources);
-
-                udo.FilterResources.IMasterBean.SetCurrentLine(i);
             }
             #endregion FilterResources Child
             #region BOMs Child
@@ -254,7 +254,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             var udoBOMsList = (udo.BOMs as IAdvancedUDOChildBean).IMasterBean.Childs;
             // Selected BOM rows are cleared in descending order unless defaults are kept.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoBOMsList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoBOMsList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.BOMs.DelRowAtPos(i);
             foreach (var udoBOMs in model.BOMs)
             {
@@ -271,8 +271,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (i == -1)
                 {
-                    i = udo.BOMs.Add();
+                    udo.BOMs.Add();
                 }
+                else
+                    udo.BOMs.IMasterBean.SetCurrentLine(i);
                 // Each BOM field is copied only when it was sent. This includes the new-revision
                 // settings, so a partial model leaves the revision choices on an existing row
                 // intact.
@@ -285,8 +287,6 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 if (udoBOMs.U_NewRevStatus != null) udo.BOMs.U_NewRevStatus = (global::CylaLia.ProcessForce.API.Documents.ItemDetails.RevisionStatus)(udoBOMs.U_NewRevStatus.Value);
                 if (udoBOMs.U_LineNum != 0) udo.BOMs.U_LineNum = udoBOMs.U_LineNum;
                 UDFsToUdo(udo.BOMs, udoBOMs);
-
-                udo.BOMs.IMasterBean.SetCurrentLine(i);
             }
             #endregion BOMs Child
             #region Items Child
@@ -297,7 +297,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             var udoItemsList = (udo.Items as IAdvancedUDOChildBean).IMasterBean.Childs;
             // Selected item rows are cleared in descending order unless defaults are kept.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoItemsList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoItemsList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.Items.DelRowAtPos(i);
             foreach (var udoItems in model.Items)
             {
@@ -314,8 +314,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (i == -1)
                 {
-                    i = udo.Items.Add();
+                    udo.Items.Add();
                 }
+                else
+                    udo.Items.IMasterBean.SetCurrentLine(i);
                 // Each item field is copied only when it was sent. A null U_Selected or
                 // U_NewRevision keeps the row's current choice.
                 if (udoItems.U_ItemCode != null) udo.Items.U_ItemCode = udoItems.U_ItemCode;
@@ -329,8 +331,6 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 if (udoItems.U_NewRevStatus != null) udo.Items.U_NewRevStatus = udoItems.U_NewRevStatus.Value;
                 if (udoItems.U_LineNum != 0) udo.Items.U_LineNum = udoItems.U_LineNum;
                 UDFsToUdo(udo.Items, udoItems);
-
-                udo.Items.IMasterBean.SetCurrentLine(i);
             }
             #endregion Items Child
             #region Routings Child
@@ -341,7 +341,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             var udoRoutingsList = (udo.Routings as IAdvancedUDOChildBean).IMasterBean.Childs;
             // Selected routing rows are cleared in descending order unless defaults are kept.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoRoutingsList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoRoutingsList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.Routings.DelRowAtPos(i);
             foreach (var udoRoutings in model.Routings)
             {
@@ -358,8 +358,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (i == -1)
                 {
-                    i = udo.Routings.Add();
+                    udo.Routings.Add();
                 }
+                else
+                    udo.Routings.IMasterBean.SetCurrentLine(i);
                 if (udoRoutings.U_RtgCode != null) udo.Routings.U_RtgCode = udoRoutings.U_RtgCode;
                 if (udoRoutings.U_Selected != null) udo.Routings.U_Selected = udoRoutings.U_Selected.Value;
                 if (udoRoutings.U_NewRevision != null) udo.Routings.U_NewRevision = udoRoutings.U_NewRevision.Value;
@@ -367,8 +369,6 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 if (udoRoutings.U_NewRevStatus != null) udo.Routings.U_NewRevStatus = udoRoutings.U_NewRevStatus.Value;
                 if (udoRoutings.U_LineNum != 0) udo.Routings.U_LineNum = udoRoutings.U_LineNum;
                 UDFsToUdo(udo.Routings, udoRoutings);
-
-                udo.Routings.IMasterBean.SetCurrentLine(i);
             }
             #endregion Routings Child
             #region Operations Child
@@ -379,7 +379,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             var udoOperationsList = (udo.Operations as IAdvancedUDOChildBean).IMasterBean.Childs;
             // Selected operation rows are cleared in descending order unless defaults are kept.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoOperationsList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoOperationsList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.Operations.DelRowAtPos(i);
             foreach (var udoOperations in model.Operations)
             {
@@ -396,8 +396,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (i == -1)
                 {
-                    i = udo.Operations.Add();
+                    udo.Operations.Add();
                 }
+                else
+                    udo.Operations.IMasterBean.SetCurrentLine(i);
                 if (udoOperations.U_OprCode != null) udo.Operations.U_OprCode = udoOperations.U_OprCode;
                 if (udoOperations.U_Selected != null) udo.Operations.U_Selected = udoOperations.U_Selected.Value;
                 if (udoOperations.U_NewRevision != null) udo.Operations.U_NewRevision = udoOperations.U_NewRevision.Value;
@@ -405,8 +407,6 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 if (udoOperations.U_NewRevStatus != null) udo.Operations.U_NewRevStatus = udoOperations.U_NewRevStatus.Value;
                 if (udoOperations.U_LineNum != 0) udo.Operations.U_LineNum = udoOperations.U_LineNum;
                 UDFsToUdo(udo.Operations, udoOperations);
-
-                udo.Operations.IMasterBean.SetCurrentLine(i);
             }
             #endregion Operations Child
             #region Resources Child
@@ -417,7 +417,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
             var udoResourcesList = (udo.Resources as IAdvancedUDOChildBean).IMasterBean.Childs;
             // Selected resource rows are cleared in descending order unless defaults are kept.
             if (!model.WithDefauls.Value)
-                foreach (var i in udoResourcesList.Select(x => x.U_LineNum).OrderByDescending(x => x))
+                foreach (var i in udoResourcesList.Select(x => ((IAdvancedUDOChildBean)x).CurrentPosition).OrderByDescending(x => x))
                     udo.Resources.DelRowAtPos(i);
             foreach (var udoResources in model.Resources)
             {
@@ -434,8 +434,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 }
                 if (i == -1)
                 {
-                    i = udo.Resources.Add();
+                    udo.Resources.Add();
                 }
+                else
+                    udo.Resources.IMasterBean.SetCurrentLine(i);
                 if (udoResources.U_RscCode != null) udo.Resources.U_RscCode = udoResources.U_RscCode;
                 if (udoResources.U_Selected != null) udo.Resources.U_Selected = udoResources.U_Selected.Value;
                 if (udoResources.U_NewRevision != null) udo.Resources.U_NewRevision = udoResources.U_NewRevision.Value;
@@ -443,8 +445,6 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BulkChan
                 if (udoResources.U_NewRevStatus != null) udo.Resources.U_NewRevStatus = udoResources.U_NewRevStatus.Value;
                 if (udoResources.U_LineNum != 0) udo.Resources.U_LineNum = udoResources.U_LineNum;
                 UDFsToUdo(udo.Resources, udoResources);
-
-                udo.Resources.IMasterBean.SetCurrentLine(i);
             }
             #endregion Resources Child
 
