@@ -259,19 +259,75 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                     { udo.RoutingOperationResources.DelRowAtPos(add); }
                 }
 
-                // Resource rows themselves are not written here; only their property rows are. The
-                // keys are read from the document's current resource line, which stays the same
-                // for every item in this loop.
+                // Each resource row is written first; its property rows then read their keys from
+                // that resource line.
                 order.RoutingOperationResources.ForEach(routingOperationResources =>
                 {
+                    udo.RoutingOperationResources.SetCurrentLine(udo.RoutingOperationResources.Count - 1);
+
+                    if (udo.RoutingOperationResources.IsRowFilled())
+                    {
+                        udo.RoutingOperationResources.Add();
+                        udo.RoutingOperationResources.SetCurrentLine(udo.RoutingOperationResources.Count - 1);
+                    }
+
+                    udo.RoutingOperationResources["U_RtgCode"] = udo.RoutingOperations.U_RtgCode;
+                    udo.RoutingOperationResources["U_MorCode"] = routingOperationResources.U_MorCode;
+                    udo.RoutingOperationResources["U_RevCode"] = routingOperationResources.U_RevCode;
+                    udo.RoutingOperationResources["U_LineNum"] = routingOperationResources.U_LineNum;
+
+                    udo.RoutingOperationResources.U_RtgOprCode = udo.RoutingOperations.U_RtgOprCode;
+                    udo.RoutingOperationResources.U_OprCode = udo.RoutingOperations.U_OprCode;
+                    if (routingOperationResources.U_RscCode != null) { udo.RoutingOperationResources.U_RscCode = routingOperationResources.U_RscCode; }
+                    if (routingOperationResources.U_QueueTime.HasValue) { udo.RoutingOperationResources.U_QueueTime = (double)routingOperationResources.U_QueueTime.Value; }
+                    if (routingOperationResources.U_QTimeCost.HasValue) { udo.RoutingOperationResources.U_QTimeCost = (double)routingOperationResources.U_QTimeCost.Value; }
+                    if (routingOperationResources.U_QFixedCost.HasValue) { udo.RoutingOperationResources.U_QFixedCost = (double)routingOperationResources.U_QFixedCost.Value; }
+                    if (routingOperationResources.U_QVariableCost.HasValue) { udo.RoutingOperationResources.U_QVariableCost = (double)routingOperationResources.U_QVariableCost.Value; }
+                    if (routingOperationResources.U_SetupTime.HasValue) { udo.RoutingOperationResources.U_SetupTime = (double)routingOperationResources.U_SetupTime.Value; }
+                    if (routingOperationResources.U_STimeCost.HasValue) { udo.RoutingOperationResources.U_STimeCost = (double)routingOperationResources.U_STimeCost.Value; }
+                    if (routingOperationResources.U_SFixedCost.HasValue) { udo.RoutingOperationResources.U_SFixedCost = (double)routingOperationResources.U_SFixedCost.Value; }
+                    if (routingOperationResources.U_SVariableCost.HasValue) { udo.RoutingOperationResources.U_SVariableCost = (double)routingOperationResources.U_SVariableCost.Value; }
+                    if (routingOperationResources.U_RunTime.HasValue) { udo.RoutingOperationResources.U_RunTime = (double)routingOperationResources.U_RunTime.Value; }
+                    if (routingOperationResources.U_RTimeCost.HasValue) { udo.RoutingOperationResources.U_RTimeCost = (double)routingOperationResources.U_RTimeCost.Value; }
+                    if (routingOperationResources.U_RFixedCost.HasValue) { udo.RoutingOperationResources.U_RFixedCost = (double)routingOperationResources.U_RFixedCost.Value; }
+                    if (routingOperationResources.U_RVariableCost.HasValue) { udo.RoutingOperationResources.U_RVariableCost = (double)routingOperationResources.U_RVariableCost.Value; }
+                    if (routingOperationResources.U_StockTime.HasValue) { udo.RoutingOperationResources.U_StockTime = (double)routingOperationResources.U_StockTime.Value; }
+                    if (routingOperationResources.U_LTimeCost.HasValue) { udo.RoutingOperationResources.U_LTimeCost = (double)routingOperationResources.U_LTimeCost.Value; }
+                    if (routingOperationResources.U_LFixedCost.HasValue) { udo.RoutingOperationResources.U_LFixedCost = (double)routingOperationResources.U_LFixedCost.Value; }
+                    if (routingOperationResources.U_LVariableCost.HasValue) { udo.RoutingOperationResources.U_LVariableCost = (double)routingOperationResources.U_LVariableCost.Value; }
+                    if (routingOperationResources.U_MachineCode != null) { udo.RoutingOperationResources.U_MachineCode = routingOperationResources.U_MachineCode; }
+                    if (routingOperationResources.U_MachineLineNum.HasValue) { udo.RoutingOperationResources.U_MachineLineNum = routingOperationResources.U_MachineLineNum.Value; }
+                    if (routingOperationResources.U_RunRate.HasValue) { udo.RoutingOperationResources.U_RunRate = routingOperationResources.U_RunRate.Value; }
+                    if (routingOperationResources.U_StockRate.HasValue) { udo.RoutingOperationResources.U_StockRate = routingOperationResources.U_StockRate.Value; }
+                    if (routingOperationResources.U_SetupRate.HasValue) { udo.RoutingOperationResources.U_SetupRate = routingOperationResources.U_SetupRate.Value; }
+                    if (routingOperationResources.U_QueueRate.HasValue) { udo.RoutingOperationResources.U_QueueRate = routingOperationResources.U_QueueRate.Value; }
+                    if (routingOperationResources.U_Remarks != null) { udo.RoutingOperationResources.U_Remarks = routingOperationResources.U_Remarks; }
+                    if (routingOperationResources.U_HasCycles.HasValue) { udo.RoutingOperationResources.U_HasCycles = routingOperationResources.U_HasCycles.Value; }
+                    if (routingOperationResources.U_CycleCap.HasValue) { udo.RoutingOperationResources.U_CycleCap = (double)routingOperationResources.U_CycleCap.Value; }
+                    if (routingOperationResources.U_NrOfResources.HasValue) { udo.RoutingOperationResources.U_NrOfResources = routingOperationResources.U_NrOfResources.Value; }
+                    if (routingOperationResources.U_IssueType.HasValue) { udo.RoutingOperationResources.U_IssueType = routingOperationResources.U_IssueType.Value; }
+                    if (routingOperationResources.U_Project != null) { udo.RoutingOperationResources.U_Project = routingOperationResources.U_Project; }
+                    if (routingOperationResources.U_OcrCode != null) { udo.RoutingOperationResources.U_OcrCode = routingOperationResources.U_OcrCode; }
+                    if (routingOperationResources.U_OcrCode2 != null) { udo.RoutingOperationResources.U_OcrCode2 = routingOperationResources.U_OcrCode2; }
+                    if (routingOperationResources.U_OcrCode3 != null) { udo.RoutingOperationResources.U_OcrCode3 = routingOperationResources.U_OcrCode3; }
+                    if (routingOperationResources.U_OcrCode4 != null) { udo.RoutingOperationResources.U_OcrCode4 = routingOperationResources.U_OcrCode4; }
+                    if (routingOperationResources.U_OcrCode5 != null) { udo.RoutingOperationResources.U_OcrCode5 = routingOperationResources.U_OcrCode5; }
+                    if (routingOperationResources.U_Freeze.HasValue) { udo.RoutingOperationResources.U_Freeze = routingOperationResources.U_Freeze.Value; }
+                    if (routingOperationResources.U_ActRun.HasValue) { udo.RoutingOperationResources.U_ActRun = (double)routingOperationResources.U_ActRun.Value; }
+                    if (routingOperationResources.U_ActSetup.HasValue) { udo.RoutingOperationResources.U_ActSetup = (double)routingOperationResources.U_ActSetup.Value; }
+                    if (routingOperationResources.U_ActQueue.HasValue) { udo.RoutingOperationResources.U_ActQueue = (double)routingOperationResources.U_ActQueue.Value; }
+                    if (routingOperationResources.U_ActStock.HasValue) { udo.RoutingOperationResources.U_ActStock = (double)routingOperationResources.U_ActStock.Value; }
+                    if (routingOperationResources.U_ActCost.HasValue) { udo.RoutingOperationResources.U_ActCost = (double)routingOperationResources.U_ActCost.Value; }
+
+                    this.UDFsToUdo(udo.RoutingOperationResources, routingOperationResources, true);
+
                     #region RoutingOperationResourceProperties
 
                     if (routingOperationResources.RoutingOperationResourceProperties != null)
                     {
                         var routingOperationResourcePropertiesCollections = udo.RoutingOperationResourceProperties.IMasterBean.Childs;
-                        // Uses each resource's own WithDefauls flag. Because the current resource
-                        // line does not change, a later resource can clear the property rows added
-                        // for an earlier one.
+                        // Uses each resource's own WithDefauls flag. Only the property rows of the
+                        // resource line just written are cleared.
                         if (!routingOperationResources.WithDefauls.Value)
                         {
                             foreach (var add in
@@ -279,7 +335,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                                     .Where(childBean =>
                                         (childBean as IManufacturingOrderRoutingOperationResourceProperties).U_RtgCode == udo.RoutingOperationResources.U_RtgCode &&
                                         (childBean as IManufacturingOrderRoutingOperationResourceProperties).U_RtgOprCode == udo.RoutingOperationResources.U_RtgOprCode &&
-                                        (childBean as IManufacturingOrderRoutingOperationResourceProperties).U_OprCode == udo.RoutingOperationResources.U_OprCode
+                                        (childBean as IManufacturingOrderRoutingOperationResourceProperties).U_OprCode == udo.RoutingOperationResources.U_OprCode &&
+                                        (childBean as IManufacturingOrderRoutingOperationResourceProperties).U_RtOpRscCode == udo.RoutingOperationResources.U_RtgOprRscCode
                                     )
                                     .Select(childBean =>
                                         childBean.Position)
