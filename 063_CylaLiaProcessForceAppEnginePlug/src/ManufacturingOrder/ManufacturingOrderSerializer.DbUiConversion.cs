@@ -94,16 +94,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                                                 udoBean.RoutingOperationInputOutput
                                                     .U_IOOprCode
                                             select
-                                                ((CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrderRoutingOperationInputOutputProperties)child)
-                                                .LineId.GetValueOrDefault()
-                                            into lineId
-                                            orderby lineId descending
-                                            select lineId)
+                                                ((IAdvancedUDOChildBean)child).CurrentPosition
+                                            into position
+                                            orderby position descending
+                                            select position)
                         {
                             // Only rows whose four codes match the current input/output are
-                            // removed. Ids are removed highest first, so a removal never shifts a
-                            // row still waiting to be removed below it. Example: matches with
-                            // LineId 2, 5 and 7 are deleted in the order 7, 5, 2.
+                            // removed. Positions are removed highest first, so a removal never
+                            // shifts a row still waiting to be removed below it. Example: matches
+                            // at positions 2, 5 and 7 are deleted in the order 7, 5, 2.
                             udoBean.RoutingOperationInputOutputProperties.DelRowAtPos(add);
                         }
 
@@ -180,12 +179,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                                             .U_RtgOprCode == udoBean.RoutingOperations.U_RtgOprCode &&
                                             ((CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrderRoutingOperationProperties)child)
                                             .U_OprCode == udoBean.RoutingOperations.U_OprCode
-                                        select ((CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrderRoutingOperationProperties)child).LineId.GetValueOrDefault()
-                                        into lineId
-                                        orderby lineId descending
-                                        select lineId)
+                                        select ((IAdvancedUDOChildBean)child).CurrentPosition
+                                        into position
+                                        orderby position descending
+                                        select position)
                     {
-                        // Matching rows are removed highest id first, so lower rows keep their
+                        // Matching rows are removed highest position first, so lower rows keep their
                         // positions while the loop runs.
                         udoBean.RoutingOperationProperties.DelRowAtPos(add);
                     }
@@ -244,13 +243,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                                         .U_BaseLine == udoBean.RoutingOperations
                                                                     .U_LineNum
                                         select
-                                        ((CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrderRoutingOperationRelations)child)
-                                        .LineId.GetValueOrDefault()
-                                        into lineId
-                                        orderby lineId descending
-                                        select lineId)
+                                        ((IAdvancedUDOChildBean)child).CurrentPosition
+                                        into position
+                                        orderby position descending
+                                        select position)
                     {
-                        // Deletion runs highest id first, so the remaining matched positions stay
+                        // Deletion runs highest position first, so the remaining matched positions stay
                         // valid.
                         udoBean.RoutingOperationRelations.DelRowAtPos(add);
                     }
@@ -293,13 +291,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                                             .U_RtgOprCode == udoBean.RoutingOperations.U_RtgOprCode &&
                                             ((CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrderRoutingOperationResources)child)
                                             .U_OprCode == udoBean.RoutingOperations.U_OprCode
-                                        select ((CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrderRoutingOperationResources)child).LineId.GetValueOrDefault()
-                                        into lineId
-                                        orderby lineId descending
-                                        select lineId)
+                                        select ((IAdvancedUDOChildBean)child).CurrentPosition
+                                        into position
+                                        orderby position descending
+                                        select position)
                     {
                         // Resources that match the current operation's codes are removed highest
-                        // id first.
+                        // position first.
                         udoBean.RoutingOperationResources.DelRowAtPos(add);
                     }
 
@@ -426,13 +424,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
                                                     .U_OprCode == udoBean.RoutingOperationResources.U_OprCode &&
                                                     ((CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrderRoutingOperationResourceProperties)child)
                                                     .U_RtOpRscCode == udoBean.RoutingOperationResources.U_RtgOprRscCode
-                                                select ((CylaLia.ProcessForce.API.Documents.ManufacturingOrder.IManufacturingOrderRoutingOperationResourceProperties)child).LineId.GetValueOrDefault()
-                                                into lineId
-                                                orderby lineId descending
-                                                select lineId)
+                                                select ((IAdvancedUDOChildBean)child).CurrentPosition
+                                                into position
+                                                orderby position descending
+                                                select position)
                             {
                                 // Rows matching the current resource's codes are removed highest
-                                // id first, so pending positions do not shift.
+                                // position first, so pending positions do not shift.
                                 udoBean.RoutingOperationResourceProperties.DelRowAtPos(add);
                             }
 
