@@ -291,10 +291,12 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
 
                 CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.PickOrder.PickOrder poc = null;
 
-                // A pick order is created only in Add state. In Update state the built document is
-                // not submitted here.
+                // A pick order is created in Add state. In Update state the stored pick order with
+                // the new lines appended is sent as an update.
                 if (StateManager.DocumentState == DocumentStateManager.State.Add)
                     poc = BaseModel.AppEngineClient.Commands.CreatePickOrder(po).Result;
+                else if (StateManager.DocumentState == DocumentStateManager.State.Update)
+                    BaseModel.AppEngineClient.Commands.UpdatePickOrder(PickEntry, po).Wait();
 
                 // The tile is told about the new document only when creation returned a result.
                 if (poc != null && BaseTile != null && StateManager.DocumentState == DocumentStateManager.State.Add)
