@@ -353,8 +353,9 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
                     }
                 }
                 ProcessForce.AppEngine.Plugin.Models.Models.PickReceipt.PickReceipt _pickReceipt = null;
-                // Only a new document is created here. In Update state nothing is sent and
-                // _pickReceipt stays null, so neither printing nor the tile notice below happens.
+                // A new document is created in Add state. In Update state the stored receipt with
+                // the new lines appended is sent as an update and _pickReceipt stays null, so
+                // neither printing nor the tile notice below happens.
                 if (StateManager.DocumentState == DocumentStateManager.State.Add)
                 {
                     _pickReceipt = BaseModel.AppEngineClient.Commands.CreatePickReceipt(pickReceipt).Result;
@@ -390,6 +391,10 @@ namespace CylaLia.PDC.Data.Model.PickAndPack
                         });
 #pragma warning restore 4014
                     }
+                }
+                else if (StateManager.DocumentState == DocumentStateManager.State.Update)
+                {
+                    BaseModel.AppEngineClient.Commands.UpdatePickReceipt(PickEntry, pickReceipt).Wait();
                 }
 
                 // The tile is told about the new document only after it was created, and only when
