@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
+using CylaLia.Core.DI.Database.Mock;
+using CylaLia.Core.Testing;
 using Xunit;
 
 namespace CylaLia.Core.Tests
@@ -54,6 +56,40 @@ namespace CylaLia.Core.Tests
 
                 // The simple query form builds its own SQL, quoting the value it is given.
                 Assert.Equal("B", QueryManager.ExecuteSimpleQuery<string>(db.Token, "@CT_TST_ITEMS", "Code", "Name", "O'Brien's salt"));
+            }
+        }
+
+        [Fact]
+        public void RowsCollectedFromAQueryAreAllReadBackFromTheMockRecordset()
+        {
+            using (var db = new TestCompany())
+            {
+                db.Sql("CREATE TABLE \"@CT_TST_ITEMS\" (\"Code\" varchar(20), \"Name\" varchar(100))");
+                db.Sql("INSERT INTO \"@CT_TST_ITEMS\" VALUES ('A', 'Flour'), ('B', 'Salt')");
+                const string query = "SELECT \"Name\" FROM \"@CT_TST_ITEMS\" ORDER BY \"Code\"";
+                try
+                {
+                    UnitTestingConstaints.SetMode(UnitTestingConstaints.DataCollectionMode.Collecting, db.Token);
+                    new QueryManager { CommandText = query }.Execute(db.Token).Dispose();
+                    UnitTestingConstaints.SetMode(UnitTestingConstaints.DataCollectionMode.Enabled, db.Token);
+
+                    var names = new List<string>();
+                    using (CTRecordset rs = new QueryManager { CommandText = query }.Execute(db.Token))
+                    {
+                        Assert.IsType<MockRecordset>(rs);
+                        while (!rs.EoF)
+                        {
+                            names.Add(rs.Fields.Item("Name").Value);
+                            rs.MoveNext();
+                        }
+                    }
+                    Assert.Equal(new[] { "Flour", "Salt" }, names);
+                }
+                finally
+                {
+                    UnitTestingConstaints.SetMode(UnitTestingConstaints.DataCollectionMode.Disabled, db.Token);
+                    UnitTestingConstaints.Clear(db.Token);
+                }
             }
         }
 

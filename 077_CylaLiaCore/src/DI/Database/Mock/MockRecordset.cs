@@ -54,9 +54,9 @@ namespace CylaLia.Core.DI.Database.Mock
         {
             get
             {
-                // EoF is already true on the last row, not past it. An empty set is both BoF and
-                // EoF.
-                return CurrentPos + 1 == RecordCount || RecordCount == 0;
+                // EoF turns true once the cursor has moved past the last row, as the SAP
+                // recordset does. An empty set is both BoF and EoF.
+                return CurrentPos >= RecordCount;
             }
         }
         public override void CleanMemory()
@@ -135,8 +135,8 @@ namespace CylaLia.Core.DI.Database.Mock
                         row.Add(new XElement(colDef.ColName, _QueryData.Values[i][colDef.Position]));
                 }
                 rows.Add(row);
-                // The cursor moves with the loop but only up to the last row, so it ends at
-                // RecordCount - 1. Rows are still read by index i, not by the cursor.
+                // The cursor moves with the loop and ends past the last row, at RecordCount.
+                // Rows are still read by index i, not by the cursor.
                 MoveNext();
             }
             // The last group has no following key change to close it, so it is attached here.
@@ -290,8 +290,9 @@ namespace CylaLia.Core.DI.Database.Mock
 
         public override void MoveNext()
         {
-            // MoveNext never goes past the last row, so repeated calls are harmless.
-            if (CurrentPos < (RecordCount - 1)) CurrentPos++;
+            // MoveNext goes one step past the last row, where EoF is true, and no further, so
+            // repeated calls are harmless.
+            if (CurrentPos < RecordCount) CurrentPos++;
         }
 
         public override void MovePrevious()
