@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using CylaLia.Core.Connection;
 using CylaLia.Core.DI.Database;
 using CylaLia.Core.DI.Database.Mock;
+using CylaLia.Core.DI.Tools;
 using CylaLia.Core.Testing;
 using Xunit;
 
@@ -90,6 +91,17 @@ namespace CylaLia.Core.Tests
                     UnitTestingConstaints.SetMode(UnitTestingConstaints.DataCollectionMode.Disabled, db.Token);
                     UnitTestingConstaints.Clear(db.Token);
                 }
+            }
+        }
+
+        [Fact]
+        public void ObjectTypeOfAUserTableIsTheCodeOfItsObject()
+        {
+            using (var db = new TestCompany())
+            {
+                db.Sql("INSERT INTO \"OUDO\" (\"Code\", \"Name\", \"TableName\") VALUES ('CT_TST_OBJ', 'Test object', 'CT_TST_TABLE')");
+
+                Assert.Equal("CT_TST_OBJ", UDOTools.GetObjectTypeByTableName(db.Token, "CT_TST_TABLE"));
             }
         }
 

@@ -15,8 +15,8 @@ namespace CylaLia.Core.DI.Tools
         }
         public static String GetObjectTypeByTableName(string token, string tableName)
         {
-            // Despite the method name, this returns the OUDO Name column, not Code.
-            return CylaLia.Core.DI.Database.QueryManager.ExecuteSimpleQuery<string>(token, "OUDO", "Name", "TableName", tableName);
+            // The object type is the OUDO Code column, the key GetTableNameByObjectType reads by.
+            return CylaLia.Core.DI.Database.QueryManager.ExecuteSimpleQuery<string>(token, "OUDO", "Code", "TableName", tableName);
         }
     }
 }
