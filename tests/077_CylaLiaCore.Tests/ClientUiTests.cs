@@ -87,6 +87,20 @@ namespace CylaLia.Core.Tests
         }
 
         [Fact]
+        public void ProgressBarEventCancelledOnceByItsBeforeHandlerIsStoppedAndTheNextOneIsNot()
+        {
+            var handler = new TestProgressBar(client.Application) { Cancel = true };
+            var pbEvent = new ProgressBarEvent { EventType = BoProgressBarEventTypes.pbet_ProgressBarCreated, BeforeAction = true };
+
+            handler.EventHandler(ref pbEvent, out bool first);
+            handler.Cancel = false;
+            handler.EventHandler(ref pbEvent, out bool second);
+
+            Assert.False(first);
+            Assert.True(second);
+        }
+
+        [Fact]
         public void TwelveHourTimeWithASpaceBeforeThePmMarkerStaysInTheAfternoon()
         {
             client.Database.Sql("UPDATE \"OADM\" SET \"TimeFormat\" = '1'");
@@ -144,6 +158,32 @@ namespace CylaLia.Core.Tests
         {
             Pressed.Add(FormUID + ":" + itemEvent.ItemUID);
         }
+    }
+
+    /// <summary>The add-on's progress bar handler: cancels a created progress bar while asked to.</summary>
+    public class TestProgressBar : ApplicationProgressBarEvent
+    {
+        public bool Cancel;
+
+        public TestProgressBar(Application application) : base(application)
+        {
+        }
+
+        public override void OnProgressBarCreatedBefore(ref ProgressBarEvent progressBarEvent, bool BubbleEvent)
+        {
+            if (Cancel)
+                SetBubbleEvent(false);
+        }
+
+        public override void OnProgressBarReleasedBefore(ref ProgressBarEvent progressBarEvent, bool BubbleEvent) { }
+
+        public override void OnProgressBarStoppedBefore(ref ProgressBarEvent progressBarEvent, bool BubbleEvent) { }
+
+        public override void OnProgressBarCreatedAfter(ref ProgressBarEvent progressBarEvent, bool BubbleEvent) { }
+
+        public override void OnProgressBarReleasedAfter(ref ProgressBarEvent progressBarEvent, bool BubbleEvent) { }
+
+        public override void OnProgressBarStoppedAfter(ref ProgressBarEvent progressBarEvent, bool BubbleEvent) { }
     }
 
     /// <summary>The add-on's right-click handler of the test form: cancels the click while asked to.</summary>

@@ -10,6 +10,11 @@ namespace CylaLia.Core.UI.Events
     public abstract class ApplicationProgressBarEvent : IApplicationProgressBarEvent
     {
         SAPbouiCOM.Application application;
+        /// <summary>
+        /// Reset to true for each event; a before-handler sets it false through SetBubbleEvent to
+        /// cancel the event.
+        /// </summary>
+        private bool bubbleEvent = true;
         public abstract void OnProgressBarCreatedBefore(ref ProgressBarEvent progressBarEvent, bool BubbleEvent);
 
         public abstract void OnProgressBarReleasedBefore(ref ProgressBarEvent progressBarEvent, bool BubbleEvent);
@@ -30,14 +35,20 @@ namespace CylaLia.Core.UI.Events
             this.application = application;
         }
 
+        public void SetBubbleEvent(bool value)
+        {
+            bubbleEvent = value;
+        }
+
         public void EventHandler(ref ProgressBarEvent progressBarEvent, out bool BubbleEvent)
         {
             try
             {
                 // BubbleEvent is an out parameter, so it must be assigned before the method
-                // returns. It is set to true before dispatch, so it stays true for unlisted event
-                // types and after every handler.
+                // returns. It is set to true before dispatch and takes afterwards what a handler
+                // gave SetBubbleEvent, so it stays true for unlisted event types.
                 BubbleEvent = true;
+                bubbleEvent = true;
                 // Event types other than created, released and stopped call no handler.
                 switch (progressBarEvent.EventType)
                 {
@@ -53,6 +64,7 @@ namespace CylaLia.Core.UI.Events
                         OnProgressBarStopped(ref progressBarEvent, BubbleEvent);
                         break;
                 }
+                BubbleEvent = bubbleEvent;
             }
             catch (Exception)
             {
