@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization;
 using CylaLia.Core.UI.Attributes;
 using CylaLia.Core.UI.Disposable.Base;
@@ -7,6 +9,7 @@ using CylaLia.Core.UI.Disposable.Form;
 using CylaLia.Core.UI.Events;
 using CylaLia.Core.UI.Events.Registers;
 using CylaLia.Core.UI.Forms;
+using CylaLia.Core.UI.Menu;
 using CylaLia.Core.UI.PipeEvents;
 using CylaLia.Core.UI.Tools;
 using SAPbouiCOM;
@@ -98,6 +101,35 @@ namespace CylaLia.Core.Tests
 
             Assert.False(first);
             Assert.True(second);
+        }
+
+        [Fact]
+        public void TranslatedMenuWithoutTheInitialDataCreatorEntryIsLoaded()
+        {
+            var localData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            // The menu and icon code create these folders (with MONO_IOMAP the backslash makes CylaLia/ProcessForce).
+            var createdFolders = new[] { Path.Combine(localData, "ProcessForce"), Path.Combine(localData, "CylaLia"), Path.Combine(localData, @"CylaLia\ProcessForce") }.Where(f => !Directory.Exists(f)).ToList();
+            var menuFile = Path.GetTempFileName();
+            File.WriteAllText(menuFile, "<Application><Menus><action type=\"add\">"
+                + "<Menu Checked=\"0\" Enabled=\"1\" FatherUID=\"43520\" Position=\"1\" String=\"Test\" Type=\"2\" UniqueID=\"CT_TST_MENU\"/>"
+                + "<Menu Checked=\"0\" Enabled=\"1\" FatherUID=\"43524\" Position=\"1\" String=\"Licence\" Type=\"1\" UniqueID=\"CT_PF_67\"/>"
+                + "</action></Menus></Application>");
+            var translations = CoreConfiguration.Translations.TranslationPathInvoker;
+            CoreConfiguration.Translations.TranslationPathInvoker = type => new MemoryStream(System.Text.Encoding.UTF8.GetBytes(
+                "<translations><from uid=\"CT_TST_MENU\" file=\"" + menuFile + "\"/></translations>"));
+            try
+            {
+                Assert.Null(Record.Exception(() => new MenuManager(menuFile, client.Application, "CT_TST_MENU")));
+            }
+            finally
+            {
+                CoreConfiguration.Translations.TranslationPathInvoker = translations;
+                // The icon files are not here; the error this leaves is dropped.
+                CylaLia.Core.Exceptions.ExceptionHandler.GetErrors(true);
+                File.Delete(menuFile);
+                foreach (var folder in createdFolders.Where(Directory.Exists))
+                    Directory.Delete(folder, true);
+            }
         }
 
         [Fact]

@@ -187,8 +187,9 @@ namespace CylaLia.Core.UI.Menu
             }
             catch (NullReferenceException)
             {
+                // A definition without CT_PF_15 has nothing to take out, so it is loaded as it is.
                 XmlNode nodeToRemove = doc.SelectSingleNode("/Application/Menus/action[@type='add']/Menu[@UniqueID='CT_PF_15']");
-                nodeToRemove.ParentNode.RemoveChild(nodeToRemove);
+                nodeToRemove?.ParentNode.RemoveChild(nodeToRemove);
             }
             catch (Exception)
             {
