@@ -176,6 +176,37 @@ namespace CylaLia.SAP.Tests
             Assert.Equal("CC1", native.Item(0).CostCenterTypeCode);
         }
 
+        [Fact]
+        public void FactoryOnAnExistingConnectionKeepsTheConnectionProperties()
+        {
+            // An add-on hands over the DI company it already holds (the DI API's class is CompanyClass).
+            var single = CylaLia.BaseLayer.CylaLiaBaseLayer.Loader.GetConnectionFactory();
+            single.CreateBasedOnExistingConnection(new CompanyClass());
+            Assert.Equal("first", SetThenGetProperty(single, "AddOn", "first"));
+
+            var withToken = CylaLia.BaseLayer.CylaLiaBaseLayer.Loader.GetConnectionFactory();
+            withToken.CreateBasedOnExistingConnection(new CompanyClass(), new DbConnection.Credentials(), "adopted");
+            Assert.Equal("second", SetThenGetProperty(withToken, "AddOn", "second"));
+        }
+
+        // The factory's property accessors are public members of its class, outside IDIConnection.
+        private static string SetThenGetProperty(CylaLia.BaseLayer.Connection.IDIConnection factory, string name, string value)
+        {
+            try
+            {
+                factory.GetType().GetMethod("SetProperty").Invoke(factory, new object[] { name, value });
+                return (string)factory.GetType().GetMethod("GetProperty").Invoke(factory, new object[] { name });
+            }
+            catch (System.Reflection.TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        private class CompanyClass : SAPbobsCOM.Company
+        {
+        }
+
         // A DI params collection and its entry, found by their class names as the DI API's objects are.
         private class CostCenterTypesParams : SAPbobsCOM.CostCenterTypesParams
         {

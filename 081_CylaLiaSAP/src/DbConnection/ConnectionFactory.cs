@@ -27,8 +27,8 @@ namespace CylaLia.SAP.DbConnection
         public string ConnectionType { get => _connectionType; set => _connectionType = value; }
 
         /// <summary>
-        /// Must run before GetProperty or SetProperty, since only this creates the property
-        /// dictionary; a factory built through CreateBasedOnExistingConnection alone has none.
+        /// Creates the company and a new, empty property dictionary, as
+        /// CreateBasedOnExistingConnection does for an adopted company.
         /// </summary>
         public void InitializeCompany()
         {
@@ -128,6 +128,7 @@ namespace CylaLia.SAP.DbConnection
                     // Unlike the three-argument overload, this keeps the factory's current token
                     // and credentials.
                     company.Token = Token;
+                    connProperties = new Dictionary<string, string>();
                 }
                 else
                 {
@@ -157,6 +158,7 @@ namespace CylaLia.SAP.DbConnection
                     // shows the previous token.
                     Token = _Token;
                     company.Token = Token;
+                    connProperties = new Dictionary<string, string>();
                 }
                 else
                 {
