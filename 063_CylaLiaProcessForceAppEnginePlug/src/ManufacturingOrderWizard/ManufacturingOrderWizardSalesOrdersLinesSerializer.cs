@@ -47,34 +47,32 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 		{
 			var parent = ((udoChild as IAdvancedUDOChildBean).Parent as IManufacturingOrderWizard);
 			
-			// Update treats a missing nullable value as a reset: numbers go to 0 and dates to
-			// default(DateTime), so a model that omits a field clears it. String fields keep the
-			// opposite rule and are left unchanged when null.
-			if (model.U_BaseEntry.HasValue) {udoChild.U_BaseEntry = model.U_BaseEntry.Value ; } else udoChild.U_BaseEntry = 0;
+			// A missing value, nullable or string, leaves the stored field unchanged, so a model
+			// that sets only some fields changes only those.
+			if (model.U_BaseEntry.HasValue) {udoChild.U_BaseEntry = model.U_BaseEntry.Value ; }
 			
-			if (model.U_BaseLineNum.HasValue) {udoChild.U_BaseLineNum = model.U_BaseLineNum.Value ; } else udoChild.U_BaseLineNum = 0;
+			if (model.U_BaseLineNum.HasValue) {udoChild.U_BaseLineNum = model.U_BaseLineNum.Value ; }
 			
 			if (model.U_BaseType != null) udoChild.U_BaseType = model.U_BaseType;
-			if (model.U_BaseDocNum.HasValue) {udoChild.U_BaseDocNum = model.U_BaseDocNum.Value ; } else udoChild.U_BaseDocNum = 0;
+			if (model.U_BaseDocNum.HasValue) {udoChild.U_BaseDocNum = model.U_BaseDocNum.Value ; }
 			if (model.U_ItemCode != null) udoChild.U_ItemCode = model.U_ItemCode;
 			if (model.U_Revision != null) udoChild.U_Revision = model.U_Revision;
 			// Quantities are cast to double for the record; a model value of 12.5 is stored as
 			// 12.5, but decimal precision beyond what double holds is lost.
-			if (model.U_InvntQty.HasValue) {udoChild.U_InvntQty = (double)model.U_InvntQty.Value ; } else udoChild.U_InvntQty = 0;
+			if (model.U_InvntQty.HasValue) {udoChild.U_InvntQty = (double)model.U_InvntQty.Value ; }
 			
-			if (model.U_OpenInvntQty.HasValue) {udoChild.U_OpenInvntQty = (double)model.U_OpenInvntQty.Value ; } else udoChild.U_OpenInvntQty = 0;
+			if (model.U_OpenInvntQty.HasValue) {udoChild.U_OpenInvntQty = (double)model.U_OpenInvntQty.Value ; }
 			
-			if (model.U_SelectedQty.HasValue) {udoChild.U_SelectedQty = (double)model.U_SelectedQty.Value ; } else udoChild.U_SelectedQty = 0;
+			if (model.U_SelectedQty.HasValue) {udoChild.U_SelectedQty = (double)model.U_SelectedQty.Value ; }
 			
 			if (model.U_WhsCode != null) udoChild.U_WhsCode = model.U_WhsCode;
 			if (model.U_CardCode != null) udoChild.U_CardCode = model.U_CardCode;
-			// A missing ship date is stored as default(DateTime), 0001-01-01, not left empty.
-			if (model.U_ShipDate.HasValue) {udoChild.U_ShipDate = model.U_ShipDate.Value ; } else udoChild.U_ShipDate = default(DateTime);
+			if (model.U_ShipDate.HasValue) {udoChild.U_ShipDate = model.U_ShipDate.Value ; }
 			
 			if (model.U_Project != null) udoChild.U_Project = model.U_Project;
-			if (model.U_Status.HasValue) {udoChild.U_Status = (global::CylaLia.ProcessForce.API.Enumerators.MORWizardSourceLineStatus)(model.U_Status.Value) ; } else udoChild.U_Status = 0;
+			if (model.U_Status.HasValue) {udoChild.U_Status = (global::CylaLia.ProcessForce.API.Enumerators.MORWizardSourceLineStatus)(model.U_Status.Value) ; }
 			
-			if (model.U_DelTime.HasValue) {udoChild.U_DelTime = model.U_DelTime.Value ; } else udoChild.U_DelTime = default(DateTime);
+			if (model.U_DelTime.HasValue) {udoChild.U_DelTime = model.U_DelTime.Value ; }
 			
 
 			UDFsToUdo(udoChild,model,patch: true);			
@@ -83,8 +81,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Manufact
 		}
 		
         /// <summary>
-        /// Unlike Update, FillNew skips every missing value, so a new line keeps whatever defaults
-        /// the record already had instead of zeros.
+        /// Like Update, FillNew skips every missing value, so a new line keeps whatever defaults
+        /// the record already had.
         /// </summary>
         public override IManufacturingOrderWizardSalesOrdersLines FillNew(IManufacturingOrderWizardSalesOrdersLines udoChild, ManufacturingOrderWizardSalesOrdersLines model)
         {
