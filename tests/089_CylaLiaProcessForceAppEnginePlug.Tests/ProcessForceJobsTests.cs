@@ -376,6 +376,22 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
         }
 
         /// <summary>
+        /// J10 NCMR: a reason line of an NCMR replaced over OData (PUT) without its reason code keeps the stored one, as
+        /// its number does.
+        /// </summary>
+        [Fact]
+        public void NcmrReasonPutWithoutItsCodeKeepsIt()
+        {
+            Install("Documents.QualityControl.NcmrTransaction.NcmrTransaction");
+            host.Execute("INSERT INTO \"@CT_PF_ONTR\" (\"DocEntry\", \"DocNum\", \"U_NcmrNo\", \"U_NcmrCrtCode\", \"U_Status\", \"U_Created\") VALUES (1, 1, 1, 'QA', 'CR', '2026-03-02')");
+            host.Execute("INSERT INTO \"@CT_PF_NTR2\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_NcmrNo\", \"U_NcmrRsnCode\") VALUES (1, 1, 1, 1, 'DENTED')");
+
+            var replaced = Ok(host.Send(HttpMethod.Put, "processforce/odata/NcmrTransaction(1)/Reasons(1)", new { U_NcmrNo = 1 }));
+            Assert.Equal("DENTED", (string)replaced["U_NcmrRsnCode"]);
+            Assert.Equal("DENTED", host.Scalar("SELECT \"U_NcmrRsnCode\" FROM \"@CT_PF_NTR2\" WHERE \"DocEntry\" = 1 AND \"U_LineNum\" = 1"));
+        }
+
+        /// <summary>
         /// J10 complaints: a complaint with a reason over the API, numbered after the last one (088's GetNextComplaintNo); a started complaint
         /// without its start date is refused.
         /// </summary>

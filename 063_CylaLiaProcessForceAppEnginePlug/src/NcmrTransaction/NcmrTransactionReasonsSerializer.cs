@@ -26,8 +26,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.NcmrTran
         }
 
         /// <summary>
-        /// U_NcmrNo follows the skip-if-null rule, but U_NcmrRsnCode is always assigned, so a null
-        /// reason code in the model is written through and replaces the stored code.
+        /// U_NcmrNo and U_NcmrRsnCode follow the skip-if-null rule, so a model without a reason
+        /// code keeps the stored code.
         /// </summary>
         public override INcmrTransactionReasons Update(INcmrTransactionReasons udoChild, NcmrTransactionReasons model)
         {
@@ -38,15 +38,18 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.NcmrTran
                 {
                     udoChild.U_NcmrNo = model.U_NcmrNo.Value;
                 }
-                udoChild.U_NcmrRsnCode = model.U_NcmrRsnCode;
+                if (model.U_NcmrRsnCode != null)
+                {
+                    udoChild.U_NcmrRsnCode = model.U_NcmrRsnCode;
+                }
             UDFsToUdo(udoChild, model);
 
             return udoChild;
         }
 
         /// <summary>
-        /// Same field rules as Update: reason code always written, number only when present,
-        /// LogInst and U_LineNum untouched.
+        /// Reason code always written, number only when present, LogInst and U_LineNum
+        /// untouched.
         /// </summary>
         public override INcmrTransactionReasons FillNew(INcmrTransactionReasons udoChild, NcmrTransactionReasons model)
         {

@@ -261,9 +261,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.NcmrTran
                 }
 
                 if (reasons.U_NcmrNo != null) target.U_NcmrNo = (int)reasons.U_NcmrNo;
-                // This field is assigned even when the incoming value is null, unlike the other
-                // line fields.
-                target.U_NcmrRsnCode = reasons.U_NcmrRsnCode;
+                if (reasons.U_NcmrRsnCode != null) target.U_NcmrRsnCode = reasons.U_NcmrRsnCode;
 
                 UDFsToUdo(target, reasons, true);
             });
