@@ -376,6 +376,26 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
         }
 
         /// <summary>
+        /// J11 plant maintenance and J3 resources: a resource group and a team replaced over OData (PUT) without their
+        /// codes keep the stored ones, as every other field the model leaves out.
+        /// </summary>
+        [Fact]
+        public void ResourceGroupAndTeamPutWithoutTheirCodesKeepThem()
+        {
+            Install("Documents.ResourceGroup.ResourceGroup");
+            Install("Documents.Team.Team");
+            var group = (string)Ok(host.Send(HttpMethod.Post, "processforce/api/ResourceGroup", new { WithDefauls = false, U_RscGrpCode = "HEAT", U_RscGrpName = "Heating" }))["Code"];
+            var team = (string)Ok(host.Send(HttpMethod.Post, "processforce/api/Team", new { WithDefauls = false, U_TeamCode = "T2", U_TeamName = "Fitters", U_TeamChargehandId = 3 }))["Code"];
+
+            Assert.Equal("HEAT", (string)Ok(host.Send(HttpMethod.Put, "processforce/odata/ResourceGroup('" + group + "')", new { U_RscGrpName = "Ovens" }))["U_RscGrpCode"]);
+            Assert.Equal("Ovens", host.Scalar("SELECT \"U_RscGrpName\" FROM \"@CT_PF_ORGR\" WHERE \"Code\" = @p0", group));
+            Assert.Equal("HEAT", host.Scalar("SELECT \"U_RscGrpCode\" FROM \"@CT_PF_ORGR\" WHERE \"Code\" = @p0", group));
+            Ok(host.Send(HttpMethod.Put, "processforce/odata/Team('" + team + "')", new { U_TeamName = "Welders" }));
+            Assert.Equal("Welders", host.Scalar("SELECT \"U_TeamName\" FROM \"@CT_PF_OTEM\" WHERE \"Code\" = @p0", team));
+            Assert.Equal("T2", host.Scalar("SELECT \"U_TeamCode\" FROM \"@CT_PF_OTEM\" WHERE \"Code\" = @p0", team));
+        }
+
+        /// <summary>
         /// J10 NCMR: a reason line of an NCMR replaced over OData (PUT) without its reason code keeps the stored one, as
         /// its number does.
         /// </summary>

@@ -28,12 +28,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
         }
 
         /// <summary>
-        /// The group code is always overwritten, even with null, whereas the name changes only when
-        /// the model supplies one.
+        /// The group code and the name change only when the model supplies them.
         /// </summary>
         public override IResourceGroup Update(IResourceGroup udo, Models.Models.ResourceGroup.ResourceGroup model)
         {
-            udo.U_RscGrpCode = model.U_RscGrpCode;
+            if (model.U_RscGrpCode != null) { udo.U_RscGrpCode = model.U_RscGrpCode; }
             if (model.U_RscGrpName != null) { udo.U_RscGrpName = model.U_RscGrpName; }
             UDFsToUdo(udo, model);
            

@@ -50,7 +50,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Team{
         public override CylaLia.ProcessForce.API.Documents.Team.ITeam Update(CylaLia.ProcessForce.API.Documents.Team.ITeam udo,
             CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Team.Team model)
         {
-            udo.U_TeamCode = model.U_TeamCode;
+            if (model.U_TeamCode != null)
+            {
+                udo.U_TeamCode = model.U_TeamCode;
+            }
             if (model.U_TeamName != null)
             {
                 udo.U_TeamName = model.U_TeamName;
