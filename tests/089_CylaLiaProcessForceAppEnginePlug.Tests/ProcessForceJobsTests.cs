@@ -395,6 +395,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Assert.Equal("T2", host.Scalar("SELECT \"U_TeamCode\" FROM \"@CT_PF_OTEM\" WHERE \"Code\" = @p0", team));
         }
 
+        /// <summary>J11 plant maintenance: a team whose request leaves WithDefauls out is added (the flag counts as false).</summary>
+        [Fact]
+        public void TeamWithoutWithDefaulsIsAdded()
+        {
+            Install("Documents.Team.Team");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/api/Team", new { U_TeamCode = "T3", U_TeamName = "Painters", U_TeamChargehandId = 3, Members = new[] { new { U_TeamCode = "T3", U_EmpId = 9 } } }));
+            Assert.Equal(9, (int)Ok(host.Send(HttpMethod.Get, "processforce/api/Team/" + (string)added["Code"]))["Members"].Single()["U_EmpId"]);
+        }
+
         /// <summary>
         /// J10 NCMR: a reason line of an NCMR replaced over OData (PUT) without its reason code keeps the stored one, as
         /// its number does.

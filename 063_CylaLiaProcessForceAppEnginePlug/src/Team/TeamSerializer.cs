@@ -175,9 +175,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Team{
                 model.Members = new List<CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Team.TeamMembers>();
             }
             var membersMasterBean = (udo.Members as global::CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs;
-            // WithDefauls is read with .Value, so a null flag throws InvalidOperationException;
-            // false clears all existing lines first, true keeps them and appends after.
-            if (!model.WithDefauls.Value)
+            // A missing WithDefauls counts as false: false clears all existing lines first, true
+            // keeps them and appends after.
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 // Deleting in descending position order keeps the positions still to be deleted
                 // valid after each removal.
