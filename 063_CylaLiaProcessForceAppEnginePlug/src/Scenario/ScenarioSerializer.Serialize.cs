@@ -13,7 +13,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Scenario
         /// </summary>
         protected override IScenario Create()
         {
-            return this.Company.GetBusinessObject<IScenario>(BoObjectTypes.oUserObjectsMD);
+            return this.Company.GetBusinessObject<IScenario>(ObjectTypes.Scenario);
         }
         /// <summary>
         /// Writes the model onto the object. Child rows are appended, or fill an empty last row,
