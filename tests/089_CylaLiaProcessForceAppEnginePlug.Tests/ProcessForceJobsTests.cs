@@ -395,13 +395,19 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Assert.Equal("T2", host.Scalar("SELECT \"U_TeamCode\" FROM \"@CT_PF_OTEM\" WHERE \"Code\" = @p0", team));
         }
 
-        /// <summary>J11 plant maintenance: a team whose request leaves WithDefauls out is added (the flag counts as false).</summary>
+        /// <summary>
+        /// J11 plant maintenance and J7 item master: a team and an item property whose requests leave WithDefauls out
+        /// are added (the flag counts as false).
+        /// </summary>
         [Fact]
-        public void TeamWithoutWithDefaulsIsAdded()
+        public void TeamAndItemPropertyWithoutWithDefaulsAreAdded()
         {
             Install("Documents.Team.Team");
             var added = Ok(host.Send(HttpMethod.Post, "processforce/api/Team", new { U_TeamCode = "T3", U_TeamName = "Painters", U_TeamChargehandId = 3, Members = new[] { new { U_TeamCode = "T3", U_EmpId = 9 } } }));
             Assert.Equal(9, (int)Ok(host.Send(HttpMethod.Get, "processforce/api/Team/" + (string)added["Code"]))["Members"].Single()["U_EmpId"]);
+            Install("Documents.ItemProperty.ItemProperty");
+            added = Ok(host.Send(HttpMethod.Post, "processforce/api/ItemProperty", new { U_PrpCode = "GRADE", U_PrpName = "Grade", Words = new[] { new { U_WordCode = "A" } } }));
+            Assert.Equal("A", (string)Ok(host.Send(HttpMethod.Get, "processforce/api/ItemProperty/" + (string)added["Code"]))["Words"].Single()["U_WordCode"]);
         }
 
         /// <summary>

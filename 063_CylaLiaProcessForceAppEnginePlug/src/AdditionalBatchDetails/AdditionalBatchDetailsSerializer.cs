@@ -465,11 +465,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Addition
 			}
             // Remember all master beans, as we need to work directly on it.
 			var propertiesMasterBean = (udo.Properties as IAdvancedUDOChildBean).IMasterBean.Childs;
-			// WithDefauls is read through .Value, so a null value throws
-			// InvalidOperationException. When it is false, every line the new object starts with
-			// is deleted before the model lines are added. When it is true, those lines are kept
-			// and the model lines come after them.
-			if (!model.WithDefauls.Value)
+			// A missing WithDefauls counts as false. When it is false, every line the new object
+			// starts with is deleted before the model lines are added. When it is true, those lines
+			// are kept and the model lines come after them.
+			if (!model.WithDefauls.GetValueOrDefault())
 			{
 				foreach (var childBean in propertiesMasterBean.Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
 				{
@@ -524,7 +523,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Addition
 			var attachmentsMasterBean = (udo.Attachments as IAdvancedUDOChildBean).IMasterBean.Childs;
 			// Same WithDefauls rule for attachment lines. Deletion again runs from the highest
 			// position down.
-			if (!model.WithDefauls.Value)
+			if (!model.WithDefauls.GetValueOrDefault())
 			{
 				foreach (var childBean in attachmentsMasterBean.Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
 				{
@@ -700,7 +699,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Addition
 			}
 			// Remember all master beans, as we need to work directly on it.
 			var propertiesMasterBean = (udo.Properties as IAdvancedUDOChildBean).IMasterBean.Childs;
-			if (!model.WithDefauls.Value)
+			if (!model.WithDefauls.GetValueOrDefault())
 			{
 				foreach (var childBean in propertiesMasterBean.Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
 				{
@@ -754,7 +753,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Addition
 			}
 			// Remember all master beans, as we need to work directly on it.
 			var attachmentsMasterBean = (udo.Attachments as IAdvancedUDOChildBean).IMasterBean.Childs;
-			if (!model.WithDefauls.Value)
+			if (!model.WithDefauls.GetValueOrDefault())
 			{
 				foreach (var childBean in attachmentsMasterBean.Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
 				{

@@ -117,9 +117,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Finding
 
             var classesMasterBean = ((IAdvancedUDOChildBean)udo.Classes).IMasterBean.Childs;
             // Without defaults every preset line is removed first, so only the model's lines
-            // remain; with defaults they are kept and the model's lines are appended. WithDefauls
-            // must have a value here or .Value throws.
-            if (!model.WithDefauls.Value)
+            // remain; with defaults they are kept and the model's lines are appended. A missing
+            // WithDefauls counts as without defaults.
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 foreach (var i in classesMasterBean.Select(i => ((IAdvancedUDOChildBean)i).CurrentPosition).OrderByDescending(i => i))
                 {
@@ -162,7 +162,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Finding
                 model.Classes = new List<Models.Models.Finding.Class>();
 
             var classesMasterBean = ((IAdvancedUDOChildBean)udo.Classes).IMasterBean.Childs;
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 foreach (var i in classesMasterBean.Select(i => ((IAdvancedUDOChildBean)i).CurrentPosition).OrderByDescending(i => i))
                 {

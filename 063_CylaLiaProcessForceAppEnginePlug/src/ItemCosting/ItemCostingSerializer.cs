@@ -1239,12 +1239,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 				model.CostingDetails = new List<ItemCostingCostingDetails>();
 			}
 			List<IUDOChildBean> costingDetailsMasterBean = (udo.CostingDetails as IAdvancedUDOChildBean).IMasterBean.Childs;
-			// WithDefauls is read with .Value. A model with no WithDefauls value throws
-			// InvalidOperationException here, after the header has already been filled.
+			// A model with no WithDefauls value counts as false.
 			bool? withDefauls = model.WithDefauls;
 			// False removes every pre-existing row, including defaults, so only model rows remain.
 			// True keeps those rows and appends the model rows after them.
-			if (!withDefauls.Value)
+			if (!withDefauls.GetValueOrDefault())
 			{
 				// All rows are removed, from the highest position to the lowest, so each position
 				// still addresses the intended row when it is deleted.
@@ -1337,10 +1336,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 				model.Coproducts = new List<ItemCostingCoproducts>();
 			}
 			List<IUDOChildBean> coproductsMasterBean = (udo.Coproducts as IAdvancedUDOChildBean).IMasterBean.Childs;
-			// WithDefauls is re-read for each collection. If it were null, the exception would
-			// already have been raised at the first collection.
+			// WithDefauls is re-read for each collection; null again counts as false.
 			withDefauls = model.WithDefauls;
-			if (!withDefauls.Value)
+			if (!withDefauls.GetValueOrDefault())
 			{
 				// Clears existing co-product rows in descending position order.
 				foreach (int position in from i in from i in coproductsMasterBean
@@ -1463,7 +1461,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 			}
 			List<IUDOChildBean> scrapMasterBean = (udo.Scrap as IAdvancedUDOChildBean).IMasterBean.Childs;
 			withDefauls = model.WithDefauls;
-			if (!withDefauls.Value)
+			if (!withDefauls.GetValueOrDefault())
 			{
 				// Existing scrap rows are removed from the end when defaults are not wanted.
 				foreach (int position in from i in from i in scrapMasterBean
@@ -1586,7 +1584,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 			}
 			List<IUDOChildBean> rolledCostPrecisionMasterBean = (udo.RolledCostPrecision as IAdvancedUDOChildBean).IMasterBean.Childs;
 			withDefauls = model.WithDefauls;
-			if (!withDefauls.Value)
+			if (!withDefauls.GetValueOrDefault())
 			{
 				// Default precision rows are removed from the highest position down when
 				// WithDefauls is false.
@@ -1708,7 +1706,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 			}
 			List<IUDOChildBean> overheadCostsMasterBean = (udo.OverheadCosts as IAdvancedUDOChildBean).IMasterBean.Childs;
 			withDefauls = model.WithDefauls;
-			if (!withDefauls.Value)
+			if (!withDefauls.GetValueOrDefault())
 			{
 				// Existing overhead rows are removed in descending position order when defaults
 				// are dropped.
@@ -1765,7 +1763,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 			}
 			List<IUDOChildBean> costedBomLinesMasterBean = (udo.CostedBomLines as IAdvancedUDOChildBean).IMasterBean.Childs;
 			withDefauls = model.WithDefauls;
-			if (!withDefauls.Value)
+			if (!withDefauls.GetValueOrDefault())
 			{
 				// Existing BOM lines are removed from the end when defaults are dropped.
 				foreach (int position in from i in from i in costedBomLinesMasterBean
@@ -2054,12 +2052,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 			{
 				model.CostingDetails = new List<ItemCostingCostingDetails>();
 			}
-			// Same default-row handling as FillNew: WithDefauls must have a value, and false
-			// removes all existing rows.
+			// Same default-row handling as FillNew: a missing WithDefauls counts as false, and
+			// false removes all existing rows.
 			List<IUDOChildBean> costingDetailsMasterBean = (udo.CostingDetails as IAdvancedUDOChildBean).IMasterBean.Childs;
 			bool? withDefauls = model.WithDefauls;
-			// Throws InvalidOperationException when WithDefauls is null.
-			if (!withDefauls.Value)
+			if (!withDefauls.GetValueOrDefault())
 			{
 				foreach (int position in from i in from i in costingDetailsMasterBean
 				select (i as IAdvancedUDOChildBean).CurrentPosition
@@ -2158,7 +2155,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 			// Co-products follow the same rules. Only U_LineNum is written through the indexer.
 			List<IUDOChildBean> coproductsMasterBean = (udo.Coproducts as IAdvancedUDOChildBean).IMasterBean.Childs;
 			withDefauls = model.WithDefauls;
-			if (!withDefauls.Value)
+			if (!withDefauls.GetValueOrDefault())
 			{
 				foreach (int position in from i in from i in coproductsMasterBean
 				select (i as IAdvancedUDOChildBean).CurrentPosition
@@ -2282,7 +2279,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 			// Scrap rows keep their model line numbers as well.
 			List<IUDOChildBean> scrapMasterBean = (udo.Scrap as IAdvancedUDOChildBean).IMasterBean.Childs;
 			withDefauls = model.WithDefauls;
-			if (!withDefauls.Value)
+			if (!withDefauls.GetValueOrDefault())
 			{
 				foreach (int position in from i in from i in scrapMasterBean
 				select (i as IAdvancedUDOChildBean).CurrentPosition
@@ -2405,7 +2402,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 			// Rolled cost precision rows keep their model line numbers.
 			List<IUDOChildBean> rolledCostPrecisionMasterBean = (udo.RolledCostPrecision as IAdvancedUDOChildBean).IMasterBean.Childs;
 			withDefauls = model.WithDefauls;
-			if (!withDefauls.Value)
+			if (!withDefauls.GetValueOrDefault())
 			{
 				foreach (int position in from i in from i in rolledCostPrecisionMasterBean
 				select (i as IAdvancedUDOChildBean).CurrentPosition
@@ -2526,7 +2523,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 			// Overhead rows keep their model line numbers.
 			List<IUDOChildBean> overheadCostsMasterBean = (udo.OverheadCosts as IAdvancedUDOChildBean).IMasterBean.Childs;
 			withDefauls = model.WithDefauls;
-			if (!withDefauls.Value)
+			if (!withDefauls.GetValueOrDefault())
 			{
 				foreach (int position in from i in from i in overheadCostsMasterBean
 				select (i as IAdvancedUDOChildBean).CurrentPosition
@@ -2582,7 +2579,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemCost
 			// Costed BOM lines keep their model line numbers alongside their guid links.
 			List<IUDOChildBean> costedBomLinesMasterBean = (udo.CostedBomLines as IAdvancedUDOChildBean).IMasterBean.Childs;
 			withDefauls = model.WithDefauls;
-			if (!withDefauls.Value)
+			if (!withDefauls.GetValueOrDefault())
 			{
 				foreach (int position in from i in from i in costedBomLinesMasterBean
 				select (i as IAdvancedUDOChildBean).CurrentPosition

@@ -188,10 +188,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
             // The child rows are reached through the master bean's Childs. Their CurrentPosition
             // values are what DelRowAtPos expects.
             var revisionsChilds = (udo.Revisions as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs;
-            // WithDefauls is read with .Value. If the model leaves it unset, this throws before
-            // any revision line is touched, but after the header fields above were already
-            // written. The same read repeats before every later collection.
-            if (!model.WithDefauls.Value)
+            // A WithDefauls the model leaves unset counts as false. The same read repeats before
+            // every later collection.
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 // OrderByDescending buffers every position before yielding the first one. This
                 // means Childs is fully read before any row is deleted. Deleting from the highest
@@ -359,7 +358,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 model.Attachments = new System.Collections.Generic.List<ItemDetailsAttachments>();
             }
             var attachmentsChilds = (udo.Attachments as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs;
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 // Highest position first, so removals never shift a position still waiting to be
                 // deleted.
@@ -409,7 +408,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 model.Classifications = new System.Collections.Generic.List<ItemDetailsClassifications>();
             }
             var classificationsChilds = (udo.Classifications as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs;
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 // The positions are sorted descending and buffered before deletion starts. This
                 // avoids both index shifts and changing Childs while it is being read.
@@ -487,7 +486,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 model.Properties = new System.Collections.Generic.List<ItemDetailsProperties>();
             }
             var propertiesChilds = (udo.Properties as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs;
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 // Descending order keeps the remaining positions valid while rows are removed.
                 foreach (var item in propertiesChilds.Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
@@ -540,7 +539,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 model.Groups = new System.Collections.Generic.List<ItemDetailsGroups>();
             }
             var groupsChilds = (udo.Groups as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs;
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 // Deleting from the top position down keeps earlier positions stable.
                 foreach (var item in groupsChilds.Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
@@ -616,7 +615,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 model.Phrases = new System.Collections.Generic.List<ItemDetailsPhrases>();
             }
             var phrasesChilds = (udo.Phrases as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs;
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 // All positions are captured and sorted before the first deletion.
                 foreach (var item in phrasesChilds.Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
@@ -690,7 +689,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 model.Texts = new System.Collections.Generic.List<ItemDetailsTexts>();
             }
             var textsChilds = (udo.Texts as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs;
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 // Deleting highest position first means no row moves into a position that is still
                 // pending.
@@ -765,7 +764,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 model.Origins = new System.Collections.Generic.List<ItemDetailsOrigins>();
             }
             var originsChilds = (udo.Origins as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs;
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 // Descending deletion, as for the earlier collections.
                 foreach (var item in originsChilds.Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
@@ -797,7 +796,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
                 model.InventoryLines = new System.Collections.Generic.List<ItemDetailsInventoryLines>();
             }
             var inventoryLinesChilds = (udo.InventoryLines as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs;
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 // Highest position first, so the removals do not disturb one another.
                 foreach (var item in inventoryLinesChilds.Select(i => (i as CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))

@@ -190,10 +190,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProp
                 model.Words = new List<ItemPropertyWords>();
 
             var wordsMasterBean = (udo.Words as IAdvancedUDOChildBean).IMasterBean.Childs;
-            // WithDefauls is read with .Value, so the model must carry it here. When it is false,
+            // A missing WithDefauls counts as false. When it is false,
             // every existing row is cleared, including any defaults the document came with. When
             // it is true, those rows are kept and the model's words are appended after them.
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 wordsMasterBean
                         .Select(i => (i as IAdvancedUDOChildBean).CurrentPosition)
@@ -271,7 +271,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProp
                 model.Words = new List<ItemPropertyWords>();
 
             var wordsMasterBean = (udo.Words as IAdvancedUDOChildBean).IMasterBean.Childs;
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 wordsMasterBean
                     .Select(i => (i as IAdvancedUDOChildBean).CurrentPosition)

@@ -126,10 +126,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProp
             //Remove all childs (if any)
             var udoChilds = ((udo.Subgroups as IAdvancedUDOChildBean).IMasterBean.Childs);
 
-            // WithDefauls must have a value, because reading Value on a null Nullable throws. When
+            // A missing WithDefauls counts as false. When
             // it is true, rows already on the new object are kept and the model's subgroups go
             // after them.
-            if(!model.WithDefauls.Value)
+            if(!model.WithDefauls.GetValueOrDefault())
             {
                 foreach (int i in udoChilds.Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
                     udo.Subgroups.DelRowAtPos(i);
@@ -183,7 +183,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProp
             //Remove all childs (if any)
             var udoChilds = ((udo.Subgroups as IAdvancedUDOChildBean).IMasterBean.Childs);
 
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 foreach (int i in udoChilds.Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
                     udo.Subgroups.DelRowAtPos(i);
