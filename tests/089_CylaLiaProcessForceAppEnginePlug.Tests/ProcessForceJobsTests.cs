@@ -376,11 +376,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
         }
 
         /// <summary>
-        /// J11 plant maintenance and J3 resources: a resource group and a team replaced over OData (PUT) without their
-        /// codes keep the stored ones, as every other field the model leaves out.
+        /// J11 plant maintenance, J3 resources and J7 item master: a resource group, a team and an item property replaced
+        /// over OData (PUT) without their codes keep the stored ones, as every other field the model leaves out.
         /// </summary>
         [Fact]
-        public void ResourceGroupAndTeamPutWithoutTheirCodesKeepThem()
+        public void ResourceGroupTeamAndItemPropertyPutWithoutTheirCodesKeepThem()
         {
             Install("Documents.ResourceGroup.ResourceGroup");
             Install("Documents.Team.Team");
@@ -393,6 +393,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
             Ok(host.Send(HttpMethod.Put, "processforce/odata/Team('" + team + "')", new { U_TeamName = "Welders" }));
             Assert.Equal("Welders", host.Scalar("SELECT \"U_TeamName\" FROM \"@CT_PF_OTEM\" WHERE \"Code\" = @p0", team));
             Assert.Equal("T2", host.Scalar("SELECT \"U_TeamCode\" FROM \"@CT_PF_OTEM\" WHERE \"Code\" = @p0", team));
+            Install("Documents.ItemProperty.ItemProperty");
+            var property = (string)Ok(host.Send(HttpMethod.Post, "processforce/api/ItemProperty", new { WithDefauls = false, U_PrpCode = "SIZE", U_PrpName = "Size" }))["Code"];
+            Assert.Equal(HttpStatusCode.OK, host.Send(HttpMethod.Put, "processforce/odata/ItemProperty('" + property + "')", new { U_PrpName = "Width" }).StatusCode);
+            Assert.Equal("Width", host.Scalar("SELECT \"U_PrpName\" FROM \"@CT_PF_OIPR\" WHERE \"Code\" = @p0", property));
+            Assert.Equal("SIZE", host.Scalar("SELECT \"U_PrpCode\" FROM \"@CT_PF_OIPR\" WHERE \"Code\" = @p0", property));
         }
 
         /// <summary>

@@ -34,13 +34,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Defect
         }
 
         /// <summary>
-        /// This method never changes Code, Name or the system fields. U_DefCode is always
-        /// overwritten with whatever the model holds. The other text fields keep their stored value
-        /// when the model leaves them null.
+        /// This method never changes Code, Name or the system fields. The text fields keep their
+        /// stored value when the model leaves them null.
         /// </summary>
         public override IDefect Update(IDefect udo, Models.Models.Defect.Defect model)
         {
-            udo.U_DefCode = model.U_DefCode;
+            if (model.U_DefCode != null)
+                udo.U_DefCode = model.U_DefCode;
             if (model.U_DefName != null)
                 udo.U_DefName = model.U_DefName;
             if (model.U_DefRemarks != null)

@@ -36,12 +36,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecto
         }
 
         /// <summary>
-        /// U_InsCode is always written, even when null; the other fields are only written when the
-        /// model supplies them, so omitted fields keep their stored values.
+        /// Fields are only written when the model supplies them, so omitted fields keep their
+        /// stored values.
         /// </summary>
         public override IInspector Update(IInspector udo, InspectorModel model)
         {
-            udo.U_InsCode = model.U_InsCode;
+            if (model.U_InsCode != null)
+                udo.U_InsCode = model.U_InsCode;
             if (model.U_InsRemarks != null)
                 udo.U_InsRemarks = model.U_InsRemarks;
 
@@ -61,7 +62,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecto
         }
 
         /// <summary>
-        /// Same rules as Update: U_InsCode unconditional, the rest only when non-null.
+        /// U_InsCode unconditional, the rest only when non-null.
         /// </summary>
         public override IInspector FillNew(IInspector udo, InspectorModel model)
         {

@@ -34,12 +34,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecto
         }
 
         /// <summary>
-        /// U_InsCode is assigned unconditionally; a null in the model overwrites it. Other fields
-        /// are skipped when null so a partial update leaves them unchanged.
+        /// Fields are skipped when null so a partial update leaves them unchanged.
         /// </summary>
         public override IInspectorNcmr Update(IInspectorNcmr udo, InspectorNcmrModel model)
         {
-            udo.U_InsCode = model.U_InsCode;
+            if (model.U_InsCode != null)
+                udo.U_InsCode = model.U_InsCode;
             if (model.U_InsRemarks != null)
                 udo.U_InsRemarks = model.U_InsRemarks;
 
@@ -58,7 +58,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecto
         }
 
         /// <summary>
-        /// Fills a new record with the same null-skipping rules as Update.
+        /// Fills a new record with the same null-skipping rules as Update, except that U_InsCode is
+        /// always written.
         /// </summary>
         public override IInspectorNcmr FillNew(IInspectorNcmr udo, InspectorNcmrModel model)
         {

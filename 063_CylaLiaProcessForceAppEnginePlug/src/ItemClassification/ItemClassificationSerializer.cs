@@ -43,13 +43,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemClas
 
         /// <summary>
         /// A null field in the model leaves the stored value as it was, so null never clears a
-        /// field. U_ClsCode is the exception and is always copied.
+        /// field.
         /// </summary>
         public override IItemClassification Update(IItemClassification udo, Models.Models.ItemClassification.ItemClassification model)
         {
-            // Copied without a null check, so a model with no U_ClsCode overwrites the stored
-            // value.
-            udo.U_ClsCode = model.U_ClsCode;
+            if (model.U_ClsCode != null)
+            {
+                udo.U_ClsCode = model.U_ClsCode;
+            };
             if (model.U_ClsName != null)
             {
                 udo.U_ClsName = model.U_ClsName;

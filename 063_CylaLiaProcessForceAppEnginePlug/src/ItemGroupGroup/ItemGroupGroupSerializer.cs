@@ -33,9 +33,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemGrou
         
         public override IItemGroupGroup Update(IItemGroupGroup udo, ItemGroupGroup model)
         {
-            udo.U_GrpCode = model.U_GrpCode;
-            // A null name or description keeps the stored value, but U_GrpCode is always
-            // overwritten, even with null.
+            // A null code, name or description keeps the stored value.
+            if (model.U_GrpCode != null) udo.U_GrpCode = model.U_GrpCode;
             if (model.U_GrpName != null) udo.U_GrpName = model.U_GrpName;
             if (model.U_GrpDescription != null) udo.U_GrpDescription = model.U_GrpDescription;
 
@@ -46,7 +45,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemGrou
         }
 
         /// <summary>
-        /// Same field rules as Update, for a record that has not been saved yet.
+        /// Same field rules as Update, for a record that has not been saved yet, except that
+        /// U_GrpCode is always written.
         /// </summary>
         public override IItemGroupGroup FillNew(IItemGroupGroup udo, ItemGroupGroup model)
         {

@@ -63,9 +63,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProp
         /// </summary>
         public override IItemProperty Update(IItemProperty udo, Models.Models.ItemProperty.ItemProperty model)
         {
-            // U_PrpCode is always written, even when null. Every other field is written only when
-            // the model supplies it.
-            udo.U_PrpCode = model.U_PrpCode;
+            // Every field is written only when the model supplies it.
+            if (model.U_PrpCode != null)
+                udo.U_PrpCode = model.U_PrpCode;
             if (model.U_PrpName != null)
                 udo.U_PrpName = model.U_PrpName;
             if (model.U_PrpDesc != null)

@@ -11,7 +11,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProp
     /// <summary>
     /// Maps an item property group and its subgroup rows between the business object and the model.
     /// In the write methods a null name, description or subgroup field leaves the stored value
-    /// unchanged, but U_GrpCode is always overwritten, even with null.
+    /// unchanged, and so does a null U_GrpCode in Update.
     /// </summary>
     public class ItemPropertyGroupSerializer: ProcessForceUdoBeanSerializer<ItemPropertyGroup, IItemPropertyGroup>
     {
@@ -52,7 +52,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProp
         /// </summary>
         public override IItemPropertyGroup Update(IItemPropertyGroup udo, ItemPropertyGroup model)
         {
-            udo.U_GrpCode = model.U_GrpCode;
+            if (model.U_GrpCode != null)
+                udo.U_GrpCode = model.U_GrpCode;
             if (model.U_GrpName != null)
                 udo.U_GrpName = model.U_GrpName;
             if (model.U_GrpDescription != null)

@@ -26,9 +26,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.LicenceP
 
         public override ILicencePlateGroup Update(ILicencePlateGroup udo, Models.Models.LicencePlateGroup.LicencePlateGroup model)
         {
-            // U_LplGrpCode is always assigned, even when null, unlike U_LplGrpName, which is left
-            // unchanged on null.
-            udo.U_LplGrpCode = (String)model.U_LplGrpCode;
+            // U_LplGrpCode and U_LplGrpName are each left unchanged on null.
+            if (model.U_LplGrpCode != null)
+            {
+                udo.U_LplGrpCode = (String)model.U_LplGrpCode;
+            }
             if (model.U_LplGrpName != null)
             {
                 udo.U_LplGrpName = model.U_LplGrpName;

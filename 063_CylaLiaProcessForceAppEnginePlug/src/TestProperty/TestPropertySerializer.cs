@@ -45,12 +45,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProp
         }
 
         /// <summary>
-        /// Header fields other than U_TestPrpCode are kept when the model leaves them null; word
+        /// Header fields are kept when the model leaves them null; word
         /// lines are matched to existing rows by U_LineNum.
         /// </summary>
         public override ITestProperty Update(ITestProperty udo, Models.Models.TestProperty.TestProperty model)
         {
-            udo.U_TestPrpCode = model.U_TestPrpCode;
+            if (model.U_TestPrpCode != null) udo.U_TestPrpCode = model.U_TestPrpCode;
             if (model.U_TestPrpName != null) udo.U_TestPrpName = model.U_TestPrpName;
             if (model.U_TestPrpRemarks != null) udo.U_TestPrpRemarks = model.U_TestPrpRemarks;
             if (model.U_TestPrpGrpCode != null) udo.U_TestPrpGrpCode = model.U_TestPrpGrpCode;
