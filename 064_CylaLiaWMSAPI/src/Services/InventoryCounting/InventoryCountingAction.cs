@@ -50,7 +50,11 @@ namespace CylaLia.WMS.API.Services.InventoryCounting
             {
                 Quantity = Qauntity,
                 ItemCode = Item,
-                Guid = Guid
+                Guid = Guid,
+                Whs = Whs,
+                BinAbs = BinAbs,
+                SUCode = SUCode,
+                MasterSUCode = MasterSUCode
             });
         }
 
