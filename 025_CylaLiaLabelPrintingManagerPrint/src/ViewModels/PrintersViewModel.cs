@@ -260,14 +260,16 @@ namespace CylaLia.LabelPrinting.Manager.Printers.ViewModels
             if (yes)
             {
                 tr.ObjectState = TRStateEnumeration.Removed;
-                // Templates are deleted only from the completion callback, after the printer
-                // delete has been issued.
+                // Templates are deleted only from the completion callback, once the printer
+                // delete has succeeded.
                 this.printersService.BeginOperation<InstalledPrinterBM, InstalledPrinterTR>(TransactionType.Delete, new InstalledPrinterBM(this.printersService.PassDbService(), tr), r =>
                 {
-                    deleteTemplatesByPrinterCode(tr.PrinterCode);
+                    var deleted = this.printersService.EndOperation<InstalledPrinterBM, InstalledPrinterTR>(r) != null;
+                    if (deleted)
+                        deleteTemplatesByPrinterCode(tr.PrinterCode);
                     // tr was already dereferenced above, so this test cannot be reached with a
                     // null tr.
-                    if (this.Printers != null && tr != null)
+                    if (deleted && this.Printers != null && tr != null)
                     {
                         synchronizationContext.Post(s =>
                         {

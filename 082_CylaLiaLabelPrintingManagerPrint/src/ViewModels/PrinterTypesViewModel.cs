@@ -161,9 +161,9 @@ namespace CylaLia.LabelPrinting.Manager.PrinterTypes.ViewModels
             {
                 printertypesService.BeginOperation<PrinterTypeBM, PrinterTypeTR>(CylaLia.LabelPrinting.Core.BModel.TransactionType.Delete, new PrinterTypeBM(printertypesService.PassDbService(), tr), r =>
                 {
-                    // The list is removed from only when both the list and the item exist;
-                    // otherwise the failure message is published instead.
-                    if (this.PrinterTypes != null && tr != null)
+                    // The list is removed from only when the delete succeeded and both the list
+                    // and the item exist; otherwise the failure message is published instead.
+                    if (printertypesService.EndOperation<PrinterTypeBM, PrinterTypeTR>(r) != null && this.PrinterTypes != null && tr != null)
                     {
                         synchronizationContext.Post(s =>
                         {
