@@ -51,6 +51,33 @@ namespace CylaLia.LabelPrinting.Manager.Services.Tests
             }
         }
 
+        [Fact]
+        public void PrinterType_Listed_IsDeletedFromTheServiceDatabase()
+        {
+            string code = "PT" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+            ServiceDatabase.Create();
+            ServiceDatabase.Sql(ServiceDatabase.Schema, "INSERT INTO \"CT_LP_PRINTERTYPES\" (\"PRINTERTYPECODE\", \"PRINTERTYPENAME\", \"PRINTERDRIVERNAME\") VALUES (@p0, 'Gateway', 'ProxyDriver.dll')", code);
+            Action restore = ServiceDatabase.Profile();
+            try
+            {
+                SingletonBaseClass<CurrentProfile>.Instance.InitializeLanguage();
+                var messages = new List<string>();
+                var list = Screen(messages);
+                Assert.True(Wait(() => list.PrinterTypes.Any(t => t.PrinterTypeCode == code)));
+                var row = list.PrinterTypes.Single(t => t.PrinterTypeCode == code);
+
+                list.DeleteCommand.Execute(row);
+
+                Assert.True(Wait(() => Count(code) == 0 && !list.PrinterTypes.Contains(row)));
+                lock (messages) Assert.Equal(SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("ObjectsDeletedSuccess"), messages.Single());
+            }
+            finally
+            {
+                restore();
+                ServiceDatabase.Sql(ServiceDatabase.Schema, "DELETE FROM \"CT_LP_PRINTERTYPES\" WHERE \"PRINTERTYPECODE\" = @p0", code);
+            }
+        }
+
         /// <summary>The list screen with its messages collected and its delete popup answered "yes".</summary>
         private static PrinterTypesViewModel Screen(List<string> messages)
         {

@@ -71,8 +71,9 @@ namespace CylaLia.LabelPrinting.Manager.PrinterTypes.ViewModels
 
                     foreach (var item in printers)
                     {
-                        // Every loaded item is marked Create, whatever state it had before.
-                        item.TDT.ObjectState = TRStateEnumeration.NewInstance;
+                        // Every loaded item is marked as read from the database, the state its
+                        // delete expects, whatever state it had before.
+                        item.TDT.ObjectState = TRStateEnumeration.ReaderFromSource;
                         printerTypes.Add(item.TDT);
                     }
 
