@@ -150,9 +150,13 @@ namespace CylaLia.Base
             }
             if (!string.IsNullOrEmpty(childKey))
             {
+                var child = bo.Childs.FirstOrDefault(c => c.Name.Equals(childKey,StringComparison.InvariantCultureIgnoreCase));
+                // No child of that name: null, as GetWorkflow gives for a workflow file that is not there.
+                if (child == null)
+                    return null;
                 bo = new BusinessObject()
                 {
-                    Header = bo.Childs.FirstOrDefault(c => c.Name.Equals(childKey,StringComparison.InvariantCultureIgnoreCase)).Properties
+                    Header = child.Properties
                 };
             }
             if(bo != null &&  defaultValues != null && defaultValues.Count > 0)
