@@ -28,11 +28,12 @@ namespace CylaLia.LabelPrinting.Manager.Printers.Tests
     public class PrinterDeleteTests
     {
         [Fact]
-        public void Printer_WhoseDeleteFails_KeepsItsTemplatesAndTheFailureIsShown()
+        public void Printer_Listed_IsDeletedWithItsTemplatesAndTheSuccessIsShown()
         {
             string printer = "D" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
             ServiceDatabase.Create();
             ServiceDatabase.Sql(ServiceDatabase.Schema, "INSERT INTO \"CT_LP_PRINTERS\" (\"PRINTERCODE\", \"PRINTERNAME\", \"PRINTERTYPE\", \"ISENABLED\", \"TYPE\") VALUES (@p0, 'Zebra', 'ZPL', true, 'L')", printer);
+            ServiceDatabase.Sql(ServiceDatabase.Schema, "INSERT INTO \"CT_LP_PRINTERPARAMETERS\" (\"PRINTERCODE\", \"PRINTERTYPE\", \"PARAMETERNAME\", \"NVARCHARVALUE\") VALUES (@p0, 'ZPL', 'PrinterName', 'Zebra')", printer);
             ServiceDatabase.Sql(ServiceDatabase.Schema, "INSERT INTO \"CT_LP_REPORTREPRESENTATION\" (\"PRINTERCODE\", \"TEMPLATECODE\", \"FILENAME\") VALUES (@p0, 'BOX', 'box.rpt')", printer);
             Action restore = ServiceDatabase.Profile();
             try
@@ -58,25 +59,25 @@ namespace CylaLia.LabelPrinting.Manager.Printers.Tests
                     ((IConfirmation)e.Context).Confirmed = true;
                     e.Callback();
                 };
-                // The service refuses this delete: the screen hands the printer over marked Removed, and a stored
-                // row is deleted only from the state it is read in.
                 var failed = SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("CannotDeleteThisObject");
                 var deleted = SingletonBaseClass<CurrentProfile>.Instance.Lang.GetMessageById("ObjectsDeletedSuccess");
 
                 printers.DeleteCommand.Execute(row);
 
                 for (int i = 0; i < 100; i++) { lock (messages) if (messages.Contains(failed) || messages.Contains(deleted)) break; Thread.Sleep(100); }
-                Thread.Sleep(300);
-                lock (messages) Assert.Contains(failed, messages);
-                lock (messages) Assert.DoesNotContain(deleted, messages);
-                Assert.Equal(1L, Convert.ToInt64(ServiceDatabase.Sql(ServiceDatabase.Schema, "SELECT count(*) FROM \"CT_LP_PRINTERS\" WHERE \"PRINTERCODE\" = @p0", printer)));
-                Assert.Equal(1L, Convert.ToInt64(ServiceDatabase.Sql(ServiceDatabase.Schema, "SELECT count(*) FROM \"CT_LP_REPORTREPRESENTATION\" WHERE \"PRINTERCODE\" = @p0", printer)));
-                Assert.Contains(row, printers.Printers);
+                for (int i = 0; i < 50 && printers.Printers.Contains(row); i++) Thread.Sleep(100);
+                lock (messages) Assert.Contains(deleted, messages);
+                lock (messages) Assert.DoesNotContain(failed, messages);
+                Assert.Equal(0L, Convert.ToInt64(ServiceDatabase.Sql(ServiceDatabase.Schema, "SELECT count(*) FROM \"CT_LP_PRINTERS\" WHERE \"PRINTERCODE\" = @p0", printer)));
+                Assert.Equal(0L, Convert.ToInt64(ServiceDatabase.Sql(ServiceDatabase.Schema, "SELECT count(*) FROM \"CT_LP_PRINTERPARAMETERS\" WHERE \"PRINTERCODE\" = @p0", printer)));
+                Assert.Equal(0L, Convert.ToInt64(ServiceDatabase.Sql(ServiceDatabase.Schema, "SELECT count(*) FROM \"CT_LP_REPORTREPRESENTATION\" WHERE \"PRINTERCODE\" = @p0", printer)));
+                Assert.DoesNotContain(row, printers.Printers);
             }
             finally
             {
                 restore();
                 ServiceDatabase.Sql(ServiceDatabase.Schema, "DELETE FROM \"CT_LP_REPORTREPRESENTATION\" WHERE \"PRINTERCODE\" = @p0", printer);
+                ServiceDatabase.Sql(ServiceDatabase.Schema, "DELETE FROM \"CT_LP_PRINTERPARAMETERS\" WHERE \"PRINTERCODE\" = @p0", printer);
                 ServiceDatabase.Sql(ServiceDatabase.Schema, "DELETE FROM \"CT_LP_PRINTERS\" WHERE \"PRINTERCODE\" = @p0", printer);
             }
         }

@@ -259,7 +259,9 @@ namespace CylaLia.LabelPrinting.Manager.Printers.ViewModels
         {
             if (yes)
             {
-                tr.ObjectState = TRStateEnumeration.Removed;
+                // The record is put in the stored state (Update), the state the database service
+                // deletes a record in.
+                tr.ObjectState = TRStateEnumeration.ReaderFromSource;
                 // Templates are deleted only from the completion callback, once the printer
                 // delete has succeeded.
                 this.printersService.BeginOperation<InstalledPrinterBM, InstalledPrinterTR>(TransactionType.Delete, new InstalledPrinterBM(this.printersService.PassDbService(), tr), r =>
