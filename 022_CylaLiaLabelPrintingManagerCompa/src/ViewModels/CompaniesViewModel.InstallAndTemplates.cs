@@ -71,7 +71,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                                     if (!cmpList.Any(@as => c.CompanyDatabase == @as.Key))
                                     {
                                         lstDeletedDatabases.Add(c.CompanyDatabase);
-                                        c.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed;
+                                        c.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
                                         sapService.BeginRawOperation<CompanyBM, CompanyTR>(Core.BModel.TransactionType.Delete, new CompanyBM(companyService.CloneDbService(), c));
                                     }
                                 }
@@ -386,7 +386,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
                 // definitions exist at all, every rule and every mapper is removed.
                 if (!templatesSAP.Any(c => c.TDT.DocEntry.ToString() == item.TDT.U_TemplateCode))
                 {
-                    item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed;
+                    item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
                     sapService.BeginRawOperation<TemplateRulesBM, TemplateRulesTR>(TransactionType.Delete, new TemplateRulesBM(sapService.PassDbService(), item.TDT));
                 }
             }
@@ -395,7 +395,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.ViewModels
             {
                 if (!templatesSAP.Any(c => c.TDT.DocEntry.ToString() == item.TDT.U_TemplateCode))
                 {
-                    item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed;
+                    item.TDT.ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource;
                     sapService.BeginRawOperation<ParameterMapperBM, ParameterMapperTR>(TransactionType.Delete, new ParameterMapperBM(sapService.PassDbService(), item.TDT));
                 }
             }

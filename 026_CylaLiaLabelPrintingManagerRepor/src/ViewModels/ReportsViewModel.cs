@@ -91,13 +91,14 @@ namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
                         if (c.TDT.Blobdata == null || c.TDT.Blobdata.Length < 10)
                         {
                             var dbService = reportsService.PassDbService();
-                            // A fresh record marked tsDelete carries only the key fields (printer
-                            // and template code), so the delete targets that row alone.
+                            // A fresh record in the stored state, the state the database service
+                            // deletes a record in, carries only the key fields (printer and
+                            // template code), so the delete targets that row alone.
                             var tdt = new ReportFileTR
                             {
                                 PrinterCode = c.TDT.PrinterCode,
                                 TemplateCode = c.TDT.TemplateCode,
-                                ObjectState = Core.Database.Enumerations.TRStateEnumeration.Removed
+                                ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource
                             };
 
                             var bm = new ReportFileBM(dbService, tdt);
