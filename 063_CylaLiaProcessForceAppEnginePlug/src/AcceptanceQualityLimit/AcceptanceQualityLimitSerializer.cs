@@ -38,9 +38,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Acceptan
         /// <returns>Updated ProcessForce UDO of class IAcceptanceQualityLimit</returns>
         public override IAcceptanceQualityLimit Update(IAcceptanceQualityLimit udo, Models.Models.AcceptanceQualityLimit.AcceptanceQualityLimit model)
         {
-            // U_Code is copied with no null check, so an empty model code overwrites the stored
-            // code with null, unlike U_Name and U_Remarks.
-            udo.U_Code = model.U_Code;
+            if (model.U_Code != null)
+                udo.U_Code = model.U_Code;
             if(model.U_Name!= null)
                 udo.U_Name = model.U_Name;
             if (model.U_Remarks != null)
@@ -57,8 +56,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Acceptan
         /// <returns>Filled ProcessForce UDO of class IAcceptanceQualityLimit</returns>
         public override IAcceptanceQualityLimit FillNew(IAcceptanceQualityLimit udo, Models.Models.AcceptanceQualityLimit.AcceptanceQualityLimit model)
         {
-            // As in Update, U_Code is always assigned, while U_Name and U_Remarks are written only
-            // when set.
+            // U_Code is always assigned, while U_Name and U_Remarks are written only when set.
             udo.U_Code = model.U_Code;
             if (model.U_Name != null)
                 udo.U_Name = model.U_Name;

@@ -17,8 +17,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.BillOfMa
         /// </summary>
         public override IBillOfMaterial Update(IBillOfMaterial udo, BillOfMaterial model)
         {
-            // Always assigned, even when null, unlike every other header field below.
-            udo.U_ItemCode = model.U_ItemCode;
+            if (model.U_ItemCode != null)
+                udo.U_ItemCode = model.U_ItemCode;
             if (model.U_Description != null)
                 udo.U_Description = model.U_Description;
             if (model.U_InventoryUoM != null)

@@ -71,9 +71,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Calendar
             {
                 udo.U_PFDBVersion = model.U_PFDBVersion;
             }
-            // The template code is always overwritten, even with null, unlike the name and version
-            // fields.
-            udo.U_TemplateCode = model.U_TemplateCode;
+            if (model.U_TemplateCode != null)
+            {
+                udo.U_TemplateCode = model.U_TemplateCode;
+            }
             if (model.U_TemplateName != null)
             {
                 udo.U_TemplateName = model.U_TemplateName;

@@ -67,13 +67,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Capacity
         }
 
         /// <summary>
-        /// Header fields follow the same null-means-keep rule as the rows, except U_CalCode, which
-        /// is always overwritten. A null Resources or Periods list on the model is replaced by an
-        /// empty one, and that then deletes every existing row of that kind.
+        /// Header fields follow the same null-means-keep rule as the rows. A null Resources or
+        /// Periods list on the model is replaced by an empty one, and that then deletes every
+        /// existing row of that kind.
         /// </summary>
         public override ICapacityCalendar Update(ICapacityCalendar udo, Models.Models.CapacityCalendar.CapacityCalendar model)
         {
-            udo.U_CalCode = model.U_CalCode;
+            if (model.U_CalCode != null)
+                udo.U_CalCode = model.U_CalCode;
             if (model.U_CalName != null)
                 udo.U_CalName = model.U_CalName;
             if (model.U_CalRemarks != null)

@@ -33,8 +33,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.CostCate
         
         
         /// <summary>
-        /// Skips null values for every field except U_CostCode, which is always overwritten from
-        /// the model, so the model must carry the intended cost code even for a partial update.
+        /// Skips null values for every field, so a partial update keeps the stored values.
         /// </summary>
         public override ICostCategory Update(ICostCategory udo, G.CostCategory model)
         {
@@ -42,7 +41,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.CostCate
                 udo.U_PFVersion = model.U_PFVersion;
             if (model.U_PFDBVersion != null)
                 udo.U_PFDBVersion = model.U_PFDBVersion;
-            udo.U_CostCode = model.U_CostCode;
+            if (model.U_CostCode != null)
+                udo.U_CostCode = model.U_CostCode;
             if (model.U_CostName != null)
                 udo.U_CostName = model.U_CostName;
             if (model.U_Active != null)

@@ -65,7 +65,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.CostsCom
 
         /// <summary>
         /// Applies the model to an existing document. A null model field keeps the document's
-        /// current value, except U_ItemCode, which is always overwritten.
+        /// current value.
         /// </summary>
         public override ICostsComparison Update(ICostsComparison udo, Models.Models.CostsComparison.CostsComparison model)
         {
@@ -79,7 +79,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.CostsCom
                 udo.U_PFDBVersion = model.U_PFDBVersion;
             }
 
-            udo.U_ItemCode = model.U_ItemCode;
+            if (model.U_ItemCode != null)
+            {
+                udo.U_ItemCode = model.U_ItemCode;
+            }
 
             if (model.U_RevisionCode != null)
             {

@@ -32,12 +32,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.DefectGr
         }
 
         /// <summary>
-        /// Code, Name and the system fields are never written here. U_DefGrpCode is always
-        /// overwritten; name and remarks keep their stored value when the model leaves them null.
+        /// Code, Name and the system fields are never written here. The group code, name and
+        /// remarks keep their stored value when the model leaves them null.
         /// </summary>
         public override IDefectGroup Update(IDefectGroup udo, Models.Models.DefectGroup.DefectGroup model)
         {
-            udo.U_DefGrpCode = model.U_DefGrpCode;
+            if (model.U_DefGrpCode != null)
+                udo.U_DefGrpCode = model.U_DefGrpCode;
             if (model.U_DefGrpName != null)
                 udo.U_DefGrpName = model.U_DefGrpName;
             if (model.U_DefGrpRemarks != null)

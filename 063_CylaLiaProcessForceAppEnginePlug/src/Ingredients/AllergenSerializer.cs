@@ -45,8 +45,8 @@ UDFsToModel(udo, model);
                 udo.U_PFVersion = model.U_PFVersion;
 if (model.U_PFDBVersion != null)
                 udo.U_PFDBVersion = model.U_PFDBVersion;
-// Unguarded: a null U_Code in the model is written through and clears the code.
-udo.U_Code = model.U_Code;
+if (model.U_Code != null)
+                udo.U_Code = model.U_Code;
 if (model.U_Name != null)
                 udo.U_Name = model.U_Name;
 if (model.U_Remarks != null)
@@ -59,7 +59,7 @@ if (model.U_Remarks != null)
         
          
         /// <summary>
-        /// Same rules as Update for a new record.
+        /// Same rules as Update for a new record, except that U_Code is always written.
         /// </summary>
         public override IAllergen FillNew(IAllergen udo, Models.Models.Ingredients.Allergen model)
         {

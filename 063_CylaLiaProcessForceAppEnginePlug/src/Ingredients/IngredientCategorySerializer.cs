@@ -43,8 +43,8 @@ UDFsToModel(udo, model);
                 udo.U_PFVersion = model.U_PFVersion;
 if (model.U_PFDBVersion != null)
                 udo.U_PFDBVersion = model.U_PFDBVersion;
-// U_Code is written even when null, clearing the stored code.
-udo.U_Code = model.U_Code;
+if (model.U_Code != null)
+                udo.U_Code = model.U_Code;
 if (model.U_Name != null)
                 udo.U_Name = model.U_Name;
 if (model.U_Remarks != null)
@@ -57,7 +57,7 @@ if (model.U_Remarks != null)
         
          
         /// <summary>
-        /// Same rules as Update for a new record.
+        /// Same rules as Update for a new record, except that U_Code is always written.
         /// </summary>
         public override IIngredientCategory FillNew(IIngredientCategory udo, Models.Models.Ingredients.IngredientCategory model)
         {

@@ -35,8 +35,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
         }
 
         /// <summary>
-        /// Partial update: a null field on the model means "not supplied", except for U_Code, which
-        /// is always written.
+        /// Partial update: a null field on the model means "not supplied".
         /// </summary>
         public override IIngredientClassification Update(IIngredientClassification udo, IngredientClassification model)
         {
@@ -44,9 +43,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
                 udo.U_PFVersion = model.U_PFVersion;
             if (model.U_PFDBVersion != null)
                 udo.U_PFDBVersion = model.U_PFDBVersion;
-            // U_Code is always written, even when the model's value is null. Every other header
-            // field keeps its stored value when the model leaves it null.
-            udo.U_Code = model.U_Code;
+            // Every header field keeps its stored value when the model leaves it null.
+            if (model.U_Code != null)
+                udo.U_Code = model.U_Code;
             if (model.U_Desc != null)
                 udo.U_Desc = model.U_Desc;
             if (model.U_ClassType != null)
@@ -189,7 +188,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
                 udo.U_PFVersion = model.U_PFVersion;
             if (model.U_PFDBVersion != null)
                 udo.U_PFDBVersion = model.U_PFDBVersion;
-            udo.U_Code = model.U_Code;
+            if (model.U_Code != null)
+                udo.U_Code = model.U_Code;
             if (model.U_Desc != null)
                 udo.U_Desc = model.U_Desc;
             if (model.U_Remarks != null)

@@ -112,8 +112,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
         public override IIngredientMasterData Update(IIngredientMasterData udo, IngredientMasterData model)
         {
             // Null model header fields leave the stored value unchanged, so a partial model only
-            // overwrites what it carries. U_Code is the exception and is always copied, null
-            // included.
+            // overwrites what it carries.
             if (model.U_PFVersion != null)
             {
                 udo.U_PFVersion = model.U_PFVersion;
@@ -122,7 +121,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
             {
                 udo.U_PFDBVersion = model.U_PFDBVersion;
             }
-            udo.U_Code = model.U_Code;
+            if (model.U_Code != null)
+            {
+                udo.U_Code = model.U_Code;
+            }
             if (model.U_AltCode != null)
             {
                 udo.U_AltCode = model.U_AltCode;

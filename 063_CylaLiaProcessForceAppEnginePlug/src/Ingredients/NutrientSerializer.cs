@@ -41,9 +41,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
                 udo.U_PFVersion = model.U_PFVersion;
             if (model.U_PFDBVersion != null)
                 udo.U_PFDBVersion = model.U_PFDBVersion;
-            // Unlike the other fields, U_Code is always assigned, so a null here overwrites the
-            // stored code.
-            udo.U_Code = model.U_Code;
+            if (model.U_Code != null)
+                udo.U_Code = model.U_Code;
             if (model.U_Desc != null)
                 udo.U_Desc = model.U_Desc;
             if (model.U_UoM != null)
@@ -61,8 +60,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Ingredie
             return udo;
         }
         /// <summary>
-        /// Same rules as Update. The key and system fields are not set here, so they stay as the
-        /// new record has them.
+        /// Same rules as Update, except that U_Code is always written. The key and system fields
+        /// are not set here, so they stay as the new record has them.
         /// </summary>
         public override INutrient FillNew(INutrient udo, Nutrient model)
         {

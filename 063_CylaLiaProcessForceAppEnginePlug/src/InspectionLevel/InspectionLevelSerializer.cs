@@ -42,10 +42,9 @@ UDFsToModel(udo, model);
         /// </summary>
         public override IInspectionLevel Update(IInspectionLevel udo, Models.Models.InspectionLevel.InspectionLevel model)
         {
-            // U_Code is copied without a null check, so a model that omits it clears the stored
-            // code instead of leaving it unchanged.
-            udo.U_Code = model.U_Code;
-// Null in U_Name or U_Remarks means "leave as stored", not "clear the field".
+            // Null in U_Code, U_Name or U_Remarks means "leave as stored", not "clear the field".
+            if (model.U_Code != null)
+                udo.U_Code = model.U_Code;
 if (model.U_Name != null)
                 udo.U_Name = model.U_Name;
 if (model.U_Remarks != null)
@@ -59,8 +58,8 @@ if (model.U_Remarks != null)
         
          
         /// <summary>
-        /// Same field rules as Update; a new record gets system fields from the platform, not from
-        /// the model.
+        /// Same field rules as Update, except that U_Code is always written; a new record gets
+        /// system fields from the platform, not from the model.
         /// </summary>
         public override IInspectionLevel FillNew(IInspectionLevel udo, Models.Models.InspectionLevel.InspectionLevel model)
         {

@@ -31,12 +31,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecto
         }
 
         /// <summary>
-        /// U_InsGrpCode is always written; name and remarks are only written when non-null, so a
-        /// partial update keeps them.
+        /// The code, name and remarks are only written when non-null, so a partial update keeps
+        /// them.
         /// </summary>
         public override IInspectorGroup Update(IInspectorGroup udo, InspectorGroupModel model)
         {
-            udo.U_InsGrpCode = model.U_InsGrpCode;
+            if (model.U_InsGrpCode != null)
+                udo.U_InsGrpCode = model.U_InsGrpCode;
             if (model.U_InsGrpName != null)
                 udo.U_InsGrpName = model.U_InsGrpName;
 
@@ -49,8 +50,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Inspecto
         }
 
         /// <summary>
-        /// New groups follow the same rule: the code is always set, optional fields only when
-        /// given.
+        /// New groups: the code is always set, optional fields only when given.
         /// </summary>
         public override IInspectorGroup FillNew(IInspectorGroup udo, InspectorGroupModel model)
         {

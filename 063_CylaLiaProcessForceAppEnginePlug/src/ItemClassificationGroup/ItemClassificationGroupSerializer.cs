@@ -30,12 +30,14 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemClas
         }
 
         /// <summary>
-        /// Null name or description keeps the stored value. U_GrpCode is always copied and can be
-        /// overwritten with null.
+        /// Null code, name or description keeps the stored value.
         /// </summary>
         public override IItemClassificationGroup Update(IItemClassificationGroup udo, Models.Models.ItemClassificationGroup.ItemClassificationGroup model)
         {
-            udo.U_GrpCode = model.U_GrpCode;
+            if (model.U_GrpCode != null)
+            {
+                udo.U_GrpCode = model.U_GrpCode;
+            };
             if (model.U_GrpName != null)
             {
                 udo.U_GrpName = model.U_GrpName;
@@ -52,7 +54,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemClas
         }
 
         /// <summary>
-        /// Same mapping as Update; a change to one should be made in the other too.
+        /// Same mapping as Update, except that U_GrpCode is always written; a change to one
+        /// should be made in the other too.
         /// </summary>
         public override IItemClassificationGroup FillNew(IItemClassificationGroup udo, Models.Models.ItemClassificationGroup.ItemClassificationGroup model)
         {

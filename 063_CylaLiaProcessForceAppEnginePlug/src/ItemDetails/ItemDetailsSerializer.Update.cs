@@ -13,10 +13,13 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemDeta
     {
         public override IItemDetails Update(IItemDetails udo, ItemDetailsModel model)
         {
-            // The item code is always copied, even when it is null. Every other header field below
-            // is copied only when the model supplies a value, so a null there keeps the stored
-            // value.
-            udo.U_ItemCode = model.U_ItemCode;
+            // Every header field is copied only when the model supplies a value, so a null keeps
+            // the stored value.
+            if (model.U_ItemCode != null)
+            {
+                udo.U_ItemCode = model.U_ItemCode;
+            }
+
             if (model.U_Remarks != null)
             {
                 udo.U_Remarks = model.U_Remarks;

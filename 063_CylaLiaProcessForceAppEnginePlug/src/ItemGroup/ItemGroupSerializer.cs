@@ -2,8 +2,9 @@ using CylaLia.ProcessForce.API.Documents.ItemGroup;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemGroup
 {
     /// <summary>
-    /// Maps item groups. U_GrpCode is always written. Code, Name, DocEntry, Object, LogInst and
-    /// UserSign are read into the model, but only FillNewExtended writes them back.
+    /// Maps item groups. U_GrpCode is always written on creation and, on update, only when the
+    /// model supplies it. Code, Name, DocEntry, Object, LogInst and UserSign are read into the
+    /// model, but only FillNewExtended writes them back.
     /// </summary>
     public class ItemGroupSerializer : ProcessForceUdoBeanSerializer<Models.Models.ItemGroup.ItemGroup, IItemGroup>
     {
@@ -39,9 +40,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemGrou
         }
         public override IItemGroup Update(IItemGroup udo, Models.Models.ItemGroup.ItemGroup model)
         {
-            // Written without a null check, so an update whose model has no U_GrpCode overwrites
-            // the stored group code with null.
-            udo.U_GrpCode = model.U_GrpCode;
+            if (model.U_GrpCode != null)
+                udo.U_GrpCode = model.U_GrpCode;
             
             // Every later field is written only when present, so an omitted field keeps the
             // object's current value.
@@ -71,8 +71,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemGrou
             return udo;
         }
         /// <summary>
-        /// Uses the same rules as Update. Code and Name are not written here and are left to
-        /// whatever the object already holds.
+        /// Uses the same rules as Update, except that U_GrpCode is always written. Code and Name
+        /// are not written here and are left to whatever the object already holds.
         /// </summary>
         public override IItemGroup FillNew(IItemGroup udo, Models.Models.ItemGroup.ItemGroup model)
         {

@@ -3,8 +3,9 @@ using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemPhrase;
 namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemPhrase
 {
     /// <summary>
-    /// Maps item phrases. U_PhCode is always written. Code, Name, DocEntry, Object, LogInst and
-    /// UserSign are read into the model, but only FillNewExtended writes them back.
+    /// Maps item phrases. U_PhCode is always written on creation and, on update, only when the
+    /// model supplies it. Code, Name, DocEntry, Object, LogInst and UserSign are read into the
+    /// model, but only FillNewExtended writes them back.
     /// </summary>
     public class ItemPhraseSerializer : ProcessForceUdoBeanSerializer<Models.Models.ItemPhrase.ItemPhrase, IItemPhrase>
     {
@@ -40,9 +41,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemPhra
         }
         public override IItemPhrase Update(IItemPhrase udo, Models.Models.ItemPhrase.ItemPhrase model)
         {
-            // Written without a null check, so a model with no U_PhCode sets the object's value to
-            // null instead of keeping the old one.
-            udo.U_PhCode = model.U_PhCode;
+            if (model.U_PhCode != null)
+                udo.U_PhCode = model.U_PhCode;
             
             // Every field from here on is written only when the model has a value, so an update
             // can carry just the fields that change.

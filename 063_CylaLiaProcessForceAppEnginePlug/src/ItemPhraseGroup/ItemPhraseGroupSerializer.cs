@@ -33,9 +33,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemPhra
         
         public override IItemPhraseGroup Update(IItemPhraseGroup udo, ItemPhraseGroup model)
         {
-            udo.U_GrpCode = model.U_GrpCode;
-            // A null name or description leaves the stored value unchanged, so a partial model
-            // keeps existing text, while U_GrpCode is always overwritten, even with null.
+            // A null code, name or description leaves the stored value unchanged, so a partial
+            // model keeps existing text.
+            if (model.U_GrpCode != null) udo.U_GrpCode = model.U_GrpCode;
             if (model.U_GrpName != null) udo.U_GrpName = model.U_GrpName;
             if (model.U_GrpDescription != null) udo.U_GrpDescription = model.U_GrpDescription;
 
@@ -46,7 +46,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemPhra
         }
 
         /// <summary>
-        /// Same field rules as Update, for a record that has not been saved yet.
+        /// Same field rules as Update, for a record that has not been saved yet, except that
+        /// U_GrpCode is always written.
         /// </summary>
         public override IItemPhraseGroup FillNew(IItemPhraseGroup udo, ItemPhraseGroup model)
         {

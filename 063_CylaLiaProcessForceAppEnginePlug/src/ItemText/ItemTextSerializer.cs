@@ -40,9 +40,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemText
 
         public override IItemText Update(IItemText udo, ItemText model)
         {
-            // Unlike the other fields, the text code is assigned without a null check, so a model
-            // that omits it overwrites the stored code with null.
-            udo.U_TxtCode = model.U_TxtCode;
+            if (model.U_TxtCode != null) udo.U_TxtCode = model.U_TxtCode;
             if (model.U_TxtName != null) udo.U_TxtName = model.U_TxtName;
             if (model.U_ProdOrders != null) udo.U_ProdOrders = model.U_ProdOrders;
             if (model.U_GrpCode != null) udo.U_GrpCode = model.U_GrpCode;
@@ -90,8 +88,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemText
             udo["Object"] = model.Object;
             udo["LogInst"] = model.LogInst;
             udo["UserSign"] = model.UserSign;
-            // As in Update, the text code is copied unconditionally while the remaining fields are
-            // skipped when null.
+            // The text code is copied unconditionally while the remaining fields are skipped when
+            // null.
             udo.U_TxtCode = model.U_TxtCode;
             if (model.U_TxtName != null) udo.U_TxtName = model.U_TxtName;
             if (model.U_ProdOrders != null) udo.U_ProdOrders = model.U_ProdOrders;

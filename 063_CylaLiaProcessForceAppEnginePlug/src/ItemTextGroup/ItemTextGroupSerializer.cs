@@ -7,7 +7,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemText
 
     /// <summary>
     /// Maps item text group records to and from the transfer model; the group code is the one field
-    /// always written.
+    /// always written on creation.
     /// </summary>
     public class ItemTextGroupSerializer : ProcessForceUdoBeanSerializer<CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.ItemTextGroup.ItemTextGroup, CylaLia.ProcessForce.API.Documents.ItemTextGroup.IItemTextGroup>
     {
@@ -30,11 +30,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemText
 
         public override IItemTextGroup Update(IItemTextGroup udo, ItemTextGroup model)
         {
-            // The group code is copied without a null check, so an update that leaves it unset
-            // clears the stored group code.
-            udo.U_GrpCode = model.U_GrpCode;
-            // Name and description are copied only when set, so a null in the model keeps the
-            // stored value.
+            // Code, name and description are copied only when set, so a null in the model keeps
+            // the stored value.
+            if (model.U_GrpCode != null) udo.U_GrpCode = model.U_GrpCode;
             if (model.U_GrpName != null) udo.U_GrpName = model.U_GrpName;
             if (model.U_GrpDescription != null) udo.U_GrpDescription = model.U_GrpDescription;
 

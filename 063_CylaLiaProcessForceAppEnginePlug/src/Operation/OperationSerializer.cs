@@ -73,9 +73,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
         {
             
                     // In Update, a null or valueless model field leaves the stored value
-                    // unchanged, so a field cannot be cleared through this path. U_OprCode is the
-                    // one header field that is always overwritten, even with null.
-                    udo.U_OprCode = model.U_OprCode;                    if (model.U_OprName != null)
+                    // unchanged, so a field cannot be cleared through this path.
+                    if (model.U_OprCode != null) udo.U_OprCode = model.U_OprCode;                    if (model.U_OprName != null)
                         udo.U_OprName = model.U_OprName;                    if (model.U_Remarks != null)
                         udo.U_Remarks = model.U_Remarks;                    if (model.U_TestProtocolNo != null)
                         udo.U_TestProtocolNo = model.U_TestProtocolNo;                    if (model.U_QCActive.HasValue)

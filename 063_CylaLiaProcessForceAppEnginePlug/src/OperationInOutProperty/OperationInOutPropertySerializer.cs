@@ -53,9 +53,12 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
         /// </summary>
         public override IOperationInOutProperty Update(IOperationInOutProperty udo, OperationInOutPropertyModel model)
         {
-            // The property code is always copied, null included, while name and remarks are kept
-            // when the model leaves them null.
-            udo.U_PrpCode = model.U_PrpCode;
+            // The property code, name and remarks are kept when the model leaves them null.
+            if (model.U_PrpCode != null)
+            {
+                udo.U_PrpCode = model.U_PrpCode;
+            }
+
             if (model.U_PrpName != null)
             {
                 udo.U_PrpName = model.U_PrpName;

@@ -51,9 +51,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Operatio
 
         public override IOperationProperty Update(IOperationProperty udo, Models.Models.OperationProperty.OperationProperty model)
         {
-            // The code is always overwritten, while null name, remarks and word codes leave the
-            // stored value unchanged.
-            udo.U_OprPrpCode = model.U_OprPrpCode;
+            // A null code, name, remarks or word code leaves the stored value unchanged.
+            if (model.U_OprPrpCode != null)
+                udo.U_OprPrpCode = model.U_OprPrpCode;
             if (model.U_OprPrpName != null)
                 udo.U_OprPrpName = model.U_OprPrpName;
             if (model.U_OprPrpRemarks != null)

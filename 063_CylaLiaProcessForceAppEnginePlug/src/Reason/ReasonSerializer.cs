@@ -29,11 +29,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Reason
         }
         public override IReason Update(IReason udo, Reason model)
         {
-            // The reason code is assigned with no null check, so a model without a code overwrites
-            // the stored code with null, unlike the optional fields below.
-            udo.U_RsnCode = model.U_RsnCode;
-            // Name, remarks and group code are written only when supplied, so omitting them keeps
-            // the current values.
+            // Code, name, remarks and group code are written only when supplied, so omitting them
+            // keeps the current values.
+            if (model.U_RsnCode != null)
+                udo.U_RsnCode = model.U_RsnCode;
             if (model.U_RsnName != null)
                 udo.U_RsnName = model.U_RsnName;
             if (model.U_RsnRemarks != null)

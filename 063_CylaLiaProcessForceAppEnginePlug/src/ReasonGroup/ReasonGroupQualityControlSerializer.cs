@@ -27,9 +27,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ReasonGr
         }
         public override IReasonGroup Update(IReasonGroup udo, ReasonGroupQualityControl model)
         {
-            // The group code is written unconditionally, while name and remarks change only when
-            // the model supplies them.
-            udo.U_RsnGrpCode = model.U_RsnGrpCode;
+            // The group code, name and remarks change only when the model supplies them.
+            if (model.U_RsnGrpCode != null)
+                udo.U_RsnGrpCode = model.U_RsnGrpCode;
             if (model.U_RsnGrpName != null)
                 udo.U_RsnGrpName = model.U_RsnGrpName;
             if (model.U_RsnGrpRemarks != null)

@@ -30,9 +30,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ReasonNc
         }
         public override IReasonNcmr Update(IReasonNcmr udo, ReasonNcmr model)
         {
-            // The code is always copied, even when null, while the fields that follow keep their
-            // stored value when the model leaves them null.
-            udo.U_RsnCode = model.U_RsnCode;
+            // Each field keeps its stored value when the model leaves it null.
+            if (model.U_RsnCode != null)
+                udo.U_RsnCode = model.U_RsnCode;
             if (model.U_RsnName != null)
                 udo.U_RsnName = model.U_RsnName;
             if (model.U_RsnRemarks != null)

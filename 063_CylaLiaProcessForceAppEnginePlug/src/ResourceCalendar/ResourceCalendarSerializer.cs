@@ -98,8 +98,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
         /// </summary>
         public override IResourceCalendar Update(IResourceCalendar udo, ResourceCalendar model)
         {
-            // Version fields are written only when sent, but U_ResourceCode is always overwritten,
-            // including with null.
+            // Version fields and U_ResourceCode are written only when sent.
             if (model.U_PFVersion != null)
             {
                 udo.U_PFVersion = model.U_PFVersion;
@@ -110,7 +109,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
                 udo.U_PFDBVersion = model.U_PFDBVersion;
             }
 
-            udo.U_ResourceCode = model.U_ResourceCode;
+            if (model.U_ResourceCode != null)
+            {
+                udo.U_ResourceCode = model.U_ResourceCode;
+            }
             // UDFsToUdo runs after the fixed fields, so a user-defined field with the same name
             // would be written last.
             this.UDFsToUdo(udo, model, true);

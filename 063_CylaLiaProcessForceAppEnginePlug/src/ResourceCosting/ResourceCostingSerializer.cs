@@ -134,15 +134,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Resource
         /// </summary>
         public override IResourceCosting Update(IResourceCosting udo, Models.Models.ResourceCosting.ResourceCosting model)
         {
-            // Null fields are skipped so an update keeps their stored values. U_RscCode is always
-            // assigned, null included.
+            // Null fields are skipped so an update keeps their stored values.
             if (model.U_PFVersion != null)
                 udo.U_PFVersion = model.U_PFVersion;
 
             if (model.U_PFDBVersion != null)
                 udo.U_PFDBVersion = model.U_PFDBVersion;
 
-            udo.U_RscCode = model.U_RscCode;
+            if (model.U_RscCode != null)
+                udo.U_RscCode = model.U_RscCode;
 
             if (model.U_CostCategoryCode != null)
                 udo.U_CostCategoryCode = model.U_CostCategoryCode;

@@ -30,12 +30,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Sampling
         }
 
         /// <summary>
-        /// U_Code is always assigned, even when it is null, unlike U_Name and U_Remarks, which are
-        /// skipped when null. A model that leaves out U_Code overwrites the stored code.
+        /// U_Code, U_Name and U_Remarks are skipped when null, so a partial model keeps the stored
+        /// values.
         /// </summary>
         public override ISamplingTable Update(ISamplingTable udo, Models.Models.SamplingTable.SamplingTable model)
         {
-            udo.U_Code = model.U_Code;
+            if(model.U_Code != null)
+            {
+                udo.U_Code = model.U_Code;
+            }
             if(model.U_Name != null)
             {
                 udo.U_Name = model.U_Name;

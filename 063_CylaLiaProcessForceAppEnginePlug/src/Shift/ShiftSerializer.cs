@@ -28,12 +28,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Shift
             return model;
         }
         /// <summary>
-        /// U_ShfCode is always assigned, even when null, while name and remarks are kept unless the
-        /// model supplies a non-null value.
+        /// Code, name and remarks are kept unless the model supplies a non-null value.
         /// </summary>
         public override API.Documents.Shift.IShift Update(API.Documents.Shift.IShift udo, Models.Models.Shift.Shift model)
         {
-            udo.U_ShfCode = model.U_ShfCode;
+             if (model.U_ShfCode!= null) udo.U_ShfCode = model.U_ShfCode;
              if (model.U_ShfName!= null) udo.U_ShfName = model.U_ShfName;
 
 
@@ -49,8 +48,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Shift
             return udo;
         }
         /// <summary>
-        /// Same rules as Update: the code is always written and the other fields only when
-        /// non-null.
+        /// The code is always written and the other fields only when non-null.
         /// </summary>
         public override API.Documents.Shift.IShift FillNew(API.Documents.Shift.IShift udo, Models.Models.Shift.Shift model)
         {

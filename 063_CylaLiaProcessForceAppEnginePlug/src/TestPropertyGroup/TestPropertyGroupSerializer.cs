@@ -27,12 +27,11 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProp
         }
 
         /// <summary>
-        /// U_TestPrpGrpCode is always copied even when null; name and remarks change only when the
-        /// model supplies them.
+        /// Code, name and remarks change only when the model supplies them.
         /// </summary>
         public override ITestPropertyGroup Update(ITestPropertyGroup udo, Models.Models.TestPropertyGroup.TestPropertyGroup model)
         {
-            udo.U_TestPrpGrpCode = model.U_TestPrpGrpCode;
+            if (model.U_TestPrpGrpCode != null) udo.U_TestPrpGrpCode = model.U_TestPrpGrpCode;
             if (model.U_TestPrpGrpName != null) udo.U_TestPrpGrpName = model.U_TestPrpGrpName;
             if (model.U_TestPrpGrpRemarks != null) udo.U_TestPrpGrpRemarks = model.U_TestPrpGrpRemarks;
             UDFsToUdo(udo, model, true);

@@ -15,10 +15,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.TestProt
 	{
 		public override ITestProtocol Update(ITestProtocol udo, CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.TestProtocol.TestProtocol model)
 		{
-			// The code is always copied, even when null, while the other header fields below are
-			// copied only when set. A field left out by the client therefore keeps its stored
-			// value.
-			udo.U_TestPrclCode = model.U_TestPrclCode;
+			// The header fields are copied only when set. A field left out by the client therefore
+			// keeps its stored value.
+			if(model.U_TestPrclCode != null) udo.U_TestPrclCode = model.U_TestPrclCode;
 			if(model.U_TestPrclName != null) udo.U_TestPrclName = model.U_TestPrclName;
 			if(model.U_GrpCode != null) udo.U_GrpCode = model.U_GrpCode;
 			if(model.U_ItemCode != null) udo.U_ItemCode = model.U_ItemCode;

@@ -5,8 +5,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.VehicleI
 {
     using CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.VehicleInspectionGroup;
     /// <summary>
-    /// Maps a vehicle inspection group; the group code is written unconditionally and the name only
-    /// when non-default.
+    /// Maps a vehicle inspection group; the group code is written unconditionally on creation and
+    /// only when non-default on update, and the name only when non-default.
     /// </summary>
     public class VehicleInspectionGroupSerializer : ProcessForceUdoBeanSerializer<VehicleInspectionGroup, IVehicleInspectionGroup>
     {
@@ -38,8 +38,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.VehicleI
         public override IVehicleInspectionGroup Update(IVehicleInspectionGroup udo, VehicleInspectionGroup model)
         {
             
-            // The group code is always copied, so an empty model code clears the stored one.
-            udo.U_VGrpCode = model.U_VGrpCode;
+			if (model.U_VGrpCode != default)
+			{
+				udo.U_VGrpCode = model.U_VGrpCode;
+			}
 
 			if (model.U_VGrpName != default)
 			{

@@ -6,7 +6,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.VehicleI
 {
     /// <summary>
     /// Maps a vehicle inspection reason between the stored object and its plugin model; the three
-    /// write paths share the same field rules.
+    /// write paths share the same field rules, except that only Update skips a default reason code.
     /// </summary>
     public class VehicleInspectionReasonSerializer : ProcessForceUdoBeanSerializer<VehicleInspectionReason, IVehicleInspectionReason>
     {
@@ -76,9 +76,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.VehicleI
 				udo.U_PFDBVersion = model.U_PFDBVersion;
 			}
 
-			// U_RsnCode is the one field written without a default check, so it is always
-			// overwritten, even with an empty value.
-			udo.U_RsnCode = model.U_RsnCode;
+			if (model.U_RsnCode != default)
+			{
+				udo.U_RsnCode = model.U_RsnCode;
+			}
 
 			if (model.U_RsnName != default)
 			{
@@ -138,8 +139,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.VehicleI
             return udo;
         }
         /// <summary>
-        /// Same field rules as Update, applied to a fresh object; system fields are left to the
-        /// caller or the store.
+        /// Same field rules as Update, except that U_RsnCode is always written, applied to a fresh
+        /// object; system fields are left to the caller or the store.
         /// </summary>
         public override IVehicleInspectionReason FillNew(IVehicleInspectionReason udo, VehicleInspectionReason model)
         {
@@ -239,8 +240,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.VehicleI
 				udo.U_PFDBVersion = model.U_PFDBVersion;
 			}
 
-			// Unconditional like in Update, so a new record takes the model's reason code even
-			// when it is empty.
+			// Unconditional, so a new record takes the model's reason code even when it is empty.
 			udo.U_RsnCode = model.U_RsnCode;
 
 			if (model.U_RsnName != default)

@@ -36,12 +36,15 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Wordbook
     }
 
     /// <summary>
-    /// U_WordCode is always written, even when null, while every other text field is written only
-    /// when the model carries a non-null value, so a null leaves the stored value unchanged.
+    /// Every text field is written only when the model carries a non-null value, so a null
+    /// leaves the stored value unchanged.
     /// </summary>
     public override API.IWordbook Update(API.IWordbook udo, Models.Models.Wordbook.Wordbook model)
     {
-      udo.U_WordCode = model.U_WordCode;
+      if (model.U_WordCode != null)
+      {
+        udo.U_WordCode = model.U_WordCode;
+      }
       if (model.U_WordName != null)
       {
         udo.U_WordName = model.U_WordName;
