@@ -25,17 +25,19 @@ namespace CylaLia.LabelPrinting.Manager.Companies.Tests
     /// <summary>
     /// The companies screen as CompaniesView binds it, opened in the content region through Prism's navigation: its
     /// Refresh (RefreshCommand) lists a company of the SAP server (the DI stand-in's company list: the server's
-    /// databases) that the service database does not hold yet, and its OK (SaveCommand) stores it in CT_LP_COMPANIES.
+    /// databases) that the service database does not hold yet and deletes from CT_LP_COMPANIES a company whose database
+    /// the server no longer has, and its OK (SaveCommand) stores the new company in CT_LP_COMPANIES.
     /// </summary>
     public class CompaniesRefreshSaveTests
     {
         [Fact]
-        public void Refresh_ListsTheServersNewCompany_AndOkStoresItInTheServiceDatabase()
+        public void Refresh_ListsTheServersNewCompany_DeletesAVanishedOne_AndOkStoresTheNewOneInTheServiceDatabase()
         {
-            string company = "cmp_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string company = "cmp_" + Guid.NewGuid().ToString("N").Substring(0, 8), gone = "gone_" + company;
             ServiceDatabase.Create();
             ServiceDatabase.Sql("postgres", "CREATE DATABASE \"" + company + "\"");
             var before = ServiceDatabase.Sql(ServiceDatabase.Schema, "SELECT coalesce(array_agg(\"COMPANYDATABASE\"), '{}') FROM \"CT_LP_COMPANIES\"");
+            ServiceDatabase.Sql(ServiceDatabase.Schema, "INSERT INTO \"CT_LP_COMPANIES\" (\"COMPANYDATABASE\", \"COMPANYNAME\", \"ISACTIVE\", \"ISINSTALLED\", \"INSTALLATIONVERSION\") VALUES (@p0, @p0, false, false, '0.0.0.0')", gone);
             Action restore = ServiceDatabase.Profile();
             // The SAP server the company list is read from (the profile's ServerName, DBUserName, DBPassword).
             var profile = SingletonBaseClass<CurrentProfile>.Instance.DA;
@@ -64,6 +66,7 @@ namespace CylaLia.LabelPrinting.Manager.Companies.Tests
                 screen.RefreshCommand.Execute(null);
                 Assert.True(Wait(() => screen.UpdateEnabled && !screen.IsRefreshing));
                 Assert.Contains(screen.Companies, c => c.CompanyDatabase == company);
+                Assert.True(Wait(() => 0L.Equals(ServiceDatabase.Sql(ServiceDatabase.Schema, "SELECT count(*) FROM \"CT_LP_COMPANIES\" WHERE \"COMPANYDATABASE\" = @p0", gone))));
 
                 screen.SaveCommand.Execute(null);
                 Assert.False(screen.UpdateEnabled);
