@@ -20,12 +20,13 @@ namespace CylaLia.LabelPrinting.Manager.Reports.Tests
 {
     /// <summary>
     /// The reports screen's Refresh as ReportsView binds it (RefreshCommand): a report stored in
-    /// CT_LP_REPORTREPRESENTATION after the screen read its list is listed.
+    /// CT_LP_REPORTREPRESENTATION after the screen read its list is listed; its Remove empty reports (RemoveEmptyCommand)
+    /// deletes that report, stored without content, from CT_LP_REPORTREPRESENTATION.
     /// </summary>
     public class ReportsRefreshTests
     {
         [Fact]
-        public void Refresh_ListsAReportStoredAfterTheListWasRead()
+        public void Refresh_ListsAReportStoredAfterTheListWasRead_AndRemoveEmptyDeletesItWithoutContent()
         {
             string code = "F" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
             ServiceDatabase.Create();
@@ -45,6 +46,11 @@ namespace CylaLia.LabelPrinting.Manager.Reports.Tests
                 reports.RefreshCommand.Execute(null);
 
                 Assert.Contains(reports.ReportFiles, f => f.TemplateCode == code && f.PrinterCode == code && f.FileName == "Box.rpt");
+
+                reports.RemoveEmptyCommand.Execute(null);   // reads the reports and deletes the empty ones on a worker
+                Func<object> stored = () => ServiceDatabase.Sql(ServiceDatabase.Schema, "SELECT count(*) FROM \"CT_LP_REPORTREPRESENTATION\" WHERE \"TEMPLATECODE\" = @p0", code);
+                for (int i = 0; i < 100 && !0L.Equals(stored()); i++) Thread.Sleep(100);
+                Assert.Equal(0L, stored());
             }
             finally
             {

@@ -92,12 +92,14 @@ namespace CylaLia.LabelPrinting.Manager.Reports.ViewModels
                         {
                             var dbService = reportsService.PassDbService();
                             // A fresh record in the stored state, the state the database service
-                            // deletes a record in, carries only the key fields (printer and
-                            // template code), so the delete targets that row alone.
+                            // deletes a record in, carries the key fields (printer and template
+                            // code) and the file name that a delete's validation asks for, so the
+                            // delete targets that row alone.
                             var tdt = new ReportFileTR
                             {
                                 PrinterCode = c.TDT.PrinterCode,
                                 TemplateCode = c.TDT.TemplateCode,
+                                FileName = c.TDT.FileName,
                                 ObjectState = Core.Database.Enumerations.TRStateEnumeration.ReaderFromSource
                             };
 
