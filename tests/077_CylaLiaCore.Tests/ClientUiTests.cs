@@ -104,7 +104,7 @@ namespace CylaLia.Core.Tests
         }
 
         [Fact]
-        public void TranslatedMenuWithoutTheInitialDataCreatorEntryIsLoaded()
+        public void TranslatedMenuWithoutTheInitialDataCreatorOrLicenceEntryIsLoaded()
         {
             var localData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             // The menu and icon code create these folders (with MONO_IOMAP the backslash makes CylaLia/ProcessForce).
@@ -112,7 +112,6 @@ namespace CylaLia.Core.Tests
             var menuFile = Path.GetTempFileName();
             File.WriteAllText(menuFile, "<Application><Menus><action type=\"add\">"
                 + "<Menu Checked=\"0\" Enabled=\"1\" FatherUID=\"43520\" Position=\"1\" String=\"Test\" Type=\"2\" UniqueID=\"CT_TST_MENU\"/>"
-                + "<Menu Checked=\"0\" Enabled=\"1\" FatherUID=\"43524\" Position=\"1\" String=\"Licence\" Type=\"1\" UniqueID=\"CT_PF_67\"/>"
                 + "</action></Menus></Application>");
             var translations = CoreConfiguration.Translations.TranslationPathInvoker;
             CoreConfiguration.Translations.TranslationPathInvoker = type => new MemoryStream(System.Text.Encoding.UTF8.GetBytes(

@@ -122,10 +122,9 @@ namespace CylaLia.Core.UI.Menu
             // no parent to hang from then.
             if (!application.Menus.Exists("43524"))
             {
-                // If CT_PF_67 is not in the document, SelectSingleNode returns null and the next
-                // line throws.
+                // A definition without CT_PF_67 has nothing to take out, so it is loaded as it is.
                 XmlNode nodeToRemove = xmlDoc.SelectSingleNode("/Application/Menus/action[@type='add']/Menu[@UniqueID='CT_PF_67']");
-                nodeToRemove.ParentNode.RemoveChild(nodeToRemove);
+                nodeToRemove?.ParentNode.RemoveChild(nodeToRemove);
             }
         }
 
