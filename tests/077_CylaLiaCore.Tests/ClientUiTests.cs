@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization;
 using CylaLia.Core.UI.Attributes;
 using CylaLia.Core.UI.Disposable.Base;
@@ -7,6 +9,7 @@ using CylaLia.Core.UI.Disposable.Form;
 using CylaLia.Core.UI.Events;
 using CylaLia.Core.UI.Events.Registers;
 using CylaLia.Core.UI.Forms;
+using CylaLia.Core.UI.Menu;
 using CylaLia.Core.UI.PipeEvents;
 using CylaLia.Core.UI.Tools;
 using SAPbouiCOM;
@@ -87,6 +90,48 @@ namespace CylaLia.Core.Tests
         }
 
         [Fact]
+        public void ProgressBarEventCancelledOnceByItsBeforeHandlerIsStoppedAndTheNextOneIsNot()
+        {
+            var handler = new TestProgressBar(client.Application) { Cancel = true };
+            var pbEvent = new ProgressBarEvent { EventType = BoProgressBarEventTypes.pbet_ProgressBarCreated, BeforeAction = true };
+
+            handler.EventHandler(ref pbEvent, out bool first);
+            handler.Cancel = false;
+            handler.EventHandler(ref pbEvent, out bool second);
+
+            Assert.False(first);
+            Assert.True(second);
+        }
+
+        [Fact]
+        public void TranslatedMenuWithoutTheInitialDataCreatorOrLicenceEntryIsLoaded()
+        {
+            var localData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            // The menu and icon code create these folders (with MONO_IOMAP the backslash makes CylaLia/ProcessForce).
+            var createdFolders = new[] { Path.Combine(localData, "ProcessForce"), Path.Combine(localData, "CylaLia"), Path.Combine(localData, @"CylaLia\ProcessForce") }.Where(f => !Directory.Exists(f)).ToList();
+            var menuFile = Path.GetTempFileName();
+            File.WriteAllText(menuFile, "<Application><Menus><action type=\"add\">"
+                + "<Menu Checked=\"0\" Enabled=\"1\" FatherUID=\"43520\" Position=\"1\" String=\"Test\" Type=\"2\" UniqueID=\"CT_TST_MENU\"/>"
+                + "</action></Menus></Application>");
+            var translations = CoreConfiguration.Translations.TranslationPathInvoker;
+            CoreConfiguration.Translations.TranslationPathInvoker = type => new MemoryStream(System.Text.Encoding.UTF8.GetBytes(
+                "<translations><from uid=\"CT_TST_MENU\" file=\"" + menuFile + "\"/></translations>"));
+            try
+            {
+                Assert.Null(Record.Exception(() => new MenuManager(menuFile, client.Application, "CT_TST_MENU")));
+            }
+            finally
+            {
+                CoreConfiguration.Translations.TranslationPathInvoker = translations;
+                // The icon files are not here; the error this leaves is dropped.
+                CylaLia.Core.Exceptions.ExceptionHandler.GetErrors(true);
+                File.Delete(menuFile);
+                foreach (var folder in createdFolders.Where(Directory.Exists))
+                    Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void TwelveHourTimeWithASpaceBeforeThePmMarkerStaysInTheAfternoon()
         {
             client.Database.Sql("UPDATE \"OADM\" SET \"TimeFormat\" = '1'");
@@ -144,6 +189,32 @@ namespace CylaLia.Core.Tests
         {
             Pressed.Add(FormUID + ":" + itemEvent.ItemUID);
         }
+    }
+
+    /// <summary>The add-on's progress bar handler: cancels a created progress bar while asked to.</summary>
+    public class TestProgressBar : ApplicationProgressBarEvent
+    {
+        public bool Cancel;
+
+        public TestProgressBar(Application application) : base(application)
+        {
+        }
+
+        public override void OnProgressBarCreatedBefore(ref ProgressBarEvent progressBarEvent, bool BubbleEvent)
+        {
+            if (Cancel)
+                SetBubbleEvent(false);
+        }
+
+        public override void OnProgressBarReleasedBefore(ref ProgressBarEvent progressBarEvent, bool BubbleEvent) { }
+
+        public override void OnProgressBarStoppedBefore(ref ProgressBarEvent progressBarEvent, bool BubbleEvent) { }
+
+        public override void OnProgressBarCreatedAfter(ref ProgressBarEvent progressBarEvent, bool BubbleEvent) { }
+
+        public override void OnProgressBarReleasedAfter(ref ProgressBarEvent progressBarEvent, bool BubbleEvent) { }
+
+        public override void OnProgressBarStoppedAfter(ref ProgressBarEvent progressBarEvent, bool BubbleEvent) { }
     }
 
     /// <summary>The add-on's right-click handler of the test form: cancels the click while asked to.</summary>

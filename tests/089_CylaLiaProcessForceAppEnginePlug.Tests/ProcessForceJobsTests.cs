@@ -376,6 +376,62 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Tests
         }
 
         /// <summary>
+        /// J11 plant maintenance, J3 resources and J7 item master: a resource group, a team and an item property replaced
+        /// over OData (PUT) without their codes keep the stored ones, as every other field the model leaves out.
+        /// </summary>
+        [Fact]
+        public void ResourceGroupTeamAndItemPropertyPutWithoutTheirCodesKeepThem()
+        {
+            Install("Documents.ResourceGroup.ResourceGroup");
+            Install("Documents.Team.Team");
+            var group = (string)Ok(host.Send(HttpMethod.Post, "processforce/api/ResourceGroup", new { WithDefauls = false, U_RscGrpCode = "HEAT", U_RscGrpName = "Heating" }))["Code"];
+            var team = (string)Ok(host.Send(HttpMethod.Post, "processforce/api/Team", new { WithDefauls = false, U_TeamCode = "T2", U_TeamName = "Fitters", U_TeamChargehandId = 3 }))["Code"];
+
+            Assert.Equal("HEAT", (string)Ok(host.Send(HttpMethod.Put, "processforce/odata/ResourceGroup('" + group + "')", new { U_RscGrpName = "Ovens" }))["U_RscGrpCode"]);
+            Assert.Equal("Ovens", host.Scalar("SELECT \"U_RscGrpName\" FROM \"@CT_PF_ORGR\" WHERE \"Code\" = @p0", group));
+            Assert.Equal("HEAT", host.Scalar("SELECT \"U_RscGrpCode\" FROM \"@CT_PF_ORGR\" WHERE \"Code\" = @p0", group));
+            Ok(host.Send(HttpMethod.Put, "processforce/odata/Team('" + team + "')", new { U_TeamName = "Welders" }));
+            Assert.Equal("Welders", host.Scalar("SELECT \"U_TeamName\" FROM \"@CT_PF_OTEM\" WHERE \"Code\" = @p0", team));
+            Assert.Equal("T2", host.Scalar("SELECT \"U_TeamCode\" FROM \"@CT_PF_OTEM\" WHERE \"Code\" = @p0", team));
+            Install("Documents.ItemProperty.ItemProperty");
+            var property = (string)Ok(host.Send(HttpMethod.Post, "processforce/api/ItemProperty", new { WithDefauls = false, U_PrpCode = "SIZE", U_PrpName = "Size" }))["Code"];
+            Assert.Equal(HttpStatusCode.OK, host.Send(HttpMethod.Put, "processforce/odata/ItemProperty('" + property + "')", new { U_PrpName = "Width" }).StatusCode);
+            Assert.Equal("Width", host.Scalar("SELECT \"U_PrpName\" FROM \"@CT_PF_OIPR\" WHERE \"Code\" = @p0", property));
+            Assert.Equal("SIZE", host.Scalar("SELECT \"U_PrpCode\" FROM \"@CT_PF_OIPR\" WHERE \"Code\" = @p0", property));
+        }
+
+        /// <summary>
+        /// J11 plant maintenance and J7 item master: a team and an item property whose requests leave WithDefauls out
+        /// are added (the flag counts as false).
+        /// </summary>
+        [Fact]
+        public void TeamAndItemPropertyWithoutWithDefaulsAreAdded()
+        {
+            Install("Documents.Team.Team");
+            var added = Ok(host.Send(HttpMethod.Post, "processforce/api/Team", new { U_TeamCode = "T3", U_TeamName = "Painters", U_TeamChargehandId = 3, Members = new[] { new { U_TeamCode = "T3", U_EmpId = 9 } } }));
+            Assert.Equal(9, (int)Ok(host.Send(HttpMethod.Get, "processforce/api/Team/" + (string)added["Code"]))["Members"].Single()["U_EmpId"]);
+            Install("Documents.ItemProperty.ItemProperty");
+            added = Ok(host.Send(HttpMethod.Post, "processforce/api/ItemProperty", new { U_PrpCode = "GRADE", U_PrpName = "Grade", Words = new[] { new { U_WordCode = "A" } } }));
+            Assert.Equal("A", (string)Ok(host.Send(HttpMethod.Get, "processforce/api/ItemProperty/" + (string)added["Code"]))["Words"].Single()["U_WordCode"]);
+        }
+
+        /// <summary>
+        /// J10 NCMR: a reason line of an NCMR replaced over OData (PUT) without its reason code keeps the stored one, as
+        /// its number does.
+        /// </summary>
+        [Fact]
+        public void NcmrReasonPutWithoutItsCodeKeepsIt()
+        {
+            Install("Documents.QualityControl.NcmrTransaction.NcmrTransaction");
+            host.Execute("INSERT INTO \"@CT_PF_ONTR\" (\"DocEntry\", \"DocNum\", \"U_NcmrNo\", \"U_NcmrCrtCode\", \"U_Status\", \"U_Created\") VALUES (1, 1, 1, 'QA', 'CR', '2026-03-02')");
+            host.Execute("INSERT INTO \"@CT_PF_NTR2\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_NcmrNo\", \"U_NcmrRsnCode\") VALUES (1, 1, 1, 1, 'DENTED')");
+
+            var replaced = Ok(host.Send(HttpMethod.Put, "processforce/odata/NcmrTransaction(1)/Reasons(1)", new { U_NcmrNo = 1 }));
+            Assert.Equal("DENTED", (string)replaced["U_NcmrRsnCode"]);
+            Assert.Equal("DENTED", host.Scalar("SELECT \"U_NcmrRsnCode\" FROM \"@CT_PF_NTR2\" WHERE \"DocEntry\" = 1 AND \"U_LineNum\" = 1"));
+        }
+
+        /// <summary>
         /// J10 complaints: a complaint with a reason over the API, numbered after the last one (088's GetNextComplaintNo); a started complaint
         /// without its start date is refused.
         /// </summary>

@@ -63,9 +63,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProp
         /// </summary>
         public override IItemProperty Update(IItemProperty udo, Models.Models.ItemProperty.ItemProperty model)
         {
-            // U_PrpCode is always written, even when null. Every other field is written only when
-            // the model supplies it.
-            udo.U_PrpCode = model.U_PrpCode;
+            // Every field is written only when the model supplies it.
+            if (model.U_PrpCode != null)
+                udo.U_PrpCode = model.U_PrpCode;
             if (model.U_PrpName != null)
                 udo.U_PrpName = model.U_PrpName;
             if (model.U_PrpDesc != null)
@@ -190,10 +190,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProp
                 model.Words = new List<ItemPropertyWords>();
 
             var wordsMasterBean = (udo.Words as IAdvancedUDOChildBean).IMasterBean.Childs;
-            // WithDefauls is read with .Value, so the model must carry it here. When it is false,
+            // A missing WithDefauls counts as false. When it is false,
             // every existing row is cleared, including any defaults the document came with. When
             // it is true, those rows are kept and the model's words are appended after them.
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 wordsMasterBean
                         .Select(i => (i as IAdvancedUDOChildBean).CurrentPosition)
@@ -271,7 +271,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProp
                 model.Words = new List<ItemPropertyWords>();
 
             var wordsMasterBean = (udo.Words as IAdvancedUDOChildBean).IMasterBean.Childs;
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 wordsMasterBean
                     .Select(i => (i as IAdvancedUDOChildBean).CurrentPosition)

@@ -11,7 +11,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProp
     /// <summary>
     /// Maps an item property group and its subgroup rows between the business object and the model.
     /// In the write methods a null name, description or subgroup field leaves the stored value
-    /// unchanged, but U_GrpCode is always overwritten, even with null.
+    /// unchanged, and so does a null U_GrpCode in Update.
     /// </summary>
     public class ItemPropertyGroupSerializer: ProcessForceUdoBeanSerializer<ItemPropertyGroup, IItemPropertyGroup>
     {
@@ -52,7 +52,8 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProp
         /// </summary>
         public override IItemPropertyGroup Update(IItemPropertyGroup udo, ItemPropertyGroup model)
         {
-            udo.U_GrpCode = model.U_GrpCode;
+            if (model.U_GrpCode != null)
+                udo.U_GrpCode = model.U_GrpCode;
             if (model.U_GrpName != null)
                 udo.U_GrpName = model.U_GrpName;
             if (model.U_GrpDescription != null)
@@ -126,10 +127,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProp
             //Remove all childs (if any)
             var udoChilds = ((udo.Subgroups as IAdvancedUDOChildBean).IMasterBean.Childs);
 
-            // WithDefauls must have a value, because reading Value on a null Nullable throws. When
+            // A missing WithDefauls counts as false. When
             // it is true, rows already on the new object are kept and the model's subgroups go
             // after them.
-            if(!model.WithDefauls.Value)
+            if(!model.WithDefauls.GetValueOrDefault())
             {
                 foreach (int i in udoChilds.Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
                     udo.Subgroups.DelRowAtPos(i);
@@ -183,7 +184,7 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.ItemProp
             //Remove all childs (if any)
             var udoChilds = ((udo.Subgroups as IAdvancedUDOChildBean).IMasterBean.Childs);
 
-            if (!model.WithDefauls.Value)
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 foreach (int i in udoChilds.Select(i => (i as IAdvancedUDOChildBean).CurrentPosition).OrderByDescending(i => i))
                     udo.Subgroups.DelRowAtPos(i);

@@ -50,7 +50,10 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Team{
         public override CylaLia.ProcessForce.API.Documents.Team.ITeam Update(CylaLia.ProcessForce.API.Documents.Team.ITeam udo,
             CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Team.Team model)
         {
-            udo.U_TeamCode = model.U_TeamCode;
+            if (model.U_TeamCode != null)
+            {
+                udo.U_TeamCode = model.U_TeamCode;
+            }
             if (model.U_TeamName != null)
             {
                 udo.U_TeamName = model.U_TeamName;
@@ -172,9 +175,9 @@ namespace CylaLia.ProcessForce.AppEngine.Plugin.Serializers.Serializers.Team{
                 model.Members = new List<CylaLia.ProcessForce.AppEngine.Plugin.Models.Models.Team.TeamMembers>();
             }
             var membersMasterBean = (udo.Members as global::CylaLia.ProcessForce.API.Core.IAdvancedUDOChildBean).IMasterBean.Childs;
-            // WithDefauls is read with .Value, so a null flag throws InvalidOperationException;
-            // false clears all existing lines first, true keeps them and appends after.
-            if (!model.WithDefauls.Value)
+            // A missing WithDefauls counts as false: false clears all existing lines first, true
+            // keeps them and appends after.
+            if (!model.WithDefauls.GetValueOrDefault())
             {
                 // Deleting in descending position order keeps the positions still to be deleted
                 // valid after each removal.

@@ -71,8 +71,9 @@ namespace CylaLia.LabelPrinting.Manager.PrinterTypes.ViewModels
 
                     foreach (var item in printers)
                     {
-                        // Every loaded item is marked Create, whatever state it had before.
-                        item.TDT.ObjectState = TRStateEnumeration.NewInstance;
+                        // Every loaded item is marked as read from the database, the state its
+                        // delete expects, whatever state it had before.
+                        item.TDT.ObjectState = TRStateEnumeration.ReaderFromSource;
                         printerTypes.Add(item.TDT);
                     }
 
@@ -161,9 +162,9 @@ namespace CylaLia.LabelPrinting.Manager.PrinterTypes.ViewModels
             {
                 printertypesService.BeginOperation<PrinterTypeBM, PrinterTypeTR>(CylaLia.LabelPrinting.Core.BModel.TransactionType.Delete, new PrinterTypeBM(printertypesService.PassDbService(), tr), r =>
                 {
-                    // The list is removed from only when both the list and the item exist;
-                    // otherwise the failure message is published instead.
-                    if (this.PrinterTypes != null && tr != null)
+                    // The list is removed from only when the delete succeeded and both the list
+                    // and the item exist; otherwise the failure message is published instead.
+                    if (printertypesService.EndOperation<PrinterTypeBM, PrinterTypeTR>(r) != null && this.PrinterTypes != null && tr != null)
                     {
                         synchronizationContext.Post(s =>
                         {
