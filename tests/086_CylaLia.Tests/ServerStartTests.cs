@@ -50,9 +50,11 @@ namespace CylaLia.WMS.Server.Tests
                 Assert.Equal(1L, ServerFixture.Scalar(company, "SELECT COUNT(*) FROM information_schema.tables WHERE table_name = '@CT_WMS_OCCT'"));
                 Assert.NotEqual(0L, ServerFixture.Scalar(company, "SELECT COUNT(*) FROM \"" + company + "\".\"OUDO\" WHERE \"Code\" LIKE 'CT_WMS%'"));
                 Assert.Equal(1L, ServerFixture.Scalar(company, "SELECT COUNT(*) FROM information_schema.columns WHERE table_name = 'OWTQ' AND column_name = 'U_Dismiss'"));
-                string log = Path.Combine(bin, "logs", DateTime.Now.ToString("yyyy-MM-dd") + ".log");
-                using (var reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-                    Assert.Contains("Company " + company + ": the WMS install stopped", reader.ReadToEnd());
+                string logs = "";   // a log a day: a start that runs past midnight writes in two
+                foreach (string log in Directory.GetFiles(Path.Combine(bin, "logs"), "*.log"))
+                    using (var reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                        logs += reader.ReadToEnd();
+                Assert.Contains("Company " + company + ": the WMS install stopped", logs);
             }
             finally
             {
