@@ -1,14 +1,23 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using CylaLia.Base.CustomQuery;
+using CylaLia.Base.CustomQuery.Configuration;
+using CylaLia.Base.Managers;
+using CylaLia.Base.SU;
+using CylaLia.Connection;
+using CylaLia.Tools.CustomQuery.Configuration;
+using CylaLia.Tools.Documents;
+using CylaLia.Tools.WMSConfiguration;
 using CylaLia.WebAPI.Model.BusinessItem;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using OpenNETCF.IoC;
 using Xunit;
 
 namespace CylaLia.WMS.Server.Tests
 {
-    /// <summary>The client's calls around its sign-in, over HTTP against the server's start.</summary>
+    /// <summary>The client's calls around its sign-in, over HTTP against the server's start, and the code the server runs for a signed-in company.</summary>
     [Collection("server")]
     public class WmsServerTests
     {
@@ -92,6 +101,21 @@ namespace CylaLia.WMS.Server.Tests
             var answer = server.Get("api/Printer/getallprintername", null);
             Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
             JsonConvert.DeserializeObject<Dictionary<string, string>>(answer.Content.ReadAsStringAsync().Result);
+        }
+
+        /// <summary>The signed-in company, as the server's calls past the gate reach it.</summary>
+        private WMSConnection SignedIn()
+        {
+            var token = server.SignIn();
+            server.Sql(@"CREATE TABLE IF NOT EXISTS ""@CT_WMS_OCCT"" (""Code"" varchar(50), ""Name"" varchar(100), ""U_Key"" varchar(254), ""U_Value"" text)");
+            return RootWorkItem.Services.GetOrCreate<ConnectionManager>().Get(token);
+        }
+
+        [Fact]
+        public void CustomQuery_OfTheSalesOrderTransactionsSalesOrderList_BindsTheOrdersDocEntry()
+        {
+            var connection = SignedIn();
+            Assert.Equal("DocEntry", CustomQueryManager.Manager.GetBindFieldName(connection, TransactionWMS.SalesOrder, QueryTypeEnum.SalesOrderList));
         }
     }
 }

@@ -687,6 +687,10 @@ namespace CylaLia.Base.CustomQuery.Configuration
                 case TransactionWMS.SerializationInfo:
                     viewModel = QueryTypeCreator.Manager.GetSerializationInfoQueryTypeModel(conn, queryType);
                     break;
+                case TransactionWMS.SalesOrder:
+                    // The sales order list is built by the delivery builder, which holds its case.
+                    viewModel = QueryTypeCreator.Manager.GetDeliveryQueryTypeModel(conn, queryType);
+                    break;
             }
 
             // The model comes back as the builder produced it, with nothing changed here.
