@@ -117,5 +117,15 @@ namespace CylaLia.WMS.Server.Tests
             var connection = SignedIn();
             Assert.Equal("DocEntry", CustomQueryManager.Manager.GetBindFieldName(connection, TransactionWMS.SalesOrder, QueryTypeEnum.SalesOrderList));
         }
+
+        [Fact]
+        public void CustomQuery_DispatchControlsSerialFirstLocation_ShowsTheQueryStoredForDispatchControl()
+        {
+            var connection = SignedIn();
+            server.Sql(@"INSERT INTO ""@CT_WMS_OCCT"" (""Code"", ""Name"", ""U_Key"", ""U_Value"") VALUES ('DCS', 'DCS',
+    'CustomQueryConfigReaderSQLCustomQueryConfigReaderDispachControlFirstLocationForSerialManagedItem', 'SELECT ''01-A'' AS ""BinCode""')");
+            var model = CustomQuerySupported.Manager.GetViewModel(connection, TransactionWMS.DispatchControl, QueryTypeEnum.FirstLocationForSerialManagedItem);
+            Assert.Equal("SELECT '01-A' AS \"BinCode\"", model.SQLValue);
+        }
     }
 }

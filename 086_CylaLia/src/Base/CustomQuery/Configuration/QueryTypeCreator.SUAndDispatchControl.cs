@@ -410,11 +410,7 @@ namespace CylaLia.Base.CustomQuery.Configuration
                     model.FilterParameters = CustomQueryConfigReader.Manager.ReadFilterParameters(conn, model.TransactionWMS, queryType);
                     model.AvailableParameters.Add(Parameters.WhsCode);
                     model.AvailableParameters.Add(Parameters.ItemCode);
-                    // The SQL for this case is read under TransactionWMS.IncomingTransfer, not
-                    // under model.TransactionWMS. Its filter parameters are read under
-                    // DispachControl. The stored SQL for serial-managed first locations must
-                    // therefore be kept under IncomingTransfer.
-                    model.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, TransactionWMS.IncomingTransfer, queryType);
+                    model.SQLValue = CustomQueryConfigReader.Manager.ReadValueSQL(conn, model.TransactionWMS, queryType);
                     model.ResourceName = "FirstLocationForSerialManagedItem";
 
                     break;
