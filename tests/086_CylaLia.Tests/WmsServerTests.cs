@@ -127,5 +127,15 @@ namespace CylaLia.WMS.Server.Tests
             var model = CustomQuerySupported.Manager.GetViewModel(connection, TransactionWMS.DispatchControl, QueryTypeEnum.FirstLocationForSerialManagedItem);
             Assert.Equal("SELECT '01-A' AS \"BinCode\"", model.SQLValue);
         }
+
+        [Fact]
+        public void Semaphor_OfSUPickAndPackFromSalesOrder_LeavesTheTransferRequestsUnchecked()
+        {
+            var connection = SignedIn();
+            server.Sql(@"INSERT INTO ""@CT_WMS_OCCT"" (""Code"", ""Name"", ""U_Key"", ""U_Value"") VALUES ('SEM', 'SEM', 'ManagerSemaphorTransactions', 'SUPickAndPackFromSalesOrder')");
+            var semaphor = new SemaphorManager(connection);
+            Assert.True(semaphor.TransactionCheckedInCustomConfig("SUPickAndPackSalesOrder"));
+            Assert.False(semaphor.TransactionCheckedInCustomConfig("SUPickAndPackTransferReq"));
+        }
     }
 }

@@ -82,9 +82,7 @@ namespace CylaLia.Base.Managers
             SemaphorTransactions = new List<SemaphorTransaction>();
             SemaphorTransactions.Add(new SemaphorTransaction("1250000001", SemaphorTransactionEnum.InventoryTransferRequest, "Inventory Transfer Request"));
             SemaphorTransactions.Add(new SemaphorTransaction("SUPickAndPackSalesOrder", SemaphorTransactionEnum.SUPickAndPackFromSalesOrder, "SU Pick and Pack from Sales Order"));
-            // This entry reuses SUPickAndPackFromSalesOrder, so lookups by enum always get the
-            // sales order entry first, and checking either one by name enables both.
-            SemaphorTransactions.Add(new SemaphorTransaction("SUPickAndPackTransferReq", SemaphorTransactionEnum.SUPickAndPackFromSalesOrder, "SU Pick and Pack from Transfer Request"));
+            SemaphorTransactions.Add(new SemaphorTransaction("SUPickAndPackTransferReq", SemaphorTransactionEnum.SUPickAndPack, "SU Pick and Pack from Transfer Request"));
         }
         private void LoadTransactionChecked()
         {
