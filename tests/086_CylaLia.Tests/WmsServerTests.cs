@@ -137,5 +137,16 @@ namespace CylaLia.WMS.Server.Tests
             Assert.True(semaphor.TransactionCheckedInCustomConfig("SUPickAndPackSalesOrder"));
             Assert.False(semaphor.TransactionCheckedInCustomConfig("SUPickAndPackTransferReq"));
         }
+
+        [Fact]
+        public void CloseIR_OfATransferRequest_ClosesItsRegisterAndNotTheSalesOrders()
+        {
+            var connection = SignedIn();
+            server.Sql(@"CREATE TABLE IF NOT EXISTS ""@CT_WMS_OIRG"" (""Code"" varchar(50), ""Name"" varchar(100), ""U_TrgDocEnt"" integer, ""U_TrgDocType"" integer, ""U_Status"" varchar(1));
+INSERT INTO ""@CT_WMS_OIRG"" (""Code"", ""Name"", ""U_TrgDocEnt"", ""U_TrgDocType"", ""U_Status"") VALUES ('IR-SO', 'IR-SO', 71, -4, 'O'), ('IR-TR', 'IR-TR', 71, -5, 'O')");
+            new IRManager(connection).CloseIR(71, IRManager.IRSUPickAndPackFromTransferRequest);
+            Assert.Equal("C", ServerFixture.Scalar(server.CompanyDB, @"SELECT ""U_Status"" FROM ""@CT_WMS_OIRG"" WHERE ""Code"" = 'IR-TR'"));
+            Assert.Equal("O", ServerFixture.Scalar(server.CompanyDB, @"SELECT ""U_Status"" FROM ""@CT_WMS_OIRG"" WHERE ""Code"" = 'IR-SO'"));
+        }
     }
 }

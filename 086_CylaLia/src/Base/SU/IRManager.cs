@@ -392,8 +392,7 @@ namespace CylaLia.Base.SU
 
         public void CloseIR(int docEntry, int docType)
         {
-            const int SOdocType = -4;
-            var code = GetIRCode(docEntry, SOdocType);
+            var code = GetIRCode(docEntry, docType);
             // Nothing is updated when no open register is found.
             if (string.IsNullOrEmpty(code))
             {
