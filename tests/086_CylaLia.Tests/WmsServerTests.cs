@@ -148,5 +148,56 @@ INSERT INTO ""@CT_WMS_OIRG"" (""Code"", ""Name"", ""U_TrgDocEnt"", ""U_TrgDocTyp
             Assert.Equal("C", ServerFixture.Scalar(server.CompanyDB, @"SELECT ""U_Status"" FROM ""@CT_WMS_OIRG"" WHERE ""Code"" = 'IR-TR'"));
             Assert.Equal("O", ServerFixture.Scalar(server.CompanyDB, @"SELECT ""U_Status"" FROM ""@CT_WMS_OIRG"" WHERE ""Code"" = 'IR-SO'"));
         }
+
+        /// <summary>An issue document of one line of an item in boxes of 12, and a storage unit holding two lines of 24 pieces of it.</summary>
+        private static SubBusinessItemContainer IssueLineAndSU(TransactionWMS transaction, out BusinessItem document, out BusinessItem su)
+        {
+            var line = new SubBusinessItemContainer();
+            line["WMSLineNum"] = 0;
+            line["ItemCode"] = "CASE-1";
+            line["WhsCode"] = "01";
+            line["UoM"] = "BOX";
+            line["NumPerMsr"] = 12d;
+            line["Quantity"] = 0d;
+            line["OpenQuantity"] = 5d;
+            document = new BusinessItem();
+            document["TransactionWMS"] = transaction;
+            document.Childs.Add(new SubBusinessItem());
+            document.Childs[0].Properties.Add(line);
+            su = new BusinessItem();
+            su["SUCode"] = "SU-1";
+            su["WhsCode"] = "01";
+            su["BinCode"] = "";
+            su["BinAbs"] = 0;
+            su["Type"] = "";
+            su.Childs.Add(new SubBusinessItem());
+            for (int i = 0; i < 2; i++)
+            {
+                var content = new SubBusinessItemContainer();
+                content["ItemCode"] = "CASE-1";
+                content["UoM"] = "PC";
+                content["ManageType"] = "N";
+                content["Quantity"] = 24d;
+                su.Childs[0].Properties.Add(content);
+            }
+            return line;
+        }
+
+        [Fact]
+        public void SUContent_OfTwoItemLinesInPieces_AddsBothToAnIssueLineInBoxes()
+        {
+            var connection = SignedIn();
+            server.Sql($@"INSERT INTO ""{server.CompanyDB}"".""OADM"" (""CompnyName"") SELECT 'WMS' WHERE NOT EXISTS (SELECT 1 FROM ""{server.CompanyDB}"".""OADM"")");
+            new FormattingSapSettings(connection);
+            var tools = new SUTools { Connection = connection };
+
+            var line = IssueLineAndSU(TransactionWMS.Issue, out var document, out var su);
+            tools.DeliveryAddSUContentToDocument(su, document);
+            Assert.Equal(4d, (double)line["Quantity"]);
+
+            line = IssueLineAndSU(TransactionWMS.GoodsIssue, out document, out su);
+            tools.AddSUContentToDocument(su, document);
+            Assert.Equal(4d, (double)line["Quantity"]);
+        }
     }
 }

@@ -259,14 +259,9 @@ namespace CylaLia.Base.SU
                         throw new Exception("Selected Storage Unit warehouse do not match warehouse for item: " + gtlnFromContent["ItemCode"]);
                     }
 
+                    // The line's running quantity is already in the line's unit; only the
+                    // amounts added below are converted.
                     double Quantity = gtlnFromContent.Properties["Quantity"];
-                    if (qtyRecalculationRequired)
-                    {
-                        // With conversion, quantities are divided by NumPerMsr and rounded half
-                        // away from zero to the configured precision, for example 25 / 12 at
-                        // precision 2 gives 2.08.
-                        Quantity = (double)Math.Round((decimal)Quantity / (decimal)NumPerMsr, FormattingSapSettings.Manager.QtyPrecision, MidpointRounding.AwayFromZero);
-                    }
 
                     // ManageType falls back to ManType. N is untracked, B is batch and S is
                     // serial; any other value adds no quantity and no sub lines.
@@ -292,6 +287,9 @@ namespace CylaLia.Base.SU
 
                         if (qtyRecalculationRequired)
                         {
+                            // With conversion, quantities are divided by NumPerMsr and rounded
+                            // half away from zero to the configured precision, for example 25 / 12
+                            // at precision 2 gives 2.08.
                             sumQtyToAdd = (double)Math.Round((decimal)sumQtyToAdd / (decimal)NumPerMsr, FormattingSapSettings.Manager.QtyPrecision, MidpointRounding.AwayFromZero);
                         }
                         Quantity += sumQtyToAdd;

@@ -151,11 +151,9 @@ namespace CylaLia.Base.SU
                         cardCode = documentLine.Properties.Exists(p => p.Name.Equals("CardCode", StringComparison.InvariantCultureIgnoreCase)) ? documentLine["CardCode"] : cardCode;
                         // Links the storage unit item line to the document line it fed.
                         item["LinkedWMSLineNum"] = documentLine["WMSLineNum"];
+                        // The line's running quantity is already in the line's unit; only the
+                        // amounts added below are converted.
                         double quantity = documentLine.Properties["Quantity"];
-                        // The line's running quantity is converted with the same rule, so old and
-                        // new amounts are in one unit.
-                        if (useUnitDifferneceInLines)
-                            quantity = (double)Math.Round((decimal)quantity / (decimal)NumPerMsr, FormattingSapSettings.Manager.QtyPrecision, MidpointRounding.AwayFromZero);
                         var manageType = item.GetValue<string>("ManageType", "");
                         if (string.IsNullOrEmpty(manageType))
                             manageType = item.GetValue<string>("ManType");
