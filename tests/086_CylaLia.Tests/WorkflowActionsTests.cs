@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Net;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTemplate;
 using CylaLia.Base.Session;
+using CylaLia.Base.Tools;
 using CylaLia.Base.UDF;
 using CylaLia.BaseLayer.DI;
 using CylaLia.Connection;
@@ -265,6 +266,31 @@ INSERT INTO ""SRGRADE"" VALUES ('A', 'First', 'L-7', 'SER-1'), ('B', 'Second', '
             var udfs = new BusinessProperties { new BusinessProperty { Name = "WMSLot5", Value = "AB123" } };
             UDFChecking.Manager.ValidatingUDFData(connection, UDFConfigReader.ConfigTransactionType.UDFDeliveryLine, udfs);
             Assert.Equal("AB123", (string)udfs[0].Value);
+        }
+
+        /// <summary>A document whose one line (WMSLineNum 0) holds unsaved sublines of the given quantities, LineIds from 0.</summary>
+        private static BusinessItem DocumentWithLine(string itemCode, params double[] subLineQuantities)
+        {
+            var line = new SubBusinessItemContainer();
+            line["WMSLineNum"] = 0;
+            line["ItemCode"] = itemCode;
+            for (int i = 0; i < subLineQuantities.Length; i++)
+            {
+                var subLine = new SubBusinessItemContainer();
+                subLine["LineId"] = i;
+                subLine["Quantity"] = subLineQuantities[i];
+                line.SubLines.Add(subLine);
+            }
+            var document = new BusinessItem();
+            document.Childs.Add(new SubBusinessItem());
+            document.Childs[0].Properties.Add(line);
+            return document;
+        }
+
+        [Fact]
+        public void LineQuantity_IsTheSumOfItsUnsavedSublinesQuantities()
+        {
+            Assert.Equal(5, BusinessItemTools.GetQty(DocumentWithLine("QTY-1", 3, 2), 0, "QTY-1", -1));
         }
     }
 }

@@ -96,10 +96,10 @@ SELECT T1.""U_Quantity"" AS ""Qty"" FROM ""@CT_WMS_OSTU"" T0
 
                     var x = line.SubLines.Where(k => lineIds.Contains(k.GetValue<int>("LineId")) && !k.GetValue<bool>("InDb", false));
 
-                    // Each unsaved matching subline counts as one unit, minus the quantity already
-                    // put on storage units. For example, 5 sublines and a saveQty of 2 give 3. The
-                    // result can be negative.
-                    result += x.Count() - saveQty;
+                    // The quantities of the unsaved matching sublines, minus the quantity already
+                    // put on storage units. For example, sublines of 3 and 2 and a saveQty of 2
+                    // give 3. The result can be negative.
+                    result += x.Sum(sl => sl.GetValue<double>("Quantity")) - saveQty;
                 }
             }
             return result;
