@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTemplate;
 using CylaLia.Base.Session;
@@ -291,6 +292,41 @@ INSERT INTO ""SRGRADE"" VALUES ('A', 'First', 'L-7', 'SER-1'), ('B', 'Second', '
         public void LineQuantity_IsTheSumOfItsUnsavedSublinesQuantities()
         {
             Assert.Equal(5, BusinessItemTools.GetQty(DocumentWithLine("QTY-1", 3, 2), 0, "QTY-1", -1));
+        }
+
+        [Fact]
+        public void AddingAStoredSUAgain_AddsEachLinesPickToTheLineOfTheSameNumber()
+        {
+            LicensePlate Unit(params double[][] lineSubLines)
+            {
+                var unit = new LicensePlate();
+                unit["Code"] = "SU-1";
+                unit.Childs.Add(new SubBusinessItem());
+                for (int n = 0; n < lineSubLines.Length; n++)
+                {
+                    var line = new SubBusinessItemContainer();
+                    line["WMSLineNum"] = n;
+                    line["Quantity"] = lineSubLines[n].Sum();
+                    line["SelectedQty"] = 0.0;
+                    foreach (var quantity in lineSubLines[n])
+                    {
+                        var subLine = new SubBusinessItemContainer();
+                        subLine["Quantity"] = quantity;
+                        subLine["SelectedQty"] = 0.0;
+                        line.SubLines.Add(subLine);
+                    }
+                    unit.Childs[0].Properties.Add(line);
+                }
+                return unit;
+            }
+            var document = new BusinessItem();
+            document.LicensePlates.Add(Unit(new[] { 1.0, 1.0 }, new[] { 4.0 }));
+            var picked = Unit(new[] { 1.0 }, new[] { 4.0 });
+            picked.Childs[0].Properties[0]["SelectedQty"] = 1.0;
+            picked.Childs[0].Properties[1]["SelectedQty"] = 4.0;
+
+            BusinessItemTools.AddSUToParent(document, picked);
+            Assert.Equal(4.0, (double)document.LicensePlates[0].Childs[0].Properties[1]["SelectedQty"]);
         }
     }
 }

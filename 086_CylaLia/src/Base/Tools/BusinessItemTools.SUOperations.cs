@@ -61,7 +61,7 @@ namespace CylaLia.Base.Tools
                     {
                         // Reads the incoming SU's picked quantity from the line whose WMSLineNum
                         // equals the running lineId counter. That counter advances once per
-                        // subline, not once per line.
+                        // line.
                         var qty = su.Childs[0].Properties.FirstOrDefault((sbi) => sbi.GetValue<int>("WMSLineNum") == lineId)?.Properties.GetValue<double>("SelectedQty");
 
                         foreach (SubBusinessItemContainer subLine in line.SubLines)
@@ -69,8 +69,8 @@ namespace CylaLia.Base.Tools
                             // The incoming quantity is added to what is already picked, so adding
                             // the same SU twice accumulates its picks.
                             subLine["SelectedQty"] += qty.Value;
-                            lineId++;
                         }
+                        lineId++;
 
                         // The line total is always rebuilt from its sublines, so it stays
                         // consistent with them.
