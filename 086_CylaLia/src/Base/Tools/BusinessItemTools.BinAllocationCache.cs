@@ -823,6 +823,8 @@ where IGE1.ItemCode = '{bi.ValueToString("ItemCode" )}' and Batches.ItemLine = '
           
                 opers.Add(oper);
             }
+            foreach (var batch in opers)
+                new DBService().ExecuteQueryWithParameters(batch, new Dictionary<string, object>());
         }
 
         private sealed partial class tl
