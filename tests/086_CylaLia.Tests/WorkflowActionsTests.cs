@@ -7,6 +7,7 @@ using CylaLia.Base.Tools;
 using CylaLia.Base.UDF;
 using CylaLia.BaseLayer.DI;
 using CylaLia.Connection;
+using CylaLia.Tools.Documents;
 using CylaLia.WebAPI.Model.BusinessItem;
 using Newtonsoft.Json;
 using OpenNETCF.IoC;
@@ -327,6 +328,45 @@ INSERT INTO ""SRGRADE"" VALUES ('A', 'First', 'L-7', 'SER-1'), ('B', 'Second', '
 
             BusinessItemTools.AddSUToParent(document, picked);
             Assert.Equal(4.0, (double)document.LicensePlates[0].Childs[0].Properties[1]["SelectedQty"]);
+        }
+
+        [Fact]
+        public void BatchInABin_WhoseAllocationOutrunsTheStockElsewhere_LosesTheShortfall()
+        {
+            var token = server.SignIn();
+            var connection = RootWorkItem.Services.GetOrCreate<ConnectionManager>().Get(token);
+            server.Sql(@"CREATE TABLE IF NOT EXISTS ""OITL"" (""LogEntry"" integer);
+ALTER TABLE ""OITL"" ADD COLUMN IF NOT EXISTS ""DocEntry"" integer, ADD COLUMN IF NOT EXISTS ""DocType"" integer, ADD COLUMN IF NOT EXISTS ""LocCode"" varchar(8);
+CREATE TABLE IF NOT EXISTS ""ITL1"" (""LogEntry"" integer);
+ALTER TABLE ""ITL1"" ADD COLUMN IF NOT EXISTS ""ItemCode"" varchar(50), ADD COLUMN IF NOT EXISTS ""SysNumber"" integer, ADD COLUMN IF NOT EXISTS ""AllocQty"" numeric(19,6);
+CREATE TABLE IF NOT EXISTS ""OBTN"" (""AbsEntry"" integer);
+ALTER TABLE ""OBTN"" ADD COLUMN IF NOT EXISTS ""ItemCode"" varchar(50), ADD COLUMN IF NOT EXISTS ""SysNumber"" integer,
+    ADD COLUMN IF NOT EXISTS ""DistNumber"" varchar(36), ADD COLUMN IF NOT EXISTS ""CreateDate"" date, ADD COLUMN IF NOT EXISTS ""Status"" varchar(1);
+CREATE TABLE IF NOT EXISTS ""OBIN"" (""AbsEntry"" integer, ""BinCode"" varchar(228));
+CREATE TABLE IF NOT EXISTS ""OBBQ"" (""SnBMDAbs"" integer, ""BinAbs"" integer, ""ItemCode"" varchar(50), ""WhsCode"" varchar(8), ""OnHandQty"" numeric(19,6));
+CREATE TABLE IF NOT EXISTS ""OPKL"" (""AbsEntry"" integer, ""Status"" varchar(1));
+CREATE TABLE IF NOT EXISTS ""PKL1"" (""AbsEntry"" integer, ""PickEntry"" integer, ""PickStatus"" varchar(1));
+CREATE TABLE IF NOT EXISTS ""PKL2"" (""AbsEntry"" integer, ""PickEntry"" integer, ""BinAbs"" integer, ""SnBEntry"" integer, ""ItemCode"" varchar(50), ""PickQtty"" numeric(19,6), ""RelQtty"" numeric(19,6));
+CREATE TABLE IF NOT EXISTS ""@CT_WMS_OSTU"" (""Code"" varchar(50));
+ALTER TABLE ""@CT_WMS_OSTU"" ADD COLUMN IF NOT EXISTS ""U_BinAbs"" integer, ADD COLUMN IF NOT EXISTS ""U_BinCode"" varchar(228),
+    ADD COLUMN IF NOT EXISTS ""U_WhsCode"" varchar(8), ADD COLUMN IF NOT EXISTS ""U_Status"" varchar(1);
+CREATE TABLE IF NOT EXISTS ""@CT_WMS_STU1"" (""Code"" varchar(50));
+ALTER TABLE ""@CT_WMS_STU1"" ADD COLUMN IF NOT EXISTS ""U_Quantity"" numeric(19,6), ADD COLUMN IF NOT EXISTS ""U_SnOrBtnAbs"" integer,
+    ADD COLUMN IF NOT EXISTS ""U_ItemCode"" varchar(50), ADD COLUMN IF NOT EXISTS ""U_ManageType"" varchar(1);
+INSERT INTO ""OBTN"" (""AbsEntry"", ""ItemCode"", ""SysNumber"", ""DistNumber"", ""CreateDate"", ""Status"") VALUES (501, 'BIN-B', 1, 'B-501', '2024-01-01', '0');
+INSERT INTO ""OITL"" (""LogEntry"", ""DocEntry"", ""DocType"", ""LocCode"") VALUES (501, 17, 17, '01');
+INSERT INTO ""ITL1"" (""LogEntry"", ""ItemCode"", ""SysNumber"", ""AllocQty"") VALUES (501, 'BIN-B', 1, 6);
+INSERT INTO ""OBIN"" VALUES (510, '01-A'), (511, '01-B');
+INSERT INTO ""OBBQ"" VALUES (501, 511, 'BIN-B', '01', 2)");
+            var batch = new SimpleBusinessItem();
+            batch.Header["AbsEntry"] = 501;
+            batch.Header["DistNumber"] = "B-501";
+            batch.Header["OnHandQty"] = 10.0;
+            var bin = new List<SimpleBusinessItem> { batch };
+
+            // 6 allocated, and only 2 of the batch lie outside the bin: the other 4 come off the bin's 10.
+            ItemQuantityTools.ManageBatch.Manager.PrepareListBatchForBinRealAvailableQty(TransactionWMS.Issue, connection, bin, "BIN-B", "01", 510, DocumentWithLine("BIN-B"));
+            Assert.Equal(6.0, (double)Assert.Single(bin).Header["OnHandQty"]);
         }
     }
 }

@@ -73,8 +73,8 @@ namespace CylaLia.Base.Tools
                             if ((allocateQty != 0) && (value != null)) {
                                 if (value.Childs?.Count > 0)
                                 {
-                                    // For production receipts sumOnDocLine stays 0, so the bin
-                                    // quantity rises by onHandQty.
+                                    // For production receipts sumOnDocLine stays 0, so the whole
+                                    // shortfall is charged to the bin.
                                     if (transaction != TransactionWMS.ProductionReceipt)
                                     {
                                         sumOnDocLine = value.Childs[0].Properties.Where(pr => pr.GetValue<string>("ItemCode").Equals(itemCode,System.StringComparison.InvariantCultureIgnoreCase))
@@ -85,9 +85,9 @@ namespace CylaLia.Base.Tools
                                                         .Sum(k => k.GetValue<double>("Quantity"));                                     
                                     }
                                     // With document lines present, the quantity on this document's
-                                    // sub-lines for the same bin and batch replaces the allocation
-                                    // in the shortfall, since it is already counted there.
-                                    batch.Header["OnHandQty"] -= (sumOnDocLine - onHandQty);
+                                    // sub-lines for the same bin and batch is taken out of the
+                                    // shortfall, since it is already counted there.
+                                    batch.Header["OnHandQty"] -= (allocateQty - sumOnDocLine - onHandQty);
                                     subtractedByDocLine = true;
                                 }
                             }
