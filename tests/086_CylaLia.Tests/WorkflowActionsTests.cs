@@ -1,10 +1,13 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using CylaLia.AppEngine.SerializationPlugin.Models.Models.SerializationTemplate;
 using CylaLia.Base.Session;
+using CylaLia.Base.Tools;
 using CylaLia.Base.UDF;
 using CylaLia.BaseLayer.DI;
 using CylaLia.Connection;
+using CylaLia.Tools.Documents;
 using CylaLia.WebAPI.Model.BusinessItem;
 using Newtonsoft.Json;
 using OpenNETCF.IoC;
@@ -265,6 +268,105 @@ INSERT INTO ""SRGRADE"" VALUES ('A', 'First', 'L-7', 'SER-1'), ('B', 'Second', '
             var udfs = new BusinessProperties { new BusinessProperty { Name = "WMSLot5", Value = "AB123" } };
             UDFChecking.Manager.ValidatingUDFData(connection, UDFConfigReader.ConfigTransactionType.UDFDeliveryLine, udfs);
             Assert.Equal("AB123", (string)udfs[0].Value);
+        }
+
+        /// <summary>A document whose one line (WMSLineNum 0) holds unsaved sublines of the given quantities, LineIds from 0.</summary>
+        private static BusinessItem DocumentWithLine(string itemCode, params double[] subLineQuantities)
+        {
+            var line = new SubBusinessItemContainer();
+            line["WMSLineNum"] = 0;
+            line["ItemCode"] = itemCode;
+            for (int i = 0; i < subLineQuantities.Length; i++)
+            {
+                var subLine = new SubBusinessItemContainer();
+                subLine["LineId"] = i;
+                subLine["Quantity"] = subLineQuantities[i];
+                line.SubLines.Add(subLine);
+            }
+            var document = new BusinessItem();
+            document.Childs.Add(new SubBusinessItem());
+            document.Childs[0].Properties.Add(line);
+            return document;
+        }
+
+        [Fact]
+        public void LineQuantity_IsTheSumOfItsUnsavedSublinesQuantities()
+        {
+            Assert.Equal(5, BusinessItemTools.GetQty(DocumentWithLine("QTY-1", 3, 2), 0, "QTY-1", -1));
+        }
+
+        [Fact]
+        public void AddingAStoredSUAgain_AddsEachLinesPickToTheLineOfTheSameNumber()
+        {
+            LicensePlate Unit(params double[][] lineSubLines)
+            {
+                var unit = new LicensePlate();
+                unit["Code"] = "SU-1";
+                unit.Childs.Add(new SubBusinessItem());
+                for (int n = 0; n < lineSubLines.Length; n++)
+                {
+                    var line = new SubBusinessItemContainer();
+                    line["WMSLineNum"] = n;
+                    line["Quantity"] = lineSubLines[n].Sum();
+                    line["SelectedQty"] = 0.0;
+                    foreach (var quantity in lineSubLines[n])
+                    {
+                        var subLine = new SubBusinessItemContainer();
+                        subLine["Quantity"] = quantity;
+                        subLine["SelectedQty"] = 0.0;
+                        line.SubLines.Add(subLine);
+                    }
+                    unit.Childs[0].Properties.Add(line);
+                }
+                return unit;
+            }
+            var document = new BusinessItem();
+            document.LicensePlates.Add(Unit(new[] { 1.0, 1.0 }, new[] { 4.0 }));
+            var picked = Unit(new[] { 1.0 }, new[] { 4.0 });
+            picked.Childs[0].Properties[0]["SelectedQty"] = 1.0;
+            picked.Childs[0].Properties[1]["SelectedQty"] = 4.0;
+
+            BusinessItemTools.AddSUToParent(document, picked);
+            Assert.Equal(4.0, (double)document.LicensePlates[0].Childs[0].Properties[1]["SelectedQty"]);
+        }
+
+        [Fact]
+        public void BatchInABin_WhoseAllocationOutrunsTheStockElsewhere_LosesTheShortfall()
+        {
+            var token = server.SignIn();
+            var connection = RootWorkItem.Services.GetOrCreate<ConnectionManager>().Get(token);
+            server.Sql(@"CREATE TABLE IF NOT EXISTS ""OITL"" (""LogEntry"" integer);
+ALTER TABLE ""OITL"" ADD COLUMN IF NOT EXISTS ""DocEntry"" integer, ADD COLUMN IF NOT EXISTS ""DocType"" integer, ADD COLUMN IF NOT EXISTS ""LocCode"" varchar(8);
+CREATE TABLE IF NOT EXISTS ""ITL1"" (""LogEntry"" integer);
+ALTER TABLE ""ITL1"" ADD COLUMN IF NOT EXISTS ""ItemCode"" varchar(50), ADD COLUMN IF NOT EXISTS ""SysNumber"" integer, ADD COLUMN IF NOT EXISTS ""AllocQty"" numeric(19,6);
+CREATE TABLE IF NOT EXISTS ""OBTN"" (""AbsEntry"" integer);
+ALTER TABLE ""OBTN"" ADD COLUMN IF NOT EXISTS ""ItemCode"" varchar(50), ADD COLUMN IF NOT EXISTS ""SysNumber"" integer,
+    ADD COLUMN IF NOT EXISTS ""DistNumber"" varchar(36), ADD COLUMN IF NOT EXISTS ""CreateDate"" date, ADD COLUMN IF NOT EXISTS ""Status"" varchar(1);
+CREATE TABLE IF NOT EXISTS ""OBIN"" (""AbsEntry"" integer, ""BinCode"" varchar(228));
+CREATE TABLE IF NOT EXISTS ""OBBQ"" (""SnBMDAbs"" integer, ""BinAbs"" integer, ""ItemCode"" varchar(50), ""WhsCode"" varchar(8), ""OnHandQty"" numeric(19,6));
+CREATE TABLE IF NOT EXISTS ""OPKL"" (""AbsEntry"" integer, ""Status"" varchar(1));
+CREATE TABLE IF NOT EXISTS ""PKL1"" (""AbsEntry"" integer, ""PickEntry"" integer, ""PickStatus"" varchar(1));
+CREATE TABLE IF NOT EXISTS ""PKL2"" (""AbsEntry"" integer, ""PickEntry"" integer, ""BinAbs"" integer, ""SnBEntry"" integer, ""ItemCode"" varchar(50), ""PickQtty"" numeric(19,6), ""RelQtty"" numeric(19,6));
+CREATE TABLE IF NOT EXISTS ""@CT_WMS_OSTU"" (""Code"" varchar(50));
+ALTER TABLE ""@CT_WMS_OSTU"" ADD COLUMN IF NOT EXISTS ""U_BinAbs"" integer, ADD COLUMN IF NOT EXISTS ""U_BinCode"" varchar(228),
+    ADD COLUMN IF NOT EXISTS ""U_WhsCode"" varchar(8), ADD COLUMN IF NOT EXISTS ""U_Status"" varchar(1);
+CREATE TABLE IF NOT EXISTS ""@CT_WMS_STU1"" (""Code"" varchar(50));
+ALTER TABLE ""@CT_WMS_STU1"" ADD COLUMN IF NOT EXISTS ""U_Quantity"" numeric(19,6), ADD COLUMN IF NOT EXISTS ""U_SnOrBtnAbs"" integer,
+    ADD COLUMN IF NOT EXISTS ""U_ItemCode"" varchar(50), ADD COLUMN IF NOT EXISTS ""U_ManageType"" varchar(1);
+INSERT INTO ""OBTN"" (""AbsEntry"", ""ItemCode"", ""SysNumber"", ""DistNumber"", ""CreateDate"", ""Status"") VALUES (501, 'BIN-B', 1, 'B-501', '2024-01-01', '0');
+INSERT INTO ""OITL"" (""LogEntry"", ""DocEntry"", ""DocType"", ""LocCode"") VALUES (501, 17, 17, '01');
+INSERT INTO ""ITL1"" (""LogEntry"", ""ItemCode"", ""SysNumber"", ""AllocQty"") VALUES (501, 'BIN-B', 1, 6);
+INSERT INTO ""OBIN"" VALUES (510, '01-A'), (511, '01-B');
+INSERT INTO ""OBBQ"" VALUES (501, 511, 'BIN-B', '01', 2)");
+            var batch = new SimpleBusinessItem();
+            batch.Header["AbsEntry"] = 501;
+            batch.Header["DistNumber"] = "B-501";
+            batch.Header["OnHandQty"] = 10.0;
+            var bin = new List<SimpleBusinessItem> { batch };
+
+            // 6 allocated, and only 2 of the batch lie outside the bin: the other 4 come off the bin's 10.
+            ItemQuantityTools.ManageBatch.Manager.PrepareListBatchForBinRealAvailableQty(TransactionWMS.Issue, connection, bin, "BIN-B", "01", 510, DocumentWithLine("BIN-B"));
+            Assert.Equal(6.0, (double)Assert.Single(bin).Header["OnHandQty"]);
         }
     }
 }
