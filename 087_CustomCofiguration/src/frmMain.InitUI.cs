@@ -74,6 +74,7 @@ namespace CustomCofiguration
             chbDeliveryPickOnlyPreSelectedBatchesAndSerials.Checked = _configReader.ReadBoolValue("DeliveryPickOnlyPreSelectedBatchesAndSerials");
             chbDeliverySkipStorageUnitDetails.Checked = _configReader.ReadBoolValue("DeliverySkipStorageUnitDetails");
             chbDeliveryHideSU.Checked = _configReader.ReadBoolValue("DeliveryHideSU");
+            chbDeliveryEnableScannigItemDifferentWarehouse.Checked = _configReader.ReadBoolValue("DeliveryEnableScannigItemDifferentWarehouse");
             chbDeliveryEnableAddAttachment.Checked = _configReader.ReadBoolValue("DeliveryEnableAddAttachment");
             chbDeliveryEnablePackingSlip.Checked = _configReader.ReadBoolValue("DeliveryEnablePackingSlip");
 

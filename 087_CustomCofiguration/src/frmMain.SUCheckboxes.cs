@@ -149,7 +149,7 @@ namespace CustomCofiguration
             chbDeliveryEnableDrafts.Name = "TmpDelivery";
             // This key keeps the control-name prefix as part of the stored string.
             chbDeliveryPartScanBlockCode.Name = "chbDeliveryPartScanBlockCode";
-            chbDeliveryEnableAddAttachment.Name = "DeliveryEnableScannigItemDifferentWarehouse";
+            chbDeliveryEnableScannigItemDifferentWarehouse.Name = "DeliveryEnableScannigItemDifferentWarehouse";
             chbDeliverycWhenUsingPickListPickOnlyPreSelectedBatches.Name = "DeliverycWhenUsingPickListPickOnlyPreSelectedBatches";
             chbDeliveryScanDocNumBaseDocument.Name = "DeliveryScanDocNumBaseDocument";
             chbDeliveryShowCostDimensions.Name = "DeliveryShowCostDimensions";

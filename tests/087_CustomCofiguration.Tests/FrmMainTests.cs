@@ -48,6 +48,22 @@ namespace CustomCofiguration.Tests
         }
     
         [Fact]
+        public void TheDeliveryAttachmentAndDifferentWarehouseOptionsAreSavedUnderTheirOwnKeysAndShownOnTheNextOpening()
+        {
+            using (var form = Open())
+            {
+                Ui.Field<CheckBox>(form, "chbDeliveryEnableAddAttachment").Checked = true;
+                Ui.Field<CheckBox>(form, "chbDeliveryEnableScannigItemDifferentWarehouse").Checked = true;
+                Ui.Click(form, "btnSave_Click");
+                Assert.True(Ui.Pump(() => frmMain.SettingsToSave.Count == 0, 5000));
+                Assert.Equal("True", Stored("DeliveryEnableAddAttachment"));
+                Assert.Equal("True", Stored("DeliveryEnableScannigItemDifferentWarehouse"));
+            }
+            using (var form = Open())
+                Assert.True(Ui.Field<CheckBox>(form, "chbDeliveryEnableScannigItemDifferentWarehouse").Checked);
+        }
+
+        [Fact]
         public void TheDesignersTemplateWithAContainerIsSavedAssignedToAUserAndReadBack()
         {
             using (var form = Open())
