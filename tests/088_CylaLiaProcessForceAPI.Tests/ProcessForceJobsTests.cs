@@ -2,6 +2,7 @@ using CylaLia.Core.Connection;
 using CylaLia.Core.Licencing;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
+using CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting;
 using CylaLia.ProcessForce.API.Documents.ItemDetails;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Documents.SimpleProductionPlanning;
@@ -149,6 +150,22 @@ namespace CylaLia.ProcessForce.API.Tests
             Assert.Equal(0, plan.Add());
 
             Assert.Equal(2L, db.Scalar("SELECT count(*) FROM \"@CT_PF_SPP1\" WHERE \"Code\" = @p0 AND \"U_SppCode\" = 'PLAN1'", plan.Code));
+        }
+
+        [Fact]
+        public void ResourcesAccountingRowWithOnlyTheResourceOffsetAccountIsSaved()
+        {
+            var company = ConnectionHolder.GetCompany(db.Token);
+            if (!((UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables)).GetByKey("CT_PF_ORAC"))
+                PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting.ResourcesAccounting");
+
+            var accounting = (IResourcesAccounting)db.Company.CreatePFObject(ObjectTypes.ResourcesAccounting);
+            accounting.Code = "RAC1";
+            accounting.Name = "Resource offset only";
+            accounting.Accounts.U_ResOffPlAc = "_SYS00000000001";
+            Assert.Equal(0, accounting.Add());
+
+            Assert.Equal("_SYS00000000001", db.Scalar("SELECT \"U_ResOffPlAc\" FROM \"@CT_PF_RAC1\" WHERE \"Code\" = 'RAC1'"));
         }
     }
 }
