@@ -600,7 +600,8 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
         }
         /// <summary>
         /// Returns the U_ItemCode values of the bill of materials coproducts in query order.
-        /// Repeated codes are kept, and an empty result is an empty list.
+        /// Each code is kept once, as in the item costing list it is compared with, and an empty
+        /// result is an empty list.
         /// </summary>
         private List<string> GetBillOfMaterialsCoproducts(string itemCode, string revision)
         {
@@ -623,7 +624,11 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
                     List<string> list = new List<string>();
                     for (int i = 0; i < recordCount; i++)
                     {
-                        list.Add(Convert.ToString(cTRecordset.Fields.Item("U_ItemCode").Value));
+                        string coproductCode = Convert.ToString(cTRecordset.Fields.Item("U_ItemCode").Value);
+                        if (!list.Contains(coproductCode))
+                        {
+                            list.Add(coproductCode);
+                        }
                         cTRecordset.MoveNext();
                     }
                     result = list;
@@ -643,7 +648,7 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
         }
         /// <summary>
         /// Returns the bill of materials scrap item codes. It follows the same rules as the
-        /// coproducts lookup: repeats are kept, and an empty result is an empty list.
+        /// coproducts lookup: each code is kept once, and an empty result is an empty list.
         /// </summary>
         private List<string> GetBillOfMaterialsScrap(string itemCode, string revision)
         {
@@ -666,7 +671,11 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
                     List<string> list = new List<string>();
                     for (int i = 0; i < recordCount; i++)
                     {
-                        list.Add(Convert.ToString(cTRecordset.Fields.Item("U_ItemCode").Value));
+                        string scrapCode = Convert.ToString(cTRecordset.Fields.Item("U_ItemCode").Value);
+                        if (!list.Contains(scrapCode))
+                        {
+                            list.Add(scrapCode);
+                        }
                         cTRecordset.MoveNext();
                     }
                     result = list;
@@ -717,8 +726,8 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
                         for (int i = 0; i < recordCount; i++)
                         {
                             string itemCode = Convert.ToString(cTRecordset.Fields.Item("U_ItemCode").Value);
-                            // Keeps one copy of each code, so each stored coproduct can cancel at
-                            // most one BOM entry in the comparison.
+                            // Keeps one copy of each code: a coproduct has a row in each warehouse,
+                            // and the bill of materials list is kept to one copy as well.
                             if (!list.Contains(itemCode))
                             {
                                 list.Add(itemCode);
@@ -842,8 +851,8 @@ namespace CylaLia.ProcessForce.API.Documents.Costing.Synchronization
         /// <summary>
         /// Returns the BOM entries with no match in itemCostingData. List.Remove drops only the
         /// first occurrence per match, so duplicates in bomData survive: bom [A, A, B] against
-        /// costing [A] gives [A, B]. The BOM lists are not deduplicated, but the item costing lists
-        /// are.
+        /// costing [A] gives [A, B]. The BOM lists and the item costing lists are both read with
+        /// each code once, so no duplicates reach the comparison.
         /// </summary>
         private List<string> GetDataToBeAdded(List<string> bomData, List<string> itemCostingData)
         {
