@@ -14,7 +14,10 @@ namespace CylaLia.ProcessForce.API.Documents.Costing
 
 			var queryTool = new ProcessForce.API.Queries.CostingQueries.CostingBaseQueries();
 
-			var recordset = queryTool.GetLastRolledCostPrecisionWarehouse(token, itemCode, revCode, costCategory, warehouse);
+			// Without item cost per warehouse the rolled cost is read without the warehouse filter.
+			var recordset = GetIsItemCostManagedPerWarehouse(token)
+				? queryTool.GetLastRolledCostPrecisionWarehouse(token, itemCode, revCode, costCategory, warehouse)
+				: queryTool.GetLastRolledCostPrecision(token, itemCode, revCode, costCategory);
 
 			try
 			{
