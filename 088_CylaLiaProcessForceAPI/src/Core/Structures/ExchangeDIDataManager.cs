@@ -323,7 +323,7 @@ namespace CylaLia.ProcessForce.API.Core.Structures
         {
             var list = DBDataSource as IEnumerable<XElement>;
             List<XElement> ret = new List<XElement>();
-            foreach (var elem in list.Where( p => p.Name.LocalName != "DocEntry" || p.Name.LocalName != "Code" || p.Name.LocalName != "Name"))
+            foreach (var elem in list.Where( p => p.Name.LocalName != "DocEntry" && p.Name.LocalName != "Code" && p.Name.LocalName != "Name"))
             {
                 // The copy keeps element names only. Values and attributes are not carried over.
                 ret.Add(new XElement(elem.Name));

@@ -243,7 +243,7 @@ namespace CylaLia.ProcessForce.API.Core.Structures
         {
             var data = DBDataSource as IEnumerable<XElement>;
             List<XElement> dataBuffer = new List<XElement>();
-            foreach (XElement node in data.Where(p=>p.Name.LocalName!="DocEntry"  || p.Name.LocalName != "Code" || p.Name.LocalName!= "Name"))
+            foreach (XElement node in data.Where(p=>p.Name.LocalName!="DocEntry"  && p.Name.LocalName != "Code" && p.Name.LocalName!= "Name"))
             {
                 // Only element names are copied. The clone has no values or attributes, and the
                 // source elements are left unchanged.
