@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using CylaLia.Core.Connection;
+using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Scheduling;
 using Xunit;
 
@@ -41,6 +43,41 @@ namespace CylaLia.ProcessForce.API.Tests
                 new TimeInterval(Day.AddHours(17), Day.AddHours(17.5), "", "other"),
                 new TimeInterval(Day.AddHours(12), Day.AddHours(16), "", "own"));
             Assert.Equal(Day.AddHours(17), backward.GetFreeTimeToDate(Day.AddHours(18), TimeSpan.FromHours(3), "own").ToDate);
+        }
+    }
+
+    /// <summary>A manufacturing order's place in the tree of the orders it is made for.</summary>
+    [Collection("company")]
+    public class ManufacturingOrderRelationsTests
+    {
+        private readonly TestCompany db;
+
+        public ManufacturingOrderRelationsTests(TestCompany db)
+        {
+            this.db = db;
+            LicenceGate.BehindTheGate();
+            // the orders' extended relations, in the company the collection shares
+            if (db.Scalar("SELECT to_regclass('\"@CT_PF_OMAR\"')") is System.DBNull)
+                PfObjects.Install(ConnectionHolder.GetCompany(db.Token), "CylaLia.ProcessForce.API.Documents.ManufacturingRelations.ManufacturingRelations");
+        }
+
+        [Fact]
+        public void TheFirstOrderOfTheTreeIsTheTopParentAtItsDepth()
+        {
+            // 9702 is made for 9701, which is made for 9700.
+            db.Scalar("INSERT INTO \"@CT_PF_OMOR\" (\"DocEntry\", \"U_ParentMorDocEntry\") VALUES (9700, 0), (9701, 9700), (9702, 9701)");
+            try
+            {
+                var order = db.Company.CreatePFObject(ObjectTypes.ManufacturingOrder);
+                var args = new object[] { 9702, 0, false };
+                var first = order.GetType().GetMethod("GetFirstMorDocEntryInExtendedRelationsTree").Invoke(order, args);
+                Assert.Equal(9700, first);
+                Assert.Equal(2, args[1]);
+            }
+            finally
+            {
+                db.Scalar("DELETE FROM \"@CT_PF_OMOR\" WHERE \"DocEntry\" IN (9700, 9701, 9702)");
+            }
         }
     }
 }

@@ -103,7 +103,7 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrder
             }
 
             int deepLevel = 1;
-            GetFirstMorInExtendedRelationsTreeRecursive(currentMorDocEntry, deepLevel);
+            docEntriesWithDeep.AddRange(GetFirstMorInExtendedRelationsTreeRecursive(currentMorDocEntry, deepLevel));
 
             maxDeepLevel = docEntriesWithDeep.Where(c => c.Item2 == docEntriesWithDeep.Max(b => b.Item2)).First().Item2;
             return docEntriesWithDeep.Where(c => c.Item2 == docEntriesWithDeep.Max(b => b.Item2)).First().Item1;
