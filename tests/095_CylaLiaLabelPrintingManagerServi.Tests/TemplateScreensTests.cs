@@ -113,12 +113,21 @@ namespace CylaLia.LabelPrinting.Manager.Services.Tests
         private static long Count(string code) => Convert.ToInt64(ServiceDatabase.Sql(ServiceDatabase.Schema,
             "SELECT count(*) FROM \"CT_LP_PRINTINGTEMPLATES\" WHERE \"TEMPLATECODE\" = @p0", code));
 
-        /// <summary>The screens load and save asynchronously and post their results: waits up to ten seconds.</summary>
+        /// <summary>
+        /// The screens load and save asynchronously and post their results: waits up to ten seconds. A list read while
+        /// the screen's load still fills it counts as not done yet.
+        /// </summary>
         private static bool Wait(Func<bool> done)
         {
-            for (int i = 0; i < 100 && !done(); i++)
+            for (int i = 0; i < 100 && !Done(done); i++)
                 Thread.Sleep(100);
-            return done();
+            return Done(done);
+        }
+
+        private static bool Done(Func<bool> done)
+        {
+            try { return done(); }
+            catch (InvalidOperationException) { return false; }
         }
     }
 }
