@@ -5,8 +5,10 @@ using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting;
 using CylaLia.ProcessForce.API.Documents.ItemDetails;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
+using CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard;
 using CylaLia.ProcessForce.API.Documents.SimpleProductionPlanning;
 using CylaLia.ProcessForce.API.Documents.Wordbook;
+using CylaLia.ProcessForce.API.Enumerators;
 using SAPbobsCOM;
 using Xunit;
 
@@ -166,6 +168,28 @@ namespace CylaLia.ProcessForce.API.Tests
             Assert.Equal(0, accounting.Add());
 
             Assert.Equal("_SYS00000000001", db.Scalar("SELECT \"U_ResOffPlAc\" FROM \"@CT_PF_RAC1\" WHERE \"Code\" = 'RAC1'"));
+        }
+
+        [Fact]
+        public void AWizardStillGeneratingRefusesASecondGenerationAndKeepsItsStatus()
+        {
+            var company = ConnectionHolder.GetCompany(db.Token);
+            if (!((UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables)).GetByKey("CT_PF_OMOW"))
+                PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard.ManufacturingOrderWizard");
+
+            // a wizard whose first generation is still running
+            var wizard = (IManufacturingOrderWizard)db.Company.CreatePFObject(ObjectTypes.ManufacturingOrderWizard);
+            wizard.Code = "MOW1";
+            wizard.Name = "Generating";
+            wizard.U_Status = MORWizardStatus.Generating;
+            Assert.Equal(0, wizard.Add());
+
+            Assert.ThrowsAny<System.Exception>(() => wizard.GenerateManufacturingOrdersTree(db.Token));
+
+            Assert.Equal(MORWizardStatus.Generating, wizard.U_Status);
+            var read = (IManufacturingOrderWizard)db.Company.CreatePFObject(ObjectTypes.ManufacturingOrderWizard);
+            Assert.Equal(0, read.GetByKey("MOW1"));
+            Assert.Equal(MORWizardStatus.Generating, read.U_Status);
         }
     }
 }

@@ -72,21 +72,21 @@ namespace CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard
         [PostSharp.Patterns.Diagnostics.Log]
         public void GenerateManufacturingOrdersTree(string Token)
         {
+            // These checks run before any state changes and outside the try below, so a rejected
+            // call leaves the wizard untouched and the rejection reaches the caller.
+            if (U_Status == MORWizardStatus.Generating)
+            {
+                throw new Exception("Wizard is currently generating orders. Operation forbidden.");
+            }
+            if (U_Status == MORWizardStatus.Running)
+            {
+                throw new Exception("Wizard is currently adding orders. Operation forbidden.");
+            }
             try
             {
 
                 // Only "Y", in either case, turns on external mode.
                 bool bExternal = QueryManager.ExecuteSimpleQuery<string>(Token, "@CT_PF_CONFIG", "U_MOWizExternal").ToUpper().Equals("Y");
-                // These checks run before any state changes, so a rejected call leaves the wizard
-                // untouched.
-                if (U_Status == MORWizardStatus.Generating)
-                {
-                    throw new Exception("Wizard is currently generating orders. Operation forbidden.");
-                }
-                if (U_Status == MORWizardStatus.Running)
-                {
-                    throw new Exception("Wizard is currently adding orders. Operation forbidden.");
-                }
                 bForceUpdate = true;
 
                 if (Orders.Count > 0)
