@@ -45,7 +45,7 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment
                 }
                 else if (rsc.U_RscType != ResourceType.Machine && !string.IsNullOrEmpty(rsc.U_MachineCode) && rsc.U_MachineLineNum > 0)
                 {
-                    var machineLine = mor.RoutingOperationResources.First(resource => resource.U_RscCode == rsc.U_MachineCode && resource.U_LineNum != rsc.U_LineNum && rsc.U_MachineLineNum == resource.U_LineNum).FirstOrDefault();
+                    var machineLine = mor.RoutingOperationResources.FirstOrDefault(resource => resource.U_RscCode == rsc.U_MachineCode && resource.U_LineNum != rsc.U_LineNum && rsc.U_MachineLineNum == resource.U_LineNum);
                     if (machineLine != null)
                     {
                         if (((ManufacturingOrderRoutingOperationResources)machineLine).U_Active != activeStatus)
