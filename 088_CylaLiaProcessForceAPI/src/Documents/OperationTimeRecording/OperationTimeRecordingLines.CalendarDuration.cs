@@ -209,11 +209,11 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
                 case "PPH":
                     return effort.TotalSeconds * nrOfResources * ResTime/3600;
                 case "SPP":
-                    return effort.TotalSeconds / (nrOfResources * ResTime);
+                    return effort.TotalSeconds * nrOfResources / ResTime;
                 case "MPP":
-                    return effort.TotalSeconds/ (nrOfResources * ResTime*60);
+                    return effort.TotalSeconds * nrOfResources / (ResTime*60);
                 case "HPP":
-                    return effort.TotalSeconds / (nrOfResources * ResTime*3600);
+                    return effort.TotalSeconds * nrOfResources / (ResTime*3600);
                 default:
                     return 0;
             }
