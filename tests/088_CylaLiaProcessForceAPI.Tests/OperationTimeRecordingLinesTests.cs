@@ -1,3 +1,4 @@
+using System.Reflection;
 using CylaLia.Core.Connection;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.OperationTimeRecording;
@@ -10,7 +11,8 @@ namespace CylaLia.ProcessForce.API.Tests
     /// <summary>
     /// A time recording's line and an adjustment's line: the received quantity entered while the line's yield is not
     /// set (0) gives the same net quantity, as the net quantity entered gives the same received one; a time recording's
-    /// line on a time-per-piece rate receives more pieces the more resources work it.
+    /// line on a time-per-piece rate receives more pieces the more resources work it, and one on an inactive machine whose
+    /// pool holds no entry on a machine line keeps its quantities through the check of inactive resources.
     /// </summary>
     [Collection("company")]
     public class OperationTimeRecordingLinesTests
@@ -81,6 +83,37 @@ namespace CylaLia.ProcessForce.API.Tests
             {
                 db.Scalar("DELETE FROM \"@CT_PF_MOR16\" WHERE \"DocEntry\" = 9780");
                 db.Scalar("DELETE FROM \"@CT_PF_OMOR\" WHERE \"DocEntry\" = 9780");
+            }
+        }
+
+        [Fact]
+        public void ALineOnAnInactiveMachineWhosePoolHasNoActiveMachineLineIsValidatedAndKept()
+        {
+            var company = ConnectionHolder.GetCompany(db.Token);
+            if (!((UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables)).GetByKey("CT_PF_OOTR"))
+            {
+                PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.OperationTimeRecording.OperationTimeRecording");
+                PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.OperationTimeRecordingAdjustment.OperationTimeRecordingAdjustment");
+            }
+            db.Scalar("INSERT INTO \"@CT_PF_OMOR\" (\"DocEntry\", \"DocNum\") VALUES (9770, 9770)");
+            try
+            {
+                var recording = (IOperationTimeRecording)db.Company.CreatePFObject(ObjectTypes.OperationTimeRecording);
+                recording.Lines.U_BaseEntry = 9770;
+                recording.Lines.U_BaseLineNum = 1;
+                recording.Lines.U_ReceiptedQty = 5;
+                // the order's machine MCH1, inactive, and its pool's one entry, on no machine line
+                db.Scalar("INSERT INTO \"@CT_PF_MOR16\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_RscCode\", \"U_RscType\", \"U_Active\", \"U_MachineCode\", \"U_MachineLineNum\") " +
+                    "VALUES (9770, 1, 1, 'MCH1', 'M', 'N', '', 0), (9770, 2, 2, 'LAB1', 'L', 'Y', 'MCH1', 0)");
+
+                recording.GetType().GetMethod("ValidateIfThereIsActiveResourcesOnlyAtMor16", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(recording, null);
+
+                Assert.Equal(5d, recording.Lines.U_ReceiptedQty);
+            }
+            finally
+            {
+                db.Scalar("DELETE FROM \"@CT_PF_MOR16\" WHERE \"DocEntry\" = 9770");
+                db.Scalar("DELETE FROM \"@CT_PF_OMOR\" WHERE \"DocEntry\" = 9770");
             }
         }
     }

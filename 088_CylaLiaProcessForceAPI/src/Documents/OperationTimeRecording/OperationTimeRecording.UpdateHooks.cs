@@ -141,10 +141,11 @@ namespace CylaLia.ProcessForce.API.Documents.OperationTimeRecording
                 {
                     var manufacturingOrder = (IManufacturingOrder)mors.First(p => ((IManufacturingOrder)p).DocEntry == entry.Item1);
                     var baseRsc = manufacturingOrder.RoutingOperationResources.First(p => p.U_LineNum == entry.Item2);
-                    // Applies only when a pool entry with U_MachineLineNum 0 links to the base
-                    // resource. The first linked resource with a non-zero machine line is taken as
-                    // the active one.
-                    if (manufacturingOrder.RoutingOperationResources.Any(p => p.U_MachineCode == baseRsc.U_RscCode && p.U_MachineLineNum == 0))
+                    // Applies only when a pool entry with U_MachineLineNum 0 and another with a
+                    // non-zero machine line link to the base resource. The first linked resource
+                    // with a non-zero machine line is taken as the active one.
+                    if (manufacturingOrder.RoutingOperationResources.Any(p => p.U_MachineCode == baseRsc.U_RscCode && p.U_MachineLineNum == 0)
+                        && manufacturingOrder.RoutingOperationResources.Any(p => p.U_MachineCode == baseRsc.U_RscCode && p.U_MachineLineNum != 0))
                     {
                         var activeRsc = manufacturingOrder.RoutingOperationResources.First(p => p.U_MachineCode == baseRsc.U_RscCode && p.U_MachineLineNum != 0);
                         var linesWithBaseRsc = Lines.Where(p => p.U_BaseEntry == entry.Item1 && p.U_BaseLineNum == entry.Item2);
