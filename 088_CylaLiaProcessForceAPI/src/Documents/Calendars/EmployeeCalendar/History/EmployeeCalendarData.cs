@@ -68,15 +68,18 @@ namespace CylaLia.ProcessForce.API.Documents.Calendars.EmployeeCalendar.History
     }
     void Initialize()
     {
-      var udo = (IEmployeeCalendar)UdoFactoryClass.CreateDocument(Token, Core.ObjectTypes.EmployeeCalendar);
-      if (!udo.GetByEmployeeId(_employeeId))
+      // The calendar document is released once its rows are copied, or when none is found.
+      using (var udo = (IEmployeeCalendar)UdoFactoryClass.CreateDocument(Token, Core.ObjectTypes.EmployeeCalendar))
       {
-        throw new CalendarDataDoesNotExistException(Translation.GetTranslatedMessage("CT_PF_EmployeeCalendarHistory_NoCalendarDataException", _employeeId));
+        if (!udo.GetByEmployeeId(_employeeId))
+        {
+          throw new CalendarDataDoesNotExistException(Translation.GetTranslatedMessage("CT_PF_EmployeeCalendarHistory_NoCalendarDataException", _employeeId));
 
+        }
+        this.InitializeWorkingDays(udo);
+        this.InitializeExceptions(udo);
+        this.InitializeHolidays(udo);
       }
-      this.InitializeWorkingDays(udo);
-      this.InitializeExceptions(udo);
-      this.InitializeHolidays(udo);
     }
 
     void InitializeWorkingDays(IEmployeeCalendar udo)
