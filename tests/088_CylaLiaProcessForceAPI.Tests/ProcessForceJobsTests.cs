@@ -5,6 +5,7 @@ using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting;
 using CylaLia.ProcessForce.API.Documents.ItemDetails;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
+using CylaLia.ProcessForce.API.Documents.PickOrder;
 using CylaLia.ProcessForce.API.Documents.SimpleProductionPlanning;
 using CylaLia.ProcessForce.API.Documents.Wordbook;
 using SAPbobsCOM;
@@ -166,6 +167,37 @@ namespace CylaLia.ProcessForce.API.Tests
             Assert.Equal(0, accounting.Add());
 
             Assert.Equal("_SYS00000000001", db.Scalar("SELECT \"U_ResOffPlAc\" FROM \"@CT_PF_RAC1\" WHERE \"Code\" = 'RAC1'"));
+        }
+
+        [Fact]
+        public void PickOrderLineWhoseRevisionChangesIsPlannedFromItsOwnManufacturingOrderLineAfterTheDocumentIsCleaned()
+        {
+            var company = ConnectionHolder.GetCompany(db.Token);
+            if (!((UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables)).GetByKey("CT_PF_OPOR"))
+                PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.PickOrder.PickOrder");
+            // A manufacturing order's two item lines: 10 of PICKA on line 1, 6 of PICKB on line 2.
+            db.Scalar("INSERT INTO \"@CT_PF_MOR3\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_ItemCode\", \"U_Revision\", \"U_Result\", \"U_ActualQty\") " +
+                "VALUES (9001, 1, 1, 'PICKA', 'code00', 10, 0), (9001, 2, 2, 'PICKB', 'code00', 6, 0)");
+
+            // A pick order's line filled from one of the order's lines as the pick order action fills it, then its
+            // revision changed; the document cleaned, filled from the other line and that revision changed.
+            var pick = (IPickOrder)db.Company.CreatePFObject(ObjectTypes.PickOrder);
+            var originalEvent = typeof(IPickOrder).Assembly.GetType("CylaLia.ProcessForce.API.Documents.PickOrder.PickOrder")
+                .GetField("OriginalEvent", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            foreach (var line in new[] { 1, 2 })
+            {
+                pick.Clean();
+                originalEvent.SetValue(pick, false);
+                pick.RequiredItems.U_BaseEntry = 9001;
+                pick.RequiredItems.U_BaseLineNo = line;
+                pick.RequiredItems.U_ItemCode = line == 1 ? "PICKA" : "PICKB";
+                pick.RequiredItems.U_Revision = "code00";
+                originalEvent.SetValue(pick, true);
+                pick.RequiredItems.U_Revision = "R2";
+            }
+
+            Assert.Equal(1d, pick.RequiredItems.U_SubRatio);
+            Assert.Equal(6d, pick.RequiredItems.U_PlannedQty);
         }
     }
 }

@@ -226,12 +226,9 @@ namespace CylaLia.ProcessForce.API.Documents.PickOrder
                 // are.
                 if (this.U_IssuedQty > 0)
                     return;
-                // The cached original is reused, and is read only if no earlier item change loaded
-                // it.
-                if (string.IsNullOrEmpty(this.originalItemCode))
-                {
-                    this.GetOriginalItemCodeAndRevision();
-                }
+                // The original is read again for this line's own MOR line, as the row object may
+                // hold the values of another line.
+                this.GetOriginalItemCodeAndRevision();
 
                 double quantityFromMor = GetPlannedQtyFromMor();
 
