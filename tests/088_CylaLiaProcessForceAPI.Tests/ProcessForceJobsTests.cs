@@ -6,6 +6,8 @@ using CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting;
 using CylaLia.ProcessForce.API.Documents.ItemDetails;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Documents.PickOrder;
+using CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest2;
+using CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol;
 using CylaLia.ProcessForce.API.Documents.SimpleProductionPlanning;
 using CylaLia.ProcessForce.API.Documents.Wordbook;
 using SAPbobsCOM;
@@ -198,6 +200,49 @@ namespace CylaLia.ProcessForce.API.Tests
 
             Assert.Equal(1d, pick.RequiredItems.U_SubRatio);
             Assert.Equal(6d, pick.RequiredItems.U_PlannedQty);
+        }
+
+        [Fact]
+        public void QualityControlTestStoredAsPassedIsUpdatedWithoutMovingItsProtocolsTestDates()
+        {
+            var company = ConnectionHolder.GetCompany(db.Token);
+            if (!((UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables)).GetByKey("CT_PF_OQCT"))
+            {
+                PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol.TestProtocol");
+                PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest2.QualityControlTest2");
+                // the settings a test reads: batches are neither released nor blocked by its result
+                PfObjects.Fields(company, "@CT_PF_CONFIG", BoFieldTypes.db_Alpha, "ReleaseBatchesOnQCTestPass", "BlockBatchesOnQCTestFail");
+                db.Scalar("UPDATE \"@CT_PF_CONFIG\" SET \"U_ReleaseBatchesOnQCTestPass\" = 'N', \"U_BlockBatchesOnQCTestFail\" = 'N'");
+            }
+
+            var protocol = (ITestProtocol)db.Company.CreatePFObject(ObjectTypes.TestProtocol);
+            protocol.U_TestPrclCode = "TP1";
+            protocol.U_FrqTimeBtwnTests = "2d";
+            Assert.Equal(0, protocol.Add());
+
+            // A test started on the 1st and passed, then a later one started on the 5th and passed.
+            var first = (IQualityControlTest2)db.Company.CreatePFObject(ObjectTypes.QualityControlTest2);
+            first.U_TestProtocolNo = "TP1";
+            first.U_Status = Enumerators.QCDocumentStatus.Started;
+            first.U_Created = new System.DateTime(2024, 3, 1);
+            first.U_Start = new System.DateTime(2024, 3, 1);
+            first.U_TestStatus = Enumerators.QCTestStatus.Passed;
+            Assert.Equal(0, first.Add());
+            string firstKey = first.GetLastObjectCode().ToString();
+            var later = (IQualityControlTest2)db.Company.CreatePFObject(ObjectTypes.QualityControlTest2);
+            later.U_TestProtocolNo = "TP1";
+            later.U_Status = Enumerators.QCDocumentStatus.Started;
+            later.U_Created = new System.DateTime(2024, 3, 5);
+            later.U_Start = new System.DateTime(2024, 3, 5);
+            later.U_TestStatus = Enumerators.QCTestStatus.Passed;
+            Assert.Equal(0, later.Add());
+
+            // The first test read again and updated, still passed.
+            var read = (IQualityControlTest2)db.Company.CreatePFObject(ObjectTypes.QualityControlTest2);
+            Assert.Equal(0, read.GetByKey(firstKey));
+            Assert.Equal(0, read.Update());
+
+            Assert.Equal(new System.DateTime(2024, 3, 5), (System.DateTime)db.Scalar("SELECT \"U_FrqLastTestDate\" FROM \"@CT_PF_OTCL\" WHERE \"U_TestPrclCode\" = 'TP1'"));
         }
     }
 }

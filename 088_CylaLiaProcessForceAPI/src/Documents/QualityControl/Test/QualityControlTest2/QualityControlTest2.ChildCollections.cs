@@ -33,7 +33,7 @@ namespace CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlT
 
                 // As above, true only when the test status moves into Passed or Failed from a
                 // different stored value.
-                _testStatusChanged = currentStatus != QCTestStatusConverter.Convert(U_TestStatus) &&
+                _testStatusChanged = GetTestStatusFromDatabase() != QCTestStatusConverter.Convert(U_TestStatus) &&
                                      (U_TestStatus == QCTestStatus.Passed || U_TestStatus == QCTestStatus.Failed);
 
                 // Set when either the document status or the test status has changed in the sense
