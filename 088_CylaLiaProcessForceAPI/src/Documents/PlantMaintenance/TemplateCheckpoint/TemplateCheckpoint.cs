@@ -607,8 +607,8 @@ namespace CylaLia.ProcessForce.API.Documents.PlantMaintenance.TemplateCheckpoint
                         }
                         catch
                         { }
-                        recordset.MoveNext();
                     }
+                    recordset.MoveNext();
                 }
 
                 return result;
