@@ -6,6 +6,9 @@ using CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting;
 using CylaLia.ProcessForce.API.Documents.ItemDetails;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrderWizard;
+using CylaLia.ProcessForce.API.Documents.PickOrder;
+using CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest2;
+using CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol;
 using CylaLia.ProcessForce.API.Documents.SimpleProductionPlanning;
 using CylaLia.ProcessForce.API.Documents.Wordbook;
 using CylaLia.ProcessForce.API.Enumerators;
@@ -190,6 +193,80 @@ namespace CylaLia.ProcessForce.API.Tests
             var read = (IManufacturingOrderWizard)db.Company.CreatePFObject(ObjectTypes.ManufacturingOrderWizard);
             Assert.Equal(0, read.GetByKey("MOW1"));
             Assert.Equal(MORWizardStatus.Generating, read.U_Status);
+        }
+
+        [Fact]
+        public void PickOrderLineWhoseRevisionChangesIsPlannedFromItsOwnManufacturingOrderLineAfterTheDocumentIsCleaned()
+        {
+            var company = ConnectionHolder.GetCompany(db.Token);
+            if (!((UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables)).GetByKey("CT_PF_OPOR"))
+                PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.PickOrder.PickOrder");
+            // A manufacturing order's two item lines: 10 of PICKA on line 1, 6 of PICKB on line 2.
+            db.Scalar("INSERT INTO \"@CT_PF_MOR3\" (\"DocEntry\", \"LineId\", \"U_LineNum\", \"U_ItemCode\", \"U_Revision\", \"U_Result\", \"U_ActualQty\") " +
+                "VALUES (9001, 1, 1, 'PICKA', 'code00', 10, 0), (9001, 2, 2, 'PICKB', 'code00', 6, 0)");
+
+            // A pick order's line filled from one of the order's lines as the pick order action fills it, then its
+            // revision changed; the document cleaned, filled from the other line and that revision changed.
+            var pick = (IPickOrder)db.Company.CreatePFObject(ObjectTypes.PickOrder);
+            var originalEvent = typeof(IPickOrder).Assembly.GetType("CylaLia.ProcessForce.API.Documents.PickOrder.PickOrder")
+                .GetField("OriginalEvent", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            foreach (var line in new[] { 1, 2 })
+            {
+                pick.Clean();
+                originalEvent.SetValue(pick, false);
+                pick.RequiredItems.U_BaseEntry = 9001;
+                pick.RequiredItems.U_BaseLineNo = line;
+                pick.RequiredItems.U_ItemCode = line == 1 ? "PICKA" : "PICKB";
+                pick.RequiredItems.U_Revision = "code00";
+                originalEvent.SetValue(pick, true);
+                pick.RequiredItems.U_Revision = "R2";
+            }
+
+            Assert.Equal(1d, pick.RequiredItems.U_SubRatio);
+            Assert.Equal(6d, pick.RequiredItems.U_PlannedQty);
+        }
+
+        [Fact]
+        public void QualityControlTestStoredAsPassedIsUpdatedWithoutMovingItsProtocolsTestDates()
+        {
+            var company = ConnectionHolder.GetCompany(db.Token);
+            if (!((UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables)).GetByKey("CT_PF_OQCT"))
+            {
+                PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol.TestProtocol");
+                PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.QualityControl.Test.QualityControlTest2.QualityControlTest2");
+                // the settings a test reads: batches are neither released nor blocked by its result
+                PfObjects.Fields(company, "@CT_PF_CONFIG", BoFieldTypes.db_Alpha, "ReleaseBatchesOnQCTestPass", "BlockBatchesOnQCTestFail");
+                db.Scalar("UPDATE \"@CT_PF_CONFIG\" SET \"U_ReleaseBatchesOnQCTestPass\" = 'N', \"U_BlockBatchesOnQCTestFail\" = 'N'");
+            }
+
+            var protocol = (ITestProtocol)db.Company.CreatePFObject(ObjectTypes.TestProtocol);
+            protocol.U_TestPrclCode = "TP1";
+            protocol.U_FrqTimeBtwnTests = "2d";
+            Assert.Equal(0, protocol.Add());
+
+            // A test started on the 1st and passed, then a later one started on the 5th and passed.
+            var first = (IQualityControlTest2)db.Company.CreatePFObject(ObjectTypes.QualityControlTest2);
+            first.U_TestProtocolNo = "TP1";
+            first.U_Status = Enumerators.QCDocumentStatus.Started;
+            first.U_Created = new System.DateTime(2024, 3, 1);
+            first.U_Start = new System.DateTime(2024, 3, 1);
+            first.U_TestStatus = Enumerators.QCTestStatus.Passed;
+            Assert.Equal(0, first.Add());
+            string firstKey = first.GetLastObjectCode().ToString();
+            var later = (IQualityControlTest2)db.Company.CreatePFObject(ObjectTypes.QualityControlTest2);
+            later.U_TestProtocolNo = "TP1";
+            later.U_Status = Enumerators.QCDocumentStatus.Started;
+            later.U_Created = new System.DateTime(2024, 3, 5);
+            later.U_Start = new System.DateTime(2024, 3, 5);
+            later.U_TestStatus = Enumerators.QCTestStatus.Passed;
+            Assert.Equal(0, later.Add());
+
+            // The first test read again and updated, still passed.
+            var read = (IQualityControlTest2)db.Company.CreatePFObject(ObjectTypes.QualityControlTest2);
+            Assert.Equal(0, read.GetByKey(firstKey));
+            Assert.Equal(0, read.Update());
+
+            Assert.Equal(new System.DateTime(2024, 3, 5), (System.DateTime)db.Scalar("SELECT \"U_FrqLastTestDate\" FROM \"@CT_PF_OTCL\" WHERE \"U_TestPrclCode\" = 'TP1'"));
         }
     }
 }
