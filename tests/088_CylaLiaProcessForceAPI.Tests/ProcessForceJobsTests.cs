@@ -1,12 +1,16 @@
+using System.Linq;
 using CylaLia.Core.Connection;
 using CylaLia.Core.Licencing;
 using CylaLia.ProcessForce.API.Core;
+using CylaLia.ProcessForce.API.Documents.BatchTemplate;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting;
 using CylaLia.ProcessForce.API.Documents.ItemDetails;
 using CylaLia.ProcessForce.API.Documents.ManufacturingOrder;
 using CylaLia.ProcessForce.API.Documents.SimpleProductionPlanning;
 using CylaLia.ProcessForce.API.Documents.Wordbook;
+using CylaLia.ProcessForce.API.Enumerators;
+using CylaLia.ProcessForce.API.Generators;
 using SAPbobsCOM;
 using Xunit;
 
@@ -166,6 +170,40 @@ namespace CylaLia.ProcessForce.API.Tests
             Assert.Equal(0, accounting.Add());
 
             Assert.Equal("_SYS00000000001", db.Scalar("SELECT \"U_ResOffPlAc\" FROM \"@CT_PF_RAC1\" WHERE \"Code\" = 'RAC1'"));
+        }
+
+        [Fact]
+        public void GeneratedBatchesCountTheTemplateCountersTheyTook()
+        {
+            var company = ConnectionHolder.GetCompany(db.Token);
+            if (!((UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables)).GetByKey("CT_PF_OBTM"))
+                PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.BatchTemplate.BatchTemplate");
+
+            var template = (IBatchTemplate)db.Company.CreatePFObject(ObjectTypes.BatchTemplate);
+            template.Code = "BTCTR";
+            template.U_Template = "'B' || %Counter%";
+            template.U_SuppTemplate = "'S' || %Counter%";
+            template.U_Counter = 5;
+            template.U_SuppCounter = 7;
+            Assert.Equal(0, template.Add());
+            var item = (Items)company.GetBusinessObject(BoObjectTypes.oItems);
+            item.ItemCode = "BTCFG";
+            item.ItemName = "Batch counted item";
+            item.InventoryItem = BoYesNoEnum.tYES;
+            item.ManageBatchNumbers = BoYesNoEnum.tYES;
+            Assert.Equal(0, item.Add());
+            var details = (IItemDetails)db.Company.CreatePFObject(ObjectTypes.ItemDetails);
+            details.U_ItemCode = "BTCFG";
+            details.U_InheritBatch = YesNoType.No;
+            details.U_BtchTmpl = "BTCTR";
+            Assert.Equal(0, details.Add());
+
+            // two batches take two of each counter, which a failed document gives back
+            int ctrFormula, ctrSupFormula;
+            var batches = BatchNumberGenerator.GenerateBatches(db.Token, "BTCFG", "", "", 2, out ctrFormula, out ctrSupFormula);
+            Assert.Equal(new[] { "B5", "B6" }, batches.Select(b => b.Item1).ToArray());
+            Assert.Equal(new[] { "S7", "S8" }, batches.Select(b => b.Item2).ToArray());
+            Assert.Equal(new[] { 2, 2 }, new[] { ctrFormula, ctrSupFormula });
         }
     }
 }

@@ -798,6 +798,7 @@ namespace CylaLia.ProcessForce.API.Generators
                         {
                             formula = formula.Replace("%Counter%", $"'{batchTemplate.U_Counter}'");
                             ++batchTemplate.U_Counter;
+                            ++ctrFormula;
                         }
 
                         if (formula.StartsWith("Call", StringComparison.InvariantCultureIgnoreCase) || formula.StartsWith("Exec", StringComparison.InvariantCultureIgnoreCase))
@@ -857,6 +858,7 @@ namespace CylaLia.ProcessForce.API.Generators
                     {
                         supBatchNumber = supBatchNumber.Replace("%Counter%", "'" + batchTemplate.U_SuppCounter + "'");
                         ++batchTemplate.U_SuppCounter;
+                        ++ctrSupFormula;
                     }
 
                     if (supBatchNumber.StartsWith("Call", StringComparison.InvariantCultureIgnoreCase) || supBatchNumber.StartsWith("Exec", StringComparison.InvariantCultureIgnoreCase))
