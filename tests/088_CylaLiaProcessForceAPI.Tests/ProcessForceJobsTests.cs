@@ -1,6 +1,12 @@
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using CylaLia.Core.Connection;
+using CylaLia.Core.DI.Database;
 using CylaLia.Core.Licencing;
+using CylaLia.LabelPrinting.WebApiClient;
 using CylaLia.ProcessForce.API.Core;
 using CylaLia.ProcessForce.API.Documents.BatchTemplate;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
@@ -11,6 +17,9 @@ using CylaLia.ProcessForce.API.Documents.SimpleProductionPlanning;
 using CylaLia.ProcessForce.API.Documents.Wordbook;
 using CylaLia.ProcessForce.API.Enumerators;
 using CylaLia.ProcessForce.API.Generators;
+using CylaLia.ProcessForce.API.PrintLabels;
+using CylaLia.ProcessForce.API.PrintLabels.Data;
+using Newtonsoft.Json.Linq;
 using SAPbobsCOM;
 using Xunit;
 
@@ -204,6 +213,36 @@ namespace CylaLia.ProcessForce.API.Tests
             Assert.Equal(new[] { "B5", "B6" }, batches.Select(b => b.Item1).ToArray());
             Assert.Equal(new[] { "S7", "S8" }, batches.Select(b => b.Item2).ToArray());
             Assert.Equal(new[] { 2, 2 }, new[] { ctrFormula, ctrSupFormula });
+        }
+
+        [Fact]
+        public void ALabelRowWithAnEmptyPrinterIsSentToTheGivenPrinter()
+        {
+            // the label print service on this machine, answering the one request it takes
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            using (var service = new HttpListener())
+            {
+                service.Prefixes.Add(url);
+                service.Start();
+                var printer = Task.Run(() =>
+                {
+                    var context = service.GetContext();
+                    var body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                    context.Response.Close();
+                    return (string)JObject.Parse(body)["printer"];
+                });
+
+                var query = new QueryManager { CommandText = "SELECT '' AS \"Printer\", 'LBL1' AS \"ItemCode\" FROM DUMMY" };
+                using (var rows = query.Execute(db.Token))
+                {
+                    var request = RequestData.CreateRequests(rows).Single();
+                    Assert.True(request.Send(new PrintingClient(url), new UserPrinter("manager", 1, db.Name, 3, 0), 3, "ZEBRA1", "SAP", db.Token));
+                }
+                Assert.Equal("ZEBRA1", printer.Result);
+            }
         }
     }
 }

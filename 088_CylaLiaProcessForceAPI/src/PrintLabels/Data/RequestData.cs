@@ -221,12 +221,14 @@ namespace CylaLia.ProcessForce.API.PrintLabels.Data
 
         private string GetPrinterName(UserPrinter user, string printerNameFromUdo, string token)
         {
-            // The row's own Printer value comes first, unless it is empty or is the literal text
-            // "Printer" in any case. Then come the caller's value, the label settings, and finally
-            // the user's SAP printer.
-            if (!string.IsNullOrEmpty(this["Printer"]) && !this["Printer"].ToString().Equals("Printer", StringComparison.InvariantCultureIgnoreCase))
+            // The row's own Printer value comes first, unless the query has no Printer column, or
+            // the value is empty or is the literal text "Printer" in any case. It is read as stored,
+            // because the indexer gives "empty" or "NoData" for those. Then come the caller's value,
+            // the label settings, and finally the user's SAP printer.
+            var rowPrinter = Properties.ContainsKey("Printer") ? Properties["Printer"].Value as string : null;
+            if (!string.IsNullOrEmpty(rowPrinter) && !rowPrinter.Equals("Printer", StringComparison.InvariantCultureIgnoreCase))
             {
-                return this["Printer"];
+                return rowPrinter;
             }
             if (!string.IsNullOrEmpty(printerNameFromUdo))
             {
