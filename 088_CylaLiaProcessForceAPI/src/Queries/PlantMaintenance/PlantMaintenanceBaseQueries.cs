@@ -213,12 +213,12 @@ namespace CylaLia.ProcessForce.API.Queries.PlantMaintenance
                             bool direct = (rec.Fields.Item("Parent").Value > 0);
                             result.Add(Tuple.Create(type, code, inherited, direct));
                         }
-                        rec.MoveNext();
                     }
                     catch (Exception)
                     {
 
                     }
+                    rec.MoveNext();
                 }
             }
             return result;
