@@ -63,11 +63,12 @@ namespace CylaLia.ProcessForce.API.UI.Tools
                                     newColumn.Visible = false;
                                 }
                             }
+
+                            responseMatrix.AutoResizeColumns();
                         }
                     }
                     catch (Exception)
                     { }
-                    responseMatrix.AutoResizeColumns();
                 }
             }
             else
