@@ -1,6 +1,14 @@
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using CylaLia.Core.Connection;
+using CylaLia.Core.DI.Database;
 using CylaLia.Core.Licencing;
+using CylaLia.LabelPrinting.WebApiClient;
 using CylaLia.ProcessForce.API.Core;
+using CylaLia.ProcessForce.API.Documents.BatchTemplate;
 using CylaLia.ProcessForce.API.Documents.BillOfMaterials;
 using CylaLia.ProcessForce.API.Documents.Costing.ResourcesAccounting;
 using CylaLia.ProcessForce.API.Documents.ItemDetails;
@@ -12,6 +20,10 @@ using CylaLia.ProcessForce.API.Documents.QualityControl.TestProtocol;
 using CylaLia.ProcessForce.API.Documents.SimpleProductionPlanning;
 using CylaLia.ProcessForce.API.Documents.Wordbook;
 using CylaLia.ProcessForce.API.Enumerators;
+using CylaLia.ProcessForce.API.Generators;
+using CylaLia.ProcessForce.API.PrintLabels;
+using CylaLia.ProcessForce.API.PrintLabels.Data;
+using Newtonsoft.Json.Linq;
 using SAPbobsCOM;
 using Xunit;
 
@@ -267,6 +279,70 @@ namespace CylaLia.ProcessForce.API.Tests
             Assert.Equal(0, read.Update());
 
             Assert.Equal(new System.DateTime(2024, 3, 5), (System.DateTime)db.Scalar("SELECT \"U_FrqLastTestDate\" FROM \"@CT_PF_OTCL\" WHERE \"U_TestPrclCode\" = 'TP1'"));
+        }
+
+        [Fact]
+        public void GeneratedBatchesCountTheTemplateCountersTheyTook()
+        {
+            var company = ConnectionHolder.GetCompany(db.Token);
+            if (!((UserTablesMD)company.GetBusinessObject(BoObjectTypes.oUserTables)).GetByKey("CT_PF_OBTM"))
+                PfObjects.Install(company, "CylaLia.ProcessForce.API.Documents.BatchTemplate.BatchTemplate");
+
+            var template = (IBatchTemplate)db.Company.CreatePFObject(ObjectTypes.BatchTemplate);
+            template.Code = "BTCTR";
+            template.U_Template = "'B' || %Counter%";
+            template.U_SuppTemplate = "'S' || %Counter%";
+            template.U_Counter = 5;
+            template.U_SuppCounter = 7;
+            Assert.Equal(0, template.Add());
+            var item = (Items)company.GetBusinessObject(BoObjectTypes.oItems);
+            item.ItemCode = "BTCFG";
+            item.ItemName = "Batch counted item";
+            item.InventoryItem = BoYesNoEnum.tYES;
+            item.ManageBatchNumbers = BoYesNoEnum.tYES;
+            Assert.Equal(0, item.Add());
+            var details = (IItemDetails)db.Company.CreatePFObject(ObjectTypes.ItemDetails);
+            details.U_ItemCode = "BTCFG";
+            details.U_InheritBatch = YesNoType.No;
+            details.U_BtchTmpl = "BTCTR";
+            Assert.Equal(0, details.Add());
+
+            // two batches take two of each counter, which a failed document gives back
+            int ctrFormula, ctrSupFormula;
+            var batches = BatchNumberGenerator.GenerateBatches(db.Token, "BTCFG", "", "", 2, out ctrFormula, out ctrSupFormula);
+            Assert.Equal(new[] { "B5", "B6" }, batches.Select(b => b.Item1).ToArray());
+            Assert.Equal(new[] { "S7", "S8" }, batches.Select(b => b.Item2).ToArray());
+            Assert.Equal(new[] { 2, 2 }, new[] { ctrFormula, ctrSupFormula });
+        }
+
+        [Fact]
+        public void ALabelRowWithAnEmptyPrinterIsSentToTheGivenPrinter()
+        {
+            // the label print service on this machine, answering the one request it takes
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            using (var service = new HttpListener())
+            {
+                service.Prefixes.Add(url);
+                service.Start();
+                var printer = Task.Run(() =>
+                {
+                    var context = service.GetContext();
+                    var body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                    context.Response.Close();
+                    return (string)JObject.Parse(body)["printer"];
+                });
+
+                var query = new QueryManager { CommandText = "SELECT '' AS \"Printer\", 'LBL1' AS \"ItemCode\" FROM DUMMY" };
+                using (var rows = query.Execute(db.Token))
+                {
+                    var request = RequestData.CreateRequests(rows).Single();
+                    Assert.True(request.Send(new PrintingClient(url), new UserPrinter("manager", 1, db.Name, 3, 0), 3, "ZEBRA1", "SAP", db.Token));
+                }
+                Assert.Equal("ZEBRA1", printer.Result);
+            }
         }
     }
 }
