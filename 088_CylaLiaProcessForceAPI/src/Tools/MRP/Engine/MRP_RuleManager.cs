@@ -9,7 +9,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine
     internal class RequiredMinMaxRule : IMinMaxRule
     {
         /// <summary>
-        /// Always zero here; this rule applies only the item's minimum.
+        /// Always zero here; this rule applies only the item's required stock level.
         /// </summary>
         public decimal GetMaximumInverntoryLevel(IPathItem pathItem)
         {
@@ -20,7 +20,7 @@ namespace CylaLia.ProcessForce.API.Tools.MRP.Engine
 
         public decimal GetMinumimInverntoryLevel(IPathItem pathItem)
         {
-            return (decimal)pathItem.Item.Minimum;
+            return (decimal)pathItem.Item.ReqOnStock;
         }
     }
 
