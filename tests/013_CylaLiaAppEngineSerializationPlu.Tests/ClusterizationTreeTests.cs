@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Net.Http;
+using Newtonsoft.Json.Linq;
 using CylaLia.AppEngine.Host.Tests;
 using Xunit;
 
@@ -36,6 +37,30 @@ namespace CylaLia.AppEngine.SerializationPlugin.Tests
             var fragment = host.Json(host.Send(HttpMethod.Get, "serialization/api/ClusterizationTreeCrud/Out/TreeFragment/CAD1/T-ITEM/R1"));
             Assert.Equal(new[] { "SSCC-P" }, fragment["StorageUnits"].Select(s => (string)s["U_SSCC"]).ToArray());
             Assert.Empty(host.Json(host.Send(HttpMethod.Get, "serialization/api/ClusterizationTreeCrud/In/CAD1"))["StorageUnits"]);
+        }
+
+        [Fact]
+        public void ClusterizationTreeSaveMovesAStoredStorageUnit()
+        {
+            Assert.NotNull(host.Token);
+            // Document 940 and its clusterization document with two stored Out units side by side.
+            host.Execute("INSERT INTO \"@CT_SR_OSDO\" (\"Code\", \"Name\", \"DocEntry\", \"U_TransType\", \"U_Status\") VALUES ('SDO940', 'SDO940', 940, '59', 'CR')");
+            host.Execute("INSERT INTO \"@CT_SR_OCAD\" (\"Code\", \"DocEntry\", \"U_TransType\", \"U_Status\", \"U_CABaseDocEntry\") VALUES ('CAD2', 940, '59', 'CR', 940)");
+            host.Execute("INSERT INTO \"@CT_SR_OCAU\" (\"Code\", \"DocEntry\", \"U_BaseEntry\", \"U_CABaseDocEntry\", \"U_Direction\", \"U_SSCC\", \"U_ParentSSCC\") VALUES " +
+                         "('9401', 9401, 940, 940, 'Out', 'SSCC-M1', ''), ('9402', 9402, 940, 940, 'Out', 'SSCC-M2', '')");
+            LicenceGate.BehindTheGate();
+
+            // The second unit is put into the first and the tree saved.
+            var root = host.Json(host.Send(HttpMethod.Get, "serialization/api/ClusterizationTreeCrud/Out/CAD2"));
+            var moved = root["StorageUnits"].Single(s => (string)s["U_SSCC"] == "SSCC-M2");
+            moved.Remove();
+            ((JArray)root["StorageUnits"].Single(s => (string)s["U_SSCC"] == "SSCC-M1")["StorageUnits"]).Add(moved);
+            var saved = host.Send(HttpMethod.Put, "serialization/api/ClusterizationTreeCrud/Out/CAD2", root);
+            Assert.True(saved.IsSuccessStatusCode, saved.Content.ReadAsStringAsync().Result);
+
+            // The stored unit itself moves; no second unit with its SSCC is added.
+            Assert.Equal(1L, System.Convert.ToInt64(host.Scalar("SELECT COUNT(*) FROM \"@CT_SR_OCAU\" WHERE \"U_SSCC\" = 'SSCC-M2'")));
+            Assert.Equal("SSCC-M1", host.Scalar("SELECT \"U_ParentSSCC\" FROM \"@CT_SR_OCAU\" WHERE \"Code\" = '9402'"));
         }
     }
 }

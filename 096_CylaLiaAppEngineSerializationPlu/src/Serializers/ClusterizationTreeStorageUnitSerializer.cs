@@ -49,7 +49,7 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers
         /// <summary>
         /// Returns the existing units to update and, through the out lists, the new units to add
         /// and the serial numbers that moved. Units are matched to existing records by SSCC among
-        /// the document's In-direction units.
+        /// the document's Out-direction units.
         /// </summary>
         public List<ICATransactionStorageUnitHierarchy> GetUDOUpdateListFromTree(string Token, ICADocumentMasterData document, ClusterizationTreeStorageUnit model, UdoBeanSerializer<CATransactionStorageUnitHierarchy, ICATransactionStorageUnitHierarchy> GenericSUSerializer, UdoBeanSerializer<CATransactionSerialNumber, ICATransactionSerialNumber> GenericSNSerializer, out List<ICATransactionStorageUnitHierarchy> toAddStorageUnits, out List<ICATransactionSerialNumber> toUpdateSerialNumbers)
         {
@@ -59,10 +59,10 @@ namespace CylaLia.AppEngine.SerializationPlugin.Models.Serializers
             toUpdateSerialNumbers = new List<ICATransactionSerialNumber>();
             toAddStorageUnits = new List<ICATransactionStorageUnitHierarchy>();
             var existingStorageUnits = new Dictionary<string, ICATransactionStorageUnitHierarchy>();
-            var documents = document.GetTransactionStorageUnits(CylaLia.Serialization.Objects.SerializationDocument.DocumentMasterData.DocumentMasterData.Directions.In);
+            var documents = document.GetTransactionStorageUnits(CylaLia.Serialization.Objects.SerializationDocument.DocumentMasterData.DocumentMasterData.Directions.Out);
             foreach (var item in documents)
             {
-                // Dictionary.Add throws if two existing In-direction units share an SSCC.
+                // Dictionary.Add throws if two existing Out-direction units share an SSCC.
                 existingStorageUnits.Add(item.U_SSCC, (ICATransactionStorageUnitHierarchy)item);
             }
             var UDOcode = "CT_SR_CA_Doc_SU";
