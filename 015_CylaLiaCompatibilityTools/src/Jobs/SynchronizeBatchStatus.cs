@@ -64,6 +64,8 @@ namespace CylaLia.Compatibility.Tools.Jobs
                         pfcompany.StartTransaction();
                         IAdditionalBatchDetails abd = pfcompany.CreatePFObject(ObjectTypes.AdditionalBatchDetails);
                         int result = abd.GetByKey(code);
+                        if (result != 0)
+                            throw new System.Exception(abd.ErrorDescription ?? "");
                         // Defaults to R, so a new status other than R, A or L is written as R;
                         // matching here is case-sensitive, unlike the comparison above.
                         CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus status = CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus.Released;
@@ -77,7 +79,8 @@ namespace CylaLia.Compatibility.Tools.Jobs
                                 status = CylaLia.ProcessForce.API.Documents._Other_.AdditionalBatchDetails.BatchStatus.Locked; break;
                         }
                         abd.U_Status = status;
-                        abd.Update();
+                        if (abd.Update() != 0)
+                            throw new System.Exception(abd.ErrorDescription ?? "");
                         
                         // Commit only after Update so the status change and transaction end
                         // together.
