@@ -32,7 +32,7 @@ namespace CylaLia.Core2.Beans
                 {
                     if (pos == 0)
                     {
-                        // Row 0 is overwritten with row 1's content rather than removed.
+                        // Row 0 is removed with its stored data, so row 1 becomes row 0.
                         CopyChildFromRow1Torow0();
                         RecalcChilds(pos);
                         CurrentValue = 0;

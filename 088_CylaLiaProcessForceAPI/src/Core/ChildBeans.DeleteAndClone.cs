@@ -51,6 +51,8 @@ namespace CylaLia.ProcessForce.API.Core
                         if (!(this.BaseUdo is UDOBean) || !(this.BaseUdo as UDOBean).NewMechanism)
                         {
                             this.Childs.RemoveAt(1);
+                            if (this.FieldDictionary != null && this.FieldDictionary.DataManager != null)
+                                this.FieldDictionary.DataManager.DeleteRow(1);
                         }
                         this.RecalcChilds(pos);
                         this.CurrentValue = 0;

@@ -151,6 +151,8 @@ namespace CylaLia.ProcessForce.API.Core
         private void CopuChildFromRow1Torow0New()
         {
             Childs.RemoveAt(0);
+            if (FieldDictionary != null && FieldDictionary.DataManager != null)
+                FieldDictionary.DataManager.DeleteRow(0);
         }
 
         private void CopyChildFromRow1Torow0()
